@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using Aldemex.Dms.Shared.DataTransferObjects;
+using Aldemex.Dms.Shared.Enums;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+
+namespace Aldemex.Dms.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// Recipients is a separate collection that copies its add and remove changes into
+    /// Dto.Recipients. The DTO list is filled only through it.
+    /// </summary>
+    public class EmailBo : BusinessObjectBase<EmailDto>
+    {
+        ObservableCollection<AdressBookItemDto> _recipients; 
+
+        public ObservableCollection<AdressBookItemDto> Recipients
+        {
+            get { return _recipients; }
+            // Assigning a new collection drops the sync handler, so later changes no longer reach
+            // Dto.Recipients.
+            set 
+            {
+                if (_recipients == value) 
+                    return;
+                else
+                {
+                    _recipients = value;
+                    OnPropertyChanged("Recipients");
+                }
+            }
+        }
+
+        public string Subject
+        {
+            get { return Dto.Subject; }
+            set 
+            {
+                if (Dto.Subject == value)
+                    return;
+                else
+                {
+                    Dto.Subject = value;
+                    OnPropertyChanged("Subject");
+                }
+            }
+        }
+
+        public string Message
+        {
+            get { return Dto.Message; }
+            set 
+            {
+                if (Dto.Message == value)
+                    return;
+                else
+                {
+                    Dto.Message = value;
+                    OnPropertyChanged("Message");
+                }
+            }
+        }
+
+        public int DocumentCode
+        {
+            get { return Dto.DocumentCode ; }
+        }
+
+        public UserDto CreatedBy
+        {
+            get { return Dto.CreatedBy; }
+        }
+
+        private EmailBo(EmailDto dto) : base(dto)
+        {
+            createRecipients();
+        }
+
+        public static EmailBo CreateNew(int docuemtnCode, UserDto workingUser)
+        {
+            // Code -1 marks an e-mail that has not been saved yet.
+            EmailDto dto = new EmailDto(-1, ObjectState.New, "")
+            {
+                Message = "",
+                Recipients = new List<AdressBookItemDto>(),
+                Subject = "",
+                CreatedBy = workingUser,
+                DocumentCode = docuemtnCode
+            };
+            EmailBo bo = new EmailBo(dto);
+            return bo;
+        }
+
+        public EmailDto GetDto()
+        {
+            return this.Dto;
+        }
+
+        private void createRecipients()
+        {
+            _recipients = new ObservableCollection<AdressBookItemDto>();
+            _recipients.CollectionChanged += new NotifyCollectionChangedEventHandler(_recipients_CollectionChanged);
+        }
+
+        void _recipients_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            // Only single-item adds and removes are copied across. Reset, for example from
+            // Clear(), and Replace are ignored, so the two lists can drift apart.
+            switch (e.Action)
+            {
+                case NotifyCollectionChangedAction.Add:
+                    Dto.Recipients.Add(e.NewItems[0] as AdressBookItemDto); 
+                    break;
+                case NotifyCollectionChangedAction.Remove:
+                    Dto.Recipients.Remove(e.OldItems[0] as AdressBookItemDto);
+                    break;
+            }
+        }
+    }
+}

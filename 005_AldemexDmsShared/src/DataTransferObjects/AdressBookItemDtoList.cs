@@ -1,0 +1,7 @@
+namespace Aldemex.Dms.Shared.DataTransferObjects {
+    /// <summary>
+    /// A list of AdressBookItemDto items, with behaviour inherited from DtoListBase.
+    /// </summary>
+    public class AdressBookItemDtoList : DtoListBase<AdressBookItemDto> {
+    }
+}

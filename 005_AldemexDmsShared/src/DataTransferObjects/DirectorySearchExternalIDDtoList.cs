@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Aldemex.Dms.Shared.DataTransferObjects {
+    /// <summary>
+    /// A list of DirectorySearchExternalIDDto items.
+    /// </summary>
+    [DataContract]
+    public class DirectorySearchExternalIDDtoList : DtoListBase<DirectorySearchExternalIDDto> {
+    }
+}

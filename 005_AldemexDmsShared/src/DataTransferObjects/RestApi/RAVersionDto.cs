@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.Serialization;
+
+#if !WINDOWS_UWP
+using System.Xml.Serialization;
+#endif
+
+namespace Aldemex.Dms.Shared.DataTransferObjects.RestApi
+{
+	[DataContract]
+	public class RAVersionDto : RestApiDtoBase
+	{
+		[DataMember(Name = "verze")]
+		public string Version { get; set; }
+
+		[DataMember(Name = "aktualni")]
+		public bool IsActual { get; set; }
+
+		[DataMember(Name = "dtm_vytvoreno")]
+		public string Created { get; set; }
+
+		[DataMember(Name = "autor")]
+		public string CreatedByName { get; set; }
+
+		[DataMember(Name = "velikost")]
+		public long FileSize { get; set; }
+
+		[DataMember(Name = "extension")]
+		public string Extension { get; set; }
+
+		[DataMember(Name = "keywords")]
+		public string Keywords { get; set; }
+
+		[DataMember(Name = "dtm_aktualni")]
+		public string SetActual { get; set; }
+		
+
+		public RAVersionDto(int id)
+			: base(id)
+		{
+		}
+
+		internal RAVersionDto()
+			: base()
+		{
+		}
+	}
+}

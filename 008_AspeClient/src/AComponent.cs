@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+using UtilityLibrary;
+using MagicLibrary;
+using IAspeServer;
+using AspeClient.Forms;
+
+namespace AspeClient
+{
+}

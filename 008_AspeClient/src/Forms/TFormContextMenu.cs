@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+using AspeClient.Tools.ContextHelp;
+
+namespace AspeClient.Forms
+{
+}

@@ -1,0 +1,7 @@
+using System.Data.SqlClient;
+using IAspeServer;
+using System.Windows.Forms;
+
+namespace AspeClient.Tools
+{
+}

@@ -1,0 +1,7 @@
+using System.Data.SqlClient;
+using MagicLibrary;
+using IAspeServer;
+
+namespace AspeClient.Tools
+{
+}

@@ -1,0 +1,5 @@
+using IAspeServer;
+
+namespace AspeClient.Tools
+{
+}

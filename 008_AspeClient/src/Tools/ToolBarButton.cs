@@ -1,0 +1,20 @@
+namespace AspeClient.Tools
+{
+	/// <summary>
+	/// Nedefinovano = 0 is the default value, meaning no button; navigation buttons occupy 1 to 4.
+	/// </summary>
+	public enum ToolBarButton   {	Nedefinovano = 0,
+									Prvni = 1, 
+									Predchozi = 2, 
+									Dalsi = 3, 
+									Posledni = 4,
+									Novy = 5,
+									Ulozit = 6,
+									Smazat = 7,
+									Aktualizovat = 8,
+									Tisk = 9,
+									Akce = 10,
+									Kopie = 11,
+									Rozvazovani = 12,
+									TiskOblibene = 13};
+}

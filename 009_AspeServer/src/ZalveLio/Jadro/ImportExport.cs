@@ -1,0 +1,24 @@
+namespace ZalveLio.Jadro
+{
+    using ZalveLio.Interface;
+
+
+    /// <summary>
+    /// Remoting endpoint for import and export; each call creates a new exporter for the shared
+    /// manager.
+    /// </summary>
+    public class ImportExport : RemotingObject, IImportExport
+    {
+        private modulSpravce spravce;
+
+        public ImportExport(modulSpravce _spravce)
+        {
+            this.spravce = _spravce;
+        }
+
+        IExportNab7 IImportExport.VratIExportNab7()
+        {
+            return new ExportNab7(this.spravce);
+        }
+    }
+}

@@ -1,0 +1,1356 @@
+using NLog;
+using ADHelper;
+using AldemexSdilene;
+using AldemexShared;
+using ZalveLioTool;
+
+using AldemexShared1;
+using ZalveLio;
+using ZalveLio.Interface;
+using ZalveLio.Jadro;
+using ICSharpCode.SharpZipLib.Zip;
+using System.Windows.Forms;
+using System.Timers;
+using ZalveLio.Jadro.Copy_of_SR.AS;
+using System.Runtime.Remoting;
+
+using Aldemex.Dms;
+
+using ZalveLio.Tool;
+using SevenZip;
+using Aldemex.Udt;
+
+namespace ZalveLio.Jadro
+{
+    ///  <summary>
+    ///  jadro Spravce
+    /// </summary>
+    public partial class modulSpravce : Modul, ZalveLio.Interface.ImodulSpravce, ZalveLio.Interface.ISecurity, ZalveLio.Interface.ILicence
+    {
+        #region Moduly - vytvoreni
+
+        /// <summary>
+        /// Lazy, shared accessor used by every module property in this region. The instance is
+        /// created once under lock(this), so two concurrent first calls cannot create two
+        /// instances. Every read, not just the first, calls PrihlasUzivateleDoModulu. For example,
+        /// reading the property twice signs in twice, so each read should be matched by the
+        /// corresponding Uvolni* call.
+        /// </summary>
+        public modulCiselnikTypyUzlu AldemexCiselnikTypyUzlu
+        {
+            get
+            {
+                // The lock covers only the null check and the construction. Signing in happens
+                // outside it, so a slow sign-in does not block access to other modules on this
+                // manager.
+                lock (this)
+                {
+                    if (_CiselnikTypyUzlu == null)
+                        _CiselnikTypyUzlu = new modulCiselnikTypyUzlu();
+                }
+                // Runs after the lock is released, on the instance now stored in the field.
+                PrihlasUzivateleDoModulu(_CiselnikTypyUzlu);
+                return _CiselnikTypyUzlu;
+            }
+        }
+
+        public modulCiselnikTypyUtvaru AldemexCiselnikTypyUtvaru
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikTypyUtvaru == null)
+                        _CiselnikTypyUtvaru = new modulCiselnikTypyUtvaru();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikTypyUtvaru);
+                return _CiselnikTypyUtvaru;
+            }
+        }
+
+        public modulCiselnikSrPol AldemexCiselnikSrPol
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSrPol == null)
+                        _CiselnikSrPol = new modulCiselnikSrPol();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSrPol);
+                return _CiselnikSrPol;
+            }
+        }
+
+        public modulCiselnikKVPKV AldemexCiselnikKVPKV
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikKVPKV == null)
+                        _CiselnikKVPKV = new modulCiselnikKVPKV();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikKVPKV);
+                return _CiselnikKVPKV;
+            }
+        }
+
+        public modulCiselnikKVTypy AldemexCiselnikKVTypy
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikKVTypy == null)
+                        _CiselnikKVTypy = new modulCiselnikKVTypy();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikKVTypy);
+                return _CiselnikKVTypy;
+            }
+        }
+
+        public modulCiselnikSrSeznam AldemexCiselnikSrSeznam
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSrSeznam == null)
+                        _CiselnikSrSeznam = new modulCiselnikSrSeznam();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSrSeznam);
+                return _CiselnikSrSeznam;
+            }
+        }
+
+        public modulCiselnikKVSeznam AldemexCiselnikKVSeznam
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikKVSeznam == null)
+                        _CiselnikKVSeznam = new modulCiselnikKVSeznam();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikKVSeznam);
+                return _CiselnikKVSeznam;
+            }
+        }
+
+        public modulCiselnikInflace AldemexCiselnikInflace
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikInflace == null)
+                        _CiselnikInflace = new modulCiselnikInflace();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikInflace);
+                return _CiselnikInflace;
+            }
+        }
+
+        public modulCiselnikFazeOPD AldemexCiselnikFazeOPD
+        {
+            get
+            {
+                // This accessor creates its instance without taking the lock that the other
+                // accessors use.
+                if (_CiselnikFazeOPD == null)
+                    _CiselnikFazeOPD = new modulCiselnikFazeOPD();
+                PrihlasUzivateleDoModulu(_CiselnikFazeOPD);
+                return _CiselnikFazeOPD;
+            }
+        }
+
+        /// <summary>
+        /// The type comes from the Copy_of_SR.AS namespace, not from ZalveLio.Jadro. It is created
+        /// and signed into in the same way as the other code lists.
+        /// </summary>
+        public Copy_of_SR.AS.modulCiselnikPreruseni AldemexCiselnikPreruseni
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikPreruseni == null)
+                        _CiselnikPreruseni = new Copy_of_SR.AS.modulCiselnikPreruseni();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikPreruseni);
+                return _CiselnikPreruseni;
+            }
+        }
+
+        public modulCiselnikFinZdroje AldemexCiselnikFinZdroje
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikFinZdroje == null)
+                        _CiselnikFinZdroje = new modulCiselnikFinZdroje();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikFinZdroje);
+                return _CiselnikFinZdroje;
+            }
+        }
+
+        public modulCiselnikVyrobniPlan AldemexCiselnikVyrobniPlan
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikVyrobniPlan == null)
+                        _CiselnikVyrobniPlan = new modulCiselnikVyrobniPlan();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikVyrobniPlan);
+                return _CiselnikVyrobniPlan;
+            }
+        }
+
+        public modulCiselnikVzorce AldemexCiselnikVzorce
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikVzorcu == null)
+                        _CiselnikVzorcu = new modulCiselnikVzorce();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikVzorcu);
+                return _CiselnikVzorcu;
+            }
+        }
+
+        public modulCiselnikOdpady AldemexCiselnikOdpady
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikOdpady == null)
+                        _CiselnikOdpady = new modulCiselnikOdpady();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikOdpady);
+                return _CiselnikOdpady;
+            }
+        }
+
+        public modulCiselnikSpecifikace AldemexCiselnikSpecifikace
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSpecifikace == null)
+                        _CiselnikSpecifikace = new modulCiselnikSpecifikace();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSpecifikace);
+                return _CiselnikSpecifikace;
+            }
+        }
+
+        public modulCiselnikMonitoring AldemexCiselnikMonitoring
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikMonitoring == null)
+                        _CiselnikMonitoring = new modulCiselnikMonitoring();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikMonitoring);
+                return _CiselnikMonitoring;
+            }
+        }
+
+        public modulCiselnikSPP AldemexCiselnikSPP
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSPP == null)
+                        _CiselnikSPP = new modulCiselnikSPP();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSPP);
+                return _CiselnikSPP;
+            }
+        }
+
+        public modulCiselnikRabatSkup AldemexCiselnikRabatSkup
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikRabatSkup == null)
+                        _CiselnikRabatSkup = new modulCiselnikRabatSkup();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikRabatSkup);
+                return _CiselnikRabatSkup;
+            }
+        }
+
+        public modulCiselnikBU AldemexCiselnikBU
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikBU == null)
+                        _CiselnikBU = new modulCiselnikBU();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikBU);
+                return _CiselnikBU;
+            }
+        }
+
+        /// <summary>
+        /// The property name differs from the type and field names it wraps. It is exposed through
+        /// VratModulAldemexVELNEVIOUtvar.
+        /// </summary>
+        public modulAldemexSFDIutvar AldemexVELNEVIOUtvar
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_AldemexVELNEVIOUtvar == null)
+                        _AldemexVELNEVIOUtvar = new modulAldemexSFDIutvar();
+                }
+                PrihlasUzivateleDoModulu(_AldemexVELNEVIOUtvar);
+                return _AldemexVELNEVIOUtvar;
+            }
+        }
+
+        public modulCiselnikKurzy AldemexCiselnikKurzy
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikKurzy == null)
+                        _CiselnikKurzy = new modulCiselnikKurzy();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikKurzy);
+                return _CiselnikKurzy;
+            }
+        }
+
+        public modulCiselnikMeny AldemexCiselnikMeny
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikMeny == null)
+                        _CiselnikMeny = new modulCiselnikMeny();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikMeny);
+                return _CiselnikMeny;
+            }
+        }
+
+        public modulCiselnikMJ AldemexCiselnikMJ
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikMJ == null)
+                        _CiselnikMJ = new modulCiselnikMJ();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikMJ);
+                return _CiselnikMJ;
+            }
+        }
+
+        public modulCiselnikPartneri AldemexCiselnikPartneri
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikPartneri == null)
+                        _CiselnikPartneri = new modulCiselnikPartneri();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikPartneri);
+                return _CiselnikPartneri;
+            }
+        }
+
+        public modulCiselnikPartneriBU AldemexCiselnikPartneri_BU
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikPartneri_BU == null)
+                        _CiselnikPartneri_BU = new modulCiselnikPartneriBU();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikPartneri_BU);
+                return _CiselnikPartneri_BU;
+            }
+        }
+
+        public modulCiselnikZeme AldemexCiselnikZeme
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikZeme == null)
+                        _CiselnikZeme = new modulCiselnikZeme();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikZeme);
+                return _CiselnikZeme;
+            }
+        }
+
+        public modulCiselnikZmenyAktivit AldemexCiselnikZmenyAktivit
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikZmenyAktivit == null)
+                        _CiselnikZmenyAktivit = new modulCiselnikZmenyAktivit();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikZmenyAktivit);
+                return _CiselnikZmenyAktivit;
+            }
+        }
+
+        public modulCiselnikSRTypy AldemexCiselnikSRTypy
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSRTypy == null)
+                        _CiselnikSRTypy = new modulCiselnikSRTypy();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSRTypy);
+                return _CiselnikSRTypy;
+            }
+        }
+
+        public modulCiselnikIsprofond AldemexCiselnikIsprofond
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikIsprofond == null)
+                        _CiselnikIsprofond = new modulCiselnikIsprofond();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikIsprofond);
+                return _CiselnikIsprofond;
+            }
+        }
+
+        public modulInvesticniZamer AldemexInvesticniZamer
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_modulIZ == null)
+                        _modulIZ = new modulInvesticniZamer();
+                }
+                PrihlasUzivateleDoModulu(_modulIZ);
+                return _modulIZ;
+            }
+        }
+
+        public modulVyrobniPlan AldemexVyrobniPlan
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_modulVyrobniPlan == null)
+                        _modulVyrobniPlan = new modulVyrobniPlan();
+                }
+                PrihlasUzivateleDoModulu(_modulVyrobniPlan);
+                return _modulVyrobniPlan;
+            }
+        }
+
+        /// <summary>
+        /// The documents module follows the same create-once, sign-in-on-every-read rule as the
+        /// code lists. It is released with UvolniDokumenty.
+        /// </summary>
+        public Dokumenty AldemexDokumenty
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_Dokumenty == null)
+                        _Dokumenty = new Dokumenty();
+                }
+                PrihlasUzivateleDoModulu(_Dokumenty);
+                return _Dokumenty;
+            }
+        }
+
+        [Modify("CD", "29.11.2004", TypUpravy.rozsireni)]
+        public modulControling AldemexControling
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_modulControling == null)
+                        _modulControling = new modulControling();
+                }
+                PrihlasUzivateleDoModulu(_modulControling);
+                return _modulControling;
+            }
+        }
+
+        public modulMonitoring AldemexMonitoring
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_modulMonitoring == null)
+                        _modulMonitoring = new modulMonitoring();
+                }
+                PrihlasUzivateleDoModulu(_modulMonitoring);
+                return _modulMonitoring;
+            }
+        }
+
+        [Modify("AB", "5.10.2004", TypUpravy.rozsireni)]
+        public modulRealizace AldemexRealizace
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_modulRealizace == null)
+                        _modulRealizace = new modulRealizace();
+                }
+                PrihlasUzivateleDoModulu(_modulRealizace);
+                return _modulRealizace;
+            }
+        }
+
+        public modulCiselnikKZP AldemexCiselnikKZP
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikKZP == null)
+                        _CiselnikKZP = new modulCiselnikKZP();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikKZP);
+                return _CiselnikKZP;
+            }
+        }
+
+        public modulCiselnikKategDod AldemexCiselnikKategDod
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikKategDod == null)
+                        _CiselnikKategDod = new modulCiselnikKategDod();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikKategDod);
+                return _CiselnikKategDod;
+            }
+        }
+
+        public modulCiselnikJKSO AldemexCiselnikJKSO
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikJKSO == null)
+                        _CiselnikJKSO = new modulCiselnikJKSO();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikJKSO);
+                return _CiselnikJKSO;
+            }
+        }
+
+        public modulCiselnikSkupinyZBV AldemexCiselnikSkupinyZBV
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSkupinyZBV == null)
+                        _CiselnikSkupinyZBV = new modulCiselnikSkupinyZBV();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSkupinyZBV);
+                return _CiselnikSkupinyZBV;
+            }
+        }
+
+        public modulCiselnikSkupinyZBVSZ AldemexCiselnikSkupinyZBVSZ
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSkupinyZBVSZ == null)
+                        _CiselnikSkupinyZBVSZ = new modulCiselnikSkupinyZBVSZ();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSkupinyZBVSZ);
+                return _CiselnikSkupinyZBVSZ;
+            }
+        }
+
+        public Copy_of_SR.AS.modulCiselnikCZCC AldemexCiselnikCZCC
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikCZCC == null)
+                        _CiselnikCZCC = new Copy_of_SR.AS.modulCiselnikCZCC();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikCZCC);
+                return _CiselnikCZCC;
+            }
+        }
+
+        public Copy_of_SR.AS.modulCiselnikIBRSKP AldemexCiselnikSKP
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSKP == null)
+                        _CiselnikSKP = new Copy_of_SR.AS.modulCiselnikIBRSKP();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSKP);
+                return _CiselnikSKP;
+            }
+        }
+
+        public Copy_of_SR.AS.modulCiselnikSKPSeznam AldemexCiselnikSKPSeznam
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_CiselnikSKPSeznam == null)
+                        _CiselnikSKPSeznam = new Copy_of_SR.AS.modulCiselnikSKPSeznam();
+                }
+                PrihlasUzivateleDoModulu(_CiselnikSKPSeznam);
+                return _CiselnikSKPSeznam;
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The Vrat* methods are the interface entry points. Each one goes through the matching
+        /// property rather than the field, so the module is created on first use and the current
+        /// user is signed in on every call.
+        /// </summary>
+        public ZalveLio.Interface.IModulHarmonogram VratModulHarmonogram()
+        {
+            return AldemexHarmonogram;
+        }
+
+        public ZalveLio.Interface.IModulDMS VratModulDMS()
+        {
+            return AldemexDMS;
+        }
+
+        public ZalveLio.Interface.IModulWorkflow VratModulWF()
+        {
+            return AldemexWF;
+        }
+
+        /// <summary>
+        /// Returns the module through its interface type. Callers depend only on
+        /// ImodulInvesticniZamer, while the manager keeps the concrete instance for release.
+        /// </summary>
+        public ZalveLio.Interface.ImodulInvesticniZamer VratModulInvesticniZamer()
+        {
+            return AldemexInvesticniZamer;
+        }
+
+        /// <summary>
+        /// Vrátí modul pro evidenci projektu
+        /// </summary>
+        /// <returns></returns>
+        [Modify("AB", "5.10.2004", TypUpravy.rozsireni)]
+        public ZalveLio.Interface.ImodulRealizace VratModulRealizace()
+        {
+            return AldemexRealizace;
+        }
+
+        /// <summary>
+        /// Vrátí modul pro  Controling
+        /// </summary>
+        /// <returns></returns>
+        [Modify("CD", "29.11.2004", TypUpravy.rozsireni)]
+        public ZalveLio.Interface.ImodulControling VratModulControling()
+        {
+            return AldemexControling;
+        }
+        /// <summary>
+        /// Vrátí modul pro  Monitoring
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulMonitoring VratModulMonitoring()
+        {
+            return AldemexMonitoring;
+        }
+        /// <summary>
+        /// Vrátí modul pro  Rozpocet
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulRozpocet VratModulRozpocet()
+        {
+            return AldemexRozpocet;
+        }
+
+        /// <summary>
+        /// Vrátí modul pro  Aldemex
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulAldemex VratModulAldemex()
+        {
+            return AldemexAldemex;
+        }
+
+        /// <summary>
+        /// Vrátí modul pro preddefinovane vyrobni plany
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulVyrobniPlan VratModulVyrobniPlan()
+        {
+            return AldemexVyrobniPlan;
+        }
+
+
+        /// <summary>
+        /// Vrátí modul pro dokumenty
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.IDokumenty VratDokumenty()
+        {
+            return AldemexDokumenty;
+        }
+
+        /// <summary>
+        /// vrati modul pro Nelinearni rozpocet
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulCiselnik VratModulNelinearnyRozp()
+        {
+            return AldemexNelinearniRozp;
+        }
+
+        /// <summary>
+        /// vrati modul pro ciselnik pracovniku
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPracovnici()
+        {
+            return AldemexCiselnikPracovnici;
+        }
+
+        /// <summary>
+        /// vrati modul pro ciselnik utvaru
+        /// </summary>
+        /// <returns></returns>
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikUtvary()
+        {
+            return AldemexCiselnikUtvary;
+        }
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikDokumenty()
+        {
+            return AldemexCiselnikDokumenty;
+        }
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikBanky()
+        {
+            return AldemexCiselnikBanky;
+        }
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikBU()
+        {
+            return AldemexCiselnikBU;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulAldemexVELNEVIOUtvar()
+        {
+            return AldemexVELNEVIOUtvar;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKurzy()
+        {
+            return AldemexCiselnikKurzy;
+        }
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikMeny()
+        {
+            return AldemexCiselnikMeny;
+        }
+
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikMJ()
+        {
+            return AldemexCiselnikMJ;
+        }
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPartneri()
+        {
+            return AldemexCiselnikPartneri;
+        }
+
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPartneri_BU()
+        {
+            return AldemexCiselnikPartneri_BU;
+        }
+
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikZeme()
+        {
+            return AldemexCiselnikZeme;
+        }
+
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikZmenyAktivit()
+        {
+            return AldemexCiselnikZmenyAktivit;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKontOsoby()
+        {
+            return AldemexCiselnikKontOsoby;
+        }
+
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikStavDily()
+        {
+            return AldemexCiselnikStavDily;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypyZatrideni()
+        {
+            return AldemexCiselnikTypyZatrideni;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikCPV()
+        {
+            return AldemexCiselnikCPV;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikCZ_CPA()
+        {
+            return AldemexCiselnikCZ_CPA;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikIkony()
+        {
+            return AldemexCiselnikIkony;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKategorie()
+        {
+            return AldemexCiselnikKategorie;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKriteria()
+        {
+            return AldemexCiselnikKriteria;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSvatky()
+        {
+            return AldemexCiselnikSvatky;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypySubd()
+        {
+            return AldemexCiselnikTypySubd;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypyUtvaru()
+        {
+            return AldemexCiselnikTypyUtvaru;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypyUzlu()
+        {
+            return AldemexCiselnikTypyUzlu;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSrPol()
+        {
+            return AldemexCiselnikSrPol;
+        }
+        /// <summary>
+        /// Returns a more specific interface than ImodulCiselnik, matching the richer code-list
+        /// type behind it.
+        /// </summary>
+        public ImodulCiselnikSRSeznam VratModulCiselnikSrSeznam()
+        {
+            return AldemexCiselnikSrSeznam;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKVPKV()
+        {
+            return AldemexCiselnikKVPKV;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKVTypy()
+        {
+            return AldemexCiselnikKVTypy;
+        }
+        public ImodulCiselnikKVSeznam VratModulCiselnikKVSeznam()
+        {
+            return AldemexCiselnikKVSeznam;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSRTypy()
+        {
+            return AldemexCiselnikSRTypy;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikFazovaniOPD()
+        {
+            return AldemexCiselnikFazeOPD;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikFinZdroje()
+        {
+            return AldemexCiselnikFinZdroje;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikIsprofond()
+        {
+            return AldemexCiselnikIsprofond;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPreruseni()
+        {
+            return AldemexCiselnikPreruseni;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikVyrobniPlan()
+        {
+            return AldemexCiselnikVyrobniPlan;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikVzorcu()
+        {
+            return AldemexCiselnikVzorce;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikOdpady()
+        {
+            return AldemexCiselnikOdpady;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSpecifikace()
+        {
+            return AldemexCiselnikSpecifikace;
+        }
+        /// <summary>
+        /// Like the SPP and RabatSkup accessors below, this returns a dedicated interface rather
+        /// than ImodulCiselnik.
+        /// </summary>
+        public ImodulCiselnikMonitoring VratModulCiselnikMonitoring()
+        {
+            
+            return AldemexCiselnikMonitoring;
+        }
+        public ImodulCiselnikSPP VratModulCiselnikSPP()
+        {
+            return AldemexCiselnikSPP;
+        }
+        public ImodulCiselnikRabatSkup VratModulCiselnikRabatSkup()
+        {
+            return AldemexCiselnikRabatSkup;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikInflace()
+        {
+            return AldemexCiselnikInflace;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikCZCC()
+        {
+            return AldemexCiselnikCZCC;
+        }
+
+        public ZalveLio.Interface.ImodulNabidky VratModulNabidky()
+        {
+            return AldemexNabidky;
+        }
+        public ZalveLio.Interface.ImodulSR VratModulSR()
+        {
+            return AldemexSR;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKZP()
+        {
+            return AldemexCiselnikKZP;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKategDod()
+        {
+            return AldemexCiselnikKategDod;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikJKSO()
+        {
+            return AldemexCiselnikJKSO;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSkupinyZBV()
+        {
+            return AldemexCiselnikSkupinyZBV;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSkupinyZBVSZ()
+        {
+            return AldemexCiselnikSkupinyZBVSZ;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSKP()
+        {
+            return AldemexCiselnikSKP;
+        }
+        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSKPSeznam()
+        {
+            return AldemexCiselnikSKPSeznam;
+        }
+        #region Uvolneni modulu
+
+        /// <summary>
+        /// Releases one hold on a module that this manager created and signed the user into. The
+        /// parameter is passed by ref so the caller can tell afterwards whether the module was
+        /// dropped: it comes back null only when no signed-in user remains. Otherwise it comes back
+        /// unchanged and the module stays live on the server.
+        /// </summary>
+        private void UvolniModul(ref Modul m)
+        {
+            // A module that was never created, or was already released, is a no-op, so calling a
+            // release method twice is harmless.
+            if (m != null)
+            {
+                // Locks on the module itself, not on the manager. The reference decrement, the
+                // logout and the user-count check then happen as one step for this module. Another
+                // thread releasing the same module cannot see the count between the decrement and
+                // the check.
+                lock (m)
+                {
+                    // pokud je pocet otevrenych modulu 0, vse je v poradku a lze odhlsit
+                    // modul a uvolnit cely modul z pamìti
+                    if (m.SnizReferenci() == 0)
+                    {
+                        // Runs only when SnizReferenci reports no open references left. While the
+                        // current user still holds the module elsewhere, they stay signed in.
+                        m.OdhlasAktualnihoUzivatele();
+                    }
+
+                    // pokud je to posledni uzivatel, tak muzu modul uzavrit a prislusny cast na server, jinak zustane byt na serveru dal
+                    if (m.PocetPrihlasenychUzivatelu == 0)
+                    {
+                        // The count is read after the possible logout above. A release that logged
+                        // out the last user therefore also closes the module in the same call.
+                        if (Switches.RemoteModul.Enabled)
+                        {
+                            // Remoted instances are detached from the remoting infrastructure, so
+                            // clients holding a proxy to this instance can no longer reach it.
+                            // This only happens when the remote-module switch is on.
+                            RemotingServices.Disconnect(m);
+                        }
+
+                        // Nulls only the caller's local copy. Each Uvolni* wrapper then clears its
+                        // own field when it sees null, so the next getter call builds a fresh
+                        // module.
+                        m = null;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Release pattern shared by every Uvolni* method. The field is copied into a local of the
+        /// base type Modul, because a ref argument must match the parameter type exactly and the
+        /// field has a derived type. The field is cleared only if UvolniModul nulled the local,
+        /// that is, only when no user remains.
+        /// </summary>
+        public void UvolniModulInvesticniZamer()
+        {
+            // Copy into a Modul-typed local so it can be passed by ref.
+            Modul m = _modulIZ;
+            UvolniModul(ref m);
+            // A non-null result means other users are still signed in. The field keeps the shared
+            // instance so later getter calls reuse it.
+            if (m == null)
+                _modulIZ = null;
+        }
+
+        public void UvolniModulVyrobniPlan()
+        {
+            Modul m = _modulVyrobniPlan;
+            UvolniModul(ref m);
+            if (m == null)
+                _modulVyrobniPlan = null;
+        }
+        public void UvolniDokumenty()
+        {
+            Modul m = _Dokumenty;
+            UvolniModul(ref m);
+            if (m == null)
+                _Dokumenty = null;
+        }
+
+        public void UvolniModulRealizace()
+        {
+            Modul m = _modulRealizace;
+            UvolniModul(ref m);
+            if (m == null)
+                _modulRealizace = null;
+        }
+
+        /// <summary>
+        /// The budget module is released with the same pattern. Its field is cleared only after the
+        /// last user is gone, so the next VratModulRozpocet call creates a new instance.
+        /// </summary>
+        public void UvolniModulRozpocet()
+        {
+            Modul m = _rozpocet;
+            
+            UvolniModul(ref m);
+            if (m == null)
+                _rozpocet = null;
+        }
+        public void UvolniModulAldemex()
+        {
+            Modul m = _aldemex;
+            UvolniModul(ref m);
+            if (m == null)
+                _aldemex = null;
+        }
+
+        public void UvolniModulHarmonogram()
+        {
+            Modul m = _harmonogram;
+            UvolniModul(ref m);
+            if (m == null)
+                _harmonogram = null;
+        }
+
+        public void UvolniModulControlling()
+        {
+            Modul m = _modulControling;
+            UvolniModul(ref m);
+            if (m == null)
+                _modulControling = null;
+        }
+
+        public void UvolniModulMonitoring()
+        {
+            Modul m = _modulMonitoring;
+            UvolniModul(ref m);
+            if (m == null)
+                _modulMonitoring = null;
+        }
+
+        /// <summary>
+        /// Same release pattern for the module held in _modulDZ.
+        /// </summary>
+        public void UvolniModulDZ()
+        {
+            Modul m = _modulDZ;
+            UvolniModul(ref m);
+            if (m == null)
+                _modulDZ = null;
+        }
+
+        public void UvolniModulDMS()
+        {
+            Modul m = _dms;
+            UvolniModul(ref m);
+            if (m == null)
+                _rozpocet = null;
+        }
+
+        public void UvolniModulWF()
+        {
+            Modul m = _wf;
+            UvolniModul(ref m);
+            if (m == null)
+                _rozpocet = null;
+        }
+
+        #endregion
+
+        #region Ciselnik - uvolneni
+
+        /// <summary>
+        /// Code-list modules are released with the same pattern as the main modules: the field is
+        /// cleared only when no signed-in user remains.
+        /// </summary>
+        public void UvolniModulCiselnikPracovnici()
+        {
+            Modul m = _CiselnikPracovnici;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikPracovnici = null;
+        }
+
+        public void UvolniModulCiselnikUtvary()
+        {
+            Modul m = _CiselnikUtvary;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikUtvary = null;
+        }
+
+
+        public void UvolniModulCiselnikDokumenty()
+        {
+            Modul m = _CiselnikDokumenty;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikDokumenty = null;
+        }
+
+        public void UvolniModulCiselnikBanky()
+        {
+            Modul m = _CiselnikBanky;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikBanky = null;
+        }
+
+        public void UvolniModulCiselnikBU()
+        {
+            Modul m = _CiselnikBU;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikBU = null;
+        }
+        public void UvolniModulCiselnikKurzy()
+        {
+            Modul m = _CiselnikKurzy;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikKurzy = null;
+        }
+
+        public void UvolniModulCiselnikMeny()
+        {
+            Modul m = _CiselnikMeny;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikMeny = null;
+        }
+
+        public void UvolniModulCiselnikMJ()
+        {
+            Modul m = _CiselnikMJ;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikMJ = null;
+        }
+
+        public void UvolniModulCiselnikPartneri()
+        {
+            Modul m = _CiselnikPartneri;
+            UvolniModul(ref m);
+
+            if (m == null)
+                _CiselnikPartneri = null;
+        }
+
+        public void UvolniModulCiselnikPartneri_BU()
+        {
+            Modul m = _CiselnikPartneri_BU;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikPartneri_BU = null;
+        }
+
+
+        public void UvolniModulCiselnikZeme()
+        {
+            Modul m = _CiselnikZeme;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikZeme = null;
+        }
+
+
+        public void UvolniModulCiselnikZmenyAktivit()
+        {
+            Modul m = _CiselnikZmenyAktivit;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikZmenyAktivit = null;
+        }
+
+        public void UvolniModulCiselnikKontOsoby()
+        {
+            Modul m = _CiselnikKontOsoby;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikKontOsoby = null;
+        }
+
+        public void UvolniModulCiselnikStavDily()
+        {
+            Modul m = _CiselnikStavDily;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikStavDily = null;
+        }
+
+        public void UvolniModulCiselnikTypyZatrideni()
+        {
+            Modul m = _CiselnikTypyZatrideni;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikTypyZatrideni = null;
+        }
+        public void UvolniModulCiselnikCPV()
+        {
+            Modul m = _CiselnikCPV;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikCPV = null;
+        }
+        public void UvolniModulCiselnikCZ_CPA()
+        {
+            Modul m = _CiselnikCZ_CPA;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikCZ_CPA = null;
+        }
+        public void UvolniModulCiselnikIkony()
+        {
+            Modul m = _CiselnikIkony;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikIkony = null;
+        }
+        public void UvolniModulCiselnikKategorie()
+        {
+            Modul m = _CiselnikKategorie;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikKategorie = null;
+        }
+        public void UvolniModulCiselnikKriteria()
+        {
+            Modul m = _CiselnikKriteria;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikKriteria = null;
+        }
+        public void UvolniModulCiselnikSvatky()
+        {
+            Modul m = _CiselnikSvatky;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikSvatky = null;
+        }
+
+        /// <summary>
+        /// Pairs with the AldemexCiselnikTypyUzlu getter. Every read of that property signs the
+        /// user in, and this call takes one of those holds back.
+        /// </summary>
+        public void UvolniModulCiselnikTypyUzlu()
+        {
+            Modul m = _CiselnikTypyUzlu;
+            UvolniModul(ref m);
+            if (m == null)
+                _CiselnikTypyUzlu = null;
+        }
+        #endregion
+        // konec
+    }
+}

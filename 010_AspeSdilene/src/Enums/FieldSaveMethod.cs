@@ -1,0 +1,8 @@
+namespace AspeSdilene.Enums
+{
+    public enum FieldSaveMethod
+    {
+        Value = 0,
+        CodeFromDto = 1
+    }
+}

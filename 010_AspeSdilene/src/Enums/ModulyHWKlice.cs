@@ -1,0 +1,29 @@
+namespace AspeSdilene.Enums
+{
+    public enum ModulyHWKlice
+    {
+        ASPE = 26,
+        VyrobniPlan = 2,
+        RozpocetBezKalkulace = 3,
+        Kalkulace = 4,
+        EditaceDZ = 5,
+        CerpaniRozpoctu = 6,
+        Fakturace = 7,
+        HarmonogramACyklogram = 8,
+        KalkulaceCinnosti = 9,
+        Controling = 10,
+        VazbyIS = 11,
+        VyhodnoceniNabidek = 12,
+        InvestorSouteze = 13,
+        AnglickaVerze = 14,
+        SouhrnyRozpocet = 15,
+        InvesticniZamer = 16,
+        Monitoring = 17,
+        DMS = 18,
+        HGMII = 19,
+        TechnologickyModel = 20,
+        Workflow = 21,
+        Modul5 = 22,
+        PrevodovyMustek = 27
+    }
+}

@@ -1,0 +1,9 @@
+namespace AspeSdilene.Enums
+{
+    public enum PR_typ_setrpc
+    {
+        Kod = 0,
+        Znacka = 1,
+        SDaZnacka = 3
+    }
+}

@@ -1,0 +1,10 @@
+namespace AspeSdilene.Enums
+{
+    public enum Posun
+    {
+        Day,
+        Month,
+        Year,
+        NIC = -1
+    }
+}

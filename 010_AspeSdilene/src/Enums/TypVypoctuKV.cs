@@ -1,0 +1,9 @@
+namespace AspeSdilene.Enums
+{
+    public enum TypVypoctuKV
+    {
+        PrimoZadavaneVKalkulacich = 0,
+        DopocitaneZPredchPKV = 1,
+        VyscitaneZNizsichUrovni = 2
+    }
+}

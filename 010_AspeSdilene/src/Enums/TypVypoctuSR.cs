@@ -1,0 +1,11 @@
+namespace AspeSdilene.Enums
+{
+    public enum TypVypoctuSR
+    {
+        DopocitaneZPredchPol = 0,
+        PrimoZadanaCastka = 1,
+        DopocitaneDleShodnehoTypuPolozekRozpoctu = 2,
+        VyscitaneZNizsichUrovni = 3,
+        Text = 4
+    }
+}

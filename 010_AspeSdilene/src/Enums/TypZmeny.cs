@@ -1,0 +1,10 @@
+namespace AspeSdilene.Enums
+{
+    public enum TypZmeny
+    {
+        Datum,
+        Posun,
+        Varianta,
+        Nic
+    }
+}

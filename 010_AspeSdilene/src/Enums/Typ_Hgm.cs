@@ -1,0 +1,8 @@
+namespace AspeSdilene.Enums
+{
+    public enum Typ_Hgm
+    {
+        BezHarmonogramu = 0,
+        SHarmonogramem = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace AspeSdilene.Enums
+{
+    public enum TypeActionManagementTools
+    {
+        None = -1,
+        RecoveryStatsIndices = 0,//obnov statistiky a indexy
+        Shrink = 1//zmensi databazi
+    }
+}

@@ -1,0 +1,9 @@
+namespace AspeSdilene.Enums
+{
+    public enum VysledekUlozeni
+    {
+        Uspesne = 0,
+        ChybaZdvojeni = 1,
+        NespecifikovanaChyba = 900
+    }
+}

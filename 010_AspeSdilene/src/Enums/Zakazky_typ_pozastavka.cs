@@ -1,0 +1,8 @@
+namespace AspeSdilene.Enums
+{
+    public enum Zakazky_typ_pozastavka
+    {
+        sDPH = 0,
+        bezDPH = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace AspeSdilene.Enums
+{
+    public enum Zakazky_typ_stav
+    {
+        Mozna = 0,
+        Provadena = 1,
+        Dokoncena = 2,
+        Neziskana = 3
+    }
+}

@@ -1,0 +1,7 @@
+namespace AspeSdilene.Enums
+{
+    public enum typUzluSubd
+    {
+        Folder, Subdodavka, VV, Celkem
+    }
+}

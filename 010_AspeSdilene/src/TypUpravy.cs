@@ -1,0 +1,8 @@
+namespace AspeSdilene
+{
+    public enum TypUpravy
+    {
+        Vytvoreni = 0,
+        Zmena = 1
+    }
+}

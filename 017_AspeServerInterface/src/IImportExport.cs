@@ -1,0 +1,16 @@
+using AspeSdilene;
+using AspeSdilene.Ciselniky;
+
+namespace AspeServer.Interface
+{
+    /// <summary>
+    /// Gives access to the export service.
+    /// </summary>
+    public interface IImportExport
+    {
+        /// <summary>
+        /// Returns the Nab7 export object.
+        /// </summary>
+        IExportNab7 VratIExportNab7();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Data;
+
+namespace AspeServer.Interface
+{
+    public interface ImodulCiselnikSPP : ImodulCiselnik
+    {
+        DataTable VratSPP_GRP();
+    }
+}

@@ -1,0 +1,568 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using SharedDTO;
+using SharedEnums;
+using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeSdilene.Struct;
+
+namespace AspeServer.Interface
+{
+    /// <summary>
+    /// Members keep their default ordinal values, so reordering them changes any rights value
+    /// stored or compared as an integer.
+    /// </summary>
+    public enum PRAVA_VARIANTY
+    {
+        NIC,
+        CTENI,
+        ZAPIS,
+        NENASTAVENO,
+        OMEZENYZAPIS
+    }
+
+    /// <summary>
+    /// Values are fixed explicitly, so each member keeps its code when members are added or
+    /// reordered.
+    /// </summary>
+    public enum KODY_STROMU
+    {
+        MODUL_ASPE_UTVARY = 1,
+        MODUL_ROZPOCET = 2,
+        MODUL_HARMONOGRAM = 3,
+        MODUL_REALIZACE_DODATKY = 4,
+        MODUL_REALIZACE_CERPANI = 5,
+        MODUL_REALIZACE_FAKTURACE = 6
+    }
+
+    /// <summary>
+    /// Members rely on default ordinals starting at zero, so new values belong at the end to keep
+    /// existing codes stable.
+    /// </summary>
+    public enum KOPIE_CEHO
+    {
+        objekty,
+        vyrobni_plan,
+        rozpocty,
+        realizace,
+        investorsky_modul,
+        jako_nabidku,
+        harmonogramy,
+        ZalohaHGM_TELDAREL,
+        ZustatkovyRozpocet
+    }
+
+    /// <summary>
+    /// Default ordinals apply here too, so NORMALNI is zero and is the value of an unset field of
+    /// this type.
+    /// </summary>
+    public enum KOPIE_S_DODATKY
+    {
+        NORMALNI,
+        PUVODNI_NA_AKTUALNI,
+        AKTUALNI_NA_PUVODNI
+    }
+
+    /// <summary>
+    /// Definice pro typ milníku, zda je na pevném datumu nebo je napojen na dlouhý prvek
+    /// </summary>
+    public enum MILNIK_TYP
+    {
+        /// <summary>
+        /// PEVNE_DATUM is the zero ordinal, so a milestone whose type is never set counts as a
+        /// fixed-date milestone.
+        /// </summary>
+        PEVNE_DATUM,
+        VUCI_PRVKU
+    }
+
+    /// <summary>
+    /// Numbering starts at 1, so the default value of a Sazby field (0) matches no named rate.
+    /// </summary>
+    public enum Sazby
+    {
+        /// <summary> 
+        /// Výnosy
+        /// </summary> 
+        Sazba1 = 1,
+        /// <summary>
+        /// Náklady přímé
+        /// </summary>
+        Sazba2 = 2,
+        /// <summary>
+        /// Náklady nepřímé
+        /// </summary>
+        Sazba3 = 3
+    }
+
+    //Pro vyber z tabulek se zpusobem komunikace DataSet nebo DataTable
+    public interface ImodulSpravce
+    {
+        #region vrací hodnoty ze systémové tabulky G_param
+        /// <summary>
+        /// The members in this region read values from the G_param system table.
+        /// </summary>
+        int PocetPrihlasenychUzivatelu { get; }
+        ArrayList PrihlaseniUzivateleDetail { get; }
+        ArrayList VsichniPrihlaseniUzivateleDetail();
+        string JmenoAktualnihoUzivatele { get; }
+        int KodUtvaruAktualnihoUzivatele { get; }
+        int idFirmy { get; }
+        #endregion
+
+        #region Setřídění VV v GRIDu
+        /// <summary>
+        /// Builds a DataSet of descriptions for the records listed in _seznam, used to sort a grid.
+        /// </summary>
+        System.Data.DataSet VratPopisySetrideneZakazek(ArrayList _seznam);
+        #endregion
+
+        #region Archivace
+
+        /// <summary>
+        /// The same call sets archiving when archivace is true and clears it when it is false, for
+        /// every record listed in _seznam.
+        /// </summary>
+        System.Data.DataSet NastavArchivaci(ArrayList _seznam, bool archivace);
+        #endregion
+        System.Data.DataSet VratGParam();
+
+        // Enum pro zjištění které GANTT barvy jsou přiřazeny typům hlavičkovým polím subdodávek
+        List<GanttNastaveni> VratGanttBarvy();
+        void UlozHGMNastaveniProUzivatele(GanttNastaveni nastaveni);
+
+        //Výmaz archivní databáze
+        void SmazArchivDBVGParam();
+
+        void SmazKontrolniDBVGParam();
+        //Výmaz archivních souborů
+        void SmazArchivCSVGParam();
+
+        //Převzetí hodnot z tabulky g_param
+        DataSet VratHodnotyZGparam(string[] pole);
+
+        //Kontrola matricí dle licence HASP klíče
+        DataSet KontrolaMatric(DataSet ds);
+
+        /// <summary>
+        /// Takes a whole DataSet of G_param values rather than single fields, so the caller must
+        /// keep the table layout that VratGParam returns.
+        /// </summary>
+        void AktualizujGParam(DataSet g_param);
+
+        /// <summary>
+        /// Zbežná kontrola KV... slouží pro zobrazení min. a max. hodnot
+        /// kumulativní křivky - datum je brán v potaz.
+        /// </summary>
+        bool ZbeznaKontrolaKV(int k_kv, out string resultstr);
+
+        /// <summary>
+        /// Checks whether a licence for the given module is still free before the module is used.
+        /// </summary>
+        bool JeVolnaLicenceModulu(ModulyHWKlice modul);
+
+        /// <summary>
+        /// Returns false if the database and SQL Server versions do not match; the out parameters
+        /// carry the versions found either way.
+        /// </summary>
+        bool CheckDbAndSqlVersion(out string sqlVersion, out string cmtpLevel, out string dbVersion, out string aspeVersion);
+
+        //rozhraní pro odkaz na modul pro Spravu utvaru
+        ImodulSR VratModulSR();
+        ImodulNabidky VratModulNabidky();
+        ImodulRozpocet VratModulRozpocet();
+        ImodulAspe VratModulAspe();
+        IModulHarmonogram VratModulHarmonogram();
+        IModulDMS VratModulDMS();
+        IModulWorkflow VratModulWF();
+        ImodulDatoveZakladny VratModulDatoveZakladny();
+        ImodulInvesticniZamer VratModulInvesticniZamer();
+        ImodulVyrobniPlan VratModulVyrobniPlan();
+        IDokumenty VratDokumenty();
+        ImodulRealizace VratModulRealizace();
+        ImodulCiselnik VratModulCiselnikPracovnici();
+        ImodulCiselnik VratModulNelinearnyRozp();
+        ImodulCiselnik VratModulCiselnikUtvary();
+        ImodulCiselnik VratModulCiselnikBanky();
+        ImodulCiselnik VratModulCiselnikBU();
+        ImodulCiselnik VratModulAspeVELNEVIOUtvar();
+        ImodulCiselnik VratModulCiselnikKurzy();
+        ImodulCiselnik VratModulCiselnikMeny();
+        ImodulCiselnik VratModulCiselnikMJ();
+        ImodulCiselnik VratModulCiselnikPartneri();
+        ImodulCiselnik VratModulCiselnikPartneri_BU();
+        ImodulCiselnik VratModulCiselnikZeme();
+        ImodulCiselnik VratModulCiselnikZmenyAktivit();
+        ImodulCiselnik VratModulCiselnikKontOsoby();
+        ImodulCiselnik VratModulCiselnikStavDily();
+        ImodulCiselnik VratModulCiselnikCPV();
+        ImodulCiselnik VratModulCiselnikIkony();
+        ImodulCiselnik VratModulCiselnikKategorie();
+        ImodulCiselnik VratModulCiselnikKriteria();
+        ImodulCiselnik VratModulCiselnikSvatky();
+        ImodulCiselnik VratModulCiselnikTypySubd();
+        ImodulCiselnik VratModulCiselnikTypyUtvaru();
+        ImodulCiselnik VratModulCiselnikTypyZatrideni();
+        ImodulCiselnik VratModulCiselnikTypyUzlu();
+        ImodulCiselnik VratModulCiselnikSrPol();
+        ImodulCiselnikSRSeznam VratModulCiselnikSrSeznam();
+        ImodulCiselnik VratModulCiselnikKVPKV();
+        ImodulCiselnik VratModulCiselnikKVTypy();
+        ImodulCiselnikKVSeznam VratModulCiselnikKVSeznam();
+        ImodulCiselnik VratModulCiselnikSRTypy();
+        ImodulCiselnik VratModulCiselnikVzorcu();
+        ImodulCiselnik VratModulCiselnikInflace();
+        ImodulCiselnik VratModulCiselnikVyrobniPlan();
+        ImodulCiselnik VratModulCiselnikOdpady();
+        ImodulCiselnik VratModulCiselnikSpecifikace();
+        ImodulCiselnikMonitoring VratModulCiselnikMonitoring();
+        ImodulCiselnik VratModulCiselnikKZP();
+        ImodulCiselnik VratModulCiselnikKategDod();
+        ImodulCiselnik VratModulCiselnikJKSO();
+        ImodulCiselnik VratModulCiselnikDokumenty();
+        ImodulCiselnik VratModulCiselnikCZ_CPA();
+        ImodulCiselnik VratModulCiselnikFazovaniOPD();
+        ImodulCiselnik VratModulCiselnikFinZdroje();
+        ImodulCiselnik VratModulCiselnikSkupinyZBV();
+        ImodulCiselnik VratModulCiselnikSkupinyZBVSZ();
+        ImodulCiselnik VratModulCiselnikPreruseni();
+        ImodulCiselnik VratModulCiselnikIsprofond();
+        ImodulCiselnik VratModulCiselnikCZCC();
+        ImodulCiselnik VratModulCiselnikSKP();
+        ImodulCiselnik VratModulCiselnikSKPSeznam();
+
+        /// <summary>
+        /// Each Uvolni method belongs with the matching Vrat method, so a module handed out by Vrat
+        /// should be given back through its Uvolni call.
+        /// </summary>
+        void UvolniModulRozpocet();
+        void UvolniModulRealizace();
+        void UvolniModulAspe();
+        void UvolniModulHarmonogram();
+        void UvolniModulControlling();
+        void UvolniModulMonitoring();
+        void UvolniModulDZ();
+        void UvolniModulDMS();
+        void UvolniModulWF();
+        void UvolniModulInvesticniZamer();
+        void UvolniModulVyrobniPlan();
+        void UvolniDokumenty();
+        void UvolniModulCiselnikPracovnici();
+        void UvolniModulCiselnikUtvary();
+        void UvolniModulCiselnikDokumenty();
+        void UvolniModulCiselnikBanky();
+        void UvolniModulCiselnikBU();
+        void UvolniModulCiselnikKurzy();
+        void UvolniModulCiselnikMeny();
+        void UvolniModulCiselnikMJ();
+        void UvolniModulCiselnikPartneri();
+        void UvolniModulCiselnikPartneri_BU();
+        void UvolniModulCiselnikZeme();
+        void UvolniModulCiselnikZmenyAktivit();
+        void UvolniModulCiselnikKontOsoby();
+        void UvolniModulCiselnikStavDily();
+        void UvolniModulCiselnikTypyZatrideni();
+        void UvolniModulCiselnikCPV();
+        void UvolniModulCiselnikCZ_CPA();
+        void UvolniModulCiselnikIkony();
+        void UvolniModulCiselnikKategorie();
+        void UvolniModulCiselnikKriteria();
+        void UvolniModulCiselnikSvatky();
+        void UvolniModulCiselnikTypySubd();
+        void UvolniModulCiselnikTypyUtvaru();
+        void UvolniModulCiselnikTypyUzlu();
+        void UvolniModulCiselnikSrPol();
+        void UvolniModulCiselnikSrSeznam();
+        void UvolniModulCiselnikKVPKV();
+        void UvolniModulCiselnikKVTypy();
+        void UvolniModulCiselnikKVSeznam();
+        void UvolniModulCiselnikSRTypy();
+        void UvolniModulCiselnikInflace();
+        void UvolniModulCiselnikFazeOPD();
+        void UvolniModulCiselnikFinZdroje();
+        void UvolniModulCiselnikVyrobniPlan();
+        void UvolniModulNabidky();
+        void UvolniModulSR();
+        void UvolniModulCiselnikVzorcu();
+        void UvolniModulCiselnikOdpady();
+        void UvolniModulCiselnikSpecifikace();
+        void UvolniModulCiselnikMonitoring();
+        void UvolniModulCiselnikKZP();
+        void UvolniModulCiselnikKategDod();
+        void UvolniModulCiselnikJKSO();
+        void UvolniModulCiselnikSPP();
+        void UvolniModulCiselnikSkupinyZBV();
+        void UvolniModulCiselnikSkupinyZBVSZ();
+        void UvolniModulCiselnikPreruseni();
+        void UvolniModulCiselnikIsprofond();
+        void UvolniModulCiselnikCZCC();
+        void UvolniModulCiselnikSKP();
+        void UvolniModulCiselnikSKPSeznam();
+        ImodulControling VratModulControling();
+        ImodulMonitoring VratModulMonitoring();
+
+        ImodulCiselnikSPP VratModulCiselnikSPP();
+        ImodulCiselnikRabatSkup VratModulCiselnikRabatSkup();
+
+        /// <summary>
+        /// Global settings are stored by name as XML configuration text.
+        /// </summary>
+        string VratGlobalniNastaveni(string nazev);
+
+        /// <summary>
+        /// The komprese flag chooses whether the XML is stored compressed, and reading it back goes
+        /// through VratGlobalniNastaveni with the same name.
+        /// </summary>
+        void UlozGlobalniNastaveni(string nazev, string xml_konfigurace, bool komprese);
+
+        string VratVychoziKonfiguraci(string nazev);
+
+        /// <summary>
+        /// Writes the default configuration that VratVychoziKonfiguraci returns for the same name.
+        /// </summary>
+        void ZapisVychoziKonfiguraci(string nazev, string xml_konfigurace, bool komprese);
+
+        /// <summary>
+        ///  Vrací obrázek z databáze na základě kodu.
+        /// </summary>
+        /// <param name="kod">kod obrázku</param>
+        /// <returns>Obrázek v podobě pole bytu. Je nutné že byla správně nastavena strana klienta (sklient)</returns>
+        byte[] VratImage(int kod);
+        
+        /// <summary>
+        ///  Vrací obrázek z databáze na základě uživatelské značky.
+        /// </summary>
+        /// <param name="znacka">Značka obrázku</param>
+        /// <returns>Obrázek v podobě pole bytu. Je nutné že byla správně nastavena strana klienta (sklient)</returns>
+        byte[] VratImage(string znacka);
+
+        /// <summary>
+        /// Vrátá výčtové typy z DB prostřednictvím DataTable
+        /// </summary>
+        /// <param name="tabulka"></param>
+        /// <param name="sloupec"></param>
+        DataTable VratSeznamVyctovychTypu(string tabulka, string sloupec);
+
+        #region Funkce pro tisk sestav
+        DataSet TiskRozpoctu(int k_etapa);
+        DataSet TiskRekapitulaceVarianty(int k_varianta);
+        /// <summary>
+        /// Tisk, Tisk2 and Tisk3 take the same arguments and differ only in how the report is
+        /// returned: a DataSet, a DataSetSurrogate, or a byte array.
+        /// </summary>
+        DataSet Tisk(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry);
+        /// <summary>
+        /// The parameters are an untyped object array, so their order and types must match the
+        /// report named by jmenoSestavy.
+        /// </summary>
+        DataSetSurrogate Tisk2(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry);
+        byte[] Tisk3(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry);
+        #endregion
+
+        #region Výčtový typ z Appserveru
+        AspeSdilene.Enums.TYP_FIRMY TypFirmy { get; }
+        bool Platce_DPH { get; }
+        #endregion
+
+        #region uzivatel - nastaveni tisku
+        string VratTiskOblibeneSetting(int kodOblib);
+        void UlozTiskOblibeneSetting(DataSet ds);
+        DataSet VratTiskOblibeneUzivatele();
+        #endregion
+
+        #region FIRMA
+        DataSet VratiFirmy(int podminka);
+        #endregion
+
+        #region Stavba má zapnutou komunikaci s dodavateli:
+        /// <summary>
+        /// Turns on tracking of amendment status for the structure node kodRStrom; the matching
+        /// query, sledovatStavDodatku, takes a variant code instead.
+        /// </summary>
+        void povolSledovaniStavuDod(int kodRStrom);
+        bool sledovatStavDodatku(int kodVar);
+        void povolSledovaniStavuZP(int kodVar);
+        bool sledovatStavZP(int kodVar);
+        bool navazujiciPolozkaDediPorCislo(int kodVar);
+
+        /// <summary>
+        /// When pouzeDedeni is true, only the numbers that subitems inherit are regenerated.
+        /// </summary>
+        void pregenerujPorCisloPodpolozek(int kodRStrom, bool pouzeDedeni);
+        bool povolVyssiAgregace(int kodVar);
+        /// <summary>
+        /// The result is typed object, so callers must know what comes back for each value of
+        /// kontrola.
+        /// </summary>
+        object ProvedKontroluDuplicitNaPolozkachStavbyAgr(int kodVar, bool kontrola);
+
+        bool PouzitoNaFA(int kod_partnera);
+        #endregion
+        #region práce s kategoriemi dodatků (skupiny ZBV)
+
+        bool kategorizacePolozekDodatku(int kodVar);
+        DataSet VratNabidkuPrioritKategDod(int kod);
+        bool LzeMazatKategDod(int kod);
+        void SmazVychoziAkceKategDod(bool akce1, bool akce2, bool meneprace, int kod);
+        bool existujeZnackaNoveKategDod(string znacka, int kod);
+        bool existujeZnackaNovyIsprofond(string znacka, int kod);
+        bool existujiNaStavbeZatridenePolDod(int kodVar);
+        /// <summary>
+        /// Unlike the neighbouring existence checks, this one returns an int, not a bool.
+        /// </summary>
+        int existujiNaStavbeSkupinyZBV(int kodVar);
+        bool existujiNaStavbeSkupinyZBVSZ(int kodVar);
+        bool existujiAktivityNaPolozkachVar(int kodVar);
+        int VratNejvyssiHodnotuAktivity(int kodVar);
+        void SmazFazeZPaFA(int kodVar);
+        bool existujiNaStavbeZPNeboVar(int kodVar);
+        void SmazVsechnyZatrideniPolDoKategoriiStavby(int kodVar);
+        void SmazVsechnyZatrideniPolDoSkupinyZBVStavby(int kodVar);
+        void NastavSouvisiSKladnymyZmeny(int k_varianta, object priznak);
+        void SmazVsechnyZatrideniPolDoSkupinyZBVStavbySZ(int kodVar);
+        void SmazVsechnyAktivityNaPolozkach(int kodVar);
+        void SmazInformaceOStavuZP(int kodVar);
+        /// <summary>
+        /// The check argument is an int, not a bool, so callers must pass the exact values the
+        /// implementation expects.
+        /// </summary>
+        void SmazZapocitatelne(int KodVar, int check);
+        bool ExistujeZatridenaMeneprace();
+        #endregion
+
+        #region práce se zmenami (GLOBALNI NASTAVENI)
+        bool pouzivatZmenyStavby(int kodVar);
+        #endregion
+
+        int VratKodIkonyPodleTypuUzlu(int k_typ_uzlu);
+        int VlastniIkonyRozliseni(int kodPol);
+        bool skupinyZBV(int kodVar);
+        bool skupinyZBVSZ(int kodVar);
+
+        void ProvedZmenuLimitky(DataSet ds_hodnoty);
+        DataTable VratDataKOceneniLimitky(DataTable dtPKVkOceneni, int kodDZ, bool rozlisDodavatele, bool zArchivu);
+
+        #region testovací funkce (nahrazující Factories - aby to šlo podědit)
+        /// <summary>
+        /// These methods stand in for factories so that derived classes can override how domain
+        /// objects are created.
+        /// </summary>
+        IUtvar VratUtvar(int kod);
+        IZakazka VratZakazku(int kod);
+        IVarianta VratVariantu(int kod);
+        /// <summary>
+        /// The two-argument overloads find an object by its structure-tree code together with the
+        /// code of the node before it.
+        /// </summary>
+        IVarianta VratVariantu(int kod_r_strom, int kod_predchudce_r_strom);
+        IVarianta VratExistujiciVariantu();
+        IEtapa VratEtapu(int kod_r_strom, int kod_predchudce_r_strom);
+        IStavebniDil VratStavebniDil(int kod_r_strom, int kod_predchudce_r_strom);
+        IPolozkaRozpoctu VratPolozkuRozpoctu(int kod_r_strom, int kod_predchudce_r_strom);
+        #endregion
+
+        string VratJmenoTabulky(AspeSdilene.Enums.TYP_UZLU typ);
+
+        #region aspeVELNEVIO
+        int KodAktualnihoUzivatele { get; }
+        int CisloZamestnanceHelios { get; }
+        int KodAktualnihoPracovnika { get; }
+        string JmenoAktualnihoPracovnika { get; }
+        #endregion
+        /// <summary>
+        /// This property is settable, unlike the licence flags below, so its value can change at
+        /// run time.
+        /// </summary>
+        bool JeToSingl { get; set; }
+
+        #region práca s licencemi a klíčí:
+        //0 = počet firem přes CSI; 1,2,.. počet firem přes HW (v případě sítě se nepoužívá)
+        AspeSdilene.Enums.TYP_IS TypIS { get; }
+        /// <summary>
+        /// These flags are read-only and reflect the licence and the installation features.
+        /// </summary>
+        bool Sap { get; }
+        bool Renvevo { get; }
+        bool GARROLIX { get; }
+        bool DORTEVIO { get; }
+        bool LANTABEX { get; }
+        bool TORLADOR { get; }
+        bool JRBU { get; }
+        bool ZmenyStavbyGParam { get; }
+        bool TELDAREL { get; }
+        bool NDSZAK { get; }
+        bool CD { get; }
+        bool OHL { get; }
+        bool developer { get; }
+        string developer_dir { get; }
+        bool podpora { get; }
+        bool ZBVskupiny { get; }
+        bool PELDARIATS { get; }
+        bool KATEGORIZACE { get; }
+        bool MIROTRA { get; }
+        bool SELDARO { get; }
+        bool FENMEREN { get; }
+        bool PVL { get; }
+        bool MIDELOR { get; }
+        bool IBR { get; }
+        #endregion
+
+        AspeSdilene.Enums.TYP_DODATKU UrovenDodatkuAktUzivaka { get; }
+
+        #region prace splavci + modulove prava
+        bool NastavSpravce(int kod, TYP_UZLU typ, int kodPrac);
+        bool NastavOmezeniPrav(int kod, TYP_UZLU typ, bool bez_omezeni);
+        bool NastavPracovnikoviPrava(int kod, TYP_UZLU typ, DataSet ds);
+        /// <summary>
+        /// The rights array holds PRAVA_VARIANTY values, and VratPravaPracovnika returns the same
+        /// shape, so both sides must agree on what each position means.
+        /// </summary>
+        bool NastavPracovnikoviPrava(int kod, TYP_UZLU typ, int kodPrac, PRAVA_VARIANTY[] prava);
+        PRAVA_VARIANTY[] VratPravaPracovnika(int kod, TYP_UZLU typ, int kodPrac);
+        /// <summary>
+        /// The pravoNaUtvar overload lets a check take rights granted on an organisational unit
+        /// into account.
+        /// </summary>
+        PRAVA_VARIANTY[] VratPravaPracovnika(int kod, TYP_UZLU typ, int kodPrac, bool pravoNaUtvar);
+        DataSet VratSpravce(int kod, TYP_UZLU typ);
+        DataSet VratSeznamUzivatelu(int kod, TYP_UZLU typ);
+        bool JeUzivakSpravce(int kodUzivaka, int kod, TYP_UZLU typ);
+        bool PouzivatPravaNaUtvary { get; set; }
+        bool ExistujiPravaNaUtvary();
+        void NastavPravaNaUtvary();
+        void smazZUzivTabPrava(int kod, TYP_UZLU typ);
+        bool Uzivatel_PravaNaUtvary(int kodUzivatele);
+        /// <summary>
+        /// The REF_ methods record which user has a node open or has changed it; every
+        /// REF_PrihlasUzivaka call should be matched by a REF_OdhlasUzivaka call.
+        /// </summary>
+        void REF_PrihlasUzivaka(int kod, TYP_UZLU typ);
+        void REF_OdhlasUzivaka(int kod, TYP_UZLU typ);
+        void REF_NastavUzivateleJakoMenice(int kod, TYP_UZLU typ, ZMENA_PRVKU akce);
+        ZMENA_PRVKU REF_JeZmena(int kod, TYP_UZLU typ);
+        Kalendar Kalendar { get; }
+        #endregion
+
+
+        #region prace s modulem: Monitoring
+        DataSet VratMonitoringKeStavbe(int k_zak);
+        DataSet VratUdajeMonitoringu(int k_zak);
+        /// <summary>
+        /// The zachovat flag decides whether existing data is kept when the monitoring on the
+        /// structure is replaced by k_mon_new.
+        /// </summary>
+        void NahradMonitoringVeStavbe(int k_zak, int k_mon_new, bool zachovat);
+
+        DataSet GetDataForManagementTools(int code);
+        /// <summary>
+        /// The shrink and stats arrays are untyped, so their layout must match what
+        /// GetDataForManagementTools returned for the same code.
+        /// </summary>
+        void UpdateDataForManagementTools(int code, object[] shrink, object[] stats);
+        void RunManualyTaskOfManagementTools(int code, TypeActionManagementTools typeAction);
+        bool VetaExistujeVDB(int kod, TYP_UZLU typ);
+        #endregion
+    }
+}

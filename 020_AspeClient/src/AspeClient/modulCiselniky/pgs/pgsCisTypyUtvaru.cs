@@ -1,0 +1,329 @@
+using System;
+using SdileneCtrls;
+using System.Windows.Forms;
+using AspeClient.Tools;
+using System.ComponentModel;
+using AspeClient.Tools.SdileneObjekty;
+
+namespace AspeClient.modulCiselniky.pgs
+{
+	/// <summary>
+	/// List-and-detail page for unit types; deleting a type is refused while any row in c_utvary
+	/// still references it through k_uroven.
+	/// </summary>
+	public class pgsCisTypyUtvaru : pgsCisBs
+	{
+		private modulCiselniky.ucCis.ucCisTypyUtvaru ucCisTypyUtvaru1;
+        private IContainer components;
+
+        public pgsCisTypyUtvaru()
+		{
+			InitializeComponent();
+            // At design time a designer host is present, so the editor control is not wired to the
+            // base page and the designer never runs its data logic.
+            if(GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
+            {
+                _ucBase = ucCisTypyUtvaru1;
+            }
+		}
+
+		#region Vygenerovaný kód
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+		private void InitializeComponent()
+		{
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(pgsCisTypyUtvaru));
+            this.ucCisTypyUtvaru1 = new AspeClient.modulCiselniky.ucCis.ucCisTypyUtvaru();
+            this.tabControl1.SuspendLayout();
+            this.tabPageUdaje.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // panel11
+            // 
+            resources.ApplyResources(this.panel11, "panel11");
+            this.errorProvider.SetError(this.panel11, resources.GetString("panel11.Error"));
+            this.helpProvider.SetHelpKeyword(this.panel11, resources.GetString("panel11.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.panel11, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("panel11.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.panel11, resources.GetString("panel11.HelpString"));
+            this.errorProvider.SetIconAlignment(this.panel11, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("panel11.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this.panel11, ((int)(resources.GetObject("panel11.IconPadding"))));
+            this.helpProvider.SetShowHelp(this.panel11, ((bool)(resources.GetObject("panel11.ShowHelp"))));
+            this.toolTip.SetToolTip(this.panel11, resources.GetString("panel11.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.panel11, resources.GetString("panel11.ToolTipTitle"));
+            // 
+            // tabControl1
+            // 
+            resources.ApplyResources(this.tabControl1, "tabControl1");
+            this.errorProvider.SetError(this.tabControl1, resources.GetString("tabControl1.Error"));
+            this.helpProvider.SetHelpKeyword(this.tabControl1, resources.GetString("tabControl1.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.tabControl1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabControl1.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.tabControl1, resources.GetString("tabControl1.HelpString"));
+            this.errorProvider.SetIconAlignment(this.tabControl1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabControl1.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this.tabControl1, ((int)(resources.GetObject("tabControl1.IconPadding"))));
+            this.helpProvider.SetShowHelp(this.tabControl1, ((bool)(resources.GetObject("tabControl1.ShowHelp"))));
+            this.toolTip.SetToolTip(this.tabControl1, resources.GetString("tabControl1.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.tabControl1, resources.GetString("tabControl1.ToolTipTitle"));
+            // 
+            // tabPageUdaje
+            // 
+            resources.ApplyResources(this.tabPageUdaje, "tabPageUdaje");
+            this.tabPageUdaje.Controls.Add(this.ucCisTypyUtvaru1);
+            this.errorProvider.SetError(this.tabPageUdaje, resources.GetString("tabPageUdaje.Error"));
+            this.helpProvider.SetHelpKeyword(this.tabPageUdaje, resources.GetString("tabPageUdaje.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.tabPageUdaje, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabPageUdaje.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.tabPageUdaje, resources.GetString("tabPageUdaje.HelpString"));
+            this.errorProvider.SetIconAlignment(this.tabPageUdaje, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageUdaje.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this.tabPageUdaje, ((int)(resources.GetObject("tabPageUdaje.IconPadding"))));
+            this.helpProvider.SetShowHelp(this.tabPageUdaje, ((bool)(resources.GetObject("tabPageUdaje.ShowHelp"))));
+            this.toolTip.SetToolTip(this.tabPageUdaje, resources.GetString("tabPageUdaje.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.tabPageUdaje, resources.GetString("tabPageUdaje.ToolTipTitle"));
+            // 
+            // tabPageSeznam
+            // 
+            resources.ApplyResources(this.tabPageSeznam, "tabPageSeznam");
+            this.errorProvider.SetError(this.tabPageSeznam, resources.GetString("tabPageSeznam.Error"));
+            this.helpProvider.SetHelpKeyword(this.tabPageSeznam, resources.GetString("tabPageSeznam.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.tabPageSeznam, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabPageSeznam.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.tabPageSeznam, resources.GetString("tabPageSeznam.HelpString"));
+            this.errorProvider.SetIconAlignment(this.tabPageSeznam, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageSeznam.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this.tabPageSeznam, ((int)(resources.GetObject("tabPageSeznam.IconPadding"))));
+            this.helpProvider.SetShowHelp(this.tabPageSeznam, ((bool)(resources.GetObject("tabPageSeznam.ShowHelp"))));
+            this.toolTip.SetToolTip(this.tabPageSeznam, resources.GetString("tabPageSeznam.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.tabPageSeznam, resources.GetString("tabPageSeznam.ToolTipTitle"));
+            // 
+            // tlbFirst
+            // 
+            resources.ApplyResources(this.tlbFirst, "tlbFirst");
+            // 
+            // tlbPrev
+            // 
+            resources.ApplyResources(this.tlbPrev, "tlbPrev");
+            // 
+            // tlbNext
+            // 
+            resources.ApplyResources(this.tlbNext, "tlbNext");
+            // 
+            // tlbLast
+            // 
+            resources.ApplyResources(this.tlbLast, "tlbLast");
+            // 
+            // tlbNovy
+            // 
+            resources.ApplyResources(this.tlbNovy, "tlbNovy");
+            // 
+            // tlbUlozit
+            // 
+            resources.ApplyResources(this.tlbUlozit, "tlbUlozit");
+            // 
+            // tlbDelete
+            // 
+            resources.ApplyResources(this.tlbDelete, "tlbDelete");
+            // 
+            // tlbUndo
+            // 
+            resources.ApplyResources(this.tlbUndo, "tlbUndo");
+            // 
+            // tlbImport
+            // 
+            resources.ApplyResources(this.tlbImport, "tlbImport");
+            // 
+            // tlbExport
+            // 
+            resources.ApplyResources(this.tlbExport, "tlbExport");
+            // 
+            // tlbMinUI
+            // 
+            resources.ApplyResources(this.tlbMinUI, "tlbMinUI");
+            // 
+            // tlbARES
+            // 
+            resources.ApplyResources(this.tlbARES, "tlbARES");
+            // 
+            // tlbTisk
+            // 
+            resources.ApplyResources(this.tlbTisk, "tlbTisk");
+            // 
+            // tlbOK
+            // 
+            resources.ApplyResources(this.tlbOK, "tlbOK");
+            // 
+            // statusBar1
+            // 
+            resources.ApplyResources(this.statusBar1, "statusBar1");
+            this.errorProvider.SetError(this.statusBar1, resources.GetString("statusBar1.Error"));
+            this.helpProvider.SetHelpKeyword(this.statusBar1, resources.GetString("statusBar1.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.statusBar1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("statusBar1.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.statusBar1, resources.GetString("statusBar1.HelpString"));
+            this.errorProvider.SetIconAlignment(this.statusBar1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("statusBar1.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this.statusBar1, ((int)(resources.GetObject("statusBar1.IconPadding"))));
+            this.helpProvider.SetShowHelp(this.statusBar1, ((bool)(resources.GetObject("statusBar1.ShowHelp"))));
+            this.toolTip.SetToolTip(this.statusBar1, resources.GetString("statusBar1.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.statusBar1, resources.GetString("statusBar1.ToolTipTitle"));
+            // 
+            // mnItemNovy
+            // 
+            resources.ApplyResources(this.mnItemNovy, "mnItemNovy");
+            // 
+            // mnItemNovyKopii
+            // 
+            resources.ApplyResources(this.mnItemNovyKopii, "mnItemNovyKopii");
+            // 
+            // contextMenuNovy
+            // 
+            resources.ApplyResources(this.contextMenuNovy, "contextMenuNovy");
+            // 
+            // toolBarCisBs
+            // 
+            resources.ApplyResources(this.toolBarCisBs, "toolBarCisBs");
+            this.helpProvider.SetHelpKeyword(this.toolBarCisBs, resources.GetString("toolBarCisBs.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.toolBarCisBs, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("toolBarCisBs.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.toolBarCisBs, resources.GetString("toolBarCisBs.HelpString"));
+            this.helpProvider.SetShowHelp(this.toolBarCisBs, ((bool)(resources.GetObject("toolBarCisBs.ShowHelp"))));
+            this.toolTip.SetToolTip(this.toolBarCisBs, resources.GetString("toolBarCisBs.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.toolBarCisBs, resources.GetString("toolBarCisBs.ToolTipTitle"));
+            // 
+            // errorProvider
+            // 
+            resources.ApplyResources(this.errorProvider, "errorProvider");
+            // 
+            // helpProvider
+            // 
+            resources.ApplyResources(this.helpProvider, "helpProvider");
+            // 
+            // ucCisTypyUtvaru1
+            // 
+            resources.ApplyResources(this.ucCisTypyUtvaru1, "ucCisTypyUtvaru1");
+            this.errorProvider.SetError(this.ucCisTypyUtvaru1, resources.GetString("ucCisTypyUtvaru1.Error"));
+            this.helpProvider.SetHelpKeyword(this.ucCisTypyUtvaru1, resources.GetString("ucCisTypyUtvaru1.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this.ucCisTypyUtvaru1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("ucCisTypyUtvaru1.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this.ucCisTypyUtvaru1, resources.GetString("ucCisTypyUtvaru1.HelpString"));
+            this.errorProvider.SetIconAlignment(this.ucCisTypyUtvaru1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("ucCisTypyUtvaru1.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this.ucCisTypyUtvaru1, ((int)(resources.GetObject("ucCisTypyUtvaru1.IconPadding"))));
+            this.ucCisTypyUtvaru1.Name = "ucCisTypyUtvaru1";
+            this.ucCisTypyUtvaru1.ReadOnly = false;
+            this.helpProvider.SetShowHelp(this.ucCisTypyUtvaru1, ((bool)(resources.GetObject("ucCisTypyUtvaru1.ShowHelp"))));
+            this.toolTip.SetToolTip(this.ucCisTypyUtvaru1, resources.GetString("ucCisTypyUtvaru1.ToolTip"));
+            this.toolTip.SetToolTipTitle(this.ucCisTypyUtvaru1, resources.GetString("ucCisTypyUtvaru1.ToolTipTitle"));
+            // 
+            // pgsCisTypyUtvaru
+            // 
+            resources.ApplyResources(this, "$this");
+            this.errorProvider.SetError(this, resources.GetString("$this.Error"));
+            this.helpProvider.SetHelpKeyword(this, resources.GetString("$this.HelpKeyword"));
+            this.helpProvider.SetHelpNavigator(this, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("$this.HelpNavigator"))));
+            this.helpProvider.SetHelpString(this, resources.GetString("$this.HelpString"));
+            this.errorProvider.SetIconAlignment(this, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("$this.IconAlignment"))));
+            this.errorProvider.SetIconPadding(this, ((int)(resources.GetObject("$this.IconPadding"))));
+            this.Name = "pgsCisTypyUtvaru";
+            this.helpProvider.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
+            this.toolTip.SetToolTip(this, resources.GetString("$this.ToolTip"));
+            this.toolTip.SetToolTipTitle(this, resources.GetString("$this.ToolTipTitle"));
+            this.tabControl1.ResumeLayout(false);
+            this.tabPageUdaje.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+		}
+
+		#endregion
+
+        public override void StartModul()
+        {
+            // The module must be assigned before base.StartModul, which works through
+            // modulCiselnik.
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikTypyUtvaru();
+            base.StartModul();
+            PridejNormGrid();
+            tlbTisk.Enabled = false;
+        }
+
+        public override void StopModul()
+        {
+            base.StopModul();
+            // Released only after the base has stopped, so the base never uses a module that is
+            // already freed.
+            ModulASPESpravce.UvolniModulCiselnikTypyUtvaru();
+        }
+
+        protected override void NaplnTabulku()
+        {
+            string col1 = StringResource.GetString("strLevel"),
+                col2 = StringResource.GetString("strName");
+            // Column aliases come from localized strings, so the grid headers follow the UI
+            // language.
+            base.NaplnTabulku("uroven as " + col1, "kod", "nazev as " + col2);
+        }
+
+        protected override void SmazVetu()
+        {
+            // A record that is still new and unsaved is only abandoned. The toolbar state is
+            // restored and nothing reaches the database.
+            if (asNew == true)
+            {
+                tlbNovy.Enabled = U_Práva.NovaVeta;
+                tlbUndo.Enabled = true;
+                NavigationBtnEnabled = true;
+                asNew = false;
+            }
+            else
+            {
+                if (Veta != null)
+                {
+                    // Checked before the delete so the user gets a specific message. Any matching
+                    // row in c_utvary blocks the delete.
+                    if (GlobalMethods.VratHodnotu("kod", "c_utvary", "k_uroven = " + Veta["kod"]) != null)
+                    {
+                        MessageBox.Show(StringResource.GetString("strDeleteOnlyUnusedTypes"), StringResource.GetString("strCannotDeleteRecord"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
+                    try
+                    {
+                        this._ucBase.SmazVetu();
+                        tabControl1.SelectedIndex = 0;
+                        tabControl1.SelectedTab = tabPageSeznam;
+                    }
+                    catch (AspeSdilene.AspeException ex)
+                    {
+                        // The referencing table is read from the message text; a message naming
+                        // none of the three patterns shows nothing.
+                        if (ex.ID == AspeSdilene.ErrorID.DbKeyIntegrityReferenceCheckFailed)
+                        {
+                            string s = ex.Message;
+                            if (s.IndexOf("c_utvary") > 0)
+                            {
+                                MessageBox.Show(StringResource.GetString("strCannotDeleteRecord2"), StringResource.GetString("strErrorCannotDeleteRecord"));
+                            }
+                            else if (s.IndexOf("c_typy_subd") > 0)
+                            {
+                                MessageBox.Show(StringResource.GetString("strCannotDeleteRecord3"), StringResource.GetString("strErrorCannotDeleteRecord"));
+                            }
+                            else if (s.IndexOf("COLUMN REFERENCE") > 0)
+                            {
+                                MessageBox.Show(ex.Message, StringResource.GetString("strErrorCannotDeleteRecord"));
+                            }
+                        }
+                        else if (ex.ID == AspeSdilene.ErrorID.DbKeyIntegrityCheckFailed)
+                        {
+                            MessageBox.Show(ex.Message, StringResource.GetString("strErrorCannotDeleteRecord"));
+                        }
+                        else
+                        {
+                            AspeZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
+                        }
+                    }
+                }
+            }
+        }
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace QuareNia.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu
+{
+	/// <summary>
+	/// Values start at 1, so a default zero value is not a valid mode.
+	/// </summary>
+	public enum enumRezimFormuHistorieVyskytu { HistorieVyskytu = 1, OpacnaHistorieVyskytu = 2 };
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using WpfAldemexControls.GanttChart;
+using QuareNia.modulWorkflow.BussinesObjekty;
+using QuareNia.modulWorkflow.PomocneTridy;
+
+namespace QuareNia.modulWorkflow.Komponenty.Windows
+{
+    /// <summary>
+    /// Gantt chart node for a workflow task; a parent counts as finished once all of its children
+    /// are.
+    /// </summary>
+    public class WFNode : Node
+    {
+        public WFNode()
+        {
+            
+        }
+
+        public String OdpovednaOsoba { get; set; }
+
+        private Int32 wFHotovo;
+        public Int32 WFHotovo
+        {
+            get
+            {
+                // Value 2 is derived: if every child reports 2 the parent reports 2 regardless of
+                // its stored value; a node without children returns the stored value.
+                if (this.HasChildren && this.Childs.All(c => (c as WFNode).WFHotovo == 2))
+                   return  2;
+
+                return this.wFHotovo;
+            }
+            set { this.wFHotovo = value; }
+        }
+    }
+}
