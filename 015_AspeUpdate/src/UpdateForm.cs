@@ -539,7 +539,7 @@ namespace AspeUpdate
 			string strUpdatePath = string.Copy(Mod.FullyQualifiedName) ;
 			for (int i=strUpdatePath.Length-1 ; i>=0 ; i--)
 			{
-				if (strUpdatePath[i] == '\\')
+				if (strUpdatePath[i] == '\\' || strUpdatePath[i] == Path.DirectorySeparatorChar)
 				{
 					strUpdatePath = strUpdatePath.Remove(i+1, strUpdatePath.Length-i-1) ;
 					break ;
