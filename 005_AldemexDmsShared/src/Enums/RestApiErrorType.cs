@@ -15,5 +15,14 @@ namespace Aldemex.Dms.Shared.Enums
 		CannotFindVersionInDocument = 7,
 		VersionHasNoSourceFile = 8,
 		NullSearchRequestData = 9,
+
+		// Names the data layer's RestApi objects use for the same errors (by the failure they catch).
+		NoError = None,
+		UserMappingError = LocalUserNotFound,
+		UserNotValid = LocalUserNotFound,
+		NoDataFound = NoData,
+		DbSchemaChange = NoData,
+		SqlMappingError = MissingTableInDataSet,
+		DbDataError = MissingTableInDataSet,
 	}
 }
