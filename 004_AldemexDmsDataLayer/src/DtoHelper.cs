@@ -234,15 +234,15 @@ namespace Aldemex.Dms.DataLayer
 		}
 
 		/// <summary>
-		/// Создает AspeTableDtoList из DataSet.
+		/// Создает AldemexTableDtoList из DataSet.
 		/// </summary>
-		public static AspeTableDtoList CreateAspeTableDtoList(DataSet dsAspeTables)
+		public static AldemexTableDtoList CreateAldemexTableDtoList(DataSet dsAspeTables)
 		{
 			if (dsAspeTables == null) throw new ArgumentNullException("dsAspeTables");
 			if (!dsAspeTables.Tables.Contains("aspe_tables"))
 				throw new ArgumentException(String.Format("DataSet does not contains table \"{0}\"", "aspe_tables"), "dsAspeTables");
 
-			AspeTableDtoList list = createAspeTableDtoList(dsAspeTables);
+			AldemexTableDtoList list = createAspeTableDtoList(dsAspeTables);
 			return list;
 		}
 		
@@ -1204,11 +1204,11 @@ namespace Aldemex.Dms.DataLayer
 		}
 
 		/// <summary>
-		/// Создает AspeTableDtoList из DataSet.
+		/// Создает AldemexTableDtoList из DataSet.
 		/// </summary>
-		private static AspeTableDtoList createAspeTableDtoList(DataSet dsAspeTable)
+		private static AldemexTableDtoList createAspeTableDtoList(DataSet dsAspeTable)
 		{
-			AspeTableDtoList list = new AspeTableDtoList();
+			AldemexTableDtoList list = new AldemexTableDtoList();
 			foreach (DataRow dr in dsAspeTable.Tables["aspe_tables"].Rows)
 			{
 				// Only the tabulka column is read besides the code and stamp.
@@ -2040,11 +2040,11 @@ namespace Aldemex.Dms.DataLayer
 
 
 		/// <summary>
-		/// Создает AspeTableDto из DataRow.
+		/// Создает AldemexTableDto из DataRow.
 		/// </summary>
-		private static AspeTableDto createAspeTableDtoFromDataRow(DataRow row)
+		private static AldemexTableDto createAspeTableDtoFromDataRow(DataRow row)
 		{
-			AspeTableDto dto = createDto<AspeTableDto>(row);
+			AldemexTableDto dto = createDto<AldemexTableDto>(row);
 
 			dto.Name = DataHelper.ValueToString(row["tabulka"]);
 

@@ -356,5 +356,24 @@ namespace Aldemex.Dms.DataLayer.DataObjects
             da.SetOnChildrenIsObjectCategory(userCode, code, state);
         }
         #endregion
+        #region -- Nepodporováno --
+
+        // Only loading and saving are offered; like DSSZakazka, the other members of DataObjectBase throw.
+        public override bool GetIsValid(DmsDataAccess dataAccess)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override bool Equals(Directory other)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        #endregion
     }
 }

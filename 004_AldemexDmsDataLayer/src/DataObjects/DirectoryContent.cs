@@ -119,5 +119,34 @@ namespace Aldemex.Dms.DataLayer.DataObjects
         #endregion
 
         #endregion
+        #region -- Nepodporováno --
+
+        // Only loading and saving are offered; like DSSZakazka, the other members of DataObjectBase throw.
+        public override bool GetIsValid(DmsDataAccess dataAccess)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override SaveResultDto Save(string connectionString)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        internal override SaveResultDto SaveInternal(DmsDataAccess da)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override bool Equals(DirectoryContent other)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        #endregion
     }
 }

@@ -6,10 +6,8 @@ namespace Aldemex.Dms.DataLayer.DataObjects
 
     using Aldemex.Dms.DataLayer.DataAccess;
     using Aldemex.Dms.Shared;
-    using Aldemex.Dms.Shared.Comparers;
     using Aldemex.Dms.Shared.DataTransferObjects;
     using Aldemex.Dms.Shared.Enums;
-    using Aldemex.Dms.Shared.Extensions;
 
     /// <summary>
     /// Data object for one last-visited entry; it can only be inserted, any other state makes the

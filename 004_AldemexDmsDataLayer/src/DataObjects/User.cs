@@ -5,10 +5,8 @@ namespace Aldemex.Dms.DataLayer.DataObjects
 
     using Aldemex.Dms.DataLayer.DataAccess;
     using Aldemex.Dms.Shared;
-    using Aldemex.Dms.Shared.Comparers;
     using Aldemex.Dms.Shared.DataTransferObjects;
     using Aldemex.Dms.Shared.Enums;
-    using Aldemex.Dms.Shared.Extensions;
 
     /// <summary>
     /// Read-only user object; it can only be loaded, while validating, saving, cloning and

@@ -10,5 +10,9 @@ namespace Aldemex.Dms.Shared.Enums
 		/// Save value from associated Dto, maps $REF_{Field.FieldName}$
 		/// </summary>
 		CodeFromDto,
+		/// <summary>
+		/// Name the data layer uses for Value.
+		/// </summary>
+		Original = Value,
 	}
 }

@@ -14,5 +14,11 @@ namespace Aldemex.Dms.Shared.Enums
 		DateTime,
 		Xml,
 		Binary,
+
+		// Other names the DMS code (data and business layer) uses for the same types.
+		Bool = Bit,
+		Int32 = Int,
+		Decimal = Real,
+		Hierarchy = Xml,
 	}
 }

@@ -11,5 +11,21 @@ namespace Aldemex.Dms.Shared.Enums
 		Success = 0,
 		DuplicateRecord = 1,
 		UnspecifiedError = 900,
+
+		// Other names the DMS code (data layer, business layer, server, client) uses for the same results.
+		Ok = Success,
+		OK = Success,
+		NoError = Success,
+		Saved = Success,
+		Duplicity = DuplicateRecord,
+		DuplicityError = DuplicateRecord,
+		DuplicityName = DuplicateRecord,
+		RecordDuplicity = DuplicateRecord,
+		Duplicate = DuplicateRecord,
+		InternalError = UnspecifiedError,
+		DbError = UnspecifiedError,
+		UnknownError = UnspecifiedError,
+		Fail = UnspecifiedError,
+		SaveError = UnspecifiedError,
 	}
 }

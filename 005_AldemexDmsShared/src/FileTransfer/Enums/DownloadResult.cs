@@ -10,5 +10,8 @@ namespace Aldemex.Dms.Shared.FileTransfer.Enums
 		FileSizeDifferent = 200,
 		FileHashDifferent = 300,
 		UnspecifiedError = 900,
+
+		// Other names the DMS code (data layer, business layer, server, client) uses for the same results.
+		UnspecifiedInternalError = UnspecifiedError,
 	}
 }

@@ -10,5 +10,12 @@ namespace Aldemex.Dms.Shared.FileTransfer.Enums
 		AlreadyExists = 200,
 		StorageIsFull = 300,
 		UnspecifiedError = 900,
+
+		// Other names the DMS code (data layer, business layer, server, client) uses for the same results.
+		Ok = Success,
+		ErrorFileNotFound = FileNotFound,
+		ErrorFileAlreadyExists = AlreadyExists,
+		ErrorStorageFull = StorageIsFull,
+		ErrorInternal = UnspecifiedError,
 	}
 }

@@ -10,5 +10,11 @@ namespace Aldemex.Dms.Shared.FileTransfer.Enums
 		ChecksumError = 200,
 		StorageIsFull = 300,
         UnspecifiedError = 900,
+
+		// Other names the DMS code (data layer, business layer, server, client) uses for the same results.
+		NoTemporaryFile = FileNotFound,
+		BadFileHash = ChecksumError,
+		ServerIsFull = StorageIsFull,
+		UnspecifiedInternalError = UnspecifiedError,
 	}
 }
