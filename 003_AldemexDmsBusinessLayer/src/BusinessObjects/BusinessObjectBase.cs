@@ -235,7 +235,7 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
 		/// <param name="propertyName">Name of the property that has changed.</param>
 		/// <param name="callSetObjectState">Indicates a value determining whether the <see cref="State" /> is to be set to <see cref="ObjectState.Changed" />. Set it to false for local members and for members directly bound to the client controls</param>
 		/// <remarks>Sets the <see cref="State" /> value to <see cref="ObjectState.Changed" /> and then raises the <see cref="PropertyChanged">PropertyChanged event</see> with the specified <i>propertyName</i> parameter..</remarks>
-		protected virtual void OnPropertyChanged(string propertyName, bool callSetObjectState)
+		protected virtual void OnPropertyChanged(string propertyName, bool callSetObjectState = true)
 		{
 			// The state changes before handlers run, so handlers already see Changed.
 			if (callSetObjectState) setObjectState(ObjectState.Changed);
@@ -251,7 +251,7 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
 		/// <param name="value">The value of the property that has changed.</param>
 		/// <param name="callSetObjectState">Indicates a value determining whether the <see cref="State" /> is to be set to <see cref="ObjectState.Changed" />. Set it to false for local members and for members directly bound to the client controls</param>
 		/// <remarks>Sets the <see cref="State" /> value to <see cref="ObjectState.Changed" />, raises the <see cref="PropertyChanged">PropertyChanged event</see> with the specified <i>propertyName</i> parameter and then validates the property value.</remarks>
-		protected virtual void OnPropertyChanged(string propertyName, object value, bool callSetObjectState)
+		protected virtual void OnPropertyChanged(string propertyName, object value, bool callSetObjectState = true)
 		{
 			OnPropertyChanged(propertyName, callSetObjectState);
 

@@ -133,12 +133,12 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
             // The directory code starts at -1 until it is saved. Each new rights entry takes the
             // next lower value from a process-wide counter, so temporary codes stay negative and
             // do not collide.
-            DirectoryDto dtoDir = new DirectoryDto(-1, ObjectState.New)
+            DirectoryDto dtoDir = new DirectoryDto(-1, ObjectState.New, String.Empty)
             {
                 Created = DateTime.Now,
                 CreatedBy = user,
                 ParentCode = parentDirectoryCode,
-                Rights = new List<DirectoryRightsDto>() { new DirectoryRightsDto(minDirRights--, ObjectState.New) { User = user, CanWrite = true, CanRead = true, CanDelete = true, IsAdmin = true } },
+                Rights = new List<DirectoryRightsDto>() { new DirectoryRightsDto(minDirRights--, ObjectState.New, String.Empty) { User = user, CanWrite = true, CanRead = true, CanDelete = true, IsAdmin = true } },
             };
 
             DirectoryBo dir = new DirectoryBo(dtoDir, user);
@@ -149,13 +149,13 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
         {
             if (user == null) throw new ArgumentNullException("user");
 
-            DirectoryDto dtoDir = new DirectoryDto(dmsDirInfo.NewCode, ObjectState.New)
+            DirectoryDto dtoDir = new DirectoryDto(dmsDirInfo.NewCode, ObjectState.New, String.Empty)
             {
                 Created = DateTime.Now,
                 CreatedBy = user,
                 ParentCode = dmsDirInfo.ParentCode,
                 Name = dmsDirInfo.DirectoryName,
-                Rights = new List<DirectoryRightsDto>() { new DirectoryRightsDto(minDirRights--, ObjectState.New) { User = user, CanWrite = true, CanRead = true, CanDelete = true, IsAdmin = true } },
+                Rights = new List<DirectoryRightsDto>() { new DirectoryRightsDto(minDirRights--, ObjectState.New, String.Empty) { User = user, CanWrite = true, CanRead = true, CanDelete = true, IsAdmin = true } },
             };
 
             DirectoryBo dir = new DirectoryBo(dtoDir, user);
@@ -330,5 +330,11 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
             return Code == other.Code;
         }
         #endregion
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -111,5 +111,16 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
             // Equality uses Code only; a null argument throws.
             return (this.Code == other.Code);
         }
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override bool GetIsChanged()
+        {
+            return State != ObjectState.Unchanged;
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -117,5 +117,21 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
                     break;
             }
         }
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override bool GetIsChanged()
+        {
+            return State != ObjectState.Unchanged;
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override bool Equals(BusinessObjectBase<EmailDto> other)
+        {
+            return Code == other.Code;
+        }
     }
 }

@@ -98,5 +98,21 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
             return string.Format(gpsFormatString, valueDegrees, valueMinutes, valueSeconds, direction);
         }
         #endregion
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override bool GetIsChanged()
+        {
+            return State != ObjectState.Unchanged;
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override bool Equals(BusinessObjectBase<ExifInfoDto> other)
+        {
+            return Code == other.Code;
+        }
    }
 }

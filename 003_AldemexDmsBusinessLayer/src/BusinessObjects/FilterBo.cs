@@ -4,7 +4,6 @@ using System.Linq;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.Enums;
 using System.Collections.ObjectModel;
-using Aldemex.Dms.Shared.Util;
 
 namespace Aldemex.Dms.BusinessLayer.BusinessObjects {
     /// <summary>

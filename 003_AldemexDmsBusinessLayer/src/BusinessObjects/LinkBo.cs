@@ -46,7 +46,7 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
         /// </summary>
         public static LinkBo CreateNew(int linkCode, int tableCode, int recordCode)
         {
-            LinkDto dtoLink = new LinkDto(linkCode, ObjectState.New)
+            LinkDto dtoLink = new LinkDto(linkCode, ObjectState.New, String.Empty)
             {
                 TableCode = tableCode,
                 RecordCode = recordCode,
@@ -63,6 +63,22 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
         public void SetDeleted()
         {
             setObjectState(ObjectState.Deleted);
+        }
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override bool GetIsChanged()
+        {
+            return State != ObjectState.Unchanged;
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override bool Equals(BusinessObjectBase<LinkDto> other)
+        {
+            return Code == other.Code;
         }
     }
 }

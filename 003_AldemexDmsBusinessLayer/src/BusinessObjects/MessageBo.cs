@@ -72,7 +72,7 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
 
             // The code stays -1 until the message is saved. Creator and working user are the same
             // here.
-            MessageDto dtoMessage = new MessageDto(-1, ObjectState.New)
+            MessageDto dtoMessage = new MessageDto(-1, ObjectState.New, String.Empty)
             {
                 DocumentCode = documentCode,
                 Text = text,
@@ -102,6 +102,22 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
             OnPropertyChanged("Deleted");
             OnPropertyChanged("DeletedBy", false);
             OnPropertyChanged("IsDeleted", false);
+        }
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override bool GetIsChanged()
+        {
+            return State != ObjectState.Unchanged;
+        }
+
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public override bool Equals(BusinessObjectBase<MessageDto> other)
+        {
+            return Code == other.Code;
         }
     }
 }

@@ -424,5 +424,11 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
             // Only Code is compared. A null argument throws.
             return Code == other.Code;
         }
+
+        // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
+        public override object Clone()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }
