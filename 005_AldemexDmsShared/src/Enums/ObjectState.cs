@@ -13,6 +13,7 @@ namespace Aldemex.Dms.Shared.Enums
 		// Other names the DMS code (data layer, business layer, server, client) uses for the same four states.
 		Created = New,
 		Added = New,
+		Inserted = New,
 		curInserted = New,
 		Unchanged = Clean,
 		NoChanged = Clean,

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Aldemex.Dms.BusinessLayer.BusinessObjects;
+using Aldemex.Dms.DataLayer;
+using Aldemex.Dms.Shared;
+using Aldemex.Dms.Shared.DataTransferObjects;
+using Aldemex.Dms.Shared.DataTransferObjects.RestApi;
+using Aldemex.Dms.Shared.Enums;
+using Xunit;
+
+namespace AspeTests.Dms
+{
+    public class DmsTests
+    {
+        private static readonly UserDto uzivatel = new UserDto(7, ObjectState.Unchanged, "") { Name = "Novák" };
+
+        [Fact]
+        public void UlozeniNovehoAdresareSkladaVkladaciXml()
+        {
+            // Directory.SaveInternal sends this to usp UNIDATA insert: the rights go to their own
+            // table, linked to the directory by k_Directory (SlaveTable).
+            var adresar = new DirectoryDto(-1, ObjectState.Created, "")
+            {
+                Name = "Výkresy",
+                CreatedBy = uzivatel,
+                Created = new DateTime(2020, 1, 2, 3, 4, 5),
+                Rights = new List<DirectoryRightsDto> { new DirectoryRightsDto(-2, ObjectState.New, "") { User = uzivatel, CanRead = true } }
+            };
+
+            string xml = UniDataHelper.CreateXmlFromDto(adresar, ObjectState.New);
+
+            Assert.StartsWith("<UNIDATA><INSERT><dms_Directories><INS>", xml);
+            Assert.Contains("<nazev><![CDATA[Výkresy]]></nazev>", xml);
+            Assert.Contains("<k_uzivatel_autor>7</k_uzivatel_autor>", xml);
+            Assert.Contains("<dms_DirRights><INS><k_Directory>-1</k_Directory><k_uzivatel>7</k_uzivatel><cteni>1</cteni>", xml);
+
+            // The rights are marked SaveZeroAsNull: a directory with code 0 links them with null.
+            adresar.Code = 0;
+            Assert.Contains("<dms_DirRights><INS><k_Directory/>", UniDataHelper.CreateXmlFromDto(adresar, ObjectState.New));
+        }
+
+        [Fact]
+        public void NovyAdresarBezNazvuNeprojdeKontrolou()
+        {
+            // The client validates before saving; the messages come from the Dms.Shared resources.
+            var adresar = DirectoryBo.CreateNew(null, uzivatel);
+
+            Assert.False(adresar.Validate());
+            Assert.Equal(new[] { "Je požadováno." }, adresar.GetErrors("Name").Cast<string>());
+        }
+
+        [Fact]
+        public void ChybaRestApiJdeDoJson()
+        {
+            // RADocument.GetByCode answers an unknown user this way.
+            var dto = new RADocumentDto(42);
+            dto.SetError(RestApiErrorType.UserNotValid, dto);
+
+            string json = dto.SerializeJson();
+
+            Assert.Contains("\"id\":42", json);
+            Assert.Contains("\"error\":\"Lokální uživatel nebyl nalezen.\"", json);
+            Assert.Contains("\"errorcode\":3", json);
+        }
+
+        [Fact]
+        public void StavZeServeruPrijdeKlientoviJakoNezmeneny()
+        {
+            // WFDtoHelper sends a directory row as JSON with the state BeznaPolozka.
+            var radek = new DirectoryRowDto(5, ObjectState.BeznaPolozka, "AA") { Name = "Smlouvy" };
+
+            var prijaty = SerializableDto.DeserializeJson<DirectoryRowDto>(radek.SerializeJson());
+
+            Assert.Equal(ObjectState.Unchanged, prijaty.State);
+            Assert.Equal("Smlouvy", prijaty.Name);
+        }
+
+        [Fact]
+        public void OdebranyOdkazDokumentuSeSmazePriUlozeni()
+        {
+            // Removing a saved link marks it Deleted in the DTO (Document.SaveInternal deletes it);
+            // a link added and removed before saving leaves no trace.
+            var ulozeny = new LinkDto(3, ObjectState.Unchanged, "") { TableCode = 1, RecordCode = 10 };
+            var dokument = DocumentBo.CreateFromDto(new DocumentDto(8, ObjectState.Unchanged, "")
+            {
+                Versions = new List<VersionDto>(),
+                Rights = new List<DocumentRightsDto>(),
+                Links = new List<LinkDto> { ulozeny }
+            }, uzivatel);
+            var novy = LinkBo.CreateNew(-1, 1, 11);
+            dokument.LinksList.Add(novy);
+            Assert.Equal(2, dokument.GetDto().Links.Count);
+
+            dokument.RemoveLink(dokument.LinksList.Single(l => l.RecordCode == 10));
+            dokument.RemoveLink(novy);
+
+            Assert.Same(ulozeny, dokument.GetDto().Links.Single());
+            Assert.Equal(ObjectState.Deleted, ulozeny.State);
+            Assert.Empty(dokument.LinksList);
+            Assert.True(dokument.GetIsChanged());
+        }
+    }
+}
