@@ -20,6 +20,12 @@ namespace AspeSdilene
         /// <summary>
         /// AllowMultiple lets one class carry several of these markers, one per change.
         /// </summary>
+        public ModifyAttribute(string autor, string datum)
+        {
+            _datum = datum;
+            _autor = autor;
+        }
+
         public ModifyAttribute(string autor, string datum, TypUpravy typUpravy)
         {
             _datum = datum;

@@ -5,10 +5,9 @@ using System.IO;
 using System.Collections.Generic;
 using RemoteClient;
 using AspeSdilene;
-using AspeSdilene.Ciselniky;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
-using SharedDTO;
+using AspeServer.Interface.SharedDTO;
 
 
 namespace AspeServer.Interface

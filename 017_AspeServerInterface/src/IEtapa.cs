@@ -1,6 +1,5 @@
 using System;
 using AspeSdilene;
-using AspeSdilene.Ciselniky;
 using AspeSdilene.Enums;
 using System.Data;
 using AspeSdilene.Struct;

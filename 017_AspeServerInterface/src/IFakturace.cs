@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using AspeSdilene.Ciselniky;
 
 namespace AspeServer.Interface
 {

@@ -1,5 +1,4 @@
 using AspeSdilene;
-using AspeSdilene.Ciselniky;
 
 namespace AspeServer.Interface
 {

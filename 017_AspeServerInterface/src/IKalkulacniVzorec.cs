@@ -1,5 +1,4 @@
 using System.Collections;
-using AspeSdilene.Ciselniky;
 using AspeSdilene.Enums;
 
 namespace AspeServer.Interface

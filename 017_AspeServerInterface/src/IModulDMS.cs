@@ -1,4 +1,4 @@
-using SharedDTO;
+using AspeServer.Interface.SharedDTO;
 using System.Collections.Generic;
 
 namespace AspeServer.Interface

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using SharedDTO;
+using AspeServer.Interface.SharedDTO;
 
 namespace AspeServer.Interface
 {

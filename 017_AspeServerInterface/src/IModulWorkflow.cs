@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Data;
-using SharedDTO;
+using AspeServer.Interface.SharedDTO;
 
 namespace AspeServer.Interface
 {

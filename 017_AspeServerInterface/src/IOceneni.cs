@@ -1,4 +1,3 @@
-using AspeSdilene.Ciselniky;
 using System.Data;
 
 namespace AspeServer.Interface

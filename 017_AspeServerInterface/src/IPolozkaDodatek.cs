@@ -1,6 +1,5 @@
 using System.Data;
 using AspeSdilene;
-using AspeSdilene.Ciselniky;
 
 namespace AspeServer.Interface
 {

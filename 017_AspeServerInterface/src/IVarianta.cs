@@ -2,16 +2,9 @@ using System.Collections;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeShared;
-using AspeShared.BaseData;
-using AspeShared.ChangeControl;
-using AspeShared.ChangeControl.Objects;
-using AspeShared.Objects;
-using AspeShared.Udaje.CG;
-using AspeShared.Vypocet_KVSR.DataClasses;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeShared.Vypocet_KVSR.SR;
-using AspeShared.Vypocty_ObjVariant;
-using SharedDTO;
+using AspeServer.Interface.SharedDTO;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -943,7 +936,7 @@ namespace AspeServer.Interface
         /// </summary>
         byte[] ExportVratZabalenaData(DataSet dsSetup, bool _ExportStavby, out string kontrola, bool seldaro);
 
-        byte[] ExportVratZabalenaData(Struct.KONFIGURACE_EXPORTU8 ke, DataSet dsSetup, out string kontrola);
+        byte[] ExportVratZabalenaData(AspeSdilene.Struct.KONFIGURACE_EXPORTU8 ke, DataSet dsSetup, out string kontrola);
 
         byte[] ExportVratZabalenaData(DataSet dsSetup, bool _ExportStavby, out string kontrola);
 

@@ -6,7 +6,6 @@ using AspeSdilene.Enums;
 using System.Data;
 using System.Collections;
 using System.IO;
-using AspeSdilene.Definice;
 
 
 namespace AspeServer.Interface

@@ -4,8 +4,6 @@ using AspeServer;
 using AspeSdilene.Enums;
 using System.Data;
 using System.Collections;
-using AspeSdilene.Tridy.Import.Stavba;
-using AspeSdilene.Tridy.Import;
 
 namespace AspeServer.Interface
 {

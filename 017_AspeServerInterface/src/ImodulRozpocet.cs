@@ -3,9 +3,7 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using AspeSdilene;
-using AspeSdilene.Interface;
 using AspeSdilene.Enums;
-using AspeSdilene.Enums.PolozkaRozp;
 using AspeShared;
 
 namespace AspeServer.Interface

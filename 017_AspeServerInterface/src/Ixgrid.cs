@@ -1,7 +1,6 @@
 using System.Data;
-using SharedDTO;
+using AspeServer.Interface.SharedDTO;
 using AspeSdilene;
-using SharedEnums;
 using AspeSdilene.Enums;
 
 namespace AspeServer.Interface

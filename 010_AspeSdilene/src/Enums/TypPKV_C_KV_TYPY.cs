@@ -9,6 +9,13 @@ namespace AspeSdilene.Enums
         SubdodavkaInterni = 4,
         Marze = 5,
         Zisk = 6,
-        Neurceno = 7
+        Neurceno = 7,
+        CenaKC = Nc,
+        RekapitulacePrenosuR = Oc,
+        VysocinaVP = Marze,
+        ReferencniCenaRC = 8,
+        CenaCRP = 9,
+        CenaPolC = 10,
+        CenaVrC = 11
     }
 }

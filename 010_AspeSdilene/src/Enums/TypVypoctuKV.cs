@@ -4,6 +4,8 @@ namespace AspeSdilene.Enums
     {
         PrimoZadavaneVKalkulacich = 0,
         DopocitaneZPredchPKV = 1,
-        VyscitaneZNizsichUrovni = 2
+        VyscitaneZNizsichUrovni = 2,
+        Koeficient = DopocitaneZPredchPKV,
+        SoucetHodnotSPotomky = VyscitaneZNizsichUrovni
     }
 }

@@ -6,6 +6,9 @@ namespace AspeSdilene.Enums
         PrimoZadanaCastka = 1,
         DopocitaneDleShodnehoTypuPolozekRozpoctu = 2,
         VyscitaneZNizsichUrovni = 3,
-        Text = 4
+        Text = 4,
+        Zakladni = DopocitaneZPredchPol,
+        PrimoUrceneNaklady = PrimoZadanaCastka,
+        Obchodni = VyscitaneZNizsichUrovni
     }
 }

@@ -15,7 +15,7 @@ namespace AspeShared.Fakturace
         #region atributy
         private DataSet ds;
         
-        private AspeSdilene.Conf conf;
+        private Conf conf;
         private Hashtable htPKVTyp;
         #endregion atributy
 
@@ -27,7 +27,7 @@ namespace AspeShared.Fakturace
         /// </summary>
         public DataSet PrepocitejFakturu(object sender, bool _pocitatZhora, bool prepoctiDPHnaPOlozkach
             , bool PozastavkaSDPH,bool ZaokrDPH, int zaokrMn,int zaokrCena, DataSet _ds
-            , Hashtable _htPKVTyp, AspeSdilene.Conf conf,bool ValorFA, byte prenes_DPH
+            , Hashtable _htPKVTyp, Conf conf,bool ValorFA, byte prenes_DPH
             ,bool SlevaBezValorizace)
         {
             ds = _ds;
@@ -86,8 +86,8 @@ namespace AspeShared.Fakturace
                             if (row.RowState != DataRowState.Deleted)
                             {
 
-                                SymMathLib.Vypocet.Vypocet vypocet = 
-                                    new SymMathLib.Vypocet.Vypocet(nazev, conf, ZaokrDPH, row, PozastavkaSDPH, zaokrMn,
+                                Vypocet vypocet = 
+                                    new Vypocet(nazev, conf, ZaokrDPH, row, PozastavkaSDPH, zaokrMn,
                                     zaokrCena,ValorFA,prenes_DPH, SlevaBezValorizace,typ_zadani);
 
                                 // The second argument of prepocti picks the mode. It is 2 after a
@@ -271,16 +271,16 @@ namespace AspeShared.Fakturace
                         // A final pass over the summed header in mode 1,1 with no control name, so
                         // that the header's derived fields are worked out again from the new
                         // totals.
-                        SymMathLib.Vypocet.Vypocet vypocet =
-                            new SymMathLib.Vypocet.Vypocet((string)null, conf, ZaokrDPH,
+                        Vypocet vypocet =
+                            new Vypocet((string)null, conf, ZaokrDPH,
                             specRow, PozastavkaSDPH, zaokrMn, zaokrCena, ValorFA,prenes_DPH
                             ,SlevaBezValorizace,typ_zadani);
                         vypocet.prepocti(1, 1, null);
                     } //a kdyz nejsou, tak je to ze zaloh...
                     else
                     {
-                        SymMathLib.Vypocet.Vypocet vypocet =
-                            new SymMathLib.Vypocet.Vypocet(nazev, conf,
+                        Vypocet vypocet =
+                            new Vypocet(nazev, conf,
                             ZaokrDPH, ds.Tables[0].Rows[0], PozastavkaSDPH, zaokrMn,
                             zaokrCena, ValorFA,prenes_DPH, SlevaBezValorizace
                             ,typ_zadani);
@@ -289,7 +289,7 @@ namespace AspeShared.Fakturace
                 }
                 else if (ds.Tables[0].Rows.Count > 0)
                 {
-                    SymMathLib.Vypocet.Vypocet vypocet = new SymMathLib.Vypocet.Vypocet(nazev, conf, ZaokrDPH
+                    Vypocet vypocet = new Vypocet(nazev, conf, ZaokrDPH
                         , ds.Tables[0].Rows[0], PozastavkaSDPH,zaokrMn,zaokrCena, ValorFA,prenes_DPH
                         , SlevaBezValorizace,typ_zadani);
                     vypocet.prepocti(1, 2, null);
@@ -297,7 +297,7 @@ namespace AspeShared.Fakturace
             }
             else if (ds.Tables[0].Rows.Count > 0)
             {
-                SymMathLib.Vypocet.Vypocet vypocet = new SymMathLib.Vypocet.Vypocet(nazev, conf, ZaokrDPH
+                Vypocet vypocet = new Vypocet(nazev, conf, ZaokrDPH
                     , ds.Tables[0].Rows[0], PozastavkaSDPH, zaokrMn, zaokrCena, ValorFA,prenes_DPH
                     , SlevaBezValorizace,typ_zadani);
                 vypocet.prepocti(1, 2, null);

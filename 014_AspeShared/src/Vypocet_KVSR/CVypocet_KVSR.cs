@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
+using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Globalization;
 using System.Threading;

@@ -9,11 +9,11 @@ namespace AspeServer.Interface.Atributy
     public class FieldAttribute : Attribute
     {
         /// <summary>
-        /// Defaults the save method to EveryTime, so a field named without a method is written on
+        /// Defaults the save method to Value, so a field named without a method is written on
         /// every save.
         /// </summary>
         public FieldAttribute(string fieldName)
-            : this(fieldName, AspeSdilene.Enums.FieldSaveMethod.EveryTime)
+            : this(fieldName, AspeSdilene.Enums.FieldSaveMethod.Value)
         {
         }
 
