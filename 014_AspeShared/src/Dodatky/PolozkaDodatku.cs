@@ -72,7 +72,7 @@ namespace AspeShared.Dodatky
         public static bool PolozkaDodatkuPrazdna(object p, object v)
         {
             // An amendment item is empty when either its measurement or its quantity is empty.
-            return (Znacky.VymeraPrazdna(v) || Znacky.PolozkaPrazdna(p));
+            return (Znacky.VymeraPrazdna(v) || PolozkaPrazdna(p));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using MathExpr;
+using AspeSdilene;
 
 namespace AspeShared.Dodatky
 {

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml;
+using AspeSdilene;
+
+namespace AspeShared.Dodatky
+{
+    /// <summary>
+    /// Vykaz vymer polozky ulozeny jako XML: radky (r) z useku textu (t), vyrazu (v) a vysledku
+    /// (vy). Vysledek patri k vyrazu pred nim; vycislene vyrazy jsou promenne A, B, ... pro dalsi
+    /// vyrazy. Spolecne zaokrouhlovani cen (Round5).
+    /// </summary>
+    public class Znacky
+    {
+        /// <summary>
+        /// Odkud pochazi vykaz vymer importovany z verze 7.
+        /// </summary>
+        public enum TYP_VYKAZU
+        {
+            DEFAULT,
+            VYKAZMETRU,
+            PS1,
+            ROZPOCET
+        }
+
+        private enum DruhUseku
+        {
+            Text,
+            Vyraz,
+            Vysledek
+        }
+
+        private struct Usek
+        {
+            public DruhUseku Druh;
+            public string Obsah;
+            public int Radek;
+
+            public Usek(DruhUseku druh, string obsah, int radek)
+            {
+                Druh = druh;
+                Obsah = obsah;
+                Radek = radek;
+            }
+        }
+
+        public static String XMLEmpty = "<VykazVymer></VykazVymer>";
+
+        private readonly List<Usek> _useky = new List<Usek>();
+        private int pocetDesetinnychMist = 6;
+
+        /// <summary>
+        /// Text vykazu; kazdy vysledek je v nem znakem "=".
+        /// </summary>
+        public string text = "";
+
+        public int PocetDesetinnychMist
+        {
+            get { return pocetDesetinnychMist; }
+        }
+
+        /// <summary>
+        /// Zaokrouhli na pocetMist desetinnych mist, petku nahoru (od nuly).
+        /// </summary>
+        public static decimal Round5(decimal cislo, int pocetMist)
+        {
+            return Math.Round(cislo, pocetMist, MidpointRounding.AwayFromZero);
+        }
+
+        public static bool VymeraPrazdna(object o)
+        {
+            if (!(o is string))
+                return true;
+            try
+            {
+                Znacky znacky = new Znacky();
+                znacky.XMLKonfiguruj((string)o);
+                return znacky.text.Length == 0;
+            }
+            catch (Exception)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Vykaz je editovatelny jako cislo, kdyz je prazdny nebo v nem neni zadny vyraz.
+        /// </summary>
+        public static bool VymeraEditovatelna(object o)
+        {
+            if (!(o is string))
+                return true;
+            try
+            {
+                Znacky znacky = new Znacky();
+                znacky.XMLKonfiguruj((string)o);
+                if (znacky.text.Length == 0)
+                    return true;
+                foreach (Usek u in znacky._useky)
+                    if (u.Druh == DruhUseku.Vyraz)
+                        return false;
+                return true;
+            }
+            catch (Exception)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Nacte vykaz z XML (korenovy element vv nebo VykazVymer). Vraci nazev korenoveho
+        /// elementu; u jineho korene se nic nenacte.
+        /// </summary>
+        public string XMLKonfiguruj(string dokument)
+        {
+            if (dokument == null)
+                dokument = "<vv></vv>";
+            XmlDocument xml = new XmlDocument();
+            xml.XmlResolver = null;
+            xml.LoadXml(dokument);
+            XmlElement koren = xml.DocumentElement;
+            if (koren.Name != "VykazVymer" && koren.Name != "vv")
+                return koren.Name;
+
+            _useky.Clear();
+            StringBuilder sb = new StringBuilder();
+            int radek = 0;
+            foreach (XmlNode r in koren.ChildNodes)
+            {
+                if (r.NodeType != XmlNodeType.Element)
+                    continue;
+                if (r.Name != "r" && r.Name != "radek")
+                    throw new FormatException(StringResource.GetString("strNeuplnaKonfigChybnyElement") ?? r.Name);
+                if (radek > 0)
+                {
+                    sb.Append('\n');
+                    _useky.Add(new Usek(DruhUseku.Text, "\n", radek));
+                }
+                foreach (XmlNode u in r.ChildNodes)
+                {
+                    if (u.NodeType != XmlNodeType.Element)
+                        continue;
+                    switch (u.Name)
+                    {
+                        case "t":
+                        case "text":
+                            _useky.Add(new Usek(DruhUseku.Text, u.InnerText, radek));
+                            sb.Append(u.InnerText);
+                            break;
+                        case "v":
+                        case "vyraz":
+                            _useky.Add(new Usek(DruhUseku.Vyraz, u.InnerText, radek));
+                            sb.Append(u.InnerText);
+                            break;
+                        case "vy":
+                        case "vysledek":
+                            _useky.Add(new Usek(DruhUseku.Vysledek, u.InnerText, radek));
+                            sb.Append('=');
+                            break;
+                        default:
+                            throw new FormatException(StringResource.GetString("strNeuplnaKonfigChybnyElement") ?? u.Name);
+                    }
+                }
+                radek++;
+            }
+            text = sb.ToString();
+            return koren.Name;
+        }
+
+        /// <summary>
+        /// Textovy vystup vykazu pro tisk: kazdy vysledek se nahradi "= hodnota" vycisleneho
+        /// vyrazu pred nim (vyrazy, ktere nejdou vycislit, daji "= ?").
+        /// </summary>
+        public string XMLVratText(string dokument)
+        {
+            XMLKonfiguruj(dokument);
+            Vycisleni.symbolTable = new MathExpr.SymbolTable();
+            Vycisleni v = new Vycisleni(pocetDesetinnychMist);
+            StringBuilder sb = new StringBuilder();
+            StringBuilder vyraz = new StringBuilder();
+            int tag = 0;
+            foreach (Usek u in _useky)
+            {
+                switch (u.Druh)
+                {
+                    case DruhUseku.Text:
+                        sb.Append(u.Obsah);
+                        break;
+                    case DruhUseku.Vyraz:
+                        vyraz.Append(u.Obsah);
+                        sb.Append(u.Obsah);
+                        break;
+                    case DruhUseku.Vysledek:
+                        Vycisleni.Vypocet vyp = new Vycisleni.Vypocet(vyraz.ToString(), tag++, u.Obsah).ProvedVycisleni(pocetDesetinnychMist);
+                        v.vyrazy.Add(vyp);
+                        if (vyp.Vycisleno)
+                        {
+                            Vycisleni.symbolTable.SetSymbolValue(vyp.Jmeno, vyp.Vysledek);
+                            sb.Append("= ").Append(vyp.Vysledek.ToString());
+                        }
+                        else
+                            sb.Append("= ?");
+                        vyraz.Length = 0;
+                        break;
+                }
+            }
+            return sb.ToString();
+        }
+
+        public static string ImportVvZAspe7(string vykaz)
+        {
+            return ImportVvZAspe7(vykaz, TYP_VYKAZU.DEFAULT);
+        }
+
+        /// <summary>
+        /// Prevede vykaz vymer verze 7 (radky textu) na XML vykazu: radek, ktery jde vycislit,
+        /// se ulozi jako vyraz s vysledkem, ostatni jako text.
+        /// </summary>
+        public static string ImportVvZAspe7(string vykaz, TYP_VYKAZU typ)
+        {
+            if (string.IsNullOrEmpty(vykaz))
+                return XMLEmpty;
+            StringWriter sw = new StringWriter();
+            XmlTextWriter w = new XmlTextWriter(sw);
+            w.WriteStartElement("VykazVymer");
+            string[] radky = vykaz.Replace("\r\n", "\n").Split('\n');
+            MathExpr.Parser parser = new MathExpr.Parser();
+            MathExpr.Evaluator evaluator = new MathExpr.Evaluator();
+            foreach (string radek in radky)
+            {
+                if (radek.Trim().Length == 0)
+                    continue;
+                w.WriteStartElement("r");
+                bool vyraz;
+                try
+                {
+                    evaluator.Evaluate(parser.Parse(radek.Trim().Replace(",", ".")));
+                    vyraz = true;
+                }
+                catch (Exception)
+                {
+                    vyraz = false;
+                }
+                if (vyraz)
+                {
+                    w.WriteElementString("v", radek.Trim().Replace(",", "."));
+                    w.WriteElementString("vy", "");
+                }
+                else
+                    w.WriteElementString("t", radek);
+                w.WriteEndElement();
+            }
+            w.WriteEndElement();
+            w.Flush();
+            return sw.ToString();
+        }
+    }
+}
