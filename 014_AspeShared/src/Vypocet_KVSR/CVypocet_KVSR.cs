@@ -1687,7 +1687,7 @@ namespace AspeShared.Vypocet_KVSR
                             if ((iPosition != -1) && iNewPosition != iPosition && iNewPosition != -1)
                                 nazvySekci.Add(s.Substring(iNewPosition + 1, iPosition - iNewPosition - 1));
                             iEnd = iPosition;
-                            iPosition = s.IndexOf("[", iEnd);
+                            iPosition = iEnd;
 
                         }
 
