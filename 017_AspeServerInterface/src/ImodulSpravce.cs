@@ -491,6 +491,7 @@ namespace AspeServer.Interface
         bool JRBU { get; }
         bool ZmenyStavbyGParam { get; }
         bool TELDAREL { get; }
+        bool PRISATRA { get; }
         bool NDSZAK { get; }
         bool CD { get; }
         bool OHL { get; }

@@ -30,6 +30,11 @@ namespace MathExpr
             return v;
         }
 
+        public void ClearSymbols()
+        {
+            _hodnoty.Clear();
+        }
+
         public bool Contains(string name)
         {
             return _hodnoty.ContainsKey(name);

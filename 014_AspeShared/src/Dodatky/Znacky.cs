@@ -59,6 +59,18 @@ namespace AspeShared.Dodatky
         public int PocetDesetinnychMist
         {
             get { return pocetDesetinnychMist; }
+            set { pocetDesetinnychMist = value; }
+        }
+
+        private double _posledniVysledek = double.NaN;
+
+        /// <summary>
+        /// Hodnota posledniho vysledku vykazu po ZnackaObnov; NaN, kdyz zadny neni nebo nejde
+        /// vycislit.
+        /// </summary>
+        public double PosledniVysledek
+        {
+            get { return _posledniVysledek; }
         }
 
         /// <summary>
@@ -170,17 +182,16 @@ namespace AspeShared.Dodatky
         }
 
         /// <summary>
-        /// Textovy vystup vykazu pro tisk: kazdy vysledek se nahradi "= hodnota" vycisleneho
-        /// vyrazu pred nim (vyrazy, ktere nejdou vycislit, daji "= ?").
+        /// Vycisli vyrazy a prepise text: kazdy vysledek se nahradi "= hodnota" vyrazu pred nim
+        /// (vyraz, ktery nejde vycislit, da "= ?"). Vycislene vysledky jsou promenne dalsich vyrazu.
         /// </summary>
-        public string XMLVratText(string dokument)
+        public void ZnackaObnov()
         {
-            XMLKonfiguruj(dokument);
             Vycisleni.symbolTable = new MathExpr.SymbolTable();
-            Vycisleni v = new Vycisleni(pocetDesetinnychMist);
             StringBuilder sb = new StringBuilder();
             StringBuilder vyraz = new StringBuilder();
             int tag = 0;
+            _posledniVysledek = double.NaN;
             foreach (Usek u in _useky)
             {
                 switch (u.Druh)
@@ -194,19 +205,32 @@ namespace AspeShared.Dodatky
                         break;
                     case DruhUseku.Vysledek:
                         Vycisleni.Vypocet vyp = new Vycisleni.Vypocet(vyraz.ToString(), tag++, u.Obsah).ProvedVycisleni(pocetDesetinnychMist);
-                        v.vyrazy.Add(vyp);
                         if (vyp.Vycisleno)
                         {
                             Vycisleni.symbolTable.SetSymbolValue(vyp.Jmeno, vyp.Vysledek);
                             sb.Append("= ").Append(vyp.Vysledek.ToString());
+                            _posledniVysledek = vyp.Vysledek;
                         }
                         else
+                        {
                             sb.Append("= ?");
+                            _posledniVysledek = double.NaN;
+                        }
                         vyraz.Length = 0;
                         break;
                 }
             }
-            return sb.ToString();
+            text = sb.ToString();
+        }
+
+        /// <summary>
+        /// Textovy vystup vykazu pro tisk (viz ZnackaObnov).
+        /// </summary>
+        public string XMLVratText(string dokument)
+        {
+            XMLKonfiguruj(dokument);
+            ZnackaObnov();
+            return text;
         }
 
         public static string ImportVvZAspe7(string vykaz)

@@ -36,7 +36,8 @@ namespace AspeShared
         {
             Bez_preberani_FC = 0,
             S_preberanim_FC = 1,
-            Neoceňovat = 2
+            Neoceňovat = 2,
+            Prebirat = S_preberanim_FC
         }
     }
 }

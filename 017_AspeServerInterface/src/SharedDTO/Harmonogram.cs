@@ -14,15 +14,51 @@ namespace AspeServer.Interface.SharedDTO
         public int? KodPredchudce { get; set; }
         public string Znacka { get; set; }
         public string Nazev { get; set; }
-        public int Typ { get; set; }
+        public TYP_UZLU Typ { get; set; }
+        public int KodTypuzlu { get; set; }
         public int TypCinnosti { get; set; }
         public DateTime Zahajeni { get; set; }
         public DateTime Dokonceni { get; set; }
+        public DateTime? ZahajeniPuv { get; set; }
+        public DateTime? DokonceniPuv { get; set; }
         public int Trvani { get; set; }
         public int TypPozice { get; set; }
         public int IndexPozice { get; set; }
+        public int Pozice { get; set; }
+        public string WBS { get; set; }
         public decimal Hotovo { get; set; }
+        public decimal? CenaPlan { get; set; }
+        /// <summary>Pocet desetinnych mist cen.</summary>
+        public int Decimals { get; set; }
         public byte[] Razitko { get; set; }
+    }
+
+    /// <summary>
+    /// Vyznamny bod harmonogramu (datum s pripadnou cenou a schvalovanim workflow).
+    /// </summary>
+    [Serializable]
+    public class HGMVyznamnyBod
+    {
+        public int Kod { get; set; }
+        public int KodRStromNode { get; set; }
+        public DateTime Datum { get; set; }
+        public string Znacka { get; set; }
+        public string Nazev { get; set; }
+        public int? WFInstance { get; set; }
+        public bool? WFSchvalen { get; set; }
+        public decimal? Cena { get; set; }
+    }
+
+    /// <summary>
+    /// Kod, znacka a nazev stavby nebo varianty harmonogramu; u varianty i faze harmonogramu.
+    /// </summary>
+    [Serializable]
+    public class HGMPrvekDetail
+    {
+        public int Kod { get; set; }
+        public string Znacka { get; set; }
+        public string Nazev { get; set; }
+        public int Faze { get; set; }
     }
 
     [Serializable]
@@ -157,7 +193,8 @@ namespace AspeServer.Interface.SharedDTO
     [Serializable]
     public class StavbaVar_Det_Dto
     {
-        public VybranneCinnosti_Det_Dto Varianta { get; set; }
+        public HGMPrvekDetail Stavba { get; set; }
+        public HGMPrvekDetail Varianta { get; set; }
         public DateTime? Zahajeni { get; set; }
         public DateTime? Dokonceni { get; set; }
     }
@@ -168,11 +205,11 @@ namespace AspeServer.Interface.SharedDTO
         public List<HGMData> Data { get; set; }
         public List<HGMVazby> Vazby { get; set; }
         public List<HGMRozpis> Rozpis { get; set; }
-        public List<HGMData> VyznamneBody { get; set; }
+        public List<HGMVyznamnyBod> VyznamneBody { get; set; }
         public List<Ciselnik_Preruseni_Det_Dto> CiselnikPreruseni { get; set; }
         public List<HGMPreruseniVazby> PreruseniVazby { get; set; }
         public List<StavbaVar_Det_Dto> VarDetail { get; set; }
-        public string Nastaveni { get; set; }
+        public List<GanttNastaveni> Nastaveni { get; set; }
         public byte TypZobrazeni { get; set; }
         public DateTime? DatumAktualizace { get; set; }
         public int FaktorZaokrouhleni { get; set; }

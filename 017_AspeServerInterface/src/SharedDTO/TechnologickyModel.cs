@@ -322,26 +322,44 @@ namespace AspeServer.Interface.SharedDTO
         public byte[] Razitko { get; set; }
     }
 
+    /// <summary>
+    /// Cinnost protokolu cerpani s provedenym mnozstvim a cenou a s jejimi polozkami a dodatky.
+    /// </summary>
     [Serializable]
     public class CinnostiTM_Seznam_Dto
     {
         public int Kod { get; set; }
         public int KodProtokol { get; set; }
         public int? KodCerpani { get; set; }
-        public int? KodCerpaniCinnost { get; set; }
-        public int KodCinnost { get; set; }
-        public int KodCinnosti { get; set; }
-        public int KodPolozka { get; set; }
-        public int? KodDodatek { get; set; }
-        public decimal Mnozstvi_Cerpano { get; set; }
         public decimal MnozstviProvedeno { get; set; }
         public decimal CenaProvedeno { get; set; }
-        public decimal MnozstviCerpanoSOD { get; set; }
+        public List<CinnostiTM_SeznamPolozky_Dto> Polozky { get; set; }
+        public List<CinnostiTM_SeznamPolozkyDod_Dto> Dodatky { get; set; }
+    }
+
+    /// <summary>
+    /// Jak se cerpani cinnosti rozepisuje na polozky: podle mnozstvi, nebo podle smlouvy.
+    /// </summary>
+    public enum TypRozepsaniCenyCerpaniCinnsoti
+    {
+        Mnozstvi = 0,
+        Smlouva = 1
     }
 
     [Serializable]
-    public class CinnostiTM_SeznamPolozky_Dto : CinnostiTM_Seznam_Dto
+    public class CinnostiTM_SeznamPolozky_Dto
     {
+        public int Kod { get; set; }
+        public int KodProtokol { get; set; }
+        public int? KodCerpani { get; set; }
+        public int? KodCerpaniCinnost { get; set; }
+        public int KodCinnosti { get; set; }
+        public int KodCinnost { get; set; }
+        public int KodPolozka { get; set; }
+        public int? KodDodatek { get; set; }
+        public decimal Mnozstvi_Cerpano { get; set; }
+        public decimal MnozstviCerpanoSOD { get; set; }
+        public TypRozepsaniCenyCerpaniCinnsoti TypRozepsaniCenyCerpani { get; set; }
         public int k_vazba { get; set; }
         public string Znacka { get; set; }
         public string Nazev { get; set; }
@@ -366,8 +384,16 @@ namespace AspeServer.Interface.SharedDTO
     }
 
     [Serializable]
-    public class CinnostiTM_SeznamPolozkyDod_Dto : CinnostiTM_Seznam_Dto
+    public class CinnostiTM_SeznamPolozkyDod_Dto
     {
+        public int Kod { get; set; }
+        public int? KodCerpani { get; set; }
+        public int? KodCerpaniCinnost { get; set; }
+        public int KodCinnosti { get; set; }
+        public int KodCinnost { get; set; }
+        public int KodPolozka { get; set; }
+        public int? KodDodatek { get; set; }
+        public decimal Mnozstvi_Cerpano { get; set; }
         public string Znacka { get; set; }
         public string Nazev { get; set; }
         public string Znacka_pol { get; set; }
@@ -443,20 +469,38 @@ namespace AspeServer.Interface.SharedDTO
     /// <summary>
     /// Verze technologickeho modelu (varianta vznikla kopii puvodni varianty).
     /// </summary>
+    /// <summary>
+    /// Verze technologickeho modelu (varianta vznikla kopii puvodni varianty).
+    /// </summary>
     [Serializable]
-    public class TM_Verze_dto
+    public class TM_Verze_dto : DtoBase
     {
-        public int Kod { get; set; }
-        public StavObjektu Stav { get; set; }
+        public TM_Verze_dto() { }
+        public TM_Verze_dto(int kod, StavObjektu stav, string razitko) : base(kod, stav, razitko) { }
         public string Znacka { get; set; }
         public string Nazev { get; set; }
         public int KVariantaOrigin { get; set; }
         public int KVariantaVerze { get; set; }
         public int KAutor { get; set; }
-        public bool Varianta { get; set; }
+        public string JmenoAutora { get; set; }
+        public RZakazkyVarianta Varianta { get; set; }
         public bool IsCerp { get; set; }
+        public bool IsMerged { get; set; }
+        public bool HasProtocols { get; set; }
         public DateTime DtmZalozeni { get; set; }
         public DateTime? DtmMerged { get; set; }
+    }
+
+    /// <summary>
+    /// Varianta zakazky (r_zakazky_var), ke ktere patri verze technologickeho modelu.
+    /// </summary>
+    [Serializable]
+    public class RZakazkyVarianta : DtoBase
+    {
+        public RZakazkyVarianta() { }
+        public RZakazkyVarianta(int kod, StavObjektu stav, string razitko) : base(kod, stav, razitko) { }
+        public string Znacka { get; set; }
+        public string Nazev { get; set; }
     }
 
     [Serializable]
@@ -503,22 +547,16 @@ namespace AspeServer.Interface.SharedDTO
         public string Cesta { get; set; }
     }
 
+    /// <summary>
+    /// Uzel stromu cinnosti verze technologickeho modelu.
+    /// </summary>
     [Serializable]
-    public class TM_Verze_StromCinnosti
+    public class TM_Verze_StromCinnosti : DtoBase
     {
         public TM_Verze_StromCinnosti() { }
-        public TM_Verze_StromCinnosti(int kod, StavObjektu stav, string razitko)
-        {
-            Kod = kod;
-            Stav = stav;
-            Razitko = razitko;
-        }
-        public int Kod { get; set; }
-        public StavObjektu Stav { get; set; }
-        public string Razitko { get; set; }
-        public int? KPredchudce { get; set; }
-        public string Znacka { get; set; }
-        public string Nazev { get; set; }
+        public TM_Verze_StromCinnosti(int kod, StavObjektu stav, string razitko) : base(kod, stav, razitko) { }
+        public int? ParenCode { get; set; }
+        public string Header { get; set; }
     }
 
     [Serializable]

@@ -709,7 +709,8 @@ namespace AspeServer.Interface
         tsZjistovaciProtokol,
         uLISTEK_SOUHRN_11,
         uLISTEK_SOUHRN_12,
-        vyrobniKalkulace
+        vyrobniKalkulace,
+        POSOUZENICEN_STROM
     }
 
     /// <summary>
