@@ -776,4 +776,21 @@ namespace AspeServer.Interface
         Vazba_Ovlivnuje_Nekoho_Na_Pretek,
         Zaporny_Odstup_Do_Stejneho_Bodu
     }
+
+    /// <summary>
+    /// Typ vazby harmonogramu (sloupec typ_vazby): od zahajeni nebo od dokonceni predchudce.
+    /// </summary>
+    public enum TYP_VAZBY : byte
+    {
+        Z_ZAHAJENI = 0,
+        Z_DOKONCENI = 1,
+        NEDEFINOVANA = 2,
+        ZZ = 3,
+        KK = 4,
+        VazbaKZ = 5,
+        VazbaZZ = ZZ,
+        OdZacatkuDoZacatku = ZZ,
+        ZACATEK = Z_ZAHAJENI,
+        KONEC = Z_DOKONCENI
+    }
 }
