@@ -197,6 +197,8 @@ namespace InstallLib{
 			DkrtDisk[2]=(byte)'\\';
 			DkrtDisk[3]=(byte)0;
 			int DrivesType=0;
+			// Off Windows (Mono on Unix) there is no GetDriveTypeA and no drive letter: the root "/" is the one disk.
+			if (Environment.OSVersion.Platform == PlatformID.Unix) DriveComboBox.Items.Add("/"); else
 			for (int i=0;i<AB.Length;i++)
 			{
 				DkrtDisk[0]=(byte)AB[i];
@@ -248,7 +250,7 @@ namespace InstallLib{
 		{
 			// Items are single letters, so "D" becomes the root "D:\".
 			if (DriveComboBox.Text.Length > 0)
-				tree.Load(DriveComboBox.Text[0] + @":\");
+				tree.Load(DriveComboBox.Text == "/" ? "/" : DriveComboBox.Text[0] + @":\");
 		}
 
 		private void OkButton_Click(object sender, System.EventArgs e)

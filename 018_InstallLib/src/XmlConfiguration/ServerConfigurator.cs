@@ -1,3 +1,4 @@
+using Coding = AspeSdilene.Kodovani;
 using System.Windows.Forms;
 
 namespace XmlConfiguration
