@@ -105,7 +105,11 @@ namespace C1.Win.C1FlexGrid
         public Row() { }
 
         public int Height { get => size; set { size = value; coll?.grid?.LayoutChanged(); } }
-        public int HeightDisplay => size < 0 ? (coll?.DefaultSize ?? 17) : size;
+        public int HeightDisplay
+        {
+            get => size < 0 ? (coll?.DefaultSize ?? 17) : size;
+            set => Height = value;
+        }
         public int Top => GridInternal == null ? 0 : GridInternal.RowTop(Index);
         public int Bottom => Top + HeightDisplay;
         public object DataSource => dataItem;
