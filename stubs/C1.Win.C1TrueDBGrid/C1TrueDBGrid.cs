@@ -73,6 +73,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 }
             }
             finally { building = false; }
+            lastRow = view.CurrentCell?.RowIndex ?? -1;
+            lastCol = view.CurrentCell?.ColumnIndex ?? -1;
             ApplyExtendRightColumn();
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
