@@ -1,0 +1,1 @@
+namespace Aspose.Cells.GridDesktop { internal class Zatim { } }

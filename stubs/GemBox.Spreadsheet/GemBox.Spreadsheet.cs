@@ -1,0 +1,1 @@
+namespace GemBox.Spreadsheet { internal class Zatim { } }
