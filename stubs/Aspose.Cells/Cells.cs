@@ -113,6 +113,14 @@ namespace Aspose.Cells
 
         public void SetStyle(Style style) => Styl = style.Kopie();
 
+        /// <summary>With explicitFlag the cell's style is replaced as a whole.</summary>
+        public void SetStyle(Style style, bool explicitFlag) => SetStyle(style);
+
+        public string R1C1Formula { get => Formula; set => Formula = value; }
+
+        /// <summary>A run of characters in the cell's text; the stand-in formats the whole cell.</summary>
+        public FontSetting Characters(int startIndex, int length) => new FontSetting(this, startIndex, length);
+
         public void SetStyle(Style style, StyleFlag flag)
         {
             var s = GetStyle();
@@ -127,6 +135,24 @@ namespace Aspose.Cells
         }
 
         public override string ToString() => Name + ": " + StringValue;
+    }
+
+    /// <summary>A run of characters in a cell; its font changes the whole cell's font.</summary>
+    public class FontSetting
+    {
+        private readonly Cell cell;
+        internal FontSetting(Cell cell, int startIndex, int length) { this.cell = cell; StartIndex = startIndex; Length = length; }
+        public int StartIndex { get; }
+        public int Length { get; }
+        public Font Font
+        {
+            get
+            {
+                var s = cell.GetStyle();
+                cell.Styl = s;
+                return s.Font;
+            }
+        }
     }
 
     public class Row

@@ -64,6 +64,12 @@ namespace Aspose.Cells
         internal Style VychoziStyl(int row, int column) =>
             StylyRadku.TryGetValue(row, out var s) ? s : StylySloupcu.TryGetValue(column, out s) ? s : Worksheet.Workbook.DefaultStyle;
 
+        /// <summary>Applies the style to every cell that exists on the sheet.</summary>
+        public void ApplyStyle(Style style, StyleFlag flag)
+        {
+            foreach (var c in Bunky.Values) c.SetStyle(style, flag);
+        }
+
         public void SetColumnWidth(int column, double width) => Sirky[column] = width;
         public double GetColumnWidth(int column) => Sirky.TryGetValue(column, out double w) ? w : VychoziSirka;
         public void SetRowHeight(int row, double height) => Vysky[row] = height;

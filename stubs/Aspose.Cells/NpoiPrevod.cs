@@ -88,6 +88,20 @@ namespace Aspose.Cells
             sh.DisplayGridlines = list.IsGridlinesVisible;
             UlozStranku(sh, list.PageSetup);
             UlozObrazky(wb, sh, list);
+            foreach (Hyperlink h in list.Hyperlinks)
+            {
+                var odkaz = wb.GetCreationHelper().CreateHyperlink(h.Address.StartsWith("#") ? HyperlinkType.Document : HyperlinkType.Url);
+                odkaz.Address = h.Address.TrimStart('#');
+                ((sh.GetRow(h.Area.StartRow) ?? sh.CreateRow(h.Area.StartRow)).GetCell(h.Area.StartColumn) ?? sh.GetRow(h.Area.StartRow).CreateCell(h.Area.StartColumn)).Hyperlink = odkaz;
+            }
+            foreach (var tvar in list.Shapes)
+            {
+                if (!(tvar is Drawing.ComboBox seznam) || string.IsNullOrEmpty(seznam.InputRange) || string.IsNullOrEmpty(seznam.LinkedCell)) continue;
+                CellsHelper.CellNameToIndex(seznam.LinkedCell, out int r, out int c);
+                var pomoc = sh.GetDataValidationHelper();
+                var omezeni = pomoc.CreateFormulaListConstraint(seznam.InputRange);
+                sh.AddValidationData(pomoc.CreateValidation(omezeni, new CellRangeAddressList(r, r, c, c)));
+            }
         }
 
         private static void UlozStranku(ISheet sh, PageSetup ps)

@@ -19,6 +19,7 @@ namespace Aspose.Cells
     {
         public string Name { get; set; } = "Arial";
         public double Size { get; set; } = 10;
+        public double DoubleSize { get => Size; set => Size = value; }
         public bool IsBold { get; set; }
         public bool IsItalic { get; set; }
         public bool IsStrikeout { get; set; }
@@ -53,6 +54,8 @@ namespace Aspose.Cells
         }
 
         public Border this[BorderType borderType] => Strany[Poradi(borderType)];
+
+        public CellBorderType DiagonalStyle { get => Strany[4].LineStyle; set { Strany[4].LineStyle = value; Strany[5].LineStyle = value; } }
 
         public void SetStyle(CellBorderType style)
         {

@@ -60,6 +60,8 @@ namespace Aspose.Cells
             Worksheets.Add();
         }
 
+        public Workbook(FileFormatType fileFormatType) : this() { }
+
         public Workbook(string file) : this(file, null) { }
 
         public Workbook(Stream stream)
@@ -100,6 +102,15 @@ namespace Aspose.Cells
         public void Save(Stream stream, SaveOptions saveOptions) => Save(stream, saveOptions.SaveFormat);
 
         public void CalculateFormula() { }
+
+        /// <summary>The workbook as an .xls file in memory.</summary>
+        public MemoryStream SaveToStream()
+        {
+            var s = new MemoryStream();
+            Save(s, SaveFormat.Excel97To2003);
+            s.Position = 0;
+            return s;
+        }
 
         private static SaveFormat FormatPodleJmena(string fileName)
         {

@@ -22,6 +22,7 @@ namespace Aspose.Cells
             this.kolekce = kolekce;
             Name = name;
             Cells = new Cells(this);
+            Hyperlinks = new HyperlinkCollection(this);
         }
 
         public string Name { get; set; }
@@ -35,6 +36,14 @@ namespace Aspose.Cells
         public bool IsVisible { get; set; } = true;
         public int Zoom { get; set; } = 100;
         public bool IsProtected { get; private set; }
+        public Protection Protection { get; } = new Protection();
+        public Outline Outline { get; } = new Outline();
+        public HyperlinkCollection Hyperlinks { get; }
+        public ShapeCollection Shapes { get; } = new ShapeCollection();
+
+        /// <summary>Manual page breaks before the named cells.</summary>
+        internal readonly List<string> ZalomeniStranek = new List<string>();
+        public void AddPageBreaks(string cellName) => ZalomeniStranek.Add(cellName);
 
         /// <summary>Frozen rows and columns kept for saving: (row, column, frozen rows, frozen columns).</summary>
         internal int[] Zmrazeni;
@@ -75,8 +84,56 @@ namespace Aspose.Cells
         public void Copy(Worksheet source) => Cells.Copy(source.Cells);
     }
 
+    public class Protection
+    {
+        public bool AllowSelectingLockedCell { get; set; } = true;
+        public bool AllowSelectingUnlockedCell { get; set; } = true;
+        public bool AllowFormattingColumn { get; set; }
+        public bool AllowFormattingRow { get; set; }
+        public bool AllowFormattingCell { get; set; }
+    }
+
+    public class Outline
+    {
+        public bool SummaryRowBelow { get; set; } = true;
+        public bool SummaryColumnRight { get; set; } = true;
+    }
+
+    public class Hyperlink
+    {
+        public CellArea Area { get; internal set; }
+        public string Address { get; set; }
+        public string TextToDisplay { get; set; }
+        public string ScreenTip { get; set; }
+    }
+
+    /// <summary>Links on a sheet; a link's text, where given, goes into its first cell.</summary>
+    public class HyperlinkCollection : IEnumerable
+    {
+        private readonly Worksheet list;
+        private readonly List<Hyperlink> pole = new List<Hyperlink>();
+        internal HyperlinkCollection(Worksheet list) { this.list = list; }
+        public int Count => pole.Count;
+        public Hyperlink this[int index] => pole[index];
+
+        public int Add(string startCellName, string endCellName, string address, string textToDisplay, string screenTip)
+        {
+            CellsHelper.CellNameToIndex(startCellName, out int r1, out int c1);
+            CellsHelper.CellNameToIndex(endCellName, out int r2, out int c2);
+            pole.Add(new Hyperlink { Area = CellArea.CreateCellArea(r1, c1, r2, c2), Address = address, TextToDisplay = textToDisplay, ScreenTip = screenTip });
+            if (textToDisplay != null) list.Cells[r1, c1].PutValue(textToDisplay);
+            return pole.Count - 1;
+        }
+
+        public IEnumerator GetEnumerator() => pole.GetEnumerator();
+    }
+
     public class PageSetup
     {
+        /// <summary>Pictures for the header sections (left, centre, right).</summary>
+        internal readonly byte[][] ObrazkyHlavicky = new byte[3][];
+        public void SetHeaderPicture(int section, byte[] headerPicture) => ObrazkyHlavicky[section] = headerPicture;
+
         private readonly string[] hlavicky = new string[3];
         private readonly string[] paticky = new string[3];
 
@@ -179,6 +236,13 @@ namespace Aspose.Cells.Drawing
     public class Shape
     {
         public string Name { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int UpperDeltaX { get; set; }
+        public int UpperDeltaY { get; set; }
+        public double WidthCM { get; set; }
+        public double HeightCM { get; set; }
+        public Font Font { get; } = new Font();
         public int UpperLeftRow { get; set; }
         public int UpperLeftColumn { get; set; }
         public int Width { get; set; }
@@ -193,6 +257,31 @@ namespace Aspose.Cells.Drawing
         public byte[] Data { get; set; }
         public int WidthScale { get; set; } = 100;
         public int HeightScale { get; set; } = 100;
+    }
+
+    /// <summary>A drop-down on the sheet: its choices come from InputRange, the choice goes into LinkedCell.</summary>
+    public class ComboBox : Shape
+    {
+        public string InputRange { get; set; }
+        public string LinkedCell { get; set; }
+        public int SelectedIndex { get; set; }
+        public int DropDownLines { get; set; } = 8;
+    }
+
+    public class ShapeCollection : IEnumerable
+    {
+        private readonly List<Shape> pole = new List<Shape>();
+        public int Count => pole.Count;
+        public Shape this[int index] => pole[index];
+
+        public ComboBox AddComboBox(int upperLeftRow, int top, int upperLeftColumn, int left, int height, int width)
+        {
+            var c = new ComboBox { UpperLeftRow = upperLeftRow, UpperLeftColumn = upperLeftColumn, Top = top, Left = left, Height = height, Width = width };
+            pole.Add(c);
+            return c;
+        }
+
+        public IEnumerator GetEnumerator() => pole.GetEnumerator();
     }
 
     public class PictureCollection : IEnumerable

@@ -351,7 +351,44 @@ namespace CrystalDecisions.CrystalReports.Engine
         public FormulaFieldDefinitions FormulaFields { get; } = new FormulaFieldDefinitions();
         public Groups Groups { get; } = new Groups();
         public SortFields SortFields { get; } = new SortFields();
+        public ParameterFieldDefinitions ParameterFields { get; } = new ParameterFieldDefinitions();
         public string RecordSelectionFormula { get; set; }
+    }
+
+    public class ParameterFieldDefinition : FieldDefinition, IParameterField
+    {
+        internal ParameterFieldDefinition(string name) { Name = name; }
+        string IParameterField.Name => Name;
+        public ParameterValues CurrentValues { get; set; } = new ParameterValues();
+        public void ApplyCurrentValues(ParameterValues currentValues) => CurrentValues = currentValues;
+    }
+
+    /// <summary>The report's parameters by number or name; one the client reaches is created.</summary>
+    public class ParameterFieldDefinitions : IEnumerable
+    {
+        private readonly List<ParameterFieldDefinition> pole = new List<ParameterFieldDefinition>();
+
+        public ParameterFieldDefinition this[int index]
+        {
+            get
+            {
+                while (pole.Count <= index) pole.Add(new ParameterFieldDefinition("Parameter" + (pole.Count + 1)));
+                return pole[index];
+            }
+        }
+
+        public ParameterFieldDefinition this[string name]
+        {
+            get
+            {
+                var p = pole.FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
+                if (p == null) pole.Add(p = new ParameterFieldDefinition(name));
+                return p;
+            }
+        }
+
+        public int Count => pole.Count;
+        public IEnumerator GetEnumerator() => pole.GetEnumerator();
     }
 
     public class ReportDefinition
@@ -440,5 +477,8 @@ namespace CrystalDecisions.CrystalReports.Engine
     {
         public override ReportObjectKind Kind => ReportObjectKind.SubreportObject;
         public string SubreportName { get; set; }
+
+        /// <summary>The subreport as a report of its own, empty until the client gives it data.</summary>
+        public ReportDocument OpenSubreport(string subreportName) => new ReportDocument { FileName = subreportName };
     }
 }

@@ -23,6 +23,9 @@ namespace CrystalDecisions.Windows.Forms
         public int ActiveViewIndex { get; set; }
         public string SelectionFormula { get; set; }
         public string ViewTimeSelectionFormula { get; set; }
+        public bool EnableDrillDown { get; set; } = true;
+        public bool ShowGroupTreeButton { get; set; } = true;
+        public bool ShowCloseButton { get; set; } = true;
 
         /// <summary>A ReportDocument, or an ICachedReport whose CreateReport() gives one.</summary>
         public object ReportSource

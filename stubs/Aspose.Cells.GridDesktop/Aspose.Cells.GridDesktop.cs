@@ -1,1 +1,0 @@
-namespace Aspose.Cells.GridDesktop { internal class Zatim { } }

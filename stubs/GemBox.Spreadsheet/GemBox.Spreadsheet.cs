@@ -1,1 +1,0 @@
-namespace GemBox.Spreadsheet { internal class Zatim { } }

@@ -1,1 +1,0 @@
-namespace Microsoft.Office.Interop.Excel { internal class Zatim { } }
