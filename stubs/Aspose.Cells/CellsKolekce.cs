@@ -110,6 +110,8 @@ namespace Aspose.Cells
             Slouceni.Add(nova);
         }
 
+        public void Merge(int firstRow, int firstColumn, int totalRows, int totalColumns, bool checkConflict) => Merge(firstRow, firstColumn, totalRows, totalColumns);
+
         public void UnMerge(int firstRow, int firstColumn, int totalRows, int totalColumns)
         {
             var oblast = CellArea.CreateCellArea(firstRow, firstColumn, firstRow + totalRows - 1, firstColumn + totalColumns - 1);
@@ -263,10 +265,12 @@ namespace Aspose.Cells
         }
 
         /// <summary>Height of a row from the count of lines its wrapped cells need.</summary>
-        internal void PrizpusobRadek(int row)
+        internal void PrizpusobRadek(int row) => PrizpusobRadek(row, 0, int.MaxValue);
+
+        internal void PrizpusobRadek(int row, int firstColumn, int lastColumn)
         {
             double vyska = 0;
-            foreach (var c in Bunky.Values.Where(b => b.Row == row && b.Value != null))
+            foreach (var c in Bunky.Values.Where(b => b.Row == row && b.Column >= firstColumn && b.Column <= lastColumn && b.Value != null))
             {
                 var s = c.GetStyle();
                 double sirka = GetColumnWidth(c.Column);

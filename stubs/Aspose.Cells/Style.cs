@@ -98,6 +98,9 @@ namespace Aspose.Cells
         public string Custom { get; set; }
         public string Name { get; set; }
 
+        /// <summary>A new style with this one's settings.</summary>
+        public Style Copy() => Kopie();
+
         public void Copy(Style style)
         {
             var k = style.Kopie();

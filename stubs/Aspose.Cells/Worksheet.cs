@@ -66,6 +66,14 @@ namespace Aspose.Cells
         /// <summary>Fits a row's height to the wrapped text of its cells.</summary>
         public void AutoFitRow(int rowIndex) => Cells.PrizpusobRadek(rowIndex);
 
+        /// <summary>Fits a row's height to the cells between the given columns.</summary>
+        public void AutoFitRow(int rowIndex, int firstColumn, int lastColumn) => Cells.PrizpusobRadek(rowIndex, firstColumn, lastColumn);
+
+        public void AutoFitRow(int startRow, int endRow, int startColumn, int endColumn)
+        {
+            for (int r = startRow; r <= endRow; r++) Cells.PrizpusobRadek(r, startColumn, endColumn);
+        }
+
         public void AutoFitRows()
         {
             for (int r = 0; r <= Cells.MaxRow; r++) Cells.PrizpusobRadek(r);

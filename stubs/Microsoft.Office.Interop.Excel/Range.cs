@@ -104,7 +104,7 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>A cell of the range, counted from its top left corner (1, 1).</summary>
         [System.Runtime.CompilerServices.IndexerName("Polozka")]
-        public Range this[object RowIndex, object ColumnIndex = null]
+        public dynamic this[object RowIndex, object ColumnIndex = null]
         {
             get
             {
@@ -112,9 +112,10 @@ namespace Microsoft.Office.Interop.Excel
                 int c = ColumnIndex == null ? C1 : C1 + Convert.ToInt32(ColumnIndex) - 1;
                 return new Range(List, r, c, r, c);
             }
+            set => ((Range)this[RowIndex, ColumnIndex]).Value2 = value is Range z ? z.Value2 : (object)value;
         }
 
-        public Range get_Item(object RowIndex, object ColumnIndex) => this[RowIndex, ColumnIndex];
+        public Range get_Item(object RowIndex, object ColumnIndex) => (Range)this[RowIndex, ColumnIndex];
         public Range Cells => this;
         public Range Rows => this;
         public Range Columns => this;
