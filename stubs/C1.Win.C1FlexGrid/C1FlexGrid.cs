@@ -257,7 +257,7 @@ namespace C1.Win.C1FlexGrid
         // the style the cell is painted with: built-in style, then column, row and cell
         public CellStyle GetCellStyleDisplay(int row, int col)
         {
-            var s = new CellStyle(null) { owner = this };
+            var s = new CellStyle(null);
             bool isFixed = row < rows.Fixed || col < cols.Fixed;
             s.MergeWith(isFixed ? styles.Fixed : styles.Normal);
             if (!isFixed && (row - rows.Fixed) % 2 == 1 && styles.Alternate.values.Count > 0) s.MergeWith(styles.Alternate);
@@ -275,6 +275,7 @@ namespace C1.Win.C1FlexGrid
                 if (ta != null) s.values["TextAlign"] = ta.Value;
             }
             if (!isFixed && IsCellHighlighted(row, col)) { s.values["BackColor"] = styles.Highlight.BackColor; s.values["ForeColor"] = styles.Highlight.ForeColor; }
+            s.owner = this;
             return s;
         }
 

@@ -75,6 +75,7 @@ namespace C1.Win.C1FlexGrid
                 var s = new CellStyle(null);
                 if (g != null) s.MergeWith(g.Styles.Normal);
                 if (style != null) s.MergeWith(style);
+                s.owner = g;
                 return s;
             }
         }

@@ -145,6 +145,14 @@ namespace C1.Win.C1FlexGrid
             RebuildBinding(true);
         }
 
+        // the bound items' properties (a DataView answers with its table's columns)
+        static PropertyDescriptorCollection ItemProperties(IList list)
+        {
+            if (list is ITypedList tl) return tl.GetItemProperties(null);
+            if (list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return ListBindingHelper.GetListItemProperties(list);
+        }
+
         void BoundListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0)
@@ -164,7 +172,7 @@ namespace C1.Win.C1FlexGrid
             {
                 cols.RemoveRange(cols.Fixed, Math.Max(0, cols.Count - cols.Fixed));
                 if (boundList != null)
-                    foreach (PropertyDescriptor pd in ListBindingHelper.GetListItemProperties(dataSource, dataMember, null))
+                    foreach (PropertyDescriptor pd in ItemProperties(boundList))
                     {
                         if (typeof(IList).IsAssignableFrom(pd.PropertyType) && !pd.PropertyType.IsArray) continue;
                         var c = cols.Add();

@@ -79,6 +79,13 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        static PropertyDescriptorCollection ItemProperties(IList list)
+        {
+            if (list is ITypedList tl) return tl.GetItemProperties(null);
+            if (list != null && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return null;
+        }
+
         internal IList BoundList => dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList;
 
         // data columns follow the view's generated columns
@@ -133,7 +140,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 var field = Columns[col].DataField;
                 if (item != null && !string.IsNullOrEmpty(field))
                 {
-                    var pd = ListBindingHelper.GetListItemProperties(BoundList)?.Find(field, true);
+                    var pd = ItemProperties(BoundList)?.Find(field, true);
                     if (pd != null) return pd.GetValue(item) ?? DBNull.Value;
                 }
                 return view[col, row].Value;
@@ -142,7 +149,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             {
                 var item = view.Rows[row].DataBoundItem;
                 var field = Columns[col].DataField;
-                var pd = item == null || string.IsNullOrEmpty(field) ? null : ListBindingHelper.GetListItemProperties(BoundList)?.Find(field, true);
+                var pd = item == null || string.IsNullOrEmpty(field) ? null : ItemProperties(BoundList)?.Find(field, true);
                 if (pd != null)
                 {
                     pd.SetValue(item, value ?? DBNull.Value);
@@ -542,7 +549,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             if (BoundList is DataView dv) dv.Sort = cond;
             else if (BoundList is IBindingList bl && bl.SupportsSorting)
             {
-                var pd = ListBindingHelper.GetListItemProperties(bl).Find(dc.DataField, true);
+                var pd = ItemProperties(bl)?.Find(dc.DataField, true);
                 if (pd != null) bl.ApplySort(pd, dir == SortDirEnum.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
             }
             view.Columns[col].HeaderCell.SortGlyphDirection = dir == SortDirEnum.Descending ? SortOrder.Descending : SortOrder.Ascending;
