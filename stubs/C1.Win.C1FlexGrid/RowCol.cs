@@ -20,6 +20,7 @@ namespace C1.Win.C1FlexGrid
         TextAlignEnum? textAlign, textAlignFixed;
         internal int size = -1;
         internal bool outlineHidden;
+        internal int cachedIndex;
 
         internal C1FlexGridBase GridInternal => coll?.grid;
         internal void Changed() => coll?.grid?.Invalidate();
@@ -255,7 +256,18 @@ namespace C1.Win.C1FlexGrid
         public int Frozen { get => frozen; set { frozen = value; grid.LayoutChanged(); } }
         public int DefaultSize { get => defaultSize; set { defaultSize = value; grid.LayoutChanged(); } }
 
-        internal int IndexOf(RowCol rc) => items.IndexOf(rc);
+        // positions are cached on the items and worked out again after the list changes
+        internal int IndexOf(RowCol rc)
+        {
+            if (rc.cachedIndex >= 0 && rc.cachedIndex < items.Count && items[rc.cachedIndex] == rc) return rc.cachedIndex;
+            int found = -1;
+            for (int i = 0; i < items.Count; i++)
+            {
+                items[i].cachedIndex = i;
+                if (items[i] == rc) found = i;
+            }
+            return found;
+        }
 
         internal virtual void InsertItem(int index, RowCol rc)
         {
@@ -328,7 +340,7 @@ namespace C1.Win.C1FlexGrid
         public void Remove(int index) { RemoveItem(index); grid.LayoutChanged(); }
         public void Remove(Row row) { int i = items.IndexOf(row); if (i >= 0) Remove(i); }
         public bool Contains(Row row) => items.Contains(row);
-        public int IndexOf(Row row) => items.IndexOf(row);
+        public int IndexOf(Row row) => row != null && row.coll == this ? base.IndexOf(row) : -1;
 
         internal override void RemoveItem(int index)
         {
@@ -373,7 +385,7 @@ namespace C1.Win.C1FlexGrid
         public bool Contains(string name) => IndexOf(name) >= 0;
         public bool Contains(Column col) => items.Contains(col);
         public int IndexOf(string name) => items.FindIndex(c => string.Equals(((Column)c).Name, name, StringComparison.OrdinalIgnoreCase));
-        public int IndexOf(Column col) => items.IndexOf(col);
+        public int IndexOf(Column col) => col != null && col.coll == this ? base.IndexOf(col) : -1;
         public void Remove(int index) { RemoveItem(index); grid.LayoutChanged(); }
         public void Remove(Column col) { int i = items.IndexOf(col); if (i >= 0) Remove(i); }
     }

@@ -12,7 +12,7 @@ namespace C1.Win.C1FlexGrid
         VScrollBar vScroll;
         int scrollX, scrollY;
         int[] rowPos = new int[1], colPos = new int[1];
-        bool layoutDirty = true;
+        bool layoutDirty = true, scrollDirty = true;
 
         void InitView()
         {
@@ -27,7 +27,8 @@ namespace C1.Win.C1FlexGrid
         internal void LayoutChanged()
         {
             layoutDirty = true;
-            if (redraw && IsHandleCreated) { UpdateScrollBars(); Invalidate(); }
+            scrollDirty = true;
+            if (redraw && IsHandleCreated) Invalidate();
         }
 
         void EnsureLayout()
@@ -49,6 +50,7 @@ namespace C1.Win.C1FlexGrid
 
         void UpdateScrollBars()
         {
+            scrollDirty = false;
             EnsureLayout();
             int totalW = colPos[cols.Count], totalH = rowPos[rows.Count];
             bool needV = (ScrollBars & ScrollBars.Vertical) != 0 && totalH > ClientSize.Height;
@@ -166,6 +168,7 @@ namespace C1.Win.C1FlexGrid
         protected override void OnPaint(PaintEventArgs pe)
         {
             if (!redraw) return;
+            if (scrollDirty) UpdateScrollBars();
             EnsureLayout();
             var g = pe.Graphics;
             var area = DataArea;

@@ -243,6 +243,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         }
         public void RefreshRow() { if (Row >= 0) view.InvalidateRow(Row); }
         public void RefreshRow(int row) { if (row >= 0 && row < view.Rows.Count) view.InvalidateRow(row); }
+        public void RefetchRow() => RefreshRow();
+        public void RefetchRow(int row) => RefreshRow(row);
         public void Rebind() => SetDataBinding(dataSource, dataMember, true);
         public void Rebind(bool holdFields) => SetDataBinding(dataSource, dataMember, holdFields);
 
@@ -268,6 +270,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public bool AllowRowSelect { get; set; } = true;
         public bool AllowArrows { get; set; } = true;
         public bool AllowSort { get; set; } = true;
+        // the client starts the drag itself (DoDragDrop in its mouse handlers)
+        public bool AllowDrag { get; set; }
         public bool AllowFilter { get; set; } = true;
         public bool AllowUpdateOnBlur { get; set; } = true;
         public bool AllowVerticalSplit { get; set; }
@@ -382,7 +386,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
 
         // ---- events
         public event RowColChangeEventHandler RowColChange;
-        public event CancelEventHandler BeforeRowColChange, SelChange, BeforeUpdate, BeforeDelete;
+        public event CancelEventHandler BeforeRowColChange, SelChange, BeforeUpdate, BeforeDelete, Scroll;
         public event BeforeColEditEventHandler BeforeColEdit;
         public event BeforeColUpdateEventHandler BeforeColUpdate;
         public event ColEventHandler AfterColEdit, AfterColUpdate, ButtonClick, ComboSelect, HeadClick, FilterButtonClick;
@@ -459,7 +463,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             view.UserDeletedRow += (s, e) => AfterDelete?.Invoke(this, EventArgs.Empty);
             view.ColumnWidthChanged += (s, e) => { if (!building) ColResize?.Invoke(this, new ColResizeEventArgs(e.Column.Index)); PlaceFilterBoxes(); };
             view.ColumnDisplayIndexChanged += (s, e) => { if (!building) ColMove?.Invoke(this, new ColMoveEventArgs(e.Column.Index, e.Column.DisplayIndex)); };
-            view.Scroll += (s, e) => PlaceFilterBoxes();
+            view.Scroll += (s, e) => { PlaceFilterBoxes(); Scroll?.Invoke(this, new CancelEventArgs()); };
             view.ColumnHeaderMouseClick += (s, e) =>
             {
                 if (e.Button != MouseButtons.Left) return;
