@@ -79,6 +79,13 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        static PropertyDescriptorCollection ItemProperties(IList list)
+        {
+            if (list is ITypedList tl) return tl.GetItemProperties(null);
+            if (list != null && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return null;
+        }
+
         internal IList BoundList => dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList;
 
         // data columns follow the view's generated columns
@@ -133,7 +140,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 var field = Columns[col].DataField;
                 if (item != null && !string.IsNullOrEmpty(field))
                 {
-                    var pd = ListBindingHelper.GetListItemProperties(BoundList)?.Find(field, true);
+                    var pd = ItemProperties(BoundList)?.Find(field, true);
                     if (pd != null) return pd.GetValue(item) ?? DBNull.Value;
                 }
                 return view[col, row].Value;
@@ -142,7 +149,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             {
                 var item = view.Rows[row].DataBoundItem;
                 var field = Columns[col].DataField;
-                var pd = item == null || string.IsNullOrEmpty(field) ? null : ListBindingHelper.GetListItemProperties(BoundList)?.Find(field, true);
+                var pd = item == null || string.IsNullOrEmpty(field) ? null : ItemProperties(BoundList)?.Find(field, true);
                 if (pd != null)
                 {
                     pd.SetValue(item, value ?? DBNull.Value);
@@ -236,6 +243,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         }
         public void RefreshRow() { if (Row >= 0) view.InvalidateRow(Row); }
         public void RefreshRow(int row) { if (row >= 0 && row < view.Rows.Count) view.InvalidateRow(row); }
+        public void RefetchRow() => RefreshRow();
+        public void RefetchRow(int row) => RefreshRow(row);
         public void Rebind() => SetDataBinding(dataSource, dataMember, true);
         public void Rebind(bool holdFields) => SetDataBinding(dataSource, dataMember, holdFields);
 
@@ -261,6 +270,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public bool AllowRowSelect { get; set; } = true;
         public bool AllowArrows { get; set; } = true;
         public bool AllowSort { get; set; } = true;
+        // the client starts the drag itself (DoDragDrop in its mouse handlers)
+        public bool AllowDrag { get; set; }
         public bool AllowFilter { get; set; } = true;
         public bool AllowUpdateOnBlur { get; set; } = true;
         public bool AllowVerticalSplit { get; set; }
@@ -375,7 +386,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
 
         // ---- events
         public event RowColChangeEventHandler RowColChange;
-        public event CancelEventHandler BeforeRowColChange, SelChange, BeforeUpdate, BeforeDelete;
+        public event CancelEventHandler BeforeRowColChange, SelChange, BeforeUpdate, BeforeDelete, Scroll;
         public event BeforeColEditEventHandler BeforeColEdit;
         public event BeforeColUpdateEventHandler BeforeColUpdate;
         public event ColEventHandler AfterColEdit, AfterColUpdate, ButtonClick, ComboSelect, HeadClick, FilterButtonClick;
@@ -452,7 +463,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             view.UserDeletedRow += (s, e) => AfterDelete?.Invoke(this, EventArgs.Empty);
             view.ColumnWidthChanged += (s, e) => { if (!building) ColResize?.Invoke(this, new ColResizeEventArgs(e.Column.Index)); PlaceFilterBoxes(); };
             view.ColumnDisplayIndexChanged += (s, e) => { if (!building) ColMove?.Invoke(this, new ColMoveEventArgs(e.Column.Index, e.Column.DisplayIndex)); };
-            view.Scroll += (s, e) => PlaceFilterBoxes();
+            view.Scroll += (s, e) => { PlaceFilterBoxes(); Scroll?.Invoke(this, new CancelEventArgs()); };
             view.ColumnHeaderMouseClick += (s, e) =>
             {
                 if (e.Button != MouseButtons.Left) return;
@@ -542,7 +553,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             if (BoundList is DataView dv) dv.Sort = cond;
             else if (BoundList is IBindingList bl && bl.SupportsSorting)
             {
-                var pd = ListBindingHelper.GetListItemProperties(bl).Find(dc.DataField, true);
+                var pd = ItemProperties(bl)?.Find(dc.DataField, true);
                 if (pd != null) bl.ApplySort(pd, dir == SortDirEnum.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
             }
             view.Columns[col].HeaderCell.SortGlyphDirection = dir == SortDirEnum.Descending ? SortOrder.Descending : SortOrder.Ascending;
