@@ -43,12 +43,6 @@ namespace C1.Win.C1Command
 
     public class CheckedChangedEventArgs : EventArgs
     {
-        public CheckedChangedEventArgs(bool isChecked)
-        {
-            Checked = isChecked;
-        }
-
-        public bool Checked { get; }
     }
 
     [Flags]
@@ -178,7 +172,7 @@ namespace C1.Win.C1Command
                     return;
                 isChecked = value;
                 OnChanged();
-                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs(value));
+                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs());
             }
         }
 
@@ -211,10 +205,10 @@ namespace C1.Win.C1Command
 
         public string Category { get; set; } = string.Empty;
 
-        // Shows a drop-down arrow beside the toolbar button (menus).
+        // A menu shown on a toolbar gets a button of its own beside the drop-down arrow.
         public bool DropDown { get; set; }
 
-        public C1CommandHolder CommandHolder { get; internal set; }
+        internal C1CommandHolder CommandHolder { get; set; }
 
         public event ClickEventHandler Click;
 
@@ -492,7 +486,19 @@ namespace C1.Win.C1Command
                 }
                 else if (cmd is C1CommandMenu menu)
                 {
-                    var dd = new ToolStripDropDownButton();
+                    // With DropDown the button itself raises Click and its arrow opens the menu.
+                    ToolStripDropDownItem dd;
+                    if (menu.DropDown)
+                    {
+                        var split = new ToolStripSplitButton();
+                        C1CommandLink caller = link;
+                        split.ButtonClick += (s, e) => cmd.Invoke(caller);
+                        dd = split;
+                    }
+                    else
+                    {
+                        dd = new ToolStripDropDownButton();
+                    }
                     dd.DropDownItems.Add(new ToolStripSeparator());
                     dd.DropDownOpening += (s, e) => { menu.OnPopup(); menu.FillItems(dd.DropDownItems); };
                     item = dd;

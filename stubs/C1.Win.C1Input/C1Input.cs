@@ -82,16 +82,16 @@ namespace C1.Win.C1Input
 
     public class FormatEventArgs : EventArgs
     {
-        public FormatEventArgs(object value, string text)
+        internal FormatEventArgs(object value, string text)
         {
             Value = value;
             Text = text;
         }
 
-        public object Value { get; }
+        internal object Value { get; }
 
-        // The text to show; a handler may replace it.
-        public string Text { get; set; }
+        // The text to show.
+        internal string Text { get; set; }
     }
 
     public class FormatInfo
@@ -197,12 +197,10 @@ namespace C1.Win.C1Input
         public ValueIntervalCollection Intervals { get; } = new ValueIntervalCollection();
     }
 
+    // An allowed range of values; the designer reads them from its resources.
     [Serializable]
     public class ValueInterval
     {
-        public object MinValue { get; set; }
-
-        public object MaxValue { get; set; }
     }
 
     public class ValueIntervalCollection : System.Collections.ObjectModel.Collection<ValueInterval>
@@ -237,13 +235,13 @@ namespace C1.Win.C1Input
             Bottom = bottom;
         }
 
-        public int Left { get; set; }
+        internal int Left { get; }
 
-        public int Right { get; set; }
+        internal int Right { get; }
 
-        public int Top { get; set; }
+        internal int Top { get; }
 
-        public int Bottom { get; set; }
+        internal int Bottom { get; }
     }
 
     // Base of the C1 text editors: the typed value and its formatting.
@@ -661,7 +659,7 @@ namespace C1.Win.C1Input
     }
 
     // A form shown as a control's drop-down. Closing with DialogResult.OK raises PostChanges
-    // (which writes the choice into OwnerControl), any other close raises CancelChanges.
+    // (which writes the choice into OwnerControl); any other close leaves the owner as it was.
     public class DropDownForm : Form
     {
         public DropDownForm()
@@ -682,8 +680,6 @@ namespace C1.Win.C1Input
         public event EventHandler Open;
 
         public event EventHandler PostChanges;
-
-        public event EventHandler CancelChanges;
 
         internal void ShowUnder(C1DropDownControl owner)
         {
@@ -713,8 +709,6 @@ namespace C1.Win.C1Input
             Hide();
             if (result == DialogResult.OK)
                 PostChanges?.Invoke(this, EventArgs.Empty);
-            else
-                CancelChanges?.Invoke(this, EventArgs.Empty);
             OwnerControl?.OnDropDownClosed();
         }
     }

@@ -66,11 +66,6 @@ namespace C1.Win.C1List
             object v = owner.GetCellValue(row, DataField);
             return v == null || v == DBNull.Value ? string.Empty : Convert.ToString(v);
         }
-
-        public object CellValue(int row)
-        {
-            return owner.GetCellValue(row, DataField);
-        }
     }
 
     public class C1DisplayColumn
@@ -86,7 +81,7 @@ namespace C1.Win.C1List
 
         public bool Visible { get; set; } = true;
 
-        public int Width { get; set; } = 80;
+        internal int Width { get; private set; } = 80;
 
         // Fits the width to the caption and cell texts.
         public void AutoSize()

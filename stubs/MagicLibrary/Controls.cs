@@ -144,12 +144,6 @@ namespace Crownwood.Magic.Controls
         // (Qualified: the base class has a nested TabPageCollection of its own.)
         public new Crownwood.Magic.Controls.TabPageCollection TabPages { get; }
 
-        public new TabPage SelectedTab
-        {
-            get => (TabPage)base.SelectedTab;
-            set => base.SelectedTab = value;
-        }
-
         public bool IDEPixelArea { get; set; }
 
         public bool IDEPixelBorder { get; set; }

@@ -67,17 +67,17 @@ namespace Crownwood.Magic.Menus
 
         public object Tag { get; set; }
 
-        public ImageList ImageList { get; set; }
+        internal ImageList ImageList { get; }
 
-        public int ImageIndex { get; set; } = -1;
+        internal int ImageIndex { get; } = -1;
 
-        public Shortcut Shortcut { get; set; }
+        internal Shortcut Shortcut { get; }
 
         public MenuCommandCollection MenuCommands { get; } = new MenuCommandCollection();
 
         public event EventHandler Click;
 
-        public void OnClick(EventArgs e)
+        internal void OnClick(EventArgs e)
         {
             Click?.Invoke(this, e);
         }
@@ -132,6 +132,8 @@ namespace Crownwood.Magic.Menus
                     Checked = command.Checked,
                     ToolTipText = command.Description,
                 };
+                if (command.Shortcut != Shortcut.None && ToolStripManager.IsValidShortcut((Keys)command.Shortcut))
+                    item.ShortcutKeys = (Keys)command.Shortcut;
                 if (command.MenuCommands.Count > 0)
                 {
                     Fill(item.DropDownItems, command.MenuCommands);
