@@ -1,7 +1,7 @@
-// Stand-in for UtilityLibrary (assembly UtilityLibrary: UtilityLibrary.CommandBars ToolBarEx and
-// ToolBarItem, UtilityLibrary.General ColorUtil), which no registry serves. A ToolBarEx is a
-// Windows Forms ToolStrip; each ToolBarItem is a button whose click runs its handler (also from its
-// shortcut key). Only the members the client calls are here.
+// Stand-in for UtilityLibrary (assembly UtilityLibrary: UtilityLibrary.CommandBars ToolBarEx,
+// ToolBarItem and ReBar, UtilityLibrary.General ColorUtil, UtilityLibrary.Win32 WindowsAPI), which
+// no registry serves. A ToolBarEx is a Windows Forms ToolStrip; each ToolBarItem is a button whose
+// click runs its handler (also from its shortcut key). Only the members the client calls are here.
 namespace UtilityLibrary.CommandBars
 {
     using System;
@@ -110,10 +110,37 @@ namespace UtilityLibrary.CommandBars
         }
     }
 
+    // The band host of the toolbars.
+    public static class ReBar
+    {
+        private static readonly System.Collections.Generic.List<WeakReference> bars = new System.Collections.Generic.List<WeakReference>();
+
+        internal static void Register(ToolBarEx bar)
+        {
+            lock (bars)
+            {
+                bars.RemoveAll(w => !w.IsAlive);
+                bars.Add(new WeakReference(bar));
+            }
+        }
+
+        // Repaints every toolbar in the current system colours (hooked to SystemColorsChanged).
+        public static void UpdateBandsColors(object sender, EventArgs e)
+        {
+            lock (bars)
+            {
+                foreach (WeakReference w in bars)
+                    if (w.Target is ToolBarEx bar && !bar.IsDisposed)
+                        bar.Invalidate();
+            }
+        }
+    }
+
     public class ToolBarEx : ToolStrip
     {
         public ToolBarEx(BarType barType, bool placeHolder)
         {
+            ReBar.Register(this);
             BarType = barType;
             GripStyle = ToolStripGripStyle.Hidden;
             Items = new ToolBarItemCollection();
@@ -177,6 +204,46 @@ namespace UtilityLibrary.General
                 Color c = SystemColors.Control;
                 Color w = SystemColors.Window;
                 return Color.FromArgb((c.R * 195 + w.R * 60) / 255, (c.G * 195 + w.G * 60) / 255, (c.B * 195 + w.B * 60) / 255);
+            }
+        }
+    }
+}
+
+namespace UtilityLibrary.Win32
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct DLLVERSIONINFO
+    {
+        public int cbSize;
+        public int dwMajorVersion;
+        public int dwMinorVersion;
+        public int dwBuildNumber;
+        public int dwPlatformID;
+    }
+
+    public static class WindowsAPI
+    {
+        [DllImport("comctl32.dll", EntryPoint = "DllGetVersion")]
+        private static extern int DllGetVersion(ref DLLVERSIONINFO version);
+
+        // Fills in the version of the common controls library; a non-zero result (and the
+        // version left as it was) where that library does not exist, as off Windows.
+        public static int GetCommonControlDLLVersion(ref DLLVERSIONINFO dvi)
+        {
+            try
+            {
+                return DllGetVersion(ref dvi);
+            }
+            catch (DllNotFoundException)
+            {
+                return -1;
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return -1;
             }
         }
     }
