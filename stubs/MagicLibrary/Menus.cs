@@ -110,7 +110,10 @@ namespace Crownwood.Magic.Menus
                 strip.Closed += (s, e) => open = false;
                 strip.Show(screenPos);
                 while (open && strip.Visible)
+                {
                     Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
             }
             // Click is raised once the menu has gone, as a menu item's action runs after the menu.
             chosen?.OnClick(EventArgs.Empty);
