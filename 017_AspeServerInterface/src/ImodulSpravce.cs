@@ -2,8 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using SharedDTO;
-using SharedEnums;
+using AspeServer.Interface.SharedDTO;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
@@ -492,6 +491,7 @@ namespace AspeServer.Interface
         bool JRBU { get; }
         bool ZmenyStavbyGParam { get; }
         bool TELDAREL { get; }
+        bool PRISATRA { get; }
         bool NDSZAK { get; }
         bool CD { get; }
         bool OHL { get; }
