@@ -1,7 +1,8 @@
-// Stand-in for the Magic Library (assembly MagicLibrary) menus, namespace Crownwood.Magic.Menus:
-// MenuCommand and PopupMenu, which no registry serves. A popup menu is shown as a Windows Forms
-// ContextMenuStrip; TrackPopup waits until the menu closes and returns the chosen command, whose
-// Click has been raised. Only the members the client calls are here.
+// Stand-in for the Magic Library (assembly MagicLibrary) menus and wizard dialog, namespaces
+// Crownwood.Magic.Menus (MenuCommand, PopupMenu) and Crownwood.Magic.Forms (WizardDialog), which
+// no registry serves. A popup menu is shown as a Windows Forms ContextMenuStrip; TrackPopup waits
+// until the menu closes, raises the chosen command's Click and returns it. Only the members the
+// client calls are here.
 namespace Crownwood.Magic.Menus
 {
     using System;
