@@ -6,6 +6,8 @@
 namespace Crownwood.Magic.Controls
 {
     using System;
+    using System.Collections;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.Drawing;
@@ -77,7 +79,8 @@ namespace Crownwood.Magic.Controls
         }
     }
 
-    public class TabPageCollection : Collection<TabPage>
+    // The pages of a TabControl, read straight from the Windows Forms tab control that shows them.
+    public class TabPageCollection : IEnumerable<TabPage>
     {
         private readonly System.Windows.Forms.TabControl owner;
 
@@ -86,11 +89,9 @@ namespace Crownwood.Magic.Controls
             this.owner = owner;
         }
 
-        public void AddRange(TabPage[] pages)
-        {
-            foreach (TabPage page in pages)
-                Add(page);
-        }
+        public int Count => owner.TabPages.Count;
+
+        public TabPage this[int index] => owner.TabPages[index] as TabPage;
 
         // The page with this title (or name), or null.
         public TabPage this[string title]
@@ -107,31 +108,35 @@ namespace Crownwood.Magic.Controls
             }
         }
 
-        protected override void InsertItem(int index, TabPage item)
+        public void Add(TabPage page)
         {
-            base.InsertItem(index, item);
-            owner.TabPages.Insert(index, item);
+            owner.TabPages.Add(page);
         }
 
-        protected override void RemoveItem(int index)
+        public void AddRange(TabPage[] pages)
         {
-            TabPage page = this[index];
-            base.RemoveItem(index);
+            foreach (TabPage page in pages)
+                Add(page);
+        }
+
+        public void Remove(TabPage page)
+        {
             owner.TabPages.Remove(page);
         }
 
-        protected override void SetItem(int index, TabPage item)
+        public bool Contains(TabPage page)
         {
-            owner.TabPages.Remove(this[index]);
-            base.SetItem(index, item);
-            owner.TabPages.Insert(index, item);
+            return owner.TabPages.Contains(page);
         }
 
-        protected override void ClearItems()
+        public IEnumerator<TabPage> GetEnumerator()
         {
-            base.ClearItems();
-            owner.TabPages.Clear();
+            foreach (System.Windows.Forms.TabPage page in owner.TabPages)
+                if (page is TabPage magicPage)
+                    yield return magicPage;
         }
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class TabControl : System.Windows.Forms.TabControl
@@ -202,6 +207,8 @@ namespace Crownwood.Magic.Controls
             this.owner = owner;
         }
 
+        private System.Windows.Forms.TabControl.TabPageCollection Pages => ((System.Windows.Forms.TabControl)owner.TabControl).TabPages;
+
         public void AddRange(WizardPage[] pages)
         {
             foreach (WizardPage page in pages)
@@ -211,20 +218,20 @@ namespace Crownwood.Magic.Controls
         protected override void InsertItem(int index, WizardPage item)
         {
             base.InsertItem(index, item);
-            owner.TabControl.TabPages.Insert(index, item);
+            Pages.Insert(index, item);
             owner.UpdateControls();
         }
 
         protected override void RemoveItem(int index)
         {
-            owner.TabControl.TabPages.Remove(this[index]);
+            Pages.Remove(this[index]);
             base.RemoveItem(index);
             owner.UpdateControls();
         }
 
         protected override void SetItem(int index, WizardPage item)
         {
-            owner.TabControl.TabPages[index] = item;
+            Pages[index] = item;
             base.SetItem(index, item);
             owner.UpdateControls();
         }
@@ -232,7 +239,7 @@ namespace Crownwood.Magic.Controls
         protected override void ClearItems()
         {
             base.ClearItems();
-            owner.TabControl.TabPages.Clear();
+            Pages.Clear();
             owner.UpdateControls();
         }
     }
