@@ -205,6 +205,7 @@ namespace Aspose.Cells.GridDesktop
                 }
                 foreach (var p in list.Vysky) if (p.Key < mrizka.RowCount) mrizka.Rows[p.Key].Height = Math.Max(2, p.Value);
                 foreach (int r in list.SkryteRadky) if (r < mrizka.RowCount) mrizka.Rows[r].Visible = false;
+                for (int r = 0; r < Math.Min(list.FrozenRows, mrizka.RowCount); r++) mrizka.Rows[r].Frozen = true;
                 mrizka.GridColor = list.IsGridlinesVisible ? SystemColors.ControlDark : mrizka.DefaultCellStyle.BackColor;
             }
             if (aktivni < zalozky.TabPages.Count) zalozky.SelectedIndex = aktivni;

@@ -1,6 +1,6 @@
 // Stand-in for Aspose.Cells (see Workbook.cs): file reading and writing. Excel files (.xls, .xlsx,
 // .xlsm) go through NPOI 2.7.2; CSV, tab-separated text, HTML and SpreadsheetML 2003 are written
-// here. ODS and PDF, which NPOI cannot write, are refused with NotSupportedException.
+// here, and OpenDocument (.ods) with the cell values only. PDF is refused with NotSupportedException.
 namespace Aspose.Cells
 {
     using System;
@@ -28,7 +28,7 @@ namespace Aspose.Cells
                 case SaveFormat.TabDelimited: UlozText(kniha, cil, '\t'); return;
                 case SaveFormat.Html: UlozHtml(kniha, cil); return;
                 case SaveFormat.SpreadsheetML: UlozXml(kniha, cil); return;
-                case SaveFormat.Ods:
+                case SaveFormat.Ods: UlozOds(kniha, cil); return;
                 case SaveFormat.Pdf: throw new NotSupportedException("The Aspose.Cells stand-in writes no " + format + " files.");
             }
             IWorkbook wb = format == SaveFormat.Excel97To2003 ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
@@ -428,6 +428,46 @@ namespace Aspose.Cells
             }
             w.Write("</body></html>");
             w.Flush();
+        }
+
+        /// <summary>An OpenDocument spreadsheet holding the sheets' values (no formatting).</summary>
+        private static void UlozOds(Workbook kniha, Stream cil)
+        {
+            using (var zip = new System.IO.Compression.ZipArchive(cil, System.IO.Compression.ZipArchiveMode.Create, true))
+            {
+                Action<string, string, System.IO.Compression.CompressionLevel> zapis = (jmeno, text, uroven) =>
+                {
+                    using (var w = new StreamWriter(zip.CreateEntry(jmeno, uroven).Open(), new UTF8Encoding(false))) w.Write(text);
+                };
+                zapis("mimetype", "application/vnd.oasis.opendocument.spreadsheet", System.IO.Compression.CompressionLevel.NoCompression);
+                zapis("META-INF/manifest.xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><manifest:manifest xmlns:manifest=\"urn:oasis:names:tc:opendocument:xmlns:manifest:1.0\" manifest:version=\"1.2\">"
+                    + "<manifest:file-entry manifest:full-path=\"/\" manifest:media-type=\"application/vnd.oasis.opendocument.spreadsheet\"/>"
+                    + "<manifest:file-entry manifest:full-path=\"content.xml\" manifest:media-type=\"text/xml\"/></manifest:manifest>", System.IO.Compression.CompressionLevel.Optimal);
+                var sb = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><office:document-content xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" "
+                    + "xmlns:table=\"urn:oasis:names:tc:opendocument:xmlns:table:1.0\" xmlns:text=\"urn:oasis:names:tc:opendocument:xmlns:text:1.0\" office:version=\"1.2\"><office:body><office:spreadsheet>");
+                foreach (Worksheet list in kniha.Worksheets)
+                {
+                    Cells c = list.Cells;
+                    sb.Append("<table:table table:name=\"").Append(SecurityElement.Escape(list.Name)).Append("\">");
+                    for (int r = 0; r <= c.MaxDataRow; r++)
+                    {
+                        sb.Append("<table:table-row>");
+                        for (int s = 0; s <= c.MaxDataColumn; s++)
+                        {
+                            Cell b = c[r, s];
+                            if (b.Type == CellValueType.IsNumeric)
+                                sb.Append("<table:table-cell office:value-type=\"float\" office:value=\"").Append(b.DoubleValue.ToString(CultureInfo.InvariantCulture)).Append("\"/>");
+                            else if (b.Value == null)
+                                sb.Append("<table:table-cell/>");
+                            else
+                                sb.Append("<table:table-cell office:value-type=\"string\"><text:p>").Append(SecurityElement.Escape(b.StringValue)).Append("</text:p></table:table-cell>");
+                        }
+                        sb.Append("</table:table-row>");
+                    }
+                    sb.Append("</table:table>");
+                }
+                zapis("content.xml", sb.Append("</office:spreadsheet></office:body></office:document-content>").ToString(), System.IO.Compression.CompressionLevel.Optimal);
+            }
         }
 
         private static void UlozXml(Workbook kniha, Stream cil)

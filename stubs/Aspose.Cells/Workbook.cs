@@ -1,7 +1,7 @@
 // Stand-in for Aspose.Cells (Aspose's spreadsheet library; its package needs a paid key and is not
 // used here). A working replacement holding only what the client calls: a workbook of sheets whose
 // cells keep their values, formulas and styles, saved to and loaded from real .xls/.xlsx files
-// through NPOI 2.7.2 (see NpoiPrevod.cs); CSV, HTML and SpreadsheetML are written directly.
+// through NPOI 2.7.2 (see NpoiPrevod.cs); CSV, HTML, SpreadsheetML and ODS (values) are written directly.
 namespace Aspose.Cells
 {
     using System;

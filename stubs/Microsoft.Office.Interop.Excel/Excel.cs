@@ -20,7 +20,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlPageOrientation { xlPortrait = 1, xlLandscape = 2 }
     public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
     public enum XlPlatform { xlMacintosh = 1, xlWindows = 2, xlMSDOS = 3 }
-    public enum XlFileFormat { xlWorkbookNormal = -4143, xlExcel8 = 56, xlOpenXMLWorkbook = 51, xlCSV = 6, xlWorkbookDefault = 51 }
+    public enum XlFileFormat { xlWorkbookNormal = -4143, xlExcel8 = 56, xlExcel7 = 39, xlOpenXMLWorkbook = 51, xlCSV = 6, xlWorkbookDefault = 51 }
     public enum XlBordersIndex { xlEdgeLeft = 7, xlEdgeTop = 8, xlEdgeBottom = 9, xlEdgeRight = 10, xlInsideVertical = 11, xlInsideHorizontal = 12, xlDiagonalDown = 5, xlDiagonalUp = 6 }
     public enum XlWBATemplate { xlWBATWorksheet = -4167, xlWBATChart = -4109 }
     public enum XlPaperSize { xlPaperA3 = 8, xlPaperA4 = 9, xlPaperLetter = 1 }

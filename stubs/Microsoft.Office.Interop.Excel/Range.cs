@@ -116,6 +116,10 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public Range get_Item(object RowIndex, object ColumnIndex) => (Range)this[RowIndex, ColumnIndex];
+        /// <summary>The range of the given size that starts at this range's top left cell.</summary>
+        public Range get_Resize(object RowSize, object ColumnSize) =>
+            new Range(List, R1, C1, R1 + Convert.ToInt32(RowSize ?? R2 - R1 + 1) - 1, C1 + Convert.ToInt32(ColumnSize ?? C2 - C1 + 1) - 1);
+
         public Range Cells => this;
         public Range Rows => this;
         public Range Columns => this;
