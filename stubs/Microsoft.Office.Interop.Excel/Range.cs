@@ -115,6 +115,9 @@ namespace Microsoft.Office.Interop.Excel
             set => ((Range)this[RowIndex, ColumnIndex]).Value2 = value is Range z ? z.Value2 : (object)value;
         }
 
+        /// <summary>Excel's Item property: the same cells as the range's indexer.</summary>
+        public RangeItem Item => new RangeItem(this);
+
         public Range get_Item(object RowIndex, object ColumnIndex) => (Range)this[RowIndex, ColumnIndex];
         /// <summary>The range of the given size that starts at this range's top left cell.</summary>
         public Range get_Resize(object RowSize, object ColumnSize) =>
@@ -266,6 +269,19 @@ namespace Microsoft.Office.Interop.Excel
         internal void ZmenStyl(Action<A.Style> zmena) => Styl(zmena);
         internal A.Style StylPrvni => Prvni.GetStyle();
         internal A.Range AsposeOblast => Oblast();
+    }
+
+    /// <summary>Gives Range.Item[row, column] as Excel's indexed property.</summary>
+    public class RangeItem
+    {
+        private readonly Range r;
+        internal RangeItem(Range r) { this.r = r; }
+
+        public dynamic this[object RowIndex, object ColumnIndex = null]
+        {
+            get => r[RowIndex, ColumnIndex];
+            set => r[RowIndex, ColumnIndex] = value;
+        }
     }
 
     internal static class Barvy
