@@ -25,10 +25,10 @@ namespace Aspose.Cells.GridDesktop
             mrizka.AllowUserToAddRows = false;
             mrizka.AllowUserToDeleteRows = false;
             mrizka.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            mrizka.CellValueNeeded += (s, e) => e.Value = ActiveSheet?.Cells[e.RowIndex, e.ColumnIndex].Value;
+            mrizka.CellValueNeeded += (s, e) => e.Value = ActiveSheet?.Cells.Najdi(e.RowIndex, e.ColumnIndex)?.Value;
             mrizka.CellValuePushed += (s, e) => { if (ActiveSheet != null) ActiveSheet.Cells[e.RowIndex, e.ColumnIndex].PutValue(Convert.ToString(e.Value), true); };
             mrizka.CellFormatting += Formatuj;
-            mrizka.CellBeginEdit += (s, e) => e.Cancel = ActiveSheet == null || ActiveSheet.Protected || ActiveSheet.Cells[e.RowIndex, e.ColumnIndex].Protected;
+            mrizka.CellBeginEdit += (s, e) => e.Cancel = ActiveSheet == null || ActiveSheet.Protected || (ActiveSheet.Cells.Najdi(e.RowIndex, e.ColumnIndex)?.Protected ?? false);
             mrizka.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0) CellClick?.Invoke(this, new CellEventArgs(ActiveSheet.Cells[e.RowIndex, e.ColumnIndex])); };
             mrizka.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0) CellDoubleClick?.Invoke(this, new CellEventArgs(ActiveSheet.Cells[e.RowIndex, e.ColumnIndex])); };
             mrizka.KeyDown += (s, e) =>
@@ -93,9 +93,12 @@ namespace Aspose.Cells.GridDesktop
         public void ImportExcelFile(Stream stream)
         {
             var kniha = new Workbook(stream);
+            plnim = true;
             Worksheets.Clear();
             foreach (Aspose.Cells.Worksheet w in kniha.Worksheets) Prevezmi(w);
+            plnim = false;
             aktivni = 0;
+            ListyZmeneny();
             Zobraz();
         }
 
@@ -108,8 +111,11 @@ namespace Aspose.Cells.GridDesktop
         public void ImportExcelFile(Stream stream, int sheetIndex)
         {
             var kniha = new Workbook(stream);
+            plnim = true;
             if (Worksheets.Count == 1 && Worksheets[0].Cells.Bunky.Count == 0) Worksheets.Clear();
             Prevezmi(kniha.Worksheets[sheetIndex]);
+            plnim = false;
+            ListyZmeneny();
             Zobraz();
         }
 
@@ -175,16 +181,23 @@ namespace Aspose.Cells.GridDesktop
 
         internal void ListyZmeneny()
         {
+            bool bylo = plnim;
             plnim = true;
             zalozky.TabPages.Clear();
             foreach (Worksheet w in Worksheets) zalozky.TabPages.Add(w.Name);
             if (aktivni < zalozky.TabPages.Count) zalozky.SelectedIndex = aktivni;
-            plnim = false;
+            plnim = bylo;
         }
 
-        internal void Prekresli(Worksheet list)
+        internal void Prekresli(Worksheet list, bool rozvrzeni)
         {
-            if (list == ActiveSheet && !plnim) Zobraz();
+            if (list != ActiveSheet || plnim) return;
+            if (rozvrzeni || list.ColumnsCount != mrizka.ColumnCount) Zobraz();
+            else
+            {
+                if (list.RowsCount != mrizka.RowCount) mrizka.RowCount = list.RowsCount;
+                mrizka.Invalidate();
+            }
         }
 
         private void Zobraz()
@@ -217,8 +230,8 @@ namespace Aspose.Cells.GridDesktop
         {
             var list = ActiveSheet;
             if (list == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            var c = list.Cells[e.RowIndex, e.ColumnIndex];
-            if (c.Styl == null) return;
+            var c = list.Cells.Najdi(e.RowIndex, e.ColumnIndex);
+            if (c?.Styl == null) return;
             if (!c.Styl.Color.IsEmpty) e.CellStyle.BackColor = c.Styl.Color;
             e.CellStyle.ForeColor = c.Styl.FontColor;
             if (c.Styl.Font != null) e.CellStyle.Font = c.Styl.Font;

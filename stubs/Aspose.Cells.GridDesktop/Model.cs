@@ -79,7 +79,7 @@ namespace Aspose.Cells.GridDesktop
         public object Value
         {
             get => hodnota;
-            set { hodnota = value is DBNull ? null : value; Formula = null; list.Zmeneno(); }
+            set { hodnota = value is DBNull ? null : value; Formula = null; list.Zmeneno(false); }
         }
 
         public string StringValue => Convert.ToString(hodnota, CultureInfo.CurrentCulture) ?? string.Empty;
@@ -93,7 +93,7 @@ namespace Aspose.Cells.GridDesktop
         public void SetStyle(Style style)
         {
             Styl = style?.Kopie();
-            list.Zmeneno();
+            list.Zmeneno(false);
         }
 
         public Font GetFont() => Styl?.Font ?? list.Grid?.Font ?? Control.DefaultFontPodklad;
@@ -120,10 +120,18 @@ namespace Aspose.Cells.GridDesktop
             get
             {
                 long k = ((long)row << 16) | (uint)column;
-                if (!Bunky.TryGetValue(k, out var c)) Bunky[k] = c = new GridCell(list, row, column);
+                if (!Bunky.TryGetValue(k, out var c))
+                {
+                    Bunky[k] = c = new GridCell(list, row, column);
+                    list.MaxRadek = Math.Max(list.MaxRadek, row);
+                    list.MaxSloupec = Math.Max(list.MaxSloupec, column);
+                }
                 return c;
             }
         }
+
+        /// <summary>The cell if it exists, without creating it.</summary>
+        internal GridCell Najdi(int row, int column) => Bunky.TryGetValue(((long)row << 16) | (uint)column, out var c) ? c : null;
 
         public GridCell this[string cellName]
         {
@@ -239,6 +247,7 @@ namespace Aspose.Cells.GridDesktop
         internal readonly List<CellRange> Vyber = new List<CellRange>();
         internal GridDesktop Grid;
         private int radku = 40, sloupcu = 26;
+        internal int MaxRadek = -1, MaxSloupec = -1;
 
         internal Worksheet(GridDesktop grid, string name)
         {
@@ -289,8 +298,8 @@ namespace Aspose.Cells.GridDesktop
         public CellLocation FocusedCellLocation => Grid?.Zamereno ?? new CellLocation(0, 0);
 
         /// <summary>Rows and columns shown: at least those holding cells.</summary>
-        public int RowsCount { get => Math.Max(radku, Cells.Bunky.Count == 0 ? 0 : Cells.Bunky.Values.Max(c => c.Row) + 1); set => radku = value; }
-        public int ColumnsCount { get => Math.Max(sloupcu, Cells.Bunky.Count == 0 ? 0 : Cells.Bunky.Values.Max(c => c.Column) + 1); set => sloupcu = value; }
+        public int RowsCount { get => Math.Max(radku, MaxRadek + 1); set => radku = value; }
+        public int ColumnsCount { get => Math.Max(sloupcu, MaxSloupec + 1); set => sloupcu = value; }
 
         public CellRange[] GetAllSelectedRanges() => Vyber.ToArray();
         public void AddSelectedRange(CellRange range) { Vyber.Add(range); Zmeneno(); }
@@ -325,7 +334,8 @@ namespace Aspose.Cells.GridDesktop
             Zmeneno();
         }
 
-        internal void Zmeneno() => Grid?.Prekresli(this);
+        /// <summary>Tells the grid to show the change: a layout change redraws rows and columns, a content change repaints.</summary>
+        internal void Zmeneno(bool rozvrzeni = true) => Grid?.Prekresli(this, rozvrzeni);
     }
 
     public class WorksheetCollection : IEnumerable
