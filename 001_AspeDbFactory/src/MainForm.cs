@@ -12,7 +12,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Net;
 using Microsoft.ApplicationBlocks.Data;
-using Coding;
+using AspeSdilene.Kodovani;
 using System.ServiceProcess;
 using Microsoft.Win32;
 
@@ -3438,7 +3438,7 @@ namespace AspeDbFactory
             int iDirUpCounter = 0;
             for(int i = strDir.Length - 1; i >= 0; i--)
             {
-                if((strDir[i] == '\\') && (i != strDir.Length - 1))
+                if((strDir[i] == Path.DirectorySeparatorChar) && (i != strDir.Length - 1))
                 {
                     strDir = strDir.Remove(i+1, strDir.Length - i - 1);
                     iDirUpCounter++;
@@ -3516,7 +3516,11 @@ namespace AspeDbFactory
             szFileName[strFileName.Length] = 0;
 
             int handle = 0;
-            int len = GetFileVersionInfoSizeA(szFileName, out handle);
+            int len;
+            // version.dll is on Windows only: under Mono elsewhere the file counts as one without version info.
+            try { len = GetFileVersionInfoSizeA(szFileName, out handle); }
+            catch (DllNotFoundException) { return ""; }
+            catch (EntryPointNotFoundException) { return ""; }
             byte[] buffer = new byte[len];
 
             GetFileVersionInfoA(szFileName, 0, len, buffer);
