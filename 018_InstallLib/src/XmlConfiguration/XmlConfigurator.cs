@@ -51,8 +51,8 @@ namespace XmlConfiguration
 		public string GetValue(XmlNode node, string strNodeName)
 		{
 			string strResult = null;
-			// Depth-first search: the first element whose name matches exactly, case included,
-			// wins. Returns null when nothing matches.
+			// Depth-first search: the first element whose name matches exactly, case included, or the
+			// first appSettings entry with that key, wins. Returns null when nothing matches.
 			for(int i = 0; i < node.ChildNodes.Count;i++)
 			{				
 				if (node.ChildNodes[i].Name == strNodeName)
@@ -68,6 +68,12 @@ namespace XmlConfiguration
 						return node.ChildNodes[i].ChildNodes[0].Value;
 					}
 
+				}
+				else if (JeKlicAdd(node.ChildNodes[i], strNodeName))
+				{
+					// appSettings form: <add key="strNodeName" value="..."/>
+					XmlAttribute value = node.ChildNodes[i].Attributes["value"];
+					return value == null ? "" : value.Value;
 				}
 				else
 				{				
@@ -114,6 +120,16 @@ namespace XmlConfiguration
 					node.ChildNodes[i].InnerText = strNodeValue;
 					ret = true;
 				}
+				else if (JeKlicAdd(node.ChildNodes[i], strNodeName))
+				{
+					XmlAttribute value = node.ChildNodes[i].Attributes["value"];
+					if (value == null)
+					{
+						value = node.ChildNodes[i].Attributes.Append(XMLdoc.CreateAttribute("value"));
+					}
+					value.Value = strNodeValue;
+					ret = true;
+				}
 				else
 				{
 					// Stops after the first subtree that held a match. Matching siblings earlier
@@ -139,6 +155,20 @@ namespace XmlConfiguration
 		public bool SetValue(string strNodeName, string strNodeValue)
 		{
 			return SetValue(XMLdoc.ChildNodes[1],strNodeName,strNodeValue);
+		}
+
+		/// <summary>
+		/// Klic muze stat i jako polozka appSettings &lt;add key="klic" value="hodnota"/&gt;, ve ktere
+		/// server (AppSettings) cte sve nastaveni.
+		/// </summary>
+		private static bool JeKlicAdd(XmlNode node, string strNodeName)
+		{
+			if (node.NodeType != XmlNodeType.Element || node.Name != "add")
+			{
+				return false;
+			}
+			XmlAttribute key = node.Attributes["key"];
+			return key != null && key.Value == strNodeName;
 		}
 		
 		
