@@ -4,12 +4,10 @@ using System.Windows.Forms;
 using System.Threading;
 
 using AspeServer.Jadro;
-using GARREZO.Tools.Security;
 using static AspeServer.Jadro.STRINGS;
 using System.Runtime.Remoting;
 using System.Security.Cryptography;
 using AspeServer.Jadro.Planovac;
-using AspeServer.Zpravy;
 
 namespace AspeServer.StartApp
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Data.SqlClient;
 
-namespace ZalveLio
+namespace AspeServer
 {
     public class SQLLogs
     {

@@ -7,8 +7,6 @@ namespace AspeServer.Jadro
     using AspeShared.Vypocet_KVSR;
     using AspeShared.Vypocet_KVSR.KV;
     using AspeShared.Vypocet_KVSR.SR;
-    using IAspeServer;
-    using modulAspeServer;
     using System;
     using System.Collections;
     using System.Data;

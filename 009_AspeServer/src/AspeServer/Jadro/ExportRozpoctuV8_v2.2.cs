@@ -13,8 +13,6 @@ using ICSharpCode.SharpZipLib.Zip;
 
 using AspeSdilene;
 
-using AspeServer.AspeCommon;
-using AspeServer.Tabulky;
 using AspeServer.Interface;
 using AspeServer.Jadro.TransFormace;
 using System.Windows.Forms;

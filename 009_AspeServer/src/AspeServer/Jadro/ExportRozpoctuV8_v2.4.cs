@@ -2,35 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
-using AspeSdilene.Funkce_ruzne;
 using System.Runtime.Remoting;
-using AspeSdilene.Outlook;
 using System.Data;
 using System.Globalization;
 using System.Xml;
 using System.Runtime.Remoting.Messaging;
 using AspeSdilene.Enums;
-using AspeSdilene.Paths;
-using AspeSdilene.Metody_tabulky.Envelope_v2;
-using AspeSdilene.Strizene_metody.Aps_metody;
-using Aps;
-using AspeSdilene.Timeout;
 using AspeSdilene;
-using AspeSdilene.Enumy;
-using AspeSdilene.Export;
-using AspeSdilene.Strizene_metody;
-using AspeSdilene.Struktury;
-using AspeSdilene.Pomocne_metody;
-using AspeSdilene.ICS;
-using Parser = AspeSdilene.Funkce_ruzne.Parser;
 using ICSharpCode.SharpZipLib.Zip;
-using CRC = AspeSdilene.Funkce_ruzne.CRC;
-using AspeSdilene.Interface;
-using AspeSdilene.Sql;
 using System.Data.Sql;
-using AspeSdilene.EarnedValue;
 using AspeServer.Interface;
-using AspeSdilene.Varianta;
 
 namespace AspeServer.Jadro
 {

@@ -5,8 +5,6 @@ using Aldemex.Dms.DataLayer;
 using System.Data;
 using System.Data.SqlClient;
 using AspeServer.Interface;
-using AspeServer.Building.Rozpocty3723;
-using modulAspeServer.modulAspeSpravce;
 using System.Xml;
 
 namespace AspeServer.Jadro

@@ -7,11 +7,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Xml;
-using AspeServer.Rozpocty.Models;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeServer.Sdilene;
-using Aldemex.Dms.BL;
 using Aldemex.Dms.Shared;
 
 #endregion

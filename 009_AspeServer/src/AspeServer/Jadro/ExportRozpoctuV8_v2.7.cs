@@ -3,11 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
-using Aspe.Data;
 using Aldemex.Dms;
-using Aldemex.Dms.Core.Client;
 using AspeServer;
-using AspeServer.Core.Client;
 using AspeServer.Interface;
 
 namespace AspeServer.Jadro

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Runtime.Remoting;
-using AspeServer_Jadro;
-using AspeDataLayer.SqlData;
-using AspeDataLayer.FactoryclassesGroups;
-using AspeDataLayer.AspeSQL.Table;
 using AspeSdilene;
 using System.IO;
 using System.IO.IsolatedStorage;
@@ -14,13 +10,9 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Security.Cryptography;
 
 using AspeServer.Jadro.TransFormace;
-using AspeSdilene.mul.util;
 using System.Diagnostics;
 using System.Xml.Xsl;
-using AspeDataLayer.FactoryclassesGroups.Specification;
-using AspeTrasform;
 using AspeShared;
-using AspeTrasform.SWS.FWER;
 using AspeSdilene.Enums;
 using ADHelper;
 

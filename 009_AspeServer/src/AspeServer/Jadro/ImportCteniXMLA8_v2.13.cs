@@ -6,7 +6,6 @@ using System.Xml.Schema;
 using System.Data;
 using System.Data.SqlClient;
 using AspeSdilene;
-using modulAspeServer;
 
 namespace AspeServer.Jadro
 {

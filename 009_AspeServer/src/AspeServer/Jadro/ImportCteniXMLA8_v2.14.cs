@@ -4,12 +4,8 @@ using System.Linq;
 using System.Xml;
 using AspeServer;
 
-using AspeServer.Jadro.Dao;
-using AspeServer.Jadro.Entities;
 using AspeSdilene;
-using AspeSdilene.Intf;
 using AspeShared;
-using AspeSdilene.Entities;
 using System.Globalization;
 
 namespace AspeServer.Jadro

@@ -6,12 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Runtime.Remoting;
 
-using AspeJadro;
-using AspeServerTool;
 using AspeSdilene;
-using AspeSdilene.Tabulky.c_tabulky;
-using modulAspeServerTool;
-using AspeServer.AspeTxt;
 using AspeServer.Jadro;
 using System.Xml;
 using System.Linq;

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Xml;
 using System.Collections;
-using modulAspeServer;
-using MODUL_TRANSFERAPEXML;
 using System.Windows.Forms;
 using System.Linq;
 

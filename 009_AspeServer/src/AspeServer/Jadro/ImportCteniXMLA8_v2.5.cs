@@ -2,11 +2,9 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Xml;
-using Aspe.Shared;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.DirectoryServices;
-using modulAspeServer;
 using System.Xml.Serialization;
 using ICSharpCode.SharpZipLib.Zip;
 

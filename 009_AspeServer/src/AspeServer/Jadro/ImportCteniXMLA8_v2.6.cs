@@ -4,13 +4,6 @@ using System.Xml;
 using AspeSdilene;
 
 using NLog;
-using AspeShared.StatsModel;
-using AspeServerTool.Query;
-using Aldemex.Dms.Shared.Core.Controls;
-using Aldemex.Dms.Shared.Core;
-using Aldemex.Dms.Shared.Core.Data;
-using Aldemex.Dms.Shared.Core.Data.Update;
-using AspeJadro;
 
 namespace AspeServer.Jadro
 {

@@ -6,22 +6,18 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Runtime.Remoting;
-using AspeJadro;
 using AspeShared;
 using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 
-using AspeShared.Lib;
 using System.Windows.Forms;
 using AspeServer.Jadro;
 using System.Security.Cryptography;
 using Aldemex.Dms;
 using Aldemex.Dms.Shared;
-using Aldemex.Dms.Predavac;
 using Aldemex.Dms.DataLayer;
 using System.Linq;
 using System.Xml.Serialization;
-using Aspe.Lib;
 
 namespace AspeServer.Jadro
 {

@@ -7,8 +7,6 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Linq;
 using AspeServer;
-using Aldemex.Dms.DataLayer.Extensions;
-using Aldemex.Dms.Plugins.AspeServerPluginProvider;
 using AspeSdilene.Enums;
 
 namespace AspeServer.Jadro

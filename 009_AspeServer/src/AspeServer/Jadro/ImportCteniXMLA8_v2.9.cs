@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml;
 using System.Data;
 using System.Windows.Forms;
-using modulAspeServer;
 
 namespace AspeServer.Jadro
 {

@@ -6,16 +6,8 @@ using System.Collections;
 
 using AspeServer;
 using AspeServer.Interface;
-using static modulAspeServer.modulAspeSpravce;
 using AspeSdilene.Enums;
 using System.Data.SqlClient;
-using Aldemex.Dms.Shared.Data;
-using Aldemex.Dms.Shared.Data.Procedure;
-using Aspe.Data;
-using Aldemex.Dms.Shared.Data.Entity;
-using AspeSdilene.DataRules;
-using Aldemex.Dms.Shared.Data.Procedure.Output;
-using Aldemex.Dms.Icitem.Mat2;
 
 namespace AspeServer.Jadro
 {

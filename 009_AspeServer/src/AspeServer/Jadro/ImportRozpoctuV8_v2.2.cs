@@ -10,7 +10,6 @@ using AspeShared;
 
 using AspeServer;
 using AspeServer.Interface;
-using AspeServer.Main.utils;
 
 namespace AspeServer.Jadro
 {

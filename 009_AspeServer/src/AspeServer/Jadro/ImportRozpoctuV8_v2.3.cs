@@ -5,9 +5,7 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Security.Principal;
 using AspeShared;
-using AspeTypy;
 using AspeServer.Interface;
-using modulAspeServer;
 
 #endregion
 

@@ -6,11 +6,6 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.CodeDom;
 
-using modulAspeSpravce = modulAspeServer.modulAspeSpravce;
-using AspeTabulky = modulAspeServer.modulAspeSpravce.AspeTabulky;
-using Rozpocty;
-using AspeSkript;
-using AspeRecord;
 
 using AspeServer.Interface;
 using NLog;

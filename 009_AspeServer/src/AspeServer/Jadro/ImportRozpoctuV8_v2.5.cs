@@ -1,6 +1,5 @@
 using AspeServer.Interface;
 using AspeShared;
-using SevenZip;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Runtime.Remoting;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using AspeTabulky = modulAspeServer.modulAspeSpravce.AspeTabulky;
 
 #pragma warning disable CS0162
 

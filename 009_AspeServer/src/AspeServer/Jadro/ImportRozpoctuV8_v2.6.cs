@@ -1,6 +1,5 @@
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeSdilene.NastaveniFormulare;
 using AspeShared;
 using ICSharpCode.SharpZipLib.Zip;
 using System;

@@ -9,7 +9,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.IO.IsolatedStorage;
 using AspeSdilene;
 using AspeServer.Jadro;
-using modulAspeServer;
 using System.Data.SqlClient;
 
 namespace AspeServer.Jadro

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeAplikaceServer.Guide;
 
 namespace AspeServer.Jadro
 {

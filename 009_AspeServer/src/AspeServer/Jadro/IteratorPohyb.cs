@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using modulAspeServer;
-using static modulAspeServer.modulAspeSpravce;
 
 namespace AspeServer.Jadro
 {

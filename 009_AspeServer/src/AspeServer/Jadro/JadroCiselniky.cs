@@ -5,11 +5,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using AspeServer;
 using AspeSdilene;
-using AspeSdilene.Properties;
 using AspeServer.Interface;
-using AspeServer.Jadro.input;
-using AspeServer.Jadro.vzorce;
-using AspeServerTool;
 using Aldemex.Dms.Shared;
 using NLog;
 

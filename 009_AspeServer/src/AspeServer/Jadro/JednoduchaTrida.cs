@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using AspeServer.Interface;
-using modulAspeServer;
 
 using AspeSdilene;
 using Enums = AspeSdilene.Enums;

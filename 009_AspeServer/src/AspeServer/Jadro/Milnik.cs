@@ -4,7 +4,6 @@ using System.Collections;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using modulAspeServer.modulAspeSpravce;
 
 namespace AspeServer.Jadro
 {

@@ -8,7 +8,6 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using Aldemex.Dms.Shared;
 using System.IO.Compression;
-using AspeSdilene.XtraGrid;
 using Aldemex.Dms.DataLayer;
 using NLog;
 using System.Security.Cryptography.X509Certificates;

@@ -11,23 +11,15 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using ADHelper;
-using ADHelper.Win32;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.AspeTabulky;
-using AspeSdilene.Data;
 using AspeSdilene.Enums;
 using AspeShared;
-using AspeShared.Commands;
 using Aldemex.Dms.Shared;
-using AspeSpravce;
-using AspeWCFServer;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
-using AspeServer.Modul;
 using System.Xml.Serialization;
 using System.Xml.XPath;
-using AspeServer.Class;
 
 namespace AspeServer.Jadro
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using Aldemex.Dms.DataLayer;
-using modulAspeServer;
-using static modulAspeServer.modulAspeSpravce;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;

@@ -6,14 +6,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Data;
 using System.Collections;
-using AspeSdilene.TypyFiltru;
-using AspeSdilene.ReferencniTridy;
-using AspeSdilene.ProVytvoreniNaklad;
-using AspeSdilene.ProgramRozpoctu;
-using AspeSdilene.Datasety;
-using AspeJadro.Cenotvorba;
-using AspeJadro.GeneraceZpracovateluPolozekRozpoctu;
-using AspeSdilene.ProPrevodDat;
 
 namespace AspeServer.Jadro {
     public partial class PolozkaRozpoctu : Trida, IPolozkaRozpoctu, IRstrom, Interface .IPrvek, IDatasety_KVSR {

@@ -15,10 +15,6 @@ using AspeShared.Vypocet_KVSR;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Classes;
-using AspeSdilene.Classes.Parser;
-using AspeSdilene.Exceptions;
-using AspeServer.Jadro.Odstave;
 
 namespace AspeServer.Jadro
 {

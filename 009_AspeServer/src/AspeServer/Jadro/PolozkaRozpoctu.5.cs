@@ -5,12 +5,9 @@ using System.Data;
 using System.Collections;
 
 using AspeShared;
-using AspeData;
 using AspeSdilene;
 using AspeServer.Jadro;
 using AspeServer.Interface;
-using AspeServerData;
-using AspeServerTool;
 
 namespace AspeServer.Jadro
 {

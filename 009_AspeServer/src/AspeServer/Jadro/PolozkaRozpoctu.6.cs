@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using AspeSdilene.Enums;
-using AspeServerTool2;
 using ADHelper;
 
 using AspeServer.Interface;

@@ -2,10 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using AspeSdilene.Enums;
-using AspeSdilene.Interface;
 using AspeServer.Interface;
-using AspeServerTool;
-using modulSpravce = modulAspeServer.modulAspeSpravce;
 
 
 namespace AspeServer.Jadro

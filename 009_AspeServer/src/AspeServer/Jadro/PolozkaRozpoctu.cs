@@ -8,7 +8,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 
 using AspeServer.Interface;
-using AspeServer.Sluzby;
 
 using System.Data;
 

@@ -3,8 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using System.Collections;
-using modulAspeServer;
-using modulAspeServer.modulAspeSpravce;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
@@ -12,7 +10,6 @@ using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
 
 using AspeServer.Interface;
-using AspeShared.DTO;
 
 namespace AspeServer.Jadro
 {

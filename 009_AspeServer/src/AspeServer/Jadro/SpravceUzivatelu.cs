@@ -17,8 +17,8 @@ using AspeSdilene.Struct;
 using ADHelper;
 using NLog;
 using AspeServer;
-using AspeServer.Switches;
 using RemoteClient;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {

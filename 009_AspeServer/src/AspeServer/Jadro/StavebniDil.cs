@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 
 using AspeServer.Interface;
-using AspeShared.Matice;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeShared.Vypocet_KVSR.SR;

@@ -7,10 +7,6 @@ using System.Linq;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServerTool;
-using AspeSpravce;
-using modulAspeServer;
-using ServerToolExtensions;
 
 namespace AspeServer.Jadro
 {

@@ -5,7 +5,6 @@ using AspeSdilene;
 using System.Data;
 using System.Collections;
 using AspeServer;
-using modulAspeServer;
 using AspeSdilene.Enums;
 using System.Data.SqlClient;
 

@@ -4,13 +4,9 @@ using System.Data;
 
 using AspeSdilene;
 
-using AspeSpravce;
 using AspeServer.Interface;
 using AspeServer;
-using ADHelper.DataLayer.Bll.Spravci;
 using Aldemex.Dms.Shared;
-using Aldemex.Dms.Shared.Common;
-using AspeJadro.Classes;
 
 namespace AspeServer.Jadro
 {

@@ -2,14 +2,10 @@ using System;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using NLog;
-using AspeServer.Tables;
-using AspeServer.Tools;
 using AspeServer.Interface;
 using AspeShared;
 using System.Data;
 using AspeSdilene;
-using AspeServer.Jadro.SmeroveSilnice;
-using AspeSpravce;
 
 namespace AspeServer.Jadro
 {

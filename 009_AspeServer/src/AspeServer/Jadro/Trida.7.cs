@@ -8,7 +8,6 @@ using System.Linq;
 using System.Net.Sockets;
 
 using AspeServer.Interface;
-using AspeSpravce;
 
 
 namespace AspeServer.Jadro

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using AspeServer.Sdileni;
 using AspeServer.Interface;
 namespace AspeServer.Jadro
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using modulAspeServer;
-using static modulAspeServer.modulAspeSpravce;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
 using AspeSdilene;

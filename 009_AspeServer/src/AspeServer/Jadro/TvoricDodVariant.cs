@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 
-using AspeServer.TvoricJadro;
 
 namespace AspeServer.Jadro
 {

@@ -3,8 +3,6 @@ using System;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using modulAspeServer;
-using static modulAspeServer.modulAspeSpravce;
 using System.Data;
 
 

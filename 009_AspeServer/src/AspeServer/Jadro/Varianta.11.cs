@@ -1,9 +1,6 @@
 #region Using
 
-using AspeSdilene.Ciselniky.Mechanismy.RStrom;
 using AspeServer.Interface;
-using AspeSdilene.Enums.Mechanismy.Varinta;
-using AspeServer.Interface.Jadro;
 
 using System;
 using System.Collections.Generic;
@@ -14,14 +11,8 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.IO;
 
-using AspeServer.Export;
-using AspeServer.Export.MPP.MicrosoftProjectExporter;
 
 using System.Data.SqlClient;
-using AspeServer.Import.MPP;
-using AspeServer.Import;
-using AspeServer.Shared;
-using AspeServer.Helpers.TM;
 
 using AspeServer.Interface.SharedDTO;
 using System.ServiceModel;

@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using modulAspeServer;
 using AspeSdilene;
-using AspeServer.Jadro.Import_Export;
 using AspeServer.Interface;
 using AspeServer.Interface.SharedDTO;
 using System.Linq;
-using AspeServer.Jadro.Security;
 using AspeServer.Jadro.Rozpocty.VerzeTM;
-using AspeServer.Jadro.Audit;
-using AspeServer.Jadro.Rozpocty.RadaPrem;
-using AspeServer.Jadro.Rozpocty.PoziceRady;
-using AspeServer.PrimyPristup.Helpers;
 
 namespace AspeServer.Jadro
 {

@@ -5,15 +5,9 @@ using System.Linq;
 using AspeServer.Interface;
 using AspeServer.Jadro;
 using AspeShared;
-using AspeShared.Data_tabulky;
-using AspeShared.Nastaveni;
-using IAspeServer.Interface;
 using ADHelper;
-using AspeShared.AdresarovaStruktura;
-using AspeShared.Data_Nastroje;
 using Aldemex.Dms.DataLayer;
 using AspeServer.Interface.SharedDTO;
-using AspeShared.Exception;
 
 namespace AspeServer.Jadro
 {

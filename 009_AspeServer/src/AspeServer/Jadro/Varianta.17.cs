@@ -11,14 +11,10 @@ using System.Xml;
 using System.Xml.Serialization;
 using AspeServer.Interface.SharedDTO;
 using AspeServer.Interface;
-using AspeServer.Sdilene;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Collections.Concurrent;
 using Aldemex.Dms.Shared;
-using AspeServer.AppLayer.Services.Derived;
-using AspeServer.Jadro.Model;
-using AspeServer.Interface.StandardPrvkyInterface.Varianty;
 
 namespace AspeServer.Jadro
 {

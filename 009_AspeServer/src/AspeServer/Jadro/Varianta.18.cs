@@ -5,16 +5,12 @@ using System.Data;
 using System.Data.SqlClient;
 using AspeServer;
 using AspeServer.Interface;
-using AspeServer.Shared;
 using AspeShared;
 using AspeServer.Interface.SharedDTO;
-using AspeServer.Interface.SharedDTO.Filters;
-using AspeServer.Shared.Helpers;
-using AspeServer.Jadro.DTO.PrubehTlustniku;
 
 namespace AspeServer.Jadro
 {
-    public partial class Varianta : AspeServer.Trida, IVarianta, IRstrom, IPrvek, ISeleGrid, IDatasety_KVSR
+    public partial class Varianta : Trida, IVarianta, IRstrom, IPrvek, ISeleGrid, IDatasety_KVSR
     {
 
         #region private DataSet delCin(int k_tm_cinnost, object razitko, bool subCinnosti)

@@ -3,12 +3,10 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 
-using modulAspeServer;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
 
-using modulAspeServer.modulAspeSpravce;
 
 namespace AspeServer.Jadro
 {

@@ -8,8 +8,6 @@ using System.Data.SqlClient;
 using AspeSdilene.Enums;
 using AspeShared;
 using AspeShared.Dodatky;
-using AspeShared.XMLSer;
-using TLib;
 using AspeServer;
 using AspeServer.Jadro;
 using AspeServer.Interface;

@@ -1,11 +1,5 @@
 using AspeSdilene.Enums;
-using AspeSdilene.Struktury;
-using AspeSdilene.Tridy;
-using AspeServer.DataLayer;
 using AspeServer.Interface;
-using AspeShared.Konstanty;
-using AspeShared.Pomocne;
-using AspeShared.ZpracovaniVysledku;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Collections;

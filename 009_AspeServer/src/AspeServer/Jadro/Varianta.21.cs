@@ -8,8 +8,6 @@ using System.Linq;
 using AspeSdilene;
 using AspeServer;
 using AspeServer.Interface;
-using AspeServer.Podsystem;
-using AspeServerTool;
 
 namespace AspeServer.Jadro
 {

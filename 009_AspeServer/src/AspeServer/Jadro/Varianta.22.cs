@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using modulAspeServer;
 
 namespace AspeServer.Jadro
 {

@@ -1,7 +1,6 @@
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene.Struct;
-using AspeServer.DadovaVrstva;
 using AspeSdilene;
 using System;
 using System.Collections;
@@ -10,7 +9,6 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Text;
 using System.Xml.Serialization;
-using AspeServer.Sql;
 
 namespace AspeServer.Jadro
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 
 using AspeSdilene.Enums;
-using AspeSdilene.Interface;
 using AspeSdilene.Struct;
 
 using AspeShared.Vypocet_KVSR;

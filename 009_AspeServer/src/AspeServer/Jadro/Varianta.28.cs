@@ -3,11 +3,8 @@ using AspeServer.Interface;
 using System.Data;
 using AspeShared;
 using System.Linq;
-using AspeShared.Komponenty.Tri;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeShared.Komponenty;
-using AspeShared.Komponenty.Gridy;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using AspeData.Data.Entities.DMS;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -8,9 +7,7 @@ using AspeShared.Dodatky;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Collections.Generic;
-using WeldaDexBasicTools;
 using AspeServer.Interface;
-using AspeServer.Tovarna;
 
 namespace AspeServer.Jadro
 {

@@ -8,7 +8,6 @@ using AspeSdilene.Enums;
 using System.Data.SqlClient;
 using System.Runtime.Caching;
 using AspeShared;
-using modulAspeServer;
 
 namespace AspeServer.Jadro
 {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Data.SqlClient;
 using AspeSdilene.Enums;
 using AspeShared;
-using AspeServer.DataBaze.V404;
 using System.Windows.Forms;
 using System.Linq;
 using AspeServer.Interface;

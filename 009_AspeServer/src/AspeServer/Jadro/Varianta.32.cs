@@ -6,10 +6,9 @@ using System.Data.SqlClient;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Collections;
 using System.Runtime.Remoting;
-using ServerVBCS65;
 using System.Xml.Xsl;
 using System.Threading;
 using System.Xml.XPath;
@@ -21,15 +20,9 @@ using System.Xml.Schema;
 using AspeShared;
 using Aldemex.Dms.Shared;
 using System.Linq;
-using Aldemex.Dms.Metadata;
-using Aldemex.Dms.DataLayer.Models;
-using AspeShared.RemotingJadro;
 using static AspeShared.Common_enum;
-using AspeSevisOdDatoveSchranky;
 using System.Security.Principal;
 using System.Linq.Expressions;
-using Aldemex.Dms.Datalayer;
-using Aspe.Portal.Service.MetadataService.FrontService;
 
 namespace AspeServer.Jadro
 {

@@ -8,9 +8,7 @@ using System.Windows.Forms;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Utility;
 using AspeServer.Interface;
-using AspeServer.Interface.FiltrInterface;
 
 namespace AspeServer.Jadro
 {

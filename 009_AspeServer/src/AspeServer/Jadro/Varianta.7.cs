@@ -1,14 +1,5 @@
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServerTool2;
-using AspeShared.Exceptions;
-using AspeShared.Maskovaci;
-using AspeEnumShared = AspeShared.Enums;
-using AspeShared.Dedeni;
-using AspeShared.Dedeni.File.Pisar;
-using AspeShared.Dedeni.File.Precti;
-using AspeSpravce.Modul_AspeSpravce;
-using AspeSystemTrid;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Data;
@@ -16,8 +7,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using AspeGlobtyp = AspeSystemTrid.Modul_Aspe;
-using AspeGlobTypEnums = AspeShared.Enums;
 
 namespace AspeServer.Jadro
 {

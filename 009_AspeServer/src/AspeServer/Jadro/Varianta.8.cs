@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using AspeServer.Interface;
 using AspeServer.Interface.SharedDTO;
-using AspeDatovaVrstva;
 using System.Data.SqlClient;
 using System.IO;
 using AspeSdilene.Enums;
@@ -11,17 +10,7 @@ using System.Resources;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Data.Common;
-using AspeSpravce;
 using ADHelper;
-using Aldemex.Dms.Shared.Infrastructure;
-using Aldemex.Dms.Shared.Modules.Exim.Entities;
-using Aldemex.Dms.Shared.Modules.Exim.Models;
-using Aldemex.Dms.Shared.Modules.FileManagement.Entities;
-using Aldemex.Dms.Shared.Modules.TemplateManagement.Entities;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Entities;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Enums;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Hierarchy.Tree.Event;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Models.FindModels;
 
 namespace AspeServer.Jadro
 {

@@ -7,12 +7,8 @@ using System.Data;
 using System.Runtime.Caching;
 using System.Data.SqlClient;
 using AspeShared;
-using AspeServer.ServerTool;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeShared.WpfDataClasses;
-using modulAspeServer.modulAspeSpravce;
-using AspeServer.Extensions;
 using AspeServer.Interface.SharedDTO;
 #endregion
 #endregion

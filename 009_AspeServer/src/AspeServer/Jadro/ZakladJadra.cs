@@ -6,12 +6,7 @@ namespace AspeServer.Jadro
 	using System.Runtime.Remoting;
 	using AspeSdilene;
 	using AspeSdilene.Enums;
-	using AspeServer.Tabulky;
-	using AspeServer.Data.NonSequential;
-	using AspeServer.Data;
 	using System.Collections.Generic;
-	using Aldemex.Dms.Server.Interface;
-	using Aldemex.Dms.Server.ServerService;
 
 	/// <summary>
 	/// Abstraktní třída pro všechny objekty, které budou dědit z třídy RemotingObject.	

@@ -3,8 +3,6 @@ using AspeServer;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using modulAspeServer;
-using static modulAspeServer.modulAspeSpravce;
 namespace AspeServer.Jadro
 {
 	/// <summary>

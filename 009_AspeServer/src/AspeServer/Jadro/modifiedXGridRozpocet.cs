@@ -3,7 +3,6 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Security.Cryptography;
 
-using Dokumenty;
 
 using AspeSdilene;
 using AspeSdilene.Enums;

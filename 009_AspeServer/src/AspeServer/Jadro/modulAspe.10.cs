@@ -9,20 +9,13 @@ using System.Data.SqlClient;
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.Criteria;
 using AspeSdilene.Enums;
-using AspeSdilene.AspeExceptions;
-using AspeServer.Jadro.ADGini;
-using AspeServer.Jadro.Common.Sdilene;
-using AspeShared.Utils;
 using Aldemex.Dms.Shared;
 using AspeShared;
 
 using System.Net.Mail;
 
 using Aldemex.Dms.DataLayer;
-using AspeShared.Hierarchy;
-using AspeShared.Asope;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeShared.Vypocet_KVSR.SR;

@@ -3,13 +3,10 @@ namespace AspeServer.Jadro {
     using AspeSdilene.Enums;
     using AspeServer;
     using AspeServer.Interface;
-    using AspeServerTool;
-    using AspeServerTool2;
     using AspeShared;
     using AspeShared.Vypocet_KVSR;
     using AspeShared.Vypocet_KVSR.KV;
     using AspeShared.Vypocet_KVSR.SR;
-    using AspeSpravceTrid;
     using NLog;
     using System;
     using System.Collections;

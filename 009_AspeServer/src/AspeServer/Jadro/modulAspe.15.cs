@@ -2,15 +2,9 @@ using System;
 using System.Data;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Hodnoty;
-using AspeSdilene.KontejneryPromennych;
-using AspeSdilene.Konstanty;
-using AspeSdilene.Metody;
 using AspeSdilene.Struct;
-using AspeSdilene.Trideni;
 using AspeServer.Interface;
 using AspeShared;
-using LogSys;
 using NLog;
 using System.Data.SqlClient;
 

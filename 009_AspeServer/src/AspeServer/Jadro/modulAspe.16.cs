@@ -15,15 +15,7 @@ namespace AspeServer.Jadro
 	using AspeShared;
 	using AspeSdilene;
 	using AspeSdilene.Enums;
-	using AspeServer.Tabulky;
-	using AspeServer.Data;
-	using AspeServer.Data.NonSequential;
-	using AspeServer.Data.Connections;
-	using AspeServer.Data.SQLXml;
 	
-	using Aldemex.Dms.Server.Interface;
-	using Aldemex.Dms.Server.ServerService;
-	using Aldemex.Dms.Data.CoreData;
 
 	/// <summary>
 	/// Entry point for module

@@ -11,21 +11,10 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Runtime.Remoting.Services;
 using System.Runtime.Remoting.Activation;
-using AspeJadro;
-using AspeJadro.Struktura;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.Interface;
 using AspeSdilene.Struct;
-using AspeServer.Instalace;
-using AspeSdilene.Schema;
-using AspeSdilene.Funkce;
 using System.Linq.Expressions;
-using AspeServer.EO;
-using AspeSpravce;
-using AspeJadro.Real;
-using AspeJadro.UAgency;
-using AspeJadro.EO.OBalanci;
 
 namespace AspeServer.Jadro
 {

@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using AspeSpravce;
 using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Resources;
 using System.Windows.Forms;
-using Dms.DataLayer;
 using ICSharpCode.SharpZipLib;
 
 

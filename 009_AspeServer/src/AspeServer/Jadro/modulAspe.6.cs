@@ -9,10 +9,6 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using Aldemex.Dms.DataLayer;
-using Aldemex.Dms.Shared.Server.TableInfo;
-using Aldemex.Dms.Shared.TableInfo;
-using Aldemex.Dms.Shared.Localization;
-using Aldemex.Dms.Shared.Server.TableInfo.AspTableInfo;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace AspeServer.Jadro

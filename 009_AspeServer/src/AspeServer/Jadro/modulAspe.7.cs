@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Data;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using modulAspeServer;
 
 namespace AspeServer.Jadro
 {

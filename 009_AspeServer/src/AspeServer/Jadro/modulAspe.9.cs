@@ -15,15 +15,10 @@ namespace AspeServer.Jadro {
     using AspeSdilene.Struct;
 
     using AspeServer.Interface;
-    using AspeServer.DLL;
-    using AspeServer.Tools;
 
-    using ADHelper.Exceptions;
     using ICSharpCode.SharpZipLib.Zip;
     using Aldemex.Dms.Shared;
-    using Aldemex.Dms.Core;
     using Microsoft.Win32;
-using AspeServer.Tools2;
 
     public partial class modulAspe : Modul, ImodulAspe {
 

@@ -9,8 +9,6 @@ using AspeShared.Vypocet_KVSR.SR;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using ADStrom.Tridy;
-using AspeShared.ObjektovaSkladba;
 
 /*
   zde budou jen metody pro výpočet koeficientů a jejich plnění do datasetu

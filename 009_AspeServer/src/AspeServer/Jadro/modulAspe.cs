@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using IPRDOSpaceServer;
 using System.Timers;
 using Microsoft.Win32;
 using NLog;

@@ -6,14 +6,9 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeShared.Vypocet_KVSR;
 using AspeServer.Interface;
-using AspeServer.Package;
-using AspeShared.Vypocet_CenDle;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeShared.Vypocet_KVSR.SR;
 using System.Data.SqlClient;
-using AspeServerTool;
-using AspeServer.Struktury.Vypocty;
-using AspeServer.Struktury;
 
 namespace AspeServer.Jadro
 {

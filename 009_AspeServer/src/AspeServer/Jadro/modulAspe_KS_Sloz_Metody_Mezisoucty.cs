@@ -5,9 +5,6 @@ using System.Runtime.Remoting;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServer.Package;
-using AspeServer.Struktury.Mezisoucty;
-using AspeServerTool2;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using AspeSdilene;
-using modulAspeServer;
 using AspeServer;
 
 namespace AspeServer.Jadro

@@ -1,4 +1,3 @@
-using AspeServerTool;
 using AspeServer;
 
 namespace AspeServer.Jadro

@@ -1,5 +1,4 @@
 using AspeSdilene;
-using modulAspeServer;
 using AspeServer;
 
 namespace AspeServer.Jadro

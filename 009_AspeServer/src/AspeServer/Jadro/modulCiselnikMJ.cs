@@ -4,7 +4,6 @@ using System.Data;
 
 using AspeServer;
 using AspeSdilene;
-using AspeServerTool;
 
 namespace AspeServer.Jadro
 {

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using AspeServer.Interface;
 using AspeServer;
 using AspeSdilene;
-using AspeServerTool;
 using NLog;
 
 namespace AspeServer.Jadro

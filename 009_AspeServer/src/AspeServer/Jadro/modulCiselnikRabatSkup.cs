@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 
 using AspeServer.Interface;
 using AspeServer;
-using AspeServerTool;
 
 namespace AspeServer.Jadro
 {

@@ -14,7 +14,6 @@ using AspeShared;
 using System.Linq;
 using Aldemex.Dms.Shared;
 using Aldemex.Dms.DataLayer;
-using Aldemex.Dms.Shared.DataTypes;
 
 namespace AspeServer.Jadro
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data.SqlClient;
 using System.Data;
-using AspeSdilene.Jadro;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Jadro;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Xml;
 using AspeSdilene;
 using System.Data;
-using AspeServerTool;
 using AspeShared;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
@@ -14,6 +13,7 @@ using System.Collections;
 using System.Threading;
 using System.Timers;
 using System.Security.Principal;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {

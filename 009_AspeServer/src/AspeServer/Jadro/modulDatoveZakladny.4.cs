@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using ICSharpCode.SharpZipLib.Zip;
-using AspeServer.Data;
 using AspeServer.Interface;
 
 namespace AspeServer.Jadro

@@ -1,7 +1,6 @@
 using AspeServer;
 using AspeServer.Interface;
 using AspeServer.Jadro;
-using AspeServerVnejsi;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression;
 using System;

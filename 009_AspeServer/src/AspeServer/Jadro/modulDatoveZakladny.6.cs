@@ -1,7 +1,6 @@
 namespace AspeServer.Jadro
 {
     using AspeServer;
-    using AspeServer.Helper;
     using AspeServer.Interface;
     using System;
     using System.Collections;

@@ -5,8 +5,6 @@ using System.Xml;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Services;
 using System.Windows.Forms;
-using Aspe.DataLayer;
-using Aspe.ServerTool;
 
 namespace AspeServer.Jadro
 {

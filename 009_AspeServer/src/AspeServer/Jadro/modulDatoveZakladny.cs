@@ -8,8 +8,6 @@ using System.IO;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeServer.DatoveZakladny;
-using AspeServer.Xgrid;
 using System.Timers;
 using System.IO.IsolatedStorage;
 using System.Data.Common;

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Options;
 using AspeServer.Interface;
-using DetectASPETypeOfServer;
 
 namespace AspeServer.Jadro
 {

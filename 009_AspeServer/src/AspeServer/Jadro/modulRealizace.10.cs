@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using AspeServer;
 using AspeServer.Interface;
-using AspeServer.Jadro.Pomocne;
 
 namespace AspeServer.Jadro
 {

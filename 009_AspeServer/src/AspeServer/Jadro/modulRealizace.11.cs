@@ -3,8 +3,6 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using AspeServer;
-using AspeServer.MetodyServer;
-using AspeServer.MetodyServer.metody.MetodyPrihlaseni;
 using System.Collections;
 
 namespace AspeServer.Jadro

@@ -6,18 +6,13 @@ namespace AspeServer.Jadro
 	using System.Data.SqlClient;
 	using System.Runtime.Remoting;
 
-	using AspeShared.Zakladni;
 
-	using AspeServerTool;
-	using AspeServerTool2.Bary;
 	
 	using AspeServer.Interface;
 
 	using AspeSdilene;
 	using AspeShared;
-	using AspeShared.Kriterialni;
     using Aldemex.Dms.Shared;
-    using DmsOffice = Aldemex.Dms.Shared.DmsOffice;
 	
 	/// <summary>
 	/// Popis implementace tridy Realizace.

@@ -4,10 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using AspeSdilene;
-using AspeSdilene.Del;
-using AspeSdilene.KategorieStromu;
 using AspeServer.Interface;
-using AspeServerTool.Db;
 
 namespace AspeServer.Jadro
 {

@@ -12,24 +12,14 @@ namespace AspeServer.Jadro
     
     using AspeSdilene;
     using AspeSdilene.Enums;
-    using AspeSdilene.Tabulky;
-    using AspeSdilene.Sdileni;
-    using AspeSdilene.SdileniProServer;
 
     using System.Xml.XPath;
     using System.Xml.Xsl;
 
     using ADHelper;
-    using AspeServer.Jadro.Enums;
 
-    using SevenZip;
 
-    using NHibernate;
-    using NHibernate.Linq;
     using Aldemex.Dms.Shared;
-    using Aldemex.Dms.DataLayer.Entities;
-    using Aldemex.Dms.DataLayer.Converters;
-    using Aldemex.Dms.DataLayer.Managers;
 
     using AspeServer.Interface;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Aldemex.Dms.DataLayer.Archiv;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
@@ -9,7 +8,6 @@ using AspeShared;
 using AspeServer.Interface;
 using AspeServer;
 using System.Net.Mail;
-using AspeServer.Tab;
 using System.Xml.Serialization;
 using NLog;
 

@@ -2,20 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using Aspe.Framework;
 using AspeServer.Interface;
-using modulAspeServer;
-using AspeServer.Tool;
 using System.Data.SqlClient;
 using Aldemex.Dms.Shared;
-using Aldemex.Dms.Shared.Isds;
 
-using ADS_Sdilene2;
 using System.IO;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using modulAspeDateServer;
 using NLog;
 
 

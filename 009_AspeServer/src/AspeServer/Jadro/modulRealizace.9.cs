@@ -5,7 +5,6 @@ using System.Linq;
 using AspeSdilene;
 using AspeServer.Interface;
 using AspeShared.Dodatky;
-using AspeServer.Jadro.Pomocne;
 using Aldemex.Dms.DataLayer;
 
 namespace AspeServer.Jadro

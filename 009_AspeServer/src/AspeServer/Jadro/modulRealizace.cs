@@ -10,16 +10,13 @@ using System.Xml;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
-using AspeSdilene.Networking;
 
 using AspeServer;
 
 using AspeServer.Interface;
-using AspeServer.Jadro.SchemaTables;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using AspeServer.Jadro.ImportExport;
 
 using System.Xml.Schema;
 using AspeServer.Jadro;

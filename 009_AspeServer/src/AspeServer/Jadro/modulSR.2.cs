@@ -6,15 +6,8 @@ using System.Data;
 using System.Collections;
 using System.Xml.Serialization;
 using AspeShared;
-using AspeServerTool;
 using System.Linq;
-using AspeServerTool2;
-using AspeServer.Jadro.Rozpocty.DplRozpoctyInternal;
 using AspeServer.Jadro.Rozpocty;
-using AspeServer.Jadro.Rozpocty.DplRozpoctyInternal.DplRozpoctyDao;
-using AspeServer.Jadro.Vykazy;
-using AspeServer.Jadro.Vykazy.DplVykazyInternal.DplVykazyDao;
-using AspeServer.Jadro.Vykazy.DplVykazyInternal;
 
 namespace AspeServer.Jadro
 {

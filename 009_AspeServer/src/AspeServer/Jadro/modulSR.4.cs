@@ -9,7 +9,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting;
 
 
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Resources;
 
 using ICSharpCode.SharpZipLib.Zip;
@@ -19,7 +19,6 @@ using AspeServer.Interface;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Collections.Generic;
-using AspeServer.Jadro.helpClasses;
 
 namespace AspeServer.Jadro
 {

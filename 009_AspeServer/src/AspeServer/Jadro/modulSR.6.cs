@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using System.Data.SqlClient;
 using AspeServer.Interface;
-using AspeServer.Shared;
 using System.Linq;
 
 

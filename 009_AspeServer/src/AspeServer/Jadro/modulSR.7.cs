@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
-using AspeServer.Aplikacni_rozhrani;
 using AspeShared;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KL;
 using AspeShared.Vypocet_KVSR.SR;
-using AspeShared.Vypocty;
 
 namespace AspeServer.Jadro {
     public partial class modulSR : AspeServer.Jadro.Modul, AspeServer.Interface.ImodulSR {

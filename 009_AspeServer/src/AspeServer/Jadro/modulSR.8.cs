@@ -2,7 +2,6 @@ using System;
 using AspeServer.Interface;
 using System.Data.SqlClient;
 using System.Data;
-using AspeServerCommon;
 using AspeShared;
 using System.IO.IsolatedStorage;
 using System.IO;

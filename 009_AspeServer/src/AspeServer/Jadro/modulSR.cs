@@ -9,7 +9,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using AspeServer.Interface;
-using AspeServer.Serializace;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Linq; 

@@ -7,12 +7,10 @@ using AspeServer.Interface;
 using System.Collections;
 using System.Runtime.Remoting;
 using AspeSdilene.Enums;
-using AspeServer.SdileneObjekty;
 using System.Data;
 using System.Data.SqlClient;
-using AspeServer.Jadro.WF;
-using AspeServer.Jadro.DMS;
 using ADHelper;
+using AspeServer.Jadro.WF;
 
 namespace AspeServer.Jadro
 {

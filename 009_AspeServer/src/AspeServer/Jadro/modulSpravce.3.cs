@@ -8,21 +8,14 @@ using AspeSdilene;
 using AspeServer;
 using AspeServer.Interface;
 using System.Runtime.Remoting.Lifetime;
-using AspeSdilene.Stromove;
-using AspeSdilene.Exceptions;
 using System.Runtime.Remoting.Messaging;
-using AspeSdilene.Struct.Tokens;
 using AspeServer.Interface.SharedDTO;
 using System.Security.Principal;
-using AspeServer.Security;
 using System.Windows.Forms;
-using AspeServer.Helper;
-using AspeSdilene.Helper;
-using AspeServer.Interface.Helper;
 
 namespace AspeServer.Jadro
 {
-    public partial class modulSpravce : AspeServer.Modul, AspeServer.Interface.ImodulSpravce, AspeServer.Interface.ISecurity, AspeServer.Interface.ILicence
+    public partial class modulSpravce : Modul, AspeServer.Interface.ImodulSpravce, AspeServer.Interface.ISecurity, AspeServer.Interface.ILicence
     {
         private char[] separator = { '\\' };
 
@@ -267,7 +260,7 @@ namespace AspeServer.Jadro
             _tabulky.TimeOutReset();
         }
 
-        public AspeServer.SpravceUzivatelu AspeUzivatele
+        public SpravceUzivatelu AspeUzivatele
         {
             get { return _uzivatele; }
         }

@@ -1,11 +1,9 @@
 namespace AspeServer.Jadro
 {
     using AspeServer.Interface;
-    using AspeServer.Jadro.DMS;
-    using AspeServer.Jadro.WF;
     using AspeSdilene;
+    using AspeServer.Jadro.WF;
     using AspeSdilene.Enums;
-    using AspeSdilene.Objekty;
     using Microsoft.Win32;
     using System;
     using System.Collections;

@@ -3,15 +3,11 @@ using System.Data;
 using System.Collections;
 
 using AspeShared;
-using AspeServer.Jadro.PouzivaneObjekty;
 using AspeServer.Interface;
 
 using AspeSdilene;
-using AspeSdilene.DataSety;
-using AspeSdilene.Vyjimky;
 using AspeSdilene.Enums;
 
-using AspeServerTool;
 
 namespace AspeServer.Jadro
 {

@@ -2,17 +2,12 @@ using System;
 using System.Data;
 
 using AspeShared;
-using AspeServer.Jadro.PouzivaneObjekty;
 using AspeServer.Interface;
 
 using AspeSdilene;
-using AspeSdilene.DataSety;
-using AspeSdilene.Vyjimky;
 using AspeSdilene.Enums;
 
-using AspeServerTool;
 
-using modulAspeServer = AspeServer.Jadro.PouzivaneObjekty.VratData;
 
 namespace AspeServer.Jadro
 {

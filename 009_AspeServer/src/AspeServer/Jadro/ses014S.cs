@@ -2,7 +2,6 @@ using System.Data;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServer.SdileneObjekty;
 
 namespace AspeServer.Jadro
 {

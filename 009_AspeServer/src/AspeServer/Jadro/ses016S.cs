@@ -5,12 +5,8 @@ using System.Data;
 using AspeServer;
 using AspeSdilene.Enums;
 using AspeSdilene;
-using AspeSdilene.TypySql;
 using AspeServer.Interface;
-using AspeServer.Konstanty;
-using modulAspeServer;
 using System.Data.SqlClient;
-using AspeSdilene.TypyAspe;
 using NLog;
 
 namespace AspeServer.Jadro

@@ -6,7 +6,6 @@ using AspeSdilene.Enums;
 
 using AspeServer;
 using AspeServer.Interface;
-using modulAspeServer.modulAspeSpravce;
 
 namespace AspeServer.Jadro
 {

@@ -1,7 +1,6 @@
 namespace AspeServer.Jadro
 {
     using AspeServer.Interface;
-    using modulAspeServer;
     using AspeSdilene;
     using System;
     using System.Data;

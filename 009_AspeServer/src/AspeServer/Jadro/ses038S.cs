@@ -1,6 +1,5 @@
 using System.Data;
 
-using AspeTabulky = modulAspeServer.modulAspeSpravce.AspeTabulky;
 
 namespace AspeServer.Jadro
 {

@@ -8,7 +8,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer;
 using AspeServer.Interface;
-using AspeServerTool;
 using AspeShared;
 
 namespace AspeServer.Jadro

@@ -3,7 +3,6 @@ using AspeShared;
 using System;
 using System.Data;
 using Vypocet_KVSR = AspeShared.Vypocet_KVSR;
-using Znacky = AspeShared.Dodatky.Znacky;
 
 namespace AspeServer.Jadro
 {

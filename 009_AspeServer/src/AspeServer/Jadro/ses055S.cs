@@ -1,10 +1,6 @@
 using AspeServer.Interface;
-using AspeServer.Tisk;
 using AspeSdilene;
-using modulAspeServer;
 using System.Data;
-using AspeServerTool;
-using AspeServerTool2;
 using AspeSdilene.Enums;
 
 namespace AspeServer.Jadro

@@ -1,11 +1,7 @@
 using System;
 using AspeServer.Interface;
-using AspeServer.Tisk;
 using AspeSdilene;
-using modulAspeServer;
 using System.Data;
-using AspeServerTool;
-using AspeServerTool2;
 using System.Collections;
 using AspeSdilene.Enums;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using AspeSdilene;
-using ASPE.Spravce.NT ;
 
 using AspeServer.Interface ;
 using AspeSdilene.Enums;

@@ -1,7 +1,6 @@
 using System.Data;
 using AspeSdilene;
 using AspeServer;
-using modulAspeServer;
 using AspeServer.Interface;
 
 namespace AspeServer.Jadro

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using AspeSdilene;
 using AspeServer;
-using modulAspeServer;
 using System.Collections;
 using AspeServer.Interface;
 

@@ -3,7 +3,6 @@ using System.Data;
 using AspeSdilene;
 using AspeServer;
 using AspeServer.Interface;
-using modulAspeServer;
 using System.Collections;
 using ADHelper;
 

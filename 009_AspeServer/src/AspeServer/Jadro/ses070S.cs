@@ -1,6 +1,5 @@
 using System.Data;
 using AspeSdilene;
-using modulAspeServer;
 using AspeServer.Interface;
 
 namespace AspeServer.Jadro

@@ -1,7 +1,6 @@
 using System;
 using AspeSdilene;
 using AspeServer.Interface;
-using modulAspeServer;
 using System.Data;
 
 namespace AspeServer.Jadro

@@ -1,10 +1,8 @@
 using System;
 using AspeServer.Interface;
-using modulAspeServer;
 using AspeSdilene;
 using System.Data;
 using AspeServer.Jadro;
-using AspeServer.Interface.Rstrom;
 
 namespace AspeServer.Jadro
 {

@@ -4,8 +4,6 @@ using System.Data;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using modulAspeServer;
-using AspeServer.Interface.Rstrom;
 using System.Collections.Generic;
 
 

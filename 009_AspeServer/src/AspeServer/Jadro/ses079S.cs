@@ -11,7 +11,6 @@ using AspeServer.Interface;
 
 using AspeSdilene.Enums;
 
-using AspeServer.Data;
 
 using AspeShared;
 

@@ -8,7 +8,6 @@ using AspeServer.Interface;
 
 using AspeSdilene.Enums;
 
-using AspeServer.Data;
 
 using AspeShared;
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using AspeSdilene;
-using modulAspeServer;
 using AspeServer;
 using AspeServer.Interface;
 using System.Collections.Generic;

@@ -3,12 +3,11 @@ using System.Data;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using ZalveLio.Interface;
+using AspeServer.Interface;
 using System.Xml.Serialization;
-using AldemexShared;
-using AldemexShared.Tisky;
+using AspeShared;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public class Dokumenty : Modul, IDokumenty
     {
@@ -29,7 +28,7 @@ namespace ZalveLio.Jadro
 
         private DataSet ProvedPrikazVracejiciData(string prikaz)
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(prikaz);
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz);
         }
 
         /// <summary>
@@ -390,7 +389,7 @@ namespace ZalveLio.Jadro
                 // no active filter, the plain query runs.
                 if (cmt.CommandText != prikaz)
                 {
-                    return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(cmt.CommandText, prms);
+                    return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmt.CommandText, prms);
                 }
                 return ProvedPrikazVracejiciData(prikaz);
             }
@@ -414,7 +413,7 @@ namespace ZalveLio.Jadro
         public byte[] VratDokumentBIGdata(int kod)
         {
             // This returns null when the document has no data or the value is not a byte array.
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select data from c_doc where kod=" + kod) as byte[];
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select data from c_doc where kod=" + kod) as byte[];
         }
 
         public DataSet VratStrukturuC_DOC()
@@ -433,7 +432,7 @@ namespace ZalveLio.Jadro
 
             // The first value of the first result from ZalozNovouVetu is used as the new document
             // key.
-            int novykod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds_hodnoty)[0][0];
+            int novykod = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds_hodnoty)[0][0];
             #region synchronizace, vazba
             if ((k_typ_synchro != 0) && (k_vety_synchro != 0))
             {
@@ -459,7 +458,7 @@ namespace ZalveLio.Jadro
                 synchro.Tables[0].Rows[0]["k_uzivtab"] = kod;
                 synchro.Tables[0].Rows[0]["k_doc"] = novykod;
                 synchro.Tables[0].TableName = "c_doc_vazby";
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(synchro);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(synchro);
                     // Content goes through usp__BIG_aktualizace_tabulek only for typ_ukladani 1
                     // with a non-empty buffer. Without a sync link, the buffer is not written
                     // here.
@@ -481,7 +480,7 @@ namespace ZalveLio.Jadro
                             prms[7] = new SqlParameter("@vm_DATA1", zip_buff);
                             prms[8] = new SqlParameter("@vm_DATA2", b);
                             prms[9] = new SqlParameter("@vm_DATA3", b);
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("EXEC dbo.usp__BIG_aktualizace_tabulek @typ_aktualizace, @i_kod1, @i_kod2, @i_kod3, @bi_kod4, @bi_kod5, @bi_kod6, @vm_DATA1, @vm_DATA2, @vm_DATA3",prms);
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("EXEC dbo.usp__BIG_aktualizace_tabulek @typ_aktualizace, @i_kod1, @i_kod2, @i_kod3, @bi_kod4, @bi_kod5, @bi_kod6, @vm_DATA1, @vm_DATA2, @vm_DATA3",prms);
                         }
             }
             #endregion
@@ -490,12 +489,12 @@ namespace ZalveLio.Jadro
 
         public void AktualizujDokument(DataSet ds_hodnoty)
         {
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds_hodnoty);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds_hodnoty);
         }
 
         public void SmazDokument(DataSet ds_hodnoty)
         {
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(ds_hodnoty);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(ds_hodnoty);
         }
 
         /// <summary>
@@ -530,7 +529,7 @@ namespace ZalveLio.Jadro
                 synchro.Tables[0].Rows[0]["k_doc"] = kod_dokumentu;
                 synchro.Tables[0].Rows[0]["k_uzivtab"] = kod;
                 synchro.Tables[0].TableName = "c_doc_vazby";
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(synchro);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(synchro);
             }
 
             if ((k_typ_synchro != 0) && (k_vety_synchro != 0) && !pridat)
@@ -539,7 +538,7 @@ namespace ZalveLio.Jadro
                 // deleted. If none match, nothing is deleted.
                 DataSet synchro = ProvedPrikazVracejiciData("select * from c_doc_vazby where k_doc = " + kod_dokumentu + "and k_vety = " + k_vety_synchro + "and k_uzivtab = " + kod);
                 synchro.Tables[0].TableName = "c_doc_vazby";
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(synchro);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(synchro);
             }
 
 
@@ -564,7 +563,7 @@ namespace ZalveLio.Jadro
                 r_excel_ocen_doc.Tables[0].Rows[0]["k_doc"] = novyKod;
                 r_excel_ocen_doc.Tables[0].Rows[0]["data"] = dataOceneni;
                 r_excel_ocen_doc.Tables[0].TableName = "r_excel_ocen_doc";
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(r_excel_ocen_doc);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(r_excel_ocen_doc);
             }
 
         }

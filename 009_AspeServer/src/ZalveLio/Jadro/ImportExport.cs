@@ -1,6 +1,6 @@
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
-    using ZalveLio.Interface;
+    using AspeServer.Interface;
 
 
     /// <summary>

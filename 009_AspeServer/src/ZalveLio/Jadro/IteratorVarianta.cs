@@ -1,20 +1,18 @@
 using System;
 using ICSharpCode.SharpZipLib.Zip;
-using AldemexSdilene;
-using ZalveLio.Interface;
-using AldemexSdilene.Enums;
-using ZalveLio.Interface.SharedDTO;
+using AspeSdilene;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
+using AspeServer.Interface.SharedDTO;
 
-using AldemexSdilene.DataObjektu;
-using ZalveLio.Jadro;
-using AldemexSdilene.Const;
+using AspeServer.Jadro;
 using NLog;
 
-using AldemexShared;
+using AspeShared;
 
 
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Walks the direct children of a variant in its structure tree, either all of them or only
@@ -84,7 +82,7 @@ namespace ZalveLio.Jadro
 			{
 				if (poleKoduChild.Length > 0)
 				{
-                    return AldemexVratInterface.VratIPrvek(poleKoduChild[iAktualniIndex], _k_predch);
+                    return AspeVratInterface.VratIPrvek(poleKoduChild[iAktualniIndex], _k_predch);
 				}
 				else
 				{
@@ -105,7 +103,7 @@ namespace ZalveLio.Jadro
 			else
 			{
 				iAktualniIndex++;
-				return AldemexVratInterface.VratIPrvek(poleKoduChild[iAktualniIndex], _k_predch);
+				return AspeVratInterface.VratIPrvek(poleKoduChild[iAktualniIndex], _k_predch);
 			}
 		}
 
@@ -121,7 +119,7 @@ namespace ZalveLio.Jadro
 			{
                 // When Reset found no children the index is -1, but the length check above returns
                 // first.
-                return AldemexVratInterface.VratIPrvek(poleKoduChild[iAktualniIndex], _k_predch);
+                return AspeVratInterface.VratIPrvek(poleKoduChild[iAktualniIndex], _k_predch);
 			}
 		}
 
@@ -146,7 +144,7 @@ namespace ZalveLio.Jadro
 				}
 				else
 				{
-                    return AldemexVratInterface.VratIPrvek(poleKoduChild[index], _k_predch);
+                    return AspeVratInterface.VratIPrvek(poleKoduChild[index], _k_predch);
 				}
 			}
 		}

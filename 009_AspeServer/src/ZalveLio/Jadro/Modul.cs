@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public class Modul : Remote
     {
@@ -38,43 +38,43 @@ namespace ZalveLio.Jadro
         public override bool JeAktualniUzivatelPrihlasen
         {
             // With no manager, the current user is never considered signed in.
-            get { return (AldemexSpravce == null ? false : AldemexSpravce.AldemexUzivatele.JeAktualniUzivatelPrihlasenKModulu(this.TypModulu)); }
+            get { return (AspeSpravce == null ? false : AspeSpravce.AspeUzivatele.JeAktualniUzivatelPrihlasenKModulu(this.TypModulu)); }
         }
 
         public override bool JeUzivatelPrihlasen(int k_uzivatel)
         {
-            return (AldemexSpravce == null ? false : AldemexSpravce.AldemexUzivatele.JeUzivatelPrihlasenKModulu(k_uzivatel,this.TypModulu));
+            return (AspeSpravce == null ? false : AspeSpravce.AspeUzivatele.JeUzivatelPrihlasenKModulu(k_uzivatel,this.TypModulu));
         }
 
         public override void PrihlasAktualnihoUzivatele()
         {
             // Without a manager, signing in is skipped silently and nothing is logged.
-            if ( AldemexSpravce != null )
+            if ( AspeSpravce != null )
             {
                 // logovani
                 Logging.LogOut(Switches.MemorySwitch.Enabled, "Modul.PrihlasAktualnihoUzivatele", this.ToString() + " kod uzivatele: " + SdileneObjekty.KodVolajicihoUzivatele.ToString());
 
-                AldemexSpravce.AldemexUzivatele.PrihlasAktualnihoUzivateleKModulu(this.TypModulu);
+                AspeSpravce.AspeUzivatele.PrihlasAktualnihoUzivateleKModulu(this.TypModulu);
             }
         }
 
         public override void OdhlasAktualnihoUzivatele()
         {
             // Without a manager, signing out is skipped silently and nothing is logged.
-            if ( AldemexSpravce != null )
+            if ( AspeSpravce != null )
             {
                 // logovani
                 Logging.LogOut(Switches.MemorySwitch.Enabled, "Modul.OdhlasAktualnihoUzivatele", this.ToString() + " kod uzivatele: " + SdileneObjekty.KodVolajicihoUzivatele.ToString());
 
-                AldemexSpravce.AldemexUzivatele.OdhlasAktualnihoUzivateleZModulu(this.TypModulu);
+                AspeSpravce.AspeUzivatele.OdhlasAktualnihoUzivateleZModulu(this.TypModulu);
             }
         }
 
         public override void OdhlasUzivatele(int k_uzivatel)
         {
-            if (AldemexSpravce != null)
+            if (AspeSpravce != null)
             {
-                AldemexSpravce.AldemexUzivatele.OdhlasUzivateleZModulu(k_uzivatel, this.TypModulu);
+                AspeSpravce.AspeUzivatele.OdhlasUzivateleZModulu(k_uzivatel, this.TypModulu);
             }
         }
 
@@ -82,10 +82,10 @@ namespace ZalveLio.Jadro
         {
             get 
             {
-                if (AldemexSpravce != null)
+                if (AspeSpravce != null)
                 {
                     // The count is limited to this module and the current IDFirmy.
-                    return (AldemexSpravce.AldemexUzivatele.PocetPrihlasenychUzivateluKModulu(_modul, IDFirmy));
+                    return (AspeSpravce.AspeUzivatele.PocetPrihlasenychUzivateluKModulu(_modul, IDFirmy));
                 }
                 // With no manager, no user is counted as signed in.
                 return 0;
@@ -97,9 +97,9 @@ namespace ZalveLio.Jadro
         /// </summary>
         public override int KodPrihlasenehoUzivatelePodleIndexu(int idx)
         {
-            if (AldemexSpravce != null)
+            if (AspeSpravce != null)
             {
-                return AldemexSpravce.AldemexUzivatele.KodPrihlasenehoUzivatelePodleIndexu(idx);
+                return AspeSpravce.AspeUzivatele.KodPrihlasenehoUzivatelePodleIndexu(idx);
             }
             // -1 means there is no manager to look up signed-in users.
             return -1;
@@ -117,11 +117,11 @@ namespace ZalveLio.Jadro
                 for (int idx = 0; idx < PocetPrihlasenychUzivatelu; idx = idx + 1)
                 {
                     int k_uzivatel = KodPrihlasenehoUzivatelePodleIndexu(idx);
-                    modulSpravce mSpravce = AldemexSpravce;
+                    modulSpravce mSpravce = AspeSpravce;
                     // When the manager is missing, the user is treated as disconnected.
                     // OdhlasUzivatele then does nothing, because it checks for the manager as
                     // well.
-                    if (mSpravce == null || mSpravce.AldemexUzivatele.JeKlientskaAplikacePripojena(k_uzivatel, IDFirmy) == false)
+                    if (mSpravce == null || mSpravce.AspeUzivatele.JeKlientskaAplikacePripojena(k_uzivatel, IDFirmy) == false)
                     {
                         OdhlasUzivatele(k_uzivatel);
                     }
@@ -225,19 +225,19 @@ namespace ZalveLio.Jadro
         }
 
         /// <summary>
-        /// Throws AldemexException with UzivatelNePrihlasenKModulu when the calling user is not
+        /// Throws AspeException with UzivatelNePrihlasenKModulu when the calling user is not
         /// signed in to this module. The message names the module and the user code.
         /// </summary>
         public void OverUzivatele()
         {
-            if (!this.AldemexSpravce.AldemexUzivatele.JeAktualniUzivatelPrihlasenKModulu(this._modul))
+            if (!this.AspeSpravce.AspeUzivatele.JeAktualniUzivatelPrihlasenKModulu(this._modul))
             {
                 //nejsi prihlasen k modulu
                 int kdo = SdileneObjekty.KodVolajicihoUzivatele;
                 StringBuilder sb = new StringBuilder();
-                sb.Append(SdileneObjekty.ChyboveHlaseni(AldemexSdilene.ErrorID.UzivatelNePrihlasenKModulu, _modul));
+                sb.Append(SdileneObjekty.ChyboveHlaseni(AspeSdilene.ErrorID.UzivatelNePrihlasenKModulu, _modul));
                 sb.AppendFormat("\nmodul: {0} k_uzivatel: {1}", this._modul.ToString(), kdo);
-                throw new AldemexSdilene.AldemexException(AldemexSdilene.ErrorID.UzivatelNePrihlasenKModulu, sb.ToString());
+                throw new AspeSdilene.AspeException(AspeSdilene.ErrorID.UzivatelNePrihlasenKModulu, sb.ToString());
             }
         }
 

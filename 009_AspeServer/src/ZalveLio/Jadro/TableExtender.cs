@@ -3,12 +3,11 @@ using System.Linq;
 using System.Data;
 
 
-using modulZalveLio.modulAldemexSpravce;
 
-namespace ZalveLio.Jadro {
+namespace AspeServer.Jadro {
     /// <summary>
     /// Adds lookup columns to a DataTable: for each row, the value in ColName is used as a code to
-    /// fetch one column from another table through AldemexTabulky.VratHodnotu.
+    /// fetch one column from another table through AspeTabulky.VratHodnotu.
     /// </summary>
     public class TableExtender {
         //---------------------------------------------------------------------
@@ -32,7 +31,7 @@ namespace ZalveLio.Jadro {
                     // matches when the code is written directly into the filter text, without
                     // quotes.
                     string sSQLFilter = String.Format("kod={0}", row[ColName]);
-                    object o = AldemexTabulky.VratHodnotu(LookColName, LookTableName, sSQLFilter);
+                    object o = AspeTabulky.VratHodnotu(LookColName, LookTableName, sSQLFilter);
                     // When no value is found, the cell is left alone, so it stays DBNull on a new
                     // column or keeps a value from an earlier run.
                     if (o != DBNull.Value && o != null) {
@@ -60,7 +59,7 @@ namespace ZalveLio.Jadro {
                 if (row.RowState != DataRowState.Deleted) {
                     if (row[ColName] != DBNull.Value) {
                         string sSQLFilter = String.Format("kod={0}", row[ColName]);
-                        object o = AldemexTabulky.VratHodnotu(LookColName, LookTableName, sSQLFilter);
+                        object o = AspeTabulky.VratHodnotu(LookColName, LookTableName, sSQLFilter);
                         if (o != DBNull.Value && o != null) {
                             row[NewColName] = o;
                         }

@@ -6,17 +6,17 @@ using System.Text;
 
 
 
-using AldemexSdilene;
-using ZalveLio;
-using AldemexSdilene.Enums;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Obecné metody zatřiďovače.
 	/// </summary>
-	public class Za3dovac_class : RemotingObject, ZalveLio.Interface.Iza3dovac
+	public class Za3dovac_class : RemotingObject, AspeServer.Interface.Iza3dovac
 	{
 		private string _ZatridovanaTabulka;
 		private object _KodVariantyPriZatrideniNaObjektu;
@@ -49,12 +49,12 @@ namespace ZalveLio.Jadro
 		/// <returns>Zda existuji vazby.</returns>
 		public bool ExistujiVazbyProZa3deni()
 		{
-			return ((int)modulAldemexSpravce.AldemexTabulky.ProvedPrikaz("COUNT(*)","c_typy_zatrideni", string.Format(" tabulka1 = '{0}'", OsetriRetezec(_ZatridovanaTabulka)))>0);
+			return ((int)modulAldemexSpravce.AspeTabulky.ProvedPrikaz("COUNT(*)","c_typy_zatrideni", string.Format(" tabulka1 = '{0}'", OsetriRetezec(_ZatridovanaTabulka)))>0);
 		}
 
 		public TypZatrideni_c_typy_zatrideni TypZa3deni(int k_c_typy_zatrideni)
 		{
-			return (TypZatrideni_c_typy_zatrideni)(byte)modulAldemexSpravce.AldemexTabulky.VratHodnotu("typ_zatrideni","c_typy_zatrideni","kod = "+k_c_typy_zatrideni.ToString());
+			return (TypZatrideni_c_typy_zatrideni)(byte)modulAldemexSpravce.AspeTabulky.VratHodnotu("typ_zatrideni","c_typy_zatrideni","kod = "+k_c_typy_zatrideni.ToString());
 		}
 		/// <summary>
 		/// Vrati vazby v tabulke c_typy_zatrideni, pro zatridovanou tabulku.
@@ -73,7 +73,7 @@ namespace ZalveLio.Jadro
                        + "on "
                        + "   c_typy_zatrideni.k_kategorie = c_kategorie.kod";
 
-            DataSet ds = modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql + sqlPodminka);
+            DataSet ds = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql + sqlPodminka);
             ds.Tables[0].TableName = "c_typy_zatrideni";// pak se to chybne zpracovava v UheVyhledavaciFormular->Vyhledej...
             return ds.Tables[0];
 		}
@@ -85,16 +85,16 @@ namespace ZalveLio.Jadro
 		{
 			DataSet ds;
 			string sql = "usp_VratHierarchiiKategorie";
-			SqlParameter[] parametry = modulAldemexSpravce.AldemexTabulky.VratStoredParams(sql);
+			SqlParameter[] parametry = modulAldemexSpravce.AspeTabulky.VratStoredParams(sql);
 			try	
 			{
 				parametry[0].Value   = kodkategorie;
 				parametry[1].Value   = trideni;
-				ds = modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sql, parametry); 
+				ds = modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, parametry); 
 			}
 			catch (System.IndexOutOfRangeException)
 			{
-				throw new AldemexException(ErrorID.Chyba_aplikace,  ZalveLio.SdileneObjekty.ChyboveHlaseni(ErrorID.Chyba_aplikace));
+				throw new AspeException(ErrorID.Chyba_aplikace,  AspeServer.SdileneObjekty.ChyboveHlaseni(ErrorID.Chyba_aplikace));
 			}
 			return ds; 
 		}
@@ -108,16 +108,16 @@ namespace ZalveLio.Jadro
 		{
 			DataSet ds;
 			string sql = "usp_VratPodrobnostiZatrideni";
-			SqlParameter[] parametry = modulAldemexSpravce.AldemexTabulky.VratStoredParams(sql);
+			SqlParameter[] parametry = modulAldemexSpravce.AspeTabulky.VratStoredParams(sql);
 			try	
 			{
 				parametry[0].Value   = k_typ_zatrideni;
 				parametry[1].Value   = k_veta1;
-				ds = modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sql, parametry); 
+				ds = modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, parametry); 
 			}
 			catch (System.IndexOutOfRangeException)
 			{
-				throw new AldemexException(ErrorID.Chyba_aplikace,  ZalveLio.SdileneObjekty.ChyboveHlaseni(ErrorID.Chyba_aplikace));
+				throw new AspeException(ErrorID.Chyba_aplikace,  AspeServer.SdileneObjekty.ChyboveHlaseni(ErrorID.Chyba_aplikace));
 			}
 			return ds; 		
 		}
@@ -131,7 +131,7 @@ namespace ZalveLio.Jadro
 		{
 			string[] poleune = new string[]{"*"};
 			string kond = string.Format("k_veta1 = {0} AND k_typ_zatrideni = {1}", k_veta1, k_typ_zatrideni);
-			return modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_zatrideni", poleune, kond).Tables[0];
+			return modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", poleune, kond).Tables[0];
 		}
 		/// <summary>
 		/// Prida veta za3deni
@@ -143,15 +143,15 @@ namespace ZalveLio.Jadro
 		{
 			string[] poleune = new string[]{"*"};
 			string kond = string.Format("k_veta1 = {0} AND k_veta2 = {1} AND k_typ_zatrideni = {2}", k_veta1,k_veta2, k_typ_zatrideni);
-			DataSet ds = modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
+			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
 			if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count == 0)
 			{
-				ds = modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_zatrideni"); 
+				ds = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_zatrideni"); 
 				DataRow dr = ds.Tables[0].Rows[0];
 				dr["k_typ_zatrideni"] = k_typ_zatrideni;
 				dr["k_veta1"]         = k_veta1;
 				dr["k_veta2"]         = k_veta2;
-				modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds);
+				modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds);
 			}
 		}
 		/// <summary>
@@ -168,14 +168,14 @@ namespace ZalveLio.Jadro
 			if (k_veta2 == -1)	
 			{
 				kond = string.Format("k_veta1 = {0} AND k_typ_zatrideni = {2}", k_veta1, k_veta2, k_typ_zatrideni);
-				DataSet ds = modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
-				modulAldemexSpravce.AldemexTabulky.SmazVety(ds);
+				DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
+				modulAldemexSpravce.AspeTabulky.SmazVety(ds);
 			}
 			else
 			{
 				kond = string.Format("k_veta1 = {0} AND k_veta2 = {1} AND k_typ_zatrideni = {2}", k_veta1,k_veta2, k_typ_zatrideni);
-				DataSet ds = modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
-				modulAldemexSpravce.AldemexTabulky.SmazVety(ds);
+				DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
+				modulAldemexSpravce.AspeTabulky.SmazVety(ds);
 			}
 		}
 		/// <summary>
@@ -199,12 +199,12 @@ namespace ZalveLio.Jadro
 				kond.Append(")");
 			}
 			
-			modulAldemexSpravce.AldemexTabulky.ZacniTransakci(); //pokud se provadi vetsi mnozstvi uprav
+			modulAldemexSpravce.AspeTabulky.ZacniTransakci(); //pokud se provadi vetsi mnozstvi uprav
 
-			DataSet ds = modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond.ToString());
-			modulAldemexSpravce.AldemexTabulky.SmazVety(ds);
+			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond.ToString());
+			modulAldemexSpravce.AspeTabulky.SmazVety(ds);
 			
-			modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+			modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 		}
 		/// <summary>
 		/// Vraci hodnotu ze sloupce.
@@ -216,7 +216,7 @@ namespace ZalveLio.Jadro
 		public object VratHodnotuPodleKodu(int kod, string nazev_tabulky2, string pole)
 		{
 			string sqlPodminka = string.Format("kod = {0}", kod);
-			return modulAldemexSpravce.AldemexTabulky.VratHodnotu(pole,nazev_tabulky2, sqlPodminka);
+			return modulAldemexSpravce.AspeTabulky.VratHodnotu(pole,nazev_tabulky2, sqlPodminka);
 		}
 		/// <summary>
 		/// Vrací vlastnosti z tabulky _ZatridovanaTabulka podle pozadavku pole.
@@ -226,7 +226,7 @@ namespace ZalveLio.Jadro
 		/// <returns>Kolekci s požadovanými vlastnostmi.</returns>
 		public DataSet VratVlastnosti(string[] pole, string podminka)
 		{
-			return modulAldemexSpravce.AldemexTabulky.VratDataTabulky(_ZatridovanaTabulka, pole, podminka);
+			return modulAldemexSpravce.AspeTabulky.VratDataTabulky(_ZatridovanaTabulka, pole, podminka);
 		}
 		/// <summary>
 		/// Vrací vlastnosti z tabulky _NazevTabulky2 podle pozadavku pole.
@@ -237,7 +237,7 @@ namespace ZalveLio.Jadro
 		/// <returns>Kolekci s požadovanými vlastnostmi.</returns>
 		public DataSet VratVlastnosti(string nazev_tabulky2, string[] pole, string podminka)
 		{
-			return modulAldemexSpravce.AldemexTabulky.VratDataTabulky(nazev_tabulky2, pole, podminka);
+			return modulAldemexSpravce.AspeTabulky.VratDataTabulky(nazev_tabulky2, pole, podminka);
 		}
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public bool JsouPartneriVRozpisuFa(int kodPartnera, int kodVarianty)
 		{
-			object o = modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select isnull(count(I.kod),0) from f_inv_rozpis I inner join f_faktury F on I.k_faktura = F.kod and F.k_varianta =  " + kodVarianty + " where I.k_partner =" + kodPartnera);
+			object o = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select isnull(count(I.kod),0) from f_inv_rozpis I inner join f_faktury F on I.k_faktura = F.kod and F.k_varianta =  " + kodVarianty + " where I.k_partner =" + kodPartnera);
 			return ((int)o > 0);
 		}
 
@@ -259,7 +259,7 @@ namespace ZalveLio.Jadro
 				string sql =
 					" select cz.* from c_zatrideni cz inner join c_typy_zatrideni ctz on ctz.kod = cz.k_typ_zatrideni " +
 					" where k_veta1 = " + k_tabulka_1 + " AND ctz.kod = " + k_typ_zatrideni;
-				DataSet ds = modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+				DataSet ds = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 				ds.Tables[0].TableName = "c_zatrideni";
 
 				foreach(DataRow dr in dt.Rows)
@@ -268,7 +268,7 @@ namespace ZalveLio.Jadro
 					if (souradnice.Length > 0)
 						souradnice[0]["n1"] = dr["n1"];
 				}
-				modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds);
+				modulAldemexSpravce.AspeTabulky.AktualizujVety(ds);
 			}
 		}
 	}

@@ -1,10 +1,10 @@
 using System.Data;
-using AldemexSdilene;
-using ZalveLio;
-using AldemexSdilene.Enums;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 
 	/// <summary>
@@ -31,12 +31,12 @@ namespace ZalveLio.Jadro
 		/// <return>Datová struktura DataSet obsahující definovanou jednu tabulku s jednou větou.</return>
 		public override System.Data.DataSet VytvorDefaultniVetu() 
 		{
-			DataSet	ds	= modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu(_NazevTabulky);
+			DataSet	ds	= modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu(_NazevTabulky);
 
 			DataRow	dr	= ds.Tables[0].Rows[0];
 			
 			// od úrovně je první použitelná úroveň typu útvaru níže než je nejnižší úroveň montáže
-			object min_upr_montaze    = modulAldemexSpravce.AldemexTabulky.VratHodnotu("kod", "c_typy_utvaru", "uroven = 1");
+			object min_upr_montaze    = modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", "c_typy_utvaru", "uroven = 1");
 			if (min_upr_montaze != null && min_upr_montaze != System.DBNull.Value)
 			{
 				dr["od_urovne"]    = (int)min_upr_montaze;
@@ -45,18 +45,18 @@ namespace ZalveLio.Jadro
 			}
 			else
 			{
-				throw new AldemexException(ErrorID.Chyba_aplikace, StringResource.LoadString("strNeexistujeZaznam"));
+				throw new AspeException(ErrorID.Chyba_aplikace, StringResource.LoadString("strNeexistujeZaznam"));
 			}
 
 			KvTypy typPkv = KvTypy.SubIntern;
-			object vnitropod = modulAldemexSpravce.AldemexTabulky.VratHodnotu("kod", "c_kv_typy", "typ_pkv = " + ((byte) typPkv));
+			object vnitropod = modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", "c_kv_typy", "typ_pkv = " + ((byte) typPkv));
 			if (vnitropod != null && vnitropod != System.DBNull.Value)
 			{
 				dr["k_typ_pkv"] = (int) vnitropod;
 			}
 			else
 			{
-				throw new AldemexException(ErrorID.Chyba_aplikace, StringResource.LoadString("strNedefinovanaInterniSubd"));
+				throw new AspeException(ErrorID.Chyba_aplikace, StringResource.LoadString("strNedefinovanaInterniSubd"));
 			}
 
 			return ds;

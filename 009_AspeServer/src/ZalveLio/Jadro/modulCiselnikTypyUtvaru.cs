@@ -1,9 +1,9 @@
 using System.Data;
-using AldemexSdilene;
-using ZalveLio;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 
 	/// <summary>
@@ -31,7 +31,7 @@ namespace ZalveLio.Jadro
 		{
 			OverUzivatele();
 			
-			DataSet   tabulka = modulAldemexSpravce.AldemexTabulky.VratDataTabulky(_NazevTabulky, pole);
+			DataSet   tabulka = modulAldemexSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
 			DataTable dt      = tabulka.Tables[0];
 			
 			return tabulka;
@@ -45,12 +45,12 @@ namespace ZalveLio.Jadro
 		public override void SmazVetu(int _kod, byte[] _razitko)
 		{
 			string[] pole={"kod", "uroven", "razitko"};
-			DataSet ds = modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_typy_utvaru", pole, "kod>0 order by uroven desc");
+			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_typy_utvaru", pole, "kod>0 order by uroven desc");
 			if (ds.Tables[0].Rows.Count>0) 
 			{
 				int i = (byte) (ds.Tables[0].Rows[0]["uroven"]);
 				int k = (int)(ds.Tables[0].Rows[0]["kod"]);
-				if (k!=_kod) throw new AldemexException(ErrorID.Chyba_aplikace, "Lze mazat jen typy utvarů s nejvyšší úrovní");
+				if (k!=_kod) throw new AspeException(ErrorID.Chyba_aplikace, "Lze mazat jen typy utvarů s nejvyšší úrovní");
 			}
 			
 			base.SmazVetu(_kod,_razitko);
@@ -62,9 +62,9 @@ namespace ZalveLio.Jadro
         /// <return>Datová struktura DataSet obsahující definovanou jednu tabulku s jednou větou.</return>
         public override System.Data.DataSet VytvorDefaultniVetu()
         {
-            DataSet ds = modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu(_NazevTabulky);
+            DataSet ds = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu(_NazevTabulky);
 
-            object maxUroven = modulAldemexSpravce.AldemexTabulky.VratHodnotu("max(uroven)", _NazevTabulky);
+            object maxUroven = modulAldemexSpravce.AspeTabulky.VratHodnotu("max(uroven)", _NazevTabulky);
 
 			const string sqlPodminka =
 				"select count(*) from r_zakazky " +
@@ -77,11 +77,11 @@ namespace ZalveLio.Jadro
 				"		  (select top 1 kod  from c_typy_utvaru order by uroven desc)  " +
 				"	)";
 
-			object pocetPlanu = modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sqlPodminka);
+			object pocetPlanu = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlPodminka);
 
 			// kontrola výrobních plánů při založení typu závodu
 			if ((pocetPlanu is int) && ((int) pocetPlanu > 0))
-				throw new AldemexException(ErrorID.Chyba_aplikace, 159357247);
+				throw new AspeException(ErrorID.Chyba_aplikace, 159357247);
 
             byte bUroven = 0;
             if (maxUroven != null)

@@ -1,10 +1,10 @@
 using System.Data;
-using AldemexSdilene;
-using ZalveLio;
-using AldemexSdilene.Enums;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Třída modulCiselnikTypyZatrideni obsluhuje číselník Typy zatřídění.
@@ -53,7 +53,7 @@ namespace ZalveLio.Jadro
 		/// <returns></returns>
 		public override int ZalozNovouVetu(System.Data.DataSet ds_hodnoty)
 		{
-			if (!KontrolaUdaju(ds_hodnoty))	throw new AldemexException(ErrorID.Chyba_aplikace, "Chybí údaje v polích tabulka1 nebo tabulka2 případně kategorie");
+			if (!KontrolaUdaju(ds_hodnoty))	throw new AspeException(ErrorID.Chyba_aplikace, "Chybí údaje v polích tabulka1 nebo tabulka2 případně kategorie");
 			return base.ZalozNovouVetu(ds_hodnoty);
 		}
 
@@ -63,7 +63,7 @@ namespace ZalveLio.Jadro
 		/// <param name="ds_hodnoty">Obsahuje pozměněné hodnoty dat.</param>
 		public override void UpdateVety(System.Data.DataSet ds_hodnoty)
 		{
-			if (!KontrolaUdaju(ds_hodnoty)) throw new AldemexException(ErrorID.Chyba_aplikace, "Chybí údaje v polích tabulka1 nebo tabulka2 případně kategorie");
+			if (!KontrolaUdaju(ds_hodnoty)) throw new AspeException(ErrorID.Chyba_aplikace, "Chybí údaje v polích tabulka1 nebo tabulka2 případně kategorie");
 			base.UpdateVety(ds_hodnoty);
 		}
 	}

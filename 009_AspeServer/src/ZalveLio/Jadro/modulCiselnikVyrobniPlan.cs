@@ -1,11 +1,11 @@
 using System.Data;
 using System.Collections;
 
-using AldemexSdilene;
-using ZalveLio;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 
 	/// <summary>
@@ -66,7 +66,7 @@ namespace ZalveLio.Jadro
 					sqlUpdate = sqlUpdate + string.Format(" k_krivka_vp_subd = {0}", kod_vety);
 				}
 			
-				modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sqlUpdate);
+				modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlUpdate);
 			}
 		}
 
@@ -127,9 +127,9 @@ namespace ZalveLio.Jadro
 			}
 
 			// smaz popisy krivek
-			modulAldemexSpravce.AldemexTabulky.SmazVety(dsPopisy);
+			modulAldemexSpravce.AspeTabulky.SmazVety(dsPopisy);
 			// smaz krivky
-			modulAldemexSpravce.AldemexTabulky.SmazVety(dsProSmazani);
+			modulAldemexSpravce.AspeTabulky.SmazVety(dsProSmazani);
 		}
 
 		#endregion

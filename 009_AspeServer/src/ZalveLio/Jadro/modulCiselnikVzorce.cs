@@ -1,8 +1,8 @@
-using AldemexSdilene;
-using ZalveLio;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Třída modulCiselnikVzorce obsluhuje číselník Vzorce.

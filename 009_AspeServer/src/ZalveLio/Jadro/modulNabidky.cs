@@ -2,18 +2,18 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
-using ZalveLio.Interface;
-using AldemexSdilene.Enums;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Description of modulNabidky.
 	/// </summary>
 	public class modulNabidky: Modul, ImodulNabidky
 	{		
-		private const ZalveLio.MODULY _modul = ZalveLio.MODULY.NABIDKA;
-		private modulSpravce threadSpravce = modulZalveLio.modulAldemexSpravce;
+		private const AspeServer.MODULY _modul = AspeServer.MODULY.NABIDKA;
+		private modulSpravce threadSpravce = modulAspeServer.modulAldemexSpravce;
 		/// <summary>
 		/// Ordering buffer shared by VratDataNaKontrolu and the recursive VratDataInvestor. It
 		/// holds the item rows of the current construction part keyed by their sort key, and is
@@ -42,7 +42,7 @@ namespace ZalveLio.Jadro
 			returnDS.Tables.Add(dt);
 			returnDS.Tables[0].TableName = "objekty";
 			
-			DataSet dsDz = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from uv_r_etapy_SeznamDZ");
+			DataSet dsDz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from uv_r_etapy_SeznamDZ");
 			
 			// Iterates backwards because rows are removed from the same collection inside the
 			// loop; a forward index would skip the row that follows each removed one.
@@ -50,7 +50,7 @@ namespace ZalveLio.Jadro
 			{
 				DataRow dzRow = dsDz.Tables[0].Rows[dsI];
 				// A row survives only if the current user has read rights on that node.
-				if(Array.IndexOf(AldemexSpravce.VratPravaPracovnika((int)dzRow["hodnota"], TYP_UZLU.VYSTUPNI_PL_ZS, AldemexSpravce.KodAktualnihoUzivatele), PRAVA_VARIANTY.CTENI) < 0)
+				if(Array.IndexOf(AspeSpravce.VratPravaPracovnika((int)dzRow["hodnota"], TYP_UZLU.VYSTUPNI_PL_ZS, AspeSpravce.KodAktualnihoUzivatele), PRAVA_VARIANTY.CTENI) < 0)
 					dsDz.Tables[0].Rows.Remove(dzRow);
 				else
 				{
@@ -58,15 +58,15 @@ namespace ZalveLio.Jadro
 					// check.
 					if (dzRow["typ_dz"] != null && dzRow["typ_dz"] != DBNull.Value && dzRow["typ_dz"].ToString().Trim() != string.Empty)
 					{
-						if (modulZalveLio.JeToURS(dzRow["typ_dz"].ToString().Trim()))
+						if (modulAspeServer.JeToURS(dzRow["typ_dz"].ToString().Trim()))
 						{
 							// This kind of row is kept only when its vazba value equals the
 							// current license hash. A missing vazba removes the row.
-							if (dzRow["vazba"] == null || dzRow["vazba"] == DBNull.Value || modulZalveLio.LicenseHash() != dzRow["vazba"].ToString().Trim())
+							if (dzRow["vazba"] == null || dzRow["vazba"] == DBNull.Value || modulAspeServer.LicenseHash() != dzRow["vazba"].ToString().Trim())
 								dsDz.Tables[0].Rows.Remove(dzRow);
 						}
-                        else if (!modulZalveLio.JeToTSPSK(dzRow["typ_dz"].ToString().Trim()) &&
-                                 !modulZalveLio.JeToOTSKP69(dzRow["typ_dz"].ToString().Trim()))
+                        else if (!modulAspeServer.JeToTSPSK(dzRow["typ_dz"].ToString().Trim()) &&
+                                 !modulAspeServer.JeToOTSKP69(dzRow["typ_dz"].ToString().Trim()))
                                  dsDz.Tables[0].Rows.Remove(dzRow);
 					}
 				}
@@ -85,19 +85,19 @@ namespace ZalveLio.Jadro
 		
 		private DataTable VratObjekty(int k_varianta)
 		{
-			SqlParameter[] prms = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratObjektyPodobjekty");
+			SqlParameter[] prms = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyPodobjekty");
 			prms[0].Value = (int)TYP_UZLU.OBJEKT;
 			prms[1].Value = k_varianta;
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratObjektyPodobjekty", prms).Tables[0];
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyPodobjekty", prms).Tables[0];
 		}
 		
 		public DataTable VratCenyDod(int inv_varianta, int dod_varianta)
 		{
             DataTable ret;
-		    SqlParameter[] sprm = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratDodCenySehrani");
+		    SqlParameter[] sprm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratDodCenySehrani");
             sprm[0].Value = inv_varianta;
             sprm[1].Value = dod_varianta;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratDodCenySehrani", sprm);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDodCenySehrani", sprm);
             ret = ds.Tables[0];
 		    return ret;
 		}
@@ -106,8 +106,8 @@ namespace ZalveLio.Jadro
 		{
 			// Used to reach r_zakazky: the rounding settings live on the project, not on the
 			// variant.
-			int k_zak = (int)modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("k_zakazka", "r_zakazky_var", "kod = " + kodVar);
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_zakazky", new string[]{"pocet_des_jedn_oc_pr", "pocet_des_mnoz_pr", "pocet_des_celk_oc_pr"}, "kod = " + k_zak);
+			int k_zak = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_zakazka", "r_zakazky_var", "kod = " + kodVar);
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[]{"pocet_des_jedn_oc_pr", "pocet_des_mnoz_pr", "pocet_des_celk_oc_pr"}, "kod = " + k_zak);
 		}
 		
 		/// <returns>
@@ -200,7 +200,7 @@ namespace ZalveLio.Jadro
 					// Each element of objekty is an ArrayList holding [0] the tree node code, [1]
 					// the r_etapy_var code and [2] the parent name.
 					query = "kod =" + (int)objArray[1];
-					DataSet etapy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod", "nazev", "znacka" }, query);
+					DataSet etapy = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod", "nazev", "znacka" }, query);
 					if(etapy!= null && etapy.Tables[0].Rows.Count > 0)
 					{
 						oNazev = etapy.Tables[0].Rows[0]["nazev"].ToString();
@@ -209,7 +209,7 @@ namespace ZalveLio.Jadro
 						oNazevPar = objArray[2].ToString();
 						query = "k_predch =" + objArray[0];
 						
-						etapy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_strom", new string[]{ "kod,k_predch,k_vety,k_typ_uzlu" }, query);
+						etapy = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[]{ "kod,k_predch,k_vety,k_typ_uzlu" }, query);
 						
 						if(etapy != null && etapy.Tables[0].Rows.Count > 0)
 						{
@@ -301,7 +301,7 @@ namespace ZalveLio.Jadro
 					{
 						ArrayList objArray = (ArrayList)objObj;
 						query = "kod =" + (int)objArray[1];
-						DataSet etapy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod, nazev", "znacka" }, query);
+						DataSet etapy = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod, nazev", "znacka" }, query);
 						if(etapy!= null && etapy.Tables[0].Rows.Count > 0)
 						{
 							oNazev = etapy.Tables[0].Rows[0]["nazev"].ToString();
@@ -311,7 +311,7 @@ namespace ZalveLio.Jadro
 						// k_etapa, which holds the same r_etapy_var code.
 						query = "k_n_varianta = " + (int)kodVar + " AND k_etapa = " + objArray[1];
 						
-						DataSet sObjSk = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_kr_listy", new string[]{"kod,znacka,nazev"}, query);
+						DataSet sObjSk = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_kr_listy", new string[]{"kod,znacka,nazev"}, query);
 						
 						foreach(DataRow drSObjSk in sObjSk.Tables[0].Rows)
 						{
@@ -323,7 +323,7 @@ namespace ZalveLio.Jadro
 							
 							query = "k_n_kr_list = " + drSObjSk["kod"] + " ORDER BY znacka";
 										
-							foreach(DataRow drSeSo in modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_stav_dily", new string[]{"kod", "nazev", "znacka"}, query).Tables[0].Rows)
+							foreach(DataRow drSeSo in modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_stav_dily", new string[]{"kod", "nazev", "znacka"}, query).Tables[0].Rows)
 							{							
 								string sdKod = drSeSo["kod"].ToString();
 								string sdNazev = drSeSo["nazev"].ToString();
@@ -333,7 +333,7 @@ namespace ZalveLio.Jadro
 								else
 									query = "k_n_stav_dil = " + drSeSo["kod"] + " ORDER BY znacka";
 									
-									foreach(DataRow drSePol in modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_polozky", new string[]{"znacka", "varianta", "nazev", "por_cislo", "k_mj", "mnozstvi", "joc", "popis", "vymera", "specifikace"}, query).Tables[0].Rows)
+									foreach(DataRow drSePol in modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_polozky", new string[]{"znacka", "varianta", "nazev", "por_cislo", "k_mj", "mnozstvi", "joc", "popis", "vymera", "specifikace"}, query).Tables[0].Rows)
 									{
 										DataRow newRow = newTalbe.NewRow();
 										// If the unit-of-measure lookup fails, for example because
@@ -342,7 +342,7 @@ namespace ZalveLio.Jadro
 										try
 										{
 											query = "kod =" + drSePol["k_mj"];
-										    newRow["pMerna_jednotka"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
+										    newRow["pMerna_jednotka"] = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
 										}
 										catch
 										{
@@ -448,7 +448,7 @@ namespace ZalveLio.Jadro
 		{			
             string query = "SELECT kod, uchazec, nabidkova_cena as cena FROM dbo.uf_VratDataSehraniNabVarianty(" + k_varianta + ")";
             
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(query);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 		    if (ds != null && ds.Tables.Count != 0)
 				return ds.Tables[0];
 			return null;
@@ -487,7 +487,7 @@ namespace ZalveLio.Jadro
 				returnDS.AcceptChanges();
 				foreach(DataRow row in returnDS.Tables[0].Rows)
 				{
-					DataSet newDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select znacka from r_stav_dily where kod =" + row["k_vety"]);
+					DataSet newDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select znacka from r_stav_dily where kod =" + row["k_vety"]);
 					if(newDS != null && newDS.Tables.Count > 0 && newDS.Tables[0].Rows.Count > 0)
 						row["znacka"] = newDS.Tables[0].Rows[0]["znacka"];
 				}
@@ -517,7 +517,7 @@ namespace ZalveLio.Jadro
 						}
 						toSort = new SortedList();
 						query = "kod =" + Convert.ToInt32(row["k_vety"]);
-						DataSet sR = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_stav_dily", 
+						DataSet sR = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_stav_dily", 
 																				new string[]{ "kod", "nazev", "znacka" }, query);
 						if(sR != null && sR.Tables[0].Rows.Count > 0)
 						{
@@ -530,14 +530,14 @@ namespace ZalveLio.Jadro
 					case (int)TYP_UZLU.POLOZKA:
 						DataRow newDR = newDT.NewRow();
 						query = "kod =" + Convert.ToInt32(row["k_vety"]);
-						DataSet pol = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky", 
+						DataSet pol = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky", 
 																				new string[]{ "k_mj", "znacka", "nazev", "varianta", "joc", "por_cislo", "mnozstvi", "popis", "vymera", "specifikace" }, query);
 						if(pol != null && pol.Tables[0].Rows.Count > 0)
 						{
 							try
 							{
 								query = "kod =" + pol.Tables[0].Rows[0]["k_mj"];
-							    newDR["pMerna_jednotka"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
+							    newDR["pMerna_jednotka"] = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
 							}
 							catch
 							{
@@ -590,7 +590,7 @@ namespace ZalveLio.Jadro
 				
 				// Descends into the children of every node, including item nodes.
 				query = "k_predch =" + row["kod"];
-				DataSet invData = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_strom",
+				DataSet invData = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom",
 																				new string[]{ "kod,k_predch,k_vety,k_typ_uzlu" }, query);
 					
 				if(invData != null && invData.Tables[0].Rows.Count > 0)
@@ -603,17 +603,17 @@ namespace ZalveLio.Jadro
 		
 		public DataTable VratObjektyVarianty(int k_varianta)
 		{
-			DataSet objekty = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_etapy_var");
+			DataSet objekty = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
 			objekty.Tables[0].Rows.Clear();
 			
-			int[] etapy = modulZalveLio.modulAldemexSpravce.VratVariantu(k_varianta).VratKodyEtap();
+			int[] etapy = modulAspeServer.modulAldemexSpravce.VratVariantu(k_varianta).VratKodyEtap();
 			
 			string[] columns = { "*" };
 			
 			if(etapy != null)
 				foreach(int etap in etapy)
 				{
-					DataSet dsNew = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", etap));
+					DataSet dsNew = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", etap));
 					if(dsNew != null && dsNew.Tables.Count > 0 && dsNew.Tables[0].Rows.Count > 0)
 						objekty.Tables[0].Rows.Add(dsNew.Tables[0].Rows[0].ItemArray);
 				}
@@ -628,7 +628,7 @@ namespace ZalveLio.Jadro
                 for (int j = 0; j < etapy.Length; j++)
 				{
                     string query = string.Format(@"declare @kodR int;select @kodR = kod from r_strom where k_vety = {0} and k_typ_uzlu = {1};select * from dbo.uf_nasledniky(@kodR,{1})", etapy[j], (int)TYP_UZLU.OBJEKT);
-					DataSet dsTree = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(query);
+					DataSet dsTree = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 					
 					// uf_nasledniky returns the node itself as well, so a count of 1 means the
 					// object has no sub-objects and nothing is added.
@@ -636,7 +636,7 @@ namespace ZalveLio.Jadro
 					{
 						foreach(DataRow row in dsTree.Tables[0].Rows)
 						{
-							DataSet dsNew = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", row["k_vety"]));
+							DataSet dsNew = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", row["k_vety"]));
 							if(dsNew != null && dsNew.Tables.Count > 0 && dsNew.Tables[0].Rows.Count > 0)
 							{
 								DataRow newRow = objekty.Tables[0].Rows.Add(dsNew.Tables[0].Rows[0].ItemArray);																
@@ -668,7 +668,7 @@ namespace ZalveLio.Jadro
 		string query = " k_vety =" + k_varianta + " AND k_typ_uzlu =" + (int)TYP_UZLU.KOSTKOVY_HROMADNY_RP;
 			try
 			{
-			return (int)modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("kod", "r_strom", query);
+			return (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", "r_strom", query);
 			}
 			catch
 			{
@@ -679,9 +679,9 @@ namespace ZalveLio.Jadro
 		
 		public DataSet VratObjektovouSkladbu(int k_varianta)
 		{
-			SqlParameter[] prm = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratObjektyVarianty");
+			SqlParameter[] prm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
 			prm[0].Value = k_varianta;
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty", prm);
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty", prm);
 		}
 		
 		/// <summary>
@@ -696,12 +696,12 @@ namespace ZalveLio.Jadro
 			bool bRetval = false;
 			
 			string sqlSelect = "select * from c_kriteria where kod =" + kod;			
-			DataSet dsToDelete = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sqlSelect);
+			DataSet dsToDelete = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlSelect);
 			dsToDelete.Tables[0].TableName = "c_kriteria";
 			
 			try
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsToDelete);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsToDelete);
 				bRetval = true;
 			}
 			catch
@@ -715,7 +715,7 @@ namespace ZalveLio.Jadro
 			// returned.
 			string sqlSelect = "select * from c_kriteria where kod =" + kod;
 			
-			DataSet dsToUpdate = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sqlSelect);
+			DataSet dsToUpdate = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlSelect);
 			dsToUpdate.Tables[0].TableName = "c_kriteria";
 			
 			
@@ -724,29 +724,29 @@ namespace ZalveLio.Jadro
 				DataRow toUpdate = dsToUpdate.Tables[0].Rows[0];
 				toUpdate["znacka"] = znacka.Trim();
 				toUpdate["nazev"] = nazev.Trim();
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dsToUpdate);				
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(dsToUpdate);				
 			}
 			
-			dsToUpdate = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_kriteria", 
+			dsToUpdate = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"});
 				
 			return dsToUpdate.Tables[0];
 		}		
 		public DataTable VytvorKriterium(string znacka, string nazev)
 		{						
-			DataSet dsNew = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_kriteria");
+			DataSet dsNew = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_kriteria");
 			dsNew.Tables[0].TableName = "c_kriteria";		
 			dsNew.Tables[0].Rows[0]["znacka"] = znacka.Trim();
 			dsNew.Tables[0].Rows[0]["nazev"] = nazev.Trim();		
 			
-			modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsNew);
+			modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsNew);
 			
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_kriteria", 
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"}).Tables[0];	
 		}		
 		public DataTable AktualizujKriteria(DataTable toDelDT, DataTable newDT)
 		{
-			SqlParameter[] prm = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_AktualizujKriteria");
+			SqlParameter[] prm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_AktualizujKriteria");
 			SQLIntListCreator sql = new SQLIntListCreator();
 			// Criteria to delete are passed to the procedure as one list of their codes.
 			if(prm[0] != null && toDelDT != null && toDelDT.Rows.Count > 0)
@@ -756,7 +756,7 @@ namespace ZalveLio.Jadro
 					sql.AddValue(Convert.ToInt32(row["kod"]));
 				}	
 				prm[0].Value = sql.GetList();
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_AktualizujKriteria", prm);		
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_AktualizujKriteria", prm);		
 			}
 			
 			if(newDT != null && newDT.Rows.Count > 0)
@@ -766,15 +766,15 @@ namespace ZalveLio.Jadro
 				// another DataSet, the add throws.
 				newDS.Tables.Add(newDT);
 				newDS.Tables[0].TableName = "c_kriteria";
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(newDS);			
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(newDS);			
 			}
 			
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_kriteria", 
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"}).Tables[0];
 		}
 		public DataTable Vrat_c_kriteria()
 		{
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_kriteria", 
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"}).Tables[0];
 		}
 		/// <summary>
@@ -787,9 +787,9 @@ namespace ZalveLio.Jadro
 		public DataSet VratDataSoutez(int k_varianta)
 		{
 			bool first = false;
-			SqlParameter[] prm = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratDataSouteze");
+			SqlParameter[] prm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratDataSouteze");
 			prm[0].Value = k_varianta;
-			DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratDataSouteze", prm);
+			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDataSouteze", prm);
 			// The order of the tables is fixed by usp_VratDataSouteze, and the relations below
 			// rely on these names.
 			ds.Tables[0].TableName = "n_zakazky_var";
@@ -828,7 +828,7 @@ namespace ZalveLio.Jadro
 				{
 					string podminka = " k_s_kriterium =" + dr["kod"] + " AND " + podminkaVariant;
 					
-					tmpDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
+					tmpDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
 					// Only the first query's schema is added, as the sixth table. Later results
 					// are imported into it.
 					if(!first)
@@ -849,7 +849,7 @@ namespace ZalveLio.Jadro
 			}
 			else
 			{
-				tmpDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" });
+				tmpDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" });
 				DataTable dtT = tmpDS.Tables[0].Clone();
 				ds.Tables.Add(dtT);
 			}
@@ -882,7 +882,7 @@ namespace ZalveLio.Jadro
 			// The result is expected to hold the new keys per table in insertion order: [0] for
 			// evaluators and [1] for criteria. The loops below index them by row position, so the
 			// row order of both tables must match _mainDS.
-			int[][] retArray = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(toInsert);
+			int[][] retArray = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(toInsert);
 			
 			DataSet toCreate = new DataSet("s_kriteria_body");
 			
@@ -911,7 +911,7 @@ namespace ZalveLio.Jadro
 				}	
 			}
 			
-			modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(toCreate);
+			modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(toCreate);
 			
 		}
 		public void NahrajData(DataSet _mainDS, DataTable zmenyDT)
@@ -920,10 +920,10 @@ namespace ZalveLio.Jadro
 			foreach(DataRow dr in zmenyDT.Rows)
 			{
 				query = "kod = " + dr["kod"];
-				DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_zakazky_var", new string[]{ "*" }, query);
+				DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_zakazky_var", new string[]{ "*" }, query);
 				// Throws when the bid code no longer exists, because Rows[0] is absent.
 				ds.Tables[0].Rows[0]["soutez"] = dr["soutez"];
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds);
 			}
 			
 			// The tender flags are saved first, so the score grid is created only for the bids
@@ -932,7 +932,7 @@ namespace ZalveLio.Jadro
 		}
 		public void SmazData(DataSet smazat)
 		{
-			modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(smazat);
+			modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(smazat);
 		}
 				
 		/// <summary>
@@ -951,7 +951,7 @@ namespace ZalveLio.Jadro
 			// All of this evaluator's scores for the listed criteria are deleted and then
 			// re-inserted from kriteria_body as a whole, and not in a transaction.
 			SmazData(tmpDS); //smazat data bez ohledu na zmenu vyberu soutezi
-			modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(upload);
+			modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(upload);
 		}
 		
 		public DataSet PripravData(string podminka2, DataSet _mainDS)
@@ -964,7 +964,7 @@ namespace ZalveLio.Jadro
 				// podminka2 must start with " AND " because it is appended directly.
 				string podminka = " k_s_kriterium =" + dr["kod"] + podminka2;
 				
-				tmpDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
+				tmpDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
 				if(!first)
 				{
 					DataTable dt = tmpDS.Tables[0].Clone();
@@ -984,7 +984,7 @@ namespace ZalveLio.Jadro
 
         public string VratZnackuMenaVarianty(int kodVarianty)
         {
-            DataSet dsZnacka = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT alternativni_mena, k_mena FROM r_zakazky_var WHERE kod = " + kodVarianty);
+            DataSet dsZnacka = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT alternativni_mena, k_mena FROM r_zakazky_var WHERE kod = " + kodVarianty);
 
             // A variant with an alternative currency uses its own k_mena; otherwise the global
             // g_param currency is used. If the currency code is missing, the result is an empty
@@ -993,16 +993,16 @@ namespace ZalveLio.Jadro
                 dsZnacka.Tables[0].Rows[0]["alternativni_mena"] != DBNull.Value && ((bool)dsZnacka.Tables[0].Rows[0]["alternativni_mena"]))
             {
                 if (dsZnacka.Tables[0].Rows[0]["k_mena"] is int)
-                    return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnacka.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
+                    return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnacka.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
                 return "";
             }
 
             // alternativni mena neni pouzita
-            DataSet dsZnackaPar = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT k_mena FROM g_param");
+            DataSet dsZnackaPar = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT k_mena FROM g_param");
             if (dsZnackaPar != null && dsZnackaPar.Tables.Count != 0 && dsZnackaPar.Tables[0].Rows.Count != 0)
             {
                 if (dsZnackaPar.Tables[0].Rows[0]["k_mena"] is int)
-                    return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnackaPar.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
+                    return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnackaPar.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
                 return "";
             }
             return "";
@@ -1016,7 +1016,7 @@ namespace ZalveLio.Jadro
 		    // the summed VAT once. For example, with 2 decimals, 3 × 10.005 gives 30.02 in the
 		    // sum, and at 21 % the VAT is 6.30. Bids without items drop out because of the inner
 		    // joins.
-		    DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData( @"
+		    DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData( @"
 SELECT 
  nzv.kod
  , RANK() OVER (ORDER BY nzv.kod) AS poradi
@@ -1065,15 +1065,15 @@ ORDER BY nzv.kod");
         public void UlozDataNabidky(string poznamka, int kodNab)
         {
             // Single quotes are doubled because the note is put into the SQL text.
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE n_zakazky_var SET poznamka = '{0}' WHERE kod = {1}", (poznamka ?? string.Empty).Replace("'", "''"), kodNab), "n_zakazky_var");
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE n_zakazky_var SET poznamka = '{0}' WHERE kod = {1}", (poznamka ?? string.Empty).Replace("'", "''"), kodNab), "n_zakazky_var");
         }
 
         public bool SmazCelouNabidku(int iKod_n_zakazky_var,bool PouzijVlastniTransakci)
         {
             // pre istotu 
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("DELETE from s_kriteria_body where  k_n_varianta =" + iKod_n_zakazky_var);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("DELETE from s_kriteria_body where  k_n_varianta =" + iKod_n_zakazky_var);
             // pre istotu 
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("DELETE from s_vyhodnoceni where  k_n_varianta =" + iKod_n_zakazky_var);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("DELETE from s_vyhodnoceni where  k_n_varianta =" + iKod_n_zakazky_var);
  
             //ziskam instacne dataset v ktorom je ulozeny zaznam n_zakazky_var
             //ak bude chybat tak vratim true, inak metoda pokracuje dalej
@@ -1082,17 +1082,17 @@ ORDER BY nzv.kod");
             dsPol = null;
             dsSrh = null;
             // A bid that no longer exists counts as deleted.
-            dsNZV = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_zakazky_var", new string[] { "kod", "razitko" }, "kod = " + iKod_n_zakazky_var);
+            dsNZV = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_zakazky_var", new string[] { "kod", "razitko" }, "kod = " + iKod_n_zakazky_var);
             if (dsNZV.Tables[0].Rows.Count == 0)
                 return true;
 
             //nacitam vsetky kr listy z danej n_zakazky_var
-            dsPred = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_kr_listy", new String[] { "kod", "razitko" }, "k_n_varianta = " + iKod_n_zakazky_var);
+            dsPred = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_kr_listy", new String[] { "kod", "razitko" }, "k_n_varianta = " + iKod_n_zakazky_var);
             int iKod_n_kr_list = -1;
             foreach (DataRow dr in dsPred.Tables[0].Rows)
             {
                 iKod_n_kr_list = (int)dr["kod"];
-                DataSet dsSpo = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_stav_dily", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
+                DataSet dsSpo = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_stav_dily", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
                 DataSet dsStavDily = dsSpo;
                 
                 if (dsSd == null)
@@ -1103,7 +1103,7 @@ ORDER BY nzv.kod");
                         dsSd.Tables[0].ImportRow(_dr);
                 }
 
-                dsSpo = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_sr_hodnoty", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
+                dsSpo = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_sr_hodnoty", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
                 if (dsSrh == null)
                     dsSrh = dsSpo.Copy();
                 else
@@ -1116,7 +1116,7 @@ ORDER BY nzv.kod");
                 foreach (DataRow drSd in dsStavDily.Tables[0].Rows)
                 {
                     iKod_n_stav_dil = (int)drSd["kod"];
-                    dsSpo = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("n_polozky", new String[] { "kod", "razitko" }, "k_n_stav_dil = " + iKod_n_stav_dil);
+                    dsSpo = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_polozky", new String[] { "kod", "razitko" }, "k_n_stav_dil = " + iKod_n_stav_dil);
                     if (dsPol == null)
                         dsPol = dsSpo.Copy();
                     else
@@ -1131,28 +1131,28 @@ ORDER BY nzv.kod");
             {
                 // With PouzijVlastniTransakci false, the caller owns the transaction.
                 if ( PouzijVlastniTransakci)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
 
                 if (dsSrh != null && dsSrh.Tables[0].Rows.Count > 0)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsSrh,false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsSrh,false);
                 if (dsPol != null && dsPol.Tables[0].Rows.Count > 0)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsPol,false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsPol,false);
                 if (dsSd != null && dsSd.Tables[0].Rows.Count > 0)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsSd,false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsSd,false);
                 if (dsPred != null && dsPred.Tables[0].Rows.Count > 0)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsPred,false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsPred,false);
                 if (dsNZV != null && dsNZV.Tables[0].Rows.Count > 0)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsNZV,false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsNZV,false);
 
 
                 if (PouzijVlastniTransakci)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
             }
-            catch (AldemexSdilene.AldemexException ase)
+            catch (AspeSdilene.AspeException ase)
             {
                 // The rollback runs even when the caller owns the transaction. Only
-                // AldemexException is caught; other exceptions pass through without a rollback.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                // AspeException is caught; other exceptions pass through without a rollback.
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                 throw ase;
             }
             return true;
@@ -1168,7 +1168,7 @@ ORDER BY nzv.kod");
 
         public string VratZnackuVarianty(int kod_v) {
             string query = "SELECT znacka from r_zakazky WHERE (kod = (SELECT k_zakazka from r_zakazky_var WHERE kod= " + kod_v + "))";
-            object value = threadSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(query);
+            object value = threadSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(query);
             // Returns null when the project is not found.
             if (value == null) return default(string);
             return value.ToString();
@@ -1181,7 +1181,7 @@ ORDER BY nzv.kod");
             object idsrNab;
             try
             {
-                idsrNab = threadSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(varianta);
+                idsrNab = threadSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(varianta);
             }
             catch(Exception)
             {
@@ -1189,11 +1189,11 @@ ORDER BY nzv.kod");
                 return null;
             }
 
-            SqlParameter[] parms = threadSpravce.AldemexTabulky.VratStoredParams("usp_VratKodyZamenImpv7b");
+            SqlParameter[] parms = threadSpravce.AspeTabulky.VratStoredParams("usp_VratKodyZamenImpv7b");
             parms[0].Value = Convert.ToInt32(idsrNab);
             parms[1].Value = 1;
 
-            return threadSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKodyZamenImpv7b", parms).Tables[0];
+            return threadSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratKodyZamenImpv7b", parms).Tables[0];
         }
 		#endregion
 	}

@@ -4,18 +4,17 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 
-using ZalveLio;
-using AldemexSdilene;
-using AldemexSdilene.Enums;
-using AldemexSdilene.Text;
-using ZalveLio.Interface;
+using AspeServer;
+using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Jádrová komponenta frameworku, která obsahuje metody pro práci s rozpočty 
 	/// </summary>
-	public class modulRozpocet : Jadro.Modul, ZalveLio.Interface.ImodulRozpocet
+	public class modulRozpocet : Jadro.Modul, AspeServer.Interface.ImodulRozpocet
 	{
 		private const MODULY _modul=MODULY.Rozpocet;
 		// pomocná vazební tabulka uchovávájící informace o Vazbách k polozkám, kterým byl zmeněn datum pro seřazení PR
@@ -47,39 +46,39 @@ namespace ZalveLio.Jadro
 
 		public IVarianta OtevriVariantu(System.Int32 kod_r_strom, System.Int32 k_predch_r_strom)
 		{
-			return (ZalveLio.Interface.IVarianta)(AldemexVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Varianty, kod_r_strom, k_predch_r_strom));
+			return (AspeServer.Interface.IVarianta)(AspeVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Varianty, kod_r_strom, k_predch_r_strom));
 		}
 
         public IVarianta OtevriVariantu(Int32 k_varianty)
         {
-            return (IVarianta)AldemexVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Varianty, k_varianty, -1);
+            return (IVarianta)AspeVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Varianty, k_varianty, -1);
         }
 
-        public ZalveLio.Interface.IEtapa OtevriEtapu(Int32 k_etapy)
+        public AspeServer.Interface.IEtapa OtevriEtapu(Int32 k_etapy)
 		{
 			string sql = " k_vety =" + k_etapy + " AND k_typ_uzlu ="+(int)TYP_UZLU.Id_Rozp_Etapy;
-			DataSet ds= modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_strom", new string[] {"*"}, sql);
+			DataSet ds= modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] {"*"}, sql);
 			// Expects exactly one stage node for the code; with none, Rows[0] throws.
 			Int32 kod=(Int32)ds.Tables[0].Rows[0]["kod"];
 			Int32 k_predch=(Int32)ds.Tables[0].Rows[0]["k_predch"];
 			
-			return (ZalveLio.Interface.IEtapa)(AldemexVratInterface.VratIPrvek(kod, k_predch));
+			return (AspeServer.Interface.IEtapa)(AspeVratInterface.VratIPrvek(kod, k_predch));
 		}
 
 		public DataSet VratPRZalozeneDodatkem(Int32 k_dodatek)
 		{
 			string s = "k_dodatek =" + k_dodatek;
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky", new string[]{"kod"}, s);
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky", new string[]{"kod"}, s);
 		}
 
-		public ZalveLio.Interface.IDodatek OtevriDodatek(Int32 k_dodatek)
+		public AspeServer.Interface.IDodatek OtevriDodatek(Int32 k_dodatek)
 		{
-			return (ZalveLio.Interface.IDodatek)(AldemexVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Dodatky, k_dodatek, -1));
+			return (AspeServer.Interface.IDodatek)(AspeVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Dodatky, k_dodatek, -1));
 		}
 
 		public DataSet ZalozDodatek(int typDodatku, int kodEtapyStrom)
 		{
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
 			ds.Tables[0].Rows[0]["znacka"] = string.Empty;
             ds.Tables[0].Rows[0]["nazev"] = string.Empty;
             ds.Tables[0].Rows[0]["popis"] = string.Empty;
@@ -88,8 +87,8 @@ namespace ZalveLio.Jadro
 			ds.Tables[0].Rows[0]["uzavren"] = false;
 			ds.Tables[0].Rows[0]["cerpani_rezervy"] = false;
 
-            DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from r_etapy_var where kod in(select k_vety from r_strom where k_typ_uzlu = " + 
-               ((int)AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Etapy).ToString() + " and kod=" + kodEtapyStrom + ")");
+            DataSet ds1 = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_etapy_var where kod in(select k_vety from r_strom where k_typ_uzlu = " + 
+               ((int)AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Etapy).ToString() + " and kod=" + kodEtapyStrom + ")");
 
             // Fields from the stage row are copied when that stage exists. Any failure, such as no
             // row or a missing column, leaves the defaults and is swallowed.
@@ -144,7 +143,7 @@ namespace ZalveLio.Jadro
                         string sKontrola = " select count(rd.kod) from r_dodatky rd " +
                                             " inner join r_strom rs on rs.k_vety = rd.kod " +
                                             " where rs.k_predch = "+kodObjektuRS+ " and rs.k_typ_uzlu = "+
-                                            (int)AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky;
+                                            (int)AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky;
                         SqlParameter[] parZnacka = null;
                         if (ds.Tables[0].Rows[0]["znacka"] == System.DBNull.Value)
                         {
@@ -160,8 +159,8 @@ namespace ZalveLio.Jadro
 
                         //ověřím
                         DataSet dsKontrola = parZnacka != null
-                            ? modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sKontrola, parZnacka)
-                            : modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sKontrola);
+                            ? modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sKontrola, parZnacka)
+                            : modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sKontrola);
                         if ((int)dsKontrola.Tables[0].Rows[0][0] > 0)
                         {
                             return -1;
@@ -170,60 +169,60 @@ namespace ZalveLio.Jadro
 
                     // The addendum record and its r_strom node are created in one transaction, so
                     // a node never points at a missing addendum.
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
                     //založím dodatek
-                    kod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds, false)[0][0];
+                    kod = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false)[0][0];
 
                     //uložím jeho uzel do stromu
-                    DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
-                    Int32 kodRstrom = modulZalveLio.modulAldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                    DataSet ds1 = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                    Int32 kodRstrom = modulAspeServer.modulAldemexSpravce.AspeTabulky.NovyKod_RStrom();
                     ds1.Tables[0].Rows[0]["kod"] = kodRstrom;
                     ds1.Tables[0].Rows[0]["k_predch"] = kodObjektuRS;
                     ds1.Tables[0].Rows[0]["k_typ_uzlu"] = TYP_UZLU.Id_Rozp_Dodatky;
                     ds1.Tables[0].Rows[0]["k_vety"] = kod;
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds1, false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds1, false);
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
                     // The new-addendum message is sent only after commit, and only in TORLADOR
                     // mode.
-                    if (modulZalveLio.modulAldemexSpravce.TORLADOR)
+                    if (modulAspeServer.modulAldemexSpravce.TORLADOR)
                     {
                         Messaging.OdesliMsgONovemDodatku(ds, kodObjektuRS);
                     }
                 }
                 catch (System.Exception e)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-                    throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, e.Message);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, e.Message);
                 }
             }
             return kod;
 		}
 
-		public ZalveLio.Interface.IPolozkaRozpoctu OtevriPolozku(Int32 k_polozka, Int32 k_polozka_predch)
+		public AspeServer.Interface.IPolozkaRozpoctu OtevriPolozku(Int32 k_polozka, Int32 k_polozka_predch)
 		{	
-			return (ZalveLio.Interface.IPolozkaRozpoctu)(AldemexVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Polozky, k_polozka, k_polozka_predch));
+			return (AspeServer.Interface.IPolozkaRozpoctu)(AspeVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Polozky, k_polozka, k_polozka_predch));
 		}
 
-        public ZalveLio.Interface.IMilnik OtevriMilnik(Int32 k_polozka, Int32 k_polozka_predch)
+        public AspeServer.Interface.IMilnik OtevriMilnik(Int32 k_polozka, Int32 k_polozka_predch)
         {
-            return (ZalveLio.Interface.IMilnik)(AldemexVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Milnik, k_polozka, k_polozka_predch));
+            return (AspeServer.Interface.IMilnik)(AspeVratInterface.VratIPrvek(TYP_UZLU.Id_Rozp_Milnik, k_polozka, k_polozka_predch));
         }
 
-        public ZalveLio.Interface.IMilnik OtevriMilnik(Int32 kod)
+        public AspeServer.Interface.IMilnik OtevriMilnik(Int32 kod)
         {
             string sql = " k_vety =" + kod + " AND k_typ_uzlu =" + (int)TYP_UZLU.Id_Rozp_Milnik;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
             Int32 k_strom = (Int32)ds.Tables[0].Rows[0]["kod"];
             Int32 k_predch = (Int32)ds.Tables[0].Rows[0]["k_predch"];
             return OtevriMilnik(k_strom, k_predch);
         }
 
 		[Modify("PS", "22.3.2005")]
-        public ZalveLio.Interface.IPolozkaRozpoctu OtevriPolozku(Int32 kod)
+        public AspeServer.Interface.IPolozkaRozpoctu OtevriPolozku(Int32 kod)
         {
             string sql = " k_vety =" + kod + " AND k_typ_uzlu =" + (int)TYP_UZLU.Id_Rozp_Polozky;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
             Int32 k_strom = (Int32)ds.Tables[0].Rows[0]["kod"];
             Int32 k_predch = (Int32)ds.Tables[0].Rows[0]["k_predch"];
 			return OtevriPolozku(k_strom, k_predch);
@@ -234,13 +233,13 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public DataSet VratSouvisejiciDodatky(int kodObjektu, int kodDodatku)
 		{
-            SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_R_VratSouvisejiciDodatky");
+            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_R_VratSouvisejiciDodatky");
 			ss[0].Value = kodObjektu;
             ss[1].Value = (int)TYP_UZLU.Id_Rozp_Etapy;
 			ss[2].Value = (int)TYP_UZLU.Id_Rozp_Dodatky;
 			ss[3].Value = kodDodatku;
 
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciDodatky", ss);
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciDodatky", ss);
 		}
 
 		/// <summary>
@@ -248,50 +247,50 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public DataSet VratSouvisejiciPolozkyDodatku(int kodPolozky)
 		{
-            SqlParameter[] s = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_R_VratSouvisejiciPolozkyDodatku");
+            SqlParameter[] s = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_R_VratSouvisejiciPolozkyDodatku");
             s[0].Value = kodPolozky;
 
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciPolozkyDodatku", s);
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciPolozkyDodatku", s);
 		}
 
 		public DataSet VratZaznamyKategorieDod(bool bezMeneprace)
 		{
             if (!bezMeneprace)
             {
-                return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "SELECT kod, znacka, nazev FROM c_kateg_dod ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
             }
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, znacka, nazev FROM c_kateg_dod WHERE meneprace = 0 ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
 		}
 
 		public DataSet VratPolozkyDodKategDod(int kodPol)
 		{
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
 				"SELECT kod, k_kateg_dod, mnozstvi FROM r_polozky_dod_kateg_dod WHERE k_polozka_dod = " + kodPol );
 		}
 
         public DataSet VratZaznamySkupinyZBV()
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, znacka, nazev FROM c_skupiny_dod ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
         }
 
         public DataSet VratZaznamySkupinyZBVSZ()
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, znacka, nazev FROM c_skupiny_dod_SZ ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
         }
 
         public DataSet VratPolozkySkupinyZBV(int kodPol)
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, k_skupina_dod, mnozstvi FROM r_polozky_dod_skupiny_dod WHERE k_polozka_dod = " + kodPol);
         }
 
         public DataSet VratPolozkySkupinyZBVSZ(int kodPol)
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, k_skupina_dod, mnozstvi FROM r_polozky_dod_skupiny_dod_SZ WHERE k_polozka_dod = " + kodPol);
         }
 
@@ -302,7 +301,7 @@ namespace ZalveLio.Jadro
 			object vymera, object mnozstvi, object mnozstviProv, int kTorladorKategDod, decimal HodnotaTorladorKategDod, decimal HodnotaTorladorPrvniKategDod, decimal HodnotaTorladorPetKategDod,
             object zapocitatelne, object SZ_reklamace, object SouvislostVicePrace)
 		{
-			DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_dod");
+			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
 			ds.Tables[0].Rows[0]["k_dodatek"] = kodDodatku;
 			ds.Tables[0].Rows[0]["k_polozka"] = kodPolozky;
 			ds.Tables[0].Rows[0]["vymera"] = vymera;
@@ -355,7 +354,7 @@ namespace ZalveLio.Jadro
 			// set above.
 			ds.AcceptChanges();
 
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds, false)[0][0];
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false)[0][0];
 		}
 
 		/// <summary>
@@ -375,7 +374,7 @@ namespace ZalveLio.Jadro
                         dr["souvislost_s_vicepraci"] = DBNull.Value;
                 }
             }
-			modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(diff);
+			modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(diff);
 		}
 
 		/// <summary>
@@ -433,7 +432,7 @@ namespace ZalveLio.Jadro
 					bool.TryParse(tabDataKateg.Select("kodPolDodKategDod = " + nastavenaPolozkaDodkategDodmeneprace)[0]["zmena"].ToString(), out zmena);
 					if (zmena)
 					{
-						modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod_meneprace WHERE k_polozka_dod_kateg_dod = " + nastavenaPolozkaDodkategDodmeneprace.ToString(), "r_polozky_dod_kateg_dod_meneprace");
+						modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod_meneprace WHERE k_polozka_dod_kateg_dod = " + nastavenaPolozkaDodkategDodmeneprace.ToString(), "r_polozky_dod_kateg_dod_meneprace");
 						editovanaKategorieDodKodR = nastavenaPolozkaDodkategDodmeneprace;
 					}
 				}
@@ -447,7 +446,7 @@ namespace ZalveLio.Jadro
 
 				if (nastavenaKategorieDodKodR != editovanaPolozkaDodKodR && zmena)
 				{
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_kateg_dod");
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_kateg_dod");
 
 					editovanaPolozkaDodKodR = nastavenaKategorieDodKodR;
 				}
@@ -470,10 +469,10 @@ namespace ZalveLio.Jadro
 					par1[1].Value = nastavenoPolozkaDodKodR;
 					par1[2].Value = mnozstvi;
 
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod (k_polozka_dod, k_kateg_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod (k_polozka_dod, k_kateg_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
 
 					//get the new kod
-					int.TryParse(modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_kateg_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodkategDodmeneprace);
+					int.TryParse(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_kateg_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodkategDodmeneprace);
 
 					//najit vsechny radky co maji dane ID v jine tabulce
 					foreach (DataRow drPol in tabDataPolozky.Select("k_kateg_dod = " + nastavenoPolozkaDodKategDodKodR))
@@ -491,7 +490,7 @@ namespace ZalveLio.Jadro
 							par2[2].Value = mnozstviMeneprace;
 							par2[3].Value = mnozstviViceprace;
 							par2[4].Value = mnozstviSparovane;
-							modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod_meneprace (k_polozka_dod_kateg_dod, k_polozka_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
+							modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod_meneprace (k_polozka_dod_kateg_dod, k_polozka_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
 						}
 					}
 				}
@@ -551,7 +550,7 @@ namespace ZalveLio.Jadro
                     
                     if (zmena)
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_vazba WHERE k_polozka_dod_skupiny_dod_viceprace = " + nastavenaPolozkaDodskupinaDodmeneprace.ToString(), "r_polozky_dod_skupiny_dod_vazba");
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_vazba WHERE k_polozka_dod_skupiny_dod_viceprace = " + nastavenaPolozkaDodskupinaDodmeneprace.ToString(), "r_polozky_dod_skupiny_dod_vazba");
                         editovanaSkupinaDodKodR = nastavenaPolozkaDodskupinaDodmeneprace;
                     }
                 }
@@ -565,7 +564,7 @@ namespace ZalveLio.Jadro
 
                 if (nastavenaSkupinaDodKodR != editovanaPolozkaDodKodR && zmena)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod");
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod");
 
                     editovanaPolozkaDodKodR = nastavenaSkupinaDodKodR;
                 }
@@ -586,10 +585,10 @@ namespace ZalveLio.Jadro
                     par1[1].Value = nastavenoPolozkaDodKodR;
                     par1[2].Value = mnozstvi;
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
 
                     //get the new kod
-                    int.TryParse(modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_skupiny_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodskupinaDodmeneprace);
+                    int.TryParse(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_skupiny_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodskupinaDodmeneprace);
 
                     //najit vsechny radky co maji dane ID v jine tabulce
                     foreach (DataRow drPol in tabDataPolozkySkupZBV.Select("k_kateg_dod = " + nastavenoPolozkaDodSkupinaDodKodR))
@@ -607,7 +606,7 @@ namespace ZalveLio.Jadro
                             par2[2].Value = mnozstviMeneprace;
                             par2[3].Value = mnozstviViceprace;
                             par2[4].Value = mnozstviSparovane;
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_vazba (k_polozka_dod_skupiny_dod_viceprace, k_polozka_dod_skupiny_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_vazba (k_polozka_dod_skupiny_dod_viceprace, k_polozka_dod_skupiny_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
                         }
                     }
                 }
@@ -643,7 +642,7 @@ namespace ZalveLio.Jadro
                 // expected to be adjacent.
                 if (nastavenaSkupinaDodKodR != editovanaPolozkaDodKodR && zmena)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_SZ WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod_SZ");
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_SZ WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod_SZ");
 
                     editovanaPolozkaDodKodR = nastavenaSkupinaDodKodR;
                 }
@@ -663,7 +662,7 @@ namespace ZalveLio.Jadro
                     par1[1].Value = nastavenoPolozkaDodKodR;
                     par1[2].Value = mnozstvi;
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_SZ (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_SZ (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
                 }
             }
         }
@@ -682,17 +681,17 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		/// <param name="typ">0 - od začátku do začátku, 1 - od konce k začátku.</param>
 		/// <returns>TYP_VAZBY_CHYBY</returns>
-		public ZalveLio.Interface.TYP_VAZBY_CHYBY ZalozVazbu(Int32 k_kod, AldemexSdilene.Enums.TYP_UZLU k_typ, Int32 od_kod, AldemexSdilene.Enums.TYP_UZLU od_typ, byte typ, Int32 odstup)
+		public AspeServer.Interface.TYP_VAZBY_CHYBY ZalozVazbu(Int32 k_kod, AspeSdilene.Enums.TYP_UZLU k_typ, Int32 od_kod, AspeSdilene.Enums.TYP_UZLU od_typ, byte typ, Int32 odstup)
 		{
 			string sql = "select * from r_strom where k_vety = " + k_kod + " AND k_typ_uzlu = "+(int)k_typ;
-			DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 			if (ds.Tables[0].Rows.Count == 0)
 			{
 				return TYP_VAZBY_CHYBY.Jiny_Problem;
 			}
 
 			sql = "select * from r_strom where k_vety = " + od_kod + " AND k_typ_uzlu = "+(int)od_typ;
-			DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+			DataSet ds1 = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 			if (ds1.Tables[0].Rows.Count == 0)
 			{
 				return TYP_VAZBY_CHYBY.Jiny_Problem;
@@ -714,7 +713,7 @@ namespace ZalveLio.Jadro
 		/// <param name="typ">0 - od začátku do začátku, 1 - od konce k začátku.</param>
 		/// <param name="odstup">Odstup ve dnech, po vložení vazby se může přepočítat.</param>
 		/// <returns>TYP_VAZBY_CHYBY</returns>
-		public ZalveLio.Interface.TYP_VAZBY_CHYBY ZalozVazbu(Int32 od_r_strom, Int32 od_predch_r_strom, Int32 k_r_strom, Int32 k_predch_r_strom, byte typ, Int32 odstup)
+		public AspeServer.Interface.TYP_VAZBY_CHYBY ZalozVazbu(Int32 od_r_strom, Int32 od_predch_r_strom, Int32 k_r_strom, Int32 k_predch_r_strom, byte typ, Int32 odstup)
 		{
 
 			#region kontrola existence vazby
@@ -725,7 +724,7 @@ namespace ZalveLio.Jadro
 				" AND k_strom_do  = " + k_r_strom + " AND k_strom_predch_do  = " + k_predch_r_strom +
 				" OR k_strom_od = " + k_r_strom + " AND k_strom_predch_od  = " + k_predch_r_strom +
 				" AND k_strom_do  = " + od_r_strom + " AND k_strom_predch_do  = " + od_predch_r_strom;
-			ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_vazby", new string[]{ "*" }, s);
+			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_vazby", new string[]{ "*" }, s);
 			if (ds.Tables.Count > 0)
 			{
 				if (ds.Tables[0].Rows.Count > 0)
@@ -738,10 +737,10 @@ namespace ZalveLio.Jadro
 			TYP_VAZBY_CHYBY result = TYP_VAZBY_CHYBY.Jiny_Problem;
 			
 			string sql = "select * from r_strom where kod = " + od_r_strom + " OR kod = " + k_r_strom;
-			ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 
-            IPrvekHarmonogram uzelOd = (Trida)AldemexVratInterface.VratIPrvek(od_r_strom, od_predch_r_strom);
-            IPrvekHarmonogram uzelK = (Trida)AldemexVratInterface.VratIPrvek(k_r_strom, k_predch_r_strom);
+            IPrvekHarmonogram uzelOd = (Trida)AspeVratInterface.VratIPrvek(od_r_strom, od_predch_r_strom);
+            IPrvekHarmonogram uzelK = (Trida)AspeVratInterface.VratIPrvek(k_r_strom, k_predch_r_strom);
 
             if (uzelOd != null && uzelK != null)
             {
@@ -842,7 +841,7 @@ namespace ZalveLio.Jadro
 
                 if (result == TYP_VAZBY_CHYBY.Uspech)
                 {
-                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_vazby");
+                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_vazby");
                     ds.Tables[0].TableName = "r_vazby";
                     ds.Tables[0].Rows[0]["typ_vazby"] = typ;
                     ds.Tables[0].Rows[0]["odstup"] = odstup;
@@ -850,7 +849,7 @@ namespace ZalveLio.Jadro
                     ds.Tables[0].Rows[0]["k_strom_predch_od"] = od_predch_r_strom;
                     ds.Tables[0].Rows[0]["k_strom_do"] = k_r_strom;
                     ds.Tables[0].Rows[0]["k_strom_predch_do"] = k_predch_r_strom;
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds, true);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, true);
                 }
             }
 
@@ -928,13 +927,13 @@ namespace ZalveLio.Jadro
 			return TYP_VAZBY_CHYBY.Jiny_Problem;
 		}
 
-		public ZalveLio.Interface.TYP_VAZBY_CHYBY UpravVazbu(System.Data.DataSet ds)
+		public AspeServer.Interface.TYP_VAZBY_CHYBY UpravVazbu(System.Data.DataSet ds)
 		{
-			ZalveLio.Interface.TYP_VAZBY typVazby = (ZalveLio.Interface.TYP_VAZBY)ds.Tables[0].Rows[0]["typ_vazby"];
+			AspeServer.Interface.TYP_VAZBY typVazby = (AspeServer.Interface.TYP_VAZBY)ds.Tables[0].Rows[0]["typ_vazby"];
 			Int32 odstup = (Int32)ds.Tables[0].Rows[0]["odstup"];
 
-			IPrvekHarmonogram uzelOd = (Trida)AldemexVratInterface.VratIPrvek((int)ds.Tables[0].Rows[0]["k_strom_od"], (int)ds.Tables[0].Rows[0]["k_strom_predch_od"]);
-			IPrvekHarmonogram uzelK = (Trida)AldemexVratInterface.VratIPrvek((int)ds.Tables[0].Rows[0]["k_strom_do"], (int)ds.Tables[0].Rows[0]["k_strom_predch_do"]);
+			IPrvekHarmonogram uzelOd = (Trida)AspeVratInterface.VratIPrvek((int)ds.Tables[0].Rows[0]["k_strom_od"], (int)ds.Tables[0].Rows[0]["k_strom_predch_od"]);
+			IPrvekHarmonogram uzelK = (Trida)AspeVratInterface.VratIPrvek((int)ds.Tables[0].Rows[0]["k_strom_do"], (int)ds.Tables[0].Rows[0]["k_strom_predch_do"]);
    
             bool isOdParent = false;
             IPrvekHarmonogram parentOdObj = uzelK.ParentPH;
@@ -944,7 +943,7 @@ namespace ZalveLio.Jadro
                 isOdParent = true;
             }
 
-			DataSet dsIzolovany = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky(
+			DataSet dsIzolovany = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(
 				"r_vazby", 
 				new string[]{ "*" }, 
 				"kod =" + ds.Tables[0].Rows[0]["kod"]);
@@ -993,12 +992,12 @@ namespace ZalveLio.Jadro
 				{ 
 					// The link row is saved only when any needed shift succeeded; retUpdateVazby
 					// then holds the links affected by the moved dates.
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds, true); 
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds, true); 
 				}
 				catch (System.Exception e)
 				{
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-					throw new AldemexException(ErrorID.UlozeniStromu, e.Message);
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+					throw new AspeException(ErrorID.UlozeniStromu, e.Message);
 				}
 			
 			}
@@ -1007,17 +1006,17 @@ namespace ZalveLio.Jadro
 
 		public void ZrusVazbu(System.Int32 kod)
 		{
-			DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky(
+			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(
 				"r_vazby", 
 				new string[]{ "kod", "razitko" }, 
 				" kod =" + kod);
 			try
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(ds, true);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(ds, true);
 			}
 			catch
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
 			}
 		}
 		#endregion
@@ -1025,7 +1024,7 @@ namespace ZalveLio.Jadro
         public bool ExistujeZaznamVRStrom(int kod)
         {
             int i = 0;
-            int.TryParse((modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("SELECT COUNT(*) FROM r_strom WHERE kod = " + kod, "r_strom")).ToString(), out i);
+            int.TryParse((modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("SELECT COUNT(*) FROM r_strom WHERE kod = " + kod, "r_strom")).ToString(), out i);
             // COUNT is never negative, so this returns true only when the command result does not
             // parse as a non-negative number.
             if (i < 0)
@@ -1034,14 +1033,14 @@ namespace ZalveLio.Jadro
                 return false;
         }
 
-		public bool Kopiruj(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AldemexSdilene.Enums.TYP_UZLU typ_co, 
-			int kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, out int KodNovy, bool KopirovatZatrideni)
+		public bool Kopiruj(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AspeSdilene.Enums.TYP_UZLU typ_co, 
+			int kam, AspeSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, out int KodNovy, bool KopirovatZatrideni)
 		{
 			return Kopiruj(novyNazev, kopirovat, co, typ_co, kam, typ_kam, dodatky, false, out KodNovy, KopirovatZatrideni);
 		}
 
-		public bool Kopiruj(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AldemexSdilene.Enums.TYP_UZLU typ_co, 
-			int kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, out int KodNovy)
+		public bool Kopiruj(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AspeSdilene.Enums.TYP_UZLU typ_co, 
+			int kam, AspeSdilene.Enums.TYP_UZLU typ_kam, out int KodNovy)
 		{
 			return Kopiruj(novyNazev, kopirovat, co, typ_co, kam, typ_kam, KOPIE_S_DODATKY.Nekopirovat, out KodNovy, true);
 		}
@@ -1060,14 +1059,14 @@ namespace ZalveLio.Jadro
 
 
             //načtení parametru z g_param z aktuální dat. DB; načtení jména archivní db z call centra
-            DataSet dsCallCentrum = modulZalveLio.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
+            DataSet dsCallCentrum = modulAspeServer.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
 
             try
             {
                 // Any failure to resolve the archive database, including a missing g_param value,
                 // is reported as an error row, not thrown.
-                archivDB = modulZalveLio.Database((int)dsCallCentrum.Tables[0].Rows[0][0]);
-                archivDB_Server = modulZalveLio.SQLServer((int)dsCallCentrum.Tables[0].Rows[0][0]);
+                archivDB = modulAspeServer.Database((int)dsCallCentrum.Tables[0].Rows[0][0]);
+                archivDB_Server = modulAspeServer.SQLServer((int)dsCallCentrum.Tables[0].Rows[0][0]);
             }
             catch (Exception e)
             {
@@ -1077,7 +1076,7 @@ namespace ZalveLio.Jadro
                 return dsChyby;
             }
 
-            firma = modulZalveLio.SQLServer(modulZalveLio.modulAldemexSpravce.idFirmy);
+            firma = modulAspeServer.SQLServer(modulAspeServer.modulAldemexSpravce.idFirmy);
 
             //test jestli jsou DB na stejném serveru
             if (firma.Trim().ToUpper() != archivDB_Server.Trim().ToUpper())
@@ -1089,12 +1088,12 @@ namespace ZalveLio.Jadro
 
             try
             {
-                dsData = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                dsData = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "SELECT kod, znacka, nazev FROM " + archivDB + ".dbo.c_mj cmj");
                 dsData.Tables[0].TableName = "MJ";
                 dsVraceno.Tables.Add(dsData.Tables[0].Copy());
 
-                dsData = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                dsData = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "SELECT cp.kod, cp.znacka, cp.nazev, cko.prijmeni, cp.ico, cp.dic, cp.ulice, cp.mesto, cp.psc FROM "
                     + archivDB + ".dbo.c_partneri cp LEFT OUTER JOIN " + archivDB + ".dbo.c_kont_osoby cko on (cp.k_zastupce = cko.kod)");
                 dsData.Tables[0].TableName = "Partneri";
@@ -1152,28 +1151,28 @@ namespace ZalveLio.Jadro
                     // The variant code is looked up in r_zakazky_var to reach its contract, and
                     // the later queries collect units and partners from the contract, its items,
                     // its objects, their calculations and their subcontracts.
-                    kodZak = (int)modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("SELECT k_zakazka FROM r_zakazky_var WHERE kod = " + kodVarianty);
+                    kodZak = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("SELECT k_zakazka FROM r_zakazky_var WHERE kod = " + kodVarianty);
 
-                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT k_mj, k_dodavatel, k_investor, k_projektant FROM r_zakazky WHERE kod = "
+                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT k_mj, k_dodavatel, k_investor, k_projektant FROM r_zakazky WHERE kod = "
                         + kodZak);
                     dsVse.Merge(ds);
 
-                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT rp.k_mj, null as k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp "
+                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT rp.k_mj, null as k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp "
                         + "INNER JOIN r_zakazky_var rzv on (rzv.kod = rp.k_varianta) "
                         + "INNER JOIN r_zakazky rz on (rz.kod = rzv.k_zakazka) WHERE rz.kod = " + kodZak);
                     dsVse.Merge(ds);
 
-                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT objekty.k_mj, objekty.k_dodavatel, objekty.k_investor, objekty.k_projektant  FROM r_etapy_var objekty "
+                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT objekty.k_mj, objekty.k_dodavatel, objekty.k_investor, objekty.k_projektant  FROM r_etapy_var objekty "
                         + "INNER JOIN dbo.uf_nasledniky(dbo.uf_VratKodRStrom(" + kodVarianty + ", 'r_zakazky_var'), " + (int)TYP_UZLU.Id_Rozp_Etapy + ") prstr on prstr.k_vety = objekty.kod");
                     dsVse.Merge(ds);
 
-                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                         "SELECT DISTINCT rpk.k_mj, rpk.k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp INNER JOIN r_zakazky_var rzv on (rzv.kod = rp.k_varianta) "
                         + "INNER JOIN r_zakazky rz on (rz.kod = rzv.k_zakazka) INNER JOIN r_polozky_kalk rpk on (rpk.k_polozka = rp.kod) " 
 						+ " WHERE rz.kod = " + kodZak);
                     dsVse.Merge(ds);
 
-                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                         "SELECT DISTINCT null as k_mj, rps.k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp INNER JOIN r_zakazky_var rzv on (rzv.kod = rp.k_varianta) "
                         + "INNER JOIN r_zakazky rz on (rz.kod = rzv.k_zakazka) INNER JOIN r_polozky_subd rps on (rps.k_polozka = rp.kod)  "
 						+ "WHERE rz.kod = " + kodZak);
@@ -1181,9 +1180,9 @@ namespace ZalveLio.Jadro
                 }
 
 				//sehnání informací o kodech
-				ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, znacka_jazyk, nazev, nazev_jazyk, symbol, razitko, k_stavdata FROM c_mj");
+				ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, znacka_jazyk, nazev, nazev_jazyk, symbol, razitko, k_stavdata FROM c_mj");
 				dsMJ = ds;
-				ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, ico, nazev FROM c_partneri");
+				ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, ico, nazev FROM c_partneri");
 				dsPartneri = ds;
             }
             catch
@@ -1280,7 +1279,7 @@ namespace ZalveLio.Jadro
             DataSet dsVraceno = new DataSet();
 
             string sn = "usp_KontrolaStavbyPredZaslanimDoKontrolniDB";
-            SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 
             SQLIntListCreator l = new SQLIntListCreator();
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -1290,7 +1289,7 @@ namespace ZalveLio.Jadro
 
                 ss[0].Value = l.GetList();
 
-            dsVraceno = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+            dsVraceno = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
             dsVraceno.Tables[0].TableName = "Zakazka";
             dsVraceno.Tables[1].TableName = "Chyby";
 
@@ -1302,7 +1301,7 @@ namespace ZalveLio.Jadro
             DataSet dsChyby = null;
 
             //načtení parametru z g_param z aktuální dat. DB; načtení jména kontrolní db z call centra
-            DataSet dsCallCentrum = modulZalveLio.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "kontrolni_db" });
+            DataSet dsCallCentrum = modulAspeServer.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "kontrolni_db" });
 
             string kontrolniDB = null;
             string firma = null;
@@ -1312,8 +1311,8 @@ namespace ZalveLio.Jadro
 
             try
             {
-                kontrolniDB = modulZalveLio.Database((int)dsCallCentrum.Tables[0].Rows[0][0]);
-                kontrolniDB_Server = modulZalveLio.SQLServer((int)dsCallCentrum.Tables[0].Rows[0][0]);
+                kontrolniDB = modulAspeServer.Database((int)dsCallCentrum.Tables[0].Rows[0][0]);
+                kontrolniDB_Server = modulAspeServer.SQLServer((int)dsCallCentrum.Tables[0].Rows[0][0]);
             }
             catch (Exception e)
             {
@@ -1325,7 +1324,7 @@ namespace ZalveLio.Jadro
 
             if (ok)
             {
-                firma = modulZalveLio.SQLServer(modulZalveLio.modulAldemexSpravce.idFirmy);
+                firma = modulAspeServer.SQLServer(modulAspeServer.modulAldemexSpravce.idFirmy);
 
                 //test jestli jsou DB na stejném serveru
                     if (firma.Trim().ToUpper() != kontrolniDB_Server.Trim().ToUpper())
@@ -1339,10 +1338,10 @@ namespace ZalveLio.Jadro
             //test jestli jsou DB v témže režimu
             if (ok)
             {
-                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulZalveLio.modulAldemexSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
+                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
                 // The target mode is read with a USE prefix on the same connection; the call pairs
                 // only with databases on the same server, which was checked above.
-                int cilDatabazeTypFirmy = Convert.ToInt32(modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("Use " + kontrolniDB + "; select top 1 typ_firmy from g_param"));
+                int cilDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("Use " + kontrolniDB + "; select top 1 typ_firmy from g_param"));
 
                 if (zdrojDatabazeTypFirmy != cilDatabazeTypFirmy)
                 {
@@ -1364,7 +1363,7 @@ namespace ZalveLio.Jadro
 
             if (ok)
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
 
                 try
                 {
@@ -1372,30 +1371,30 @@ namespace ZalveLio.Jadro
                     if (!velnevioPlan)
                     { 
                         sn = "usp_VratStavbySeStejnouZnackouVJineDB";
-                        ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                        ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 
-                        IZakazka aktZakazka = modulZalveLio.modulAldemexSpravce.AldemexAldemex.OtevriZakazku(k_zakazka);
+                        IZakazka aktZakazka = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
                         aktDB_typ = Convert.ToInt32(aktZakazka.VratVlastnost("k_provadi"));
                         aktName = aktZakazka.VratVlastnost("znacka").ToString().Trim();
                         ss[0].Value = kontrolniDB;
                         ss[1].Value = aktDB_typ;
                         ss[2].Value = aktName;
-                        dsMozneKopirovat = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+                        dsMozneKopirovat = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                     }
                     else
                     {
                         sn = "usp_VratStavbySeStejnymIDVJineDB";
-                        ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                        ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 
                         ss[0].Value = kontrolniDB;
                         ss[1].Value = k_zakazka;
-                        dsMozneKopirovat = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+                        dsMozneKopirovat = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                     }
 
                     sn = "usp_VytvorDocasneTabulkyStruktur";
-                    ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                    ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutNastav(20 * 60);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60);
                     ss[0].Value = 1;
                     ss[3].Value = k_zakazka;
                     ss[4].Value = 1;
@@ -1408,11 +1407,11 @@ namespace ZalveLio.Jadro
                     ss[12].Value = kontrolniDB;
                     ss[16].Value = null;
 
-                    dsChyby = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+                    dsChyby = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                 }
                 catch (System.Exception e)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                     ok = false;
 
                     dsChyby = this.DefDsChyby(dsChyby, "0", "Chyba při kopírování");
@@ -1420,7 +1419,7 @@ namespace ZalveLio.Jadro
                 }
                 finally
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutReset();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
                 }
 
                 if(ok)
@@ -1433,20 +1432,20 @@ namespace ZalveLio.Jadro
                             if (!velnevioPlan)
                             { 
                                 sn = "usp_VratStavbySeStejnouZnackouVJineDB";
-                                ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                                ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
                                 ss[0].Value = kontrolniDB;
                                 ss[1].Value = aktDB_typ;
                                 ss[2].Value = aktName;
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutNastav(20 * 60);
-                                dsMozneKopirovatNove = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+                                modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60);
+                                dsMozneKopirovatNove = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                             }
                             else
                             {
                                 sn = "usp_VratStavbySeStejnymIDVJineDB";
-                                ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                                ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
                                 ss[0].Value = kontrolniDB;
                                 ss[1].Value = k_zakazka;
-                                dsMozneKopirovatNove = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+                                dsMozneKopirovatNove = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                             }
 
                             // Contracts that show up in the control database only after the copy,
@@ -1457,23 +1456,23 @@ namespace ZalveLio.Jadro
                                 if(dsMozneKopirovat.Tables[0].Select("kod=" + drStavba["kod"]).Length == 0)
                                 {
                                     //tato zakazka uz nenalezi do volbu, vymazat jeji dodatky
-                                    if (modulZalveLio.modulAldemexSpravce.SELDARO)
+                                    if (modulAspeServer.modulAldemexSpravce.SELDARO)
                                     {
-                                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeinvestorskychDodSVazbyNaZak @kod_zakazky=" + drStavba["kod"].ToString());
+                                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeinvestorskychDodSVazbyNaZak @kod_zakazky=" + drStavba["kod"].ToString());
                                     }
                                     else
                                     {
-										modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeschDodatkuSVazbyNaZakazce @kod_zakazky=" + drStavba["kod"].ToString());
+										modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeschDodatkuSVazbyNaZakazce @kod_zakazky=" + drStavba["kod"].ToString());
                                     }
                                 }
                             }
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutReset();
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
 
                             // Commit comes only after the clean-up in the control database, so the
                             // clean-up and the copy succeed or fail together.
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 
-                            IZakazka z = modulZalveLio.modulAldemexSpravce.AldemexAldemex.OtevriZakazku(k_zakazka);
+                            IZakazka z = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
                             z.AktualizujPoKOpirovaniDoKontrolneDB(SdileneObjekty.KodVolajicihoUzivatele);
 
                             // The workflow history and control state are attached to the result so
@@ -1501,7 +1500,7 @@ namespace ZalveLio.Jadro
                     }
                     else
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                     }
                 }
             }
@@ -1520,7 +1519,7 @@ namespace ZalveLio.Jadro
             // their rows are removed from zakazky_po, so that only the new copy remains.
             foreach (DataRow dr in dsChyby.Tables["zakazky_pred"].Rows)
             {
-                IPrvek aps = (IPrvek)modulZalveLio.modulAldemexSpravce.AldemexAldemex.OtevriZakazku(Convert.ToInt32(dr["kod"]));
+                IPrvek aps = (IPrvek)modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dr["kod"]));
                 aps.SmazPrvek();
 
                 DataRow[] drs = dsChyby.Tables["zakazky_po"].Select("kod =" + dr["kod"]);
@@ -1535,7 +1534,7 @@ namespace ZalveLio.Jadro
 
             // After the removal, zakazky_po must still hold at least one row, the new contract; an
             // empty table throws here.
-            IZakazka z = modulZalveLio.modulAldemexSpravce.AldemexAldemex.OtevriZakazku(Convert.ToInt32(dsChyby.Tables["zakazky_po"].Rows[0]["kod"]));
+            IZakazka z = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dsChyby.Tables["zakazky_po"].Rows[0]["kod"]));
 
             DataSet dsUzatele = z.ProvedPrikazVracejiciData("select * from c_uzivatele");
             foreach (DataRow mjdr in dsChyby.Tables["g_historie_workflow"].Rows)
@@ -1553,7 +1552,7 @@ namespace ZalveLio.Jadro
             DataSet dsStavWork =  new DataSet();
             dsStavWork.Tables.Add(dsChyby.Tables["g_historie_workflow"].Copy());
             dsStavWork.Tables["g_historie_workflow"].Columns.Remove("jmeno");
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsStavWork);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsStavWork);
 
 
             DataSet ds = ((IPrvek)z).VratVlastnosti(new string[] { "*" });
@@ -1572,7 +1571,7 @@ namespace ZalveLio.Jadro
             DataSet dsChyby = null;
 
             //načtení parametru z g_param z aktuální dat. DB; načtení jména archivní db z call centra
-            DataSet dsCallCentrum = modulZalveLio.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
+            DataSet dsCallCentrum = modulAspeServer.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
 
             string archivDB = null;
             string firma = null;
@@ -1582,8 +1581,8 @@ namespace ZalveLio.Jadro
 
             try
             {
-                archivDB = modulZalveLio.Database((int)dsCallCentrum.Tables[0].Rows[0][0]);
-                archivDB_Server = modulZalveLio.SQLServer((int)dsCallCentrum.Tables[0].Rows[0][0]);
+                archivDB = modulAspeServer.Database((int)dsCallCentrum.Tables[0].Rows[0][0]);
+                archivDB_Server = modulAspeServer.SQLServer((int)dsCallCentrum.Tables[0].Rows[0][0]);
             }
             catch (Exception e)
             {
@@ -1595,7 +1594,7 @@ namespace ZalveLio.Jadro
 
             if (ok)
             {
-                firma = modulZalveLio.SQLServer(modulZalveLio.modulAldemexSpravce.idFirmy);
+                firma = modulAspeServer.SQLServer(modulAspeServer.modulAldemexSpravce.idFirmy);
 
                 //test jestli jsou DB na stejném serveru
                 if (firma.Trim().ToUpper() != archivDB_Server.Trim().ToUpper())
@@ -1609,8 +1608,8 @@ namespace ZalveLio.Jadro
             //test jestli jsou DB v témže režimu
             if (ok)
             {
-                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulZalveLio.modulAldemexSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
-                int cilDatabazeTypFirmy = Convert.ToInt32(modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("Use " + archivDB + "; select top 1 typ_firmy from g_param"));
+                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
+                int cilDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("Use " + archivDB + "; select top 1 typ_firmy from g_param"));
 
                 if (zdrojDatabazeTypFirmy != cilDatabazeTypFirmy)
                 {
@@ -1626,9 +1625,9 @@ namespace ZalveLio.Jadro
             if (ok)
             {
                 string sn = "usp_VytvorDocasneTabulkyStruktur";
-                SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutNastav(20 * 60);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60);
                 ss[0].Value = 1;
                 ss[3].Value = k_zakazka;
                 ss[4].Value = 1;
@@ -1639,21 +1638,21 @@ namespace ZalveLio.Jadro
                 ss[12].Value = archivDB;
                 ss[16].Value = null;
 
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
                 try
                 {
                     // Nulování vazeb na převzetí množství z variant archivované zakázky
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("UPDATE r_zakazky_var SET k_varianta_prevz_mnozstvi_ZP = null WHERE k_varianta_prevz_mnozstvi_ZP IN (SELECT kod FROM r_zakazky_var WHERE k_zakazka = " + k_zakazka + ")"); 
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_zakazky_var SET k_varianta_prevz_mnozstvi_ZP = null WHERE k_varianta_prevz_mnozstvi_ZP IN (SELECT kod FROM r_zakazky_var WHERE k_zakazka = " + k_zakazka + ")"); 
 
-                    dsChyby = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+                    dsChyby = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
 
                     //po zkopírování do archivu se zakázka smaže
-                    IZakazka z = modulZalveLio.modulAldemexSpravce.AldemexAldemex.OtevriZakazku(k_zakazka);
+                    IZakazka z = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
                     z.Delete(false, false, true);
                 }
                 catch(System.Exception e)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                     ok = false;
 
                     dsChyby = this.DefDsChyby(dsChyby, "0", "Chyba při kopírování");
@@ -1661,7 +1660,7 @@ namespace ZalveLio.Jadro
                 }
                 finally
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutReset();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
                 }
 
                 if (ok)
@@ -1671,11 +1670,11 @@ namespace ZalveLio.Jadro
                     ok = dsChyby == null || (dsChyby.Tables.Count == 0 || dsChyby.Tables[0].Rows.Count == 0);
                     if (ok)
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
                     }
                     else
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                     }
                 }
            }
@@ -1684,14 +1683,14 @@ namespace ZalveLio.Jadro
             return dsChyby;
         }
 
-        public bool Kopiruj(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AldemexSdilene.Enums.TYP_UZLU typ_co, 
-            int kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, bool isZalohaHGM, out int KodNovy, bool KopirovatZatrideni)
+        public bool Kopiruj(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AspeSdilene.Enums.TYP_UZLU typ_co, 
+            int kam, AspeSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, bool isZalohaHGM, out int KodNovy, bool KopirovatZatrideni)
         {
             return Kopiruj(string.Empty, novyNazev, kopirovat, co, typ_co, kam, typ_kam, dodatky, isZalohaHGM, out KodNovy, KopirovatZatrideni);
         }
 
-        public bool Kopiruj(string zmenenyNazev, string novyNazev, KOPIE_CEHO[] kopirovat, int co, AldemexSdilene.Enums.TYP_UZLU typ_co,
-            int kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, bool isZalohaHGM, out int KodNovy, bool KopirovatZatrideni)
+        public bool Kopiruj(string zmenenyNazev, string novyNazev, KOPIE_CEHO[] kopirovat, int co, AspeSdilene.Enums.TYP_UZLU typ_co,
+            int kam, AspeSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, bool isZalohaHGM, out int KodNovy, bool KopirovatZatrideni)
         {
             return Kopiruj(zmenenyNazev, novyNazev, kopirovat, co, typ_co, kam, typ_kam, dodatky, isZalohaHGM, out KodNovy, KopirovatZatrideni, true);
         }
@@ -1705,8 +1704,8 @@ namespace ZalveLio.Jadro
 		/// <param name="typ_co">Typ toho co jsem nahoře dal</param>
 		/// <param name="kam">Kam se to ma okopirovat</param>
 		/// <param name="typ_kam">Typ toho kam se ma okopirovat</param>
-        public bool Kopiruj(string zmenenyNazev, string novyNazev, KOPIE_CEHO[] kopirovat, int co, AldemexSdilene.Enums.TYP_UZLU typ_co,
-            int kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, bool isZalohaHGM, out int KodNovy, bool KopirovatZatrideni, bool otviratTrans)
+        public bool Kopiruj(string zmenenyNazev, string novyNazev, KOPIE_CEHO[] kopirovat, int co, AspeSdilene.Enums.TYP_UZLU typ_co,
+            int kam, AspeSdilene.Enums.TYP_UZLU typ_kam, KOPIE_S_DODATKY dodatky, bool isZalohaHGM, out int KodNovy, bool KopirovatZatrideni, bool otviratTrans)
 		{
             bool ok = false;
 			// je to jen podle struktury rstromu
@@ -1733,8 +1732,8 @@ namespace ZalveLio.Jadro
 
                     string sql = "select kod,k_vety from r_strom where k_typ_uzlu = " + (int)TYP_UZLU.Id_Rozp_Varianty
                         + " AND k_vety = any (select kod from r_zakazky_var where k_zakazka = " + co + ")";
-                    DataSet dsVarko = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
-                    DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + co);
+                    DataSet dsVarko = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+                    DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + co);
 
                     Int32 k_var_zakl = (Int32)ds.Tables[0].Rows[0]["k_var_zakl"];
 
@@ -1765,11 +1764,11 @@ namespace ZalveLio.Jadro
                         ds.Tables[0].Rows[0]["nazev"] = zmenenyNazev;
                     }
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
-                    int[][] kodyZakazkaNova = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds, false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                    int[][] kodyZakazkaNova = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
 
                     // kopie clenu sdruzeni
-                    DataSet dsClenSdruz = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_zakazky_clenove_sdruzeni", new string[] { "*" }, "k_zakazka = " + co);
+                    DataSet dsClenSdruz = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky_clenove_sdruzeni", new string[] { "*" }, "k_zakazka = " + co);
                     if (dsClenSdruz != null && dsClenSdruz.Tables != null && dsClenSdruz.Tables.Count > 0)
                     {
                         foreach (DataRow dr in dsClenSdruz.Tables[0].Rows)
@@ -1780,7 +1779,7 @@ namespace ZalveLio.Jadro
                         }
                         dsClenSdruz.Tables[0].Columns.Remove("kod");
                         dsClenSdruz.Tables[0].Columns.Remove("razitko");
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsClenSdruz, false);
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsClenSdruz, false);
                     }
 
                     if (dsVarko != null && dsVarko.Tables.Count > 0 && dsVarko.Tables[0].Rows.Count > 0)
@@ -1795,16 +1794,16 @@ namespace ZalveLio.Jadro
                             ok = KopirujVRstromu(null, kopirovat, co_r_strom, TYP_UZLU.Id_Rozp_Varianty, kodyZakazkaNova[0][0], TYP_UZLU.Id_RS_uzel_zakazky, out KodNovy, false, dodatky, KopirovatZatrideni);
                             if (!ok)
                             {
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                                 return false;
                             }
 
                             k_var_zakl = KodNovy;
-                            ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
+                            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
                             ds.Tables[0].Rows[0]["k_var_zakl"] = k_var_zakl;
                             ds.Tables[0].Rows[0]["kontrola_datum"] = DBNull.Value;
                             ds.Tables[0].Rows[0]["kontrola_stav"] = DBNull.Value;
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds, false);
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds, false);
                         }
                         else
                         {
@@ -1815,7 +1814,7 @@ namespace ZalveLio.Jadro
                                 ok = KopirujVRstromu(null, kopirovat, (int)dr["kod"], TYP_UZLU.Id_Rozp_Varianty, kodyZakazkaNova[0][0], TYP_UZLU.Id_RS_uzel_zakazky, out KodNovy, false, dodatky, KopirovatZatrideni);
                                 if (!ok)
                                 {
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                                     return false;
                                 }
 
@@ -1830,17 +1829,17 @@ namespace ZalveLio.Jadro
                             if (zmenenaZakl)
                             {
                                 // modifikace ROOTu zakazky.k_var_zakl
-                                ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
+                                ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
                                 ds.Tables[0].Rows[0]["k_var_zakl"] = k_var_zakl;
                                 ds.Tables[0].Rows[0]["kontrola_datum"] = DBNull.Value;
                                 ds.Tables[0].Rows[0]["kontrola_stav"] = DBNull.Value;
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds, false);
+                                modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds, false);
 
-                                DataSet dsPoloz_cl_sdruz = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                                DataSet dsPoloz_cl_sdruz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                                         "select SD.*, CL.poradi from r_polozky inner join r_polozky_procento_sdruzeni SD on r_polozky.kod = SD.k_polozka "
                                         + "inner join r_zakazky_clenove_sdruzeni CL on SD.k_clen = CL.kod "
                                         + " where k_varianta = " + k_var_zakl);
-                                DataSet dsNovClenSdruz = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                                DataSet dsNovClenSdruz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                                     "select CL.* from r_zakazky_clenove_sdruzeni CL "
                                     + " where k_zakazka = " + kodyZakazkaNova[0][0]);
 
@@ -1851,7 +1850,7 @@ namespace ZalveLio.Jadro
                                 {
                                     foreach (DataRow dr in dsPoloz_cl_sdruz.Tables[0].Select("poradi = " + drCl["poradi"]))
                                     {
-                                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("update r_polozky_procento_sdruzeni set k_clen =  " + drCl["kod"].ToString() + " where kod = " + dr["kod"].ToString(), "r_polozky_procento_sdruzeni");
+                                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("update r_polozky_procento_sdruzeni set k_clen =  " + drCl["kod"].ToString() + " where kod = " + dr["kod"].ToString(), "r_polozky_procento_sdruzeni");
                                     }
                                 }
                             }
@@ -1860,9 +1859,9 @@ namespace ZalveLio.Jadro
 
                     //KD013 kopie Monitoringu
                     string spMonitoringKopie = "usp_KopieMonitoring";
-                    SqlParameter[] ssMonitoringKopie = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(spMonitoringKopie);
+                    SqlParameter[] ssMonitoringKopie = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(spMonitoringKopie);
                     string sqlMonitoringKopie = "select top 1 kod from m_monitoring where k_zakazka = " + co;
-                    object kodMonitoring = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sqlMonitoringKopie);
+                    object kodMonitoring = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlMonitoringKopie);
                     // The monitoring copy runs only when the source contract has a monitoring
                     // record, and the top one is taken.
                     if (kodMonitoring != null)
@@ -1870,10 +1869,10 @@ namespace ZalveLio.Jadro
                         ssMonitoringKopie[0].Value = (Int32)kodMonitoring;
                         ssMonitoringKopie[1].Value = kodyZakazkaNova[0][0];
                         ssMonitoringKopie[3].Value = 1;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru(spMonitoringKopie, ssMonitoringKopie);
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru(spMonitoringKopie, ssMonitoringKopie);
                     }
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
                     ok = true;
                     KodNovy = kodyZakazkaNova[0][0];
 
@@ -1884,30 +1883,30 @@ namespace ZalveLio.Jadro
                     {
                         // zustatkovy rozpocet
                         string spZR = "usp_ZustatkovyRozpocet";
-                        SqlParameter[] ssZR = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(spZR);
-                        Int32 id_var = Convert.ToInt32(modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select k_var_zakl from r_zakazky where kod = " + KodNovy));
+                        SqlParameter[] ssZR = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(spZR);
+                        Int32 id_var = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select k_var_zakl from r_zakazky where kod = " + KodNovy));
                         ssZR[0].Value = id_var;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru(spZR, ssZR);
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru(spZR, ssZR);
                     }
                 }
                 catch (System.Exception)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                     throw;
                 }
 			}
             return ok;
 		}
 
-		private bool KopirujVRstromu(string novyNazev, KOPIE_CEHO[] kopirovat, Int32 co, AldemexSdilene.Enums.TYP_UZLU typ_co,
-			Int32 kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, out Int32 KodNovy, bool otviratTrans, bool ImportZatrideni)
+		private bool KopirujVRstromu(string novyNazev, KOPIE_CEHO[] kopirovat, Int32 co, AspeSdilene.Enums.TYP_UZLU typ_co,
+			Int32 kam, AspeSdilene.Enums.TYP_UZLU typ_kam, out Int32 KodNovy, bool otviratTrans, bool ImportZatrideni)
 		{
             return KopirujVRstromu(novyNazev, kopirovat, co, typ_co, kam, typ_kam, out KodNovy, otviratTrans, KOPIE_S_DODATKY.Nekopirovat, ImportZatrideni);
 		}
 
 
-        private bool KopirujVRstromu(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AldemexSdilene.Enums.TYP_UZLU typ_co,
-			Int32 kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, out Int32 KodNovy, bool otviratTrans, 
+        private bool KopirujVRstromu(string novyNazev, KOPIE_CEHO[] kopirovat, int co, AspeSdilene.Enums.TYP_UZLU typ_co,
+			Int32 kam, AspeSdilene.Enums.TYP_UZLU typ_kam, out Int32 KodNovy, bool otviratTrans, 
 			KOPIE_S_DODATKY dodatky, bool ImportZatrideni)
 		{
             return KopirujVRstromu(novyNazev, kopirovat, co, typ_co, kam, typ_kam, out KodNovy, otviratTrans, dodatky, false, ImportZatrideni);
@@ -1917,20 +1916,20 @@ namespace ZalveLio.Jadro
 		/// <summary>
 		/// Zkopíruje uzel stromu rozpočtu pomocí procedury usp_VytvorDocasneTabulkyStruktur
 		/// </summary>
-        private bool KopirujVRstromu(string novyNazev, KOPIE_CEHO[] kopirovat, Int32 co, AldemexSdilene.Enums.TYP_UZLU typ_co,
-			Int32 kam, AldemexSdilene.Enums.TYP_UZLU typ_kam, out Int32 KodNovy, bool otviratTrans,
+        private bool KopirujVRstromu(string novyNazev, KOPIE_CEHO[] kopirovat, Int32 co, AspeSdilene.Enums.TYP_UZLU typ_co,
+			Int32 kam, AspeSdilene.Enums.TYP_UZLU typ_kam, out Int32 KodNovy, bool otviratTrans,
             KOPIE_S_DODATKY dodatky, bool isZalohaHGM, bool ImportZatrideni)
 		{
 			bool result = false;
 			KodNovy = -1;
 
 			string sn = "usp_VytvorDocasneTabulkyStruktur";
-			SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+			SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 			try
 			{
                 // The timeout is raised to 20 minutes for the copy procedure; finally always
                 // resets it, even when the procedure throws.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutNastav(20 * 60); // Servisní trezor vyžaduje čas v této velikosti (cca 10-20 minut)
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60); // Servisní trezor vyžaduje čas v této velikosti (cca 10-20 minut)
                 SQLVarcharListCreator pomSQLVarListCreator = new SQLVarcharListCreator();
                 ss[0].Value = 1;
                 // Operation code for the procedure: 1 is the default; addenda without items use
@@ -1984,12 +1983,12 @@ namespace ZalveLio.Jadro
 				// pass false so that all variants commit or roll back together.
 				if (otviratTrans)
 				{
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
 				}
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru(sn, ss);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru(sn, ss);
 				if (otviratTrans)
 				{
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 				}
                 if (ss[8].Value != DBNull.Value)
                 {
@@ -2001,13 +2000,13 @@ namespace ZalveLio.Jadro
 			{
 				if (otviratTrans)
 				{
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
 				}
 				throw;
 			}
 			finally
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.TimeOutReset();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
 			}
 			return result;
 		}
@@ -2055,7 +2054,7 @@ namespace ZalveLio.Jadro
 					}
 				}
 			}
-			modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(ds);
+			modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(ds);
 		}
 		
 
@@ -2064,7 +2063,7 @@ namespace ZalveLio.Jadro
 		{
 			DataSet ds;
 			string sn = "usp_JdeKopirovatObjekt";
-			SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+			SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
 
 			try
 			{
@@ -2078,11 +2077,11 @@ namespace ZalveLio.Jadro
 				ss[0].Value = l.GetList();
 				ss[1].Value = kam;
 
-				ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+				ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
 			}
 			catch (System.IndexOutOfRangeException)
 			{
-				throw new AldemexException(ErrorID.VraceniDatProHarmonogramRozpoctu, SdileneObjekty.ChyboveHlaseni(ErrorID.VraceniDatProHarmonogramRozpoctu));
+				throw new AspeException(ErrorID.VraceniDatProHarmonogramRozpoctu, SdileneObjekty.ChyboveHlaseni(ErrorID.VraceniDatProHarmonogramRozpoctu));
 			}
 
 			return ds;
@@ -2139,9 +2138,9 @@ namespace ZalveLio.Jadro
             // the instance can therefore run only one copy at a time.
             _co_k_vety= _kotrolovat_duplicitu_predchudce = -1;
 			kodyObjektu=null;
-			IPrvek prvek = AldemexVratInterface.VratIPrvek(co_r_strom, co_predch_r_strom);
+			IPrvek prvek = AspeVratInterface.VratIPrvek(co_r_strom, co_predch_r_strom);
 			CoKopiruju = prvek.TypPrvku;
-			IPrvek prvek_kam = AldemexVratInterface.VratIPrvek(kam_r_strom, kam_predch_r_strom);
+			IPrvek prvek_kam = AspeVratInterface.VratIPrvek(kam_r_strom, kam_predch_r_strom);
 
             znackaKopie = znacka;
             nazevKopie = nazev;
@@ -2299,7 +2298,7 @@ namespace ZalveLio.Jadro
 						Iza3dovac za3 = (prvek as IEtapa).VratZa3dovac;
 						DataTable dtTypyZa3deni=za3.VratPouziteTypyZa3deni();
 
-						IEtapa noveEtapy = modulZalveLio.modulAldemexSpravce.VratEtapu(k_predch, k_predch_old);
+						IEtapa noveEtapy = modulAspeServer.modulAldemexSpravce.VratEtapu(k_predch, k_predch_old);
 						Iza3dovac za3N = noveEtapy.VratZa3dovac;
 
 						foreach (DataRow dr in dtTypyZa3deni.Rows)
@@ -2310,7 +2309,7 @@ namespace ZalveLio.Jadro
 								pom["kod"]=DBNull.Value;
 								pom["k_veta1"] = noveEtapy.KodVety;
 							}
-							modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(newT, true);
+							modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(newT, true);
 						}
 					}
 					
@@ -2324,7 +2323,7 @@ namespace ZalveLio.Jadro
 					// parts are copied only when it has no child objects.
 					if (it.Count > 0)
 					{
-						prvek_kam = AldemexVratInterface.VratIPrvek(k_predch, k_predch_old);
+						prvek_kam = AspeVratInterface.VratIPrvek(k_predch, k_predch_old);
 						for (int i = 0; i < it.Count; i++)
 						{
 							ProchazejStrom(it.CurrentItem(), dsVar, k_predch, kodyDod, prvek_kam, VcZatrideni);
@@ -2338,7 +2337,7 @@ namespace ZalveLio.Jadro
                         sql = " select * from r_dodatky where kod = any (select k_vety from r_strom where k_predch = (select kod from r_strom where k_vety = " + index_pozice_old +
                             " and k_typ_uzlu = " + (int)TYP_UZLU.Id_Rozp_Etapy + ") and k_typ_uzlu = " + (int)TYP_UZLU.Id_Rozp_Dodatky + ")";
 						
-						DataSet dsOld = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+						DataSet dsOld = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 						
 						//kopie bez odkazu na dataset z oldu
 						DataSet dsPomDod = dsOld.Copy();
@@ -2364,7 +2363,7 @@ namespace ZalveLio.Jadro
 						IIterator it1 = prvek.CreateChildIterator(TYP_UZLU.Id_Rozp_Stavebni_Dily);
 						if (it1.Count > 0)
 						{
-							prvek_kam = AldemexVratInterface.VratIPrvek(k_predch, k_predch_old);
+							prvek_kam = AspeVratInterface.VratIPrvek(k_predch, k_predch_old);
                             for (int i = 0; i < it1.Count; i++)
 							{
 								ProchazejStrom(it1.CurrentItem(), dsVar, k_predch, kodyDod, prvek_kam, VcZatrideni);
@@ -2380,9 +2379,9 @@ namespace ZalveLio.Jadro
 					// false from its declaration.
 					if (vyssiAgregace)
 					{
-                  	    SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
+                  	    SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
 						ss[0].Value = (int) dsVar.Tables[0].Rows[0]["kod"];
-						modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace",ss);
+						modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace",ss);
 					}
                     
 					kopirovaniObjektu = false;
@@ -2421,9 +2420,9 @@ namespace ZalveLio.Jadro
 							bool.TryParse(dsVar.Tables[0].Rows[0]["vyssi_agregace"].ToString(), out vyssiAgregace);
 						if (vyssiAgregace)
 						{
-							SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
+							SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
 							ss[0].Value = (int)dsVar.Tables[0].Rows[0]["kod"];
-							modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace", ss);
+							modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace", ss);
 						}
 					}
 					
@@ -2463,7 +2462,7 @@ namespace ZalveLio.Jadro
 					{
 						DateTime dataZacatek_objekt_old = (DateTime)dsSmenenySd_old.Tables[0].Rows[0]["zahajeni"];
 						DateTime dataKonec_objekt_old = (DateTime)dsSmenenySd_old.Tables[0].Rows[0]["dokonceni"];
-						int pocetDnu_objekt = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(dataZacatek_objekt_old, dataKonec_objekt_old);
+						int pocetDnu_objekt = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(dataZacatek_objekt_old, dataKonec_objekt_old);
 
 						DataSet dsSmenenySd_kam = prvek.VratVlastnosti(new string[] { "zahajeni", "dokonceni" });
 						
@@ -2473,7 +2472,7 @@ namespace ZalveLio.Jadro
 						{
 							DateTime dataZacatek_objekt_new = (DateTime)dsSmenenySd_kam.Tables[0].Rows[0]["zahajeni"];
 							DateTime dataKonec_objekt_new = (DateTime)dsSmenenySd_kam.Tables[0].Rows[0]["dokonceni"];
-							int pocetDnu_objekt_nove = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(dataZacatek_objekt_new, dataKonec_objekt_new);
+							int pocetDnu_objekt_nove = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(dataZacatek_objekt_new, dataKonec_objekt_new);
 							//dolehcime na dobu trvani objektu
 							if (pocetDnu_objekt_nove < pocetDnu_objekt)
 							{
@@ -2481,7 +2480,7 @@ namespace ZalveLio.Jadro
 							}
 							//nastavime datumy podle objektu
 							ds.Tables[0].Rows[0]["zahajeni"] = dataZacatek_objekt_old;
-							ds.Tables[0].Rows[0]["dokonceni"] = AldemexSdilene.Kalendar.Instance.VratDokonceni(dataZacatek_objekt_old, pocetDnu_objekt);
+							ds.Tables[0].Rows[0]["dokonceni"] = AspeSdilene.Kalendar.Instance.VratDokonceni(dataZacatek_objekt_old, pocetDnu_objekt);
 						}
 					}
 					
@@ -2504,7 +2503,7 @@ namespace ZalveLio.Jadro
 					//Kontrola duplicity PR v SD pri kopirovani PR do SD
 					if (_kotrolovat_duplicitu_predchudce != -1)
 					{
-						SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek");
+						SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek");
 						// The copied top item is checked under its new mark; nested items keep
 						// their own trimmed mark.
 						if (_co_k_vety == kod_stara)
@@ -2520,7 +2519,7 @@ namespace ZalveLio.Jadro
 						// node, not a fixed object or stage.
 						ss[2].Value = (_kotrolovat_duplicitu_predchudce == -2 ? k_predch : _kotrolovat_duplicitu_predchudce);
 						
-						object res = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciHodnotu
+						object res = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu
 							("usp_KontrolaDuplicitnichPolozek", ss);
 						// A duplicate stops this branch before any insert and sets _dualita. The
 						// copy stops here for this item only, and records already created stay in
@@ -2551,7 +2550,7 @@ namespace ZalveLio.Jadro
 					k_predch = ZalozVetuIdoRStromu(ds, k_predch, TYP_UZLU.Id_Rozp_Polozky, true, dsVar.Tables[0].Rows[0]["kod"])[0];
 					
 					sql = "select k_vety from r_strom where kod = " + k_predch + " and k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Polozky;
-					int kZ = (int)modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+					int kZ = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
 
 					// Calculation lines and their values are not copied when the variant price
 					// type is 2.
@@ -2570,20 +2569,20 @@ namespace ZalveLio.Jadro
 					// its current quantity.
 					if (CoKopiruju == TYP_UZLU.Id_Rozp_Polozky || CoKopiruju == TYP_UZLU.Id_Rozp_Stavebni_Dily)
 					{
-						IPolozkaRozpoctu polPRkam = modulZalveLio.modulAldemexSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
+						IPolozkaRozpoctu polPRkam = modulAspeServer.modulAldemexSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
 						DataSet ds1 = polPRkam.VratVlastnostiProUdaje();
 						ds1.Tables[0].Rows[0]["pol_dod"] = 0;
 						ds1.Tables[0].Rows[0]["k_dodatek"] = DBNull.Value;
 						ds1.Tables[0].Rows[0]["mnozstvi_prov"] = ds1.Tables[0].Rows[0]["mnozstvi"];
 						ds1.Tables[0].Rows[0]["mnozstvi_puv"] = ds1.Tables[0].Rows[0]["mnozstvi"];
 						polPRkam.UpdateVlastnosti(ds1);
-                        SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_OpravaMnozstviPR");
+                        SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_OpravaMnozstviPR");
                         ss[0].Value = ((IRstrom)polPRkam).KodRStrom;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_OpravaMnozstviPR", ss);
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_OpravaMnozstviPR", ss);
                     }
 					else if (ds.Tables[0].Rows[0]["k_dodatek"] != DBNull.Value)
 					{
-						IPolozkaRozpoctu polPRkam = modulZalveLio.modulAldemexSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
+						IPolozkaRozpoctu polPRkam = modulAspeServer.modulAldemexSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
 						DataSet ds2 = polPRkam.VratVlastnostiProUdaje();
 						// Items tied to an addendum are moved to the copied addendum. The old
 						// addendum must be in kodyDod, or dr11 is null.
@@ -2594,7 +2593,7 @@ namespace ZalveLio.Jadro
 					IIterator it2 = prvek.CreateChildIterator(TYP_UZLU.Id_Rozp_Polozky);
 					if (it2.Count > 0)
 					{
-						prvek_kam = AldemexVratInterface.VratIPrvek(k_predch, k_predch_old);
+						prvek_kam = AspeVratInterface.VratIPrvek(k_predch, k_predch_old);
 						for (int i = 0; i < it2.Count; i++)
 						{
 							ProchazejStrom(it2.CurrentItem(), dsVar, k_predch, kodyDod, prvek_kam, VcZatrideni);
@@ -2616,8 +2615,8 @@ namespace ZalveLio.Jadro
 			if (tabDod.Rows.Count > 0)
 			{
 				string sql = "k_polozka = " + kodOd;
-				DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
-				DataSet dsIzolovany = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
+				DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
+				DataSet dsIzolovany = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
 				ds.Tables[0].TableName = "r_polozky_dod";
 
 				foreach (DataRow dr in ds.Tables[0].Rows)
@@ -2632,8 +2631,8 @@ namespace ZalveLio.Jadro
 				}
 				try
 				{
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
-					int[][] cislaNovych = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds, false);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+					int[][] cislaNovych = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
 					if (vcetneKategorie && dsIzolovany != null && dsIzolovany.Tables.Count > 0 && dsIzolovany.Tables[0].Rows.Count > 0)
 					{
 						int i = 0;
@@ -2642,7 +2641,7 @@ namespace ZalveLio.Jadro
 						// rows.
 						foreach (DataRow dr in dsIzolovany.Tables[0].Rows)
 						{
-							DataSet dsPomKatDod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky_dod_kateg_dod", new string[] { "*" }, "k_polozka_dod = " + dr["kod"].ToString());
+							DataSet dsPomKatDod = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod_kateg_dod", new string[] { "*" }, "k_polozka_dod = " + dr["kod"].ToString());
 							//predpokladam ze hodnoty v izolovanem dsPomKatDod se budou kryt s tabulkou ds, proto jedu foreach ds.Table rows
 							foreach (DataRow dr2 in dsPomKatDod.Tables[0].Rows)
 							{
@@ -2650,17 +2649,17 @@ namespace ZalveLio.Jadro
 								dr2["k_polozka_dod"] = cislaNovych[0][i];
 								dr2["razitko"] = DBNull.Value;
 							}
-							modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsPomKatDod, false);
+							modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsPomKatDod, false);
 
 							i++;
 						}
 					}
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 				}
 				catch (System.Exception ex)
 				{
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-					throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
+                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+					throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 				}
 			}
 		}
@@ -2671,7 +2670,7 @@ namespace ZalveLio.Jadro
 		
 			// Reads the source rows twice in effect: ds keeps the original kod values for the
 			// remapping below, while the copy is rewritten and inserted.
-			DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
+			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
             ds.Tables[0].TableName = "r_polozky_kalk";
             DataSet dsIzolovany = ds.Copy();
 
@@ -2682,18 +2681,18 @@ namespace ZalveLio.Jadro
 			}
 			try 
 			{ 
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsIzolovany, false); 
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsIzolovany, false); 
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 			}
 			catch (System.Exception ex)
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-				throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 
 			sql = "k_polozka = " + kodKam;
-			dsIzolovany = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
+			dsIzolovany = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
 			string CN = "kon_strukt";
 			dsIzolovany.Tables[0].Columns.Add(CN, typeof(System.Int32));
 
@@ -2721,14 +2720,14 @@ namespace ZalveLio.Jadro
 			dsIzolovany.Tables[0].Columns.Remove(CN);
 			try 
 			{ 
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dsIzolovany, false); 
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(dsIzolovany, false); 
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 			}
 			catch (System.Exception ex)
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-				throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 		}
 
@@ -2736,7 +2735,7 @@ namespace ZalveLio.Jadro
 		{
 			string sql = "k_polozka = " + kodOd;
 			
-			DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky(tabulka, new string[] { "*" }, sql);
+			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(tabulka, new string[] { "*" }, sql);
             ds.Tables[0].TableName=tabulka;
             DataSet dsIzolovany = ds.Copy();
 
@@ -2747,14 +2746,14 @@ namespace ZalveLio.Jadro
 			}
 			try 
 			{ 
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsIzolovany, false); 
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsIzolovany, false); 
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 			}
 			catch (System.Exception ex)
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-				throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 		}
 
@@ -2762,31 +2761,31 @@ namespace ZalveLio.Jadro
 		//u KopirujObjekt kontroluji pri kopirovani do predch!!! a ne do cíle!
         public bool kopieObjektuZatrideniKategorii(int kodKopObjekt, int kodKam)
         {
-            object oZdroj = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKopObjekt + ", 11, null, null)");
-            object oCil = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKam + ", 11, null, null)");
+            object oZdroj = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKopObjekt + ", 11, null, null)");
+            object oCil = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKam + ", 11, null, null)");
 
             int kod_varZdroj = 0;
             int kod_varCil = 0;
             int.TryParse(oZdroj.ToString(), out kod_varZdroj);
             int.TryParse(oCil.ToString(), out kod_varCil);
 
-            if (!modulZalveLio.modulAldemexSpravce.kategorizacePolozekDodatku(kod_varZdroj))
+            if (!modulAspeServer.modulAldemexSpravce.kategorizacePolozekDodatku(kod_varZdroj))
             {
                 return true; //zdrojova varianta nema nastavenou kategorizaci
             }
-            if (modulZalveLio.modulAldemexSpravce.kategorizacePolozekDodatku(kod_varCil))
+            if (modulAspeServer.modulAldemexSpravce.kategorizacePolozekDodatku(kod_varCil))
             {
                 return true; //cilova varianta, ma nastavenu kategorizaci 
             }
 
-            SqlParameter[] ss = AldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratNaslednikyTypu");
+            SqlParameter[] ss = AspeSpravce.AspeTabulky.VratStoredParams("usp_VratNaslednikyTypu");
             ss[0].Value = kodKopObjekt;
             ss[1].Value = (int)TYP_UZLU.Id_Rozp_Polozky;
-            DataSet ds = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", ss);
+            DataSet ds = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", ss);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 //najit, zda je zatridena - jsou nejake vazby 
-                if (modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT * FROM r_polozky_dod_kateg_dod rpdkd " +
+                if (modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT * FROM r_polozky_dod_kateg_dod rpdkd " +
                     "INNER JOIN r_polozky_dod rpd ON (rpdkd.k_polozka_dod = rpd.kod) where rpd.k_polozka = " + (int)dr["k_vety"]).Tables[0].Rows.Count > 0)
                 {
                     return false;
@@ -2795,17 +2794,17 @@ namespace ZalveLio.Jadro
             return true;
         }
 
-		private Int32[] ZalozVetuIdoRStromu(DataSet ds, Int32 predch_r_strom, AldemexSdilene.Enums.TYP_UZLU uzel, bool ktereKody)
+		private Int32[] ZalozVetuIdoRStromu(DataSet ds, Int32 predch_r_strom, AspeSdilene.Enums.TYP_UZLU uzel, bool ktereKody)
 		{
 			return ZalozVetuIdoRStromu(ds, predch_r_strom, uzel, ktereKody, DBNull.Value);
 		}
 
-		private Int32[] ZalozVetuIdoRStromu(DataSet ds, Int32 predch_r_strom, AldemexSdilene.Enums.TYP_UZLU uzel, bool ktereKody, object k_varianta)
+		private Int32[] ZalozVetuIdoRStromu(DataSet ds, Int32 predch_r_strom, AspeSdilene.Enums.TYP_UZLU uzel, bool ktereKody, object k_varianta)
 		{
 			try 
 			{ 
 				Int32 kod = 0;
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
                 // The replacement mark and name are applied only to the first record created
                 // during a copy, the top node. They are cleared straight after, so child nodes
                 // keep their own values.
@@ -2817,18 +2816,18 @@ namespace ZalveLio.Jadro
                         ds.Tables[0].Rows[0]["varianta"] = variantaKopie;
                     znackaKopie = nazevKopie = variantaKopie = "";
                 }
-                if (uzel == AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky)
+                if (uzel == AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky)
                 {
                     ds.Tables[0].Rows[0]["k_varianta"] = k_varianta;
                 }
-				int[][] kodyNove = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds, false);
+				int[][] kodyNove = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
 				ArrayList aRstrom = new ArrayList();
 				// Each new record gets its own r_strom node hung under predch_r_strom. The commit
 				// runs inside the loop, so with several records each node is committed on its own.
 				foreach (int kodVety in kodyNove[0])
 				{
-					DataSet ds2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
-					kod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+					DataSet ds2 = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+					kod = modulAspeServer.modulAldemexSpravce.AspeTabulky.NovyKod_RStrom();
 					aRstrom.Add(kod);
 					ds2.Tables[0].Rows[0]["kod"] = kod;
 					ds2.Tables[0].Rows[0]["k_predch"] = predch_r_strom;
@@ -2836,12 +2835,12 @@ namespace ZalveLio.Jadro
 					ds2.Tables[0].Rows[0]["k_vety"] = kodVety;
 					// varOk is set only for item nodes created with a known variant; the overload
 					// without a variant passes DBNull and leaves it at its default.
-					if (uzel == AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky && k_varianta != DBNull.Value)
+					if (uzel == AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky && k_varianta != DBNull.Value)
 					{
 						ds2.Tables[0].Rows[0]["varOk"] = 1;
 					}
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds2, false);
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds2, false);
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
 				}
 
 				// ktereKody=true returns the new r_strom node codes; false returns the codes of
@@ -2856,8 +2855,8 @@ namespace ZalveLio.Jadro
 			}
 			catch (System.Exception ex)
 			{
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-				throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
+				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 		}
 
@@ -2887,7 +2886,7 @@ namespace ZalveLio.Jadro
 				string sql = "usp_VratDataProHarmonogramRozpoctu";
 				SQLIntListCreator kody = new SQLIntListCreator();
 				SQLIntListCreator typyUzlu = new SQLIntListCreator();
-				SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sql);
+				SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sql);
 				for (int i = 0; i < pocetRadku; i++)
 				{
 					// Codes and node types come from the named columns when present, and otherwise
@@ -2908,7 +2907,7 @@ namespace ZalveLio.Jadro
 
 				// The procedure must return seven result sets in this order, or the table renaming
 				// throws.
-				DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sql, ss);
+				DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, ss);
 				ds.Tables[0].TableName = "data";
                 ds.Tables[1].TableName = "popisky";
 				ds.Tables[2].TableName = "vazby";
@@ -2920,7 +2919,7 @@ namespace ZalveLio.Jadro
 			}
 			catch 
 			{
-				throw new AldemexException(ErrorID.VraceniDatProHarmonogramRozpoctu, SdileneObjekty.ChyboveHlaseni(ErrorID.VraceniDatProHarmonogramRozpoctu));
+				throw new AspeException(ErrorID.VraceniDatProHarmonogramRozpoctu, SdileneObjekty.ChyboveHlaseni(ErrorID.VraceniDatProHarmonogramRozpoctu));
 			}
 		}
 
@@ -2936,9 +2935,9 @@ namespace ZalveLio.Jadro
                 kod = k_predch;
                 // A code of -1 means the parent is used: its own parent is read from r_strom to
                 // open it.
-                k_predch = (Int32)modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("k_predch", "r_strom", "kod = " + k_predch);
+                k_predch = (Int32)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_predch", "r_strom", "kod = " + k_predch);
             }
-            IPrvek pr = AldemexVratInterface.VratIPrvek(kod, k_predch);
+            IPrvek pr = AspeVratInterface.VratIPrvek(kod, k_predch);
             if (pr.TypPrvku == TYP_UZLU.Id_Rozp_Polozky)
             {
                 return (IPolozkaRozpoctu)pr;
@@ -2955,7 +2954,7 @@ namespace ZalveLio.Jadro
         public bool MaNaslednikaTypuObjekt (Int32 kodRSetapy)
         {
             string sql = "select * from r_strom where k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Etapy+ " AND k_predch = " + kodRSetapy;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 return true;
@@ -2967,21 +2966,21 @@ namespace ZalveLio.Jadro
             (Int32 kod_varianty, int kod_polozky, System.Collections.ArrayList ar)
         {
             string sql = @"select kod from r_strom where k_vety={0} and k_typ_uzlu=11";
-            object o=modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
+            object o=modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
             if (o==null || o==System.DBNull.Value)
             {
                 return null;
             }
             Int32 varkod=(Int32)o;
-            SqlParameter[] par=modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratObjektyVarianty");
+            SqlParameter[] par=modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
             par[0].Value=kod_varianty;
-            DataSet ds=modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty",par);
+            DataSet ds=modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty",par);
             // Walks down the mark path in ar from its last element to the first. When no full
             // match is found, the variant node is read again and used.
             varkod=DejNaslednika(ds,varkod, ar, ar.Count-1);
             if (varkod<0)
             {
-                o=modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
+                o=modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
                 if (o==null || o==System.DBNull.Value)
                 {
                     return null;
@@ -2990,10 +2989,10 @@ namespace ZalveLio.Jadro
             }
 
             string sn = "usp_VratDataRozpisuCinnosti";
-            SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
             ss[0].Value = varkod;
             ss[1].Value = kod_polozky;
-            DataSet ds2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(sn, ss);
+            DataSet ds2 = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
             ds2.Tables[0].TableName = "neprirazene";
             ds2.Tables[1].TableName = "prirazene";
             ds2.Tables[2].TableName = "podpolozky";
@@ -3002,7 +3001,7 @@ namespace ZalveLio.Jadro
 
         public void SavePrirazeniKCinnostem(System.Data.DataSet dsSave, int kod_polozka_h)
         {
-            DataSet dsAS=modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_prev_hgm_pol", new string[]{"*"}, "k_polozka_h="+kod_polozka_h);
+            DataSet dsAS=modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_prev_hgm_pol", new string[]{"*"}, "k_polozka_h="+kod_polozka_h);
             System.Data.DataSet dsOut=new DataSet();
             System.Data.DataTable dtOut=dsAS.Tables["r_prev_hgm_pol"].Clone();
             dsOut.Tables.Add(dtOut);
@@ -3019,10 +3018,10 @@ namespace ZalveLio.Jadro
             }
             dsAS.AcceptChanges();
             dsSave.AcceptChanges();
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dsOut);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(dsOut);
             // Rows marked Deleted above were accepted and so dropped from dsAS, so SmazVety
             // deletes only what remains: assignments no longer present.
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsAS);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsAS);
             dsOut.Tables["r_prev_hgm_pol"].Clear();
             foreach (DataRow dr in dsSave.Tables["prirazene"].Rows)
             {
@@ -3032,7 +3031,7 @@ namespace ZalveLio.Jadro
                 dra["procento"]=dr["procento"];
                 dsOut.Tables["r_prev_hgm_pol"].Rows.Add(dra.ItemArray);
             }
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsOut);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsOut);
         }
         private Int32 DejNaslednika(DataSet ds, Int32 kod, System.Collections.ArrayList ar, Int32 index)
         {
@@ -3058,13 +3057,13 @@ namespace ZalveLio.Jadro
             return ret;
         }
 
-        public string VratJmenoKonfigurace(AldemexSdilene.Enums.TYP_UZLU typ, Int32 kodVybraneho)
+        public string VratJmenoKonfigurace(AspeSdilene.Enums.TYP_UZLU typ, Int32 kodVybraneho)
         {
             string konfigurace;
             switch (typ)
             {
-                case AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Etapy:
-                    if (!modulZalveLio.modulAldemexSpravce.TORLADOR)
+                case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Etapy:
+                    if (!modulAspeServer.modulAldemexSpravce.TORLADOR)
                     {
 						konfigurace = "Rozpocet-SeznamObjektuX-822";
                     }
@@ -3073,16 +3072,16 @@ namespace ZalveLio.Jadro
 						konfigurace = "Rozpocet-SeznamObjektuX-82TORLADOR2";
                     }
                     break;
-                case AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Stavebni_Dily:
+                case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Stavebni_Dily:
                     konfigurace = "Rozpocet-SeznamStavebniDil";
                     break;
-                case AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky:
+                case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky:
                     Int32 k_varianty = -1;
                     Int32 k_polozky = -1;
-                    Int32.TryParse((modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("k_vety", "r_strom", @"k_typ_uzlu = " + (int)AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky
+                    Int32.TryParse((modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_vety", "r_strom", @"k_typ_uzlu = " + (int)AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky
                         + " AND kod=" + kodVybraneho.ToString())).ToString(),
                         out k_polozky);
-                    Int32.TryParse((modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("k_varianta", "r_polozky", "kod=" + k_polozky.ToString())).ToString(), out k_varianty);
+                    Int32.TryParse((modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_varianta", "r_polozky", "kod=" + k_polozky.ToString())).ToString(), out k_varianty);
                     IRstrom varianta = (IRstrom)this.OtevriVariantu(k_varianty);
                         object fin = varianta.VratVlastnost("financovani_cef");
                         object cef = varianta.VratVlastnost("cerp_zapocitatelne");
@@ -3105,8 +3104,8 @@ namespace ZalveLio.Jadro
                             konfigurace = "Rozpocet-SeznamPolozkaRozpoctuX26082015SODaZBV";
                         }
                     break;
-				case AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Varianty:
-					if (modulZalveLio.modulAldemexSpravce.PRISATRA)
+				case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Varianty:
+					if (modulAspeServer.modulAldemexSpravce.PRISATRA)
 					{
 						konfigurace = "Rozpocet-SeznamVarianta1PRISATRA";
 					}
@@ -3115,17 +3114,17 @@ namespace ZalveLio.Jadro
 						konfigurace = "Rozpocet-SeznamVarianta1";
 					}
 					break;
-                case AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky:
-                    object zalohaUzL = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("velnevio", "g_param");
+                case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky:
+                    object zalohaUzL = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("velnevio", "g_param");
                     bool isVELNEVIO = (zalohaUzL is bool) ? (Convert.ToBoolean(zalohaUzL)) : false;
 
-                    object objVarianta = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratVariantuStrom("+kodVybraneho+ ")");
+                    object objVarianta = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratVariantuStrom("+kodVybraneho+ ")");
                     int kod_varianty = (objVarianta is int) ? (Convert.ToInt32(objVarianta)) : -1;
                     bool isCerpZapoc = (kod_varianty>0);
 
                     if (kod_varianty>0)
                     {
-                        ZalveLio.Interface.IVarianta AsVa = this.OtevriVariantu(kod_varianty);
+                        AspeServer.Interface.IVarianta AsVa = this.OtevriVariantu(kod_varianty);
                         if (AsVa!=null)
                         {
 							// With a variant found, its flag decides (null counts as 0). Without a
@@ -3157,7 +3156,7 @@ namespace ZalveLio.Jadro
                         }
                     }
                     break;
-                case AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Milnik:
+                case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Milnik:
                     konfigurace = "Rozpocet-SeznamMilniku";
                     break;
                 default:
@@ -3168,15 +3167,15 @@ namespace ZalveLio.Jadro
             return konfigurace;
         }
 
-        private Ixgrid VratIXGrid(AldemexSdilene.Enums.TYP_UZLU typ, Int32 kodVybraneho)
+        private Ixgrid VratIXGrid(AspeSdilene.Enums.TYP_UZLU typ, Int32 kodVybraneho)
         {
             return new modifiedXGridRozpocet(VratJmenoKonfigurace(typ, kodVybraneho));
         }
 
-        public Ixgrid VratIXGrid(AldemexSdilene.Enums.TYP_UZLU typ, Int32 kodPredchozi, Int32 kodVybraneho, Int32 kodZakazka)
+        public Ixgrid VratIXGrid(AspeSdilene.Enums.TYP_UZLU typ, Int32 kodPredchozi, Int32 kodVybraneho, Int32 kodZakazka)
         {
             Ixgrid ix;
-            if (typ == AldemexSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky)
+            if (typ == AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky)
             {
                 // For addenda the configuration is chosen by the predecessor node, not the
                 // selected one.
@@ -3208,14 +3207,14 @@ namespace ZalveLio.Jadro
 
             try
             {
-                SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VlozRozpocitaneMnozstvi");
+                SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VlozRozpocitaneMnozstvi");
                 ss[0].Value = kod;
                 ss[1].Value = mListCr.GetList();
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_VlozRozpocitaneMnozstvi", ss);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_VlozRozpocitaneMnozstvi", ss);
             }
             catch (SqlException e)
             {
-                throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, SdileneObjekty.ChyboveHlaseni(ErrorID.HarmonogramKopieNeMuzno), e);
+                throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, SdileneObjekty.ChyboveHlaseni(ErrorID.HarmonogramKopieNeMuzno), e);
             }
         }
 
@@ -3225,9 +3224,9 @@ namespace ZalveLio.Jadro
             string sn = "usp_VratRozpocitaneMnozstviPKV";
             try
             {
-                SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(sn);
+                SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
                 ss[0].Value = kod;
-                using (SqlDataReader sqlDr = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciReader(sn, ss))
+                using (SqlDataReader sqlDr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciReader(sn, ss))
                 {
                     while (sqlDr.Read())
                     {
@@ -3237,7 +3236,7 @@ namespace ZalveLio.Jadro
             }
             catch (SqlException e)
             {
-                throw new AldemexException(ErrorID.HarmonogramKopieNeMuzno, SdileneObjekty.ChyboveHlaseni(ErrorID.HarmonogramKopieNeMuzno), e);
+                throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, SdileneObjekty.ChyboveHlaseni(ErrorID.HarmonogramKopieNeMuzno), e);
             }
             return (decimal[])al.ToArray(typeof(decimal));
         }
@@ -3245,7 +3244,7 @@ namespace ZalveLio.Jadro
         public System.Data.DataSet VratSeznamRozpoctu()
         {
             string sql = "select * from r_zakazky order by znacka";
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
         }
 
         /// <summary>
@@ -3254,39 +3253,39 @@ namespace ZalveLio.Jadro
         public bool ZmenaZapocitatelnostiPovolena(int kodPolozky, int kodDodatku)
         {
             string sql = string.Format("select dbo.uf_MuzuMenitZapocitatelnost({0}, {1})", kodPolozky, kodDodatku);
-            object k = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object k = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             return (bool)k;
         }
 
         public void OceneniPodleObjektoveSkladby(int KodVariantyVzoru, int KodVariantyOcenovane)
         {
-            SqlParameter[] par = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_OcenPcPodleStrObj");
+            SqlParameter[] par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_OcenPcPodleStrObj");
             par[0].Value = KodVariantyVzoru;
             par[1].Value = KodVariantyOcenovane;
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_OcenPcPodleStrObj", par);
+            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_OcenPcPodleStrObj", par);
         }
 
         public DataSet OceneniPodleDodavatelskeVarianty(int KodVariantyVzoru, int KodVariantyOcenovane,
              int KodPKV, int KodDodavatele, int TypCeny)
         {
-            SqlParameter[] par = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_OcenDodPodleStrjObj");
+            SqlParameter[] par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_OcenDodPodleStrjObj");
             par[0].Value = KodVariantyVzoru;
             par[1].Value = KodVariantyOcenovane;
             par[2].Value = KodPKV;
             par[3].Value = KodDodavatele;
             par[4].Value = TypCeny;            
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_OcenDodPodleStrjObj", par);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_OcenDodPodleStrjObj", par);
             return ds;
         }
 
         public DataTable VratUdajeStromKV0(int k_kv, int zpusobZobrazeni, object typ_ciselniku)
         {
-			SqlParameter[] par = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratStrukturuKeKVTypum0");
+			SqlParameter[] par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratStrukturuKeKVTypum0");
             par[0].Value = k_kv;
             par[1].Value = zpusobZobrazeni;
             if (typ_ciselniku != null)
                 par[2].Value = (Int32)typ_ciselniku;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratStrukturuKeKVTypum0", par);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratStrukturuKeKVTypum0", par);
             if (ds != null && ds.Tables.Count > 0)
                 return ds.Tables[0];
             return new DataTable();
@@ -3297,7 +3296,7 @@ namespace ZalveLio.Jadro
             string sql = string.Format(@"select t.kod as hodnota, t.znacka, RTRIM(ISNULL(t.znacka,''))+' - '+ ISNULL(t.nazev,'') as popis from c_kv_typy t 
 inner join c_kv_pkv pkv on pkv.k_typ_pkv = t.kod
 where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
+            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
         }
 
         public DataTable VratSeznamDodavateluProPrecenDleKoef(int k_rs, int k_typ_pkv)
@@ -3306,14 +3305,14 @@ where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
 
 			// Type 3 lists suppliers from c_partneri; any other type lists units from c_utvary. In
 			// both, the price is the sum of rounded unit price times quantity.
-			if((byte)modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("typ_pkv", "c_kv_typy", "kod=" + k_typ_pkv) == 3)
+			if((byte)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("typ_pkv", "c_kv_typy", "kod=" + k_typ_pkv) == 3)
 			{
 				sql = string.Format(@"select p.kod as hodnota, p.znacka, p.nazev,RTRIM(ISNULL(p.znacka,''))+' - '+ ISNULL(p.nazev,'') as popis, 
 				sum(round(subd.jc * subd.mnozstvi,2)) as cena   from c_partneri p
 				inner join r_polozky_subd subd on p.kod = subd.k_dodavatel
 				inner join dbo.uf_nasledniky({0}, 15) prstr on prstr.k_vety = subd.k_polozka
 				where subd.k_typ_pkv = {1} group by p.kod, p.znacka, p.nazev", k_rs, k_typ_pkv);
-				return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
+				return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
 			}
 			else
 			{
@@ -3322,7 +3321,7 @@ where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
 				inner join r_polozky_subd subd on p.kod = subd.k_dodavatel
 				inner join dbo.uf_nasledniky({0}, 15) prstr on prstr.k_vety = subd.k_polozka
 				where subd.k_typ_pkv = {1} group by p.kod, p.znacka, p.nazev", k_rs, k_typ_pkv);
-				return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
+				return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
 			}
         }
 
@@ -3332,7 +3331,7 @@ where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
 r_polozky.kod = r_polozky_subd.k_polozka inner join dbo.uf_nasledniky(
 {0}, 15) prstr on prstr.k_vety = r_polozky_subd.k_polozka where r_polozky_subd.k_typ_pkv = {1} and r_polozky_subd.k_dodavatel={2}",
                 k_rs_var, k_typ_pkv, k_dodavatel);
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
             if (ds != null && ds.Tables.Count > 0)
             {
                 ArrayList al = new ArrayList(ds.Tables[0].Rows.Count);
@@ -3362,7 +3361,7 @@ r_polozky.kod = r_polozky_subd.k_polozka inner join dbo.uf_nasledniky(
 						// 1.05, and each unit price is rounded to 2 places.
 						string sqlPrepocet = string.Format(@"UPDATE r_polozky_subd SET r_polozky_subd.jc = Round(r_polozky_subd.jc*{1},2)
 FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString().Replace(',','.'));
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sqlPrepocet);
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlPrepocet);
                     }
                 }
             }
@@ -3375,35 +3374,35 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                         if (kodyPR != null)
                             for (int i = 0; i < kodyPR.Count; i++)
                                 sqlList.AddValue(kodyPR[i]);
-                        par = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefCalcCeny");
+                        par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefCalcCeny");
                         par[0].Value = sqlList.GetList();
                         par[1].Value = koef;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefCalcCeny", par);
+                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefCalcCeny", par);
                         break;
                     case TypCeny_Varianta.OCsub:
-                        par = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefPrCeny");
+                        par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefPrCeny");
                         foreach (int i in kodyPR)
                         {
                             par[0].Value = i;
                             par[1].Value = koef;
                             par[2].Value = pocetDesMistOC;
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefPrCeny", par);
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefPrCeny", par);
                         }
                         break;
                     case TypCeny_Varianta.OCsoucet:
-                        par = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefObjekt");
+                        par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefObjekt");
                         foreach (int i in kodyPR)
                         {
                             par[0].Value = i;
                             par[1].Value = koef;
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefObjekt", par);
+                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefObjekt", par);
                         }
                         break;
                 }
             }
         }
 
-        public DataSet VratKonOCProNaslednikyTypuPRSpecial (Int32 kodRStromu, Int32 vyber, AldemexSdilene.Enums.TYP_UZLU tu_vybr, ArrayList al, object k_typ_pkv, object k_dodavatel)
+        public DataSet VratKonOCProNaslednikyTypuPRSpecial (Int32 kodRStromu, Int32 vyber, AspeSdilene.Enums.TYP_UZLU tu_vybr, ArrayList al, object k_typ_pkv, object k_dodavatel)
         {
             SQLIntListCreator sqlList =new SQLIntListCreator();
             if (al!=null)
@@ -3413,7 +3412,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                     sqlList.AddValue(al[i]);
                 }
             }
-            SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratKonOCProNaslednikyTypuPRSpecial");
+            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratKonOCProNaslednikyTypuPRSpecial");
 
             ss[0].Value = kodRStromu;
             ss[1].Value = vyber;
@@ -3426,7 +3425,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             ss[4].Value = k_typ_pkv;
             ss[5].Value = k_dodavatel;
 
-            DataSet ds = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKonOCProNaslednikyTypuPRSpecial", ss);
+            DataSet ds = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratKonOCProNaslednikyTypuPRSpecial", ss);
 
             if (ds != null && ds.Tables.Count > 0)
                 return ds;
@@ -3449,12 +3448,12 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                     sqlList.AddValue(al[i]);
                 }
             }
-            SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_DataProSynchrogridRozpoctu");
+            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_DataProSynchrogridRozpoctu");
 
             ss[0].Value = sqlList.GetList();
             ss[1].Value = kodVar;
 
-            DataSet ds = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DataProSynchrogridRozpoctu", ss);
+            DataSet ds = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataProSynchrogridRozpoctu", ss);
             // Table 0 is renamed before ds is tested for null, so a null result throws here.
             ds.Tables[0].TableName = "rozpocet";
             if (ds != null && ds.Tables.Count > 0)
@@ -3464,7 +3463,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
 
         #region IImportHelper Members
 
-        public ZalveLio.Interface.IImportHelper VratImportHelper
+        public AspeServer.Interface.IImportHelper VratImportHelper
         {
             get
             {
@@ -3483,7 +3482,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
 
         #region IPrevadecVariantyNaProvadenou Members
 
-        public ZalveLio.Interface.IPrevadecVariantyNaProvadenou VratPrevadecVariantyNaProvadenou
+        public AspeServer.Interface.IPrevadecVariantyNaProvadenou VratPrevadecVariantyNaProvadenou
         {
             get { return new CPrevadecVariantyNaProvadenou(this); }
         }
@@ -3494,7 +3493,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         {
             decimal provedeno = 0;
             string sql = string.Format(@"select SUM(provedeno) as provedeno from z_polozky where k_polozka = {0}", kod);
-            object vr = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 provedeno = Convert.ToDecimal(vr);
             return provedeno;
@@ -3515,7 +3514,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             string sql = @"set dateformat mdy; select Sum(provedeno) from z_polozky where k_polozka = {0} and k_zjist_protokol in (select kod from z_zjist_prot where vystaveni between '{1}' and '{2}')";
             sql =string.Format(sql, kod, zah.ToString("d", System.Globalization.DateTimeFormatInfo.InvariantInfo)
                 , dok.ToString("d", System.Globalization.DateTimeFormatInfo.InvariantInfo)); 
-            object vr = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 provedeno = Convert.ToDecimal(vr);
             return provedeno;
@@ -3526,7 +3525,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             decimal cena = 0;
             string sql = @"select Sum(round(vf.cena*vf.mnozstvi,2)) as cena from r_vyr_fak_pkv vf inner join c_kv_typy ct on vf.k_typ_pkv = ct.kod where vf.k_polozka = {0} and  ct.typ_pkv = 1";
             sql = string.Format(sql, kod);
-            object vr = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 cena = Convert.ToDecimal(vr);
             return cena;
@@ -3538,7 +3537,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             decimal cena = 0;
             string sql = @"select Sum(round(vf.cena*vf.mnozstvi,2)) as cena from r_vyr_fak_pkv vf inner join c_kv_typy ct on vf.k_typ_pkv = ct.kod where vf.k_polozka = {0} and  ct.typ_pkv = 2";
             sql = string.Format(sql, kod);
-            object vr = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 cena = Convert.ToDecimal(vr);
             return cena;
@@ -3548,7 +3547,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         {
             decimal mnozstvi = 0;
             string sql = string.Format(@"select SUM(mnozstvi) as cerpano from z_polozky where k_polozka = {0}", kod);
-            object vr = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 mnozstvi = Convert.ToDecimal(vr);
             return mnozstvi;
@@ -3559,16 +3558,16 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             try
             {
                 SqlParameter[] ss;
-                ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_NastavPrumCenyPolozek");
+                ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_NastavPrumCenyPolozek");
                 ss[0].Value = kVar_rstrom; //kod ve variante
                 ss[1].Value = 1; // zda se máme pohnout i ode mne
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_NastavPrumCenyPolozek", ss);
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_NastavPrumCenyPolozek", ss);
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (System.Exception)
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
                 throw;
             }
         }
@@ -3576,10 +3575,10 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         public IPolozkaRozpoctu OtevriPrvniPolozkuRozpoctu()
         {
             IPolozkaRozpoctu polozka=null;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select top 1 * from r_strom where k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Polozky);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 * from r_strom where k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Polozky);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
-                polozka = modulZalveLio.modulAldemexSpravce.VratPolozkuRozpoctu((int)ds.Tables[0].Rows[0]["kod"], (int)ds.Tables[0].Rows[0]["k_predch"]);
+                polozka = modulAspeServer.modulAldemexSpravce.VratPolozkuRozpoctu((int)ds.Tables[0].Rows[0]["kod"], (int)ds.Tables[0].Rows[0]["k_predch"]);
             }
             return polozka;
         }
@@ -3587,12 +3586,12 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         public DataSet VratPrislusneUdajeDZ(Int32 vybranaPolozkaDZ, Int32 vybranaDZ, 
             TYP_UZLU vybranyTypPolozkyDZ, Int32 kodCU, Int32 var_kodJ2)
         {
-            SqlParameter[] ss = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_DataPolozkyDZProPR");
+            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_DataPolozkyDZProPR");
             ss[0].Value = vybranaPolozkaDZ;
             ss[1].Value = (int)Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
             ss[2].Value = kodCU;
             ss[3].Value = var_kodJ2;
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DataPolozkyDZProPR", ss);
+            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataPolozkyDZProPR", ss);
 
             ds.Tables[0].TableName = _jmenoTabulkyPodleTypuCiselniku(vybranyTypPolozkyDZ);
             try
@@ -3601,7 +3600,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                 {
                     //KALKULACE jejich NC/OC pro agregaci
                     ds.Tables[3].TableName = "atributi";
-                    DataSet ddts = modulZalveLio.modulAldemexSpravce.AldemexDatoveZakladny.VratKalkAgregace(vybranaPolozkaDZ, vybranaDZ, 
+                    DataSet ddts = modulAspeServer.modulAldemexSpravce.AspeDatoveZakladny.VratKalkAgregace(vybranaPolozkaDZ, vybranaDZ, 
                         NegativeTonull(kodCU));
                     if (ddts != null)
                         ds.Merge(ddts);
@@ -3665,7 +3664,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             foreach (DataRow dr in drs)
             {
                 //tak pro to najdu kalkulaci
-                DataSet ldDS = modulZalveLio.modulAldemexSpravce.AldemexDatoveZakladny.VratKalkAgregace((int)dr["k_pol_dz"], vybranaDZ, NegativeTonull(kodCU));
+                DataSet ldDS = modulAspeServer.modulAldemexSpravce.AspeDatoveZakladny.VratKalkAgregace((int)dr["k_pol_dz"], vybranaDZ, NegativeTonull(kodCU));
                 dtAgr.Merge(DotahniPotrebyAgregace(ldDS.Tables["d_agregace_kalk"], vybranaDZ, kodCU));
             }
             return dtAgr;

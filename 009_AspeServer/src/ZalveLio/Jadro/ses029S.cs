@@ -1,11 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using ZalveLio;
-using ZalveLio.Interface;
-using AldemexSdilene;
-using modulZalveLio;
-using Srv = modulZalveLio.modulAldemexSpravce;
+using AspeServer;
+using AspeServer.Interface;
+using AspeSdilene;
 
 /*************************************************
                       
@@ -17,7 +15,7 @@ using Srv = modulZalveLio.modulAldemexSpravce;
 
 *************************************************/
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Generuje data pro tisky rekapitulace polozek, cerpani a soupisu dodatku.
@@ -50,9 +48,9 @@ namespace ZalveLio.Jadro
 				{
 					case 1:
 						IEtapa etapa = (IEtapa)param[0];
-						SqlParameter[] spr = Srv.AldemexTabulky.VratStoredParams("usp_TiskRekapPolozekEtap");
+						SqlParameter[] spr = Srv.AspeTabulky.VratStoredParams("usp_TiskRekapPolozekEtap");
 						spr[0].Value = etapa.KodRStrom;
-						data = Srv.AldemexTabulky.ProvedProceduruVracejiciData("usp_TiskRekapPolozekEtap", spr);
+						data = Srv.AspeTabulky.ProvedProceduruVracejiciData("usp_TiskRekapPolozekEtap", spr);
 						// An empty result is returned as null, never as an empty set.
 						if((data != null) && (data.Tables.Count > 0) &&
 							(data.Tables[0].Rows.Count != 0))
@@ -114,12 +112,12 @@ namespace ZalveLio.Jadro
 						}
 					default:
 						// An unknown report kind is reported the same way as missing parameters.
-						throw new AldemexException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
+						throw new AspeException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
 				}
 			}
 			else
 			{
-				throw new AldemexException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
+				throw new AspeException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
 			}
 		}
 

@@ -1,9 +1,8 @@
 using System;
 using System.Data;
-using ZalveLio;
-using ZalveLio.Interface;
-using AldemexSdilene;
-using modulZalveLio;
+using AspeServer;
+using AspeServer.Interface;
+using AspeSdilene;
 
 /*************************************************
                       
@@ -13,7 +12,7 @@ using modulZalveLio;
  Popis: Definuje metody modulu RenmeLin pro tisk fakturace.
 
 *************************************************/
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	internal class ses030S:JednoduchaTrida, ITisk
 	{
@@ -55,7 +54,7 @@ namespace ZalveLio.Jadro
 					data.Tables["Faktura_aktualni"].Columns.Add("prenes_DPH",typeof(byte));
 					data.Tables["Faktura_aktualni"].Columns.Add("prohlaseni_DPH", typeof(string));
 					data.Tables["Faktura_aktualni"].Rows[0]["prenes_DPH"] =
-						modulAldemexSpravce.AldemexTabulky.VratHodnotu("prenes_DPH","f_faktury",
+						modulAldemexSpravce.AspeTabulky.VratHodnotu("prenes_DPH","f_faktury",
 						"kod=" +
 						data.Tables["Faktura_aktualni"].Rows[0]["kod"]);
 
@@ -64,7 +63,7 @@ namespace ZalveLio.Jadro
 					if(data.Tables["Faktura_aktualni"].Rows[0]["k_investor"] is int)
 					{
 						data.Tables["Faktura_aktualni"].Rows[0]["prohlaseni_DPH"] =
-							((object)modulAldemexSpravce.AldemexTabulky.VratHodnotu("prohlaseni_DPH",
+							((object)modulAldemexSpravce.AspeTabulky.VratHodnotu("prohlaseni_DPH",
 							"c_partneri","kod=" +
 							data.Tables["Faktura_aktualni"].
 							Rows[0]["k_investor"])).ToString().Trim();
@@ -73,14 +72,14 @@ namespace ZalveLio.Jadro
 				}
 				else
 				{
-					throw new AldemexException(ErrorID.errObjekt, 
+					throw new AspeException(ErrorID.errObjekt, 
 						SdileneObjekty.ChyboveHlaseni(
 						ErrorID.errObjekt));
 				}
 			}
 			else
 			{
-				throw new AldemexException(ErrorID.errObjekt, 
+				throw new AspeException(ErrorID.errObjekt, 
 					SdileneObjekty.ChyboveHlaseni(
 					ErrorID.errObjekt));
 			}

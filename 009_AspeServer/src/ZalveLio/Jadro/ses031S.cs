@@ -1,10 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using ZalveLio;
-using ZalveLio.Interface;
-using AldemexSdilene;
-using modulZalveLio;
+using AspeServer;
+using AspeServer.Interface;
+using AspeSdilene;
 
 /*************************************************
                       
@@ -15,7 +14,7 @@ using modulZalveLio;
 
 *************************************************/
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	internal class ses031S:JednoduchaTrida, ITisk
 	{
@@ -59,12 +58,12 @@ namespace ZalveLio.Jadro
 				}
 				else
 				{
-					throw new AldemexException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
+					throw new AspeException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
 				}
 			}
 			else
 			{
-				throw new AldemexException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
+				throw new AspeException(ErrorID.errObjekt, SdileneObjekty.ChyboveHlaseni(ErrorID.errObjekt));
 			}
 		}
 

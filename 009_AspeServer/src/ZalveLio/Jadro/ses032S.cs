@@ -1,10 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using ZalveLio;
-using ZalveLio.Interface;
-using AldemexSdilene;
-using modulZalveLio;
+using AspeServer;
+using AspeServer.Interface;
+using AspeSdilene;
 
 /*************************************************
                       
@@ -14,7 +13,7 @@ using modulZalveLio;
  Popis: Definuje metody modulu RenmeLin pro tisk kontroly faktur.
 
 *************************************************/
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	internal class ses032S:JednoduchaTrida, ITisk
 	{
@@ -43,7 +42,7 @@ namespace ZalveLio.Jadro
 				"(datum_cds)))),2, '0'), '      ') obdobi_cds from " +
 				"g_param";
 	
-			DataSet pomt = modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sqlms2);
+			DataSet pomt = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlms2);
 			pomt.Tables[0].TableName = "ObdobiCDS";
 			data.Tables.Add(pomt.Tables[0].Copy());
 

@@ -2,19 +2,15 @@ using System;
 using System.Data;
 using System.IO;
 using System.Text;
-using ZalveLio.Interface;
-using ZalveLio.SdileneObjekty;
-using ZalveLio.Interface.shared;
+using AspeServer.Interface;
 using System.Data.SqlClient;
-using modulZalveLio;
 using System.Collections;
-using AldemexShared;
-using ZalveLio.Interface.FiltraceVelkehoSeznamu;
+using AspeShared;
 using System.Runtime.Remoting.Lifetime;
-using ZalveLio;
-using AldemexSdilene;
+using AspeServer;
+using AspeSdilene;
 
-namespace ZalveLio.Jadro {
+namespace AspeServer.Jadro {
     public class xgrid:RemotingObject,Ixgrid {
 
         protected string configName;
@@ -429,7 +425,7 @@ namespace ZalveLio.Jadro {
             SestavRetezecFiltrovacichSloupcuSKlicovymSlovem(nastaveni);
 
             DataSet ret=null;
-            SqlParameter[] sps=modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_IZ_VratStrankyDat");
+            SqlParameter[] sps=modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_IZ_VratStrankyDat");
             sps[0].Value=SestavRetezecTable();
             sps[1].Value=page;
             sps[2].Value=page_count;
@@ -444,7 +440,7 @@ namespace ZalveLio.Jadro {
             }
 
             try {
-                ret=modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_IZ_VratStrankyDat",sps); // provede proceduru pro vraceni dat gridu
+                ret=modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_IZ_VratStrankyDat",sps); // provede proceduru pro vraceni dat gridu
                 // aby zafungovalo trideni dle filtrovaciho sloupce
                 ret.Tables[0].PrimaryKey = new DataColumn[] { ret.Tables[0].Columns["kod"] };
 
@@ -460,7 +456,7 @@ namespace ZalveLio.Jadro {
             if(tableName=="c_Uzivatele") {
                 for(int i=0;i<ret.Tables.Count;i++) {
                     for(int j=0;j<ret.Tables[i].Rows.Count;j++) {
-                        ret.Tables[i].Rows[j]["c_Uzivatele_jmeno"]=AldemexKodovani.DekodujJakoRetezec(ret.Tables[i].Rows[j]["c_Uzivatele_jmeno"].ToString());
+                        ret.Tables[i].Rows[j]["c_Uzivatele_jmeno"]=AspeKodovani.DekodujJakoRetezec(ret.Tables[i].Rows[j]["c_Uzivatele_jmeno"].ToString());
                     }
                     ret.Tables[i].DefaultView.Sort="c_Uzivatele_jmeno ASC";
                     fixCoding.Tables.Add(ret.Tables[i].DefaultView.ToTable());
@@ -503,7 +499,7 @@ namespace ZalveLio.Jadro {
 
         [ModifyAttribute("AB", "19.10.2004", TypUpravy.upraveno, Popis="Uprava: sloupec je nyni unikatni jmeno sloupce")]
         public int VratPoziciPolozkyVTabulce(string sloupec, string polozka, NastaveniGridu nastaveni) {
-			SqlParameter[] sps=modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_IZ_VratCisloRadkuPolozky");
+			SqlParameter[] sps=modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_IZ_VratCisloRadkuPolozky");
 			sps[0].Value=tableName;
 			sps[1].Value=sloupec;
 			sps[2].Value=polozka;
@@ -515,7 +511,7 @@ namespace ZalveLio.Jadro {
 			DataSet ret=null;
 			try
 			{
-				ret=modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_IZ_VratCisloRadkuPolozky",sps); // provede proceduru pro vraceni dat gridu
+				ret=modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_IZ_VratCisloRadkuPolozky",sps); // provede proceduru pro vraceni dat gridu
 			}
 			catch(Exception) 
 			{

@@ -1,8 +1,8 @@
-using AldemexSdilene;
-using ZalveLio.Interface;
+using AspeSdilene;
+using AspeServer.Interface;
 
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Treti dil XGridu.

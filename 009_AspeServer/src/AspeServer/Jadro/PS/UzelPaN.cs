@@ -1,4 +1,3 @@
-using AspeServer.Datalayer.AspeDbConnector;
 using AspeServer.Interface;
 
 namespace AspeServer.Jadro.PS

@@ -1,8 +1,5 @@
 using System;
 using System.Data;
-using AspeSdilene.Exceptions;
-using AspeServer.AspeSettings;
-using AspeServer.AspeServerTool;
 
 namespace AspeServer.Jadro.Planovac
 {

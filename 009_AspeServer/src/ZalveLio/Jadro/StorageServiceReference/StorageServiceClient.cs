@@ -1,10 +1,10 @@
 using Aldemex.Dms.Shared.FileTransfer;
 
-namespace ZalveLio.Jadro.StorageServiceReference
+namespace AspeServer.Jadro.StorageServiceReference
 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class StorageServiceClient : System.ServiceModel.ClientBase<ZalveLio.Jadro.StorageServiceReference.IStorageService>, ZalveLio.Jadro.StorageServiceReference.IStorageService
+    public class StorageServiceClient : System.ServiceModel.ClientBase<AspeServer.Jadro.StorageServiceReference.IStorageService>, AspeServer.Jadro.StorageServiceReference.IStorageService
     {
 
         public StorageServiceClient()
@@ -71,12 +71,12 @@ namespace ZalveLio.Jadro.StorageServiceReference
             return base.Channel.DeleteFileAsync(virtualPath);
         }
 
-        public ZalveLio.Jadro.StorageServiceReference.StorageFileInfo[] List(string virtualPath)
+        public AspeServer.Jadro.StorageServiceReference.StorageFileInfo[] List(string virtualPath)
         {
             return base.Channel.List(virtualPath);
         }
 
-        public System.Threading.Tasks.Task<ZalveLio.Jadro.StorageServiceReference.StorageFileInfo[]> ListAsync(string virtualPath)
+        public System.Threading.Tasks.Task<AspeServer.Jadro.StorageServiceReference.StorageFileInfo[]> ListAsync(string virtualPath)
         {
             return base.Channel.ListAsync(virtualPath);
         }

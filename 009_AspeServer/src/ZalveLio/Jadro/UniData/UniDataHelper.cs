@@ -6,13 +6,13 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using AldemexSdilene;
-using AldemexSdilene.Enums;
+using AspeSdilene;
+using AspeSdilene.Enums;
 using System.Data.SqlTypes;
-using ZalveLio.Interface.Atributy;
-using ZalveLio.Interface.SharedDTO;
+using AspeServer.Interface.Atributy;
+using AspeServer.Interface.SharedDTO;
 
-namespace ZalveLio.Jadro.UniData {
+namespace AspeServer.Jadro.UniData {
 	/// <summary>
 	/// Builds the UNIDATA XML that a database procedure applies as inserts, updates or deletes, and
 	/// bulk-loads DataSet rows through temporary tables.
@@ -130,7 +130,7 @@ namespace ZalveLio.Jadro.UniData {
 				// The inner join with sys.default_constraints limits this list to columns that
 				// have a default. Those defaults are used both for null values and for columns the
 				// DataTable lacks.
-				DataSet dsc = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(cMajorSql_col);
+				DataSet dsc = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(cMajorSql_col);
 
 				Dictionary<string, string> dicColum = new Dictionary<string, string>();
 				foreach (DataRow row in dsc.Tables[0].Rows) {
@@ -151,7 +151,7 @@ namespace ZalveLio.Jadro.UniData {
 
 				// 'iud_job' is added to the allowed names so that the DataTable may carry the
 				// extra column created on the temporary table.
-				DataSet ds_colMinor = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(cMajorSql_colToMinor);
+				DataSet ds_colMinor = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(cMajorSql_colToMinor);
 
 				// Each entry starts with ", ". Substring(1) further down removes only the comma,
 				// leaving a leading space on the list.
@@ -237,7 +237,7 @@ namespace ZalveLio.Jadro.UniData {
 						// identity_insert is switched off at the end of every batch, so the next
 						// batch's header must switch it on again.
 						sb2.AppendLine("if exists(SELECT name FROM syscolumns WHERE OBJECT_NAME(id) = '" + tableLiteral + "'  and COLUMNPROPERTY(id, name, 'IsIdentity') = 1) begin set identity_insert [#" + tableIdentifier + "] off  end  ");
-						modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
+						modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
 						sb2.Clear();
 						// The next row must open with "select" instead of "union select", because
 						// it starts a new statement.
@@ -251,17 +251,17 @@ namespace ZalveLio.Jadro.UniData {
 					// in one batch, this step also creates the temporary table.
 					sb2.Insert(0, cMinorSql + sb);
 					sb2.AppendLine("if exists(SELECT name FROM syscolumns WHERE OBJECT_NAME(id) = '" + tableLiteral + "'  and COLUMNPROPERTY(id, name, 'IsIdentity') = 1) begin set identity_insert [#" + tableIdentifier + "] off  end  ");
-					modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
+					modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
 					sb2.Clear();
 					bUnion = false;
 				}
 			}
 			tables = tables.Substring(1);
 
-			var param = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("USP_LWC_UNIDATA__INSERT");
+			var param = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("USP_LWC_UNIDATA__INSERT");
 			// The first parameter of the procedure receives the list of loaded table names.
 			param[0].Value = tables;
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("USP_LWC_UNIDATA__INSERT", param);
+			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("USP_LWC_UNIDATA__INSERT", param);
 		}
 		#endregion
 

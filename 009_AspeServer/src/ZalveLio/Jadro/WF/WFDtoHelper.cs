@@ -1,4 +1,4 @@
-namespace ZalveLio.Jadro.WF
+namespace AspeServer.Jadro.WF
 {
     #region using
 
@@ -8,7 +8,7 @@ namespace ZalveLio.Jadro.WF
     using System.Linq;
     using System.Data;
 
-    using ZalveLio.Interface.SharedDTO;
+    using AspeServer.Interface.SharedDTO;
 
     #endregion
 
@@ -239,7 +239,7 @@ namespace ZalveLio.Jadro.WF
 
                 var nixWfGantt = new WorkflowGantt_dto(
                     (int)wfRow["k_instance"], 
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka, 
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka, 
                     string.Empty);
 
                 // Typ 0 marks the workflow bar and Typ 1 a task bar. The workflow bar always has
@@ -268,7 +268,7 @@ namespace ZalveLio.Jadro.WF
                 {
                     var nixTaskGantt = new WorkflowGantt_dto(
                         (int)taskRow["k_taskinstance"], 
-                        AldemexSdilene.Enums.StavObjektu.BeznaPolozka, 
+                        AspeSdilene.Enums.StavObjektu.BeznaPolozka, 
                         string.Empty);
 
                     nixTaskGantt.Typ = 1;
@@ -359,7 +359,7 @@ namespace ZalveLio.Jadro.WF
             DataRow tyask = dr;
             var typTasku = new TaskType_dto(
                 DataHelper.ValueToInt32(tyask["k_taskType"]).Value,
-                AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                 tyask[columnStamp].ToString())
             {
                 JeAutomaticka = DataHelper.ValueToBool(tyask["isAuto"]).Value,
@@ -408,7 +408,7 @@ namespace ZalveLio.Jadro.WF
                     var typvyst = VytvorTypVystupu(wtyp);
                     var tasou = new TaskOutputs_dto(
                         DataHelper.ValueToInt32(xrow["kodOutput"]).Value,
-                        AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                        AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                         xrow["razitkoOutput"].ToString())
                     {
                         IsDefault = DataHelper.ValueToBool(xrow["isDefault"]).Value,
@@ -490,7 +490,7 @@ namespace ZalveLio.Jadro.WF
                 tmpod.Rows.Clear();
                 // The group is built directly with an empty stamp instead of through vytvorDto.
                 // The cleared temporary table is not used again for it.
-                od.OdpSkupina = new UzivateleSkupina_dto(DataHelper.ValueToInt32(row["kodUSkup"]).Value, AldemexSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty);
+                od.OdpSkupina = new UzivateleSkupina_dto(DataHelper.ValueToInt32(row["kodUSkup"]).Value, AspeSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty);
                 od.OdpSkupina.Jmeno = row["nazevUSkup"].ToString();
                 od.OdpSkupina.Znacka = row["znackaUSkup"].ToString();
                 od.KTask = DataHelper.ValueToInt32(row["k_task"]).Value;
@@ -583,7 +583,7 @@ namespace ZalveLio.Jadro.WF
         {
             return new WFOutputTypes_dto(
                 DataHelper.ValueToInt32(row[columnCode]).Value,
-                AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                 row[columnStamp].ToString())
             {
                 Err = DataHelper.ValueToBool(row["err"]).Value,
@@ -611,7 +611,7 @@ namespace ZalveLio.Jadro.WF
             {
                 var prozav = new WFOutputTypes_dto(
                     DataHelper.ValueToInt32(row["k_outputType"]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row["jOutputStamp"].ToString())
                 {
                     Znacka = row["jOutput"].ToString(),
@@ -620,7 +620,7 @@ namespace ZalveLio.Jadro.WF
 
                 var nove = new TaskJoin_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row[columnStamp].ToString())
                 {
                     SchemaID = DataHelper.ValueToGuid(row["schemaId"]),
@@ -652,7 +652,7 @@ namespace ZalveLio.Jadro.WF
             {
                 var cesNitka = new PathWorkflow_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row[columnStamp].ToString())
                 {
                     JoinSchemaID = DataHelper.ValueToGuid(row["joinSchemaID"]),
@@ -734,7 +734,7 @@ namespace ZalveLio.Jadro.WF
 
                 var user = new Uzivatel_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row[columnStamp].ToString())
                 {
                     Jmeno = row[columnName].ToString()
@@ -747,7 +747,7 @@ namespace ZalveLio.Jadro.WF
             {
                 var skup = new UzivateleSkupina_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row[columnStamp].ToString())
                 {
                     Jmeno = row[columnTitle].ToString()
@@ -768,13 +768,13 @@ namespace ZalveLio.Jadro.WF
         {
             var wf = new InstancesRow_dto(
                 DataHelper.ValueToInt32(row[columnCode]).Value,
-                AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                 row[columnStamp].ToString());
 
             wf.KVety = DataHelper.ValueToInt32(row["k_vety"]).Value;
             wf.Tabulka = new Tabulka_dto(
                 DataHelper.ValueToInt32(row["k_uzivtab"]).Value,
-                AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                 string.Empty) { Nazev = row[columnTitle].ToString(), Tabulka = row["tabulka"].ToString() };
             wf.DatumZahajeni = DataHelper.ValueToDateTime(row["dtm_zahajeni"]).Value;
             wf.DatumDokonceni = DataHelper.ValueToDateTime(row["dtm_dokonceni"]);
@@ -793,7 +793,7 @@ namespace ZalveLio.Jadro.WF
         {
             var runningTask = new RunningTask_dto(
                     DataHelper.ValueToInt32(dr[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     dr[columnStamp].ToString())
             {
                 KodInstance = DataHelper.ValueToInt32(dr["k_instance"]).Value,
@@ -802,7 +802,7 @@ namespace ZalveLio.Jadro.WF
                 Komentar = dr["komentar"].ToString(),
                 Tabulka = new Tabulka_dto(
                     DataHelper.ValueToInt32(dr["k_uzivtab"]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     string.Empty) { Nazev = dr["t_nazev"].ToString(), Tabulka = dr["tabulka"].ToString() },
                 KTask = DataHelper.ValueToInt32(dr["k_task"]).Value,
                 Znacka = dr["znacka"].ToString(),
@@ -817,7 +817,7 @@ namespace ZalveLio.Jadro.WF
 
             if (DataHelper.ValueToInt32(dr["k_odp_osoba"]).HasValue)
             {
-                runningTask.OdpOsoba = new Uzivatel_dto(DataHelper.ValueToInt32(dr["k_odp_osoba"]).Value, AldemexSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty) { Jmeno = dr[columnName].ToString() };
+                runningTask.OdpOsoba = new Uzivatel_dto(DataHelper.ValueToInt32(dr["k_odp_osoba"]).Value, AspeSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty) { Jmeno = dr[columnName].ToString() };
             }
 
             return runningTask;
@@ -855,7 +855,7 @@ namespace ZalveLio.Jadro.WF
             {
                 TaskReqDocument_dto rows = new TaskReqDocument_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row[columnStamp].ToString())
                 {
                     PopisDef = row["popis_def"].ToString(),
@@ -885,12 +885,12 @@ namespace ZalveLio.Jadro.WF
             {
                 TaskInstanceReqDocument_dto rows = new TaskInstanceReqDocument_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     row[columnStamp].ToString())
                 {
                     Popis = row["popis"].ToString(),
                     OdpOsoba = row["odp_osoba"].ToString(),
-                    OdpOsobaDef = new Uzivatel_dto(DataHelper.ValueToInt32(row["k_odp_osoba"]).Value, AldemexSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty) { Jmeno = row[columnName].ToString() },
+                    OdpOsobaDef = new Uzivatel_dto(DataHelper.ValueToInt32(row["k_odp_osoba"]).Value, AspeSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty) { Jmeno = row[columnName].ToString() },
                     DtmZahajeni = DataHelper.ValueToDateTime(row["dtm_zahajeni"]),
                     TerminDny = DataHelper.ValueToInt32(row["termin_dny"]).Value,
                     Termin = DataHelper.ValueToDateTime(row["termin"]),
@@ -967,7 +967,7 @@ namespace ZalveLio.Jadro.WF
             var seznam = new List<ZnackaNazev_dto>();
             foreach (DataRow dr in ds.Tables["ZnackaNazev"].Rows)
             {
-                ZnackaNazev_dto znacka = new ZnackaNazev_dto(DataHelper.ValueToInt32(dr[columnCode]).Value, AldemexSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty);
+                ZnackaNazev_dto znacka = new ZnackaNazev_dto(DataHelper.ValueToInt32(dr[columnCode]).Value, AspeSdilene.Enums.StavObjektu.BeznaPolozka, string.Empty);
                 znacka.KParent = DataHelper.ValueToInt32(dr["k_parent"]).Value;
                 znacka.ZnackaZaznam = dr[columnSign].ToString();
                 znacka.NazevZaznam = dr[columnTitle].ToString();
@@ -1036,7 +1036,7 @@ namespace ZalveLio.Jadro.WF
             var rw = ds.Tables["runningWF"].Rows[0];
             RunningWorkflow_dto wfres = new RunningWorkflow_dto(
                 DataHelper.ValueToInt32(rw[columnCode]).Value,
-                AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                 string.Empty)
             {
                 Znacka = rw[columnSign].ToString(),
@@ -1115,7 +1115,7 @@ namespace ZalveLio.Jadro.WF
             {
                 var nova = new RunningWorkflow_dto(
                     DataHelper.ValueToInt32(row[columnCode]).Value,
-                    AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                    AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                     string.Empty)
                 {
                     Znacka = row[columnSign].ToString(),
@@ -1160,7 +1160,7 @@ namespace ZalveLio.Jadro.WF
         {
             return new DocumentRowDto(
                 (int)row[columnCode],
-                AldemexSdilene.Enums.StavObjektu.BeznaPolozka,
+                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
                 DataHelper.ByteArrayToString(row[columnStamp]))
             {
                 ParentCode = DataHelper.ValueToInt32(row["k_predch"]),
@@ -1225,7 +1225,7 @@ namespace ZalveLio.Jadro.WF
             // stamp comes from ToString() on the raw value, so the two ways of building DTOs can
             // carry stamps in different text forms.
             string stamp = DataHelper.ByteArrayToString(row[columnStamp]);
-            object[] parms = { kod, AldemexSdilene.Enums.StavObjektu.BeznaPolozka, stamp };
+            object[] parms = { kod, AspeSdilene.Enums.StavObjektu.BeznaPolozka, stamp };
 
             // Activator needs TDto to have a public constructor taking (int, StavObjektu, string)
             // in that order. A type without one fails only at run time with

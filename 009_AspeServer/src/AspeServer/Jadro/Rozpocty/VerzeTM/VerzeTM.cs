@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using AspeServer.Interface.SharedDTO;
-using static modulAspeServer.modulAspeSpravce;
-using AspeServer.Jadro.Rozpocty.TMCinnosti;
 using AspeSdilene.Enums;
+
 using AspeServer.Jadro.UniData;
 
 namespace AspeServer.Jadro.Rozpocty.VerzeTM
