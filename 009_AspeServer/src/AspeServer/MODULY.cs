@@ -57,6 +57,26 @@ namespace AspeServer
         CISELNIK_KVTYPY,
         CISELNIK_KZP,
         CISELNIK_MENY,
+        // moduly tříd převzatých z druhé verze serveru (ZalveLio)
+        CiselnikStavDily,
+        CiselnikSvatky,
+        CiselnikTypyUtvaru,
+        CiselnikTypyZatrideni,
+        CiselnikUtvary,
+        CiselnikUzly,
+        CiselnikVyrobniPlan,
+        CiselnikVzorce,
+        CiselnikZeme,
+        CiselnikZmenyAktivit,
+        TypySubd,
+        NABIDKA,
+        Rozpocet,
+        WORKFLOW,
+        dokumenty,
+        CiselnikPreruseni,
+        CiselnikCZCC,
+        CiselnikSKP,
+        CiselnikSKPSeznam,
     }
 }
 

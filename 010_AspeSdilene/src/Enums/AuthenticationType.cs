@@ -4,6 +4,13 @@ namespace AspeSdilene.Enums
     {
         None = 0,
         SQL = 1,
-        Windows = 2
+        Windows = 2,
+        // používá server (009, 012)
+        ASPE = 3,
+        ASPE_GUEST = 4,
+        Aspe = 5,
+        Standard = 6,
+        WINDOWS = Windows,
+        WindowsAutentificationAuto = 7,
     }
 }

@@ -5,6 +5,15 @@ namespace AspeSdilene.Enums
         Novy = 0,
         Cisty = 1,
         Zmeneny = 2,
-        Smazany = 3
+        Smazany = 3,
+        // používá server (009, 012)
+        BeznaPolozka = 4,
+        Deleted = 5,
+        NEZMENEN = 6,
+        NOVY = Novy,
+        New = 7,
+        Perzistentni = 8,
+        UPRAVEN = 9,
+        Updated = 10,
     }
 }

@@ -4,6 +4,10 @@ namespace AspeSdilene.Enums
     {
         NAVRH = 0,
         INTERNI = 1,
-        INVESTORSKY = 2
+        INVESTORSKY = 2,
+        // používá server (009, 012)
+        TDO_EXTERNI_DODATEK = 3,
+        TDO_INTERNI_DODATEK = 4,
+        TDO_ZADNY = 5,
     }
 }

@@ -4,6 +4,16 @@ namespace AspeSdilene.Enums
     {
         Dodavatel = 0,
         Investor = 1,
-        Projektant = 2
+        Projektant = 2,
+        // používá server (009, 012)
+        DODAVATEL = Dodavatel,
+        GARROLIX = 3,
+        INVESTOR = Investor,
+        MIROTRA = 4,
+        RALDETRA = 5,
+        STAVEBNI = 6,
+        STAVEBNI_FIRMA = 7,
+        SUBDODAVATEL = 8,
+        ZHOTOVITEL = 9,
     }
 }

@@ -4,6 +4,8 @@ namespace AspeSdilene.Enums
     {
         NIC = 0,
         KARAT = 1,
-        HELIOS = 2
+        HELIOS = 2,
+        // používá server (009, 012)
+        ASPE = 3,
     }
 }

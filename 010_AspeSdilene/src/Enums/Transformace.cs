@@ -10,6 +10,20 @@ namespace AspeSdilene.Enums
         XDC = 5,
         bez = 6,
         ISDOC = 7,
-        UNCEFACT = 8
+        UNCEFACT = 8,
+        // používá server (009, 012)
+        ASPE41 = 9,
+        ASPE41MMR = 10,
+        ASPE41NDA = 11,
+        Doprava = 12,
+        EC4 = 13,
+        Hell = 14,
+        IS_offline_extension = 15,
+        NDSXC4 = 16,
+        Opemio = 17,
+        Pln = 18,
+        Teldarel = TELDAREL,
+        XCN = 19,
+        Zadna = 20,
     }
 }

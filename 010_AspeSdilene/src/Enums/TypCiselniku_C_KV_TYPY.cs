@@ -7,6 +7,15 @@ namespace AspeSdilene.Enums
         Hmoty = 2,
         Mzdy = 3,
         Stroje = 4,
-        Ostatni = 5
+        Ostatni = 5,
+        // používá server (009, 012)
+        CC_FC_TTT = 6,
+        NeceleniPKV = 7,
+        c_MAT = 8,
+        c_MECH = 9,
+        c_NAD = 10,
+        c_NENI = 11,
+        c_PRACE = 12,
+        c_URS = 13,
     }
 }

@@ -7,6 +7,14 @@ namespace AspeSdilene.Enums
         Nabidka = 2,
         ZP = 3,
         Faktura = 4,
-        SuperSR = 5
+        SuperSR = 5,
+        // používá server (009, 012)
+        AspeXML = 6,
+        Bilance = 7,
+        FA = 8,
+        PohybovyPrikaz = 9,
+        SR = 10,
+        SkladovyRizeni = 11,
+        Zadanka = 12,
     }
 }

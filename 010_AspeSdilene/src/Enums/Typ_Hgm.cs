@@ -3,6 +3,9 @@ namespace AspeSdilene.Enums
     public enum Typ_Hgm
     {
         BezHarmonogramu = 0,
-        SHarmonogramem = 1
+        SHarmonogramem = 1,
+        // používá server (009, 012)
+        DODAVEK = 2,
+        VV = 3,
     }
 }

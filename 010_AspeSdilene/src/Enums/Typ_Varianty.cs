@@ -3,6 +3,8 @@ namespace AspeSdilene.Enums
     public enum Typ_Varianty
     {
         Rozpocet = 0,
-        Harmonogram = 1
+        Harmonogram = 1,
+        // používá server (009, 012)
+        Hlavni = 2,
     }
 }

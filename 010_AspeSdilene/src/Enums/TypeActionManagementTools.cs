@@ -4,6 +4,8 @@ namespace AspeSdilene.Enums
     {
         None = -1,
         RecoveryStatsIndices = 0,//obnov statistiky a indexy
-        Shrink = 1//zmensi databazi
+        Shrink = 1,//zmensi databazi
+        // používá server (009, 012)
+        Reindex = 2,
     }
 }

@@ -5,6 +5,10 @@ namespace AspeSdilene.Enums
         None = 0,
         MoveWhole = 1,
         MoveStart = 2,
-        MoveEnd = 3
+        MoveEnd = 3,
+        // používá server (009, 012)
+        drag = 4,
+        posunEnd = 5,
+        posunStart = 6,
     }
 }

@@ -9,6 +9,16 @@ namespace AspeSdilene.Enums
         Vysledna = 4,
         Vyberove_rizeni = 5,
         Oceneni_nabidky = 6,
-        Priprava = 7
+        Priprava = 7,
+        // používá server (009, 012)
+        Aktualni_archivni = 8,
+        Aktualni_cerpana = 9,
+        FINALNI = 10,
+        Kalkulace_v_provozu = 11,
+        REALIZACE = Realizace,
+        Rozpracovana = 12,
+        VITEZ = 13,
+        _navrhove = 14,
+        _realizovana = 15,
     }
 }

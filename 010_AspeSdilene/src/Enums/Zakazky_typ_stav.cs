@@ -5,6 +5,9 @@ namespace AspeSdilene.Enums
         Mozna = 0,
         Provadena = 1,
         Dokoncena = 2,
-        Neziskana = 3
+        Neziskana = 3,
+        // používá server (009, 012)
+        Cerpana = 4,
+        _zpracovavana = 5,
     }
 }

@@ -9,8 +9,8 @@ using System.Xml;
 using AspeSdilene;
 
 using Microsoft.ApplicationBlocks.Data;
-using Enums = AspeSdilene.Enums;
 using Struct = AspeSdilene.Struct;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeServer
 {

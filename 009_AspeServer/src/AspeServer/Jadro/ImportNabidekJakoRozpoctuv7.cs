@@ -12,7 +12,7 @@ namespace AspeServer.Jadro
     using System.Collections;
     using ICSharpCode.SharpZipLib.Zip;
     using AspeSdilene.Enums;
-    using modulAspeSpravce = modulAspeServer.modulAspeSpravce;
+    using static AspeServer.Jadro.modulAspeServer;
     ///<summary>
     ///Trida promenen a funkci pro import nabidek jako rozpoctu verze Aspe 7.2 a 8.2
     ///Vyvinuto pro verzi 7.4

@@ -13,7 +13,7 @@ namespace AspeServer.Jadro
 	/// </summary>
 	// implementuje rozhraní pro přístup k 1 položce z tabulky z_zjist_prot
 
-	public class ValorizacniZP : ZaklTrida, IValorizacniZP
+	public class ValorizacniZP : ZaklTrida, IValorizacniZP, AspeServer.Interface.IPrvek
 	{
 		// název tabulky
 		private string _NazevTabulky = "";

@@ -17,15 +17,6 @@ namespace AspeServer.Jadro
     public partial class Varianta : Trida, IVarianta, IRstrom, IPrvek, ISeleGrid, IDatasety_KVSR
     {
         /// <summary>
-        /// Doubles every single quote so the value can sit inside a SQL string literal, e.g. O'Neil
-        /// becomes O''Neil; null passes through as null.
-        /// </summary>
-        private static string ZdvojApostrofy(string hodnota)
-        {
-            return hodnota == null ? null : hodnota.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Vrátí data pro pouze jeden požadovaný výkaz pro SoupPracíExmost v dataset.
         /// </summary>
         public DataSet VratDatasetProTiskSoupPraciPeldarex(IPrvek prvek, string index_pozice)

@@ -18,7 +18,7 @@ using System.Linq.Expressions;
 
 namespace AspeServer.Jadro
 {
-    public class modulAspe : Modul, ImodulAspe
+    public partial class modulAspe : Modul, ImodulAspe
 	{
         #region IMPORT FINANCE XLS rozpadr2
         /// <summary>

@@ -19,7 +19,6 @@ namespace AspeServer.Jadro
 {
     public partial class modulDatoveZakladny: Modul, AspeServer.Interface.ImodulDatoveZakladny
     {
-        private modulSpravce threadSpravce;
 
         public DataSet PKVVratPolozky(int kodDZ)
         {

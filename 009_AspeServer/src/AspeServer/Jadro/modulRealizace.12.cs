@@ -17,7 +17,7 @@ namespace AspeServer.Jadro
 	/// <summary>
 	/// Popis implementace tridy Realizace.
 	/// </summary>
-	public class modulRealizace : Modul, ImodulRealizace
+	public partial class modulRealizace : Modul, ImodulRealizace
 	{
         /// <summary>
         /// daly se listy odkud -kam, vytvari se nove zp a v pripade potreby se opocitavaji zp aktualniho planu

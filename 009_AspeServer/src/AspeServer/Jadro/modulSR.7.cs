@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using AspeShared;
 using AspeShared.Vypocet_KVSR;
-using AspeShared.Vypocet_KVSR.KL;
 using AspeShared.Vypocet_KVSR.SR;
 
 namespace AspeServer.Jadro {

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace AspeServer.Jadro
 {
-	public class modulVyrobniPlan : Modul, ImodulVyrobniPlan
+	public partial class modulVyrobniPlan : Modul, ImodulVyrobniPlan
 	{
 		const MODULY _modul = MODULY.M_IVyrobniPlan;
 

@@ -28,7 +28,7 @@ namespace AspeServer.Jadro
 
         private DataSet ProvedPrikazVracejiciData(string prikaz)
         {
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz);
         }
 
         /// <summary>
@@ -389,7 +389,7 @@ namespace AspeServer.Jadro
                 // no active filter, the plain query runs.
                 if (cmt.CommandText != prikaz)
                 {
-                    return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmt.CommandText, prms);
+                    return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmt.CommandText, prms);
                 }
                 return ProvedPrikazVracejiciData(prikaz);
             }
@@ -413,7 +413,7 @@ namespace AspeServer.Jadro
         public byte[] VratDokumentBIGdata(int kod)
         {
             // This returns null when the document has no data or the value is not a byte array.
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select data from c_doc where kod=" + kod) as byte[];
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select data from c_doc where kod=" + kod) as byte[];
         }
 
         public DataSet VratStrukturuC_DOC()
@@ -432,7 +432,7 @@ namespace AspeServer.Jadro
 
             // The first value of the first result from ZalozNovouVetu is used as the new document
             // key.
-            int novykod = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds_hodnoty)[0][0];
+            int novykod = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds_hodnoty)[0][0];
             #region synchronizace, vazba
             if ((k_typ_synchro != 0) && (k_vety_synchro != 0))
             {
@@ -458,7 +458,7 @@ namespace AspeServer.Jadro
                 synchro.Tables[0].Rows[0]["k_uzivtab"] = kod;
                 synchro.Tables[0].Rows[0]["k_doc"] = novykod;
                 synchro.Tables[0].TableName = "c_doc_vazby";
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(synchro);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(synchro);
                     // Content goes through usp__BIG_aktualizace_tabulek only for typ_ukladani 1
                     // with a non-empty buffer. Without a sync link, the buffer is not written
                     // here.
@@ -480,7 +480,7 @@ namespace AspeServer.Jadro
                             prms[7] = new SqlParameter("@vm_DATA1", zip_buff);
                             prms[8] = new SqlParameter("@vm_DATA2", b);
                             prms[9] = new SqlParameter("@vm_DATA3", b);
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("EXEC dbo.usp__BIG_aktualizace_tabulek @typ_aktualizace, @i_kod1, @i_kod2, @i_kod3, @bi_kod4, @bi_kod5, @bi_kod6, @vm_DATA1, @vm_DATA2, @vm_DATA3",prms);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("EXEC dbo.usp__BIG_aktualizace_tabulek @typ_aktualizace, @i_kod1, @i_kod2, @i_kod3, @bi_kod4, @bi_kod5, @bi_kod6, @vm_DATA1, @vm_DATA2, @vm_DATA3",prms);
                         }
             }
             #endregion
@@ -489,12 +489,12 @@ namespace AspeServer.Jadro
 
         public void AktualizujDokument(DataSet ds_hodnoty)
         {
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds_hodnoty);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds_hodnoty);
         }
 
         public void SmazDokument(DataSet ds_hodnoty)
         {
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(ds_hodnoty);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(ds_hodnoty);
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace AspeServer.Jadro
                 synchro.Tables[0].Rows[0]["k_doc"] = kod_dokumentu;
                 synchro.Tables[0].Rows[0]["k_uzivtab"] = kod;
                 synchro.Tables[0].TableName = "c_doc_vazby";
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(synchro);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(synchro);
             }
 
             if ((k_typ_synchro != 0) && (k_vety_synchro != 0) && !pridat)
@@ -538,7 +538,7 @@ namespace AspeServer.Jadro
                 // deleted. If none match, nothing is deleted.
                 DataSet synchro = ProvedPrikazVracejiciData("select * from c_doc_vazby where k_doc = " + kod_dokumentu + "and k_vety = " + k_vety_synchro + "and k_uzivtab = " + kod);
                 synchro.Tables[0].TableName = "c_doc_vazby";
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(synchro);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(synchro);
             }
 
 
@@ -563,7 +563,7 @@ namespace AspeServer.Jadro
                 r_excel_ocen_doc.Tables[0].Rows[0]["k_doc"] = novyKod;
                 r_excel_ocen_doc.Tables[0].Rows[0]["data"] = dataOceneni;
                 r_excel_ocen_doc.Tables[0].TableName = "r_excel_ocen_doc";
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(r_excel_ocen_doc);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(r_excel_ocen_doc);
             }
 
         }

@@ -1,18 +1,9 @@
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
-    using ZalveLio;
-    using ZalveLio.Interface;
-    using ZalveLio.Interface.Ciselniky;
-    using ZalveLio.Interface.Extension;
-    using ZalveLio.Jadro.Sfuk;
-    using ZalveLio.Jadro.Utils;
-    using ZalveLio.Tools;
-    using AldemexShared;
-    using AldemexShared.Dodatky;
-    using AldemexShared.Formular;
-    using AldemexShared.KodoveSlovnikoveHodnoty;
-    using AldemexShared.Tabulky;
-    using AldemexShared.TrojiceDat.A8;
+    using AspeServer;
+    using AspeServer.Interface;
+    using AspeShared;
+    using AspeShared.Dodatky;
     using NLog;
     using System;
     using System.Data;

@@ -1,31 +1,26 @@
+using AspeServer.Jadro.Copy_of_SR.AS;
 using NLog;
 using ADHelper;
-using AldemexSdilene;
-using AldemexShared;
-using ZalveLioTool;
+using AspeSdilene;
+using AspeShared;
 
-using AldemexShared1;
-using ZalveLio;
-using ZalveLio.Interface;
-using ZalveLio.Jadro;
+using AspeServer;
+using AspeServer.Interface;
+using AspeServer.Jadro;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Windows.Forms;
 using System.Timers;
-using ZalveLio.Jadro.Copy_of_SR.AS;
 using System.Runtime.Remoting;
 
 using Aldemex.Dms;
 
-using ZalveLio.Tool;
-using SevenZip;
-using Aldemex.Udt;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     ///  <summary>
     ///  jadro Spravce
     /// </summary>
-    public partial class modulSpravce : Modul, ZalveLio.Interface.ImodulSpravce, ZalveLio.Interface.ISecurity, ZalveLio.Interface.ILicence
+    public partial class modulSpravce : Modul, AspeServer.Interface.ImodulSpravce, AspeServer.Interface.ISecurity, AspeServer.Interface.ILicence
     {
         #region Moduly - vytvoreni
 
@@ -36,7 +31,7 @@ namespace ZalveLio.Jadro
         /// reading the property twice signs in twice, so each read should be matched by the
         /// corresponding Uvolni* call.
         /// </summary>
-        public modulCiselnikTypyUzlu AldemexCiselnikTypyUzlu
+        public modulCiselnikTypyUzlu AspeCiselnikTypyUzlu
         {
             get
             {
@@ -54,7 +49,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikTypyUtvaru AldemexCiselnikTypyUtvaru
+        public modulCiselnikTypyUtvaru AspeCiselnikTypyUtvaru
         {
             get
             {
@@ -68,7 +63,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSrPol AldemexCiselnikSrPol
+        public modulCiselnikSrPol AspeCiselnikSrPol
         {
             get
             {
@@ -82,7 +77,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikKVPKV AldemexCiselnikKVPKV
+        public modulCiselnikKVPKV AspeCiselnikKVPKV
         {
             get
             {
@@ -96,7 +91,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikKVTypy AldemexCiselnikKVTypy
+        public modulCiselnikKVTypy AspeCiselnikKVTypy
         {
             get
             {
@@ -110,7 +105,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSrSeznam AldemexCiselnikSrSeznam
+        public modulCiselnikSrSeznam AspeCiselnikSrSeznam
         {
             get
             {
@@ -124,7 +119,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikKVSeznam AldemexCiselnikKVSeznam
+        public modulCiselnikKVSeznam AspeCiselnikKVSeznam
         {
             get
             {
@@ -138,7 +133,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikInflace AldemexCiselnikInflace
+        public modulCiselnikInflace AspeCiselnikInflace
         {
             get
             {
@@ -152,7 +147,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikFazeOPD AldemexCiselnikFazeOPD
+        public modulCiselnikFazeOPD AspeCiselnikFazeOPD
         {
             get
             {
@@ -166,10 +161,10 @@ namespace ZalveLio.Jadro
         }
 
         /// <summary>
-        /// The type comes from the Copy_of_SR.AS namespace, not from ZalveLio.Jadro. It is created
+        /// The type comes from the Copy_of_SR.AS namespace, not from AspeServer.Jadro. It is created
         /// and signed into in the same way as the other code lists.
         /// </summary>
-        public Copy_of_SR.AS.modulCiselnikPreruseni AldemexCiselnikPreruseni
+        public Copy_of_SR.AS.modulCiselnikPreruseni AspeCiselnikPreruseni
         {
             get
             {
@@ -183,7 +178,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikFinZdroje AldemexCiselnikFinZdroje
+        public modulCiselnikFinZdroje AspeCiselnikFinZdroje
         {
             get
             {
@@ -197,7 +192,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikVyrobniPlan AldemexCiselnikVyrobniPlan
+        public modulCiselnikVyrobniPlan AspeCiselnikVyrobniPlan
         {
             get
             {
@@ -211,7 +206,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikVzorce AldemexCiselnikVzorce
+        public modulCiselnikVzorce AspeCiselnikVzorce
         {
             get
             {
@@ -225,7 +220,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikOdpady AldemexCiselnikOdpady
+        public modulCiselnikOdpady AspeCiselnikOdpady
         {
             get
             {
@@ -239,7 +234,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSpecifikace AldemexCiselnikSpecifikace
+        public modulCiselnikSpecifikace AspeCiselnikSpecifikace
         {
             get
             {
@@ -253,7 +248,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikMonitoring AldemexCiselnikMonitoring
+        public modulCiselnikMonitoring AspeCiselnikMonitoring
         {
             get
             {
@@ -267,7 +262,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSPP AldemexCiselnikSPP
+        public modulCiselnikSPP AspeCiselnikSPP
         {
             get
             {
@@ -281,7 +276,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikRabatSkup AldemexCiselnikRabatSkup
+        public modulCiselnikRabatSkup AspeCiselnikRabatSkup
         {
             get
             {
@@ -295,7 +290,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikBU AldemexCiselnikBU
+        public modulCiselnikBU AspeCiselnikBU
         {
             get
             {
@@ -313,21 +308,21 @@ namespace ZalveLio.Jadro
         /// The property name differs from the type and field names it wraps. It is exposed through
         /// VratModulAldemexVELNEVIOUtvar.
         /// </summary>
-        public modulAldemexSFDIutvar AldemexVELNEVIOUtvar
+        public modulAspeSFDIutvar AspeVELNEVIOUtvar
         {
             get
             {
                 lock (this)
                 {
                     if (_AldemexVELNEVIOUtvar == null)
-                        _AldemexVELNEVIOUtvar = new modulAldemexSFDIutvar();
+                        _AldemexVELNEVIOUtvar = new modulAspeSFDIutvar();
                 }
                 PrihlasUzivateleDoModulu(_AldemexVELNEVIOUtvar);
                 return _AldemexVELNEVIOUtvar;
             }
         }
 
-        public modulCiselnikKurzy AldemexCiselnikKurzy
+        public modulCiselnikKurzy AspeCiselnikKurzy
         {
             get
             {
@@ -341,7 +336,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikMeny AldemexCiselnikMeny
+        public modulCiselnikMeny AspeCiselnikMeny
         {
             get
             {
@@ -355,7 +350,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikMJ AldemexCiselnikMJ
+        public modulCiselnikMJ AspeCiselnikMJ
         {
             get
             {
@@ -369,7 +364,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikPartneri AldemexCiselnikPartneri
+        public modulCiselnikPartneri AspeCiselnikPartneri
         {
             get
             {
@@ -383,7 +378,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikPartneriBU AldemexCiselnikPartneri_BU
+        public modulCiselnikPartneriBU AspeCiselnikPartneri_BU
         {
             get
             {
@@ -397,7 +392,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikZeme AldemexCiselnikZeme
+        public modulCiselnikZeme AspeCiselnikZeme
         {
             get
             {
@@ -411,7 +406,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikZmenyAktivit AldemexCiselnikZmenyAktivit
+        public modulCiselnikZmenyAktivit AspeCiselnikZmenyAktivit
         {
             get
             {
@@ -425,7 +420,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSRTypy AldemexCiselnikSRTypy
+        public modulCiselnikSRTypy AspeCiselnikSRTypy
         {
             get
             {
@@ -439,7 +434,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikIsprofond AldemexCiselnikIsprofond
+        public modulCiselnikIsprofond AspeCiselnikIsprofond
         {
             get
             {
@@ -453,7 +448,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulInvesticniZamer AldemexInvesticniZamer
+        public modulInvesticniZamer AspeInvesticniZamer
         {
             get
             {
@@ -467,7 +462,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulVyrobniPlan AldemexVyrobniPlan
+        public modulVyrobniPlan AspeVyrobniPlan
         {
             get
             {
@@ -485,7 +480,7 @@ namespace ZalveLio.Jadro
         /// The documents module follows the same create-once, sign-in-on-every-read rule as the
         /// code lists. It is released with UvolniDokumenty.
         /// </summary>
-        public Dokumenty AldemexDokumenty
+        public Dokumenty AspeDokumenty
         {
             get
             {
@@ -500,7 +495,7 @@ namespace ZalveLio.Jadro
         }
 
         [Modify("CD", "29.11.2004", TypUpravy.rozsireni)]
-        public modulControling AldemexControling
+        public modulControling AspeControling
         {
             get
             {
@@ -514,7 +509,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulMonitoring AldemexMonitoring
+        public modulMonitoring AspeMonitoring
         {
             get
             {
@@ -529,7 +524,7 @@ namespace ZalveLio.Jadro
         }
 
         [Modify("AB", "5.10.2004", TypUpravy.rozsireni)]
-        public modulRealizace AldemexRealizace
+        public modulRealizace AspeRealizace
         {
             get
             {
@@ -543,7 +538,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikKZP AldemexCiselnikKZP
+        public modulCiselnikKZP AspeCiselnikKZP
         {
             get
             {
@@ -557,7 +552,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikKategDod AldemexCiselnikKategDod
+        public modulCiselnikKategDod AspeCiselnikKategDod
         {
             get
             {
@@ -571,7 +566,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikJKSO AldemexCiselnikJKSO
+        public modulCiselnikJKSO AspeCiselnikJKSO
         {
             get
             {
@@ -585,7 +580,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSkupinyZBV AldemexCiselnikSkupinyZBV
+        public modulCiselnikSkupinyZBV AspeCiselnikSkupinyZBV
         {
             get
             {
@@ -599,7 +594,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public modulCiselnikSkupinyZBVSZ AldemexCiselnikSkupinyZBVSZ
+        public modulCiselnikSkupinyZBVSZ AspeCiselnikSkupinyZBVSZ
         {
             get
             {
@@ -613,7 +608,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public Copy_of_SR.AS.modulCiselnikCZCC AldemexCiselnikCZCC
+        public Copy_of_SR.AS.modulCiselnikCZCC AspeCiselnikCZCC
         {
             get
             {
@@ -627,7 +622,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public Copy_of_SR.AS.modulCiselnikIBRSKP AldemexCiselnikSKP
+        public Copy_of_SR.AS.modulCiselnikIBRSKP AspeCiselnikSKP
         {
             get
             {
@@ -641,7 +636,7 @@ namespace ZalveLio.Jadro
             }
         }
 
-        public Copy_of_SR.AS.modulCiselnikSKPSeznam AldemexCiselnikSKPSeznam
+        public Copy_of_SR.AS.modulCiselnikSKPSeznam AspeCiselnikSKPSeznam
         {
             get
             {
@@ -662,28 +657,28 @@ namespace ZalveLio.Jadro
         /// property rather than the field, so the module is created on first use and the current
         /// user is signed in on every call.
         /// </summary>
-        public ZalveLio.Interface.IModulHarmonogram VratModulHarmonogram()
+        public AspeServer.Interface.IModulHarmonogram VratModulHarmonogram()
         {
-            return AldemexHarmonogram;
+            return AspeHarmonogram;
         }
 
-        public ZalveLio.Interface.IModulDMS VratModulDMS()
+        public AspeServer.Interface.IModulDMS VratModulDMS()
         {
-            return AldemexDMS;
+            return AspeDMS;
         }
 
-        public ZalveLio.Interface.IModulWorkflow VratModulWF()
+        public AspeServer.Interface.IModulWorkflow VratModulWF()
         {
-            return AldemexWF;
+            return AspeWF;
         }
 
         /// <summary>
         /// Returns the module through its interface type. Callers depend only on
         /// ImodulInvesticniZamer, while the manager keeps the concrete instance for release.
         /// </summary>
-        public ZalveLio.Interface.ImodulInvesticniZamer VratModulInvesticniZamer()
+        public AspeServer.Interface.ImodulInvesticniZamer VratModulInvesticniZamer()
         {
-            return AldemexInvesticniZamer;
+            return AspeInvesticniZamer;
         }
 
         /// <summary>
@@ -691,9 +686,9 @@ namespace ZalveLio.Jadro
         /// </summary>
         /// <returns></returns>
         [Modify("AB", "5.10.2004", TypUpravy.rozsireni)]
-        public ZalveLio.Interface.ImodulRealizace VratModulRealizace()
+        public AspeServer.Interface.ImodulRealizace VratModulRealizace()
         {
-            return AldemexRealizace;
+            return AspeRealizace;
         }
 
         /// <summary>
@@ -701,43 +696,43 @@ namespace ZalveLio.Jadro
         /// </summary>
         /// <returns></returns>
         [Modify("CD", "29.11.2004", TypUpravy.rozsireni)]
-        public ZalveLio.Interface.ImodulControling VratModulControling()
+        public AspeServer.Interface.ImodulControling VratModulControling()
         {
-            return AldemexControling;
+            return AspeControling;
         }
         /// <summary>
         /// Vrátí modul pro  Monitoring
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulMonitoring VratModulMonitoring()
+        public AspeServer.Interface.ImodulMonitoring VratModulMonitoring()
         {
-            return AldemexMonitoring;
+            return AspeMonitoring;
         }
         /// <summary>
         /// Vrátí modul pro  Rozpocet
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulRozpocet VratModulRozpocet()
+        public AspeServer.Interface.ImodulRozpocet VratModulRozpocet()
         {
-            return AldemexRozpocet;
+            return AspeRozpocet;
         }
 
         /// <summary>
         /// Vrátí modul pro  Aldemex
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulAldemex VratModulAldemex()
+        public AspeServer.Interface.ImodulAspe VratModulAldemex()
         {
-            return AldemexAldemex;
+            return AspeAldemex;
         }
 
         /// <summary>
         /// Vrátí modul pro preddefinovane vyrobni plany
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulVyrobniPlan VratModulVyrobniPlan()
+        public AspeServer.Interface.ImodulVyrobniPlan VratModulVyrobniPlan()
         {
-            return AldemexVyrobniPlan;
+            return AspeVyrobniPlan;
         }
 
 
@@ -745,146 +740,146 @@ namespace ZalveLio.Jadro
         /// Vrátí modul pro dokumenty
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.IDokumenty VratDokumenty()
+        public AspeServer.Interface.IDokumenty VratDokumenty()
         {
-            return AldemexDokumenty;
+            return AspeDokumenty;
         }
 
         /// <summary>
         /// vrati modul pro Nelinearni rozpocet
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulCiselnik VratModulNelinearnyRozp()
+        public AspeServer.Interface.ImodulCiselnik VratModulNelinearnyRozp()
         {
-            return AldemexNelinearniRozp;
+            return AspeNelinearniRozp;
         }
 
         /// <summary>
         /// vrati modul pro ciselnik pracovniku
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPracovnici()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikPracovnici()
         {
-            return AldemexCiselnikPracovnici;
+            return AspeCiselnikPracovnici;
         }
 
         /// <summary>
         /// vrati modul pro ciselnik utvaru
         /// </summary>
         /// <returns></returns>
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikUtvary()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikUtvary()
         {
-            return AldemexCiselnikUtvary;
+            return AspeCiselnikUtvary;
         }
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikDokumenty()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikDokumenty()
         {
-            return AldemexCiselnikDokumenty;
+            return AspeCiselnikDokumenty;
         }
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikBanky()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikBanky()
         {
-            return AldemexCiselnikBanky;
+            return AspeCiselnikBanky;
         }
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikBU()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikBU()
         {
-            return AldemexCiselnikBU;
+            return AspeCiselnikBU;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulAldemexVELNEVIOUtvar()
+        public AspeServer.Interface.ImodulCiselnik VratModulAldemexVELNEVIOUtvar()
         {
-            return AldemexVELNEVIOUtvar;
+            return AspeVELNEVIOUtvar;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKurzy()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKurzy()
         {
-            return AldemexCiselnikKurzy;
-        }
-
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikMeny()
-        {
-            return AldemexCiselnikMeny;
+            return AspeCiselnikKurzy;
         }
 
-
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikMJ()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikMeny()
         {
-            return AldemexCiselnikMJ;
-        }
-
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPartneri()
-        {
-            return AldemexCiselnikPartneri;
+            return AspeCiselnikMeny;
         }
 
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPartneri_BU()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikMJ()
         {
-            return AldemexCiselnikPartneri_BU;
+            return AspeCiselnikMJ;
+        }
+
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikPartneri()
+        {
+            return AspeCiselnikPartneri;
         }
 
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikZeme()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikPartneri_BU()
         {
-            return AldemexCiselnikZeme;
+            return AspeCiselnikPartneri_BU;
         }
 
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikZmenyAktivit()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikZeme()
         {
-            return AldemexCiselnikZmenyAktivit;
-        }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKontOsoby()
-        {
-            return AldemexCiselnikKontOsoby;
+            return AspeCiselnikZeme;
         }
 
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikStavDily()
+
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikZmenyAktivit()
         {
-            return AldemexCiselnikStavDily;
+            return AspeCiselnikZmenyAktivit;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypyZatrideni()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKontOsoby()
         {
-            return AldemexCiselnikTypyZatrideni;
+            return AspeCiselnikKontOsoby;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikCPV()
+
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikStavDily()
         {
-            return AldemexCiselnikCPV;
+            return AspeCiselnikStavDily;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikCZ_CPA()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikTypyZatrideni()
         {
-            return AldemexCiselnikCZ_CPA;
+            return AspeCiselnikTypyZatrideni;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikIkony()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikCPV()
         {
-            return AldemexCiselnikIkony;
+            return AspeCiselnikCPV;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKategorie()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikCZ_CPA()
         {
-            return AldemexCiselnikKategorie;
+            return AspeCiselnikCZ_CPA;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKriteria()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikIkony()
         {
-            return AldemexCiselnikKriteria;
+            return AspeCiselnikIkony;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSvatky()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKategorie()
         {
-            return AldemexCiselnikSvatky;
+            return AspeCiselnikKategorie;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypySubd()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKriteria()
         {
-            return AldemexCiselnikTypySubd;
+            return AspeCiselnikKriteria;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypyUtvaru()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSvatky()
         {
-            return AldemexCiselnikTypyUtvaru;
+            return AspeCiselnikSvatky;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikTypyUzlu()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikTypySubd()
         {
-            return AldemexCiselnikTypyUzlu;
+            return AspeCiselnikTypySubd;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSrPol()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikTypyUtvaru()
         {
-            return AldemexCiselnikSrPol;
+            return AspeCiselnikTypyUtvaru;
+        }
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikTypyUzlu()
+        {
+            return AspeCiselnikTypyUzlu;
+        }
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSrPol()
+        {
+            return AspeCiselnikSrPol;
         }
         /// <summary>
         /// Returns a more specific interface than ImodulCiselnik, matching the richer code-list
@@ -892,55 +887,55 @@ namespace ZalveLio.Jadro
         /// </summary>
         public ImodulCiselnikSRSeznam VratModulCiselnikSrSeznam()
         {
-            return AldemexCiselnikSrSeznam;
+            return AspeCiselnikSrSeznam;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKVPKV()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKVPKV()
         {
-            return AldemexCiselnikKVPKV;
+            return AspeCiselnikKVPKV;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKVTypy()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKVTypy()
         {
-            return AldemexCiselnikKVTypy;
+            return AspeCiselnikKVTypy;
         }
         public ImodulCiselnikKVSeznam VratModulCiselnikKVSeznam()
         {
-            return AldemexCiselnikKVSeznam;
+            return AspeCiselnikKVSeznam;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSRTypy()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSRTypy()
         {
-            return AldemexCiselnikSRTypy;
+            return AspeCiselnikSRTypy;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikFazovaniOPD()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikFazovaniOPD()
         {
-            return AldemexCiselnikFazeOPD;
+            return AspeCiselnikFazeOPD;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikFinZdroje()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikFinZdroje()
         {
-            return AldemexCiselnikFinZdroje;
+            return AspeCiselnikFinZdroje;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikIsprofond()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikIsprofond()
         {
-            return AldemexCiselnikIsprofond;
+            return AspeCiselnikIsprofond;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikPreruseni()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikPreruseni()
         {
-            return AldemexCiselnikPreruseni;
+            return AspeCiselnikPreruseni;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikVyrobniPlan()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikVyrobniPlan()
         {
-            return AldemexCiselnikVyrobniPlan;
+            return AspeCiselnikVyrobniPlan;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikVzorcu()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikVzorcu()
         {
-            return AldemexCiselnikVzorce;
+            return AspeCiselnikVzorce;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikOdpady()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikOdpady()
         {
-            return AldemexCiselnikOdpady;
+            return AspeCiselnikOdpady;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSpecifikace()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSpecifikace()
         {
-            return AldemexCiselnikSpecifikace;
+            return AspeCiselnikSpecifikace;
         }
         /// <summary>
         /// Like the SPP and RabatSkup accessors below, this returns a dedicated interface rather
@@ -949,60 +944,60 @@ namespace ZalveLio.Jadro
         public ImodulCiselnikMonitoring VratModulCiselnikMonitoring()
         {
             
-            return AldemexCiselnikMonitoring;
+            return AspeCiselnikMonitoring;
         }
         public ImodulCiselnikSPP VratModulCiselnikSPP()
         {
-            return AldemexCiselnikSPP;
+            return AspeCiselnikSPP;
         }
         public ImodulCiselnikRabatSkup VratModulCiselnikRabatSkup()
         {
-            return AldemexCiselnikRabatSkup;
+            return AspeCiselnikRabatSkup;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikInflace()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikInflace()
         {
-            return AldemexCiselnikInflace;
+            return AspeCiselnikInflace;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikCZCC()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikCZCC()
         {
-            return AldemexCiselnikCZCC;
+            return AspeCiselnikCZCC;
         }
 
-        public ZalveLio.Interface.ImodulNabidky VratModulNabidky()
+        public AspeServer.Interface.ImodulNabidky VratModulNabidky()
         {
-            return AldemexNabidky;
+            return AspeNabidky;
         }
-        public ZalveLio.Interface.ImodulSR VratModulSR()
+        public AspeServer.Interface.ImodulSR VratModulSR()
         {
-            return AldemexSR;
+            return AspeSR;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKZP()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKZP()
         {
-            return AldemexCiselnikKZP;
+            return AspeCiselnikKZP;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikKategDod()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikKategDod()
         {
-            return AldemexCiselnikKategDod;
+            return AspeCiselnikKategDod;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikJKSO()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikJKSO()
         {
-            return AldemexCiselnikJKSO;
+            return AspeCiselnikJKSO;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSkupinyZBV()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSkupinyZBV()
         {
-            return AldemexCiselnikSkupinyZBV;
+            return AspeCiselnikSkupinyZBV;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSkupinyZBVSZ()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSkupinyZBVSZ()
         {
-            return AldemexCiselnikSkupinyZBVSZ;
+            return AspeCiselnikSkupinyZBVSZ;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSKP()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSKP()
         {
-            return AldemexCiselnikSKP;
+            return AspeCiselnikSKP;
         }
-        public ZalveLio.Interface.ImodulCiselnik VratModulCiselnikSKPSeznam()
+        public AspeServer.Interface.ImodulCiselnik VratModulCiselnikSKPSeznam()
         {
-            return AldemexCiselnikSKPSeznam;
+            return AspeCiselnikSKPSeznam;
         }
         #region Uvolneni modulu
 
@@ -1340,7 +1335,7 @@ namespace ZalveLio.Jadro
         }
 
         /// <summary>
-        /// Pairs with the AldemexCiselnikTypyUzlu getter. Every read of that property signs the
+        /// Pairs with the AspeCiselnikTypyUzlu getter. Every read of that property signs the
         /// user in, and this call takes one of those holds back.
         /// </summary>
         public void UvolniModulCiselnikTypyUzlu()

@@ -1,8 +1,8 @@
 using System.Data;
-using ZalveLio.Interface;
-using AldemexSdilene.Enums;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class PolozkaRozpoctu : Trida, IPolozkaRozpoctu, IRstrom, IPrvek, IDatasety_KVSR
     {

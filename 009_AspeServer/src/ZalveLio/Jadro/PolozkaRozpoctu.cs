@@ -3,17 +3,14 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 
-using AldemexSdilene;
-using AldemexSdilene.Enums;
-using AldemexShared;
-using AldemexShared.TabMgr;
-using AldemexSdilene.Objekty;
-using AldemexShared.ExpressionEvaluator;
-using AldemexShared.Dodatky;
+using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeShared;
+using AspeShared.Dodatky;
 
-using ZalveLio.Interface;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	public partial class PolozkaRozpoctu : Trida, IPolozkaRozpoctu
 	{
@@ -55,7 +52,7 @@ namespace ZalveLio.Jadro
             DateTime zahj_hgm = DateTime.Now;
             DateTime dokonc_hgm = DateTime.Now;
             
-            if (modulZalveLio.modulAldemexSpravce.TELDAREL)
+            if (modulAspeServer.modulAspeSpravce.TELDAREL)
             {
                 if (ds.Tables["r_polozky"].GetChanges() != null)
                 {
@@ -142,9 +139,9 @@ namespace ZalveLio.Jadro
             DataSet ds2 = new DataSet();
             try
             {
-                // All table writes up to the commit share one transaction. A AldemexException
+                // All table writes up to the commit share one transaction. A AspeException
                 // rolls them back and is rethrown. Other exception types are not caught here.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                 dtRPolozky = ds.Tables["r_polozky"];
                 foreach (DataRow dr in dtRPolozky.Rows)
                 {
@@ -159,7 +156,7 @@ namespace ZalveLio.Jadro
                 // its row states. Later steps still read the original and current versions from
                 // it.
                 ds2.Tables.Add(dtRPolozky.Copy());
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds2, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds2, false);
                 if (ds.Tables.Contains("r_polozky_subd"))
                 {
                     UlozUdajeSubd(ds.Tables["r_polozky_subd"], false, false);
@@ -224,14 +221,14 @@ namespace ZalveLio.Jadro
                     string cmdText = String.Format("update r_polozky  set k_typ_sr = {1} from r_polozky " +
                         "  where kod in  (select k_vety from uf_Nasledniky({0}, 15) where kod<> {0})",
                         KodRStrom, ds.Tables["r_polozky"].Rows[0]["k_typ_sr"]);
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(cmdText, "r_polozky");
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(cmdText, "r_polozky");
                 }
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
             }
-            catch (AldemexException)
+            catch (AspeException)
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw;
             }
 
@@ -247,8 +244,8 @@ namespace ZalveLio.Jadro
                 // The stored span is measured in working days and laid from the wanted start. For
                 // example, a 5-working-day stored span and a new start on a Monday give an end on
                 // Friday, keeping the duration when only the start was moved.
-                int pocD = AldemexSpravce.Kalendar.PocetPracovnichDni(zahj_orez_p, dokonc_orez_p);
-                DateTime dokonceni = AldemexSpravce.Kalendar.VratDokonceni(zahj_hgm, pocD);
+                int pocD = AspeSpravce.Kalendar.PocetPracovnichDni(zahj_orez_p, dokonc_orez_p);
+                DateTime dokonceni = AspeSpravce.Kalendar.VratDokonceni(zahj_hgm, pocD);
                 ((IPrvekHarmonogram)this).NastavDatumy(ref zahj_hgm, ref dokonceni);
 
                 ((IPrvekHarmonogram)this).NastavDatumy(ref zahj_hgm, ref dokonc_hgm);
@@ -291,13 +288,13 @@ namespace ZalveLio.Jadro
                     int old_pc = (int)ds.Tables["r_polozky"].Rows[0]["por_cislo", DataRowVersion.Current];
                     if (new_pc != old_pc)
                     {
-                        SqlParameter[] param = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_AktualizacePoradiPolozekNoDup");
+                        SqlParameter[] param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozekNoDup");
                         param[0].Value = recid;
                         param[1].Value = 0;
                         param[2].Value = KodVety;
                         param[3].Value = new_pc;
                         param[4].Value = old_pc;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_AktualizacePoradiPolozekNoDup", param);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozekNoDup", param);
                     }
                     break;
 
@@ -306,7 +303,7 @@ namespace ZalveLio.Jadro
                         // In linear mode the whole stage or chapter is renumbered after every
                         // save. The third parameter tells the procedure which scope, 0 for stage
                         // and 1 for chapter. The second parameter is the variant's sort setting.
-                        SqlParameter[] param = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
+                        SqlParameter[] param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
 
                         switch (pr.PR_typpcis)
                         {
@@ -323,7 +320,7 @@ namespace ZalveLio.Jadro
                                 break;
                         }
                         param[1].Value = (int)pr.PR_typsetrpc;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", param);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", param);
                         break;
                     }
             }
@@ -346,11 +343,11 @@ namespace ZalveLio.Jadro
                     {
                         teldarel_ds.Tables[0].Rows[0]["kod"] = -1;
                         teldarel_ds.Tables[0].Rows[0]["k_polozka"] = ds.Tables["r_polozky"].Rows[0]["kod"];
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(teldarel_ds);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(teldarel_ds);
                     }
                     else
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(teldarel_ds);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(teldarel_ds);
                     }
                 }
             }
@@ -359,24 +356,24 @@ namespace ZalveLio.Jadro
             // current user.
             if (teldarel_spp_ch)
             {
-                SqlParameter[] spp_params = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("USP_TELDAREL_SPP_Changed");
+                SqlParameter[] spp_params = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("USP_TELDAREL_SPP_Changed");
                 spp_params[0].Value = KodRStrom;
                 spp_params[1].Value = k_teldarel_spp_v_puvodni;
                 spp_params[2].Value = k_teldarel_spp_v_nova;
-                spp_params[3].Value = modulZalveLio.modulAldemexSpravce.AldemexUzivatele.UIDAktualnihoUzivatele;
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("USP_TELDAREL_SPP_Changed", spp_params);
+                spp_params[3].Value = modulAspeServer.modulAspeSpravce.AspeUzivatele.UIDAktualnihoUzivatele;
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("USP_TELDAREL_SPP_Changed", spp_params);
             }
 
             if (mnozstvi_jnc_ch)
             {
-                DataSet ds4 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(String.Format("select * from r_polozky_rozpis where k_polozka = {0}", dtRPolozky.Rows[0]["kod"]));
+                DataSet ds4 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(String.Format("select * from r_polozky_rozpis where k_polozka = {0}", dtRPolozky.Rows[0]["kod"]));
                 // je tataz?
                 if (ds4 != null && ds4.Tables.Count == 1 && ds4.Tables[0].Rows.Count == 1 && ds4.Tables[0].Rows[0]["datum"] == DBNull.Value)
                 {
                     ds4.Tables[0].Rows[0]["mnozstvi"] = DBNull.Value;
                     ds4.Tables[0].Rows[0]["cena"] = Znacky.Round5((decimal)dtRPolozky.Rows[0]["mnozstvi"] * (decimal)dtRPolozky.Rows[0]["joc"], pr.VratPoctyDesMistCOC());
                     ds4.Tables[0].TableName = "r_polozky_rozpis";
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds4);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds4);
                 }
             }
 
@@ -424,7 +421,7 @@ namespace ZalveLio.Jadro
                         break;
 
                     case PR_typ_udrpc.Linearni:
-                        SqlParameter[] param = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
+                        SqlParameter[] param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
 
                         switch (pr.PR_typpcis)
                         {
@@ -442,7 +439,7 @@ namespace ZalveLio.Jadro
                                 break;
                         }
                         param[1].Value = (int)pr.PR_typsetrpc;
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", param);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", param);
                         break;
                 }
             }
@@ -472,7 +469,7 @@ namespace ZalveLio.Jadro
 
                 if (pc_stare != pc_nove)
                 {
-                    SqlParameter[] param = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_AktualizacePoradiPolozekNoDup");
+                    SqlParameter[] param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozekNoDup");
 
                     param[0].Value = RecIDEtapa;
                     param[1].Value = 0;
@@ -480,7 +477,7 @@ namespace ZalveLio.Jadro
                     param[3].Value = pc_stare;
                     param[4].Value = pc_nove;
 
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_AktualizacePoradiPolozekNoDup", param);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozekNoDup", param);
                 }
                 try
                 {
@@ -498,7 +495,7 @@ namespace ZalveLio.Jadro
                             "r_strom inner join r_polozky on r_polozky.kod = r_strom.k_vety " +
                             "where r_strom.kod = {0}", Convert.ToInt32(key));
 
-                        object o = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(s);
+                        object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(s);
                         // Keys whose lookup returns no int keep their old value. Any failure while
                         // refreshing is swallowed, so the map may be left partly updated.
                         if (o is int)
@@ -514,7 +511,7 @@ namespace ZalveLio.Jadro
             else
             {
                 string comm = String.Format("update r_polozky set por_cislo = {1} where kod  = {0}", KodVety, pc_nove);
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(comm, "r_polozky");
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(comm, "r_polozky");
             }
         }
 
@@ -551,7 +548,7 @@ namespace ZalveLio.Jadro
                 if (dtPom != null)
                 {
                     ds.Tables.Add(dtPom.Copy());
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds, NovaTransakce);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds, NovaTransakce);
                 }
 
                 DataSet ds4 = new DataSet();
@@ -562,7 +559,7 @@ namespace ZalveLio.Jadro
                     // needs to find the records.
                     dtPom.RejectChanges();
                     ds4.Tables.Add(dtPom.Copy());
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(ds4, NovaTransakce);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(ds4, NovaTransakce);
                 }
             }
 
@@ -587,7 +584,7 @@ namespace ZalveLio.Jadro
                     dr["k_polozka"] = kod;
                 }
                 ds2.Tables.Add(dtPom1.Copy());
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds2, NovaTransakce);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2, NovaTransakce);
             }
 
             return true;
@@ -614,7 +611,7 @@ namespace ZalveLio.Jadro
 			if (dt2 != null)
 			{
 				ds2.Tables.Add(dt2.Copy());
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds2);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds2);
 			}
 
             //prubezne ulozeni sloupce POLOZKA na vsechny ostatni vety
@@ -625,7 +622,7 @@ namespace ZalveLio.Jadro
 			if (dt2 != null)
 			{
 				ds3.Tables.Add(dt2.Copy());
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds3);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds3);
 			}
 
 			return true;
@@ -647,7 +644,7 @@ namespace ZalveLio.Jadro
 			if (dt2 != null)
 			{
 				ds2.Tables.Add(dt2.Copy());
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds2);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds2);
 			}
 
 
@@ -660,7 +657,7 @@ namespace ZalveLio.Jadro
 			if (dt2 != null)
 			{
 				ds3.Tables.Add(dt2.Copy());
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds3);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds3);
 			}
 			DataSet ds4 = new DataSet();
 			dt2 = ds.Tables["r_polozky_subd"].GetChanges(System.Data.DataRowState.Deleted);
@@ -668,7 +665,7 @@ namespace ZalveLio.Jadro
 			{
 				dt2.RejectChanges();
 				ds4.Tables.Add(dt2.Copy());
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(ds4);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(ds4);
 			}
 
 			DataSet ds2_1 = new DataSet();
@@ -681,7 +678,7 @@ namespace ZalveLio.Jadro
 					dr["k_polozka"] = kod;
 				}
 				ds2_1.Tables.Add(dt2.Copy());
-				modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds2_1);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2_1);
 			}
 
 			return true;
@@ -689,7 +686,7 @@ namespace ZalveLio.Jadro
 
         public object[] VratDefaultNoveUdajePolozkyRozpadu()
         {
-            DataSet dsDefVeta = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_kalk");
+            DataSet dsDefVeta = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_kalk");
             DataTable dtNovaVetaDefault = dsDefVeta.Tables[0];
 
             dtNovaVetaDefault.Rows[0]["typ_vykon"] = PrislusnaVarianta.VratVlastnost("typ_vykon");
@@ -738,15 +735,15 @@ namespace ZalveLio.Jadro
                             switch (PrislusnaVarianta.KalkVzorec.VratTypPKV(dr["k_typ_pkv"]))
                             {
                                 case TypPKV_C_KV_TYPY.PARTNER_CENIK:
-                                    dr["k_dodavatel-c_utvary-znacka"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_partneri", s);
+                                    dr["k_dodavatel-c_utvary-znacka"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_partneri", s);
                                     break;
 
                                 case TypPKV_C_KV_TYPY.INTERNI_CENIK:
-                                    dr["k_dodavatel-c_utvary-znacka"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_utvary", s);
+                                    dr["k_dodavatel-c_utvary-znacka"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_utvary", s);
                                     break;
 
                                 default:
-                                    dr["k_dodavatel-c_utvary-znacka"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_partneri", s);
+                                    dr["k_dodavatel-c_utvary-znacka"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_partneri", s);
                                     break;
                             }
                         }
@@ -775,9 +772,9 @@ namespace ZalveLio.Jadro
 			// negatives, leave the DataSet null, and the read below then throws.
 			if (KodVety > 0)
 			{
-                SqlParameter[] the_params = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratRozpadStromSUrovnemi2");
+                SqlParameter[] the_params = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratRozpadStromSUrovnemi2");
                 the_params[0].Value = KodVety;
-                ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratRozpadStromSUrovnemi2", the_params);
+                ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratRozpadStromSUrovnemi2", the_params);
 
                 if (ds == null)
 				{
@@ -791,7 +788,7 @@ namespace ZalveLio.Jadro
 			
 			if (taDana_data_NE || KodVety == -1)
 			{
-				ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_kalk");
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_kalk");
 				dtR_polozky_kalk = ds.Tables[0];
 
 				// temp

@@ -162,7 +162,7 @@ namespace AspeServer.Jadro
                         dr_base["k_dodavatel"] = r_zdz["k_dodavatel"];
 
                         string Filter = "kod = " + r_zdz["k_dodavatel"].ToString();
-                        dr_base["k_dodavatel-c_utvary-znacka"] = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_partneri", Filter);
+                        dr_base["k_dodavatel-c_utvary-znacka"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ ISNULL(nazev,'')", "c_partneri", Filter);
                     }
                     dr_base["k_mj"] = r_zdz["k_mj"];
                     dr_base["k_pol_dz"] = r_zdz["k_pol_dz"];
@@ -172,7 +172,7 @@ namespace AspeServer.Jadro
                         // The flag is set only around the lookup, so the DZ mark is read from the
                         // archive while the lookups after it use the current database.
                         if (isArchiv) SdileneObjekty.IsArchiv = true;
-                        dr_base["DZ"] = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("znacka", "d_str_dz", "k_predch is null and kod = " + r_zdz["k_dz"].ToString()).ToString().TrimEnd(' ');
+                        dr_base["DZ"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("znacka", "d_str_dz", "k_predch is null and kod = " + r_zdz["k_dz"].ToString()).ToString().TrimEnd(' ');
                         if (isArchiv) SdileneObjekty.IsArchiv = false;
                     }
 
@@ -210,13 +210,13 @@ namespace AspeServer.Jadro
 
                                 #region Mapování kódu typu PKV
                                 SdileneObjekty.IsArchiv = true;
-                                DataSet dsTypPKV = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(String.Format("select znacka,typ_ciselniku,typ_pkv from c_kv_typy where kod = {0}", (int)dtR["k_typ_pkv"]));
+                                DataSet dsTypPKV = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(String.Format("select znacka,typ_ciselniku,typ_pkv from c_kv_typy where kod = {0}", (int)dtR["k_typ_pkv"]));
                                 SdileneObjekty.IsArchiv = false;
                                 if (dsTypPKV != null && dsTypPKV.Tables.Count > 0 && dsTypPKV.Tables[0].Rows.Count > 0)
                                 {
                                     string kodtPKV = dsTypPKV.Tables[0].Rows[0]["znacka"].ToString().Trim();
 
-                                    object o_kodtPKV = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format("select kod from c_kv_typy where znacka = '{0}'", kodtPKV.Replace("'", "''")));
+                                    object o_kodtPKV = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format("select kod from c_kv_typy where znacka = '{0}'", kodtPKV.Replace("'", "''")));
 
                                     // When no type with the same mark exists, the code looks for a
                                     // type with the same typ_ciselniku and typ_pkv in the job
@@ -241,9 +241,9 @@ namespace AspeServer.Jadro
                                                 q = String.Format("select dbo.uf_VratVariantuStrom({0})", ((IRstrom)pr).KodPredchudceRStrom);
                                             }
 
-                                            object o_kod_var = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(q);
+                                            object o_kod_var = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(q);
 
-                                            object oSimilarPKV = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format(@"select min(pkv.k_typ_pkv) k_typ_pkv
+                                            object oSimilarPKV = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format(@"select min(pkv.k_typ_pkv) k_typ_pkv
 																													from c_kv_pkv pkv
 																													inner join c_kv_typy t on t.kod = pkv.k_typ_pkv
 																													where pkv.k_kv in (select k_kv from r_zakazky_var where kod = {0})
@@ -252,7 +252,7 @@ namespace AspeServer.Jadro
 
                                             if (oSimilarPKV == null || oSimilarPKV == System.DBNull.Value)
                                             {
-                                                DataSet dSpkvDefaultTyp = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod,znacka from c_kv_typy where typ_pkv =7");
+                                                DataSet dSpkvDefaultTyp = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod,znacka from c_kv_typy where typ_pkv =7");
                                                 if (dSpkvDefaultTyp != null && dSpkvDefaultTyp.Tables.Count > 0 && dSpkvDefaultTyp.Tables[0].Rows.Count > 0)
                                                 {
                                                     dtR["k_typ_pkv"] = (int)dSpkvDefaultTyp.Tables[0].Rows[0]["kod"];
@@ -266,7 +266,7 @@ namespace AspeServer.Jadro
                                         else
                                         {
                                             //defaultní pkv "žádný"			
-                                            DataSet dSpkvDefaultTyp = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod,znacka from c_kv_typy where typ_pkv =7");
+                                            DataSet dSpkvDefaultTyp = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod,znacka from c_kv_typy where typ_pkv =7");
                                             if (dSpkvDefaultTyp != null && dSpkvDefaultTyp.Tables.Count > 0 && dSpkvDefaultTyp.Tables[0].Rows.Count > 0)
                                             {
                                                 dtR["k_typ_pkv"] = (int)dSpkvDefaultTyp.Tables[0].Rows[0]["kod"];
@@ -287,9 +287,9 @@ namespace AspeServer.Jadro
                             if (dtR["k_mj"] != DBNull.Value)
                             {
                                 SdileneObjekty.IsArchiv = true;
-                                object objMJ = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", "kod = " + (int)dtR["k_mj"]);
+                                object objMJ = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", "kod = " + (int)dtR["k_mj"]);
                                 SdileneObjekty.IsArchiv = false;
-                                object o_kod_mj = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format("select kod from c_mj where znacka = '{0}'", Convert.ToString(objMJ).Replace("'", "''")));
+                                object o_kod_mj = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format("select kod from c_mj where znacka = '{0}'", Convert.ToString(objMJ).Replace("'", "''")));
                                 // An unmatched unit is cleared, because an archive code would
                                 // point at an unrelated or missing record in the current database.
                                 if (o_kod_mj == null || o_kod_mj == System.DBNull.Value || (o_kod_mj is int) == false)
@@ -309,13 +309,13 @@ namespace AspeServer.Jadro
                             {
                                 SdileneObjekty.IsArchiv = true;
 
-                                DataSet dDodavatele = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(String.Format("select znacka from c_partneri where kod = {0}", (int)dtR["k_dodavatel"]));
+                                DataSet dDodavatele = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(String.Format("select znacka from c_partneri where kod = {0}", (int)dtR["k_dodavatel"]));
                                 SdileneObjekty.IsArchiv = false;
                                 if (dDodavatele != null && dDodavatele.Tables.Count > 0 && dDodavatele.Tables[0].Rows.Count > 0)
                                 {
                                     string znackaDodavatele = dDodavatele.Tables[0].Rows[0]["znacka"].ToString().Trim();
 
-                                    object o_kodDodavatele = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format("select kod from c_partneri where znacka = '{0}'", znackaDodavatele.Replace("'", "''")));
+                                    object o_kodDodavatele = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(String.Format("select kod from c_partneri where znacka = '{0}'", znackaDodavatele.Replace("'", "''")));
                                     // An unmatched supplier is cleared for the same reason as the
                                     // unit.
                                     if (o_kodDodavatele == null || o_kodDodavatele == System.DBNull.Value || (o_kodDodavatele is int) == false)
@@ -349,7 +349,7 @@ namespace AspeServer.Jadro
         private string ZnackaPKVDleKPKV(object kod)
         {
             string Filter = "kod = " + kod.ToString();
-            return (string)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("RTRIM(ISNULL(znacka,''))+' - '+ ISNULL(nazev,'')", "c_kv_typy", Filter);
+            return (string)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("RTRIM(ISNULL(znacka,''))+' - '+ ISNULL(nazev,'')", "c_kv_typy", Filter);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace AspeServer.Jadro
 
                 string[] s_sloupce = new string[] {"kod", "k_predch", "k_typ_uzlu"};
                 string s_filtr = string.Format("kod = {0}", _k_predch);
-                System.Data.DataSet ds_DS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, s_sloupce, s_filtr);
+                System.Data.DataSet ds_DS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, s_sloupce, s_filtr);
 
                 System.Data.DataTable dt = ds_DS.Tables[0];
 
@@ -97,7 +97,7 @@ namespace AspeServer.Jadro
 		public int PocetNasledniku(Enums.TYP_UZLU typ_uzlu)
 		{
             // Counts the direct children of this node that have the given node type.
-            return (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikaz("COUNT(*)", nazevTabulky, string.Format("k_predch = {0} AND k_typ_uzlu = {1}", _kod, (int)typ_uzlu));
+            return (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikaz("COUNT(*)", nazevTabulky, string.Format("k_predch = {0} AND k_typ_uzlu = {1}", _kod, (int)typ_uzlu));
 		}
 
 		/// <summary>
@@ -112,7 +112,7 @@ namespace AspeServer.Jadro
 				int i = 0;
                 string[] s_sloupce = new string[] { "kod" };
                 string s_filtr = string.Format("k_predch = {0}", _kod);
-                System.Data.DataSet ds_DS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, s_sloupce, s_filtr);
+                System.Data.DataSet ds_DS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, s_sloupce, s_filtr);
 
 				kody_nas = new int[ds_DS.Tables[0].Rows.Count];
 				foreach (System.Data.DataRow r_uzel in ds_DS.Tables[0].Rows)
@@ -131,7 +131,7 @@ namespace AspeServer.Jadro
 		{
 			// The filter matches on both kod and k_predch, so the node's stored parent code has to
 			// be correct.
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, pole, string.Format("kod = {0} AND k_predch = {1}", _kod, _k_predch));
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, pole, string.Format("kod = {0} AND k_predch = {1}", _kod, _k_predch));
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace AspeServer.Jadro
 		/// <param name="pole">DataSet s polozkami které se mají vyřídit</param>
 		public object VratVlastnostUzlu(string pole)
 		{
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu(pole, nazevTabulky, string.Format("kod = {0} AND k_predch = {1}", _kod, _k_predch));
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu(pole, nazevTabulky, string.Format("kod = {0} AND k_predch = {1}", _kod, _k_predch));
 		}
 
 		/// <summary>
@@ -187,7 +187,7 @@ namespace AspeServer.Jadro
 				int k_typ_uzlu = (int)VratVlastnostUzlu("k_typ_uzlu");
 
 				string filter = string.Format("kod = {0}", k_typ_uzlu);
-				return (string)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("popis_uzlu", "c_typy_uzlu", filter);
+				return (string)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("popis_uzlu", "c_typy_uzlu", filter);
 			}
 		}
 
@@ -207,7 +207,7 @@ namespace AspeServer.Jadro
 			int i = 0;
 			string[] sloupce = new string[] { "TOP 1 kod" };
             string filtr = string.Format("k_predch = {0} AND ", _kod);
-            System.Data.DataSet rS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, sloupce, filtr);
+            System.Data.DataSet rS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(nazevTabulky, sloupce, filtr);
 
 			kody_nas = new int[rS.Tables[0].Rows.Count];
 			foreach (System.Data.DataRow r_uzel in rS.Tables[0].Rows)
@@ -226,7 +226,7 @@ namespace AspeServer.Jadro
         {
 			// Addendum node types are left out, so an addendum never counts as the first
 			// successor.
-			object obj = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_typ_uzlu", nazevTabulky, "k_predch = " + kodRStromu + " AND k_typ_uzlu <> " + (int)Enums.TYP_UZLU.STAV_DILDODATEK + " AND k_typ_uzlu <> " + (int)Enums.TYP_UZLU.POLOZKA_ROZPOCTU_DODATEK);
+			object obj = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_typ_uzlu", nazevTabulky, "k_predch = " + kodRStromu + " AND k_typ_uzlu <> " + (int)Enums.TYP_UZLU.STAV_DILDODATEK + " AND k_typ_uzlu <> " + (int)Enums.TYP_UZLU.POLOZKA_ROZPOCTU_DODATEK);
             if (obj != null)
             {
                 return (Enums.TYP_UZLU)obj;
@@ -243,7 +243,7 @@ namespace AspeServer.Jadro
 			int i = 0;
 			string[] s_sloupce = new string[] { "k_naslednik" };
 			string s_filtr = string.Format("typ_stromu = 'R' AnD k_uzel= {0}", kodRStromu);
-			System.Data.DataSet ds_DS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_vazby_uzlu", s_sloupce, s_filtr);
+			System.Data.DataSet ds_DS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_vazby_uzlu", s_sloupce, s_filtr);
 
 			typy = new Enums.TYP_UZLU[ds_DS.Tables[0].Rows.Count];
 			foreach (System.Data.DataRow r_uzel in ds_DS.Tables[0].Rows)
@@ -258,7 +258,7 @@ namespace AspeServer.Jadro
 			get
 			{
 				string filter = string.Format("kod = {0} AND k_predch = {1}", _kod, _k_predch);
-				return (string)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("nazev", "v_r_strom", filter);
+				return (string)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("nazev", "v_r_strom", filter);
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace AspeServer.Jadro
 			// the name of the enum member ends up in the filter.
 			string filter = string.Format("k_uzel = {0} AND  k_naslednik = {1}", TypUzlu, k_naslednika);
 
-			if (modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", tabu, filter) != DBNull.Value)
+			if (modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", tabu, filter) != DBNull.Value)
 			{
 				return true;
 			}
@@ -281,7 +281,7 @@ namespace AspeServer.Jadro
 		{
 
 			string filtr = string.Format("k_vety = {0} AND k_typ_uzlu = {1} AND k_predch = {2}", kod_odkazovane_vety, (int)typ_uzlu, _kod);
-			object o = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", nazevTabulky, filtr);
+			object o = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", nazevTabulky, filtr);
 
 			if (o != null)
 			{

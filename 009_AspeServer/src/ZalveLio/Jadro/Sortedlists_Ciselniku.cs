@@ -77,7 +77,7 @@ namespace AspeServer.Jadro
 			sl_mj = new SortedList();
 			// Only codes above zero are read. That keeps -1 free as the "no match" marker in
 			// kod_nova.
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_mj",new string [] {"znacka","nazev","kod"},"kod>0");
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_mj",new string [] {"znacka","nazev","kod"},"kod>0");
 
             A8ds.Tables["c_mj"].Columns.Add("kod_nova", typeof(int));
             A8ds.Tables["c_mj"].Columns.Add("znacka_nova", typeof(string));
@@ -116,7 +116,7 @@ namespace AspeServer.Jadro
 
 			//c_torlador_kategorie_dod
 			sl_kategDOd = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_torlador_kateg_dod",new string [] {"znacka","nazev","kod"},"kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_torlador_kateg_dod",new string [] {"znacka","nazev","kod"},"kod>0");
 
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
@@ -156,7 +156,7 @@ namespace AspeServer.Jadro
             // RTRIM in the query lets the filters below compare marks without trailing padding.
             // The empty popis column keeps the database table and the imported table with the same
             // column set.
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_skupiny_dod", new string[] { "rtrim(znacka) as znacka", "typ_zmeny", "'' as popis", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_skupiny_dod", new string[] { "rtrim(znacka) as znacka", "typ_zmeny", "'' as popis", "nazev", "kod" }, "kod>0");
 
             A8ds.Tables["c_skupiny_dod"].Columns.Add("kod_nova", typeof(int));
             A8ds.Tables["c_skupiny_dod"].Columns.Add("znacka_nova", typeof(string));
@@ -165,7 +165,7 @@ namespace AspeServer.Jadro
             A8ds.Tables["c_skupiny_dod"].Columns.Add("typ_zmeny_nova", typeof(string));
             // The enumeration values allowed for typ_zmeny of this code list, with their
             // descriptions. They are used below to check and describe each imported row.
-            DataSet dsViz = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s__vyctove_typy", new string[] { "hodnota", "popis" }, "tabulka = 'c_skupiny_dod'");            
+            DataSet dsViz = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("s__vyctove_typy", new string[] { "hodnota", "popis" }, "tabulka = 'c_skupiny_dod'");            
             A8ds.Tables["c_skupiny_dod"].Columns.Add("vytvorit", typeof(bool));
             
             for (int i = A8ds.Tables["c_skupiny_dod"].Rows.Count - 1; i >= 0; i--)
@@ -257,7 +257,7 @@ namespace AspeServer.Jadro
 
             // c_skupiny_dod_sz
             this.sl_skupinyDodSZ = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_skupiny_dod_SZ", new string[] { "rtrim(znacka) as znacka", "'' as popis", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_skupiny_dod_SZ", new string[] { "rtrim(znacka) as znacka", "'' as popis", "nazev", "kod" }, "kod>0");
 
             A8ds.Tables["c_skupiny_dod_SZ"].Columns.Add("kod_nova", typeof(int));
             A8ds.Tables["c_skupiny_dod_SZ"].Columns.Add("znacka_nova", typeof(string));
@@ -312,7 +312,7 @@ namespace AspeServer.Jadro
 
 			// c_kateg_dod
             this.sl_kategDOd2= new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kateg_dod", new string[] { "rtrim(znacka) as znacka", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kateg_dod", new string[] { "rtrim(znacka) as znacka", "nazev", "kod" }, "kod>0");
 
 			A8ds.Tables["c_kateg_dod"].Columns.Add("kod_nova",typeof(int));
 			A8ds.Tables["c_kateg_dod"].Columns.Add("znacka_nova",typeof(string));
@@ -369,7 +369,7 @@ namespace AspeServer.Jadro
             // DISTINCT over the raw mark, with LEN > 0, leaves out empty marks. Marks that differ
             // only by trailing spaces come back as separate rows but collapse to one key after
             // RTRIM and Trim, and the last one read keeps its code.
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kategorie", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kategorie", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_kategorie[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -378,7 +378,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník odpady
 			sl_odpady = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_odpady", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_odpady", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_odpady[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -386,7 +386,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník cpv
 			sl_cpv = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_cpv", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_cpv", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_cpv[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -394,7 +394,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník jkso
 			sl_jkso = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_jkso", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_jkso", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_jkso[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -402,7 +402,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník czcpa
 			sl_czcpa = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_czcpa", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_czcpa", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_czcpa[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -410,7 +410,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník czcc
 			sl_czcc = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_czcc", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_czcc", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_czcc[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -439,10 +439,10 @@ namespace AspeServer.Jadro
 			//Partneri
 			sl_partneri = new SortedList();
 
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_partneri", new string[] { "znacka", "nazev", "kod", "ico", "k_zastupce" }, "kod>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_partneri", new string[] { "znacka", "nazev", "kod", "ico", "k_zastupce" }, "kod>0 order by znacka");
             // Contact persons are sorted by k_partner, so FindRows can look them up by partner
             // code. Rows with k_partner of zero or less are left out of the view.
-            DataView dsFK = new DataView(modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kont_osoby", new string[] { "k_partner", "jmeno", "prijmeni" }, "kod>0 order by kod").Tables[0], "k_partner>0", "k_partner ASC", DataViewRowState.CurrentRows);
+            DataView dsFK = new DataView(modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kont_osoby", new string[] { "k_partner", "jmeno", "prijmeni" }, "kod>0 order by kod").Tables[0], "k_partner>0", "k_partner ASC", DataViewRowState.CurrentRows);
 
             A8ds.Tables["c_partneri"].Columns.Add("kod_nova", typeof(int));
             A8ds.Tables["c_partneri"].Columns.Add("znacka_nova", typeof(string));
@@ -594,7 +594,7 @@ namespace AspeServer.Jadro
 
             // Teldarel komponenty 
             sl_c_teldarel_spp_v = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_spp_v", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_spp_v", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 sl_c_teldarel_spp_v[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -602,7 +602,7 @@ namespace AspeServer.Jadro
 
             //ćíselník teldarel komponenty
             sl_c_teldarel_komponenty = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_komponenty", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_komponenty", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 sl_c_teldarel_komponenty[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -610,14 +610,14 @@ namespace AspeServer.Jadro
 
             //ćíselník teldarel objekty
             sl_c_teldarel_typy_objektu = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_typy_objektu", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_typy_objektu", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 sl_c_teldarel_typy_objektu[dr["_znacka"].ToString().Trim()] = dr["kod"];
             }
 
             // p_preruseni
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("p_preruseni", new string[] { "znacka", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("p_preruseni", new string[] { "znacka", "nazev", "kod" }, "kod>0");
 
             A8ds.Tables["p_preruseni"].Columns.Add("kod_nova", typeof(int));
             A8ds.Tables["p_preruseni"].Columns.Add("znacka_nova", typeof(string));
@@ -706,7 +706,7 @@ namespace AspeServer.Jadro
                 if (dsVoleb.Tables["c_mj"].Columns.Contains("znacka_nova")) dsVoleb.Tables["c_mj"].Columns.Remove("znacka_nova");
                 if (dsVoleb.Tables["c_mj"].Columns.Contains("existuje")) dsVoleb.Tables["c_mj"].Columns.Remove("existuje");
 
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_mj"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_mj"], true);
 
 			}
 			catch (Exception err)
@@ -725,7 +725,7 @@ namespace AspeServer.Jadro
 
 			//c_torlador_kategorie_dod
 			sl_kategDOd = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_torlador_kateg_dod", new string[] { "znacka", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_torlador_kateg_dod", new string[] { "znacka", "nazev", "kod" }, "kod>0");
 
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
@@ -757,7 +757,7 @@ namespace AspeServer.Jadro
             // created group is added to the list.
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod"], true);
 
                 foreach (DataRow dr in dsVoleb.Tables["c_skupiny_dod"].Rows)
                 {
@@ -789,7 +789,7 @@ namespace AspeServer.Jadro
             if (dsVoleb.Tables["c_skupiny_dod_SZ"].Columns.Contains("popis_nova")) dsVoleb.Tables["c_skupiny_dod_SZ"].Columns.Remove("popis_nova");
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod_SZ"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod_SZ"], true);
                 foreach (DataRow dr in dsVoleb.Tables["c_skupiny_dod_SZ"].Rows)
                 {
                     this.sl_skupinyDodSZ[dr["znacka"].ToString().Trim()] = dr["kod"];
@@ -821,7 +821,7 @@ namespace AspeServer.Jadro
 
 			try
 			{
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_kateg_dod"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_kateg_dod"], true);
 
 					foreach (DataRow dr in dsVoleb.Tables["c_kateg_dod"].Rows)
 					{
@@ -835,7 +835,7 @@ namespace AspeServer.Jadro
 			//ćíselník kategorie
 			sl_kategorie_cesty = new SortedList();
 			sl_kategorie = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kategorie", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kategorie", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_kategorie[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -843,7 +843,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník odpady
 			sl_odpady = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_odpady", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_odpady", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_odpady[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -851,7 +851,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník cpv
 			sl_cpv = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_cpv", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_cpv", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_cpv[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -859,7 +859,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník czcpa
 			sl_czcpa = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_czcpa", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_czcpa", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_czcpa[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -867,7 +867,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník czcc
 			sl_czcc = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_czcc", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_czcc", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_czcc[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -875,7 +875,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník jkso
 			sl_jkso = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_jkso", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_jkso", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_jkso[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -924,7 +924,7 @@ namespace AspeServer.Jadro
 			
 			try
 			{
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_partneri"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_partneri"], true);
                 foreach (DataRow dr in dsVoleb.Tables["c_partneri"].Rows)
 				{
 					// Newly created partners overwrite any matched entry with the same mark.
@@ -996,7 +996,7 @@ namespace AspeServer.Jadro
 				ds.Tables["c_utvary"].Columns.Remove("uroven");
             // New departments are inserted through the relation-aware call on the whole DataSet,
             // not through the single-table insert used for the other code lists.
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNoveVetySRelaci(ds, true);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetySRelaci(ds, true);
  			// j pairs each inserted row with the row at the same index in dsVoleb to fetch its
  			// path. This holds only while the insert keeps the row count and order of the copy.
  			int j=0;
@@ -1012,7 +1012,7 @@ namespace AspeServer.Jadro
 
 			//c_teldarel_komponenty
 			sl_c_teldarel_spp_v = new SortedList();
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_spp_v", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_spp_v", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_c_teldarel_spp_v[dr["_znacka"].ToString().Trim()]=dr["kod"];
@@ -1020,7 +1020,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník komponenty
 			sl_c_teldarel_komponenty = new SortedList();
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_komponenty", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_komponenty", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_c_teldarel_komponenty[dr["_znacka"].ToString().Trim()]=dr["kod"];
@@ -1028,14 +1028,14 @@ namespace AspeServer.Jadro
 
 			//ćíselník teldarel objekty
 			sl_c_teldarel_typy_objektu = new SortedList();
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_typy_objektu", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_typy_objektu", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_c_teldarel_typy_objektu[dr["_znacka"].ToString().Trim()]=dr["kod"];
 			}
 
             // ciselnik prerusei
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("p_preruseni", new string[] { "znacka", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("p_preruseni", new string[] { "znacka", "nazev", "kod" }, "kod>0");
 
             this.SlPreruseni = new SortedList();
             for (int i = dsVoleb.Tables["p_preruseni"].Rows.Count - 1; i >= 0; i--)
@@ -1076,7 +1076,7 @@ namespace AspeServer.Jadro
                         new System.Data.SqlClient.SqlParameter() { ParameterName = "@zakladni", Value = dr["zakladni"] },
                         new System.Data.SqlClient.SqlParameter() { ParameterName = "@jednoraz", Value = dr["jednoraz"] }};
 
-                    object newId = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                    object newId = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
                         " DECLARE @i TABLE (kod int)\n" +
 					    "INSERT INTO p_preruseni (znacka,nazev,typ_preruseni,den,mesic,rok,weekday,delka,zakladni,jednoraz)\n" +
 					    "OUTPUT INSERTED.kod INTO @i  \n" +
@@ -1149,7 +1149,7 @@ namespace AspeServer.Jadro
                 if (dsVoleb.Tables["c_mj"].Columns.Contains("znacka_nova")) dsVoleb.Tables["c_mj"].Columns.Remove("znacka_nova");
                 if (dsVoleb.Tables["c_mj"].Columns.Contains("existuje")) dsVoleb.Tables["c_mj"].Columns.Remove("existuje");
 
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_mj"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_mj"], true);
 
 			}
 			catch (Exception err)
@@ -1165,7 +1165,7 @@ namespace AspeServer.Jadro
 
 			//c_torlador_kategorie_dod
 			sl_kategDOd = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_torlador_kateg_dod", new string[] { "znacka", "nazev", "kod" }, "kod>0");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_torlador_kateg_dod", new string[] { "znacka", "nazev", "kod" }, "kod>0");
 
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
@@ -1192,7 +1192,7 @@ namespace AspeServer.Jadro
             if (dsVoleb.Tables["c_skupiny_dod"].Columns.Contains("nazev_nova")) dsVoleb.Tables["c_skupiny_dod"].Columns.Remove("nazev_nova");
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod"], true);
                 foreach (DataRow dr in dsVoleb.Tables["c_skupiny_dod"].Rows)
                 {
                     this.sl_skupinyDod[dr["znacka"].ToString().Trim()] = dr["kod"];
@@ -1222,7 +1222,7 @@ namespace AspeServer.Jadro
             if (dsVoleb.Tables["c_skupiny_dod_SZ"].Columns.Contains("nazev_nova")) dsVoleb.Tables["c_skupiny_dod_SZ"].Columns.Remove("nazev_nova");
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod_SZ"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_skupiny_dod_SZ"], true);
                 foreach (DataRow dr in dsVoleb.Tables["c_skupiny_dod_SZ"].Rows)
                 {
                     this.sl_skupinyDodSZ[dr["znacka"].ToString().Trim()] = dr["kod"];
@@ -1254,7 +1254,7 @@ namespace AspeServer.Jadro
 
 			try
 			{
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_kateg_dod"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_kateg_dod"], true);
 
 					foreach (DataRow dr in dsVoleb.Tables["c_kateg_dod"].Rows)
 					{
@@ -1268,7 +1268,7 @@ namespace AspeServer.Jadro
 			//ćíselník kategorie
 			sl_kategorie_cesty = new SortedList();
 			sl_kategorie = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kategorie", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kategorie", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_kategorie[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -1276,7 +1276,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník odpady
 			sl_odpady = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_odpady", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_odpady", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_odpady[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -1284,7 +1284,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník cpv
 			sl_cpv = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_cpv", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_cpv", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_cpv[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -1292,7 +1292,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník czcpa
 			sl_czcpa = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_czcpa", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_czcpa", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_czcpa[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -1300,7 +1300,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník czcc
 			sl_czcc = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_czcc", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_czcc", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows )
 			{
 				sl_czcc[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -1308,7 +1308,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník jkso
 			sl_jkso = new SortedList();
-            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_jkso", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_jkso", new string[] { "distinct znacka", "RTRIM(znacka) as _znacka", "kod" }, "LEN(znacka)>0 order by znacka");
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_jkso[dr["_znacka"].ToString().Trim()] = dr["kod"];
@@ -1358,7 +1358,7 @@ namespace AspeServer.Jadro
 			
 			try
 			{
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_partneri"], true);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetuAVratSkutecneKody(dsVoleb.Tables["c_partneri"], true);
                 foreach (DataRow dr in dsVoleb.Tables["c_partneri"].Rows)
 				{
 					sl_partneri[dr["znacka"].ToString().Trim()]=dr["kod"];
@@ -1417,7 +1417,7 @@ namespace AspeServer.Jadro
 				ds.Tables["c_utvary"].Columns.Remove("cesta");
 			if (ds.Tables["c_utvary"].Columns.Contains("uroven"))
 				ds.Tables["c_utvary"].Columns.Remove("uroven");
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNoveVetySRelaci(ds, true);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetySRelaci(ds, true);
  			// The index pairing relies on the inserted copy keeping the row order of
  			// dsVoleb.Tables["c_utvary"].
  			int j=0;
@@ -1431,7 +1431,7 @@ namespace AspeServer.Jadro
 			}
 			//c_teldarel_komponenty
 			sl_c_teldarel_spp_v = new SortedList();
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_spp_v", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_spp_v", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_c_teldarel_spp_v[dr["_znacka"].ToString().Trim()]=dr["kod"];
@@ -1439,7 +1439,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník komponenty
 			sl_c_teldarel_komponenty = new SortedList();
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_komponenty", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_komponenty", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_c_teldarel_komponenty[dr["_znacka"].ToString().Trim()]=dr["kod"];
@@ -1447,7 +1447,7 @@ namespace AspeServer.Jadro
 
 			//ćíselník teldarel objekty
 			sl_c_teldarel_typy_objektu = new SortedList();
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_teldarel_typy_objektu", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_teldarel_typy_objektu", new string [] {"distinct znacka","RTRIM(znacka) as _znacka","kod"}, "LEN(znacka)>0 order by znacka"); 
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
 				sl_c_teldarel_typy_objektu[dr["_znacka"].ToString().Trim()]=dr["kod"];

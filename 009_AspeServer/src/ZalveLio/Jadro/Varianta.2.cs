@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
-using AldemexSdilene;
+using AspeSdilene;
 using System.Data.SqlClient;
 
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
-    public partial class Varianta : Trida, ZalveLio.Interface.IVarianta, ZalveLio.Interface.IRstrom, ZalveLio.Interface.IPrvek, ZalveLio.Interface.ISeleGrid, ZalveLio.Interface.IDatasety_KVSR
+    public partial class Varianta : Trida, AspeServer.Interface.IVarianta, AspeServer.Interface.IRstrom, AspeServer.Interface.IPrvek, AspeServer.Interface.ISeleGrid, AspeServer.Interface.IDatasety_KVSR
 	{
         //********************************************************************
         //*Import nabídky => vytvoří nabídku jako variantu ze tabulek u uzivatele
@@ -35,11 +35,11 @@ namespace ZalveLio.Jadro
             // The four statements go in one batch and return four result sets in this order. The
             // table names set below depend on that order.
             sql = " select * from r_zakazky_var where kod =" + KodVety +
-                " select * from r_etapy_var where kod = any (select k_vety from uf_nasledniky(" + g_param + "," + (int)AldemexEnumTypUzlu.EtapyVar + "))" +
-                " select * from r_stav_dily where kod = any (select k_vety from uf_nasledniky(" + g_param + "," + (int)AldemexEnumTypUzlu.StavebniDily + "))" +
-                " select * from r_polozky where kod = any (select k_vety from uf_nasledniky(" + g_param + "," + (int)AldemexEnumTypUzlu.PolozkaPoklad + "))";
+                " select * from r_etapy_var where kod = any (select k_vety from uf_nasledniky(" + g_param + "," + (int)AspeEnumTypUzlu.EtapyVar + "))" +
+                " select * from r_stav_dily where kod = any (select k_vety from uf_nasledniky(" + g_param + "," + (int)AspeEnumTypUzlu.StavebniDily + "))" +
+                " select * from r_polozky where kod = any (select k_vety from uf_nasledniky(" + g_param + "," + (int)AspeEnumTypUzlu.PolozkaPoklad + "))";
 
-            dsItemy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+            dsItemy = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 
             dsItemy.Tables[0].TableName = "r_zakazky_var";
             dsItemy.Tables[1].TableName = "r_etapy_var";
@@ -47,17 +47,17 @@ namespace ZalveLio.Jadro
             dsItemy.Tables[3].TableName = "r_polozky";
 
             //vytvoření default dat
-            DataSet dsZakazka = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_zakazky_var");
+            DataSet dsZakazka = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_zakazky_var");
 
             // Copies every column name shared by both rows, keys included, over the defaults. This
             // needs the source query to have returned at least one row.
             PretahniShodneSloupce(dsZakazka.Tables["n_zakazky_var"].Rows[0], dsItemy.Tables["r_zakazky_var"].Rows[0]);
 
-            DataSet dsKrList = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_kr_listy");
+            DataSet dsKrList = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_kr_listy");
 
             PretahniShodneSloupce(dsKrList.Tables["n_kr_listy"].Rows[0], dsItemy.Tables["r_etapy_var"].Rows[0]);
 
-            DataSet dsStavDil = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_stav_dily");
+            DataSet dsStavDil = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_stav_dily");
 
             PretahniShodneSloupce(dsStavDil.Tables["n_stav_dily"].Rows[0], dsItemy.Tables["r_stav_dily"].Rows[0]);
 
@@ -69,15 +69,15 @@ namespace ZalveLio.Jadro
             if (kvOI != DBNull.Value && kvOI != null)
                 kKV = (Int32)kvOI;
             else
-                kKV = (Int32)modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("k_kv_rozvinuty", "g_param");
+                kKV = (Int32)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_kv_rozvinuty", "g_param");
 
-            dsMJ = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_mj",
+            dsMJ = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_mj",
                                     new String[] { "kod", "znacka" });
             // Vzbereme jen PKV asociovane s vybranou rozvinutou skladbou - tj. jen supporty
-            dsPKV = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(@" select ckt.kod,ckt.znacka from c_kv_pkv  inner join c_kv_typy ckt on ckt.kod = k_typ_pkv where k_kv = " + kKV);
+            dsPKV = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(@" select ckt.kod,ckt.znacka from c_kv_pkv  inner join c_kv_typy ckt on ckt.kod = k_typ_pkv where k_kv = " + kKV);
             // Hledacky dataroku nabidky a naplnovanim polozek
 
-            DataSet dsPolozky = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_polozky");
+            DataSet dsPolozky = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_polozky");
             // Drops the default row so only the column structure is left. Every row in the table
             // is later an imported item and gets the same k_n_stav_dil.
             dsPolozky.Clear();// musi tam byt jen strukturovy radek a pak ho smazu
@@ -149,7 +149,7 @@ namespace ZalveLio.Jadro
 
             try
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 // jádro oce snad vypocita spravne kdyz tam dam tohle vse a tu var co v prvni radce vytvorena
                 dsZakazka.Tables["n_zakazky_var"].Rows[0]["k_varianta"] = KodVety;
@@ -157,27 +157,27 @@ namespace ZalveLio.Jadro
                 // The order is required. Each ZalozNovouVetu returns the new keys, and a[0] of the
                 // parent becomes the foreign key of the child: variant, then sheet, then part,
                 // then items.
-                a = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsZakazka.Tables["n_zakazky_var"], false);
+                a = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZakazka.Tables["n_zakazky_var"], false);
                 dsKrList.Tables["n_kr_listy"].Rows[0]["oc"] = oc;
                 dsKrList.Tables["n_kr_listy"].Rows[0]["k_n_varianta"] = a[0];
                 // Only the first stage row of the source variant is used. Rows[0] throws if the
                 // variant has none.
                 dsKrList.Tables["n_kr_listy"].Rows[0]["k_etapa"] = (Int32)dsItemy.Tables["r_etapy_var"].Rows[0]["kod"];
-                a = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsKrList.Tables["n_kr_listy"], false);
+                a = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsKrList.Tables["n_kr_listy"], false);
                 dsStavDil.Tables["n_stav_dily"].Rows[0]["k_n_kr_list"] = a[0];
-                a = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsStavDil.Tables["n_stav_dily"], false);
+                a = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsStavDil.Tables["n_stav_dily"], false);
                 foreach (DataRow dr in dsPolozky.Tables["n_polozky"].Rows)
                     dr["k_n_stav_dil"] = a[0];
-                a = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsPolozky.Tables["n_polozky"], false);
+                a = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsPolozky.Tables["n_polozky"], false);
 
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (Exception e)
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 // The whole import is rolled back, and the full exception text is carried in the
                 // wrapped error.
-                throw new AldemexException(AldemexSdilene.ErrorID.Chyba_importu_nabidky, e.ToString());
+                throw new AspeException(AspeSdilene.ErrorID.Chyba_importu_nabidky, e.ToString());
             }
         }
         //********************************************************************
@@ -188,7 +188,7 @@ namespace ZalveLio.Jadro
             // under stage "A" gets "[A][01]". Only leaf stages (those that are no node's
             // predecessor) are returned, sorted by that path. Node type 12 is used in both
             // branches.
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(@" with etapy (kod,k_predch,k_etapa,znacka, id) as ( 
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(@" with etapy (kod,k_predch,k_etapa,znacka, id) as ( 
 		                    select s.kod, s.k_predch, e.kod, e.znacka, cast('[' + ltrim(rtrim(e.znacka)) + ']' collate database_default as varchar(1000)) id from r_etapy_var e 
 		                    inner join r_strom s on s.k_vety = e.kod 
 		                    where s.k_predch = " + KodRStrom + @" and s.k_typ_uzlu = 12
@@ -202,11 +202,11 @@ namespace ZalveLio.Jadro
         //*Importuje nabidku z dataset s kopii rozpočtové struktury nabidky
         public void ImportujNabidkuSELDARO(DataSet dsImport)
         {
-            DataSet dra = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_mj",
+            DataSet dra = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_mj",
                                     new String[] { "kod", "znacka" });
             try
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 DataSet ds;
                 String znacka;
@@ -214,12 +214,12 @@ namespace ZalveLio.Jadro
                 int[] k_n_zakazky_var, k_n_kr_listy, k_n_stav_dily, k_n_polozka;
 
                 //vytvoření zakázky
-                DataSet dsZakazkaN = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_zakazky_var");
+                DataSet dsZakazkaN = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_zakazky_var");
                 dsZakazkaN.Tables["n_zakazky_var"].Rows[0]["k_varianta"] = KodVety;
                 dsZakazkaN.Tables["n_zakazky_var"].Rows[0]["k_dodavatel"] = dsImport.Tables["n_zakazky_var"].Rows[0]["k_dodavatel"];
                 dsZakazkaN.Tables["n_zakazky_var"].Rows[0]["znacka"] = dsImport.Tables["n_zakazky_var"].Rows[0]["znacka"];
                 dsZakazkaN.Tables["n_zakazky_var"].Rows[0]["nazev"] = dsImport.Tables["n_zakazky_var"].Rows[0]["nazev"];
-                k_n_zakazky_var = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsZakazkaN.Tables["n_zakazky_var"], false);
+                k_n_zakazky_var = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZakazkaN.Tables["n_zakazky_var"], false);
 
                 //vytvoření etapy
                 //+ vytvoření vazby na zakázku
@@ -227,7 +227,7 @@ namespace ZalveLio.Jadro
                 {
                     int kro = (int)ro["kod"];
 
-                    DataSet dsKrList = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_kr_listy");
+                    DataSet dsKrList = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_kr_listy");
                     dsKrList.Tables["n_kr_listy"].Rows[0]["k_n_varianta"] = k_n_zakazky_var[0];
                     dsKrList.Tables["n_kr_listy"].Rows[0]["k_etapa"] = (int)ro["k_etapa"];
                     dsKrList.Tables["n_kr_listy"].Rows[0]["znacka"] = ro["znacka"];
@@ -235,17 +235,17 @@ namespace ZalveLio.Jadro
                     // The sheet total starts at zero here. Unlike the spreadsheet import, no sum
                     // is computed.
                     dsKrList.Tables["n_kr_listy"].Rows[0]["oc"] = 0;
-                    k_n_kr_listy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsKrList.Tables["n_kr_listy"], false);
+                    k_n_kr_listy = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsKrList.Tables["n_kr_listy"], false);
 
                     DataRow[] dsSD = dsImport.Tables["n_stav_dily"].Select("k_kr_listy = " + kro);
                     for (int i = 0; i < dsSD.Length; i++)
                     {
                         int kSD = (int)dsSD[i]["kod"];
-                        DataSet dsStavDil = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_stav_dily");
+                        DataSet dsStavDil = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_stav_dily");
                         dsStavDil.Tables["n_stav_dily"].Rows[0]["k_n_kr_list"] = k_n_kr_listy[0];
                         dsStavDil.Tables["n_stav_dily"].Rows[0]["znacka"] = dsSD[i]["znacka"];
                         dsStavDil.Tables["n_stav_dily"].Rows[0]["nazev"] = dsSD[i]["nazev"];
-                        k_n_stav_dily = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsStavDil.Tables["n_stav_dily"], false);
+                        k_n_stav_dily = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsStavDil.Tables["n_stav_dily"], false);
                         //uložení záznamů do nových položek
                         DataRow[] dsPol = dsImport.Tables["n_polozky"].Select("k_n_stav_dil = " + kSD);
 
@@ -255,12 +255,12 @@ namespace ZalveLio.Jadro
                         varianta = "";
                         for (int j = 0; j < dsPol.Length; j++)
                         {
-                            DataSet dsPolozkaN = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("n_polozky");
+                            DataSet dsPolozkaN = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("n_polozky");
                             //vyhledání položky z ceníku
                             if (znacka == dsPol[j]["znacka"].ToString() && varianta == dsPol[j]["varianta"].ToString())
                             {
                                 //vyhledání položky v tabulce ceníku
-                                DataSet dsPol2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(@"SELECT rnp.* FROM r_polozky rp 
+                                DataSet dsPol2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT rnp.* FROM r_polozky rp 
                                 INNER JOIN r_strom rs1 ON rs1.k_typ_uzlu = 15 AND rs1.k_vety = rp.kod 
                                 INNER JOIN r_strom rs2 ON rs2.k_typ_uzlu = 15 AND rs2.k_predch = rs1.kod 
                                 INNER JOIN r_polozky rnp ON rnp.kod = rs2.k_vety where rp.znacka = '" + znacka.Trim().Replace("'", "''") + "' and rp.varianta = '" + varianta.Trim().Replace("'", "''") + "' and rp.k_varianta = " + KodVety);
@@ -308,9 +308,9 @@ namespace ZalveLio.Jadro
                                         dsPolozkaN.Tables["n_polozky"].Rows[0]["k_mj"] = dra1[0]["kod"];
                                     else
                                     {
-                                        ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_mj");
+                                        ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_mj");
                                         ds.Tables["c_mj"].Rows[0]["znacka"] = dsPol[j]["mj"].ToString().Trim();
-                                        k_n_polozka = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds.Tables["c_mj"], false);
+                                        k_n_polozka = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds.Tables["c_mj"], false);
                                         dsPolozkaN.Tables["n_polozky"].Rows[0]["k_mj"] = k_n_polozka[0];
                                     }
                                 }
@@ -336,30 +336,30 @@ namespace ZalveLio.Jadro
                                     dsPolozkaN.Tables["n_polozky"].Rows[0]["k_mj"] = dra1[0]["kod"];
                                 else
                                 {
-                                    ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_mj");
+                                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_mj");
                                     ds.Tables["c_mj"].Rows[0]["znacka"] = dsPol[j]["mj"].ToString().Trim();
-                                    k_n_polozka = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds.Tables["c_mj"], false);
+                                    k_n_polozka = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds.Tables["c_mj"], false);
                                     dsPolozkaN.Tables["n_polozky"].Rows[0]["k_mj"] = k_n_polozka[0];
                                 }
                             }
 
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsPolozkaN.Tables["n_polozky"], false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsPolozkaN.Tables["n_polozky"], false);
                         }
                     }
                 }
 
                 // The procedure runs after all inserts and inside the same transaction. Parameter
                 // 0 is this variant and parameter 1 is the new bid variant.
-                SqlParameter[] list = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_Aktualizuj_SRNabidky");
+                SqlParameter[] list = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_Aktualizuj_SRNabidky");
                 list[0].Value = KodVety;
                 list[1].Value = k_n_zakazky_var[0];
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_Aktualizuj_SRNabidky", list);
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_Aktualizuj_SRNabidky", list);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (Exception e)
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-                throw new AldemexException(AldemexSdilene.ErrorID.Chyba_importu_nabidky, e.ToString());
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                throw new AspeException(AspeSdilene.ErrorID.Chyba_importu_nabidky, e.ToString());
             }
         }
 
@@ -385,7 +385,7 @@ namespace ZalveLio.Jadro
         {
             string strProc = "usp_ExportNabidekMaterialu";
 
-            SqlParameter[] list = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(strProc);
+            SqlParameter[] list = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(strProc);
 
             list[0].Value = KodRStrom;
 
@@ -415,7 +415,7 @@ namespace ZalveLio.Jadro
                 list[2].Value = ls.GetList();
             }
 
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(strProc, list);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(strProc, list);
         }
 
         #region Aktualizace cen v nabídkách
@@ -426,12 +426,12 @@ namespace ZalveLio.Jadro
             String proc = "usp_OceneniPodleNabDorrivo";
 
             // Dotazujeme se na PS se zavedenym SR
-            SqlParameter[] list = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(proc);
+            SqlParameter[] list = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(proc);
             list[0].Value = rs_var_kam;
             list[1].Value = n_zakazka;
             // Returns the items that are priced from bids. If there are none, nothing is
             // recalculated or locked.
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(proc, list);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(proc, list);
 
             // Pokud nemame data, ods ...
             if (ds.Tables[0].Rows.Count == 0)
@@ -440,12 +440,12 @@ namespace ZalveLio.Jadro
             // Ocenime uvedene polozky v objektu kam podvrh
             sql = "select k_predch from r_strom where kod =" + rs_var_kam;
 
-            int kobj = (int)modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(sql);
-            Varianta var = AldemexVratInterface.VratIPrvek(rs_var_kam, kobj) as Varianta;
-            ModulAldemex ma = modulZalveLio.modulAldemexSpravce.VratModulAldemex();
+            int kobj = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            Varianta var = AspeVratInterface.VratIPrvek(rs_var_kam, kobj) as Varianta;
+            ModulAldemex ma = modulAspeServer.modulAspeSpravce.VratModulAldemex();
             // The target variant is recalculated and saved before its items are locked.
             ma.KVSR_PrepocetSeSejvem(var);
-            modulZalveLio.modulAldemexSpravce.UvolniModulAldemex();
+            modulAspeServer.modulAspeSpravce.UvolniModulAldemex();
 
             // uzamkneme polozky
             sql = "";
@@ -462,7 +462,7 @@ namespace ZalveLio.Jadro
             // fix_cena = 1 locks the price of exactly the items returned by the procedure.
             sql = " update r_polozky set fix_cena = 1 where " + sql;
 
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
         }
 
         #endregion Aktualizace cen v nabídkách
@@ -478,13 +478,13 @@ namespace ZalveLio.Jadro
         {
             string strProc = "usp_NabidkyTisky";
 
-            SqlParameter[] list = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(strProc);
+            SqlParameter[] list = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(strProc);
 
             list[0].Value = KodVety;
             // The bool is sent as 1 or 0.
             list[1].Value = Convert.ToInt32(nejnizsiObjekty);
 
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(strProc, list);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(strProc, list);
             ds.Tables[0].TableName = "r_zakazky";
             ds.Tables[1].TableName = "r_zakazky_var";
             ds.Tables[2].TableName = "c_partneri";
@@ -498,7 +498,7 @@ namespace ZalveLio.Jadro
         {
             string strProc = "usp_NabKontrolaPolozek";
 
-            SqlParameter[] list = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams(strProc);
+            SqlParameter[] list = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(strProc);
 
             list[0].Value = KodVety;
 
@@ -521,7 +521,7 @@ namespace ZalveLio.Jadro
 
             list[3].Value = xxx;
 
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(strProc, list);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(strProc, list);
             // Tables are named only when at least three result sets come back. Otherwise the
             // DataSet is returned as is.
             if (ds != null && ds.Tables.Count > 2)
@@ -551,7 +551,7 @@ namespace ZalveLio.Jadro
                 " select * from r_popisy where kod = " + kod_r_strom +
                 " select distinct * from r_vazby where k_strom_od = " + kod_r_strom + " OR k_strom_do = " + kod_r_strom;
 
-            DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(sql);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
             ds.Tables[0].TableName = "r_strom";
             ds.Tables[1].TableName = "r_etapy_var";
             ds.Tables[2].TableName = "r_popisy";
@@ -559,21 +559,21 @@ namespace ZalveLio.Jadro
 
             try
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 // kopie etapy
-                int[] a = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds.Tables["r_etapy_var"], false);
+                int[] a = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds.Tables["r_etapy_var"], false);
                 // Removed so that AktualizujVety does not write the stage a second time.
                 ds.Tables.Remove("r_etapy_var");
                 // kopie uzlu stromu
-                DataSet dsRs = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
+                DataSet dsRs = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
                 // kod noveho uzlu stromu
-                result = modulZalveLio.modulAldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                result = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                 dsRs.Tables[0].Rows[0]["kod"] = result;
                 dsRs.Tables[0].Rows[0]["k_predch"] = ds.Tables["r_strom"].Rows[0]["k_predch"];
                 dsRs.Tables[0].Rows[0]["k_typ_uzlu"] = ds.Tables["r_strom"].Rows[0]["k_typ_uzlu"];
                 dsRs.Tables[0].Rows[0]["k_vety"] = a[0];
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsRs, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsRs, false);
                 // zmena popisu k_strom_predch
                 foreach (DataRow dr in ds.Tables["r_popisy"].Rows)
                     dr["k_strom_predch"] = result;
@@ -585,19 +585,19 @@ namespace ZalveLio.Jadro
                         dr["k_strom_predch_do"] = result;
                 }
                 ds.Tables["r_strom"].Rows[0]["k_predch"] = result;
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(" update r_strom set k_predch=" + result + " where kod =" + kod_r_strom);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(" update r_strom set k_predch=" + result + " where kod =" + kod_r_strom);
                 // The node was already moved by the update statement, so it is left out of the
                 // final write.
                 ds.Tables.Remove("r_strom");
 
                 // zapis popisu a vazeb
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds, false);
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (Exception e)
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
-                throw new AldemexException(AldemexSdilene.ErrorID.Chyba_presunu_infoblok, e.Message);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                throw new AspeException(AspeSdilene.ErrorID.Chyba_presunu_infoblok, e.Message);
             }
             return result;
         }
@@ -609,7 +609,7 @@ namespace ZalveLio.Jadro
 
         public void NastavDatumyDoInstanceKalendare(DataTable dt)
         {
-            AldemexSpravce.Kalendar.NastavSvatkyVikendy(dt);
+            AspeSpravce.Kalendar.NastavSvatkyVikendy(dt);
         }
 
         public void NactiKalendarZCiselniku()
@@ -620,7 +620,7 @@ namespace ZalveLio.Jadro
 							insert into r_kalendar (k_varianta, datum, typ_dne)
 							select {0}, datum, pracovni from c_kalendare";
 
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format(sql, KodVety), "r_kalendar");
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format(sql, KodVety), "r_kalendar");
         }
 
         #endregion
@@ -635,12 +635,12 @@ namespace ZalveLio.Jadro
 
         public DataSet VratZPVarianty(bool SObjekty, bool SeZakazkou)
         {
-            SqlParameter[] list = AldemexSpravce.AldemexTabulky.VratStoredParams("usp_DataAktualizaciZP");
+            SqlParameter[] list = AspeSpravce.AspeTabulky.VratStoredParams("usp_DataAktualizaciZP");
             list[0].Value = KodVety;
             list[1].Value = SObjekty;
             list[2].Value = SeZakazkou;
 
-            DataSet ds2 = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DataAktualizaciZP", list);
+            DataSet ds2 = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataAktualizaciZP", list);
             ds2.Tables[0].TableName = "Zjist_prot";
             ds2.Tables[1].TableName = "Objekty";
             ds2.Tables[2].TableName = "Zakazka";
@@ -650,7 +650,7 @@ namespace ZalveLio.Jadro
 
         public DataSet VratZPVariantyPodleObdobi(bool SObjekty, bool SeZakazkou, DateTime ObdobiOd, DateTime ObdobiDo)
         {
-            SqlParameter[] list = AldemexSpravce.AldemexTabulky.VratStoredParams("usp_DataAktualizaciZP");
+            SqlParameter[] list = AspeSpravce.AspeTabulky.VratStoredParams("usp_DataAktualizaciZP");
             list[0].Value = KodVety;
             list[1].Value = SObjekty;
             list[2].Value = SeZakazkou;
@@ -658,7 +658,7 @@ namespace ZalveLio.Jadro
             list[3].Value = ObdobiOd;
             list[4].Value = ObdobiDo;
 
-            DataSet ds2 = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DataAktualizaciZP", list);
+            DataSet ds2 = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataAktualizaciZP", list);
             ds2.Tables[0].TableName = "Zjist_prot";
             ds2.Tables[1].TableName = "Objekty";
             ds2.Tables[2].TableName = "Zakazka";
@@ -668,10 +668,10 @@ namespace ZalveLio.Jadro
 
         public DataSet VratZmenyVarianty()
         {
-            SqlParameter[] list = AldemexSpravce.AldemexTabulky.VratStoredParams("usp_ZmenyStavby");
+            SqlParameter[] list = AspeSpravce.AspeTabulky.VratStoredParams("usp_ZmenyStavby");
             list[0].Value = KodVety;
 
-            DataSet ds2 = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_ZmenyStavby", list);
+            DataSet ds2 = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_ZmenyStavby", list);
             ds2.Tables[0].TableName = "StromZmen";
 
             return ds2;
@@ -679,12 +679,12 @@ namespace ZalveLio.Jadro
 
         public DataSet VratSpolZPVarianty(bool SObjekty, bool SeZakazkou)
         {
-            SqlParameter[] list = AldemexSpravce.AldemexTabulky.VratStoredParams("usp_DataAktualizaciSpolZP");
+            SqlParameter[] list = AspeSpravce.AspeTabulky.VratStoredParams("usp_DataAktualizaciSpolZP");
             list[0].Value = KodVety;
             list[1].Value = SObjekty;
             list[2].Value = SeZakazkou;
 
-            DataSet ds2 = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DataAktualizaciSpolZP", list);
+            DataSet ds2 = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataAktualizaciSpolZP", list);
             ds2.Tables[0].TableName = "Zjist_prot";
             ds2.Tables[1].TableName = "Objekty";
             ds2.Tables[2].TableName = "Zakazka";

@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using System.Data;
 
 
-using ZalveLio.Interface;
-using AldemexSdilene;
-using ZalveLio.BussinesObjects;
-using ZalveLio.Kniha;
+using AspeServer.Interface;
+using AspeSdilene;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 
@@ -16,7 +14,7 @@ using Aldemex.Dms.DataLayer;
 using Aldemex.Dms.Shared;
 using ADHelper;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class Varianta : Trida, IVarianta, IRstrom, IPrvek, ISeleGrid, IDatasety_KVSR
     {
@@ -105,7 +103,7 @@ namespace ZalveLio.Jadro
             // count above zero means a final addendum already exists.
             return
             (System.Convert.ToInt32(
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
                             string.Format("select count(*) from(" +
                                             "select * from r_dodatky where isnull(zaverecne_zbv, 0) = 1 and kod<>" + kodZBV.ToString() +
                                             " ) D inner join" +
@@ -142,7 +140,7 @@ namespace ZalveLio.Jadro
             {
                 // Every addendum, tree node, addendum item and quantity update below belongs to
                 // this one transaction, so they are committed or rolled back together.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 object madat = VratVlastnost("sledovat_stav_dodatku");
                 // Any value that is not a bool, such as DBNull, is treated as "do not track
@@ -159,7 +157,7 @@ namespace ZalveLio.Jadro
                     // The signatory columns of the object's stage are copied onto every addendum
                     // created for this object. The code below reads row 0 of this result without
                     // checking it, so it relies on the query returning a row.
-                    DataSet dsEtapa = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(SELECTetapa);
+                    DataSet dsEtapa = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(SELECTetapa);
 
                     #region Pokud cerpaní není započitatelné
                     if (!cerpaniZapocitatelne)
@@ -172,7 +170,7 @@ namespace ZalveLio.Jadro
                         //najdu vsechny rozpocty, ktere na te etapě jsou
                         string SELECT = string.Format(@"SELECT nasl.k_vety AS kod FROM uf_Nasledniky({0}, 15) nasl INNER JOIN r_strom rs ON rs.kod = nasl.k_predch WHERE rs.k_typ_uzlu = 14", Convert.ToInt32(objekt.Key));
 
-                        DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(SELECT);
+                        DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(SELECT);
                         if (ds != null && ds.Tables.Count != 0 && ds.Tables[0].Rows.Count != 0)
                         {
                             //kontroluju pozice v rozpoctu
@@ -183,9 +181,9 @@ namespace ZalveLio.Jadro
                                 // Three separate queries return the planned quantities and the
                                 // measured and performed totals summed over all z_polozky of the
                                 // item.
-                                DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT mnozstvi, mnozstvi_prov FROM r_polozky WHERE kod = " + etapa["kod"]);
-                                DataSet ds2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM z_polozky WHERE k_polozka = " + etapa["kod"]);
-                                DataSet ds3 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(provedeno) as provedeno FROM z_polozky WHERE k_polozka = " + etapa["kod"]);
+                                DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT mnozstvi, mnozstvi_prov FROM r_polozky WHERE kod = " + etapa["kod"]);
+                                DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM z_polozky WHERE k_polozka = " + etapa["kod"]);
+                                DataSet ds3 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(provedeno) as provedeno FROM z_polozky WHERE k_polozka = " + etapa["kod"]);
 
                                 // SUM over no rows gives NULL, which becomes an empty string, so
                                 // TryParse fails and the value stays 0. An item with no
@@ -214,7 +212,7 @@ namespace ZalveLio.Jadro
                                         }
 
                                         ///zapsani noveho dodatku
-                                        DataSet dsZBV = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+                                        DataSet dsZBV = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
                                         dsZBV.Tables[0].Rows[0]["znacka"] = znacka;
                                         dsZBV.Tables[0].Rows[0]["nazev"] = nazev;
                                         dsZBV.Tables[0].Rows[0]["typ_dodatku"] = typ;
@@ -250,24 +248,24 @@ namespace ZalveLio.Jadro
 
                                         // The first value of the first returned row is used as the
                                         // code of the newly inserted addendum.
-                                        zbv = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsZBV, false)[0][0];
+                                        zbv = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZBV, false)[0][0];
 
                                         //--zapisu do r_strom objektu dodatek
-                                        DataSet dsRStrom = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
+                                        DataSet dsRStrom = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
                                         if (dsRStrom != null && dsRStrom.Tables.Count > 0 && dsRStrom.Tables[0].Rows.Count > 0)
                                         {
-                                            dsRStrom.Tables[0].Rows[0]["kod"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                                            dsRStrom.Tables[0].Rows[0]["kod"] = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                                             // Node type 17 under the object is the link that
                                             // JsouZaverecneZBV joins on. Without this node the
                                             // addendum would not be found by that check.
                                             dsRStrom.Tables[0].Rows[0]["k_predch"] = Convert.ToUInt32(objekt.Key);
                                             dsRStrom.Tables[0].Rows[0]["k_typ_uzlu"] = 17;//varDodatek
                                             dsRStrom.Tables[0].Rows[0]["k_vety"] = zbv;
-                                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsRStrom.Tables[0], false);
+                                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsRStrom.Tables[0], false);
                                         }
                                     }
 
-                                    DataSet dsDod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_dod");
+                                    DataSet dsDod = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
                                     dsDod.Tables[0].Rows[0]["k_dodatek"] = zbv;
                                     dsDod.Tables[0].Rows[0]["k_polozka"] = (int)etapa["kod"];
                                     // The item delta is measured minus planned. For example,
@@ -275,13 +273,13 @@ namespace ZalveLio.Jadro
                                     // measured 7 give -3.
                                     dsDod.Tables[0].Rows[0]["mnozstvi"] = kumulMnozstvi - origMnozstvi;
                                     dsDod.Tables[0].Rows[0]["mnozstvi_prov"] = kumulMnozstviProv - origMnozstviProv;
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsDod.Tables[0], false);
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsDod.Tables[0], false);
 
                                     // decimal.ToString follows the current culture, so a decimal
                                     // comma is replaced with a dot to form a valid SQL number.
                                     // After the update the item's planned values equal the
                                     // measured totals.
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET mnozstvi = " + kumulMnozstvi.ToString().Replace(',', '.') + ", mnozstvi_prov = " + kumulMnozstviProv.ToString().Replace(',', '.') + " WHERE kod = " + (int)etapa["kod"], "r_polozky");
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET mnozstvi = " + kumulMnozstvi.ToString().Replace(',', '.') + ", mnozstvi_prov = " + kumulMnozstviProv.ToString().Replace(',', '.') + " WHERE kod = " + (int)etapa["kod"], "r_polozky");
                                 }
                             }
                         }
@@ -293,7 +291,7 @@ namespace ZalveLio.Jadro
                         int zbv = -1;
                         // The same budget-item query as the uncounted-draw mode, run once for the
                         // uncounted pass and again below for the counted pass.
-                        DataSet dsEtapy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(string.Format(@"SELECT nasl.k_vety AS kod FROM uf_Nasledniky({0}, 15) nasl INNER JOIN r_strom rs ON rs.kod = nasl.k_predch WHERE rs.k_typ_uzlu = 14", Convert.ToInt32(objekt.Key)));
+                        DataSet dsEtapy = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(@"SELECT nasl.k_vety AS kod FROM uf_Nasledniky({0}, 15) nasl INNER JOIN r_strom rs ON rs.kod = nasl.k_predch WHERE rs.k_typ_uzlu = 14", Convert.ToInt32(objekt.Key)));
 
                         if (dsEtapy != null && dsEtapy.Tables.Count != 0 && dsEtapy.Tables[0].Rows.Count != 0)
                         {
@@ -306,12 +304,12 @@ namespace ZalveLio.Jadro
                                 // "zapocitatelne <> 1" is not true for NULL in SQL, so rows with a
                                 // NULL flag are left out of this uncounted pass as well as out of
                                 // the counted pass.
-                                DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT mnozstvi_puv FROM r_polozky WHERE zapocitatelne <> 1 AND kod = " + rozpocet["kod"]);
-                                DataSet ds11 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM r_polozky_dod WHERE zapocitatelne <> 1 AND k_polozka = " + rozpocet["kod"]);
-                                DataSet ds12 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi_prov) as provedeno FROM r_polozky_dod WHERE zapocitatelne <> 1 AND k_polozka = " + rozpocet["kod"]);
+                                DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT mnozstvi_puv FROM r_polozky WHERE zapocitatelne <> 1 AND kod = " + rozpocet["kod"]);
+                                DataSet ds11 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM r_polozky_dod WHERE zapocitatelne <> 1 AND k_polozka = " + rozpocet["kod"]);
+                                DataSet ds12 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi_prov) as provedeno FROM r_polozky_dod WHERE zapocitatelne <> 1 AND k_polozka = " + rozpocet["kod"]);
 
-                                DataSet ds21 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.mnozstvi) as mnozstvi FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne <> 1 AND zp.k_polozka = " + rozpocet["kod"]);
-                                DataSet ds22 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.provedeno) as provedeno FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne <> 1 AND zp.k_polozka = " + rozpocet["kod"]);
+                                DataSet ds21 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.mnozstvi) as mnozstvi FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne <> 1 AND zp.k_polozka = " + rozpocet["kod"]);
+                                DataSet ds22 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.provedeno) as provedeno FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne <> 1 AND zp.k_polozka = " + rozpocet["kod"]);
                                 if (ds != null && ds.Tables.Count != 0 && ds.Tables[0].Rows.Count != 0) { decimal.TryParse(ds.Tables[0].Rows[0]["mnozstvi_puv"].ToString().Trim(), out origMnozstvi); decimal.TryParse(ds.Tables[0].Rows[0]["mnozstvi_puv"].ToString().Trim(), out origMnozstviProv); }
                                 if (ds11 != null && ds11.Tables.Count != 0 && ds11.Tables[0].Rows.Count != 0) { decimal.TryParse(ds11.Tables[0].Rows[0]["mnozstvi"].ToString().Trim(), out origCerpaniMnozstvi); }
                                 if (ds12 != null && ds12.Tables.Count != 0 && ds12.Tables[0].Rows.Count != 0) { decimal.TryParse(ds12.Tables[0].Rows[0]["provedeno"].ToString().Trim(), out origCerpaniMnozstviProv); }
@@ -331,7 +329,7 @@ namespace ZalveLio.Jadro
                                     if (zbv == -1)
                                     {
                                         ///zapsani noveho dodatku
-                                        DataSet dsZBV = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+                                        DataSet dsZBV = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
                                         // The uncounted-pass addendum gets the suffix "-N" and the
                                         // counted-pass addendum below gets "-Z". Neither is
                                         // flagged as final.
@@ -358,21 +356,21 @@ namespace ZalveLio.Jadro
                                             if (sledovatStavDodatku) dsZBV.Tables[0].Rows[0]["stav"] = 1;
                                         }
 
-                                        zbv = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsZBV, false)[0][0];
+                                        zbv = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZBV, false)[0][0];
 
                                         //--zapisu do r_strom objektu dodatek
-                                        DataSet dsRStrom = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
+                                        DataSet dsRStrom = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
                                         if (dsRStrom != null && dsRStrom.Tables.Count > 0 && dsRStrom.Tables[0].Rows.Count > 0)
                                         {
-                                            dsRStrom.Tables[0].Rows[0]["kod"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                                            dsRStrom.Tables[0].Rows[0]["kod"] = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                                             dsRStrom.Tables[0].Rows[0]["k_predch"] = Convert.ToUInt32(objekt.Key);
                                             dsRStrom.Tables[0].Rows[0]["k_typ_uzlu"] = 17;//varDodatek
                                             dsRStrom.Tables[0].Rows[0]["k_vety"] = zbv;
-                                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsRStrom.Tables[0], false);
+                                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsRStrom.Tables[0], false);
                                         }
                                     }
 
-                                    DataSet dsDod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_dod");
+                                    DataSet dsDod = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
                                     dsDod.Tables[0].Rows[0]["k_dodatek"] = zbv;
                                     dsDod.Tables[0].Rows[0]["k_polozka"] = (int)rozpocet["kod"];
                                     dsDod.Tables[0].Rows[0]["mnozstvi"] = kumulMnozstvi - origMnozstvi;
@@ -380,18 +378,18 @@ namespace ZalveLio.Jadro
                                     // Tags the delta as uncounted so that later runs add it to the
                                     // uncounted baseline queried above.
                                     dsDod.Tables[0].Rows[0]["zapocitatelne"] = 0;
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsDod.Tables[0], false);
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsDod.Tables[0], false);
 
                                     // After a delta has been booked, the item's planned values are
                                     // set to the measured totals across both classes, not just
                                     // this class, so the counted pass below overwrites them with
                                     // the same totals again.
-                                    DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
-                                    DataSet ds2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(provedeno) as provedeno FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
+                                    DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
+                                    DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(provedeno) as provedeno FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
                                     if (ds1 != null && ds1.Tables.Count != 0 && ds1.Tables[0].Rows.Count != 0) { decimal.TryParse(ds1.Tables[0].Rows[0]["mnozstvi"].ToString().Trim(), out kumulMnozstvi); }
                                     if (ds2 != null && ds2.Tables.Count != 0 && ds2.Tables[0].Rows.Count != 0) { decimal.TryParse(ds2.Tables[0].Rows[0]["provedeno"].ToString().Trim(), out kumulMnozstviProv); }
 
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET mnozstvi = " + kumulMnozstvi.ToString().Replace(',', '.') + ", mnozstvi_prov = " + kumulMnozstviProv.ToString().Replace(',', '.') + " WHERE kod = " + (int)rozpocet["kod"], "r_polozky");
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET mnozstvi = " + kumulMnozstvi.ToString().Replace(',', '.') + ", mnozstvi_prov = " + kumulMnozstviProv.ToString().Replace(',', '.') + " WHERE kod = " + (int)rozpocet["kod"], "r_polozky");
                                 }
                             }
                         }
@@ -399,7 +397,7 @@ namespace ZalveLio.Jadro
                         // Resets the addendum so the counted pass creates its own separate
                         // addendum for the object, apart from the "-N" one.
                         zbv = -1;
-                        dsEtapy = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(string.Format(@"SELECT nasl.k_vety AS kod FROM uf_Nasledniky({0}, 15) nasl INNER JOIN r_strom rs ON rs.kod = nasl.k_predch WHERE rs.k_typ_uzlu = 14", Convert.ToInt32(objekt.Key)));
+                        dsEtapy = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(@"SELECT nasl.k_vety AS kod FROM uf_Nasledniky({0}, 15) nasl INNER JOIN r_strom rs ON rs.kod = nasl.k_predch WHERE rs.k_typ_uzlu = 14", Convert.ToInt32(objekt.Key)));
 
                         if (dsEtapy != null && dsEtapy.Tables.Count != 0 && dsEtapy.Tables[0].Rows.Count != 0)
                         {
@@ -410,12 +408,12 @@ namespace ZalveLio.Jadro
 
                                 // The counted pass is the same computation restricted to rows with
                                 // zapocitatelne = 1.
-                                DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT mnozstvi_puv FROM r_polozky WHERE zapocitatelne = 1 AND kod = " + rozpocet["kod"]);
-                                DataSet ds11 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM r_polozky_dod WHERE zapocitatelne = 1 AND k_polozka = " + rozpocet["kod"]);
-                                DataSet ds12 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi_prov) as provedeno FROM r_polozky_dod WHERE zapocitatelne = 1 AND k_polozka = " + rozpocet["kod"]);
+                                DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT mnozstvi_puv FROM r_polozky WHERE zapocitatelne = 1 AND kod = " + rozpocet["kod"]);
+                                DataSet ds11 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM r_polozky_dod WHERE zapocitatelne = 1 AND k_polozka = " + rozpocet["kod"]);
+                                DataSet ds12 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi_prov) as provedeno FROM r_polozky_dod WHERE zapocitatelne = 1 AND k_polozka = " + rozpocet["kod"]);
 
-                                DataSet ds21 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.mnozstvi) as mnozstvi FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne = 1 AND zp.k_polozka = " + rozpocet["kod"]);
-                                DataSet ds22 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.provedeno) as provedeno FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne = 1 AND zp.k_polozka = " + rozpocet["kod"]);
+                                DataSet ds21 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.mnozstvi) as mnozstvi FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne = 1 AND zp.k_polozka = " + rozpocet["kod"]);
+                                DataSet ds22 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(zp.provedeno) as provedeno FROM z_polozky zp INNER JOIN z_zjist_prot zzp ON zzp.kod = zp.k_zjist_protokol WHERE zzp.zapocitatelne = 1 AND zp.k_polozka = " + rozpocet["kod"]);
                                 if (ds != null && ds.Tables.Count != 0 && ds.Tables[0].Rows.Count != 0) { decimal.TryParse(ds.Tables[0].Rows[0]["mnozstvi_puv"].ToString().Trim(), out origMnozstvi); decimal.TryParse(ds.Tables[0].Rows[0]["mnozstvi_puv"].ToString().Trim(), out origMnozstviProv); }
                                 if (ds11 != null && ds11.Tables.Count != 0 && ds11.Tables[0].Rows.Count != 0) { decimal.TryParse(ds11.Tables[0].Rows[0]["mnozstvi"].ToString().Trim(), out origCerpaniMnozstvi); }
                                 if (ds12 != null && ds12.Tables.Count != 0 && ds12.Tables[0].Rows.Count != 0) { decimal.TryParse(ds12.Tables[0].Rows[0]["provedeno"].ToString().Trim(), out origCerpaniMnozstviProv); }
@@ -431,7 +429,7 @@ namespace ZalveLio.Jadro
                                     {
                                         ///zapsani noveho dodatku
 
-                                        DataSet dsZBV = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+                                        DataSet dsZBV = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
                                         dsZBV.Tables[0].Rows[0]["znacka"] = znacka + "-Z";
                                         dsZBV.Tables[0].Rows[0]["nazev"] = nazev;
                                         dsZBV.Tables[0].Rows[0]["typ_dodatku"] = typ;
@@ -455,20 +453,20 @@ namespace ZalveLio.Jadro
                                             if (sledovatStavDodatku) dsZBV.Tables[0].Rows[0]["stav"] = 1;
                                         }
 
-                                        zbv = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsZBV, false)[0][0];
+                                        zbv = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZBV, false)[0][0];
 
                                         //--zapisu do r_strom objektu dodatek
-                                        DataSet dsRStrom = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
+                                        DataSet dsRStrom = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
                                         if (dsRStrom != null && dsRStrom.Tables.Count > 0 && dsRStrom.Tables[0].Rows.Count > 0)
                                         {
-                                            dsRStrom.Tables[0].Rows[0]["kod"] = modulZalveLio.modulAldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                                            dsRStrom.Tables[0].Rows[0]["kod"] = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                                             dsRStrom.Tables[0].Rows[0]["k_predch"] = Convert.ToUInt32(objekt.Key);
                                             dsRStrom.Tables[0].Rows[0]["k_typ_uzlu"] = 17;//varDodatek
                                             dsRStrom.Tables[0].Rows[0]["k_vety"] = zbv;
-                                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsRStrom.Tables[0], false);
+                                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsRStrom.Tables[0], false);
                                         }
                                     }
-                                    DataSet dsDod = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_dod");
+                                    DataSet dsDod = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
                                     dsDod.Tables[0].Rows[0]["k_dodatek"] = zbv;
                                     dsDod.Tables[0].Rows[0]["k_polozka"] = (int)rozpocet["kod"];
                                     dsDod.Tables[0].Rows[0]["mnozstvi"] = kumulMnozstvi - origMnozstvi;
@@ -476,13 +474,13 @@ namespace ZalveLio.Jadro
                                     // Tags the delta as counted so that later runs add it to the
                                     // counted baseline.
                                     dsDod.Tables[0].Rows[0]["zapocitatelne"] = 1;
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsDod.Tables[0], false);
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsDod.Tables[0], false);
 
-                                    DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
-                                    DataSet ds2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT SUM(provedeno) as provedeno FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
+                                    DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(mnozstvi) as mnozstvi FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
+                                    DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT SUM(provedeno) as provedeno FROM z_polozky WHERE k_polozka = " + rozpocet["kod"]);
                                     if (ds1 != null && ds1.Tables.Count != 0 && ds1.Tables[0].Rows.Count != 0) { decimal.TryParse(ds1.Tables[0].Rows[0]["mnozstvi"].ToString().Trim(), out kumulMnozstvi); }
                                     if (ds2 != null && ds2.Tables.Count != 0 && ds2.Tables[0].Rows.Count != 0) { decimal.TryParse(ds2.Tables[0].Rows[0]["provedeno"].ToString().Trim(), out kumulMnozstviProv); }
-                                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET mnozstvi = " + kumulMnozstvi.ToString().Replace(',', '.') + ", mnozstvi_prov = " + kumulMnozstviProv.ToString().Replace(',', '.') + " WHERE kod = " + (int)rozpocet["kod"], "r_polozky");
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET mnozstvi = " + kumulMnozstvi.ToString().Replace(',', '.') + ", mnozstvi_prov = " + kumulMnozstviProv.ToString().Replace(',', '.') + " WHERE kod = " + (int)rozpocet["kod"], "r_polozky");
                                 }
                             }
                         }
@@ -491,14 +489,14 @@ namespace ZalveLio.Jadro
                 }
                 // Commits only after every object has been processed, so a failure on a later
                 // object also undoes the earlier ones.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                 return result;                
             }
-            catch (AldemexException)
+            catch (AspeException)
             {
-                // Only AldemexException rolls back here; the result gathered up to that point is
+                // Only AspeException rolls back here; the result gathered up to that point is
                 // still returned, with no indication that the work was undone.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 return result;
             }            
         }

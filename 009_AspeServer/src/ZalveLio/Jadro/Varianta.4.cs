@@ -3,15 +3,14 @@ using System.Collections;
 using System.Data;
 using System.Globalization;
 
-using ZalveLio.Interface;
+using AspeServer.Interface;
 
-using AldemexSdilene.Enums;
-
-
-using modulZalveLio.modulAldemexSpravce;
+using AspeSdilene.Enums;
 
 
-namespace ZalveLio.Jadro
+
+
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Álias tøídy CVarianta tì¾ící k logické odlišnosti. Tato tøída umožòuje využít u kontí­rka
@@ -43,8 +42,8 @@ namespace ZalveLio.Jadro
                 {
                     foreach (DataRow dr in dtPol.Rows)
                     {
-                        DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData("select mnozstvi, mnozstvi_prov from r_polozky where kod = " + (System.Int32)dr["kod"]);
-                        DataSet dsZPol = AldemexTabulky.ProvedPrikazVracejiciData("select ISNULL(SUM(mnozstvi), 0) as mnozstvi, ISNULL(SUM(provedeno), 0) as provedeno from z_polozky where k_polozka = " + (System.Int32)dr["kod"]);
+                        DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("select mnozstvi, mnozstvi_prov from r_polozky where kod = " + (System.Int32)dr["kod"]);
+                        DataSet dsZPol = AspeTabulky.ProvedPrikazVracejiciData("select ISNULL(SUM(mnozstvi), 0) as mnozstvi, ISNULL(SUM(provedeno), 0) as provedeno from z_polozky where k_polozka = " + (System.Int32)dr["kod"]);
                         // Invoiced quantity is checked first. An item over both limits is added
                         // once, and the same object code may appear again for other items.
                         if (povolitPrecerpaniFakt == false && (decimal)dsZPol.Tables[0].Rows[0]["mnozstvi"] > (decimal)dr["mnozstvi"] + (decimal)ds.Tables[0].Rows[0]["mnozstvi"])
@@ -66,7 +65,7 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public string vratVykazVymer(int k_pol)
 		{
-			return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select vymera from r_polozky where kod ="+k_pol).Tables[0].Rows[0]["vymera"].ToString();
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select vymera from r_polozky where kod ="+k_pol).Tables[0].Rows[0]["vymera"].ToString();
 		}
 
 		/// <summary>
@@ -90,10 +89,10 @@ namespace ZalveLio.Jadro
                         return false;
                     string mnozstviSql = mnozstviCislo.ToString(CultureInfo.InvariantCulture);
                     // mnozstvi, mnozstvi_puv and mnozstvi_prov always get the same value here.
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky set vymera = '" + xmlSql + "', mnozstvi = " + mnozstviSql + " , mnozstvi_puv = " + mnozstviSql + " , mnozstvi_prov = " + mnozstviSql + " where kod = " + k_polozky);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky set vymera = '" + xmlSql + "', mnozstvi = " + mnozstviSql + " , mnozstvi_puv = " + mnozstviSql + " , mnozstvi_prov = " + mnozstviSql + " where kod = " + k_polozky);
                 }
                 else
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky set vymera = '" + xmlSql + "', mnozstvi = 0 , mnozstvi_puv = 0, mnozstvi_prov = 0 where kod = " + k_polozky);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky set vymera = '" + xmlSql + "', mnozstvi = 0 , mnozstvi_puv = 0, mnozstvi_prov = 0 where kod = " + k_polozky);
             }
             catch (Exception)
             {
@@ -114,14 +113,14 @@ namespace ZalveLio.Jadro
 			// kod_predch_r_strom.
 			if(kod_r_strom == -1)
 			{ 
-				DataSet dsData = AldemexTabulky.ProvedPrikazVracejiciData("select k_typ_uzlu from r_strom where kod = " + kod_predch_r_strom);
+				DataSet dsData = AspeTabulky.ProvedPrikazVracejiciData("select k_typ_uzlu from r_strom where kod = " + kod_predch_r_strom);
 
                 // u HZS je rodicem I - pokud je to I, tak rodice posouvam o jeste jednu uroven vys...
 				if((int)dsData.Tables[0].Rows[0][0] == (int)TYP_UZLU.Impv)
 				{
 					// When the parent node is of type Impv, the new item is attached to that
 					// node's own parent, one level up.
-					Int32 iKodPrejmenovani = (Int32)AldemexTabulky.ProvedPrikazVracejiciData("select k_predch from r_strom where kod = " + kod_predch_r_strom).Tables[0].Rows[0][0];
+					Int32 iKodPrejmenovani = (Int32)AspeTabulky.ProvedPrikazVracejiciData("select k_predch from r_strom where kod = " + kod_predch_r_strom).Tables[0].Rows[0][0];
 					p = new PolozkaRozpoctu(-1, kod_r_strom,  iKodPrejmenovani);				
 				}
 				else
@@ -133,7 +132,7 @@ namespace ZalveLio.Jadro
 			{
                 // An existing item is linked to its r_strom position after loading, so later calls
                 // see the given codes.
-                p = AldemexVratInterface.VratIPrvek(TYP_UZLU.PolozkaRozpoctu, kod_r_strom, kod_predch_r_strom) as PolozkaRozpoctu;
+                p = AspeVratInterface.VratIPrvek(TYP_UZLU.PolozkaRozpoctu, kod_r_strom, kod_predch_r_strom) as PolozkaRozpoctu;
                 p.NastavOdkazRStrom(kod_r_strom, kod_predch_r_strom, TYP_UZLU.PolozkaRozpoctu);
 			}
 			return (IPolozkaRozpoctu)p;
@@ -155,7 +154,7 @@ namespace ZalveLio.Jadro
 			}
 			else
 			{
-                p = AldemexVratInterface.VratIPrvek(TYP_UZLU.Milnik, kod_r_strom, kod_predch_r_strom) as Milnik;
+                p = AspeVratInterface.VratIPrvek(TYP_UZLU.Milnik, kod_r_strom, kod_predch_r_strom) as Milnik;
                 p.NastavOdkazRStrom(kod_r_strom, kod_predch_r_strom, TYP_UZLU.Milnik);
 			}
 			return (IMilnik)p;
@@ -174,24 +173,24 @@ namespace ZalveLio.Jadro
 				
 				case TYP_UZLU.Etapa:
 					kodVetyN = VratKodVetyNaslednikaRStrom(kod_xxx, TYP_UZLU.Etapa);
-                    Etapa e = AldemexVratInterface.VratIPrvek(TYP_UZLU.Etapa, kodVetyN, KodRStrom) as Etapa;
+                    Etapa e = AspeVratInterface.VratIPrvek(TYP_UZLU.Etapa, kodVetyN, KodRStrom) as Etapa;
                     e.NastavOdkazRStrom(kodVetyN, KodRStrom, TYP_UZLU.Etapa);
 					return e;
 				
 				case TYP_UZLU.StavebniDil:
 					kodVetyN = VratKodVetyNaslednikaRStrom(kod_xxx, TYP_UZLU.StavebniDil);
-                    StavebniDil st = AldemexVratInterface.VratIPrvek(TYP_UZLU.StavebniDil, kodVetyN, KodRStrom) as StavebniDil;
+                    StavebniDil st = AspeVratInterface.VratIPrvek(TYP_UZLU.StavebniDil, kodVetyN, KodRStrom) as StavebniDil;
                     st.NastavOdkazRStrom(kodVetyN, KodRStrom, TYP_UZLU.StavebniDil);
 					return st;
 				
 				case TYP_UZLU.PolozkaRozpoctu:
 					kodVetyN = VratKodVetyNaslednikaRStrom(kod_xxx, TYP_UZLU.PolozkaRozpoctu);
-                    PolozkaRozpoctu p = AldemexVratInterface.VratIPrvek(TYP_UZLU.PolozkaRozpoctu, kodVetyN, KodRStrom) as PolozkaRozpoctu;
+                    PolozkaRozpoctu p = AspeVratInterface.VratIPrvek(TYP_UZLU.PolozkaRozpoctu, kodVetyN, KodRStrom) as PolozkaRozpoctu;
                     p.NastavOdkazRStrom(kodVetyN, KodRStrom, TYP_UZLU.PolozkaRozpoctu);
 					return p;
 					
 				default:
-					throw new AldemexSdilene.AldemexException(AldemexSdilene.ErrorID.AS_CHYBNE_PARAMETRY, ZalveLio.SdileneObjekty.ChyboveHlaseni(AldemexSdilene.ErrorID.AS_CHYBNE_PARAMETRY));
+					throw new AspeSdilene.AspeException(AspeSdilene.ErrorID.AS_CHYBNE_PARAMETRY, AspeServer.SdileneObjekty.ChyboveHlaseni(AspeSdilene.ErrorID.AS_CHYBNE_PARAMETRY));
 				}
 		}
 
@@ -200,11 +199,11 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public DataSet vyhledavejVeStromuStavba(string kHledani, int kodVar)
 		{
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams("usp__Hledani_textu_v_StromStavba");			
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams("usp__Hledani_textu_v_StromStavba");			
 			parametry[0].Value = kodVar;
 			parametry[1].Value = kHledani;
 			
-			return AldemexTabulky.ProvedProceduruVracejiciData("usp__Hledani_textu_v_StromStavba", parametry);
+			return AspeTabulky.ProvedProceduruVracejiciData("usp__Hledani_textu_v_StromStavba", parametry);
 		}
 
 		/// <summary>
@@ -221,7 +220,7 @@ namespace ZalveLio.Jadro
 					polKody.AddValue(kodyPol[i]);
 				}
 			}
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams("usp_ZamenaDodavateluNaPolozkach");
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams("usp_ZamenaDodavateluNaPolozkach");
 			// The variant code is always passed as 0. The items are identified only by the code
 			// list.
 			parametry[0].Value = 0; // kod varianty
@@ -236,7 +235,7 @@ namespace ZalveLio.Jadro
 				parametry[2].Value = System.DBNull.Value; // kod ddod
 			parametry[3].Value = polKody.GetList(); // seznam kodu polozek rozpoctu
 			
-			return AldemexTabulky.ProvedProceduruVracejiciData("usp_ZamenaDodavateluNaPolozkach", parametry);
+			return AspeTabulky.ProvedProceduruVracejiciData("usp_ZamenaDodavateluNaPolozkach", parametry);
 		}
 
 		/// <summary>
@@ -244,7 +243,7 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public DataSet SubdodavkyTextVarianta(int kodVarianty)
 		{
-			return AldemexTabulky.ProvedPrikazVracejiciData("SELECT k_varianta, k_typ_pkv, typ_pkv, znacka, nazev FROM dbo.uv_kVAR_kv_typy WHERE" +
+			return AspeTabulky.ProvedPrikazVracejiciData("SELECT k_varianta, k_typ_pkv, typ_pkv, znacka, nazev FROM dbo.uv_kVAR_kv_typy WHERE" +
 				"\ttyp_pkv in (3,4) AND k_varianta = " + kodVarianty);
 		}
 
@@ -253,17 +252,17 @@ namespace ZalveLio.Jadro
 		/// </summary>
 		public DataSet vratUdajeRStrom(int kodPolozky)
 		{
-			return AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod, k_predch from r_strom WHERE k_vety = " + kodPolozky);
+			return AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, k_predch from r_strom WHERE k_vety = " + kodPolozky);
 		}
 
 		public DataTable vratMeny()
 		{
-			return AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, nazev FROM c_meny").Tables[0];
+			return AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, nazev FROM c_meny").Tables[0];
 		}
 
 		public string nazevMenyZGParam()
 		{
-			DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny AS nazvy INNER JOIN g_param on g_param.k_mena = nazvy.kod");
+			DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny AS nazvy INNER JOIN g_param on g_param.k_mena = nazvy.kod");
 			// Returns " - " when g_param has no currency or the symbol is null.
 			if(ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0] != System.DBNull.Value)
 				return ds.Tables[0].Rows[0][0].ToString();
@@ -273,7 +272,7 @@ namespace ZalveLio.Jadro
 		public Boolean altMena()
 		{
 			Boolean bolReturn = false;
-			DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData("SELECT alternativni_mena FROM r_zakazky_var WHERE kod = " + this.KodVety);
+			DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("SELECT alternativni_mena FROM r_zakazky_var WHERE kod = " + this.KodVety);
 			if(ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0] != System.DBNull.Value)
 				bolReturn = (Boolean)ds.Tables[0].Rows[0][0];
 			return bolReturn;
@@ -284,7 +283,7 @@ namespace ZalveLio.Jadro
 		{
 			// A currency with no rate row gets 1.0. With several rows, the first row returned is
 			// used.
-			DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData("SELECT kurz FROM c_kurzy WHERE k_mena = " + kMena);
+			DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("SELECT kurz FROM c_kurzy WHERE k_mena = " + kMena);
 			if(ds.Tables[0].Rows.Count > 0)
 				return (decimal)ds.Tables[0].Rows[0][0];
 			return 1.0m;
@@ -294,7 +293,7 @@ namespace ZalveLio.Jadro
 		{
 			foreach(int i in kodyPolozek)
 			{
-				DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData("SELECT typ_ceny from r_polozky where kod = " + i);
+				DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("SELECT typ_ceny from r_polozky where kod = " + i);
 				// Any item whose typ_ceny is nonzero blocks the change. Codes with no row are
 				// ignored, and an empty list returns true.
 				if(ds.Tables[0].Rows.Count > 0 && (Byte)ds.Tables[0].Rows[0][0] != 0)
@@ -311,7 +310,7 @@ namespace ZalveLio.Jadro
             int pocetSubd = -1;
             foreach (int i in kodyPolozek)
             {
-                DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData("SELECT k_typ_pkv from r_polozky_subd where k_polozka = " + i);
+                DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("SELECT k_typ_pkv from r_polozky_subd where k_polozka = " + i);
                 // Only the second row is read. With one row or none, subd becomes false and the
                 // whole check returns -1.
                 if (ds.Tables[0].Rows.Count > 1) // existuje subdodavatel
@@ -345,28 +344,28 @@ namespace ZalveLio.Jadro
 
 		public int zalozKategorii(string znacka, string nazev, int kodKat)
 		{
-			DataSet ds = AldemexTabulky.VytvorDefaultniVetu("c_kategorie");
+			DataSet ds = AspeTabulky.VytvorDefaultniVetu("c_kategorie");
 			ds.Tables[0].Rows[0]["nazev"] = nazev;
 			ds.Tables[0].Rows[0]["znacka"] = znacka;
 			ds.Tables[0].Rows[0]["k_predch"] = kodKat; 
 			ds.Tables[0].Rows[0]["k_ikona"] = 1;
 			ds.Tables[0].Rows[0]["system"] = 0;
-			return (int)AldemexTabulky.ZalozNovouVetu(ds)[0][0];
+			return (int)AspeTabulky.ZalozNovouVetu(ds)[0][0];
 		}
 
 		public void UpdatujKategoriiPolozky(int kodPolozky, int kodKategorie)
 		{
 			// -1 clears the category by setting it to NULL.
 			if (kodKategorie != -1)
-				AldemexTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky_subd SET k_kategorie = " + kodKategorie + " WHERE k_polozka = " + kodPolozky);
+				AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky_subd SET k_kategorie = " + kodKategorie + " WHERE k_polozka = " + kodPolozky);
 			else
-				AldemexTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky_subd SET k_kategorie = NULL WHERE k_polozka = " + kodPolozky);
+				AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_polozky_subd SET k_kategorie = NULL WHERE k_polozka = " + kodPolozky);
 		}
 
 		public ArrayList VratPoleTypuRStromu()
 		{
 			string[] pole = {"DISTINCT k_uzel"};
-			DataSet ds = AldemexTabulky.VratDataTabulky("c_vazby_uzlu", pole);
+			DataSet ds = AspeTabulky.VratDataTabulky("c_vazby_uzlu", pole);
 			ArrayList al = new ArrayList();
 			foreach(DataRow dr in ds.Tables[0].Rows)
 			{
@@ -376,7 +375,7 @@ namespace ZalveLio.Jadro
 					al.Add(dr["k_uzel"]);
 			}
 			pole = new string[]{"DISTINCT k_naslednik"};
-			DataSet ds1 = AldemexTabulky.VratDataTabulky("c_vazby_uzlu", pole);
+			DataSet ds1 = AspeTabulky.VratDataTabulky("c_vazby_uzlu", pole);
 			foreach(DataRow dr in ds1.Tables[0].Rows)
 			{
 				if(dr["k_naslednik"] != System.DBNull.Value && !al.Contains(dr["k_naslednik"]))
@@ -388,7 +387,7 @@ namespace ZalveLio.Jadro
 		public int KodIkonyPodleTypuUzlu(int k_typ_uzlu)
 		{
 			int kodIkony = -1;
-			object obj = AldemexTabulky.VratHodnotu("k_ikona", "c_typy_uzlu", "kod=" + k_typ_uzlu.ToString());
+			object obj = AspeTabulky.VratHodnotu("k_ikona", "c_typy_uzlu", "kod=" + k_typ_uzlu.ToString());
 			// Returns -1 when the icon is null.
 			if(obj != System.DBNull.Value)
 				kodIkony = (int) obj;
@@ -398,7 +397,7 @@ namespace ZalveLio.Jadro
 		public DataSet SouctyPodleSD()
 		{
 			string[] pole = {"k_predch, sum(mnozstvi*joc) as SUMA"};
-			DataSet ds = AldemexTabulky.VratDataTabulky("uv_R_r_polozky group by k_predch", pole);
+			DataSet ds = AspeTabulky.VratDataTabulky("uv_R_r_polozky group by k_predch", pole);
 			// k_predch becomes the primary key, so sums can be looked up per parent with
 			// Rows.Find.
 			ds.Tables[0].PrimaryKey = new DataColumn[1] {ds.Tables[0].Columns[0]};
@@ -407,18 +406,18 @@ namespace ZalveLio.Jadro
 
 		public DataTable VratKodyZamenSRTypuImpv7(int k_sr)
 		{
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams("usp_VratKodyZamenImpv7b");
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams("usp_VratKodyZamenImpv7b");
 			parametry[0].Value = k_sr;
 			parametry[1].Value = 0;
-			DataSet ds = AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKodyZamenImpv7b", parametry);
+			DataSet ds = AspeTabulky.ProvedProceduruVracejiciData("usp_VratKodyZamenImpv7b", parametry);
 			// When the call with flag 0 returns no rows, it is repeated with flag 1. An empty
 			// table is returned only if the second call yields no tables.
 			if (ds == null || ds.Tables[0].Rows.Count <= 0)
 			{
-				parametry = AldemexTabulky.VratStoredParams("usp_VratKodyZamenImpv7b");
+				parametry = AspeTabulky.VratStoredParams("usp_VratKodyZamenImpv7b");
 				parametry[0].Value = k_sr;
 				parametry[1].Value = 1;
-				ds = AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKodyZamenImpv7b", parametry);
+				ds = AspeTabulky.ProvedProceduruVracejiciData("usp_VratKodyZamenImpv7b", parametry);
 				if (ds == null || ds.Tables.Count <= 0)
 					return (new DataTable());
 			}
@@ -429,7 +428,7 @@ namespace ZalveLio.Jadro
 
 		public DataTable VratKompletDataProRozpis2(int k_pr, object k_etapa, object k_utvar, object k_partner)
 		{
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams("usp_VratKompletUdajeKV");
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams("usp_VratKompletUdajeKV");
 			parametry[0].Value = KodVety;
 			// Parameters that are not given keep the default from VratStoredParams.
 			if (k_pr > 0)
@@ -440,7 +439,7 @@ namespace ZalveLio.Jadro
 				parametry[3].Value = k_utvar;
 			if (k_partner != null && k_partner != System.DBNull.Value)
 				parametry[4].Value = k_partner;
-			DataSet ds = AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKompletUdajeKV", parametry);
+			DataSet ds = AspeTabulky.ProvedProceduruVracejiciData("usp_VratKompletUdajeKV", parametry);
 			if (ds != null && ds.Tables.Count > 0)
 			{
 				// Without a specific item, an empty decimal "jc" column is added for the caller to
@@ -454,13 +453,13 @@ namespace ZalveLio.Jadro
 
 		public DataTable VratKompletDataProRozpis(int k_r_polozky, object k_polozka)
 		{
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams("usp_VratKompletUdajeKV");
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams("usp_VratKompletUdajeKV");
 			parametry[0].Value = this.KodVety;
 			if (k_polozka != null && k_polozka != System.DBNull.Value)
 				parametry[2].Value = (int)k_polozka;
 			if (k_r_polozky > 0)
 				parametry[1].Value = k_r_polozky;
-			DataSet ds = AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKompletUdajeKV", parametry);
+			DataSet ds = AspeTabulky.ProvedProceduruVracejiciData("usp_VratKompletUdajeKV", parametry);
 			if (ds != null && ds.Tables.Count > 0)
 			{
 				if (k_r_polozky < 1)
@@ -472,17 +471,17 @@ namespace ZalveLio.Jadro
 
 		public DataSet KontrolaUzaverky(int kod, System.DateTime datum)
 		{
-			System.Data.SqlClient.SqlParameter[] parametr = AldemexTabulky.VratStoredParams("usp_KontrolaUzaviraniObdobi");
+			System.Data.SqlClient.SqlParameter[] parametr = AspeTabulky.VratStoredParams("usp_KontrolaUzaviraniObdobi");
 			parametr[0].Value = kod;
 			parametr[1].Value = datum;
-			return AldemexTabulky.ProvedProceduruVracejiciData("usp_KontrolaUzaviraniObdobi", parametr);
+			return AspeTabulky.ProvedProceduruVracejiciData("usp_KontrolaUzaviraniObdobi", parametr);
 		}
 
         public DataSet ZatrideniCPD()
         {
-            System.Data.SqlClient.SqlParameter[] parametr = AldemexTabulky.VratStoredParams("usp_KategorieCPDzaVAR");
+            System.Data.SqlClient.SqlParameter[] parametr = AspeTabulky.VratStoredParams("usp_KategorieCPDzaVAR");
             parametr[0].Value = _kod_r_strom;
-            return AldemexTabulky.ProvedProceduruVracejiciData("usp_KategorieCPDzaVAR", parametr);
+            return AspeTabulky.ProvedProceduruVracejiciData("usp_KategorieCPDzaVAR", parametr);
         }
 
 		public System.Data.DataTable KontrolaLzeMazatVarianty(int[] kody, int kod_akt_uzivaka)
@@ -496,7 +495,7 @@ namespace ZalveLio.Jadro
 				System.Data.DataRow dr = dt.NewRow();
 				dr["kodVar"] = k;
 				// pokud ma uzivatel pravo zapis na editacni uzel s danou vetou, tak je opravnen smazat variantu
-				System.Data.DataSet ds1 = AldemexTabulky.ProvedPrikazVracejiciData("select * from "+
+				System.Data.DataSet ds1 = AspeTabulky.ProvedPrikazVracejiciData("select * from "+
 					" s__uzivtab_prava  A inner join "+
 					"  (select top 1 kod  from s__uzivtab where tabulka = 'r_zakazky_var') B "+
 					"	on A.k_uzivtab = B.kod "+
@@ -504,7 +503,7 @@ namespace ZalveLio.Jadro
 					"	on A.kod = C.k_uzivtab_prava "+
 					"  where k_uzivatel = " + kod_akt_uzivaka + " and k_vety = " + k);
 
-				System.Data.DataSet ds2 = AldemexTabulky.ProvedPrikazVracejiciData("select * from (select * from  s__uzivtab_prava where bez_omezeni = 0) A inner join "+
+				System.Data.DataSet ds2 = AspeTabulky.ProvedPrikazVracejiciData("select * from (select * from  s__uzivtab_prava where bez_omezeni = 0) A inner join "+
 					"	(select top 1 kod  from s__uzivtab where tabulka = 'r_zakazky_var') B "+
 					"	on A.k_uzivtab = B.kod where A.k_vety = " + k + " and A.kod not in "+
 					"	(select k_uzivtab_prava from s__uzivtab_prava_uziv where k_uzivatel = " + kod_akt_uzivaka + ")");
@@ -523,7 +522,7 @@ namespace ZalveLio.Jadro
 		/// <summary>
 		/// V Greenu je prebirani vzdy v 1. jazyku
 		/// </summary>
-		[AldemexSdilene.Modify("XY", "13.10.2004", AldemexSdilene.TypUpravy.Green, Popis="prebirani bere ohled na jzky")]
+		[AspeSdilene.Modify("XY", "13.10.2004", AspeSdilene.TypUpravy.Green, Popis="prebirani bere ohled na jzky")]
 		public int KodJ1
 		{
 			get 
@@ -536,7 +535,7 @@ namespace ZalveLio.Jadro
 		/// <summary>
 		/// vrati kod jazyka ze zakazky, neni-li zadan, vraci 1
 		/// </summary>
-		[AldemexSdilene.Modify("XY", "13.10.2004", AldemexSdilene.TypUpravy.Green, Popis="prebirani bere ohled na jzky")]
+		[AspeSdilene.Modify("XY", "13.10.2004", AspeSdilene.TypUpravy.Green, Popis="prebirani bere ohled na jzky")]
 		public int KodJ2
 		{
 			get 
@@ -578,7 +577,7 @@ namespace ZalveLio.Jadro
 				datum1 = (DateTime)datum;
 			string scalarFunkce = "select dbo.uf_SazbaDPHObd(@obdobi, @typ_sazby, @obdobi_def, @sazba_def, @kod_var, @zeme)";
 			string funkce = "dbo.uf_SazbaDPHObd";
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams(funkce);
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams(funkce);
 			parametry[0].Value = strObdobi;
 			// The same parameter array is reused for the three rate types 0, 1 and 2. Each call
 			// passes the order's rate as its default and keeps that rate when the result is null.
@@ -591,19 +590,19 @@ namespace ZalveLio.Jadro
 			// The country parameter is always null here.
 			parametry[5].Value = null;
 			datum = null;
-            datum = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry);
+            datum = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry);
 			if (datum != null && datum != System.DBNull.Value)
 				sazby[0] = Convert.ToDouble(datum);
 			parametry[1].Value = 1;
 			parametry[3].Value = sazby[1];
 			datum = null;
-			datum = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry);
+			datum = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry);
 			if (datum != null && datum != System.DBNull.Value)
 				sazby[1] = Convert.ToDouble(datum);
 			parametry[1].Value = 2;
 			parametry[3].Value = sazby[2];
 			datum = null;
-			datum = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry);
+			datum = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry);
 			if (datum != null && datum != System.DBNull.Value)
 				sazby[2] = Convert.ToDouble(datum);	
 
@@ -652,7 +651,7 @@ namespace ZalveLio.Jadro
 		{
 			string scalarFunkce = "select dbo.uf_ObdobiDPH(@obdobi, @datum,@kod_var,@zeme)";
 			string funkce = "dbo.uf_ObdobiDPH";
-			System.Data.SqlClient.SqlParameter[] parametry = AldemexTabulky.VratStoredParams(funkce);
+			System.Data.SqlClient.SqlParameter[] parametry = AspeTabulky.VratStoredParams(funkce);
 			parametry[0].Value = strObdobi;
 			// DateTime.MinValue means no date and is sent as null, so the period string decides.
 			if (dDatum == DateTime.MinValue)
@@ -661,7 +660,7 @@ namespace ZalveLio.Jadro
 				parametry[1].Value = dDatum;
 			parametry[2].Value = this.KodVety;
             // Throws when the function returns null, because ToString is called directly.
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry).ToString();
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(scalarFunkce, parametry).ToString();
 		}
 
 
@@ -798,7 +797,7 @@ namespace ZalveLio.Jadro
 				" +	 @"left join c_meny T2 on @k_mena = T2.kod
                 " +     @"where r_zakazky_var.kod = " + this.KodVety;
 			
-			DataSet ds = AldemexTabulky.ProvedPrikazVracejiciData(strSQL);
+			DataSet ds = AspeTabulky.ProvedPrikazVracejiciData(strSQL);
 			if(ds != null && ds.Tables.Count >0)
 				return ds.Tables[0];
 			return null;
@@ -817,7 +816,7 @@ namespace ZalveLio.Jadro
 			else return new DataTable("SeznamKVTypu");
 			string where = "k_kv = " + kkv.ToString();
 			string[] sloupce = { "k_typ_pkv", "znacka" };
-			DataSet ds = AldemexTabulky.VratDataTabulky("uv_kv_pkv__c_kv_typy", sloupce, where);
+			DataSet ds = AspeTabulky.VratDataTabulky("uv_kv_pkv__c_kv_typy", sloupce, where);
 			if (ds != null)
 			{
 				ds.Tables[0].TableName = "SeznamKVTypu";
@@ -836,12 +835,12 @@ namespace ZalveLio.Jadro
 			try
 			{
 				// A result without tables is turned into a parameter error.
-				ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(string.Format("exec usp_zp_fa {0} ", kodFa));
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format("exec usp_zp_fa {0} ", kodFa));
 				ds.Tables[0].TableName = "realizaceFaktury";
 			}
 			catch (System.IndexOutOfRangeException)
 			{
-				throw new AldemexSdilene.AldemexException(AldemexSdilene.ErrorID.AS_CHYBNE_PARAMETRY, ZalveLio.SdileneObjekty.ChyboveHlaseni(AldemexSdilene.ErrorID.AS_CHYBNE_PARAMETRY));
+				throw new AspeSdilene.AspeException(AspeSdilene.ErrorID.AS_CHYBNE_PARAMETRY, AspeServer.SdileneObjekty.ChyboveHlaseni(AspeSdilene.ErrorID.AS_CHYBNE_PARAMETRY));
 			}
 			return ds;
 		}		

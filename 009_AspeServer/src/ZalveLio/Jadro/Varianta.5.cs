@@ -1,21 +1,19 @@
 #region Using Directives
 
-using ZalveLio.Interface.Sdileni;
-using ZalveLio.Interface;
-using AldemexSdilene;
-using AldemexSdilene.Enums;
+using AspeServer.Interface;
+using AspeSdilene;
+using AspeSdilene.Enums;
 using System.Data;
-using AldemexShared;
+using AspeShared;
 using System.Data.SqlClient;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AldemexSdilene.Vycetky;
 using System.Data.Sql;
 
 #endregion
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class Varianta : Trida, IVarianta, IRstrom, IPrvek, ISeleGrid, IDatasety_KVSR
     {
@@ -49,7 +47,7 @@ namespace ZalveLio.Jadro
         /// <param name="k_typ_pkv">název, typ_ciselniku, typ_pkv pkv</param>
         public DataSet VratDataOPKV(Int32 k_typ_pkv)
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(string.Format(@"select znacka,typ_ciselniku,typ_pkv from c_kv_typy where kod = {0}", k_typ_pkv));
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(@"select znacka,typ_ciselniku,typ_pkv from c_kv_typy where kod = {0}", k_typ_pkv));
         }
 
         #endregion
@@ -101,7 +99,7 @@ namespace ZalveLio.Jadro
                 string[] poleZalozek = new string[] { "kod", "razitko" };
                 // Sub-sets are fetched newest first (kod DESC), so they are deleted in reverse
                 // order of creation.
-                DataSet dsRozpad = modulZalveLio.modulAldemexSpravce.AldemexAldemex.VratVlastnostiZTabulky("vp_zak_subd", poleZalozek,
+                DataSet dsRozpad = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("vp_zak_subd", poleZalozek,
                     string.Format("k_varianta = {0} ORDER BY kod DESC", KodVety));
                 // smazou se podrizene sady
                 if (dsRozpad != null && dsRozpad.Tables.Count > 0 && dsRozpad.Tables[0].Rows.Count > 0)
@@ -143,27 +141,27 @@ namespace ZalveLio.Jadro
                 // With false, the caller must already have opened a transaction. The formula
                 // copies and rows are then deleted within it.
                 if (boolZahajitVlastniTransakci)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 // jeste je nutne smazat stare vzorce v  r_kv_vzorec a r_sr_vzorec
 
-                modulZalveLio.modulAldemexSpravce.AldemexAldemex.DeleteOldCopyOfKalkVzorec(_kod, false);
-                modulZalveLio.modulAldemexSpravce.AldemexAldemex.DeleteOldCopyOfSRVzorec(_kod, false);
+                modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfKalkVzorec(_kod, false);
+                modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfSRVzorec(_kod, false);
 
                 // Tables are deleted in the order they were added: sub-sets first, then the
                 // variant, then its tree node. This way no dependent row outlives its parent.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.SmazVety(dsMazat, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsMazat, false);
 
                 if (boolZahajitVlastniTransakci)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
                 vysledek = true;
             }
-            catch (AldemexSdilene.AldemexException e)
+            catch (AspeSdilene.AspeException e)
             {
                 // This is rolled back even when the caller owns the transaction, so the caller's
                 // whole transaction is aborted too.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 vysledek = false;
                 throw e;
             }
@@ -173,7 +171,7 @@ namespace ZalveLio.Jadro
 
         public DataSet VratInvestoryFA()
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 " select p.kod, p.znacka,p.nazev " +
                 "from (select distinct k_investor from f_faktury where k_varianta = " + _kod + " and zalohova_f=0 and valorizacni_f=0 ) f " +
                 "inner join c_partneri p on f.k_investor = p.kod order by znacka")
@@ -182,7 +180,7 @@ namespace ZalveLio.Jadro
 
         public DataSet VratInvestoryZP()
         {
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 " select p.kod, p.znacka,p.nazev " +
                 "from (select distinct k_investor from z_zjist_prot where k_varianta = " + _kod +
                 " and k_etapa is not null ) f " +
@@ -201,7 +199,7 @@ namespace ZalveLio.Jadro
                 // Assumes the variant row exists. Otherwise Rows[0] throws.
                 razitko = (byte[])this.VratVlastnosti(daneVlastnosti).Tables[0].Rows[0]["razitko"];
             }
-            catch (AldemexSdilene.AldemexException e)
+            catch (AspeSdilene.AspeException e)
             {
                 throw e;
             }
@@ -326,7 +324,7 @@ namespace ZalveLio.Jadro
 
             try
             {
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 bool predelaneNaVyssiAgregace = false;
                 if (modifikovanaTabulka.Rows[0]["vyssi_agregace"] != DBNull.Value)
@@ -338,9 +336,9 @@ namespace ZalveLio.Jadro
                 // inside the same transaction as the row update.
                 if (vDatabaziJsouVyssiAgregace == false && predelaneNaVyssiAgregace == true)
                 {
-                    SqlParameter[] paramsForSP = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
+                    SqlParameter[] paramsForSP = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
                     paramsForSP[0].Value = (int)modifikovanaTabulka.Rows[0]["kod"];
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace", paramsForSP);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace", paramsForSP);
                 }
 
                 if (modifikovaneZaznamy.Tables["r_zakazky_var"].Columns.Contains("skupina_polozek"))
@@ -349,7 +347,7 @@ namespace ZalveLio.Jadro
                     // typ_skupina on every item of the variant.
                     if ((bool)modifikovaneZaznamy.Tables["r_zakazky_var"].Rows[0]["skupina_polozek"] == false)
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET typ_skupina = 0" +
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("UPDATE r_polozky SET typ_skupina = 0" +
                             " WHERE k_varianta = " + (int)modifikovaneZaznamy.Tables["r_zakazky_var"].Rows[0]["kod"], "r_polozky");
                     }
                 }
@@ -360,11 +358,11 @@ namespace ZalveLio.Jadro
                     {
                         // Turning tracking on marks approved amendments under this variant's tree
                         // node with state 1. Turning it off resets only those set to 1.
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("UPDATE r_dodatky SET stav = 1 WHERE stav is null AND schvaleno is not null AND kod in (SELECT k_vety FROM uf_Nasledniky((SELECT kod FROM r_strom WHERE k_typ_uzlu = 11 and k_vety = " + (int)modifikovaneZaznamy.Tables["r_zakazky_var"].Rows[0]["kod"] + "), 17))", "r_dodatky");
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("UPDATE r_dodatky SET stav = 1 WHERE stav is null AND schvaleno is not null AND kod in (SELECT k_vety FROM uf_Nasledniky((SELECT kod FROM r_strom WHERE k_typ_uzlu = 11 and k_vety = " + (int)modifikovaneZaznamy.Tables["r_zakazky_var"].Rows[0]["kod"] + "), 17))", "r_dodatky");
                     }
                     else
                     {
-                        modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz("UPDATE r_dodatky SET stav = NULL WHERE stav = 1 AND schvaleno is not null AND kod in (SELECT k_vety FROM uf_Nasledniky((SELECT kod FROM r_strom WHERE k_typ_uzlu = 11 and k_vety = " + (int)modifikovaneZaznamy.Tables["r_zakazky_var"].Rows[0]["kod"] + "), 17))", "r_dodatky");
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("UPDATE r_dodatky SET stav = NULL WHERE stav = 1 AND schvaleno is not null AND kod in (SELECT k_vety FROM uf_Nasledniky((SELECT kod FROM r_strom WHERE k_typ_uzlu = 11 and k_vety = " + (int)modifikovaneZaznamy.Tables["r_zakazky_var"].Rows[0]["kod"] + "), 17))", "r_dodatky");
                     }
                 }
 
@@ -372,13 +370,13 @@ namespace ZalveLio.Jadro
                 // posilat se musi pouze pokud se ma mazat, jestli se ma mazat rozhoduje k tomu negenerovany flag v dataSet.ExtendedProperties
                 if ((string)dsSave.ExtendedProperties["MazatStaryVzorec"] == "True")
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexAldemex.DeleteOldCopyOfKalkVzorec(_kod, false);
+                    modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfKalkVzorec(_kod, false);
                 }
                 // je nutne aktualizovat copy vzorec, pokud se vzorec v databazi zmeni
                 // posilat se musi pouze pokud se ma mazat, jestli se ma mazat rozhoduje k tomu negenerovany flag v dataSet.ExtendedProperties
                 if ((string)dsSave.ExtendedProperties["MazatStaryVzorecSR"] == "True")
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexAldemex.DeleteOldCopyOfSRVzorec(_kod, false);
+                    modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfSRVzorec(_kod, false);
                 }
 
                 // pokud jsou v datasetu data k multi saveni, tak se najisto ulozi
@@ -386,13 +384,13 @@ namespace ZalveLio.Jadro
                 // 2) Metoda ulozeni general. dodatku pri vkladani dodatku
                 if (MultiData != null)
                 {
-                    modulZalveLio.modulAldemexSpravce.AldemexAldemex.SaveMulti(ref MultiData, false);
+                    modulAspeServer.modulAspeSpravce.AspeAldemex.SaveMulti(ref MultiData, false);
 
                     // je nutne dopocitat var_hodnoty pro kv, které v CSaveMultiPriprava jsou oznaceny tagem jako koef. vyberu z koef. KSR
                     NastaveniKoef_KV_dleVarianty(MultiData);
                 }
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(modifikovaneZaznamy, false);
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(modifikovaneZaznamy, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                 vysledek = true;
 
                 // Schedule propagation runs after the commit, inside the try. A failure here still
@@ -407,8 +405,8 @@ namespace ZalveLio.Jadro
                         {
                             // This keeps the working-day length of the stored schedule and moves
                             // its end to follow the new start.
-                            Int32 pocetPracovnich = AldemexSpravce.Kalendar.PocetPracovnichDni(varianta_zahajeni, varianta_dokonceni);
-                            varianta_dokonceniOrg = AldemexSpravce.Kalendar.VratDokonceni(varianta_zahajeniOrg, pocetPracovnich);
+                            Int32 pocetPracovnich = AspeSpravce.Kalendar.PocetPracovnichDni(varianta_zahajeni, varianta_dokonceni);
+                            varianta_dokonceniOrg = AspeSpravce.Kalendar.VratDokonceni(varianta_zahajeniOrg, pocetPracovnich);
                             // není nutné nastavovat ty nejbližší datumy na cestě nahoru
                             ((IPrvekHarmonogram)this).NastavDatumy(ref varianta_zahajeniOrg, ref varianta_dokonceniOrg);
                         }
@@ -424,7 +422,7 @@ namespace ZalveLio.Jadro
             catch (Exception e)
             {
                 vysledek = false;
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw e;
             }
 
@@ -474,7 +472,7 @@ namespace ZalveLio.Jadro
 							from r_kv_koef
 							where k_vzorec in ({0}) and (k_etapa is not null or k_partner is not null)";
                             ocistenivKuDleVariantyPrikaz = string.Format(ocistenivKuDleVariantyPrikaz, string.Join(",", kodyVzorcu));
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(ocistenivKuDleVariantyPrikaz, "r_kv_koef");
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(ocistenivKuDleVariantyPrikaz, "r_kv_koef");
                         }
                         catch
                         {
@@ -506,7 +504,7 @@ namespace ZalveLio.Jadro
             {
                 Object k_typ_sr_RootuZMatrice = Vrat_k_typ_sr_RootuZMatrice((int)this.KodMatriceSR);
                 string where = string.Format("k_varianta={0} AND isnull(k_etapa,0)=0 AND k_typ_sr={1}", this.KodVety, (int)k_typ_sr_RootuZMatrice);
-                DataSet ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_sr_hodnoty",
+                DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_sr_hodnoty",
                     new string[] { "oc_mena", "oc", "nc", "zaklad1", "zaklad2", "zaklad3" },
                     where);
 
@@ -609,7 +607,7 @@ namespace ZalveLio.Jadro
 
             switch (this.TypCeny)
             {
-                case AldemexSdilene.Enums.TypCeny_Varianta.VS_souctu_vsech_etapobjektu:
+                case AspeSdilene.Enums.TypCeny_Varianta.VS_souctu_vsech_etapobjektu:
                     DataTable tableCeny = null;
                     tableCeny = this.VratSoucetCenObjektova();
                     if (tableCeny != null && tableCeny.Rows.Count > 0)
@@ -617,7 +615,7 @@ namespace ZalveLio.Jadro
                         row = tableCeny.Rows[0];
                     }
                     break;
-                case AldemexSdilene.Enums.TypCeny_Varianta.VS_variantniho_stavebniho_rozpoctu:
+                case AspeSdilene.Enums.TypCeny_Varianta.VS_variantniho_stavebniho_rozpoctu:
                     tableCeny = this.VratCenuZakladni();
                     if (tableCeny != null && tableCeny.Rows.Count > 0)
                     {
@@ -660,8 +658,8 @@ namespace ZalveLio.Jadro
             }            
 
             // tady se provede prepocet DPH
-            if (this.TypCeny == AldemexSdilene.Enums.TypCeny_Varianta.VS_souctu_vsech_etapobjektu ||
-                this.TypCeny == AldemexSdilene.Enums.TypCeny_Varianta.VS_variantniho_stavebniho_rozpoctu)
+            if (this.TypCeny == AspeSdilene.Enums.TypCeny_Varianta.VS_souctu_vsech_etapobjektu ||
+                this.TypCeny == AspeSdilene.Enums.TypCeny_Varianta.VS_variantniho_stavebniho_rozpoctu)
             {
                 double[] SazbyZakazky = (this.Parent as IZakazka).VratSazby();
                 // When no price row was found, all values are written as zero rather than left
@@ -708,7 +706,7 @@ namespace ZalveLio.Jadro
         public Decimal VratCenu()
         {
             DataTable tableCeny = null;
-            if (this.TypCeny == AldemexSdilene.Enums.TypCeny_Varianta.VS_souctu_vsech_etapobjektu)
+            if (this.TypCeny == AspeSdilene.Enums.TypCeny_Varianta.VS_souctu_vsech_etapobjektu)
             {
                 tableCeny = this.VratSoucetCenObjektova();
                 if (tableCeny != null && tableCeny.Rows.Count > 0)
@@ -716,7 +714,7 @@ namespace ZalveLio.Jadro
                     return (Decimal)tableCeny.Rows[0]["oc"];
                 }
             }
-            if (this.TypCeny == AldemexSdilene.Enums.TypCeny_Varianta.VS_variantniho_stavebniho_rozpoctu)
+            if (this.TypCeny == AspeSdilene.Enums.TypCeny_Varianta.VS_variantniho_stavebniho_rozpoctu)
             {
                 tableCeny = this.VratCenuZakladni();
                 if (tableCeny != null && tableCeny.Rows.Count > 0)
@@ -742,7 +740,7 @@ namespace ZalveLio.Jadro
         public DataTable VratSazbyZakazka()
         {
             String prikaz = "select rz.sazba1, rz.sazba2, rz.sazba3 from r_zakazky rz INNER JOIN r_zakazky_var rzv ON (rz.kod = rzv.k_zakazka) where rzv.kod = " + this.KodVety;
-            DataSet moznosti = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(prikaz);
+            DataSet moznosti = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz);
 
             return moznosti.Tables[0];
         }
@@ -757,13 +755,13 @@ namespace ZalveLio.Jadro
             DataRow etRow = null;
             // This returns the variant node and all object nodes beneath it, with a display label
             // built as code plus name.
-            var dsVSN = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            var dsVSN = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 @"SELECT N.kod, N.k_predch, N.k_vety, N.lvl, N.k_typ_uzlu, CASE WHEN N.k_typ_uzlu = 11 THEN RTRIM(LTRIM(ISNULL(Z.znacka, ''))) + ' - ' + RTRIM(LTRIM(ISNULL(Z.nazev, ''))) else CASE WHEN N.k_typ_uzlu = 12 THEN RTRIM(LTRIM(ISNULL(E.znacka, ''))) + ' - ' + RTRIM(LTRIM(ISNULL(E.nazev, ''))) else '' end end AS popis FROM uf__kVAR_VsechnyNaslednikySCestou((SELECT kod FROM r_strom WHERE k_typ_uzlu = 11 AND k_vety = " + this.KodVety + @")) N LEFT JOIN r_etapy_var E ON N.k_vety = E.kod AND N.k_typ_uzlu = 12 LEFT JOIN r_zakazky_var V ON N.k_vety = V.kod AND N.k_typ_uzlu = 11 LEFT JOIN r_zakazky Z on V.k_zakazka = Z.kod WHERE N.k_typ_uzlu = 11 OR N.k_typ_uzlu = 12 ORDER BY N.cesta_trid");
 
             // This picks items under the calculated object whose variant code is a whole number
             // from 901 to 999. Any other value, including non-numeric text, maps to 0 and is
             // filtered out.
-            var vsechnyOdpady = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+            var vsechnyOdpady = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 @"SELECT RTRIM(LTRIM(rp.varianta)) as varianta, rp.joc FROM uf__kVAR_VsechnyNaslednikySCestou( (SELECT kod FROM r_strom WHERE k_typ_uzlu = 12 AND k_vety = " + kod_etapa_kalk + @")) N LEFT JOIN r_polozky rp ON rp.kod = N.k_vety WHERE N.k_typ_uzlu = 15 AND CASE WHEN ISNUMERIC(rp.varianta) = 0 THEN 0 WHEN rp.varianta LIKE '%[^-+ 0-9]%' THEN 0 WHEN CAST(rp.varianta AS NUMERIC(38, 0)) NOT BETWEEN 901.AND 999.THEN 0 ELSE CAST(rp.varianta AS NUMERIC(38, 0)) END <> 0");
             if (dsVSN != null && dsVSN.Tables.Count > 0 && dsVSN.Tables[0].Rows.Count > 0)
             {
@@ -790,7 +788,7 @@ namespace ZalveLio.Jadro
                             // sčítá pouze cenu etapobjektu, objekt bez podřízené etapy
                             dataRow["cena_odpady"] = Decimal.Zero;
 
-                            var vsechnyVarianty1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                            var vsechnyVarianty1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                             @"SELECT RTRIM(LTRIM(rp.varianta)) as varianta, rp.mnozstvi FROM uf__kVAR_VsechnyNaslednikySCestou( (SELECT kod FROM r_strom WHERE k_typ_uzlu = 12 AND k_vety = " + (int)dataRow["k_vety"] + @")) N LEFT JOIN r_polozky rp ON rp.kod = N.k_vety WHERE N.k_typ_uzlu = 15 AND CASE WHEN ISNUMERIC(rp.varianta) = 0 THEN 0 WHEN rp.varianta LIKE '%[^-+ 0-9]%' THEN 0 WHEN CAST(rp.varianta AS NUMERIC(38, 0)) NOT BETWEEN 901.AND 999.THEN 0 ELSE CAST(rp.varianta AS NUMERIC(38, 0)) END <> 0");
 
                             foreach (DataRow drOdp in vsechnyOdpady.Tables[0].Rows)

@@ -1,25 +1,21 @@
 using System;
-using AldemexSdilene;
-using AldemexSdilene.DataObjektu;
-using ZalveLio.Interface;
-using AldemexSdilene.Enums;
+using AspeSdilene;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
 
-using ZalveLio.Jadro;
-using AldemexSdilene.Const;
-using AldemexShared;
-using ZalveLio.Interface.SharedDTO;
-using modulZalveLio.modulAldemexSpravce;
+using AspeServer.Jadro;
+using AspeShared;
+using AspeServer.Interface.SharedDTO;
 using System.Data.SqlClient;
 
 
 using System.Data;
-using AldemexSharedWCF.Data;
 using System.Collections;
 
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class Varianta : Trida, IVarianta
     {
@@ -125,21 +121,21 @@ namespace ZalveLio.Jadro
 
                     strPom = "c_kv_pkv INNER JOIN c_kv_typy ON c_kv_pkv.k_typ_pkv = c_kv_typy.kod";
 
-                    neurceno = AldemexTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
+                    neurceno = AspeTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
                     // VratHodnotu signals "no row" with null, not DBNull, so the fallbacks test
                     // for null.
                     if (neurceno == null)
                     {
                         strPodm = "((c_kv_typy.typ_pkv = 7) AND (c_kv_pkv.k_kv = " + k_kv + "))";
                         strPom = "c_kv_pkv INNER JOIN c_kv_typy ON c_kv_pkv.k_typ_pkv = c_kv_typy.kod";
-                        neurceno = AldemexTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
+                        neurceno = AspeTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
                     }
                     if (neurceno == null)
                     {
                         // This keeps strPom from the previous step, so the join is still in place
                         // for the c_kv_typy.kod column.
                         strPodm = "(c_kv_pkv.typ_vypoctu = 0  AND c_kv_pkv.k_kv = " + k_kv + ")";
-                        neurceno = AldemexTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
+                        neurceno = AspeTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
                     }
                     
                 }
@@ -161,7 +157,7 @@ namespace ZalveLio.Jadro
                 {
                     strPodm = "((c_kv_typy.typ_pkv = 1) AND (c_kv_pkv.k_kv = " + this.k_kv + "))";
                     strPom = "c_kv_pkv INNER JOIN c_kv_typy ON c_kv_pkv.k_typ_pkv = c_kv_typy.kod";
-                    pkv_vv = AldemexTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
+                    pkv_vv = AspeTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
                 }
 
                 rezultat = pkv_vv;
@@ -183,7 +179,7 @@ namespace ZalveLio.Jadro
                 {
                     strPodm = "((c_kv_typy.typ_pkv = "+typPKV.ToString() +") AND (c_kv_pkv.k_kv = " + k_kv + "))";
                     strPom = "c_kv_pkv INNER JOIN c_kv_typy ON c_kv_pkv.k_typ_pkv = c_kv_typy.kod";
-                    neurceno = AldemexTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
+                    neurceno = AspeTabulky.VratHodnotu("c_kv_typy.kod", strPom, strPodm);
                 }
 
                 rezultat = neurceno;
@@ -205,7 +201,7 @@ namespace ZalveLio.Jadro
 
                 where = "kod = " + ((int)kodPKV).ToString();
                 from = "c_kv_typy";
-                znacka = AldemexTabulky.VratHodnotu("c_kv_typy.znacka", from, where);
+                znacka = AspeTabulky.VratHodnotu("c_kv_typy.znacka", from, where);
 
                 rezultat = znacka;
                 #endregion Vrat_znacka_pkv
@@ -228,7 +224,7 @@ namespace ZalveLio.Jadro
 
                 if (k_kv != System.DBNull.Value)
                 {
-                    dsPKV = AldemexTabulky.VratDataTabulky("c_kv_pkv", new String[] {"kod", "k_typ_pkv"}, "k_kv = " + k_kv.ToString());
+                    dsPKV = AspeTabulky.VratDataTabulky("c_kv_pkv", new String[] {"kod", "k_typ_pkv"}, "k_kv = " + k_kv.ToString());
                     if (dsPKV != null)
                     {
                         foreach (DataRow dr in dsPKV.Tables[0].Rows)
@@ -261,7 +257,7 @@ namespace ZalveLio.Jadro
                     String sWhere = "(c_kv_pkv.k_kv = " + k_kv + ") AND (c_kv_pkv.typ_vypoctu = 0 )";
                     String sTable = "c_kv_pkv";
 
-                    dsPKV = AldemexTabulky.VratDataTabulky(sTable, new String[] { "kod", "k_typ_pkv" }, sWhere);
+                    dsPKV = AspeTabulky.VratDataTabulky(sTable, new String[] { "kod", "k_typ_pkv" }, sWhere);
                     if (dsPKV != null)
                     {
                         foreach (DataRow dr in dsPKV.Tables[0].Rows)
@@ -291,9 +287,9 @@ namespace ZalveLio.Jadro
                 // procedure.
                 if (k_kv != null)
                 {
-                    _parameters = AldemexTabulky.VratStoredParams("usp_VratSeznamSubdodavek");
+                    _parameters = AspeTabulky.VratStoredParams("usp_VratSeznamSubdodavek");
                     _parameters[0].Value = k_kv;
-                    ds = AldemexTabulky.ProvedProceduruVracejiciData("usp_VratSeznamSubdodavek", _parameters);
+                    ds = AspeTabulky.ProvedProceduruVracejiciData("usp_VratSeznamSubdodavek", _parameters);
 
                     if (ds != null)
                     {
@@ -326,7 +322,7 @@ namespace ZalveLio.Jadro
 
                 if(obj_k_typ_pkv is int)
                 {
-                    obj = AldemexTabulky.VratHodnotu("typ_pkv", strPom, "kod = " + obj_k_typ_pkv.ToString());
+                    obj = AspeTabulky.VratHodnotu("typ_pkv", strPom, "kod = " + obj_k_typ_pkv.ToString());
                 }
 
                 // Only a byte column value is converted; null, DBNull or another numeric type
@@ -366,7 +362,7 @@ namespace ZalveLio.Jadro
                 if (k_typ_pkv != DBNull.Value)
                 {
                     str_k_typ_pkv = k_typ_pkv.ToString();
-                    obj = AldemexTabulky.VratHodnotu("typ_ciselniku", strPom, "kod = " + Convert.ToInt32(k_typ_pkv).ToString());
+                    obj = AspeTabulky.VratHodnotu("typ_ciselniku", strPom, "kod = " + Convert.ToInt32(k_typ_pkv).ToString());
 
                 }
 
@@ -406,7 +402,7 @@ namespace ZalveLio.Jadro
                     String sWhere = "(c_kv_pkv.k_kv = " + k_kv + ") AND (c_kv_pkv.typ_vypoctu = 0 )";
                     String sTable = "c_kv_pkv";
 
-                    dsPKV = AldemexTabulky.VratDataTabulky(sTable, new String[] { "kod", "k_typ_pkv","ISNULL(setrid,0) as setrid" }, sWhere);
+                    dsPKV = AspeTabulky.VratDataTabulky(sTable, new String[] { "kod", "k_typ_pkv","ISNULL(setrid,0) as setrid" }, sWhere);
                     if (dsPKV != null)
                     {
                         foreach (DataRow dr in dsPKV.Tables[0].Rows)

@@ -4,30 +4,17 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Xml.Xsl;
-using ZalveLio.Enums;
-using ZalveLio.Interface;
-using ZalveLio.Struct;
-using Aldemex.Utils.NewFormatter;
-using AldemexSdilene;
-using AldemexSdilene.Core;
-using AldemexSdilene.Utils;
-using ZalveLio.Utils;
-using AldemexZamestnanec;
-using AldemexSdilene.Enums;
-using AldemexSdilene.Struct;
-using ZalveLioCommon.Utils;
-using ZalveLio.Class.Export;
-using ZalveLio.Class.Export.v8;
-using ZalveLio.Jadro.DT.Export;
-using Struct = AldemexSdilene.Struct;
-using Enums = AldemexSdilene.Enums;
-using ZalveLio.Interface.ISpecialniOpravneni;
-using jadro = ZalveLio.Jadro;
-using server = ZalveLio;
-using interf = ZalveLio.Interface;
-using zalvelio = modulZalveLio;
+using AspeServer.Interface;
+using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeSdilene.Struct;
+using Struct = AspeSdilene.Struct;
+using Enums = AspeSdilene.Enums;
+using jadro = AspeServer.Jadro;
+using server = AspeServer;
+using interf = AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	/// <summary>
 	/// Základní třída variant
@@ -50,13 +37,13 @@ namespace ZalveLio.Jadro
 			// The TELDAREL branch reads the stage row and the node code of the same record in one
 			// batch. Table 1 is removed afterwards so that only r_etapy_var goes back through
 			// AktualizujVety. The node code is kept for USP_TELDAREL_SPP_Changed.
-			if (zalvelio.modulAldemexSpravce.TELDAREL &&
+			if (modulAspeServer.modulAspeSpravce.TELDAREL &&
 				(int)data["k_teldarel_spp_v"] != -1)
 			{
 				string prikaz = string.Format(@"select * from r_etapy_var where kod = {0}
 												select kod from r_strom	where k_vety = {0} and k_typ_uzlu = 12",
 						kodObjektu);
-				dsEtapyVar = zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(prikaz);
+				dsEtapyVar = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz);
 
 				if (dsEtapyVar != null && dsEtapyVar.Tables.Count > 0)
 				{
@@ -74,14 +61,14 @@ namespace ZalveLio.Jadro
 			{
 				// With TELDAREL off, or with k_teldarel_spp_v equal to -1, teldarel_a_teldarel_spp_kod stays -1. That
 				// is harmless only because the SPP procedure below also requires TELDAREL.
-				dsEtapyVar = AldemexSpravce.AldemexTabulky.VratDataTabulky("r_etapy_var", new String[] { "*" }, "kod = " + kodObjektu.ToString());
+				dsEtapyVar = AspeSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new String[] { "*" }, "kod = " + kodObjektu.ToString());
 			}
 
 			if (data["investor"] != null)
 			{
 				// A contractor firm keeps the "investor" value in k_dodavatel, while other firm
 				// types keep it in k_investor. "provadi" below maps the other way round.
-				if (AldemexSpravce.TypFirmy == TYP_FIRMY.ZHOTOVITEL)
+				if (AspeSpravce.TypFirmy == TYP_FIRMY.ZHOTOVITEL)
 				{
 					// For most lookup keys, null means "leave unchanged", -1 means "clear to
 					// DBNull" and any other int is written as is. The same rule repeats for
@@ -159,7 +146,7 @@ namespace ZalveLio.Jadro
 			}
 			if (data["provadi"] != null)
 			{
-				if (AldemexSpravce.TypFirmy != TYP_FIRMY.ZHOTOVITEL)
+				if (AspeSpravce.TypFirmy != TYP_FIRMY.ZHOTOVITEL)
 				{
 					// For non-contractor firms the expected layout is [k_typ_pkv, k_dodavatel,
 					// system supplier flag, remove VAT flag]. A system supplier clears both keys.
@@ -370,11 +357,11 @@ namespace ZalveLio.Jadro
 			// The row has to be saved before the procedures run, because
 			// usp_ZamenaDodavateluNaObjektech takes the now-stored k_typ_pkv and k_dodavatel from
 			// this row.
-			AldemexSpravce.AldemexTabulky.AktualizujVety(dsEtapyVar);
+			AspeSpravce.AspeTabulky.AktualizujVety(dsEtapyVar);
 
 			if (vymenaDody)
 			{
-				SqlParameter[] sqlParamy = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_ZamenaDodavateluNaObjektech");
+				SqlParameter[] sqlParamy = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_ZamenaDodavateluNaObjektech");
 				sqlParamy[0].Value = ubrat_dph ? 1 : 0;
 				// -1 in the second parameter is passed together with a single object code in the
 				// fifth.
@@ -382,7 +369,7 @@ namespace ZalveLio.Jadro
 				sqlParamy[2].Value = dsEtapyVar.Tables[0].Rows[0]["k_typ_pkv"];
 				sqlParamy[3].Value = dsEtapyVar.Tables[0].Rows[0]["k_dodavatel"];
 				sqlParamy[4].Value = kodObjektu;
-				zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_ZamenaDodavateluNaObjektech", sqlParamy);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_ZamenaDodavateluNaObjektech", sqlParamy);
 			}
 
 			//ZATRIDENI
@@ -394,30 +381,30 @@ namespace ZalveLio.Jadro
 				DataSet Zatrideni = (DataSet)data["zatrideni"];
 
 				//vymazu stara zatrideni
-				zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("delete c_zatrideni where k_veta1=" + kodObjektu);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete c_zatrideni where k_veta1=" + kodObjektu);
 
 				foreach (DataRow drCopy in Zatrideni.Tables[0].Rows)
 				{
 					drCopy["k_veta1"] = kodObjektu;
 				}
-				zalvelio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(Zatrideni);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(Zatrideni);
 			}
 
 			if (bZmenitLimitky)
 			{
 				// The procedure runs only with TELDAREL enabled, but the method still returns true
 				// without TELDAREL so the caller can react to the SPP change.
-				if (AldemexSpravce.TELDAREL)
+				if (AspeSpravce.TELDAREL)
 				{
-					SqlParameter[] parms = zalvelio.modulAldemexSpravce
-						.AldemexTabulky.VratStoredParams("USP_TELDAREL_SPP_Changed");
+					SqlParameter[] parms = modulAspeServer.modulAspeSpravce
+						.AspeTabulky.VratStoredParams("USP_TELDAREL_SPP_Changed");
 
 					parms[0].Value = teldarel_a_teldarel_spp_kod;
 					parms[1].Value = KodSppPuvodni;
 					parms[2].Value = KodSppNovy;
-					parms[3].Value = zalvelio.modulAldemexSpravce.AldemexUzivatele.UIDAktualnihoUzivatele;
+					parms[3].Value = modulAspeServer.modulAspeSpravce.AspeUzivatele.UIDAktualnihoUzivatele;
 
-					zalvelio.modulAldemexSpravce.AldemexTabulky
+					modulAspeServer.modulAspeSpravce.AspeTabulky
 						.ProvedProceduru("USP_TELDAREL_SPP_Changed", parms);
 				}
 
@@ -430,7 +417,7 @@ namespace ZalveLio.Jadro
 
 		public DataSet VratKodyVsechFakturVar()
 		{
-			return zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod FROM f_faktury WHERE k_varianta = " + this.KodVety);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM f_faktury WHERE k_varianta = " + this.KodVety);
 		}
 
 		public int VratPocetFASdruzeni(ArrayList seznamFA)
@@ -449,7 +436,7 @@ namespace ZalveLio.Jadro
 				seznamKodu = seznamKodu + faKod.ToString().Trim() + ",";
 			}
 			// This counts only invoices that belong to a consortium, meaning k_FA_sdruzeni is set.
-			DataSet dsPocetFA = zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT COUNT(*) FROM f_faktury WHERE k_FA_sdruzeni is not null AND kod IN (" + seznamKodu.Substring(0, seznamKodu.Length - 1) + ")");
+			DataSet dsPocetFA = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT COUNT(*) FROM f_faktury WHERE k_FA_sdruzeni is not null AND kod IN (" + seznamKodu.Substring(0, seznamKodu.Length - 1) + ")");
 			if (dsPocetFA != null && dsPocetFA.Tables.Count > 0 && dsPocetFA.Tables[0].Rows.Count > 0)
 			{
 				return (int)dsPocetFA.Tables[0].Rows[0][0];
@@ -464,7 +451,7 @@ namespace ZalveLio.Jadro
 		/// <param name="data">Hashtabulka s daty pro editaci</param>
 		public void HromadnaZmenaFak(int kodFA, Hashtable data)
 		{
-			DataSet dsFakturyVar = AldemexSpravce.AldemexTabulky.VratDataTabulky("f_faktury", new String[] { "*" }, "kod = " + kodFA.ToString());
+			DataSet dsFakturyVar = AspeSpravce.AspeTabulky.VratDataTabulky("f_faktury", new String[] { "*" }, "kod = " + kodFA.ToString());
 			
 			if (data["investor"] != null)
 			{
@@ -509,7 +496,7 @@ namespace ZalveLio.Jadro
 			if (data["kde"] != null)
 				dsFakturyVar.Tables[0].Rows[0]["kde"] = data["kde"];
 
-			AldemexSpravce.AldemexTabulky.AktualizujVety(dsFakturyVar);
+			AspeSpravce.AspeTabulky.AktualizujVety(dsFakturyVar);
 		}
 
 		public byte[] ExportVratZabalenaData(KONFIGURACE_EXPORTU8 ke, DataSet dsSetup, out string kontrola)
@@ -558,20 +545,20 @@ namespace ZalveLio.Jadro
 
 		public DataSet VratClenoveSdruzeni(int kodVar)
 		{
-			SqlParameter[] _SPs = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratClenySdruzeni");
+			SqlParameter[] _SPs = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratClenySdruzeni");
 			_SPs[0].Value = kodVar;
-			return zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratClenySdruzeni", _SPs);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratClenySdruzeni", _SPs);
 		}
 
 		public DataSet HeliosVratFaktury(object k_obdobi, object rok, object mesic)
 		{
-			SqlParameter[] sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_ExportFaDorrivo");
+			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_ExportFaDorrivo");
 			sqlParams[0].Value = this.KodVety;
 			sqlParams[1].Value = k_obdobi;
 			sqlParams[2].Value = rok;
 			sqlParams[3].Value = mesic;
 
-			return zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_ExportFaDorrivo", sqlParams);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_ExportFaDorrivo", sqlParams);
 		}
 
 		/// <summary>
@@ -599,7 +586,7 @@ namespace ZalveLio.Jadro
 			// row.
 			Parent.VratVlastnosti(new string[] { "znacka" }).Tables[0].Rows[0][0].ToString();
 
-			SqlParameter[] sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_LimitkaDorrivo");
+			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_LimitkaDorrivo");
 			sqlParams[0].Value = KodRStrom;
 
 			if (listIntReferenci != null)
@@ -609,7 +596,7 @@ namespace ZalveLio.Jadro
 				sqlParams[1].Value = klienstste.GetList();
 			}
 
-			return zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_LimitkaDorrivo", sqlParams);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_LimitkaDorrivo", sqlParams);
 		}
 
 		#region M_SAP
@@ -669,11 +656,11 @@ namespace ZalveLio.Jadro
 
         public DataSet VratDSExportMIROTRA()
         {
-            var sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratExportMIROTRA");
+            var sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratExportMIROTRA");
             sqlParams[0].Value = KodVety;
             sqlParams[1].Value = KodRStrom;
 
-            var dskodNO = zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratExportMIROTRA", sqlParams);
+            var dskodNO = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratExportMIROTRA", sqlParams);
 
             return dskodNO;
 
@@ -688,11 +675,11 @@ namespace ZalveLio.Jadro
 		{
 			// A code of 0 or below returns a default empty row for a new cost object.
 			if (kod > 0)
-				return zalvelio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky(
+				return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(
 					"v_nakl_objekty",
 					new string[] { "*" },
 					"kod = " + kod);
-			return zalvelio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("v_nakl_objekty");
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("v_nakl_objekty");
 
 		}
 
@@ -706,12 +693,12 @@ namespace ZalveLio.Jadro
 			// under this variant and the new key is returned.
 			if (ds.Tables[0].Rows[0]["kod"] is int && (int)ds.Tables[0].Rows[0]["kod"] > 0)
 			{
-				zalvelio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ds);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds);
 				return (int)ds.Tables[0].Rows[0]["kod"];
 			}
 
 			ds.Tables[0].Rows[0]["k_varianta"] = KodVety;
-			return zalvelio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds)[0][0];
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds)[0][0];
 		}
 
 		/// <summary>
@@ -720,11 +707,11 @@ namespace ZalveLio.Jadro
 		/// <param name="kodEtapy"></param>
 		public void SAPPridejPolozkuTO(int kodEtapy, int kodNO)
 		{
-			SqlParameter[] sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_DZVratData");
+			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZVratData");
 			// The statement is passed as text through usp_DZVratData, with both codes formatted in
 			// directly. Inserting a pair that already exists may add a duplicate link.
 			sqlParams[0].Value = string.Format(@"Insert into v_etapy_no (k_etapa, k_no) values({0}, {1})", kodEtapy, kodNO);
-			zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
 		}
 
 		/// <summary>
@@ -734,9 +721,9 @@ namespace ZalveLio.Jadro
 		/// <param name="kodNO">kod nakladoveho objektu </param>
 		public void SAPOdstranPolozkuTO(int kodEtapy, int kodNO)
 		{
-			SqlParameter[] sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_DZVratData");
+			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZVratData");
 			sqlParams[0].Value = string.Format(@"Delete from v_etapy_no where k_etapa = {0} and k_no = {1}", kodEtapy, kodNO);
-			zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
 		}
 
 		/// <summary>
@@ -748,13 +735,13 @@ namespace ZalveLio.Jadro
 			DataSet ds = null;
 			// A timeout of 0 is set because usp_limitka_sap can run long. The reset happens only
 			// on the success path, so returning null skips it and leaves the timeout at 0.
-			zalvelio.modulAldemexSpravce.TimeOutNastav(0);
-			SqlParameter[] sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_DZVratData");
+			modulAspeServer.modulAspeSpravce.TimeOutNastav(0);
+			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZVratData");
 			sqlParams[0].Value = "usp_limitka_sap " + kodNO;
 			// Any failure is swallowed and reported as a null result.
 			try
 			{
-				ds = zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
 			}
 			catch { }
 			if (ds == null || ds.Tables.Count < 1)
@@ -770,7 +757,7 @@ namespace ZalveLio.Jadro
 					dsVystup.Tables[0].Rows.Add(dr.ItemArray);
 			}
 
-			zalvelio.modulAldemexSpravce.TimeOutReset();
+			modulAspeServer.modulAspeSpravce.TimeOutReset();
 			return dsVystup;
 		}
 
@@ -781,12 +768,12 @@ namespace ZalveLio.Jadro
 		public DataSet SAPVratPrevodLimitek(int kodNO)
 		{
 			DataSet ds = null;
-			zalvelio.modulAldemexSpravce.TimeOutNastav(0);
-			SqlParameter[] sqlParams = zalvelio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_DZVratData");
+			modulAspeServer.modulAspeSpravce.TimeOutNastav(0);
+			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZVratData");
 			sqlParams[0].Value = "usp_limitka_sap " + kodNO;
 			try
 			{
-				ds = zalvelio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZVratData", sqlParams);
 			}
 			catch { }
 
@@ -804,7 +791,7 @@ namespace ZalveLio.Jadro
 					dsVystup.Tables[0].Rows.Add(dr.ItemArray);
 			}
 
-			zalvelio.modulAldemexSpravce.TimeOutReset();
+			modulAspeServer.modulAspeSpravce.TimeOutReset();
 			return dsVystup;
 		}
 

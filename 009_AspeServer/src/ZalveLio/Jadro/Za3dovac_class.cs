@@ -49,12 +49,12 @@ namespace AspeServer.Jadro
 		/// <returns>Zda existuji vazby.</returns>
 		public bool ExistujiVazbyProZa3deni()
 		{
-			return ((int)modulAldemexSpravce.AspeTabulky.ProvedPrikaz("COUNT(*)","c_typy_zatrideni", string.Format(" tabulka1 = '{0}'", OsetriRetezec(_ZatridovanaTabulka)))>0);
+			return ((int)modulAspeSpravce.AspeTabulky.ProvedPrikaz("COUNT(*)","c_typy_zatrideni", string.Format(" tabulka1 = '{0}'", OsetriRetezec(_ZatridovanaTabulka)))>0);
 		}
 
 		public TypZatrideni_c_typy_zatrideni TypZa3deni(int k_c_typy_zatrideni)
 		{
-			return (TypZatrideni_c_typy_zatrideni)(byte)modulAldemexSpravce.AspeTabulky.VratHodnotu("typ_zatrideni","c_typy_zatrideni","kod = "+k_c_typy_zatrideni.ToString());
+			return (TypZatrideni_c_typy_zatrideni)(byte)modulAspeSpravce.AspeTabulky.VratHodnotu("typ_zatrideni","c_typy_zatrideni","kod = "+k_c_typy_zatrideni.ToString());
 		}
 		/// <summary>
 		/// Vrati vazby v tabulke c_typy_zatrideni, pro zatridovanou tabulku.
@@ -73,7 +73,7 @@ namespace AspeServer.Jadro
                        + "on "
                        + "   c_typy_zatrideni.k_kategorie = c_kategorie.kod";
 
-            DataSet ds = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql + sqlPodminka);
+            DataSet ds = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql + sqlPodminka);
             ds.Tables[0].TableName = "c_typy_zatrideni";// pak se to chybne zpracovava v UheVyhledavaciFormular->Vyhledej...
             return ds.Tables[0];
 		}
@@ -85,12 +85,12 @@ namespace AspeServer.Jadro
 		{
 			DataSet ds;
 			string sql = "usp_VratHierarchiiKategorie";
-			SqlParameter[] parametry = modulAldemexSpravce.AspeTabulky.VratStoredParams(sql);
+			SqlParameter[] parametry = modulAspeSpravce.AspeTabulky.VratStoredParams(sql);
 			try	
 			{
 				parametry[0].Value   = kodkategorie;
 				parametry[1].Value   = trideni;
-				ds = modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, parametry); 
+				ds = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, parametry); 
 			}
 			catch (System.IndexOutOfRangeException)
 			{
@@ -108,12 +108,12 @@ namespace AspeServer.Jadro
 		{
 			DataSet ds;
 			string sql = "usp_VratPodrobnostiZatrideni";
-			SqlParameter[] parametry = modulAldemexSpravce.AspeTabulky.VratStoredParams(sql);
+			SqlParameter[] parametry = modulAspeSpravce.AspeTabulky.VratStoredParams(sql);
 			try	
 			{
 				parametry[0].Value   = k_typ_zatrideni;
 				parametry[1].Value   = k_veta1;
-				ds = modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, parametry); 
+				ds = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, parametry); 
 			}
 			catch (System.IndexOutOfRangeException)
 			{
@@ -131,7 +131,7 @@ namespace AspeServer.Jadro
 		{
 			string[] poleune = new string[]{"*"};
 			string kond = string.Format("k_veta1 = {0} AND k_typ_zatrideni = {1}", k_veta1, k_typ_zatrideni);
-			return modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", poleune, kond).Tables[0];
+			return modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", poleune, kond).Tables[0];
 		}
 		/// <summary>
 		/// Prida veta za3deni
@@ -143,15 +143,15 @@ namespace AspeServer.Jadro
 		{
 			string[] poleune = new string[]{"*"};
 			string kond = string.Format("k_veta1 = {0} AND k_veta2 = {1} AND k_typ_zatrideni = {2}", k_veta1,k_veta2, k_typ_zatrideni);
-			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
+			DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
 			if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count == 0)
 			{
-				ds = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_zatrideni"); 
+				ds = modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_zatrideni"); 
 				DataRow dr = ds.Tables[0].Rows[0];
 				dr["k_typ_zatrideni"] = k_typ_zatrideni;
 				dr["k_veta1"]         = k_veta1;
 				dr["k_veta2"]         = k_veta2;
-				modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds);
+				modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds);
 			}
 		}
 		/// <summary>
@@ -168,14 +168,14 @@ namespace AspeServer.Jadro
 			if (k_veta2 == -1)	
 			{
 				kond = string.Format("k_veta1 = {0} AND k_typ_zatrideni = {2}", k_veta1, k_veta2, k_typ_zatrideni);
-				DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
-				modulAldemexSpravce.AspeTabulky.SmazVety(ds);
+				DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
+				modulAspeSpravce.AspeTabulky.SmazVety(ds);
 			}
 			else
 			{
 				kond = string.Format("k_veta1 = {0} AND k_veta2 = {1} AND k_typ_zatrideni = {2}", k_veta1,k_veta2, k_typ_zatrideni);
-				DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
-				modulAldemexSpravce.AspeTabulky.SmazVety(ds);
+				DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond);
+				modulAspeSpravce.AspeTabulky.SmazVety(ds);
 			}
 		}
 		/// <summary>
@@ -199,12 +199,12 @@ namespace AspeServer.Jadro
 				kond.Append(")");
 			}
 			
-			modulAldemexSpravce.AspeTabulky.ZacniTransakci(); //pokud se provadi vetsi mnozstvi uprav
+			modulAspeSpravce.AspeTabulky.ZacniTransakci(); //pokud se provadi vetsi mnozstvi uprav
 
-			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond.ToString());
-			modulAldemexSpravce.AspeTabulky.SmazVety(ds);
+			DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond.ToString());
+			modulAspeSpravce.AspeTabulky.SmazVety(ds);
 			
-			modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+			modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 		}
 		/// <summary>
 		/// Vraci hodnotu ze sloupce.
@@ -216,7 +216,7 @@ namespace AspeServer.Jadro
 		public object VratHodnotuPodleKodu(int kod, string nazev_tabulky2, string pole)
 		{
 			string sqlPodminka = string.Format("kod = {0}", kod);
-			return modulAldemexSpravce.AspeTabulky.VratHodnotu(pole,nazev_tabulky2, sqlPodminka);
+			return modulAspeSpravce.AspeTabulky.VratHodnotu(pole,nazev_tabulky2, sqlPodminka);
 		}
 		/// <summary>
 		/// Vrací vlastnosti z tabulky _ZatridovanaTabulka podle pozadavku pole.
@@ -226,7 +226,7 @@ namespace AspeServer.Jadro
 		/// <returns>Kolekci s požadovanými vlastnostmi.</returns>
 		public DataSet VratVlastnosti(string[] pole, string podminka)
 		{
-			return modulAldemexSpravce.AspeTabulky.VratDataTabulky(_ZatridovanaTabulka, pole, podminka);
+			return modulAspeSpravce.AspeTabulky.VratDataTabulky(_ZatridovanaTabulka, pole, podminka);
 		}
 		/// <summary>
 		/// Vrací vlastnosti z tabulky _NazevTabulky2 podle pozadavku pole.
@@ -237,7 +237,7 @@ namespace AspeServer.Jadro
 		/// <returns>Kolekci s požadovanými vlastnostmi.</returns>
 		public DataSet VratVlastnosti(string nazev_tabulky2, string[] pole, string podminka)
 		{
-			return modulAldemexSpravce.AspeTabulky.VratDataTabulky(nazev_tabulky2, pole, podminka);
+			return modulAspeSpravce.AspeTabulky.VratDataTabulky(nazev_tabulky2, pole, podminka);
 		}
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace AspeServer.Jadro
 		/// </summary>
 		public bool JsouPartneriVRozpisuFa(int kodPartnera, int kodVarianty)
 		{
-			object o = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select isnull(count(I.kod),0) from f_inv_rozpis I inner join f_faktury F on I.k_faktura = F.kod and F.k_varianta =  " + kodVarianty + " where I.k_partner =" + kodPartnera);
+			object o = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select isnull(count(I.kod),0) from f_inv_rozpis I inner join f_faktury F on I.k_faktura = F.kod and F.k_varianta =  " + kodVarianty + " where I.k_partner =" + kodPartnera);
 			return ((int)o > 0);
 		}
 
@@ -259,7 +259,7 @@ namespace AspeServer.Jadro
 				string sql =
 					" select cz.* from c_zatrideni cz inner join c_typy_zatrideni ctz on ctz.kod = cz.k_typ_zatrideni " +
 					" where k_veta1 = " + k_tabulka_1 + " AND ctz.kod = " + k_typ_zatrideni;
-				DataSet ds = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+				DataSet ds = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 				ds.Tables[0].TableName = "c_zatrideni";
 
 				foreach(DataRow dr in dt.Rows)
@@ -268,7 +268,7 @@ namespace AspeServer.Jadro
 					if (souradnice.Length > 0)
 						souradnice[0]["n1"] = dr["n1"];
 				}
-				modulAldemexSpravce.AspeTabulky.AktualizujVety(ds);
+				modulAspeSpravce.AspeTabulky.AktualizujVety(ds);
 			}
 		}
 	}

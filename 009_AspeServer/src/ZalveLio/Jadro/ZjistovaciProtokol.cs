@@ -69,14 +69,14 @@ namespace AspeServer.Jadro
             string dotaz = "select dbo.uf_ZP_obdobi_OdDo(@k_zp, @OdDo, @k_varianta)";
 
             string sp = "dbo.uf_ZP_obdobi_OdDo";
-            SqlParameter[] spr = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+            SqlParameter[] spr = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
             spr[0].Value = this.KodVety;
             // Second parameter 0 asks for the start of the period and 1 for the end; the same
             // parameter array is reused for both calls.
             spr[1].Value = 0;
             spr[2].Value = null;
 
-            vystaveni = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz, spr);
+            vystaveni = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz, spr);
             if (vystaveni != null && vystaveni != DBNull.Value)
             {
                 obd[0] = Convert.ToDateTime(vystaveni);
@@ -84,7 +84,7 @@ namespace AspeServer.Jadro
 
             spr[1].Value = 1;
             vystaveni = null;
-            vystaveni = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz, spr);
+            vystaveni = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz, spr);
 
             if (vystaveni != null && vystaveni != DBNull.Value)
             {
@@ -169,16 +169,16 @@ namespace AspeServer.Jadro
             {
                 if (boolZahajitVlastniTransakci)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                 }
                 DataSet dsProSmazani = new DataSet();
-                DataSet dsPolozkySubdod = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "razitko" }, string.Format("k_zjist_protokol = {0}", this._kod));
+                DataSet dsPolozkySubdod = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "razitko" }, string.Format("k_zjist_protokol = {0}", this._kod));
                 foreach (DataRow dr_dil in dsPolozkySubdod.Tables[0].Rows)
                 {
-                    DataSet dsPolozkySubd = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky_subd", new string[] { "kod", "razitko" }, string.Format("k_z_polozka = {0}", dr_dil["kod"]));
+                    DataSet dsPolozkySubd = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky_subd", new string[] { "kod", "razitko" }, string.Format("k_z_polozka = {0}", dr_dil["kod"]));
                     if (dsPolozkySubd != null && dsPolozkySubd.Tables.Count > 0 && dsPolozkySubd.Tables[0].Rows.Count > 0)
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsPolozkySubd, false);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPolozkySubd, false);
                     }
                 }
                 
@@ -199,26 +199,26 @@ namespace AspeServer.Jadro
 
                     if (dsPolozkySubdod != null && dsPolozkySubdod.Tables.Count > 0 && dsPolozkySubdod.Tables[0].Rows.Count > 0)
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsPolozkySubdod, false);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPolozkySubdod, false);
                     }
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsProSmazani, false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsProSmazani, false);
                     if (boolZahajitVlastniTransakci)
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                     }
                     ok = true;
                 }
                 else
                 {
                     ok = false;
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 }
             }
             catch (AspeException ex)
             {
                 // Rethrowing with "throw ex" resets the stack trace to this line.
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw ex;
             }
             return ok;
@@ -264,14 +264,14 @@ namespace AspeServer.Jadro
             }
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(_dsUdaje, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(_dsUdaje, false);
                 ok = true;
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (AspeException ex)
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 string msg = ex.Message;
                 ok = false;
                 throw ex;
@@ -282,19 +282,19 @@ namespace AspeServer.Jadro
         public DataSet VratKodyCerpanychPolozek()
         {
 
-            return modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
+            return modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
         }
         public DataSet VratKodyCerpanychPolozekZPaDod()
         {
 
-            return modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
+            return modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
         }
 
         public IPolozkaZP[] VratVsechnyCerpanePolozky()
         {
             IPolozkaZP[] polZP = null;
             int pocPOlZP = 0;
-            DataSet kodyCerpZP = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod" }, "k_zjist_protokol = " + KodVety);
+            DataSet kodyCerpZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod" }, "k_zjist_protokol = " + KodVety);
             if (kodyCerpZP != null && kodyCerpZP.Tables.Count > 0)
             {
                 pocPOlZP = kodyCerpZP.Tables[0].Rows.Count;
@@ -312,20 +312,20 @@ namespace AspeServer.Jadro
         public object VratVlastnost(string poleTab)
         {
             string podminka = string.Format("kod = {0}", _kod);
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu(poleTab, NazevTabulky, podminka);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu(poleTab, NazevTabulky, podminka);
         }
 
         public DataSet udajeZP()
         {
             string sp = "usp__FRM_UdajeZP";
-            SqlParameter[] spl = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+            SqlParameter[] spl = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
             spl[0].Value = this.KodVety;
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
         }
 
         public decimal vratProvedenoZP()
         {
-            DataSet dsVystup = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select SUM(round(zp.provedeno * rp.joc, z.pocet_des_celk_oc_pr_cerp)) as provedeno " +
+            DataSet dsVystup = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select SUM(round(zp.provedeno * rp.joc, z.pocet_des_celk_oc_pr_cerp)) as provedeno " +
                     "    from z_polozky zp " + 
                     "    INNER JOIN r_polozky rp ON zp.k_polozka = rp.kod " +
                     "    inner join z_zjist_prot zjp on zjp.kod = zp.k_zjist_protokol " +
@@ -354,7 +354,7 @@ namespace AspeServer.Jadro
             string dotaz = "SELECT zaklad1, zaklad2, zaklad3, zaklad_provedeno FROM dbo.uf__kVAR_obj_vypocet_cerpane_Ceny(" +
                 KodVety + ", 24, null, null, 1);";
 
-            DataSet dsDotaz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+            DataSet dsDotaz = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
 
             if (dsDotaz.Tables[0].Rows.Count > 0)
             {
@@ -393,14 +393,14 @@ namespace AspeServer.Jadro
             int kod_noveho_dila = -1;
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                 // Only the code of the first inserted row is kept.
-                kod_noveho_dila = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsZakladaciUdaje.Tables[0], false)[0];
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                kod_noveho_dila = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZakladaciUdaje.Tables[0], false)[0];
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (AspeException ex)
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw ex;
             }
             finally
@@ -416,10 +416,10 @@ namespace AspeServer.Jadro
                         // Quantities of the item group are recalculated for each supplied row
                         // after the insert.
                         string sp = "usp_OpravMnozstviSkupinyPolozekZP";
-                        SqlParameter[] spl = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+                        SqlParameter[] spl = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
                         spl[0].Value = dr["k_polozka"];
                         spl[1].Value = dr["k_zjist_protokol"];
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
                     }
                 }
 
@@ -429,7 +429,7 @@ namespace AspeServer.Jadro
 
         public bool JeStornoZP()
         {
-            if ((bool)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select storno from z_zjist_prot where kod=" + this._kod))
+            if ((bool)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select storno from z_zjist_prot where kod=" + this._kod))
             {
                 return true;
             }
@@ -445,7 +445,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public bool AktivovatStornoZP()
         {
-            int PocetPrirazenychPolozek = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select count (*) from z_polozky where k_zjist_protokol=" + this._kod);
+            int PocetPrirazenychPolozek = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select count (*) from z_polozky where k_zjist_protokol=" + this._kod);
             if (PocetPrirazenychPolozek > 0)
             {
                 return false;
@@ -466,7 +466,7 @@ namespace AspeServer.Jadro
             DataSet dsPolozkyRozpoctu;
             Etapa etapa = this.Parent as Etapa;
 
-            DataSet dsZP = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_zjist_prot", new string[] { "k_dodatek", "zapocitatelne" }, "kod=" + this.KodVety);
+            DataSet dsZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_zjist_prot", new string[] { "k_dodatek", "zapocitatelne" }, "kod=" + this.KodVety);
             bool Dodatek = false;
 
             // The protocol's countable flag picks which budget items are loaded; it is forced to
@@ -488,12 +488,12 @@ namespace AspeServer.Jadro
             // come from the amendment's item list.
             if (Dodatek == false)
             {
-                DataSet dsKodVar = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
+                DataSet dsKodVar = modulAspeServer.modulAspeSpravce.AspeAldemex.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
                 // The variant lookup returns the contract code, which selects the contract's
                 // amendment-drawing setting.
                 int iKodVar = Convert.ToInt32(Convert.ToInt32(dsKodVar.Tables[0].Rows[0]["k_zakazka"]));
                 string dotaz;
-                DataSet dsCerpDod = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("r_zakazky", new string[] { "cerpani_dodatku" }, "kod=" + iKodVar);
+                DataSet dsCerpDod = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("r_zakazky", new string[] { "cerpani_dodatku" }, "kod=" + iKodVar);
                 object odpCerDod = dsCerpDod.Tables[0].Rows[0]["cerpani_dodatku"];
                 bool CerpDod = false;
                 // A null or unreadable setting leaves amendment drawing off.
@@ -522,7 +522,7 @@ namespace AspeServer.Jadro
                                 + "r_polozky where isnull(zapocitatelne,1)  = '" + zapocitatelne.ToString() + "' and kod" +
                                 " = any (select k_vety from uf_Nasledniky({0},{1}))", etapa.KodRStrom, (int)aspect_Cislo.aspeconstObj_Polozka);
 
-                    dsPolozkyRozpoctu = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                    dsPolozkyRozpoctu = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                     // Renamed so the shared calculation below reads the original quantity under
                     // the usual column name.
                     dsPolozkyRozpoctu.Tables[0].Columns["mnozstvi_puv"].ColumnName = "mnozstvi";
@@ -533,7 +533,7 @@ namespace AspeServer.Jadro
                                 + "r_polozky where isnull(zapocitatelne,1)  = '" + zapocitatelne.ToString() + "' and kod" +
                                 " = any (select k_vety from uf_Nasledniky({0},{1}))", etapa.KodRStrom, (int)aspect_Cislo.aspeconstObj_Polozka);
 
-                    dsPolozkyRozpoctu = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                    dsPolozkyRozpoctu = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                 }
 
                 // With no matching budget items nothing is drawn and existing protocol items are
@@ -549,7 +549,7 @@ namespace AspeServer.Jadro
                 dsPolozkyRozpoctu.Tables[0].Columns.Add("S3", typeof(decimal)); //nacerpano celkem
                 dsPolozkyRozpoctu.Tables[0].PrimaryKey = new DataColumn[] { dsPolozkyRozpoctu.Tables[0].Columns["kod"] };
 
-                DataSet dsPolozkyZP = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
+                DataSet dsPolozkyZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
                     new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
                 DataSet dsPolozkyZP_Save;
                 dsPolozkyZP_Save = dsPolozkyZP.Clone();
@@ -588,7 +588,7 @@ namespace AspeServer.Jadro
 
                         dotaz = string.Format("select kod,k_polozka,mnozstvi,provedeno from "
                                 + "z_polozky where k_zjist_protokol = {0}", zjpz.KodVety);
-                        DataSet dsCerpaniPolozekZp = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                        DataSet dsCerpaniPolozekZp = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                         if (dsCerpaniPolozekZp == null || dsCerpaniPolozekZp.Tables[0].Rows.Count == 0)
                         {
                             continue;
@@ -623,7 +623,7 @@ namespace AspeServer.Jadro
 
                     dotaz = string.Format("select kod,k_polozka,mnozstvi,provedeno from "
                             + "z_polozky where k_zjist_protokol = {0}", zjpp.KodVety);
-                    DataSet dsCerpaniPolozekZp = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                    DataSet dsCerpaniPolozekZp = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                     if (dsCerpaniPolozekZp == null || dsCerpaniPolozekZp.Tables[0].Rows.Count == 0)
                     {
                         continue;
@@ -717,7 +717,7 @@ namespace AspeServer.Jadro
                                 // Subcontractor rows of the item are deleted directly in the
                                 // database before the item row is marked deleted, because they
                                 // refer to it.
-                                modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky_subd where k_z_polozka = " + dr_new["kod"].ToString());
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky_subd where k_z_polozka = " + dr_new["kod"].ToString());
                                 dr_new.Delete();
                             }
                         }
@@ -736,10 +736,10 @@ namespace AspeServer.Jadro
                 // The save works by comparing the original and the changed table, so rows added,
                 // changed or deleted in the update copy become inserts, updates and deletes.
                 supr1.NovyPrvek("z_polozky").PridatTabulkuPorovnanim(dsPolozkyZP_Save.Tables[0], dsPolozkyZP_Update.Tables[0]);
-                modulAspeServer.modulAldemexSpravce.AspeAldemex.SaveMulti(ref supr1, false);
+                modulAspeServer.modulAspeSpravce.AspeAldemex.SaveMulti(ref supr1, false);
                 // Items are reloaded after saving so the subcontractor split works with real codes
                 // instead of the negative temporary ones.
-                dsPolozkyZP_Update = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
+                dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
                 new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
                 PrepotiSubdodavkyPodlePolozekZP(dsPolozkyZP_Update);
                 return;
@@ -748,7 +748,7 @@ namespace AspeServer.Jadro
             {
                 // Amendment branch: the budget is the amendment's quantity and the second cap uses
                 // the item's current quantity (mn_akt).
-                DataSet dsKodVar = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
+                DataSet dsKodVar = modulAspeServer.modulAspeSpravce.AspeAldemex.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
 
                 if (dsKodVar.Tables[0].Rows[0]["cerp_zapocitatelne"] is Boolean)
                 {
@@ -763,7 +763,7 @@ namespace AspeServer.Jadro
                 string dotaz = string.Format("select r_polozky_dod.k_polozka as kod, r_polozky_dod.mnozstvi as mnozstvi, r_polozky.mnozstvi as mn_akt from "
                         + "r_polozky_dod inner join r_polozky on r_polozky_dod.k_polozka = r_polozky.kod" +
                         " where isnull(r_polozky_dod.zapocitatelne,1)  = '" + zapocitatelne.ToString() + "' and r_polozky_dod.k_dodatek=" + k_Dodatek);
-                    dsPolozkyRozpoctu = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                    dsPolozkyRozpoctu = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                     if (dsPolozkyRozpoctu == null || dsPolozkyRozpoctu.Tables[0].Rows.Count == 0)
                     {
                         return;
@@ -773,7 +773,7 @@ namespace AspeServer.Jadro
                     dsPolozkyRozpoctu.Tables[0].Columns.Add("S3", typeof(decimal)); //nacerpano celkem
                     dsPolozkyRozpoctu.Tables[0].PrimaryKey = new DataColumn[] { dsPolozkyRozpoctu.Tables[0].Columns["kod"] };
 
-                    DataSet dsPolozkyZP = modulAspeServer.modulAldemexSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
+                    DataSet dsPolozkyZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
                         new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
                     // Keyed by budget item; a protocol holding two items for the same budget item
                     // would make setting this key throw.
@@ -795,7 +795,7 @@ namespace AspeServer.Jadro
 
                         dotaz = string.Format("select kod,k_polozka,mnozstvi,provedeno from "
                                  + "z_polozky where k_zjist_protokol = {0}", zjpz.KodVety);
-                        DataSet dsCerpaniPolozekZp = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                        DataSet dsCerpaniPolozekZp = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                         if (dsCerpaniPolozekZp == null || dsCerpaniPolozekZp.Tables[0].Rows.Count == 0)
                         {
                             continue;
@@ -828,7 +828,7 @@ namespace AspeServer.Jadro
 
                         dotaz = string.Format("select kod,k_polozka,mnozstvi,provedeno from "
                                  + "z_polozky where k_zjist_protokol = {0}", zjpz.KodVety);
-                        DataSet dsCerpaniPolozekZp = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                        DataSet dsCerpaniPolozekZp = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                         if (dsCerpaniPolozekZp == null || dsCerpaniPolozekZp.Tables[0].Rows.Count == 0)
                         {
                             continue;
@@ -904,7 +904,7 @@ namespace AspeServer.Jadro
                                 }
                                 else
                                 {
-                                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky_subd where k_z_polozka = " + dr_new["kod"].ToString());
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky_subd where k_z_polozka = " + dr_new["kod"].ToString());
                                     // The row stays unchanged in the update table, so the
                                     // comparison save leaves it alone and the explicit delete
                                     // below removes it.
@@ -926,21 +926,21 @@ namespace AspeServer.Jadro
 
                     CSaveMultiPriprava supr1 = new CSaveMultiPriprava();
                     supr1.NovyPrvek("z_polozky").PridatTabulkuPorovnanim(dsPolozkyZP.Tables[0], dsPolozkyZP_Update.Tables[0]);
-                    modulAspeServer.modulAldemexSpravce.AspeAldemex.SaveMulti(ref supr1, false);
+                    modulAspeServer.modulAspeSpravce.AspeAldemex.SaveMulti(ref supr1, false);
                     for (int i = 0; i < td.Count; i++)
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky where kod =  " + td[i].ToString());
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky where kod =  " + td[i].ToString());
                     }
                     // Reloads only items belonging to this amendment, so the subcontractor split
                     // does not touch other items of the protocol.
-                    dsPolozkyZP_Update = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select  kod, k_polozka, k_zjist_protokol, mnozstvi, provedeno, vymera, razitko from z_polozky where k_zjist_protokol=" + KodVety + " and k_polozka in (select k_polozka from r_polozky_dod where k_dodatek =" + k_Dodatek + ")");
+                    dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select  kod, k_polozka, k_zjist_protokol, mnozstvi, provedeno, vymera, razitko from z_polozky where k_zjist_protokol=" + KodVety + " and k_polozka in (select k_polozka from r_polozky_dod where k_dodatek =" + k_Dodatek + ")");
                     PrepotiSubdodavkyPodlePolozekZP(dsPolozkyZP_Update);
 
                     // Withholding amounts of the protocol are refreshed after its quantities
                     // change.
-                    SqlParameter[] spl = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_AktualizujPozastavkuZadrzneV_ZP");
+                    SqlParameter[] spl = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizujPozastavkuZadrzneV_ZP");
                     spl[0].Value = _kod;
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("dbo.usp_AktualizujPozastavkuZadrzneV_ZP", spl);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("dbo.usp_AktualizujPozastavkuZadrzneV_ZP", spl);
                 }
         }
 
@@ -952,7 +952,7 @@ namespace AspeServer.Jadro
         public DataSet VratVlastnosti(string[] pole)
         {
             string podminka = string.Format("kod = {0}",_kod);
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(NazevTabulky,pole,podminka);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(NazevTabulky,pole,podminka);
         }
         public void SmazPrvek()
         {
@@ -997,7 +997,7 @@ namespace AspeServer.Jadro
                 // Cast throws if the protocol has no stage, so Parent requires one.
                 int kod_etapa = (int)ds.Tables[0].Rows[0]["k_etapa"];
                 string dotaz = "select r_strom.kod, r_strom.k_predch from r_strom inner join c_typy_uzlu on c_typy_uzlu.kod = r_strom.k_typ_uzlu where r_strom.k_vety = " + kod_etapa.ToString() + " and c_typy_uzlu.tabulka = 'r_etapy_var'";
-                ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                 return AspeVratInterface.VratIPrvek((int)ds.Tables[0].Rows[0]["kod"], (int)ds.Tables[0].Rows[0]["k_predch"]);
             }
         }
@@ -1005,16 +1005,16 @@ namespace AspeServer.Jadro
         public DataSet VratDataProVytvoreniValorizacnehoZP(int cislo_varianty, DateTime datOD, DateTime datDO, int k_investor, byte prenes_DPH, bool nerozlInv)
         {
             // Sets day-month-year date parsing on the connection before the procedure runs.
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("set dateformat dmy");
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("set dateformat dmy");
             string sp = "usp_VsechnyObjCerpani";
-            SqlParameter[] spl = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+            SqlParameter[] spl = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
             spl[0].Value = cislo_varianty;
             spl[1].Value = datOD;
             spl[2].Value = datDO;
             spl[3].Value = k_investor;
             spl[4].Value = prenes_DPH;
             spl[5].Value = nerozlInv;
-            DataSet dsZjprotAll = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
+            DataSet dsZjprotAll = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
 
             return dsZjprotAll;
         }
@@ -1026,7 +1026,7 @@ namespace AspeServer.Jadro
         {
             foreach (DataRow dr in dsPolozkyZP_Save.Tables[0].Rows)
             {
-                IPolozkaZP polZP = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriPolozkuZP((int)dr["kod"]);
+                IPolozkaZP polZP = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriPolozkuZP((int)dr["kod"]);
                 DataSet dsPolZpDil = polZP.VratVlastnosti();
                 decimal mnozstvi;
                 mnozstvi = Decimal.Zero;
@@ -1053,7 +1053,7 @@ namespace AspeServer.Jadro
                     dt2.Columns.Add("mnozstvi", typeof(decimal));
                     dt2.Columns.Add("provedeno", typeof(decimal));
                     dt2.Columns.Add("jc", typeof(decimal));
-                    DataSet dsPol = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriPolozkuRozpoctu((int)dr["k_polozka"]).VratVlastnostiProUdaje();
+                    DataSet dsPol = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriPolozkuRozpoctu((int)dr["k_polozka"]).VratVlastnostiProUdaje();
                     int i = -1;
                     foreach (DataRow dr1 in dsPol.Tables[1].Rows)
                     {
@@ -1119,12 +1119,12 @@ namespace AspeServer.Jadro
         {
             dsDodatky = new DataSet();
 
-            object kod_dodatku = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_dodatek from z_zjist_prot where kod=" + this.KodVety.ToString().Trim()).Tables[0].Rows[0]["k_dodatek"];
-            object ZPB = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select zapocitatelne as zapocitatelne from z_zjist_prot where kod=" + this.KodVety.ToString().Trim()).Tables[0].Rows[0]["zapocitatelne"];
+            object kod_dodatku = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_dodatek from z_zjist_prot where kod=" + this.KodVety.ToString().Trim()).Tables[0].Rows[0]["k_dodatek"];
+            object ZPB = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select zapocitatelne as zapocitatelne from z_zjist_prot where kod=" + this.KodVety.ToString().Trim()).Tables[0].Rows[0]["zapocitatelne"];
 
             // Variant without countable separation (null counts as false) forces the countable
             // filter to true.
-            if (!Convert.ToBoolean(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select isnull(cerp_zapocitatelne,0)  from r_zakazky_var where kod in ( select k_varianta from  z_zjist_prot where kod=" + KodVety.ToString().Trim() + " )").Tables[0].Rows[0][0]))
+            if (!Convert.ToBoolean(modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select isnull(cerp_zapocitatelne,0)  from r_zakazky_var where kod in ( select k_varianta from  z_zjist_prot where kod=" + KodVety.ToString().Trim() + " )").Tables[0].Rows[0][0]))
             {
                 ZPB = true;
             }
@@ -1133,7 +1133,7 @@ namespace AspeServer.Jadro
             if (kod_dodatku != DBNull.Value)
             {
                 string dotaz = "select b.kod as kod from r_polozky_dod a left join r_polozky b on a.k_polozka=b.kod where  isnull(a.zapocitatelne,1) = '" + ZPB.ToString().Trim() + "' and a.k_dodatek=" + kod_dodatku.ToString().Trim();
-                dsDodatky = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
+                dsDodatky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotaz);
                 dsDodatky.Tables.Add("cislo_dodatku");
                 dsDodatky.Tables["cislo_dodatku"].Columns.Add("kod", typeof(int));
                 DataRow radek = dsDodatky.Tables["cislo_dodatku"].NewRow();
@@ -1150,9 +1150,9 @@ namespace AspeServer.Jadro
             dsPolozky = new DataSet();
 
             string sp = "usp_VratKodyPolozekPodleZapocitatelne";
-            SqlParameter[] spl = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+            SqlParameter[] spl = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
             spl[0].Value = _kod;
-            dsPolozky = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
+            dsPolozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spl);
 
             return;
         }
@@ -1164,7 +1164,7 @@ namespace AspeServer.Jadro
         public int VratTypZP()
         {
             int typ = -1;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select typ_dodatku from r_dodatky where kod in (select k_dodatek from z_zjist_prot where kod =" + this._kod + ")");
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select typ_dodatku from r_dodatky where kod in (select k_dodatek from z_zjist_prot where kod =" + this._kod + ")");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 typ = Convert.ToInt16(ds.Tables[0].Rows[0]["typ_dodatku"]);
@@ -1199,7 +1199,7 @@ namespace AspeServer.Jadro
                     {
                         object Vratit;
                         poleTab = string.Format("kod={0}", dr[ColName]);
-                        Vratit = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu(LookColName, LookTableName, poleTab);
+                        Vratit = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu(LookColName, LookTableName, poleTab);
                         if (Vratit != DBNull.Value)
                             if (Vratit != null)
                             {
@@ -1220,9 +1220,9 @@ namespace AspeServer.Jadro
         public void PrepoctiPozastavkuValorizaciZP()
         {
             string sp = "usp_UpravaZpPoUlozeni";
-            SqlParameter[] spJednoj = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+            SqlParameter[] spJednoj = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
             spJednoj[0].Value = _kod;
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spJednoj);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sp, spJednoj);
         }
         /// <summary>
         /// Metoda kontroluje jestli je mezi investorem a dodavatelem možný přenos DPH.
@@ -1231,7 +1231,7 @@ namespace AspeServer.Jadro
         /// <param name="kodDod">Kod dodavatele.</param>
         public bool PreneseniDPH(int kodInv, int kodDod)
         {
-            object odpoved = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_Mozny_Prenos_Dph(" + kodInv + "," + kodDod + ",1)");
+            object odpoved = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_Mozny_Prenos_Dph(" + kodInv + "," + kodDod + ",1)");
             return (bool)odpoved;
         }
 
@@ -1239,11 +1239,11 @@ namespace AspeServer.Jadro
         {
             SqlParameter[] parametry;
             string sp = "USP_TELDAREL_SCHVALENI_ZP";
-            parametry = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sp);
+            parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sp);
             parametry[0].Value = this._kod;
-            parametry[1].Value = modulAspeServer.modulAldemexSpravce.AspeUzivatele.UIDAktualnihoUzivatele;
+            parametry[1].Value = modulAspeServer.modulAspeSpravce.AspeUzivatele.UIDAktualnihoUzivatele;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.USP_TELDAREL_SCHVALENI_ZP", parametry);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.USP_TELDAREL_SCHVALENI_ZP", parametry);
 
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {

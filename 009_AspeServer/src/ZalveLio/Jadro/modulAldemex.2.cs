@@ -1,17 +1,16 @@
-using ZalveLio.Interface;
-using AldemexShared.Importy;
-using Aldemex.Dms.Shared.Dto;
+using AspeServer.Interface;
+using AspeShared.Importy;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     /// <summary>
     /// Modul vlastni aplikace
     /// </summary>
-    public partial class modulAldemex : Modul, ImodulAldemex
+    public partial class modulAspe : Modul, ImodulAspe
     {
         /// <summary>
         /// Created on first read and then reused for the lifetime of this module instance;
@@ -32,10 +31,10 @@ namespace ZalveLio.Jadro
         {
             DataSet dsvysl;
 
-            SqlParameter[] nactiParams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratUdajeJRBU");
+            SqlParameter[] nactiParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratUdajeJRBU");
             nactiParams[0].Value = kodJRBU;
 
-            dsvysl = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratUdajeJRBU", nactiParams);
+            dsvysl = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratUdajeJRBU", nactiParams);
 
             // Table names are set here because the callers look the tables up by name, not by
             // position.
@@ -63,10 +62,10 @@ namespace ZalveLio.Jadro
         {
             var dtCeny = new DataSet();
 
-            SqlParameter[] nactiParams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_SoucetDodatkuJRBU");
+            SqlParameter[] nactiParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetDodatkuJRBU");
             nactiParams[0].Value = kodVar;
             nactiParams[1].Value = kodJRBU;
-            dtCeny = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_SoucetDodatkuJRBU", nactiParams);
+            dtCeny = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetDodatkuJRBU", nactiParams);
             dtCeny.Tables[0].TableName = "jrbu";
             // AcceptChanges marks all rows unchanged so a later save of this dataset does not
             // treat the loaded totals as inserts.
@@ -87,10 +86,10 @@ namespace ZalveLio.Jadro
 
             // Same shape as the supplement total, but keyed by change record code; variant code
             // goes into the first parameter.
-            SqlParameter[] nactiParams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_SoucetDodatkuZmen");
+            SqlParameter[] nactiParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetDodatkuZmen");
             nactiParams[0].Value = kodVar;
             nactiParams[1].Value = kodZmen;
-            dtCeny = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_SoucetDodatkuZmen", nactiParams);
+            dtCeny = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetDodatkuZmen", nactiParams);
             dtCeny.Tables[0].TableName = "zmeny";
             dtCeny.AcceptChanges();
 
@@ -109,9 +108,9 @@ namespace ZalveLio.Jadro
 
             // Category variant of the totals; only the first result set is renamed, any further
             // sets keep their default names.
-            SqlParameter[] nactiParams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_SoucetCenJRBUkateg");
+            SqlParameter[] nactiParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenJRBUkateg");
             nactiParams[0].Value = kodJRBU;
-            dtCeny = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_SoucetCenJRBUkateg", nactiParams);
+            dtCeny = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenJRBUkateg", nactiParams);
             dtCeny.Tables[0].TableName = "jrbu";
             dtCeny.AcceptChanges();
 
@@ -129,12 +128,12 @@ namespace ZalveLio.Jadro
             var ds = new DataSet();
             // The procedure returns at least six result sets; sets 3 and 4 are left with default
             // names and are addressed by index by callers, if at all.
-            SqlParameter[] nactiParams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp__FRM_UdajeZakazka_Udaje");
+            SqlParameter[] nactiParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp__FRM_UdajeZakazka_Udaje");
             nactiParams[0].Value = kodZak;
             nactiParams[1].Value = kodVar;
             nactiParams[2].Value = kodJazyka;
 
-            ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp__FRM_UdajeZakazka_Udaje", nactiParams);
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp__FRM_UdajeZakazka_Udaje", nactiParams);
 
             ds.Tables[0].TableName = "r_zakazky";
             ds.Tables[1].TableName = "r_zakazky_var";
@@ -155,11 +154,11 @@ namespace ZalveLio.Jadro
             DataSet vysledek = new DataSet();
             // Returns the procedure output unchanged; no table is renamed, so callers address it
             // by index.
-            SqlParameter[] nactiParametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("dbo.usp_SoucetKladnychDod");
+            SqlParameter[] nactiParametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_SoucetKladnychDod");
 
             nactiParametry[0].Value = kodVar;
 
-            vysledek = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("dbo.usp_SoucetKladnychDod", nactiParametry);
+            vysledek = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_SoucetKladnychDod", nactiParametry);
 
             return vysledek;
         }
@@ -172,11 +171,11 @@ namespace ZalveLio.Jadro
             DataSet vysledek = new DataSet();
             // Same pattern as above for supplements whose type does not point to a unit-price
             // supplement.
-            SqlParameter[] nactiParametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("uspSoucetDodBezJRBU");
+            SqlParameter[] nactiParametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("uspSoucetDodBezJRBU");
 
             nactiParametry[0].Value = kodVar;
 
-            vysledek = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("uspSoucetDodBezJRBU", nactiParametry);
+            vysledek = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("uspSoucetDodBezJRBU", nactiParametry);
 
             return vysledek;
         }
@@ -190,11 +189,11 @@ namespace ZalveLio.Jadro
             DataSet vysledek = new DataSet();
             // The parameter is a variant code; it is passed unchanged as the single procedure
             // argument.
-            SqlParameter[] nactiParametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratKategoriiFinRekapitulace");
+            SqlParameter[] nactiParametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratKategoriiFinRekapitulace");
 
             nactiParametry[0].Value = kodVarR_Storm;
 
-            vysledek = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratKategoriiFinRekapitulace", nactiParametry);
+            vysledek = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratKategoriiFinRekapitulace", nactiParametry);
 
             return vysledek;
         }
@@ -208,7 +207,7 @@ namespace ZalveLio.Jadro
             // One row with three sums over inspection reports: total, the part without a
             // supplement (cerp_sod) and the part tied to a supplement (cerp_zbv); cerp_sod +
             // cerp_zbv always equals cerpano. With no rows the sums are NULL, not zero.
-            dtCerpano = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select sum(zaklad) cerpano,  sum(case when k_dodatek is null then zaklad else 0 end) cerp_sod, sum(case when k_dodatek is null then 0 else zaklad end) cerp_zbv  from uv_kVAR_z_zjist_prot_Vypocet_Ceny_bez_ZaDoPo  where k_varianta=" + kodVar);
+            dtCerpano = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select sum(zaklad) cerpano,  sum(case when k_dodatek is null then zaklad else 0 end) cerp_sod, sum(case when k_dodatek is null then 0 else zaklad end) cerp_zbv  from uv_kVAR_z_zjist_prot_Vypocet_Ceny_bez_ZaDoPo  where k_varianta=" + kodVar);
             return dtCerpano;
         }
         /// <summary>
@@ -220,7 +219,7 @@ namespace ZalveLio.Jadro
             // Counts reports by state: in progress has neither date, approved has an approval
             // date, rejected has only a rejection date. A report with both dates counts as
             // approved, so the three state counts add up to zp.
-            dsanot = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select count(kod) zp, count(case when datum_schvaleno is null and datum_neschvaleno is null then kod else null end) zp_rozprac, count(case when datum_schvaleno is not null then kod else null end) zp_schvaleno, count(case when datum_neschvaleno is not null and datum_schvaleno is null then kod else null end) zp_neschvaleno, count(case when isnull(zapocitatelne, 0) = 1 then kod else null end) zp_zpusobile from z_zjist_prot where k_varianta=" + kodVar);
+            dsanot = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select count(kod) zp, count(case when datum_schvaleno is null and datum_neschvaleno is null then kod else null end) zp_rozprac, count(case when datum_schvaleno is not null then kod else null end) zp_schvaleno, count(case when datum_neschvaleno is not null and datum_schvaleno is null then kod else null end) zp_neschvaleno, count(case when isnull(zapocitatelne, 0) = 1 then kod else null end) zp_zpusobile from z_zjist_prot where k_varianta=" + kodVar);
             return dsanot;
         }
         /// <summary>
@@ -231,7 +230,7 @@ namespace ZalveLio.Jadro
             var dsanot = new DataSet();
             // Unnamed columns; callers read them by position in the order retention, withheld,
             // advance, total.
-            dsanot = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select sum(pozastavka), sum(zadrzne), sum(zaloha), sum(celkem) from f_faktury where k_varianta=" + kodVar);
+            dsanot = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select sum(pozastavka), sum(zadrzne), sum(zaloha), sum(celkem) from f_faktury where k_varianta=" + kodVar);
             return dsanot;
         }
         /// <summary>
@@ -242,7 +241,7 @@ namespace ZalveLio.Jadro
             var dsanot = new DataSet();
             // Walks the tree from the variant node (node type 11) to its supplement descendants
             // (type 17); the state rules match the invoice and report counts.
-            dsanot = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select count(dod.kod) zbv, count(case when schvaleno is null and datum_neschvaleno is null then dod.kod else null end) zbv_rozprac, count(case when schvaleno is not null then dod.kod else null end) zbv_schvaleno, count(case when datum_neschvaleno is not null and schvaleno is null then dod.kod else null end) zbv_neschvaleno from dbo.uf_nasledniky(dbo.uf_vratkodrstrom(" + kodVar + @", 11), 17) strzbv inner join r_dodatky dod on strzbv.k_vety = dod.kod ");
+            dsanot = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select count(dod.kod) zbv, count(case when schvaleno is null and datum_neschvaleno is null then dod.kod else null end) zbv_rozprac, count(case when schvaleno is not null then dod.kod else null end) zbv_schvaleno, count(case when datum_neschvaleno is not null and schvaleno is null then dod.kod else null end) zbv_neschvaleno from dbo.uf_nasledniky(dbo.uf_vratkodrstrom(" + kodVar + @", 11), 17) strzbv inner join r_dodatky dod on strzbv.k_vety = dod.kod ");
             return dsanot;
         }
         /// <summary>
@@ -252,7 +251,7 @@ namespace ZalveLio.Jadro
         {
             var dsanot = new DataSet();
             // Same state split as the supplement counts, here over invoices of one variant.
-            dsanot = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select count(fa.kod) fa, count(case when schvaleno is null and datum_neschvaleno is null then fa.kod else null end) fa_rozprac, count(case when schvaleno is not null then fa.kod else null end) fa_schvaleno, count(case when datum_neschvaleno is not null and schvaleno is null then fa.kod else null end) fa_neschvaleno from f_faktury fa where fa.k_varianta =" + kodVar);
+            dsanot = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select count(fa.kod) fa, count(case when schvaleno is null and datum_neschvaleno is null then fa.kod else null end) fa_rozprac, count(case when schvaleno is not null then fa.kod else null end) fa_schvaleno, count(case when datum_neschvaleno is not null and schvaleno is null then fa.kod else null end) fa_neschvaleno from f_faktury fa where fa.k_varianta =" + kodVar);
             return dsanot;
         }
         /// <summary>
@@ -263,7 +262,7 @@ namespace ZalveLio.Jadro
             var dsanot = new DataSet();
             // Budget items are tree nodes of type 15 under the variant; zbv counts items flagged
             // as supplement items, treating NULL as not flagged.
-            dsanot = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select count(pr.kod) pr,  count(case when isnull(pr.pol_dod, 0) = 1 then pr.kod else null end) zbv  from dbo.uf_nasledniky(dbo.uf_vratkodrstrom(" + kodVar + ", 11), 15) strpr  inner join r_polozky pr on strpr.k_vety = pr.kod");
+            dsanot = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select count(pr.kod) pr,  count(case when isnull(pr.pol_dod, 0) = 1 then pr.kod else null end) zbv  from dbo.uf_nasledniky(dbo.uf_vratkodrstrom(" + kodVar + ", 11), 15) strpr  inner join r_polozky pr on strpr.k_vety = pr.kod");
             return dsanot;
         }
 
@@ -275,7 +274,7 @@ namespace ZalveLio.Jadro
             var dsanot = new DataSet();
             // Stage nodes of type 12; typ_objektu of 0 or NULL counts into so, any other value
             // into ps, so so + ps equals the number of stages.
-            dsanot = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select count(case when isnull(typ_objektu, 0) = 0 then e.kod else null end) so, count(case when isnull(typ_objektu, 0) = 0 then null else e.kod end) ps from dbo.uf_nasledniky(dbo.uf_vratkodrstrom(" + kodVar + ", 11), 12) streta inner join r_etapy_var e on streta.k_vety = e.kod");
+            dsanot = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select count(case when isnull(typ_objektu, 0) = 0 then e.kod else null end) so, count(case when isnull(typ_objektu, 0) = 0 then null else e.kod end) ps from dbo.uf_nasledniky(dbo.uf_vratkodrstrom(" + kodVar + ", 11), 12) streta inner join r_etapy_var e on streta.k_vety = e.kod");
             return dsanot;
         }
         
@@ -286,10 +285,10 @@ namespace ZalveLio.Jadro
         {
             var ds = new DataSet();
             // Returns every result set of the procedure unnamed.
-            SqlParameter[] nactiParams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp__FRM_UdajeZakazka_FinRekap");
+            SqlParameter[] nactiParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp__FRM_UdajeZakazka_FinRekap");
             nactiParams[0].Value = kodVar;
 
-            ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp__FRM_UdajeZakazka_FinRekap", nactiParams);
+            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp__FRM_UdajeZakazka_FinRekap", nactiParams);
 
 
             return ds;
@@ -301,11 +300,11 @@ namespace ZalveLio.Jadro
         public DataSet VratUdajeProZalozkuFinRekapitulace(int kodVarR_Storm)
         {
             DataSet vysledek = new DataSet();
-            SqlParameter[] nactiParametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_ZalozkaFinRekapitulace");
+            SqlParameter[] nactiParametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_ZalozkaFinRekapitulace");
 
             nactiParametry[0].Value = kodVarR_Storm;
 
-            vysledek = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_ZalozkaFinRekapitulace", nactiParametry);
+            vysledek = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_ZalozkaFinRekapitulace", nactiParametry);
 
             //vysledný dataset obsahuje v tabulce 2 výsledky s jednotkovými položkami, podle kterých je potřeba udělat rekapitulaci, která je v řádku 3
             if (vysledek.Tables[2].Rows.Count > 0)
@@ -339,7 +338,7 @@ namespace ZalveLio.Jadro
                     if (vypocitanoZaklad == 0)
                         vysledek.Tables[3].Rows[0]["valorizace_p"] = 0;
                     else
-                        vysledek.Tables[3].Rows[0]["valorizace_p"] = AldemexShared.Dodatky.Znacky.Round5((vypocitanaValorizace / vypocitanoZaklad) * 100, 3);
+                        vysledek.Tables[3].Rows[0]["valorizace_p"] = AspeShared.Dodatky.Znacky.Round5((vypocitanaValorizace / vypocitanoZaklad) * 100, 3);
 
                 }
             }
@@ -355,18 +354,18 @@ namespace ZalveLio.Jadro
         public DataSet VratDodatkyJRBU(int kodJRBU)
         {
             var dsvysl = new DataSet();
-            SqlParameter[] nactiparams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_ObjStrSDodSJRBU");
+            SqlParameter[] nactiparams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_ObjStrSDodSJRBU");
             nactiparams[0].Value = kodJRBU;
-            dsvysl = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_ObjStrSDodSJRBU", nactiparams);
+            dsvysl = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_ObjStrSDodSJRBU", nactiparams);
             return dsvysl;
         }
 
         public DataSet VratObjStrukturuJRBU(int kodVar)
         {
             var dsvysl = new DataSet();
-            SqlParameter[] nactiparams = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratObjektyVarianty");
+            SqlParameter[] nactiparams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
             nactiparams[0].Value = kodVar;
-            dsvysl = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty", nactiparams);
+            dsvysl = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty", nactiparams);
             return dsvysl;
         }
         /// <summary>
@@ -378,7 +377,7 @@ namespace ZalveLio.Jadro
 
             // Codes are loaded first so that each deletion goes through the per-record routine
             // below.
-            var ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_dodatky_jrbu", new[] { "kod" }, "k_varianta =" + kodVar);
+            var ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_dodatky_jrbu", new[] { "kod" }, "k_varianta =" + kodVar);
 
 
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -395,7 +394,7 @@ namespace ZalveLio.Jadro
         /// </summary>
         public bool existujeNaVarianteJRBU(int kodVar)
         {
-            var ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_dodatky_jrbu", new[] { "kod" }, "k_varianta =" + kodVar);
+            var ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_dodatky_jrbu", new[] { "kod" }, "k_varianta =" + kodVar);
 
             if (ds.Tables[0].Rows.Count == 0)
                 return false;
@@ -411,10 +410,10 @@ namespace ZalveLio.Jadro
         /// </summary>
         public void SmazJRBU_bezDod(int kodJRBU)
         {
-            var dsodk = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select kod from r_dodatky where k_dodatek_jrbu =" + kodJRBU);
+            var dsodk = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod from r_dodatky where k_dodatek_jrbu =" + kodJRBU);
             foreach (DataRow DRodk in dsodk.Tables[0].Rows)
             {
-                var ddd = modulZalveLio.modulAldemexSpravce.AldemexRozpocet.OtevriDodatek((int)DRodk["kod"]);
+                var ddd = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriDodatek((int)DRodk["kod"]);
                 var dsdod = ddd.VratVlastnosti(new[] { "kod", "k_dodatek_jrbu", "razitko" });
                 dsdod.Tables[0].Rows[0]["k_dodatek_jrbu"] = DBNull.Value;
                 ddd.UlozVlastnosti(dsdod);
@@ -422,7 +421,7 @@ namespace ZalveLio.Jadro
 
             // The header is deleted only after all links are cleared; with the links still set,
             // the delete would leave supplements pointing at a missing record.
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("delete r_dodatky_jrbu where kod = " + kodJRBU);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete r_dodatky_jrbu where kod = " + kodJRBU);
         }
 
         /// <summary>
@@ -433,14 +432,14 @@ namespace ZalveLio.Jadro
         {
             // Deletes the linked supplements themselves through the object API, then the header
             // row.
-            var dsodk = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select kod from r_dodatky where k_dodatek_jrbu =" + kodJRBU);
+            var dsodk = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod from r_dodatky where k_dodatek_jrbu =" + kodJRBU);
             foreach (DataRow DRodk in dsodk.Tables[0].Rows)
             {
-                var ddd = modulZalveLio.modulAldemexSpravce.AldemexRozpocet.OtevriDodatek((int)DRodk["kod"]);
+                var ddd = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriDodatek((int)DRodk["kod"]);
                 ddd.SmazPrvek();
             }
 
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("delete r_dodatky_jrbu where kod = " + kodJRBU);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete r_dodatky_jrbu where kod = " + kodJRBU);
         }
         /// <summary>
         /// slouzi k ulozeni zmen na JRBU
@@ -454,7 +453,7 @@ namespace ZalveLio.Jadro
                 //vymaže vše co je zbytečné
                 foreach (DataRow drdod in VratDodatkyJRBU(kodJRBU).Tables[0].Rows)
                 {
-                    var d = modulZalveLio.modulAldemexSpravce.AldemexRozpocet.OtevriDodatek((int)drdod["kod"]);
+                    var d = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriDodatek((int)drdod["kod"]);
 
                     if (ds.Tables["objekty"].Select("kod_O=" + drdod["kodObj"]).Length == 0)
                         d.SmazPrvek();
@@ -466,7 +465,7 @@ namespace ZalveLio.Jadro
                 foreach (DataRow icko in ds.Tables["objekty"].Rows)
                 {
 
-                    var stre = modulZalveLio.modulAldemexSpravce.AldemexRozpocet.OtevriEtapu((int)icko["kod_O"]);
+                    var stre = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriEtapu((int)icko["kod_O"]);
 
                     //%%% nove dodatky se budou jen updatovat protoze se na ne odkazuje
                     if (dsdodJRBU.Tables[0].Select("k_obj=" + stre.KodRStrom) != null && dsdodJRBU.Tables[0].Select("k_obj=" + stre.KodRStrom).Length > 0)
@@ -474,7 +473,7 @@ namespace ZalveLio.Jadro
                         if (ds.Tables.Contains("r_dodatky_jrbu") && ds.Tables["r_dodatky_jrbu"].Rows.Count > 0)
                         {
                             // Only the first matching supplement per object is updated.
-                            var d = modulZalveLio.modulAldemexSpravce.AldemexRozpocet.OtevriDodatek((int)dsdodJRBU.Tables[0].Select("k_obj=" + stre.KodRStrom)[0]["kod"]);
+                            var d = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriDodatek((int)dsdodJRBU.Tables[0].Select("k_obj=" + stre.KodRStrom)[0]["kod"]);
                             var dsUder = d.VratVlastnosti(new string[]{"kod", "znacka", "nazev", "popis", "vypracoval",
                             "dat_vyprac", "typ_dodatku", "uzavren", "razitko",
                             "schvaleno", "zduvodneni", "popis_zmen", "za_dodavatele", "za_projektanta", "za_dozor", "za_spravce", "za_zamestnance_torlador", "za_inzenyra", "za_supervizi", "za_zamestnance_12", "k_dodatek_jrbu"});
@@ -499,7 +498,7 @@ namespace ZalveLio.Jadro
 
                         // Newly selected objects get a fresh supplement of type 2 linked to this
                         // header.
-                        var dsVrat = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+                        var dsVrat = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
 
                         DataRow drRJ;
                         if (ds.Tables.Contains("r_dodatky_jrbu") && ds.Tables["r_dodatky_jrbu"].Rows.Count > 0)
@@ -513,7 +512,7 @@ namespace ZalveLio.Jadro
                         {
                             // Without header data in the dataset, the stored header row is read; a
                             // missing row throws here.
-                            drRJ = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_dodatky_jrbu", new string[] { "*" }, "kod=" + kodJRBU).Tables[0].Rows[0];
+                            drRJ = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_dodatky_jrbu", new string[] { "*" }, "kod=" + kodJRBU).Tables[0].Rows[0];
 
 
                         }
@@ -525,7 +524,7 @@ namespace ZalveLio.Jadro
                         dsVrat.Tables[0].Rows[0]["typ_dodatku"] = 2;
                         dsVrat.Tables[0].Rows[0]["uzavren"] = drRJ["uzavren"];
                         dsVrat.Tables[0].Rows[0]["k_dodatek_jrbu"] = kodJRBU;
-                        modulZalveLio.modulAldemexSpravce.AldemexRozpocet.UlozDodatekZalozenouVetu(dsVrat, stre.KodRStrom, false);
+                        modulAspeServer.modulAspeSpravce.AspeRozpocet.UlozDodatekZalozenouVetu(dsVrat, stre.KodRStrom, false);
                     }
 
 
@@ -539,7 +538,7 @@ namespace ZalveLio.Jadro
                 {
                     DataSet ulozini = new DataSet();
                     ulozini.Tables.Add(ds.Tables["r_dodatky_jrbu"].Copy());
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(ulozini, true);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ulozini, true);
                 }
             }
 
@@ -553,7 +552,7 @@ namespace ZalveLio.Jadro
         /// </summary>
         public DataSet ZalozJRBU(int kod_var)
         {
-            DataSet newdt = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky_jrbu");
+            DataSet newdt = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky_jrbu");
             DataRow dr = newdt.Tables[0].Rows[0];
             dr["k_varianta"] = kod_var;
             dr["uzavren"] = false;
@@ -570,7 +569,7 @@ namespace ZalveLio.Jadro
         /// </summary>
         public bool KontrolaZnackyJRBU(int kodVar, string znacka, int kodJRBU)
         {
-            object result = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_dodatky_jrbu where isnull(kod,-1000)<>" + kodJRBU + " and k_varianta=" + kodVar + " and znacka='" + (znacka ?? "").Replace("'", "''") + "'");
+            object result = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_dodatky_jrbu where isnull(kod,-1000)<>" + kodJRBU + " and k_varianta=" + kodVar + " and znacka='" + (znacka ?? "").Replace("'", "''") + "'");
             // Any result that is not an int is treated as "no duplicate".
             if (result is int && (int)result > 0)
                 return false;
@@ -579,7 +578,7 @@ namespace ZalveLio.Jadro
         }
         public bool KontrolaZnackyJRBUkateg(int kodVar, string znacka, int kodJRBU)
         {
-            object result = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_jrbu where isnull(kod,-1000)<>" + kodJRBU + " and k_varianta=" + kodVar + " and znacka='" + (znacka ?? "").Replace("'", "''") + "'");
+            object result = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_jrbu where isnull(kod,-1000)<>" + kodJRBU + " and k_varianta=" + kodVar + " and znacka='" + (znacka ?? "").Replace("'", "''") + "'");
             if (result is int && (int)result > 0)
                 return false;
             else
@@ -587,7 +586,7 @@ namespace ZalveLio.Jadro
         }
         public bool KontrolaZnackyZmenaStavby(int kodVar, string znacka, int kodJRBU)
         {
-            object result = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_zmeny_stavby where isnull(kod,-1000)<>" + kodJRBU + " and k_varianta=" + kodVar + " and znacka='" + (znacka ?? "").Replace("'", "''") + "'");
+            object result = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_zmeny_stavby where isnull(kod,-1000)<>" + kodJRBU + " and k_varianta=" + kodVar + " and znacka='" + (znacka ?? "").Replace("'", "''") + "'");
             if (result is int && (int)result > 0)
                 return false;
             else
@@ -604,7 +603,7 @@ namespace ZalveLio.Jadro
 
             // The check is on k_dodatek_jrbu, not kod, so all supplements of the same unit-price
             // supplement are excluded together.
-            object result = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_dodatky where isnull(k_dodatek_jrbu,-1000)<> " + kodJRBU + @"and znacka='" + (znacka ?? "").Replace("'", "''") + @"' and kod in (select k_vety from r_strom where k_typ_uzlu =17 and k_predch in (select kod from r_strom where k_typ_uzlu = 12 and k_vety=" + kodEtapy + "))");
+            object result = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(@"select count(*) from r_dodatky where isnull(k_dodatek_jrbu,-1000)<> " + kodJRBU + @"and znacka='" + (znacka ?? "").Replace("'", "''") + @"' and kod in (select k_vety from r_strom where k_typ_uzlu =17 and k_predch in (select kod from r_strom where k_typ_uzlu = 12 and k_vety=" + kodEtapy + "))");
 
 
             if (result is int && (int)result > 0)
@@ -630,7 +629,7 @@ namespace ZalveLio.Jadro
                 // The check runs right before the insert but not in the same transaction, so two
                 // concurrent saves can still create the same mark.
                 if (KontrolaZnackyJRBU((int)dsUloz.Tables["r_dodatky_jrbu"].Rows[0]["k_varianta"], dsUloz.Tables["r_dodatky_jrbu"].Rows[0]["znacka"].ToString(), -1))  //Kontrola existence znacky je těsně před uložením, pokud 2 uživatel přijde těsně po 1. půlce kontroly a těsně po provedeném uložením..., prozatím za nemožné, případě je vyřešení separátní thread s hromadnou kontrolou 
-                    vysledek = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(newdt, true)[0][0];
+                    vysledek = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(newdt, true)[0][0];
                 else
                     return -1;    
             }
@@ -642,15 +641,15 @@ namespace ZalveLio.Jadro
                     //založí dodatky k objektům
                     foreach (DataRow icko in dsUloz.Tables["objekty"].Rows)
                     {
-                        var stre = modulZalveLio.modulAldemexSpravce.AldemexRozpocet.OtevriEtapu((int)icko["kod_O"]);
+                        var stre = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriEtapu((int)icko["kod_O"]);
 
-                        DataSet dsVrat = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+                        DataSet dsVrat = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
 
                         DataRow drRJ;
                         if (dsUloz.Tables.Contains("r_dodatky_jrbu") && dsUloz.Tables["r_dodatky_jrbu"].Rows.Count > 0)
                             drRJ = dsUloz.Tables["r_dodatky_jrbu"].Rows[0];
                         else
-                            drRJ = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("r_dodatky_jrbu", new string[] { "*" }, "kod=" + vysledek).Tables[0].Rows[0];
+                            drRJ = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_dodatky_jrbu", new string[] { "*" }, "kod=" + vysledek).Tables[0].Rows[0];
 
                         dsVrat.Tables[0].Rows[0]["znacka"] = drRJ["znacka"];
                         dsVrat.Tables[0].Rows[0]["nazev"] = drRJ["nazev"];
@@ -659,7 +658,7 @@ namespace ZalveLio.Jadro
                         dsVrat.Tables[0].Rows[0]["typ_dodatku"] = 2;
                         dsVrat.Tables[0].Rows[0]["uzavren"] = drRJ["uzavren"];
                         dsVrat.Tables[0].Rows[0]["k_dodatek_jrbu"] = vysledek;
-                        modulZalveLio.modulAldemexSpravce.AldemexRozpocet.UlozDodatekZalozenouVetu(dsVrat, stre.KodRStrom, false);
+                        modulAspeServer.modulAspeSpravce.AspeRozpocet.UlozDodatekZalozenouVetu(dsVrat, stre.KodRStrom, false);
                     }            
 
         }
@@ -668,7 +667,7 @@ namespace ZalveLio.Jadro
 
         public DataSet ZalozJRBUkateg(int kod_var)
         {
-            DataSet newdt = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_jrbu");
+            DataSet newdt = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_jrbu");
             DataRow dr = newdt.Tables[0].Rows[0];
             dr["k_varianta"] = kod_var;
             dr["uzavren"] = false;
@@ -706,7 +705,7 @@ namespace ZalveLio.Jadro
 
 
                 }
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(@"UPDATE r_jrbu SET " +
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(@"UPDATE r_jrbu SET " +
                     "znacka = '" + ds.Tables[0].Rows[0]["znacka"].ToString().Trim().Replace("'", "''") +
                     "', nazev = '" + ds.Tables[0].Rows[0]["nazev"].ToString().Trim().Replace("'", "''") +
                     "', popis = '" + ds.Tables[0].Rows[0]["popis"].ToString().Trim().Replace("'", "''") +
@@ -727,9 +726,9 @@ namespace ZalveLio.Jadro
                 {
                     // Only quantity and the checked flag are written per item; values go through
                     // HodnotaNaString for SQL text formatting.
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(@"UPDATE r_polozky_jrbu SET " +
-                        "mnozstvi = " + modulZalveLio.modulAldemexSpravce.AldemexTabulky.HodnotaNaString(dr["mnozstvi"], typeof(decimal)) +
-                        ", zkontrolovano =" + modulZalveLio.modulAldemexSpravce.AldemexTabulky.HodnotaNaString(dr["zkontrolovano"], typeof(bool)) +
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(@"UPDATE r_polozky_jrbu SET " +
+                        "mnozstvi = " + modulAspeServer.modulAspeSpravce.AspeTabulky.HodnotaNaString(dr["mnozstvi"], typeof(decimal)) +
+                        ", zkontrolovano =" + modulAspeServer.modulAspeSpravce.AspeTabulky.HodnotaNaString(dr["zkontrolovano"], typeof(bool)) +
                         " WHERE kod = " + Convert.ToInt32(dr["kod"]), "r_polozky_jrbu");
 
                 }
@@ -742,12 +741,12 @@ namespace ZalveLio.Jadro
             // The code is quoted as a string; SQL Server converts it back to the int column for
             // the comparison.
             string odstran = string.Format(@"DELETE FROM r_jrbu WHERE kod = '{0}'", kodJRBU);
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(odstran);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(odstran);
         }
 
         public DataSet ZalozZmenyStavby(int kod_var)
         {
-            DataSet newdt = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_zmeny_stavby");
+            DataSet newdt = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_zmeny_stavby");
             DataRow dr = newdt.Tables[0].Rows[0];
             dr["k_varianta"] = kod_var;
             dr["uzavren"] = false;
@@ -771,7 +770,7 @@ namespace ZalveLio.Jadro
                 newdt = new DataSet();
                 newdt.Tables.Add(dsUloz.Tables["r_zmeny_stavby"].Copy());
                 if (KontrolaZnackyZmenaStavby((int)dsUloz.Tables["r_zmeny_stavby"].Rows[0]["k_varianta"], dsUloz.Tables["r_zmeny_stavby"].Rows[0]["znacka"].ToString(), -1))  //Kontrola existence znacky je těsně před uložením, pokud 2 uživatel přijde těsně po 1. půlce kontroly a těsně po provedeném uložením..., prozatím za nemožné, případě je vyřešení separátní thread s hromadnou kontrolou 
-                    vysledek = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(newdt, true)[0][0];
+                    vysledek = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(newdt, true)[0][0];
                 else
                     return -1;
             }
@@ -790,9 +789,9 @@ namespace ZalveLio.Jadro
             foreach (DataRow dr in dtDod.Rows)
             {
                 if (dr["kod_zmeny"] != DBNull.Value)
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(@"UPDATE r_dodatky SET k_zmena_stavby = " + Convert.ToInt32(dr["kod_zmeny"]) + @" WHERE kod = " + (int)dr["kod"], "r_dodatky");
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(@"UPDATE r_dodatky SET k_zmena_stavby = " + Convert.ToInt32(dr["kod_zmeny"]) + @" WHERE kod = " + (int)dr["kod"], "r_dodatky");
                 else
-                    modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(@"UPDATE r_dodatky SET k_zmena_stavby = null WHERE kod = " + (int)dr["kod"], "r_dodatky");
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(@"UPDATE r_dodatky SET k_zmena_stavby = null WHERE kod = " + (int)dr["kod"], "r_dodatky");
             }
         }
     }

@@ -13,13 +13,12 @@ using System.ServiceModel;
 using System.Collections.Generic;
 using System.Linq;
 
-using ZalveLio;
-using ZalveLio.Interface;
-using SevenZip;
+using AspeServer;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
-    public partial class modulAldemex : Modul, ImodulAldemex
+    public partial class modulAspe : Modul, ImodulAspe
     {
         /// <summary>
         /// Finishes a spreadsheet import into variant kod_var. It matches the imported objects,
@@ -47,9 +46,9 @@ namespace ZalveLio.Jadro
             int pr;
 
 
-            IVarianta varianta = AldemexSpravce.VratVariantu(kod_var);
+            IVarianta varianta = AspeSpravce.VratVariantu(kod_var);
 
-            DataSet ds_param_ulohy = AldemexSpravce.AldemexTabulky.VratDataTabulky("g_param", "*");
+            DataSet ds_param_ulohy = AspeSpravce.AspeTabulky.VratDataTabulky("g_param", "*");
 
             bool skupina_polozek = false;
 
@@ -64,17 +63,17 @@ namespace ZalveLio.Jadro
             // The variant's default rate is used only when it comes back as byte. Otherwise the
             // value from g_param applies.
             int typ_sazby = 2;
-            object o_typ_sazby_pusv = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select typ_sazby_def from r_zakazky_var where kod = " + kod_var.ToString());
+            object o_typ_sazby_pusv = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select typ_sazby_def from r_zakazky_var where kod = " + kod_var.ToString());
             if (o_typ_sazby_pusv != null && o_typ_sazby_pusv is byte)
                 typ_sazby = Convert.ToInt32(o_typ_sazby_pusv);
             else
                 typ_sazby = Convert.ToInt32(ds_param_ulohy.Tables[0].Rows[0]["typ_sazby"]);
 
-            object typ_udrpc = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select typ_udrpc from r_zakazky_var where kod = " + kod_var.ToString());
+            object typ_udrpc = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select typ_udrpc from r_zakazky_var where kod = " + kod_var.ToString());
 
             if (typ_excelu == 20)
             {
-                object typ_pcis = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select typ_pcis from r_zakazky_var where kod = " + kod_var.ToString());
+                object typ_pcis = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select typ_pcis from r_zakazky_var where kod = " + kod_var.ToString());
                 // With typ_udrpc 0 and typ_pcis 1, item order numbers are assigned per
                 // construction part. Otherwise they are assigned across all items.
                 if (typ_udrpc != null && typ_udrpc != DBNull.Value && (byte)typ_udrpc == 0 && typ_pcis != null && typ_pcis != DBNull.Value && (byte)typ_pcis == 1) //Jde o projekt, kde je promítnuto obsazení POL VV do strukturního stromu
@@ -135,9 +134,9 @@ namespace ZalveLio.Jadro
             {
                 if ((bool)ds.Tables["merne_jednotky"].Rows[c]["vytvorit"])
                 {
-                    DataSet ds3 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_mj");
+                    DataSet ds3 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_mj");
                     ds3.Tables[0].Rows[0]["znacka"] = ds.Tables["merne_jednotky"].Rows[c]["znacka"];
-                    ds.Tables["merne_jednotky"].Rows[c]["kod_nova"] = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds3)[0][0];
+                    ds.Tables["merne_jednotky"].Rows[c]["kod_nova"] = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds3)[0][0];
                     log_server3 += "\n" + StringResource.LoadStringCLI("strZalozenaNovaMJ") + " : " + ds.Tables["merne_jednotky"].Rows[c]["znacka"].ToString().Trim() + "\n";
                 }
             }
@@ -159,7 +158,7 @@ namespace ZalveLio.Jadro
             ds.Tables["r_polozky"].Columns.Remove("mj");
 
             //Doplneni kodu SPP, komponent a typ objektu u TELDAREL.
-            if (modulZalveLio.modulAldemexSpravce.TELDAREL)
+            if (modulAspeServer.modulAspeSpravce.TELDAREL)
             {
                 // Maps the TELDAREL marks on imported objects to their codes the same way as units,
                 // then drops the mark columns.
@@ -198,12 +197,12 @@ namespace ZalveLio.Jadro
                 ds.Tables["r_etapy_var"].Columns.Remove("typObjektu");
             }
 
-            DataSet ds3_r_zak_var = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from r_zakazky_var where kod = " + kod_var.ToString());
+            DataSet ds3_r_zak_var = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_zakazky_var where kod = " + kod_var.ToString());
             typ_ceny = ds3_r_zak_var.Tables[0].Rows[0]["typ_ceny"].ToString();
             kod_kv = (int)ds3_r_zak_var.Tables[0].Rows[0]["k_kv"];
 
             //načte strom
-            ds3_r_zak_var = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from r_strom where k_vety = " + kod_var.ToString() + " and k_typ_uzlu = 11");
+            ds3_r_zak_var = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where k_vety = " + kod_var.ToString() + " and k_typ_uzlu = 11");
             // Node type 11 is the variant root. Its kod is the root of all descendant queries
             // below.
             int kod_rstrom_var = (int)ds3_r_zak_var.Tables[0].Rows[0]["kod"];
@@ -213,10 +212,10 @@ namespace ZalveLio.Jadro
 
             // The same parameter array is reused for the three descendant queries, and only the
             // node type changes: 12 objects, 14 construction parts, 15 items.
-            SqlParameter[] prms = AldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratNaslednikyTypu");
+            SqlParameter[] prms = AspeSpravce.AspeTabulky.VratStoredParams("usp_VratNaslednikyTypu");
             prms[0].Value = kod_rstrom_var;
             prms[1].Value = 12;
-            DataSet dsNaslednikyEtapy = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", prms);
+            DataSet dsNaslednikyEtapy = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", prms);
             dsNaslednikyEtapy.Tables[0].TableName = "r_strom";
             // The column is added and filled so that after merging into one "r_strom" table the
             // rows can be filtered by node type.
@@ -232,7 +231,7 @@ namespace ZalveLio.Jadro
 
             prms[0].Value = kod_rstrom_var;
             prms[1].Value = 14;
-            DataSet ds5 = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", prms);
+            DataSet ds5 = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", prms);
             ds5.Tables[0].TableName = "r_strom";
             ds5.Tables[0].Columns.Add("k_typ_uzlu", typeof(int));
             ds5.AcceptChanges();
@@ -245,7 +244,7 @@ namespace ZalveLio.Jadro
 
             prms[0].Value = kod_rstrom_var;
             prms[1].Value = 15;
-            DataSet ds6 = AldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", prms);
+            DataSet ds6 = AspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratNaslednikyTypu", prms);
             ds6.Tables[0].TableName = "r_strom";
             ds6.Tables[0].Columns.Add("k_typ_uzlu", typeof(int));
             ds6.AcceptChanges();
@@ -260,40 +259,40 @@ namespace ZalveLio.Jadro
             DataRow[] drStarySeznamEtapyAktual = ds3_r_zak_var.Tables["r_strom"].Select("k_typ_uzlu = 12");
             // A default row is created only to get the table schema, then deleted, leaving an
             // empty table with the database's columns.
-            ds6 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_etapy_var");
+            ds6 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
             ds6.Tables[0].TableName = "r_etapy_var";
             ds6.Tables["r_etapy_var"].Rows[0].Delete();
             ds3_r_zak_var.Tables.Add(ds6.Tables["r_etapy_var"].Copy());
 
             foreach (DataRow r in drStarySeznamEtapyAktual)
             {
-                ds6 = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from r_etapy_var where kod = " +
+                ds6 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_etapy_var where kod = " +
                     r["k_vety"]);
                 ds3_r_zak_var.Tables["r_etapy_var"].ImportRow(ds6.Tables[0].Rows[0]);
             }
 
             drStarySeznamEtapyAktual = ds3_r_zak_var.Tables["r_strom"].Select("k_typ_uzlu = 14");
-            ds6 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_stav_dily");
+            ds6 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_stav_dily");
             ds6.Tables[0].TableName = "r_stav_dily";
             ds6.Tables["r_stav_dily"].Rows[0].Delete();
             ds3_r_zak_var.Tables.Add(ds6.Tables["r_stav_dily"].Copy());
 
             foreach (DataRow r in drStarySeznamEtapyAktual)
             {
-                ds6 = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from r_stav_dily where kod = " +
+                ds6 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_stav_dily where kod = " +
                     r["k_vety"]);
                 ds3_r_zak_var.Tables["r_stav_dily"].ImportRow(ds6.Tables[0].Rows[0]);
             }
 
             drStarySeznamEtapyAktual = ds3_r_zak_var.Tables["r_strom"].Select("k_typ_uzlu = 15");
-            ds6 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky");
+            ds6 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky");
             ds6.Tables[0].TableName = "r_polozky";
             ds6.Tables["r_polozky"].Rows[0].Delete();
             ds3_r_zak_var.Tables.Add(ds6.Tables["r_polozky"].Copy());
 
             foreach (DataRow r in drStarySeznamEtapyAktual)
             {
-                ds6 = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from r_polozky where kod = " +
+                ds6 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_polozky where kod = " +
                     r["k_vety"]);
                 ds3_r_zak_var.Tables["r_polozky"].ImportRow(ds6.Tables[0].Rows[0]);
             }
@@ -536,7 +535,7 @@ namespace ZalveLio.Jadro
 
                 if ((drStarySeznamEtapyAktual != null) && (drStarySeznamEtapyAktual.Length == 1))
                 {
-                    if (modulZalveLio.modulAldemexSpravce.TELDAREL)
+                    if (modulAspeServer.modulAspeSpravce.TELDAREL)
                     {
                         if (ds.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"] != null && ds.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"] != DBNull.Value)
                         {
@@ -680,9 +679,9 @@ namespace ZalveLio.Jadro
 
             // Everything written from here on runs inside the transaction. When TELDAREL is on, its
             // updates are committed first and a new transaction is started.
-            AldemexSpravce.AldemexTabulky.ZacniTransakci();
+            AspeSpravce.AspeTabulky.ZacniTransakci();
             // Doplníme hodnoty TELDAREL ve spárovaných r_etapy_var.
-            if (modulZalveLio.modulAldemexSpravce.TELDAREL)
+            if (modulAspeServer.modulAspeSpravce.TELDAREL)
             {
                 for (int i = 0; i < dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows.Count; i++)
                 {
@@ -690,19 +689,19 @@ namespace ZalveLio.Jadro
 
                     if (dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"] != null && dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"] != DBNull.Value)
                     {
-                        AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET k_teldarel_spp_v = {0} WHERE kod = {1}", dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"], kodPrY), "r_etapy_var");
+                        AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET k_teldarel_spp_v = {0} WHERE kod = {1}", dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"], kodPrY), "r_etapy_var");
                     }
                     if (dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_komponent"] != null && dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_komponent"] != DBNull.Value)
                     {
-                        AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET k_teldarel_komponent = {0} WHERE kod = {1}", dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_komponent"], kodPrY), "r_etapy_var");
+                        AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET k_teldarel_komponent = {0} WHERE kod = {1}", dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_komponent"], kodPrY), "r_etapy_var");
                     }
                     if (dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_typ_objektu"] != null && dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_typ_objektu"] != DBNull.Value)
                     {
-                        AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET k_teldarel_typ_objektu = {0} WHERE kod = {1}", dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_typ_objektu"], kodPrY), "r_etapy_var");
+                        AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET k_teldarel_typ_objektu = {0} WHERE kod = {1}", dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["k_teldarel_typ_objektu"], kodPrY), "r_etapy_var");
                     }
                 }
-                AldemexSpravce.AldemexTabulky.PotvrdTransakci();
-                AldemexSpravce.AldemexTabulky.ZacniTransakci();
+                AspeSpravce.AspeTabulky.PotvrdTransakci();
+                AspeSpravce.AspeTabulky.ZacniTransakci();
             }
             if (typ_excelu == 20)
             {
@@ -741,14 +740,14 @@ namespace ZalveLio.Jadro
                         if ((DateTime)r["zahajeni"] < (DateTime)dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["zahajeni"])
                         {
                             dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["zahajeni"] = r["zahajeni"];
-                            AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET zahajeni = '{0}' WHERE kod = {1}", ((DateTime)r["zahajeni"]).ToString("yyyy-MM-dd HH:mm:ss"), j), "r_etapy_var");
+                            AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET zahajeni = '{0}' WHERE kod = {1}", ((DateTime)r["zahajeni"]).ToString("yyyy-MM-dd HH:mm:ss"), j), "r_etapy_var");
                             if ((DateTime)r["zahajeni"] < zahajeniSortedEtapy)
                                 zahajeniSortedEtapy = (DateTime)r["zahajeni"];
                         }
                         if ((DateTime)r["dokonceni"] > (DateTime)dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["dokonceni"])
                         {
                             dsNovyStrom_r_etapy.Tables["r_etapy_var"].Rows[i]["dokonceni"] = r["dokonceni"];
-                            AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET dokonceni = '{0}' WHERE kod = {1}", ((DateTime)r["dokonceni"]).ToString("yyyy-MM-dd HH:mm:ss"), j), "r_etapy_var");
+                            AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_etapy_var SET dokonceni = '{0}' WHERE kod = {1}", ((DateTime)r["dokonceni"]).ToString("yyyy-MM-dd HH:mm:ss"), j), "r_etapy_var");
                             if ((DateTime)r["dokonceni"] > dokonceniSortedEtapy)
                                 dokonceniSortedEtapy = (DateTime)r["dokonceni"];
                         }
@@ -764,11 +763,11 @@ namespace ZalveLio.Jadro
                 // The variant's dates are only ever extended (earlier start, later end), never
                 // narrowed.
                 if (zahajeniSortedEtapy != DateTime.MaxValue && zahajeniSortedEtapy < (DateTime)((IRstrom)varianta).VratVlastnost("zahajeni"))
-                    AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_zakazky_var SET zahajeni = '{0}' WHERE kod = {1}", zahajeniSortedEtapy.ToString("yyyy-MM-dd HH:mm:ss"), ((IRstrom)varianta).KodVety), "r_zakazky_var");
+                    AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_zakazky_var SET zahajeni = '{0}' WHERE kod = {1}", zahajeniSortedEtapy.ToString("yyyy-MM-dd HH:mm:ss"), ((IRstrom)varianta).KodVety), "r_zakazky_var");
                 if (dokonceniSortedEtapy != DateTime.MinValue && dokonceniSortedEtapy > (DateTime)((IRstrom)varianta).VratVlastnost("dokonceni"))
-                    AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_zakazky_var SET dokonceni = '{0}' WHERE kod = {1}", dokonceniSortedEtapy.ToString("yyyy-MM-dd HH:mm:ss"), ((IRstrom)varianta).KodVety), "r_zakazky_var");
-                AldemexSpravce.AldemexTabulky.PotvrdTransakci();
-                AldemexSpravce.AldemexTabulky.ZacniTransakci();
+                    AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE r_zakazky_var SET dokonceni = '{0}' WHERE kod = {1}", dokonceniSortedEtapy.ToString("yyyy-MM-dd HH:mm:ss"), ((IRstrom)varianta).KodVety), "r_zakazky_var");
+                AspeSpravce.AspeTabulky.PotvrdTransakci();
+                AspeSpravce.AspeTabulky.ZacniTransakci();
             }
 
             IPocitadloOdhadovadloCen pocitadloOdhadovadloCenVar = varianta.VratPocitadloOdhadovadloCen;
@@ -777,7 +776,7 @@ namespace ZalveLio.Jadro
             string strintKURS_PR = "select top 1 c.kod from c_kv_pkv p " +
             " inner join c_kv_typy c on c.kod = p.k_typ_pkv " +
             " where p.k_kv = " + kod_kv.ToString() + " AND c.typ_pkv = 7";
-            object nejnizsiKP_r_topsoupis = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu(strintKURS_PR);
+            object nejnizsiKP_r_topsoupis = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(strintKURS_PR);
             decimal hodnotaPKV = 0;
             for (int n = 0; n < dsNovyStrom_r_etapy.Tables["r_polozky"].Rows.Count; n++)
             {
@@ -814,7 +813,7 @@ namespace ZalveLio.Jadro
                             decimal mnozstvi_polozky_r_polozky = Convert.ToDecimal(dsNovyStrom_r_etapy.Tables["r_polozky"].Rows[n]["mnozstvi_puv"]);
                             decimal mnozstvi_polozky_r_polozky_dod;
                             mnozstvi_polozky_r_polozky_dod = 0;
-                            DataSet ds1 = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select mnozstvi from r_polozky_dod where k_polozka = " + kod_vety_r_polozky_3.ToString());
+                            DataSet ds1 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select mnozstvi from r_polozky_dod where k_polozka = " + kod_vety_r_polozky_3.ToString());
                             if (ds1.Tables[0].Rows.Count > 0)
                             {
                                 foreach (DataRow r in ds1.Tables[0].Rows)
@@ -887,7 +886,7 @@ namespace ZalveLio.Jadro
             }
             //automaticke doplneni partneru a zpracovatele
             DataSet ds_subdod = new DataSet();
-            ds_subdod = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select * from c_kv_pkv where k_kv = " + kod_kv.ToString() + " and k_typ_pkv = any" +
+            ds_subdod = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from c_kv_pkv where k_kv = " + kod_kv.ToString() + " and k_typ_pkv = any" +
                 "(select kod from c_kv_typy where typ_pkv = '7')");
             // Throws when the cost system kod_kv has no cost type with typ_pkv 7.
             int k_typ_pkv_hod = (int)ds_subdod.Tables[0].Rows[0]["k_typ_pkv"];
@@ -898,7 +897,7 @@ namespace ZalveLio.Jadro
                 // ds4 serves as a one-row template. The default row is removed, each matched item
                 // is imported as row 0, saved, then deleted and accepted, so the next item again
                 // lands at index 0.
-                ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky");
+                ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky");
                 ds4.Tables[0].Rows[0].Delete();
                 dsNovyStrom_r_etapy.Tables["r_polozky"].Columns.Remove("znacka_sd");
                 dsNovyStrom_r_etapy.Tables["r_polozky"].Columns.Remove("znacka_objektu");
@@ -916,20 +915,20 @@ namespace ZalveLio.Jadro
                     ds4.Tables[0].Rows[0]["typ_sazby"] = ds_param_ulohy.Tables[0].Rows[0]["typ_sazby"];
                     excelovy_kod = ds4.Tables[0].Rows[0]["znacka"].ToString().Trim();
                     excelovy_nazev = ds4.Tables[0].Rows[0]["nazev"].ToString().Trim();                        
-                    AldemexSpravce.AldemexTabulky.AktualizujVety(ds4);
+                    AspeSpravce.AspeTabulky.AktualizujVety(ds4);
 
                     kod_v_pole = (int)dsNovyStrom_r_etapy.Tables["r_polozky"].Rows[i]["kod"];                    
                     // The item's subcontract rows are rebuilt from scratch, and for price type "3"
                     // so are its calculation and cost-type rows, so repeated imports do not pile
                     // up old rows.
-                    AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("delete from r_polozky_subd where k_polozka = {0}", kod_v_pole), "r_polozky_subd");
+                    AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("delete from r_polozky_subd where k_polozka = {0}", kod_v_pole), "r_polozky_subd");
                     if (typ_ceny == "3")
                     {
-                        AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("delete from r_polozky_kalk where k_polozka = {0}", kod_v_pole), "r_polozky_kalk");
-                        AldemexSpravce.AldemexTabulky.ProvedObecnyPrikaz(string.Format("delete from r_kv_hodnoty where k_polozka = {0}", kod_v_pole), "r_kv_hodnoty");
+                        AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("delete from r_polozky_kalk where k_polozka = {0}", kod_v_pole), "r_polozky_kalk");
+                        AspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("delete from r_kv_hodnoty where k_polozka = {0}", kod_v_pole), "r_kv_hodnoty");
                     }
 
-                    ds_subdod = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_subd");
+                    ds_subdod = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_subd");
                     ds_subdod.Tables[0].Rows[0]["k_polozka"] = kod_v_pole;
                     ds_subdod.Tables[0].Rows[0]["procento"] = 100;
                     if (ds.Tables.Contains("r_polozky_dod") && (ds.Tables["r_polozky_dod"].Rows.Count > 0))
@@ -946,7 +945,7 @@ namespace ZalveLio.Jadro
                             decimal mnozstvi_polozky_r_polozky = Convert.ToDecimal(dsNovyStrom_r_etapy.Tables["r_polozky"].Rows[i]["mnozstvi_puv"]);
                             decimal mnozstvi_polozky_r_polozky_dod;
                             mnozstvi_polozky_r_polozky_dod = 0;
-                            DataSet ds1 = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select mnozstvi from r_polozky_dod where k_polozka = " + kod_vety_r_polozky.ToString());
+                            DataSet ds1 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select mnozstvi from r_polozky_dod where k_polozka = " + kod_vety_r_polozky.ToString());
                             if (ds1.Tables[0].Rows.Count > 0)
                             {
                                 foreach (DataRow r in ds1.Tables[0].Rows)
@@ -975,16 +974,16 @@ namespace ZalveLio.Jadro
 
                     // kod_rstrom_hlav is reused from here on as a scratch variable for returned
                     // keys.
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds_subdod)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds_subdod)[0][0];
 
                     if (typ_ceny == "3")
                     {
-                        ds_subdod = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_kv_hodnoty");
+                        ds_subdod = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_kv_hodnoty");
                         ds_subdod.Tables[0].Rows[0]["k_polozka"] = kod_v_pole;
                         ds_subdod.Tables[0].Rows[0]["k_typ_pkv"] = k_typ_pkv_hod;
                         ds_subdod.Tables[0].Rows[0]["jc"] = dsNovyStrom_r_etapy.Tables["r_polozky"].Rows[i]["joc_mena"];
 
-                        kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds_subdod)[0][0];
+                        kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds_subdod)[0][0];
                     }
 
                     log_server3 += "\t" + ds4.Tables[0].Rows[0]["znacka"].ToString().Trim() + " - " + ds4.Tables[0].Rows[0]["nazev"].ToString().Trim() + "\n";
@@ -1028,7 +1027,7 @@ namespace ZalveLio.Jadro
                     excelovy_kod = dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["znacka"].ToString().Trim();
                     excelovy_nazev = dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["nazev"].ToString().Trim();
 
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_etapy_var");
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
                     ds4.Tables[0].Rows[0]["znacka"] = dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["znacka"];
                     ds4.Tables[0].Rows[0]["nazev"] = dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["nazev"];
                     ds4.Tables[0].Rows[0]["def_typ_sazby"] = ds_param_ulohy.Tables[0].Rows[0]["typ_sazby"];
@@ -1050,7 +1049,7 @@ namespace ZalveLio.Jadro
                     else
                         ds4.Tables[0].Rows[0]["dokonceni"] = System.DateTime.Now;
 
-                    if (modulZalveLio.modulAldemexSpravce.TELDAREL)
+                    if (modulAspeServer.modulAspeSpravce.TELDAREL)
                     {
                         //Doplněni SPP, komponent, typy objektu = kody z aktualizace z pripojenych tabulek teldarel_spp_v, teldarel_komponenty, teldarel_typy_objektu
                         ds4.Tables[0].Rows[0]["k_teldarel_spp_v"] = dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["k_teldarel_spp_v"];
@@ -1062,7 +1061,7 @@ namespace ZalveLio.Jadro
                         // Dorešení Majitele objektu
                         if (dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"] != null && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"] != DBNull.Value && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"] != (object)"")
                         {
-                            DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_partneri WHERE LTRIM(RTRIM(znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"].ToString().Trim().Replace("'", "''") + "'");
+                            DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_partneri WHERE LTRIM(RTRIM(znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"].ToString().Trim().Replace("'", "''") + "'");
                             if (ds1 != null && ds1.Tables.Count != 0 && ds1.Tables[0].Rows.Count != 0)
                             {
                                 ds4.Tables[0].Rows[0]["k_investor"] = ds1.Tables[0].Rows[0][0];
@@ -1076,7 +1075,7 @@ namespace ZalveLio.Jadro
                         // Dorešení JKSO
                         if (dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["jkso"] != null && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["jkso"] != DBNull.Value && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["jkso"] != (object)"")
                         {
-                            DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_jkso WHERE LTRIM(RTRIM(znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["jkso"].ToString().Trim().Replace("'", "''") + "'");
+                            DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_jkso WHERE LTRIM(RTRIM(znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["jkso"].ToString().Trim().Replace("'", "''") + "'");
                             if (ds1 != null && ds1.Tables.Count != 0 && ds1.Tables[0].Rows.Count != 0)
                             {
                                 ds4.Tables[0].Rows[0]["k_jkso"] = ds1.Tables[0].Rows[0][0];
@@ -1091,7 +1090,7 @@ namespace ZalveLio.Jadro
 
                     // The new object's key is needed right away for the classifications and the
                     // tree node below.
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
 
                     if (typ_excelu == 20)
                     {
@@ -1099,18 +1098,18 @@ namespace ZalveLio.Jadro
                         //zatřídění jako čpd
                         if (dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["cpd"] != null && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["cpd"] != DBNull.Value && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["cpd"] != (object)"")
                         {
-                            DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT ctz.kod as kod_typ_zatrideni, ck2.kod " +
+                            DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT ctz.kod as kod_typ_zatrideni, ck2.kod " +
                                                      "FROM c_typy_zatrideni ctz " +
                                                      "INNER JOIN c_kategorie ck ON ck.kod = ctz.k_kategorie AND ck.k_predch is null " +
                                                      "INNER JOIN c_kategorie ck2 ON ck.kod = ck2.k_predch AND LTRIM(RTRIM(ck2.znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["cpd"].ToString().Trim().Replace("'", "''") + "' " +
                                                      "WHERE LTRIM(RTRIM(ctz.znacka)) = 'ČPD'");
                             if (ds1 != null && ds1.Tables.Count != 0 && ds1.Tables[0].Rows.Count != 0)
                             {
-                                ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_zatrideni");
+                                ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_zatrideni");
                                 ds4.Tables[0].Rows[0]["k_typ_zatrideni"] = ds1.Tables[0].Rows[0][0];
                                 ds4.Tables[0].Rows[0]["k_veta1"] = kod_rstrom_hlav;
                                 ds4.Tables[0].Rows[0]["k_veta2"] = ds1.Tables[0].Rows[0][1];
-                                AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4);
+                                AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4);
                             }
                         }
                         else if (!divcpd)
@@ -1122,17 +1121,17 @@ namespace ZalveLio.Jadro
                         //zatřídění jako Majitel objektu
                         if (dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"] != null && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"] != DBNull.Value && dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"] != (object)"")
                         {
-                            DataSet ds1 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_partneri WHERE LTRIM(RTRIM(znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"].ToString().Trim().Replace("'", "''") + "'");
+                            DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_partneri WHERE LTRIM(RTRIM(znacka)) = '" + dsNovyStrom_r_polozky.Tables["r_etapy_var"].Rows[i]["majitel"].ToString().Trim().Replace("'", "''") + "'");
                             if (ds1 != null && ds1.Tables.Count != 0 && ds1.Tables[0].Rows.Count != 0)
                             {
-                                DataSet ds2 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("SELECT kod as kod_typ_zatrideni FROM c_typy_zatrideni WHERE znacka = 'MajitelObj' and tabulka1 = 'r_etapy_var'");
+                                DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod as kod_typ_zatrideni FROM c_typy_zatrideni WHERE znacka = 'MajitelObj' and tabulka1 = 'r_etapy_var'");
                                 if (ds2 != null && ds2.Tables.Count != 0 && ds2.Tables[0].Rows.Count != 0)
                                 {
-                                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_zatrideni");
+                                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_zatrideni");
                                     ds4.Tables[0].Rows[0]["k_typ_zatrideni"] = ds2.Tables[0].Rows[0][0];
                                     ds4.Tables[0].Rows[0]["k_veta1"] = kod_rstrom_hlav;
                                     ds4.Tables[0].Rows[0]["k_veta2"] = ds1.Tables[0].Rows[0][0];
-                                    AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4);
+                                    AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4);
                                 }
                             }
                         }
@@ -1144,14 +1143,14 @@ namespace ZalveLio.Jadro
                     // is already matched or was created earlier in this loop, which makes the row
                     // order of r_etapy_var (parents first) a precondition.
                     int kod_rstrom_predch = (int)dsNovyStrom_r_polozky.Tables["r_strom"].Select(string.Format("kod = {0}", SO[0]["k_predch"].ToString()))[0]["kod_real"];
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
-                    int new_kod_rstrom = AldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                    int new_kod_rstrom = AspeSpravce.AspeTabulky.NovyKod_RStrom();
                     ds4.Tables[0].Rows[0]["kod"] = new_kod_rstrom;
                     ds4.Tables[0].Rows[0]["k_predch"] = kod_rstrom_predch;
                     ds4.Tables[0].Rows[0]["k_typ_uzlu"] = 12;
                     ds4.Tables[0].Rows[0]["k_vety"] = kod_rstrom_hlav;
 
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
                     // Records the real node kod so that child objects, parts and addenda created
                     // later resolve this object as their parent.
                     SO[0]["kod_real"] = new_kod_rstrom;
@@ -1196,7 +1195,7 @@ namespace ZalveLio.Jadro
                         continue;
                     }
 
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_stav_dily");
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_stav_dily");
                     ds4.Tables[0].Rows[0]["znacka"] = dsNovyStrom_r_polozky.Tables["r_stav_dily"].Rows[i]["znacka"];
                     excelovy_kod = dsNovyStrom_r_polozky.Tables["r_stav_dily"].Rows[i]["znacka"].ToString().Trim();
                     if (dsNovyStrom_r_polozky.Tables["r_stav_dily"].Rows[i]["nazev"] != DBNull.Value)
@@ -1212,16 +1211,16 @@ namespace ZalveLio.Jadro
                     else
                         ds4.Tables[0].Rows[0]["k_typ_sr"] = ds.Tables["kod_typu_sr"].Rows[0][0];
 
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
 
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
-                    int new_kod_rstrom = AldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                    int new_kod_rstrom = AspeSpravce.AspeTabulky.NovyKod_RStrom();
                     ds4.Tables[0].Rows[0]["kod"] = new_kod_rstrom;
                     ds4.Tables[0].Rows[0]["k_predch"] = kod_rstrom_predch;
                     ds4.Tables[0].Rows[0]["k_typ_uzlu"] = 14;
                     ds4.Tables[0].Rows[0]["k_vety"] = kod_rstrom_hlav;
 
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
                     SO[0]["kod_real"] = new_kod_rstrom;
 
                     log_server3 = log_server3 + "\t" + excelovy_kod + " - " + excelovy_nazev + "\n";
@@ -1241,7 +1240,7 @@ namespace ZalveLio.Jadro
             {
                 DataSet ds_rdod = new DataSet();
 
-                ds_rdod = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_dodatky");
+                ds_rdod = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
 
                 DataRow r = ds.Tables["r_dodatky"].Rows[i];
 
@@ -1251,7 +1250,7 @@ namespace ZalveLio.Jadro
                 ds_rdod.Tables[0].Rows[0]["nazev"] = r["nazev"];
                 ds_rdod.Tables[0].Rows[0]["dat_vyprac"] = r["dat_vyprac"];
 
-                kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds_rdod)[0][0];
+                kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds_rdod)[0][0];
                 r["kod_real"] = kod_rstrom_hlav;
 
                 int k_predch = -1;
@@ -1261,14 +1260,14 @@ namespace ZalveLio.Jadro
                 DataRow[] dodatk = dsNovyStrom_r_polozky.Tables["r_strom"].Select(string.Format("kod = '{0}'", ds.Tables["r_dodatky"].Rows[i]["k_predch"].ToString()));
                 if (dodatk != null) k_predch = Convert.ToInt32(dodatk[0]["kod_real"]);
 
-                ds_subdod = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
-                int new_kod_rstrom = AldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                ds_subdod = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                int new_kod_rstrom = AspeSpravce.AspeTabulky.NovyKod_RStrom();
                 ds_subdod.Tables[0].Rows[0]["kod"] = new_kod_rstrom;
                 ds_subdod.Tables[0].Rows[0]["k_predch"] = k_predch;
                 ds_subdod.Tables[0].Rows[0]["k_typ_uzlu"] = 17; //Dodatky
                 ds_subdod.Tables[0].Rows[0]["k_vety"] = kod_rstrom_hlav;
 
-                kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds_subdod)[0][0];
+                kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds_subdod)[0][0];
 
                 log_server3 = log_server3 + "\t" + ds.Tables["r_dodatky"].Rows[i]["znacka"].ToString().Trim() + " - " + ds.Tables["r_dodatky"].Rows[i]["popis"].ToString().Trim() + "\n";
             }
@@ -1285,7 +1284,7 @@ namespace ZalveLio.Jadro
                     excelovy_kod = dsNovyStrom_r_polozky.Tables["r_polozky"].Rows[b]["znacka"].ToString().Trim();
                     excelovy_nazev = dsNovyStrom_r_polozky.Tables["r_polozky"].Rows[b]["nazev"].ToString().Trim();
 
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky");
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky");
                     ds4.Tables[0].Rows[0]["znacka"] = dsNovyStrom_r_polozky.Tables["r_polozky"].Rows[b]["znacka"];
                     ds4.Tables[0].Rows[0]["nazev"] = dsNovyStrom_r_polozky.Tables["r_polozky"].Rows[b]["nazev"];
                     ds4.Tables[0].Rows[0]["varianta"] = dsNovyStrom_r_polozky.Tables["r_polozky"].Rows[b]["varianta"];
@@ -1428,26 +1427,26 @@ namespace ZalveLio.Jadro
                             ds4.Tables[0].Rows[0]["k_typ_sr"] = ds.Tables["kod_typu_sr"].Rows[0][0];
                     }
 
-                    kodPr = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kodPr = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
 
                     DataRow[] SO;
                     SO = dsNovyStrom_r_polozky.Tables["r_strom"].Select(string.Format("k_vety = {0} and k_typ_uzlu = 15", dsNovyStrom_r_polozky.Tables["r_polozky"].Rows[b]["kod"].ToString()));
                     int kod_rstrom_predch = (int)dsNovyStrom_r_polozky.Tables["r_strom"].Select(string.Format("kod = {0}", SO[0]["k_predch"].ToString()))[0]["kod_real"];
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_strom");
-                    new_kod_rstrom = AldemexSpravce.AldemexTabulky.NovyKod_RStrom();
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                    new_kod_rstrom = AspeSpravce.AspeTabulky.NovyKod_RStrom();
                     ds4.Tables[0].Rows[0]["kod"] = new_kod_rstrom;
                     ds4.Tables[0].Rows[0]["k_predch"] = kod_rstrom_predch;
                     ds4.Tables[0].Rows[0]["k_typ_uzlu"] = 15;
                     ds4.Tables[0].Rows[0]["k_vety"] = kodPr;
                     ds4.Tables[0].Rows[0]["varOk"] = 1;
 
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
 
                     log_server3 = log_server3 + "\t" + excelovy_kod + " - " + excelovy_nazev + "\n";
                     SO[0]["kod_real"] = new_kod_rstrom;
 
                     //akce r_polozky_subd
-                    ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_subd");
+                    ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_subd");
                     ds4.Tables[0].Rows[0]["k_polozka"] = kodPr;
                     ds4.Tables[0].Rows[0]["procento"] = 100;
                     if (existujeMnozstviDodatku)
@@ -1464,16 +1463,16 @@ namespace ZalveLio.Jadro
                         ds4.Tables[0].Rows[0]["k_typ_pkv"] = nejnizsiKP_r_topsoupis;
                     }
 
-                    kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                    kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
 
                     if (typ_ceny == "3")
                     {
-                        ds4 = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_kv_hodnoty");
+                        ds4 = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_kv_hodnoty");
                         ds4.Tables[0].Rows[0]["k_polozka"] = kodPr;
                         ds4.Tables[0].Rows[0]["k_typ_pkv"] = nejnizsiKP_r_topsoupis;
                         ds4.Tables[0].Rows[0]["jc"] = hodnotaPKV;
 
-                        kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds4)[0][0];
+                        kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds4)[0][0];
                     }
                 }
             }
@@ -1508,7 +1507,7 @@ namespace ZalveLio.Jadro
                 if (kodpol.Length != 0)
                 {
                     kode = System.Convert.ToInt32(kodpol[0]["kod_real"]);
-                    kodvety = System.Convert.ToInt32(AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select k_vety from r_strom where kod = '" + kode.ToString() + "' and k_typ_uzlu = 15").Tables[0].Rows[0]["k_vety"]);
+                    kodvety = System.Convert.ToInt32(AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_vety from r_strom where kod = '" + kode.ToString() + "' and k_typ_uzlu = 15").Tables[0].Rows[0]["k_vety"]);
                 }
                 else
                 {
@@ -1523,14 +1522,14 @@ namespace ZalveLio.Jadro
 
                 DataSet ds_polozky_dod = new DataSet();
 
-                ds_polozky_dod = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_polozky_dod");
+                ds_polozky_dod = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
                 ds_polozky_dod.Tables[0].Rows[0]["kod"] = r["kod"];
                 ds_polozky_dod.Tables[0].Rows[0]["mnozstvi"] = r["mnozstvi"];
                 ds_polozky_dod.Tables[0].Rows[0]["mnozstvi_prov"] = r["mnozstvi_prov"];
                 ds_polozky_dod.Tables[0].Rows[0]["k_dodatek"] = kdrod;
                 ds_polozky_dod.Tables[0].Rows[0]["k_polozka"] = kodvety;
 
-                kod_rstrom_hlav = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(ds_polozky_dod)[0][0];
+                kod_rstrom_hlav = AspeSpravce.AspeTabulky.ZalozNovouVetu(ds_polozky_dod)[0][0];
                 log_server3 = log_server3 + "\t" + ds.Tables["r_polozky_dod"].Rows[i]["polozka"].ToString().Trim() + " - " + ds.Tables["r_polozky_dod"].Rows[i]["mnozstvi"].ToString().Trim() + "\n";
             }
             ds.AcceptChanges();
@@ -1546,18 +1545,18 @@ namespace ZalveLio.Jadro
             {
                 if (typ_excelu != 20 || typ_udrpc == null || typ_udrpc == System.DBNull.Value || (byte)typ_udrpc != 0)
                 {
-                    prms = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_Vrat_r_etapy_nejnizsi_urovne");
+                    prms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_Vrat_r_etapy_nejnizsi_urovne");
                     prms[0].Value = kod_rstrom_var;
-                    ds4 = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_Vrat_r_etapy_nejnizsi_urovne", prms);
+                    ds4 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_Vrat_r_etapy_nejnizsi_urovne", prms);
                     if (ds4 != null && ds4.Tables.Count != 0)
                     {
                         foreach (DataRow r in ds4.Tables[0].Rows)
                         {
-                            prms = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
+                            prms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
                             prms[0].Value = (int)r["kod"];
                             prms[1].Value = 1;
                             prms[2].Value = 0;
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", prms);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", prms);
                         }
                     }
                 }
@@ -1565,7 +1564,7 @@ namespace ZalveLio.Jadro
             if (pocetChybObj != "")
                 log_server3 = log_server3 + pocetChybObj;
 
-            AldemexSpravce.AldemexTabulky.ZrusTransakci();
+            AspeSpravce.AspeTabulky.ZrusTransakci();
             dsNovyStrom_r_polozky = null;
             dsNovyStrom_r_etapy = null;
             ds3_r_zak_var = null;

@@ -31,12 +31,12 @@ namespace AspeServer.Jadro
 		/// <return>Datová struktura DataSet obsahující definovanou jednu tabulku s jednou větou.</return>
 		public override System.Data.DataSet VytvorDefaultniVetu() 
 		{
-			DataSet	ds	= modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu(_NazevTabulky);
+			DataSet	ds	= modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu(_NazevTabulky);
 
 			DataRow	dr	= ds.Tables[0].Rows[0];
 			
 			// od úrovně je první použitelná úroveň typu útvaru níže než je nejnižší úroveň montáže
-			object min_upr_montaze    = modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", "c_typy_utvaru", "uroven = 1");
+			object min_upr_montaze    = modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "c_typy_utvaru", "uroven = 1");
 			if (min_upr_montaze != null && min_upr_montaze != System.DBNull.Value)
 			{
 				dr["od_urovne"]    = (int)min_upr_montaze;
@@ -49,7 +49,7 @@ namespace AspeServer.Jadro
 			}
 
 			KvTypy typPkv = KvTypy.SubIntern;
-			object vnitropod = modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", "c_kv_typy", "typ_pkv = " + ((byte) typPkv));
+			object vnitropod = modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "c_kv_typy", "typ_pkv = " + ((byte) typPkv));
 			if (vnitropod != null && vnitropod != System.DBNull.Value)
 			{
 				dr["k_typ_pkv"] = (int) vnitropod;

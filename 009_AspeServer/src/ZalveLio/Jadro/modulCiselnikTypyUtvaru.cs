@@ -31,7 +31,7 @@ namespace AspeServer.Jadro
 		{
 			OverUzivatele();
 			
-			DataSet   tabulka = modulAldemexSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
+			DataSet   tabulka = modulAspeSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
 			DataTable dt      = tabulka.Tables[0];
 			
 			return tabulka;
@@ -45,7 +45,7 @@ namespace AspeServer.Jadro
 		public override void SmazVetu(int _kod, byte[] _razitko)
 		{
 			string[] pole={"kod", "uroven", "razitko"};
-			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_typy_utvaru", pole, "kod>0 order by uroven desc");
+			DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_typy_utvaru", pole, "kod>0 order by uroven desc");
 			if (ds.Tables[0].Rows.Count>0) 
 			{
 				int i = (byte) (ds.Tables[0].Rows[0]["uroven"]);
@@ -62,9 +62,9 @@ namespace AspeServer.Jadro
         /// <return>Datová struktura DataSet obsahující definovanou jednu tabulku s jednou větou.</return>
         public override System.Data.DataSet VytvorDefaultniVetu()
         {
-            DataSet ds = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu(_NazevTabulky);
+            DataSet ds = modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu(_NazevTabulky);
 
-            object maxUroven = modulAldemexSpravce.AspeTabulky.VratHodnotu("max(uroven)", _NazevTabulky);
+            object maxUroven = modulAspeSpravce.AspeTabulky.VratHodnotu("max(uroven)", _NazevTabulky);
 
 			const string sqlPodminka =
 				"select count(*) from r_zakazky " +
@@ -77,7 +77,7 @@ namespace AspeServer.Jadro
 				"		  (select top 1 kod  from c_typy_utvaru order by uroven desc)  " +
 				"	)";
 
-			object pocetPlanu = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlPodminka);
+			object pocetPlanu = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlPodminka);
 
 			// kontrola výrobních plánů při založení typu závodu
 			if ((pocetPlanu is int) && ((int) pocetPlanu > 0))

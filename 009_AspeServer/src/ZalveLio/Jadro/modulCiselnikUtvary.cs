@@ -36,11 +36,11 @@ namespace AspeServer.Jadro
 		/// <returns>Kolekci s požadovanými vlastnostmi.</returns>
 		public override System.Data.DataSet VratVlastnosti(int param0, int param1)
 		{
-			SqlParameter[] parametry = modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratStrukturuUtvaruSPovolenymiSubdodavateli");
+			SqlParameter[] parametry = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratStrukturuUtvaruSPovolenymiSubdodavateli");
 			parametry[0].Value = param0;
 			parametry[1].Value = param1;
 
-			DataSet ds =  modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratStrukturuUtvaruSPovolenymiSubdodavateli", parametry);
+			DataSet ds =  modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratStrukturuUtvaruSPovolenymiSubdodavateli", parametry);
 
 			DataTable tabulka   = ds.Tables[0];
 			tabulka.PridejOdpovidajiSloupecTabulky("k_zastupce",        "c_pracovnici", "prijmeni", typeof(string));
@@ -58,7 +58,7 @@ namespace AspeServer.Jadro
 		{
             string pole = string.Format(" kod = {0}", kod_vety);
 			string[] poleString = new string[] {"*"};
-			return modulAldemexSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, poleString, pole);
+			return modulAspeSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, poleString, pole);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace AspeServer.Jadro
 		{
 			OverUzivatele();
 			
-			DataSet   tabulka = modulAldemexSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
+			DataSet   tabulka = modulAspeSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
 			DataTable dt      = tabulka.Tables[0];
 			dt.PridejOdpovidajiSloupecTabulky("k_zastupce",     "c_pracovnici", "prijmeni", typeof(string));
 			dt.PridejOdpovidajiSloupecTabulky("k_uroven",        "c_typy_utvaru", "k_ikona", typeof(int));
@@ -87,7 +87,7 @@ namespace AspeServer.Jadro
 		public override System.Data.DataSet VratVetu(int kod_vety, string[] pole)
 		{
 			string sloupecPod = string.Format(" kod = {0}", kod_vety);
-			DataSet tabulka = modulAldemexSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole, sloupecPod);
+			DataSet tabulka = modulAspeSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole, sloupecPod);
 			DataTable dt    = tabulka.Tables[0];
 			dt.PridejOdpovidajiSloupecTabulky("k_zastupce",     "c_pracovnici", "prijmeni", typeof(string));
 			dt.PridejOdpovidajiSloupecTabulky("k_uroven",        "c_typy_utvaru", "k_ikona", typeof(int));
@@ -103,7 +103,7 @@ namespace AspeServer.Jadro
 		public override ArrayList VratPoleDistinctHodnot(string sloupec)
 		{
 			string[] pole = {"DISTINCT + " + sloupec};
-			DataSet ds = modulAldemexSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
+			DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky(_NazevTabulky, pole);
 			ds.Tables[0].PridejOdpovidajiSloupecTabulky("k_uroven",        "c_typy_utvaru", "k_ikona", typeof(int));
 			ArrayList AL = new ArrayList();
 			foreach (DataRow dr in ds.Tables[0].Rows)

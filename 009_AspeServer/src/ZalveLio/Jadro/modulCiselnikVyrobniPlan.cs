@@ -66,7 +66,7 @@ namespace AspeServer.Jadro
 					sqlUpdate = sqlUpdate + string.Format(" k_krivka_vp_subd = {0}", kod_vety);
 				}
 			
-				modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlUpdate);
+				modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlUpdate);
 			}
 		}
 
@@ -127,9 +127,9 @@ namespace AspeServer.Jadro
 			}
 
 			// smaz popisy krivek
-			modulAldemexSpravce.AspeTabulky.SmazVety(dsPopisy);
+			modulAspeSpravce.AspeTabulky.SmazVety(dsPopisy);
 			// smaz krivky
-			modulAldemexSpravce.AspeTabulky.SmazVety(dsProSmazani);
+			modulAspeSpravce.AspeTabulky.SmazVety(dsProSmazani);
 		}
 
 		#endregion

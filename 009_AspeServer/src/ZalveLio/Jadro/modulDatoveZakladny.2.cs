@@ -3,16 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using AldemexSdilene;
-using AldemexSdilene.Konstanty;
-using AldemexSdilene.Struct;
-using AldemexSdilene.Enumy;
+using AspeSdilene;
+using AspeSdilene.Struct;
 
-using ZalveLio.Interface;
+using AspeServer.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
-    public class modulDatoveZakladny : Modul, ImodulDatoveZakladny
+    public partial class modulDatoveZakladny : Modul, ImodulDatoveZakladny
     {
         /// <summary>
         /// Provede import DZ z formátu ODIS
@@ -24,7 +22,7 @@ namespace ZalveLio.Jadro
             {
                 // Everything below runs in one transaction. Any exception goes to the catch, which
                 // rolls back all rows created so far, including the units.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 ExtraVelkyDataSet evds = new ExtraVelkyDataSet();
                 DataSet dsd = evds.VratRozbalenyDataset(buffer);
@@ -38,7 +36,7 @@ namespace ZalveLio.Jadro
                 { drdz["k_kv"] = kodKV; }
                 // The database row must be stored first, because every item below refers to its
                 // code kdz.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dsdz, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsdz, false);
 
                 // založit chybějící měrné jednotky
                 foreach (DataRow drMJ in dtMJ.Rows)
@@ -47,9 +45,9 @@ namespace ZalveLio.Jadro
                     // dtMJ as kod_nova, so later lookups in dtMJ see it.
                     if ((bool)drMJ["vytvorit"])
                     {
-                        DataSet dsMJ = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_mj");
+                        DataSet dsMJ = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_mj");
                         dsMJ.Tables[0].Rows[0]["znacka"] = drMJ["mj"];
-                        drMJ["kod_nova"] = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsMJ, false)[0][0];
+                        drMJ["kod_nova"] = AspeSpravce.AspeTabulky.ZalozNovouVetu(dsMJ, false)[0][0];
                     }
                 }
 
@@ -59,7 +57,7 @@ namespace ZalveLio.Jadro
                 // the chosen price category. If kodKV has no such type, Rows[0] below throws and
                 // the whole import rolls back. The other sections use types 3, 4 and 5 in the same
                 // way.
-                DataSet dstypSV1 = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 2 and pkv.typ_vypoctu = 0");
+                DataSet dstypSV1 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 2 and pkv.typ_vypoctu = 0");
                 foreach (DataRow drDSD_hmoty in dsd.Tables["d_hmoty"].Rows)
                 {
                     DataRow drhm1 = VratNovyRadekTabulky("d_hmoty", ref dshm, -1);
@@ -91,13 +89,13 @@ namespace ZalveLio.Jadro
                 {
                     // The returned codes are passed on so the language rows can refer to the
                     // stored rows.
-                    Int32[][] intArrPkd = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dshm, false);
+                    Int32[][] intArrPkd = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dshm, false);
                     PraceSTabJazyku(dshm, intArrPkd, "d_hmoty");
                 }
 
                 // založit profese
                 DataSet dsprof = new DataSet();
-                DataSet dstypSP = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 3 and pkv.typ_vypoctu = 0");
+                DataSet dstypSP = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 3 and pkv.typ_vypoctu = 0");
                 foreach (DataRow drDSD_profese in dsd.Tables["d_profese"].Rows)
                 {
                     DataRow drprof = VratNovyRadekTabulky("d_profese", ref dsprof, -1);
@@ -118,13 +116,13 @@ namespace ZalveLio.Jadro
                 }
                 if (dsprof.Tables.Count > 0 && dsprof.Tables[0].Rows.Count > 0)
                 {
-                    Int32[][] intArrPrf = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsprof, false);
+                    Int32[][] intArrPrf = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsprof, false);
                     PraceSTabJazyku(dsprof, intArrPrf, "d_profese");
                 }
 
                 // založit stroje
                 DataSet dsstroje = new DataSet();
-                DataSet dstypSS = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 4 and pkv.typ_vypoctu = 0");
+                DataSet dstypSS = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 4 and pkv.typ_vypoctu = 0");
                 foreach (DataRow drDSD_stroje in dsd.Tables["d_stroje"].Rows)
                 {
                     DataRow drst = VratNovyRadekTabulky("d_stroje", ref dsstroje, -1);
@@ -145,13 +143,13 @@ namespace ZalveLio.Jadro
                 }
                 if (dsstroje.Tables.Count > 0 && dsstroje.Tables[0].Rows.Count > 0)
                 {
-                    Int32[][] intArrStro = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsstroje, false);
+                    Int32[][] intArrStro = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsstroje, false);
                     PraceSTabJazyku(dsstroje, intArrStro, "d_stroje");
                 }
 
                 // založit ostatní
                 DataSet dsostatni = new DataSet();
-                DataSet dstypSO = AldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 5 and pkv.typ_vypoctu = 0");
+                DataSet dstypSO = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 t.kod from c_kv_pkv pkv inner join c_kv_typy t on t.kod = pkv.k_typ_pkv where pkv.k_kv = " + kodKV + " and t.typ_ciselniku = 5 and pkv.typ_vypoctu = 0");
                 foreach (DataRow drDSD_ostatni in dsd.Tables["d_ostatni"].Rows)
                 {
                     DataRow drost = VratNovyRadekTabulky("d_ostatni", ref dsostatni, -1);
@@ -172,7 +170,7 @@ namespace ZalveLio.Jadro
                 }
                 if (dsostatni.Tables.Count > 0 && dsostatni.Tables[0].Rows.Count > 0)
                 {
-                    Int32[][] intArrOst = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsostatni, false);
+                    Int32[][] intArrOst = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsostatni, false);
                     PraceSTabJazyku(dsostatni, intArrOst, "d_ostatni");
                 }
 
@@ -320,7 +318,7 @@ namespace ZalveLio.Jadro
                                 drcdzeka["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev_c"].ToString().Trim();
                                 if (kodKV > 0)
                                 { drcdzeka["k_kv"] = kodKV; }
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dseka, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dseka, false);
                                 cenikCastODIS = dsd.Tables["polozky_praci"].Rows[i]["cenik_cast"].ToString().Trim();
 
                                 // založit položku dílčího ceníku
@@ -331,7 +329,7 @@ namespace ZalveLio.Jadro
                                 drc["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev_cc"].ToString().Trim();
                                 if (kodKV > 0)
                                 { drc["k_kv"] = kodKV; }
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dscd, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dscd, false);
                             }
                             else if (dsd.Tables["polozky_praci"].Rows[i]["cenik_cast"].ToString().Trim() != cenikCastODIS)
                             {
@@ -345,11 +343,11 @@ namespace ZalveLio.Jadro
                                 drc["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev_cc"].ToString().Trim();
                                 if (kodKV > 0)
                                 { drc["k_kv"] = kodKV; }
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dscd, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dscd, false);
                             }
 
                             // založit agregaci - jednu položku
-                            DataSet dsa = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace");
+                            DataSet dsa = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace");
                             // The group hangs under the current sub-list, not directly under the
                             // price list.
                             dsa.Tables[0].Rows[0]["k_str_dz"] = ceniky;
@@ -377,7 +375,7 @@ namespace ZalveLio.Jadro
                             { dsa.Tables[0].Rows[0]["typ_ceny"] = 2; }
                             else
                             { dsa.Tables[0].Rows[0]["typ_ceny"] = 0; }
-                            agregace = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsa, false)[0][0];
+                            agregace = AspeSpravce.AspeTabulky.ZalozNovouVetu(dsa, false)[0][0];
 
                             // The first group created with a given znacka wins. Later duplicates
                             // are still created, but "X" references resolve to the first one.
@@ -386,20 +384,20 @@ namespace ZalveLio.Jadro
                                 htKodAgregaci.Add(dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim(), agregace);
                             }
 
-                            DataSet dsav = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_jazyk");
+                            DataSet dsav = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_jazyk");
                             dsav.Tables[0].Rows[0]["k_agregace"] = agregace;
                             // Stores a language row for the group with language code 1, repeating
                             // its name and description.
                             dsav.Tables[0].Rows[0]["k_jazyk"] = 1;
                             dsav.Tables[0].Rows[0]["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev"].ToString().Trim();
                             dsav.Tables[0].Rows[0]["popis"] = dsd.Tables["polozky_praci"].Rows[i]["popis"].ToString().Trim();
-                            AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsav, false);
+                            AspeSpravce.AspeTabulky.ZalozNovouVetu(dsav, false);
                         } // maX || maChyby
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "M")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsakm = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsakm = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsakm.Tables[0].Rows[0]["typ_ciselniku"] = 2;
                         // Cost rows attach to the group most recently created in this pass. This
                         // depends on the skip logic above, which ensures only children of that
@@ -411,40 +409,40 @@ namespace ZalveLio.Jadro
                         dsakm.Tables[0].Rows[0]["faktor"] = 1;
                         dsakm.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsakm.Tables[0].Rows[0]["k_pol_dz"] = dshm.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsakm, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsakm, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "P")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsakp = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsakp = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsakp.Tables[0].Rows[0]["typ_ciselniku"] = 3;
                         dsakp.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsakp.Tables[0].Rows[0]["faktor"] = 1;
                         dsakp.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsakp.Tables[0].Rows[0]["k_pol_dz"] = dsprof.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsakp, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsakp, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "S")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsaks = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsaks = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsaks.Tables[0].Rows[0]["typ_ciselniku"] = 4;
                         dsaks.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsaks.Tables[0].Rows[0]["faktor"] = 1;
                         dsaks.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsaks.Tables[0].Rows[0]["k_pol_dz"] = dsstroje.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsaks, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsaks, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "O")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsako = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsako = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsako.Tables[0].Rows[0]["typ_ciselniku"] = 5;
                         dsako.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsako.Tables[0].Rows[0]["faktor"] = 1;
                         dsako.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsako.Tables[0].Rows[0]["k_pol_dz"] = dsostatni.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsako, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsako, false);
                     }
                 }
 
@@ -566,7 +564,7 @@ namespace ZalveLio.Jadro
                                 drcdzeka["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev_c"].ToString().Trim();
                                 if (kodKV > 0)
                                 { drcdzeka["k_kv"] = kodKV; }
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dseka, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dseka, false);
                                 cenikCastODIS = dsd.Tables["polozky_praci"].Rows[i]["cenik_cast"].ToString().Trim();
 
                                 // založit položku dílčího ceníku
@@ -577,7 +575,7 @@ namespace ZalveLio.Jadro
                                 drc["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev_cc"].ToString().Trim();
                                 if (kodKV > 0)
                                 { drc["k_kv"] = kodKV; }
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dscd, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dscd, false);
                             }
                             else if (dsd.Tables["polozky_praci"].Rows[i]["cenik_cast"].ToString().Trim() != cenikCastODIS)
                             {
@@ -591,11 +589,11 @@ namespace ZalveLio.Jadro
                                 drc["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev_cc"].ToString().Trim();
                                 if (kodKV > 0)
                                 { drc["k_kv"] = kodKV; }
-                                modulZalveLio.modulAldemexSpravce.AldemexTabulky.AktualizujVety(dscd, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dscd, false);
                             }
 
                             // založit agregaci - jednu položku
-                            DataSet dsa = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace");
+                            DataSet dsa = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace");
                             dsa.Tables[0].Rows[0]["k_str_dz"] = ceniky;
                             dsa.Tables[0].Rows[0]["znacka"] = dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim();
                             dsa.Tables[0].Rows[0]["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev"].ToString().Trim();
@@ -615,25 +613,25 @@ namespace ZalveLio.Jadro
                             { dsa.Tables[0].Rows[0]["typ_ceny"] = 2; }
                             else
                             { dsa.Tables[0].Rows[0]["typ_ceny"] = 0; }
-                            agregace = AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsa, false)[0][0];
+                            agregace = AspeSpravce.AspeTabulky.ZalozNovouVetu(dsa, false)[0][0];
 
                             if (!htKodAgregaci.ContainsKey(dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim()))
                             {
                                 htKodAgregaci.Add(dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim(), agregace);
                             }
 
-                            DataSet dsav = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_jazyk");
+                            DataSet dsav = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_jazyk");
                             dsav.Tables[0].Rows[0]["k_agregace"] = agregace;
                             dsav.Tables[0].Rows[0]["k_jazyk"] = 1;
                             dsav.Tables[0].Rows[0]["nazev"] = dsd.Tables["polozky_praci"].Rows[i]["nazev"].ToString().Trim();
                             dsav.Tables[0].Rows[0]["popis"] = dsd.Tables["polozky_praci"].Rows[i]["popis"].ToString().Trim();
-                            AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsav, false);
+                            AspeSpravce.AspeTabulky.ZalozNovouVetu(dsav, false);
                         }
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "X")
                     {
                         // založit kalk položku subagregace
-                        DataSet dsakm = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsakm = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsakm.Tables[0].Rows[0]["typ_ciselniku"] = 1;
                         dsakm.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsakm.Tables[0].Rows[0]["faktor"] = 1;
@@ -641,56 +639,56 @@ namespace ZalveLio.Jadro
                         // Looks up the group by the "X" row's znacka. The child check guarantees
                         // the key exists for every group created in this pass.
                         dsakm.Tables[0].Rows[0]["k_pol_dz"] = htKodAgregaci[dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim()];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsakm, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsakm, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "M")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsakm = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsakm = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsakm.Tables[0].Rows[0]["typ_ciselniku"] = 2;
                         dsakm.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsakm.Tables[0].Rows[0]["faktor"] = 1;
                         dsakm.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsakm.Tables[0].Rows[0]["k_pol_dz"] = dshm.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsakm, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsakm, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "P")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsakp = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsakp = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsakp.Tables[0].Rows[0]["typ_ciselniku"] = 3;
                         dsakp.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsakp.Tables[0].Rows[0]["faktor"] = 1;
                         dsakp.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsakp.Tables[0].Rows[0]["k_pol_dz"] = dsprof.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsakp, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsakp, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "S")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsaks = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsaks = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsaks.Tables[0].Rows[0]["typ_ciselniku"] = 4;
                         dsaks.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsaks.Tables[0].Rows[0]["faktor"] = 1;
                         dsaks.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsaks.Tables[0].Rows[0]["k_pol_dz"] = dsstroje.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsaks, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsaks, false);
                     }
                     else if (dsd.Tables["polozky_praci"].Rows[i]["typ"].ToString().Trim() == "O")
                     {
                         // založí se kalk položka daného typu
-                        DataSet dsako = AldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("d_agregace_kalk");
+                        DataSet dsako = AspeSpravce.AspeTabulky.VytvorDefaultniVetu("d_agregace_kalk");
                         dsako.Tables[0].Rows[0]["typ_ciselniku"] = 5;
                         dsako.Tables[0].Rows[0]["k_agregace"] = agregace;
                         dsako.Tables[0].Rows[0]["faktor"] = 1;
                         dsako.Tables[0].Rows[0]["norma"] = dsd.Tables["polozky_praci"].Rows[i]["mnozstvi"];
                         dsako.Tables[0].Rows[0]["k_pol_dz"] = dsostatni.Tables[0].Select("znacka = '" + dsd.Tables["polozky_praci"].Rows[i]["znacka"].ToString().Trim() + "'")[0]["kod"];
-                        AldemexSpravce.AldemexTabulky.ZalozNovouVetu(dsako, false);
+                        AspeSpravce.AspeTabulky.ZalozNovouVetu(dsako, false);
                     }
                 }
 
                 // Commits only after both passes have finished. A partial import is never kept.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
                 // The success line is added only when no group was skipped. Otherwise the list
                 // holds the error header and the skipped groups.
@@ -704,7 +702,7 @@ namespace ZalveLio.Jadro
                 // Any failure, including a missing table in the file or a missing type row, undoes
                 // the whole import. All collected messages are replaced by the single failure
                 // line.
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 sezprav.Clear();
                 sezprav.Add(znackaDZ + ": Import se nezdařil!");
                 return sezprav;

@@ -5,11 +5,11 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Xml;
 
-using ZalveLio;
-using ZalveLio.Interface;
-using ZalveLio.Jadro;
+using AspeServer;
+using AspeServer.Interface;
+using AspeServer.Jadro;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class modulDatoveZakladny : Modul, ImodulDatoveZakladny
     {
@@ -588,11 +588,11 @@ namespace ZalveLio.Jadro
                                 String TypDz = xRead.ReadString().Trim();
                                 dsDZ.Tables["d_str_dz"].Rows[kod]["typ_dz"] = TypDz;
                                 // For URS data the license hash is stored in vazba.
-                                if (modulZalveLio.JeToURS(TypDz))
+                                if (modulAspeServer.JeToURS(TypDz))
                                     dsDZ.Tables["d_str_dz"].Rows[kod]["vazba"] = LicenseHash();  // u URS settingMasterLicenses..LicenseHash()
-                                if (modulZalveLio.JeToOTSKP69(TypDz))
+                                if (modulAspeServer.JeToOTSKP69(TypDz))
                                     importOTSKP[threadSpravce.ID] = true;
-                                if (modulZalveLio.JeToTSPSK(TypDz))
+                                if (modulAspeServer.JeToTSPSK(TypDz))
                                 {
                                     // For TSPSK data the primary key on d_agregace is removed, so
                                     // item rows with duplicate keys no longer throw

@@ -5,13 +5,12 @@ using System.Collections;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Globalization;
-using ZalveLio.Tabulky;
 
-using AldemexSdilene;
+using AspeSdilene;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
-	public partial class modulDatoveZakladny : Modul, ZalveLio.Interface.ImodulDatoveZakladny
+	public partial class modulDatoveZakladny : Modul, AspeServer.Interface.ImodulDatoveZakladny
     {
 		#region Import
 		/// <summary>
@@ -76,7 +75,7 @@ namespace ZalveLio.Jadro
                         // leave.
                         if (!threadBezi)
 						{
-							threadSpravce.AldemexTabulky.ZrusTransakci();
+							threadSpravce.AspeTabulky.ZrusTransakci();
                             ImportSmazDZ(importIndex);
                             ImportBezi = false;
                             return;
@@ -91,7 +90,7 @@ namespace ZalveLio.Jadro
 						// g_param is used. If the query gives no Int32, the entry stays null.
 						if(this.htImportDZ[1][1] == null)
 							{
-								object objRozv = this.modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciHodnotu("select top 1 k_kv_rozvinuty from g_param");
+								object objRozv = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 k_kv_rozvinuty from g_param");
 								if(objRozv != null && objRozv is Int32)
 								{
 									this.htImportDZ[1][1] = (Int32)objRozv;
@@ -404,7 +403,7 @@ namespace ZalveLio.Jadro
 
                     if (!threadBezi)
                     {
-                        this.threadSpravce.AldemexTabulky.ZrusTransakci();
+                        this.threadSpravce.AspeTabulky.ZrusTransakci();
                         ImportSmazDZ(importIndex);
                         ImportBezi = false;
                         return;
@@ -527,7 +526,7 @@ namespace ZalveLio.Jadro
 
                                 String ddd = String.Format("select kod, " + tabCamp + " from {0} where znacka = '{1}' and {3}", 
                                     tabTemp, drVol["znacka"].ToString().Trim().Replace("'", "''"), drVol["jc"].ToString().Replace(",", "."), din, din2);
-                                DataSet ds = threadSpravce.AldemexTabulky.ProvedPrikazVracejiciData(ddd);
+                                DataSet ds = threadSpravce.AspeTabulky.ProvedPrikazVracejiciData(ddd);
                                 // When several store rows share the mark, the price picks one.
                                 // Without a price match the first row is taken and jc is kept.
                                 if (ds.Tables[0].Rows.Count > 1 && drVol["jc"] != System.DBNull.Value)
@@ -556,7 +555,7 @@ namespace ZalveLio.Jadro
                                     // searched by mark. A hit turns the row into typ_ciselniku 1.
                                     ddd = String.Format("select kod, joc from d_agregace where znacka = '{1}' and {4}",
                                                        tabTemp, drVol["znacka"].ToString().Trim().Replace("'", "''"), drVol["jc"].ToString().Replace(",", "."), din, din2);
-                                    ds = threadSpravce.AldemexTabulky.ProvedPrikazVracejiciData(ddd);
+                                    ds = threadSpravce.AspeTabulky.ProvedPrikazVracejiciData(ddd);
                                     if (ds.Tables[0].Rows.Count > 0)
                                     {
                                         DataRow[] foundDr = ds.Tables[0].Select("joc = " + drVol["jc"].ToString().Replace(",", "."));
@@ -727,7 +726,7 @@ namespace ZalveLio.Jadro
                             ImportBezi = true;
                             if (!threadBezi)
                             {
-                                threadSpravce.AldemexTabulky.ZrusTransakci();
+                                threadSpravce.AspeTabulky.ZrusTransakci();
                                 ImportSmazDZ(importIndex);
                                 ImportBezi = false;
                                 return;
@@ -847,7 +846,7 @@ namespace ZalveLio.Jadro
 
                     if (!threadBezi)
                     {
-                        threadSpravce.AldemexTabulky.ZrusTransakci();
+                        threadSpravce.AspeTabulky.ZrusTransakci();
                         ImportSmazDZ(importIndex);
                         ImportBezi = false;
                         return;
@@ -869,7 +868,7 @@ namespace ZalveLio.Jadro
                     ImportBezi = true;
                     if (!threadBezi)
                     {
-                        threadSpravce.AldemexTabulky.ZrusTransakci();
+                        threadSpravce.AspeTabulky.ZrusTransakci();
                         ImportSmazDZ(importIndex);
                         ImportBezi = false;
                         return;
@@ -911,7 +910,7 @@ namespace ZalveLio.Jadro
                         ImportBezi = true;
                         if (!threadBezi)
                         {
-                            threadSpravce.AldemexTabulky.ZrusTransakci();
+                            threadSpravce.AspeTabulky.ZrusTransakci();
                             ImportSmazDZ(importIndex);
                             ImportBezi = false;
                             return;
@@ -950,7 +949,7 @@ namespace ZalveLio.Jadro
                         ImportBezi = true;
                         if (!threadBezi)
                         {
-                            threadSpravce.AldemexTabulky.ZrusTransakci();
+                            threadSpravce.AspeTabulky.ZrusTransakci();
                             ImportSmazDZ(importIndex);
                             ImportBezi = false;
                             return;
@@ -990,7 +989,7 @@ namespace ZalveLio.Jadro
 
                         if (!threadBezi)
                         {
-                            threadSpravce.AldemexTabulky.ZrusTransakci();
+                            threadSpravce.AspeTabulky.ZrusTransakci();
                             ImportSmazDZ(importIndex);
                             ImportBezi = false;
                             return;
@@ -1028,7 +1027,7 @@ namespace ZalveLio.Jadro
 
                     if (!threadBezi)
                     {
-                        threadSpravce.AldemexTabulky.ZrusTransakci();
+                        threadSpravce.AspeTabulky.ZrusTransakci();
                         ImportSmazDZ(importIndex);
                         ImportBezi = false;
                         return;
@@ -1041,7 +1040,7 @@ namespace ZalveLio.Jadro
                 // cancelled. Otherwise the error text is stored for the caller.
                 if (!threadBezi)
                 {
-                    threadSpravce.AldemexTabulky.ZrusTransakci();
+                    threadSpravce.AspeTabulky.ZrusTransakci();
                     ImportSmazDZ(importIndex);
                 }
                 ImportBezi = false;

@@ -13,7 +13,7 @@ namespace AspeServer.Jadro
 	public class modulNabidky: Modul, ImodulNabidky
 	{		
 		private const AspeServer.MODULY _modul = AspeServer.MODULY.NABIDKA;
-		private modulSpravce threadSpravce = modulAspeServer.modulAldemexSpravce;
+		private modulSpravce threadSpravce = modulAspeServer.modulAspeSpravce;
 		/// <summary>
 		/// Ordering buffer shared by VratDataNaKontrolu and the recursive VratDataInvestor. It
 		/// holds the item rows of the current construction part keyed by their sort key, and is
@@ -42,7 +42,7 @@ namespace AspeServer.Jadro
 			returnDS.Tables.Add(dt);
 			returnDS.Tables[0].TableName = "objekty";
 			
-			DataSet dsDz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from uv_r_etapy_SeznamDZ");
+			DataSet dsDz = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from uv_r_etapy_SeznamDZ");
 			
 			// Iterates backwards because rows are removed from the same collection inside the
 			// loop; a forward index would skip the row that follows each removed one.
@@ -85,19 +85,19 @@ namespace AspeServer.Jadro
 		
 		private DataTable VratObjekty(int k_varianta)
 		{
-			SqlParameter[] prms = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyPodobjekty");
+			SqlParameter[] prms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyPodobjekty");
 			prms[0].Value = (int)TYP_UZLU.OBJEKT;
 			prms[1].Value = k_varianta;
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyPodobjekty", prms).Tables[0];
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyPodobjekty", prms).Tables[0];
 		}
 		
 		public DataTable VratCenyDod(int inv_varianta, int dod_varianta)
 		{
             DataTable ret;
-		    SqlParameter[] sprm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratDodCenySehrani");
+		    SqlParameter[] sprm = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratDodCenySehrani");
             sprm[0].Value = inv_varianta;
             sprm[1].Value = dod_varianta;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDodCenySehrani", sprm);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDodCenySehrani", sprm);
             ret = ds.Tables[0];
 		    return ret;
 		}
@@ -106,8 +106,8 @@ namespace AspeServer.Jadro
 		{
 			// Used to reach r_zakazky: the rounding settings live on the project, not on the
 			// variant.
-			int k_zak = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_zakazka", "r_zakazky_var", "kod = " + kodVar);
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[]{"pocet_des_jedn_oc_pr", "pocet_des_mnoz_pr", "pocet_des_celk_oc_pr"}, "kod = " + k_zak);
+			int k_zak = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_zakazka", "r_zakazky_var", "kod = " + kodVar);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[]{"pocet_des_jedn_oc_pr", "pocet_des_mnoz_pr", "pocet_des_celk_oc_pr"}, "kod = " + k_zak);
 		}
 		
 		/// <returns>
@@ -200,7 +200,7 @@ namespace AspeServer.Jadro
 					// Each element of objekty is an ArrayList holding [0] the tree node code, [1]
 					// the r_etapy_var code and [2] the parent name.
 					query = "kod =" + (int)objArray[1];
-					DataSet etapy = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod", "nazev", "znacka" }, query);
+					DataSet etapy = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod", "nazev", "znacka" }, query);
 					if(etapy!= null && etapy.Tables[0].Rows.Count > 0)
 					{
 						oNazev = etapy.Tables[0].Rows[0]["nazev"].ToString();
@@ -209,7 +209,7 @@ namespace AspeServer.Jadro
 						oNazevPar = objArray[2].ToString();
 						query = "k_predch =" + objArray[0];
 						
-						etapy = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[]{ "kod,k_predch,k_vety,k_typ_uzlu" }, query);
+						etapy = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[]{ "kod,k_predch,k_vety,k_typ_uzlu" }, query);
 						
 						if(etapy != null && etapy.Tables[0].Rows.Count > 0)
 						{
@@ -301,7 +301,7 @@ namespace AspeServer.Jadro
 					{
 						ArrayList objArray = (ArrayList)objObj;
 						query = "kod =" + (int)objArray[1];
-						DataSet etapy = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod, nazev", "znacka" }, query);
+						DataSet etapy = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", new string[]{ "kod, nazev", "znacka" }, query);
 						if(etapy!= null && etapy.Tables[0].Rows.Count > 0)
 						{
 							oNazev = etapy.Tables[0].Rows[0]["nazev"].ToString();
@@ -311,7 +311,7 @@ namespace AspeServer.Jadro
 						// k_etapa, which holds the same r_etapy_var code.
 						query = "k_n_varianta = " + (int)kodVar + " AND k_etapa = " + objArray[1];
 						
-						DataSet sObjSk = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_kr_listy", new string[]{"kod,znacka,nazev"}, query);
+						DataSet sObjSk = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_kr_listy", new string[]{"kod,znacka,nazev"}, query);
 						
 						foreach(DataRow drSObjSk in sObjSk.Tables[0].Rows)
 						{
@@ -323,7 +323,7 @@ namespace AspeServer.Jadro
 							
 							query = "k_n_kr_list = " + drSObjSk["kod"] + " ORDER BY znacka";
 										
-							foreach(DataRow drSeSo in modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_stav_dily", new string[]{"kod", "nazev", "znacka"}, query).Tables[0].Rows)
+							foreach(DataRow drSeSo in modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_stav_dily", new string[]{"kod", "nazev", "znacka"}, query).Tables[0].Rows)
 							{							
 								string sdKod = drSeSo["kod"].ToString();
 								string sdNazev = drSeSo["nazev"].ToString();
@@ -333,7 +333,7 @@ namespace AspeServer.Jadro
 								else
 									query = "k_n_stav_dil = " + drSeSo["kod"] + " ORDER BY znacka";
 									
-									foreach(DataRow drSePol in modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_polozky", new string[]{"znacka", "varianta", "nazev", "por_cislo", "k_mj", "mnozstvi", "joc", "popis", "vymera", "specifikace"}, query).Tables[0].Rows)
+									foreach(DataRow drSePol in modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_polozky", new string[]{"znacka", "varianta", "nazev", "por_cislo", "k_mj", "mnozstvi", "joc", "popis", "vymera", "specifikace"}, query).Tables[0].Rows)
 									{
 										DataRow newRow = newTalbe.NewRow();
 										// If the unit-of-measure lookup fails, for example because
@@ -342,7 +342,7 @@ namespace AspeServer.Jadro
 										try
 										{
 											query = "kod =" + drSePol["k_mj"];
-										    newRow["pMerna_jednotka"] = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
+										    newRow["pMerna_jednotka"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
 										}
 										catch
 										{
@@ -448,7 +448,7 @@ namespace AspeServer.Jadro
 		{			
             string query = "SELECT kod, uchazec, nabidkova_cena as cena FROM dbo.uf_VratDataSehraniNabVarianty(" + k_varianta + ")";
             
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 		    if (ds != null && ds.Tables.Count != 0)
 				return ds.Tables[0];
 			return null;
@@ -487,7 +487,7 @@ namespace AspeServer.Jadro
 				returnDS.AcceptChanges();
 				foreach(DataRow row in returnDS.Tables[0].Rows)
 				{
-					DataSet newDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select znacka from r_stav_dily where kod =" + row["k_vety"]);
+					DataSet newDS = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select znacka from r_stav_dily where kod =" + row["k_vety"]);
 					if(newDS != null && newDS.Tables.Count > 0 && newDS.Tables[0].Rows.Count > 0)
 						row["znacka"] = newDS.Tables[0].Rows[0]["znacka"];
 				}
@@ -517,7 +517,7 @@ namespace AspeServer.Jadro
 						}
 						toSort = new SortedList();
 						query = "kod =" + Convert.ToInt32(row["k_vety"]);
-						DataSet sR = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_stav_dily", 
+						DataSet sR = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_stav_dily", 
 																				new string[]{ "kod", "nazev", "znacka" }, query);
 						if(sR != null && sR.Tables[0].Rows.Count > 0)
 						{
@@ -530,14 +530,14 @@ namespace AspeServer.Jadro
 					case (int)TYP_UZLU.POLOZKA:
 						DataRow newDR = newDT.NewRow();
 						query = "kod =" + Convert.ToInt32(row["k_vety"]);
-						DataSet pol = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky", 
+						DataSet pol = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky", 
 																				new string[]{ "k_mj", "znacka", "nazev", "varianta", "joc", "por_cislo", "mnozstvi", "popis", "vymera", "specifikace" }, query);
 						if(pol != null && pol.Tables[0].Rows.Count > 0)
 						{
 							try
 							{
 								query = "kod =" + pol.Tables[0].Rows[0]["k_mj"];
-							    newDR["pMerna_jednotka"] = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
+							    newDR["pMerna_jednotka"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("znacka", "c_mj", query).ToString();
 							}
 							catch
 							{
@@ -590,7 +590,7 @@ namespace AspeServer.Jadro
 				
 				// Descends into the children of every node, including item nodes.
 				query = "k_predch =" + row["kod"];
-				DataSet invData = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom",
+				DataSet invData = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_strom",
 																				new string[]{ "kod,k_predch,k_vety,k_typ_uzlu" }, query);
 					
 				if(invData != null && invData.Tables[0].Rows.Count > 0)
@@ -603,17 +603,17 @@ namespace AspeServer.Jadro
 		
 		public DataTable VratObjektyVarianty(int k_varianta)
 		{
-			DataSet objekty = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
+			DataSet objekty = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
 			objekty.Tables[0].Rows.Clear();
 			
-			int[] etapy = modulAspeServer.modulAldemexSpravce.VratVariantu(k_varianta).VratKodyEtap();
+			int[] etapy = modulAspeServer.modulAspeSpravce.VratVariantu(k_varianta).VratKodyEtap();
 			
 			string[] columns = { "*" };
 			
 			if(etapy != null)
 				foreach(int etap in etapy)
 				{
-					DataSet dsNew = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", etap));
+					DataSet dsNew = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", etap));
 					if(dsNew != null && dsNew.Tables.Count > 0 && dsNew.Tables[0].Rows.Count > 0)
 						objekty.Tables[0].Rows.Add(dsNew.Tables[0].Rows[0].ItemArray);
 				}
@@ -628,7 +628,7 @@ namespace AspeServer.Jadro
                 for (int j = 0; j < etapy.Length; j++)
 				{
                     string query = string.Format(@"declare @kodR int;select @kodR = kod from r_strom where k_vety = {0} and k_typ_uzlu = {1};select * from dbo.uf_nasledniky(@kodR,{1})", etapy[j], (int)TYP_UZLU.OBJEKT);
-					DataSet dsTree = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
+					DataSet dsTree = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 					
 					// uf_nasledniky returns the node itself as well, so a count of 1 means the
 					// object has no sub-objects and nothing is added.
@@ -636,7 +636,7 @@ namespace AspeServer.Jadro
 					{
 						foreach(DataRow row in dsTree.Tables[0].Rows)
 						{
-							DataSet dsNew = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", row["k_vety"]));
+							DataSet dsNew = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_etapy_var", columns, string.Format("kod = {0}", row["k_vety"]));
 							if(dsNew != null && dsNew.Tables.Count > 0 && dsNew.Tables[0].Rows.Count > 0)
 							{
 								DataRow newRow = objekty.Tables[0].Rows.Add(dsNew.Tables[0].Rows[0].ItemArray);																
@@ -668,7 +668,7 @@ namespace AspeServer.Jadro
 		string query = " k_vety =" + k_varianta + " AND k_typ_uzlu =" + (int)TYP_UZLU.KOSTKOVY_HROMADNY_RP;
 			try
 			{
-			return (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("kod", "r_strom", query);
+			return (int)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "r_strom", query);
 			}
 			catch
 			{
@@ -679,9 +679,9 @@ namespace AspeServer.Jadro
 		
 		public DataSet VratObjektovouSkladbu(int k_varianta)
 		{
-			SqlParameter[] prm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
+			SqlParameter[] prm = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
 			prm[0].Value = k_varianta;
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty", prm);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty", prm);
 		}
 		
 		/// <summary>
@@ -696,12 +696,12 @@ namespace AspeServer.Jadro
 			bool bRetval = false;
 			
 			string sqlSelect = "select * from c_kriteria where kod =" + kod;			
-			DataSet dsToDelete = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlSelect);
+			DataSet dsToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlSelect);
 			dsToDelete.Tables[0].TableName = "c_kriteria";
 			
 			try
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsToDelete);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsToDelete);
 				bRetval = true;
 			}
 			catch
@@ -715,7 +715,7 @@ namespace AspeServer.Jadro
 			// returned.
 			string sqlSelect = "select * from c_kriteria where kod =" + kod;
 			
-			DataSet dsToUpdate = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlSelect);
+			DataSet dsToUpdate = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlSelect);
 			dsToUpdate.Tables[0].TableName = "c_kriteria";
 			
 			
@@ -724,29 +724,29 @@ namespace AspeServer.Jadro
 				DataRow toUpdate = dsToUpdate.Tables[0].Rows[0];
 				toUpdate["znacka"] = znacka.Trim();
 				toUpdate["nazev"] = nazev.Trim();
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(dsToUpdate);				
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsToUpdate);				
 			}
 			
-			dsToUpdate = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
+			dsToUpdate = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"});
 				
 			return dsToUpdate.Tables[0];
 		}		
 		public DataTable VytvorKriterium(string znacka, string nazev)
 		{						
-			DataSet dsNew = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_kriteria");
+			DataSet dsNew = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_kriteria");
 			dsNew.Tables[0].TableName = "c_kriteria";		
 			dsNew.Tables[0].Rows[0]["znacka"] = znacka.Trim();
 			dsNew.Tables[0].Rows[0]["nazev"] = nazev.Trim();		
 			
-			modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsNew);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsNew);
 			
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"}).Tables[0];	
 		}		
 		public DataTable AktualizujKriteria(DataTable toDelDT, DataTable newDT)
 		{
-			SqlParameter[] prm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_AktualizujKriteria");
+			SqlParameter[] prm = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizujKriteria");
 			SQLIntListCreator sql = new SQLIntListCreator();
 			// Criteria to delete are passed to the procedure as one list of their codes.
 			if(prm[0] != null && toDelDT != null && toDelDT.Rows.Count > 0)
@@ -756,7 +756,7 @@ namespace AspeServer.Jadro
 					sql.AddValue(Convert.ToInt32(row["kod"]));
 				}	
 				prm[0].Value = sql.GetList();
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_AktualizujKriteria", prm);		
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_AktualizujKriteria", prm);		
 			}
 			
 			if(newDT != null && newDT.Rows.Count > 0)
@@ -766,15 +766,15 @@ namespace AspeServer.Jadro
 				// another DataSet, the add throws.
 				newDS.Tables.Add(newDT);
 				newDS.Tables[0].TableName = "c_kriteria";
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(newDS);			
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(newDS);			
 			}
 			
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"}).Tables[0];
 		}
 		public DataTable Vrat_c_kriteria()
 		{
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_kriteria", 
 				new string[]{"kod", "znacka", "nazev"}).Tables[0];
 		}
 		/// <summary>
@@ -787,9 +787,9 @@ namespace AspeServer.Jadro
 		public DataSet VratDataSoutez(int k_varianta)
 		{
 			bool first = false;
-			SqlParameter[] prm = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratDataSouteze");
+			SqlParameter[] prm = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratDataSouteze");
 			prm[0].Value = k_varianta;
-			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDataSouteze", prm);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDataSouteze", prm);
 			// The order of the tables is fixed by usp_VratDataSouteze, and the relations below
 			// rely on these names.
 			ds.Tables[0].TableName = "n_zakazky_var";
@@ -828,7 +828,7 @@ namespace AspeServer.Jadro
 				{
 					string podminka = " k_s_kriterium =" + dr["kod"] + " AND " + podminkaVariant;
 					
-					tmpDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
+					tmpDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
 					// Only the first query's schema is added, as the sixth table. Later results
 					// are imported into it.
 					if(!first)
@@ -849,7 +849,7 @@ namespace AspeServer.Jadro
 			}
 			else
 			{
-				tmpDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" });
+				tmpDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" });
 				DataTable dtT = tmpDS.Tables[0].Clone();
 				ds.Tables.Add(dtT);
 			}
@@ -882,7 +882,7 @@ namespace AspeServer.Jadro
 			// The result is expected to hold the new keys per table in insertion order: [0] for
 			// evaluators and [1] for criteria. The loops below index them by row position, so the
 			// row order of both tables must match _mainDS.
-			int[][] retArray = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(toInsert);
+			int[][] retArray = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(toInsert);
 			
 			DataSet toCreate = new DataSet("s_kriteria_body");
 			
@@ -911,7 +911,7 @@ namespace AspeServer.Jadro
 				}	
 			}
 			
-			modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(toCreate);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(toCreate);
 			
 		}
 		public void NahrajData(DataSet _mainDS, DataTable zmenyDT)
@@ -920,10 +920,10 @@ namespace AspeServer.Jadro
 			foreach(DataRow dr in zmenyDT.Rows)
 			{
 				query = "kod = " + dr["kod"];
-				DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_zakazky_var", new string[]{ "*" }, query);
+				DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_zakazky_var", new string[]{ "*" }, query);
 				// Throws when the bid code no longer exists, because Rows[0] is absent.
 				ds.Tables[0].Rows[0]["soutez"] = dr["soutez"];
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds);
 			}
 			
 			// The tender flags are saved first, so the score grid is created only for the bids
@@ -932,7 +932,7 @@ namespace AspeServer.Jadro
 		}
 		public void SmazData(DataSet smazat)
 		{
-			modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(smazat);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(smazat);
 		}
 				
 		/// <summary>
@@ -951,7 +951,7 @@ namespace AspeServer.Jadro
 			// All of this evaluator's scores for the listed criteria are deleted and then
 			// re-inserted from kriteria_body as a whole, and not in a transaction.
 			SmazData(tmpDS); //smazat data bez ohledu na zmenu vyberu soutezi
-			modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(upload);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(upload);
 		}
 		
 		public DataSet PripravData(string podminka2, DataSet _mainDS)
@@ -964,7 +964,7 @@ namespace AspeServer.Jadro
 				// podminka2 must start with " AND " because it is appended directly.
 				string podminka = " k_s_kriterium =" + dr["kod"] + podminka2;
 				
-				tmpDS = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
+				tmpDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("s_kriteria_body", new string[]{ "*" } , podminka);
 				if(!first)
 				{
 					DataTable dt = tmpDS.Tables[0].Clone();
@@ -984,7 +984,7 @@ namespace AspeServer.Jadro
 
         public string VratZnackuMenaVarianty(int kodVarianty)
         {
-            DataSet dsZnacka = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT alternativni_mena, k_mena FROM r_zakazky_var WHERE kod = " + kodVarianty);
+            DataSet dsZnacka = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT alternativni_mena, k_mena FROM r_zakazky_var WHERE kod = " + kodVarianty);
 
             // A variant with an alternative currency uses its own k_mena; otherwise the global
             // g_param currency is used. If the currency code is missing, the result is an empty
@@ -993,16 +993,16 @@ namespace AspeServer.Jadro
                 dsZnacka.Tables[0].Rows[0]["alternativni_mena"] != DBNull.Value && ((bool)dsZnacka.Tables[0].Rows[0]["alternativni_mena"]))
             {
                 if (dsZnacka.Tables[0].Rows[0]["k_mena"] is int)
-                    return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnacka.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
+                    return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnacka.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
                 return "";
             }
 
             // alternativni mena neni pouzita
-            DataSet dsZnackaPar = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT k_mena FROM g_param");
+            DataSet dsZnackaPar = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT k_mena FROM g_param");
             if (dsZnackaPar != null && dsZnackaPar.Tables.Count != 0 && dsZnackaPar.Tables[0].Rows.Count != 0)
             {
                 if (dsZnackaPar.Tables[0].Rows[0]["k_mena"] is int)
-                    return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnackaPar.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
+                    return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT znacka FROM c_meny WHERE kod = " + (int)dsZnackaPar.Tables[0].Rows[0]["k_mena"]).Tables[0].Rows[0][0].ToString();
                 return "";
             }
             return "";
@@ -1016,7 +1016,7 @@ namespace AspeServer.Jadro
 		    // the summed VAT once. For example, with 2 decimals, 3 × 10.005 gives 30.02 in the
 		    // sum, and at 21 % the VAT is 6.30. Bids without items drop out because of the inner
 		    // joins.
-		    DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData( @"
+		    DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData( @"
 SELECT 
  nzv.kod
  , RANK() OVER (ORDER BY nzv.kod) AS poradi
@@ -1065,15 +1065,15 @@ ORDER BY nzv.kod");
         public void UlozDataNabidky(string poznamka, int kodNab)
         {
             // Single quotes are doubled because the note is put into the SQL text.
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE n_zakazky_var SET poznamka = '{0}' WHERE kod = {1}", (poznamka ?? string.Empty).Replace("'", "''"), kodNab), "n_zakazky_var");
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(string.Format("UPDATE n_zakazky_var SET poznamka = '{0}' WHERE kod = {1}", (poznamka ?? string.Empty).Replace("'", "''"), kodNab), "n_zakazky_var");
         }
 
         public bool SmazCelouNabidku(int iKod_n_zakazky_var,bool PouzijVlastniTransakci)
         {
             // pre istotu 
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("DELETE from s_kriteria_body where  k_n_varianta =" + iKod_n_zakazky_var);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("DELETE from s_kriteria_body where  k_n_varianta =" + iKod_n_zakazky_var);
             // pre istotu 
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("DELETE from s_vyhodnoceni where  k_n_varianta =" + iKod_n_zakazky_var);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("DELETE from s_vyhodnoceni where  k_n_varianta =" + iKod_n_zakazky_var);
  
             //ziskam instacne dataset v ktorom je ulozeny zaznam n_zakazky_var
             //ak bude chybat tak vratim true, inak metoda pokracuje dalej
@@ -1082,17 +1082,17 @@ ORDER BY nzv.kod");
             dsPol = null;
             dsSrh = null;
             // A bid that no longer exists counts as deleted.
-            dsNZV = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_zakazky_var", new string[] { "kod", "razitko" }, "kod = " + iKod_n_zakazky_var);
+            dsNZV = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_zakazky_var", new string[] { "kod", "razitko" }, "kod = " + iKod_n_zakazky_var);
             if (dsNZV.Tables[0].Rows.Count == 0)
                 return true;
 
             //nacitam vsetky kr listy z danej n_zakazky_var
-            dsPred = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_kr_listy", new String[] { "kod", "razitko" }, "k_n_varianta = " + iKod_n_zakazky_var);
+            dsPred = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_kr_listy", new String[] { "kod", "razitko" }, "k_n_varianta = " + iKod_n_zakazky_var);
             int iKod_n_kr_list = -1;
             foreach (DataRow dr in dsPred.Tables[0].Rows)
             {
                 iKod_n_kr_list = (int)dr["kod"];
-                DataSet dsSpo = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_stav_dily", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
+                DataSet dsSpo = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_stav_dily", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
                 DataSet dsStavDily = dsSpo;
                 
                 if (dsSd == null)
@@ -1103,7 +1103,7 @@ ORDER BY nzv.kod");
                         dsSd.Tables[0].ImportRow(_dr);
                 }
 
-                dsSpo = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_sr_hodnoty", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
+                dsSpo = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_sr_hodnoty", new String[] { "kod", "razitko" }, "k_n_kr_list = " + iKod_n_kr_list);
                 if (dsSrh == null)
                     dsSrh = dsSpo.Copy();
                 else
@@ -1116,7 +1116,7 @@ ORDER BY nzv.kod");
                 foreach (DataRow drSd in dsStavDily.Tables[0].Rows)
                 {
                     iKod_n_stav_dil = (int)drSd["kod"];
-                    dsSpo = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("n_polozky", new String[] { "kod", "razitko" }, "k_n_stav_dil = " + iKod_n_stav_dil);
+                    dsSpo = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("n_polozky", new String[] { "kod", "razitko" }, "k_n_stav_dil = " + iKod_n_stav_dil);
                     if (dsPol == null)
                         dsPol = dsSpo.Copy();
                     else
@@ -1131,28 +1131,28 @@ ORDER BY nzv.kod");
             {
                 // With PouzijVlastniTransakci false, the caller owns the transaction.
                 if ( PouzijVlastniTransakci)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 if (dsSrh != null && dsSrh.Tables[0].Rows.Count > 0)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsSrh,false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsSrh,false);
                 if (dsPol != null && dsPol.Tables[0].Rows.Count > 0)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsPol,false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPol,false);
                 if (dsSd != null && dsSd.Tables[0].Rows.Count > 0)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsSd,false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsSd,false);
                 if (dsPred != null && dsPred.Tables[0].Rows.Count > 0)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsPred,false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPred,false);
                 if (dsNZV != null && dsNZV.Tables[0].Rows.Count > 0)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsNZV,false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsNZV,false);
 
 
                 if (PouzijVlastniTransakci)
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (AspeSdilene.AspeException ase)
             {
                 // The rollback runs even when the caller owns the transaction. Only
                 // AspeException is caught; other exceptions pass through without a rollback.
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw ase;
             }
             return true;

@@ -57,7 +57,7 @@ namespace AspeServer.Jadro
         public AspeServer.Interface.IEtapa OtevriEtapu(Int32 k_etapy)
 		{
 			string sql = " k_vety =" + k_etapy + " AND k_typ_uzlu ="+(int)TYP_UZLU.Id_Rozp_Etapy;
-			DataSet ds= modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] {"*"}, sql);
+			DataSet ds= modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] {"*"}, sql);
 			// Expects exactly one stage node for the code; with none, Rows[0] throws.
 			Int32 kod=(Int32)ds.Tables[0].Rows[0]["kod"];
 			Int32 k_predch=(Int32)ds.Tables[0].Rows[0]["k_predch"];
@@ -68,7 +68,7 @@ namespace AspeServer.Jadro
 		public DataSet VratPRZalozeneDodatkem(Int32 k_dodatek)
 		{
 			string s = "k_dodatek =" + k_dodatek;
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky", new string[]{"kod"}, s);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky", new string[]{"kod"}, s);
 		}
 
 		public AspeServer.Interface.IDodatek OtevriDodatek(Int32 k_dodatek)
@@ -78,7 +78,7 @@ namespace AspeServer.Jadro
 
 		public DataSet ZalozDodatek(int typDodatku, int kodEtapyStrom)
 		{
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_dodatky");
 			ds.Tables[0].Rows[0]["znacka"] = string.Empty;
             ds.Tables[0].Rows[0]["nazev"] = string.Empty;
             ds.Tables[0].Rows[0]["popis"] = string.Empty;
@@ -87,7 +87,7 @@ namespace AspeServer.Jadro
 			ds.Tables[0].Rows[0]["uzavren"] = false;
 			ds.Tables[0].Rows[0]["cerpani_rezervy"] = false;
 
-            DataSet ds1 = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_etapy_var where kod in(select k_vety from r_strom where k_typ_uzlu = " + 
+            DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_etapy_var where kod in(select k_vety from r_strom where k_typ_uzlu = " + 
                ((int)AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Etapy).ToString() + " and kod=" + kodEtapyStrom + ")");
 
             // Fields from the stage row are copied when that stage exists. Any failure, such as no
@@ -159,8 +159,8 @@ namespace AspeServer.Jadro
 
                         //ověřím
                         DataSet dsKontrola = parZnacka != null
-                            ? modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sKontrola, parZnacka)
-                            : modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sKontrola);
+                            ? modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sKontrola, parZnacka)
+                            : modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sKontrola);
                         if ((int)dsKontrola.Tables[0].Rows[0][0] > 0)
                         {
                             return -1;
@@ -169,30 +169,30 @@ namespace AspeServer.Jadro
 
                     // The addendum record and its r_strom node are created in one transaction, so
                     // a node never points at a missing addendum.
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                     //založím dodatek
-                    kod = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false)[0][0];
+                    kod = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds, false)[0][0];
 
                     //uložím jeho uzel do stromu
-                    DataSet ds1 = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
-                    Int32 kodRstrom = modulAspeServer.modulAldemexSpravce.AspeTabulky.NovyKod_RStrom();
+                    DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                    Int32 kodRstrom = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                     ds1.Tables[0].Rows[0]["kod"] = kodRstrom;
                     ds1.Tables[0].Rows[0]["k_predch"] = kodObjektuRS;
                     ds1.Tables[0].Rows[0]["k_typ_uzlu"] = TYP_UZLU.Id_Rozp_Dodatky;
                     ds1.Tables[0].Rows[0]["k_vety"] = kod;
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds1, false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds1, false);
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                     // The new-addendum message is sent only after commit, and only in TORLADOR
                     // mode.
-                    if (modulAspeServer.modulAldemexSpravce.TORLADOR)
+                    if (modulAspeServer.modulAspeSpravce.TORLADOR)
                     {
                         Messaging.OdesliMsgONovemDodatku(ds, kodObjektuRS);
                     }
                 }
                 catch (System.Exception e)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, e.Message);
                 }
             }
@@ -212,7 +212,7 @@ namespace AspeServer.Jadro
         public AspeServer.Interface.IMilnik OtevriMilnik(Int32 kod)
         {
             string sql = " k_vety =" + kod + " AND k_typ_uzlu =" + (int)TYP_UZLU.Id_Rozp_Milnik;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
             Int32 k_strom = (Int32)ds.Tables[0].Rows[0]["kod"];
             Int32 k_predch = (Int32)ds.Tables[0].Rows[0]["k_predch"];
             return OtevriMilnik(k_strom, k_predch);
@@ -222,7 +222,7 @@ namespace AspeServer.Jadro
         public AspeServer.Interface.IPolozkaRozpoctu OtevriPolozku(Int32 kod)
         {
             string sql = " k_vety =" + kod + " AND k_typ_uzlu =" + (int)TYP_UZLU.Id_Rozp_Polozky;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_strom", new string[] { "*" }, sql);
             Int32 k_strom = (Int32)ds.Tables[0].Rows[0]["kod"];
             Int32 k_predch = (Int32)ds.Tables[0].Rows[0]["k_predch"];
 			return OtevriPolozku(k_strom, k_predch);
@@ -233,13 +233,13 @@ namespace AspeServer.Jadro
 		/// </summary>
 		public DataSet VratSouvisejiciDodatky(int kodObjektu, int kodDodatku)
 		{
-            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_R_VratSouvisejiciDodatky");
+            SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_R_VratSouvisejiciDodatky");
 			ss[0].Value = kodObjektu;
             ss[1].Value = (int)TYP_UZLU.Id_Rozp_Etapy;
 			ss[2].Value = (int)TYP_UZLU.Id_Rozp_Dodatky;
 			ss[3].Value = kodDodatku;
 
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciDodatky", ss);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciDodatky", ss);
 		}
 
 		/// <summary>
@@ -247,50 +247,50 @@ namespace AspeServer.Jadro
 		/// </summary>
 		public DataSet VratSouvisejiciPolozkyDodatku(int kodPolozky)
 		{
-            SqlParameter[] s = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_R_VratSouvisejiciPolozkyDodatku");
+            SqlParameter[] s = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_R_VratSouvisejiciPolozkyDodatku");
             s[0].Value = kodPolozky;
 
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciPolozkyDodatku", s);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_R_VratSouvisejiciPolozkyDodatku", s);
 		}
 
 		public DataSet VratZaznamyKategorieDod(bool bezMeneprace)
 		{
             if (!bezMeneprace)
             {
-                return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "SELECT kod, znacka, nazev FROM c_kateg_dod ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
             }
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, znacka, nazev FROM c_kateg_dod WHERE meneprace = 0 ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
 		}
 
 		public DataSet VratPolozkyDodKategDod(int kodPol)
 		{
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
 				"SELECT kod, k_kateg_dod, mnozstvi FROM r_polozky_dod_kateg_dod WHERE k_polozka_dod = " + kodPol );
 		}
 
         public DataSet VratZaznamySkupinyZBV()
         {
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, znacka, nazev FROM c_skupiny_dod ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
         }
 
         public DataSet VratZaznamySkupinyZBVSZ()
         {
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, znacka, nazev FROM c_skupiny_dod_SZ ORDER BY CASE ISNUMERIC(znacka) WHEN 1 THEN CAST(CAST(znacka AS MONEY) AS INT) ELSE NULL END, znacka");
         }
 
         public DataSet VratPolozkySkupinyZBV(int kodPol)
         {
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, k_skupina_dod, mnozstvi FROM r_polozky_dod_skupiny_dod WHERE k_polozka_dod = " + kodPol);
         }
 
         public DataSet VratPolozkySkupinyZBVSZ(int kodPol)
         {
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                 "SELECT kod, k_skupina_dod, mnozstvi FROM r_polozky_dod_skupiny_dod_SZ WHERE k_polozka_dod = " + kodPol);
         }
 
@@ -301,7 +301,7 @@ namespace AspeServer.Jadro
 			object vymera, object mnozstvi, object mnozstviProv, int kTorladorKategDod, decimal HodnotaTorladorKategDod, decimal HodnotaTorladorPrvniKategDod, decimal HodnotaTorladorPetKategDod,
             object zapocitatelne, object SZ_reklamace, object SouvislostVicePrace)
 		{
-			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_polozky_dod");
 			ds.Tables[0].Rows[0]["k_dodatek"] = kodDodatku;
 			ds.Tables[0].Rows[0]["k_polozka"] = kodPolozky;
 			ds.Tables[0].Rows[0]["vymera"] = vymera;
@@ -354,7 +354,7 @@ namespace AspeServer.Jadro
 			// set above.
 			ds.AcceptChanges();
 
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false)[0][0];
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds, false)[0][0];
 		}
 
 		/// <summary>
@@ -374,7 +374,7 @@ namespace AspeServer.Jadro
                         dr["souvislost_s_vicepraci"] = DBNull.Value;
                 }
             }
-			modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(diff);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(diff);
 		}
 
 		/// <summary>
@@ -432,7 +432,7 @@ namespace AspeServer.Jadro
 					bool.TryParse(tabDataKateg.Select("kodPolDodKategDod = " + nastavenaPolozkaDodkategDodmeneprace)[0]["zmena"].ToString(), out zmena);
 					if (zmena)
 					{
-						modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod_meneprace WHERE k_polozka_dod_kateg_dod = " + nastavenaPolozkaDodkategDodmeneprace.ToString(), "r_polozky_dod_kateg_dod_meneprace");
+						modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod_meneprace WHERE k_polozka_dod_kateg_dod = " + nastavenaPolozkaDodkategDodmeneprace.ToString(), "r_polozky_dod_kateg_dod_meneprace");
 						editovanaKategorieDodKodR = nastavenaPolozkaDodkategDodmeneprace;
 					}
 				}
@@ -446,7 +446,7 @@ namespace AspeServer.Jadro
 
 				if (nastavenaKategorieDodKodR != editovanaPolozkaDodKodR && zmena)
 				{
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_kateg_dod");
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_kateg_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_kateg_dod");
 
 					editovanaPolozkaDodKodR = nastavenaKategorieDodKodR;
 				}
@@ -469,10 +469,10 @@ namespace AspeServer.Jadro
 					par1[1].Value = nastavenoPolozkaDodKodR;
 					par1[2].Value = mnozstvi;
 
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod (k_polozka_dod, k_kateg_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod (k_polozka_dod, k_kateg_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
 
 					//get the new kod
-					int.TryParse(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_kateg_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodkategDodmeneprace);
+					int.TryParse(modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_kateg_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodkategDodmeneprace);
 
 					//najit vsechny radky co maji dane ID v jine tabulce
 					foreach (DataRow drPol in tabDataPolozky.Select("k_kateg_dod = " + nastavenoPolozkaDodKategDodKodR))
@@ -490,7 +490,7 @@ namespace AspeServer.Jadro
 							par2[2].Value = mnozstviMeneprace;
 							par2[3].Value = mnozstviViceprace;
 							par2[4].Value = mnozstviSparovane;
-							modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod_meneprace (k_polozka_dod_kateg_dod, k_polozka_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
+							modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_kateg_dod_meneprace (k_polozka_dod_kateg_dod, k_polozka_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
 						}
 					}
 				}
@@ -550,7 +550,7 @@ namespace AspeServer.Jadro
                     
                     if (zmena)
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_vazba WHERE k_polozka_dod_skupiny_dod_viceprace = " + nastavenaPolozkaDodskupinaDodmeneprace.ToString(), "r_polozky_dod_skupiny_dod_vazba");
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_vazba WHERE k_polozka_dod_skupiny_dod_viceprace = " + nastavenaPolozkaDodskupinaDodmeneprace.ToString(), "r_polozky_dod_skupiny_dod_vazba");
                         editovanaSkupinaDodKodR = nastavenaPolozkaDodskupinaDodmeneprace;
                     }
                 }
@@ -564,7 +564,7 @@ namespace AspeServer.Jadro
 
                 if (nastavenaSkupinaDodKodR != editovanaPolozkaDodKodR && zmena)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod");
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod");
 
                     editovanaPolozkaDodKodR = nastavenaSkupinaDodKodR;
                 }
@@ -585,10 +585,10 @@ namespace AspeServer.Jadro
                     par1[1].Value = nastavenoPolozkaDodKodR;
                     par1[2].Value = mnozstvi;
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
 
                     //get the new kod
-                    int.TryParse(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_skupiny_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodskupinaDodmeneprace);
+                    int.TryParse(modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(@"SELECT MAX(kod) FROM r_polozky_dod_skupiny_dod").Tables[0].Rows[0][0].ToString(), out nastavenaPolozkaDodskupinaDodmeneprace);
 
                     //najit vsechny radky co maji dane ID v jine tabulce
                     foreach (DataRow drPol in tabDataPolozkySkupZBV.Select("k_kateg_dod = " + nastavenoPolozkaDodSkupinaDodKodR))
@@ -606,7 +606,7 @@ namespace AspeServer.Jadro
                             par2[2].Value = mnozstviMeneprace;
                             par2[3].Value = mnozstviViceprace;
                             par2[4].Value = mnozstviSparovane;
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_vazba (k_polozka_dod_skupiny_dod_viceprace, k_polozka_dod_skupiny_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_vazba (k_polozka_dod_skupiny_dod_viceprace, k_polozka_dod_skupiny_dod_meneprace, mnozstvi_meneprace, mnozstvi_viceprace, celkova_sparovana_cena) VALUES (@k_Kateg_Dod , @k_Kateg_Dod_meneprace, @mnozstvi_meneprace, @mnozstvi_viceprace, @mnozstvi_sparovane)", par2);
                         }
                     }
                 }
@@ -642,7 +642,7 @@ namespace AspeServer.Jadro
                 // expected to be adjacent.
                 if (nastavenaSkupinaDodKodR != editovanaPolozkaDodKodR && zmena)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_SZ WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod_SZ");
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_polozky_dod_skupiny_dod_SZ WHERE k_polozka_dod = " + dr["kodDod"].ToString(), "r_polozky_dod_skupiny_dod_SZ");
 
                     editovanaPolozkaDodKodR = nastavenaSkupinaDodKodR;
                 }
@@ -662,7 +662,7 @@ namespace AspeServer.Jadro
                     par1[1].Value = nastavenoPolozkaDodKodR;
                     par1[2].Value = mnozstvi;
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_SZ (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("INSERT INTO r_polozky_dod_skupiny_dod_SZ (k_polozka_dod, k_skupina_dod, mnozstvi) VALUES (@k_Dod , @k_Kateg_Dod, @mnozstvi)", par1);
                 }
             }
         }
@@ -684,14 +684,14 @@ namespace AspeServer.Jadro
 		public AspeServer.Interface.TYP_VAZBY_CHYBY ZalozVazbu(Int32 k_kod, AspeSdilene.Enums.TYP_UZLU k_typ, Int32 od_kod, AspeSdilene.Enums.TYP_UZLU od_typ, byte typ, Int32 odstup)
 		{
 			string sql = "select * from r_strom where k_vety = " + k_kod + " AND k_typ_uzlu = "+(int)k_typ;
-			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 			if (ds.Tables[0].Rows.Count == 0)
 			{
 				return TYP_VAZBY_CHYBY.Jiny_Problem;
 			}
 
 			sql = "select * from r_strom where k_vety = " + od_kod + " AND k_typ_uzlu = "+(int)od_typ;
-			DataSet ds1 = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+			DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 			if (ds1.Tables[0].Rows.Count == 0)
 			{
 				return TYP_VAZBY_CHYBY.Jiny_Problem;
@@ -724,7 +724,7 @@ namespace AspeServer.Jadro
 				" AND k_strom_do  = " + k_r_strom + " AND k_strom_predch_do  = " + k_predch_r_strom +
 				" OR k_strom_od = " + k_r_strom + " AND k_strom_predch_od  = " + k_predch_r_strom +
 				" AND k_strom_do  = " + od_r_strom + " AND k_strom_predch_do  = " + od_predch_r_strom;
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_vazby", new string[]{ "*" }, s);
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_vazby", new string[]{ "*" }, s);
 			if (ds.Tables.Count > 0)
 			{
 				if (ds.Tables[0].Rows.Count > 0)
@@ -737,7 +737,7 @@ namespace AspeServer.Jadro
 			TYP_VAZBY_CHYBY result = TYP_VAZBY_CHYBY.Jiny_Problem;
 			
 			string sql = "select * from r_strom where kod = " + od_r_strom + " OR kod = " + k_r_strom;
-			ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+			ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 
             IPrvekHarmonogram uzelOd = (Trida)AspeVratInterface.VratIPrvek(od_r_strom, od_predch_r_strom);
             IPrvekHarmonogram uzelK = (Trida)AspeVratInterface.VratIPrvek(k_r_strom, k_predch_r_strom);
@@ -841,7 +841,7 @@ namespace AspeServer.Jadro
 
                 if (result == TYP_VAZBY_CHYBY.Uspech)
                 {
-                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_vazby");
+                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_vazby");
                     ds.Tables[0].TableName = "r_vazby";
                     ds.Tables[0].Rows[0]["typ_vazby"] = typ;
                     ds.Tables[0].Rows[0]["odstup"] = odstup;
@@ -849,7 +849,7 @@ namespace AspeServer.Jadro
                     ds.Tables[0].Rows[0]["k_strom_predch_od"] = od_predch_r_strom;
                     ds.Tables[0].Rows[0]["k_strom_do"] = k_r_strom;
                     ds.Tables[0].Rows[0]["k_strom_predch_do"] = k_predch_r_strom;
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, true);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds, true);
                 }
             }
 
@@ -943,7 +943,7 @@ namespace AspeServer.Jadro
                 isOdParent = true;
             }
 
-			DataSet dsIzolovany = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(
+			DataSet dsIzolovany = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(
 				"r_vazby", 
 				new string[]{ "*" }, 
 				"kod =" + ds.Tables[0].Rows[0]["kod"]);
@@ -992,11 +992,11 @@ namespace AspeServer.Jadro
 				{ 
 					// The link row is saved only when any needed shift succeeded; retUpdateVazby
 					// then holds the links affected by the moved dates.
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds, true); 
+					modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds, true); 
 				}
 				catch (System.Exception e)
 				{
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 					throw new AspeException(ErrorID.UlozeniStromu, e.Message);
 				}
 			
@@ -1006,17 +1006,17 @@ namespace AspeServer.Jadro
 
 		public void ZrusVazbu(System.Int32 kod)
 		{
-			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(
 				"r_vazby", 
 				new string[]{ "kod", "razitko" }, 
 				" kod =" + kod);
 			try
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(ds, true);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(ds, true);
 			}
 			catch
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 			}
 		}
 		#endregion
@@ -1024,7 +1024,7 @@ namespace AspeServer.Jadro
         public bool ExistujeZaznamVRStrom(int kod)
         {
             int i = 0;
-            int.TryParse((modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("SELECT COUNT(*) FROM r_strom WHERE kod = " + kod, "r_strom")).ToString(), out i);
+            int.TryParse((modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("SELECT COUNT(*) FROM r_strom WHERE kod = " + kod, "r_strom")).ToString(), out i);
             // COUNT is never negative, so this returns true only when the command result does not
             // parse as a non-negative number.
             if (i < 0)
@@ -1059,7 +1059,7 @@ namespace AspeServer.Jadro
 
 
             //načtení parametru z g_param z aktuální dat. DB; načtení jména archivní db z call centra
-            DataSet dsCallCentrum = modulAspeServer.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
+            DataSet dsCallCentrum = modulAspeServer.modulAspeSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
 
             try
             {
@@ -1076,7 +1076,7 @@ namespace AspeServer.Jadro
                 return dsChyby;
             }
 
-            firma = modulAspeServer.SQLServer(modulAspeServer.modulAldemexSpravce.idFirmy);
+            firma = modulAspeServer.SQLServer(modulAspeServer.modulAspeSpravce.idFirmy);
 
             //test jestli jsou DB na stejném serveru
             if (firma.Trim().ToUpper() != archivDB_Server.Trim().ToUpper())
@@ -1088,12 +1088,12 @@ namespace AspeServer.Jadro
 
             try
             {
-                dsData = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                dsData = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "SELECT kod, znacka, nazev FROM " + archivDB + ".dbo.c_mj cmj");
                 dsData.Tables[0].TableName = "MJ";
                 dsVraceno.Tables.Add(dsData.Tables[0].Copy());
 
-                dsData = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                dsData = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "SELECT cp.kod, cp.znacka, cp.nazev, cko.prijmeni, cp.ico, cp.dic, cp.ulice, cp.mesto, cp.psc FROM "
                     + archivDB + ".dbo.c_partneri cp LEFT OUTER JOIN " + archivDB + ".dbo.c_kont_osoby cko on (cp.k_zastupce = cko.kod)");
                 dsData.Tables[0].TableName = "Partneri";
@@ -1151,28 +1151,28 @@ namespace AspeServer.Jadro
                     // The variant code is looked up in r_zakazky_var to reach its contract, and
                     // the later queries collect units and partners from the contract, its items,
                     // its objects, their calculations and their subcontracts.
-                    kodZak = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("SELECT k_zakazka FROM r_zakazky_var WHERE kod = " + kodVarianty);
+                    kodZak = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("SELECT k_zakazka FROM r_zakazky_var WHERE kod = " + kodVarianty);
 
-                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT k_mj, k_dodavatel, k_investor, k_projektant FROM r_zakazky WHERE kod = "
+                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT k_mj, k_dodavatel, k_investor, k_projektant FROM r_zakazky WHERE kod = "
                         + kodZak);
                     dsVse.Merge(ds);
 
-                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT rp.k_mj, null as k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp "
+                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT rp.k_mj, null as k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp "
                         + "INNER JOIN r_zakazky_var rzv on (rzv.kod = rp.k_varianta) "
                         + "INNER JOIN r_zakazky rz on (rz.kod = rzv.k_zakazka) WHERE rz.kod = " + kodZak);
                     dsVse.Merge(ds);
 
-                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT objekty.k_mj, objekty.k_dodavatel, objekty.k_investor, objekty.k_projektant  FROM r_etapy_var objekty "
+                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT DISTINCT objekty.k_mj, objekty.k_dodavatel, objekty.k_investor, objekty.k_projektant  FROM r_etapy_var objekty "
                         + "INNER JOIN dbo.uf_nasledniky(dbo.uf_VratKodRStrom(" + kodVarianty + ", 'r_zakazky_var'), " + (int)TYP_UZLU.Id_Rozp_Etapy + ") prstr on prstr.k_vety = objekty.kod");
                     dsVse.Merge(ds);
 
-                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                         "SELECT DISTINCT rpk.k_mj, rpk.k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp INNER JOIN r_zakazky_var rzv on (rzv.kod = rp.k_varianta) "
                         + "INNER JOIN r_zakazky rz on (rz.kod = rzv.k_zakazka) INNER JOIN r_polozky_kalk rpk on (rpk.k_polozka = rp.kod) " 
 						+ " WHERE rz.kod = " + kodZak);
                     dsVse.Merge(ds);
 
-                    ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                    ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                         "SELECT DISTINCT null as k_mj, rps.k_dodavatel, null as k_investor, null as k_projektant FROM r_polozky rp INNER JOIN r_zakazky_var rzv on (rzv.kod = rp.k_varianta) "
                         + "INNER JOIN r_zakazky rz on (rz.kod = rzv.k_zakazka) INNER JOIN r_polozky_subd rps on (rps.k_polozka = rp.kod)  "
 						+ "WHERE rz.kod = " + kodZak);
@@ -1180,9 +1180,9 @@ namespace AspeServer.Jadro
                 }
 
 				//sehnání informací o kodech
-				ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, znacka_jazyk, nazev, nazev_jazyk, symbol, razitko, k_stavdata FROM c_mj");
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, znacka_jazyk, nazev, nazev_jazyk, symbol, razitko, k_stavdata FROM c_mj");
 				dsMJ = ds;
-				ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, ico, nazev FROM c_partneri");
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, znacka, ico, nazev FROM c_partneri");
 				dsPartneri = ds;
             }
             catch
@@ -1279,7 +1279,7 @@ namespace AspeServer.Jadro
             DataSet dsVraceno = new DataSet();
 
             string sn = "usp_KontrolaStavbyPredZaslanimDoKontrolniDB";
-            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+            SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
             SQLIntListCreator l = new SQLIntListCreator();
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -1289,7 +1289,7 @@ namespace AspeServer.Jadro
 
                 ss[0].Value = l.GetList();
 
-            dsVraceno = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+            dsVraceno = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
             dsVraceno.Tables[0].TableName = "Zakazka";
             dsVraceno.Tables[1].TableName = "Chyby";
 
@@ -1301,7 +1301,7 @@ namespace AspeServer.Jadro
             DataSet dsChyby = null;
 
             //načtení parametru z g_param z aktuální dat. DB; načtení jména kontrolní db z call centra
-            DataSet dsCallCentrum = modulAspeServer.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "kontrolni_db" });
+            DataSet dsCallCentrum = modulAspeServer.modulAspeSpravce.VratHodnotyZGparam(new string[] { "kontrolni_db" });
 
             string kontrolniDB = null;
             string firma = null;
@@ -1324,7 +1324,7 @@ namespace AspeServer.Jadro
 
             if (ok)
             {
-                firma = modulAspeServer.SQLServer(modulAspeServer.modulAldemexSpravce.idFirmy);
+                firma = modulAspeServer.SQLServer(modulAspeServer.modulAspeSpravce.idFirmy);
 
                 //test jestli jsou DB na stejném serveru
                     if (firma.Trim().ToUpper() != kontrolniDB_Server.Trim().ToUpper())
@@ -1338,10 +1338,10 @@ namespace AspeServer.Jadro
             //test jestli jsou DB v témže režimu
             if (ok)
             {
-                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
+                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAspeSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
                 // The target mode is read with a USE prefix on the same connection; the call pairs
                 // only with databases on the same server, which was checked above.
-                int cilDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("Use " + kontrolniDB + "; select top 1 typ_firmy from g_param"));
+                int cilDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("Use " + kontrolniDB + "; select top 1 typ_firmy from g_param"));
 
                 if (zdrojDatabazeTypFirmy != cilDatabazeTypFirmy)
                 {
@@ -1363,7 +1363,7 @@ namespace AspeServer.Jadro
 
             if (ok)
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 try
                 {
@@ -1371,30 +1371,30 @@ namespace AspeServer.Jadro
                     if (!velnevioPlan)
                     { 
                         sn = "usp_VratStavbySeStejnouZnackouVJineDB";
-                        ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                        ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
-                        IZakazka aktZakazka = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
+                        IZakazka aktZakazka = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
                         aktDB_typ = Convert.ToInt32(aktZakazka.VratVlastnost("k_provadi"));
                         aktName = aktZakazka.VratVlastnost("znacka").ToString().Trim();
                         ss[0].Value = kontrolniDB;
                         ss[1].Value = aktDB_typ;
                         ss[2].Value = aktName;
-                        dsMozneKopirovat = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+                        dsMozneKopirovat = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                     }
                     else
                     {
                         sn = "usp_VratStavbySeStejnymIDVJineDB";
-                        ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                        ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
                         ss[0].Value = kontrolniDB;
                         ss[1].Value = k_zakazka;
-                        dsMozneKopirovat = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+                        dsMozneKopirovat = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                     }
 
                     sn = "usp_VytvorDocasneTabulkyStruktur";
-                    ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                    ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutNastav(20 * 60);
                     ss[0].Value = 1;
                     ss[3].Value = k_zakazka;
                     ss[4].Value = 1;
@@ -1407,11 +1407,11 @@ namespace AspeServer.Jadro
                     ss[12].Value = kontrolniDB;
                     ss[16].Value = null;
 
-                    dsChyby = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+                    dsChyby = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                 }
                 catch (System.Exception e)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     ok = false;
 
                     dsChyby = this.DefDsChyby(dsChyby, "0", "Chyba při kopírování");
@@ -1419,7 +1419,7 @@ namespace AspeServer.Jadro
                 }
                 finally
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutReset();
                 }
 
                 if(ok)
@@ -1432,20 +1432,20 @@ namespace AspeServer.Jadro
                             if (!velnevioPlan)
                             { 
                                 sn = "usp_VratStavbySeStejnouZnackouVJineDB";
-                                ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                                ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
                                 ss[0].Value = kontrolniDB;
                                 ss[1].Value = aktDB_typ;
                                 ss[2].Value = aktName;
-                                modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60);
-                                dsMozneKopirovatNove = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutNastav(20 * 60);
+                                dsMozneKopirovatNove = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                             }
                             else
                             {
                                 sn = "usp_VratStavbySeStejnymIDVJineDB";
-                                ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                                ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
                                 ss[0].Value = kontrolniDB;
                                 ss[1].Value = k_zakazka;
-                                dsMozneKopirovatNove = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+                                dsMozneKopirovatNove = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
                             }
 
                             // Contracts that show up in the control database only after the copy,
@@ -1456,23 +1456,23 @@ namespace AspeServer.Jadro
                                 if(dsMozneKopirovat.Tables[0].Select("kod=" + drStavba["kod"]).Length == 0)
                                 {
                                     //tato zakazka uz nenalezi do volbu, vymazat jeji dodatky
-                                    if (modulAspeServer.modulAldemexSpravce.SELDARO)
+                                    if (modulAspeServer.modulAspeSpravce.SELDARO)
                                     {
-                                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeinvestorskychDodSVazbyNaZak @kod_zakazky=" + drStavba["kod"].ToString());
+                                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeinvestorskychDodSVazbyNaZak @kod_zakazky=" + drStavba["kod"].ToString());
                                     }
                                     else
                                     {
-										modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeschDodatkuSVazbyNaZakazce @kod_zakazky=" + drStavba["kod"].ToString());
+										modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("Use " + kontrolniDB + "; exec usp_SmazaniNeschDodatkuSVazbyNaZakazce @kod_zakazky=" + drStavba["kod"].ToString());
                                     }
                                 }
                             }
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutReset();
 
                             // Commit comes only after the clean-up in the control database, so the
                             // clean-up and the copy succeed or fail together.
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
-                            IZakazka z = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
+                            IZakazka z = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
                             z.AktualizujPoKOpirovaniDoKontrolneDB(SdileneObjekty.KodVolajicihoUzivatele);
 
                             // The workflow history and control state are attached to the result so
@@ -1500,7 +1500,7 @@ namespace AspeServer.Jadro
                     }
                     else
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     }
                 }
             }
@@ -1519,7 +1519,7 @@ namespace AspeServer.Jadro
             // their rows are removed from zakazky_po, so that only the new copy remains.
             foreach (DataRow dr in dsChyby.Tables["zakazky_pred"].Rows)
             {
-                IPrvek aps = (IPrvek)modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dr["kod"]));
+                IPrvek aps = (IPrvek)modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dr["kod"]));
                 aps.SmazPrvek();
 
                 DataRow[] drs = dsChyby.Tables["zakazky_po"].Select("kod =" + dr["kod"]);
@@ -1534,7 +1534,7 @@ namespace AspeServer.Jadro
 
             // After the removal, zakazky_po must still hold at least one row, the new contract; an
             // empty table throws here.
-            IZakazka z = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dsChyby.Tables["zakazky_po"].Rows[0]["kod"]));
+            IZakazka z = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dsChyby.Tables["zakazky_po"].Rows[0]["kod"]));
 
             DataSet dsUzatele = z.ProvedPrikazVracejiciData("select * from c_uzivatele");
             foreach (DataRow mjdr in dsChyby.Tables["g_historie_workflow"].Rows)
@@ -1552,7 +1552,7 @@ namespace AspeServer.Jadro
             DataSet dsStavWork =  new DataSet();
             dsStavWork.Tables.Add(dsChyby.Tables["g_historie_workflow"].Copy());
             dsStavWork.Tables["g_historie_workflow"].Columns.Remove("jmeno");
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsStavWork);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsStavWork);
 
 
             DataSet ds = ((IPrvek)z).VratVlastnosti(new string[] { "*" });
@@ -1571,7 +1571,7 @@ namespace AspeServer.Jadro
             DataSet dsChyby = null;
 
             //načtení parametru z g_param z aktuální dat. DB; načtení jména archivní db z call centra
-            DataSet dsCallCentrum = modulAspeServer.modulAldemexSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
+            DataSet dsCallCentrum = modulAspeServer.modulAspeSpravce.VratHodnotyZGparam(new string[] { "archiv_db" });
 
             string archivDB = null;
             string firma = null;
@@ -1594,7 +1594,7 @@ namespace AspeServer.Jadro
 
             if (ok)
             {
-                firma = modulAspeServer.SQLServer(modulAspeServer.modulAldemexSpravce.idFirmy);
+                firma = modulAspeServer.SQLServer(modulAspeServer.modulAspeSpravce.idFirmy);
 
                 //test jestli jsou DB na stejném serveru
                 if (firma.Trim().ToUpper() != archivDB_Server.Trim().ToUpper())
@@ -1608,8 +1608,8 @@ namespace AspeServer.Jadro
             //test jestli jsou DB v témže režimu
             if (ok)
             {
-                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
-                int cilDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("Use " + archivDB + "; select top 1 typ_firmy from g_param"));
+                int zdrojDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAspeSpravce.VratGParam().Tables[0].Rows[0]["typ_firmy"]);
+                int cilDatabazeTypFirmy = Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("Use " + archivDB + "; select top 1 typ_firmy from g_param"));
 
                 if (zdrojDatabazeTypFirmy != cilDatabazeTypFirmy)
                 {
@@ -1625,9 +1625,9 @@ namespace AspeServer.Jadro
             if (ok)
             {
                 string sn = "usp_VytvorDocasneTabulkyStruktur";
-                SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutNastav(20 * 60);
                 ss[0].Value = 1;
                 ss[3].Value = k_zakazka;
                 ss[4].Value = 1;
@@ -1638,21 +1638,21 @@ namespace AspeServer.Jadro
                 ss[12].Value = archivDB;
                 ss[16].Value = null;
 
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                 try
                 {
                     // Nulování vazeb na převzetí množství z variant archivované zakázky
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_zakazky_var SET k_varianta_prevz_mnozstvi_ZP = null WHERE k_varianta_prevz_mnozstvi_ZP IN (SELECT kod FROM r_zakazky_var WHERE k_zakazka = " + k_zakazka + ")"); 
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE r_zakazky_var SET k_varianta_prevz_mnozstvi_ZP = null WHERE k_varianta_prevz_mnozstvi_ZP IN (SELECT kod FROM r_zakazky_var WHERE k_zakazka = " + k_zakazka + ")"); 
 
-                    dsChyby = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+                    dsChyby = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
 
                     //po zkopírování do archivu se zakázka smaže
-                    IZakazka z = modulAspeServer.modulAldemexSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
+                    IZakazka z = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
                     z.Delete(false, false, true);
                 }
                 catch(System.Exception e)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     ok = false;
 
                     dsChyby = this.DefDsChyby(dsChyby, "0", "Chyba při kopírování");
@@ -1660,7 +1660,7 @@ namespace AspeServer.Jadro
                 }
                 finally
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutReset();
                 }
 
                 if (ok)
@@ -1670,11 +1670,11 @@ namespace AspeServer.Jadro
                     ok = dsChyby == null || (dsChyby.Tables.Count == 0 || dsChyby.Tables[0].Rows.Count == 0);
                     if (ok)
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                     }
                     else
                     {
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     }
                 }
            }
@@ -1732,8 +1732,8 @@ namespace AspeServer.Jadro
 
                     string sql = "select kod,k_vety from r_strom where k_typ_uzlu = " + (int)TYP_UZLU.Id_Rozp_Varianty
                         + " AND k_vety = any (select kod from r_zakazky_var where k_zakazka = " + co + ")";
-                    DataSet dsVarko = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
-                    DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + co);
+                    DataSet dsVarko = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+                    DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + co);
 
                     Int32 k_var_zakl = (Int32)ds.Tables[0].Rows[0]["k_var_zakl"];
 
@@ -1764,11 +1764,11 @@ namespace AspeServer.Jadro
                         ds.Tables[0].Rows[0]["nazev"] = zmenenyNazev;
                     }
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-                    int[][] kodyZakazkaNova = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+                    int[][] kodyZakazkaNova = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
 
                     // kopie clenu sdruzeni
-                    DataSet dsClenSdruz = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky_clenove_sdruzeni", new string[] { "*" }, "k_zakazka = " + co);
+                    DataSet dsClenSdruz = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_zakazky_clenove_sdruzeni", new string[] { "*" }, "k_zakazka = " + co);
                     if (dsClenSdruz != null && dsClenSdruz.Tables != null && dsClenSdruz.Tables.Count > 0)
                     {
                         foreach (DataRow dr in dsClenSdruz.Tables[0].Rows)
@@ -1779,7 +1779,7 @@ namespace AspeServer.Jadro
                         }
                         dsClenSdruz.Tables[0].Columns.Remove("kod");
                         dsClenSdruz.Tables[0].Columns.Remove("razitko");
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsClenSdruz, false);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsClenSdruz, false);
                     }
 
                     if (dsVarko != null && dsVarko.Tables.Count > 0 && dsVarko.Tables[0].Rows.Count > 0)
@@ -1794,16 +1794,16 @@ namespace AspeServer.Jadro
                             ok = KopirujVRstromu(null, kopirovat, co_r_strom, TYP_UZLU.Id_Rozp_Varianty, kodyZakazkaNova[0][0], TYP_UZLU.Id_RS_uzel_zakazky, out KodNovy, false, dodatky, KopirovatZatrideni);
                             if (!ok)
                             {
-                                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                                 return false;
                             }
 
                             k_var_zakl = KodNovy;
-                            ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
+                            ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
                             ds.Tables[0].Rows[0]["k_var_zakl"] = k_var_zakl;
                             ds.Tables[0].Rows[0]["kontrola_datum"] = DBNull.Value;
                             ds.Tables[0].Rows[0]["kontrola_stav"] = DBNull.Value;
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds, false);
                         }
                         else
                         {
@@ -1814,7 +1814,7 @@ namespace AspeServer.Jadro
                                 ok = KopirujVRstromu(null, kopirovat, (int)dr["kod"], TYP_UZLU.Id_Rozp_Varianty, kodyZakazkaNova[0][0], TYP_UZLU.Id_RS_uzel_zakazky, out KodNovy, false, dodatky, KopirovatZatrideni);
                                 if (!ok)
                                 {
-                                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                                     return false;
                                 }
 
@@ -1829,17 +1829,17 @@ namespace AspeServer.Jadro
                             if (zmenenaZakl)
                             {
                                 // modifikace ROOTu zakazky.k_var_zakl
-                                ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
+                                ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_zakazky", new string[] { "*" }, "kod = " + kodyZakazkaNova[0][0]);
                                 ds.Tables[0].Rows[0]["k_var_zakl"] = k_var_zakl;
                                 ds.Tables[0].Rows[0]["kontrola_datum"] = DBNull.Value;
                                 ds.Tables[0].Rows[0]["kontrola_stav"] = DBNull.Value;
-                                modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(ds, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds, false);
 
-                                DataSet dsPoloz_cl_sdruz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                                DataSet dsPoloz_cl_sdruz = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                                         "select SD.*, CL.poradi from r_polozky inner join r_polozky_procento_sdruzeni SD on r_polozky.kod = SD.k_polozka "
                                         + "inner join r_zakazky_clenove_sdruzeni CL on SD.k_clen = CL.kod "
                                         + " where k_varianta = " + k_var_zakl);
-                                DataSet dsNovClenSdruz = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                                DataSet dsNovClenSdruz = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                                     "select CL.* from r_zakazky_clenove_sdruzeni CL "
                                     + " where k_zakazka = " + kodyZakazkaNova[0][0]);
 
@@ -1850,7 +1850,7 @@ namespace AspeServer.Jadro
                                 {
                                     foreach (DataRow dr in dsPoloz_cl_sdruz.Tables[0].Select("poradi = " + drCl["poradi"]))
                                     {
-                                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedObecnyPrikaz("update r_polozky_procento_sdruzeni set k_clen =  " + drCl["kod"].ToString() + " where kod = " + dr["kod"].ToString(), "r_polozky_procento_sdruzeni");
+                                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("update r_polozky_procento_sdruzeni set k_clen =  " + drCl["kod"].ToString() + " where kod = " + dr["kod"].ToString(), "r_polozky_procento_sdruzeni");
                                     }
                                 }
                             }
@@ -1859,9 +1859,9 @@ namespace AspeServer.Jadro
 
                     //KD013 kopie Monitoringu
                     string spMonitoringKopie = "usp_KopieMonitoring";
-                    SqlParameter[] ssMonitoringKopie = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(spMonitoringKopie);
+                    SqlParameter[] ssMonitoringKopie = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(spMonitoringKopie);
                     string sqlMonitoringKopie = "select top 1 kod from m_monitoring where k_zakazka = " + co;
-                    object kodMonitoring = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlMonitoringKopie);
+                    object kodMonitoring = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlMonitoringKopie);
                     // The monitoring copy runs only when the source contract has a monitoring
                     // record, and the top one is taken.
                     if (kodMonitoring != null)
@@ -1869,10 +1869,10 @@ namespace AspeServer.Jadro
                         ssMonitoringKopie[0].Value = (Int32)kodMonitoring;
                         ssMonitoringKopie[1].Value = kodyZakazkaNova[0][0];
                         ssMonitoringKopie[3].Value = 1;
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru(spMonitoringKopie, ssMonitoringKopie);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru(spMonitoringKopie, ssMonitoringKopie);
                     }
 
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                     ok = true;
                     KodNovy = kodyZakazkaNova[0][0];
 
@@ -1883,15 +1883,15 @@ namespace AspeServer.Jadro
                     {
                         // zustatkovy rozpocet
                         string spZR = "usp_ZustatkovyRozpocet";
-                        SqlParameter[] ssZR = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(spZR);
-                        Int32 id_var = Convert.ToInt32(modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select k_var_zakl from r_zakazky where kod = " + KodNovy));
+                        SqlParameter[] ssZR = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(spZR);
+                        Int32 id_var = Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select k_var_zakl from r_zakazky where kod = " + KodNovy));
                         ssZR[0].Value = id_var;
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru(spZR, ssZR);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru(spZR, ssZR);
                     }
                 }
                 catch (System.Exception)
                 {
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     throw;
                 }
 			}
@@ -1924,12 +1924,12 @@ namespace AspeServer.Jadro
 			KodNovy = -1;
 
 			string sn = "usp_VytvorDocasneTabulkyStruktur";
-			SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+			SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 			try
 			{
                 // The timeout is raised to 20 minutes for the copy procedure; finally always
                 // resets it, even when the procedure throws.
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutNastav(20 * 60); // Servisní trezor vyžaduje čas v této velikosti (cca 10-20 minut)
+                modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutNastav(20 * 60); // Servisní trezor vyžaduje čas v této velikosti (cca 10-20 minut)
                 SQLVarcharListCreator pomSQLVarListCreator = new SQLVarcharListCreator();
                 ss[0].Value = 1;
                 // Operation code for the procedure: 1 is the default; addenda without items use
@@ -1983,12 +1983,12 @@ namespace AspeServer.Jadro
 				// pass false so that all variants commit or roll back together.
 				if (otviratTrans)
 				{
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 				}
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru(sn, ss);
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru(sn, ss);
 				if (otviratTrans)
 				{
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+					modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 				}
                 if (ss[8].Value != DBNull.Value)
                 {
@@ -2000,13 +2000,13 @@ namespace AspeServer.Jadro
 			{
 				if (otviratTrans)
 				{
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 				}
 				throw;
 			}
 			finally
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.TimeOutReset();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.TimeOutReset();
 			}
 			return result;
 		}
@@ -2054,7 +2054,7 @@ namespace AspeServer.Jadro
 					}
 				}
 			}
-			modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(ds);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(ds);
 		}
 		
 
@@ -2063,7 +2063,7 @@ namespace AspeServer.Jadro
 		{
 			DataSet ds;
 			string sn = "usp_JdeKopirovatObjekt";
-			SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+			SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
 			try
 			{
@@ -2077,7 +2077,7 @@ namespace AspeServer.Jadro
 				ss[0].Value = l.GetList();
 				ss[1].Value = kam;
 
-				ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+				ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
 			}
 			catch (System.IndexOutOfRangeException)
 			{
@@ -2298,7 +2298,7 @@ namespace AspeServer.Jadro
 						Iza3dovac za3 = (prvek as IEtapa).VratZa3dovac;
 						DataTable dtTypyZa3deni=za3.VratPouziteTypyZa3deni();
 
-						IEtapa noveEtapy = modulAspeServer.modulAldemexSpravce.VratEtapu(k_predch, k_predch_old);
+						IEtapa noveEtapy = modulAspeServer.modulAspeSpravce.VratEtapu(k_predch, k_predch_old);
 						Iza3dovac za3N = noveEtapy.VratZa3dovac;
 
 						foreach (DataRow dr in dtTypyZa3deni.Rows)
@@ -2309,7 +2309,7 @@ namespace AspeServer.Jadro
 								pom["kod"]=DBNull.Value;
 								pom["k_veta1"] = noveEtapy.KodVety;
 							}
-							modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(newT, true);
+							modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(newT, true);
 						}
 					}
 					
@@ -2337,7 +2337,7 @@ namespace AspeServer.Jadro
                         sql = " select * from r_dodatky where kod = any (select k_vety from r_strom where k_predch = (select kod from r_strom where k_vety = " + index_pozice_old +
                             " and k_typ_uzlu = " + (int)TYP_UZLU.Id_Rozp_Etapy + ") and k_typ_uzlu = " + (int)TYP_UZLU.Id_Rozp_Dodatky + ")";
 						
-						DataSet dsOld = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+						DataSet dsOld = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
 						
 						//kopie bez odkazu na dataset z oldu
 						DataSet dsPomDod = dsOld.Copy();
@@ -2379,9 +2379,9 @@ namespace AspeServer.Jadro
 					// false from its declaration.
 					if (vyssiAgregace)
 					{
-                  	    SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
+                  	    SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
 						ss[0].Value = (int) dsVar.Tables[0].Rows[0]["kod"];
-						modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace",ss);
+						modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace",ss);
 					}
                     
 					kopirovaniObjektu = false;
@@ -2420,9 +2420,9 @@ namespace AspeServer.Jadro
 							bool.TryParse(dsVar.Tables[0].Rows[0]["vyssi_agregace"].ToString(), out vyssiAgregace);
 						if (vyssiAgregace)
 						{
-							SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
+							SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PrevodStavbyNaVyssiAgregace");
 							ss[0].Value = (int)dsVar.Tables[0].Rows[0]["kod"];
-							modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace", ss);
+							modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_PrevodStavbyNaVyssiAgregace", ss);
 						}
 					}
 					
@@ -2503,7 +2503,7 @@ namespace AspeServer.Jadro
 					//Kontrola duplicity PR v SD pri kopirovani PR do SD
 					if (_kotrolovat_duplicitu_predchudce != -1)
 					{
-						SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek");
+						SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek");
 						// The copied top item is checked under its new mark; nested items keep
 						// their own trimmed mark.
 						if (_co_k_vety == kod_stara)
@@ -2519,7 +2519,7 @@ namespace AspeServer.Jadro
 						// node, not a fixed object or stage.
 						ss[2].Value = (_kotrolovat_duplicitu_predchudce == -2 ? k_predch : _kotrolovat_duplicitu_predchudce);
 						
-						object res = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu
+						object res = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu
 							("usp_KontrolaDuplicitnichPolozek", ss);
 						// A duplicate stops this branch before any insert and sets _dualita. The
 						// copy stops here for this item only, and records already created stay in
@@ -2550,7 +2550,7 @@ namespace AspeServer.Jadro
 					k_predch = ZalozVetuIdoRStromu(ds, k_predch, TYP_UZLU.Id_Rozp_Polozky, true, dsVar.Tables[0].Rows[0]["kod"])[0];
 					
 					sql = "select k_vety from r_strom where kod = " + k_predch + " and k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Polozky;
-					int kZ = (int)modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+					int kZ = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
 
 					// Calculation lines and their values are not copied when the variant price
 					// type is 2.
@@ -2569,20 +2569,20 @@ namespace AspeServer.Jadro
 					// its current quantity.
 					if (CoKopiruju == TYP_UZLU.Id_Rozp_Polozky || CoKopiruju == TYP_UZLU.Id_Rozp_Stavebni_Dily)
 					{
-						IPolozkaRozpoctu polPRkam = modulAspeServer.modulAldemexSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
+						IPolozkaRozpoctu polPRkam = modulAspeServer.modulAspeSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
 						DataSet ds1 = polPRkam.VratVlastnostiProUdaje();
 						ds1.Tables[0].Rows[0]["pol_dod"] = 0;
 						ds1.Tables[0].Rows[0]["k_dodatek"] = DBNull.Value;
 						ds1.Tables[0].Rows[0]["mnozstvi_prov"] = ds1.Tables[0].Rows[0]["mnozstvi"];
 						ds1.Tables[0].Rows[0]["mnozstvi_puv"] = ds1.Tables[0].Rows[0]["mnozstvi"];
 						polPRkam.UpdateVlastnosti(ds1);
-                        SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_OpravaMnozstviPR");
+                        SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_OpravaMnozstviPR");
                         ss[0].Value = ((IRstrom)polPRkam).KodRStrom;
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_OpravaMnozstviPR", ss);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_OpravaMnozstviPR", ss);
                     }
 					else if (ds.Tables[0].Rows[0]["k_dodatek"] != DBNull.Value)
 					{
-						IPolozkaRozpoctu polPRkam = modulAspeServer.modulAldemexSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
+						IPolozkaRozpoctu polPRkam = modulAspeServer.modulAspeSpravce.VratPolozkuRozpoctu(k_predch, k_predch_old);
 						DataSet ds2 = polPRkam.VratVlastnostiProUdaje();
 						// Items tied to an addendum are moved to the copied addendum. The old
 						// addendum must be in kodyDod, or dr11 is null.
@@ -2615,8 +2615,8 @@ namespace AspeServer.Jadro
 			if (tabDod.Rows.Count > 0)
 			{
 				string sql = "k_polozka = " + kodOd;
-				DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
-				DataSet dsIzolovany = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
+				DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
+				DataSet dsIzolovany = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod", new string[] { "*" }, sql);
 				ds.Tables[0].TableName = "r_polozky_dod";
 
 				foreach (DataRow dr in ds.Tables[0].Rows)
@@ -2631,8 +2631,8 @@ namespace AspeServer.Jadro
 				}
 				try
 				{
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-					int[][] cislaNovych = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+					int[][] cislaNovych = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
 					if (vcetneKategorie && dsIzolovany != null && dsIzolovany.Tables.Count > 0 && dsIzolovany.Tables[0].Rows.Count > 0)
 					{
 						int i = 0;
@@ -2641,7 +2641,7 @@ namespace AspeServer.Jadro
 						// rows.
 						foreach (DataRow dr in dsIzolovany.Tables[0].Rows)
 						{
-							DataSet dsPomKatDod = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod_kateg_dod", new string[] { "*" }, "k_polozka_dod = " + dr["kod"].ToString());
+							DataSet dsPomKatDod = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky_dod_kateg_dod", new string[] { "*" }, "k_polozka_dod = " + dr["kod"].ToString());
 							//predpokladam ze hodnoty v izolovanem dsPomKatDod se budou kryt s tabulkou ds, proto jedu foreach ds.Table rows
 							foreach (DataRow dr2 in dsPomKatDod.Tables[0].Rows)
 							{
@@ -2649,16 +2649,16 @@ namespace AspeServer.Jadro
 								dr2["k_polozka_dod"] = cislaNovych[0][i];
 								dr2["razitko"] = DBNull.Value;
 							}
-							modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsPomKatDod, false);
+							modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsPomKatDod, false);
 
 							i++;
 						}
 					}
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 				}
 				catch (System.Exception ex)
 				{
-                    modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 					throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 				}
 			}
@@ -2670,7 +2670,7 @@ namespace AspeServer.Jadro
 		
 			// Reads the source rows twice in effect: ds keeps the original kod values for the
 			// remapping below, while the copy is rewritten and inserted.
-			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
             ds.Tables[0].TableName = "r_polozky_kalk";
             DataSet dsIzolovany = ds.Copy();
 
@@ -2681,18 +2681,18 @@ namespace AspeServer.Jadro
 			}
 			try 
 			{ 
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsIzolovany, false); 
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsIzolovany, false); 
+				modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 			}
 			catch (System.Exception ex)
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 
 			sql = "k_polozka = " + kodKam;
-			dsIzolovany = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
+			dsIzolovany = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_polozky_kalk", new string[] { "*" }, sql);
 			string CN = "kon_strukt";
 			dsIzolovany.Tables[0].Columns.Add(CN, typeof(System.Int32));
 
@@ -2720,13 +2720,13 @@ namespace AspeServer.Jadro
 			dsIzolovany.Tables[0].Columns.Remove(CN);
 			try 
 			{ 
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(dsIzolovany, false); 
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsIzolovany, false); 
+				modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 			}
 			catch (System.Exception ex)
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 		}
@@ -2735,7 +2735,7 @@ namespace AspeServer.Jadro
 		{
 			string sql = "k_polozka = " + kodOd;
 			
-			DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky(tabulka, new string[] { "*" }, sql);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(tabulka, new string[] { "*" }, sql);
             ds.Tables[0].TableName=tabulka;
             DataSet dsIzolovany = ds.Copy();
 
@@ -2746,13 +2746,13 @@ namespace AspeServer.Jadro
 			}
 			try 
 			{ 
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsIzolovany, false); 
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsIzolovany, false); 
+				modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 			}
 			catch (System.Exception ex)
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 		}
@@ -2761,19 +2761,19 @@ namespace AspeServer.Jadro
 		//u KopirujObjekt kontroluji pri kopirovani do predch!!! a ne do cíle!
         public bool kopieObjektuZatrideniKategorii(int kodKopObjekt, int kodKam)
         {
-            object oZdroj = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKopObjekt + ", 11, null, null)");
-            object oCil = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKam + ", 11, null, null)");
+            object oZdroj = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKopObjekt + ", 11, null, null)");
+            object oCil = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratPredchudceStrom(" + kodKam + ", 11, null, null)");
 
             int kod_varZdroj = 0;
             int kod_varCil = 0;
             int.TryParse(oZdroj.ToString(), out kod_varZdroj);
             int.TryParse(oCil.ToString(), out kod_varCil);
 
-            if (!modulAspeServer.modulAldemexSpravce.kategorizacePolozekDodatku(kod_varZdroj))
+            if (!modulAspeServer.modulAspeSpravce.kategorizacePolozekDodatku(kod_varZdroj))
             {
                 return true; //zdrojova varianta nema nastavenou kategorizaci
             }
-            if (modulAspeServer.modulAldemexSpravce.kategorizacePolozekDodatku(kod_varCil))
+            if (modulAspeServer.modulAspeSpravce.kategorizacePolozekDodatku(kod_varCil))
             {
                 return true; //cilova varianta, ma nastavenu kategorizaci 
             }
@@ -2785,7 +2785,7 @@ namespace AspeServer.Jadro
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 //najit, zda je zatridena - jsou nejake vazby 
-                if (modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT * FROM r_polozky_dod_kateg_dod rpdkd " +
+                if (modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT * FROM r_polozky_dod_kateg_dod rpdkd " +
                     "INNER JOIN r_polozky_dod rpd ON (rpdkd.k_polozka_dod = rpd.kod) where rpd.k_polozka = " + (int)dr["k_vety"]).Tables[0].Rows.Count > 0)
                 {
                     return false;
@@ -2804,7 +2804,7 @@ namespace AspeServer.Jadro
 			try 
 			{ 
 				Int32 kod = 0;
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                 // The replacement mark and name are applied only to the first record created
                 // during a copy, the top node. They are cleared straight after, so child nodes
                 // keep their own values.
@@ -2820,14 +2820,14 @@ namespace AspeServer.Jadro
                 {
                     ds.Tables[0].Rows[0]["k_varianta"] = k_varianta;
                 }
-				int[][] kodyNove = modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
+				int[][] kodyNove = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds, false);
 				ArrayList aRstrom = new ArrayList();
 				// Each new record gets its own r_strom node hung under predch_r_strom. The commit
 				// runs inside the loop, so with several records each node is committed on its own.
 				foreach (int kodVety in kodyNove[0])
 				{
-					DataSet ds2 = modulAspeServer.modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
-					kod = modulAspeServer.modulAldemexSpravce.AspeTabulky.NovyKod_RStrom();
+					DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+					kod = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
 					aRstrom.Add(kod);
 					ds2.Tables[0].Rows[0]["kod"] = kod;
 					ds2.Tables[0].Rows[0]["k_predch"] = predch_r_strom;
@@ -2839,8 +2839,8 @@ namespace AspeServer.Jadro
 					{
 						ds2.Tables[0].Rows[0]["varOk"] = 1;
 					}
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(ds2, false);
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2, false);
+					modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 				}
 
 				// ktereKody=true returns the new r_strom node codes; false returns the codes of
@@ -2855,7 +2855,7 @@ namespace AspeServer.Jadro
 			}
 			catch (System.Exception ex)
 			{
-				modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 				throw new AspeException(ErrorID.HarmonogramKopieNeMuzno, ex.Message);
 			}
 		}
@@ -2886,7 +2886,7 @@ namespace AspeServer.Jadro
 				string sql = "usp_VratDataProHarmonogramRozpoctu";
 				SQLIntListCreator kody = new SQLIntListCreator();
 				SQLIntListCreator typyUzlu = new SQLIntListCreator();
-				SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sql);
+				SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sql);
 				for (int i = 0; i < pocetRadku; i++)
 				{
 					// Codes and node types come from the named columns when present, and otherwise
@@ -2907,7 +2907,7 @@ namespace AspeServer.Jadro
 
 				// The procedure must return seven result sets in this order, or the table renaming
 				// throws.
-				DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, ss);
+				DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sql, ss);
 				ds.Tables[0].TableName = "data";
                 ds.Tables[1].TableName = "popisky";
 				ds.Tables[2].TableName = "vazby";
@@ -2935,7 +2935,7 @@ namespace AspeServer.Jadro
                 kod = k_predch;
                 // A code of -1 means the parent is used: its own parent is read from r_strom to
                 // open it.
-                k_predch = (Int32)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_predch", "r_strom", "kod = " + k_predch);
+                k_predch = (Int32)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_predch", "r_strom", "kod = " + k_predch);
             }
             IPrvek pr = AspeVratInterface.VratIPrvek(kod, k_predch);
             if (pr.TypPrvku == TYP_UZLU.Id_Rozp_Polozky)
@@ -2954,7 +2954,7 @@ namespace AspeServer.Jadro
         public bool MaNaslednikaTypuObjekt (Int32 kodRSetapy)
         {
             string sql = "select * from r_strom where k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Etapy+ " AND k_predch = " + kodRSetapy;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 return true;
@@ -2966,21 +2966,21 @@ namespace AspeServer.Jadro
             (Int32 kod_varianty, int kod_polozky, System.Collections.ArrayList ar)
         {
             string sql = @"select kod from r_strom where k_vety={0} and k_typ_uzlu=11";
-            object o=modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
+            object o=modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
             if (o==null || o==System.DBNull.Value)
             {
                 return null;
             }
             Int32 varkod=(Int32)o;
-            SqlParameter[] par=modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
+            SqlParameter[] par=modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratObjektyVarianty");
             par[0].Value=kod_varianty;
-            DataSet ds=modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty",par);
+            DataSet ds=modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratObjektyVarianty",par);
             // Walks down the mark path in ar from its last element to the first. When no full
             // match is found, the variant node is read again and used.
             varkod=DejNaslednika(ds,varkod, ar, ar.Count-1);
             if (varkod<0)
             {
-                o=modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
+                o=modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sql,kod_varianty));
                 if (o==null || o==System.DBNull.Value)
                 {
                     return null;
@@ -2989,10 +2989,10 @@ namespace AspeServer.Jadro
             }
 
             string sn = "usp_VratDataRozpisuCinnosti";
-            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+            SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
             ss[0].Value = varkod;
             ss[1].Value = kod_polozky;
-            DataSet ds2 = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
+            DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
             ds2.Tables[0].TableName = "neprirazene";
             ds2.Tables[1].TableName = "prirazene";
             ds2.Tables[2].TableName = "podpolozky";
@@ -3001,7 +3001,7 @@ namespace AspeServer.Jadro
 
         public void SavePrirazeniKCinnostem(System.Data.DataSet dsSave, int kod_polozka_h)
         {
-            DataSet dsAS=modulAspeServer.modulAldemexSpravce.AspeTabulky.VratDataTabulky("r_prev_hgm_pol", new string[]{"*"}, "k_polozka_h="+kod_polozka_h);
+            DataSet dsAS=modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("r_prev_hgm_pol", new string[]{"*"}, "k_polozka_h="+kod_polozka_h);
             System.Data.DataSet dsOut=new DataSet();
             System.Data.DataTable dtOut=dsAS.Tables["r_prev_hgm_pol"].Clone();
             dsOut.Tables.Add(dtOut);
@@ -3018,10 +3018,10 @@ namespace AspeServer.Jadro
             }
             dsAS.AcceptChanges();
             dsSave.AcceptChanges();
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.AktualizujVety(dsOut);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsOut);
             // Rows marked Deleted above were accepted and so dropped from dsAS, so SmazVety
             // deletes only what remains: assignments no longer present.
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.SmazVety(dsAS);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsAS);
             dsOut.Tables["r_prev_hgm_pol"].Clear();
             foreach (DataRow dr in dsSave.Tables["prirazene"].Rows)
             {
@@ -3031,7 +3031,7 @@ namespace AspeServer.Jadro
                 dra["procento"]=dr["procento"];
                 dsOut.Tables["r_prev_hgm_pol"].Rows.Add(dra.ItemArray);
             }
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ZalozNovouVetu(dsOut);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsOut);
         }
         private Int32 DejNaslednika(DataSet ds, Int32 kod, System.Collections.ArrayList ar, Int32 index)
         {
@@ -3063,7 +3063,7 @@ namespace AspeServer.Jadro
             switch (typ)
             {
                 case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Etapy:
-                    if (!modulAspeServer.modulAldemexSpravce.TORLADOR)
+                    if (!modulAspeServer.modulAspeSpravce.TORLADOR)
                     {
 						konfigurace = "Rozpocet-SeznamObjektuX-822";
                     }
@@ -3078,10 +3078,10 @@ namespace AspeServer.Jadro
                 case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky:
                     Int32 k_varianty = -1;
                     Int32 k_polozky = -1;
-                    Int32.TryParse((modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_vety", "r_strom", @"k_typ_uzlu = " + (int)AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky
+                    Int32.TryParse((modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_vety", "r_strom", @"k_typ_uzlu = " + (int)AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Polozky
                         + " AND kod=" + kodVybraneho.ToString())).ToString(),
                         out k_polozky);
-                    Int32.TryParse((modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("k_varianta", "r_polozky", "kod=" + k_polozky.ToString())).ToString(), out k_varianty);
+                    Int32.TryParse((modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_varianta", "r_polozky", "kod=" + k_polozky.ToString())).ToString(), out k_varianty);
                     IRstrom varianta = (IRstrom)this.OtevriVariantu(k_varianty);
                         object fin = varianta.VratVlastnost("financovani_cef");
                         object cef = varianta.VratVlastnost("cerp_zapocitatelne");
@@ -3105,7 +3105,7 @@ namespace AspeServer.Jadro
                         }
                     break;
 				case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Varianty:
-					if (modulAspeServer.modulAldemexSpravce.PRISATRA)
+					if (modulAspeServer.modulAspeSpravce.PRISATRA)
 					{
 						konfigurace = "Rozpocet-SeznamVarianta1PRISATRA";
 					}
@@ -3115,10 +3115,10 @@ namespace AspeServer.Jadro
 					}
 					break;
                 case AspeSdilene.Enums.TYP_UZLU.Id_Rozp_Dodatky:
-                    object zalohaUzL = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("velnevio", "g_param");
+                    object zalohaUzL = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("velnevio", "g_param");
                     bool isVELNEVIO = (zalohaUzL is bool) ? (Convert.ToBoolean(zalohaUzL)) : false;
 
-                    object objVarianta = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratVariantuStrom("+kodVybraneho+ ")");
+                    object objVarianta = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select dbo.uf_VratVariantuStrom("+kodVybraneho+ ")");
                     int kod_varianty = (objVarianta is int) ? (Convert.ToInt32(objVarianta)) : -1;
                     bool isCerpZapoc = (kod_varianty>0);
 
@@ -3207,10 +3207,10 @@ namespace AspeServer.Jadro
 
             try
             {
-                SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VlozRozpocitaneMnozstvi");
+                SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VlozRozpocitaneMnozstvi");
                 ss[0].Value = kod;
                 ss[1].Value = mListCr.GetList();
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_VlozRozpocitaneMnozstvi", ss);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_VlozRozpocitaneMnozstvi", ss);
             }
             catch (SqlException e)
             {
@@ -3224,9 +3224,9 @@ namespace AspeServer.Jadro
             string sn = "usp_VratRozpocitaneMnozstviPKV";
             try
             {
-                SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(sn);
+                SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
                 ss[0].Value = kod;
-                using (SqlDataReader sqlDr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciReader(sn, ss))
+                using (SqlDataReader sqlDr = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciReader(sn, ss))
                 {
                     while (sqlDr.Read())
                     {
@@ -3244,7 +3244,7 @@ namespace AspeServer.Jadro
         public System.Data.DataSet VratSeznamRozpoctu()
         {
             string sql = "select * from r_zakazky order by znacka";
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
         }
 
         /// <summary>
@@ -3253,39 +3253,39 @@ namespace AspeServer.Jadro
         public bool ZmenaZapocitatelnostiPovolena(int kodPolozky, int kodDodatku)
         {
             string sql = string.Format("select dbo.uf_MuzuMenitZapocitatelnost({0}, {1})", kodPolozky, kodDodatku);
-            object k = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object k = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             return (bool)k;
         }
 
         public void OceneniPodleObjektoveSkladby(int KodVariantyVzoru, int KodVariantyOcenovane)
         {
-            SqlParameter[] par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_OcenPcPodleStrObj");
+            SqlParameter[] par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_OcenPcPodleStrObj");
             par[0].Value = KodVariantyVzoru;
             par[1].Value = KodVariantyOcenovane;
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_OcenPcPodleStrObj", par);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_OcenPcPodleStrObj", par);
         }
 
         public DataSet OceneniPodleDodavatelskeVarianty(int KodVariantyVzoru, int KodVariantyOcenovane,
              int KodPKV, int KodDodavatele, int TypCeny)
         {
-            SqlParameter[] par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_OcenDodPodleStrjObj");
+            SqlParameter[] par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_OcenDodPodleStrjObj");
             par[0].Value = KodVariantyVzoru;
             par[1].Value = KodVariantyOcenovane;
             par[2].Value = KodPKV;
             par[3].Value = KodDodavatele;
             par[4].Value = TypCeny;            
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_OcenDodPodleStrjObj", par);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_OcenDodPodleStrjObj", par);
             return ds;
         }
 
         public DataTable VratUdajeStromKV0(int k_kv, int zpusobZobrazeni, object typ_ciselniku)
         {
-			SqlParameter[] par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratStrukturuKeKVTypum0");
+			SqlParameter[] par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratStrukturuKeKVTypum0");
             par[0].Value = k_kv;
             par[1].Value = zpusobZobrazeni;
             if (typ_ciselniku != null)
                 par[2].Value = (Int32)typ_ciselniku;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratStrukturuKeKVTypum0", par);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratStrukturuKeKVTypum0", par);
             if (ds != null && ds.Tables.Count > 0)
                 return ds.Tables[0];
             return new DataTable();
@@ -3296,7 +3296,7 @@ namespace AspeServer.Jadro
             string sql = string.Format(@"select t.kod as hodnota, t.znacka, RTRIM(ISNULL(t.znacka,''))+' - '+ ISNULL(t.nazev,'') as popis from c_kv_typy t 
 inner join c_kv_pkv pkv on pkv.k_typ_pkv = t.kod
 where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
         }
 
         public DataTable VratSeznamDodavateluProPrecenDleKoef(int k_rs, int k_typ_pkv)
@@ -3305,14 +3305,14 @@ where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
 
 			// Type 3 lists suppliers from c_partneri; any other type lists units from c_utvary. In
 			// both, the price is the sum of rounded unit price times quantity.
-			if((byte)modulAspeServer.modulAldemexSpravce.AspeTabulky.VratHodnotu("typ_pkv", "c_kv_typy", "kod=" + k_typ_pkv) == 3)
+			if((byte)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("typ_pkv", "c_kv_typy", "kod=" + k_typ_pkv) == 3)
 			{
 				sql = string.Format(@"select p.kod as hodnota, p.znacka, p.nazev,RTRIM(ISNULL(p.znacka,''))+' - '+ ISNULL(p.nazev,'') as popis, 
 				sum(round(subd.jc * subd.mnozstvi,2)) as cena   from c_partneri p
 				inner join r_polozky_subd subd on p.kod = subd.k_dodavatel
 				inner join dbo.uf_nasledniky({0}, 15) prstr on prstr.k_vety = subd.k_polozka
 				where subd.k_typ_pkv = {1} group by p.kod, p.znacka, p.nazev", k_rs, k_typ_pkv);
-				return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
+				return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
 			}
 			else
 			{
@@ -3321,7 +3321,7 @@ where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
 				inner join r_polozky_subd subd on p.kod = subd.k_dodavatel
 				inner join dbo.uf_nasledniky({0}, 15) prstr on prstr.k_vety = subd.k_polozka
 				where subd.k_typ_pkv = {1} group by p.kod, p.znacka, p.nazev", k_rs, k_typ_pkv);
-				return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
+				return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql).Tables[0];
 			}
         }
 
@@ -3331,7 +3331,7 @@ where t.typ_pkv in (3,4) and pkv.typ_vypoctu = 0 and pkv.k_kv = {0}", k_kv);
 r_polozky.kod = r_polozky_subd.k_polozka inner join dbo.uf_nasledniky(
 {0}, 15) prstr on prstr.k_vety = r_polozky_subd.k_polozka where r_polozky_subd.k_typ_pkv = {1} and r_polozky_subd.k_dodavatel={2}",
                 k_rs_var, k_typ_pkv, k_dodavatel);
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
             if (ds != null && ds.Tables.Count > 0)
             {
                 ArrayList al = new ArrayList(ds.Tables[0].Rows.Count);
@@ -3361,7 +3361,7 @@ r_polozky.kod = r_polozky_subd.k_polozka inner join dbo.uf_nasledniky(
 						// 1.05, and each unit price is rounded to 2 places.
 						string sqlPrepocet = string.Format(@"UPDATE r_polozky_subd SET r_polozky_subd.jc = Round(r_polozky_subd.jc*{1},2)
 FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString().Replace(',','.'));
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlPrepocet);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sqlPrepocet);
                     }
                 }
             }
@@ -3374,28 +3374,28 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                         if (kodyPR != null)
                             for (int i = 0; i < kodyPR.Count; i++)
                                 sqlList.AddValue(kodyPR[i]);
-                        par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefCalcCeny");
+                        par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefCalcCeny");
                         par[0].Value = sqlList.GetList();
                         par[1].Value = koef;
-                        modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefCalcCeny", par);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefCalcCeny", par);
                         break;
                     case TypCeny_Varianta.OCsub:
-                        par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefPrCeny");
+                        par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefPrCeny");
                         foreach (int i in kodyPR)
                         {
                             par[0].Value = i;
                             par[1].Value = koef;
                             par[2].Value = pocetDesMistOC;
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefPrCeny", par);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefPrCeny", par);
                         }
                         break;
                     case TypCeny_Varianta.OCsoucet:
-                        par = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefObjekt");
+                        par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_RPolPrepoctiPodleKoefObjekt");
                         foreach (int i in kodyPR)
                         {
                             par[0].Value = i;
                             par[1].Value = koef;
-                            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefObjekt", par);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_RPolPrepoctiPodleKoefObjekt", par);
                         }
                         break;
                 }
@@ -3412,7 +3412,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                     sqlList.AddValue(al[i]);
                 }
             }
-            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_VratKonOCProNaslednikyTypuPRSpecial");
+            SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratKonOCProNaslednikyTypuPRSpecial");
 
             ss[0].Value = kodRStromu;
             ss[1].Value = vyber;
@@ -3448,7 +3448,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                     sqlList.AddValue(al[i]);
                 }
             }
-            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_DataProSynchrogridRozpoctu");
+            SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DataProSynchrogridRozpoctu");
 
             ss[0].Value = sqlList.GetList();
             ss[1].Value = kodVar;
@@ -3493,7 +3493,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         {
             decimal provedeno = 0;
             string sql = string.Format(@"select SUM(provedeno) as provedeno from z_polozky where k_polozka = {0}", kod);
-            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 provedeno = Convert.ToDecimal(vr);
             return provedeno;
@@ -3514,7 +3514,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             string sql = @"set dateformat mdy; select Sum(provedeno) from z_polozky where k_polozka = {0} and k_zjist_protokol in (select kod from z_zjist_prot where vystaveni between '{1}' and '{2}')";
             sql =string.Format(sql, kod, zah.ToString("d", System.Globalization.DateTimeFormatInfo.InvariantInfo)
                 , dok.ToString("d", System.Globalization.DateTimeFormatInfo.InvariantInfo)); 
-            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 provedeno = Convert.ToDecimal(vr);
             return provedeno;
@@ -3525,7 +3525,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             decimal cena = 0;
             string sql = @"select Sum(round(vf.cena*vf.mnozstvi,2)) as cena from r_vyr_fak_pkv vf inner join c_kv_typy ct on vf.k_typ_pkv = ct.kod where vf.k_polozka = {0} and  ct.typ_pkv = 1";
             sql = string.Format(sql, kod);
-            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 cena = Convert.ToDecimal(vr);
             return cena;
@@ -3537,7 +3537,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             decimal cena = 0;
             string sql = @"select Sum(round(vf.cena*vf.mnozstvi,2)) as cena from r_vyr_fak_pkv vf inner join c_kv_typy ct on vf.k_typ_pkv = ct.kod where vf.k_polozka = {0} and  ct.typ_pkv = 2";
             sql = string.Format(sql, kod);
-            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 cena = Convert.ToDecimal(vr);
             return cena;
@@ -3547,7 +3547,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         {
             decimal mnozstvi = 0;
             string sql = string.Format(@"select SUM(mnozstvi) as cerpano from z_polozky where k_polozka = {0}", kod);
-            object vr = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
+            object vr = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             if (vr != DBNull.Value && vr != null)
                 mnozstvi = Convert.ToDecimal(vr);
             return mnozstvi;
@@ -3558,16 +3558,16 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             try
             {
                 SqlParameter[] ss;
-                ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_NastavPrumCenyPolozek");
+                ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_NastavPrumCenyPolozek");
                 ss[0].Value = kVar_rstrom; //kod ve variante
                 ss[1].Value = 1; // zda se máme pohnout i ode mne
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduru("usp_NastavPrumCenyPolozek", ss);
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_NastavPrumCenyPolozek", ss);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (System.Exception)
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw;
             }
         }
@@ -3575,10 +3575,10 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         public IPolozkaRozpoctu OtevriPrvniPolozkuRozpoctu()
         {
             IPolozkaRozpoctu polozka=null;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 * from r_strom where k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Polozky);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select top 1 * from r_strom where k_typ_uzlu = "+(int)TYP_UZLU.Id_Rozp_Polozky);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
-                polozka = modulAspeServer.modulAldemexSpravce.VratPolozkuRozpoctu((int)ds.Tables[0].Rows[0]["kod"], (int)ds.Tables[0].Rows[0]["k_predch"]);
+                polozka = modulAspeServer.modulAspeSpravce.VratPolozkuRozpoctu((int)ds.Tables[0].Rows[0]["kod"], (int)ds.Tables[0].Rows[0]["k_predch"]);
             }
             return polozka;
         }
@@ -3586,12 +3586,12 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         public DataSet VratPrislusneUdajeDZ(Int32 vybranaPolozkaDZ, Int32 vybranaDZ, 
             TYP_UZLU vybranyTypPolozkyDZ, Int32 kodCU, Int32 var_kodJ2)
         {
-            SqlParameter[] ss = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_DataPolozkyDZProPR");
+            SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DataPolozkyDZProPR");
             ss[0].Value = vybranaPolozkaDZ;
             ss[1].Value = (int)Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
             ss[2].Value = kodCU;
             ss[3].Value = var_kodJ2;
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataPolozkyDZProPR", ss);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataPolozkyDZProPR", ss);
 
             ds.Tables[0].TableName = _jmenoTabulkyPodleTypuCiselniku(vybranyTypPolozkyDZ);
             try
@@ -3600,7 +3600,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
                 {
                     //KALKULACE jejich NC/OC pro agregaci
                     ds.Tables[3].TableName = "atributi";
-                    DataSet ddts = modulAspeServer.modulAldemexSpravce.AspeDatoveZakladny.VratKalkAgregace(vybranaPolozkaDZ, vybranaDZ, 
+                    DataSet ddts = modulAspeServer.modulAspeSpravce.AspeDatoveZakladny.VratKalkAgregace(vybranaPolozkaDZ, vybranaDZ, 
                         NegativeTonull(kodCU));
                     if (ddts != null)
                         ds.Merge(ddts);
@@ -3664,7 +3664,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             foreach (DataRow dr in drs)
             {
                 //tak pro to najdu kalkulaci
-                DataSet ldDS = modulAspeServer.modulAldemexSpravce.AspeDatoveZakladny.VratKalkAgregace((int)dr["k_pol_dz"], vybranaDZ, NegativeTonull(kodCU));
+                DataSet ldDS = modulAspeServer.modulAspeSpravce.AspeDatoveZakladny.VratKalkAgregace((int)dr["k_pol_dz"], vybranaDZ, NegativeTonull(kodCU));
                 dtAgr.Merge(DotahniPotrebyAgregace(ldDS.Tables["d_agregace_kalk"], vybranaDZ, kodCU));
             }
             return dtAgr;

@@ -4,15 +4,15 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
-using ZalveLio.Interface;
-using AldemexShared.Vypocet_KVSR;
-using AldemexShared.Vypocet_KVSR.SR;
+using AspeServer.Interface;
+using AspeShared.Vypocet_KVSR;
+using AspeShared.Vypocet_KVSR.SR;
 using System.Collections.Generic;
 using System.Linq;
 
 #endregion
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class modulSR : Modul, ImodulSR
     {
@@ -31,7 +31,7 @@ namespace ZalveLio.Jadro
             int objekty)
         {
             //připravíme si parametry
-            SqlParameter[] parametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("dbo.usp_VratDataRozpoctu_2");
+            SqlParameter[] parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratDataRozpoctu_2");
             // The parameter positions follow the procedure's parameter order: 0 is the variant, 1
             // the budget side, 2 the investor list, 3 the year list, 4 the object.
             parametry[0].Value = k_varianta;
@@ -102,7 +102,7 @@ namespace ZalveLio.Jadro
                         //nastavi se ve stored proceduře uživatelem vybraný druh rozpočtu
                         parametry[4].Value = objektValue;
                         vsechny_data =
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(
                                 "dbo.usp_VratDataRozpoctu_2",
                                 parametry);
 
@@ -197,7 +197,7 @@ namespace ZalveLio.Jadro
             // rather than one object's rows.
             parametry[4].Value = objekty;
             vsechny_data =
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("dbo.usp_VratDataRozpoctu_2", parametry);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_VratDataRozpoctu_2", parametry);
             VypocetniDataset_SR_INV vypocet_dataset;
             SR_NactiStrukturu_PolozkyAVzorce(out vypocet_dataset, inv_rozpocet, k_varianta);
             // The coefficients are loaded for the objekty value, not for a particular object.
@@ -716,7 +716,7 @@ namespace ZalveLio.Jadro
                 DataRow dr = ds.Tables[0].Rows[i];
 
                 // Each row costs one query. The query must return a row, otherwise Rows[0] throws.
-                DataSet nahledne = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(
+                DataSet nahledne = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
                     "select typ_psr from c_sr_typy where kod in (select k_typ_sr from c_sr_pol where kod=" +
                     Convert.ToInt32(dr["k_psr"]).ToString() + ")");
                 if (Convert.ToInt32(nahledne.Tables[0].Rows[0]["typ_psr"]) == 0 &&
@@ -760,7 +760,7 @@ namespace ZalveLio.Jadro
         public DataSet VratDataRozpoctu(int k_varianta, int inv_rozpocet, int investor, int year, int objekty)
         {
             //připravíme si parametry
-            SqlParameter[] parametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("dbo.usp_VratDataRozpoctuRok2");
+            SqlParameter[] parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratDataRozpoctuRok2");
             // Unlike the list overload, the investor and the year go in as single values.
             parametry[0].Value = k_varianta;
             parametry[1].Value = inv_rozpocet;
@@ -790,7 +790,7 @@ namespace ZalveLio.Jadro
                         //nastavi se ve stored proceduře uživatelem vybraný druh rozpočtu
                         parametry[4].Value = obekttValue;
                         vsechny_data =
-                            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData(
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(
                                 "dbo.usp_VratDataRozpoctuRok2",
                                 parametry);
 
@@ -872,7 +872,7 @@ namespace ZalveLio.Jadro
             //pokazde se to smaze, je to na sobe zavisle, necte se to z datasetu,ale znova se to tahne z procedury
             parametry[4].Value = objekty;
             vsechny_data =
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("dbo.usp_VratDataRozpoctuRok2", parametry);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_VratDataRozpoctuRok2", parametry);
 
 
             //pokud je skutecnost smazana, nedojde k zpetnemu vypocetu.dataset se smazane udaje o skutecnosti nebude
@@ -1013,7 +1013,7 @@ namespace ZalveLio.Jadro
         public DataSet VratSkutecnost(int k_varianta, int inv_rozpocet, ArrayList investori, ArrayList years)
         {
             //připravíme si parametry
-            SqlParameter[] parametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratSkutecnost");
+            SqlParameter[] parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratSkutecnost");
             SQLIntListCreator dynamicke_id_vypoctu = new SQLIntListCreator();
 
             // uloží seznam investorů, např. # 1 # 2 # 4 
@@ -1054,7 +1054,7 @@ namespace ZalveLio.Jadro
             parametry[1].Value = inv_rozpocet;
             // The procedure result is returned as it is, without any recalculation through the
             // formula engine.
-            return modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratSkutecnost", parametry);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratSkutecnost", parametry);
         }
 
         /// <summary>
@@ -1068,7 +1068,7 @@ namespace ZalveLio.Jadro
         {
             //připravíme si parametry
             SqlParameter[] parametry =
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VratSkutecnostProUlozeniVDB");
+                modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratSkutecnostProUlozeniVDB");
             SQLIntListCreator dynamicke_id_vypoctu = new SQLIntListCreator();
 
             // The list handling matches VratSkutecnost, so both procedures receive the same filter
@@ -1106,7 +1106,7 @@ namespace ZalveLio.Jadro
             parametry[0].Value = k_varianta;
             parametry[1].Value = inv_rozpocet;
             return
-                modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VratSkutecnostProUlozeniVDB", parametry);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratSkutecnostProUlozeniVDB", parametry);
         }
 
         /// <summary>
@@ -1116,11 +1116,11 @@ namespace ZalveLio.Jadro
         public void SmazSkutecnost(int k_varianta)
         {
             //připravíme si parametry
-            SqlParameter[] parametry = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_SmazSkutecnost");
+            SqlParameter[] parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SmazSkutecnost");
             // All actual-cost data of the variant are deleted. The data-returning call is used
             // only to run the procedure, and its result is discarded.
             parametry[0].Value = k_varianta;
-            modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_SmazSkutecnost", parametry);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SmazSkutecnost", parametry);
         }
     }
 }

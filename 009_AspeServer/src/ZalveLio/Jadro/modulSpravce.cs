@@ -1,8 +1,5 @@
-using AldemexDBTools;
-using AldemexSdilene;
-using ZalveLio.AldemexSettings;
-using ZalveLio.Interface;
-using ZalveLio.SQLTableProvider;
+using AspeSdilene;
+using AspeServer.Interface;
 using Microsoft.Win32;
 using System;
 using System.Collections;
@@ -17,7 +14,7 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
   public partial class modulSpravce : Modul, ImodulSpravce, ISecurity, ILicence
   {
@@ -199,7 +196,7 @@ namespace ZalveLio.Jadro
     public List<string> GetSingleConnInfo()
     {
       AppSettings applicationSetting = SdileneObjekty.ApplicationSetting;
-      return new List<string>() { applicationSetting.ConfigServer, applicationSetting.ConfigDatabaze, SdileneObjekty.AldemexKodovani.DekodujJakoRetezec(applicationSetting.ConfigUsr), SdileneObjekty.AldemexKodovani.DekodujJakoRetezec(applicationSetting.ConfigPwd) };
+      return new List<string>() { applicationSetting.ConfigServer, applicationSetting.ConfigDatabaze, SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigUsr), SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigPwd) };
     }
 
     public bool DirFileTest(string strDirTXT, string strServer)
@@ -491,8 +488,8 @@ namespace ZalveLio.Jadro
       }
       else
       {
-        string retezec1 = SdileneObjekty.AldemexKodovani.DekodujJakoRetezec(applicationSetting.ConfigUsr);
-        string retezec2 = SdileneObjekty.AldemexKodovani.DekodujJakoRetezec(applicationSetting.ConfigPwd);
+        string retezec1 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigUsr);
+        string retezec2 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigPwd);
         if (!string.IsNullOrEmpty(retezec1))
           connectionString = string.Format("Data Source={0};Initial Catalog={3};User ID={1};Password={2}", (object) applicationSetting.ConfigServer, (object) retezec1, (object) retezec2, (object) applicationSetting.ConfigDatabaze);
       }
@@ -578,7 +575,7 @@ namespace ZalveLio.Jadro
         }
         processStartInfo.Arguments = processStartInfo.Arguments + " -S " + QuoteArgument(this.m_server);
         processStartInfo.Arguments = processStartInfo.Arguments + " -DS " + QuoteArgument(this.m_popis);
-        processStartInfo.Arguments = processStartInfo.Arguments + " -L " + QuoteArgument(AldemexSdilene.Tools.VratCestuProUkladaniLogu("adbf_createDB__" + this.m_nazev));
+        processStartInfo.Arguments = processStartInfo.Arguments + " -L " + QuoteArgument(AspeSdilene.Tools.VratCestuProUkladaniLogu("adbf_createDB__" + this.m_nazev));
         processStartInfo.Arguments += " /ATTACH /R /C";
         processStartInfo.WindowStyle = ProcessWindowStyle.Normal;
         Process process = Process.Start(processStartInfo);
@@ -668,8 +665,8 @@ namespace ZalveLio.Jadro
         }
         else
         {
-          string retezec3 = SdileneObjekty.AldemexKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["usr"].ToString());
-          string retezec4 = SdileneObjekty.AldemexKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["pwd"].ToString());
+          string retezec3 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["usr"].ToString());
+          string retezec4 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["pwd"].ToString());
           str = string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3}", (object) retezec1, (object) retezec2, (object) retezec3, (object) retezec4);
         }
       }
@@ -681,15 +678,15 @@ namespace ZalveLio.Jadro
       string empty = string.Empty;
       try
       {
-        SqlParameter[] spParams = AldemexConfigTabulky.VratStoredParams("usp_GetFirmSettings");
+        SqlParameter[] spParams = AspeConfigTabulky.VratStoredParams("usp_GetFirmSettings");
         spParams[0].Value = (object) kod;
-        AldemexConfigTabulky.ProvedProceduru("usp_GetFirmSettings", spParams);
+        AspeConfigTabulky.ProvedProceduru("usp_GetFirmSettings", spParams);
         nazev = (string) spParams[1].Value;
         popis = (string) spParams[2].Value;
         server = (string) spParams[3].Value;
         win_overeni = (bool) spParams[4].Value;
-        usr = spParams[5].Value == DBNull.Value ? (string) null : SdileneObjekty.AldemexKodovani.DekodujJakoRetezec((string) spParams[5].Value);
-        pwd = spParams[6].Value == DBNull.Value ? (string) null : SdileneObjekty.AldemexKodovani.DekodujJakoRetezec((string) spParams[6].Value);
+        usr = spParams[5].Value == DBNull.Value ? (string) null : SdileneObjekty.AspeKodovani.DekodujJakoRetezec((string) spParams[5].Value);
+        pwd = spParams[6].Value == DBNull.Value ? (string) null : SdileneObjekty.AspeKodovani.DekodujJakoRetezec((string) spParams[6].Value);
         online = (bool) spParams[8].Value;
         zalohovat = (bool) spParams[9].Value;
         // Without a stored date the next backup defaults to yesterday, i.e. already due.
@@ -730,7 +727,7 @@ namespace ZalveLio.Jadro
       }
       catch (SqlException ex)
       {
-        throw new AldemexException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), (Exception) ex);
+        throw new AspeException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), (Exception) ex);
       }
     }
 
@@ -738,15 +735,15 @@ namespace ZalveLio.Jadro
     {
       try
       {
-        SqlParameter[] spParams = AldemexConfigTabulky.VratStoredParams("usp_SetFirmSettings");
+        SqlParameter[] spParams = AspeConfigTabulky.VratStoredParams("usp_SetFirmSettings");
         spParams[0].Value = (object) kod;
         spParams[1].Value = (object) nazev;
         spParams[2].Value = (object) popis;
         spParams[3].Value = (object) server;
         spParams[4].Value = (object) win_overeni;
         // Null credentials are stored as encoded empty strings, never as database NULL.
-        spParams[5].Value = (object) SdileneObjekty.AldemexKodovani.KodujJakoRetezec(usr == null ? "" : usr);
-        spParams[6].Value = (object) SdileneObjekty.AldemexKodovani.KodujJakoRetezec(pwd == null ? "" : pwd);
+        spParams[5].Value = (object) SdileneObjekty.AspeKodovani.KodujJakoRetezec(usr == null ? "" : usr);
+        spParams[6].Value = (object) SdileneObjekty.AspeKodovani.KodujJakoRetezec(pwd == null ? "" : pwd);
         spParams[7].Value = (object) version.TrimStart('?', ' ');
         spParams[8].Value = (object) online;
         spParams[9].Value = (object) zalohovat;
@@ -754,11 +751,11 @@ namespace ZalveLio.Jadro
         spParams[11].Value = (object) adresar;
         spParams[12].Value = (object) pocet_zaloh;
         spParams[13].Value = (object) frekvence_zaloh;
-        AldemexConfigTabulky.ProvedProceduru("usp_SetFirmSettings", spParams);
+        AspeConfigTabulky.ProvedProceduru("usp_SetFirmSettings", spParams);
       }
       catch (SqlException ex)
       {
-        throw new AldemexException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), (Exception) ex);
+        throw new AspeException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), (Exception) ex);
       }
     }
 
@@ -773,7 +770,7 @@ namespace ZalveLio.Jadro
       string server = dataSet.Tables[0].Rows[0]["server"].ToString();
       connection.Close();
       ProcessStartInfo processStartInfo = new ProcessStartInfo(ThisModule.GetModulePath() + "db\\db_install\\adbf.exe");
-      processStartInfo.Arguments = " -S " + QuoteArgument(server) + " -D " + QuoteArgument(str1) + " -L " + QuoteArgument(AldemexSdilene.Tools.VratCestuProUkladaniLogu("adbf_update__" + str1)) + " /U /C";
+      processStartInfo.Arguments = " -S " + QuoteArgument(server) + " -D " + QuoteArgument(str1) + " -L " + QuoteArgument(AspeSdilene.Tools.VratCestuProUkladaniLogu("adbf_update__" + str1)) + " /U /C";
       // The bottom version is passed only when given, otherwise the tool runs without -V.
       if (this.m_strBottomVersion != null && this.m_strBottomVersion != "")
         processStartInfo.Arguments = processStartInfo.Arguments + " -V " + QuoteArgument(this.m_strBottomVersion);

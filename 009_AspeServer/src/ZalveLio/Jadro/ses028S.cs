@@ -41,9 +41,9 @@ namespace AspeServer.Jadro
 				{
 					DataSet data = new DataSet("tisk_dodavetele");
 					int kod = ((IVarianta)varianta).KodRStrom;
-					SqlParameter[] p = modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_SoucPKV");
+					SqlParameter[] p = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucPKV");
 					p[0].Value = kod;
-					DataSet roznaseni = modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucPKV", p);
+					DataSet roznaseni = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucPKV", p);
     
 					if((roznaseni != null) && (roznaseni.Tables.Count == 1) &&
 						(roznaseni.Tables[0].Rows.Count != 0))
@@ -56,7 +56,7 @@ namespace AspeServer.Jadro
 
 					// Items below the variant node, node type 15; each one found is merged, so the
 					// second table of the set becomes "polozky".
-					roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from uf_Nasledniky(" +
+					roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from uf_Nasledniky(" +
 						kod + ",15)");
     
 					if((roznaseni != null) && (roznaseni.Tables.Count == 1) &&
@@ -67,7 +67,7 @@ namespace AspeServer.Jadro
 							if(row["k_vety"] !=  DBNull.Value)
 							{
 								int polozka = Convert.ToInt32(row["k_vety"]);
-								DataSet pol = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " +
+								DataSet pol = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " +
 									"r_polozky where kod = " + polozka);
 
 								if((pol != null) && (pol.Tables.Count == 1) &&
@@ -120,7 +120,7 @@ namespace AspeServer.Jadro
 						{
 							// Looks up the parent tree node of the stage part, giving the node and
 							// budget keys that the subcontract recalculation needs.
-							roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod, k_vety from "+
+							roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select kod, k_vety from "+
 								"r_strom where kod = any (select k_predch from "+
 								"r_strom where kod = " + r["k_stav_dil"] + ")");
 							if((roznaseni.Tables[0].Rows.Count == 1)&&
@@ -147,7 +147,7 @@ namespace AspeServer.Jadro
 					data.Tables["polozky"].Columns.Add("kod_dodavatele", typeof(int));
 					// A default partner row supplies the schema of the supplier table; the row
 					// itself is cleared so the table starts empty.
-					roznaseni = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
+					roznaseni = modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
 					roznaseni.Tables[0].TableName = "dodavatele";
 					roznaseni.Tables[0].Columns.Add("k_varianta", typeof(int));
 					roznaseni.Tables[0].Rows.Clear();
@@ -411,7 +411,7 @@ namespace AspeServer.Jadro
 							// default record and localized text.
 							if(k_dodavatelu == 0)//dodavatel nastaven na vlastni vykony
 							{
-								roznaseni = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
+								roznaseni = modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
 								roznaseni.Tables[0].Rows[0]["kod"] = 0;
 								roznaseni.Tables[0].Rows[0]["znacka"] =
 									StringResource.LoadString("strVV");
@@ -422,7 +422,7 @@ namespace AspeServer.Jadro
 							}
 							else if(k_dodavatelu == -1)//dodavatel nastaven na neurceno
 							{
-								roznaseni = modulAldemexSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
+								roznaseni = modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
 								roznaseni.Tables[0].Rows[0]["kod"] = -1;
 								roznaseni.Tables[0].Rows[0]["znacka"] =
 									StringResource.LoadString("strN");
@@ -432,7 +432,7 @@ namespace AspeServer.Jadro
 							}
 							else
 							{
-								roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+								roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
 									"select * from c_partneri where kod = " + k_dodavatelu);
 								// Assumes the partner exists; an empty result throws here.
 								data.Tables["dodavatele"].ImportRow(roznaseni.Tables[0].Rows[0]);
@@ -445,7 +445,7 @@ namespace AspeServer.Jadro
 							int k_varianta = 0;
 							// The variant node's record key is stamped onto every supplier row for
 							// linking in the report.
-							roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_vety"+
+							roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_vety"+
 								" from r_strom where kod = " + kod);
 							if((roznaseni != null) && (roznaseni.Tables[0].Rows.Count == 1))
 							{
@@ -460,7 +460,7 @@ namespace AspeServer.Jadro
 							(data.Tables["objekty"].Rows.Count > 0))
 						{
 							int k_var_zak = 0;
-							roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_vety"+
+							roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select k_vety"+
 								" from r_strom where kod = " + kod);
 							if((roznaseni != null) && (roznaseni.Tables[0].Rows.Count == 1))
 							{
@@ -468,7 +468,7 @@ namespace AspeServer.Jadro
 							}
 							// The variant and contract headers are added only when at least one
 							// object row exists.
-							roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " +
+							roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " +
 								"r_zakazky_var where kod = " + k_var_zak);
 							if((roznaseni != null) && (roznaseni.Tables[0].Rows.Count == 1))
 							{
@@ -480,7 +480,7 @@ namespace AspeServer.Jadro
 						if(data.Tables.Contains("varianta") &&
 							(data.Tables["varianta"].Rows.Count > 0))
 						{
-							roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " +
+							roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " +
 								"r_zakazky where kod = " + data.Tables["varianta"].
 								Rows[0]["k_zakazka"]);
 							if((roznaseni != null) && (roznaseni.Tables.Count == 1) &&
@@ -525,7 +525,7 @@ namespace AspeServer.Jadro
 		{
 			// Finds the parent node of the item node (type 15). A type 14 parent is the stage
 			// part; a type 15 parent is followed up one more level.
-			DataSet roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where "+
+			DataSet roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where "+
 				"kod = any (select k_predch from r_strom where k_vety = "+kod_pol+" and "+
 				"k_typ_uzlu = 15)");
 			if(roznaseni.Tables.Count == 1 && roznaseni.Tables[0].Rows.Count == 1)
@@ -533,7 +533,7 @@ namespace AspeServer.Jadro
 				DataSet st_dily;
 				if(Convert.ToInt32(roznaseni.Tables[0].Rows[0]["k_typ_uzlu"]) == 14)
 				{
-					st_dily = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
+					st_dily = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
 						"r_stav_dily where kod = "+roznaseni.Tables[0].Rows[0]["k_vety"]);
 					if(st_dily.Tables.Count == 1 && st_dily.Tables[0].Rows.Count == 1)
 					{
@@ -546,12 +546,12 @@ namespace AspeServer.Jadro
 				}
 				else if(Convert.ToInt32(roznaseni.Tables[0].Rows[0]["k_typ_uzlu"]) == 15)
 				{
-					roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
+					roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
 						"r_strom where kod = "+roznaseni.Tables[0].Rows[0]["k_predch"]);
 					if(roznaseni.Tables.Count == 1 && roznaseni.Tables[0].Rows.Count == 1 &&
 						Convert.ToInt32(roznaseni.Tables[0].Rows[0]["k_typ_uzlu"]) == 14)
 					{
-						st_dily = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
+						st_dily = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
 							"r_stav_dily where kod = "+roznaseni.Tables[0].Rows[0]["k_vety"]);
 						if(st_dily.Tables.Count == 1 && st_dily.Tables[0].Rows.Count == 1)
 						{
@@ -576,13 +576,13 @@ namespace AspeServer.Jadro
 		{
 			// Parent of the stage part node (type 14) must be a type 12 node; its record is the
 			// budget.
-			DataSet roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where "+
+			DataSet roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where "+
 				"kod = any (select k_predch from r_strom where k_vety = "+kod_stdilu+" and "+
 				"k_typ_uzlu = 14)");
 			if(roznaseni.Tables.Count == 1 && roznaseni.Tables[0].Rows.Count == 1 &&
 				Convert.ToInt32(roznaseni.Tables[0].Rows[0]["k_typ_uzlu"]) == 12)
 			{
-				DataSet rozpocty = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
+				DataSet rozpocty = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
 					"r_etapy_var where kod = "+roznaseni.Tables[0].Rows[0]["k_vety"]);
 				if(rozpocty.Tables.Count == 1 && rozpocty.Tables[0].Rows.Count == 1)
 				{
@@ -606,7 +606,7 @@ namespace AspeServer.Jadro
 			// Walks up through consecutive type 12 nodes; the last one's record is the object. The
 			// loop does not stop on a missing parent, and pomkod stays 0 when the first node is
 			// not type 12.
-			DataSet roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where "+
+			DataSet roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where "+
 				"k_vety = "+kod_rozp+" and k_typ_uzlu = 12");
 			if(roznaseni.Tables.Count == 1 && roznaseni.Tables[0].Rows.Count == 1)
 			{
@@ -616,9 +616,9 @@ namespace AspeServer.Jadro
 				{
 					pomkod = Convert.ToInt32(roznaseni.Tables[0].Rows[0]["k_vety"]);
 					int pr = Convert.ToInt32(roznaseni.Tables[0].Rows[0]["k_predch"]);
-					roznaseni = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where kod = "+pr);
+					roznaseni = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from r_strom where kod = "+pr);
 				}
-				etapy = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
+				etapy = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from "+
 					"r_etapy_var where kod = "+pomkod);
 				if(etapy.Tables.Count == 1 && etapy.Tables[0].Rows.Count == 1)
 				{

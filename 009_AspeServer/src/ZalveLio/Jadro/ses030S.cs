@@ -54,7 +54,7 @@ namespace AspeServer.Jadro
 					data.Tables["Faktura_aktualni"].Columns.Add("prenes_DPH",typeof(byte));
 					data.Tables["Faktura_aktualni"].Columns.Add("prohlaseni_DPH", typeof(string));
 					data.Tables["Faktura_aktualni"].Rows[0]["prenes_DPH"] =
-						modulAldemexSpravce.AspeTabulky.VratHodnotu("prenes_DPH","f_faktury",
+						modulAspeSpravce.AspeTabulky.VratHodnotu("prenes_DPH","f_faktury",
 						"kod=" +
 						data.Tables["Faktura_aktualni"].Rows[0]["kod"]);
 
@@ -63,7 +63,7 @@ namespace AspeServer.Jadro
 					if(data.Tables["Faktura_aktualni"].Rows[0]["k_investor"] is int)
 					{
 						data.Tables["Faktura_aktualni"].Rows[0]["prohlaseni_DPH"] =
-							((object)modulAldemexSpravce.AspeTabulky.VratHodnotu("prohlaseni_DPH",
+							((object)modulAspeSpravce.AspeTabulky.VratHodnotu("prohlaseni_DPH",
 							"c_partneri","kod=" +
 							data.Tables["Faktura_aktualni"].
 							Rows[0]["k_investor"])).ToString().Trim();

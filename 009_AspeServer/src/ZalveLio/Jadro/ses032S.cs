@@ -42,7 +42,7 @@ namespace AspeServer.Jadro
 				"(datum_cds)))),2, '0'), '      ') obdobi_cds from " +
 				"g_param";
 	
-			DataSet pomt = modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlms2);
+			DataSet pomt = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlms2);
 			pomt.Tables[0].TableName = "ObdobiCDS";
 			data.Tables.Add(pomt.Tables[0].Copy());
 

@@ -1,3 +1,4 @@
+using AspeServer.Interface.shared;
 using System;
 using System.Data;
 using System.IO;
@@ -20,7 +21,7 @@ namespace AspeServer.Jadro {
             get {
                 string t1;
                 VzhledGridu v=null;
-                t1=modulAldemexSpravce.VratVychoziKonfiguraci(configName);
+                t1=modulAspeSpravce.VratVychoziKonfiguraci(configName);
                 if(t1==null) throw new Exception("Nebyla nalezena konfigurace: "+configName);
                 t1=DoplnXMLKonfiguraciParametry(t1);
                 DataSet ds=DATASET(t1);
@@ -32,7 +33,7 @@ namespace AspeServer.Jadro {
             get {
                 string t1;
                 DataSet k=null;
-                t1=modulAldemexSpravce.VratVychoziKonfiguraci(configName);
+                t1=modulAspeSpravce.VratVychoziKonfiguraci(configName);
                 if(t1==null) throw new Exception("Nebyla nalezena konfigurace: "+configName);
                 t1=DoplnXMLKonfiguraciParametry(t1);
                 k=DATASET(t1);
@@ -408,7 +409,7 @@ namespace AspeServer.Jadro {
 		{
             string t1;
             VzhledGridu v=null;
-            t1=modulAldemexSpravce.VratVychoziKonfiguraci(configName);
+            t1=modulAspeSpravce.VratVychoziKonfiguraci(configName);
             if(t1==null) throw new Exception("Nebyla nalezena konfigurace: "+configName);
             t1=DoplnXMLKonfiguraciParametry(t1);
             DataSet ds=DATASET(t1);
@@ -425,7 +426,7 @@ namespace AspeServer.Jadro {
             SestavRetezecFiltrovacichSloupcuSKlicovymSlovem(nastaveni);
 
             DataSet ret=null;
-            SqlParameter[] sps=modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_IZ_VratStrankyDat");
+            SqlParameter[] sps=modulAspeSpravce.AspeTabulky.VratStoredParams("usp_IZ_VratStrankyDat");
             sps[0].Value=SestavRetezecTable();
             sps[1].Value=page;
             sps[2].Value=page_count;
@@ -440,7 +441,7 @@ namespace AspeServer.Jadro {
             }
 
             try {
-                ret=modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_IZ_VratStrankyDat",sps); // provede proceduru pro vraceni dat gridu
+                ret=modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_IZ_VratStrankyDat",sps); // provede proceduru pro vraceni dat gridu
                 // aby zafungovalo trideni dle filtrovaciho sloupce
                 ret.Tables[0].PrimaryKey = new DataColumn[] { ret.Tables[0].Columns["kod"] };
 
@@ -499,7 +500,7 @@ namespace AspeServer.Jadro {
 
         [ModifyAttribute("AB", "19.10.2004", TypUpravy.upraveno, Popis="Uprava: sloupec je nyni unikatni jmeno sloupce")]
         public int VratPoziciPolozkyVTabulce(string sloupec, string polozka, NastaveniGridu nastaveni) {
-			SqlParameter[] sps=modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_IZ_VratCisloRadkuPolozky");
+			SqlParameter[] sps=modulAspeSpravce.AspeTabulky.VratStoredParams("usp_IZ_VratCisloRadkuPolozky");
 			sps[0].Value=tableName;
 			sps[1].Value=sloupec;
 			sps[2].Value=polozka;
@@ -511,7 +512,7 @@ namespace AspeServer.Jadro {
 			DataSet ret=null;
 			try
 			{
-				ret=modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_IZ_VratCisloRadkuPolozky",sps); // provede proceduru pro vraceni dat gridu
+				ret=modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_IZ_VratCisloRadkuPolozky",sps); // provede proceduru pro vraceni dat gridu
 			}
 			catch(Exception) 
 			{

@@ -984,7 +984,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         /// <param name="dsDocumentRow">Data source with documents</param>
         /// <returns>mapping from instance key to list of free documents</returns>
-        private static Dictionary<int, List<DocumentRowDto>> createDocumentRowDtoList(DataSet dsDocumentRow)
+        private static Dictionary<int, List<Aldemex.Dms.Shared.DataTransferObjects.DocumentRowDto>> createDocumentRowDtoList(DataSet dsDocumentRow)
         {
             var result = new Dictionary<int, List<DocumentRowDto>>();
 
@@ -1156,7 +1156,7 @@ namespace AspeServer.Jadro.WF
             return seznam;
         }
 
-        private static DocumentRowDto createDocumentRowDtoFromDataRow(DataRow row)
+        private static Aldemex.Dms.Shared.DataTransferObjects.DocumentRowDto createDocumentRowDtoFromDataRow(DataRow row)
         {
             return new DocumentRowDto(
                 (int)row[columnCode],

@@ -15,7 +15,7 @@ using Aldemex.Dms.Shared.FileTransfer;
 
 namespace AspeServer.Jadro.WF
 {
-    public class modulWorkflow : Modul, AspeServer.Interface.IModulWorkflow
+    public partial class modulWorkflow : Modul, AspeServer.Interface.IModulWorkflow
     {
         #region Konstanty
 
