@@ -10,5 +10,8 @@ namespace AspeSdilene.Enums
         Retez = 4,
         etapa = 5,
         svetlo_konstrukce = 6,
+        // používá server (009, 012)
+        cislo = 7,
+        pismeno = 8,
     }
 }

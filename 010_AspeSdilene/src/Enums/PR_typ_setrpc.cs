@@ -4,6 +4,8 @@ namespace AspeSdilene.Enums
     {
         Kod = 0,
         Znacka = 1,
-        SDaZnacka = 3
+        SDaZnacka = 3,
+        // používá server (009, 012)
+        osetreni = 4,
     }
 }

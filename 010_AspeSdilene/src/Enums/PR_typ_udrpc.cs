@@ -14,5 +14,7 @@ namespace AspeSdilene.Enums
         musi_se_aktualizovat_vzdy = 8,
         nemaji_se_aktualizovat_nikdy = 9,
         nemaji_se_aktualizovat_vzdy = 10,
+        // používá server (009, 012)
+        udrzovat = 11,
     }
 }

@@ -15,5 +15,9 @@ namespace AspeSdilene.Enums
         Perzistentni = 8,
         UPRAVEN = 9,
         Updated = 10,
+        // používá server (009, 012)
+        EDITOVANY = 11,
+        NEZMENENY = 12,
+        SMAZANY = Smazany,
     }
 }

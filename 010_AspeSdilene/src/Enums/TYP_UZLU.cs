@@ -372,5 +372,13 @@ namespace AspeSdilene.Enums
         znPripoj = 405,
         znRozpocet = 406,
         znStavebniDil = 407,
+        // používá server (009, 012)
+        MISTO = 408,
+        PSKV = 409,
+        UObjekt = 410,
+        UPolozka = 411,
+        URoznasDodatku = 412,
+        USD = 413,
+        VETEV = 414,
     }
 }

@@ -51,5 +51,7 @@ namespace AspeSdilene.Enums
         ZAKLADNI = Zakladni,
         tcSlovenskaStavebni = 44,
         varianta = 45,
+        // používá server (009, 012)
+        NabidkaMaterialu = 46,
     }
 }

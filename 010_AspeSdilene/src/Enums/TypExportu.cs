@@ -16,5 +16,7 @@ namespace AspeSdilene.Enums
         SR = 10,
         SkladovyRizeni = 11,
         Zadanka = 12,
+        // používá server (009, 012)
+        R = 13,
     }
 }

@@ -7,5 +7,7 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         DODAVEK = 2,
         VV = 3,
+        // používá server (009, 012)
+        CasoveSlovNormy = 4,
     }
 }

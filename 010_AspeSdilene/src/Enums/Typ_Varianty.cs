@@ -6,5 +6,7 @@ namespace AspeSdilene.Enums
         Harmonogram = 1,
         // používá server (009, 012)
         Hlavni = 2,
+        // používá server (009, 012)
+        RodicovskaVariant = 3,
     }
 }

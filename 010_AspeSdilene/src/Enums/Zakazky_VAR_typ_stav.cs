@@ -20,5 +20,7 @@ namespace AspeSdilene.Enums
         VITEZ = 13,
         _navrhove = 14,
         _realizovana = 15,
+        // používá server (009, 012)
+        Vdokonceni = 16,
     }
 }

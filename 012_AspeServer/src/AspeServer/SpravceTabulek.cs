@@ -10,7 +10,6 @@ using AspeSdilene;
 
 using Microsoft.ApplicationBlocks.Data;
 using Struct = AspeSdilene.Struct;
-using Enums = AspeSdilene.Enums;
 
 namespace AspeServer
 {

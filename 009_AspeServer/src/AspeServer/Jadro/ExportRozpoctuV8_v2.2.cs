@@ -174,7 +174,7 @@ namespace AspeServer.Jadro
 		  {
         // The kind is read from c_kv_typy by a separate lookup, not from the dataset. A DBNull
         // result writes no supplier elements at all.
-        object sqlTyp_pkv = AspeServer.modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("typ_pkv", "c_kv_typy", "kod = " + RowSUB["k_typ_pkv"].ToString());
+        object sqlTyp_pkv = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("typ_pkv", "c_kv_typy", "kod = " + RowSUB["k_typ_pkv"].ToString());
 		    if (sqlTyp_pkv != DBNull.Value)
 		    {
 		      if (object.Equals(sqlTyp_pkv, (byte)3))

@@ -4,7 +4,6 @@ using System.Data;
 using AspeServer.Interface;
 
 using AspeSdilene;
-using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {	

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using static AspeServer.AspeSettings;
 
 namespace AspeServer.Jadro
 {

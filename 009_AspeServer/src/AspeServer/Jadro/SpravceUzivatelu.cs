@@ -18,7 +18,7 @@ using ADHelper;
 using NLog;
 using AspeServer;
 using RemoteClient;
-using Enums = AspeSdilene.Enums;
+using static AspeServer.Switches;
 
 namespace AspeServer.Jadro
 {

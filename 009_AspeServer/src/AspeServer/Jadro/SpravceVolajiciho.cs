@@ -1,7 +1,8 @@
 // Jádro používá bez kvalifikace správce volajícího uživatele (modulAspeSpravce), jeho tabulky
-// (AspeTabulky) a modul Aspe (AspeAspe).
+// (AspeTabulky), modul Aspe (AspeAspe), kód uživatele (KodAktualnihoUzivatele) a výčty AspeSdilene.Enums pod jménem Enums.
 global using static AspeServer.Jadro.modulAspeServer;
 global using static AspeServer.Jadro.SpravceVolajiciho;
+global using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {
@@ -18,6 +19,11 @@ namespace AspeServer.Jadro
         public static modulAspe AspeAspe
         {
             get { return modulAspeServer.modulAspeSpravce.AspeAspe; }
+        }
+
+        public static int KodAktualnihoUzivatele
+        {
+            get { return modulAspeServer.modulAspeSpravce.KodAktualnihoUzivatele; }
         }
     }
 }

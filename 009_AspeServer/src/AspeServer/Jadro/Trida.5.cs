@@ -1,3 +1,4 @@
+using AspeSdilene.Enums;
 using System;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;

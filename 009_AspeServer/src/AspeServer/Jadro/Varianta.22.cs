@@ -291,12 +291,12 @@ namespace AspeServer.Jadro
                     }
 
                     //protoze nemam ten preklad dlouhych nazvu ... tak to z toho vytahnu  .. potrebuji hack pro tabulku v kalk.variantach a pro ni taky diry na urs ...tudiz dva select , OTSKp69 a urs
-                    if (modulAspeServer.modulAspeServer.JeToURS(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToURS(dr["typ_dz"].ToString().Trim()))
                     {
                         if (dr["vazba"] != null && dr["vazba"] != DBNull.Value)
                         {
                                 // A URS row is listed only when its vazba equals the licence hash.
-                                if (modulAspeServer.modulAspeServer.LicenseHash() == dr["vazba"].ToString().Trim())
+                                if (modulAspeServer.LicenseHash() == dr["vazba"].ToString().Trim())
                                 {
                                     sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                                 }
@@ -305,12 +305,12 @@ namespace AspeServer.Jadro
 
                     // A row matching both URS and OTSKP69 would be added twice, because no
                     // continue follows the URS check.
-                    if (modulAspeServer.modulAspeServer.JeToOTSKP69(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToOTSKP69(dr["typ_dz"].ToString().Trim()))
                     {
                         sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                     }
 
-                    if (modulAspeServer.modulAspeServer.JeToTSPSK(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToTSPSK(dr["typ_dz"].ToString().Trim()))
                     {
                         sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                         continue;
@@ -355,23 +355,23 @@ namespace AspeServer.Jadro
                     }
 
                     //protoze nemam ten preklad dlouhych nazvu ... tak to z toho vytahnu  .. potrebuji hack pro tabulku v kalk.variantach a pro ni taky diry na urs ...tudiz dva select , OTSKp69 a urs
-                    if (modulAspeServer.modulAspeServer.JeToURS(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToURS(dr["typ_dz"].ToString().Trim()))
                     {
                         if (dr["vazba"] != null && dr["vazba"] != DBNull.Value)
                         {
-                            if (modulAspeServer.modulAspeServer.LicenseHash() == dr["vazba"].ToString().Trim())
+                            if (modulAspeServer.LicenseHash() == dr["vazba"].ToString().Trim())
                             {
                                 sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                             }
                         }
                     }
 
-                    if (modulAspeServer.modulAspeServer.JeToOTSKP69(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToOTSKP69(dr["typ_dz"].ToString().Trim()))
                     {
                         sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                     }
 
-                    if (modulAspeServer.modulAspeServer.JeToTSPSK(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToTSPSK(dr["typ_dz"].ToString().Trim()))
                     {
                         sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                         continue;
@@ -402,23 +402,23 @@ namespace AspeServer.Jadro
                     }
 
                     //protoze nemam ten preklad dlouhych nazvu ... tak to z toho vytahnu  .. potrebuji hack pro tabulku v kalk.variantach a pro ni taky diry na urs ...tudiz dva select , OTSKp69 a urs
-                    if (modulAspeServer.modulAspeServer.JeToURS(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToURS(dr["typ_dz"].ToString().Trim()))
                     {
                         if (dr["vazba"] != null && dr["vazba"] != DBNull.Value)
                         {
-                            if (modulAspeServer.modulAspeServer.LicenseHash() == dr["vazba"].ToString().Trim())
+                            if (modulAspeServer.LicenseHash() == dr["vazba"].ToString().Trim())
                             {
                                 sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                             }
                         }
                     }
 
-                    if (modulAspeServer.modulAspeServer.JeToOTSKP69(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToOTSKP69(dr["typ_dz"].ToString().Trim()))
                     {
                         sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                     }
 
-                    if (modulAspeServer.modulAspeServer.JeToTSPSK(dr["typ_dz"].ToString().Trim()))
+                    if (modulAspeServer.JeToTSPSK(dr["typ_dz"].ToString().Trim()))
                     {
                         sprosdat.Tables[0].Rows.Add(dr.ItemArray);
                         continue;

@@ -19,11 +19,11 @@ namespace AspeServer.Jadro
 			// ExtendedProperties.Add throws on a duplicate key, so each key may be added only once
 			// to each freshly created dataset.
 			datasetKV.ExtendedProperties.Add("prvek", null);
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturu_PolozkyAVzorce(datasetKV, iKodMatriceKV, iKodVarianty);
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiStrukturu_PolozkyAVzorce(datasetSR, iKodMatriceSR, iKodVarianty);
-			DataSet allKoef_KV = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiVsechnyKoeficienty(datasetKV, iKodVarianty);
-			DataSet allKoef_SR = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiVsechnyKoeficienty(datasetSR, iKodVarianty);
-			DataTable strukturaProVarianty = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturuProPrvek(this);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturu_PolozkyAVzorce(datasetKV, iKodMatriceKV, iKodVarianty);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiStrukturu_PolozkyAVzorce(datasetSR, iKodMatriceSR, iKodVarianty);
+			DataSet allKoef_KV = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiVsechnyKoeficienty(datasetKV, iKodVarianty);
+			DataSet allKoef_SR = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiVsechnyKoeficienty(datasetSR, iKodVarianty);
+			DataTable strukturaProVarianty = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturuProPrvek(this);
 			datasetKV.ExtendedProperties.Add("KodPartnera", null);
 			datasetKV.ExtendedProperties.Add("AllKoef", allKoef_KV);
 			// The KV and SR datasets share this one structure table instance, so a change made
@@ -35,11 +35,11 @@ namespace AspeServer.Jadro
 			cVypocet_KVSR._decKurz = (decimal)this.VratVlastnost("kurz");
 			// The preferred KV and SR calculation methods come from the fixed PrimeCeny3 type, not
 			// from this.TypCeny as in the basic variant.
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(AspeSdilene.Enums.TypCeny_Varianta.PrimeCeny3, out cVypocet_KVSR._preferZpusobVypoctuKV, out cVypocet_KVSR._preferZpusobVypoctuSR);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(AspeSdilene.Enums.TypCeny_Varianta.PrimeCeny3, out cVypocet_KVSR._preferZpusobVypoctuKV, out cVypocet_KVSR._preferZpusobVypoctuSR);
 			// The calculator must have its rate and preferred methods set before this call,
 			// because the call reads them while adding the current values.
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu3PrimeCeny(datasetKV, datasetSR, cVypocet_KVSR, false, this);
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NaplnVypocetniDatasetyKoeficienty_Objektova(datasetSR, this);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu3PrimeCeny(datasetKV, datasetSR, cVypocet_KVSR, false, this);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NaplnVypocetniDatasetyKoeficienty_Objektova(datasetSR, this);
 		}
 
 		/// <summary>
@@ -51,11 +51,11 @@ namespace AspeServer.Jadro
 			datasetKV = new VypocetniDataset_KV();
 			datasetSR = new AspeShared.Vypocet_KVSR.SR.VypocetniDataset_SR();
 			datasetKV.ExtendedProperties.Add("prvek", null);
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturu_PolozkyAVzorce(datasetKV, iKodMatriceKV, iKodVarianty);
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiStrukturu_PolozkyAVzorce(datasetSR, iKodMatriceSR, iKodVarianty);
-			DataSet allKoef_KV = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiVsechnyKoeficienty(datasetKV, iKodVarianty);
-			DataSet allKoef_SR = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiVsechnyKoeficienty(datasetSR, iKodVarianty);
-			DataTable strukturaProVarianty = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturuProPrvek(this);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturu_PolozkyAVzorce(datasetKV, iKodMatriceKV, iKodVarianty);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiStrukturu_PolozkyAVzorce(datasetSR, iKodMatriceSR, iKodVarianty);
+			DataSet allKoef_KV = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiVsechnyKoeficienty(datasetKV, iKodVarianty);
+			DataSet allKoef_SR = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.SR_NactiVsechnyKoeficienty(datasetSR, iKodVarianty);
+			DataTable strukturaProVarianty = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NactiStrukturuProPrvek(this);
 			datasetKV.ExtendedProperties.Add("KodPartnera", null);
 			datasetKV.ExtendedProperties.Add("AllKoef", allKoef_KV);
 			datasetKV.ExtendedProperties.Add("Struktura", strukturaProVarianty);
@@ -63,8 +63,8 @@ namespace AspeServer.Jadro
 			datasetSR.ExtendedProperties.Add("Struktura", strukturaProVarianty);
 			AspeShared.Vypocet_KVSR.CVypocet_KVSR cVypocet_KVSR = new AspeShared.Vypocet_KVSR.CVypocet_KVSR();
 			cVypocet_KVSR._decKurz = (decimal)this.VratVlastnost("kurz");
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(this.TypCeny, out cVypocet_KVSR._preferZpusobVypoctuKV, out cVypocet_KVSR._preferZpusobVypoctuSR);
-			AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu_Zakladni(datasetKV, datasetSR, cVypocet_KVSR, false, this);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(this.TypCeny, out cVypocet_KVSR._preferZpusobVypoctuKV, out cVypocet_KVSR._preferZpusobVypoctuSR);
+			AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu_Zakladni(datasetKV, datasetSR, cVypocet_KVSR, false, this);
 		}
 
 		public DataSet Tisk_KV(IPrvek prvekDetail)
@@ -142,15 +142,15 @@ namespace AspeServer.Jadro
 			(prvekDetail as IDatasety_KVSR).KVSR_VytvorVypocetniDataset(out datasetKV, out dataset_SR, (int)obj, (int)kodSr, this.KodVety, kdyRozsirenyVypocet, KodObjektuNO);
 			if (tab != null && tab == "c_partneri")
 			{
-				AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, kod, null, (prvekDetail as Trida).KodRStrom);
+				AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, kod, null, (prvekDetail as Trida).KodRStrom);
 			}
 			else if (tab != null && tab == "c_utvary")
 			{
-				AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, kod, (prvekDetail as Trida).KodRStrom);
+				AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, kod, (prvekDetail as Trida).KodRStrom);
 			}
 			else
 			{
-				AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, null, (prvekDetail as Trida).KodRStrom);
+				AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, null, (prvekDetail as Trida).KodRStrom);
 			}
 			// Formulas must be filled after the coefficients are loaded, since DosaditKoefs reads
 			// r_kv_koef.
@@ -439,14 +439,14 @@ namespace AspeServer.Jadro
 						"sazba3",
 						"isnull(k_provadi,-1) as k_provadi"
 					});
-					DataSet dataSet5 = AspeServer.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
+					DataSet dataSet5 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
 					{
 						"znacka"
 					}, "kod=" + dataSet3.Tables[0].Rows[0]["k_mena"].ToString());
 					dataRow2["mena"] = dataSet5.Tables[0].Rows[0]["znacka"].ToString();
 					// k_provadi defaults to -1 in the query, so a project without a contractor
 					// looks up kod=-1 and the contractor fields stay empty when no row matches.
-					DataSet dataSet6 = AspeServer.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
+					DataSet dataSet6 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
 					{
 						"isnull(znacka,'') as znacka",
 						"isnull(nazev,'') as nazev"
@@ -492,12 +492,12 @@ namespace AspeServer.Jadro
 						"nazev",
 						"k_mena"
 					});
-					DataSet dataSet10 = AspeServer.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
+					DataSet dataSet10 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
 					{
 						"znacka"
 					}, "kod=" + dataSet9.Tables[0].Rows[0]["k_mena"].ToString());
 					dataRow2["mena"] = dataSet10.Tables[0].Rows[0]["znacka"].ToString();
-					DataSet dataSet11 = AspeServer.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
+					DataSet dataSet11 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
 					{
 						"isnull(znacka,'') as znacka",
 						"isnull(nazev,'') as nazev"
@@ -551,7 +551,7 @@ namespace AspeServer.Jadro
 			dataTable.Columns.Add("k_dodavatel", typeof(int));
 			dataTable.Columns.Add("k_typ_pkv", typeof(int));
 			object obj = this.VratVlastnost("k_kv");
-			DataTable dataTable2 = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.VratUdajeStromKVSubd((int)obj, null, null);
+			DataTable dataTable2 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratUdajeStromKVSubd((int)obj, null, null);
 			decimal num;
 			switch (prvekDetail.TypPrvku)
 			{
@@ -616,11 +616,11 @@ namespace AspeServer.Jadro
 			// Zakladni reads them by the record key.
 			if (this.TypCeny != AspeSdilene.Enums.TypCeny_Varianta.Zakladni)
 			{
-				subdodavkyVP = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.VratSubdodavkyVP(base.KodRStrom, null, true);
+				subdodavkyVP = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratSubdodavkyVP(base.KodRStrom, null, true);
 			}
 			else
 			{
-				subdodavkyVP = AspeServer.modulAspeServer.modulAspeSpravce.AspeAspe.VratSubdodavkyVP(this.KodVety, null, false);
+				subdodavkyVP = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratSubdodavkyVP(this.KodVety, null, false);
 			}
 			if (subdodavkyVP.Tables[0].Columns.Contains("dodavatel"))
 			{

@@ -65,7 +65,7 @@ namespace AspeServer.Jadro {
                 // row for each lookup.
                 dst.PrimaryKey = new DataColumn[0];
             }
-            SqlParameter[] cmdParameters = base.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucPKV");
+            SqlParameter[] cmdParameters = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucPKV");
             cmdParameters[0].Value = (prvekThis as Trida).KodRStrom;
             cmdParameters[1].Value = null;
             cmdParameters[2].Value = null;
@@ -107,7 +107,7 @@ namespace AspeServer.Jadro {
             {
                 // A failed procedure call is treated the same as no data, and the method then
                 // returns the empty result and does not throw.
-                dataPolozek = base.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucPKV", cmdParameters);
+                dataPolozek = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucPKV", cmdParameters);
             }
             catch (AspeSdilene.AspeException)
             {
@@ -119,10 +119,10 @@ namespace AspeServer.Jadro {
             {
                 if (prvekThis.TypPrvku == TYP_UZLU.OBJEKT_VARIANTA)
                 {
-                    SqlParameter[] parametryNO = base.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratPolozkyNOPodleSO");
+                    SqlParameter[] parametryNO = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratPolozkyNOPodleSO");
                     parametryNO[0].Value = (prvekThis as IEtapa).KodRStrom;
                     parametryNO[1].Value = KodObjektuNO;
-                    DataSet polozkyObjektu = base.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratPolozkyNOPodleSO", parametryNO);
+                    DataSet polozkyObjektu = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratPolozkyNOPodleSO", parametryNO);
                     DataSet vybranePolozky = dataPolozek.Clone();
                     foreach (DataRow radekPolozky in dataPolozek.Tables[0].Rows)
                     {
@@ -246,7 +246,7 @@ namespace AspeServer.Jadro {
             // quantity and no fixed price gets a synthetic row right after it. The synthetic row
             // has typ_zadani = -1, and that value is what turns on correction handling for the
             // item in the main loop.
-            DataTable tabKorekce = base.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format("select * from uf_KodyPolozekKorekce({0})", (prvekThis as Trida).KodRStrom)).Tables[0];
+            DataTable tabKorekce = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format("select * from uf_KodyPolozekKorekce({0})", (prvekThis as Trida).KodRStrom)).Tables[0];
             foreach (DataRow radekKorekce in tabKorekce.Rows)
             {
                 foreach (DataRow radekSubd in dataPolozek.Tables[0].Select(string.Format("k_vety = {0} and (typ_subd = 3 or typ_subd = 4)", radekKorekce["kod"])))
@@ -500,7 +500,7 @@ namespace AspeServer.Jadro {
                     // codes in different boxes still count as a change.
                     if (((datasetKV == null) || (kodObjektuKoeficienty == -1)) || ((kodObjektuKoeficienty != kodObjektu) || ((dodavatelTyp3 != posledniDodavatelTyp3) || (dodavatelTyp4 != posledniDodavatelTyp4))))
                     {
-                        base.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, dodavatelTyp3, dodavatelTyp4, kodStavDilu);
+                        modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, dodavatelTyp3, dodavatelTyp4, kodStavDilu);
                         kodObjektuKoeficienty = kodObjektu;
                         posledniDodavatelTyp3 = dodavatelTyp3;
                         posledniDodavatelTyp4 = dodavatelTyp4;
@@ -920,7 +920,7 @@ namespace AspeServer.Jadro {
                             }
                         }
                     }
-                    base.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dataReport, true);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dataReport, true);
                     if (typ_ceny == TypCeny_Varianta.KE_VZOROVYM_CENOVYM_ULOHAM)
                     {
                         // Invariant formatting with a dot separator and no grouping keeps the
@@ -936,7 +936,7 @@ namespace AspeServer.Jadro {
                     // Subcontract lines that carry the whole amount (100 percent) and are not of
                     // types 3 or 4 take the item's jnc as their unit price.
                     string prikazSubd = string.Format("update r_polozky_subd set  r_polozky_subd.jc = r_polozky.jnc from uf_Nasledniky({0}, 15) N inner join r_polozky on N.k_vety = r_polozky.kod inner join r_polozky_subd on N.k_vety = r_polozky_subd.k_polozka where r_polozky_subd.procento = 100 and isnull(r_polozky_subd.k_typ_pkv,0) not in (select kod from c_kv_typy where typ_pkv=3 or typ_pkv=4)", (prvekThis as Trida).KodRStrom);
-                    base.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikazSubd);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikazSubd);
                 }
                 catch (AspeSdilene.AspeException exception)
                 {

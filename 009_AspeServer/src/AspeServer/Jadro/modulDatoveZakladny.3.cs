@@ -13,7 +13,6 @@ using System.Collections;
 using System.Threading;
 using System.Timers;
 using System.Security.Principal;
-using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {

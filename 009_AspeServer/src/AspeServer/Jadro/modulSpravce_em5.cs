@@ -643,7 +643,7 @@ namespace AspeServer.Jadro
                 ret = true;
             }
 
-            DataSet dsProductVersion = AspeServer.AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("exec master.dbo.xp_msver ProductVersion");
+            DataSet dsProductVersion = AspeTabulky.ProvedPrikazVracejiciData("exec master.dbo.xp_msver ProductVersion");
             if (dsProductVersion != null &&
                 dsProductVersion.Tables.Count > 0 &&
                 dsProductVersion.Tables[0].Rows.Count > 0)
@@ -670,7 +670,7 @@ namespace AspeServer.Jadro
             }
 
             string dbName = GetDBName(idFirmy).Trim();
-            object oldComptFlag = AspeServer.AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format("select cmptlevel from master.dbo.sysdatabases where name = '{0}'", dbName.Replace("'", "''")));
+            object oldComptFlag = AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format("select cmptlevel from master.dbo.sysdatabases where name = '{0}'", dbName.Replace("'", "''")));
             // When no database matches, the value is not a byte and cmtpLevel stays "N/A".
             if (oldComptFlag is Byte)
             {

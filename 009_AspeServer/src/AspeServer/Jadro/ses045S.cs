@@ -1,3 +1,4 @@
+using AspeShared.Dodatky;
 using AspeServer.Interface;
 using AspeShared;
 using System;

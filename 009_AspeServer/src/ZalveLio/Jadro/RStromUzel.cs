@@ -2,7 +2,6 @@ using System;
 using AspeShared;
 using AspeSdilene;
 using AspeServer.Interface;
-using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {

@@ -9,7 +9,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
 using Struct = AspeSdilene.Struct;
-using Enums = AspeSdilene.Enums;
 using jadro = AspeServer.Jadro;
 using server = AspeServer;
 using interf = AspeServer.Interface;

@@ -130,7 +130,7 @@ namespace AspeServer.Jadro.UniData {
 				// The inner join with sys.default_constraints limits this list to columns that
 				// have a default. Those defaults are used both for null values and for columns the
 				// DataTable lacks.
-				DataSet dsc = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(cMajorSql_col);
+				DataSet dsc = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cMajorSql_col);
 
 				Dictionary<string, string> dicColum = new Dictionary<string, string>();
 				foreach (DataRow row in dsc.Tables[0].Rows) {
@@ -151,7 +151,7 @@ namespace AspeServer.Jadro.UniData {
 
 				// 'iud_job' is added to the allowed names so that the DataTable may carry the
 				// extra column created on the temporary table.
-				DataSet ds_colMinor = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciData(cMajorSql_colToMinor);
+				DataSet ds_colMinor = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cMajorSql_colToMinor);
 
 				// Each entry starts with ", ". Substring(1) further down removes only the comma,
 				// leaving a leading space on the list.
@@ -237,7 +237,7 @@ namespace AspeServer.Jadro.UniData {
 						// identity_insert is switched off at the end of every batch, so the next
 						// batch's header must switch it on again.
 						sb2.AppendLine("if exists(SELECT name FROM syscolumns WHERE OBJECT_NAME(id) = '" + tableLiteral + "'  and COLUMNPROPERTY(id, name, 'IsIdentity') = 1) begin set identity_insert [#" + tableIdentifier + "] off  end  ");
-						modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
+						modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
 						sb2.Clear();
 						// The next row must open with "select" instead of "union select", because
 						// it starts a new statement.
@@ -251,17 +251,17 @@ namespace AspeServer.Jadro.UniData {
 					// in one batch, this step also creates the temporary table.
 					sb2.Insert(0, cMinorSql + sb);
 					sb2.AppendLine("if exists(SELECT name FROM syscolumns WHERE OBJECT_NAME(id) = '" + tableLiteral + "'  and COLUMNPROPERTY(id, name, 'IsIdentity') = 1) begin set identity_insert [#" + tableIdentifier + "] off  end  ");
-					modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sb2.ToString());
 					sb2.Clear();
 					bUnion = false;
 				}
 			}
 			tables = tables.Substring(1);
 
-			var param = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("USP_LWC_UNIDATA__INSERT");
+			var param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("USP_LWC_UNIDATA__INSERT");
 			// The first parameter of the procedure receives the list of loaded table names.
 			param[0].Value = tables;
-			return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("USP_LWC_UNIDATA__INSERT", param);
+			return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("USP_LWC_UNIDATA__INSERT", param);
 		}
 		#endregion
 

@@ -141,7 +141,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         public ObservableCollection<Interface.SharedDTO.RunningTask_dto> VratSeznamNezpracovanychTasku()
         {
-            return WFDtoHelper.VytvorSeznamRunningTasks(vratDsProSeznamNezpracovanychTaskuUzivatele(modulAspeServer.modulAldemexSpravce.KodAktualnihoUzivatele));
+            return WFDtoHelper.VytvorSeznamRunningTasks(vratDsProSeznamNezpracovanychTaskuUzivatele(modulAspeServer.modulAspeSpravce.KodAktualnihoUzivatele));
         }
 
         public DataSet UlozDto(Interface.SharedDTO.WorkflowDet_dto dto)
@@ -252,8 +252,8 @@ namespace AspeServer.Jadro.WF
         public Interface.SharedDTO.WorkflowDet_dto VratDataProImport(string xml)
         {
             var importWF = Interface.SharedDTO.SerializableDto.DeserializeXml<Interface.SharedDTO.WorkflowDet_dto>(xml);
-            var aktualniUzivatel = new Interface.SharedDTO.Uzivatel_dto(modulAspeServer.modulAldemexSpravce.KodAktualnihoUzivatele, Enums.StavObjektu.NEZMENENY, "")
-            { Jmeno = modulAspeServer.modulAldemexSpravce.JmenoAktualnihoUzivatele };
+            var aktualniUzivatel = new Interface.SharedDTO.Uzivatel_dto(modulAspeServer.modulAspeSpravce.KodAktualnihoUzivatele, Enums.StavObjektu.NEZMENENY, "")
+            { Jmeno = modulAspeServer.modulAspeSpravce.JmenoAktualnihoUzivatele };
             var importData = vratDataProImport();
             var uzivTaskTypes = WFDtoHelper.vytvorSeznamTypuUlohPodleIsAuto(importData);
             var uzivDefinedTaskTypes = uzivTaskTypes.Where(X => !X.JeAutomaticka);
@@ -454,12 +454,12 @@ namespace AspeServer.Jadro.WF
         {
             // The two parameters are assigned by position, so k_instance must be the procedure's
             // first parameter and k_uzivatel its second.
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_runningWorkflowByKInstance_get");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_runningWorkflowByKInstance_get");
 
             pole[0].Value = k_instance;
             pole[1].Value = k_uzivatel;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_runningWorkflowByKInstance_get", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_runningWorkflowByKInstance_get", pole);
 
             if (ds.Tables != null)
             {
@@ -485,13 +485,13 @@ namespace AspeServer.Jadro.WF
         /// <returns></returns>
         private DataSet vratDsProRunningWFPodleTabulky(string uzivtab, int k_vety, int k_uzivatel)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_runningWorkflow_get");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_runningWorkflow_get");
 
             pole[0].Value = uzivtab;
             pole[1].Value = k_vety;
             pole[2].Value = k_uzivatel;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_runningWorkflow_get", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_runningWorkflow_get", pole);
 
             if (ds.Tables != null)
             {
@@ -511,12 +511,12 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratDsProSeznamSablonPodleTabulky(string uzivtab, int k_vety)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_runningWorkflows_get");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_runningWorkflows_get");
 
             pole[0].Value = uzivtab;
             pole[1].Value = k_vety;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_runningWorkflows_get", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_runningWorkflows_get", pole);
 
             if (ds.Tables != null)
             {
@@ -533,12 +533,12 @@ namespace AspeServer.Jadro.WF
         /// <param name="typ"></param>
         private void posliZoravuONeschvalenemDokumentu(int k_pozdDok, int typ)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_sendMsg");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_sendMsg");
 
             pole[0].Value = k_pozdDok;
             pole[1].Value = typ;
 
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_sendMsg", pole);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_sendMsg", pole);
         }
 
         #region DtoInsert - update - delete
@@ -550,12 +550,12 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private DataSet uloz<Dto>(Dto dto) where Dto : Interface.SharedDTO.DtoBase
         {
-            int callerCode = modulAspeServer.modulAldemexSpravce.KodAktualnihoUzivatele;
+            int callerCode = modulAspeServer.modulAspeSpravce.KodAktualnihoUzivatele;
             DataSet ds = null;
 
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 #region UniDeleted
 
@@ -592,12 +592,12 @@ namespace AspeServer.Jadro.WF
  
                 #endregion
      
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
             }
             catch (Exception)
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw;
             }
 
@@ -610,12 +610,12 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private DataSet ulozSeznamTypyUloh(Interface.SharedDTO.TaskTypeImportList_dto dto) 
         {
-            int callerCode = modulAspeServer.modulAldemexSpravce.KodAktualnihoUzivatele;
+            int callerCode = modulAspeServer.modulAspeSpravce.KodAktualnihoUzivatele;
             DataSet ds = null;
 
             try
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
                 #region UniAdded
 
@@ -627,12 +627,12 @@ namespace AspeServer.Jadro.WF
 
                 #endregion
 
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
             }
             catch (Exception)
             {
-                modulAspeServer.modulAldemexSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw;
             }
 
@@ -650,13 +650,13 @@ namespace AspeServer.Jadro.WF
         /// <returns></returns>
         private DataSet vratTypTaskuPodleKodu(int? kod, string znacka)
         {
-            SqlParameter[] oSpecificParameters = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_taskType_get");
+            SqlParameter[] oSpecificParameters = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_taskType_get");
 
             //Zde nastavim parametry, tak, jak je chci predat ulozene procedure.
             oSpecificParameters[0].Value = kod;
             oSpecificParameters[1].Value = znacka;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_taskType_get", oSpecificParameters);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_taskType_get", oSpecificParameters);
             if (ds.Tables != null)
             {
                 ds.Tables[0].TableName = typTasku;
@@ -668,9 +668,9 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratDsProSeznamSablonWF()
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_workflows_get");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_workflows_get");
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_workflows_get", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_workflows_get", pole);
 
             if (ds.Tables != null)
             {
@@ -681,11 +681,11 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratDsProDetailWF(int kod)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_workflow_det_get");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_workflow_det_get");
 
             pole[0].Value = kod;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_workflow_det_get", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_workflow_det_get", pole);
 
             // Thirteen result sets are expected in this fixed order. WFDtoHelper reads them by the
             // names given here.
@@ -710,7 +710,7 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratDsProSeznamTabulek()
         {
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_seznamTabulek", null);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_seznamTabulek", null);
 
             if (ds.Tables.Count > 0)
             {
@@ -727,7 +727,7 @@ namespace AspeServer.Jadro.WF
         {
             var seznam = new ObservableCollection<Interface.SharedDTO.Uzivatel_dto>();
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_vrat_vsechny_uzivatele", null);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_vrat_vsechny_uzivatele", null);
 
             if (ds.Tables.Count > 0)
             {
@@ -745,7 +745,7 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratSeznamSkupinAldemex()
         {
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_c_uzivatele_skup", null);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_c_uzivatele_skup", null);
 
             if (ds.Tables.Count > 0)
             {
@@ -758,11 +758,11 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratDSProSeznamUzivatelskychUloh(bool isAuto)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_typyUlohPodleIsAuto");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_typyUlohPodleIsAuto");
 
             pole[0].Value = isAuto;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_typyUlohPodleIsAuto", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_typyUlohPodleIsAuto", pole);
 
             if (ds.Tables.Count > 0)
             {
@@ -779,7 +779,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private DataSet vratDataProImport()
         {
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_dataBeforeImport", null);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_dataBeforeImport", null);
 
             if (ds.Tables.Count > 0)
             {
@@ -793,11 +793,11 @@ namespace AspeServer.Jadro.WF
 
         private DataSet vratDsProSeznamVsechTypovychVystupu(int kod)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_outputTypes");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_outputTypes");
 
             pole[0].Value = kod;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_outputTypes", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_outputTypes", pole);
 
             if (ds.Tables.Count > 0)
             {
@@ -813,11 +813,11 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private DataSet vratDsProSeznamNezpracovanychTaskuUzivatele(int k_uzivatele)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_getTasksForUser");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_getTasksForUser");
 
             pole[0].Value = k_uzivatele;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_getTasksForUser", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_getTasksForUser", pole);
 
             if (ds.Tables.Count > 0)
             {
@@ -837,7 +837,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private int provedZalozeniWorkflow(int kodWF, int kodVety, int? k_directory)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_start");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_start");
 
             //vstupni hodnoty
             pole[0].Value = kodWF;
@@ -845,7 +845,7 @@ namespace AspeServer.Jadro.WF
             // A null directory is passed as null, so the procedure receives the value as not set.
             pole[2].Value = k_directory;
 
-            DataSet ds = modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_start", pole);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_start", pole);
 
             int navrat = 0;
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
@@ -861,11 +861,11 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private void spustInstanciWorkflow(int k_instance)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_process");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_process");
             //vstupni hodnoty
             pole[0].Value = k_instance;
 
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_process", pole);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_process", pole);
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private void provedZalozeniProJoin(int k_instance, int k_join)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_joinWalk");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_joinWalk");
 
             //vstupni hodnoty
             pole[0].Value = k_instance;
@@ -884,16 +884,16 @@ namespace AspeServer.Jadro.WF
             pole[2].Value = null;
             pole[3].Value = null;
 
-            modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_joinWalk", pole);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_joinWalk", pole);
         }
 
         private DataSet vratDsProTaskTypeVInstancich(int k_taskType)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams("usp_wf_isTaskTypeUseInInstances");
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_wf_isTaskTypeUseInInstances");
 
             pole[0].Value = k_taskType;
 
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_isTaskTypeUseInInstances", pole);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_wf_isTaskTypeUseInInstances", pole);
         }
 
         #endregion
@@ -969,7 +969,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         private DataSet execUniData(int callerCode, string dataXml, string procedureName, string observerProcedureName)
         {
-            SqlParameter[] pole = modulAspeServer.modulAldemexSpravce.AspeTabulky.VratStoredParams(procedureName);
+            SqlParameter[] pole = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(procedureName);
 
             pole[0].Value = DBNull.Value;
             pole[1].Value = dataXml;
@@ -979,7 +979,7 @@ namespace AspeServer.Jadro.WF
             pole[3].Value = DBNull.Value;
             pole[4].Value = callerCode;
             pole[5].Value = true;
-            return modulAspeServer.modulAldemexSpravce.AspeTabulky.ProvedProceduruVracejiciData(procedureName, pole);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(procedureName, pole);
 
         }
 
