@@ -42,13 +42,13 @@ namespace AspeServer.Jadro
                     ds.Tables["r_polozky"].Rows[0]["vymera"] = string.Empty;
                 }
 
-                modulSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeSpravce.AspeTabulky.ZacniTransakci();
 
 
                 /* r_polozky */
                 DataSet PolozkaPouzeRPolozkyData = new DataSet();
                 PolozkaPouzeRPolozkyData.Tables.Add(ds.Tables["r_polozky"].Copy());
-                _kod = KodVetyPR = modulSpravce.AspeTabulky.ZalozNovouVetu(PolozkaPouzeRPolozkyData, false)[0][0];
+                _kod = KodVetyPR = modulAspeSpravce.AspeTabulky.ZalozNovouVetu(PolozkaPouzeRPolozkyData, false)[0][0];
 
                 /* r_polozky_subd */
                 UlozUdajeSubd(ds.Tables["r_polozky_subd"], true, false);
@@ -67,8 +67,8 @@ namespace AspeServer.Jadro
                 }
 
                 /* r_strom  */
-                RStromZmena = modulSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
-                KodNoveRStrom = modulSpravce.AspeTabulky.NovyKod_RStrom();
+                RStromZmena = modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                KodNoveRStrom = modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                 RStromZmena.Tables[0].Rows[0]["kod"] = KodNoveRStrom;
                 RStromZmena.Tables[0].Rows[0]["k_predch"] = _k_predch_r_strom;
                 RStromZmena.Tables[0].Rows[0]["k_typ_uzlu"] = _typ_uzlu;
@@ -80,14 +80,14 @@ namespace AspeServer.Jadro
                     RStromZmena.Tables[0].Rows[0]["varOk"] = 1;  /*tato veta je variantni*/
                 }
 
-                modulSpravce.AspeTabulky.ZalozNovouVetu(RStromZmena, false);
+                modulAspeSpravce.AspeTabulky.ZalozNovouVetu(RStromZmena, false);
 
-                modulSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                 _kod_r_strom = KodNoveRStrom;
             }
             catch (Exception ex)
             {
-                modulSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw new AspeSdilene.AspeException(AspeSdilene.ErrorID.erDatabazovaChyba, ex.Message, 0);
             }
 
@@ -100,7 +100,7 @@ namespace AspeServer.Jadro
                 case PR_typ_udrpc.nemaji_se_aktualizovat_vzdy:
                     SqlParameter[] parametryRady;
                     String dotaz_typ = string.Format("select typ_skupina  from r_polozky  inner join r_strom  on  r_polozky.kod = r_strom.k_vety  where r_strom.kod = {0}", _k_predch_r_strom);
-                    Object r = modulSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz_typ);
+                    Object r = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz_typ);
                     if (r == DBNull.Value || Object.Equals(r, (byte)0))  /*kdyz je souvisejici polozka typu rozpocet, do sortu  se vklada na prvni misto*/
                     {
                         switch (varOrEtapaIRS.PR_typpcis)
@@ -124,7 +124,7 @@ namespace AspeServer.Jadro
                         {
                             vyrovnavatPoradi = true;
                         }
-                        parametryRady = modulSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozekNoDup");
+                        parametryRady = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozekNoDup");
                         parametryRady[0].Value = pocatekSortu;
                         parametryRady[1].Value = 1;
                         parametryRady[2].Value = KodVetyPR;
@@ -133,11 +133,11 @@ namespace AspeServer.Jadro
                         {
                             parametryRady[4].Value = vyORakt;
                         }
-                        modulSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozekNoDup", parametryRady);
+                        modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozekNoDup", parametryRady);
                     }
                     break;
                 case PR_typ_udrpc.musi_se_aktualizovat_vzdy:
-                    parametryRady = modulSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
+                    parametryRady = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_AktualizacePoradiPolozek");
                     switch (varOrEtapaIRS.PR_typpcis)
                     {
                         case PR_typ_pcis.etapa: parametryRady[0].Value = PrislusnaEtapa.KodRStrom;
@@ -148,7 +148,7 @@ namespace AspeServer.Jadro
                             break;
                     }
                     parametryRady[1].Value = (int)varOrEtapaIRS.PR_typsetrpc;
-                    modulSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", parametryRady);
+                    modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_AktualizacePoradiPolozek", parametryRady);
                     break;
                 case PR_typ_udrpc.nemaji_se_aktualizovat_nikdy: break;
                 default:
@@ -204,10 +204,10 @@ namespace AspeServer.Jadro
             SoucetMnozstvi = 0;
 
             String dotaz = String.Format("select sum(mnozstvi) from r_polozky T1  inner join dbo.uf_Nasledniky({0}, 15) T2 on T1.kod = T2.k_vety  and not (T2.kod={0})", KodRStrom);
-            Object r = modulSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz);
+            Object r = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz);
             if (r is decimal) mnozstvi = (decimal)r;
 
-            SqlParameter[] parametr_usp_SoucetCenRstrom = modulSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
+            SqlParameter[] parametr_usp_SoucetCenRstrom = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
             parametr_usp_SoucetCenRstrom[0].Value = KodRStrom;
             parametr_usp_SoucetCenRstrom[1].Value = 1;
             parametr_usp_SoucetCenRstrom[2].Value = 0;
@@ -217,7 +217,7 @@ namespace AspeServer.Jadro
             try
             {
                 modulSpravce.TimeOutNastav(300);
-                dsCeny = modulSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
+                dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             { }
@@ -273,10 +273,10 @@ namespace AspeServer.Jadro
             SoucetNC = 0;
 
             String dotaz = String.Format("select sum(mnozstvi) from r_polozky T1  inner join dbo.uf_Nasledniky({0}, 15) T2 on T1.kod = T2.k_vety  and not (T2.kod={0})", KodRStrom);
-            Object r = modulSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz);
+            Object r = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz);
             if (r is decimal) mnozstvi = (decimal)r;
 
-            SqlParameter[] parametr_usp_SoucetCenRstrom = modulSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
+            SqlParameter[] parametr_usp_SoucetCenRstrom = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
             parametr_usp_SoucetCenRstrom[0].Value = KodRStrom;
             parametr_usp_SoucetCenRstrom[1].Value = 1;
             parametr_usp_SoucetCenRstrom[2].Value = 0;
@@ -286,7 +286,7 @@ namespace AspeServer.Jadro
             try
             {
                 modulSpravce.TimeOutNastav(300);
-                dsCeny = modulSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
+                dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             { }
@@ -346,15 +346,15 @@ namespace AspeServer.Jadro
             if (PocetNasledniku(TYP_UZLU.POLOZKA_ROZPOCTU) == 0)
             {
                 dotaz = String.Format("update r_polozky  set typ_skupina =  0 from r_polozky where r_polozky.kod = {0}", KodVety);
-                modulSpravce.AspeTabulky.ProvedObecnyPrikaz(dotaz, "r_polozky");
+                modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(dotaz, "r_polozky");
             }
             byte typ_skup = (byte)objTypSkup;
 
             dotaz = String.Format("select sum(mnozstvi) from r_polozky T1  inner join dbo.uf_Nasledniky({0}, 15) T2 on T1.kod = T2.k_vety  and not (T2.kod={0})", KodRStrom);
-            Object r = modulSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz);
+            Object r = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(dotaz);
             if (r is decimal) mnozstvi = (decimal)r;
 
-            SqlParameter[] parametr_usp_SoucetCenRstrom = modulSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
+            SqlParameter[] parametr_usp_SoucetCenRstrom = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
             parametr_usp_SoucetCenRstrom[0].Value = KodRStrom;
             parametr_usp_SoucetCenRstrom[1].Value = 1;
             parametr_usp_SoucetCenRstrom[2].Value = 0;
@@ -364,7 +364,7 @@ namespace AspeServer.Jadro
             try
             {
                 modulSpravce.TimeOutNastav(300);
-                dsCeny = modulSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
+                dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             {}
@@ -415,7 +415,7 @@ namespace AspeServer.Jadro
 
             Int32 pocet = (varIPrvek.Parent as IPolozkaRozpoctu).PocetNasledniku(TYP_UZLU.POLOZKA_ROZPOCTU);
             cmd = String.Format("select  typ_skupina_pr_def from r_zakazky_var where kod =  dbo.uf_VratVariantuStrom({0})", k_predch_r_strom);  /*tady k_predch je kod r_strom*/
-            Object X1 = modulSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(cmd);
+            Object X1 = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(cmd);
             byte typ_skup_pr_def = (byte)X1;
 
             if (zalozeno && pocet == 1)
@@ -423,7 +423,7 @@ namespace AspeServer.Jadro
                 if (typ_skup_pr_def == 1 || typ_skup_pr_def == 2)
                 {
                     cmd = String.Format("update r_polozky  set vymera = '{1}'  from r_polozky  inner join r_strom  on  r_polozky.kod = r_strom.k_vety  where r_strom.kod = {0}", k_predch_r_strom, AspeShared.Dodatky.Znacky.XMLEmpty);
-                    modulSpravce.AspeTabulky.ProvedObecnyPrikaz(cmd, "r_polozky");
+                    modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(cmd, "r_polozky");
                 }
             }
 
@@ -434,10 +434,10 @@ namespace AspeServer.Jadro
             decimal mnozstvi = 0;
             decimal oc_mena = 0;
             cmd = String.Format("select sum(mnozstvi) from r_polozky T1  inner join dbo.uf_Nasledniky({0}, 15) T2 on T1.kod = T2.k_vety  and not (T2.kod={0})", k_predch_r_strom);
-            Object r = modulSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(cmd);
+            Object r = modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(cmd);
             if (r is decimal) mnozstvi = (decimal)r;
 
-            SqlParameter[] parametr_usp_SoucetCenRstrom = modulSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
+            SqlParameter[] parametr_usp_SoucetCenRstrom = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SoucetCenRstrom");
             parametr_usp_SoucetCenRstrom[0].Value = k_predch_r_strom;
             parametr_usp_SoucetCenRstrom[1].Value = 1;
             parametr_usp_SoucetCenRstrom[2].Value = 0;
@@ -447,7 +447,7 @@ namespace AspeServer.Jadro
             try
             {
                 modulSpravce.TimeOutNastav(300);
-                dsCeny = modulSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
+                dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             {}
@@ -520,11 +520,11 @@ namespace AspeServer.Jadro
             int por_cislo = -1;
             if (etapa != null)
             {
-                SqlParameter[] para_usp_PR_nove_por_cislo = modulSpravce.AspeTabulky.VratStoredParams("usp_PR_nove_por_cislo");
+                SqlParameter[] para_usp_PR_nove_por_cislo = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PR_nove_por_cislo");
                 var rozvadecKodRS = etapa.KodRStrom;
                 para_usp_PR_nove_por_cislo[0].Value = rozvadecKodRS;
                 para_usp_PR_nove_por_cislo[1].Value = 1;
-                DataSet ds = modulSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_PR_nove_por_cislo", para_usp_PR_nove_por_cislo);
+                DataSet ds = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_PR_nove_por_cislo", para_usp_PR_nove_por_cislo);
                 if (para_usp_PR_nove_por_cislo[1].Value != null)
                 {
                     por_cislo = (int)para_usp_PR_nove_por_cislo[1].Value;
@@ -537,7 +537,7 @@ namespace AspeServer.Jadro
         private void UpdatePoradiNovePR(int KodNove)
         {
             String filter = String.Format("kod = {0}", KodNove);
-            DataSet poradi_ds = modulSpravce.AspeTabulky.VratDataTabulky (NazevTabulky, new String[] {"kod", "por_cislo", "razitko"}, filter);
+            DataSet poradi_ds = modulAspeSpravce.AspeTabulky.VratDataTabulky (NazevTabulky, new String[] {"kod", "por_cislo", "razitko"}, filter);
             if (poradi_ds != null && poradi_ds.Tables.Count > 0) 
             {
                 DataRow dr = poradi_ds.Tables[0].Rows [0];
@@ -557,7 +557,7 @@ namespace AspeServer.Jadro
 
                 if (val) 
                 {
-                    modulSpravce.AspeTabulky.AktualizujVety (poradi_ds);
+                    modulAspeSpravce.AspeTabulky.AktualizujVety (poradi_ds);
                 }
             } 
         }
@@ -571,13 +571,13 @@ namespace AspeServer.Jadro
         {
             if (Object.Equals(this.PrislusnaVarianta.VratVlastnost("shodna_mj_na_stavbe"), true))  //kontrola, zda se nove pridavana polozka nachazi ve stavbe v jine MJ
             {
-                SqlParameter[] parametrySP = modulSpravce.AspeTabulky.VratStoredParams("usp_KontrolaMJPolozekNaStavbe");
+                SqlParameter[] parametrySP = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_KontrolaMJPolozekNaStavbe");
                 parametrySP[0].Value = PrislusnaVarianta.KodRStrom;
                 parametrySP[1].Value = kod;
                 parametrySP[2].Value = znacka;
                 parametrySP[3].Value = varianta;
                 parametrySP[4].Value = k_mj;
-                Object retObj = modulSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_KontrolaMJPolozekNaStavbe", parametrySP);
+                Object retObj = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_KontrolaMJPolozekNaStavbe", parametrySP);
                 return retObj;
             }
             return -1;  //OK, muzu pokracovat
@@ -591,12 +591,12 @@ namespace AspeServer.Jadro
         {
             if (Object.Equals(this.PrislusnaVarianta.VratVlastnost("kontrola_duplicit_PR_vSD"), true))     //kontrola, zda neni pridavana PR duplicitni, tj. zda uz neexistuje PR ve stejne vazbe
             {
-                SqlParameter[] parametrySP = modulSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek");
+                SqlParameter[] parametrySP = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek");
                 parametrySP[0].Value = znacka;
                 parametrySP[1].Value = varianta;
                 parametrySP[2].Value = k_predch;
                 parametrySP[3].Value = kod;
-                Object retObj = modulSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_KontrolaDuplicitnichPolozek", parametrySP);
+                Object retObj = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_KontrolaDuplicitnichPolozek", parametrySP);
                 return retObj;
             }
             return 0;                             
@@ -606,13 +606,13 @@ namespace AspeServer.Jadro
         {
             if (Object.Equals(this.PrislusnaVarianta.VratVlastnost("kontrola_duplicit_PR_vSD"), true))     //kontrola, zda neni pridavana PR duplicitni, tj. zda uz neexistuje PR ve stejne vazbe
             {
-                SqlParameter[] parametrySP = modulSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek1");
+                SqlParameter[] parametrySP = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_KontrolaDuplicitnichPolozek1");
                 parametrySP[0].Value = znacka;
                 parametrySP[1].Value = varianta;
                 parametrySP[2].Value = k_predch;
                 parametrySP[3].Value = kod;
                 parametrySP[4].Value = k_etapa_rs;
-                Object retObj = modulSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_KontrolaDuplicitnichPolozek1", parametrySP);
+                Object retObj = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_KontrolaDuplicitnichPolozek1", parametrySP);
                 return retObj;
             }
             return 0;

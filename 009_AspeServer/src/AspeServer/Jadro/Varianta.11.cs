@@ -37,7 +37,7 @@ namespace AspeServer.Jadro
             // Everything below runs inside one transaction. It is committed only at the very end
             // and rolled back in the catch, so a failure at any step leaves the database
             // unchanged.
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
             try
             {
                 // The order of the steps matters. Deletions go first, so later steps no longer
@@ -55,7 +55,7 @@ namespace AspeServer.Jadro
                         // moves 10 days forward. Style 104 makes SQL Server read the text as
                         // day.month.year. If the need has no rows, @posun stays NULL and DATEADD
                         // leaves the dates NULL-shifted, so no row changes.
-                        this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("declare @posun int\r\n" +
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("declare @posun int\r\n" +
                                     "                                    select top 1 @posun = DATEDIFF(dd, datum,CONVERT(datetime,'" + kvp.Value + "', 104))\r\n" +
                                     "                                    from tm_pn_rozpis \r\n" +
                                     "                                    where k_tm_potreba = " + kvp.Key + " order by datum \r\n" +
@@ -244,14 +244,14 @@ namespace AspeServer.Jadro
 
                 // Changed calendars are written before new ones are inserted. Neither call depends
                 // on the other's result.
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dtsUpdateCPreruseni, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dtsUpdateCPreruseni, false);
 
                 // The mapping below depends on the returned codes following the order of the
                 // inserted rows. Rows were added in the order ciselnikPreruseni yields its
                 // negative entries, and the same Where filter replays that order. Example:
                 // temporary codes -1 and -2 with returned codes {501, 502} map -1 to 501 and -2 to
                 // 502. A duplicate negative code throws on Add and rolls everything back.
-                int[][] noveKody = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dtsNoveCPreruseni, false);
+                int[][] noveKody = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dtsNoveCPreruseni, false);
                 int iNoveKody = 0;
                 ciselnikPreruseni
                     .Where(X => X.Kod < 0)
@@ -264,9 +264,9 @@ namespace AspeServer.Jadro
                 {
                     // Each code is read back with its current stamp, and the row is deleted only
                     // if it is still present. A code that no longer exists yields an empty table.
-                    var dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + id);
+                    var dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + id);
                     dataToDelete.Tables[0].TableName = "p_preruseni_vazby";
-                    this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
                 }
 
                 #region Ulozeni zmeny pro tm_cinnost
@@ -342,12 +342,12 @@ namespace AspeServer.Jadro
                     // above for new bindings.
                     if (dr["kod"] == DBNull.Value)
                     {
-                        this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
                         dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                     }
                     else
                     {
-                        this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
                         dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                     }
                 }
@@ -403,12 +403,12 @@ namespace AspeServer.Jadro
 
                         if (dr["kod"] == DBNull.Value)
                         {
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
                             dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                         }
                         else
                         {
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
                             dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                         }
                     }
@@ -419,9 +419,9 @@ namespace AspeServer.Jadro
                         {
                             // The stamp is read in the same transaction just before the delete. A
                             // code removed by an earlier step yields an empty table.
-                            DataSet dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + item);
+                            DataSet dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + item);
                             dataToDelete.Tables[0].TableName = "p_preruseni_vazby";
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete);
                         }
                     }
 
@@ -429,15 +429,15 @@ namespace AspeServer.Jadro
                     {
                         foreach (int item in itemCinnost.SmazaneVazby)
                         {
-                            DataSet dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE kod = " + item);
+                            DataSet dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE kod = " + item);
                             dataToDelete.Tables[0].TableName = "tm_cinnosti_vazby";
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
                         }
                     }
                 }
                 // All changed tasks are written in a single call after their bindings and
                 // deletions have been processed.
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsCinnostiUpdate, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsCinnostiUpdate, false);
                 #endregion
 
                 #region ulozeni novych tm_cinnosti
@@ -530,7 +530,7 @@ namespace AspeServer.Jadro
 
                     // The table holds exactly one row here, so [0][0] is the code of this task. A
                     // temporary code that repeats throws on Add.
-                    noveKodyCinnosti.Add(dto.Kod, this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(tm_noves, false)[0][0]);
+                    noveKodyCinnosti.Add(dto.Kod, modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(tm_noves, false)[0][0]);
                     // Interruptions of tasks created in this save still carry negative codes. This
                     // rewrites them as soon as a code is known. Entries without a mapping keep
                     // their negative code until a later iteration maps them.
@@ -559,12 +559,12 @@ namespace AspeServer.Jadro
 
                         if (dr["kod"] == DBNull.Value)
                         {
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
                             dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                         }
                         else
                         {
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
                             dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                         }
                     }
@@ -662,12 +662,12 @@ namespace AspeServer.Jadro
 
                             if (dr["kod"] == DBNull.Value)
                             {
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
                                 dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                             }
                             else
                             {
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
                                 dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                             }
                         }
@@ -678,9 +678,9 @@ namespace AspeServer.Jadro
                     {
                         foreach (int item in itemExPot.SmazanaPreruseni)
                         {
-                            DataSet dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + item);
+                            DataSet dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + item);
                             dataToDelete.Tables[0].TableName = "p_preruseni_vazby";
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
                         }
                     }
 
@@ -688,14 +688,14 @@ namespace AspeServer.Jadro
                     {
                         foreach (int item in itemExPot.SmazaneVazby)
                         {
-                            DataSet dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE kod = " + item);
+                            DataSet dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE kod = " + item);
                             dataToDelete.Tables[0].TableName = "tm_cinnosti_vazby";
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete, false);
                         }
                     }
                 }
                 // All existing needs are written in one update after their bindings.
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(tm_potreby, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(tm_potreby, false);
                 #endregion
 
                 #region ulozeni novych tm_cinnosti - potreby
@@ -776,12 +776,12 @@ namespace AspeServer.Jadro
 
                             if (dr["kod"] == DBNull.Value)
                             {
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
                                 dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                             }
                             else
                             {
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
                                 dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                             }
                         }
@@ -792,9 +792,9 @@ namespace AspeServer.Jadro
                         {
                             foreach (int i in item.SmazanaPreruseni)
                             {
-                                DataSet dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + i);
+                                DataSet dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE kod = " + i);
                                 dataToDelete.Tables[0].TableName = "p_preruseni_vazby";
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete);
                             }
                         }
 
@@ -802,14 +802,14 @@ namespace AspeServer.Jadro
                         {
                             foreach (int i in item.SmazaneVazby)
                             {
-                                DataSet dataToDelete = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE kod = " + i);
+                                DataSet dataToDelete = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE kod = " + i);
                                 dataToDelete.Tables[0].TableName = "tm_cinnosti_vazby";
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dataToDelete);
                             }
                         }
                     }
                 }
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(tm_noveP, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(tm_noveP, false);
                 #endregion
 
 
@@ -904,7 +904,7 @@ namespace AspeServer.Jadro
                     tmpDRnew["proc_hotovo"] = item.Hotovo;
 
                     // The table holds one row, so [0][0] is this need's new code.
-                    noveKodyPotreb.Add(item.Kod, this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(tm_noveEX, false)[0][0]);
+                    noveKodyPotreb.Add(item.Kod, modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(tm_noveEX, false)[0][0]);
                     // Rewrites negative codes of need interruptions as soon as the need's code is
                     // known, so the XML sent at the end carries stored codes.
                     preruseni.Where(X => X.KodVety < 0 && X.TypUzlu == (short)TYP_UZLU.PR_Potreba).ToList().ForEach(X => X.KodVety = noveKodyPotreb.Keys.Any(Y => Y == X.KodVety) ? noveKodyPotreb[X.KodVety] : X.KodVety);
@@ -934,12 +934,12 @@ namespace AspeServer.Jadro
 
                             if (dr["kod"] == DBNull.Value)
                             {
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsVazbyPreruseniUpdate, false);
                                 dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                             }
                             else
                             {
-                                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
+                                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsVazbyPreruseniUpdate, false);
                                 dsVazbyPreruseniUpdate.Tables["p_preruseni_vazby"].Rows.Clear();
                             }
                         }
@@ -960,9 +960,9 @@ namespace AspeServer.Jadro
                 List<int> zpracVazby = new List<int>();
                 // Both data sets are created with the default row only to get the table layout.
                 // The row itself is removed before use.
-                DataSet d = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("tm_cinnosti_vazby");
+                DataSet d = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("tm_cinnosti_vazby");
                 d.Tables[0].Rows.Clear();
-                DataSet dOld = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("tm_cinnosti_vazby");
+                DataSet dOld = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("tm_cinnosti_vazby");
                 dOld.Tables[0].Rows.Clear();
 
                 foreach (SaveNode_Det_Dto itemVazba in vsechnyVazby)
@@ -1056,14 +1056,14 @@ namespace AspeServer.Jadro
 
                 // New links are inserted before existing ones are updated. Both run only after
                 // every new task and need has its code.
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(d, false);
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dOld, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(d, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dOld, false);
 
                 #region FP
 
                 // The value is compared as a boxed object, so this is true only when it comes back
                 // as an Int32 equal to 1.
-                if (this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("typ_tm_uroven", "r_zakazky_var").Equals(1))
+                if (modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("typ_tm_uroven", "r_zakazky_var").Equals(1))
                 {
                     // At this level, each task's needs take over its start, length, mode and
                     // position. The schedule is then recomputed by the stored procedure for that
@@ -1084,10 +1084,10 @@ namespace AspeServer.Jadro
                                 newDRp["rezim_auto"] = itemCinnost.RezimAuto;
                                 newDRp["index_pozice"] = itemCinnost.Index;
                             }
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(potr, false);
-                            SqlParameter[] prms = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_tm_LinRozpisPN");
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(potr, false);
+                            SqlParameter[] prms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_tm_LinRozpisPN");
                             prms[0].Value = itemCinnost.Kod;
-                            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_tm_LinRozpisPN", prms);
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_tm_LinRozpisPN", prms);
                         }
                     }
 
@@ -1117,18 +1117,18 @@ namespace AspeServer.Jadro
                     xml = t.InnerXml;
                 }
 
-                SqlParameter[] parms = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_tm_UlozPreruseni");
+                SqlParameter[] parms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_tm_UlozPreruseni");
                 parms[0].Value = xml;
                 parms[1].Value = this.KodVety;
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_tm_UlozPreruseni", parms);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_tm_UlozPreruseni", parms);
                 // Commits only after the last procedure has returned.
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (Exception ex)
             {
                 // Rolls back everything done since the transaction began. The bare throw keeps the
                 // original exception and its stack trace for the caller.
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw;
             }
         }

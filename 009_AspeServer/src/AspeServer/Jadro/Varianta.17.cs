@@ -141,12 +141,12 @@ namespace AspeServer.Jadro
                 // The parameter set is fetched again for every item, so no values carry over
                 // between calls.
                 SqlParameter[] pars =
-                    this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_tm_PrevoPR_cinn");
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_tm_PrevoPR_cinn");
                 pars[0].Value = k_cinnost;
                 pars[1].Value = vet["kod"];
                 pars[2].Value = vet["mnozstvi"];
 
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_tm_PrevoPR_cinn", pars);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_tm_PrevoPR_cinn", pars);
             }
            
         }
@@ -239,7 +239,7 @@ namespace AspeServer.Jadro
         }
         public bool jsouPodCinnostiPotreby(int k_tm_cinnost)
         {
-            DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM tm_potreby WHERE k_tm_cinnost = " + k_tm_cinnost);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM tm_potreby WHERE k_tm_cinnost = " + k_tm_cinnost);
             if (ds.Tables[0].Rows.Count > 0)
                 return true;
             else
@@ -253,17 +253,17 @@ namespace AspeServer.Jadro
         {
             if (smazat)
             {
-                DataSet dsPolozky = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_polozky WHERE k_tm_cinnost = " + k_tm_cinnost);
+                DataSet dsPolozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_polozky WHERE k_tm_cinnost = " + k_tm_cinnost);
                 dsPolozky.Tables[0].TableName = "tm_cinnosti_polozky";
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPolozky);
-                DataSet dsPotreby = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_potreby WHERE k_tm_cinnost = " + k_tm_cinnost);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPolozky);
+                DataSet dsPotreby = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_potreby WHERE k_tm_cinnost = " + k_tm_cinnost);
                 dsPotreby.Tables[0].TableName = "tm_potreby";
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPotreby);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPotreby);
             }
             else
             {
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE tm_cinnosti_polozky SET k_tm_cinnost = " + novyKodCin.Value + " WHERE k_tm_cinnost = " + k_tm_cinnost);
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE tm_potreby SET k_tm_cinnost = " + novyKodCin.Value + " WHERE k_tm_cinnost = " + k_tm_cinnost);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE tm_cinnosti_polozky SET k_tm_cinnost = " + novyKodCin.Value + " WHERE k_tm_cinnost = " + k_tm_cinnost);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("UPDATE tm_potreby SET k_tm_cinnost = " + novyKodCin.Value + " WHERE k_tm_cinnost = " + k_tm_cinnost);
             }
 
         }
@@ -379,13 +379,13 @@ namespace AspeServer.Jadro
             DataSet dsVazby = this.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE k_tm_potreba_A = " + kod + " OR k_tm_potreba_B = " + kod);
             dsVazby.Tables[0].TableName = "tm_cinnosti_vazby";
 
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsVazby, false);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsVazby, false);
 
             // smaze se preruseni
             DataSet dsZjistProtMater = this.ProvedPrikazVracejiciData("SELECT kod, razitko FROM p_preruseni_vazby WHERE k_tm_potreba = " + kod);
             dsZjistProtMater.Tables[0].TableName = "p_preruseni_vazby";
 
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsZjistProtMater, false);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsZjistProtMater, false);
 
 
             DataSet dsVarAgr = this.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_potreby WHERE kod = " + kod);
@@ -398,22 +398,22 @@ namespace AspeServer.Jadro
 
             // A missing resource row is not an error here, and nothing more is deleted.
             if (dsVarAgr.Tables[0].Rows.Count == 1)
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsVarAgr, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsVarAgr, false);
         }
 
         public void smazPotrebuTM(int kod, Object razitko)
         {
             // Wraps the whole delete in one transaction, so that a failure rolls back the link
             // deletions too before the exception is rethrown.
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
             try
             {
                 delPot(kod, razitko);
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (Exception Err)
             {
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw Err;
             }
         }

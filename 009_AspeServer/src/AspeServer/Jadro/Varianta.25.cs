@@ -154,7 +154,7 @@ namespace AspeServer.Jadro
 		{
             // Removes only the coefficients that are bound to a stage (k_etapa set) within this
             // variant's formulas.
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_kv_koef " + "WHERE k_vzorec IN (SELECT kod FROM r_kv_vzorce WHERE k_varianta = " + KodVety + ") AND k_etapa IS NOT NULL", "r_kv_koef");
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("DELETE FROM r_kv_koef " + "WHERE k_vzorec IN (SELECT kod FROM r_kv_vzorce WHERE k_varianta = " + KodVety + ") AND k_etapa IS NOT NULL", "r_kv_koef");
 		}
 		/// <summary>
 		/// Сохранить параметры из 2-й инструкции учетной выборки
@@ -227,7 +227,7 @@ namespace AspeServer.Jadro
 					// Single quotes are doubled so a mark can't end the SQL literal. A null entry
 					// deletes by the empty mark.
 					queryKV = String.Format("delete from c_kv_typy where znacka = '{0}'", (_typkv ?? "").Replace("'", "''"));
-					this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(queryKV);
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(queryKV);
 				}
 
 			}
@@ -246,7 +246,7 @@ namespace AspeServer.Jadro
 				{
 					string queryusr = "";
 					queryusr = String.Format("delete from c_sr_typy where znacka = '{0}'", (s_typusr ?? "").Replace("'", "''"));
-					this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(queryusr);
+					modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(queryusr);
 				}
 			}
 
@@ -306,7 +306,7 @@ namespace AspeServer.Jadro
 			//prepocet ceny
 			if (dsZamen.Tables[0].Rows.Count > 0)
 			{
-                ImodulAspe modAspe = this.modulAspeServer.modulAspeSpravce.VratModulAspe();
+                ImodulAspe modAspe = modulAspeServer.modulAspeSpravce.VratModulAspe();
 				modAspe.KVSR_PrepocetSeSejvem(this);
 				modulAspeServer.modulAspeSpravce.UvolniModulAspe();
 			}
@@ -331,8 +331,8 @@ namespace AspeServer.Jadro
 				{
 					// The copy is named after this variant's mark with a leading "~". Its variant
 					// node is then looked up by k_vety to get the tree code the procedures need.
-					this.modulAspeServer.modulAspeSpravce.VratModulRozpocet().Kopiruj("~" + VratVlastnost("znacka"), new[] { KOPIE_CEHO.RSTROM, KOPIE_CEHO.LISTINFO }, KodRStrom, TYP_UZLU.ZAKAZKA_VARIANTA, (Parent as IZakazka).KodVety, TYP_UZLU.ZAKAZKA, out kod_kopie);
-					this.modulAspeServer.modulAspeSpravce.UvolniModulRozpocet();
+					modulAspeServer.modulAspeSpravce.VratModulRozpocet().Kopiruj("~" + VratVlastnost("znacka"), new[] { KOPIE_CEHO.RSTROM, KOPIE_CEHO.LISTINFO }, KodRStrom, TYP_UZLU.ZAKAZKA_VARIANTA, (Parent as IZakazka).KodVety, TYP_UZLU.ZAKAZKA, out kod_kopie);
+					modulAspeServer.modulAspeSpravce.UvolniModulRozpocet();
 					DataSet ds = null;
 					var vl = new[] { "kod" };
 					string podminka = String.Format("k_vety = {0} AND k_typ_uzlu = {1}", kod_kopie, Convert.ToInt32(TYP_UZLU.ZAKAZKA_VARIANTA));
@@ -395,7 +395,7 @@ namespace AspeServer.Jadro
 					{
 						// On a copy, the price estimator has to come from the copied variant, not
 						// from this one.
-						pocOC = this.modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(kod_kopie).VratPocitadloOdhadovadloCen;
+						pocOC = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(kod_kopie).VratPocitadloOdhadovadloCen;
 					}
 					else
 					{
@@ -429,7 +429,7 @@ namespace AspeServer.Jadro
 						PathRels[0]["jc"] = jnc;
 					}
 
-					this.modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(data_PC2KCv3);
+					modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(data_PC2KCv3);
 					return kod_kopie;
 				}
 				if (novy_typ == TypCeny_Varianta.Prehled_Cen)
@@ -468,7 +468,7 @@ namespace AspeServer.Jadro
 						throw;
 					}
 
-					ImodulAspe modAspe = this.modulAspeServer.modulAspeSpravce.VratModulAspe();
+					ImodulAspe modAspe = modulAspeServer.modulAspeSpravce.VratModulAspe();
 					if (NaKopii)
 					{
 						modAspe.KVSR_PrepocetSeSejvem(modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(kod_kopie));
@@ -633,7 +633,7 @@ namespace AspeServer.Jadro
 		public bool KontrolaPrevoduNaHGMNaObalKrivku()
 		{
 			bool ret = true;
-			object nalezeno = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+			object nalezeno = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
 				@"select count(nasl.kod) from dbo.uf__kVAR_obj_naslednici(101,11) nasl
 																inner join r_vazby v1 on v1.k_strom_od = nasl.kod or v1.k_strom_do = nasl.kod");
 			if (nalezeno is Int32 && (int)nalezeno > 0)
@@ -711,7 +711,7 @@ namespace AspeServer.Jadro
 											select * from uv_prava_zakazky where uziv_kod = {0}
 											select * from uv_prava_varianty where uziv_kod = {0}", uziv);
 
-			DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 
 			ds.Tables[0].TableName = "c_utvary";
 			ds.Tables[1].TableName = "r_zakazky";
@@ -723,13 +723,13 @@ namespace AspeServer.Jadro
         {
             int uziv = modulAspeServer.modulAspeSpravce.idUzivatele;
 
-            var prms = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratSeznamStaveb_Zahajeni");
+            var prms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratSeznamStaveb_Zahajeni");
             // Dates are sent as yyyy-MM-dd strings, so the time of day is dropped. The format does
             // not depend on the current culture.
             prms[0].Value = _od.ToString("yyyy-MM-dd");
             prms[1].Value = _do.ToString("yyyy-MM-dd");
             prms[2].Value = uziv;
-            DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratSeznamStaveb_Zahajeni", prms);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratSeznamStaveb_Zahajeni", prms);
 
 			ds.Tables[0].TableName = "c_utvary";
 			ds.Tables[1].TableName = "r_zakazky";
@@ -743,7 +743,7 @@ namespace AspeServer.Jadro
 			// stages of the node. The result is 1 when any one of them is locked. When there are
 			// no such invoices, MAX gives NULL and the method returns false.
 			string query = String.Format(@"select uzamceno=max(convert(int,isnull(fak.uzamceno,0))) from f_faktury fak where fak.kod in (select k_faktura from f_faktury_polozky fpol where fpol.k_etapa in (select k_vety from uf_predchudci({0}) where k_typ_uzlu = 12))", kodRstrom);
-			DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 			if (ds != null && ds.Tables.Count != 0 && ds.Tables[0].Rows.Count != 0)
 			{
 				if (ds.Tables[0].Rows[0]["uzamceno"] != DBNull.Value && (int)ds.Tables[0].Rows[0]["uzamceno"] == 1)
@@ -761,7 +761,7 @@ namespace AspeServer.Jadro
  join r_polozky_dod pd on pd.k_polozka = p.k_polozka 
  join r_dodatky dod on pd.k_dodatek = dod.kod 
  where zp.kod in ({0})", SeznamKoduZjistovaku(kody));
-			DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
+			DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(query);
 
 			DataTable dt = new DataTable("table");
 			dt.Columns.Add("kod", typeof(Int32));
@@ -813,9 +813,9 @@ namespace AspeServer.Jadro
 		/// <returns></returns>
 		public DataSet VratDodatekSCestouObjektu(int kod_dodatku)
 		{
-			SqlParameter[] aPrms = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("[dbo].[usp_VratDodatekACestuObjektu]");
+			SqlParameter[] aPrms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("[dbo].[usp_VratDodatekACestuObjektu]");
 			aPrms[0].Value = kod_dodatku;
-			DataSet aRes = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("[dbo].[usp_VratDodatekACestuObjektu]", aPrms);
+			DataSet aRes = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("[dbo].[usp_VratDodatekACestuObjektu]", aPrms);
 
 			return aRes;
 		}
@@ -878,7 +878,7 @@ namespace AspeServer.Jadro
 		{
 			// True when the item's parent in r_strom is itself a budget item. This relies on
 			// ProvedObecnyPrikaz returning null when no row is found.
-			object _obj = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("SELECT rs2.kod FROM r_strom rs1 " + "INNER JOIN r_strom rs2 ON (rs1.k_predch = rs2.kod) " + "WHERE rs2.k_typ_uzlu = " + (int)TYP_UZLU.POLOZKA_ROZPOCTU + " AND rs1.k_typ_uzlu = " + (int)TYP_UZLU.POLOZKA_ROZPOCTU + " AND rs1.k_vety = " + kod, "r_strom");
+			object _obj = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("SELECT rs2.kod FROM r_strom rs1 " + "INNER JOIN r_strom rs2 ON (rs1.k_predch = rs2.kod) " + "WHERE rs2.k_typ_uzlu = " + (int)TYP_UZLU.POLOZKA_ROZPOCTU + " AND rs1.k_typ_uzlu = " + (int)TYP_UZLU.POLOZKA_ROZPOCTU + " AND rs1.k_vety = " + kod, "r_strom");
 			if (_obj == null)
 			{
 				return false;
@@ -890,7 +890,7 @@ namespace AspeServer.Jadro
 		{
             // Only items whose direct parent is a building part count. Any other item returns
             // false before its group type is read.
-            object _obj = this.modulAspeServer.modulAspeSpravce.AspeTabulky.
+            object _obj = modulAspeServer.modulAspeSpravce.AspeTabulky.
 				ProvedObecnyPrikaz(
 					@"SELECT rs2.kod FROM r_strom rs1 " +
 					@"INNER JOIN r_strom rs2 " +
@@ -906,7 +906,7 @@ namespace AspeServer.Jadro
 
 			int typ_skupina = 0;
 			// If typ_skupina can't be parsed, it stays 0 and is treated as an ordinary group type.
-			int.TryParse(this.modulAspeServer.modulAspeSpravce.AspeTabulky.
+			int.TryParse(modulAspeServer.modulAspeSpravce.AspeTabulky.
 				ProvedObecnyPrikaz(@"SELECT typ_skupina FROM r_polozky WHERE kod = " + kodPol, "r_polozky").
 				ToString(), out typ_skupina);
 			if(
@@ -923,7 +923,7 @@ namespace AspeServer.Jadro
 
 		public bool JeNadrazenaPolBezSouctuMnozstvi(int kodPol)
 		{
-            object _obj = this.modulAspeServer.modulAspeSpravce.AspeTabulky.
+            object _obj = modulAspeServer.modulAspeSpravce.AspeTabulky.
 				ProvedObecnyPrikaz(
 					@"SELECT rs2.kod FROM r_strom rs1 " +
 					@"INNER JOIN r_strom rs2 " +
@@ -938,7 +938,7 @@ namespace AspeServer.Jadro
 			}
 
             int typ_skupina = 0;
-			int.TryParse(this.modulAspeServer.modulAspeSpravce.AspeTabulky.
+			int.TryParse(modulAspeServer.modulAspeSpravce.AspeTabulky.
 				ProvedObecnyPrikaz(@"SELECT typ_skupina FROM r_polozky WHERE kod = " + kodPol, "r_polozky").
 				ToString(), out typ_skupina);
 			// This is the complement of JeNadrazenaPolSeSouctemMnozstvi for items under a building
@@ -954,7 +954,7 @@ namespace AspeServer.Jadro
 
 		public bool JeNadrazenaPolSeSouctemCeny(int kodPol)
 		{
-            object _obj = this.modulAspeServer.modulAspeSpravce.AspeTabulky.
+            object _obj = modulAspeServer.modulAspeSpravce.AspeTabulky.
 				ProvedObecnyPrikaz(
 					@"SELECT rs2.kod FROM r_strom rs1 " +
 					@"INNER JOIN r_strom rs2 " +
@@ -969,7 +969,7 @@ namespace AspeServer.Jadro
 			}
 
 			int typ_skupina  = 0;
-			int.TryParse(this.modulAspeServer.modulAspeSpravce.AspeTabulky.
+			int.TryParse(modulAspeServer.modulAspeSpravce.AspeTabulky.
 				ProvedObecnyPrikaz(@"SELECT typ_skupina FROM r_polozky WHERE kod = " + kodPol, "r_polozky").
 				ToString(), out typ_skupina);
 			// A summary item counts both here and in the quantity variant; Hlavni_Polozka_Cena

@@ -548,7 +548,7 @@ namespace AspeServer.Jadro
 
             row = ds.Tables["DZ"].NewRow();
             row["hodnota"] = DBNull.Value;
-            row["popis"] = AspeShared.StringResource.LoadStringCLI("strBezVazbyNaDZ");
+            row["popis"] = StringResource.LoadStringCLI("strBezVazbyNaDZ");
             ds.Tables["DZ"].Rows.InsertAt(row, 0);
 
 

@@ -283,7 +283,7 @@ namespace AspeServer.Jadro
                 holder[5].Value = OcenitPotreby;
                 holder[6].Value = OcenitPotrebyAgregaci;
 
-                AspeShared.SQLIntListCreator listaVybranychKV = new AspeShared.SQLIntListCreator();
+                SQLIntListCreator listaVybranychKV = new SQLIntListCreator();
                 // Progress here is a fixed scale out of 100 rather than a count of items, since
                 // the whole pricing runs in one procedure call; the steps 10, 20, 50 and 85 map
                 // straight to percent.
@@ -306,7 +306,7 @@ namespace AspeServer.Jadro
                 {
                     holder[6].Value = null;
                 }
-                listaVybranychKV = new AspeShared.SQLIntListCreator();
+                listaVybranychKV = new SQLIntListCreator();
                 // A null list of codes sends null, which the doc comment says means all nodes are
                 // priced; an empty list sends whatever GetList returns for no values.
                 if (kodyPolozek != null)
@@ -753,7 +753,7 @@ namespace AspeServer.Jadro
                 holder[0].Value = (Start_IPrvek as IRstrom).KodRStrom;
                 holder[1].Value = ZohlednitVariantu;
 
-                AspeShared.SQLIntListCreator listaVybranychPoloz = new AspeShared.SQLIntListCreator();
+                SQLIntListCreator listaVybranychPoloz = new SQLIntListCreator();
                 // Zero codes are left out of the list; when no codes are given, parameter 2 keeps
                 // its default and all items of the element are priced.
                 if (kodyPolozek != null && kodyPolozek.Count > 0)

@@ -348,7 +348,7 @@ namespace AspeServer.Jadro
 
                                 int pocetDesMistJO = 2;
                                 #region Najdu Kod RStromu a kod Kod polozky
-                                DataSet tempDs = this.modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_strom", new string[] { "kod", "k_predch" }, "k_typ_uzlu = 15 and k_vety=" + z["kod"]);
+                                DataSet tempDs = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_strom", new string[] { "kod", "k_predch" }, "k_typ_uzlu = 15 and k_vety=" + z["kod"]);
                                 int kodRStr = Convert.ToInt32(tempDs.Tables[0].Rows[0]["kod"]);
                                 int kodRStrPred = Convert.ToInt32(tempDs.Tables[0].Rows[0]["k_predch"]);
                                 #endregion

@@ -761,7 +761,7 @@ namespace AspeServer.Jadro {
 			string procName = "usp_PrepMnozPolRozp";
 			System.Data.SqlClient.SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(procName);
 			sqlParams[0].Value = (prvekProPrepocet as AspeServer.Interface.IRstrom).KodRStrom;
-			this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru(procName, sqlParams);
+			modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru(procName, sqlParams);
 		}
 		public void KV_VratPrazdnyVypocetniDataset(out AspeShared.Vypocet_KVSR.KV.VypocetniDataset_KV datasetKV, int iKodVarianty) {
 			AspeServer.Interface.IVarianta varProPrepocet = OtevriVariantu(iKodVarianty);

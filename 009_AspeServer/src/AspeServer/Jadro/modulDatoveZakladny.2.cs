@@ -26,7 +26,7 @@ namespace AspeServer.Jadro
             {
                 case TYP_UZLU.AGREGACE:
                     _tabulka = "d_agregace";
-                    DataSet dsKodDZ = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("d_str_dz", new string[] { "index_pozice" }, string.Format("kod={0}", _kodDZ));
+                    DataSet dsKodDZ = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("d_str_dz", new string[] { "index_pozice" }, string.Format("kod={0}", _kodDZ));
                     if ((dsKodDZ != null) && (dsKodDZ.Tables.Count > 0) && (dsKodDZ.Tables[0].Rows.Count > 0))
                     {
                         string _predC = dsKodDZ.Tables[0].Rows[0][0].ToString().Trim();
@@ -52,7 +52,7 @@ namespace AspeServer.Jadro
             }
             if ((_tabulka != "") && (_where != ""))
             {
-                DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(_tabulka, new string[] { "TOP 1 kod" }, _where);
+                DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky(_tabulka, new string[] { "TOP 1 kod" }, _where);
                 if ((ds != null) && (ds.Tables.Count > 0) && (ds.Tables[0].Rows.Count > 0))
                 {
                     return (int)ds.Tables[0].Rows[0][0];
@@ -400,7 +400,7 @@ namespace AspeServer.Jadro
             par[1].Value = kodKV;
             try
             {
-                this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_DZSmazKV", par);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_DZSmazKV", par);
             }
             catch
             {
@@ -419,7 +419,7 @@ namespace AspeServer.Jadro
             par[0].Value = sql;
             par[0].Direction = ParameterDirection.Input;
 
-            return this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZVratData", par);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZVratData", par);
         }
 
         /// <summary>
@@ -543,13 +543,13 @@ namespace AspeServer.Jadro
             pars[1] = new SqlParameter("@typ", SqlDbType.VarChar);
             pars[1].Value = "rozpady";
             pars[1].Direction = ParameterDirection.Input;
-            DataSet ds = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
             pars[1].Value = "agregace";
-            DataSet ds1 = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
+            DataSet ds1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
             pars[1].Value = "d_str_dz";
-            DataSet ds2 = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
+            DataSet ds2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
             pars[1].Value = "rozpady_agregace";
-            DataSet ds3 = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
+            DataSet ds3 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("dbo.usp_DZVratDZProPrepocet", pars);
             if ((ds != null) && (ds.Tables.Count > 0) && (ds1 != null) && (ds1.Tables.Count > 0) && (ds2 != null) && (ds2.Tables.Count > 0) && (ds3 != null) && (ds3.Tables.Count > 0))
             {
                 ds.Tables[0].Columns.Add("cena", typeof(decimal));

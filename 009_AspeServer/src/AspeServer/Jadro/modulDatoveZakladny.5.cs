@@ -197,10 +197,10 @@ namespace AspeServer.Jadro
                 dsTmp.Tables["d_str_dz"].Columns["kod"].SetOrdinal(2);
                 dsTmp.Tables["d_str_dz"].Columns["k_predch"].SetOrdinal(3);
             }
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetyDoDavky(dsTmp, true, davkaKod);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetyDoDavky(dsTmp, true, davkaKod);
             
 
-            SqlParameter[] param = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZ_zaloz_strukturu");
+            SqlParameter[] param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZ_zaloz_strukturu");
             param[0].Value = davkaKod;
             param[1].Value = k_predch_novy;
             param[2].Value = k_predch;
@@ -211,7 +211,7 @@ namespace AspeServer.Jadro
 
             // u importu tohoto prikazu nastavime timeout na 1hodinu, protoze u nekerych obzvlast velkych dz muze prikaz trvat velmi dlooho
             modulAspeServer.modulAspeSpravce.TimeOutNastav(3600);
-            DataSet dsKody = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZ_zaloz_strukturu", param);
+            DataSet dsKody = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DZ_zaloz_strukturu", param);
             // Resets the timeout only when the procedure succeeds; on an exception the one-hour
             // value stays until the next reset.
             modulAspeServer.modulAspeSpravce.TimeOutNastav();
@@ -263,7 +263,7 @@ namespace AspeServer.Jadro
                 // and goes to the procedure as DBNull.
                 if (htImportDZ[1][1] == null)
                 {
-                    object k_kv_rozvinuty = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 k_kv_rozvinuty from g_param");
+                    object k_kv_rozvinuty = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 k_kv_rozvinuty from g_param");
                     if (k_kv_rozvinuty != null && k_kv_rozvinuty is int)
                     {
                         htImportDZ[1][1] = (int)k_kv_rozvinuty;

@@ -31,14 +31,14 @@ namespace AspeServer.Jadro
             // the assignment instead of adding duplicate formulas.
             SqlParameter[] valueArray2 = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_SmazVzorceSR");
             valueArray2[0].Value = var;
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SmazVzorceSR", valueArray2);
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SmazVzorceSR", valueArray2);
 
             SqlParameter[] parameterValues = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PriradVzorceSR");
             parameterValues[0].Value = var;
             parameterValues[1].Value = sr;
             // MD holds two tables: Tables[0] lists one formula per budget item, and Tables[1]
             // lists the coefficients keyed by k_psr.
-            DataSet MD = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_PriradVzorceSR", parameterValues);
+            DataSet MD = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_PriradVzorceSR", parameterValues);
 
             DataSet DS_r_sr_vzorce_inv_default = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_sr_vzorce_inv");
             int kod = -1;
@@ -116,16 +116,16 @@ namespace AspeServer.Jadro
         {
             // The data procedure runs before the period shift, with the same variant and offset,
             // and its result is discarded.
-            SqlParameter[] param = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratDataSR_varianta");
+            SqlParameter[] param = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratDataSR_varianta");
             param[0].Value = k_varianty;
             param[1].Value = posun;
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDataSR_varianta",
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratDataSR_varianta",
                 param);
 
-            SqlParameter[] parameterValues = this.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PosunObdobiSR");
+            SqlParameter[] parameterValues = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_PosunObdobiSR");
             parameterValues[0].Value = k_varianty;
             parameterValues[1].Value = posun;
-            this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_PosunObdobiSR",
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_PosunObdobiSR",
                 parameterValues);
         }
         #endregion
@@ -184,7 +184,7 @@ namespace AspeServer.Jadro
             int[][] csr_novykod = new int[1][];
             // ZalozNovouVetu returns the new keys for each table and row; [0][0] is the key of the
             // single header row.
-            csr_novykod = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(c_sr_seznam_tmpDataSet, false);
+            csr_novykod = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(c_sr_seznam_tmpDataSet, false);
 
             DataSet r_sr_dod_inv_seznam_tmpDataSet = new DataSet();
             DataTable r_sr_dod_inv_seznam_tmpDataTable = new DataTable("c_sr_seznam");
@@ -253,7 +253,7 @@ namespace AspeServer.Jadro
                 }
                 catch (Exception) { }
                 int[] pomint = { 0 };
-                pomint = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(Vetyprepocet_default_c_sr_pol, false)[0];
+                pomint = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(Vetyprepocet_default_c_sr_pol, false)[0];
                 ProjektPol_row = polozky_c_sr_pol.Tables[0].Select("k_predch=" + tmprow["kod"]);
                 int novykod = pomint[0];
                 foreach (DataRow projektrow in ProjektPol_row)

@@ -50,12 +50,12 @@ namespace AspeServer.Jadro {
 
             String[] pole_typ = { "znacka" };
 
-            DataSet dsPolozky = Modul.modulAspeServer.modulAspeSpravce.AspeAspe.
+            DataSet dsPolozky = modulAspeServer.modulAspeSpravce.AspeAspe.
                 VratVlastnostiZTabulky("c_sr_pol", pole_p, dotaz_p);
 
             String[] pole_p_vzorce = { "kod", "vzorec", "razitko", "k_psr" };
             dotaz_p = String.Format("k_varianta = {0}", iKodVarianty);
-            DataSet dsVzorce = Modul.modulAspeServer.modulAspeSpravce.
+            DataSet dsVzorce = modulAspeServer.modulAspeSpravce.
                 AspeAspe.VratVlastnostiZTabulky("r_sr_vzorce", pole_p_vzorce,
                 dotaz_p);
 
@@ -76,7 +76,7 @@ namespace AspeServer.Jadro {
                 }
 
                 // Each item's type has to exist in c_sr_typy; if it does not, Rows[0] throws.
-                DataRow drk = Modul.modulAspeServer.modulAspeSpravce.AspeAspe.
+                DataRow drk = modulAspeServer.modulAspeSpravce.AspeAspe.
                     VratVlastnostiZTabulky("c_sr_typy", (int)dr["k_typ_sr"],
                     pole_typ).Tables[0].Rows[0];
                 drDataset_p["znacka"] = (string)drk["znacka"];
@@ -133,7 +133,7 @@ namespace AspeServer.Jadro {
         protected DataSet SR_NactiVsechnyKoeficientyObjekt(VypocetniDataset_SR datasetSR,
             int iKodVarianty, int objekt)
         {
-            DataSet dsAllVety = Modul.modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_sr_koef");
+            DataSet dsAllVety = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_sr_koef");
             // The template row set is emptied so only the schema is kept for the imported
             // coefficients.
             dsAllVety.Tables[0].Rows.Clear();
@@ -157,13 +157,13 @@ namespace AspeServer.Jadro {
                         // This object-filtered query only checks whether a result set exists. The
                         // rows that are actually imported come from the unfiltered query below,
                         // which returns every coefficient for the formula.
-                        dsKoef = Modul.modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
+                        dsKoef = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
                             polePoli, whereP);
 
                         if (dsKoef.Tables.Count > 0)
                         {
                             whereP = "k_vzorec = " + k_psr.ToString().Trim();
-                            dsKoef = Modul.modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
+                            dsKoef = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
                                polePoli, whereP);
 
                             if (dsKoef.Tables[0].Rows.Count > 0)
@@ -270,12 +270,12 @@ namespace AspeServer.Jadro {
 
             String[] pole_typ = { "znacka", "nazev", "typ_psr" };
 
-            DataSet dsPolozky = Modul.modulAspeServer.modulAspeSpravce.AspeAspe.
+            DataSet dsPolozky = modulAspeServer.modulAspeSpravce.AspeAspe.
                 VratVlastnostiZTabulky("c_sr_pol", pole_p, dotaz_p);
 
             String[] pole_p_vzorce = { "kod", "vzorec", "k_psr" };
             dotaz_p = String.Format("k_varianta = {0}", iKodVarianty);
-            DataSet dsVzorce = Modul.modulAspeServer.modulAspeSpravce.
+            DataSet dsVzorce = modulAspeServer.modulAspeSpravce.
                 AspeAspe.VratVlastnostiZTabulky("r_sr_vzorce_inv", pole_p_vzorce,
                 dotaz_p);
 
@@ -295,7 +295,7 @@ namespace AspeServer.Jadro {
                 }
                 // nepocitat_skutecnost is copied as is, including DBNull.
                 drDataset_p["nepocitat_skutecnost"] = dr["nepocitat_skutecnost"];
-                DataRow drk = Modul.modulAspeServer.modulAspeSpravce.AspeAspe.
+                DataRow drk = modulAspeServer.modulAspeSpravce.AspeAspe.
                     VratVlastnostiZTabulky("c_sr_typy", (int)dr["k_typ_sr"],
                     pole_typ).Tables[0].Rows[0];
                 drDataset_p["znacka"] = Convert.ToString(drk["znacka"]);
@@ -339,10 +339,10 @@ namespace AspeServer.Jadro {
             VypocetniDataset_SR_INV datasetSR, int iKodVarianty)
         {
             System.Data.SqlClient.SqlParameter[] rParams;
-            rParams = Modul.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratKoefProINV");
+            rParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratKoefProINV");
             rParams[0].Value = iKodVarianty;
             rParams[1].Value = 0;
-            DataSet rDataSet = Modul.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(
+            DataSet rDataSet = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(
                 "dbo.usp_VratKoefProINV", rParams);
 
 
@@ -364,10 +364,10 @@ namespace AspeServer.Jadro {
             VypocetniDataset_SR_INV datasetSR, int iKodVarianty, int objekt)
         {
             System.Data.SqlClient.SqlParameter[] rParams;
-            rParams = Modul.modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratKoefProINV");
+            rParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratKoefProINV");
             rParams[0].Value = iKodVarianty;
             rParams[1].Value = objekt;
-            DataSet rDataSet = Modul.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(
+            DataSet rDataSet = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(
                 "dbo.usp_VratKoefProINV", rParams);
 
 

@@ -11,6 +11,7 @@ using System.Data;
 using System.Data.SqlClient;
 using ADHelper;
 using AspeServer.Jadro.WF;
+using static AspeServer.SdileneObjekty;
 
 namespace AspeServer.Jadro
 {

@@ -3,6 +3,7 @@ using System.Data;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
+using static AspeServer.SdileneObjekty;
 
 namespace AspeServer.Jadro
 {

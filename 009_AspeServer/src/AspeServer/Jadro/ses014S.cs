@@ -2,6 +2,7 @@ using System.Data;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
+using static AspeServer.SdileneObjekty;
 
 namespace AspeServer.Jadro
 {

@@ -1,3 +1,4 @@
+using Znacky = AspeShared.Dodatky.Znacky;
 using AspeShared.Dodatky;
 using AspeServer.Interface;
 using AspeShared;

@@ -306,7 +306,7 @@ namespace AspeServer.Jadro
 
         /// <summary>
         /// The property name differs from the type and field names it wraps. It is exposed through
-        /// VratModulAldemexVELNEVIOUtvar.
+        /// VratModulAspeVELNEVIOUtvar.
         /// </summary>
         public modulAspeSFDIutvar AspeVELNEVIOUtvar
         {
@@ -314,11 +314,11 @@ namespace AspeServer.Jadro
             {
                 lock (this)
                 {
-                    if (_AldemexVELNEVIOUtvar == null)
-                        _AldemexVELNEVIOUtvar = new modulAspeSFDIutvar();
+                    if (_AspeVELNEVIOUtvar == null)
+                        _AspeVELNEVIOUtvar = new modulAspeSFDIutvar();
                 }
-                PrihlasUzivateleDoModulu(_AldemexVELNEVIOUtvar);
-                return _AldemexVELNEVIOUtvar;
+                PrihlasUzivateleDoModulu(_AspeVELNEVIOUtvar);
+                return _AspeVELNEVIOUtvar;
             }
         }
 
@@ -721,9 +721,9 @@ namespace AspeServer.Jadro
         /// Vrátí modul pro  Aldemex
         /// </summary>
         /// <returns></returns>
-        public AspeServer.Interface.ImodulAspe VratModulAldemex()
+        public AspeServer.Interface.ImodulAspe VratModulAspe()
         {
-            return AspeAldemex;
+            return AspeAspe;
         }
 
         /// <summary>
@@ -786,7 +786,7 @@ namespace AspeServer.Jadro
         {
             return AspeCiselnikBU;
         }
-        public AspeServer.Interface.ImodulCiselnik VratModulAldemexVELNEVIOUtvar()
+        public AspeServer.Interface.ImodulCiselnik VratModulAspeVELNEVIOUtvar()
         {
             return AspeVELNEVIOUtvar;
         }
@@ -1102,7 +1102,7 @@ namespace AspeServer.Jadro
             if (m == null)
                 _rozpocet = null;
         }
-        public void UvolniModulAldemex()
+        public void UvolniModulAspe()
         {
             Modul m = _aldemex;
             UvolniModul(ref m);

@@ -442,10 +442,10 @@ namespace AspeServer.Jadro
 
             int kobj = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             Varianta var = AspeVratInterface.VratIPrvek(rs_var_kam, kobj) as Varianta;
-            ModulAldemex ma = modulAspeServer.modulAspeSpravce.VratModulAldemex();
+            ModulAspe ma = modulAspeServer.modulAspeSpravce.VratModulAspe();
             // The target variant is recalculated and saved before its items are locked.
             ma.KVSR_PrepocetSeSejvem(var);
-            modulAspeServer.modulAspeSpravce.UvolniModulAldemex();
+            modulAspeServer.modulAspeSpravce.UvolniModulAspe();
 
             // uzamkneme polozky
             sql = "";

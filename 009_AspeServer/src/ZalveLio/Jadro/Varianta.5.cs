@@ -99,7 +99,7 @@ namespace AspeServer.Jadro
                 string[] poleZalozek = new string[] { "kod", "razitko" };
                 // Sub-sets are fetched newest first (kod DESC), so they are deleted in reverse
                 // order of creation.
-                DataSet dsRozpad = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("vp_zak_subd", poleZalozek,
+                DataSet dsRozpad = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("vp_zak_subd", poleZalozek,
                     string.Format("k_varianta = {0} ORDER BY kod DESC", KodVety));
                 // smazou se podrizene sady
                 if (dsRozpad != null && dsRozpad.Tables.Count > 0 && dsRozpad.Tables[0].Rows.Count > 0)
@@ -145,8 +145,8 @@ namespace AspeServer.Jadro
 
                 // jeste je nutne smazat stare vzorce v  r_kv_vzorec a r_sr_vzorec
 
-                modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfKalkVzorec(_kod, false);
-                modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfSRVzorec(_kod, false);
+                modulAspeServer.modulAspeSpravce.AspeAspe.DeleteOldCopyOfKalkVzorec(_kod, false);
+                modulAspeServer.modulAspeSpravce.AspeAspe.DeleteOldCopyOfSRVzorec(_kod, false);
 
                 // Tables are deleted in the order they were added: sub-sets first, then the
                 // variant, then its tree node. This way no dependent row outlives its parent.
@@ -370,13 +370,13 @@ namespace AspeServer.Jadro
                 // posilat se musi pouze pokud se ma mazat, jestli se ma mazat rozhoduje k tomu negenerovany flag v dataSet.ExtendedProperties
                 if ((string)dsSave.ExtendedProperties["MazatStaryVzorec"] == "True")
                 {
-                    modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfKalkVzorec(_kod, false);
+                    modulAspeServer.modulAspeSpravce.AspeAspe.DeleteOldCopyOfKalkVzorec(_kod, false);
                 }
                 // je nutne aktualizovat copy vzorec, pokud se vzorec v databazi zmeni
                 // posilat se musi pouze pokud se ma mazat, jestli se ma mazat rozhoduje k tomu negenerovany flag v dataSet.ExtendedProperties
                 if ((string)dsSave.ExtendedProperties["MazatStaryVzorecSR"] == "True")
                 {
-                    modulAspeServer.modulAspeSpravce.AspeAldemex.DeleteOldCopyOfSRVzorec(_kod, false);
+                    modulAspeServer.modulAspeSpravce.AspeAspe.DeleteOldCopyOfSRVzorec(_kod, false);
                 }
 
                 // pokud jsou v datasetu data k multi saveni, tak se najisto ulozi
@@ -384,7 +384,7 @@ namespace AspeServer.Jadro
                 // 2) Metoda ulozeni general. dodatku pri vkladani dodatku
                 if (MultiData != null)
                 {
-                    modulAspeServer.modulAspeSpravce.AspeAldemex.SaveMulti(ref MultiData, false);
+                    modulAspeServer.modulAspeSpravce.AspeAspe.SaveMulti(ref MultiData, false);
 
                     // je nutne dopocitat var_hodnoty pro kv, které v CSaveMultiPriprava jsou oznaceny tagem jako koef. vyberu z koef. KSR
                     NastaveniKoef_KV_dleVarianty(MultiData);

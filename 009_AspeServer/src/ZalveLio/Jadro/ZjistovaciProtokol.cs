@@ -172,10 +172,10 @@ namespace AspeServer.Jadro
                     modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                 }
                 DataSet dsProSmazani = new DataSet();
-                DataSet dsPolozkySubdod = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "razitko" }, string.Format("k_zjist_protokol = {0}", this._kod));
+                DataSet dsPolozkySubdod = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "razitko" }, string.Format("k_zjist_protokol = {0}", this._kod));
                 foreach (DataRow dr_dil in dsPolozkySubdod.Tables[0].Rows)
                 {
-                    DataSet dsPolozkySubd = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky_subd", new string[] { "kod", "razitko" }, string.Format("k_z_polozka = {0}", dr_dil["kod"]));
+                    DataSet dsPolozkySubd = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky_subd", new string[] { "kod", "razitko" }, string.Format("k_z_polozka = {0}", dr_dil["kod"]));
                     if (dsPolozkySubd != null && dsPolozkySubd.Tables.Count > 0 && dsPolozkySubd.Tables[0].Rows.Count > 0)
                     {
                         modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsPolozkySubd, false);
@@ -282,19 +282,19 @@ namespace AspeServer.Jadro
         public DataSet VratKodyCerpanychPolozek()
         {
 
-            return modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
+            return modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
         }
         public DataSet VratKodyCerpanychPolozekZPaDod()
         {
 
-            return modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
+            return modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky", new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno" }, string.Format("k_zjist_protokol = {0}", this.KodVety));
         }
 
         public IPolozkaZP[] VratVsechnyCerpanePolozky()
         {
             IPolozkaZP[] polZP = null;
             int pocPOlZP = 0;
-            DataSet kodyCerpZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky", new string[] { "kod" }, "k_zjist_protokol = " + KodVety);
+            DataSet kodyCerpZP = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky", new string[] { "kod" }, "k_zjist_protokol = " + KodVety);
             if (kodyCerpZP != null && kodyCerpZP.Tables.Count > 0)
             {
                 pocPOlZP = kodyCerpZP.Tables[0].Rows.Count;
@@ -466,7 +466,7 @@ namespace AspeServer.Jadro
             DataSet dsPolozkyRozpoctu;
             Etapa etapa = this.Parent as Etapa;
 
-            DataSet dsZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_zjist_prot", new string[] { "k_dodatek", "zapocitatelne" }, "kod=" + this.KodVety);
+            DataSet dsZP = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_zjist_prot", new string[] { "k_dodatek", "zapocitatelne" }, "kod=" + this.KodVety);
             bool Dodatek = false;
 
             // The protocol's countable flag picks which budget items are loaded; it is forced to
@@ -488,12 +488,12 @@ namespace AspeServer.Jadro
             // come from the amendment's item list.
             if (Dodatek == false)
             {
-                DataSet dsKodVar = modulAspeServer.modulAspeSpravce.AspeAldemex.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
+                DataSet dsKodVar = modulAspeServer.modulAspeSpravce.AspeAspe.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
                 // The variant lookup returns the contract code, which selects the contract's
                 // amendment-drawing setting.
                 int iKodVar = Convert.ToInt32(Convert.ToInt32(dsKodVar.Tables[0].Rows[0]["k_zakazka"]));
                 string dotaz;
-                DataSet dsCerpDod = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("r_zakazky", new string[] { "cerpani_dodatku" }, "kod=" + iKodVar);
+                DataSet dsCerpDod = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_zakazky", new string[] { "cerpani_dodatku" }, "kod=" + iKodVar);
                 object odpCerDod = dsCerpDod.Tables[0].Rows[0]["cerpani_dodatku"];
                 bool CerpDod = false;
                 // A null or unreadable setting leaves amendment drawing off.
@@ -549,7 +549,7 @@ namespace AspeServer.Jadro
                 dsPolozkyRozpoctu.Tables[0].Columns.Add("S3", typeof(decimal)); //nacerpano celkem
                 dsPolozkyRozpoctu.Tables[0].PrimaryKey = new DataColumn[] { dsPolozkyRozpoctu.Tables[0].Columns["kod"] };
 
-                DataSet dsPolozkyZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
+                DataSet dsPolozkyZP = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky",
                     new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
                 DataSet dsPolozkyZP_Save;
                 dsPolozkyZP_Save = dsPolozkyZP.Clone();
@@ -736,10 +736,10 @@ namespace AspeServer.Jadro
                 // The save works by comparing the original and the changed table, so rows added,
                 // changed or deleted in the update copy become inserts, updates and deletes.
                 supr1.NovyPrvek("z_polozky").PridatTabulkuPorovnanim(dsPolozkyZP_Save.Tables[0], dsPolozkyZP_Update.Tables[0]);
-                modulAspeServer.modulAspeSpravce.AspeAldemex.SaveMulti(ref supr1, false);
+                modulAspeServer.modulAspeSpravce.AspeAspe.SaveMulti(ref supr1, false);
                 // Items are reloaded after saving so the subcontractor split works with real codes
                 // instead of the negative temporary ones.
-                dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
+                dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky",
                 new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
                 PrepotiSubdodavkyPodlePolozekZP(dsPolozkyZP_Update);
                 return;
@@ -748,7 +748,7 @@ namespace AspeServer.Jadro
             {
                 // Amendment branch: the budget is the amendment's quantity and the second cap uses
                 // the item's current quantity (mn_akt).
-                DataSet dsKodVar = modulAspeServer.modulAspeSpravce.AspeAldemex.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
+                DataSet dsKodVar = modulAspeServer.modulAspeSpravce.AspeAspe.VratKodVariantyPodleKoduPolozkyRzRStrom(etapa.KodRStrom);
 
                 if (dsKodVar.Tables[0].Rows[0]["cerp_zapocitatelne"] is Boolean)
                 {
@@ -773,7 +773,7 @@ namespace AspeServer.Jadro
                     dsPolozkyRozpoctu.Tables[0].Columns.Add("S3", typeof(decimal)); //nacerpano celkem
                     dsPolozkyRozpoctu.Tables[0].PrimaryKey = new DataColumn[] { dsPolozkyRozpoctu.Tables[0].Columns["kod"] };
 
-                    DataSet dsPolozkyZP = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("z_polozky",
+                    DataSet dsPolozkyZP = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky",
                         new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
                     // Keyed by budget item; a protocol holding two items for the same budget item
                     // would make setting this key throw.
@@ -926,7 +926,7 @@ namespace AspeServer.Jadro
 
                     CSaveMultiPriprava supr1 = new CSaveMultiPriprava();
                     supr1.NovyPrvek("z_polozky").PridatTabulkuPorovnanim(dsPolozkyZP.Tables[0], dsPolozkyZP_Update.Tables[0]);
-                    modulAspeServer.modulAspeSpravce.AspeAldemex.SaveMulti(ref supr1, false);
+                    modulAspeServer.modulAspeSpravce.AspeAspe.SaveMulti(ref supr1, false);
                     for (int i = 0; i < td.Count; i++)
                     {
                         modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("delete z_polozky where kod =  " + td[i].ToString());
@@ -1026,7 +1026,7 @@ namespace AspeServer.Jadro
         {
             foreach (DataRow dr in dsPolozkyZP_Save.Tables[0].Rows)
             {
-                IPolozkaZP polZP = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriPolozkuZP((int)dr["kod"]);
+                IPolozkaZP polZP = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriPolozkuZP((int)dr["kod"]);
                 DataSet dsPolZpDil = polZP.VratVlastnosti();
                 decimal mnozstvi;
                 mnozstvi = Decimal.Zero;
@@ -1053,7 +1053,7 @@ namespace AspeServer.Jadro
                     dt2.Columns.Add("mnozstvi", typeof(decimal));
                     dt2.Columns.Add("provedeno", typeof(decimal));
                     dt2.Columns.Add("jc", typeof(decimal));
-                    DataSet dsPol = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriPolozkuRozpoctu((int)dr["k_polozka"]).VratVlastnostiProUdaje();
+                    DataSet dsPol = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriPolozkuRozpoctu((int)dr["k_polozka"]).VratVlastnostiProUdaje();
                     int i = -1;
                     foreach (DataRow dr1 in dsPol.Tables[1].Rows)
                     {

@@ -90,7 +90,7 @@ namespace AspeServer.Jadro
 						// g_param is used. If the query gives no Int32, the entry stays null.
 						if(this.htImportDZ[1][1] == null)
 							{
-								object objRozv = this.modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 k_kv_rozvinuty from g_param");
+								object objRozv = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 k_kv_rozvinuty from g_param");
 								if(objRozv != null && objRozv is Int32)
 								{
 									this.htImportDZ[1][1] = (Int32)objRozv;

@@ -1373,7 +1373,7 @@ namespace AspeServer.Jadro
                         sn = "usp_VratStavbySeStejnouZnackouVJineDB";
                         ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams(sn);
 
-                        IZakazka aktZakazka = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
+                        IZakazka aktZakazka = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriZakazku(k_zakazka);
                         aktDB_typ = Convert.ToInt32(aktZakazka.VratVlastnost("k_provadi"));
                         aktName = aktZakazka.VratVlastnost("znacka").ToString().Trim();
                         ss[0].Value = kontrolniDB;
@@ -1472,7 +1472,7 @@ namespace AspeServer.Jadro
                             // clean-up and the copy succeed or fail together.
                             modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
-                            IZakazka z = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
+                            IZakazka z = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriZakazku(k_zakazka);
                             z.AktualizujPoKOpirovaniDoKontrolneDB(SdileneObjekty.KodVolajicihoUzivatele);
 
                             // The workflow history and control state are attached to the result so
@@ -1519,7 +1519,7 @@ namespace AspeServer.Jadro
             // their rows are removed from zakazky_po, so that only the new copy remains.
             foreach (DataRow dr in dsChyby.Tables["zakazky_pred"].Rows)
             {
-                IPrvek aps = (IPrvek)modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dr["kod"]));
+                IPrvek aps = (IPrvek)modulAspeServer.modulAspeSpravce.AspeAspe.OtevriZakazku(Convert.ToInt32(dr["kod"]));
                 aps.SmazPrvek();
 
                 DataRow[] drs = dsChyby.Tables["zakazky_po"].Select("kod =" + dr["kod"]);
@@ -1534,7 +1534,7 @@ namespace AspeServer.Jadro
 
             // After the removal, zakazky_po must still hold at least one row, the new contract; an
             // empty table throws here.
-            IZakazka z = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(Convert.ToInt32(dsChyby.Tables["zakazky_po"].Rows[0]["kod"]));
+            IZakazka z = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriZakazku(Convert.ToInt32(dsChyby.Tables["zakazky_po"].Rows[0]["kod"]));
 
             DataSet dsUzatele = z.ProvedPrikazVracejiciData("select * from c_uzivatele");
             foreach (DataRow mjdr in dsChyby.Tables["g_historie_workflow"].Rows)
@@ -1647,7 +1647,7 @@ namespace AspeServer.Jadro
                     dsChyby = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData(sn, ss);
 
                     //po zkopírování do archivu se zakázka smaže
-                    IZakazka z = modulAspeServer.modulAspeSpravce.AspeAldemex.OtevriZakazku(k_zakazka);
+                    IZakazka z = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriZakazku(k_zakazka);
                     z.Delete(false, false, true);
                 }
                 catch(System.Exception e)

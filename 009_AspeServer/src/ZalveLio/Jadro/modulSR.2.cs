@@ -57,7 +57,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         // The loop below reads prvky_sr exactly as this call leaves it.
         Array_List_0();
         // The item catalogue, limited to codes above 0, supplies the names shown in the report.
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         for (int i = 0; i < this.prvky_sr.Count; i++)
         {
             DataRow radek = data_final.Tables["sestava"].NewRow();
@@ -122,7 +122,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         }
 
         DataSet data = NactiASpocitejMatriciSR_Inv_Nova(kod_matrice, kod_varianty, Array_List_investori, Array_List_obdobi, Akt_Rok, OBJEKT);
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         data_final.Tables.Add("sestava");
         data_final.Tables["sestava"].Columns.Add("znacka");
         data_final.Tables["sestava"].Columns.Add("nazev");
@@ -204,7 +204,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         }
 
         DataSet data = NactiASpocitejMatriciSR_Inv_Nova(kod_matrice, kod_varianty, Array_List_investori, Array_List_obdobi, Akt_Rok, 0);
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         data_final.Tables.Add("sestava");
         data_final.Tables["sestava"].Columns.Add("znacka");
         data_final.Tables["sestava"].Columns.Add("nazev");
@@ -271,7 +271,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         // The partner tables are built from the chosen investors. Note that Vsechny_Investori is
         // shortened by this call.
         DataSet data = VratDataInvestoriTisk(kod_varianty, kod_matrice, Hlavni_Investori, Vsechny_Investori, Akt_Rok, Roky, 0);
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         data_final.Tables.Add("TORTATIA");
         data_final.Tables["TORTATIA"].Columns.Add("znacka");
         data_final.Tables["TORTATIA"].Columns.Add("nazev");
@@ -363,7 +363,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         int kon = Convert.ToInt32(tab_obdobi.Rows[1]["znacka"].ToString());
 
         DataSet data = VratDataInvestoriTisk(kod_varianty, kod_matrice, Hlavni_Investori, Vsechny_Investori, Akt_Rok, Roky, 0);
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         data_final.Tables.Add("PrvniPartner");
         data_final.Tables["PrvniPartner"].Columns.Add("znacka");
         data_final.Tables["PrvniPartner"].Columns.Add("nazev");
@@ -511,7 +511,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         // The data comes split by period, not by investor, with all investors of the variant
         // combined.
         DataSet data = VratDataSestava1(kod_varianty, kod_matrice, Array_List_obdobi, Array_List_investori, Akt_Rok);
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         // The result tables mirror the tables from VratDataSestava1 in the same order and under
         // the same names. This keeps index tabulky valid in both sets.
         for (int tabulky = 0; tabulky < data.Tables.Count; tabulky++)
@@ -605,7 +605,7 @@ public partial class modulSR : Modul, AspeServer.Interface.ImodulSR
         // The set holds one table for the whole period, one for the years before Akt_rok, and one
         // per year from Akt_rok onward. Each of these gets its own subtotals.
         DataSet data = VratDataSestava1(kod_varianty, kod_matrice, Array_List_obdobi, Array_List_investori, Akt_Rok);
-        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAldemex.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
+        DataSet sr = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka", "nazev" }, "kod>0");
         for (int tabulky = 0; tabulky < data.Tables.Count; tabulky++)
         {
             data_final.Tables.Add(data.Tables[tabulky].TableName);

@@ -13,6 +13,7 @@ using System.Net.NetworkInformation;
 using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
+using static AspeServer.AspeSettings;
 
 namespace AspeServer.Jadro
 {

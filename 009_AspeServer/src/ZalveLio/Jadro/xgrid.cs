@@ -10,6 +10,7 @@ using AspeShared;
 using System.Runtime.Remoting.Lifetime;
 using AspeServer;
 using AspeSdilene;
+using static AspeServer.SdileneObjekty;
 
 namespace AspeServer.Jadro {
     public class xgrid:RemotingObject,Ixgrid {

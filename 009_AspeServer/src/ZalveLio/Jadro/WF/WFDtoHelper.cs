@@ -301,7 +301,7 @@ namespace AspeServer.Jadro.WF
         /// </summary>
         /// <param name="ds">Data source</param>
         /// <returns>naplněný seznam našázených tabulek</returns>
-        internal static ObservableCollection<Tabulka_dto> VytvorSeznamTabulekAldemex(DataSet ds)
+        internal static ObservableCollection<Tabulka_dto> VytvorSeznamTabulekAspe(DataSet ds)
         {
             var tabulky = new ObservableCollection<Tabulka_dto>();
             foreach (DataRow row in ds.Tables["s__uzivtab"].Rows)

@@ -28,11 +28,11 @@ namespace AspeServer.Jadro.WF
         public const string tabulkaWFtaskOdpOsoby = "wf_taskOdpOsoby";
         public const string tabulkaWFtaskOdpSkupiny = "wf_taskOdpSkupiny";
         public const string seznamOsobOdpSkupiny = "seznamOsobOdpSkup";
-        public const string tabulkyAldemex = "s__uzivtab";
+        public const string tabulkyAspe = "s__uzivtab";
         public const string typTasku = "wf_taskType";
         public const string outputTypes = "outputTypes";
-        public const string seznamUzivateluAldemex = "c_uzivatele";
-        public const string seznamSkupinluAldemex = "c_uzivatele_skupiny";
+        public const string seznamUzivateluAspe = "c_uzivatele";
+        public const string seznamSkupinluAspe = "c_uzivatele_skupiny";
         public const string seznamTaskuPodleIsAuto = "ulohyPodleIsAuto";
         public const string vystupyTasku = "vystupyTasku";
         public const string outSpojeniVeWF = "wf_taskJoins";
@@ -77,17 +77,17 @@ namespace AspeServer.Jadro.WF
 
         public ObservableCollection<Interface.SharedDTO.Tabulka_dto> VratSeznamTabulek()
         {
-            return WFDtoHelper.VytvorSeznamTabulekAldemex(vratDsProSeznamTabulek());
+            return WFDtoHelper.VytvorSeznamTabulekAspe(vratDsProSeznamTabulek());
         }
 
-        public ObservableCollection<Interface.SharedDTO.UzivateleSkupina_dto> VratSeznamSkupinAldemex()
+        public ObservableCollection<Interface.SharedDTO.UzivateleSkupina_dto> VratSeznamSkupinAspe()
         {
-            return WFDtoHelper.VytvorSeznamSkupin(vratSeznamSkupinAldemex());
+            return WFDtoHelper.VytvorSeznamSkupin(vratSeznamSkupinAspe());
         }
 
-        public ObservableCollection<Interface.SharedDTO.Uzivatel_dto> VratVsechnyUzivateleAldemex()
+        public ObservableCollection<Interface.SharedDTO.Uzivatel_dto> VratVsechnyUzivateleAspe()
         {
-            return vratUzivateleAldemex();
+            return vratUzivateleAspe();
         }
 
         /// <summary>
@@ -258,7 +258,7 @@ namespace AspeServer.Jadro.WF
             var uzivTaskTypes = WFDtoHelper.vytvorSeznamTypuUlohPodleIsAuto(importData);
             var uzivDefinedTaskTypes = uzivTaskTypes.Where(X => !X.JeAutomaticka);
             var uzivAutoTaskTypes = uzivTaskTypes.Where(X => X.JeAutomaticka);
-            var uzivTabulky = WFDtoHelper.VytvorSeznamTabulekAldemex(importData);
+            var uzivTabulky = WFDtoHelper.VytvorSeznamTabulekAspe(importData);
             Interface.SharedDTO.TaskTypeImportList_dto newTaskTypeList = new Interface.SharedDTO.TaskTypeImportList_dto();
 
             //Priprava dto pred importem
@@ -714,7 +714,7 @@ namespace AspeServer.Jadro.WF
 
             if (ds.Tables.Count > 0)
             {
-                ds.Tables[0].TableName = tabulkyAldemex;
+                ds.Tables[0].TableName = tabulkyAspe;
             }
 
             return ds;
@@ -723,7 +723,7 @@ namespace AspeServer.Jadro.WF
         /// <summary>
         /// Users are built here directly rather than through WFDtoHelper, all with state NEZMENENY.
         /// </summary>
-        private ObservableCollection<Interface.SharedDTO.Uzivatel_dto> vratUzivateleAldemex()
+        private ObservableCollection<Interface.SharedDTO.Uzivatel_dto> vratUzivateleAspe()
         {
             var seznam = new ObservableCollection<Interface.SharedDTO.Uzivatel_dto>();
 
@@ -731,11 +731,11 @@ namespace AspeServer.Jadro.WF
 
             if (ds.Tables.Count > 0)
             {
-                ds.Tables[0].TableName = seznamUzivateluAldemex;
+                ds.Tables[0].TableName = seznamUzivateluAspe;
             }
 
             // Rows must contain kod, razitko and jmeno columns. A missing column throws.
-            foreach (DataRow row in ds.Tables[seznamUzivateluAldemex].Rows)
+            foreach (DataRow row in ds.Tables[seznamUzivateluAspe].Rows)
             {
                 seznam.Add(new Interface.SharedDTO.Uzivatel_dto((int)DataHelper.ValueToInt32(row["kod"]), Enums.StavObjektu.NEZMENENY, row["razitko"].ToString()) { Jmeno = row["jmeno"].ToString() });
             }
@@ -743,13 +743,13 @@ namespace AspeServer.Jadro.WF
             return seznam;
         }
 
-        private DataSet vratSeznamSkupinAldemex()
+        private DataSet vratSeznamSkupinAspe()
         {
             DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_c_uzivatele_skup", null);
 
             if (ds.Tables.Count > 0)
             {
-                ds.Tables[0].TableName = seznamSkupinluAldemex;
+                ds.Tables[0].TableName = seznamSkupinluAspe;
                 ds.Tables[1].TableName = osobySkupiny;
             }
 
@@ -785,7 +785,7 @@ namespace AspeServer.Jadro.WF
             {
                 ds.Tables[0].TableName = seznamTaskuPodleIsAuto;
                 ds.Tables[1].TableName = vystupyTasku;
-                ds.Tables[2].TableName = tabulkyAldemex;
+                ds.Tables[2].TableName = tabulkyAspe;
             }
 
             return ds;
