@@ -380,5 +380,7 @@ namespace AspeSdilene.Enums
         URoznasDodatku = 412,
         USD = 413,
         VETEV = 414,
+        // používá server (009, 012)
+        POLOZKA_ROZPOČTŮ = 415,
     }
 }

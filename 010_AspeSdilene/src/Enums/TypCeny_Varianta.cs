@@ -53,5 +53,8 @@ namespace AspeSdilene.Enums
         varianta = 45,
         // používá server (009, 012)
         NabidkaMaterialu = 46,
+        // používá server (009, 012)
+        Formou_ocenìných_pùvodních_kalkulací = 47,
+        Promítnout_formou_OS = 48,
     }
 }
