@@ -20,12 +20,14 @@ namespace AspeTests.Server
         }
 
         [Fact]
-        public void ChybaPripojeniKSql_RikaToVlastnimTextem()
+        public void DotazBezSqlServeru_HlasiNepripojenoKSQLDB()
         {
-            // SpravceTabulek reports a failed connection as NepripojenoKSQLDB with the SQL message.
-            string text = SdileneObjekty.ChyboveHlaseni(ErrorID.NepripojenoKSQLDB, new Exception("timeout"));
-            Assert.StartsWith("Server není připojen k databázi", text);
-            Assert.EndsWith("timeout", text);
+            // No SQL Server runs here: the first call that needs the database ends in the code's
+            // own NepripojenoKSQLDB error (port 1 of this machine does not answer).
+            SpravceTabulek tabulky = new SpravceTabulek("127.0.0.1,1", "aspe_master", "", "", "SQL");
+            AspeException e = Assert.Throws<AspeException>(() => tabulky.VratStoredParams("usp_SeznamFirem"));
+            Assert.Equal(ErrorID.NepripojenoKSQLDB, e.ID);
+            Assert.StartsWith("Server není připojen k databázi", e.Message);
         }
 
         [Fact]

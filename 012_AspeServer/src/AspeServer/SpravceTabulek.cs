@@ -56,7 +56,7 @@ namespace AspeServer
 
             private SqlTransaction NovaTransakceInf()
             {
-                string ns = ConnectStr.Replace("Connect Timeout=" + SdileneObjekty.ApplicationSetting.TimeOut.ToString(), "Connect Timeout=30");
+                string ns = ConnectStr.Replace("Connection Timeout=" + SdileneObjekty.ApplicationSetting.TimeOut.ToString(), "Connection Timeout=30");
                 SqlConnection conn = new SqlConnection(ns);
                 try
                 {

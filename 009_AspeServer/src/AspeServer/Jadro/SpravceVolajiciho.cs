@@ -1,8 +1,7 @@
 // Jádro používá bez kvalifikace správce volajícího uživatele (modulAspeSpravce), jeho tabulky
-// (AspeTabulky), modul Aspe (AspeAspe), kód uživatele (KodAktualnihoUzivatele) a výčty AspeSdilene.Enums pod jménem Enums.
+// (AspeTabulky), modul Aspe (AspeAspe) a kód uživatele (KodAktualnihoUzivatele).
 global using static AspeServer.Jadro.modulAspeServer;
 global using static AspeServer.Jadro.SpravceVolajiciho;
-global using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {

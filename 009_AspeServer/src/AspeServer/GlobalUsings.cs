@@ -1,0 +1,2 @@
+// Jádro i SpravceTabulek píší výčty AspeSdilene.Enums jako Enums.X.
+global using Enums = AspeSdilene.Enums;
