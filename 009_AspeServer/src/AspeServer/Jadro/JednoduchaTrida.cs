@@ -2,10 +2,8 @@ using System;
 using System.Data;
 
 using AspeServer.Interface;
-using modulAspeServer;
 
 using AspeSdilene;
-using Enums = AspeSdilene.Enums;
 
 namespace AspeServer.Jadro
 {	

@@ -3,8 +3,6 @@ using System;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using modulAspeServer;
-using static modulAspeServer.modulAspeSpravce;
 using System.Data;
 
 
@@ -15,7 +13,7 @@ namespace AspeServer.Jadro
 	/// </summary>
 	// implementuje rozhraní pro přístup k 1 položce z tabulky z_zjist_prot
 
-	public class ValorizacniZP : ZaklTrida, IValorizacniZP
+	public class ValorizacniZP : ZaklTrida, IValorizacniZP, AspeServer.Interface.IPrvek
 	{
 		// název tabulky
 		private string _NazevTabulky = "";

@@ -8,7 +8,6 @@ using AspeSdilene.Enums;
 using System.Data.SqlClient;
 using System.Runtime.Caching;
 using AspeShared;
-using modulAspeServer;
 
 namespace AspeServer.Jadro
 {
@@ -549,7 +548,7 @@ namespace AspeServer.Jadro
 
             row = ds.Tables["DZ"].NewRow();
             row["hodnota"] = DBNull.Value;
-            row["popis"] = AspeShared.StringResource.LoadStringCLI("strBezVazbyNaDZ");
+            row["popis"] = StringResource.LoadStringCLI("strBezVazbyNaDZ");
             ds.Tables["DZ"].Rows.InsertAt(row, 0);
 
 

@@ -6,23 +6,18 @@ namespace AspeServer.Jadro
 	using System.Data.SqlClient;
 	using System.Runtime.Remoting;
 
-	using AspeShared.Zakladni;
 
-	using AspeServerTool;
-	using AspeServerTool2.Bary;
 	
 	using AspeServer.Interface;
 
 	using AspeSdilene;
 	using AspeShared;
-	using AspeShared.Kriterialni;
     using Aldemex.Dms.Shared;
-    using DmsOffice = Aldemex.Dms.Shared.DmsOffice;
 	
 	/// <summary>
 	/// Popis implementace tridy Realizace.
 	/// </summary>
-	public class modulRealizace : Modul, ImodulRealizace
+	public partial class modulRealizace : Modul, ImodulRealizace
 	{
         /// <summary>
         /// daly se listy odkud -kam, vytvari se nove zp a v pripade potreby se opocitavaji zp aktualniho planu
