@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using AspeServer.AspeSettings;
+using static AspeServer.AspeSettings;
 
 namespace AspeServer.Jadro
 {

@@ -17,8 +17,8 @@ using AspeSdilene.Struct;
 using ADHelper;
 using NLog;
 using AspeServer;
-using AspeServer.Switches;
 using RemoteClient;
+using static AspeServer.Switches;
 
 namespace AspeServer.Jadro
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using AspeServer.Interface;
 using AspeServer.Interface.SharedDTO;
-using AspeDatovaVrstva;
 using System.Data.SqlClient;
 using System.IO;
 using AspeSdilene.Enums;
@@ -11,31 +10,12 @@ using System.Resources;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Data.Common;
-using AspeSpravce;
 using ADHelper;
-using Aldemex.Dms.Shared.Infrastructure;
-using Aldemex.Dms.Shared.Modules.Exim.Entities;
-using Aldemex.Dms.Shared.Modules.Exim.Models;
-using Aldemex.Dms.Shared.Modules.FileManagement.Entities;
-using Aldemex.Dms.Shared.Modules.TemplateManagement.Entities;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Entities;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Enums;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Hierarchy.Tree.Event;
-using Aldemex.Dms.Shared.Modules.WorkItemManagement.Models.FindModels;
 
 namespace AspeServer.Jadro
 {
     public partial class Varianta : Trida, IVarianta, IRstrom, IPrvek, ISeleGrid, IDatasety_KVSR
     {
-        /// <summary>
-        /// Doubles every single quote so the value can sit inside a SQL string literal, e.g. O'Neil
-        /// becomes O''Neil; null passes through as null.
-        /// </summary>
-        private static string ZdvojApostrofy(string hodnota)
-        {
-            return hodnota == null ? null : hodnota.Replace("'", "''");
-        }
-
         /// <summary>
         /// Vrátí data pro pouze jeden požadovaný výkaz pro SoupPracíExmost v dataset.
         /// </summary>

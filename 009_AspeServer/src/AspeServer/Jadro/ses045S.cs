@@ -1,9 +1,10 @@
+using Znacky = AspeShared.Dodatky.Znacky;
+using AspeShared.Dodatky;
 using AspeServer.Interface;
 using AspeShared;
 using System;
 using System.Data;
 using Vypocet_KVSR = AspeShared.Vypocet_KVSR;
-using Znacky = AspeShared.Dodatky.Znacky;
 
 namespace AspeServer.Jadro
 {
