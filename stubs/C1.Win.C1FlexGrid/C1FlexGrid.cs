@@ -221,6 +221,7 @@ namespace C1.Win.C1FlexGrid
             var fmt = st?.Format ?? c.Format;
             if (v is bool) return string.Empty;
             if (!string.IsNullOrEmpty(fmt) && v is IFormattable f) return f.ToString(fmt, CultureInfo.CurrentCulture);
+            if (v is DateTime d) return d.ToString(d.TimeOfDay == TimeSpan.Zero ? "d" : "g", CultureInfo.CurrentCulture);
             return v.ToString();
         }
 
@@ -276,6 +277,7 @@ namespace C1.Win.C1FlexGrid
             }
             if (!isFixed && IsCellHighlighted(row, col)) { s.values["BackColor"] = styles.Highlight.BackColor; s.values["ForeColor"] = styles.Highlight.ForeColor; }
             s.owner = this;
+            s.transient = true;
             return s;
         }
 

@@ -24,6 +24,8 @@ namespace C1.Win.C1FlexGrid
         internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
         internal CellStyle basedOn;
         internal C1FlexGridBase owner;
+        // a style made for painting one cell: changing it repaints nothing
+        internal bool transient;
 
         internal CellStyle(string name) { Name = name; }
 
@@ -38,7 +40,7 @@ namespace C1.Win.C1FlexGrid
         internal void Set(string key, object value)
         {
             values[key] = value;
-            owner?.Invalidate();
+            if (!transient) owner?.Invalidate();
         }
         internal bool Has(string key)
         {
@@ -80,7 +82,7 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
-        public void Clear() { values.Clear(); owner?.Invalidate(); }
+        public void Clear() { values.Clear(); if (!transient) owner?.Invalidate(); }
         public void Clear(StyleElementFlags flags) => DefinedElements = DefinedElements & ~flags;
 
         // copies into this style the elements that the other one defines (itself or through its base)
@@ -90,7 +92,7 @@ namespace C1.Win.C1FlexGrid
             for (var s = other; s != null; s = s.basedOn) chain.Insert(0, s);
             foreach (var s in chain)
                 foreach (var kv in s.values) values[kv.Key] = kv.Value;
-            owner?.Invalidate();
+            if (!transient) owner?.Invalidate();
         }
 
         // "Key:Value;Key:Value;" as the designer writes it

@@ -72,6 +72,16 @@ namespace C1.Win.C1FlexGrid
                     if (i >= 0) cb.SelectedIndex = i;
                 }
             }
+            else if (cols[col].DataType == typeof(DateTime))
+            {
+                // dates are edited with a date picker, as the client expects of DateTime columns
+                var dtp = new DateTimePicker { Format = DateTimePickerFormat.Short };
+                if (value is DateTime d && d >= dtp.MinDate && d <= dtp.MaxDate) dtp.Value = d;
+                dtp.ValueChanged += (s, e) => ChangeEdit?.Invoke(this, EventArgs.Empty);
+                dtp.DropDown += (s, e) => ComboDropDown?.Invoke(this, new RowColEventArgs(editRow, editCol));
+                dtp.CloseUp += (s, e) => ComboCloseUp?.Invoke(this, new RowColEventArgs(editRow, editCol));
+                editor = dtp;
+            }
             else
             {
                 var tb = new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.None, Multiline = false };
@@ -106,7 +116,8 @@ namespace C1.Win.C1FlexGrid
         {
             if (editor == null || editRow < 0) return;
             var rc = CellRect(editRow, editCol);
-            editor.SetBounds(rc.X + 1, rc.Y + 1, Math.Max(10, rc.Width - 2), Math.Max(10, rc.Height - 2));
+            int button = HasButton(editRow, editCol) ? 18 : 0;
+            editor.SetBounds(rc.X + 1, rc.Y + 1, Math.Max(10, rc.Width - 2 - button), Math.Max(10, rc.Height - 2));
         }
 
         void EditorKeyDown(object sender, KeyEventArgs e)
@@ -148,6 +159,7 @@ namespace C1.Win.C1FlexGrid
             if (!cancel)
             {
                 if (ed is ComboBox cb && editMap != null) value = (cb.SelectedItem as MapItem)?.Key;
+                else if (ed is DateTimePicker dtp) value = dtp.Value.Date;
                 else value = ed.Text;
             }
             editor = null; editRow = editCol = -1;
@@ -156,7 +168,7 @@ namespace C1.Win.C1FlexGrid
             if (!cancel && r < rows.Count && c < cols.Count)
             {
                 var old = GetData(r, c);
-                bool same = (old == null || old is DBNull ? string.Empty : old.ToString()) == (value as string) && !(value is null);
+                bool same = value is string text ? (old == null || old is DBNull ? string.Empty : old.ToString()) == text : Equals(old, value);
                 if (!same)
                 {
                     if (value is string s && s.Length == 0 && cols[c].DataType != null && cols[c].DataType != typeof(string)) value = null;

@@ -77,6 +77,7 @@ namespace C1.Win.C1FlexGrid
                 if (g != null) s.MergeWith(g.Styles.Normal);
                 if (style != null) s.MergeWith(style);
                 s.owner = g;
+                s.transient = true;
                 return s;
             }
         }

@@ -255,6 +255,12 @@ namespace C1.Win.C1FlexGrid
                 }
                 if (!string.IsNullOrEmpty(text))
                     TextRenderer.DrawText(g, text, style.Font, content, style.ForeColor, TextFlags(style, r, c));
+                if (r >= rows.Fixed && HasButton(r, c) && (ShowButtons == ShowButtonsEnum.Always || ShowButtons == ShowButtonsEnum.AbsoluteAlways || (r == row && c == col)))
+                {
+                    var b = new Rectangle(rc.Right - 18, rc.Top + 1, 17, rc.Height - 2);
+                    if (CellButtonImage != null) { ControlPaint.DrawButton(g, b, ButtonState.Normal); g.DrawImage(CellButtonImage, b.Left + (b.Width - Math.Min(b.Width, CellButtonImage.Width)) / 2, b.Top + (b.Height - Math.Min(b.Height, CellButtonImage.Height)) / 2); }
+                    else { ControlPaint.DrawButton(g, b, ButtonState.Normal); TextRenderer.DrawText(g, "...", Font, b, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter); }
+                }
                 if (ShowSort && r == rows.Fixed - 1 && c == sortCol && boundOrUnsortedShown())
                 {
                     int x = rc.Right - 10, y = rc.Top + rc.Height / 2;
