@@ -176,7 +176,7 @@ namespace C1.Win.C1FlexGrid
             get
             {
                 var g = GridInternal;
-                if (g != null && g.Rows.Fixed > 0 && Index >= 0)
+                if (g != null && g.Rows.Fixed > 0 && g.Rows.Count > 0 && Index >= 0)
                 {
                     g.Rows[0].data.TryGetValue(this, out var v);
                     return v as string ?? caption ?? name;
@@ -187,7 +187,7 @@ namespace C1.Win.C1FlexGrid
             {
                 caption = value;
                 var g = GridInternal;
-                if (g != null && g.Rows.Fixed > 0) g.Rows[0].data[this] = value;
+                if (g != null && g.Rows.Fixed > 0 && g.Rows.Count > 0) g.Rows[0].data[this] = value;
                 Changed();
             }
         }

@@ -404,8 +404,9 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         {
             view.CurrentCellChanged += (s, e) =>
             {
-                if (building) return;
-                int r = view.CurrentCell?.RowIndex ?? -1, c = view.CurrentCell?.ColumnIndex ?? -1;
+                // no current cell only while the view rebuilds its rows: nothing to tell then
+                if (building || view.CurrentCell == null) return;
+                int r = view.CurrentCell.RowIndex, c = view.CurrentCell.ColumnIndex;
                 if (r == lastRow && c == lastCol) return;
                 var a = new RowColChangeEventArgs(lastRow, lastCol);
                 lastRow = r; lastCol = c;
@@ -486,6 +487,11 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 if (a.CellTip != null) e.ToolTipText = a.CellTip;
             };
             view.DataError += (s, e) => { e.ThrowException = false; };
+            // the view made its columns again (the bound list changed its fields): the data columns follow
+            view.DataBindingComplete += (s, e) =>
+            {
+                if (!building && view.AutoGenerateColumns && view.Columns.Count != Columns.Count) RebuildColumns(true);
+            };
             view.KeyDown += (s, e) => OnKeyDown(e);
             view.KeyPress += (s, e) => OnKeyPress(e);
             view.KeyUp += (s, e) => OnKeyUp(e);
