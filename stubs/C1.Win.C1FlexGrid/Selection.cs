@@ -143,6 +143,7 @@ namespace C1.Win.C1FlexGrid
             boundList = dataSource == null ? null : ListBindingHelper.GetList(dataSource, this.dataMember) as IList;
             if (boundList is IBindingList bl) bl.ListChanged += BoundListChanged;
             RebuildBinding(true);
+            OnAfterDataRefresh(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         // the bound items' properties (a DataView answers with its table's columns)

@@ -513,6 +513,18 @@ namespace C1.Win.C1FlexGrid
             base.OnKeyPress(e);
             if (e.Handled || e.KeyChar < ' ' || editor != null) return;
             if (GetCellCheck(row, col) != CheckEnum.None) return;
+            if (AutoSearch != AutoSearchEnum.None && !(AllowEditing && cols[col].AllowEditing && rows[row].AllowEditing))
+            {
+                // typing in a grid that is not edited looks for the row that starts with what was typed
+                if ((DateTime.Now - lastSearchKey).TotalSeconds > 1) searchText = string.Empty;
+                lastSearchKey = DateTime.Now;
+                searchText += e.KeyChar;
+                int from = AutoSearch == AutoSearchEnum.FromTop ? rows.Fixed : Math.Max(rows.Fixed, row);
+                int found = FindRow(searchText, from, col, false, false, true);
+                if (found >= 0) Select(found, col);
+                e.Handled = true;
+                return;
+            }
             if (StartEditing(row, col) && editor is TextBoxBase tb)
             {
                 tb.Text = e.KeyChar.ToString();
@@ -525,6 +537,9 @@ namespace C1.Win.C1FlexGrid
             }
             e.Handled = true;
         }
+
+        string searchText = string.Empty;
+        DateTime lastSearchKey;
 
         void KeyAction(KeyActionEnum action, bool back = false)
         {
