@@ -46,7 +46,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public object DataSource { get => dataSource; set => SetDataBinding(value, dataMember, false); }
         public string DataMember { get => dataMember; set => SetDataBinding(dataSource, value, false); }
         public void SetDataBinding(object dataSource, string dataMember) => SetDataBinding(dataSource, dataMember, false);
-        public void SetDataBinding(object dataSource, string dataMember, bool holdFields)
+        void SetDataBinding(object dataSource, string dataMember, bool holdFields)
         {
             if (BindingContext == null) BindingContext = new BindingContext();
             this.dataSource = dataSource;
@@ -102,15 +102,6 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 dc.DataType = vc.ValueType;
                 vc.SortMode = DataGridViewColumnSortMode.Programmatic;
             }
-            BuildFilterBar();
-        }
-
-        internal void InsertColumn(int index, C1DataColumn dc)
-        {
-            dc.grid = this;
-            var vc = new DataGridViewTextBoxColumn { DataPropertyName = dc.DataField, HeaderText = dc.Caption, SortMode = DataGridViewColumnSortMode.Programmatic };
-            view.Columns.Insert(Math.Min(index, view.Columns.Count), vc);
-            Columns.InsertInternal(index, dc);
             BuildFilterBar();
         }
 
@@ -193,11 +184,6 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             set { if (value >= 0 && value < view.Rows.Count) view.FirstDisplayedScrollingRowIndex = value; }
         }
         public int VisibleRows => view.DisplayedRowCount(false);
-        public int LeftCol
-        {
-            get => view.FirstDisplayedScrollingColumnIndex;
-            set { if (value >= 0 && value < view.Columns.Count) view.FirstDisplayedScrollingColumnIndex = value; }
-        }
         public void MoveFirst() => Row = 0;
         public void MoveLast() => Row = view.Rows.Count - 1;
         public void MoveNext() => Row = Row + 1;
@@ -208,12 +194,6 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             var hi = view.HitTest(Math.Max(view.RowHeadersVisible ? view.RowHeadersWidth + 1 : 1, 1), y - view.Top);
             return hi.RowIndex;
         }
-        public int ColContaining(int x)
-        {
-            var hi = view.HitTest(x - view.Left, view.ColumnHeadersHeight + 1);
-            return hi.ColumnIndex;
-        }
-        public PointAtEnum PointAt(Point p) => PointAt(p.X, p.Y);
         public PointAtEnum PointAt(int x, int y)
         {
             var hi = view.HitTest(x - view.Left, y - view.Top);
@@ -222,7 +202,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 case DataGridViewHitTestType.Cell: return PointAtEnum.AtDataArea;
                 case DataGridViewHitTestType.ColumnHeader: return PointAtEnum.AtColumnHeader;
                 case DataGridViewHitTestType.RowHeader: return PointAtEnum.AtRowSelect;
-                case DataGridViewHitTestType.None: return ClientRectangle.Contains(x, y) ? PointAtEnum.AtEmptyRow : PointAtEnum.NotInGrid;
+                case DataGridViewHitTestType.None: return PointAtEnum.NotInGrid;
                 default: return PointAtEnum.AtDataArea;
             }
         }
@@ -241,12 +221,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 BindingContext[dataSource, dataMember].EndCurrentEdit();
             dataChanged = false;
         }
-        public void RefreshRow() { if (Row >= 0) view.InvalidateRow(Row); }
         public void RefreshRow(int row) { if (row >= 0 && row < view.Rows.Count) view.InvalidateRow(row); }
-        public void RefetchRow() => RefreshRow();
-        public void RefetchRow(int row) => RefreshRow(row);
-        public void Rebind() => SetDataBinding(dataSource, dataMember, true);
-        public void Rebind(bool holdFields) => SetDataBinding(dataSource, dataMember, holdFields);
+        public void RefetchRow() => RefreshRow(Row);
 
         internal void SyncSelection()
         {
@@ -263,8 +239,6 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
 
         // ---- settings
         public bool AllowUpdate { get => !view.ReadOnly; set => view.ReadOnly = !value; }
-        public bool AllowAddNew { get => view.AllowUserToAddRows; set => view.AllowUserToAddRows = value; }
-        public bool AllowDelete { get => view.AllowUserToDeleteRows; set => view.AllowUserToDeleteRows = value; }
         public bool AllowColMove { get => view.AllowUserToOrderColumns; set => view.AllowUserToOrderColumns = value; }
         public bool AllowColSelect { get; set; } = true;
         public bool AllowRowSelect { get; set; } = true;
@@ -281,7 +255,6 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             set => view.AllowUserToResizeRows = value != RowSizingEnum.None;
         }
         public new System.Windows.Forms.BorderStyle BorderStyle { get => view.BorderStyle; set => view.BorderStyle = value; }
-        public string Caption { get; set; }
         public int CaptionHeight { get; set; } = 17;
         public Color CollapseColor { get; set; }
         public Color ExpandColor { get; set; }
@@ -293,7 +266,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public bool DataChanged { get => dataChanged || view.IsCurrentRowDirty; set => dataChanged = value; }
         public bool ColumnHeaders { get => view.ColumnHeadersVisible; set => view.ColumnHeadersVisible = value; }
         public int DefColWidth { get; set; }
-        public DirectionAfterEnterEnum DirectionAfterEnter { get; set; } = DirectionAfterEnterEnum.MoveRight;
+        public DirectionAfterEnterEnum DirectionAfterEnter { get; set; } = DirectionAfterEnterEnum.MoveDown;
         bool extendRight;
         public bool ExtendRightColumn { get => extendRight; set { extendRight = value; ApplyExtendRightColumn(); } }
         public CellTipEnum CellTips { get => view.ShowCellToolTips ? CellTipEnum.Floating : CellTipEnum.NoCellTips; set => view.ShowCellToolTips = value != CellTipEnum.NoCellTips; }
@@ -340,7 +313,6 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             set { rowDivider = value ?? new Util.GridLines(); view.GridColor = rowDivider.Color; }
         }
         Util.GridLines rowDivider = new Util.GridLines();
-        public Util.GridLines ColumnDivider { get; set; } = new Util.GridLines();
         public int RowHeight
         {
             get => view.RowTemplate.Height;
@@ -386,11 +358,11 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
 
         // ---- events
         public event RowColChangeEventHandler RowColChange;
-        public event CancelEventHandler BeforeRowColChange, SelChange, BeforeUpdate, BeforeDelete, Scroll;
+        public event CancelEventHandler BeforeRowColChange, SelChange, Scroll;
         public event BeforeColEditEventHandler BeforeColEdit;
         public event BeforeColUpdateEventHandler BeforeColUpdate;
-        public event ColEventHandler AfterColEdit, AfterColUpdate, ButtonClick, ComboSelect, HeadClick, FilterButtonClick;
-        public event EventHandler AfterUpdate, AfterDelete, FilterChange, DataSourceChanged, EditDropDown;
+        public event ColEventHandler AfterColEdit, ButtonClick, ComboSelect, HeadClick, FilterButtonClick;
+        public event EventHandler AfterUpdate, FilterChange, DataSourceChanged, EditDropDown;
         public event ColMoveEventHandler ColMove;
         public event ColResizeEventHandler ColResize;
         public event FetchRowStyleEventHandler FetchRowStyle;
@@ -408,23 +380,10 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 if (building || view.CurrentCell == null) return;
                 int r = view.CurrentCell.RowIndex, c = view.CurrentCell.ColumnIndex;
                 if (r == lastRow && c == lastCol) return;
-                var a = new RowColChangeEventArgs(lastRow, lastCol);
                 lastRow = r; lastCol = c;
-                RowColChange?.Invoke(this, a);
+                RowColChange?.Invoke(this, new RowColChangeEventArgs());
             };
-            view.RowValidating += (s, e) =>
-            {
-                if (building) return;
-                var a = new CancelEventArgs();
-                BeforeRowColChange?.Invoke(this, a);
-                if (a.Cancel) { e.Cancel = true; return; }
-                if (view.IsCurrentRowDirty)
-                {
-                    var u = new CancelEventArgs();
-                    BeforeUpdate?.Invoke(this, u);
-                    e.Cancel = u.Cancel;
-                }
-            };
+            view.RowValidating += (s, e) => { if (!building) BeforeRowColChange?.Invoke(this, new CancelEventArgs()); };
             view.RowValidated += (s, e) => { if (dataChanged || view.IsCurrentRowDirty) AfterUpdate?.Invoke(this, EventArgs.Empty); dataChanged = false; };
             view.SelectionChanged += (s, e) =>
             {
@@ -437,7 +396,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             };
             view.CellBeginEdit += (s, e) =>
             {
-                var a = new BeforeColEditEventArgs(e.ColumnIndex, '\0');
+                var a = new BeforeColEditEventArgs(e.ColumnIndex);
                 BeforeColEdit?.Invoke(this, a);
                 e.Cancel = a.Cancel;
             };
@@ -445,23 +404,11 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             view.CellValidating += (s, e) =>
             {
                 if (!view.IsCurrentCellInEditMode || !view.IsCurrentCellDirty) return;
-                var a = new BeforeColUpdateEventArgs(e.ColumnIndex, view[e.ColumnIndex, e.RowIndex].Value);
+                var a = new BeforeColUpdateEventArgs(e.ColumnIndex);
                 BeforeColUpdate?.Invoke(this, a);
                 if (a.Cancel) { e.Cancel = true; view.CancelEdit(); }
             };
-            view.CellValueChanged += (s, e) =>
-            {
-                if (e.RowIndex < 0) return;
-                dataChanged = true;
-                AfterColUpdate?.Invoke(this, new ColEventArgs(e.ColumnIndex));
-            };
-            view.UserDeletingRow += (s, e) =>
-            {
-                var a = new CancelEventArgs();
-                BeforeDelete?.Invoke(this, a);
-                e.Cancel = a.Cancel;
-            };
-            view.UserDeletedRow += (s, e) => AfterDelete?.Invoke(this, EventArgs.Empty);
+            view.CellValueChanged += (s, e) => { if (e.RowIndex >= 0) dataChanged = true; };
             view.ColumnWidthChanged += (s, e) => { if (!building) ColResize?.Invoke(this, new ColResizeEventArgs(e.Column.Index)); PlaceFilterBoxes(); };
             view.ColumnDisplayIndexChanged += (s, e) => { if (!building) ColMove?.Invoke(this, new ColMoveEventArgs(e.Column.Index, e.Column.DisplayIndex)); };
             view.Scroll += (s, e) => { PlaceFilterBoxes(); Scroll?.Invoke(this, new CancelEventArgs()); };
@@ -542,7 +489,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             var d = DisplayOf(Columns[e.ColumnIndex]);
             if (!d.OwnerDraw) return;
             var st = new Style { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
-            var a = new OwnerDrawCellEventArgs(e.RowIndex, e.ColumnIndex, e.Graphics, e.CellBounds, st, Convert.ToString(e.FormattedValue));
+            var a = new OwnerDrawCellEventArgs(e.RowIndex, e.ColumnIndex, st);
             OwnerDrawCell(this, a);
             e.Handled = a.Handled;
         }

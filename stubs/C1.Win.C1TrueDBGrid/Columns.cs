@@ -15,67 +15,49 @@ namespace C1.Win.C1TrueDBGrid
         Color backColor = Color.Empty, foreColor = Color.Empty;
         Font font;
         AlignHorzEnum horz = AlignHorzEnum.General;
-        AlignVertEnum vert = AlignVertEnum.Center;
 
         void Notify() => Changed?.Invoke(this, EventArgs.Empty);
 
-        public string Name { get; set; }
         public Color BackColor { get => backColor; set { backColor = value; Notify(); } }
-        public Color BackColor2 { get; set; }
         public Color ForeColor { get => foreColor; set { foreColor = value; Notify(); } }
         public Font Font { get => font; set { font = value; Notify(); } }
         public AlignHorzEnum HorizontalAlignment { get => horz; set { horz = value; Notify(); } }
-        public AlignVertEnum VerticalAlignment { get => vert; set { vert = value; Notify(); } }
         public Image BackgroundImage { get; set; }
         public BackgroundPictureDrawModeEnum BackgroundPictureDrawMode { get; set; }
         public Image ForegroundImage { get; set; }
         public ForeGroundPicturePositionEnum ForeGroundPicturePosition { get; set; }
         public bool Locked { get; set; }
-        public bool WrapText { get; set; }
 
         internal void ApplyTo(DataGridViewCellStyle cs)
         {
             if (!backColor.IsEmpty) cs.BackColor = backColor;
             if (!foreColor.IsEmpty) cs.ForeColor = foreColor;
             if (font != null) cs.Font = font;
-            if (WrapText) cs.WrapMode = DataGridViewTriState.True;
-            if (horz != AlignHorzEnum.General) cs.Alignment = ToAlignment(horz, vert);
-        }
-
-        internal static DataGridViewContentAlignment ToAlignment(AlignHorzEnum h, AlignVertEnum v)
-        {
-            int col = h == AlignHorzEnum.Center ? 1 : h == AlignHorzEnum.Far || h == AlignHorzEnum.Right ? 2 : 0;
-            int row = v == AlignVertEnum.Top ? 0 : v == AlignVertEnum.Bottom ? 2 : 1;
-            return (DataGridViewContentAlignment)(1 << (row * 4 + col));
+            if (horz != AlignHorzEnum.General)
+                cs.Alignment = horz == AlignHorzEnum.Center ? DataGridViewContentAlignment.MiddleCenter
+                    : horz == AlignHorzEnum.Far || horz == AlignHorzEnum.Right ? DataGridViewContentAlignment.MiddleRight
+                    : DataGridViewContentAlignment.MiddleLeft;
         }
     }
 
     public class ValueItem
     {
-        public ValueItem() { }
         public ValueItem(object value, object displayValue) { Value = value; DisplayValue = displayValue; }
-        public object Value { get; set; }
-        public object DisplayValue { get; set; }
+        internal readonly object Value, DisplayValue;
     }
 
     public class ValueItemCollection : CollectionBase
     {
-        public ValueItem this[int index] => (ValueItem)List[index];
+        internal ValueItemCollection() { }
         public int Add(ValueItem item) => List.Add(item);
-        public void AddRange(ValueItem[] items) { foreach (var i in items) List.Add(i); }
-        public void Insert(int index, ValueItem item) => List.Insert(index, item);
-        public void Remove(ValueItem item) => List.Remove(item);
     }
 
     public class ValueItems
     {
+        internal ValueItems() { }
         public ValueItemCollection Values { get; } = new ValueItemCollection();
         public PresentationEnum Presentation { get; set; }
         public bool Translate { get; set; }
-        public bool Validate { get; set; }
-        public bool CycleOnClick { get; set; }
-        public int MaxComboItems { get; set; } = 5;
-        public int DefaultItem { get; set; } = -1;
 
         internal object ToDisplay(object value)
         {
@@ -91,9 +73,7 @@ namespace C1.Win.C1TrueDBGrid
         internal BaseGrid.Frame grid;
         string caption, dataField = string.Empty;
 
-        public C1DataColumn() { }
-        public C1DataColumn(string caption, Type dataType) { this.caption = caption; DataType = dataType; }
-        public C1DataColumn(string caption, string dataField, Type dataType) { this.caption = caption; this.dataField = dataField; DataType = dataType; }
+        internal C1DataColumn() { }
 
         public string Caption
         {
@@ -105,15 +85,13 @@ namespace C1.Win.C1TrueDBGrid
             get => dataField;
             set { dataField = value ?? string.Empty; var v = View; if (v != null) v.DataPropertyName = dataField; }
         }
-        public Type DataType { get; set; }
+        internal Type DataType;
         public string NumberFormat
         {
             get => View?.DefaultCellStyle.Format;
             set { var v = View; if (v != null) v.DefaultCellStyle.Format = value == "FormatText Event" ? null : value; numberFormat = value; }
         }
         internal string numberFormat;
-        public string EditMask { get; set; }
-        public object DefaultValue { get; set; }
         public object Tag { get; set; }
         public ValueItems ValueItems { get; } = new ValueItems();
         public string FilterOperator { get; set; } = string.Empty;
@@ -142,11 +120,6 @@ namespace C1.Win.C1TrueDBGrid
             get => grid == null || grid.Row < 0 ? null : CellValue(grid.Row);
             set { if (grid != null && grid.Row >= 0) grid[grid.Row, grid.Columns.IndexOf(this)] = value; }
         }
-        public string Text
-        {
-            get => grid == null || grid.Row < 0 ? string.Empty : CellText(grid.Row);
-            set => Value = value;
-        }
         public object CellValue(int row) => grid[row, grid.Columns.IndexOf(this)];
         public string CellText(int row)
         {
@@ -155,7 +128,6 @@ namespace C1.Win.C1TrueDBGrid
             var fmt = View?.DefaultCellStyle.Format;
             return !string.IsNullOrEmpty(fmt) && v is IFormattable f ? f.ToString(fmt, null) : v.ToString();
         }
-        public void RefetchCell() => grid?.view.Invalidate();
         public void RefetchCell(int row) => grid?.RefreshRow(row);
     }
 
@@ -174,15 +146,7 @@ namespace C1.Win.C1TrueDBGrid
                 throw new ArgumentException("Column '" + name + "' not found.");
             }
         }
-        public int IndexOf(C1DataColumn col) => List.IndexOf(col);
-        public int IndexOf(string name)
-        {
-            for (int i = 0; i < List.Count; i++) if (string.Equals(this[i].DataField, name, StringComparison.OrdinalIgnoreCase)) return i;
-            return -1;
-        }
-        public int Add(C1DataColumn col) { Insert(Count, col); return Count - 1; }
-        public void Insert(int index, C1DataColumn col) => grid.InsertColumn(index, col);
-        public void Remove(C1DataColumn col) => RemoveAt(IndexOf(col));
+        internal int IndexOf(C1DataColumn col) => List.IndexOf(col);
         internal void InsertInternal(int index, C1DataColumn col) => InnerList.Insert(index, col);
         internal void RemoveInternal(int index) => InnerList.RemoveAt(index);
         internal void ClearInternal() => InnerList.Clear();
@@ -194,7 +158,7 @@ namespace C1.Win.C1TrueDBGrid
     {
         readonly BaseGrid.Frame grid;
         Style style = new Style();
-        readonly Style headingStyle = new Style(), footerStyle = new Style();
+        readonly Style headingStyle = new Style();
 
         internal C1DisplayColumn(BaseGrid.Frame grid, C1DataColumn dataColumn)
         {
@@ -214,7 +178,6 @@ namespace C1.Win.C1TrueDBGrid
         public C1DataColumn DataColumn { get; }
         DataGridViewColumn View => DataColumn.View;
         public string Name => DataColumn.Caption;
-        public string Caption { get => DataColumn.Caption; set => DataColumn.Caption = value; }
         public int Width
         {
             get => View?.Width ?? 0;
@@ -248,7 +211,6 @@ namespace C1.Win.C1TrueDBGrid
             }
         }
         public Style HeadingStyle => headingStyle;
-        public Style FooterStyle => footerStyle;
         public bool OwnerDraw { get; set; }
         public bool FetchStyle { get; set; }
         public bool Button { get; set; }
@@ -301,10 +263,7 @@ namespace C1.Win.C1TrueDBGrid
         internal Split(BaseGrid.Frame grid) { this.grid = grid; DisplayColumns = new C1DisplayColumnCollection(grid); }
         public C1DisplayColumnCollection DisplayColumns { get; }
         public int RecordSelectorWidth { get => grid.RecordSelectorWidth; set => grid.RecordSelectorWidth = value; }
-        public bool RecordSelectors { get => grid.RecordSelectors; set => grid.RecordSelectors = value; }
         public DataGridViewRowCollection Rows => grid.view.Rows;
-        public int FirstRow { get => grid.FirstRow; set => grid.FirstRow = value; }
-        public string Caption { get; set; }
     }
 
     public class SplitCollection : IEnumerable
@@ -312,8 +271,6 @@ namespace C1.Win.C1TrueDBGrid
         readonly Split split;
         internal SplitCollection(BaseGrid.Frame grid) { split = new Split(grid); }
         public Split this[int index] => split;
-        public Split this[int row, int col] => split;
-        public int Count => 1;
         public IEnumerator GetEnumerator() { yield return split; }
     }
 
@@ -321,11 +278,7 @@ namespace C1.Win.C1TrueDBGrid
     {
         readonly BaseGrid.Frame grid;
         internal SelectedRowCollection(BaseGrid.Frame grid) { this.grid = grid; }
-        public int this[int index] => (int)List[index];
         public int Add(int row) { if (!List.Contains(row)) List.Add(row); return List.IndexOf(row); }
-        public bool Contains(int row) => List.Contains(row);
-        public int IndexOf(int row) => List.IndexOf(row);
-        public void Remove(int row) => List.Remove(row);
         protected override void OnInsertComplete(int index, object value) => grid.SyncSelection();
         protected override void OnRemoveComplete(int index, object value) => grid.SyncSelection();
         protected override void OnClearComplete() => grid.SyncSelection();
@@ -334,18 +287,17 @@ namespace C1.Win.C1TrueDBGrid
 
     public class PrintInfo
     {
+        internal PrintInfo() { }
         public PageSettings PageSettings { get; set; }
         public bool ShowOptionsDialog { get; set; }
-        public string PageHeader { get; set; }
-        public string PageFooter { get; set; }
     }
 
     public class PreviewInfo
     {
+        internal PreviewInfo() { }
         public Point Location { get; set; }
         public Size Size { get; set; }
         public double ZoomFactor { get; set; } = 100;
-        public string Caption { get; set; }
     }
 }
 
