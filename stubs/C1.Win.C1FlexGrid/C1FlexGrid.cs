@@ -20,7 +20,7 @@ namespace C1.Win.C1FlexGrid
         readonly GridTree tree;
         int row = -1, col = -1, rowSel = -1, colSel = -1;
         bool redraw = true;
-        SelectionModeEnum selectionMode = SelectionModeEnum.Default;
+        SelectionModeEnum selectionMode;
 
         public C1FlexGridBase()
         {
@@ -170,10 +170,9 @@ namespace C1.Win.C1FlexGrid
             if (row < rows.Fixed && c.prop != null && !r.data.ContainsKey(c)) return c.Caption;
             return r.data.TryGetValue(c, out var d) ? d : null;
         }
-        public object GetData(int row, string colName) => GetData(row, ColIndex(colName));
 
         public bool SetData(int row, int col, object value) => SetData(row, col, value, true);
-        public bool SetData(int row, int col, object value, bool coerce)
+        internal bool SetData(int row, int col, object value, bool coerce)
         {
             var r = rows[row]; var c = cols[col];
             if (coerce && row >= rows.Fixed && value != null && !(value is DBNull))
@@ -243,7 +242,7 @@ namespace C1.Win.C1FlexGrid
                 r.checks[c] = check;
             Invalidate();
         }
-        public Image GetCellImage(int row, int col) => rows[row].images.TryGetValue(cols[col], out var i) ? i : null;
+        internal Image GetCellImage(int row, int col) => rows[row].images.TryGetValue(cols[col], out var i) ? i : null;
         public void SetCellImage(int row, int col, Image image) { rows[row].images[cols[col]] = image; Invalidate(); }
 
         public CellStyle GetCellStyle(int row, int col) => rows[row].styles.TryGetValue(cols[col], out var s) ? s : null;
@@ -260,8 +259,9 @@ namespace C1.Win.C1FlexGrid
         {
             var s = new CellStyle(null);
             bool isFixed = row < rows.Fixed || col < cols.Fixed;
-            s.MergeWith(isFixed ? styles.Fixed : styles.Normal);
-            if (!isFixed && (row - rows.Fixed) % 2 == 1 && styles.Alternate.values.Count > 0) s.MergeWith(styles.Alternate);
+            s.MergeWith(isFixed ? styles["Fixed"] : styles.Normal);
+            var alternate = styles["Alternate"];
+            if (!isFixed && (row - rows.Fixed) % 2 == 1 && alternate.values.Count > 0) s.MergeWith(alternate);
             var c = cols[col]; var r = rows[row];
             if (!isFixed)
             {
@@ -275,7 +275,8 @@ namespace C1.Win.C1FlexGrid
                 var ta = isFixed ? null : c.TextAlignDefined;
                 if (ta != null) s.values["TextAlign"] = ta.Value;
             }
-            if (!isFixed && IsCellHighlighted(row, col)) { s.values["BackColor"] = styles.Highlight.BackColor; s.values["ForeColor"] = styles.Highlight.ForeColor; }
+            var hl = styles["Highlight"];
+            if (!isFixed && IsCellHighlighted(row, col)) { s.values["BackColor"] = hl.BackColor; s.values["ForeColor"] = hl.ForeColor; }
             s.owner = this;
             s.transient = true;
             return s;
@@ -295,13 +296,10 @@ namespace C1.Win.C1FlexGrid
         public CellRange GetMergedRange(int row, int col) => GetCellRange(row, col);
 
         // ---- clearing
-        public void Clear() => Clear(ClearFlags.All);
-        public void Clear(ClearFlags flags) => Clear(flags, GetCellRange(0, 0, rows.Count - 1, cols.Count - 1));
-        public void Clear(ClearFlags flags, CellRange range)
+        public void Clear()
         {
-            if (rows.Count > 0 && cols.Count > 0) range.Clear(flags);
+            if (rows.Count > 0 && cols.Count > 0) GetCellRange(0, 0, rows.Count - 1, cols.Count - 1).Clear(ClearFlags.All);
         }
-        public void Clear(ClearFlags flags, int row1, int col1, int row2, int col2) => Clear(flags, GetCellRange(row1, col1, row2, col2));
 
         // ---- searching
         public int FindRow(string strFind, int rowStart, int col, bool caseSensitive, bool fullMatch, bool wrap)

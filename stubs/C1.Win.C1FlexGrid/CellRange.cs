@@ -8,9 +8,9 @@ namespace C1.Win.C1FlexGrid
     public class CellRange
     {
         internal C1FlexGridBase grid;
-        public int r1, c1, r2, c2;
+        public int r1, c1, r2;
+        internal int c2;
 
-        public CellRange() { }
         internal CellRange(C1FlexGridBase grid, int r1, int c1, int r2, int c2)
         {
             this.grid = grid; this.r1 = r1; this.c1 = c1; this.r2 = r2; this.c2 = c2;
@@ -23,34 +23,12 @@ namespace C1.Win.C1FlexGrid
         public bool IsSingleCell => r1 == r2 && c1 == c2;
         public bool IsValid => grid != null && r1 >= 0 && c1 >= 0 && r2 >= 0 && c2 >= 0
             && BottomRow < grid.Rows.Count && RightCol < grid.Cols.Count;
-        public bool Contains(int row, int col) => row >= TopRow && row <= BottomRow && col >= LeftCol && col <= RightCol;
-        public bool ContainsRow(int row) => row >= TopRow && row <= BottomRow;
-        public bool ContainsCol(int col) => col >= LeftCol && col <= RightCol;
-        public void Normalize() { int t = TopRow, b = BottomRow, l = LeftCol, r = RightCol; r1 = t; r2 = b; c1 = l; c2 = r; }
 
         // the top-left cell answers; setting writes every cell of the range
         public object Data
         {
             get => IsValid ? grid.GetData(TopRow, LeftCol) : null;
             set { for (int r = TopRow; r <= BottomRow; r++) for (int c = LeftCol; c <= RightCol; c++) grid.SetData(r, c, value); }
-        }
-        public string DataDisplay => IsValid ? grid.GetDataDisplay(TopRow, LeftCol) : string.Empty;
-        public string Clip
-        {
-            get
-            {
-                var sb = new System.Text.StringBuilder();
-                for (int r = TopRow; r <= BottomRow; r++)
-                {
-                    if (r > TopRow) sb.Append('\n');
-                    for (int c = LeftCol; c <= RightCol; c++)
-                    {
-                        if (c > LeftCol) sb.Append('\t');
-                        sb.Append(grid.GetDataDisplay(r, c));
-                    }
-                }
-                return sb.ToString();
-            }
         }
         public CellStyle Style
         {
@@ -75,12 +53,6 @@ namespace C1.Win.C1FlexGrid
             get => IsValid ? grid.GetCellCheck(TopRow, LeftCol) : CheckEnum.None;
             set { for (int r = TopRow; r <= BottomRow; r++) for (int c = LeftCol; c <= RightCol; c++) grid.SetCellCheck(r, c, value); }
         }
-        public Image Image
-        {
-            get => IsValid ? grid.GetCellImage(TopRow, LeftCol) : null;
-            set { for (int r = TopRow; r <= BottomRow; r++) for (int c = LeftCol; c <= RightCol; c++) grid.SetCellImage(r, c, value); }
-        }
-        public object UserData { get => IsValid ? grid.Rows[TopRow].UserData : null; set { for (int r = TopRow; r <= BottomRow; r++) grid.Rows[r].UserData = value; } }
 
         public void Clear(ClearFlags flags)
         {
@@ -100,13 +72,12 @@ namespace C1.Win.C1FlexGrid
         readonly Row row;
         internal Node(Row row) { this.row = row; }
 
-        C1FlexGridBase Grid => row.Grid;
+        C1FlexGridBase Grid => row.GridInternal;
         public Row Row => row;
         public int Level { get => row.level; set { row.level = value; Grid?.LayoutChanged(); } }
         public object Data { get => Grid.GetData(row.Index, Grid.Tree.Column); set => Grid.SetData(row.Index, Grid.Tree.Column, value); }
         public object Key { get => row.UserData; set => row.UserData = value; }
         public Image Image { get => Grid.GetCellImage(row.Index, Grid.Tree.Column); set => Grid.SetCellImage(row.Index, Grid.Tree.Column, value); }
-        public bool Checked { get => Grid.GetCellCheck(row.Index, Grid.Tree.Column) == CheckEnum.Checked; set => Grid.SetCellCheck(row.Index, Grid.Tree.Column, value ? CheckEnum.Checked : CheckEnum.Unchecked); }
 
         public bool Collapsed
         {
@@ -122,7 +93,6 @@ namespace C1.Win.C1FlexGrid
             }
         }
         public bool Expanded { get => !Collapsed; set => Collapsed = !value; }
-        public bool Visible => row.Visible;
 
         // rows below this one until a node of the same or an upper level
         internal int LastRow()
@@ -148,16 +118,6 @@ namespace C1.Win.C1FlexGrid
                 return n;
             }
         }
-        public Node[] Nodes
-        {
-            get
-            {
-                var list = new System.Collections.Generic.List<Node>();
-                for (var n = GetNode(NodeTypeEnum.FirstChild); n != null; n = n.GetNode(NodeTypeEnum.NextSibling)) list.Add(n);
-                return list.ToArray();
-            }
-        }
-        public Node Parent => GetNode(NodeTypeEnum.Parent);
 
         public Node GetNode(NodeTypeEnum type)
         {
@@ -165,8 +125,6 @@ namespace C1.Win.C1FlexGrid
             int idx = row.Index;
             switch (type)
             {
-                case NodeTypeEnum.Root:
-                    for (var n = this; ; n = n.Parent) if (n.Parent == null) return n;
                 case NodeTypeEnum.Parent:
                     for (int i = idx - 1; i >= 0; i--)
                         if (rows[i].isNode && rows[i].level < row.level) return rows[i].Node;
@@ -189,49 +147,26 @@ namespace C1.Win.C1FlexGrid
                     for (int i = idx + 1; i < rows.Count; i++)
                         if (rows[i].isNode && rows[i].level <= row.level) return rows[i].level == row.level ? rows[i].Node : null;
                     return null;
-                case NodeTypeEnum.PreviousSibling:
-                    for (int i = idx - 1; i >= 0; i--)
-                        if (rows[i].isNode && rows[i].level <= row.level) return rows[i].level == row.level ? rows[i].Node : null;
-                    return null;
-                case NodeTypeEnum.FirstSibling:
-                case NodeTypeEnum.LastSibling:
-                    {
-                        var p = Parent;
-                        if (p == null)
-                        {
-                            Node n = this, m;
-                            var dir = type == NodeTypeEnum.FirstSibling ? NodeTypeEnum.PreviousSibling : NodeTypeEnum.NextSibling;
-                            while ((m = n.GetNode(dir)) != null) n = m;
-                            return n;
-                        }
-                        return p.GetNode(type == NodeTypeEnum.FirstSibling ? NodeTypeEnum.FirstChild : NodeTypeEnum.LastChild);
-                    }
             }
             return null;
         }
 
         // inserts a node in the given position relative to this one
-        public Node AddNode(NodeTypeEnum position, object data) => AddNode(position, data, null, null);
-        public Node AddNode(NodeTypeEnum position, object data, object key, Image img)
+        public Node AddNode(NodeTypeEnum position, object data)
         {
             int index, level;
             switch (position)
             {
                 case NodeTypeEnum.FirstChild: index = row.Index + 1; level = row.level + 1; break;
                 case NodeTypeEnum.LastChild: index = LastRow() + 1; level = row.level + 1; break;
-                case NodeTypeEnum.PreviousSibling: case NodeTypeEnum.FirstSibling: index = row.Index; level = row.level; break;
                 default: index = LastRow() + 1; level = row.level; break;
             }
             var n = Grid.Rows.InsertNode(index, level);
             if (data != null) n.Data = data;
-            if (key != null) n.Key = key;
-            if (img != null) n.Image = img;
             return n;
         }
 
         public void RemoveNode() => Grid.Rows.RemoveRange(row.Index, LastRow() - row.Index + 1);
-        public void Select() => Grid.Select(row.Index, Grid.Col);
-        public void EnsureVisible() { for (var p = Parent; p != null; p = p.Parent) p.Expanded = true; Grid.ShowCell(row.Index, Grid.Tree.Column); }
     }
 
     public class GridTree
@@ -246,13 +181,6 @@ namespace C1.Win.C1FlexGrid
         public Color LineColor { get; set; } = Color.DarkGray;
         public System.Drawing.Drawing2D.DashStyle LineStyle { get; set; } = System.Drawing.Drawing2D.DashStyle.Dot;
 
-        // shows nodes down to the level given, collapses the deeper ones
-        public void Show(int level)
-        {
-            foreach (Row r in grid.Rows)
-                if (r.isNode) r.collapsed = r.level >= level;
-            grid.ApplyOutline();
-        }
     }
 
     public struct HitTestInfo
@@ -260,6 +188,5 @@ namespace C1.Win.C1FlexGrid
         public HitTestTypeEnum Type { get; internal set; }
         public int Row { get; internal set; }
         public int Column { get; internal set; }
-        public Point Point { get; internal set; }
     }
 }

@@ -14,8 +14,8 @@ namespace C1.Win.C1FlexGrid
         readonly CellStyle owner;
         internal CellBorder(CellStyle owner) { this.owner = owner; }
         public BorderStyleEnum Style { get => owner.Get("Border.Style", BorderStyleEnum.Flat); set => owner.Set("Border.Style", value); }
-        public Color Color { get => owner.Get("Border.Color", SystemColors.ControlDark); set => owner.Set("Border.Color", value); }
-        public int Width { get => owner.Get("Border.Width", 1); set => owner.Set("Border.Width", value); }
+        internal Color Color { get => owner.Get("Border.Color", SystemColors.ControlDark); set => owner.Set("Border.Color", value); }
+        internal int Width { get => owner.Get("Border.Width", 1); set => owner.Set("Border.Width", value); }
         public BorderDirEnum Direction { get => owner.Get("Border.Direction", BorderDirEnum.Both); set => owner.Set("Border.Direction", value); }
     }
 
@@ -53,40 +53,36 @@ namespace C1.Win.C1FlexGrid
         public Color ForeColor { get => Get("ForeColor", SystemColors.WindowText); set => Set("ForeColor", value); }
         public Font Font { get => Get<Font>("Font", null) ?? owner?.Font ?? Control.DefaultFont; set => Set("Font", value); }
         public TextAlignEnum TextAlign { get => Get("TextAlign", TextAlignEnum.GeneralCenter); set => Set("TextAlign", value); }
-        public ImageAlignEnum ImageAlign { get => Get("ImageAlign", ImageAlignEnum.LeftCenter); set => Set("ImageAlign", value); }
         public string Format { get => Get<string>("Format", null); set => Set("Format", value); }
-        public string EditMask { get => Get<string>("EditMask", null); set => Set("EditMask", value); }
         public Type DataType { get => Get<Type>("DataType", null); set => Set("DataType", value); }
         public string ComboList { get => Get<string>("ComboList", null); set => Set("ComboList", value); }
         public IDictionary DataMap { get => Get<IDictionary>("DataMap", null); set => Set("DataMap", value); }
         public IDictionary ImageMap { get => Get<IDictionary>("ImageMap", null); set => Set("ImageMap", value); }
         public DisplayEnum Display { get => Get("Display", DisplayEnum.Overlay); set => Set("Display", value); }
         public bool WordWrap { get => Get("WordWrap", false); set => Set("WordWrap", value); }
-        public bool ImageSpacing { get => Get("ImageSpacing", false); set => Set("ImageSpacing", value); }
         public CellBorder Border => new CellBorder(this);
 
+        // the client sets All: the style then defines every element itself (with the values it
+        // has now) and so overrides what the column, row or grid style would give
         public StyleElementFlags DefinedElements
         {
-            get
-            {
-                var f = StyleElementFlags.None;
-                foreach (var k in values.Keys)
-                    if (Enum.TryParse(k.Split('.')[0], out StyleElementFlags e)) f |= e;
-                return f;
-            }
             set
             {
-                var keep = new List<string>(values.Keys);
-                foreach (var k in keep)
-                    if (Enum.TryParse(k.Split('.')[0], out StyleElementFlags e) && (value & e) == 0) values.Remove(k);
+                if (value == 0) { Clear(); return; }
+                values["BackColor"] = BackColor;
+                values["ForeColor"] = ForeColor;
+                values["Font"] = Font;
+                values["TextAlign"] = TextAlign;
+                values["WordWrap"] = WordWrap;
+                values["Display"] = Display;
+                if (!transient) owner?.Invalidate();
             }
         }
 
         public void Clear() { values.Clear(); if (!transient) owner?.Invalidate(); }
-        public void Clear(StyleElementFlags flags) => DefinedElements = DefinedElements & ~flags;
 
         // copies into this style the elements that the other one defines (itself or through its base)
-        public void MergeWith(CellStyle other)
+        internal void MergeWith(CellStyle other)
         {
             var chain = new List<CellStyle>();
             for (var s = other; s != null; s = s.basedOn) chain.Insert(0, s);
@@ -96,7 +92,7 @@ namespace C1.Win.C1FlexGrid
         }
 
         // "Key:Value;Key:Value;" as the designer writes it
-        public void ParseString(string text)
+        internal void ParseString(string text)
         {
             if (string.IsNullOrEmpty(text)) return;
             foreach (var part in text.Split(';'))
@@ -112,7 +108,6 @@ namespace C1.Win.C1FlexGrid
                         case "ForeColor": ForeColor = ParseColor(v); break;
                         case "Font": Font = (Font)new FontConverter().ConvertFromInvariantString(v); break;
                         case "TextAlign": TextAlign = (TextAlignEnum)Enum.Parse(typeof(TextAlignEnum), v); break;
-                        case "ImageAlign": ImageAlign = (ImageAlignEnum)Enum.Parse(typeof(ImageAlignEnum), v); break;
                         case "Format": Format = v; break;
                         case "WordWrap": WordWrap = bool.Parse(v); break;
                         case "DataType": DataType = Type.GetType(v); break;
@@ -144,10 +139,9 @@ namespace C1.Win.C1FlexGrid
             return Color.FromName(v);
         }
 
-        public override string ToString() => Name ?? base.ToString();
     }
 
-    public class CellStyleCollection : IEnumerable
+    public class CellStyleCollection
     {
         readonly Dictionary<string, CellStyle> styles = new Dictionary<string, CellStyle>(StringComparer.OrdinalIgnoreCase);
         internal C1FlexGridBase owner;
@@ -199,26 +193,17 @@ namespace C1.Win.C1FlexGrid
         }
 
         public CellStyle this[string name] => styles.TryGetValue(name, out var s) ? s : null;
-        public int Count => styles.Count;
         public bool Contains(string name) => styles.ContainsKey(name);
         public CellStyle Normal => this["Normal"];
-        public CellStyle Alternate => this["Alternate"];
-        public CellStyle Fixed => this["Fixed"];
         public CellStyle Highlight => this["Highlight"];
-        public CellStyle Focus => this["Focus"];
-        public CellStyle Editor => this["Editor"];
-        public CellStyle Search => this["Search"];
-        public CellStyle Frozen => this["Frozen"];
-        public CellStyle EmptyArea => this["EmptyArea"];
 
         public CellStyle Add(string name) => Add(name, Normal);
-        public CellStyle Add(string name, CellStyle basedOn)
+        CellStyle Add(string name, CellStyle basedOn)
         {
             var s = new CellStyle(name) { basedOn = basedOn, owner = owner };
             styles[name] = s;
             return s;
         }
-        public void Remove(string name) => styles.Remove(name);
-        public IEnumerator GetEnumerator() => styles.Values.GetEnumerator();
+
     }
 }

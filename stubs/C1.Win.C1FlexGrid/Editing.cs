@@ -21,7 +21,6 @@ namespace C1.Win.C1FlexGrid
             set => editor = value;
         }
 
-        public bool StartEditing() => StartEditing(row, col);
         public bool StartEditing(int row, int col)
         {
             if (row < rows.Fixed || col < cols.Fixed || row >= rows.Count || col >= cols.Count) return false;
@@ -37,7 +36,7 @@ namespace C1.Win.C1FlexGrid
             {
                 // a check box flips at once
                 var next = check == CheckEnum.Checked || check == CheckEnum.TSChecked ? CheckEnum.Unchecked : CheckEnum.Checked;
-                var ve = new ValidateEditEventArgs(row, col, next);
+                var ve = new ValidateEditEventArgs(row, col);
                 OnValidateEdit(ve);
                 if (ve.Cancel) return false;
                 SetCellCheck(row, col, next);
@@ -144,13 +143,13 @@ namespace C1.Win.C1FlexGrid
         }
 
         public bool FinishEditing() => FinishEditing(false);
-        public bool FinishEditing(bool cancel)
+        internal bool FinishEditing(bool cancel)
         {
             if (editor == null || editRow < 0) return true;
             int r = editRow, c = editCol;
             if (!cancel)
             {
-                var ve = new ValidateEditEventArgs(r, c, CheckEnum.None);
+                var ve = new ValidateEditEventArgs(r, c);
                 OnValidateEdit(ve);
                 if (ve.Cancel) return false;
             }

@@ -8,7 +8,7 @@ namespace C1.Win.C1FlexGrid
 {
     public class RowColEventArgs : EventArgs
     {
-        public RowColEventArgs(int row, int col) { Row = row; Col = col; }
+        internal RowColEventArgs(int row, int col) { Row = row; Col = col; }
         public int Row { get; }
         public int Col { get; }
         public bool Cancel { get; set; }
@@ -16,7 +16,7 @@ namespace C1.Win.C1FlexGrid
 
     public class RangeEventArgs : EventArgs
     {
-        public RangeEventArgs(CellRange oldRange, CellRange newRange) { OldRange = oldRange; NewRange = newRange; }
+        internal RangeEventArgs(CellRange oldRange, CellRange newRange) { OldRange = oldRange; NewRange = newRange; }
         public CellRange OldRange { get; }
         public CellRange NewRange { get; }
         public bool Cancel { get; set; }
@@ -24,42 +24,37 @@ namespace C1.Win.C1FlexGrid
 
     public class DragRowColEventArgs : EventArgs
     {
-        public DragRowColEventArgs(int rowCol, int position) { Row = rowCol; Col = rowCol; Position = position; }
-        public int Row { get; }
+        internal DragRowColEventArgs(int col, int position) { Col = col; Position = position; }
         public int Col { get; }
-        public int Position { get; set; }
+        public int Position { get; }
         public bool Cancel { get; set; }
     }
 
     public class KeyEditEventArgs : KeyEventArgs
     {
-        public KeyEditEventArgs(int row, int col, KeyEventArgs e) : base(e.KeyData) { Row = row; Col = col; }
+        internal KeyEditEventArgs(int row, int col, KeyEventArgs e) : base(e.KeyData) { Row = row; Col = col; }
         public int Row { get; }
         public int Col { get; }
     }
 
     public class KeyPressEditEventArgs : KeyPressEventArgs
     {
-        public KeyPressEditEventArgs(int row, int col, char keyChar) : base(keyChar) { Row = row; Col = col; }
-        public int Row { get; }
+        internal KeyPressEditEventArgs(int row, int col, char keyChar) : base(keyChar) { Col = col; }
         public int Col { get; }
     }
 
     public class ValidateEditEventArgs : CancelEventArgs
     {
-        public ValidateEditEventArgs(int row, int col, CheckEnum checkbox) { Row = row; Col = col; Checkbox = checkbox; }
+        internal ValidateEditEventArgs(int row, int col) { Row = row; Col = col; }
         public int Row { get; }
         public int Col { get; }
-        public CheckEnum Checkbox { get; }
     }
 
     public class SortColEventArgs : EventArgs
     {
-        public SortColEventArgs(int col, SortFlags order) { Col = col; Order = order; }
+        internal SortColEventArgs(int col, SortFlags order) { Col = col; Order = order; }
         public int Col { get; }
         public SortFlags Order { get; set; }
-        public bool Handled { get; set; }
-        public bool Cancel { get; set; }
     }
 
     public class OwnerDrawCellEventArgs : EventArgs
@@ -67,7 +62,7 @@ namespace C1.Win.C1FlexGrid
         readonly C1FlexGridBase grid;
         internal DrawCellFlags drawn;
 
-        public OwnerDrawCellEventArgs(C1FlexGridBase grid, Graphics graphics, int row, int col, CellStyle style, Rectangle bounds, string text, Image image)
+        internal OwnerDrawCellEventArgs(C1FlexGridBase grid, Graphics graphics, int row, int col, CellStyle style, Rectangle bounds, string text, Image image)
         {
             this.grid = grid; Graphics = graphics; Row = row; Col = col; Style = style; Bounds = bounds; Text = text; Image = image;
         }
@@ -76,8 +71,8 @@ namespace C1.Win.C1FlexGrid
         public int Col { get; }
         public Rectangle Bounds { get; }
         public CellStyle Style { get; set; }
-        public string Text { get; set; }
-        public Image Image { get; set; }
+        internal string Text;
+        internal Image Image;
         public bool Handled { get; set; }
 
         // draws the parts asked for now; the event handler then draws over them

@@ -14,7 +14,7 @@ namespace C1.Win.C1FlexGrid
         internal RowColCollection coll;
         internal CellStyle style;
         bool allowEditing = true, allowDragging = true, allowResizing = true, allowSorting = true, allowMerging, visible = true, selected;
-        string comboList, format, editMask;
+        string comboList, format;
         IDictionary dataMap, imageMap;
         Type dataType;
         TextAlignEnum? textAlign, textAlignFixed;
@@ -25,7 +25,6 @@ namespace C1.Win.C1FlexGrid
         internal C1FlexGridBase GridInternal => coll?.grid;
         internal void Changed() => coll?.grid?.Invalidate();
 
-        public C1FlexGridBase Grid => GridInternal;
         public int Index => coll == null ? -1 : coll.IndexOf(this);
         public int SafeIndex => Index;
         public object UserData { get; set; }
@@ -48,7 +47,6 @@ namespace C1.Win.C1FlexGrid
         public ImageAlignEnum ImageAlign { get; set; } = ImageAlignEnum.LeftCenter;
         public virtual Type DataType { get => dataType; set => dataType = value; }
         public string Format { get => format; set { format = value; Changed(); } }
-        public string EditMask { get => editMask; set => editMask = value; }
         public TextAlignEnum TextAlign { get => textAlign ?? TextAlignEnum.GeneralCenter; set { textAlign = value; Changed(); } }
         public TextAlignEnum TextAlignFixed { get => textAlignFixed ?? TextAlignEnum.GeneralCenter; set { textAlignFixed = value; Changed(); } }
         internal TextAlignEnum? TextAlignDefined => textAlign;
@@ -81,15 +79,6 @@ namespace C1.Win.C1FlexGrid
                 return s;
             }
         }
-        public CellStyle StyleFixed { get; set; }
-
-        public void Clear(ClearFlags flags)
-        {
-            if ((flags & ClearFlags.Style) != 0) style = null;
-            if ((flags & ClearFlags.UserData) != 0) UserData = null;
-            Changed();
-        }
-        public void Move(int index) => coll?.Move(Index, index);
     }
 
     public class Row : RowCol
@@ -105,7 +94,7 @@ namespace C1.Win.C1FlexGrid
         internal int dataIndex = -1;
         Node node;
 
-        public Row() { }
+        internal Row() { }
 
         public int Height { get => size; set { size = value; coll?.grid?.LayoutChanged(); } }
         public int HeightDisplay
@@ -115,9 +104,7 @@ namespace C1.Win.C1FlexGrid
         }
         public int Top => GridInternal == null ? 0 : GridInternal.RowTop(Index);
         public int Bottom => Top + HeightDisplay;
-        public object DataSource => dataItem;
         public int DataIndex => dataIndex;
-        public string Caption { get; set; }
 
         public bool IsNode
         {
@@ -141,22 +128,10 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
-        public object this[int col]
-        {
-            get => GridInternal.GetData(Index, col);
-            set => GridInternal.SetData(Index, col, value);
-        }
-        public object this[string col]
-        {
-            get => GridInternal.GetData(Index, GridInternal.Cols.IndexOf(col));
-            set => GridInternal.SetData(Index, GridInternal.Cols.IndexOf(col), value);
-        }
-
         internal override bool IsInSelection()
         {
             var g = GridInternal;
             var sm = g.SelectionMode;
-            if (sm == SelectionModeEnum.ListBox || sm == SelectionModeEnum.MultiExtended) return false;
             if (sm != SelectionModeEnum.Row && sm != SelectionModeEnum.RowRange) return false;
             int i = Index;
             return g.Row >= 0 && i >= Math.Min(g.Row, g.RowSel) && i <= Math.Max(g.Row, g.RowSel);
@@ -168,7 +143,7 @@ namespace C1.Win.C1FlexGrid
         string name, caption;
         internal PropertyDescriptor prop;
 
-        public Column() { }
+        internal Column() { }
 
         public string Name { get => name; set { name = value; Changed(); } }
         public string Caption
@@ -199,7 +174,6 @@ namespace C1.Win.C1FlexGrid
         }
         public int Left => GridInternal == null ? 0 : GridInternal.ColLeft(Index);
         public int Right => Left + WidthDisplay;
-        public bool IsBound => prop != null;
         // the order the grid is sorted by this column, None when it is not
         public SortFlags Sort { get; set; }
         public override Type DataType
@@ -208,20 +182,7 @@ namespace C1.Win.C1FlexGrid
             set => base.DataType = value;
         }
 
-        public object this[int row]
-        {
-            get => GridInternal.GetData(row, Index);
-            set => GridInternal.SetData(row, Index, value);
-        }
-
-        internal override bool IsInSelection()
-        {
-            var g = GridInternal;
-            var sm = g.SelectionMode;
-            if (sm != SelectionModeEnum.Column && sm != SelectionModeEnum.ColumnRange) return false;
-            int i = Index;
-            return g.Col >= 0 && i >= Math.Min(g.Col, g.ColSel) && i <= Math.Max(g.Col, g.ColSel);
-        }
+        internal override bool IsInSelection() => false;
     }
 
     public abstract class RowColCollection : IEnumerable
@@ -237,6 +198,7 @@ namespace C1.Win.C1FlexGrid
         }
 
         internal abstract RowCol Create();
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
 
         public int Count
         {
@@ -289,13 +251,6 @@ namespace C1.Win.C1FlexGrid
             items.Insert(indexNew, rc);
             grid.LayoutChanged();
         }
-        public void MoveRange(int index, int count, int indexNew)
-        {
-            var range = items.GetRange(index, count);
-            items.RemoveRange(index, count);
-            items.InsertRange(Math.Min(indexNew, items.Count), range);
-            grid.LayoutChanged();
-        }
         public void RemoveRange(int index, int count)
         {
             for (int i = 0; i < count; i++) RemoveItem(index);
@@ -306,7 +261,6 @@ namespace C1.Win.C1FlexGrid
             for (int i = 0; i < count; i++) InsertItem(index, Create());
             grid.LayoutChanged();
         }
-        public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 
     public class RowCollection : RowColCollection
@@ -337,11 +291,7 @@ namespace C1.Win.C1FlexGrid
             r.level = level;
             return r.Node;
         }
-        public Node AddNode(int level) => InsertNode(Count, level);
         public void Remove(int index) { RemoveItem(index); grid.LayoutChanged(); }
-        public void Remove(Row row) { int i = items.IndexOf(row); if (i >= 0) Remove(i); }
-        public bool Contains(Row row) => items.Contains(row);
-        public int IndexOf(Row row) => row != null && row.coll == this ? base.IndexOf(row) : -1;
 
         internal override void RemoveItem(int index)
         {
@@ -376,18 +326,8 @@ namespace C1.Win.C1FlexGrid
             grid.LayoutChanged();
             return c;
         }
-        public Column Insert(int index)
-        {
-            var c = new Column();
-            InsertItem(index, c);
-            grid.LayoutChanged();
-            return c;
-        }
         public bool Contains(string name) => IndexOf(name) >= 0;
-        public bool Contains(Column col) => items.Contains(col);
-        public int IndexOf(string name) => items.FindIndex(c => string.Equals(((Column)c).Name, name, StringComparison.OrdinalIgnoreCase));
-        public int IndexOf(Column col) => col != null && col.coll == this ? base.IndexOf(col) : -1;
+        internal int IndexOf(string name) => items.FindIndex(c => string.Equals(((Column)c).Name, name, StringComparison.OrdinalIgnoreCase));
         public void Remove(int index) { RemoveItem(index); grid.LayoutChanged(); }
-        public void Remove(Column col) { int i = items.IndexOf(col); if (i >= 0) Remove(i); }
     }
 }

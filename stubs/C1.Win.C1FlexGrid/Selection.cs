@@ -13,12 +13,11 @@ namespace C1.Win.C1FlexGrid
     public partial class C1FlexGridBase
     {
         // ---- events
-        public event RangeEventHandler BeforeRowColChange, AfterRowColChange, BeforeSelChange, AfterSelChange, BeforeScroll, AfterScroll;
-        public event EventHandler RowColChange, SelChange, EnterCell, LeaveCell, ChangeEdit;
+        public event RangeEventHandler BeforeRowColChange, AfterRowColChange, AfterSelChange, BeforeScroll, AfterScroll;
+        public event EventHandler RowColChange, SelChange, EnterCell, ChangeEdit;
         public event RowColEventHandler BeforeEdit, StartEdit, SetupEditor, AfterEdit, CellChanged, CellButtonClick,
-            ComboCloseUp, ComboDropDown, BeforeCollapse, AfterCollapse, BeforeResizeColumn, AfterResizeColumn,
-            BeforeResizeRow, AfterResizeRow, BeforeDeleteRow, AfterDeleteRow, BeforeAddRow, AfterAddRow;
-        public event DragRowColEventHandler BeforeDragColumn, AfterDragColumn, BeforeDragRow, AfterDragRow;
+            ComboCloseUp, ComboDropDown, BeforeCollapse, AfterResizeColumn, AfterResizeRow;
+        public event DragRowColEventHandler AfterDragColumn;
         public event SortColEventHandler BeforeSort, AfterSort;
         public event ValidateEditEventHandler ValidateEdit;
         public event KeyEditEventHandler KeyDownEdit, KeyUpEdit;
@@ -26,18 +25,17 @@ namespace C1.Win.C1FlexGrid
         public event OwnerDrawCellEventHandler OwnerDrawCell;
         public event ListChangedEventHandler AfterDataRefresh;
 
-        protected virtual void OnCellChanged(RowColEventArgs e) => CellChanged?.Invoke(this, e);
-        protected virtual void OnAfterEdit(RowColEventArgs e) => AfterEdit?.Invoke(this, e);
-        protected virtual void OnBeforeEdit(RowColEventArgs e) => BeforeEdit?.Invoke(this, e);
-        protected virtual void OnStartEdit(RowColEventArgs e) => StartEdit?.Invoke(this, e);
-        protected virtual void OnSetupEditor(RowColEventArgs e) => SetupEditor?.Invoke(this, e);
-        protected virtual void OnValidateEdit(ValidateEditEventArgs e) => ValidateEdit?.Invoke(this, e);
-        protected virtual void OnBeforeRowColChange(RangeEventArgs e) => BeforeRowColChange?.Invoke(this, e);
-        protected virtual void OnAfterRowColChange(RangeEventArgs e) => AfterRowColChange?.Invoke(this, e);
-        protected virtual void OnBeforeSelChange(RangeEventArgs e) => BeforeSelChange?.Invoke(this, e);
-        protected virtual void OnAfterSelChange(RangeEventArgs e) => AfterSelChange?.Invoke(this, e);
-        protected virtual void OnOwnerDrawCell(OwnerDrawCellEventArgs e) => OwnerDrawCell?.Invoke(this, e);
-        protected virtual void OnAfterDataRefresh(ListChangedEventArgs e) => AfterDataRefresh?.Invoke(this, e);
+        void OnCellChanged(RowColEventArgs e) => CellChanged?.Invoke(this, e);
+        void OnAfterEdit(RowColEventArgs e) => AfterEdit?.Invoke(this, e);
+        void OnBeforeEdit(RowColEventArgs e) => BeforeEdit?.Invoke(this, e);
+        void OnStartEdit(RowColEventArgs e) => StartEdit?.Invoke(this, e);
+        void OnSetupEditor(RowColEventArgs e) => SetupEditor?.Invoke(this, e);
+        void OnValidateEdit(ValidateEditEventArgs e) => ValidateEdit?.Invoke(this, e);
+        void OnBeforeRowColChange(RangeEventArgs e) => BeforeRowColChange?.Invoke(this, e);
+        void OnAfterRowColChange(RangeEventArgs e) => AfterRowColChange?.Invoke(this, e);
+        void OnAfterSelChange(RangeEventArgs e) => AfterSelChange?.Invoke(this, e);
+        void OnOwnerDrawCell(OwnerDrawCellEventArgs e) => OwnerDrawCell?.Invoke(this, e);
+        void OnAfterDataRefresh(ListChangedEventArgs e) => AfterDataRefresh?.Invoke(this, e);
 
         // ---- cursor and selection
         public int Row { get => row; set => Select(value, col); }
@@ -48,14 +46,12 @@ namespace C1.Win.C1FlexGrid
             SelectionMode == SelectionModeEnum.Row || SelectionMode == SelectionModeEnum.RowRange || SelectionMode == SelectionModeEnum.ListBox ? cols.Count - 1 : colSel);
         public CellRange CursorCell => new CellRange(this, row, col, row, col);
         public int MouseRow { get; private set; } = -1;
-        public int MouseCol { get; private set; } = -1;
 
         public void Select(int row, int col) => Select(row, col, row, col, true);
         public void Select(int row, int col, bool show) => Select(row, col, row, col, show);
         public void Select(int row1, int col1, int row2, int col2) => Select(row1, col1, row2, col2, true);
         public void Select(CellRange range) => Select(range.r1, range.c1, range.r2, range.c2, true);
-        public void Select(CellRange range, bool show) => Select(range.r1, range.c1, range.r2, range.c2, show);
-        public void Select(int row1, int col1, int row2, int col2, bool show)
+        internal void Select(int row1, int col1, int row2, int col2, bool show)
         {
             row1 = Math.Min(row1, rows.Count - 1); row2 = Math.Min(row2, rows.Count - 1);
             col1 = Math.Min(col1, cols.Count - 1); col2 = Math.Min(col2, cols.Count - 1);
@@ -74,10 +70,6 @@ namespace C1.Win.C1FlexGrid
                 OnBeforeRowColChange(e);
                 if (e.Cancel) return;
             }
-            var se = new RangeEventArgs(oldSel, newSel);
-            OnBeforeSelChange(se);
-            if (se.Cancel) return;
-            if (cursorMoves) LeaveCell?.Invoke(this, EventArgs.Empty);
             row = row1; col = col1; rowSel = row2; colSel = col2;
             if (show && row >= 0 && col >= 0) ShowCell(row, col);
             Invalidate();
@@ -97,14 +89,10 @@ namespace C1.Win.C1FlexGrid
             switch (SelectionMode)
             {
                 case SelectionModeEnum.ListBox:
-                case SelectionModeEnum.MultiExtended:
                     return rows[r].Selected;
                 case SelectionModeEnum.Row:
                 case SelectionModeEnum.RowRange:
                     return r >= Math.Min(row, rowSel) && r <= Math.Max(row, rowSel);
-                case SelectionModeEnum.Column:
-                case SelectionModeEnum.ColumnRange:
-                    return c >= Math.Min(col, colSel) && c <= Math.Max(col, colSel);
                 default:
                     if (r == row && c == col) return false;
                     return r >= Math.Min(row, rowSel) && r <= Math.Max(row, rowSel) && c >= Math.Min(col, colSel) && c <= Math.Max(col, colSel);
@@ -134,7 +122,6 @@ namespace C1.Win.C1FlexGrid
             set => SetDataBinding(dataSource, value);
         }
 
-        public void SetDataBinding(object dataSource) => SetDataBinding(dataSource, string.Empty);
         public void SetDataBinding(object dataSource, string dataMember)
         {
             if (boundList is IBindingList old) old.ListChanged -= BoundListChanged;
@@ -226,7 +213,7 @@ namespace C1.Win.C1FlexGrid
             {
                 for (int c = Math.Min(col1, col2); c <= Math.Max(col1, col2); c++)
                 {
-                    int r = CompareValues(GetData(((Row)a).Index, c), GetData(((Row)b).Index, c), (order & SortFlags.IgnoreCase) != 0);
+                    int r = CompareValues(GetData(((Row)a).Index, c), GetData(((Row)b).Index, c));
                     if (r != 0) return (order & SortFlags.Descending) != 0 ? -r : r;
                 }
                 return keys[a].CompareTo(keys[b]);
@@ -237,13 +224,13 @@ namespace C1.Win.C1FlexGrid
             LayoutChanged();
         }
 
-        static int CompareValues(object a, object b, bool ignoreCase)
+        static int CompareValues(object a, object b)
         {
             bool na = a == null || a is DBNull, nb = b == null || b is DBNull;
             if (na || nb) return na == nb ? 0 : na ? -1 : 1;
-            if (a is string sa && b is string sb) return string.Compare(sa, sb, ignoreCase, System.Globalization.CultureInfo.CurrentCulture);
+            if (a is string sa && b is string sb) return string.Compare(sa, sb, false, System.Globalization.CultureInfo.CurrentCulture);
             if (a is IComparable ca && a.GetType() == b.GetType()) return ca.CompareTo(b);
-            return string.Compare(a.ToString(), b.ToString(), ignoreCase, System.Globalization.CultureInfo.CurrentCulture);
+            return string.Compare(a.ToString(), b.ToString(), false, System.Globalization.CultureInfo.CurrentCulture);
         }
 
         int sortCol = -1;
@@ -263,16 +250,16 @@ namespace C1.Win.C1FlexGrid
             var order = sortCol == c && (sortOrder & SortFlags.Ascending) != 0 ? SortFlags.Descending : SortFlags.Ascending;
             var e = new SortColEventArgs(c, order);
             BeforeSort?.Invoke(this, e);
-            if (e.Cancel) return;
-            if (!e.Handled) Sort(e.Order, c);
+            Sort(e.Order, c);
             AfterSort?.Invoke(this, new SortColEventArgs(c, e.Order));
         }
 
         // ---- outline
         internal bool OnCollapse(int row, bool before, bool collapse)
         {
+            if (!before) return true;
             var e = new RowColEventArgs(row, -1);
-            (before ? BeforeCollapse : AfterCollapse)?.Invoke(this, e);
+            BeforeCollapse?.Invoke(this, e);
             return !e.Cancel;
         }
 

@@ -87,12 +87,12 @@ namespace C1.Win.C1FlexGrid
             get => new Point(-scrollX, -scrollY);
             set => SetScroll(-value.X, -value.Y);
         }
-        public int TopRow
+        internal int TopRow
         {
             get { EnsureLayout(); int r = FrozenRows; while (r < rows.Count - 1 && rowPos[r + 1] - rowPos[FrozenRows] <= scrollY) r++; return r; }
             set { EnsureLayout(); if (value >= FrozenRows && value < rows.Count) SetScroll(scrollX, rowPos[value] - rowPos[FrozenRows]); }
         }
-        public int LeftCol
+        internal int LeftCol
         {
             get { EnsureLayout(); int c = FrozenCols; while (c < cols.Count - 1 && colPos[c + 1] - colPos[FrozenCols] <= scrollX) c++; return c; }
             set { EnsureLayout(); if (value >= FrozenCols && value < cols.Count) SetScroll(colPos[value] - colPos[FrozenCols], scrollY); }
@@ -114,14 +114,13 @@ namespace C1.Win.C1FlexGrid
             return -1;
         }
 
-        public Rectangle GetCellRect(int row, int col) => GetCellRect(row, col, true);
         public Rectangle GetCellRect(int row, int col, bool show)
         {
             if (show) ShowCell(row, col);
             return CellRect(row, col);
         }
 
-        public void ShowCell(int row, int col)
+        internal void ShowCell(int row, int col)
         {
             if (row < 0 || col < 0 || row >= rows.Count || col >= cols.Count) return;
             EnsureLayout();
@@ -140,12 +139,11 @@ namespace C1.Win.C1FlexGrid
             SetScroll(x, y);
         }
 
-        public HitTestInfo HitTest() => HitTest(PointToClient(Control.MousePosition));
-        public HitTestInfo HitTest(int x, int y) => HitTest(new Point(x, y));
-        public HitTestInfo HitTest(Point pt)
+        public HitTestInfo HitTest(int x, int y)
         {
+            var pt = new Point(x, y);
             EnsureLayout();
-            var hi = new HitTestInfo { Row = -1, Column = -1, Point = pt, Type = HitTestTypeEnum.None };
+            var hi = new HitTestInfo { Row = -1, Column = -1, Type = HitTestTypeEnum.None };
             if (!DataArea.Contains(pt)) return hi;
             for (int r = 0; r < rows.Count && hi.Row < 0; r++)
                 if (rows[r].Visible && CellRect(r, 0).Top <= pt.Y && pt.Y < CellRect(r, 0).Bottom && (r < FrozenRows || pt.Y >= rowPos[FrozenRows])) hi.Row = r;
@@ -172,7 +170,7 @@ namespace C1.Win.C1FlexGrid
             EnsureLayout();
             var g = pe.Graphics;
             var area = DataArea;
-            using (var b = new SolidBrush(styles.EmptyArea.BackColor)) g.FillRectangle(b, area);
+            using (var b = new SolidBrush(styles["EmptyArea"].BackColor)) g.FillRectangle(b, area);
             int fr = FrozenRows, fc = FrozenCols;
             // scrolling cells first, then frozen column, frozen rows and the corner over them
             PaintBlock(g, fr, rows.Count, fc, cols.Count, area);
@@ -234,7 +232,7 @@ namespace C1.Win.C1FlexGrid
             style = style ?? GetCellStyleDisplay(r, c);
             if ((flags & DrawCellFlags.Background) != 0)
                 using (var b = new SolidBrush(style.BackColor)) g.FillRectangle(b, rc);
-            if ((flags & DrawCellFlags.Content) != 0)
+            if ((flags & DrawCellFlags.Content) != 0 && style.Display != DisplayEnum.None)
             {
                 var content = Rectangle.Inflate(rc, -2, 0);
                 if (c == tree.Column && r >= rows.Fixed) content = PaintTree(g, r, content);
@@ -325,7 +323,7 @@ namespace C1.Win.C1FlexGrid
         // ---- sizing
         public void AutoSizeCols() => AutoSizeCols(0, cols.Count - 1, 0);
         public void AutoSizeCols(int extraSpace) => AutoSizeCols(0, cols.Count - 1, extraSpace);
-        public void AutoSizeCols(int col1, int col2, int extraSpace)
+        void AutoSizeCols(int col1, int col2, int extraSpace)
         {
             using (var g = CreateGraphics())
                 for (int c = col1; c <= col2 && c < cols.Count; c++)
@@ -337,20 +335,17 @@ namespace C1.Win.C1FlexGrid
                     cols[c].Width = w + 4 + extraSpace;
                 }
         }
-        public void AutoSizeCol(int col) => AutoSizeCols(col, col, 0);
-        public void AutoSizeRows() => AutoSizeRows(0, 0, rows.Count - 1, cols.Count - 1, 0, AutoSizeFlags.None);
-        public void AutoSizeRow(int row) => AutoSizeRows(row, 0, row, cols.Count - 1, 0, AutoSizeFlags.None);
-        public void AutoSizeRows(int row1, int col1, int row2, int col2, int extraSpace, AutoSizeFlags flags)
+        public void AutoSizeRows()
         {
             using (var g = CreateGraphics())
-                for (int r = row1; r <= row2 && r < rows.Count; r++)
+                for (int r = 0; r < rows.Count; r++)
                 {
                     int h = rows.DefaultSize;
-                    for (int c = col1; c <= col2 && c < cols.Count; c++)
+                    for (int c = 0; c < cols.Count; c++)
                     {
                         var st = GetCellStyleDisplay(r, c);
                         var sz = TextRenderer.MeasureText(g, GetDataDisplay(r, c), st.Font, new Size(cols[c].WidthDisplay, int.MaxValue), TextFlags(st, r, c));
-                        h = Math.Max(h, sz.Height + 2 + extraSpace);
+                        h = Math.Max(h, sz.Height + 2);
                     }
                     rows[r].Height = h;
                 }
@@ -383,9 +378,8 @@ namespace C1.Win.C1FlexGrid
             if (hi.Row < 0 || hi.Column < 0) return;
             if (hi.Type == HitTestTypeEnum.ColumnResize && AllowResizing != AllowResizingEnum.None && cols[hi.Column].AllowResizing)
             {
-                var e1 = new RowColEventArgs(-1, hi.Column);
-                BeforeResizeColumn?.Invoke(this, e1);
-                if (!e1.Cancel) { resizeCol = hi.Column; resizeStart = cols[hi.Column].WidthDisplay - e.X; }
+                resizeCol = hi.Column;
+                resizeStart = cols[hi.Column].WidthDisplay - e.X;
                 return;
             }
             if (hi.Type == HitTestTypeEnum.ColumnHeader) { downHeader = hi.Column; return; }
@@ -396,16 +390,16 @@ namespace C1.Win.C1FlexGrid
                 int x = rc.Left + 2 + rows[hi.Row].level * tree.Indent;
                 if (e.X >= x && e.X < x + tree.Indent) { var n = rows[hi.Row].Node; n.Collapsed = !n.Collapsed; return; }
             }
-            if ((ModifierKeys & Keys.Control) != 0 && (SelectionMode == SelectionModeEnum.ListBox || SelectionMode == SelectionModeEnum.MultiExtended))
+            if ((ModifierKeys & Keys.Control) != 0 && SelectionMode == SelectionModeEnum.ListBox)
                 rows[hi.Row].Selected = !rows[hi.Row].Selected;
             else if ((ModifierKeys & Keys.Shift) != 0)
                 Select(row, col, hi.Row, hi.Column);
             else
             {
-                if (SelectionMode == SelectionModeEnum.ListBox || SelectionMode == SelectionModeEnum.MultiExtended)
+                if (SelectionMode == SelectionModeEnum.ListBox)
                     foreach (Row r in rows.items) r.Selected = false;
                 Select(hi.Row, hi.Column);
-                if (SelectionMode == SelectionModeEnum.ListBox || SelectionMode == SelectionModeEnum.MultiExtended) rows[hi.Row].Selected = true;
+                if (SelectionMode == SelectionModeEnum.ListBox) rows[hi.Row].Selected = true;
             }
             if (row != hi.Row || col != hi.Column) return;
             if (GetCellCheck(row, col) != CheckEnum.None) { StartEditing(row, col); return; }
@@ -416,7 +410,7 @@ namespace C1.Win.C1FlexGrid
         {
             base.OnMouseMove(e);
             var hi = HitTest(e.X, e.Y);
-            MouseRow = hi.Row; MouseCol = hi.Column;
+            MouseRow = hi.Row;
             if (resizeCol >= 0) { cols[resizeCol].Width = Math.Max(1, resizeStart + e.X); return; }
             if (downHeader >= 0 && e.Button == MouseButtons.Left && AllowDragging != AllowDraggingEnum.None && Math.Abs(e.X - downPoint.X) > 5)
                 dragCol = downHeader;
@@ -438,11 +432,8 @@ namespace C1.Win.C1FlexGrid
                 int from = dragCol; dragCol = -1; downHeader = -1;
                 if (hi.Column >= cols.Fixed && hi.Column != from && cols[from].AllowDragging)
                 {
-                    var de = new DragRowColEventArgs(from, hi.Column);
-                    BeforeDragColumn?.Invoke(this, de);
-                    if (de.Cancel) return;
-                    cols.Move(from, de.Position);
-                    AfterDragColumn?.Invoke(this, new DragRowColEventArgs(from, de.Position));
+                    cols.Move(from, hi.Column);
+                    AfterDragColumn?.Invoke(this, new DragRowColEventArgs(from, hi.Column));
                 }
                 return;
             }
@@ -493,15 +484,11 @@ namespace C1.Win.C1FlexGrid
                 case Keys.End: MoveCursor(0, cols.Count, e.Shift); break;
                 case Keys.Enter: KeyAction(KeyActionEnter); break;
                 case Keys.Tab: KeyAction(KeyActionTab, e.Shift); break;
-                case Keys.F2: StartEditing(); break;
-                case Keys.Space: if (GetCellCheck(row, col) != CheckEnum.None) StartEditing(); else return; break;
+                case Keys.F2: StartEditing(row, col); break;
+                case Keys.Space: if (GetCellCheck(row, col) != CheckEnum.None) StartEditing(row, col); else return; break;
                 case Keys.Delete:
                     if (!AllowDelete || !(boundList is IList list) || row < rows.Fixed || rows[row].dataItem == null) return;
-                    var de = new RowColEventArgs(row, -1);
-                    BeforeDeleteRow?.Invoke(this, de);
-                    if (de.Cancel) return;
                     list.RemoveAt(rows[row].dataIndex);
-                    AfterDeleteRow?.Invoke(this, new RowColEventArgs(Math.Min(row, rows.Count - 1), -1));
                     break;
                 default: return;
             }
@@ -547,11 +534,9 @@ namespace C1.Win.C1FlexGrid
             {
                 case KeyActionEnum.MoveDown: MoveCursor(1, 0, false); break;
                 case KeyActionEnum.MoveAcross:
-                case KeyActionEnum.MoveAcrossOut:
                     int c = NextVisibleCol(col, back ? -1 : 1);
                     if (c != col) Select(row, c);
                     else if (!back && row < rows.Count - 1) Select(NextVisibleRow(row, 1), NextVisibleCol(cols.Fixed - 1, 1));
-                    else if (action == KeyActionEnum.MoveAcrossOut) SelectNextControl(this, !back, true, true, true);
                     break;
             }
         }
@@ -586,7 +571,4 @@ namespace C1.Win.C1FlexGrid
             return list == "..." || (list != null && list.StartsWith("...", StringComparison.Ordinal));
         }
     }
-
-    [Flags]
-    public enum AutoSizeFlags { None = 0, IgnoreHidden = 1, SameSize = 2, IgnoreMerged = 4 }
 }

@@ -105,6 +105,14 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             BuildFilterBar();
         }
 
+        internal void AddColumn(C1DataColumn dc)
+        {
+            dc.grid = this;
+            view.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = dc.DataField, HeaderText = dc.Caption, SortMode = DataGridViewColumnSortMode.Programmatic });
+            Columns.InsertInternal(Columns.Count, dc);
+            BuildFilterBar();
+        }
+
         internal void RemoveColumnView(int index)
         {
             if (index < view.Columns.Count) view.Columns.RemoveAt(index);

@@ -147,6 +147,14 @@ namespace C1.Win.C1TrueDBGrid
             }
         }
         internal int IndexOf(C1DataColumn col) => List.IndexOf(col);
+        // a column already in the grid stays where it is; a new one is shown after the others
+        public int Add(C1DataColumn col)
+        {
+            int i = IndexOf(col);
+            if (i >= 0) return i;
+            grid.AddColumn(col);
+            return Count - 1;
+        }
         internal void InsertInternal(int index, C1DataColumn col) => InnerList.Insert(index, col);
         internal void RemoveInternal(int index) => InnerList.RemoveAt(index);
         internal void ClearInternal() => InnerList.Clear();
@@ -237,6 +245,7 @@ namespace C1.Win.C1TrueDBGrid
         }
 
         public int Count => grid.Columns.Count;
+        public IEnumerator GetEnumerator() => Ordered().GetEnumerator();
         public C1DisplayColumn this[int index] => Ordered()[index];
         public C1DisplayColumn this[string name] => grid.DisplayOf(grid.Columns[name]);
         public C1DisplayColumn this[C1DataColumn col] => grid.DisplayOf(col);
@@ -254,7 +263,6 @@ namespace C1.Win.C1TrueDBGrid
         {
             foreach (DataGridViewColumn v in grid.view.Columns) v.Visible = false;
         }
-        public IEnumerator GetEnumerator() => Ordered().GetEnumerator();
     }
 
     public class Split
@@ -266,12 +274,11 @@ namespace C1.Win.C1TrueDBGrid
         public DataGridViewRowCollection Rows => grid.view.Rows;
     }
 
-    public class SplitCollection : IEnumerable
+    public class SplitCollection
     {
         readonly Split split;
         internal SplitCollection(BaseGrid.Frame grid) { split = new Split(grid); }
         public Split this[int index] => split;
-        public IEnumerator GetEnumerator() { yield return split; }
     }
 
     public class SelectedRowCollection : CollectionBase

@@ -19,7 +19,7 @@ namespace AspeTests.Stubs
             fg.Rows.Count = 1;
             var row = fg.Rows.Add();
             fg[row.Index, "kod"] = 7;
-            row["nazev"] = "Beton";
+            fg[row.Index, "nazev"] = "Beton";
             int newRow = -1;
             fg.AfterRowColChange += (s, e) => newRow = e.NewRange.r1;
 
@@ -44,14 +44,14 @@ namespace AspeTests.Stubs
                 var grid = new C1TrueDBGrid();
                 form.Controls.Add(grid);
                 grid.SetDataBinding(t, "");
-                int lastRow = -2;
-                grid.RowColChange += (s, e) => lastRow = e.LastRow;
+                int rowSeen = -1;
+                grid.RowColChange += (s, e) => rowSeen = grid.Row;
 
                 grid.Row = 1;
 
                 Assert.Equal("Ocel", grid.Columns["nazev"].Value);
                 Assert.Equal(2, grid[1, "kod"]);
-                Assert.Equal(0, lastRow);
+                Assert.Equal(1, rowSeen);
             }
         }
     }
