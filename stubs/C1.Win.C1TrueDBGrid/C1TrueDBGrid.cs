@@ -63,7 +63,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                     view.AutoGenerateColumns = true;
                     view.DataMember = this.dataMember;
                     view.DataSource = dataSource;
-                    RebuildColumns(true);
+                    RebuildColumns();
                 }
                 else
                 {
@@ -89,9 +89,15 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         internal IList BoundList => dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList;
 
         // data columns follow the view's generated columns
-        internal void RebuildColumns(bool fromView)
+        internal void ClearColumnViews()
         {
-            if (!fromView) return;
+            view.Columns.Clear();
+            display.Clear();
+            BuildFilterBar();
+        }
+
+        void RebuildColumns()
+        {
             Columns.ClearInternal();
             display.Clear();
             foreach (DataGridViewColumn vc in view.Columns)
@@ -445,7 +451,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             // the view made its columns again (the bound list changed its fields): the data columns follow
             view.DataBindingComplete += (s, e) =>
             {
-                if (!building && view.AutoGenerateColumns && view.Columns.Count != Columns.Count) RebuildColumns(true);
+                if (!building && view.AutoGenerateColumns && view.Columns.Count != Columns.Count) RebuildColumns();
             };
             view.KeyDown += (s, e) => OnKeyDown(e);
             view.KeyPress += (s, e) => OnKeyPress(e);

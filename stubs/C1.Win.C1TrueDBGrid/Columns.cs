@@ -159,7 +159,7 @@ namespace C1.Win.C1TrueDBGrid
         internal void RemoveInternal(int index) => InnerList.RemoveAt(index);
         internal void ClearInternal() => InnerList.Clear();
         protected override void OnRemoveComplete(int index, object value) => grid.RemoveColumnView(index);
-        protected override void OnClearComplete() => grid.RebuildColumns(false);
+        protected override void OnClearComplete() => grid.ClearColumnViews();
     }
 
     public class C1DisplayColumn
