@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using AspeSdilene.Interfaces;
-using AspeLibTool;
 using AspeSdilene.Enums;
 
 namespace AspeClient.Tools
@@ -13,11 +11,11 @@ namespace AspeClient.Tools
 	{
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
-        private AspeTool.LinkedTextBoxes.AspeTextBox tbJmeno;
-        private AspeTool.LinkedTextBoxes.AspeTextBox tbHeslo;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeTextBox tbJmeno;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeTextBox tbHeslo;
 		private System.Windows.Forms.Button btnPrihlasit;
 		private System.Windows.Forms.Button btnZrusit;
-		private AspeTool.LinkedTextBoxes.AspeCheckBox checkBox1;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox checkBox1;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.ComboBox cb_Firma;
 		private System.Windows.Forms.Panel panel1;
@@ -26,13 +24,13 @@ namespace AspeClient.Tools
 		private System.Windows.Forms.Label lblBuild;
 		private System.Windows.Forms.Panel panel_login;
 		private System.ComponentModel.Container components=null;
-        private AspeTool.LinkedTextBoxes.AspeRadioButton rbWin;
-        private AspeTool.LinkedTextBoxes.AspeRadioButton rbHeslo;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rbWin;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rbHeslo;
 		private System.Windows.Forms.Panel panel_OverenePrihlasovani;
 		private System.Windows.Forms.Panel panel_Firma;
 		private System.Windows.Forms.Label lblError;
 		private System.Windows.Forms.Button button1;
-        private AspeTool.LinkedTextBoxes.AspeCheckBox cbHeslo;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox cbHeslo;
         private System.Windows.Forms.PictureBox pictureBox1;
         private Panel panelLine;
         private LoginInfo _log_info;
@@ -93,8 +91,8 @@ namespace AspeClient.Tools
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LogInForm));
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.tbJmeno = new AspeTool.LinkedTextBoxes.AspeTextBox();
-            this.tbHeslo = new AspeTool.LinkedTextBoxes.AspeTextBox();
+            this.tbJmeno = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbHeslo = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.btnPrihlasit = new System.Windows.Forms.Button();
             this.btnZrusit = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
@@ -106,10 +104,10 @@ namespace AspeClient.Tools
             this.label4 = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.panel_login = new System.Windows.Forms.Panel();
-            this.cbHeslo = new AspeTool.LinkedTextBoxes.AspeCheckBox();
-            this.checkBox1 = new AspeTool.LinkedTextBoxes.AspeCheckBox();
-            this.rbWin = new AspeTool.LinkedTextBoxes.AspeRadioButton();
-            this.rbHeslo = new AspeTool.LinkedTextBoxes.AspeRadioButton();
+            this.cbHeslo = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBox1 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.rbWin = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rbHeslo = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.panel_OverenePrihlasovani = new System.Windows.Forms.Panel();
             this.panel_Firma = new System.Windows.Forms.Panel();
             this.button1 = new System.Windows.Forms.Button();

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace QuareNia.SdileneCtrls.MenuControl
+namespace AspeClient.SdileneCtrls.MenuControl
 {
 	/// <summary>
 	/// Panel whose header is a row of short dotted marks with TopText centred over it.

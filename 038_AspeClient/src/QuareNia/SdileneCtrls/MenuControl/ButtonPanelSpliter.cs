@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace QuareNia.SdileneCtrls.MenuControl
+namespace AspeClient.SdileneCtrls.MenuControl
 {
 	public class ButtonPanelSpliter : System.Windows.Forms.Panel
 	{

@@ -1,0 +1,107 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace AspeClient.SdileneCtrls.Expander
+{
+    /// <summary>Parametry změny stavu rozbalení.</summary>
+    public class AspeExpanderEventArgs : EventArgs
+    {
+        public AspeExpanderEventArgs(bool expanded)
+        {
+            Expanded = expanded;
+        }
+
+        public bool Expanded { get; private set; }
+    }
+
+    /// <summary>
+    /// Sbalitelný panel: klik na záhlaví přepíná mezi výškou záhlaví a ExpandedHeight
+    /// (pokud EnableExpand), změna se hlásí událostí StatusChanged.
+    /// </summary>
+    public class AspeExpander : AspePanel
+    {
+        public delegate void AspeExpanderEventHandler(object sender, AspeExpanderEventArgs e);
+
+        public event AspeExpanderEventHandler StatusChanged;
+
+        private bool _expanded = true;
+        private int _expandedHeight = 100;
+        private bool _enableExpand = true;
+
+        public Bitmap ActionIcon { get; set; }
+        public Bitmap ExpandIcon { get; set; }
+
+        /// <summary>Panel je vložen do jiného rozbalovacího panelu.</summary>
+        public bool InsideExpander { get; set; }
+
+        public bool EnableExpand
+        {
+            get { return _enableExpand; }
+            set { _enableExpand = value; Invalidate(); }
+        }
+
+        public int ExpandedHeight
+        {
+            get { return _expandedHeight; }
+            set
+            {
+                _expandedHeight = value;
+                if (_expanded)
+                    Height = value;
+            }
+        }
+
+        public bool Expanded
+        {
+            get { return _expanded; }
+            set
+            {
+                if (_expanded == value)
+                    return;
+                if (!value)
+                    _expandedHeight = Height;
+                _expanded = value;
+                Height = value ? _expandedHeight : HeaderHeight;
+                Invalidate();
+                OnStatusChanged(new AspeExpanderEventArgs(value));
+            }
+        }
+
+        protected virtual void OnStatusChanged(AspeExpanderEventArgs e)
+        {
+            if (StatusChanged != null)
+                StatusChanged(this, e);
+        }
+
+        protected override int TextOffset
+        {
+            get { return _enableExpand ? 14 : 0; }
+        }
+
+        protected override void KresliZahlavi(Graphics g, Rectangle zahlavi)
+        {
+            if (!_enableExpand)
+                return;
+            Bitmap ikona = _expanded ? ActionIcon : ExpandIcon;
+            int y = zahlavi.Y + (zahlavi.Height - 8) / 2;
+            if (ikona != null && ikona.Width > 1)
+            {
+                g.DrawImage(ikona, 3, zahlavi.Y + (zahlavi.Height - ikona.Height) / 2);
+                return;
+            }
+            Point[] sipka = _expanded
+                ? new Point[] { new Point(4, y + 2), new Point(12, y + 2), new Point(8, y + 7) }
+                : new Point[] { new Point(6, y), new Point(11, y + 4), new Point(6, y + 8) };
+            using (SolidBrush b = new SolidBrush(HeaderTextColor))
+                g.FillPolygon(b, sipka);
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (_enableExpand && HeaderRectangle.Contains(e.Location))
+                Expanded = !Expanded;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Drawing;
+
+namespace AspeClient.SdileneCtrls.Expander
+{
+    /// <summary>
+    /// Rozbalovací panel formulářů (sbalitelný AspeExpander s nastavením vzhledu záhlaví).
+    /// </summary>
+    public class DropDownPanel : AspeExpander
+    {
+        public DropDownPanel()
+        {
+            AutoCollapseDelay = -1;
+        }
+
+        /// <summary>Panel slouží jako nabídka akcí.</summary>
+        public bool Akce { get; set; }
+
+        /// <summary>Za kolik ms se panel sám sbalí; -1 = nikdy.</summary>
+        public int AutoCollapseDelay { get; set; }
+
+        public bool EnableHeaderMenu { get; set; }
+
+        public AnimationSpeed ExpandAnimationSpeed { get; set; }
+
+        public Image HeaderIconNormal { get; set; }
+
+        public Image HeaderIconOver { get; set; }
+
+        public bool ManageControls { get; set; }
+
+        public bool Moveable { get; set; }
+
+        public bool RoundedCorners { get; set; }
+    }
+}

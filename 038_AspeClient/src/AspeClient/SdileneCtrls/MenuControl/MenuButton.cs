@@ -1,0 +1,108 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+
+namespace AspeClient.SdileneCtrls.MenuControl
+{
+    /// <summary>
+    /// Tlačítko panelu nástrojů (ButtonPanel): obrázek nad textem; stisk vyvolá přiřazený
+    /// C1Command, u rozbalovacího tlačítka (DropDown nad C1CommandMenu) ukáže jeho nabídku.
+    /// MyEnabled je povolení tlačítka nastavované hlavním oknem.
+    /// </summary>
+    public class MenuButton : Button
+    {
+        private C1Command _command;
+        private bool _checked;
+        private bool _myEnabled = true;
+
+        public event EventHandler CheckedChange;
+
+        public MenuButton()
+        {
+            TextImageRelation = TextImageRelation.ImageAboveText;
+            FlatStyle = FlatStyle.Flat;
+            FlatAppearance.BorderSize = 0;
+            Size = new Size(60, 48);
+            Margin = new Padding(1);
+        }
+
+        /// <summary>Příkaz, který tlačítko vyvolá (u rozbalovacího tlačítka jeho nabídka).</summary>
+        public C1Command C1Command
+        {
+            get { return _command; }
+            set { _command = value; }
+        }
+
+        public bool Checked
+        {
+            get { return _checked; }
+            set
+            {
+                if (_checked == value)
+                    return;
+                _checked = value;
+                BackColor = value ? SystemColors.ControlLight : SystemColors.Control;
+                if (CheckedChange != null)
+                    CheckedChange(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Stisk ukáže nabídku místo vyvolání příkazu.</summary>
+        public bool DropDown { get; set; }
+
+        /// <summary>Tlačítko s oddělenou šipkou nabídky.</summary>
+        public bool IsSplited { get; set; }
+
+        public bool MyEnabled
+        {
+            get { return _myEnabled; }
+            set
+            {
+                _myEnabled = value;
+                Enabled = value;
+            }
+        }
+
+        [DefaultValue(AspeClient.Tools.ToolBarButton.Nedefinovano)]
+        public AspeClient.Tools.ToolBarButton ToolBarButton { get; set; }
+
+        /// <summary>Jméno akce modulu, kterou tlačítko spouští.</summary>
+        public string ToolBarButtonAkce { get; set; }
+
+        public string ToolBarButtonAkceSlider { get; set; }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (!_myEnabled || _command == null)
+                return;
+            C1CommandMenu menu = _command as C1CommandMenu;
+            if ((DropDown || IsSplited) && menu != null)
+                UkazNabidku(menu);
+            else
+                _command.PerformClick();
+        }
+
+        private void UkazNabidku(C1CommandMenu menu)
+        {
+            ContextMenuStrip strip = new ContextMenuStrip();
+            foreach (C1CommandLink link in menu.CommandLinks)
+            {
+                C1Command cmd = link.Command;
+                if (cmd == null || !cmd.Visible)
+                    continue;
+                if (link.Delimiter && strip.Items.Count > 0)
+                    strip.Items.Add(new ToolStripSeparator());
+                ToolStripMenuItem item = new ToolStripMenuItem(string.IsNullOrEmpty(link.Text) ? cmd.Text : link.Text, cmd.Image);
+                item.Enabled = cmd.Enabled;
+                item.Checked = cmd.Checked;
+                item.Click += (s, a) => cmd.PerformClick();
+                strip.Items.Add(item);
+            }
+            if (strip.Items.Count > 0)
+                strip.Show(this, new Point(0, Height));
+        }
+    }
+}
