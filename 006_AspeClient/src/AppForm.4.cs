@@ -73,7 +73,7 @@ namespace AspeClient
                     {
                         if (info.AuthType == AuthenticationType.None)
                         {
-                            info.AuthType = AuthenticationType.Plain;
+                            info.AuthType = AuthenticationType.SQL;
                         }
                     }
 
@@ -192,7 +192,7 @@ namespace AspeClient
                                 #region identity a login info objekt
                                 switch (info.AuthType)
                                 {
-                                    case AuthenticationType.Plain:
+                                    case AuthenticationType.SQL:
                                         loginfo = new LoginInfo(info.Jmeno, info.Heslo, info.ClientGuid);
                                         break;
                                     case AuthenticationType.Windows:
@@ -478,7 +478,7 @@ namespace AspeClient
         {
             if ((seznam_firem != null) && (seznam_firem.Count > 0))
             {
-                if ((loginfo != null) && (loginfo.AuthType == AuthenticationType.Plain))
+                if ((loginfo != null) && (loginfo.AuthType == AuthenticationType.SQL))
                 {
                     // Create a new ChangePassword form.
                     ChangePasswordForm changePassword =

@@ -9,7 +9,6 @@ using AspeClient.Tools;
 using AspeSdilene;
 using AspeServer.Interface;
 using System.Configuration;
-using AspeSdilene.Enumy;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using MagicLibrary;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
 

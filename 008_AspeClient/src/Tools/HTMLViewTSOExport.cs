@@ -1,6 +1,4 @@
 using System.Data.SqlClient;
-using MagicLibrary;
-using IAspeServer;
 
 namespace AspeClient.Tools
 {

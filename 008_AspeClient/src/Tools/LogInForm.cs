@@ -552,7 +552,7 @@ namespace AspeClient.Tools
 		{
 			// With Unknown the sign-in type cannot be chosen, so its panel is hidden and the form
 			// shrinks to fit.
-			if(_log_info.AuthType==AuthenticationType.Unknown)
+			if(_log_info.AuthType==AuthenticationType.None)
 			{
 				panel_OverenePrihlasovani.Visible=false;
 				panel_Firma.Location=new Point(0,81);
@@ -560,7 +560,7 @@ namespace AspeClient.Tools
 			}
 			else
 			{
-				if(_log_info.AuthType==AuthenticationType.Password)
+				if(_log_info.AuthType==AuthenticationType.SQL)
 				{
 					panel_login.Enabled=true;
 					rbHeslo.Checked=true;
@@ -619,9 +619,9 @@ namespace AspeClient.Tools
 				_log_info.IDVybraneFirmy=((int)cb_Firma.SelectedValue);
 				_log_info.JmenoVybraneFirmy=((FIRMA)cb_Firma.SelectedItem).Jmeno;
 				// Unknown is kept as it was. Otherwise the radio buttons decide the type.
-				if(_log_info.AuthType!=AuthenticationType.Unknown)
+				if(_log_info.AuthType!=AuthenticationType.None)
 				{
-					_log_info.AuthType=(rbWin.Checked? AuthenticationType.IntegratedSecurity:AuthenticationType.Password);
+					_log_info.AuthType=(rbWin.Checked? AuthenticationType.Windows:AuthenticationType.SQL);
 				}
 				DialogResult=DialogResult.OK;
 				Close();

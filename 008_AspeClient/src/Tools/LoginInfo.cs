@@ -18,7 +18,7 @@ namespace AspeClient.Tools
         private string _heslo = "";
         private bool _pamatovat_heslo = false;
         private bool _zmenit_heslo = false;        
-        private AuthenticationType _auth_type = AuthenticationType.Pass100Ctyrka;
+        private AuthenticationType _auth_type = AuthenticationType.None;
         /// <summary>
         /// -1 marks that no company has been chosen yet.
         /// </summary>

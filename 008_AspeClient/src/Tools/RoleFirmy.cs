@@ -72,16 +72,16 @@ namespace AspeClient.Tools
             // InvalidCastException.
             switch( (byte)ds_g_param.Tables[ 0 ].Rows[ 0 ][ "typ_firmy" ] )
             {
-                case (byte)AspeSdilene.Enums.TYP_FIRMY.STAVEBNI:
-                    return AspeSdilene.Enums.TYP_FIRMY.STAVEBNI;
-                case (byte)AspeSdilene.Enums.TYP_FIRMY.OBCHODNI:
-                    return AspeSdilene.Enums.TYP_FIRMY.OBCHODNI;
-                case (byte)AspeSdilene.Enums.TYP_FIRMY.VYROBNI:
-                    return AspeSdilene.Enums.TYP_FIRMY.VYROBNI;
+                case (byte)AspeSdilene.Enums.TYP_FIRMY.Dodavatel:
+                    return AspeSdilene.Enums.TYP_FIRMY.Dodavatel;
+                case (byte)AspeSdilene.Enums.TYP_FIRMY.Investor:
+                    return AspeSdilene.Enums.TYP_FIRMY.Investor;
+                case (byte)AspeSdilene.Enums.TYP_FIRMY.Projektant:
+                    return AspeSdilene.Enums.TYP_FIRMY.Projektant;
             }
 
             // Any unrecognized code is treated as a construction company.
-            return AspeSdilene.Enums.TYP_FIRMY.STAVEBNI;
+            return AspeSdilene.Enums.TYP_FIRMY.Dodavatel;
         }
 
         /// <summary>

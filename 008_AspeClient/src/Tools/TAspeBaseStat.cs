@@ -1,4 +1,3 @@
-using IAspeServer;
 
 namespace AspeClient.Tools
 {

@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-using System.Runtime.Remoting;
-using C1.Win.C1Command;
-using UtilityLibrary;
-using AspeClient.Forms;
 
 namespace AspeClient.Tools
 {
