@@ -19,27 +19,42 @@ using UtilityLibrary.CommandBars;
 using UtilityLibrary.Win32;
 using RemoteClient;
 using AspeServer.Interface;
-using AspeServer.SdileneTypy;
 using AspeSdilene.Kodovani;
 
-using AspeClient.modulSpravce;
+#if MODUL_ASPE // until module ASPE is in the build
 using AspeClient.modulAspe;
+#endif
+#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
 using AspeClient.modulVyrobniPlan;
-using AspeClient.modulRozpocet;
+#endif
+#if MODUL_NABIDKY // until module NABIDKY is in the build
 using AspeClient.modulNabidky;
+#endif
+#if MODUL_REALIZACE // until module REALIZACE is in the build
 using AspeClient.modulRealizace;
+#endif
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
 using AspeClient.modulCiselniky;
+#endif
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
+#endif
+#if MODUL_HGM // until module HGM is in the build
 using AspeClient.modulHGM;
-using AspeClient.modulReporty;
+#endif
+#if MODUL_ZBV // until module ZBV is in the build
 using AspeClient.modulZBV;
-using AspeClient.modulTechnologickyModel;
+#endif
+#if MODUL_SOUHRNYROZPOCET // until module SOUHRNYROZPOCET is in the build
 using AspeClient.modulSouhrnyRozpocet;
-using AspeClient.modulInvesticniZamer;
+#endif
+#if MODUL_MONITORING // until module MONITORING is in the build
 using AspeClient.modulMonitoring;
+#endif
 using System.Security.Permissions;
-using AspeClient.modulDatoveZakladny;
+#if MODUL_DMS // until module DMS is in the build
 using AspeClient.modulDMS;
+#endif
 
 namespace AspeClient
 {
@@ -90,13 +105,13 @@ namespace AspeClient
                         _runsingle = false;
                         break;
                     default:
-                        throw new Exception(SdileneObjekty.ChyboveHlaseni(ErrorID.NeplatnyVstupniArgument));
+                        throw new Exception(SdileneObjekty.ChyboveHlaseni(ErrorID.ChybneParametry));
                 }
             }
             catch (Exception e)
             {
                 ok = false;
-                AspeZpracovaniChyby.ZpracujChybu(null, new ThreadExceptionEventArgs(new AspeException(ErrorID.ChybaNacteniNastaveni, SdileneObjekty.ChyboveHlaseni(ErrorID.ChybaNacteniNastaveni), e)));
+                AspeZpracovaniChyby.ZpracujChybu(null, new ThreadExceptionEventArgs(new AspeException(ErrorID.ChybaKonfigurace, SdileneObjekty.ChyboveHlaseni(ErrorID.ChybaKonfigurace), e)));
                 return -1;
             }
 
@@ -353,15 +368,19 @@ namespace AspeClient
                     admToolStripMenuItem.Enabled = true;
                     nastaveniToolStripMenuItem.Enabled = true;
                     btDZ.Enabled = true;
+#if MODUL_DMS // until module DMS is in the build
                     if (wpfModulDMSControl.Licensed())
                     {
                         but_DMS.Enabled = true;
                     }
+#endif
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                     if (modulWorkflowControl.Licensed())
                     {
                         butWF.Enabled = modulWorkflowControl.PravaUzivatele != PravaUzivatele.Zakazan;
                     }
                     else
+#endif
                     {
                         butWF.Enabled = false;
                     }

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Threading;
 using System.Security.Principal;
 using C1.Win.C1Command;
-using MagicLibrary;
 using UtilityLibrary;
 using AspeServer;
 using AspeServer.Interface;
@@ -16,9 +15,10 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Runtime.Remoting.Lifetime;
 using AspeSdilene.Struct;
+#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
 using AspeClient.DatoveZakladny;
+#endif
 using System.Collections.Generic;
-using Reporty;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using LoginInfo = AspeSdilene.Struct.LoginInfo;
@@ -221,16 +221,16 @@ namespace AspeClient
                                 {
                                     switch (aspeex.ID)
                                     {
-                                        case ErrorID.WrongNameOrPassword:
+                                        case ErrorID.ChybnyLogIn:
                                             // should be failed login a fail record++
                                             if (SdileneObjekty.AspeServer.ZabezpeceniRead())
                                                 SdileneObjekty.AspeServer.UlozPocetChybnychPrihlaseni(false, info.Jmeno, 0);  
                                             logInForm.Error = Resource.VratString("resource_MF", "ChybneJmenoHeslo");
                                             break;
-                                        case ErrorID.UserLogged:
+                                        case ErrorID.UzivatelJizPrihlasen:
                                             logInForm.Error = Resource.VratString("resource_MF", "ChybaPrihlasen");
                                             break;
-                                        case ErrorID.UserIsBlocked:
+                                        case ErrorID.UzivatelBlokovan:
                                             logInForm.Error = Resource.VratString("resource_MF", "strUcetBlokovan");
                                             break;
                                         default:
@@ -345,7 +345,9 @@ namespace AspeClient
 
                                 SdileneObjekty.AspeAppSettings.Load();
 
+#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
                                 SharedObjectsDZ.ResetModulyDatoveZakladny();
+#endif
                                 InicializujOknoAplikace();
                                 exitLic = true;  // korektni prihlaseni
                                                  // save "zero" count of failed logins once auth has been successful
@@ -478,6 +480,7 @@ namespace AspeClient
         {
             if ((seznam_firem != null) && (seznam_firem.Count > 0))
             {
+#if CHANGE_PASSWORD // until ChangePasswordForm exists (no source in the tree, no server call that changes a password)
                 if ((loginfo != null) && (loginfo.AuthType == AuthenticationType.SQL))
                 {
                     // Create a new ChangePassword form.
@@ -507,6 +510,7 @@ namespace AspeClient
                         }
                     }
                 }
+#endif
             }
         }
 
@@ -550,6 +554,7 @@ namespace AspeClient
             {
                 MessageBox.Show(StringResourceSA.LoadString("strYouAreNotAllowedToEnterToDBmodule"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
+#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
             else
             {
                 if (dzForm1 == null)
@@ -574,6 +579,7 @@ namespace AspeClient
                     dzForm1.Select();
                 }
             }
+#endif
         }
 
         /// <summary>
@@ -584,7 +590,9 @@ namespace AspeClient
         /// <param name="e">Argumenty</param>
         private void dzForm1_Closed(object sender, EventArgs e)
         {
+#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
             dzForm1 = null;
+#endif
             SdileneObjekty.ModulASPESpravce.UvolniModulDZ();
         }
 
@@ -601,10 +609,12 @@ namespace AspeClient
             }
             else
             {
+#if MODUL_SPRAVCE // until module SPRAVCE is in the build
                 using (AspeClient.Spravce.frmSpravce ff = new AspeClient.Spravce.frmSpravce())
                 {
                     ff.ShowDialog();
                 }
+#endif
             }
         }
 

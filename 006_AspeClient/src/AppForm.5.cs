@@ -6,10 +6,13 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using System.Windows.Threading;
+#if MODUL_ASPE // until module ASPE is in the build
 using AspeClient.modulAspe;
+#endif
 using AspeClient.Tools;
-using AspeClient.Tools.LogHelper;
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.Rozpocet;
+#endif
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
@@ -18,19 +21,9 @@ using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.MenuControl;
-using AspeClient.guiAspe.controlAspe.AspeVyber;
-using AspeClient.guiAspe.Okna;
-using AspeClient.Tools.AspeVyber;
-using AspeClient.Tools.Objekty;
-using AspeClient.SdileneCtrls.MR.xgrid;
-using AspeClient.guiAspe.controlAspe.AspeTree;
-using AspeClient.guiAspe.Timer;
+#if MODUL_NABIDKY // until module NABIDKY is in the build
 using AspeClient.modulNabidky;
-using AspeClient.modulRozpocet;
-using AspeClient.ZBV;
-using AspeClient.LogIn;
-using AspeClient.LogIn.AspeMultiUserManager;
-using AspeClient.OneTimeCase;
+#endif
 
 namespace AspeClient
 {
@@ -39,6 +32,7 @@ namespace AspeClient
     /// </summary>
     public partial class AppForm : AspeBaseForm
     {
+#if MODUL_ASPE // until module ASPE is in the build
         void ac_ObsluhaVyberuAspe(object zdroj, ArgumentyEventuVyberuAspe e)
         {
             if (e._utvarUzivatele)
@@ -73,7 +67,7 @@ namespace AspeClient
                         PovolZalozkuModulu(TYP_MODULU.ZBV, true);
 
                         PovolZalozkuModulu(TYP_MODULU.MonitorovaciZprava, i_var_state == Zakazky_VAR_typ_stav.v_realizaci_3);
-                        PovolZalozkuModulu(TYP_MODULU.ZavereÈnaZprava, i_var_state == Zakazky_VAR_typ_stav.v_realizaci_3);
+                        PovolZalozkuModulu(TYP_MODULU.ZaverecnaZprava, i_var_state == Zakazky_VAR_typ_stav.v_realizaci_3);
                         PovolZalozkuModulu(TYP_MODULU.RealizaceTest, i_var_state == Zakazky_VAR_typ_stav.v_realizaci_3);
 
                         PovolZalozkuModulu(TYP_MODULU.SouhrnRozpoctu, true);
@@ -96,7 +90,7 @@ namespace AspeClient
                             {
                                 PovolZalozkuModulu(TYP_MODULU.MonitorovaciZprava, false);
                                 PovolZalozkuModulu(TYP_MODULU.RealizaceTest, false);
-                                PovolZalozkuModulu(TYP_MODULU.ZavereÈnaZprava, false);
+                                PovolZalozkuModulu(TYP_MODULU.ZaverecnaZprava, false);
                                 PovolZalozkuModulu(TYP_MODULU.SouhrnRozpoctu, false);
                                 PovolZalozkuModulu(TYP_MODULU.ZBV, false);
                                 PovolZalozkuModulu(TYP_MODULU.Nabidky, false);
@@ -110,7 +104,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.Rozpocet, false);
                             PovolZalozkuModulu(TYP_MODULU.Kalkulace, false);
                             PovolZalozkuModulu(TYP_MODULU.MonitorovaciZprava, false);
-                            PovolZalozkuModulu(TYP_MODULU.ZavereÈnaZprava, false);
+                            PovolZalozkuModulu(TYP_MODULU.ZaverecnaZprava, false);
                             PovolZalozkuModulu(TYP_MODULU.RealizaceTest, false);
                             PovolZalozkuModulu(TYP_MODULU.InvesticniZamer, false);
                             PovolZalozkuModulu(TYP_MODULU.ZBV, false);
@@ -134,7 +128,7 @@ namespace AspeClient
                         if (SdileneObjekty.ModulASPESpravce.TELDAREL is bool && ((bool)SdileneObjekty.ModulASPESpravce.TELDAREL && _var.VratVlastnost("k_varianta_matrice") != DBNull.Value))
                         {
                             PovolZalozkuModulu(TYP_MODULU.MonitorovaciZprava, true);
-                            PovolZalozkuModulu(TYP_MODULU.ZavereÈnaZprava, true);
+                            PovolZalozkuModulu(TYP_MODULU.ZaverecnaZprava, true);
                             PovolZalozkuModulu(TYP_MODULU.RealizaceTest, true);
                         }
 
@@ -149,6 +143,7 @@ namespace AspeClient
                 PovolovaniZalozek(false);
             }
         }
+#endif
 
         private void PovolovaniZalozek(bool povol)
         {
@@ -156,7 +151,7 @@ namespace AspeClient
             PovolZalozkuModulu(TYP_MODULU.Nabidky, povol);
             PovolZalozkuModulu(TYP_MODULU.Kalkulace, povol);
             PovolZalozkuModulu(TYP_MODULU.MonitorovaciZprava, povol);
-            PovolZalozkuModulu(TYP_MODULU.ZavereÈnaZprava, povol);
+            PovolZalozkuModulu(TYP_MODULU.ZaverecnaZprava, povol);
             PovolZalozkuModulu(TYP_MODULU.RealizaceTest, povol);
 
             PovolZalozkuModulu(TYP_MODULU.ZBV, povol);
@@ -247,7 +242,7 @@ namespace AspeClient
                     break;
                 case TYP_MODULU.Kalkulace:
                 case TYP_MODULU.MonitorovaciZprava:
-                case TYP_MODULU.ZavereÈnaZprava:
+                case TYP_MODULU.ZaverecnaZprava:
                 case TYP_MODULU.RealizaceTest:
                 case TYP_MODULU.InvesticniZamer:
                 case TYP_MODULU.SouhrnRozpoctu:
@@ -493,14 +488,18 @@ namespace AspeClient
                     case TYP_MODULU.VyrobniPlan:
                         // Event handlers are detached before stopping so that a stopped module no
                         // longer drives tab enabling or module switching in this form.
+#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                         modulVyrobniPlan.modulVPControl vp = modul as modulVyrobniPlan.modulVPControl;
                         if (vp != null)
                             vp.ObsluhaVyberuAspe -= new AspeClient.modulVyrobniPlan.modulVPControl.ObsluhaUdalostiVyberAspe(ac_ObsluhaVyberuAspe);
+#endif
                         break;
                     case TYP_MODULU.Rozpocet:
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                         AspeClient.Rozpocet.modulRozpocetControl mrc = (AspeClient.Rozpocet.modulRozpocetControl)modul;
                         if (mrc != null)
                             mrc.OnPrepniModul -= new AspeClient.Rozpocet.modulRozpocetControl.PrepniModul(mrc_OnPrepniModul);
+#endif
                         break;
                     default:
                         break;

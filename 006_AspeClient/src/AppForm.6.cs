@@ -10,8 +10,12 @@ using C1.Win.C1Command;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.Tools;
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.Rozpocet;
+#endif
+#if MODUL_MONITORING // until module MONITORING is in the build
 using AspeClient.modulMonitoring.Controls;
+#endif
 
 namespace AspeClient
 {
@@ -29,13 +33,16 @@ namespace AspeClient
         {
             bool jeLicence = true;
             string textChyby = string.Empty;
+#if MODUL_ASPE // until module ASPE is in the build
             AspeClient.modulAspe.modulAspeControl ac = null;
+#endif
             try
             {
                 // A running MODUL_HGM module gets the chance to save first; Cancel aborts the
                 // whole switch and leaves the current module running.
                 if (_bezici_modul != null)
                 {
+#if MODUL_HGM // until module HGM is in the build
                     if (_bezici_modul.TypModulu == TYP_MODULU.MODUL_HGM)
                     {
                         modulHGM.modulHGMControl hgcSave = _bezici_modul as modulHGM.modulHGMControl;
@@ -44,6 +51,7 @@ namespace AspeClient
                             return;
                         }
                     }
+#endif
                 }
 
 
@@ -64,13 +72,13 @@ namespace AspeClient
                         // The hardware key licence is claimed before the role check. If the role
                         // check fails, the licence is released again, so a refused user does not
                         // keep a licence seat.
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RoZPOET);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RozpocetBezKalkulace);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("ST", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RoZPOET);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RozpocetBezKalkulace);
                             }
                             // textChyby is set in both branches, but it is shown only when
                             // jeLicence ends up false.
@@ -82,13 +90,13 @@ namespace AspeClient
                         }
                         break;
                     case TYP_MODULU.HGM:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HARMONOGRAM);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HGMII);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("HARM", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HARMONOGRAM);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HGMII);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToHGMII");
                         }
@@ -101,13 +109,13 @@ namespace AspeClient
                     case TYP_MODULU.ZBV:
                         // ZBV takes the same budget licence and "ST" role as ROZPOCET, so both
                         // switch cases share one licence seat.
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RoZPOET);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RozpocetBezKalkulace);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("ST", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RoZPOET);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RozpocetBezKalkulace);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToBudget");
                         }
@@ -118,13 +126,13 @@ namespace AspeClient
                         break;
 
                     case TYP_MODULU.REALIZACE:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.REALIZACE);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.CerpaniRozpoctu);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("REAL", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.REALIZACE);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.CerpaniRozpoctu);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToRealization");
                         }
@@ -136,7 +144,7 @@ namespace AspeClient
                     case TYP_MODULU.FAKTURACE:
                         // FAKTURACE checks only the licence, with no role check, so a claimed
                         // licence is never released here.
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.FAKTURACE);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.Fakturace);
                         if (!jeLicence)
                         {
                             textChyby = StringResourceSA.LoadString("strYouHaventLicenceForInvoicingModule");
@@ -144,13 +152,13 @@ namespace AspeClient
                            
                         break;
                     case TYP_MODULU.SOUHRNVPRop:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.SOUHRNYROZPOCET);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.SouhrnyRozpocet);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("SR", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.SOUHRNYROZPOCET);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.SouhrnyRozpocet);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToGroupBudget");
                         }
@@ -160,13 +168,13 @@ namespace AspeClient
                         }
                         break;
                     case TYP_MODULU.NABIDKA:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.NABIDKY);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.VyhodnoceniNabidek);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("NAB", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.NABIDKY);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.VyhodnoceniNabidek);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToOffers");
                         }
@@ -177,13 +185,13 @@ namespace AspeClient
                        
                         break;
                     case TYP_MODULU.MONITORING:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.MONITORING);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.Monitoring);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("MON", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.MONITORING);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.Monitoring);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToMonitoring");
                         }
@@ -196,17 +204,17 @@ namespace AspeClient
                     case TYP_MODULU.IZ:
                         // IZ checks only the licence. textChyby is filled even on success, but it
                         // is shown only on failure.
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.INVESTICNIZAMERY);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.InvesticniZamer);
                         textChyby = StringResourceSA.LoadString("strYouHaventLicenceForInvestmentPurpose");
                         break;
                     case TYP_MODULU.VPRoZ:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.LPPROZ);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.VyrobniPlan);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("VP", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.LPPROZ);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.VyrobniPlan);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToVP");
                         }
@@ -216,13 +224,13 @@ namespace AspeClient
                         }
                         break;
                     case TYP_MODULU.MODUL_TM:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.TM);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.TechnologickyModel);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("TM", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.TM);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.TechnologickyModel);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToTM");
                         }
@@ -232,13 +240,13 @@ namespace AspeClient
                         }
                         break;
                     case TYP_MODULU.MODUL_HGM:
-                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HarmonogramAPP);
+                        jeLicence = HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HarmonogramACyklogram);
                         if (jeLicence)
                         {
                             jeLicence = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("HARM10", ConfigurationSettings.AppSettings["rezim"]);
                             if (!jeLicence)
                             {
-                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HarmonogramAPP);
+                                HWKlice.OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.HarmonogramACyklogram);
                             }
                             textChyby = StringResourceSA.LoadString("strYouAreNotAllowedToEnterToSchedule");
                         }
@@ -264,10 +272,12 @@ namespace AspeClient
                 {
                     int fa = Convert.ToInt32(cmdLine["Faktura"]);
                     IPrvek faktura = SdileneObjekty.ModulASPESpravce.VratModulRealizace().OtevriExistujiciFakturaci(fa);
+#if MODUL_REPORTY // until module REPORTY is in the build
                     if (faktura != null)
                         MenuTisk.Tiskni(TISK_TYP_SESTAVY.FAKTURA, -1, faktura);
                     else
                         MessageBox.Show(String.Format(StringResourceSA.LoadString("strFaNeexistuje"), fa),StringResourceSA.LoadString("strWarning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+#endif
 
                     
                     this.mcKonec_Click(null, null);
@@ -286,7 +296,9 @@ namespace AspeClient
                     
                     if (m.TypModulu == typ ||
                         (typ == TYP_MODULU.HGM && m.TypModulu == TYP_MODULU.ROZPOCET)  ||
+#if MODUL_ZBV // until module ZBV is in the build
                         (typ == TYP_MODULU.ZBV && m is AspeClient.modulZBV.modulZBVControl) ||
+#endif
                          (typ == TYP_MODULU.FAKTURACE && m.TypModulu == TYP_MODULU.REALIZACE)
                         )
                     {
@@ -294,7 +306,11 @@ namespace AspeClient
                         // realization control is also restarted when it already runs but under a
                         // different runAs, so switching between REALIZACE and FAKTURACE rebuilds
                         // it.
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                         if (m != _bezici_modul || (_bezici_modul.TypModulu == TYP_MODULU.REALIZACE && (_bezici_modul as modulRealizace.Controls.modulRealizaceControl).runAs != typ))
+#else
+                        if (m != _bezici_modul)
+#endif
                         {
                             
                             SdileneObjekty.BeziciModul = typ;
@@ -322,7 +338,7 @@ namespace AspeClient
                             {
                                 if (lastRunningModul.TypModulu == TYP_MODULU.ZBV && typ == TYP_MODULU.ROZPOCET || lastRunningModul.TypModulu == TYP_MODULU.ROZPOCET && typ == TYP_MODULU.ZBV)
                                 {
-                                    HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RoZPOET);
+                                    HWKlice.PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.RozpocetBezKalkulace);
                                 }
 
                             }
@@ -331,6 +347,7 @@ namespace AspeClient
                             VytvorZalozkuVlevo(m);
                             VytvorZalozkyPrave(m);
 
+#if MODUL_ASPE // until module ASPE is in the build
                             if (m.TypModulu == TYP_MODULU.POSTAVENI)
                             {
                                 ac = (AspeClient.modulAspe.modulAspeControl)m;
@@ -351,11 +368,14 @@ namespace AspeClient
                                 this.hled.ZmenenoMinus += ac.Vyhledano_AspeDolu;
                                 this.odstranSynchoZalozku(); //skryjky záložku "synchronizace dat nacteni seznam firem dovednosti"
                             }
+#endif
 
+#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                             if (m.TypModulu == TYP_MODULU.VPRoZ)
                             {
                                 ((modulVyrobniPlan.modulVPControl)m).ObsluhaVyberuAspe += ac_ObsluhaVyberuAspe;
                             }
+#endif
 
                             // If the module fails to start, it falls back to POSTAVENI through a
                             // recursive call. The layout code below still runs for m, and
@@ -369,6 +389,7 @@ namespace AspeClient
                                 StartModulu(TYP_MODULU.POSTAVENI);
                             }
 
+#if MODUL_TECHNOLOGICKYMODEL // until module TECHNOLOGICKYMODEL is in the build
                             if (m.TypModulu == TYP_MODULU.MODUL_TM)
                             {
                                 // OdeberPanelLevy is called twice here and in NABIDKA, removing
@@ -383,6 +404,8 @@ namespace AspeClient
 
 
                             }
+#endif
+#if MODUL_NABIDKY // until module NABIDKY is in the build
                             if (m.TypModulu == TYP_MODULU.NABIDKA)
                             {
                                 aspeControl1.OdeberPanelLevy();
@@ -394,6 +417,8 @@ namespace AspeClient
                                 nm.TextBoxNazevZakazky = this.textBoxNazevZakazky;
 
                             }
+#endif
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                             if (m.TypModulu == TYP_MODULU.ROZPOCET)
                             {
 
@@ -415,8 +440,10 @@ namespace AspeClient
                                 this.hled.ZmenenoPlus += rzpc.Vyhledano_StavbaNahoru;
                                 this.hled.ZmenenoMinus += rzpc.Vyhledano_StavbaDolu;
                             }
+#endif
 
 
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                             if (m.TypModulu == TYP_MODULU.REALIZACE)
                             {
                                 modulRealizace.Controls.modulRealizaceControl mrc = (modulRealizace.Controls.modulRealizaceControl)m;
@@ -432,6 +459,7 @@ namespace AspeClient
                                 if (typ == TYP_MODULU.FAKTURACE)
                                     this.odstranSynchoZalozku();
                             }
+#endif
                             if (m.TypModulu == TYP_MODULU.MODUL_HGM)
                             {
                                 //odstraníme vlevo moduly
@@ -445,7 +473,7 @@ namespace AspeClient
                         // This reads _bezici_modul rather than m, so after a failed start it uses
                         // the module the fallback left running. It throws if _bezici_modul is null
                         // at this point.
-                        C1CommandHolder tbModulu = ((AspeControl)_bezici_modul).c1ToolBarModulu;
+                        C1ToolBar tbModulu = ((AspeControl)_bezici_modul).c1ToolBarModulu;
                         System.Windows.Forms.Panel panelModulu = ((AspeControl)_bezici_modul).MenuPanel;
 
                         if (panelModulu.Controls.Count == 0)
@@ -472,6 +500,7 @@ namespace AspeClient
                 {
                     // A budget control running as HGM highlights the HGM tab. A realization
                     // control highlights the tab for its runAs.
+#if MODUL_ROZPOCET && MODUL_REALIZACE // until modules ROZPOCET and REALIZACE are in the build
                     if (_bezici_modul.TypModulu == TYP_MODULU.ROZPOCET && (_bezici_modul as modulRozpocetControl).RunningAsHGM)
                     {
                         ZvyrazniZalozkuModulu(TYP_MODULU.HGM);
@@ -482,6 +511,7 @@ namespace AspeClient
                         ZvyrazniZalozkuModulu(mrc.runAs);
                     }
                     else
+#endif
                     {
                         ZvyrazniZalozkuModulu(_bezici_modul.TypModulu);
                     }
@@ -517,6 +547,7 @@ namespace AspeClient
                     {
                         toolTip.SetToolTip(menuButtonRozvazani, "Umožňuje v seznamu zobrazit všechny ZBV v rámci celé stavby");
                     }
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                     else if (_bezici_modul.TypModulu == TYP_MODULU.REALIZACE)
                     {
                         modulRealizace.Controls.modulRealizaceControl mrc = (modulRealizace.Controls.modulRealizaceControl)_bezici_modul;
@@ -529,6 +560,7 @@ namespace AspeClient
 
                         toolTip.SetToolTip(menuButtonRozvazani, "Umožňuje v seznamu zobrazit všechny ZP v rámci celé stavby");
                     }
+#endif
                 }
             }
         }
@@ -544,11 +576,17 @@ namespace AspeClient
             {
                 //hledání wpf
                 this.elementHost_hledaniWPF = new System.Windows.Forms.Integration.ElementHost();
+#if MODUL_DMS // until module DMS is in the build
                 this.hledWPF = new modulDMS.ucHledani();
+#endif
+#if MODUL_DMS // until module DMS is in the build
                 this.elementHost_hledaniWPF.Size = new System.Drawing.Size((int)this.hledWPF.Width, (int)this.hledWPF.Height);
+#endif
                 this.elementHost_hledaniWPF.Anchor = (AnchorStyles.Right | AnchorStyles.Top);
 
+#if MODUL_DMS // until module DMS is in the build
                 this.elementHost_hledaniWPF.Child = this.hledWPF;
+#endif
                 if (!aspeControl1.Controls.Contains(elementHost_hledaniWPF))
                 {
                     aspeControl1.Controls.Add(elementHost_hledaniWPF);

@@ -1,6 +1,7 @@
 #region using
-using AspeClient.Glob.Utils;
+#if MODUL_INVESTICNIZAMER // until module INVESTICNIZAMER is in the build
 using AspeClient.InvesticniZamer;
+#endif
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
 using AspeServer.Interface;
@@ -15,7 +16,6 @@ using ToolBarButton = AspeClient.Tools.ToolBarButton;
 #endregion
 namespace AspeClient
 {
-    using DataVymenaKlient;
 
     public partial class AppForm : AspeBaseForm
     {
@@ -32,14 +32,18 @@ namespace AspeClient
             // own panel order.
             if(this._bezici_modul.TypModulu == TYP_MODULU.Rozpocet)
             {
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                 if ((this._bezici_modul as Rozpocet.modulRozpocetControl).RunningAsHGM)
                 {
                     menuName += "HGM";
                 }
+#endif
             }
             else if (_bezici_modul.TypModulu == TYP_MODULU.Realizace)
             {
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                 menuName += (this._bezici_modul as modulRealizace.Controls.modulRealizaceControl).tcLevy.SelectedIndex;
+#endif
             }
 
             Dictionary<string, int> buttonIndices = null;
@@ -167,7 +171,7 @@ namespace AspeClient
 
             // The order is written back even when it was just loaded, so the configuration always
             // matches the current layout.
-            Konfigurace.ZapisKonfiguraci(menuName, dic);
+            Konfigurace.ZapisKonfiguraci(menuName, dic, false);
             NastavButtonPanelSize();
 
         }
@@ -449,12 +453,16 @@ namespace AspeClient
                     {
                         
                         case VycetModulu.modulAspe:
+#if MODUL_ASPE // until module ASPE is in the build
                             _moduly.Add(new modulAspe.modulAspeControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strAspe"), TYP_MODULU.Aspe, 0);
                             break;
                         
                         case VycetModulu.modulRozp:
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                             this._moduly.Add(new Rozpocet.modulRozpocetControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strBuiding"), TYP_MODULU.Rozpocet, 1);
                             PovolZalozkuModulu(TYP_MODULU.Rozpocet, false);
                             break;
@@ -462,57 +470,79 @@ namespace AspeClient
                         case VycetModulu.modulHgm:
                             // The schedule tab reuses the budget control; the module type passed
                             // with the tab is what tells the two apart.
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                             this._moduly.Add(new Rozpocet.modulRozpocetControl());  //HarmonogramSA - HGM
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strShedule"), TYP_MODULU.HarmonogramSA, 2);
+#endif
                             PovolZalozkuModulu(TYP_MODULU.HarmonogramSA, false);
                             break;
 
                         case VycetModulu.modulReal:
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                             this._moduly.Add(new modulRealizace.Controls.modulRealizaceControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strRealisation"), TYP_MODULU.Realizace, 3);
                             PovolZalozkuModulu(TYP_MODULU.Realizace, true);
                             break;
                         case VycetModulu.modulDod:
+#if MODUL_ZBV // until module ZBV is in the build
                             this._moduly.Add(new modulZBV.modulZBVControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strDodatky"), TYP_MODULU.ZBV, 3);
                             PovolZalozkuModulu(TYP_MODULU.ZBV, true);
                             break;
                         case VycetModulu.modulFak:
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                             this._moduly.Add(new modulRealizace.Controls.modulRealizaceControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strFaktury"), TYP_MODULU.Faktury, 3);
                             PovolZalozkuModulu(TYP_MODULU.Faktury, true);
                             break;
                         case VycetModulu.modulSR:
+#if MODUL_SOUHRNYROZPOCET // until module SOUHRNYROZPOCET is in the build
                             this._moduly.Add(new modulSouhrnyRozpocet.modulSRControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strGroupBudget"), TYP_MODULU.SouhrnyRozpocet, 6);
                             PovolZalozkuModulu(TYP_MODULU.SouhrnyRozpocet, false);
                             break;
                         case VycetModulu.modulIZ:
+#if MODUL_INVESTICNIZAMER // until module INVESTICNIZAMER is in the build
                             this._moduly.Add(new InvesticniZamer.modulIZControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strInv"), TYP_MODULU.InvesticniZamer, 5);
                             PovolZalozkuModulu(TYP_MODULU.InvesticniZamer, false);
                             break;
                         case VycetModulu.modulNab:
+#if MODUL_NABIDKY // until module NABIDKY is in the build
                             this._moduly.Add(new modulNabidky.modulNabidkyControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strOffers"), TYP_MODULU.Nabidky, 5);
                             PovolZalozkuModulu(TYP_MODULU.Nabidky, false);
                             break;
                         case VycetModulu.modulMon:
+#if MODUL_MONITORING // until module MONITORING is in the build
                             this._moduly.Add(new modulMonitoring.modulMonitoringControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strMon"), TYP_MODULU.Monitoring, 7);
                             break;
                         case VycetModulu.modulVP:
+#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                             this._moduly.Add(new modulVyrobniPlan.modulVPControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strVP"), TYP_MODULU.VyrobniPlan, 8);
                             PovolZalozkuModulu(TYP_MODULU.VyrobniPlan, true);
                             break;
                         case VycetModulu.modulTechModel:
+#if MODUL_TECHNOLOGICKYMODEL // until module TECHNOLOGICKYMODEL is in the build
                             this._moduly.Add(new modulTechnologickyModel.modulTechModelControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strTM"), TYP_MODULU.TM, 9);
                             PovolZalozkuModulu(TYP_MODULU.TM, true);
                             break;
                         case VycetModulu.modulHarmonogram:
+#if MODUL_HGM // until module HGM is in the build
                             this._moduly.Add(new modulHGM.modulHGMControl());
+#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strHGM"), TYP_MODULU.HarmonogramSP, 2);
                             PovolZalozkuModulu(TYP_MODULU.HarmonogramSP, true);
                             break;
@@ -537,7 +567,7 @@ namespace AspeClient
             // cancelled.
             if (SdileneObjekty.ModulASPESpravce != null)
             {
-                SdileneObjekty.ModulASPESpravce.OdhlasLicenciVsechModulu();
+                HWKlice.OdhlasLicenciVsechModulu();
             }
             e.Cancel = false;
         }
@@ -561,6 +591,7 @@ namespace AspeClient
                         return;
                     }
 
+#if MODUL_REPORTY // until module REPORTY is in the build
                     IPrvek akt_prvek = null;
 
                     if (_bezici_modul.TypModulu == TYP_MODULU.Realizace)
@@ -620,9 +651,11 @@ namespace AspeClient
                     }
 
                     MenuTisk.Tiskni((TISK_TYP_SESTAVY)tbbc.Tag, -1, akt_prvek);
+#endif
 
                     break;
                 case ToolBarButton.ReportParameters:
+#if MODUL_REPORTY // until module REPORTY is in the build
                     IPrvek akt_prvek2 = null;
 
                     if (_bezici_modul.TypModulu == TYP_MODULU.Realizace)
@@ -663,6 +696,7 @@ namespace AspeClient
                             oblibeneKod,
                             akt_prvek2);
                     }
+#endif
 
                     break;
                 default:
@@ -674,12 +708,16 @@ namespace AspeClient
 
         public static void Tiskni(TISK_TYP_SESTAVY sestava, int oblibeneKod, params object[] vstup)
         {
+#if MODUL_REPORTY // until module REPORTY is in the build
             MenuTisk.Tiskni(sestava, oblibeneKod, vstup);
+#endif
         }
 
         public static void Tiskni(TISK_TYP_SESTAVY sestava, int oblibeneKod, IPrvek akt_prvek)
         {
+#if MODUL_REPORTY // until module REPORTY is in the build
             MenuTisk.Tiskni(sestava, oblibeneKod, akt_prvek);
+#endif
         }
 
         #region Zprava hlavního okna
@@ -688,7 +726,7 @@ namespace AspeClient
         {
             if (this.ServerPripojen)
             {
-                this.Text = AspeClient.Tools.StringResourceSA.LoadString("strAspe_Firm") + this._jmeno_firmy;
+                this.Text = AspeClient.StringResourceSA.LoadString("strAspe_Firm") + this._jmeno_firmy;
             }
             else
             {
@@ -755,6 +793,7 @@ namespace AspeClient
                 case ToolBarButton.ReportParameters:
                     // With no Gantt node selected, the technological model builds its menu from
                     // the current element like the other modules.
+#if MODUL_REPORTY // until module REPORTY is in the build
                     if(this._bezici_modul.TypModulu == TYP_MODULU.TM)
                     {
                         WpfAspeControls.GanttChart.Node uzelPrvek = (this._bezici_modul as modulTechnologickyModel.modulTechModelControl).vratAktUzel();
@@ -771,6 +810,7 @@ namespace AspeClient
                     {                        
                         MenuTisk.GenerujMenu(tbbc, this._bezici_modul.Aktualni_IPrvek(), this._bezici_modul.TypModulu);
                     }
+#endif
                     break;
                 default:
                     break;
@@ -794,6 +834,7 @@ namespace AspeClient
         {
             // Without parameters the event's element is printed; otherwise the parameter array is
             // passed as the print input.
+#if MODUL_REPORTY // until module REPORTY is in the build
             if ((Object[])e.Parametry == null)
             {
                 MenuTisk.Tiskni(e.TypSestavy, -1, e.Prvek);
@@ -801,6 +842,7 @@ namespace AspeClient
             }
 
             MenuTisk.Tiskni(e.TypSestavy, -1, (Object[])e.Parametry);
+#endif
         }
 
         private void NastavTexty()
@@ -814,13 +856,16 @@ namespace AspeClient
         /// </summary>
         /// <param name="zdroj"></param>
         /// <param name="e"></param>
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
         private void menu_ciselniky_ObsluhaUdalostRefreshPoCiselniku(object zdroj, modulCiselniky.ClassCisMenu.ArgumentyUdalostiRefreshPoCiselniku e)
         {
             this._bezici_modul.Refresh();
         }
+#endif
 
 
 
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
         void modulAspeControl_OnPrebirat(AspeClient.SdileneCtrls.PS.RuzneDefinice.PrebiraniArg e)
         {
             if (this._bezici_modul is Rozpocet.modulRozpocetControl)
@@ -835,6 +880,7 @@ namespace AspeClient
                 e.Chyba = StringResourceSA.LoadString("strSpatnyModul");
             }
         }
+#endif
 
         #region Online napoveda
         private void mcOnlineHelp_Click(object sender, EventArgs e)
@@ -871,18 +917,24 @@ namespace AspeClient
             // switch is allowed.
             if (this._bezici_modul != null)
             {
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                 if (this._bezici_modul.TypModulu == TYP_MODULU.Rozpocet)
                 {
                     return ((Rozpocet.modulRozpocetControl)this._bezici_modul).tcPravy_PovolSelectZalozky(tp);
                 }
+#endif
+#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                 if (this._bezici_modul.TypModulu == TYP_MODULU.VyrobniPlan)
                 {
                     return ((modulVyrobniPlan.modulVPControl)_bezici_modul).LzePrepnoutNaZalozku(tp);
                 }
+#endif
+#if MODUL_REALIZACE // until module REALIZACE is in the build
                 if (this._bezici_modul.TypModulu == TYP_MODULU.Realizace)
                 {
                     return ((modulRealizace.Controls.modulRealizaceControl)this._bezici_modul).tcPravy_OnPovolSelectZalozky(tp);
                 }
+#endif
             }
 
             return true;
@@ -890,8 +942,10 @@ namespace AspeClient
 
         private void c1comStopTlacitko_Click(object sender, ClickEventArgs e)
         {
+#if TELDAREL_STOP // until frmSTOP and TELDARELStopOdeslaniSPP exist (no source in the tree)
             frmSTOP frmSTOP = new frmSTOP();
             frmSTOP.ShowDialog();
+#endif
         }
 
         private void c1comPravaStop_Click(object sender, ClickEventArgs e)
@@ -902,8 +956,10 @@ namespace AspeClient
 
         private void c1comNahratSPPTeldarelStop_Click(object sender, ClickEventArgs e)
         {
+#if TELDAREL_STOP // until frmSTOP and TELDARELStopOdeslaniSPP exist (no source in the tree)
             TELDARELStopOdeslaniSPP formTELDARELStop = new TELDARELStopOdeslaniSPP();
             formTELDARELStop.ShowDialog();
+#endif
         }
 
         private void modulBar1_Click_1(object sender, ModulBar.ButtonClickEventArgs e)

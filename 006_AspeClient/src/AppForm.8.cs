@@ -8,10 +8,15 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using AspeClient.Tools;
 using System.Xml.Serialization;
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.SdileneCtrls.PS.Vzorce;
-using WpfAspeControls;
+#endif
+#if MODUL_DMS // until module DMS is in the build
 using AspeClient.modulDMS;
+#endif
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
+#endif
 
 
 namespace AspeClient
@@ -120,14 +125,18 @@ namespace AspeClient
 
                 // DMS is only ever enabled here. If it is unlicensed, the button keeps its current
                 // state.
+#if MODUL_DMS // until module DMS is in the build
                 if (modulDMS.wpfModulDMSControl.Licensed())
                     this.but_DMS.Enabled = true;
+#endif
 
                 // Workflow also needs a user role other than Zadne. Without a licence the button
                 // is always disabled.
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (modulWorkflowControl.Licensed())
                     this.butWF.Enabled = modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne;
                 else
+#endif
                     butWF.Enabled = false;
 
                 this.PripojitServer(false);
@@ -141,16 +150,22 @@ namespace AspeClient
                 // Open DZ, DMS and Workflow windows are closed before the module licences are
                 // released and the server is disconnected, so no window is left running without a
                 // licence or connection.
+#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
                 if (this.dzForm1 != null && this.dzForm1.Visible)
                     this.dzForm1.Close();
+#endif
 
                 // The Closed handlers set these fields back to null, so a later login opens fresh
                 // windows.
+#if MODUL_DMS // until module DMS is in the build
                 if (this.wpfWindowDMS != null)
                     this.wpfWindowDMS.Close();
+#endif
 
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (this.wpfWindowWF != null)
                     this.wpfWindowWF.Close();
+#endif
 
                 this.but_DMS.Enabled = false;
                 this.butWF.Enabled = false;
@@ -169,206 +184,248 @@ namespace AspeClient
         /// </summary>
         private void partnToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisPartneri ff = new modulCiselniky.frmCisPartneri())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisPartneri1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void BUToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisBU ff = new modulCiselniky.frmCisBU())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void typySubdodavekToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisTypSubd ff = new modulCiselniky.frmCisTypSubd())
             {
                 ff.pgsCisStavDily1.SetCheckableGrid = true;
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void typyUtvaruToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisTypyUtvaru ff = new modulCiselniky.frmCisTypyUtvaru())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisTypyUtvaru1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void kodyBankToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisBanky ff = new modulCiselniky.frmCisBanky())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void menyToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisMeny ff = new modulCiselniky.frmCisMeny())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisMeny1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void kurzyToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKurzy ff = new modulCiselniky.frmCisKurzy())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisKurzy1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void inflaceToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisInflace ff = new modulCiselniky.frmCisInflace())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisInflace1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void zemeToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisZeme ff = new modulCiselniky.frmCisZeme())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisZeme1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void ikonyToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisIkony ff = new modulCiselniky.frmCisIkony())
             {
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void stavebniDilToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisStavDily ff = new modulCiselniky.frmCisStavDily())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisStavDily1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void MJToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisMJ ff = new modulCiselniky.frmCisMJ())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisMJ1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void cPVToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisCPV ff = new modulCiselniky.frmCisCPV())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisCPV1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void cZCPAToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisCZ_CPA ff = new modulCiselniky.frmCisCZ_CPA())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisCZ_CPA1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void jKSOToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisJKSO ff = new modulCiselniky.frmCisJKSO())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisJKSO1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void specifikaceToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmSpecifikace ff = new modulCiselniky.frmSpecifikace())
             {
                 ff.CloseOnClick = false;
                 ff.pgsSpecifikace1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void katZBVToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKategDod ff = new modulCiselniky.frmCisKategDod())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void kategorieToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKategorie ff = new modulCiselniky.frmCisKategorie())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void typyZatToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisTypyZatrideni ff = new modulCiselniky.frmCisTypyZatrideni())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisTypyZatrideni1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void seznamMatricToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisPKV ff = new modulCiselniky.frmCisPKV())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisPKV1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void seznamPolozekToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKVTypy ff = new modulCiselniky.frmCisKVTypy())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisKVTypy1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         /// <summary>
@@ -377,6 +434,7 @@ namespace AspeClient
         /// </summary>
         private void SRpolozky(bool investorsky)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSRTypy ff = new modulCiselniky.frmCisSRTypy())
             {
                 ff.CloseOnClick = false;
@@ -385,6 +443,7 @@ namespace AspeClient
                     ff.pgsCisSRTypy1.ZobrazeniInvDod = modulCiselniky.KV_SR.SR.enumZobrazeniInvDod.InvDodavka;
                 ff.ShowDialog();
             }
+#endif
         }
 
         /// <summary>
@@ -397,6 +456,7 @@ namespace AspeClient
 
         private void SRmatrice(bool investorsky)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSR ff = new modulCiselniky.frmCisSR())
             {
                 ff.CloseOnClick = false;
@@ -405,6 +465,7 @@ namespace AspeClient
                     ff.pgsCisSR1.ZobrazeniInvDod = modulCiselniky.KV_SR.SR.enumZobrazeniInvDod.InvDodavka;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void seznamPoloToolStripMenuItem_Click(object sender, EventArgs e)
@@ -427,6 +488,7 @@ namespace AspeClient
 
         private void monitoringToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisMonitoring ff = new modulCiselniky.frmCisMonitoring())
             {
                 ff.CloseOnClick = false;
@@ -435,32 +497,39 @@ namespace AspeClient
                 ff.pgsCisMonitoring1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void dokumentyToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.Dokumenty.frmDokumenty ff = new modulCiselniky.Dokumenty.frmDokumenty())
             {
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void vzorceToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_ROZPOCET // until module ROZPOCET is in the build
             using (frmVzorce ff = new frmVzorce())
             {
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void odpadyToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisOdpady ff = new modulCiselniky.frmCisOdpady())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisOdpady2.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void InfoMenuItem1_Click(object sender, EventArgs e)
@@ -491,10 +560,12 @@ namespace AspeClient
                 return;
             }
 
+#if MODUL_SPRAVCE // until module SPRAVCE is in the build
             using (Spravce.frmSpravce form11 = new Spravce.frmSpravce())
             {
                 form11.ShowDialog();
             }
+#endif
         }
 
         private void parametryToolStripMenuItem_Click(object sender, EventArgs e)
@@ -578,20 +649,24 @@ namespace AspeClient
 
         private void skupinyZBVToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSkupinyZBV ff = new modulCiselniky.frmCisSkupinyZBV())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         private void SPPToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSPP ff = new modulCiselniky.frmCisSPP())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
 
         /// <summary>
@@ -618,6 +693,7 @@ namespace AspeClient
         /// </summary>
         private void but_DMS_Click(object sender, EventArgs e)
         {
+#if MODUL_DMS // until module DMS is in the build
             if (!modulDMS.wpfModulDMSControl.Licensed())
             {
                 MessageBox.Show("Nemáte licenci pro přístup do modulu DMS", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -649,6 +725,7 @@ namespace AspeClient
             }
             else
                 this.wpfWindowDMS.Activate();
+#endif
         }
 
         /// <summary>
@@ -657,6 +734,7 @@ namespace AspeClient
         /// </summary>
         private void butWF_Click(object sender, EventArgs e)
         {
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
             if (!modulWorkflowControl.Licensed())
             {
                 MessageBox.Show("Nemáte licenci pro přístup do modulu Workflow", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -687,15 +765,18 @@ namespace AspeClient
             }
             else
                 this.wpfWindowWF.Activate();
+#endif
         }
 
         private void financniZdrojeToolStripMenuItem_Click(object sender, EventArgs e)
         {
+#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky._Midavo.FinZdroje.frmCisFinZdroje ff = new modulCiselniky._Midavo.FinZdroje.frmCisFinZdroje())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
+#endif
         }
     }
 }

@@ -8,7 +8,6 @@ using System.Windows.Forms.Integration;
 using AspeClient.Tools;
 using C1.Win.C1Command;
 using Crownwood.Magic.Menus;
-using WpfAspeControls;
 
 namespace AspeClient
 {
@@ -164,12 +163,16 @@ namespace AspeClient
     private Panel panel2;
     private Panel panel3;
     private Panel panel4;
+#if MODUL_DMS // until module DMS is in the build
     private modulDMS.ucHledani hledWPF;
+#endif
     private ElementHost elementHost_hledaniWPF;
     /// <summary>
     /// WPF modulu DMS
     /// </summary>
+#if MODUL_DMS // until module DMS is in the build
     private WpfAspeControls.AspeWindow wpfWindowDMS;
+#endif
     private C1CommandMenu c1comTiskOblibene;
     private C1CommandLink c1CommandLink5;
     private SdileneCtrls.MenuControl.MenuButton menuButtonTiskOblibene;
@@ -177,7 +180,9 @@ namespace AspeClient
     /// <summary>
     /// WPF modulu WF
     /// </summary>
+#if MODUL_WORKFLOW // until module WORKFLOW is in the build
     private WpfAspeControls.AspeWindow wpfWindowWF;
+#endif
 
     private MenuStrip menuStrip1;
     private ToolStripMenuItem ciselnikyToolStripMenuItem;
@@ -238,7 +243,9 @@ namespace AspeClient
     private Button butWF;
     private ToolStripMenuItem financniZdrojeToolStripMenuItem;
 
+#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
     private DatoveZakladny.FormDZ dzForm1;
+#endif
     private SdileneCtrls.MR.xgrid.Hledani hled;
     private Label labelNazevZakazky;
     private SdileneCtrls.TextBoxs.AspeTextBox2 textBoxNazevZakazky;

@@ -1,3 +1,5 @@
+using Excel = Microsoft.Office.Interop.Excel;
+
 namespace AspeClient.Tools
 {
     public class ASPE_EXCEL

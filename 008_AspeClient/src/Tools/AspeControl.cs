@@ -5,7 +5,6 @@ using System.ComponentModel;
 using UtilityLibrary;
 using UtilityLibrary.CommandBars;
 using AspeServer.Interface;
-using MagicLibrary.FunctionRules;
 using C1.Win.C1Command;
 
 

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace AspeClient.Tools
 {
 	/// <summary>
-	/// Values are explicit and contiguous from 0 to 14; keep existing numbers unchanged when adding
-	/// kinds, since code may store or compare them as integers.
+	/// Values are explicit; keep existing numbers unchanged when adding kinds, since code may store
+	/// or compare them as integers.
 	/// </summary>
 	public enum TYP_MODULU {	ASPE = 0, 
 								ROZPOCET = 1, 
@@ -20,5 +20,37 @@ namespace AspeClient.Tools
 								VYROBNIPLAN = 11,
 								HARM10 = 12,
 								TECHNOLOGICKY_MODEL = 13,
-								DMS = 14	}
+								DMS = 14,
+								// modules and states added later; new numbers follow the old ones
+								NEZADAN = 15,
+								NEPLATNY = 16,
+								POSTAVENI = 17,
+								ZBV = 18,
+								Historie = 19,
+								Informace = 20,
+								Kalkulace = 21,
+								MonitorovaciZprava = 22,
+								ZaverecnaZprava = 23,
+								HarmonogramSA = 24,
+								HarmonogramSP = 25,
+								RealizaceTest = 26,
+								SOUHRNVPRop = 27,
+								// names under which the main window and the modules use the same modules
+								Aspe = ASPE,
+								Rozpocet = ROZPOCET,
+								IZ = InvesticniZamer,
+								HGM = HARMONOGRAM,
+								MODUL_HGM = HARM10,
+								Realizace = REALIZACE,
+								Faktury = FAKTURACE,
+								SouhrnyRozpocet = SOUHRNNY_ROZPOCET,
+								SouhrnRozpoctu = SOUHRNNY_ROZPOCET,
+								Nabidky = NABIDKY,
+								NABIDKA = NABIDKY,
+								Monitoring = MONITORING,
+								VyrobniPlan = VYROBNIPLAN,
+								VPRoZ = VYROBNIPLAN,
+								TechnologickyModel = TECHNOLOGICKY_MODEL,
+								TM = TECHNOLOGICKY_MODEL,
+								MODUL_TM = TECHNOLOGICKY_MODEL	}
 }

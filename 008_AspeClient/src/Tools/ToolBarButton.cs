@@ -16,5 +16,25 @@ namespace AspeClient.Tools
 									Akce = 10,
 									Kopie = 11,
 									Rozvazovani = 12,
-									TiskOblibene = 13};
+									TiskOblibene = 13,
+									// names under which the main window and the modules use the same buttons
+									NEASIG = Nedefinovano,
+									tbbNone = Nedefinovano,
+									tbbFirst = Prvni,
+									tbbPrevious = Predchozi,
+									tbbNext = Dalsi,
+									tbbLast = Posledni,
+									tbbFirstInsert = Novy,
+									tbbUpdate = Ulozit,
+									tbbDelete = Smazat,
+									tbbRefresh = Aktualizovat,
+									tbbPrint = Tisk,
+									Print = Tisk,
+									tbbCommand = Akce,
+									tbbCopy = Kopie,
+									tbbRozvazovani = Rozvazovani,
+									EKONOM = Rozvazovani,
+									tbbTiskyOblibene = TiskOblibene,
+									TISK_OBLIBENE = TiskOblibene,
+									ReportParameters = TiskOblibene};
 }

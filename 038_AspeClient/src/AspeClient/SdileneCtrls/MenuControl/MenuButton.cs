@@ -17,7 +17,9 @@ namespace AspeClient.SdileneCtrls.MenuControl
         private bool _checked;
         private bool _myEnabled = true;
 
-        public event EventHandler CheckedChange;
+        public delegate void CheckedEventHandler(object sender, EventArgs e);
+
+        public event CheckedEventHandler CheckedChange;
 
         public MenuButton()
         {
@@ -87,6 +89,14 @@ namespace AspeClient.SdileneCtrls.MenuControl
 
         private void UkazNabidku(C1CommandMenu menu)
         {
+            ContextMenuStrip strip = GenerujPopUpMenu(menu);
+            if (strip.Items.Count > 0)
+                strip.Show(this, new Point(0, Height));
+        }
+
+        /// <summary>Nabídka s položkami příkazů menu (oddělovače podle odkazů).</summary>
+        public ContextMenuStrip GenerujPopUpMenu(C1CommandMenu menu)
+        {
             ContextMenuStrip strip = new ContextMenuStrip();
             foreach (C1CommandLink link in menu.CommandLinks)
             {
@@ -101,8 +111,7 @@ namespace AspeClient.SdileneCtrls.MenuControl
                 item.Click += (s, a) => cmd.PerformClick();
                 strip.Items.Add(item);
             }
-            if (strip.Items.Count > 0)
-                strip.Show(this, new Point(0, Height));
+            return strip;
         }
     }
 }
