@@ -522,12 +522,12 @@ namespace AspeClient
 
                     if (_runsingle && !isTCPChannel0())
                     {
-                        ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Ipc.IpcServerChannel("ipc2", "RemoteClientIpcChannelA", providerServer) { IsSecured = isSecuredChannel0() }, false);
+                        ChannelServices.RegisterChannel(Zabezpec(new System.Runtime.Remoting.Channels.Ipc.IpcServerChannel("ipc2", "RemoteClientIpcChannelA", providerServer)), false);
                     }
                     else
                     {
                         // specialni melkobrbrba dela kvuli portu 0
-                        System.Runtime.Remoting.Channels.Tcp.TcpServerChannel tcpChannel = new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel("", iport, providerServer) { IsSecured = isSecuredChannel0() };
+                        System.Runtime.Remoting.Channels.Tcp.TcpServerChannel tcpChannel = Zabezpec(new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel("", iport, providerServer));
                         Uri uri = new Uri(tcpChannel.GetChannelUri());
                         this._iport = uri.Port;
                         this._DnsSafeHost = uri.DnsSafeHost;
@@ -655,7 +655,20 @@ namespace AspeClient
 
         private bool isSecuredChannel0()
         {
-            return ((ISecurableChannel)System.Runtime.Remoting.Channels.ChannelServices.RegisteredChannels[0]).IsSecured;
+            ISecurableChannel kanal = System.Runtime.Remoting.Channels.ChannelServices.RegisteredChannels[0] as ISecurableChannel;
+            return kanal != null && kanal.IsSecured;
+        }
+
+        /// <summary>
+        /// Kanál pro zprávy serveru je zabezpečený, když je zabezpečený kanál z konfigurace; kanál,
+        /// který zabezpečení neumí (remoting v Mono), zůstane nezabezpečený.
+        /// </summary>
+        private T Zabezpec<T>(T kanal) where T : IChannel
+        {
+            ISecurableChannel zabezpecitelny = kanal as ISecurableChannel;
+            if (zabezpecitelny != null)
+                zabezpecitelny.IsSecured = isSecuredChannel0();
+            return kanal;
         }
 
         private bool isTCPChannel0()

@@ -572,6 +572,7 @@ namespace AspeClient
         private void pridejVyhledavac(bool? jeWPF = null)
         {
 
+#if MODUL_DMS // until module DMS is in the build
             if (jeWPF == true)
             {
                 //hledání wpf
@@ -597,6 +598,7 @@ namespace AspeClient
                 elementHost_hledaniWPF.BringToFront();
 
             }
+#endif
 
             if (jeWPF == false)
             {
@@ -639,6 +641,7 @@ namespace AspeClient
         }
         private void smazWPFHledani()
         {
+#if MODUL_DMS // until module DMS is in the build
             if (this.elementHost_hledaniWPF != null)
             {
                 this.elementHost_hledaniWPF.Controls.Clear();
@@ -646,6 +649,7 @@ namespace AspeClient
                 this.elementHost_hledaniWPF = null;
                 this.Controls.Remove(this.elementHost_hledaniWPF);
             }
+#endif
         }
 
 

@@ -676,7 +676,27 @@ namespace AspeClient
         /// </summary>
         internal class NativeMethods
         {
-            public static readonly int WM_SHOWME = RegisterWindowMessage("WM_SHOWME");
+            public static readonly int WM_SHOWME = RegistrujZpravu("WM_SHOWME");
+
+            /// <summary>
+            /// Where user32 is not there (Mono on Linux) no message is registered and -1, which no
+            /// window message has, is returned.
+            /// </summary>
+            private static int RegistrujZpravu(string zprava)
+            {
+                try
+                {
+                    return RegisterWindowMessage(zprava);
+                }
+                catch (EntryPointNotFoundException)
+                {
+                    return -1;
+                }
+                catch (DllNotFoundException)
+                {
+                    return -1;
+                }
+            }
 
             public const int HWND_BROADCAST = 65535;
 

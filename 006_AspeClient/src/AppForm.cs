@@ -166,7 +166,9 @@ namespace AspeClient
 #if MODUL_DMS // until module DMS is in the build
     private modulDMS.ucHledani hledWPF;
 #endif
+#if MODUL_DMS // until module DMS is in the build
     private ElementHost elementHost_hledaniWPF;
+#endif
     /// <summary>
     /// WPF modulu DMS
     /// </summary>
