@@ -3,6 +3,11 @@ namespace AspeSdilene.Enums
     public enum Typ_Hgm
     {
         BezHarmonogramu = 0,
-        SHarmonogramem = 1
+        SHarmonogramem = 1,
+        // používá server (009, 012)
+        DODAVEK = 2,
+        VV = 3,
+        // používá server (009, 012)
+        CasoveSlovNormy = 4,
     }
 }

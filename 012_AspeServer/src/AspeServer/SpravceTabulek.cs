@@ -9,6 +9,7 @@ using System.Xml;
 using AspeSdilene;
 
 using Microsoft.ApplicationBlocks.Data;
+using Struct = AspeSdilene.Struct;
 
 namespace AspeServer
 {

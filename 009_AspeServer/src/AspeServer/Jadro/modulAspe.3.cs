@@ -11,25 +11,14 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Runtime.Remoting.Services;
 using System.Runtime.Remoting.Activation;
-using AspeJadro;
-using AspeJadro.Struktura;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.Interface;
 using AspeSdilene.Struct;
-using AspeServer.Instalace;
-using AspeSdilene.Schema;
-using AspeSdilene.Funkce;
 using System.Linq.Expressions;
-using AspeServer.EO;
-using AspeSpravce;
-using AspeJadro.Real;
-using AspeJadro.UAgency;
-using AspeJadro.EO.OBalanci;
 
 namespace AspeServer.Jadro
 {
-    public class modulAspe : Modul, ImodulAspe
+    public partial class modulAspe : Modul, ImodulAspe
 	{
         #region IMPORT FINANCE XLS rozpadr2
         /// <summary>

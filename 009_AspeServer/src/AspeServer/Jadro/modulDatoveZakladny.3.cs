@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Xml;
 using AspeSdilene;
 using System.Data;
-using AspeServerTool;
 using AspeShared;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
@@ -19,7 +18,6 @@ namespace AspeServer.Jadro
 {
     public partial class modulDatoveZakladny: Modul, AspeServer.Interface.ImodulDatoveZakladny
     {
-        private modulSpravce threadSpravce;
 
         public DataSet PKVVratPolozky(int kodDZ)
         {

@@ -1,0 +1,29 @@
+// Jádro používá bez kvalifikace správce volajícího uživatele (modulAspeSpravce), jeho tabulky
+// (AspeTabulky), modul Aspe (AspeAspe), kód uživatele (KodAktualnihoUzivatele) a výčty AspeSdilene.Enums pod jménem Enums.
+global using static AspeServer.Jadro.modulAspeServer;
+global using static AspeServer.Jadro.SpravceVolajiciho;
+global using Enums = AspeSdilene.Enums;
+
+namespace AspeServer.Jadro
+{
+    /// <summary>
+    /// Tabulky a modul Aspe správce volajícího uživatele (modulAspeServer.modulAspeSpravce).
+    /// </summary>
+    public static class SpravceVolajiciho
+    {
+        public static SpravceTabulek AspeTabulky
+        {
+            get { return modulAspeServer.modulAspeSpravce.AspeTabulky; }
+        }
+
+        public static modulAspe AspeAspe
+        {
+            get { return modulAspeServer.modulAspeSpravce.AspeAspe; }
+        }
+
+        public static int KodAktualnihoUzivatele
+        {
+            get { return modulAspeServer.modulAspeSpravce.KodAktualnihoUzivatele; }
+        }
+    }
+}
