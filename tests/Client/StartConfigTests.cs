@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using AspeClient.Tools;
+using AspeSdilene.Kodovani;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>
+    /// The client's start reads its settings from AspeClient.exe.config as Main does: the coded
+    /// "rezim" decoded with Kodovani, the server url and the client port.
+    /// </summary>
+    public class StartConfigTests
+    {
+        [Fact]
+        public void ShippedConfigStartsInNetworkModeAgainstThisMachine()
+        {
+            string adresar = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomainSetup setup = new AppDomainSetup
+            {
+                ApplicationBase = adresar,
+                ConfigurationFile = Path.Combine(adresar, "AspeClient.exe.config")
+            };
+            AppDomain domena = AppDomain.CreateDomain("AspeClientStart", null, setup);
+            try
+            {
+                domena.DoCallBack(NactiNastaveniJakoMain);
+                Assert.Equal("network", domena.GetData("rezim"));
+                Assert.StartsWith("tcp://127.0.0.1:", (string)domena.GetData("url"));
+                Assert.Equal("0", domena.GetData("port_client"));
+            }
+            finally
+            {
+                AppDomain.Unload(domena);
+            }
+        }
+
+        private static void NactiNastaveniJakoMain()
+        {
+            AppDomain d = AppDomain.CurrentDomain;
+            d.SetData("rezim", new Kodovani().DekodujJakoRetezec(SdileneObjekty.GetAppConfigSettings("rezim")));
+            d.SetData("url", SdileneObjekty.GetAppConfigSettings("url"));
+            d.SetData("port_client", SdileneObjekty.GetAppConfigSettings("port_client"));
+        }
+    }
+}
