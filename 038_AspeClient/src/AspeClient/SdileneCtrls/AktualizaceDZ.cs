@@ -7,8 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using AspeSdilene.Enums;
-using AspeSdilene.Exceptions;
-using AspeClient.SdileneCtrls.GALVOTOOthers;
 
 namespace AspeClient.SdileneCtrls {
 	public class AktualizaceDZ : AspeClient.Tools.AspeBaseForm {

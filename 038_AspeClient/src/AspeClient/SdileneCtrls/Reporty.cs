@@ -3,12 +3,11 @@ using System.Windows.Forms;
 using System.Globalization;
 
 using AspeClient.SdileneCtrls;
-using AspeShared.Tools;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 
 namespace AspeClient.SdileneCtrls
 {

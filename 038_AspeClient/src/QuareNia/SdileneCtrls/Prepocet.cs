@@ -1,11 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 using System.Runtime.InteropServices;
 using MathExpr;
-using AldemexServer.Interface;
-using QuareNia.Tools.SdileneObjekty;
+using AspeServer.Interface;
 
 namespace QuareNia.SdileneCtrls
 {

@@ -5,7 +5,6 @@ using System.Data;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeServer.Interface;
-using AspeClient.AspeCache;
 using AspeSdilene.Enums;
 
 namespace AspeClient.SdileneCtrls.Akce

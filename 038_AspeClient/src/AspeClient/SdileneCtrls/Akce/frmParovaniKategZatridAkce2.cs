@@ -3,24 +3,14 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.Builder.KusovnikOVCA;
-using AspeClient.SdileneCtrls.Tabulka;
-using AspeClient.SdileneCtrls.Stav;
 using AspeServer.Interface;
-using SymMath;
-using AspeClient.MsgBox;
 using AspeClient.Tools;
-using AspeShared.Avobj;
-using AspeClient.Kalkulace;
 using AspeClient.SdileneCtrls.Expander;
 using System.Data.SqlClient;
 using C1.Win.C1FlexGrid;
 using System.Text;
 using C1.Common;
-using AspeClient.Utils.Validator;
-using AspeClient.Utils;
 using System.Xml.Schema;
-using AspeClient.SdileneCtrls.Skenovani;
 
 namespace AspeClient.SdileneCtrls.Akce
 {

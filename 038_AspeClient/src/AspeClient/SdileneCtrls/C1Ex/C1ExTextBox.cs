@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using C1.Win.C1Input;
 using System.Globalization;
 using C1.Win.C1FlexGrid;
-using MagicLibrary;
 
 namespace AspeClient.SdileneCtrls.C1Ex
 {

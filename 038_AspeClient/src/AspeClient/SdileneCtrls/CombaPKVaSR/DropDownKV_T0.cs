@@ -9,7 +9,6 @@ using C1.Win.C1Input;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeServer.DB;
 using AspeServer.Interface;
 using System.Security.Permissions;
 using System.Security;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using C1.Win.C1Input;
 using AspeClient.Tools;
 using AspeServer.Interface;
-using AspeServer.DB;
 using AspeSdilene;
 using System.Security;
 using System.Security.Permissions;

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeServer.Interface;
-using AspeServer.Enums;
-using AspeServer.DB;
 
 namespace AspeClient.SdileneCtrls.CombaPKVaSR
 {

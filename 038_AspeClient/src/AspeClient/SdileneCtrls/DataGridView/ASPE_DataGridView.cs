@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using AspeClient.SdileneCtrls.DataGridView.Filter;
 
 namespace AspeClient.SdileneCtrls.DataGridView {
     public partial class ASPE_DataGridView : System.Windows.Forms.DataGridView {

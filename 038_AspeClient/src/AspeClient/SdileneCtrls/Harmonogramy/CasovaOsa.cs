@@ -1,4 +1,3 @@
-using AspeClient.SdileneCtrls.Harmonogramy.TreeListViewStructures;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -10,8 +9,6 @@ using ToolTip = System.Windows.Forms.ToolTip;
 using AspeClient.SdileneCtrls.Harmonogramy.Prvky;
 using AspeClient.SdileneCtrls.Harmonogramy.Tisky;
 using System.Text;
-using AspeClient.SdileneCtrls.Harmonogramy.Helper;
-using AspeClient.SdileneCtrls.PS.Harmonogramy.Forms;
 using Crownwood.Magic.Menus;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy

@@ -4,15 +4,11 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using AspeClient.SdileneCtrls.Harmonogramy.Prvky;
-using AspeClient.SdileneCtrls.Harmonogramy.Vazby;
-using AspeClient.SdileneCtrls.Harmonogramy.Milniky;
 using AspeClient.SdileneCtrls.Harmonogramy.Popisky;
-using AspeClient.SdileneCtrls.Harmonogramy.Preruseni;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.SdileneCtrls.PS.Harmonogramy.Forms;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy
 {

@@ -6,7 +6,6 @@ using Crownwood.Magic.Controls;
 using AspeShared;
 using Excel = Microsoft.Office.Interop.Excel;
 using AspeSdilene;
-using AspeSdilene.Kalkulace;
 using AspeServer.Interface;
 
 namespace AspeClient.SdileneCtrls.ImportExport {

@@ -5,13 +5,11 @@ using AspeClient.Tools;
 using System.Data;
 using System.Data.SqlClient;
 using AspeShared;
-using AspeShared.AspeData;
 using Crownwood.Magic.MenuCommands;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.Expander;
 using Aspose.Cells;
 using C1.Win.C1FlexGrid;
-using System.Windows.Forms.TreeListView;
 using System.Drawing.Design;
 
 namespace AspeClient.SdileneCtrls.ImportExport

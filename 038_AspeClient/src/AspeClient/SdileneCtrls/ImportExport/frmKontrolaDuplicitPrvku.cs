@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Resources;
 using AspeClient.Tools;
-using AspeClient.Tools.PorovnejStrukturu;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
 using System.IO;
 

@@ -4,10 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using AspeServer.Interface;
-using AspeClient.Tools.EventsArgs;
 
 namespace AspeClient.SdileneCtrls.MR
 {

@@ -7,14 +7,9 @@ using System.Xml.XPath;
 using System.IO.IsolatedStorage;
 using System.Data.OleDb;
 using AspeServer;
-using ASPEcls;
-using ASClientTool;
-using AspeClient.SdileneCtrls.MRW;
 using AspeClient.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
-using AspeClient.SdileneCtrls.Properties;
-using AspeServer.Modely.Modul_VYMER;
 using AspeShared;
 
 namespace AspeClient.SdileneCtrls.MR

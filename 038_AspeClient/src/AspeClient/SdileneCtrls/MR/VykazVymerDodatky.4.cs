@@ -9,10 +9,7 @@ using C1.Win.C1TrueDBGrid;
 using System.Drawing.Printing;
 using AspeClient.Tools;
 using System.Xml.XPath;
-using AspeClient.AspeAccessTools;
 using C1.Util.Localization;
-using MagicLibrary;
-using AspeClient.SdileneCtrls.MR.Tools;
 using ModulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
 
 namespace AspeClient.SdileneCtrls.MR

@@ -7,12 +7,8 @@ using System.Data.SqlClient;
 using System.Text;
 
 using AspeSdilene;
-using AspeServer.Sdilene;
 using AspeServer.Interface;
 
-using SdileneServer;
-using SdileneServer.Tools;
-using SdileneClient;
 using AspeClient.Tools;
 
 namespace AspeClient.SdileneCtrls.MR

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using C1.Win.C1TrueDBGrid;
-using Caching;
 using AspeSdilene;
-using AspeClient.SysDialogs;
 
 namespace AspeClient.SdileneCtrls.MR
 {

@@ -10,10 +10,7 @@ using System.Data;
 using System.Linq;
 
 using AspeClient;
-using AspeClient.SdileneCtrls.SindikaW;
 using AspeClient.Tools;
-using AspeClient.Formulare.B02W;
-using AspeClient.Messenger;
 
 using AspeServer;
 using AspeServer.Interface;
@@ -23,7 +20,6 @@ using AspeSdilene.Enums;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Input;
 
-using MagicLibrary;
 
 #endregion
 

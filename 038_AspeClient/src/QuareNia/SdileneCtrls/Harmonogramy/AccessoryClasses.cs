@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using AldemexServer;
-using AldemexServer.Interface;
-using AldemexSdilene.Enums;
-using AldemexSdilene.Tridy;
+using AspeServer;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 
 namespace QuareNia.SdileneCtrls.Harmonogramy
 {

@@ -1,6 +1,5 @@
 using System;
-using QuareNia.SdileneCtrls.Harmonogramy.Prvky;
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
 namespace QuareNia.SdileneCtrls.Harmonogramy
 {

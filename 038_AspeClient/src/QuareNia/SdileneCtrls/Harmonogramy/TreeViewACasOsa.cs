@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using System.Data;
 using System.Security.Cryptography;
 using System.Security.Permissions;
-using AldemexServer;
-using AldemexSdilene.Enums;
+using AspeServer;
+using AspeSdilene.Enums;
 
 
 /// <summary>

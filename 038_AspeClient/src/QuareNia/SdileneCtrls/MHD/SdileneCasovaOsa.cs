@@ -7,12 +7,8 @@ using System.ComponentModel.Design;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ALDEMEX.Shared;
-using ALDEMEX.Shared.Sdilene.DtoS;
-using ALDEMEX.Shared.Tools;
 
 using QuareNia.Tools;
-using QuareNia.MHD.MCustomers;
 
 using C1.Win.C1FlexGrid;
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 using MathExpr;
-using AldemexSdilene;
+using AspeSdilene;
 using QuareNia.Tools;
 
 namespace QuareNia.SdileneCtrls.MR

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.Harmonogramy.Popisky;
-using AspeClient.SdileneCtrls.Harmonogramy.Milniky;
 using System.Drawing;
 using System.Data;
 using AspeServer.Interface;

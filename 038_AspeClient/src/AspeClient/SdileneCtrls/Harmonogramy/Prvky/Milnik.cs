@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using AspeServer.Interface;
-using AspeClient.Data;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using AspeServer.Interface;
-using AspeClient.Data;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.Harmonogramy.Popisky;
 

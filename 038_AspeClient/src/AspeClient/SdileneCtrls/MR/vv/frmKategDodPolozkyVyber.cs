@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeServer.Interface;
-using AspeServer.Tools;
 
 namespace AspeClient.SdileneCtrls.MR.vv
 {

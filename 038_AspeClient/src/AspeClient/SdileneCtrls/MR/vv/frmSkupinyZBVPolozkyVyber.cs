@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Collections.Generic;
 
-using MagicLibrary;
 using AspeClient.Tools;
 using AspeServer.Interface;
 
