@@ -1,7 +1,8 @@
-// Stand-in for the Magic Library (assembly MagicLibrary) menus, namespace Crownwood.Magic.Menus:
-// MenuCommand and PopupMenu, which no registry serves. A popup menu is shown as a Windows Forms
-// ContextMenuStrip; TrackPopup waits until the menu closes and returns the chosen command, whose
-// Click has been raised. Only the members the client calls are here.
+// Stand-in for the Magic Library (assembly MagicLibrary) menus and wizard dialog, namespaces
+// Crownwood.Magic.Menus (MenuCommand, PopupMenu) and Crownwood.Magic.Forms (WizardDialog), which
+// no registry serves. A popup menu is shown as a Windows Forms ContextMenuStrip; TrackPopup waits
+// until the menu closes, raises the chosen command's Click and returns it. Only the members the
+// client calls are here.
 namespace Crownwood.Magic.Menus
 {
     using System;
@@ -67,17 +68,17 @@ namespace Crownwood.Magic.Menus
 
         public object Tag { get; set; }
 
-        public ImageList ImageList { get; set; }
+        internal ImageList ImageList { get; }
 
-        public int ImageIndex { get; set; } = -1;
+        internal int ImageIndex { get; } = -1;
 
-        public Shortcut Shortcut { get; set; }
+        internal Shortcut Shortcut { get; }
 
         public MenuCommandCollection MenuCommands { get; } = new MenuCommandCollection();
 
         public event EventHandler Click;
 
-        public void OnClick(EventArgs e)
+        internal void OnClick(EventArgs e)
         {
             Click?.Invoke(this, e);
         }
@@ -110,7 +111,10 @@ namespace Crownwood.Magic.Menus
                 strip.Closed += (s, e) => open = false;
                 strip.Show(screenPos);
                 while (open && strip.Visible)
+                {
                     Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
             }
             // Click is raised once the menu has gone, as a menu item's action runs after the menu.
             chosen?.OnClick(EventArgs.Empty);
@@ -132,6 +136,8 @@ namespace Crownwood.Magic.Menus
                     Checked = command.Checked,
                     ToolTipText = command.Description,
                 };
+                if (command.Shortcut != Shortcut.None && ToolStripManager.IsValidShortcut((Keys)command.Shortcut))
+                    item.ShortcutKeys = (Keys)command.Shortcut;
                 if (command.MenuCommands.Count > 0)
                 {
                     Fill(item.DropDownItems, command.MenuCommands);
