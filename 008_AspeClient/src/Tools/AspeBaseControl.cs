@@ -12,7 +12,7 @@ namespace AspeClient.Tools
         protected System.Windows.Forms.ErrorProvider errorProvider;
         public AspeToolTip toolTip;
         protected System.Windows.Forms.HelpProvider helpProvider;
-        private IContainer components;
+        protected IContainer components;
 
         public AspeBaseControl()
         {

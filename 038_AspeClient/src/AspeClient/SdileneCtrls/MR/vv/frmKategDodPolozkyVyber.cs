@@ -28,7 +28,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
         private DataTable pametMnozstviSparovanePolozky = null;
 
         private IContainer components = null;
-        private DataGridView dataGridView1;
+        private System.Windows.Forms.DataGridView dataGridView1;
         private Button bOK;
         private Button bStorno;
 
@@ -324,7 +324,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(frmKategDodPolozkyVyber));
-            this.dataGridView1 = new DataGridView();
+            this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.bOK = new Button();
             this.bStorno = new Button();
             ((ISupportInitialize)(this.errorProvider)).BeginInit();

@@ -20,7 +20,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
         private System.ComponentModel.IContainer components;
         private Button bStorno;
         private Button bOK;
-        private DataGridView dataGridView1;
+        private System.Windows.Forms.DataGridView dataGridView1;
         private AspeServer.Interface.IVarianta iVar;
 
         private DataTable dtVybraneMeneprace = new DataTable();
