@@ -48,6 +48,9 @@ namespace AspeSdilene
         rozsireni = Pridani,
         Prirustek = Pridani,
         Optimalizace = Optimization,
-        Green = 19
+        Green = 19,
+        // názvy, které používá klient (038)
+        Corrected = Oprava,
+        Smazano = 20
     }
 }

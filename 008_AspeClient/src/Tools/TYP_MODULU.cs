@@ -35,6 +35,7 @@ namespace AspeClient.Tools
 								HarmonogramSP = 25,
 								RealizaceTest = 26,
 								SOUHRNVPRop = 27,
+								PROJEKT = 28,
 								// names under which the main window and the modules use the same modules
 								Aspe = ASPE,
 								Rozpocet = ROZPOCET,

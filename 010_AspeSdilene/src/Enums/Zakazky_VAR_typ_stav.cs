@@ -22,5 +22,7 @@ namespace AspeSdilene.Enums
         _realizovana = 15,
         // používá server (009, 012)
         Vdokonceni = 16,
+        // používá klient (038)
+        Nezadany = 17,
     }
 }

@@ -9,8 +9,8 @@ using System.Data.OleDb;
 using AspeServer;
 using AspeClient.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
 using AspeShared;
+using AspeClient.SdileneCtrls.Properties;
 
 namespace AspeClient.SdileneCtrls.MR
 {

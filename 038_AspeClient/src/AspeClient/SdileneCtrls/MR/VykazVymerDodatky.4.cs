@@ -9,8 +9,7 @@ using C1.Win.C1TrueDBGrid;
 using System.Drawing.Printing;
 using AspeClient.Tools;
 using System.Xml.XPath;
-using C1.Util.Localization;
-using ModulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.SdileneCtrls.MR
 {

@@ -6,6 +6,7 @@ using AspeClient.Tools;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
+using AspeShared.Dodatky;
 
 using C1.Win.C1TrueDBGrid;
 

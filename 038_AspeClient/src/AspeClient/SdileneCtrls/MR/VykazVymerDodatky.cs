@@ -16,6 +16,7 @@ using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
+using AspeShared.Dodatky;
 
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Input;

@@ -27,6 +27,11 @@ namespace AspeClient.SdileneCtrls.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("DoubleCalendarArrowLeft"); }
         }
 
+        internal static System.Drawing.Bitmap bkategorie
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("bkategorie"); }
+        }
+
         internal static System.Drawing.Bitmap calend1
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("calend1"); }

@@ -373,13 +373,13 @@ namespace AspeClient.SdileneCtrls.MR.vv
                         // row's own k_kateg_dod is the category or delivery code given to this
                         // dialog.
                         r.Cells["k_polozka_dod_meneprace"].Value = frm._VybraneMeneprace.Rows[aktualniRadekNoveho]["k_kateg_dod"].ToString();
-                        r.Cells["mnozstvi_meneprace"].Value = Matika.Round(0, pocetDesetinnychMist);
-                        r.Cells["mnozstvi_viceprace"].Value = Matika.Round(0, pocetDesetinnychMist);
+                        r.Cells["mnozstvi_meneprace"].Value = Matika.Round(0m, pocetDesetinnychMist);
+                        r.Cells["mnozstvi_viceprace"].Value = Matika.Round(0m, pocetDesetinnychMist);
                         r.Cells["mnozstvi_sparovane"].Value = Matika.Round((decimal)frm._VybraneMeneprace.Rows[aktualniRadekNoveho]["mnozstvi_sparovane"], pocetDesetinnychMist);
                         // A new row starts with its unpaired value and the control copy equal.
                         // Later unpaired values are measured from this copy.
                         r.Cells["mnozstvi_nesparovane"].Value = r.Cells["mnozstvi_nesparovane_kontrolni"].Value = Matika.Round((decimal)frm._VybraneMeneprace.Rows[aktualniRadekNoveho]["mnozstvi_nesparovane"], pocetDesetinnychMist);
-                        r.Cells["celkova_cena"].Value = Matika.Round(0, 2);
+                        r.Cells["celkova_cena"].Value = Matika.Round(0m, 2);
                         // The paired amount at the time of adding becomes the fixed base. Later
                         // edits add the reduced quantity on top of it.
                         r.Cells["mnozstvi_sparovane_zaklad"].Value = Matika.Round((decimal)r.Cells["mnozstvi_sparovane"].Value, pocetDesetinnychMist);

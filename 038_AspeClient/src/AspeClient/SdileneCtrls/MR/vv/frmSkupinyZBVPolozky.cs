@@ -363,11 +363,11 @@ namespace AspeClient.SdileneCtrls.MR.vv
                     // New rows start with nothing assigned, so the baselines below equal the
                     // current paired and unpaired quantities. This gives the same relation as the
                     // formulas in the setter when the reduced-work quantity is 0.
-                    dgvRow.Cells["mnozstvi_meneprace"].Value = Matika.Round(0, this.pocetDesetinnychMist);
-                    dgvRow.Cells["mnozstvi_viceprace"].Value = Matika.Round(0, this.pocetDesetinnychMist);
+                    dgvRow.Cells["mnozstvi_meneprace"].Value = Matika.Round(0m, this.pocetDesetinnychMist);
+                    dgvRow.Cells["mnozstvi_viceprace"].Value = Matika.Round(0m, this.pocetDesetinnychMist);
                     dgvRow.Cells["mnozstvi_sparovane"].Value = Matika.Round((decimal)frmVyberPolozek._VybraneMeneprace.Rows[pocRadkuDataTabuly]["mnozstvi_sparovane"], pocetDesetinnychMist);
                     dgvRow.Cells["mnozstvi_nesparovane"].Value = dgvRow.Cells["mnozstvi_nesparovane_kontrolni"].Value = Matika.Round((decimal)frmVyberPolozek._VybraneMeneprace.Rows[pocRadkuDataTabuly]["mnozstvi_nesparovane"], pocetDesetinnychMist);
-                    dgvRow.Cells["celkova_cena"].Value = Matika.Round(0, 2);
+                    dgvRow.Cells["celkova_cena"].Value = Matika.Round(0m, 2);
                     dgvRow.Cells["mnozstvi_sparovane_zaklad"].Value = Matika.Round((decimal)dgvRow.Cells["mnozstvi_sparovane"].Value, pocetDesetinnychMist);
 
                     pocRadkuDataGridCelkem++;
