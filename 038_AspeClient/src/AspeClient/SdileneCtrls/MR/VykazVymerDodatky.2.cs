@@ -7,15 +7,10 @@ using System.Xml.XPath;
 using System.IO.IsolatedStorage;
 using System.Data.OleDb;
 using AspeServer;
-using ASPEcls;
-using ASClientTool;
-using AspeClient.SdileneCtrls.MRW;
 using AspeClient.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
-using AspeClient.SdileneCtrls.Properties;
-using AspeServer.Modely.Modul_VYMER;
 using AspeShared;
+using AspeClient.SdileneCtrls.Properties;
 
 namespace AspeClient.SdileneCtrls.MR
 {

@@ -10,20 +10,17 @@ using System.Data;
 using System.Linq;
 
 using AspeClient;
-using AspeClient.SdileneCtrls.SindikaW;
 using AspeClient.Tools;
-using AspeClient.Formulare.B02W;
-using AspeClient.Messenger;
 
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
+using AspeShared.Dodatky;
 
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Input;
 
-using MagicLibrary;
 
 #endregion
 
