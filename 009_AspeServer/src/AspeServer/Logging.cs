@@ -13,6 +13,7 @@ namespace AspeServer
         public static readonly BooleanSwitch LoginSwitch = new BooleanSwitch("LoginSwitch", "Přihlašování uživatelů");
         public static readonly BooleanSwitch RemotePrvek = new BooleanSwitch("RemotePrvek", "Vzdálené prvky");
         public static readonly BooleanSwitch RemoteSwitch = new BooleanSwitch("RemoteSwitch", "Remoting");
+        public static readonly BooleanSwitch RemoteModul = new BooleanSwitch("RemoteModul", "Moduly přes remoting");
     }
 
     /// <summary>
@@ -26,7 +27,7 @@ namespace AspeServer
             get
             {
                 return Switches.MemorySwitch.Enabled || Switches.LoginSwitch.Enabled
-                    || Switches.RemotePrvek.Enabled || Switches.RemoteSwitch.Enabled;
+                    || Switches.RemotePrvek.Enabled || Switches.RemoteSwitch.Enabled || Switches.RemoteModul.Enabled;
             }
         }
 

@@ -436,7 +436,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet VratMilniky()
         {
-            string strWhere = String.Format("k_predch = {0} AND k_typ_uzlu = {1}", _kod_r_strom, (int)AspeSpravce.Interface.TYP_UZLU.MILNIK);
+            string strWhere = String.Format("k_predch = {0} AND k_typ_uzlu = {1}", _kod_r_strom, (int)TYP_UZLU.MILNIK);
             return modulAspeServer.modulAspeSpravce.AspeTabulky.VratData("r_strom",
                         new AspeSdilene.Struct.POLE_TABULKY[]{
                         new AspeSdilene.Struct.POLE_TABULKY("r_strom.kod", ""),
@@ -513,19 +513,19 @@ namespace AspeServer.Jadro
             string strTab = "";
             switch (typ)
             {
-                case (int)AspeSpravce.Interface.TYP_UZLU.POLOZKA:
+                case (int)TYP_UZLU.POLOZKA:
                     {
                         return "r_polozky";
                     }
-                case (int)AspeSpravce.Interface.TYP_UZLU.ETAP:
+                case (int)TYP_UZLU.ETAP:
                     {
                         return "r_etapy_var";
                     }
-                case (int)AspeSpravce.Interface.TYP_UZLU.ZAKAZKA:
+                case (int)TYP_UZLU.ZAKAZKA:
                     {
                         return "r_zakazky_var";
                     }
-                case (int)AspeSpravce.Interface.TYP_UZLU.MILNIK:
+                case (int)TYP_UZLU.MILNIK:
                     {
                         return "r_milniky";
                     }
@@ -726,7 +726,7 @@ namespace AspeServer.Jadro
                         int kod_rstrom = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
                         ds.Tables[0].Rows[0]["kod"] = kod_rstrom;
                         ds.Tables[0].Rows[0]["k_predch"] = KodRStrom;
-                        ds.Tables[0].Rows[0]["k_typ_uzlu"] = (int)AspeSpravce.Interface.TYP_UZLU.MILNIK;
+                        ds.Tables[0].Rows[0]["k_typ_uzlu"] = (int)TYP_UZLU.MILNIK;
                         // The new tree node points to the milestone through k_vety, using the
                         // first key returned by the insert.
                         ds.Tables[0].Rows[0]["k_vety"] = idS[0][0];
