@@ -223,7 +223,7 @@ namespace AspeServer.Jadro
                             {
                                 int kod_var = (int)row["hodnota"];
                                 try { 
-                                    if(!VratVariantu(kod_var).PravoAktualnihoUzivaka_Zapis)
+                                    if(!modulAspeSpravce.VratVariantu(kod_var).PravoAktualnihoUzivaka_Zapis)
                                     {
                                         badRows.Add(row);
                                     }
@@ -313,21 +313,21 @@ namespace AspeServer.Jadro
         {
             bool hasRightForUtvar = false;
             ArrayList currentUserUtvary = new ArrayList();
-            if (!JeToSingl)
+            if (!modulAspeSpravce.JeToSingl)
             {
                 // nezavol se pri singlovem klientovi, ale pak to nereserializuje zarizeni
                 DataSet ds_utvary = AspeTabulky.ProvedPrikazVracejiciData("select * from uv_utvary_last");
                 foreach (DataRow row in ds_utvary.Tables[0].Rows)
                 {
-                    if (!PouzivatPravaNaUtvary)
+                    if (!modulAspeSpravce.PouzivatPravaNaUtvary)
                     {
                         currentUserUtvary.Add(row["kod"]);
                     }
                     else
                     {
-                        if (PouzivatPravaNaUtvary)
+                        if (modulAspeSpravce.PouzivatPravaNaUtvary)
                         {
-                            AspeServer.Interface.PRAVA_VARIANTY[] aRights = VratPravaPracovnika(Convert.ToInt32(row["kod"]), TYP_UZLU.UTVAR, KodAktualnihoUzivatele, true);
+                            AspeServer.Interface.PRAVA_VARIANTY[] aRights = modulAspeSpravce.VratPravaPracovnika(Convert.ToInt32(row["kod"]), TYP_UZLU.UTVAR, KodAktualnihoUzivatele, true);
                             foreach (AspeServer.Interface.PRAVA_VARIANTY aRight in aRights)
                             {                               
                                 if (aRight == AspeServer.Interface.PRAVA_VARIANTY.Cteni)
@@ -347,12 +347,12 @@ namespace AspeServer.Jadro
             //predelano kvuli rychlosti (v mysql se pouzivala funkce), ktera mela na vstupu variantu a vratila jakoby kompletni zakazku s nejak pojmenovanymi materialy a cenou zasobovatele.
 
             
-            if (!JeToSingl)
+            if (!modulAspeSpravce.JeToSingl)
             {
                 DataSet dsReturn = dsOut.Clone();
                 foreach (System.Data.DataRow row in dsOut.Tables[0].Rows)
                 {
-                    if (PouzivatPravaNaUtvary)
+                    if (modulAspeSpravce.PouzivatPravaNaUtvary)
                     {
                         if (currentUserUtvary.Contains(row["k_provadi"]))
                         {
@@ -363,8 +363,8 @@ namespace AspeServer.Jadro
                     else hasRightForUtvar = true;
                     if (hasRightForUtvar)
                     {
-                        AspeServer.Interface.PRAVA_VARIANTY[] aRights = VratPravaPracovnika(Convert.ToInt32(row["hodnota"]), AspeSdilene.Enums.TYP_UZLU.VARIANTA, KodAktualnihoUzivatele, true);
-                        AspeServer.Interface.IZakazka zak = VratZakazku(Convert.ToInt32(row["hodnota"]));
+                        AspeServer.Interface.PRAVA_VARIANTY[] aRights = modulAspeSpravce.VratPravaPracovnika(Convert.ToInt32(row["hodnota"]), AspeSdilene.Enums.TYP_UZLU.VARIANTA, KodAktualnihoUzivatele, true);
+                        AspeServer.Interface.IZakazka zak = modulAspeSpravce.VratZakazku(Convert.ToInt32(row["hodnota"]));
                         if (zak.JeSpravce(KodAktualnihoUzivatele))
                         {
                             foreach (AspeServer.Interface.PRAVA_VARIANTY aRight in aRights)
@@ -426,21 +426,21 @@ namespace AspeServer.Jadro
         {
             bool hasRightForUtvar = false;
             ArrayList currentUserUtvary = new ArrayList();
-            if (!JeToSingl)
+            if (!modulAspeSpravce.JeToSingl)
             {
                 // nezavol se pri singlovem klientovi, ale pak to nereserializuje zarizeni
                 DataSet ds_utvary = AspeTabulky.ProvedPrikazVracejiciData("select * from uv_utvary_last");
                 foreach (DataRow row in ds_utvary.Tables[0].Rows)
                 {
-                    if (!PouzivatPravaNaUtvary)
+                    if (!modulAspeSpravce.PouzivatPravaNaUtvary)
                     {
                         currentUserUtvary.Add(row["kod"]);
                     }
                     else
                     {
-                        if (PouzivatPravaNaUtvary)
+                        if (modulAspeSpravce.PouzivatPravaNaUtvary)
                         {
-                            AspeServer.Interface.PRAVA_VARIANTY[] aRights = VratPravaPracovnika(Convert.ToInt32(row["kod"]), TYP_UZLU.UTVAR, KodAktualnihoUzivatele, true);
+                            AspeServer.Interface.PRAVA_VARIANTY[] aRights = modulAspeSpravce.VratPravaPracovnika(Convert.ToInt32(row["kod"]), TYP_UZLU.UTVAR, KodAktualnihoUzivatele, true);
                             foreach (AspeServer.Interface.PRAVA_VARIANTY aRight in aRights)
                             {
                                 if (aRight == AspeServer.Interface.PRAVA_VARIANTY.Cteni)
@@ -456,12 +456,12 @@ namespace AspeServer.Jadro
             SqlParameter[] pars = AspeTabulky.VratStoredParams("usp_VratDSimportVar");
             pars[0].Value = typ_stav;
             DataSet dsOut = AspeTabulky.ProvedProceduruVracejiciData("usp_VratDSimportVar", pars);
-            if(!JeToSingl)
+            if(!modulAspeSpravce.JeToSingl)
             {
                 DataSet dsReturn = dsOut.Clone();
                 foreach (System.Data.DataRow row in dsOut.Tables[0].Rows)
                 {
-                    if (PouzivatPravaNaUtvary)
+                    if (modulAspeSpravce.PouzivatPravaNaUtvary)
                     {                        
                         if (currentUserUtvary.Contains(row["k_provadi"]))
                         {
@@ -472,8 +472,8 @@ namespace AspeServer.Jadro
                     else hasRightForUtvar = true;
                     if (hasRightForUtvar)
                     {
-                        AspeServer.Interface.PRAVA_VARIANTY[] aRights = VratPravaPracovnika(Convert.ToInt32(row["hodnota"]), AspeSdilene.Enums.TYP_UZLU.VARIANTA, KodAktualnihoUzivatele, true);
-                        AspeServer.Interface.IZakazka zak = VratZakazku(Convert.ToInt32(row["hodnota"]));
+                        AspeServer.Interface.PRAVA_VARIANTY[] aRights = modulAspeSpravce.VratPravaPracovnika(Convert.ToInt32(row["hodnota"]), AspeSdilene.Enums.TYP_UZLU.VARIANTA, KodAktualnihoUzivatele, true);
+                        AspeServer.Interface.IZakazka zak = modulAspeSpravce.VratZakazku(Convert.ToInt32(row["hodnota"]));
                         if (zak.JeSpravce(KodAktualnihoUzivatele))
                         {
                             foreach (AspeServer.Interface.PRAVA_VARIANTY aRight in aRights)
