@@ -2358,6 +2358,14 @@ namespace AspeServer
         }
 
         /// <summary>
+        /// Založí věty s relacemi v nové transakci.
+        /// </summary>
+        public int[][] ZalozNoveVetySRelaci(DataSet ds_hodnoty)
+        {
+            return ZalozNoveVetySRelaci(ds_hodnoty, true);
+        }
+
+        /// <summary>
         /// Založí větu tabulky včetně vazeb s dalšími tabulkami
         /// </summary>
         public int[][] ZalozNoveVetySRelaci(DataSet ds_hodnoty, bool NovaTransakce)

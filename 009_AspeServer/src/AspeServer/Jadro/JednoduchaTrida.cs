@@ -23,7 +23,7 @@ namespace AspeServer.Jadro
         /// <param name="procedura">volana procedura</param>
         /// <param name="param">pole parametrù ktere se pøedávají proceduøe</param>
         /// <returns>vraci DataSet</returns>
-        public virtual DataSet VratDataSet(string procedura, object[] param, string[] nazvyTabulek)
+        public virtual DataSet VratDataSet(string procedura, object[] param, params string[] nazvyTabulek)
         {
            DataSet vyslDataSet;
 

@@ -1,3 +1,4 @@
+using AspeSdilene.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;

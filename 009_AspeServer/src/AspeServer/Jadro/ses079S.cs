@@ -17,6 +17,7 @@ using AspeShared;
 using System.Collections;
 
 using System.Data.SqlClient;
+using Dodatky = AspeShared.Dodatky;
 
 
 

@@ -1,3 +1,4 @@
+using Util;
 using AspeSdilene;
 using AspeServer.Interface;
 using Microsoft.Win32;
@@ -26,7 +27,7 @@ namespace AspeServer.Jadro
       {
         // Only remote instances of major version 10 or above are listed from the network scan; the
         // local machine is added from the registry below instead.
-        if (!(sqlServerInfo.ServerName == Environment.MachineName) && this.ver1(sqlServerInfo.Version) >= 10)
+        if (!(sqlServerInfo.ServerName == Environment.MachineName) && SysInfo.ver1(sqlServerInfo.Version) >= 10)
         {
           if (sqlServerInfo.InstanceName == "MSSQLSERVER")
             arrayList.Add((object) sqlServerInfo.ServerName);
