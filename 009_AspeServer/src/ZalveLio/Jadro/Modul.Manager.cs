@@ -1104,10 +1104,10 @@ namespace AspeServer.Jadro
         }
         public void UvolniModulAspe()
         {
-            Modul m = _aldemex;
+            Modul m = _aspe;
             UvolniModul(ref m);
             if (m == null)
-                _aldemex = null;
+                _aspe = null;
         }
 
         public void UvolniModulHarmonogram()

@@ -48,9 +48,9 @@ namespace AspeServer.Jadro
 				{
 					case 1:
 						IEtapa etapa = (IEtapa)param[0];
-						SqlParameter[] spr = Srv.AspeTabulky.VratStoredParams("usp_TiskRekapPolozekEtap");
+						SqlParameter[] spr = modulAspeSpravce.AspeTabulky.VratStoredParams("usp_TiskRekapPolozekEtap");
 						spr[0].Value = etapa.KodRStrom;
-						data = Srv.AspeTabulky.ProvedProceduruVracejiciData("usp_TiskRekapPolozekEtap", spr);
+						data = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_TiskRekapPolozekEtap", spr);
 						// An empty result is returned as null, never as an empty set.
 						if((data != null) && (data.Tables.Count > 0) &&
 							(data.Tables[0].Rows.Count != 0))
