@@ -1,3 +1,4 @@
+using SevenZip;
 using AspeServer.Interface;
 using AspeShared;
 using System;

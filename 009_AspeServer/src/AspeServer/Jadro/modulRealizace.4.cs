@@ -1,3 +1,4 @@
+using SevenZip;
 namespace AspeServer.Jadro
 {
     using System;

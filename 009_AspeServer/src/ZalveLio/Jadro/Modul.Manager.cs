@@ -1,3 +1,4 @@
+using SevenZip;
 using AspeServer.Jadro.Copy_of_SR.AS;
 using NLog;
 using ADHelper;

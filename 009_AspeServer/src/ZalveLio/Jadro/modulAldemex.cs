@@ -1,3 +1,4 @@
+using SevenZip;
 using System;
 using System.Collections;
 using System.Data;
