@@ -1,3 +1,4 @@
+using SevenZip;
 using AspeServer.Jadro.Copy_of_SR.AS;
 using NLog;
 using ADHelper;
@@ -1104,10 +1105,10 @@ namespace AspeServer.Jadro
         }
         public void UvolniModulAspe()
         {
-            Modul m = _aldemex;
+            Modul m = _aspe;
             UvolniModul(ref m);
             if (m == null)
-                _aldemex = null;
+                _aspe = null;
         }
 
         public void UvolniModulHarmonogram()
