@@ -457,7 +457,7 @@ namespace AspeServer.Interface
         TYP_UZLU TypPrvku {
             get;
         }
-        DataSet VratVlastnosti(string[] pole);
+        DataSet VratVlastnosti(params string[] pole);
         /// <summary>
         /// This overload takes the requested fields as a DataSet instead of a string array.
         /// </summary>
@@ -637,7 +637,7 @@ namespace AspeServer.Interface
     /// <summary>
     /// This is the tree contract shared by budget items and building parts.
     /// </summary>
-    public interface IRstrom
+    public interface IRstrom : IPrvek
     {
         /// <summary>
         /// metoda vrati mozne typy naslednika

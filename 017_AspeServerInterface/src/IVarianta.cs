@@ -20,6 +20,7 @@ namespace AspeServer.Interface
     /// </summary>
     public interface IVarianta : IRstrom, IPrvek
     {
+        void NastavObalovouKrivku();
         decimal VratHodnotuPredpokladaneVysiNakladu();
 
         DataSet VratZmenyVarianty();

@@ -19,7 +19,31 @@ namespace AspeServer.Interface
         CTENI,
         ZAPIS,
         NENASTAVENO,
-        OMEZENYZAPIS
+        OMEZENYZAPIS,
+        zmenaUzavreneZakazky,
+        /// <summary>plna prava na utvar (zaznam bez omezeni)</summary>
+        SR_napojeni_na_utvary,
+        /// <summary>bez filtru podle prav</summary>
+        VsechnaPrava,
+        Smazat,
+        Nemeni,
+        V_Vedouci_Variant,
+        // jmena, pod kterymi moduly ctou tatez prava (VratPravaPracovnika vraci cteni/zapis)
+        cteni = CTENI,
+        Cteni = CTENI,
+        Cist = CTENI,
+        VZ_CTENI = CTENI,
+        VIDET_POLOZKU = CTENI,
+        VARIANTA_HLAVNI = CTENI,
+        zapis = ZAPIS,
+        Zapsat = ZAPIS,
+        VZ_ZAPIS = ZAPIS,
+        V_Editor = ZAPIS,
+        ZapisBezHR = OMEZENYZAPIS,
+        Zadne_pravo = NIC,
+        NENI = NIC,
+        PlnyPristup = SR_napojeni_na_utvary,
+        PLNA = SR_napojeni_na_utvary
     }
 
     /// <summary>
@@ -50,7 +74,20 @@ namespace AspeServer.Interface
         jako_nabidku,
         harmonogramy,
         ZalohaHGM_TELDAREL,
-        ZustatkovyRozpocet
+        ZustatkovyRozpocet,
+        VETA,
+        VAZBY_VETY,
+        RSTROM,
+        LISTINFO,
+        VARIANTA,
+        STAV_DILY,
+        DODATKY,
+        POLOZKY,
+        POLOZKY_KALKULACI_SE_SAZBAMI,
+        KOPIE_POLOZKY_VAZBY,
+        // kody 5 a 8, jak je cte modulRozpocet.Kopiruj
+        Kod_5 = jako_nabidku,
+        Kod_8 = ZustatkovyRozpocet
     }
 
     /// <summary>
@@ -61,7 +98,11 @@ namespace AspeServer.Interface
     {
         NORMALNI,
         PUVODNI_NA_AKTUALNI,
-        AKTUALNI_NA_PUVODNI
+        AKTUALNI_NA_PUVODNI,
+        Ne_vcetne_polozek,
+        Ano_pouze_dodavatelske_ze_stejneho_dodavatele,
+        Nekopirovat = NORMALNI,
+        NE = NORMALNI
     }
 
     /// <summary>
@@ -74,7 +115,13 @@ namespace AspeServer.Interface
         /// fixed-date milestone.
         /// </summary>
         PEVNE_DATUM,
-        VUCI_PRVKU
+        VUCI_PRVKU,
+        /// <summary>milnik pred vetvi: zahajeni nesmi prekrocit datum milniku</summary>
+        PRED,
+        /// <summary>milnik za vetvi: dokonceni nesmi skoncit pred datem milniku</summary>
+        ZA,
+        ZAHAJENI = PRED,
+        UCELOVY = ZA
     }
 
     /// <summary>

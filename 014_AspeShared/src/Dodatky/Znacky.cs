@@ -281,4 +281,15 @@ namespace AspeShared.Dodatky
             return sw.ToString();
         }
     }
+
+    /// <summary>
+    /// Round5 volane na cisle: cena.Round5(2).
+    /// </summary>
+    public static class ZnackyRozsireni
+    {
+        public static decimal Round5(this decimal cislo, int pocetMist)
+        {
+            return Znacky.Round5(cislo, pocetMist);
+        }
+    }
 }

@@ -167,18 +167,18 @@ namespace AspeServer.Interface.SharedDTO
         public string Znacka { get; set; }
         public string Nazev { get; set; }
         public string Jednotky { get; set; }
-        public int K_mj { get; set; }
+        public int? K_mj { get; set; }
         public DateTime Zahajeni { get; set; }
         public int Delka { get; set; }
-        public decimal Faktor { get; set; }
+        public decimal? Faktor { get; set; }
         public bool Pn_rozpis_abs { get; set; }
         public bool Absolutni { get; set; }
         public string DZ { get; set; }
-        public int K_typ_PKV { get; set; }
-        public decimal Produktivita { get; set; }
-        public decimal JNC { get; set; }
+        public int? K_typ_PKV { get; set; }
+        public decimal? Produktivita { get; set; }
+        public decimal? JNC { get; set; }
         public decimal NC_Plan { get; set; }
-        public decimal Mnozstvi { get; set; }
+        public decimal? Mnozstvi { get; set; }
         public decimal Procent_Hotovo { get; set; }
         public string Index { get; set; }
         public byte[] Razitko { get; set; }
@@ -461,9 +461,9 @@ namespace AspeServer.Interface.SharedDTO
     {
         public int KVarianta { get; set; }
         public StavObjektu Stav { get; set; }
-        public bool AutoCislovani { get; set; }
+        public bool? AutoCislovani { get; set; }
         public int TypZaokrouhleniFP { get; set; }
-        public int TypZobrazovanaUroven { get; set; }
+        public int? TypZobrazovanaUroven { get; set; }
     }
 
     /// <summary>
@@ -518,7 +518,7 @@ namespace AspeServer.Interface.SharedDTO
     {
         public int KVarOdkud { get; set; }
         public int KVarKam { get; set; }
-        public int KSelectedCinnost { get; set; }
+        public int? KSelectedCinnost { get; set; }
         public int KVariantaVerze { get; set; }
         public string Znacka { get; set; }
         public string Nazev { get; set; }

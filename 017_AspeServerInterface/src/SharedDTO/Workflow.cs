@@ -29,6 +29,7 @@ namespace AspeServer.Interface.SharedDTO
     {
         public UzivateleSkupina_dto() { }
         public UzivateleSkupina_dto(int kod, StavObjektu stav, string razitko) : base(kod, stav, razitko) { }
+        public string Znacka { get; set; }
         public string Jmeno { get; set; }
         public ObservableCollection<Uzivatel_dto> SeznamOsobSkupiny { get; set; }
     }
@@ -176,7 +177,7 @@ namespace AspeServer.Interface.SharedDTO
         public TaskRow_dto Task { get; set; }
         public ZnackaNazev_dto ZnackaNazev { get; set; }
         public ObservableCollection<TaskInstanceReqDocument_dto> PozadovaneDokumenty { get; set; }
-        public ObservableCollection<TaskInstanceReqDocument_dto> VolneDokumenty { get; set; }
+        public List<Aldemex.Dms.Shared.DataTransferObjects.DocumentRowDto> VolneDokumenty { get; set; }
     }
 
     [Serializable]
@@ -218,7 +219,7 @@ namespace AspeServer.Interface.SharedDTO
         public DateTime? DatumDokonceni { get; set; }
         public int? Error { get; set; }
         public ZnackaNazev_dto ZnackaNazev { get; set; }
-        public ObservableCollection<RunningTask_dto> ProbihajiciUlohy { get; set; }
+        public ObservableCollection<TaskRow_dto> ProbihajiciUlohy { get; set; }
     }
 
     [Serializable]
@@ -232,7 +233,7 @@ namespace AspeServer.Interface.SharedDTO
         public DateTime? DatumDokonceni { get; set; }
         public int? KodInstance { get; set; }
         public int? Error { get; set; }
-        public RunningTask_dto ErrorTask { get; set; }
+        public TaskRow_dto ErrorTask { get; set; }
         /// <summary>Adresar vety jako JSON.</summary>
         public string Directory { get; set; }
         public ObservableCollection<RunningTask_dto> SeznamTaskInstances { get; set; }
