@@ -39,6 +39,7 @@ namespace AspeServer.Interface
         Zapsat = ZAPIS,
         VZ_ZAPIS = ZAPIS,
         V_Editor = ZAPIS,
+        UPRAVA = ZAPIS,
         ZapisBezHR = OMEZENYZAPIS,
         Zadne_pravo = NIC,
         NENI = NIC,
@@ -140,7 +141,11 @@ namespace AspeServer.Interface
         /// <summary>
         /// Náklady nepřímé
         /// </summary>
-        Sazba3 = 3
+        Sazba3 = 3,
+        // jmena, pod kterymi sazby voli klient (OceneniControl)
+        sazba1 = Sazba1,
+        sazba2 = Sazba2,
+        sazba3 = Sazba3
     }
 
     //Pro vyber z tabulek se zpusobem komunikace DataSet nebo DataTable
