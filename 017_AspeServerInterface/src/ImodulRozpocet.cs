@@ -9,6 +9,15 @@ using AspeShared;
 namespace AspeServer.Interface
 {
     /// <summary>
+    /// Usporadani dat harmonogramu, predava se jako akce VratDataProHarmonogram. Podle stromu je
+    /// vychozi akce 0 (VratDataProHarmonogram bez akce).
+    /// </summary>
+    public enum ETypUsporadani : byte
+    {
+        PodleStrom = 0
+    }
+
+    /// <summary>
     /// Contract for budget work on the server: variants, stages, items, milestones, addenda,
     /// copying, links and scheduling data. Members are looked up by integer tree or record codes.
     /// </summary>
