@@ -15,6 +15,15 @@ using System.Text;
 namespace AspeServer.Interface
 {
     /// <summary>
+    /// Typ varianty v harmonogramu (Trida.TypVarianty): 0 = vychozi plan zakazky ve stavu 0, kde se
+    /// produktivita polozek prepocitava z poctu dnu.
+    /// </summary>
+    public enum TYP_VAR
+    {
+        BASELINE = 0
+    }
+
+    /// <summary>
     /// Contract for one variant node. It also carries the members of IRstrom and IPrvek, so an
     /// implementation must satisfy all three.
     /// </summary>

@@ -136,7 +136,54 @@ namespace AspeServer.Interface.SharedDTO
         public List<HGMPreruseniVazby> Preruseni { get; set; }
         public List<int> SmazanaPreruseni { get; set; }
         public List<int> SmazaneVazby { get; set; }
-        public List<SaveNode_Det_Dto> Vazby { get; set; }
+        public List<Dependency_Det_Dto> Vazby { get; set; }
+    }
+
+    /// <summary>
+    /// Polozka rozpoctu pod cinnosti technologickeho modelu (zalozka Data polozky).
+    /// </summary>
+    [Serializable]
+    public class PolozkyRozpoctuTM
+    {
+        public int Kod { get; set; }
+        public int k_vazba { get; set; }
+        public string Znacka { get; set; }
+        public string Nazev { get; set; }
+        public string Varianta { get; set; }
+        public decimal NC_Plan { get; set; }
+        public decimal Procento { get; set; }
+        public decimal Nakladova_Cena_potreby { get; set; }
+        public string MJ { get; set; }
+        public decimal Mnozstvi { get; set; }
+        public decimal Mnozstvi_Polozka_Cinnost { get; set; }
+        public int Barva { get; set; }
+        public string Text_Barva { get; set; }
+        public decimal Zbyva { get; set; }
+        public decimal ZbyvaProc { get; set; }
+        public string SD { get; set; }
+        public string Objekt1 { get; set; }
+        public string Objekt2 { get; set; }
+        public string Objekt3 { get; set; }
+        public byte[] Razitko_vazba { get; set; }
+    }
+
+    /// <summary>
+    /// Vazba mezi dvema cinnostmi nebo potrebami technologickeho modelu (tm_cinnosti_vazby).
+    /// Kladne kody jsou ulozene uzly, zaporne nove zalozene.
+    /// </summary>
+    [Serializable]
+    public class Dependency_Det_Dto
+    {
+        public int ID { get; set; }
+        public byte DependencyType { get; set; }
+        public TYP_UZLU StartNodeTyp { get; set; }
+        public int StartNodeKodRStrom { get; set; }
+        public int EndNodeKodRStrom { get; set; }
+        public bool IsPotrebaStart { get; set; }
+        public bool IsPotrebaEnd { get; set; }
+        /// <summary>min_odstup</summary>
+        public int Delay { get; set; }
+        public byte[] Razitko { get; set; }
     }
 
     [Serializable]
