@@ -100,12 +100,12 @@ namespace AspeShared.Vypocet_KVSR
         /// <summary>
         /// Entry point for a recalculation. The SR method picks the branch. The KV method only
         /// decides between the order-based calculation and the top-down one. When both methods are
-        /// ZadnyVypocet, nothing is touched, not even the row states.
+        /// ZadnyVypocet, nothing is touched, not even the row states, and the result is false.
         /// </summary>
-        public void Prepocet_KVSR(KV.VypocetniDataset_KV datasetKV, SR.VypocetniDataset_SR datasetSR, ZpusobVypoctu zpusobVypoctuKV, ZpusobVypoctu zpusobVypoctuSR)
+        public bool Prepocet_KVSR(KV.VypocetniDataset_KV datasetKV, SR.VypocetniDataset_SR datasetSR, ZpusobVypoctu zpusobVypoctuKV, ZpusobVypoctu zpusobVypoctuSR)
         {
             if (zpusobVypoctuSR == ZpusobVypoctu.ZadnyVypocet && zpusobVypoctuKV == ZpusobVypoctu.ZadnyVypocet)
-                return;
+                return false;
             // skutecne_poradi in the test log counts from zero for each run.
             iPoradiReal = 0;
 
@@ -157,6 +157,7 @@ namespace AspeShared.Vypocet_KVSR
                 CleanDataSetProVypocet(_datasetSR);
             if (_datasetKV != null)
                 CleanDataSetProVypocet(_datasetKV);
+            return true;
         }
 
         

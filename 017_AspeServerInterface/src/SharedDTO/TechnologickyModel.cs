@@ -416,7 +416,7 @@ namespace AspeServer.Interface.SharedDTO
         public string Objekt1 { get; set; }
         public string Objekt2 { get; set; }
         public string Objekt3 { get; set; }
-        public string Dodatek { get; set; }
+        public bool Dodatek { get; set; }
         public decimal NC_Plan { get; set; }
         public decimal OC { get; set; }
         public decimal JOC { get; set; }
