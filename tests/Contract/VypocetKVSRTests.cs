@@ -32,7 +32,7 @@ namespace AspeTests.Contract
                 koef.koef = 0.155m;
                 kv.r_kv_koef.Addr_kv_koefRow(koef);
 
-                new CVypocet_KVSR().Prepocet_KVSR(kv, null, ZpusobVypoctu.PodlePoradiVypoctu, ZpusobVypoctu.ZadnyVypocet);
+                Assert.True(new CVypocet_KVSR().Prepocet_KVSR(kv, null, ZpusobVypoctu.PodlePoradiVypoctu, ZpusobVypoctu.ZadnyVypocet));
 
                 // 100 * 0,155 = 15,5 and the total is 115,5; rows end committed.
                 Assert.Equal(15.5m, kv.POL.FindByznacka("REZ").CENA);
@@ -43,6 +43,21 @@ namespace AspeTests.Contract
             {
                 Thread.CurrentThread.CurrentCulture = puvodni;
             }
+        }
+
+        // Bez zpusobu vypoctu pro KV i SR se nic nepocita: vysledek false, radky zustanou jak byly
+        // (i neulozene zmeny), server tak pozna, ze prepocet neprobehl.
+        [Fact]
+        public void PrepocetBezZpusobuVypoctu_VratiFalseANesahaNaData()
+        {
+            VypocetniDataset_KV kv = new VypocetniDataset_KV();
+            PridejRadek(kv, 1, null, "CELK", 2, 2, null, 7m);
+            PridejRadek(kv, 2, 1, "MAT", 0, 1, null, 100m);
+
+            Assert.False(new CVypocet_KVSR().Prepocet_KVSR(kv, null, ZpusobVypoctu.ZadnyVypocet, ZpusobVypoctu.ZadnyVypocet));
+
+            Assert.Equal(7m, kv.POL.FindByznacka("CELK").CENA);
+            Assert.NotNull(kv.GetChanges());
         }
 
         private static void PridejRadek(VypocetniDataset_KV kv, int kod, int? predch, string znacka, int typVypoctu, int poradi, int? vzorec, decimal cena)
