@@ -73,6 +73,26 @@ namespace AspeShared.Dodatky
             get { return _posledniVysledek; }
         }
 
+        private string jmenoPoslednihoVysledku;
+        private string vyslednyText = "";
+
+        /// <summary>
+        /// Jmeno (promenna) posledniho vysledku vykazu po ZnackaObnov.
+        /// </summary>
+        public string JmenoPoslednihoVysledku
+        {
+            get { return jmenoPoslednihoVysledku; }
+        }
+
+        /// <summary>
+        /// Posledni vyraz s dosazenymi hodnotami drivejsich vysledku a jeho vysledek: "vyraz=hodnota"
+        /// (prazdny, kdyz vykaz zadny vysledek nema).
+        /// </summary>
+        public string VyslednyText
+        {
+            get { return vyslednyText; }
+        }
+
         /// <summary>
         /// Zaokrouhli na pocetMist desetinnych mist, petku nahoru (od nuly).
         /// </summary>
@@ -192,6 +212,7 @@ namespace AspeShared.Dodatky
             StringBuilder vyraz = new StringBuilder();
             int tag = 0;
             _posledniVysledek = double.NaN;
+            List<Vycisleni.Vypocet> vypocty = new List<Vycisleni.Vypocet>();
             foreach (Usek u in _useky)
             {
                 switch (u.Druh)
@@ -205,6 +226,7 @@ namespace AspeShared.Dodatky
                         break;
                     case DruhUseku.Vysledek:
                         Vycisleni.Vypocet vyp = new Vycisleni.Vypocet(vyraz.ToString(), tag++, u.Obsah).ProvedVycisleni(pocetDesetinnychMist);
+                        vypocty.Add(vyp);
                         if (vyp.Vycisleno)
                         {
                             Vycisleni.symbolTable.SetSymbolValue(vyp.Jmeno, vyp.Vysledek);
@@ -221,6 +243,23 @@ namespace AspeShared.Dodatky
                 }
             }
             text = sb.ToString();
+
+            vyslednyText = "";
+            jmenoPoslednihoVysledku = null;
+            if (vypocty.Count > 0)
+            {
+                Vycisleni.Vypocet posledni = vypocty[vypocty.Count - 1];
+                string t = posledni.Vyraz.TrimEnd();
+                foreach (Vycisleni.Vypocet x in vypocty)
+                {
+                    if (string.IsNullOrEmpty(x.Jmeno))
+                        continue;
+                    t = t.Replace(x.Jmeno, x.Vysledek.ToString());
+                    t = t.Replace(x.Jmeno.ToLower(), x.Vysledek.ToString());
+                }
+                vyslednyText = t + "=" + posledni.Vysledek;
+                jmenoPoslednihoVysledku = posledni.Jmeno;
+            }
         }
 
         /// <summary>
