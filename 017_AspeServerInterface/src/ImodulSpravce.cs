@@ -117,12 +117,12 @@ namespace AspeServer.Interface
         /// </summary>
         PEVNE_DATUM,
         VUCI_PRVKU,
-        /// <summary>milnik pred vetvi: zahajeni nesmi prekrocit datum milniku</summary>
-        PRED,
-        /// <summary>milnik za vetvi: dokonceni nesmi skoncit pred datem milniku</summary>
-        ZA,
-        ZAHAJENI = PRED,
-        UCELOVY = ZA
+        // jmena, pod kterymi typ_pozice cte harmonogram serveru (Trida): milnik pred vetvi /
+        // zahajovaci stoji na svem datu, milnik za vetvi / ucelovy se posouva s prvkem
+        PRED = PEVNE_DATUM,
+        ZAHAJENI = PEVNE_DATUM,
+        ZA = VUCI_PRVKU,
+        UCELOVY = VUCI_PRVKU
     }
 
     /// <summary>
