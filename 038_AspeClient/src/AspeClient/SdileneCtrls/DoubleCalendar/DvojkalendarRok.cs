@@ -167,7 +167,7 @@ namespace AspeClient.SdileneCtrls.DoubleCalendar
         {
             // Runs on both show and hide. Clearing both calendars and the counter makes every
             // opening begin again with the first pick.
-            levyKalendar.vycistiButtony();
+            levyCalendar.vycistiButtony();
             pravyCalendar.vycistiButtony();
             this.vybrana = 0;
         }       

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using QuareNia.SdileneCtrls.DoubleCalendar;
 
-namespace QuareNia.SdileneCtrls.DoubleCalendar
+namespace AspeClient.SdileneCtrls.DoubleCalendar
 {
     /// <summary>
     /// Dvoji kalendar.
