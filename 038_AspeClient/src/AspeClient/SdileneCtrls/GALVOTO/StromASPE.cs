@@ -85,12 +85,12 @@ namespace AspeClient.SdileneCtrls.GALVOTO
 
                         switch (aEx.ID)
                         {
-                            case ErrorID.ERR_NEZNAMY_UZIVATEL:
+                            case ErrorID.NeznamyUzivatel:
                                 {
                                     MessageBox.Show(StringResource.LoadString("strOceneniPodleStavbyNeznamyUziv"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     break;
                                 }
-                            case ErrorID.ERR_ARCHIV_NEVYPLNEN:
+                            case ErrorID.NezadanArchiv:
                                 {
                                     MessageBox.Show(StringResource.LoadString("strOceneniPodleStavbyNevyplnenArchivDB"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     break;

@@ -1,7 +1,7 @@
 namespace AspeClient.SdileneCtrls.Properties
 {
     /// <summary>
-    /// Obrázky sdílených prvků (šipky dvojkalendáře, tlačítko kalendáře).
+    /// Obrázky sdílených prvků (šipky dvojkalendáře, tlačítko kalendáře, ikony staveb ve filtru).
     /// </summary>
     internal class Resources
     {
@@ -30,6 +30,41 @@ namespace AspeClient.SdileneCtrls.Properties
         internal static System.Drawing.Bitmap bkategorie
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("bkategorie"); }
+        }
+
+        internal static System.Drawing.Bitmap dotsForFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("dotsForFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_cervenaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_cervenaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_zelenaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_zelenaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_oranzovaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_oranzovaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_modraFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_modraFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_cernaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_cernaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_cervenaH1Filtr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_cervenaH1Filtr"); }
         }
 
         internal static System.Drawing.Bitmap calend1
