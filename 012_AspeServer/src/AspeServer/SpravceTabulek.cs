@@ -56,7 +56,7 @@ namespace AspeServer
 
             private SqlTransaction NovaTransakceInf()
             {
-                string ns = ConnectStr.Replace("Connect Timeout=" + SdileneObjekty.ApplicationSetting.TimeOut.ToString(), "Connect Timeout=30");
+                string ns = ConnectStr.Replace("Connection Timeout=" + SdileneObjekty.ApplicationSetting.TimeOut.ToString(), "Connection Timeout=30");
                 SqlConnection conn = new SqlConnection(ns);
                 try
                 {
@@ -2355,6 +2355,14 @@ namespace AspeServer
                 }
             }
             dt.EndLoadData();
+        }
+
+        /// <summary>
+        /// Založí věty s relacemi v nové transakci.
+        /// </summary>
+        public int[][] ZalozNoveVetySRelaci(DataSet ds_hodnoty)
+        {
+            return ZalozNoveVetySRelaci(ds_hodnoty, true);
         }
 
         /// <summary>
