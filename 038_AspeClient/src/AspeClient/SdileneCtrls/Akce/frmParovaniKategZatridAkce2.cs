@@ -9,7 +9,6 @@ using AspeClient.SdileneCtrls.Expander;
 using System.Data.SqlClient;
 using C1.Win.C1FlexGrid;
 using System.Text;
-using C1.Common;
 using System.Xml.Schema;
 
 namespace AspeClient.SdileneCtrls.Akce
@@ -108,7 +107,7 @@ namespace AspeClient.SdileneCtrls.Akce
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmParovaniKategZatridAkce2));
 			this.groupBox1 = new System.Windows.Forms.Panel();
-			this.rtfLabel1 = new AspeClient.SdileneCtrls.Stav.RTFLabel();
+			this.rtfLabel1 = new AspeClient.Tools.RTFLabel();
 			this.asPanelKateg = new AspeClient.SdileneCtrls.Expander.AspePanel();
 			this.lVybranaKategorie = new System.Windows.Forms.Label();
 			this.bStorno = new System.Windows.Forms.Button();

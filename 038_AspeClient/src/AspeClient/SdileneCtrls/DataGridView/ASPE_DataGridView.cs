@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
+using QuareNia.SdileneCtrls;
 
 namespace AspeClient.SdileneCtrls.DataGridView {
     public partial class ASPE_DataGridView : System.Windows.Forms.DataGridView {

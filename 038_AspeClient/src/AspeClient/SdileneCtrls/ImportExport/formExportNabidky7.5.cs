@@ -608,9 +608,6 @@ namespace AspeClient.SdileneCtrls.ImportExport
 			nactiObjekty(dsVar.Tables[0].Rows[listBox1.SelectedIndex]["kod_r_strom"]);
 		}
 
-		private delegate int GetKVarCallback();
-		private delegate int GetKZakCallback();
-		private delegate string GetPathCallback();
 		private delegate string GetZNazevCallback();
 		private delegate string GetZZnackaCallback();
 		private delegate void SetEnableFinishButtonCallback(Crownwood.Magic.Controls.WizardControl.Status status);

@@ -5,7 +5,6 @@ using AspeClient.Tools;
 using System.Data;
 using System.Data.SqlClient;
 using AspeShared;
-using Crownwood.Magic.MenuCommands;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.Expander;
 using Aspose.Cells;

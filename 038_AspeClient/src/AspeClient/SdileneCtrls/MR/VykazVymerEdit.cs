@@ -1,7 +1,6 @@
 using System;
 using AspeClient.Tools;
 using System.Text;
-using Crownwood.Magic.Docking;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Crownwood.Magic.Controls;
-using Crownwood.Magic.Docking;
 
 namespace AspeClient.SdileneCtrls.Wizard
 {
