@@ -258,6 +258,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public bool AllowRowSelect { get; set; } = true;
         public bool AllowArrows { get; set; } = true;
         public bool AllowSort { get; set; } = true;
+        /// <summary>Edit a too narrow cell in a drop-down window; cells here always edit in place.</summary>
+        public bool EditDropDown { get; set; }
         // the client starts the drag itself (DoDragDrop in its mouse handlers)
         public bool AllowDrag { get; set; }
         public bool AllowFilter { get; set; } = true;
@@ -376,7 +378,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public event BeforeColEditEventHandler BeforeColEdit;
         public event BeforeColUpdateEventHandler BeforeColUpdate;
         public event ColEventHandler AfterColEdit, ButtonClick, ComboSelect, HeadClick, FilterButtonClick;
-        public event EventHandler AfterUpdate, FilterChange, DataSourceChanged, EditDropDown;
+        public event EventHandler AfterUpdate, FilterChange, DataSourceChanged;
         public event ColMoveEventHandler ColMove;
         public event ColResizeEventHandler ColResize;
         public event FetchRowStyleEventHandler FetchRowStyle;
