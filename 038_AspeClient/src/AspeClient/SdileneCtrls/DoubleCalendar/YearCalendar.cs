@@ -60,9 +60,40 @@ namespace AspeClient.SdileneCtrls.DoubleCalendar
             }
         }
 
+        private DateTime minDate = DateTime.MinValue;
+        private DateTime maxDate = DateTime.MaxValue;
+
+        /// <summary>Nejdřívější volitelné datum; měsíce celé před ním nejdou vybrat.</summary>
+        public DateTime MinDate
+        {
+            get { return minDate; }
+            set { minDate = value; ZobrazRok(); }
+        }
+
+        /// <summary>Nejpozdější volitelné datum; měsíce celé po něm nejdou vybrat.</summary>
+        public DateTime MaxDate
+        {
+            get { return maxDate; }
+            set { maxDate = value; ZobrazRok(); }
+        }
+
+        /// <summary>Zpřístupní všechny měsíce (zruší meze MinDate a MaxDate).</summary>
+        public void odemkniMesice()
+        {
+            minDate = DateTime.MinValue;
+            maxDate = DateTime.MaxValue;
+            ZobrazRok();
+        }
+
         private void ZobrazRok()
         {
             lblRok.Text = chosenMonth.Year.ToString();
+            for (int i = 0; i < 12; i++)
+            {
+                if (mesice[i] == null) continue;
+                DateTime zacatek = new DateTime(chosenMonth.Year, i + 1, 1);
+                mesice[i].Enabled = zacatek.AddMonths(1) > minDate.Date && zacatek <= maxDate.Date;
+            }
         }
 
         private void VyberMesic(int mesic)

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using QuareNia.SdileneCtrls.DoubleCalendar;
+using AspeClient.SdileneCtrls.DoubleCalendar;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 
