@@ -60,6 +60,13 @@ namespace AspeClient.SdileneCtrls.DoubleCalendar
             }
         }
 
+        /// <summary>Zobrazený rok (měsíc zůstává).</summary>
+        public int ChosenYear
+        {
+            get { return chosenMonth.Year; }
+            set { ChosenMonth = new DateTime(value, chosenMonth.Month, 1); }
+        }
+
         private DateTime minDate = DateTime.MinValue;
         private DateTime maxDate = DateTime.MaxValue;
 

@@ -17,7 +17,7 @@ namespace AspeClient.SdileneCtrls.MesicRokKalendar
         private SinglkalendarRok yearCalendar1;
         private bool roky;
         private System.ComponentModel.IContainer components;
-        private DoubleCalendar.CalenTextBox calenTextBox1;
+        private QuareNia.SdileneCtrls.DoubleCalendar.CalenTextBox calenTextBox1;
         private DateTime minDate = DateTime.MaxValue;
         private DateTime maxDate = DateTime.MaxValue;
 
@@ -48,7 +48,7 @@ namespace AspeClient.SdileneCtrls.MesicRokKalendar
             this.popup.Width = 110;
         }
 
-        public DoubleCalendar.CalenTextBox box
+        public QuareNia.SdileneCtrls.DoubleCalendar.CalenTextBox box
         {
             get
             {
@@ -198,7 +198,7 @@ namespace AspeClient.SdileneCtrls.MesicRokKalendar
 
         private void InitializeComponent()
         {
-            this.calenTextBox1 = new AspeClient.SdileneCtrls.DoubleCalendar.CalenTextBox();
+            this.calenTextBox1 = new QuareNia.SdileneCtrls.DoubleCalendar.CalenTextBox();
             this.SuspendLayout();
             // 
             // calenTextBox1
