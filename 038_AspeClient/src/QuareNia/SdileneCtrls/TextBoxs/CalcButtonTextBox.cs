@@ -5,6 +5,7 @@ namespace QuareNia.SdileneCtrls.TextBoxs
   using System.Windows.Forms;
   using C1.Win.C1Input;
   using QuareNia.SdileneCtrls.C1Ex;
+  using AspeClient.SdileneCtrls;
   using QuareNia.SdileneCtrls.Properties;
   using System.Drawing;
 
