@@ -139,6 +139,13 @@ namespace C1.Win.C1FlexGrid
             SetScroll(x, y);
         }
 
+        /// <summary>Cell under the point as (column, row); negative outside the cells.</summary>
+        public Point GetCellAt(int x, int y)
+        {
+            var hi = HitTest(x, y);
+            return new Point(hi.Column, hi.Row);
+        }
+
         public HitTestInfo HitTest(int x, int y)
         {
             var pt = new Point(x, y);

@@ -2,6 +2,7 @@ using System;
 using C1.Win.C1FlexGrid;
 using System.Drawing;
 using System.Windows.Forms;
+using AspeClient.SdileneCtrls;
 
 namespace QuareNia.SdileneCtrls
 {
@@ -201,7 +202,7 @@ namespace QuareNia.SdileneCtrls
             if (_PodpisModulu==""||_PodpisGridu=="")return;
 
             string sNastaveni;
-            object hodnota = QuareNia.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu(_PodpisModulu, _PodpisGridu);
+            object hodnota = AspeClient.Tools.SdileneObjekty.AspeAppSettings.VratHodnotu(_PodpisModulu, _PodpisGridu);
 
             if (hodnota == null ) return;
             sNastaveni=(string)hodnota;
@@ -243,7 +244,7 @@ namespace QuareNia.SdileneCtrls
             
             if (sNastaveni == "")return;
 
-            QuareNia.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu(_PodpisModulu, _PodpisGridu, sNastaveni);
+            AspeClient.Tools.SdileneObjekty.AspeAppSettings.NastavHodnotu(_PodpisModulu, _PodpisGridu, sNastaveni);
         }
 
         public void NactiDefaultniNastaveni()
@@ -300,7 +301,7 @@ namespace QuareNia.SdileneCtrls
         {
 
             _DalsiFceFlexu = _intik;
-            imagePica = Tools.Resource.VratBitmapu("modulAldemex", "Piica");
+            imagePica = AspeClient.Tools.Resource.VratBitmapu("modulAldemex", "Piica");
         }
 
         private void C1FlexGrid_RememberSupport_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
