@@ -4,14 +4,14 @@ using System.Data;
 using System.Windows.Forms;
 using QuareNia.SdileneCtrls.Ja;
 
-namespace QuareNia.SdileneCtrls.GALVOTO
+namespace AspeClient.SdileneCtrls.GALVOTO
 {
     public class dzPrebirani : QuareNia.Tools.AldemexBaseControl
     {
-        private QuareNia.SdileneCtrls.Expander.AldemexPanel asPanelDotahDataDoRoz;
+        private AspeClient.SdileneCtrls.Expander.AspePanel asPanelDotahDataDoRoz;
         public QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox _chbRozpad;
         public QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox _chbUdajeDZ;
-        private QuareNia.SdileneCtrls.Expander.AldemexPanel asPanelCenoveUrovne;
+        private AspeClient.SdileneCtrls.Expander.AspePanel asPanelCenoveUrovne;
         private Container components = null;
         private QuareNia.SdileneCtrls.TextBoxs.LookTextBox lookTextBox1;
         private DataTable dtCU;
@@ -60,9 +60,9 @@ namespace QuareNia.SdileneCtrls.GALVOTO
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(dzPrebirani));
-            this.asPanelCenoveUrovne = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelCenoveUrovne = new AspeClient.SdileneCtrls.Expander.AspePanel();
             this.lookTextBox1 = new QuareNia.SdileneCtrls.TextBoxs.LookTextBox();
-            this.asPanelDotahDataDoRoz = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelDotahDataDoRoz = new AspeClient.SdileneCtrls.Expander.AspePanel();
             this._chbRozpad = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this._chbUdajeDZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -82,7 +82,7 @@ namespace QuareNia.SdileneCtrls.GALVOTO
             this.asPanelCenoveUrovne.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
             this.asPanelCenoveUrovne.HeaderHeight = 24;
             this.asPanelCenoveUrovne.HomeLocation = new System.Drawing.Point(231, 0);
-            this.asPanelCenoveUrovne.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Both;
+            this.asPanelCenoveUrovne.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Both;
             this.asPanelCenoveUrovne.Name = "asPanelCenoveUrovne";
             this.helpProvider.SetShowHelp(this.asPanelCenoveUrovne, ((bool)(resources.GetObject("asPanelCenoveUrovne.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.asPanelCenoveUrovne, resources.GetString("asPanelCenoveUrovne.ToolTipTitle"));
@@ -105,7 +105,7 @@ namespace QuareNia.SdileneCtrls.GALVOTO
             this.asPanelDotahDataDoRoz.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
             this.asPanelDotahDataDoRoz.HeaderHeight = 24;
             this.asPanelDotahDataDoRoz.HomeLocation = new System.Drawing.Point(0, 0);
-            this.asPanelDotahDataDoRoz.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Both;
+            this.asPanelDotahDataDoRoz.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Both;
             this.asPanelDotahDataDoRoz.Name = "asPanelDotahDataDoRoz";
             this.helpProvider.SetShowHelp(this.asPanelDotahDataDoRoz, ((bool)(resources.GetObject("asPanelDotahDataDoRoz.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.asPanelDotahDataDoRoz, resources.GetString("asPanelDotahDataDoRoz.ToolTipTitle"));
