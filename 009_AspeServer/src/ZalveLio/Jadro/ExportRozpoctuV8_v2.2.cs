@@ -1,15 +1,14 @@
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Collections.Generic;
 using System.Xml;
 using System.Collections;
-using ZalveLio.Interface;
-using ZalveLio.Jadro;
-using AldemexSdilene.Data;
-using SERVER = ZalveLio.Interface;
-using AldemexSdilene.Enums;
-using AldemexShared;
+using SERVER = AspeServer.Interface;
+using AspeSdilene.Enums;
+using AspeShared;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
   /// <summary>
   /// Verze v2 pracuje tak, ze si zobrazi parametry pro export a pokud ma uzivatel na to prava tak
@@ -312,7 +311,7 @@ namespace ZalveLio.Jadro
       // The quantity is rounded to 2 places and always uses '.' as the decimal separator. For
       // example, 12,345 becomes "12.35" when Round5 rounds the half up, or a non-decimal value
       // becomes "0.00".
-      string mnozstvi = kDecimal(AldemexShared.Dodatky.Znacky.Round5((row["mnozstvi"] is decimal) ? (decimal)row["mnozstvi"] : 0, 2)).Replace(',', '.');
+      string mnozstvi = kDecimal(AspeShared.Dodatky.Znacky.Round5((row["mnozstvi"] is decimal) ? (decimal)row["mnozstvi"] : 0, 2)).Replace(',', '.');
       if (prevodJenDoTextu)
         vvList = vymeraToListProMMRAsText(row["vymera"] != null && row["vymera"] != System.DBNull.Value ? row["vymera"].ToString() : "", mnozstvi);
       else
@@ -380,7 +379,7 @@ namespace ZalveLio.Jadro
     private string VratTextZVV(string vstup)
     {
       string ret = string.Empty;
-      AldemexShared.Dodatky.Znacky z1 = new AldemexShared.Dodatky.Znacky();
+      AspeShared.Dodatky.Znacky z1 = new AspeShared.Dodatky.Znacky();
       z1.PocetDesetinnychMist = 2;
       z1.XMLKonfiguruj(vstup);
       try
@@ -516,7 +515,7 @@ namespace ZalveLio.Jadro
     {
       bool jedeRadekVV = false;
       if (string.IsNullOrEmpty(vv.Vyraz)) return jedeRadekVV;
-      AldemexShared.Dodatky.Znacky z1 = new AldemexShared.Dodatky.Znacky();
+      AspeShared.Dodatky.Znacky z1 = new AspeShared.Dodatky.Znacky();
       z1.PocetDesetinnychMist = 2;
       string xmlVstup = "<vv>";
       foreach (Vysledky v in vysledky)
@@ -694,13 +693,13 @@ namespace ZalveLio.Jadro
           {
             // Only partner and department supplier types get a reference chain. For any other
             // type, idDodavatel stays empty and the fallback below is used.
-            if (object.Equals(typ_pkv, (byte)AldemexSdilene.Enums.TYP_CISELNIKU.PARTNER))
+            if (object.Equals(typ_pkv, (byte)AspeSdilene.Enums.TYP_CISELNIKU.PARTNER))
             {
               idDodavatel = kString(prevedID(ds, "c_partneri", row["k_dodavatel"]));
               ExportOdkazuDodavatel(xWrite, VratEnumeratorProPartnery(ds, row["k_dodavatel"]));
               xWrite.WriteElementString("id_dodavatel", idDodavatel);
             }
-            else if (object.Equals(typ_pkv, (byte)AldemexSdilene.Enums.TYP_CISELNIKU.UTVAR))
+            else if (object.Equals(typ_pkv, (byte)AspeSdilene.Enums.TYP_CISELNIKU.UTVAR))
             {
               idDodavatel = kString(prevedID(ds, "c_utvary", row["k_dodavatel"]));
               ExportOdkazuDodavatel(xWrite, VratEnumeratorProUtvary(ds, row["k_dodavatel"]));

@@ -1,13 +1,13 @@
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Linq;
 using System.Data;
-using ZalveLio.Structures;
 using System.Xml;
 using System.Windows.Forms;
-using AldemexShared;
-using ZalveLio.Interface;
+using AspeShared;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class ExportRozpoctuV8_v2
     {

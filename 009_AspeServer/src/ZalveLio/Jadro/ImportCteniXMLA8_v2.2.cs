@@ -1,12 +1,12 @@
-using AldemexSdilene.Interfaces;
-using AldemexSdilene.Classes;
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
   /// <summary>
   /// Třída obsahující metody použité primárně při importu souboru "DetailStavba_a8.xml" 
@@ -323,15 +323,15 @@ namespace ZalveLio.Jadro
 
                   // The new tree node becomes the parent for everything nested in this part, such
                   // as items, plans and links.
-                  rs_k_predch = _pridej_odkaz_r_strom(AldemexSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
+                  rs_k_predch = _pridej_odkaz_r_strom(AspeSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
               }
                 else
                 {
                   // With higher aggregation, a part row is created only when the last tree node
                   // added is a PSRD or a subcontract node. Otherwise the part's data is merged
                   // into the node cached earlier.
-                  if ((int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AldemexSdilene.Enums.TYP_UZLU.PSRD ||
-                      (int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AldemexSdilene.Enums.TYP_UZLU.Subdodavka)
+                  if ((int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AspeSdilene.Enums.TYP_UZLU.PSRD ||
+                      (int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AspeSdilene.Enums.TYP_UZLU.Subdodavka)
                   {
                     importStavDiluPovolen = true;
                     // The mark is the parent node's Id cut to at most 10 characters. An Id of 14
@@ -355,7 +355,7 @@ namespace ZalveLio.Jadro
                       novaSeq = seq + "×" + strId;
                     }
 
-                    rs_k_predch = _pridej_odkaz_r_strom(AldemexSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
+                    rs_k_predch = _pridej_odkaz_r_strom(AspeSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
                     // Cached so that later parts that do not create a row attach to this node and
                     // path.
                     cache_rs_k_predch = rs_k_predch;
@@ -724,12 +724,12 @@ namespace ZalveLio.Jadro
               novaSeq = seq + "×" + strId;
             }
 
-            _pridej_odkaz_r_strom(AldemexSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
+            _pridej_odkaz_r_strom(AspeSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
           }
           else
           {
-            if ((int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AldemexSdilene.Enums.TYP_UZLU.PSRD ||
-               (int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AldemexSdilene.Enums.TYP_UZLU.Subdodavka)
+            if ((int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AspeSdilene.Enums.TYP_UZLU.PSRD ||
+               (int)A8_ds.Tables["r_strom"].Rows[A8_ds.Tables["r_strom"].Rows.Count - 1]["k_typ_uzlu"] == (int)AspeSdilene.Enums.TYP_UZLU.Subdodavka)
             {
               importStavDiluPovolen = true;
               strId = A8_ds.Tables["r_strom"].Select("kod = " + rs_k_predch)[0]["Id"].ToString().Substring(0, A8_ds.Tables["r_strom"].Select("kod = " + rs_k_predch)[0]["Id"].ToString().Length < 10 ? A8_ds.Tables["r_strom"].Select("kod = " + rs_k_predch)[0]["Id"].ToString().Length : 10);
@@ -751,7 +751,7 @@ namespace ZalveLio.Jadro
                 novaSeq = seq + "×" + strId;
               }
 
-              _pridej_odkaz_r_strom(AldemexSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
+              _pridej_odkaz_r_strom(AspeSdilene.Enums.TYP_UZLU.StavDil, rs_k_predch, k_r_stav_dily, strId, novaSeq); // Kod dle rekurze
             }
             else
             {
@@ -782,7 +782,7 @@ namespace ZalveLio.Jadro
           }
         }
 
-        if (modulZalveLio.modulAldemexSpravce.ZBVskupiny)
+        if (modulAspeServer.modulAspeSpravce.ZBVskupiny)
         {
           if (xRead.Name == "zatrideni_poldod" && !xRead.IsEmptyElement)
           {
@@ -1031,7 +1031,7 @@ namespace ZalveLio.Jadro
       dsPomCKatZalF.Tables["c_kategorie"].Columns.Remove("kod_root");
       dsPomCKatZalF.Tables["c_kategorie"].Columns.Remove("neimportovat");
 
-      int[][] vsechny_kody = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ZalozNoveVetySRelaci(dsPomCKatZalF, true);
+      int[][] vsechny_kody = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetySRelaci(dsPomCKatZalF, true);
 
       for (int i = dr_count; i != A8_ds.Tables["c_kategorie"].Rows.Count; i++)
       {

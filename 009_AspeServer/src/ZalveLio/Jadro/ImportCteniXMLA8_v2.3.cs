@@ -1,14 +1,14 @@
 #region NameSpaces
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Collections;
 using System.Data;
 using System.Xml;
-using ZalveLio.DatabazoveStruktury;
-using ZalveLio.Utils;
 using Aldemex.Dms.Shared;
 #endregion
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	public partial class ImportCteniXMLA8_v2
 	{

@@ -1,16 +1,13 @@
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Data;
 using System.Xml;
 using System.Collections;
-using ZalveLio;		
-using ZalveLio.Jadro;
-using AldemexShared;
-using AldemexSdilene;
-using modulZalveLio;
-using modulZalveLio.modulAldemexSpravce;
-using modulZalveLio.modulAldemexSpravce.modulLogovaniSpravce;
+using AspeShared;
+using AspeSdilene;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	#region Nacitani souboru BIN_A8v2.xml
 
@@ -512,7 +509,7 @@ namespace ZalveLio.Jadro
         /// <param name="k_predch">klic v r_strom na predchozi uzel</param>
         /// <param name="k_vety">klic v p_vety na aktualni vetu</param>
         /// <returns>klic r_strom </returns>
-        private int _pridej_odkaz_r_strom(AldemexSdilene.Enums.TYP_UZLU tu, 
+        private int _pridej_odkaz_r_strom(AspeSdilene.Enums.TYP_UZLU tu, 
             Object k_predch, int k_vety, String Id, String seq)
         {
             DataRow drr = A8_ds.Tables["r_strom"].NewRow();
@@ -627,7 +624,7 @@ namespace ZalveLio.Jadro
                             // The bank code is doubled on quotes for the SQL filter, so "a'b" is
                             // sent as 'a''b'. k_banka is set only when the lookup returns an int;
                             // otherwise only id_banka is stored.
-                            Object Z = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratHodnotu("kod", "c_banky", "kod_banky = '" + s.Replace("'", "''") + "'");
+                            Object Z = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "c_banky", "kod_banky = '" + s.Replace("'", "''") + "'");
                             if (Z is int)
                                 drBankSpoj["k_banka"] = (int)Z;
                         }

@@ -1,7 +1,8 @@
 #region
 
-using ZalveLio;
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -9,7 +10,7 @@ using System.Runtime.Remoting;
 
 #endregion
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
     public partial class ImportCteniXMLA8_v2
     {
@@ -20,7 +21,7 @@ namespace ZalveLio.Jadro
         public void VytvorDSStruktur(bool preRead)
         {
             //vytvoreni tabulek v DS
-            SqlParameter[] parms = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratStoredParams("usp_VytvorDocasneTabulkyStruktur");
+            SqlParameter[] parms = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VytvorDocasneTabulkyStruktur");
             // The parameters are positional and must match the order declared by
             // usp_VytvorDocasneTabulkyStruktur.
             parms[0].Value = 4;
@@ -28,12 +29,12 @@ namespace ZalveLio.Jadro
 
             // The longer timeout applies only to this call. The finally block restores it even
             // when the procedure fails, so later commands keep the normal timeout.
-            modulZalveLio.modulAldemexSpravce.TimeOutNastav(600);
+            modulAspeServer.modulAspeSpravce.TimeOutNastav(600);
             try
             {
                 // The procedure returns unnamed result sets called Table, Table1 and so on, in
                 // result order. Every rename below depends on that order.
-                A8_ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedProceduruVracejiciData("usp_VytvorDocasneTabulkyStruktur", parms);
+                A8_ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VytvorDocasneTabulkyStruktur", parms);
             }
             catch (Exception)
             {
@@ -41,7 +42,7 @@ namespace ZalveLio.Jadro
             }
             finally
             {
-                modulZalveLio.modulAldemexSpravce.TimeOutReset();
+                modulAspeServer.modulAspeSpravce.TimeOutReset();
             }
 
 
@@ -162,7 +163,7 @@ namespace ZalveLio.Jadro
 
                 // Unlike the catalogues below, r_zakazky keeps its default row. The cesta_v_XML
                 // column is added before copying, so the copy carries it.
-                DataSet srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("r_zakazky");
+                DataSet srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_zakazky");
 
                 srDS.Tables[0].Columns.Add("cesta_v_XML", typeof(string));
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
@@ -175,49 +176,49 @@ namespace ZalveLio.Jadro
                 }
 
                 // ciselniky
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_partneri");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_partneri");
                 // The default row is removed and the change accepted, so the copied catalogue is
                 // empty and has no pending row states.
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_mj");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_mj");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_torlador_kateg_dod");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_torlador_kateg_dod");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_odpady");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_odpady");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_typy_zatrideni");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_typy_zatrideni");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_kateg_dod");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_kateg_dod");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_skupiny_dod");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_skupiny_dod");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_skupiny_dod_SZ");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_skupiny_dod_SZ");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
 
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("p_preruseni");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("p_preruseni");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 A8_ds.Tables.Add(srDS.Tables[0].Copy());
@@ -225,7 +226,7 @@ namespace ZalveLio.Jadro
                 if (preRead)
                 {
                     // utvar
-                       srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select c_utvary.*, dbo.uf_VratCestuUtvaru(c_utvary.kod) as cesta, c_typy_utvaru.uroven from c_utvary " +
+                       srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select c_utvary.*, dbo.uf_VratCestuUtvaru(c_utvary.kod) as cesta, c_typy_utvaru.uroven from c_utvary " +
                                    " inner join c_typy_utvaru on c_utvary.k_uroven = c_typy_utvaru.kod");
                     srDS.Tables[0].Columns.Add("pouzit",typeof(bool));
                     srDS.Tables[0].TableName = "c_utvary";
@@ -235,7 +236,7 @@ namespace ZalveLio.Jadro
                 {
                     // Outside the pre-read pass, the units table is empty, but it gets the same
                     // pouzit and cesta columns as in the pre-read shape.
-                    srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_utvary");
+                    srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_utvary");
                     srDS.Tables[0].Rows.Clear();
                     srDS.AcceptChanges();
                     srDS.Tables[0].Columns.Add("pouzit", typeof(bool));
@@ -248,7 +249,7 @@ namespace ZalveLio.Jadro
                 {
                     // In the pre-read pass, categories start empty with helper columns. Otherwise,
                     // lines 250 to 255 load them from the database with path and root.
-                    srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_kategorie");
+                    srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_kategorie");
                     srDS.Tables[0].Rows.Clear();
                     srDS.AcceptChanges();
                     srDS.Tables[0].Columns.Add("pouzit", typeof(bool));
@@ -260,7 +261,7 @@ namespace ZalveLio.Jadro
                 else
                 {
                     //nahled bude nacteny z DB
-                    srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData("select dbo.uf_VratCestuKategorie(kod) AS cesta, " +
+                    srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select dbo.uf_VratCestuKategorie(kod) AS cesta, " +
                                    "      dbo.uf_VratRootKategorie(kod) AS kod_root,* from c_kategorie");
                     srDS.Tables[0].Columns.Add("pouzit", typeof(bool));
                     srDS.Tables[0].Columns.Add("neimportovat", typeof(bool));                    
@@ -269,13 +270,13 @@ namespace ZalveLio.Jadro
                 }
 
                 //monitoring
-                 srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("m_monitoring");
+                 srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("m_monitoring");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 // The monitoring tables go into mon_ds, not A8_ds. mon_ds must exist already, and
                 // adding a table name it already holds throws.
                 this.mon_ds.Tables.Add(srDS.Tables[0].Copy());
-                srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("m_monitoring_polozky");
+                srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("m_monitoring_polozky");
                 srDS.Tables[0].Rows.Clear();
                 srDS.AcceptChanges();
                 this.mon_ds.Tables.Add(srDS.Tables[0].Copy());
@@ -329,17 +330,17 @@ namespace ZalveLio.Jadro
         private void VytvorDSSR()
         {
             //vytvoreni datasetu seznamu rozpocetovych vzorcu
-            this.sr_ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_sr_seznam");
+            this.sr_ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_sr_seznam");
             // The types are copied with their data. The item and coefficient tables at lines 313
             // and 316 are cloned, which keeps the structure only.
-            DataSet srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_sr_typy", new string[] { "*" }, "kod>0");
+            DataSet srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_sr_typy", new string[] { "*" }, "kod>0");
             sr_ds.Tables.Add(srDS.Tables[0].Copy());
             // Index 1 holds because c_sr_seznam is table 0 and each Add appends.
             sr_ds.Tables[1].TableName = "c_sr_typy";
-            srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_sr_pol");
+            srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_sr_pol");
             sr_ds.Tables.Add(srDS.Tables[0].Clone());
             sr_ds.Tables[2].TableName = "c_sr_pol";
-            srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_sr_koef");
+            srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_sr_koef");
             sr_ds.Tables.Add(srDS.Tables[0].Clone());
             sr_ds.Tables[3].TableName = "c_sr_koef";
             // When created, the relations require unique kod in the parent tables and matching
@@ -356,14 +357,14 @@ namespace ZalveLio.Jadro
         private void VytvorDSSRInv()
         {
             //vytvoreni datasetu seznamu rozpocetovych vzorcu
-            this.srInv_ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_sr_seznam");
-            DataSet srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VratDataTabulky("c_sr_typy", new string[] { "*" }, "kod>0");
+            this.srInv_ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_sr_seznam");
+            DataSet srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_sr_typy", new string[] { "*" }, "kod>0");
             srInv_ds.Tables.Add(srDS.Tables[0].Copy());
             srInv_ds.Tables[1].TableName = "c_sr_typy";
-            srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_sr_pol");
+            srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_sr_pol");
             srInv_ds.Tables.Add(srDS.Tables[0].Clone());
             srInv_ds.Tables[2].TableName = "c_sr_pol";
-            srDS = modulZalveLio.modulAldemexSpravce.AldemexTabulky.VytvorDefaultniVetu("c_sr_koef");
+            srDS = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("c_sr_koef");
             srInv_ds.Tables.Add(srDS.Tables[0].Clone());
             srInv_ds.Tables[3].TableName = "c_sr_koef";
             srInv_ds.Relations.Add("Rel_c_sr_seznam__c_sr_pol", srInv_ds.Tables["c_sr_seznam"].Columns["kod"], srInv_ds.Tables["c_sr_pol"].Columns["k_sr"]);
@@ -384,7 +385,7 @@ namespace ZalveLio.Jadro
                                           "select   c_kv_pkv.* from c_kv_pkv where c_kv_pkv.k_kv={0};" +
                                           "SELECT  c_kv_koef.* FROM c_kv_koef INNER JOIN c_kv_pkv ON c_kv_koef.k_pkv = c_kv_pkv.kod WHERE (c_kv_pkv.k_kv = {0})", k_kv);
 
-            this.kv_ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(topSql);
+            this.kv_ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(topSql);
             this.kv_ds.Tables[0].TableName = "c_kv_seznam";
             this.kv_ds.Tables[1].TableName = "c_kv_typy";
             this.kv_ds.Tables[2].TableName = "c_kv_pkv";
@@ -408,7 +409,7 @@ namespace ZalveLio.Jadro
                                           "SELECT  c_sr_koef.* FROM c_sr_koef INNER JOIN c_sr_pol ON c_sr_koef.k_psr = c_sr_pol.kod WHERE (c_sr_pol.k_sr = {0})", k_sr);
 
             // This replaces any earlier sr_ds, including one built by VytvorDSSR.
-            this.sr_ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(topSql);
+            this.sr_ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(topSql);
             this.sr_ds.Tables[0].TableName = "c_sr_seznam";
             this.sr_ds.Tables[1].TableName = "c_sr_typy";
             this.sr_ds.Tables[2].TableName = "c_sr_pol";
@@ -431,7 +432,7 @@ namespace ZalveLio.Jadro
                                           "select   c_sr_pol.* from c_sr_pol where c_sr_pol.k_sr={0};" +
                                           "SELECT  c_sr_koef.* FROM c_sr_koef INNER JOIN c_sr_pol ON c_sr_koef.k_psr = c_sr_pol.kod WHERE (c_sr_pol.k_sr = {0})", k_srINV);
 
-            this.srInv_ds = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(topSql);
+            this.srInv_ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(topSql);
             this.srInv_ds.Tables[0].TableName = "c_sr_seznam";
             this.srInv_ds.Tables[1].TableName = "c_sr_typy";
             this.srInv_ds.Tables[2].TableName = "c_sr_pol";
@@ -458,7 +459,7 @@ namespace ZalveLio.Jadro
                                           "select * from c_kv_typy;" +
                                           "select   c_kv_pkv.* from c_kv_pkv where c_kv_pkv.k_kv={0}", k_kv);
 
-            DataSet kv_ds_def = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(topSql);
+            DataSet kv_ds_def = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(topSql);
             kv_ds_def.Tables[0].TableName = "c_kv_seznam";
             kv_ds_def.Tables[1].TableName = "c_kv_typy";
             kv_ds_def.Tables[2].TableName = "c_kv_pkv";
@@ -526,7 +527,7 @@ namespace ZalveLio.Jadro
             string topSql = string.Format("SELECT     c_sr_seznam.*  FROM c_sr_seznam where kod = {0};" +
                                           "select * from c_sr_typy;" +
                                           "select   c_sr_pol.* from c_sr_pol where c_sr_pol.k_sr={0}", k_sr);
-            DataSet sr_ds_def = modulZalveLio.modulAldemexSpravce.AldemexTabulky.ProvedPrikazVracejiciData(topSql);
+            DataSet sr_ds_def = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(topSql);
             sr_ds_def.Tables[0].TableName = "c_sr_seznam";
             sr_ds_def.Tables[1].TableName = "c_sr_typy";
             sr_ds_def.Tables[2].TableName = "c_sr_pol";

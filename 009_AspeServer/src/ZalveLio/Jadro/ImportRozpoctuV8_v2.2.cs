@@ -1,18 +1,17 @@
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Collections;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Text;
 using System.Xml;
 using System.Xml.Xsl;
-using ZalveLio.Jadro.TransFormace;
 
 using System.Xml.XPath;
-using static ZalveLio.PomocneFunkceJednoduche;
-using static ZalveLio.PomocneFunkce;
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
-namespace ZalveLio.Jadro {
+namespace AspeServer.Jadro {
     public partial class ImportRozpoctuV8_v2 {
         /// <summary>
         /// Reads the temp file at most twice. Pass 0 detects the format; if it is foreign or
@@ -333,7 +332,7 @@ namespace ZalveLio.Jadro {
         /// overwrites the file only on success. ht stays empty, so bil is never set to true and the
         /// method always returns false, even on success.
         /// </summary>
-        public bool TransformaceDoXML(AldemexSdilene.Enums.TypExportu typ, AldemexSdilene.Enums.Transformace transformace) {
+        public bool TransformaceDoXML(AspeSdilene.Enums.TypExportu typ, AspeSdilene.Enums.Transformace transformace) {
             Hashtable ht = new Hashtable();
             bool bil = false;
             TransformXML TransformXML = new TransformXML();

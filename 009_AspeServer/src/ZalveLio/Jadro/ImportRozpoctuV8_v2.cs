@@ -1,12 +1,13 @@
 using System;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
-using ZalveLio.Interface;
 
-namespace ZalveLio.Jadro
+namespace AspeServer.Jadro
 {
 	public partial class ImportRozpoctuV8_v2
 	{
