@@ -77,6 +77,8 @@ namespace AspeServer
         CiselnikCZCC,
         CiselnikSKP,
         CiselnikSKPSeznam,
+        HARMONOGRAM,
+        DMS,
     }
 }
 

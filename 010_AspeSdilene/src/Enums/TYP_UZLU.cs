@@ -300,7 +300,7 @@ namespace AspeSdilene.Enums
         Z_POLOZKA_DOD = 340,
         Z_ZJIST_PROTOKOL = 341,
         Z_ZJIST_PROTOKOL_OBJ = 342,
-        Zakazka = 343,
+        Zakazka = Stavba,
         Zakaznik = 344,
         ZjistProtokol = 345,
         ZjistovacProtokoly = 346,
@@ -382,5 +382,9 @@ namespace AspeSdilene.Enums
         VETEV = 414,
         // používá server (009, 012)
         POLOZKA_ROZPOČTŮ = 415,
+        // používá server (009): import A8 a Trida
+        PSRD = 416,
+        Subdodavka = 417,
+        ETAP = ETAPA,
     }
 }

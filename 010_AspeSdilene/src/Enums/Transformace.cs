@@ -25,5 +25,13 @@ namespace AspeSdilene.Enums
         Teldarel = TELDAREL,
         XCN = 19,
         Zadna = 20,
+        // používá server (009): import a export rozpočtu (převody souborů XC4)
+        XC4ToXC4 = XC4,
+        XC4v1ToXC4 = XC4_1,
+        XC4ToTELDAREL = TELDAREL,
+        XC4ToXDC = XDC,
+        XC4ToFaUN = UNCEFACT,
+        Tun_v6 = 21,
+        Tun_AnuCAD = 22,
     }
 }

@@ -1657,7 +1657,7 @@ namespace AspeServer
         /// <param name="nazev_tabulky"></param>
         /// <param name="pole"></param>
         /// <returns></returns>
-        public DataSet VratDataTabulky(string nazev_tabulky, string[] pole)
+        public DataSet VratDataTabulky(string nazev_tabulky, params string[] pole)
         {
             DataSet ds = null;
             Tabulka tab = PrihlasUzivateleDoTabulky(nazev_tabulky);

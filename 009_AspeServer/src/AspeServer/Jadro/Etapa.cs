@@ -1340,7 +1340,7 @@ namespace AspeServer.Jadro
         }
         public IOceneni OtevriOceneni()
         {
-            return new Oceneni((IRstrom)this);
+            return new Oceneni(this);
         }
 
         public void ProvedPreceneniSNovymiKoeficienty(int iKodVarianty)

@@ -725,10 +725,10 @@ namespace AspeServer.Jadro
                                                             // else-if below checks Length - 2.
                                                             if (pripojeno && i == foundCastCesty.Length - 1)
                                                             {
-                                                                DataRow[] foundsDodatekRow2;
-                                                                foundsDodatekRow2 = lDSP.Tables[2].Select("k_typ_uzlu = 15 and cesta = '" + cesta + "' and " + (cestaOd == null ? "varianta is null" : "varianta = '" + cestaOd + "'"));
+                                                                DataRow[] foundsDodatekRowCesta;
+                                                                foundsDodatekRowCesta = lDSP.Tables[2].Select("k_typ_uzlu = 15 and cesta = '" + cesta + "' and " + (cestaOd == null ? "varianta is null" : "varianta = '" + cestaOd + "'"));
 
-                                                                if (foundsDodatekRow2.Length == 0)
+                                                                if (foundsDodatekRowCesta.Length == 0)
                                                                 {
                                                                     DataRow[] foundsPolRow;
                                                                     foundsPolRow = ds.Tables["r_polozky"].Select("kod = " + dodatkyGuidReferencniStromu[i]);
@@ -1229,7 +1229,7 @@ namespace AspeServer.Jadro
                                                                 {
                                                                     // The parent item already exists in the target tree,
                                                                     // so its node becomes the parent for what follows.
-                                                                    k_predch_vlastni = (int)foundsDodatekRow2[0]["kod"];
+                                                                    k_predch_vlastni = (int)foundsDodatekRowCesta[0]["kod"];
                                                                 }
                                                             }
                                                             else if (i == (pripojeno ? foundCastCesty.Length - 2 : foundCastCesty.Length - 1))

@@ -278,7 +278,7 @@ namespace AspeServer.Jadro
                     if ((_boolPrevzitVsechnyUdaje) && (_dsTmp != null) && (_dsTmp.Tables.Count > 0) && (_dsTmp.Tables[0].Rows.Count > 0))
                     {
                         _dsTmp.Tables[0].TableName = "ne_porovnej";
-                        DataSet pom = GenerujVariantu(_dsTmp, _dsNovy.Tables["d_agregace"].Rows[0]);
+                        GenerujVariantu(_dsTmp, _dsNovy.Tables["d_agregace"].Rows[0]);
                     }
                 }
 

@@ -523,7 +523,7 @@ namespace AspeServer.Jadro
                 r_polozky_kalkdt.Columns.Add("nonDB_setrid", System.Type.GetType("System.Int32"));
             }
 
-            r_polozky_kalkdt.Columns["nazev"].DefaultValue = AspeSdilene.StringResource.LoadStringCLI("strNovaPolozka");
+            r_polozky_kalkdt.Columns["nazev"].DefaultValue = StringResource.LoadStringCLI("strNovaPolozka");
             r_polozky_kalkdt.Columns["jc"].DefaultValue = (decimal)0.1M;
             r_polozky_kalkdt.Columns["typ_vykon"].DefaultValue = (byte)0; // (Natural)
             r_polozky_kalkdt.Columns["faktor"].DefaultValue = (decimal)1.0M;

@@ -216,14 +216,14 @@ namespace AspeServer.Jadro
 
             try
             {
-                modulSpravce.TimeOutNastav(300);
+                modulAspeSpravce.TimeOutNastav(300);
                 dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             { }
             finally
             {
-                modulSpravce.TimeOutReset();
+                modulAspeSpravce.TimeOutReset();
             }
 
             if (dsCeny != null && dsCeny.Tables.Count > 0 && dsCeny.Tables[0].Rows.Count > 0)
@@ -285,14 +285,14 @@ namespace AspeServer.Jadro
 
             try
             {
-                modulSpravce.TimeOutNastav(300);
+                modulAspeSpravce.TimeOutNastav(300);
                 dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             { }
             finally
             {
-                modulSpravce.TimeOutReset();
+                modulAspeSpravce.TimeOutReset();
             }
 
             if (dsCeny != null && dsCeny.Tables.Count > 0 && dsCeny.Tables[0].Rows.Count > 0)
@@ -363,14 +363,14 @@ namespace AspeServer.Jadro
 
             try
             {
-                modulSpravce.TimeOutNastav(300);
+                modulAspeSpravce.TimeOutNastav(300);
                 dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             {}
             finally
             {
-                modulSpravce.TimeOutReset();
+                modulAspeSpravce.TimeOutReset();
             }
             if (dsCeny != null && dsCeny.Tables.Count > 0 && dsCeny.Tables[0].Rows.Count > 0)
             {
@@ -446,14 +446,14 @@ namespace AspeServer.Jadro
 
             try
             {
-                modulSpravce.TimeOutNastav(300);
+                modulAspeSpravce.TimeOutNastav(300);
                 dsCeny = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_SoucetCenRstrom", parametr_usp_SoucetCenRstrom);
             }
             catch
             {}
             finally
             {
-                modulSpravce.TimeOutReset();
+                modulAspeSpravce.TimeOutReset();
             }
             if (dsCeny != null && dsCeny.Tables.Count > 0 && dsCeny.Tables[0].Rows.Count > 0)
             {

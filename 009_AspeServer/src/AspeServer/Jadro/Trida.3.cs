@@ -48,7 +48,7 @@ namespace AspeServer.Jadro
 					this.UkoncovaniHarmAkci();
 
 					//obnovuju překryty výkony
-					modulAspeServer.modulAspeSpravce.VratModulAspe().KVSR_PrepocetSeSejvem(this);
+					modulAspeServer.modulAspeSpravce.VratModulAspe().KVSR_PrepocetSeSejvem((AspeServer.Interface.IPrvek)this);
 					// The module taken by VratModulAspe is released right after use; keep the two
 					// calls paired.
 					modulAspeServer.modulAspeSpravce.UvolniModulAspe();
@@ -97,7 +97,7 @@ namespace AspeServer.Jadro
 					if (prepocetKVSR)
 					{
 						//obnovuju překryty výkony
-						modulAspeServer.modulAspeSpravce.VratModulAspe().KVSR_PrepocetSeSejvem(this);
+						modulAspeServer.modulAspeSpravce.VratModulAspe().KVSR_PrepocetSeSejvem((AspeServer.Interface.IPrvek)this);
 						modulAspeServer.modulAspeSpravce.UvolniModulAspe();
 					}
 

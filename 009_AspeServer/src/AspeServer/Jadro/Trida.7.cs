@@ -1130,7 +1130,7 @@ namespace AspeServer.Jadro
             sqlParametry[0].Value = KodRStrom;
             sqlParametry[1].Value = dnu;
             sqlParametry[2].Value = 0;
-            AspeServer.Interface.IPrvek pom = this;
+            AspeServer.Interface.IPrvek pom = (AspeServer.Interface.IPrvek)this;
             // Climbs parents until it finds a variant; the loop reads TypPrvku before the null
             // check below.
             while (pom.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Varianta)

@@ -248,7 +248,7 @@ namespace AspeServer.Jadro
 		///která musí být zdedena od třídy rstrom
 		///</summary>
 		/// <param name="pole">pole požadovaných hodnot</param>
-		public DataSet VratVlastnosti(string[] pole )
+		public DataSet VratVlastnosti(params string[] pole )
 		{
 			OverUzivatele();
 			string podm = string.Format("kod = {0}" , _kod) ;

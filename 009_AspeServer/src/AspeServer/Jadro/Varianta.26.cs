@@ -382,7 +382,7 @@ namespace AspeServer.Jadro
                     break;
                 default: {
                         VypocetniDataset_KV datasetKV = null;
-                        int iKodMatriceKV = Convert.ToInt32(((IPrvek)this).VratVlastnost("k_kv"));
+                        int iKodMatriceKV = Convert.ToInt32(this.VratVlastnost("k_kv"));
                         this.KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty);
                         break;
                     }

@@ -11,7 +11,7 @@ namespace AspeServer.Jadro
 	/// <summary>
 	/// Abstraktní třída pro všechny objekty, které budou dědit z třídy RemotingObject.	
 	/// </summary>
-	public abstract class ZaklTrida : RemotingObject
+	public abstract partial class ZaklTrida : RemotingObject
 	{
 		protected ZaklTrida()
 		{

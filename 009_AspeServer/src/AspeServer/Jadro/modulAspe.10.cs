@@ -329,7 +329,7 @@ namespace AspeServer.Jadro
                 }
 
                 // A
-                bool boolVyslednaHodnota = vypoc.Prepocet_KVSR(datasetKV, datasetSR, vypoc._preferZpusobVypoctuKV, vypoc._preferZpusobVypoctuSR);
+                vypoc.Prepocet_KVSR(datasetKV, datasetSR, vypoc._preferZpusobVypoctuKV, vypoc._preferZpusobVypoctuSR);
                 int gIterKV = 0;
                 // The saved KV totals are added back by position. This relies on the POL rows
                 // keeping the same order and count as when they were saved.
@@ -479,7 +479,7 @@ namespace AspeServer.Jadro
                 tableIf = VyscitavaciFunkceVP((prvekThis as Trida).KodRStrom, null);
 
                // A
-                bool boolVyslednaHodnota = vypoc.Prepocet_KVSR((VypocetniDataset_KV)null, datasetSR,
+                vypoc.Prepocet_KVSR((VypocetniDataset_KV)null, datasetSR,
                                 ZpusobVypoctu.kVypoctuKoef, vypoc._preferZpusobVypoctuSR);
 
                 // The leaf's results are added into the caller's list, and the columns are zeroed
@@ -702,7 +702,7 @@ namespace AspeServer.Jadro
                 tableIf = VyscitavaciFunkceVP((prvekThis as Trida).KodRStrom, null);
 
                 // A
-                bool boolVyslednaHodnota = vypoc.Prepocet_KVSR(datasetKV, datasetSR, vypoc._preferZpusobVypoctuKV, vypoc._preferZpusobVypoctuSR);
+                vypoc.Prepocet_KVSR(datasetKV, datasetSR, vypoc._preferZpusobVypoctuKV, vypoc._preferZpusobVypoctuSR);
 
                 // After the recalculation, the material-ostat price beyond nc is moved to the work
                 // rows. For example, a cena of 1200 and an nc of 1000 leave material-ostat at 1000
@@ -812,7 +812,7 @@ namespace AspeServer.Jadro
             PrictiSubdDoVypoctDatasetuKV(subdodavkyRadky, datasetKV);
 
             // A
-            bool boolVyslednaHodnota = vypoc.Prepocet_KVSR(datasetKV, datasetSR, vypoc._preferZpusobVypoctuKV, vypoc._preferZpusobVypoctuSR);
+            vypoc.Prepocet_KVSR(datasetKV, datasetSR, vypoc._preferZpusobVypoctuKV, vypoc._preferZpusobVypoctuSR);
         }
 
         public void PrictiSubdDoVypoctDatasetuKV(DataSet dsSubdodavatele, VypocetniDataset_KV dataSetKV)

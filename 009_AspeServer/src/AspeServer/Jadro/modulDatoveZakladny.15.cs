@@ -524,7 +524,7 @@ namespace AspeServer.Jadro
             public string sklad_cislo;
             public byte typ_ceny;
 
-            public PrvekImpXLS(DataRow dr, DataTable dtMJ, DataTable dtPartneri, DataTable dtUtvary, DataSet dsPKV, byte _typ_ceny)
+            public PrvekImpXLS(DataRow dr, DataTable dtMJ, DataTable dtPartneri, DataTable dtUtvary, DataSet dsPKV, byte _typ_ceny = 0)
             {
                 uroven = dr["uroven"] == DBNull.Value ? 0 : Convert.ToInt32(dr["uroven"]);
                 typ = dr["typ"].ToString().Trim();

@@ -541,7 +541,7 @@ update d_agregace_kalk set k_typ_pkv = {1} where k_typ_pkv = {0} and k_agregace 
                 dsDZJednNah.Tables.Add(threadSpravce.AspeTabulky.VratDataTabulky("d_str_dz", vybSloupce, filtr).Tables[0].Copy());
                 // A definition-only import has no target database, so its calculation list is not
                 // loaded.
-                if (volby_importu.Typ_importu != VolbyImportu.TypImportu.Definice)
+                if (volby_importu.Typ_importu != VolbyImportu.ImportVolby.NOVA)
                 {
                     DataSet _dsKV_DZ = threadSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format("select k_kv from d_str_dz where kod = {0}", this.volby_importu.Kod_dz));
                     if (_dsKV_DZ != null && _dsKV_DZ.Tables.Count > 0 && _dsKV_DZ.Tables[0].Rows.Count > 0)

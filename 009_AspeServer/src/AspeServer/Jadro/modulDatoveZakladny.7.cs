@@ -306,7 +306,7 @@ namespace AspeServer.Jadro
                 try
                 {
                     logWriter.Write(StringResource.LoadString("strImportZaklCU")); //"Import základních údajů" 
-                    if (volby_importu.Cu_volby == VolbyImportu.enumCuVolby.novy || (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.enumCuVolby.novy))//importuje se základ DZ {Rekapitulace stavby} a zaklada se CU
+                    if (volby_importu.Cu_volby == VolbyImportu.CU_Volby.NOVA || (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.CU_Volby.NOVA))//importuje se základ DZ {Rekapitulace stavby} a zaklada se CU
                     {
                         importExportInfo[threadSpravce.ID] = StringResource.LoadStringCLI("strZakCU"); // "Vytvoření CU"
                         threadBezi = true;
@@ -316,14 +316,14 @@ namespace AspeServer.Jadro
                         {
                             dsNewCU.Tables[0].Rows.Clear();
                             DataRow r;
-                            if (volby_importu.Cu_volby == VolbyImportu.enumCuVolby.novy)
+                            if (volby_importu.Cu_volby == VolbyImportu.CU_Volby.NOVA)
                             {
                                 r = dsNewCU.Tables[0].NewRow();
                                 r["znacka"] = volby_importu.Znacka_cu;
                                 r["nazev"] = volby_importu.Nazev_cu;
                                 dsNewCU.Tables[0].Rows.Add(r);
                             }
-                            if (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.enumCuVolby.novy)
+                            if (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.CU_Volby.NOVA)
                             {
                                 r = dsNewCU.Tables[0].NewRow();
                                 r["znacka"] = volby_importu.Znacka_puv;
@@ -336,17 +336,17 @@ namespace AspeServer.Jadro
                             int[][] ints = threadSpravce.AspeTabulky.ZalozNovouVetu(dsNewCU);
 
 
-                            if (volby_importu.Cu_volby == VolbyImportu.enumCuVolby.novy)
+                            if (volby_importu.Cu_volby == VolbyImportu.CU_Volby.NOVA)
                             {
                                 volby_importu.Kod_cu = ints[0][0];
-                                if (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.enumCuVolby.novy)
+                                if (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.CU_Volby.NOVA)
                                 {
                                     volby_importu.Kod_cu_puv = ints[0][1];
                                 }
 
                             }
                             else
-                                if (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.enumCuVolby.novy)
+                                if (volby_importu.Zaloz_puvodni_cu && volby_importu.Cu_volby_puv == VolbyImportu.CU_Volby.NOVA)
                                 {
                                     volby_importu.Kod_cu_puv = ints[0][0];
                                 }

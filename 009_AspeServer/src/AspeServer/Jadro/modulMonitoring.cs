@@ -20,7 +20,7 @@ namespace AspeServer.Jadro
 
         public IVarianta VratVariantu(int kodVarianty)
         {
-            return (IVarianta)this.AspeVratInterface.VratIPrvek(TYP_UZLU.VARIANTA, kodVarianty, -1);
+            return (IVarianta)AspeVratInterface.VratIPrvek(TYP_UZLU.VARIANTA, kodVarianty, -1);
         }
 
         public bool AktualizujVetyPolozkyMonitoring(DataSet ds_hodnoty)

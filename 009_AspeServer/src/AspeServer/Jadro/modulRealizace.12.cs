@@ -536,7 +536,7 @@ namespace AspeServer.Jadro
                 // aktualizace pozastavky a zadrzneho
                 SqlParameter[] arParks = modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_AktualizujPozastavkuZadrzneV_ZP");
                 arParks[0].Value = novy_zp_s_dodatkem;
-                bool ret = modulAspeSpravce.AspeTabulky.ProvedProceduru("dbo.usp_AktualizujPozastavkuZadrzneV_ZP", arParks);
+                modulAspeSpravce.AspeTabulky.ProvedProceduru("dbo.usp_AktualizujPozastavkuZadrzneV_ZP", arParks);
 
                 // One separator line is added for each protocol that reached this point, which
                 // makes the log readable per protocol.

@@ -50,7 +50,7 @@ namespace AspeServer.Jadro
             SqlParameter[] par = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_VratDataRozpoctu_2");
             par[0].Value = (int)k_varianta;
             par[1].Value = (int)inv_rozpocet;
-            SR.VypocetniDataset_SR_INV ds_sr;
+            AspeShared.Vypocet_KVSR.SR.VypocetniDataset_SR_INV ds_sr;
 
             SR_NactiStrukturu_PolozkyAVzorce(out ds_sr, inv_rozpocet, k_varianta);
 

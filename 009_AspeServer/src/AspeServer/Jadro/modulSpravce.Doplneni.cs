@@ -1,4 +1,5 @@
 using System.Data;
+using Microsoft.Win32;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 
@@ -69,6 +70,35 @@ namespace AspeServer.Jadro
         public Ixgrid GetRightTemplateIXGrid()
         {
             return new RightTemplXGrid("RightTemplXGrid");
+        }
+
+        /// <summary>
+        /// Nastavení LDAP pro ověření uživatelů z domény: hodnoty LDAPPath, PropertyName, UIDName
+        /// a ReferalChasing ve stejném klíči registru jako příznaky zákazníků. Chybějící hodnota
+        /// je prázdný řetězec.
+        /// </summary>
+        public void VratLDAPNastaveni(out string LDAPPath, out string PropertyName, out string UIDName, out string ReferalChasing)
+        {
+            LDAPPath = CtiNastaveniRegistru("LDAPPath");
+            PropertyName = CtiNastaveniRegistru("PropertyName");
+            UIDName = CtiNastaveniRegistru("UIDName");
+            ReferalChasing = CtiNastaveniRegistru("ReferalChasing");
+        }
+
+        private static string CtiNastaveniRegistru(string nazev)
+        {
+            try
+            {
+                using (RegistryKey rk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(@"Software\Contoso\ASPE", false))
+                {
+                    object o = rk == null ? null : rk.GetValue(nazev);
+                    return o == null ? string.Empty : o.ToString();
+                }
+            }
+            catch (System.Security.SecurityException)
+            {
+                return string.Empty;
+            }
         }
 
         /// <summary>

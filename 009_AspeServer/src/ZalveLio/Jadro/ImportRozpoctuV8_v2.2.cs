@@ -1,6 +1,7 @@
 using System;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
+using AspeServer.Jadro.TransFormace;
 using System.Collections;
 using System.IO;
 using System.IO.IsolatedStorage;

@@ -442,7 +442,7 @@ namespace AspeServer.Jadro
 
             int kobj = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(sql);
             Varianta var = AspeVratInterface.VratIPrvek(rs_var_kam, kobj) as Varianta;
-            ModulAspe ma = modulAspeServer.modulAspeSpravce.VratModulAspe();
+            AspeServer.Interface.ImodulAspe ma = modulAspeServer.modulAspeSpravce.VratModulAspe();
             // The target variant is recalculated and saved before its items are locked.
             ma.KVSR_PrepocetSeSejvem(var);
             modulAspeServer.modulAspeSpravce.UvolniModulAspe();

@@ -82,7 +82,7 @@ namespace AspeServer.Jadro
     /// <summary>Moduly: typy uzlů stromu (k_typ_uzlu) podle TYP_UZLU.</summary>
     public static class moduly
     {
-        public enum STROM { ETAPA = TYP_UZLU.ETAPA, POLOZKA = TYP_UZLU.Polozka_rozpoctu }
+        public enum STROM { RADEK_ROZPOCTU = TYP_UZLU.Varianta, ETAPA = TYP_UZLU.ETAPA, POLOZKA = TYP_UZLU.Polozka_rozpoctu }
     }
 }
 
@@ -159,5 +159,24 @@ namespace AspeServer.Jadro
     public static class VufVetevHarmonogramu
     {
         public enum TYP_KROK_UZAVERKY : byte { MESIC, TYDEN, PERIODA_DNY }
+    }
+}
+
+namespace AspeServer.Interface
+{
+    /// <summary>
+    /// Typ varianty harmonogramu (Trida.TypVarianty): 1 má varianta, jejíž zakázka je uzavřena
+    /// (datum uzávěrky, viz Trida.VratDatumUzaverky) – základní plán pro synchronizaci.
+    /// Používá jen server, proto stojí zde.
+    /// </summary>
+    public enum TYP_VAR { BASELINE = 1 }
+}
+
+namespace AspeServer.Jadro
+{
+    /// <summary>Jména tabulek podle modulů (jméno členu je jméno tabulky).</summary>
+    public static class enumer
+    {
+        public enum m_sap_ceniky { v_nakl_objekty }
     }
 }

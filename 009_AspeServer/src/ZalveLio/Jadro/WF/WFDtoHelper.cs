@@ -9,6 +9,7 @@ namespace AspeServer.Jadro.WF
     using System.Data;
 
     using AspeServer.Interface.SharedDTO;
+    using DocumentRowDto = Aldemex.Dms.Shared.DataTransferObjects.DocumentRowDto;
 
     #endregion
 
@@ -1160,7 +1161,7 @@ namespace AspeServer.Jadro.WF
         {
             return new DocumentRowDto(
                 (int)row[columnCode],
-                AspeSdilene.Enums.StavObjektu.BeznaPolozka,
+                Aldemex.Dms.Shared.Enums.ObjectState.Clean,
                 DataHelper.ByteArrayToString(row[columnStamp]))
             {
                 ParentCode = DataHelper.ValueToInt32(row["k_predch"]),

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
+using AspeServer.Interface.SharedDTO;
+
+namespace AspeServer.Jadro
+{
+    /// <summary>
+    /// Modul harmonogramu, jak ho vytváří správce (AspeHarmonogram) a vrací klientovi
+    /// (VratModulHarmonogram). Činnosti, úseky a položky kalkulace otevírá přes AspeVratInterface;
+    /// nastavení Ganttu (barvy, rozbalené uzly) čte a ukládá v tabulce hgm_nastaveni (sloupce jako
+    /// GanttNastaveni: kod, k_uzivatel, k_varianta, nastaveni, razitko).
+    /// Výpočty harmonogramu a finančního plánu na serveru nejsou: ty členy hlásí NotSupportedException.
+    /// </summary>
+    public class modulHarmonogram : Modul, IModulHarmonogram
+    {
+        private const string TabulkaNastaveni = "hgm_nastaveni";
+
+        public modulHarmonogram() : base(MODULY.HARMONOGRAM)
+        {
+        }
+
+        private static SpravceTabulek Tabulky
+        {
+            get { return modulAspeServer.modulAspeSpravce.AspeTabulky; }
+        }
+
+        public DataSet SeznamCinnosti(int k_varianta, int k_predchudce)
+        {
+            string prikaz = k_predchudce < 0
+                ? "select * from p_cinnosti where k_varianta = @k_varianta and k_predchudce is null"
+                : "select * from p_cinnosti where k_varianta = @k_varianta and k_predchudce = @k_predchudce";
+            return Tabulky.ProvedPrikazVracejiciData(prikaz, new SqlParameter[] {
+                new SqlParameter("@k_varianta", k_varianta),
+                new SqlParameter("@k_predchudce", k_predchudce) });
+        }
+
+        public ICinnost VratCinnost(int kod)
+        {
+            return (ICinnost)AspeVratInterface.VratIPrvek(TYP_UZLU.cinnost, kod);
+        }
+
+        public IUsek VratUsek(int kod)
+        {
+            return (IUsek)AspeVratInterface.VratIPrvek(TYP_UZLU.usek, kod);
+        }
+
+        public IPolozkaKalkulace VratPolozku(int kod)
+        {
+            return (IPolozkaKalkulace)AspeVratInterface.VratIPrvek(TYP_UZLU.polozkaKalkulace, kod);
+        }
+
+        /// <summary>
+        /// Nastavení Ganttu uživatele: k_varianta -1 jsou nastavení bez varianty (barvy typů).
+        /// </summary>
+        public List<GanttNastaveni> GetGanttSetting(int k_varianta)
+        {
+            string prikaz = "select kod, k_uzivatel, k_varianta, nastaveni, razitko from " + TabulkaNastaveni +
+                (k_varianta < 0 ? " where k_varianta is null" : " where k_varianta = @k_varianta");
+            DataSet ds = Tabulky.ProvedPrikazVracejiciData(prikaz, new SqlParameter[] { new SqlParameter("@k_varianta", k_varianta) });
+            List<GanttNastaveni> vysledek = new List<GanttNastaveni>();
+            foreach (DataRow dr in ds.Tables[0].Rows)
+            {
+                vysledek.Add(new GanttNastaveni
+                {
+                    Kod = Convert.ToInt32(dr["kod"]),
+                    K_uzivatel = dr["k_uzivatel"] == DBNull.Value ? (int?)null : Convert.ToInt32(dr["k_uzivatel"]),
+                    K_varianta = dr["k_varianta"] == DBNull.Value ? (int?)null : Convert.ToInt32(dr["k_varianta"]),
+                    Nastaveni = dr["nastaveni"] as string,
+                    Razitko = dr["razitko"] as byte[]
+                });
+            }
+            return vysledek;
+        }
+
+        public void UlozHGMNastaveni(GanttNastaveni nastaveni, int k_uzivatel)
+        {
+            UlozHGMNastaveni(nastaveni, k_uzivatel, nastaveni.K_varianta);
+        }
+
+        public void UlozHGMNastaveni(GanttNastaveni nastaveni, int k_uzivatel, int? zaVar)
+        {
+            SqlParameter[] par = new SqlParameter[] {
+                new SqlParameter("@kod", nastaveni.Kod),
+                new SqlParameter("@k_uzivatel", k_uzivatel),
+                new SqlParameter("@k_varianta", (object)zaVar ?? DBNull.Value),
+                new SqlParameter("@nastaveni", (object)nastaveni.Nastaveni ?? DBNull.Value) };
+            if (nastaveni.Kod > 0)
+                Tabulky.ProvedPrikazVracejiciHodnotu("update " + TabulkaNastaveni + " set k_uzivatel = @k_uzivatel, k_varianta = @k_varianta, nastaveni = @nastaveni where kod = @kod", par);
+            else
+                Tabulky.ProvedPrikazVracejiciHodnotu("insert into " + TabulkaNastaveni + " (k_uzivatel, k_varianta, nastaveni) values (@k_uzivatel, @k_varianta, @nastaveni)", par);
+        }
+
+        public void Set_Varianta_DatumAktualizace(int kodVariany, DateTime? datum)
+        {
+            Tabulky.ProvedPrikazVracejiciHodnotu("update r_zakazky_var set datum_aktualizace = @datum where kod = @kod", new SqlParameter[] {
+                new SqlParameter("@datum", (object)datum ?? DBNull.Value),
+                new SqlParameter("@kod", kodVariany) });
+        }
+
+        public List<Ciselnik_Svatky_Dto> VratCiselnikSvatku()
+        {
+            DataSet ds = Tabulky.VratDataTabulky("c_svatky", new string[] { "*" });
+            List<Ciselnik_Svatky_Dto> vysledek = new List<Ciselnik_Svatky_Dto>();
+            foreach (DataRow dr in ds.Tables[0].Rows)
+                vysledek.Add(SvatekZRadku(dr));
+            return vysledek;
+        }
+
+        private static Ciselnik_Svatky_Dto SvatekZRadku(DataRow dr)
+        {
+            return new Ciselnik_Svatky_Dto
+            {
+                Kod = Convert.ToInt32(dr["kod"]),
+                Znacka = HodnotaSloupce(dr, "znacka") as string,
+                Nazev = HodnotaSloupce(dr, "nazev") as string,
+                Den = CeleCislo(HodnotaSloupce(dr, "den")),
+                Mesic = CeleCislo(HodnotaSloupce(dr, "mesic")),
+                Rok = CeleCislo(HodnotaSloupce(dr, "rok")),
+                Trvani = CeleCislo(HodnotaSloupce(dr, "trvani")) ?? 1
+            };
+        }
+
+        private static object HodnotaSloupce(DataRow dr, string sloupec)
+        {
+            return dr.Table.Columns.Contains(sloupec) ? dr[sloupec] : DBNull.Value;
+        }
+
+        private static int? CeleCislo(object hodnota)
+        {
+            return hodnota == null || hodnota == DBNull.Value ? (int?)null : Convert.ToInt32(hodnota);
+        }
+
+        #region výpočty harmonogramu a finančního plánu (na serveru nejsou)
+
+        private static NotSupportedException NeniNaServeru(string clen)
+        {
+            return new NotSupportedException("modulHarmonogram." + clen);
+        }
+
+        public FinPlanData NactiFP(int k_varianta) { throw NeniNaServeru("NactiFP"); }
+        public void UlozFP(List<FPRozpis_dto> rozpis, List<FPRozpis_dto> rozpis_smaz) { throw NeniNaServeru("UlozFP"); }
+        public UlozVerFPresult Save_FinPlan_ver(HGMverRozpis finPlanVer, List<HGMRozpis> finPlanData, int uid) { throw NeniNaServeru("Save_FinPlan_ver"); }
+        public HGMDataResult Get_HGM_FinPlan_versions(int k_varianta) { throw NeniNaServeru("Get_HGM_FinPlan_versions"); }
+        public Result Get_HGM_FinPlanVersion_data(int kodVerze, int k_varianta) { throw NeniNaServeru("Get_HGM_FinPlanVersion_data"); }
+        public void Save_HGM_FinPlanVersion_data(Result retezec) { throw NeniNaServeru("Save_HGM_FinPlanVersion_data"); }
+        public string Obnov_Verzi_HGM(int kodVarinaty, int kodVerze) { throw NeniNaServeru("Obnov_Verzi_HGM"); }
+        public void ZmenTypZaokrouhleniFP(int typ, int kVarianta) { throw NeniNaServeru("ZmenTypZaokrouhleniFP"); }
+        public HGMResult Get_HGM_Data(int k_varianta) { throw NeniNaServeru("Get_HGM_Data"); }
+        public Result_HGM_CheckDBChanges HGM_CheckDBChanges(List<HGMErrWarnControlClass> razitka, int k_varianta) { throw NeniNaServeru("HGM_CheckDBChanges"); }
+        public Result_HGM Save_HGM_Data(PripravaSaveParam parametry) { throw NeniNaServeru("Save_HGM_Data"); }
+        public Result_HGM Set_HGM_TypZobrazeni(int k_rstrom_var, int k_var, byte zobrazeni) { throw NeniNaServeru("Set_HGM_TypZobrazeni"); }
+        public Result_HGM Set_HGM_Faze(int k_rstrom_var, byte faze) { throw NeniNaServeru("Set_HGM_Faze"); }
+        public Ciselnik_Preruseni_Det_Dto VratPrvniPreruseniPodleDnuVTydnu(int weekday, int trvani) { throw NeniNaServeru("VratPrvniPreruseniPodleDnuVTydnu"); }
+        public Ciselnik_Preruseni_Det_Dto VratPrvniPreruseniPodleDatumuNazvu(int? den, int? mesic, int? rok, int trvani, string nazev) { throw NeniNaServeru("VratPrvniPreruseniPodleDatumuNazvu"); }
+        public Ciselnik_Preruseni_Det_Dto VratPrvniPreruseniPodleDatumu(int? den, int? mesic, int? rok, int trvani) { throw NeniNaServeru("VratPrvniPreruseniPodleDatumu"); }
+        public List<HGMFinPlanVerze> VratSeznamVerziFinPlanu(int kodVarianty) { throw NeniNaServeru("VratSeznamVerziFinPlanu"); }
+        public List<HGMFinPlanData> VratDataFinPlanu(int kodFinPlanu) { throw NeniNaServeru("VratDataFinPlanu"); }
+        public bool UlozVerzeHGM(List<int> listSmaz, List<VerzeHGM> listUpdate) { throw NeniNaServeru("UlozVerzeHGM"); }
+        public byte[] GetXMLFromXC4(byte[] data, out string Error) { throw NeniNaServeru("GetXMLFromXC4"); }
+
+        #endregion
+    }
+}
