@@ -136,7 +136,54 @@ namespace AspeServer.Interface.SharedDTO
         public List<HGMPreruseniVazby> Preruseni { get; set; }
         public List<int> SmazanaPreruseni { get; set; }
         public List<int> SmazaneVazby { get; set; }
-        public List<SaveNode_Det_Dto> Vazby { get; set; }
+        public List<Dependency_Det_Dto> Vazby { get; set; }
+    }
+
+    /// <summary>
+    /// Polozka rozpoctu pod cinnosti technologickeho modelu (zalozka Data polozky).
+    /// </summary>
+    [Serializable]
+    public class PolozkyRozpoctuTM
+    {
+        public int Kod { get; set; }
+        public int k_vazba { get; set; }
+        public string Znacka { get; set; }
+        public string Nazev { get; set; }
+        public string Varianta { get; set; }
+        public decimal NC_Plan { get; set; }
+        public decimal Procento { get; set; }
+        public decimal Nakladova_Cena_potreby { get; set; }
+        public string MJ { get; set; }
+        public decimal Mnozstvi { get; set; }
+        public decimal Mnozstvi_Polozka_Cinnost { get; set; }
+        public int Barva { get; set; }
+        public string Text_Barva { get; set; }
+        public decimal Zbyva { get; set; }
+        public decimal ZbyvaProc { get; set; }
+        public string SD { get; set; }
+        public string Objekt1 { get; set; }
+        public string Objekt2 { get; set; }
+        public string Objekt3 { get; set; }
+        public byte[] Razitko_vazba { get; set; }
+    }
+
+    /// <summary>
+    /// Vazba mezi dvema cinnostmi nebo potrebami technologickeho modelu (tm_cinnosti_vazby).
+    /// Kladne kody jsou ulozene uzly, zaporne nove zalozene.
+    /// </summary>
+    [Serializable]
+    public class Dependency_Det_Dto
+    {
+        public int ID { get; set; }
+        public byte DependencyType { get; set; }
+        public TYP_UZLU StartNodeTyp { get; set; }
+        public int StartNodeKodRStrom { get; set; }
+        public int EndNodeKodRStrom { get; set; }
+        public bool IsPotrebaStart { get; set; }
+        public bool IsPotrebaEnd { get; set; }
+        /// <summary>min_odstup</summary>
+        public int Delay { get; set; }
+        public byte[] Razitko { get; set; }
     }
 
     [Serializable]
@@ -167,18 +214,18 @@ namespace AspeServer.Interface.SharedDTO
         public string Znacka { get; set; }
         public string Nazev { get; set; }
         public string Jednotky { get; set; }
-        public int K_mj { get; set; }
+        public int? K_mj { get; set; }
         public DateTime Zahajeni { get; set; }
         public int Delka { get; set; }
-        public decimal Faktor { get; set; }
+        public decimal? Faktor { get; set; }
         public bool Pn_rozpis_abs { get; set; }
         public bool Absolutni { get; set; }
         public string DZ { get; set; }
-        public int K_typ_PKV { get; set; }
-        public decimal Produktivita { get; set; }
-        public decimal JNC { get; set; }
+        public int? K_typ_PKV { get; set; }
+        public decimal? Produktivita { get; set; }
+        public decimal? JNC { get; set; }
         public decimal NC_Plan { get; set; }
-        public decimal Mnozstvi { get; set; }
+        public decimal? Mnozstvi { get; set; }
         public decimal Procent_Hotovo { get; set; }
         public string Index { get; set; }
         public byte[] Razitko { get; set; }
@@ -369,7 +416,7 @@ namespace AspeServer.Interface.SharedDTO
         public string Objekt1 { get; set; }
         public string Objekt2 { get; set; }
         public string Objekt3 { get; set; }
-        public string Dodatek { get; set; }
+        public bool Dodatek { get; set; }
         public decimal NC_Plan { get; set; }
         public decimal OC { get; set; }
         public decimal JOC { get; set; }
@@ -461,9 +508,9 @@ namespace AspeServer.Interface.SharedDTO
     {
         public int KVarianta { get; set; }
         public StavObjektu Stav { get; set; }
-        public bool AutoCislovani { get; set; }
+        public bool? AutoCislovani { get; set; }
         public int TypZaokrouhleniFP { get; set; }
-        public int TypZobrazovanaUroven { get; set; }
+        public int? TypZobrazovanaUroven { get; set; }
     }
 
     /// <summary>
@@ -518,7 +565,7 @@ namespace AspeServer.Interface.SharedDTO
     {
         public int KVarOdkud { get; set; }
         public int KVarKam { get; set; }
-        public int KSelectedCinnost { get; set; }
+        public int? KSelectedCinnost { get; set; }
         public int KVariantaVerze { get; set; }
         public string Znacka { get; set; }
         public string Nazev { get; set; }
