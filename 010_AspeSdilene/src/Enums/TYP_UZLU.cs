@@ -382,6 +382,11 @@ namespace AspeSdilene.Enums
         VETEV = 414,
         // používá server (009, 012)
         POLOZKA_ROZPOČTŮ = 415,
+        // používá klient (038, výběr objektů)
+        Variantakalk = Varianta,
+        Polozkarozpoctu = PolozkaRozpoctu,
+        ZakazkovaPolozka = Z_POLOZKA,
+        ZpevnenaPolozka = Z_POLOZKA,
         // používá server (009): import A8 a Trida
         PSRD = 416,
         Subdodavka = 417,
