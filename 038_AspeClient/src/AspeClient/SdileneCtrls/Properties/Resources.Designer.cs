@@ -27,6 +27,16 @@ namespace AspeClient.SdileneCtrls.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("DoubleCalendarArrowLeft"); }
         }
 
+        internal static System.Drawing.Bitmap aspe_ikony_17
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("aspe_ikony_17"); }
+        }
+
+        internal static System.Drawing.Bitmap Datovky_Ikony_1_07
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Datovky_Ikony_1_07"); }
+        }
+
         internal static System.Drawing.Bitmap bkategorie
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("bkategorie"); }
