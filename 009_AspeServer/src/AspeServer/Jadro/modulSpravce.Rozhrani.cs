@@ -30,22 +30,51 @@ namespace AspeServer.Jadro
         public int AddWinUserLogin(string strName, int k_utvar) { throw NeniNaServeru("AddWinUserLogin"); }
         public void AktualizujLoginUzivatele(int k_uzivatel, string login, string heslo, byte[] razitko) { throw NeniNaServeru("AktualizujLoginUzivatele"); }
         public void AktualizujRoleSablony(int k_sablona, int[] k_roli) { throw NeniNaServeru("AktualizujRoleSablony"); }
-        public void AktualizujRoleUzivatele(int k_uzivatel, int[] k_roli) { throw NeniNaServeru("AktualizujRoleUzivatele"); }
+        /// <summary>Nahradí role uživatele v g_SeznamRoliUzivatele danými kódy rolí.</summary>
+        public void AktualizujRoleUzivatele(int k_uzivatel, int[] k_roli)
+        {
+            AspeTabulky.ProvedPrikazVracejiciHodnotu("delete from g_SeznamRoliUzivatele where k_uzivatele = @k_uzivatele",
+                new SqlParameter[] { new SqlParameter("@k_uzivatele", k_uzivatel) });
+            if (k_roli == null)
+                return;
+            foreach (int k_role in k_roli)
+                AspeTabulky.ProvedPrikazVracejiciHodnotu("insert into g_SeznamRoliUzivatele (k_uzivatele, k_role) values (@k_uzivatele, @k_role)",
+                    new SqlParameter[] { new SqlParameter("@k_uzivatele", k_uzivatel), new SqlParameter("@k_role", k_role) });
+        }
         public bool ChceckWinUserLogin(string name) { throw NeniNaServeru("ChceckWinUserLogin"); }
         public bool DbExistence(string strConnectionString, string db_name) { throw NeniNaServeru("DbExistence"); }
         public string GetRightTemplateName(int iKod) { throw NeniNaServeru("GetRightTemplateName"); }
         public void GetWinUserLogin(int iKod, out string strName, out int k_utvar) { throw NeniNaServeru("GetWinUserLogin"); }
         public bool JeMozneZalozitAspeUzivatele(string jmeno) { throw NeniNaServeru("JeMozneZalozitAspeUzivatele"); }
-        public string JmenoPracovnika(int kod) { throw NeniNaServeru("JmenoPracovnika"); }
+        /// <summary>Jméno a příjmení pracovníka (c_pracovnici).</summary>
+        public string JmenoPracovnika(int kod)
+        {
+            object o = AspeTabulky.ProvedPrikazVracejiciHodnotu("select ltrim(rtrim(isnull(jmeno, '') + ' ' + isnull(prijmeni, ''))) from c_pracovnici where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@kod", kod) });
+            return o == null || o == DBNull.Value ? string.Empty : o.ToString();
+        }
         public bool MazaniDatabaze(string strServer, string strDBname) { throw NeniNaServeru("MazaniDatabaze"); }
         public bool RemoveRightTemplate(int iKod) { throw NeniNaServeru("RemoveRightTemplate"); }
         public bool RemoveWinUserLogin(int iKod) { throw NeniNaServeru("RemoveWinUserLogin"); }
         public bool RoleAktualnihoUzivateleObsahuje(string co, string stringLocal) { throw NeniNaServeru("RoleAktualnihoUzivateleObsahuje"); }
         public void SetRightTemplateName(int iKod, string strName) { throw NeniNaServeru("SetRightTemplateName"); }
         public void SetWinUserLogin(int iKod, string strName, int k_utvar) { throw NeniNaServeru("SetWinUserLogin"); }
-        public DataSet SeznamRoli  { get { throw NeniNaServeru("SeznamRoli"); } }
+        /// <summary>Číselník rolí (c_role).</summary>
+        public DataSet SeznamRoli
+        {
+            get { return AspeTabulky.ProvedPrikazVracejiciData("select * from c_role", new SqlParameter[0]); }
+        }
         public int[] SeznamRoliSablony(int kod) { throw NeniNaServeru("SeznamRoliSablony"); }
-        public int[] SeznamRoliUzivatele(int kod) { throw NeniNaServeru("SeznamRoliUzivatele"); }
+        /// <summary>Kódy rolí uživatele (g_SeznamRoliUzivatele).</summary>
+        public int[] SeznamRoliUzivatele(int kod)
+        {
+            DataSet ds = AspeTabulky.ProvedPrikazVracejiciData("select k_role from g_SeznamRoliUzivatele where k_uzivatele = @kod",
+                new SqlParameter[] { new SqlParameter("@kod", kod) });
+            int[] role = new int[ds.Tables[0].Rows.Count];
+            for (int i = 0; i < role.Length; i++)
+                role[i] = Convert.ToInt32(ds.Tables[0].Rows[i]["k_role"]);
+            return role;
+        }
         public Hashtable SeznamSablonRoli  { get { throw NeniNaServeru("SeznamSablonRoli"); } }
         public void SmazLogin(int k_pracovnik) { throw NeniNaServeru("SmazLogin"); }
         public void VratPrihlasovaciUdajePracovnika(int k_pracovnik, out string jmeno, out string heslo, out byte [] razitko) { throw NeniNaServeru("VratPrihlasovaciUdajePracovnika"); }
@@ -56,11 +85,23 @@ namespace AspeServer.Jadro
         public System.Data.DataSet NastavArchivaci(ArrayList _seznam, bool archivace) { throw NeniNaServeru("NastavArchivaci"); }
         public void NastavSouvisiSKladnymyZmeny(int k_varianta, object priznak) { throw NeniNaServeru("NastavSouvisiSKladnymyZmeny"); }
         public object ProvedKontroluDuplicitNaPolozkachStavbyAgr(int kodVar, bool kontrola) { throw NeniNaServeru("ProvedKontroluDuplicitNaPolozkachStavbyAgr"); }
-        public void SmazArchivCSVGParam() { throw NeniNaServeru("SmazArchivCSVGParam"); }
-        public void SmazArchivDBVGParam() { throw NeniNaServeru("SmazArchivDBVGParam"); }
+        /// <summary>Zruší v g_param odkaz na firmu archivu CS (mazaná firma byla archivem CS).</summary>
+        public void SmazArchivCSVGParam()
+        {
+            AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set archiv_CS = null", new SqlParameter[0]);
+        }
+        /// <summary>Zruší v g_param odkaz na archivní databázi.</summary>
+        public void SmazArchivDBVGParam()
+        {
+            AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set archiv_db = null", new SqlParameter[0]);
+        }
         public void SmazFazeZPaFA(int kodVar) { throw NeniNaServeru("SmazFazeZPaFA"); }
         public void SmazInformaceOStavuZP(int kodVar) { throw NeniNaServeru("SmazInformaceOStavuZP"); }
-        public void SmazKontrolniDBVGParam() { throw NeniNaServeru("SmazKontrolniDBVGParam"); }
+        /// <summary>Zruší v g_param odkaz na kontrolní databázi.</summary>
+        public void SmazKontrolniDBVGParam()
+        {
+            AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set kontrolni_db = null", new SqlParameter[0]);
+        }
         public void SmazVsechnyAktivityNaPolozkach(int kodVar) { throw NeniNaServeru("SmazVsechnyAktivityNaPolozkach"); }
         public void SmazVsechnyZatrideniPolDoKategoriiStavby(int kodVar) { throw NeniNaServeru("SmazVsechnyZatrideniPolDoKategoriiStavby"); }
         public void SmazVsechnyZatrideniPolDoSkupinyZBVStavby(int kodVar) { throw NeniNaServeru("SmazVsechnyZatrideniPolDoSkupinyZBVStavby"); }
@@ -74,7 +115,13 @@ namespace AspeServer.Jadro
         public DataSet TiskRozpoctu(int k_etapa) { throw NeniNaServeru("TiskRozpoctu"); }
         public void UlozTiskOblibeneSetting(DataSet ds) { throw NeniNaServeru("UlozTiskOblibeneSetting"); }
         public int VlastniIkonyRozliseni(int kodPol) { throw NeniNaServeru("VlastniIkonyRozliseni"); }
-        public int VratKodIkonyPodleTypuUzlu(int k_typ_uzlu) { throw NeniNaServeru("VratKodIkonyPodleTypuUzlu"); }
+        /// <summary>Kód ikony typu uzlu (c_typy_uzlu.k_ikona); -1, když typ ikonu nemá.</summary>
+        public int VratKodIkonyPodleTypuUzlu(int k_typ_uzlu)
+        {
+            object o = AspeTabulky.ProvedPrikazVracejiciHodnotu("select k_ikona from c_typy_uzlu where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@kod", k_typ_uzlu) });
+            return o == null || o == DBNull.Value ? -1 : Convert.ToInt32(o);
+        }
         public DataSet VratNabidkuPrioritKategDod(int kod) { throw NeniNaServeru("VratNabidkuPrioritKategDod"); }
         public int VratNejvyssiHodnotuAktivity(int kodVar) { throw NeniNaServeru("VratNejvyssiHodnotuAktivity"); }
         public System.Data.DataSet VratPopisySetrideneZakazek(ArrayList _seznam) { throw NeniNaServeru("VratPopisySetrideneZakazek"); }
