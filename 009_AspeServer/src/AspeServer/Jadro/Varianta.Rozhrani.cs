@@ -33,10 +33,22 @@ namespace AspeServer.Jadro
         public bool DoesInvoiceVELNEVIOResources(int kod) { throw NeniNaServeru("DoesInvoiceVELNEVIOResources"); }
         public bool DoesIssuedInvoiceVELNEVIOResources(int kod) { throw NeniNaServeru("DoesIssuedInvoiceVELNEVIOResources"); }
         public int GetKfaktury(string znacka, int por_cislo) { throw NeniNaServeru("GetKfaktury"); }
-        public bool IsClrEnabled() { throw NeniNaServeru("IsClrEnabled"); }
+        /// <summary>Je v SQL Serveru zapnuto CLR (sys.configurations 'clr enabled').</summary>
+        public bool IsClrEnabled()
+        {
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "select cast(value_in_use as int) from sys.configurations where name = 'clr enabled'", new SqlParameter[0]);
+            return o != null && o != DBNull.Value && Convert.ToInt32(o) == 1;
+        }
         public int KontrolaMJSap(int kodNo, ref StringBuilder log) { throw NeniNaServeru("KontrolaMJSap"); }
         public FinPlanTMData NactiFP(int k_var) { throw NeniNaServeru("NactiFP"); }
-        public void NastavTypyDodatku(int[] kody, TYP_DODATKU typ) { throw NeniNaServeru("NastavTypyDodatku"); }
+        /// <summary>Nastaví typ dodatku (r_dodatky.typ_dodatku) daným dodatkům.</summary>
+        public void NastavTypyDodatku(int[] kody, TYP_DODATKU typ)
+        {
+            foreach (int kod in kody)
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("update r_dodatky set typ_dodatku = @typ where kod = @kod",
+                    new SqlParameter[] { new SqlParameter("@typ", (byte)typ), new SqlParameter("@kod", kod) });
+        }
         public void ParovaniKategorieJedna(int k_r_strom) { throw NeniNaServeru("ParovaniKategorieJedna"); }
         public DataSet ParovaniKategoriePet() { throw NeniNaServeru("ParovaniKategoriePet"); }
         public void ParovaniKategorieZatrideniObjekty(DataTable dtObjekty, int prirazeni) { throw NeniNaServeru("ParovaniKategorieZatrideniObjekty"); }
@@ -50,7 +62,12 @@ namespace AspeServer.Jadro
         public int SapExport(StreamWriter sw, int kodNo,string znackaNO, ref string logPlannig, ref string logLim, ref string logMJ, bool bZbyvajiciMN) { throw NeniNaServeru("SapExport"); }
         public int SapNastavPrevodHmot(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodHmot"); }
         public int SapNastavPrevodSubdodavek(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodSubdodavek"); }
-        public void SmazPrvkyVSeznamu(ArrayList al_vybrano, TYP_UZLU tu) { throw NeniNaServeru("SmazPrvkyVSeznamu"); }
+        /// <summary>Smaže prvky daného typu podle kódů vět (volá se jednou za celý výběr).</summary>
+        public void SmazPrvkyVSeznamu(ArrayList al_vybrano, TYP_UZLU tu)
+        {
+            foreach (object kod in al_vybrano)
+                AspeVratInterface.VratIPrvek(tu, Convert.ToInt32(kod)).SmazPrvek();
+        }
         public DataSet SmlouvaFakturaVELNEVIO(int? k_faktura) { throw NeniNaServeru("SmlouvaFakturaVELNEVIO"); }
         public void UlozFP(List<FPRozpisTM_dto> rozpis, List<FPRozpisTM_dto> rozpis_smaz, int typ_zobrazeni) { throw NeniNaServeru("UlozFP"); }
         public void UpdateInvoicesData(DataTable dataSet) { throw NeniNaServeru("UpdateInvoicesData"); }
@@ -61,9 +78,35 @@ namespace AspeServer.Jadro
         public Ixgrid VratIXGridDodatekPolozkyZP(int kodZP) { throw NeniNaServeru("VratIXGridDodatekPolozkyZP"); }
         public Ixgrid VratIXGridUhrazeneFaktury() { throw NeniNaServeru("VratIXGridUhrazeneFaktury"); }
         public DataSet VratVELNEVIOSkTermin() { throw NeniNaServeru("VratVELNEVIOSkTermin"); }
-        public DataSet VyberVratDSDleTypu(int kodRStromu, TYP_UZLU typ) { throw NeniNaServeru("VyberVratDSDleTypu"); }
-        public ArrayList VyberVratKodyDleTypu(int kodRStromu, TYP_UZLU typ) { throw NeniNaServeru("VyberVratKodyDleTypu"); }
-        public void ZaradStavbyDoPlanu(int k_zakazka, int rok, int k_isprofond) { throw NeniNaServeru("ZaradStavbyDoPlanu"); }
+        /// <summary>Věty daného typu pod uzlem stromu (kód věty, kód a předchůdce uzlu).</summary>
+        public DataSet VyberVratDSDleTypu(int kodRStromu, TYP_UZLU typ)
+        {
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select k_vety as kod, kod as k_r_strom, k_predch from uf_nasledniky(@kod_r_strom, @typ) order by k_vety",
+                new SqlParameter[] { new SqlParameter("@kod_r_strom", kodRStromu), new SqlParameter("@typ", (int)typ) });
+        }
+        /// <summary>Kódy vět daného typu pod uzlem stromu (uf_nasledniky), jako VratKodyVsechEtapVarianty.</summary>
+        public ArrayList VyberVratKodyDleTypu(int kodRStromu, TYP_UZLU typ)
+        {
+            ArrayList kody = new ArrayList();
+            foreach (DataRow dr in VyberVratDSDleTypu(kodRStromu, typ).Tables[0].Rows)
+                kody.Add((int)dr["kod"]);
+            return kody;
+        }
+        /// <summary>Zařadí stavbu do plánu útvaru na rok a finanční zdroj (r_zakazky_zarad_plan_utvar), není-li tam už.</summary>
+        public void ZaradStavbyDoPlanu(int k_zakazka, int rok, int k_isprofond)
+        {
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "select count(*) from r_zakazky_zarad_plan_utvar where k_zakazka = @k_zakazka and k_isprofond = @k_isprofond and rok = @rok",
+                new SqlParameter[] { new SqlParameter("@k_zakazka", k_zakazka), new SqlParameter("@k_isprofond", k_isprofond), new SqlParameter("@rok", rok) });
+            if (Convert.ToInt32(o) > 0)
+                return;
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_zakazky_zarad_plan_utvar");
+            ds.Tables[0].Rows[0]["k_zakazka"] = k_zakazka;
+            ds.Tables[0].Rows[0]["k_isprofond"] = k_isprofond;
+            ds.Tables[0].Rows[0]["rok"] = rok;
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds);
+        }
         public void ZmenTypZaokrouhleniFPproTM(int typ, int kVarianta) { throw NeniNaServeru("ZmenTypZaokrouhleniFPproTM"); }
         public void aktualizujVELNEVIOTypVR(int kod, int hodnota) { throw NeniNaServeru("aktualizujVELNEVIOTypVR"); }
         public DataSet dataVELNEVIO() { throw NeniNaServeru("dataVELNEVIO"); }
