@@ -56,7 +56,18 @@ namespace AspeServer.Jadro
         public bool MazaniDatabaze(string strServer, string strDBname) { throw NeniNaServeru("MazaniDatabaze"); }
         public bool RemoveRightTemplate(int iKod) { throw NeniNaServeru("RemoveRightTemplate"); }
         public bool RemoveWinUserLogin(int iKod) { throw NeniNaServeru("RemoveWinUserLogin"); }
-        public bool RoleAktualnihoUzivateleObsahuje(string co, string stringLocal) { throw NeniNaServeru("RoleAktualnihoUzivateleObsahuje"); }
+        /// <summary>
+        /// Má přihlášený uživatel roli co, a to v režimu běhu (single/network), v jakém běží
+        /// server? rezimKlienta je kódovaná hodnota "rezim" z konfigurace klienta, jako ji
+        /// server čte ze své (RezimSingle).
+        /// </summary>
+        public bool RoleAktualnihoUzivateleObsahuje(string co, string rezimKlienta)
+        {
+            string rezimServeru = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(SdileneObjekty.ApplicationSetting.Rezim);
+            if (rezimKlienta == null || SdileneObjekty.AspeKodovani.DekodujJakoRetezec(rezimKlienta) != rezimServeru)
+                return false;
+            return Array.IndexOf(RoleAktualnihoUzivatele, co) >= 0;
+        }
         public void SetRightTemplateName(int iKod, string strName) { throw NeniNaServeru("SetRightTemplateName"); }
         public void SetWinUserLogin(int iKod, string strName, int k_utvar) { throw NeniNaServeru("SetWinUserLogin"); }
         /// <summary>Číselník rolí (c_role).</summary>
