@@ -42,10 +42,26 @@ namespace AspeServer.Jadro
                     new SqlParameter[] { new SqlParameter("@k_uzivatele", k_uzivatel), new SqlParameter("@k_role", k_role) });
         }
         public bool ChceckWinUserLogin(string name) { throw NeniNaServeru("ChceckWinUserLogin"); }
-        public bool DbExistence(string strConnectionString, string db_name) { throw NeniNaServeru("DbExistence"); }
+        /// <summary>Existuje na serveru (spojení strConnectionString) databáze daného jména?</summary>
+        public bool DbExistence(string strConnectionString, string db_name)
+        {
+            using (SqlConnection conn = new SqlConnection(strConnectionString))
+            using (SqlCommand comm = new SqlCommand("select count(*) from master.sys.databases where name = @name", conn))
+            {
+                comm.Parameters.AddWithValue("@name", db_name);
+                conn.Open();
+                return Convert.ToInt32(comm.ExecuteScalar()) > 0;
+            }
+        }
         public string GetRightTemplateName(int iKod) { throw NeniNaServeru("GetRightTemplateName"); }
         public void GetWinUserLogin(int iKod, out string strName, out int k_utvar) { throw NeniNaServeru("GetWinUserLogin"); }
-        public bool JeMozneZalozitAspeUzivatele(string jmeno) { throw NeniNaServeru("JeMozneZalozitAspeUzivatele"); }
+        /// <summary>Přihlašovací jméno ještě žádný uživatel (c_Uzivatele.jmeno) nemá.</summary>
+        public bool JeMozneZalozitAspeUzivatele(string jmeno)
+        {
+            object o = AspeTabulky.ProvedPrikazVracejiciHodnotu("select count(*) from c_Uzivatele where jmeno = @jmeno",
+                new SqlParameter[] { new SqlParameter("@jmeno", jmeno) });
+            return Convert.ToInt32(o) == 0;
+        }
         /// <summary>Jméno a příjmení pracovníka (c_pracovnici).</summary>
         public string JmenoPracovnika(int kod)
         {
