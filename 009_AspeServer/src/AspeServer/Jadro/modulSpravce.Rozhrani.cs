@@ -42,10 +42,26 @@ namespace AspeServer.Jadro
                     new SqlParameter[] { new SqlParameter("@k_uzivatele", k_uzivatel), new SqlParameter("@k_role", k_role) });
         }
         public bool ChceckWinUserLogin(string name) { throw NeniNaServeru("ChceckWinUserLogin"); }
-        public bool DbExistence(string strConnectionString, string db_name) { throw NeniNaServeru("DbExistence"); }
+        /// <summary>Existuje na serveru (spojení strConnectionString) databáze daného jména?</summary>
+        public bool DbExistence(string strConnectionString, string db_name)
+        {
+            using (SqlConnection conn = new SqlConnection(strConnectionString))
+            using (SqlCommand comm = new SqlCommand("select count(*) from master.sys.databases where name = @name", conn))
+            {
+                comm.Parameters.AddWithValue("@name", db_name);
+                conn.Open();
+                return Convert.ToInt32(comm.ExecuteScalar()) > 0;
+            }
+        }
         public string GetRightTemplateName(int iKod) { throw NeniNaServeru("GetRightTemplateName"); }
         public void GetWinUserLogin(int iKod, out string strName, out int k_utvar) { throw NeniNaServeru("GetWinUserLogin"); }
-        public bool JeMozneZalozitAspeUzivatele(string jmeno) { throw NeniNaServeru("JeMozneZalozitAspeUzivatele"); }
+        /// <summary>Přihlašovací jméno ještě žádný uživatel (c_Uzivatele.jmeno) nemá.</summary>
+        public bool JeMozneZalozitAspeUzivatele(string jmeno)
+        {
+            object o = AspeTabulky.ProvedPrikazVracejiciHodnotu("select count(*) from c_Uzivatele where jmeno = @jmeno",
+                new SqlParameter[] { new SqlParameter("@jmeno", jmeno) });
+            return Convert.ToInt32(o) == 0;
+        }
         /// <summary>Jméno a příjmení pracovníka (c_pracovnici).</summary>
         public string JmenoPracovnika(int kod)
         {
@@ -56,7 +72,18 @@ namespace AspeServer.Jadro
         public bool MazaniDatabaze(string strServer, string strDBname) { throw NeniNaServeru("MazaniDatabaze"); }
         public bool RemoveRightTemplate(int iKod) { throw NeniNaServeru("RemoveRightTemplate"); }
         public bool RemoveWinUserLogin(int iKod) { throw NeniNaServeru("RemoveWinUserLogin"); }
-        public bool RoleAktualnihoUzivateleObsahuje(string co, string stringLocal) { throw NeniNaServeru("RoleAktualnihoUzivateleObsahuje"); }
+        /// <summary>
+        /// Má přihlášený uživatel roli co, a to v režimu běhu (single/network), v jakém běží
+        /// server? rezimKlienta je kódovaná hodnota "rezim" z konfigurace klienta, jako ji
+        /// server čte ze své (RezimSingle).
+        /// </summary>
+        public bool RoleAktualnihoUzivateleObsahuje(string co, string rezimKlienta)
+        {
+            string rezimServeru = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(SdileneObjekty.ApplicationSetting.Rezim);
+            if (rezimKlienta == null || SdileneObjekty.AspeKodovani.DekodujJakoRetezec(rezimKlienta) != rezimServeru)
+                return false;
+            return Array.IndexOf(RoleAktualnihoUzivatele, co) >= 0;
+        }
         public void SetRightTemplateName(int iKod, string strName) { throw NeniNaServeru("SetRightTemplateName"); }
         public void SetWinUserLogin(int iKod, string strName, int k_utvar) { throw NeniNaServeru("SetWinUserLogin"); }
         /// <summary>Číselník rolí (c_role).</summary>
