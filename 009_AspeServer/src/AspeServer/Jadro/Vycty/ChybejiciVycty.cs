@@ -162,15 +162,6 @@ namespace AspeServer.Jadro
     }
 }
 
-namespace AspeServer.Interface
-{
-    /// <summary>
-    /// Typ varianty harmonogramu (Trida.TypVarianty): 1 má varianta, jejíž zakázka je uzavřena
-    /// (datum uzávěrky, viz Trida.VratDatumUzaverky) – základní plán pro synchronizaci.
-    /// Používá jen server, proto stojí zde.
-    /// </summary>
-    public enum TYP_VAR { BASELINE = 1 }
-}
 
 namespace AspeServer.Jadro
 {
