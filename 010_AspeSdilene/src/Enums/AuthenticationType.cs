@@ -8,7 +8,7 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         ASPE = 3,
         ASPE_GUEST = 4,
-        Aspe = 5,
+        Aspe = ASPE,
         Standard = 6,
         WINDOWS = Windows,
         WindowsAutentificationAuto = 7,

@@ -34,7 +34,7 @@ namespace AspeSdilene.Enums
         PRIME_CENY = 27,
         Pouze_v_1_Komponente = 28,
         Prehled_Cen = 29,
-        PrimeCeny = 30,
+        PrimeCeny = PRIME_CENY,
         PrimeCeny3 = 31,
         Primo = 32,
         Puvodni = 33,
