@@ -83,7 +83,7 @@ namespace AspeSdilene.Enums
         ETAPAVAR = 134,
         ETAPA_STAVBY = ETAPA,
         ETAPA_VARIANTA = 136,
-        ETAPA_VARIANTY = 137,
+        ETAPA_VARIANTY = Objekt,
         ETP = 138,
         Etapa = ETAPA,
         Etapa_Varianty = ETAPA_VARIANTY,
