@@ -26,10 +26,6 @@ namespace AspeServer.Jadro
             return new NotSupportedException("modulSpravce." + clen);
         }
 
-        public int AddRightTemplate(string strName) { throw NeniNaServeru("AddRightTemplate"); }
-        public int AddWinUserLogin(string strName, int k_utvar) { throw NeniNaServeru("AddWinUserLogin"); }
-        public void AktualizujLoginUzivatele(int k_uzivatel, string login, string heslo, byte[] razitko) { throw NeniNaServeru("AktualizujLoginUzivatele"); }
-        public void AktualizujRoleSablony(int k_sablona, int[] k_roli) { throw NeniNaServeru("AktualizujRoleSablony"); }
         /// <summary>Nahradí role uživatele v g_SeznamRoliUzivatele danými kódy rolí.</summary>
         public void AktualizujRoleUzivatele(int k_uzivatel, int[] k_roli)
         {
@@ -41,7 +37,6 @@ namespace AspeServer.Jadro
                 AspeTabulky.ProvedPrikazVracejiciHodnotu("insert into g_SeznamRoliUzivatele (k_uzivatele, k_role) values (@k_uzivatele, @k_role)",
                     new SqlParameter[] { new SqlParameter("@k_uzivatele", k_uzivatel), new SqlParameter("@k_role", k_role) });
         }
-        public bool ChceckWinUserLogin(string name) { throw NeniNaServeru("ChceckWinUserLogin"); }
         /// <summary>Existuje na serveru (spojení strConnectionString) databáze daného jména?</summary>
         public bool DbExistence(string strConnectionString, string db_name)
         {
@@ -53,13 +48,11 @@ namespace AspeServer.Jadro
                 return Convert.ToInt32(comm.ExecuteScalar()) > 0;
             }
         }
-        public string GetRightTemplateName(int iKod) { throw NeniNaServeru("GetRightTemplateName"); }
-        public void GetWinUserLogin(int iKod, out string strName, out int k_utvar) { throw NeniNaServeru("GetWinUserLogin"); }
-        /// <summary>Přihlašovací jméno ještě žádný uživatel (c_Uzivatele.jmeno) nemá.</summary>
+        /// <summary>Přihlašovací jméno ještě žádný uživatel (c_Uzivatele.jmeno, uložené kódovaně) nemá.</summary>
         public bool JeMozneZalozitAspeUzivatele(string jmeno)
         {
             object o = AspeTabulky.ProvedPrikazVracejiciHodnotu("select count(*) from c_Uzivatele where jmeno = @jmeno",
-                new SqlParameter[] { new SqlParameter("@jmeno", jmeno) });
+                new SqlParameter[] { new SqlParameter("@jmeno", SdileneObjekty.AspeKodovani.KodujJakoRetezec(jmeno)) });
             return Convert.ToInt32(o) == 0;
         }
         /// <summary>Jméno a příjmení pracovníka (c_pracovnici).</summary>
@@ -70,8 +63,6 @@ namespace AspeServer.Jadro
             return o == null || o == DBNull.Value ? string.Empty : o.ToString();
         }
         public bool MazaniDatabaze(string strServer, string strDBname) { throw NeniNaServeru("MazaniDatabaze"); }
-        public bool RemoveRightTemplate(int iKod) { throw NeniNaServeru("RemoveRightTemplate"); }
-        public bool RemoveWinUserLogin(int iKod) { throw NeniNaServeru("RemoveWinUserLogin"); }
         /// <summary>
         /// Má přihlášený uživatel roli co, a to v režimu běhu (single/network), v jakém běží
         /// server? rezimKlienta je kódovaná hodnota "rezim" z konfigurace klienta, jako ji
@@ -84,14 +75,11 @@ namespace AspeServer.Jadro
                 return false;
             return Array.IndexOf(RoleAktualnihoUzivatele, co) >= 0;
         }
-        public void SetRightTemplateName(int iKod, string strName) { throw NeniNaServeru("SetRightTemplateName"); }
-        public void SetWinUserLogin(int iKod, string strName, int k_utvar) { throw NeniNaServeru("SetWinUserLogin"); }
         /// <summary>Číselník rolí (c_role).</summary>
         public DataSet SeznamRoli
         {
             get { return AspeTabulky.ProvedPrikazVracejiciData("select * from c_role", new SqlParameter[0]); }
         }
-        public int[] SeznamRoliSablony(int kod) { throw NeniNaServeru("SeznamRoliSablony"); }
         /// <summary>Kódy rolí uživatele (g_SeznamRoliUzivatele).</summary>
         public int[] SeznamRoliUzivatele(int kod)
         {
@@ -102,10 +90,6 @@ namespace AspeServer.Jadro
                 role[i] = Convert.ToInt32(ds.Tables[0].Rows[i]["k_role"]);
             return role;
         }
-        public Hashtable SeznamSablonRoli  { get { throw NeniNaServeru("SeznamSablonRoli"); } }
-        public void SmazLogin(int k_pracovnik) { throw NeniNaServeru("SmazLogin"); }
-        public void VratPrihlasovaciUdajePracovnika(int k_pracovnik, out string jmeno, out string heslo, out byte [] razitko) { throw NeniNaServeru("VratPrihlasovaciUdajePracovnika"); }
-        public int ZalozLogin(int k_pracovnik, string login, string heslo) { throw NeniNaServeru("ZalozLogin"); }
         public bool ExistujeZatridenaMeneprace() { throw NeniNaServeru("ExistujeZatridenaMeneprace"); }
         public DataSet KontrolaMatric(DataSet ds) { throw NeniNaServeru("KontrolaMatric"); }
         public bool LzeMazatKategDod(int kod) { throw NeniNaServeru("LzeMazatKategDod"); }
