@@ -119,12 +119,8 @@ namespace AspeServer.Jadro
         public void SmazVsechnyZatrideniPolDoSkupinyZBVStavbySZ(int kodVar) { throw NeniNaServeru("SmazVsechnyZatrideniPolDoSkupinyZBVStavbySZ"); }
         public void SmazVychoziAkceKategDod(bool akce1, bool akce2, bool meneprace, int kod) { throw NeniNaServeru("SmazVychoziAkceKategDod"); }
         public void SmazZapocitatelne(int KodVar, int check) { throw NeniNaServeru("SmazZapocitatelne"); }
-        public DataSet Tisk(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry) { throw NeniNaServeru("Tisk"); }
-        public DataSetSurrogate Tisk2(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry) { throw NeniNaServeru("Tisk2"); }
-        public byte[] Tisk3(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry) { throw NeniNaServeru("Tisk3"); }
         public DataSet TiskRekapitulaceVarianty(int k_varianta) { throw NeniNaServeru("TiskRekapitulaceVarianty"); }
         public DataSet TiskRozpoctu(int k_etapa) { throw NeniNaServeru("TiskRozpoctu"); }
-        public void UlozTiskOblibeneSetting(DataSet ds) { throw NeniNaServeru("UlozTiskOblibeneSetting"); }
         public int VlastniIkonyRozliseni(int kodPol) { throw NeniNaServeru("VlastniIkonyRozliseni"); }
         /// <summary>Kód ikony typu uzlu (c_typy_uzlu.k_ikona); -1, když typ ikonu nemá.</summary>
         public int VratKodIkonyPodleTypuUzlu(int k_typ_uzlu)
@@ -136,8 +132,6 @@ namespace AspeServer.Jadro
         public DataSet VratNabidkuPrioritKategDod(int kod) { throw NeniNaServeru("VratNabidkuPrioritKategDod"); }
         public int VratNejvyssiHodnotuAktivity(int kodVar) { throw NeniNaServeru("VratNejvyssiHodnotuAktivity"); }
         public System.Data.DataSet VratPopisySetrideneZakazek(ArrayList _seznam) { throw NeniNaServeru("VratPopisySetrideneZakazek"); }
-        public string VratTiskOblibeneSetting(int kodOblib) { throw NeniNaServeru("VratTiskOblibeneSetting"); }
-        public DataSet VratTiskOblibeneUzivatele() { throw NeniNaServeru("VratTiskOblibeneUzivatele"); }
         public bool ZbeznaKontrolaKV(int k_kv, out string resultstr) { throw NeniNaServeru("ZbeznaKontrolaKV"); }
         public bool existujeZnackaNoveKategDod(string znacka, int kod) { throw NeniNaServeru("existujeZnackaNoveKategDod"); }
         public bool existujeZnackaNovyIsprofond(string znacka, int kod) { throw NeniNaServeru("existujeZnackaNovyIsprofond"); }
