@@ -106,17 +106,11 @@ namespace AspeServer.Jadro
         {
             AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set archiv_db = null", new SqlParameter[0]);
         }
-        public void SmazFazeZPaFA(int kodVar) { throw NeniNaServeru("SmazFazeZPaFA"); }
-        public void SmazInformaceOStavuZP(int kodVar) { throw NeniNaServeru("SmazInformaceOStavuZP"); }
         /// <summary>Zruší v g_param odkaz na kontrolní databázi.</summary>
         public void SmazKontrolniDBVGParam()
         {
             AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set kontrolni_db = null", new SqlParameter[0]);
         }
-        public void SmazVsechnyAktivityNaPolozkach(int kodVar) { throw NeniNaServeru("SmazVsechnyAktivityNaPolozkach"); }
-        public void SmazVsechnyZatrideniPolDoKategoriiStavby(int kodVar) { throw NeniNaServeru("SmazVsechnyZatrideniPolDoKategoriiStavby"); }
-        public void SmazVsechnyZatrideniPolDoSkupinyZBVStavby(int kodVar) { throw NeniNaServeru("SmazVsechnyZatrideniPolDoSkupinyZBVStavby"); }
-        public void SmazVsechnyZatrideniPolDoSkupinyZBVStavbySZ(int kodVar) { throw NeniNaServeru("SmazVsechnyZatrideniPolDoSkupinyZBVStavbySZ"); }
         public void SmazVychoziAkceKategDod(bool akce1, bool akce2, bool meneprace, int kod) { throw NeniNaServeru("SmazVychoziAkceKategDod"); }
         public void SmazZapocitatelne(int KodVar, int check) { throw NeniNaServeru("SmazZapocitatelne"); }
         public DataSet TiskRekapitulaceVarianty(int k_varianta) { throw NeniNaServeru("TiskRekapitulaceVarianty"); }
@@ -130,21 +124,10 @@ namespace AspeServer.Jadro
             return o == null || o == DBNull.Value ? -1 : Convert.ToInt32(o);
         }
         public DataSet VratNabidkuPrioritKategDod(int kod) { throw NeniNaServeru("VratNabidkuPrioritKategDod"); }
-        public int VratNejvyssiHodnotuAktivity(int kodVar) { throw NeniNaServeru("VratNejvyssiHodnotuAktivity"); }
         public System.Data.DataSet VratPopisySetrideneZakazek(ArrayList _seznam) { throw NeniNaServeru("VratPopisySetrideneZakazek"); }
         public bool ZbeznaKontrolaKV(int k_kv, out string resultstr) { throw NeniNaServeru("ZbeznaKontrolaKV"); }
         public bool existujeZnackaNoveKategDod(string znacka, int kod) { throw NeniNaServeru("existujeZnackaNoveKategDod"); }
         public bool existujeZnackaNovyIsprofond(string znacka, int kod) { throw NeniNaServeru("existujeZnackaNovyIsprofond"); }
-        public bool existujiAktivityNaPolozkachVar(int kodVar) { throw NeniNaServeru("existujiAktivityNaPolozkachVar"); }
-        public int existujiNaStavbeSkupinyZBV(int kodVar) { throw NeniNaServeru("existujiNaStavbeSkupinyZBV"); }
-        public bool existujiNaStavbeSkupinyZBVSZ(int kodVar) { throw NeniNaServeru("existujiNaStavbeSkupinyZBVSZ"); }
-        public bool existujiNaStavbeZPNeboVar(int kodVar) { throw NeniNaServeru("existujiNaStavbeZPNeboVar"); }
-        public bool existujiNaStavbeZatridenePolDod(int kodVar) { throw NeniNaServeru("existujiNaStavbeZatridenePolDod"); }
-        public bool kategorizacePolozekDodatku(int kodVar) { throw NeniNaServeru("kategorizacePolozekDodatku"); }
-        public bool pouzivatZmenyStavby(int kodVar) { throw NeniNaServeru("pouzivatZmenyStavby"); }
         public void povolSledovaniStavuZP(int kodVar) { throw NeniNaServeru("povolSledovaniStavuZP"); }
-        public bool skupinyZBV(int kodVar) { throw NeniNaServeru("skupinyZBV"); }
-        public bool skupinyZBVSZ(int kodVar) { throw NeniNaServeru("skupinyZBVSZ"); }
-        public bool sledovatStavZP(int kodVar) { throw NeniNaServeru("sledovatStavZP"); }
     }
 }
