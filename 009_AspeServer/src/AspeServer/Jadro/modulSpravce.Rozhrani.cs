@@ -90,9 +90,7 @@ namespace AspeServer.Jadro
                 role[i] = Convert.ToInt32(ds.Tables[0].Rows[i]["k_role"]);
             return role;
         }
-        public bool ExistujeZatridenaMeneprace() { throw NeniNaServeru("ExistujeZatridenaMeneprace"); }
         public DataSet KontrolaMatric(DataSet ds) { throw NeniNaServeru("KontrolaMatric"); }
-        public bool LzeMazatKategDod(int kod) { throw NeniNaServeru("LzeMazatKategDod"); }
         public System.Data.DataSet NastavArchivaci(ArrayList _seznam, bool archivace) { throw NeniNaServeru("NastavArchivaci"); }
         public void NastavSouvisiSKladnymyZmeny(int k_varianta, object priznak) { throw NeniNaServeru("NastavSouvisiSKladnymyZmeny"); }
         public object ProvedKontroluDuplicitNaPolozkachStavbyAgr(int kodVar, bool kontrola) { throw NeniNaServeru("ProvedKontroluDuplicitNaPolozkachStavbyAgr"); }
@@ -111,7 +109,6 @@ namespace AspeServer.Jadro
         {
             AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set kontrolni_db = null", new SqlParameter[0]);
         }
-        public void SmazVychoziAkceKategDod(bool akce1, bool akce2, bool meneprace, int kod) { throw NeniNaServeru("SmazVychoziAkceKategDod"); }
         public void SmazZapocitatelne(int KodVar, int check) { throw NeniNaServeru("SmazZapocitatelne"); }
         public DataSet TiskRekapitulaceVarianty(int k_varianta) { throw NeniNaServeru("TiskRekapitulaceVarianty"); }
         public DataSet TiskRozpoctu(int k_etapa) { throw NeniNaServeru("TiskRozpoctu"); }
@@ -123,11 +120,8 @@ namespace AspeServer.Jadro
                 new SqlParameter[] { new SqlParameter("@kod", k_typ_uzlu) });
             return o == null || o == DBNull.Value ? -1 : Convert.ToInt32(o);
         }
-        public DataSet VratNabidkuPrioritKategDod(int kod) { throw NeniNaServeru("VratNabidkuPrioritKategDod"); }
         public System.Data.DataSet VratPopisySetrideneZakazek(ArrayList _seznam) { throw NeniNaServeru("VratPopisySetrideneZakazek"); }
         public bool ZbeznaKontrolaKV(int k_kv, out string resultstr) { throw NeniNaServeru("ZbeznaKontrolaKV"); }
-        public bool existujeZnackaNoveKategDod(string znacka, int kod) { throw NeniNaServeru("existujeZnackaNoveKategDod"); }
-        public bool existujeZnackaNovyIsprofond(string znacka, int kod) { throw NeniNaServeru("existujeZnackaNovyIsprofond"); }
         public void povolSledovaniStavuZP(int kodVar) { throw NeniNaServeru("povolSledovaniStavuZP"); }
     }
 }
