@@ -16,8 +16,11 @@ using AspeServer.Interface.SharedDTO;
 namespace AspeServer.Jadro
 {
     /// <summary>
-    /// Členy rozhraní, které žádný díl třídy nenese a jejichž logiku (tabulky, procedury) strom
-    /// nikde neukazuje: hlásí NotSupportedException se jménem členu.
+    /// Členy rozhraní, které v dílech třídy chyběly (role uživatele, g_param, databáze firmy).
+    /// Další doplněné členy nesou modulSpravce.Ucty.cs, .Tisk.cs, .Stavba.cs, .KategDod.cs
+    /// a .Kontroly.cs. Členy, jejichž logiku (tabulky, procedury) strom nikde neukazuje
+    /// (MazaniDatabaze, KontrolaMatric, NastavArchivaci, SmazZapocitatelne, TiskRozpoctu,
+    /// TiskRekapitulaceVarianty, VlastniIkonyRozliseni), hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class modulSpravce
     {
@@ -92,8 +95,6 @@ namespace AspeServer.Jadro
         }
         public DataSet KontrolaMatric(DataSet ds) { throw NeniNaServeru("KontrolaMatric"); }
         public System.Data.DataSet NastavArchivaci(ArrayList _seznam, bool archivace) { throw NeniNaServeru("NastavArchivaci"); }
-        public void NastavSouvisiSKladnymyZmeny(int k_varianta, object priznak) { throw NeniNaServeru("NastavSouvisiSKladnymyZmeny"); }
-        public object ProvedKontroluDuplicitNaPolozkachStavbyAgr(int kodVar, bool kontrola) { throw NeniNaServeru("ProvedKontroluDuplicitNaPolozkachStavbyAgr"); }
         /// <summary>Zruší v g_param odkaz na firmu archivu CS (mazaná firma byla archivem CS).</summary>
         public void SmazArchivCSVGParam()
         {
@@ -120,8 +121,5 @@ namespace AspeServer.Jadro
                 new SqlParameter[] { new SqlParameter("@kod", k_typ_uzlu) });
             return o == null || o == DBNull.Value ? -1 : Convert.ToInt32(o);
         }
-        public System.Data.DataSet VratPopisySetrideneZakazek(ArrayList _seznam) { throw NeniNaServeru("VratPopisySetrideneZakazek"); }
-        public bool ZbeznaKontrolaKV(int k_kv, out string resultstr) { throw NeniNaServeru("ZbeznaKontrolaKV"); }
-        public void povolSledovaniStavuZP(int kodVar) { throw NeniNaServeru("povolSledovaniStavuZP"); }
     }
 }
