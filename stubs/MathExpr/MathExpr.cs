@@ -268,6 +268,16 @@ namespace MathExpr
             _symboly = symbolTable;
         }
 
+        /// <summary>
+        /// The value of a symbol of the evaluator's symbol table (e.g. "[OC]"); reading an unknown
+        /// symbol throws ArgumentException.
+        /// </summary>
+        public double this[string name]
+        {
+            get { return _symboly.GetSymbolValue(name); }
+            set { _symboly.SetSymbolValue(name, value); }
+        }
+
         public double Evaluate(Node node)
         {
             if (node == null)

@@ -86,7 +86,7 @@ namespace QuareNia.SdileneCtrls
         private int[] kodyJazyku;
         public void Inicializuj(int CheckedItem)
         {
-            DataSet d = Tools.SdileneObjekty.AldemexServer.SeznamJazyku();
+            DataSet d = AspeClient.Tools.SdileneObjekty.AspeServer.SeznamJazyku();
             // The flag stays true during the fill so that preselecting an item does not raise
             // CheckedChanged. It is cleared again at the end.
             inicializace = true;

@@ -5,6 +5,7 @@ using AspeSdilene.Enums;
 using System.Runtime.InteropServices;
 using MathExpr;
 using AspeServer.Interface;
+using AspeClient.SdileneCtrls;
 
 namespace QuareNia.SdileneCtrls
 {
@@ -120,7 +121,7 @@ namespace QuareNia.SdileneCtrls
         {
             if (modulDZ == null)
             {
-                modulDZ = ModulALDEMEXSpravce.VratModulDatoveZakladny() as ImodulDatoveZakladny;
+                modulDZ = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.VratModulDatoveZakladny() as ImodulDatoveZakladny;
             }
             // A false result from the aggregation calculation aborts the whole call before the
             // breakdown step.
@@ -320,21 +321,22 @@ namespace QuareNia.SdileneCtrls
                     else
                     {
 
-                        GALVOTO.Vyjimky.ZobrazVyjimku(er, StringResource.LoadString("modulDatoveZakladny", "dzPrepocetChyba"));
+                        AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(er, StringResource.LoadString("modulDatoveZakladny", "dzPrepocetChyba"));
                     }
                     
                 }
             }
-            // The calculation list type is the node type's offset from UZEL. It stays 0 for types
-            // not listed.
+            // The calculation list type is the node type's offset from the DZ structure node
+            // (DZ_UzelAgregace): 1 agregace, 2 hmoty, 3 mzdy, 4 stroje, 5 ostatni, as
+            // d_agregace_kalk.typ_ciselniku counts them. It stays 0 for types not listed.
             int typKal = 0;
             switch (_TypUzlu)
             {
-                case TYP_UZLU.AGREGACE: typKal = (int)TYP_UZLU.AGREGACE - (int)TYP_UZLU.UZEL; break;
-                case TYP_UZLU.MECHANIZACE: typKal = (int)TYP_UZLU.MECHANIZACE - (int)TYP_UZLU.UZEL; break;
-                case TYP_UZLU.MONTAZ: typKal = (int)TYP_UZLU.MONTAZ - (int)TYP_UZLU.UZEL; break;
-                case TYP_UZLU.PRACE: typKal = (int)TYP_UZLU.PRACE - (int)TYP_UZLU.UZEL; break;
-                case TYP_UZLU.VEDLEJSI: typKal = (int)TYP_UZLU.VEDLEJSI - (int)TYP_UZLU.UZEL; break;
+                case TYP_UZLU.AGREGACE: typKal = (int)TYP_UZLU.DZ_Agregace - (int)TYP_UZLU.DZ_UzelAgregace; break;
+                case TYP_UZLU.DZ_Stroj: typKal = (int)TYP_UZLU.DZ_Stroj - (int)TYP_UZLU.DZ_UzelAgregace; break;
+                case TYP_UZLU.DZ_Hmota: typKal = (int)TYP_UZLU.DZ_Hmota - (int)TYP_UZLU.DZ_UzelAgregace; break;
+                case TYP_UZLU.DZ_Mzda: typKal = (int)TYP_UZLU.DZ_Mzda - (int)TYP_UZLU.DZ_UzelAgregace; break;
+                case TYP_UZLU.DZ_Ostatni: typKal = (int)TYP_UZLU.DZ_Ostatni - (int)TYP_UZLU.DZ_UzelAgregace; break;
                 default: break;
 
             }
@@ -555,7 +557,7 @@ namespace QuareNia.SdileneCtrls
                     catch (Exception er)
                     {
 
-                        GALVOTO.Vyjimky.ZobrazVyjimku(er, StringResource.LoadString("modulDatoveZakladny", "strChybaPriPrepoctu"));
+                        AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(er, StringResource.LoadString("modulDatoveZakladny", "strChybaPriPrepoctu"));
                     }
                     return true;
                 }

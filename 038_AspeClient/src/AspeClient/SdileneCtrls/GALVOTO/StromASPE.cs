@@ -288,30 +288,30 @@ namespace AspeClient.SdileneCtrls.GALVOTO
             switch (typ_stavby_zak)
             {
                 // dokončená
-                case AspeSdilene.Enums.Zakazky_typ_stav.TYP_STAV_DOKONCENO:
+                case AspeSdilene.Enums.Zakazky_typ_stav.Dokoncena:
                     iImageIndex = 4;
                     break;
                 // nezískaná
-                case AspeSdilene.Enums.Zakazky_typ_stav.TYP_STAV_NEZISKANO:
+                case AspeSdilene.Enums.Zakazky_typ_stav.Neziskana:
                     iImageIndex = 5;
                     break;
                 default:
                     switch (typ_stavby)
                     {
-                        case Zakazky_VAR_typ_stav.TYP_STAV_NAVRH:
+                        case Zakazky_VAR_typ_stav._navrhove:
                             iImageIndex = 1;
                             break;
-                        case Zakazky_VAR_typ_stav.TYP_STAV_REALIZACE:
+                        case Zakazky_VAR_typ_stav.Realizace:
                             iImageIndex = 2;
                             break;
-                        case Zakazky_VAR_typ_stav.NABIDKA:
+                        case Zakazky_VAR_typ_stav.Nabidka:
                             iImageIndex = 1;
                             break;
                     }
                     break;
             };
-            // VARIANTA1 overrides every state-based icon.
-            if (typ_varianty == Typ_Varianty.VARIANTA1)
+            // A main variant (Hlavni) overrides every state-based icon.
+            if (typ_varianty == Typ_Varianty.Hlavni)
             {
                 iImageIndex = 6;
             }
@@ -451,7 +451,7 @@ namespace AspeClient.SdileneCtrls.GALVOTO
             Uzel uzel = (Uzel)e.Node.Tag;
             if (!uzel.expanded)
             {
-                AspeClient.Tools.ModulASPESpravce modulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+                AspeServer.Interface.ImodulSpravce modulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
                 DataView dv = new DataView(dsStrom.Tables["c_utvary"]);
                 dv.RowFilter = string.Format("k_predch = {0}", uzel.kod);
                 e.Node.Nodes.Clear();
@@ -515,25 +515,25 @@ namespace AspeClient.SdileneCtrls.GALVOTO
                         // Contract states not listed here pass whatever the phase toggles are.
                         switch (zakTypEnum)
                         {
-                            case Zakazky_typ_stav.TYP_STAV_DOKONCENO:
+                            case Zakazky_typ_stav.Dokoncena:
                                 {
                                     if (!dokonceneCheckedTemp)
                                         continue;
                                     break;
                                 }
-                            case Zakazky_typ_stav.TYP_STAV_PROVADENO:
+                            case Zakazky_typ_stav.Provadena:
                                 {
                                     if (!provadeneCheckedTemp)
                                         continue;
                                     break;
                                 }
-                            case Zakazky_typ_stav.TYP_STAV_MOZNO:
+                            case Zakazky_typ_stav.Mozna:
                                 {
                                     if (!mozneCheckedTemp)
                                         continue;
                                     break;
                                 }
-                            case Zakazky_typ_stav.TYP_STAV_NEZISKANO:
+                            case Zakazky_typ_stav.Neziskana:
                                 {
                                     if (!neziskaneCheckedTemp)
                                         continue;

@@ -116,7 +116,7 @@ namespace AspeClient.SdileneCtrls.ImportExport
                 // shown here, fits.
                 if (this.typExportu == 1)
                 {
-                    this.Text = AspeClient.StringResource.LoadString("strExportRozpoctuProAspe7");
+                    this.Text = StringResource.LoadString("strExportRozpoctuProAspe7");
                     this.Height = 530;
                     this.asPanelParametryExp.Visible = true;
                 }
@@ -179,7 +179,7 @@ namespace AspeClient.SdileneCtrls.ImportExport
                 this.varianta = varianta;
                 if (this.typExportu == 1)
                 {
-                    this.Text = AspeClient.StringResource.LoadString("strExportRozpoctu");
+                    this.Text = StringResource.LoadString("strExportRozpoctu");
                     this.Height = 530;
                     this.asPanelParametryExp.Visible = true;
                 }
