@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using AspeSdilene.Enums;
+using QuareNia.SdileneCtrls;
 
 namespace AspeClient.SdileneCtrls {
 	public class AktualizaceDZ : AspeClient.Tools.AspeBaseForm {
@@ -80,7 +81,7 @@ namespace AspeClient.SdileneCtrls {
 			seznamKodu = _seznamKodu;
 			vyberObjektu1.InicializujVariantu(kodVarianty);
 			// The list of codes passed in is used only when the list type is known.
-			vyberObjektu1.vyberZeSeznamu = (seznamTyp != TYP_UZLU.TYP_NEZNAMY);
+			vyberObjektu1.vyberZeSeznamu = (seznamTyp != TYP_UZLU.Nedefinovano);
 			NactiDatoveZakladny();
 		}
 
@@ -107,7 +108,7 @@ namespace AspeClient.SdileneCtrls {
 			if (img != null) { cBZakazka.ImageList.Images.Add(img); }
 			img = AspeClient.Tools.SdileneObjekty.VratImage("ok");
 			if (img != null) { cBZakazka.ImageList.Images.Add(img); }
-			img = AspeClient.Tools.SdileneObjekty.VratImage(AspeSdilene.Enums.OBRAZEK.STRED);
+			img = AspeClient.Tools.SdileneObjekty.VratImage(12);
 			if (img != null) { cBZakazka.ImageList.Images.Add(img); }
 
 			nactiStromZakazek();
@@ -191,7 +192,7 @@ namespace AspeClient.SdileneCtrls {
 		private void smazPrazdneUtvary(System.Windows.Forms.TreeNode node) {
 			if (node.Nodes.Count > 0) {
 				AspeServer.Interface.IPrvek utvar = node.Nodes[0].Tag as AspeServer.Interface.IPrvek;
-				if (utvar.TypPrvku == AspeSdilene.Enums.TYP_UZLU.TYP_UTVAR) {
+				if (utvar.TypPrvku == AspeSdilene.Enums.TYP_UZLU.Utvar) {
 					// The loop walks backwards because the recursive call may remove the child at
 					// i.
 					for (int i = node.Nodes.Count - 1; i >= 0; i--) {
@@ -583,7 +584,7 @@ namespace AspeClient.SdileneCtrls {
 								if (ds2 != null && ds2.Tables.Count > 0 && ds2.Tables[0].Rows.Count > 0 && ds2.Tables[0].Rows[0]["k_str_dz"] is int) {
 									kodStrDZ = (int)ds2.Tables[0].Rows[0]["k_str_dz"];
 								}
-								Prepocet p = new Prepocet(TYP_UZLU.TYP_KAM_RADEK, (int)podIndexy[i], kodStrDZ, kodDZ);
+								Prepocet p = new Prepocet(TYP_UZLU.AGREGACE, (int)podIndexy[i], kodStrDZ, kodDZ);
 								try {
 									p.Prepocti();
 								} catch (Exception e) {

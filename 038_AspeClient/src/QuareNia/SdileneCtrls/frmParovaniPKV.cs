@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using QuareNia.Tools;
+using AspeClient.SdileneCtrls;
 using C1.Win.C1FlexGrid;
 
 namespace QuareNia.SdileneCtrls {
@@ -22,8 +23,8 @@ namespace QuareNia.SdileneCtrls {
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private AldemexServer.Interface.ImodulDatoveZakladny modulDZ;
-		private fTreeListPKV _fPkv=new fTreeListPKV();
+		private AspeServer.Interface.ImodulDatoveZakladny modulDZ;
+		private AspeClient.DatoveZakladny.fTreeListPKV _fPkv=new AspeClient.DatoveZakladny.fTreeListPKV();
 		private int kKV;
 		private System.Windows.Forms.Timer timer1;
 		private DataSet dsKv;
@@ -36,7 +37,7 @@ namespace QuareNia.SdileneCtrls {
 			InitializeComponent();
 		}
 
-		public void Init(AldemexServer.Interface.ImodulDatoveZakladny modulDZ, DataSet ds, int noveKV) {
+		public void Init(AspeServer.Interface.ImodulDatoveZakladny modulDZ, DataSet ds, int noveKV) {
 			this.modulDZ=modulDZ;
 			kKV=noveKV;
 
@@ -66,7 +67,7 @@ namespace QuareNia.SdileneCtrls {
 			c1FlexGrid1.Cols["popis"].Caption=StringResource.LoadString("strPopis");
 			c1FlexGrid1.Cols["popis"].TextAlign=TextAlignEnum.LeftCenter;
 			// Vyřeším sloupec s novým typovým kritériem
-			c1FlexGrid1.Cols["nove"].Width=SdileneObjekty.SirkaScrollBoxu()+1;
+			c1FlexGrid1.Cols["nove"].Width=AspeClient.Tools.SdileneObjekty.SirkaScrollBoxu()+1;
 			c1FlexGrid1.Cols["nove"].AllowResizing=false;
 			c1FlexGrid1.Cols["nove"].ComboList="...";
 			c1FlexGrid1.Cols["nove"].Caption="";
