@@ -7,6 +7,7 @@ using System.Drawing;
 using AspeClient.SdileneCtrls.MR.vv;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene;
+using QuareNia.SdileneCtrls.MR;
 namespace AspeClient.SdileneCtrls.MR
 {
 	/// <summary>

@@ -1,7 +1,7 @@
 namespace AspeClient.SdileneCtrls.Properties
 {
     /// <summary>
-    /// Obrázky sdílených prvků (šipky dvojkalendáře, tlačítko kalendáře, ikony staveb ve filtru).
+    /// Obrázky sdílených prvků (šipky dvojkalendáře, tlačítko kalendáře, ikony staveb ve filtru, ikony editoru výkazu výměr).
     /// </summary>
     internal class Resources
     {
@@ -80,6 +80,56 @@ namespace AspeClient.SdileneCtrls.Properties
         internal static System.Drawing.Bitmap calend1
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("calend1"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_03
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_03"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_05
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_05"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_07
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_07"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_09
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_09"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_11
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_11"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_13
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_13"); }
+        }
+
+        internal static System.Drawing.Bitmap PR_ikony_1_17
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("PR_ikony_1_17"); }
+        }
+
+        internal static System.Drawing.Bitmap save
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("save"); }
+        }
+
+        internal static System.Drawing.Bitmap aspe_ikony_13
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("aspe_ikony_13"); }
+        }
+
+        internal static System.Drawing.Bitmap aspe_ikony_14
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("aspe_ikony_14"); }
         }
     }
 }

@@ -7,6 +7,10 @@ using System.IO;
 using MathExpr;
 using AspeSdilene;
 using QuareNia.Tools;
+using AspeClient.SdileneCtrls.MR;
+using AspeShared.Dodatky;
+using Matika = AspeClient.Tools.Matika;
+using StringResource = AspeClient.SdileneCtrls.StringResource;
 
 namespace QuareNia.SdileneCtrls.MR
 {
@@ -148,7 +152,7 @@ namespace QuareNia.SdileneCtrls.MR
 
         public double PosledniVysledek
         {
-            get { return QuareNia.Tools.Matika.Round(posledniVysledek,pocetDesetinnychMist); }
+            get { return Matika.Round(posledniVysledek,pocetDesetinnychMist); }
         }
         public double InitPosledniVysledek
         {
@@ -744,8 +748,8 @@ namespace QuareNia.SdileneCtrls.MR
                             //pocitani CV (cislene vecicky)
                             if (!znck.vycisleno)
                             {
-                                Vycisleni.Vypocet vypT = new Vycisleni.Vypocet(serieZnaku, i, znck.jmeno, PocetDesetinnychMist);
-                                vypT.ProvedVycisleni();
+                                Vycisleni.Vypocet vypT = new Vycisleni.Vypocet(serieZnaku, i, znck.jmeno);
+                                vypT.ProvedVycisleni(PocetDesetinnychMist);
                                 double vo = (double)vypT.Vysledek;
                                 Vycisleni.symbolTable.SetSymbolValue(vypT.Jmeno, vo);
                                 znck.jmeno = vypT.Jmeno;

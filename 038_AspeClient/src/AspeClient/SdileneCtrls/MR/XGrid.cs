@@ -1,0 +1,398 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using AspeServer.Interface;
+using C1.Win.C1TrueDBGrid;
+
+namespace AspeClient.SdileneCtrls.MR
+{
+	/// <summary>
+	/// Seznam (grid) nad daty serverové komponenty xgrid (Ixgrid / ICisXGrid). Vzhled sloupců
+	/// (VzhledGridu) dá server podle konfigurace ConfigNazev; data se čtou po stránkách
+	/// PrereadLines řádků (VratData se začátkem od 1 a počtem, -1 = vše) a dočítají se, když se
+	/// uživatel posune na konec. Filtrovací řádek posílá texty filtrů serveru v NastaveniGridu.
+	/// Klíčem řádku je sloupec kod. Změnu vybraného řádku uživatelem hlásí událost RowChanged.
+	/// </summary>
+	public class XGrid : UserControl
+	{
+		public delegate void RowChangedHandler(object sender, SelectEventArgs e);
+
+		public class SelectEventArgs : EventArgs
+		{
+		}
+
+		public event RowChangedHandler RowChanged;
+
+		/// <summary>Sloupec zaškrtnutí řádku (ZobrazitCheckboxy).</summary>
+		private const string SloupecOznaceno = "xgrid_oznaceno";
+
+		public C1TrueDBGrid grid;
+
+		private Ixgrid zdroj;
+		private string configNazev;
+		private VzhledGridu vzhled;
+		private NastaveniGridu nastaveni;
+		private DataSet data;
+		private DataTable tabulka;
+		private bool nactenoVse = true;
+		private bool potlacUdalost;
+		private int posledniRadek = -1;
+		private bool zobrazitCheckboxy;
+		private bool filterLine;
+
+		public XGrid()
+		{
+			grid = new C1TrueDBGrid();
+			grid.Dock = DockStyle.Fill;
+			grid.AllowSort = false;
+			grid.RowColChange += new RowColChangeEventHandler(grid_RowColChange);
+			grid.Filter += new FilterEventHandler(grid_Filter);
+			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
+			Controls.Add(grid);
+		}
+
+		#region Nastavení
+		public bool AllowDragDrop
+		{
+			get { return grid.AllowDrag; }
+			set { grid.AllowDrag = value; }
+		}
+
+		public bool AutoSearch { get; set; }
+
+		public Color BackgroundColor
+		{
+			get { return grid.DeadAreaBackColor; }
+			set { grid.DeadAreaBackColor = value; }
+		}
+
+		public bool EnabledButtonEnabled { get; set; }
+
+		public bool FilterButtonEnabled { get; set; }
+
+		/// <summary>Zobrazí filtrovací řádek nad daty.</summary>
+		public bool FilterLine
+		{
+			get { return filterLine; }
+			set { filterLine = value; grid.FilterBar = value; }
+		}
+
+		public int IndexPredchoziho { get; set; }
+
+		/// <summary>Index vybraného řádku (-1 = žádný).</summary>
+		public int IndexVybranehoRadku
+		{
+			get { return tabulka == null || tabulka.Rows.Count == 0 ? -1 : grid.Row; }
+			set { VyberRadek(value); }
+		}
+
+		public bool PagingEnabled { get; set; }
+
+		public bool PamatujOznacene { get; set; }
+
+		/// <summary>Počet desetinných míst číselných sloupců.</summary>
+		public int PocetMistZaTeckou { get; set; }
+
+		public bool PovolHledani { get; set; }
+
+		/// <summary>Počet řádků jedné načítané stránky.</summary>
+		public int PrereadLines { get; set; }
+
+		public bool RozlisovatFirmu { get; set; }
+
+		public int SearchDelay { get; set; }
+
+		public bool SettingEnabled { get; set; }
+
+		public ArrayList ZakazaneSchovat { get; set; }
+
+		/// <summary>Přidá před data sloupec se zaškrtnutím řádků (vyberVratOznacene).</summary>
+		public bool ZobrazitCheckboxy
+		{
+			get { return zobrazitCheckboxy; }
+			set { zobrazitCheckboxy = value; }
+		}
+
+		/// <summary>Jméno konfigurace gridu na serveru.</summary>
+		public string ConfigNazev
+		{
+			get { return configNazev; }
+		}
+
+		/// <summary>Vzhled sloupců, jak ho vrátil server.</summary>
+		public VzhledGridu NastaveniVzhledu
+		{
+			get { return vzhled; }
+			set { vzhled = value; }
+		}
+
+		/// <summary>Nastavení (sloupce, třídění, filtry), které grid posílá serveru.</summary>
+		public NastaveniGridu NastaveniGridu
+		{
+			get { return nastaveni; }
+			set { nastaveni = value; }
+		}
+
+		/// <summary>Zobrazená data.</summary>
+		public DataSet DataSet
+		{
+			get { return data; }
+			set
+			{
+				data = value;
+				tabulka = value != null && value.Tables.Count > 0 ? value.Tables[0] : null;
+				potlacUdalost = true;
+				try { grid.SetDataBinding(tabulka, ""); }
+				finally { potlacUdalost = false; }
+				posledniRadek = IndexVybranehoRadku;
+			}
+		}
+		#endregion
+
+		/// <summary>
+		/// Připojí grid ke zdroji dat: načte vzhled sloupců konfigurace a první stránku dat.
+		/// </summary>
+		public void NastavArgumenty(Ixgrid zdroj, string configNazev)
+		{
+			this.zdroj = zdroj;
+			this.configNazev = configNazev;
+			vzhled = zdroj.VratVzhled();
+			nastaveni = new NastaveniGridu();
+			DataRow[] sloupce = vzhled.NastaveniVzhledu.Select("", "poradi");
+			for (int i = 0; i < sloupce.Length; i++)
+			{
+				VzhledGridu.NastaveniVzhleduRow v = (VzhledGridu.NastaveniVzhleduRow)sloupce[i];
+				NastaveniGridu.NastaveniVzhleduRow n = nastaveni.NastaveniVzhledu.NewNastaveniVzhleduRow();
+				n.kod = v.kod;
+				n.poradi = i;
+				n.sirka = v["sirka"] == DBNull.Value ? 0 : v.sirka;
+				nastaveni.NastaveniVzhledu.Rows.Add(n);
+			}
+			data = null;
+			Obnov();
+		}
+
+		/// <summary>
+		/// Načte data znovu od začátku a ponechá vybraný řádek se stejným kódem (jinak první).
+		/// </summary>
+		public void Obnov()
+		{
+			if (zdroj == null) return;
+			int kod = KodVybranehoRadku;
+			DataSet ds = NactiStranku(1);
+			if (data == null)
+			{
+				if (zobrazitCheckboxy)
+					ds.Tables[0].Columns.Add(SloupecOznaceno, typeof(bool)).SetOrdinal(0);
+				DataSet = ds;
+				NastavSloupce();
+			}
+			else
+			{
+				tabulka.Clear();
+				Pripoj(ds);
+			}
+			potlacUdalost = true;
+			try
+			{
+				if (!NajdiAVyber(kod)) VyberRadek(0);
+			}
+			finally { potlacUdalost = false; }
+			posledniRadek = IndexVybranehoRadku;
+		}
+
+		/// <summary>Kód (sloupec kod) vybraného řádku, -1 = žádný.</summary>
+		public int KodVybranehoRadku
+		{
+			get
+			{
+				int r = IndexVybranehoRadku;
+				if (r < 0 || r >= grid.Splits[0].Rows.Count) return -1;
+				DataRowView drv = grid.Splits[0].Rows[r].DataBoundItem as DataRowView;
+				if (drv == null || drv["kod"] == DBNull.Value) return -1;
+				return Convert.ToInt32(drv["kod"]);
+			}
+			set
+			{
+				potlacUdalost = true;
+				try { NajdiAVyber(value); }
+				finally { potlacUdalost = false; }
+				posledniRadek = IndexVybranehoRadku;
+			}
+		}
+
+		/// <summary>Kódy zaškrtnutých řádků.</summary>
+		public ArrayList vyberVratOznacene()
+		{
+			ArrayList kody = new ArrayList();
+			if (tabulka == null || !tabulka.Columns.Contains(SloupecOznaceno)) return kody;
+			foreach (DataRow r in tabulka.Rows)
+			{
+				if (r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno])
+					kody.Add(Convert.ToInt32(r["kod"]));
+			}
+			return kody;
+		}
+
+		public void RadekPrvni()
+		{
+			VyberRadek(0);
+		}
+
+		public void RadekPredchozi()
+		{
+			if (IndexVybranehoRadku > 0) VyberRadek(IndexVybranehoRadku - 1);
+		}
+
+		public void RadekDalsi()
+		{
+			if (tabulka == null) return;
+			if (IndexVybranehoRadku >= tabulka.Rows.Count - 1) NactiDalsi(false);
+			VyberRadek(IndexVybranehoRadku + 1);
+		}
+
+		public void RadekPosledni()
+		{
+			if (tabulka == null) return;
+			NactiDalsi(true);
+			VyberRadek(tabulka.Rows.Count - 1);
+		}
+
+		#region Načítání
+		/// <summary>Načte od řádku start (od 1) jednu stránku, nebo vše, když se nestránkuje.</summary>
+		private DataSet NactiStranku(int start)
+		{
+			int pocet = PagingEnabled && PrereadLines > 0 ? PrereadLines : -1;
+			DataSet ds = zdroj.VratData(0, start, pocet, nastaveni);
+			nactenoVse = pocet < 0 || ds.Tables[0].Rows.Count < pocet;
+			return ds;
+		}
+
+		/// <summary>Dočte další stránku (vse: všechny zbývající řádky).</summary>
+		private void NactiDalsi(bool vse)
+		{
+			if (nactenoVse || tabulka == null || zdroj == null) return;
+			int radek = IndexVybranehoRadku;
+			DataSet ds;
+			if (vse)
+			{
+				ds = zdroj.VratData(0, tabulka.Rows.Count + 1, -1, nastaveni);
+				nactenoVse = true;
+			}
+			else
+				ds = NactiStranku(tabulka.Rows.Count + 1);
+			Pripoj(ds);
+			potlacUdalost = true;
+			try { VyberRadek(radek); }
+			finally { potlacUdalost = false; }
+		}
+
+		private void Pripoj(DataSet ds)
+		{
+			foreach (DataRow r in ds.Tables[0].Rows)
+			{
+				DataRow novy = tabulka.NewRow();
+				foreach (DataColumn c in ds.Tables[0].Columns)
+				{
+					if (tabulka.Columns.Contains(c.ColumnName)) novy[c.ColumnName] = r[c];
+				}
+				tabulka.Rows.Add(novy);
+			}
+			tabulka.AcceptChanges();
+		}
+
+		private bool NajdiAVyber(int kod)
+		{
+			if (tabulka == null || kod < 0) return false;
+			while (true)
+			{
+				for (int i = 0; i < grid.Splits[0].Rows.Count; i++)
+				{
+					DataRowView drv = grid.Splits[0].Rows[i].DataBoundItem as DataRowView;
+					if (drv != null && drv["kod"] != DBNull.Value && Convert.ToInt32(drv["kod"]) == kod)
+					{
+						VyberRadek(i);
+						return true;
+					}
+				}
+				if (nactenoVse) return false;
+				NactiDalsi(true);
+			}
+		}
+
+		private void VyberRadek(int index)
+		{
+			if (tabulka == null || index < 0 || index >= grid.Splits[0].Rows.Count) return;
+			grid.Row = index;
+		}
+
+		/// <summary>Popisky, šířky, skrytí a formát sloupců podle vzhledu ze serveru.</summary>
+		private void NastavSloupce()
+		{
+			foreach (C1DataColumn c in grid.Columns)
+			{
+				C1DisplayColumn d = grid.Splits[0].DisplayColumns[c];
+				if (c.DataField == SloupecOznaceno)
+				{
+					c.Caption = "";
+					d.Width = 20;
+					continue;
+				}
+				d.Locked = true;
+				DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", c.DataField.Replace("'", "''")));
+				if (v.Length == 0)
+				{
+					d.Visible = false;
+					continue;
+				}
+				VzhledGridu.NastaveniVzhleduRow s = (VzhledGridu.NastaveniVzhleduRow)v[0];
+				c.Caption = StringResource.LoadXGridString(s.nazev ?? c.DataField);
+				if (s["sirka"] != DBNull.Value && s.sirka > 0) d.Width = s.sirka;
+				d.Visible = s["skryt"] == DBNull.Value || !s.skryt;
+				Type typ = tabulka.Columns.Contains(c.DataField) ? tabulka.Columns[c.DataField].DataType : null;
+				if (typ == typeof(decimal) || typ == typeof(double) || typ == typeof(float))
+					c.NumberFormat = "N" + PocetMistZaTeckou;
+			}
+			grid.AllowUpdate = zobrazitCheckboxy;
+		}
+		#endregion
+
+		#region Události gridu
+		private void grid_RowColChange(object sender, RowColChangeEventArgs e)
+		{
+			int radek = IndexVybranehoRadku;
+			if (potlacUdalost || radek == posledniRadek) return;
+			IndexPredchoziho = posledniRadek;
+			posledniRadek = radek;
+			if (RowChanged != null) RowChanged(this, new SelectEventArgs());
+		}
+
+		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
+		private void grid_Filter(object sender, FilterEventArgs e)
+		{
+			if (nastaveni == null || vzhled == null) return;
+			nastaveni.NastaveniFiltrovani.Clear();
+			foreach (C1DataColumn c in grid.Columns)
+			{
+				if (string.IsNullOrEmpty(c.FilterText)) continue;
+				DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", c.DataField.Replace("'", "''")));
+				if (v.Length == 0) continue;
+				NastaveniGridu.NastaveniFiltrovaniRow f = nastaveni.NastaveniFiltrovani.NewNastaveniFiltrovaniRow();
+				f.kod = ((VzhledGridu.NastaveniVzhleduRow)v[0]).kod;
+				f.arg1 = c.FilterText;
+				nastaveni.NastaveniFiltrovani.Rows.Add(f);
+			}
+			Obnov();
+		}
+
+		/// <summary>Po posunu na konec načtených řádků se dočte další stránka.</summary>
+		private void grid_Scroll(object sender, C1.Win.C1TrueDBGrid.CancelEventArgs e)
+		{
+			if (!nactenoVse && tabulka != null && grid.FirstRow + grid.VisibleRows >= tabulka.Rows.Count)
+				NactiDalsi(false);
+		}
+		#endregion
+	}
+}
