@@ -143,10 +143,7 @@ namespace AspeClient.SdileneCtrls.MR
 			{
 				data = value;
 				tabulka = value != null && value.Tables.Count > 0 ? value.Tables[0] : null;
-				potlacUdalost = true;
-				try { grid.SetDataBinding(tabulka, ""); }
-				finally { potlacUdalost = false; }
-				posledniRadek = IndexVybranehoRadku;
+				BezUdalosti(delegate { grid.SetDataBinding(tabulka, ""); });
 			}
 		}
 		#endregion
@@ -194,13 +191,7 @@ namespace AspeClient.SdileneCtrls.MR
 				tabulka.Clear();
 				Pripoj(ds);
 			}
-			potlacUdalost = true;
-			try
-			{
-				if (!NajdiAVyber(kod)) VyberRadek(0);
-			}
-			finally { potlacUdalost = false; }
-			posledniRadek = IndexVybranehoRadku;
+			BezUdalosti(delegate { if (!NajdiAVyber(kod)) VyberRadek(0); });
 		}
 
 		/// <summary>Kód (sloupec kod) vybraného řádku, -1 = žádný.</summary>
@@ -216,10 +207,7 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 			set
 			{
-				potlacUdalost = true;
-				try { NajdiAVyber(value); }
-				finally { potlacUdalost = false; }
-				posledniRadek = IndexVybranehoRadku;
+				BezUdalosti(delegate { NajdiAVyber(value); });
 			}
 		}
 
@@ -284,9 +272,17 @@ namespace AspeClient.SdileneCtrls.MR
 			else
 				ds = NactiStranku(tabulka.Rows.Count + 1);
 			Pripoj(ds);
+			BezUdalosti(delegate { VyberRadek(radek); });
+		}
+
+		/// <summary>Změna výběru, kterou provádí grid sám (ne uživatel): RowChanged se nehlásí.</summary>
+		private void BezUdalosti(MethodInvoker akce)
+		{
+			bool bylo = potlacUdalost;
 			potlacUdalost = true;
-			try { VyberRadek(radek); }
-			finally { potlacUdalost = false; }
+			try { akce(); }
+			finally { potlacUdalost = bylo; }
+			posledniRadek = IndexVybranehoRadku;
 		}
 
 		private void Pripoj(DataSet ds)

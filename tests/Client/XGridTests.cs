@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using AspeClient.SdileneCtrls.MR;
+using AspeServer.Interface;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>
+    /// XGrid čte data xgridu po stránkách (VratData od řádku 1, PrereadLines řádků); vybraný kód
+    /// na dosud nenačtené stránce grid dočte od serveru a vybere, aniž by to hlásil jako změnu
+    /// řádku uživatelem.
+    /// </summary>
+    public class XGridTests
+    {
+        /// <summary>Číselník se 120 větami (kod 1…120), který zapisuje volání VratData.</summary>
+        private class Ciselnik : ICisXGrid
+        {
+            public readonly List<string> Cteni = new List<string>();
+
+            public string GridWhere { set { } }
+
+            public string PrimaryKey { get { return "kod"; } }
+
+            public VzhledGridu VratVzhled()
+            {
+                VzhledGridu vzhled = new VzhledGridu();
+                VzhledGridu.NastaveniVzhleduRow r = vzhled.NastaveniVzhledu.NewNastaveniVzhleduRow();
+                r.kod = 1; r.poradi = 0; r.nazev = "Značka"; r.typ = "varchar"; r.sirka = 100;
+                r.sloupec = "c_vzorce.znacka"; r.skryt = false; r.uniJmeno = "c_vzorce_znacka"; r.opkey = false;
+                vzhled.NastaveniVzhledu.Rows.Add(r);
+                return vzhled;
+            }
+
+            public DataSet VratData(NastaveniGridu nastaveni)
+            {
+                return VratData(0, 1, -1, nastaveni);
+            }
+
+            public DataSet VratData(int start, int page_count, int count, NastaveniGridu nastaveni)
+            {
+                Cteni.Add(page_count + "/" + count);
+                DataSet ds = new DataSet();
+                DataTable t = ds.Tables.Add();
+                t.Columns.Add("kod", typeof(int));
+                t.Columns.Add("c_vzorce_znacka", typeof(string));
+                for (int kod = page_count; kod <= 120 && (count < 0 || kod < page_count + count); kod++)
+                    t.Rows.Add(kod, "V" + kod);
+                return ds;
+            }
+
+            public int VratPoziciPolozkyVTabulce(string sloupec, string polozka, NastaveniGridu nastaveni)
+            {
+                return -1;
+            }
+        }
+
+        [Fact]
+        public void KodNaDalsiStranceSeDoctePoVyberu()
+        {
+            Ciselnik ciselnik = new Ciselnik();
+            using (Form okno = new Form())
+            {
+                XGrid grid = new XGrid { Dock = DockStyle.Fill, PagingEnabled = true, PrereadLines = 50 };
+                okno.Controls.Add(grid);
+                okno.Show();
+                grid.NastavArgumenty(ciselnik, "CiselnikVzorceXGrid");
+                int zmeny = 0;
+                grid.RowChanged += delegate { zmeny++; };
+
+                grid.KodVybranehoRadku = 100;
+
+                Assert.Equal(new[] { "1/50", "51/-1" }, ciselnik.Cteni);
+                Assert.Equal(100, grid.KodVybranehoRadku);
+                Assert.Equal(120, grid.DataSet.Tables[0].Rows.Count);
+                Assert.Equal(0, zmeny);
+            }
+        }
+    }
+}
