@@ -26,13 +26,34 @@ namespace AspeServer.Jadro
             return new NotSupportedException("Varianta." + clen);
         }
 
-        public void AktualizujVELNEVIOSkTermin(int kod, object o_termin_sk_real_od, object o_termin_sk_real_do) { throw NeniNaServeru("AktualizujVELNEVIOSkTermin"); }
+        /// <summary>Zapíše skutečný termín (od, do) do doplňujících údajů VELNEVIO (r_zakazky_dopln_udaje); null nebo DBNull termín smaže.</summary>
+        public void AktualizujVELNEVIOSkTermin(int kod, object o_termin_sk_real_od, object o_termin_sk_real_do)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "update r_zakazky_dopln_udaje set termin_sk_real_od = @od, termin_sk_real_do = @do where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@od", o_termin_sk_real_od ?? DBNull.Value), new SqlParameter("@do", o_termin_sk_real_do ?? DBNull.Value), new SqlParameter("@kod", kod) });
+        }
         public void CancellationInvoiceResourcesData(DateTime dat_platby, int kFaktury, int kStornoFaktury) { throw NeniNaServeru("CancellationInvoiceResourcesData"); }
         public void CreateInvoicesData(DataTable dataSet) { throw NeniNaServeru("CreateInvoicesData"); }
         public void DeleteInvoicesData(DataTable dataSet) { throw NeniNaServeru("DeleteInvoicesData"); }
-        public bool DoesInvoiceVELNEVIOResources(int kod) { throw NeniNaServeru("DoesInvoiceVELNEVIOResources"); }
-        public bool DoesIssuedInvoiceVELNEVIOResources(int kod) { throw NeniNaServeru("DoesIssuedInvoiceVELNEVIOResources"); }
-        public int GetKfaktury(string znacka, int por_cislo) { throw NeniNaServeru("GetKfaktury"); }
+        /// <summary>Má faktura rozpis podle zdrojů (f_faktury_fin_zdroje).</summary>
+        public bool DoesInvoiceVELNEVIOResources(int kod)
+        {
+            return ExistujeRozpisNaFaktureVELNEVIO(kod);
+        }
+        /// <summary>Má vydaná faktura (výzisk) rozpis podle zdrojů (f_faktury_inv_vydane_zdroje).</summary>
+        public bool DoesIssuedInvoiceVELNEVIOResources(int kod)
+        {
+            return MaVyziskRozpisPodleZdrojuVELNEVIO(kod);
+        }
+        /// <summary>Kód faktury varianty podle značky a pořadového čísla (f_faktury), -1 když taková není.</summary>
+        public int GetKfaktury(string znacka, int por_cislo)
+        {
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "select top 1 kod from f_faktury where k_varianta = @k_varianta and rtrim(znacka) = @znacka and por_cislo = @por_cislo",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety), new SqlParameter("@znacka", (znacka ?? string.Empty).TrimEnd()), new SqlParameter("@por_cislo", por_cislo) });
+            return o is int ? (int)o : -1;
+        }
         /// <summary>Je v SQL Serveru zapnuto CLR (sys.configurations 'clr enabled').</summary>
         public bool IsClrEnabled()
         {
@@ -68,16 +89,87 @@ namespace AspeServer.Jadro
             foreach (object kod in al_vybrano)
                 AspeVratInterface.VratIPrvek(tu, Convert.ToInt32(kod)).SmazPrvek();
         }
-        public DataSet SmlouvaFakturaVELNEVIO(int? k_faktura) { throw NeniNaServeru("SmlouvaFakturaVELNEVIO"); }
+        /// <summary>
+        /// Smlouvy varianty, k nimž lze fakturu přiřadit (tabulka 0: r_zakazky_smluvni_vztahy bez dodatků a výzisků,
+        /// s dodavatelem), a pro danou fakturu její vazba na smlouvu (tabulka 1: r_zakazky_smluvni_vztahy_fa se
+        /// značkou smlouvy). Bez vazby má tabulka 1 jen kod a razitko s jednou prázdnou větou (nová vazba se založí);
+        /// bez faktury se vrací jen tabulka 0.
+        /// </summary>
+        public DataSet SmlouvaFakturaVELNEVIO(int? k_faktura)
+        {
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select sv.*, p.nazev as dodavatel from r_zakazky_smluvni_vztahy sv left join c_partneri p on p.kod = sv.k_dodavatel " +
+                "where sv.k_varianta = @k_varianta and sv.k_predch is null and (sv.typ_smlouvy <> 5 or sv.typ_smlouvy is null) order by sv.smlouva",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            ds.Tables[0].TableName = "r_zakazky_smluvni_vztahy";
+            if (k_faktura == null)
+                return ds;
+
+            DataTable dtVazba = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select fa.kod, fa.k_smlouva, fa.k_varianta, fa.k_faktura, fa.razitko, sv.smlouva from r_zakazky_smluvni_vztahy_fa fa " +
+                "inner join r_zakazky_smluvni_vztahy sv on sv.kod = fa.k_smlouva where fa.k_faktura = @k_faktura",
+                new SqlParameter[] { new SqlParameter("@k_faktura", k_faktura.Value) }).Tables[0].Copy();
+            if (dtVazba.Rows.Count == 0)
+            {
+                dtVazba = new DataTable();
+                dtVazba.Columns.Add("kod", typeof(int));
+                dtVazba.Columns.Add("razitko", typeof(byte[]));
+                dtVazba.Rows.Add(DBNull.Value, DBNull.Value);
+            }
+            dtVazba.TableName = "r_zakazky_smluvni_vztahy_fa";
+            ds.Tables.Add(dtVazba);
+            return ds;
+        }
         public void UlozFP(List<FPRozpisTM_dto> rozpis, List<FPRozpisTM_dto> rozpis_smaz, int typ_zobrazeni) { throw NeniNaServeru("UlozFP"); }
         public void UpdateInvoicesData(DataTable dataSet) { throw NeniNaServeru("UpdateInvoicesData"); }
-        public DataSet VELNEVIORozpisCastky(int kodSmlouvy) { throw NeniNaServeru("VELNEVIORozpisCastky"); }
-        public bool VELNEVIOTypVRIsInHouse() { throw NeniNaServeru("VELNEVIOTypVRIsInHouse"); }
+        /// <summary>
+        /// Cena smlouvy s dodatky (cena_smlouva) a kolik z ní zbývá (zbyva) po rozpisech zdrojů VELNEVIO
+        /// (f_faktury_fin_zdroje.cena_DPH) faktur přiřazených ke smlouvě (r_zakazky_smluvni_vztahy_fa).
+        /// </summary>
+        public DataSet VELNEVIORozpisCastky(int kodSmlouvy)
+        {
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select s.cena_smlouva, s.cena_smlouva - isnull(f.rozepsano, 0) as zbyva from " +
+                "(select isnull(sum(cena_dph), 0) as cena_smlouva from r_zakazky_smluvni_vztahy where kod = @kod or k_predch = @kod) s cross join " +
+                "(select sum(ffz.cena_DPH) as rozepsano from r_zakazky_smluvni_vztahy_fa fa inner join f_faktury_fin_zdroje ffz on ffz.k_faktura = fa.k_faktura " +
+                "inner join c_cinnost_fzdroje ccf on ccf.kod = ffz.k_zdroj where fa.k_smlouva = @kod and ccf.velnevio = 1) f",
+                new SqlParameter[] { new SqlParameter("@kod", kodSmlouvy) });
+        }
+        /// <summary>Typ výběrového řízení (r_zakazky_dopln_udaje.typ_vr), u něhož se neoslovují dodavatelé a nejsou termíny ukončení VR.</summary>
+        private const int TYP_VR_IN_HOUSE = 6;
+        /// <summary>Je v platné verzi doplňujících údajů VELNEVIO varianty zadávání in-house (typ_vr 6).</summary>
+        public bool VELNEVIOTypVRIsInHouse()
+        {
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "select top 1 typ_vr from r_zakazky_dopln_udaje where k_varianta = @k_varianta order by verze_datum desc",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            return o != null && o != DBNull.Value && Convert.ToInt32(o) == TYP_VR_IN_HOUSE;
+        }
         public DataSet VelnevioInvoicesData() { throw NeniNaServeru("VelnevioInvoicesData"); }
         public DataSet VratDataExportExcelLORRATIX(DataTable dt) { throw NeniNaServeru("VratDataExportExcelLORRATIX"); }
-        public Ixgrid VratIXGridDodatekPolozkyZP(int kodZP) { throw NeniNaServeru("VratIXGridDodatekPolozkyZP"); }
-        public Ixgrid VratIXGridUhrazeneFaktury() { throw NeniNaServeru("VratIXGridUhrazeneFaktury"); }
-        public DataSet VratVELNEVIOSkTermin() { throw NeniNaServeru("VratVELNEVIOSkTermin"); }
+        /// <summary>Grid položek dodatku na zjišťovacím protokolu; konfigurace podle g_param.velnevio (klient volí stejně).</summary>
+        public Ixgrid VratIXGridDodatekPolozkyZP(int kodZP)
+        {
+            object hodnotaVELNEVIO = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("velnevio", "g_param");
+            bool velnevio = hodnotaVELNEVIO is bool ? Convert.ToBoolean(hodnotaVELNEVIO) : false;
+            DodatekPolozkyZP result = new DodatekPolozkyZP(velnevio ? "Dodatek-SeznamZPSFDI" : "Dodatek-SeznamZP");
+            result.KodZP = kodZP;
+            return result;
+        }
+        /// <summary>Grid uhrazených faktur VELNEVIO varianty (konfigurace, kterou mu dává klient).</summary>
+        public Ixgrid VratIXGridUhrazeneFaktury()
+        {
+            UhrazeneFakturyVELNEVIOXgrid result = new UhrazeneFakturyVELNEVIOXgrid("VELNEVIOUhrazeneFakturyXGrid10");
+            result.KodVarianty = KodVety;
+            return result;
+        }
+        /// <summary>Skutečný termín (kod, termin_sk_real_od, termin_sk_real_do) z platné verze doplňujících údajů VELNEVIO varianty.</summary>
+        public DataSet VratVELNEVIOSkTermin()
+        {
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select top 1 kod, termin_sk_real_od, termin_sk_real_do from r_zakazky_dopln_udaje where k_varianta = @k_varianta order by verze_datum desc",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+        }
         /// <summary>Věty daného typu pod uzlem stromu (kód věty, kód a předchůdce uzlu).</summary>
         public DataSet VyberVratDSDleTypu(int kodRStromu, TYP_UZLU typ)
         {
@@ -108,14 +200,39 @@ namespace AspeServer.Jadro
             modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds);
         }
         public void ZmenTypZaokrouhleniFPproTM(int typ, int kVarianta) { throw NeniNaServeru("ZmenTypZaokrouhleniFPproTM"); }
-        public void aktualizujVELNEVIOTypVR(int kod, int hodnota) { throw NeniNaServeru("aktualizujVELNEVIOTypVR"); }
+        /// <summary>Uloží typ výběrového řízení do věty doplňujících údajů VELNEVIO.</summary>
+        public void aktualizujVELNEVIOTypVR(int kod, int hodnota)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "update r_zakazky_dopln_udaje set typ_vr = @typ_vr where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@typ_vr", hodnota), new SqlParameter("@kod", kod) });
+        }
         public DataSet dataVELNEVIO() { throw NeniNaServeru("dataVELNEVIO"); }
-        public void smazVELNEVIO(DataSet smaz) { throw NeniNaServeru("smazVELNEVIO"); }
-        public void smazVELNEVIOVyziskZdroje(int k_f_faktury_inv_vydane) { throw NeniNaServeru("smazVELNEVIOVyziskZdroje"); }
+        /// <summary>Smaže věty VELNEVIO (tabulku dává jméno tabulky datasetu) podle kódu a razítka.</summary>
+        public void smazVELNEVIO(DataSet smaz)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(smaz);
+        }
+        /// <summary>Smaže rozpis vydané faktury (výzisku) podle zdrojů.</summary>
+        public void smazVELNEVIOVyziskZdroje(int k_f_faktury_inv_vydane)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "delete from f_faktury_inv_vydane_zdroje where k_f_faktury_inv_vydane = @k_f_faktury_inv_vydane",
+                new SqlParameter[] { new SqlParameter("@k_f_faktury_inv_vydane", k_f_faktury_inv_vydane) });
+        }
         public List<CinnostiTM_Det_Dto> vratDataCinnosti(string where, string order) { throw NeniNaServeru("vratDataCinnosti"); }
         public DataSet vratPreruseniCinnosti() { throw NeniNaServeru("vratPreruseniCinnosti"); }
         public List<VybranneCinnosti_Det_Dto> vratVybranneCinnosti(string order, string where) { throw NeniNaServeru("vratVybranneCinnosti"); }
-        public void zapisDataVELNEVIO(DataSet sd, bool update) { throw NeniNaServeru("zapisDataVELNEVIO"); }
+        /// <summary>
+        /// Zapíše doplňující údaje VELNEVIO (tabulka r_zakazky_dopln_udaje datasetu): update aktualizuje platnou
+        /// verzi, jinak se založí nová verze. Ostatní tabulky datasetu ukládají jejich vlastní volání.
+        /// </summary>
+        public void zapisDataVELNEVIO(DataSet sd, bool update)
+        {
+            DataSet dsUdaje = new DataSet();
+            dsUdaje.Tables.Add(sd.Tables["r_zakazky_dopln_udaje"].Copy());
+            zapisDataVELNEVIOSmluvniVztahy(dsUdaje, update);
+        }
         public DataSet zdrojeFAaROK(int kodFA, bool jeKodFA) { throw NeniNaServeru("zdrojeFAaROK"); }
         public DataSet zdrojeFAaROKForVelnevioInvoices(int kFaktura) { throw NeniNaServeru("zdrojeFAaROKForVelnevioInvoices"); }
     }
