@@ -199,7 +199,13 @@ namespace AspeServer.Jadro
             ds.Tables[0].Rows[0]["rok"] = rok;
             modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds);
         }
-        public void ZmenTypZaokrouhleniFPproTM(int typ, int kVarianta) { throw NeniNaServeru("ZmenTypZaokrouhleniFPproTM"); }
+        /// <summary>Změní typ zaokrouhlení finančního plánu technologického modelu v nastavení TM varianty (usp_tm_settings / usp_tm_save_settings).</summary>
+        public void ZmenTypZaokrouhleniFPproTM(int typ, int kVarianta)
+        {
+            TM_Settings settings = NactiDataTMSettings(kVarianta);
+            settings.TypZaokrouhleniFP = typ;
+            UlozTMSettings(settings);
+        }
         /// <summary>Uloží typ výběrového řízení do věty doplňujících údajů VELNEVIO.</summary>
         public void aktualizujVELNEVIOTypVR(int kod, int hodnota)
         {
@@ -221,8 +227,42 @@ namespace AspeServer.Jadro
                 new SqlParameter[] { new SqlParameter("@k_f_faktury_inv_vydane", k_f_faktury_inv_vydane) });
         }
         public List<CinnostiTM_Det_Dto> vratDataCinnosti(string where, string order) { throw NeniNaServeru("vratDataCinnosti"); }
-        public DataSet vratPreruseniCinnosti() { throw NeniNaServeru("vratPreruseniCinnosti"); }
-        public List<VybranneCinnosti_Det_Dto> vratVybranneCinnosti(string order, string where) { throw NeniNaServeru("vratVybranneCinnosti"); }
+        /// <summary>Přerušení přiřazená činnostem technologického modelu varianty (p_preruseni_vazby nad tm_cinnosti, s přerušením z p_preruseni).</summary>
+        public DataSet vratPreruseniCinnosti()
+        {
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select v.kod, v.k_preruseni, v.k_tm_cinnost, v.razitko, p.znacka, p.nazev, p.typ_preruseni, p.den, p.mesic, p.rok, p.weekday, p.delka, p.zakladni, p.jednoraz " +
+                "from p_preruseni_vazby v inner join tm_cinnosti c on c.kod = v.k_tm_cinnost inner join p_preruseni p on p.kod = v.k_preruseni " +
+                "where c.k_varianta = @k_varianta order by v.k_tm_cinnost, v.kod",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            ds.Tables[0].TableName = "p_preruseni_vazby";
+            return ds;
+        }
+        /// <summary>
+        /// Činnosti technologického modelu varianty (tm_cinnosti) vybrané podmínkou where a seřazené podle order;
+        /// obojí je výraz nad sloupci kod, znacka, nazev, jak ho skládá klient (prázdný = bez omezení, podle kódu).
+        /// </summary>
+        public List<VybranneCinnosti_Det_Dto> vratVybranneCinnosti(string order, string where)
+        {
+            string prikaz = "select kod, znacka, nazev, razitko from tm_cinnosti where k_varianta = @k_varianta";
+            if (!string.IsNullOrEmpty(where))
+                prikaz += " and (" + where + ")";
+            prikaz += " order by " + (string.IsNullOrEmpty(order) ? "" : order + ", ") + "kod";
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz,
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            List<VybranneCinnosti_Det_Dto> vysledek = new List<VybranneCinnosti_Det_Dto>();
+            foreach (DataRow dr in ds.Tables[0].Rows)
+            {
+                vysledek.Add(new VybranneCinnosti_Det_Dto
+                {
+                    Kod = (int)dr["kod"],
+                    Znacka = dr["znacka"] as string,
+                    Nazev = dr["nazev"] as string,
+                    Razitko = dr["razitko"] as byte[]
+                });
+            }
+            return vysledek;
+        }
         /// <summary>
         /// Zapíše doplňující údaje VELNEVIO (tabulka r_zakazky_dopln_udaje datasetu): update aktualizuje platnou
         /// verzi, jinak se založí nová verze. Ostatní tabulky datasetu ukládají jejich vlastní volání.
