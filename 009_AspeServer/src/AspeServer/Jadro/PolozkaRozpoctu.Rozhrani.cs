@@ -16,8 +16,8 @@ using AspeServer.Interface.SharedDTO;
 namespace AspeServer.Jadro
 {
     /// <summary>
-    /// Členy rozhraní, které žádný díl třídy nenese a jejichž logiku (tabulky, procedury) strom
-    /// nikde neukazuje: hlásí NotSupportedException se jménem členu.
+    /// Místo pro členy rozhraní, jejichž logiku strom nikde neukazuje (hlásily by NotSupportedException
+    /// se jménem členu). Žádný takový už nezbývá: převzetí z DZ je v PolozkaRozpoctu.PrevzetiZDZ.cs.
     /// </summary>
     public partial class PolozkaRozpoctu
     {
@@ -26,8 +26,5 @@ namespace AspeServer.Jadro
             return new NotSupportedException("PolozkaRozpoctu." + clen);
         }
 
-        public string PrevezmiPrislusneUdajeZDZ(ref DataSet dest_ds, int vybranaPolozkaDZ, int vybranaDZ, TYP_UZLU vybranyTypPolozkyDZ, int kodCU, Common_enum.Prebirani_S_Kalkulacemi prebirani_s_kalkulacemi, Common_enum.Prebirani_Polozek_SFixCenou prebirani_Polozek_SFixCenou, bool u_pr_bez_dotahnout, bool DotahnoutFIXzDZ, bool zArchivu, bool DotahnoutVykon, out bool vynut_zmenu_typu){ throw NeniNaServeru("PrevezmiPrislusneUdajeZDZ"); }
-        public string PrevezmiPrislusneUdajeZDZ(ref DataSet dest_ds, int vybranaPolozkaDZ, int vybranaDZ, TYP_UZLU vybranyTypPolozkyDZ, int kodCU, bool _vzitRozpad, bool _vzitCeny, bool _vzitUdaje, bool DotahnoutVykon, out bool vynut_zmenu_typu, Hashtable ParovaniPKV, bool zArchivu) { throw NeniNaServeru("PrevezmiPrislusneUdajeZDZ"); }
-        public string ZjistiUdajePRvDZ(string znackavDZ, string DZ, TYP_UZLU tu) { throw NeniNaServeru("ZjistiUdajePRvDZ"); }
     }
 }
