@@ -273,7 +273,27 @@ namespace AspeServer.Jadro
             dsUdaje.Tables.Add(sd.Tables["r_zakazky_dopln_udaje"].Copy());
             zapisDataVELNEVIOSmluvniVztahy(dsUdaje, update);
         }
-        public DataSet zdrojeFAaROK(int kodFA, bool jeKodFA) { throw NeniNaServeru("zdrojeFAaROK"); }
+        /// <summary>
+        /// Rozpis faktury podle zdrojů (tabulka 0: znacka, nazev, cena_DPH) a součty zdrojů za rok její platby
+        /// přes všechny faktury téhož druhu na variantě (tabulka 1). jeKodFA: kodFA je přijatá faktura
+        /// (f_faktury_fin_zdroje), jinak vydaná faktura - výzisk (f_faktury_inv_vydane_zdroje).
+        /// </summary>
+        public DataSet zdrojeFAaROK(int kodFA, bool jeKodFA)
+        {
+            string prikaz = jeKodFA
+                ? "select cin.znacka, cin.nazev, z.cena_DPH from f_faktury_fin_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "where z.k_faktura = @kod order by cin.znacka " +
+                  "select cin.znacka, cin.nazev, sum(z.cena_DPH) as cena_DPH from f_faktury_fin_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "inner join f_faktury f on f.kod = z.k_faktura where f.k_varianta = @k_varianta " +
+                  "and year(f.dat_platby) = (select year(dat_platby) from f_faktury where kod = @kod) group by cin.znacka, cin.nazev order by cin.znacka"
+                : "select cin.znacka, cin.nazev, z.cena as cena_DPH from f_faktury_inv_vydane_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "where z.k_f_faktury_inv_vydane = @kod order by cin.znacka " +
+                  "select cin.znacka, cin.nazev, sum(z.cena) as cena_DPH from f_faktury_inv_vydane_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "inner join f_faktury_inv_vydane f on f.kod = z.k_f_faktury_inv_vydane where f.k_varianta = @k_varianta " +
+                  "and year(f.dat_platby) = (select year(dat_platby) from f_faktury_inv_vydane where kod = @kod) group by cin.znacka, cin.nazev order by cin.znacka";
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz,
+                new SqlParameter[] { new SqlParameter("@kod", kodFA), new SqlParameter("@k_varianta", KodVety) });
+        }
         public DataSet zdrojeFAaROKForVelnevioInvoices(int kFaktura) { throw NeniNaServeru("zdrojeFAaROKForVelnevioInvoices"); }
     }
 }
