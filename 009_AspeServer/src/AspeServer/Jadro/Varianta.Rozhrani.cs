@@ -16,8 +16,10 @@ using AspeServer.Interface.SharedDTO;
 namespace AspeServer.Jadro
 {
     /// <summary>
-    /// Členy rozhraní, které žádný díl třídy nenese a jejichž logiku (tabulky, procedury) strom
-    /// nikde neukazuje: hlásí NotSupportedException se jménem členu.
+    /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
+    /// členy, tu mají tělo; ostatní (faktury VELNEVIO z ucVelnevioInvoices, export a kontrola MJ pro SAP,
+    /// finanční plán TM, párování kategorií, data činností, export LORRATIX, data formuláře VELNEVIO),
+    /// jejichž logiku (tabulky, procedury) strom nikde neukazuje, hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class Varianta
     {
@@ -76,10 +78,66 @@ namespace AspeServer.Jadro
         public void ParovaniKategorieZatrideniVarianta() { throw NeniNaServeru("ParovaniKategorieZatrideniVarianta"); }
         public DataSet SAPCybneMjLim(int kodNo) { throw NeniNaServeru("SAPCybneMjLim"); }
         public DataSet SAPCybneMjPr(int kodNo) { throw NeniNaServeru("SAPCybneMjPr"); }
-        public bool SAPUlozMjNaObjektu(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova) { throw NeniNaServeru("SAPUlozMjNaObjektu"); }
-        public bool SAPUlozMjNaPolozce(int k_pr, int k_mj) { throw NeniNaServeru("SAPUlozMjNaPolozce"); }
-        public bool SAPUlozMjNaPolozkyKalk(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova) { throw NeniNaServeru("SAPUlozMjNaPolozkyKalk"); }
-        public DataSet SAPVratSeznamPolozkyKalk(ArrayList RkodyObjektu) { throw NeniNaServeru("SAPVratSeznamPolozkyKalk"); }
+        /// <summary>Změní MJ položek rozpočtu (r_polozky) se značkou, typem PKV a MJ pod danými objekty (kódy r_strom); MJ 0 a méně = bez MJ.</summary>
+        public bool SAPUlozMjNaObjektu(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova)
+        {
+            SAPZmenMj("update r_polozky set k_mj = @k_mj_nova where kod in (select k_vety from uf_Nasledniky(@k_rstrom, 15))",
+                RkodyObjektu, k_typ_pkv, k_mj, znacka, k_mj_nova);
+            return true;
+        }
+        /// <summary>Nastaví MJ položce rozpočtu.</summary>
+        public bool SAPUlozMjNaPolozce(int k_pr, int k_mj)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("update r_polozky set k_mj = @k_mj where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@k_mj", k_mj > 0 ? (object)k_mj : DBNull.Value), new SqlParameter("@kod", k_pr) });
+            return true;
+        }
+        /// <summary>Změní MJ potřeb kalkulací (r_polozky_kalk) se značkou, typem PKV a MJ v položkách pod danými objekty.</summary>
+        public bool SAPUlozMjNaPolozkyKalk(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova)
+        {
+            SAPZmenMj("update r_polozky_kalk set k_mj = @k_mj_nova where k_polozka in (select k_vety from uf_Nasledniky(@k_rstrom, 15))",
+                RkodyObjektu, k_typ_pkv, k_mj, znacka, k_mj_nova);
+            return true;
+        }
+        /// <summary>Společná podmínka změn MJ pro SAP: značka, typ PKV a dosavadní MJ (0 a méně = bez MJ), pro každý objekt zvlášť.</summary>
+        private void SAPZmenMj(string prikaz, ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova)
+        {
+            prikaz += " and rtrim(znacka) = @znacka and k_typ_pkv = @k_typ_pkv and " + (k_mj > 0 ? "k_mj = @k_mj" : "k_mj is null");
+            foreach (object kodObjektu in RkodyObjektu)
+            {
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(prikaz, new SqlParameter[] {
+                    new SqlParameter("@k_mj_nova", k_mj_nova > 0 ? (object)k_mj_nova : DBNull.Value), new SqlParameter("@k_rstrom", Convert.ToInt32(kodObjektu)),
+                    new SqlParameter("@znacka", (znacka ?? string.Empty).TrimEnd()), new SqlParameter("@k_typ_pkv", k_typ_pkv), new SqlParameter("@k_mj", k_mj) });
+            }
+        }
+        /// <summary>
+        /// Potřeby kalkulací položek pod danými objekty (kódy r_strom), jednou za značku, typ PKV a MJ
+        /// (se značkami typu PKV a MJ) - podle nich se mění MJ v SAPUlozMjNaPolozkyKalk.
+        /// </summary>
+        public DataSet SAPVratSeznamPolozkyKalk(ArrayList RkodyObjektu)
+        {
+            DataSet vysledek = null;
+            foreach (object kodObjektu in RkodyObjektu)
+            {
+                DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                    "select distinct rtrim(k.znacka) as znacka, k.k_typ_pkv, t.znacka as znacka_pkv, k.k_mj, m.znacka as mj from r_polozky_kalk k " +
+                    "left join c_kv_typy t on t.kod = k.k_typ_pkv left join c_mj m on m.kod = k.k_mj " +
+                    "where k.k_polozka in (select k_vety from uf_Nasledniky(@k_rstrom, 15)) and k.k_typ_pkv is not null",
+                    new SqlParameter[] { new SqlParameter("@k_rstrom", Convert.ToInt32(kodObjektu)) });
+                if (vysledek == null)
+                    vysledek = ds;
+                else
+                    vysledek.Tables[0].Merge(ds.Tables[0]);
+            }
+            if (vysledek == null)
+                return null;
+            // stejná potřeba z více objektů jen jednou
+            DataTable dt = vysledek.Tables[0].DefaultView.ToTable(true, "znacka", "k_typ_pkv", "znacka_pkv", "k_mj", "mj");
+            dt.TableName = "r_polozky_kalk";
+            DataSet ret = new DataSet();
+            ret.Tables.Add(dt);
+            return ret;
+        }
         public int SapExport(StreamWriter sw, int kodNo,string znackaNO, ref string logPlannig, ref string logLim, ref string logMJ, bool bZbyvajiciMN) { throw NeniNaServeru("SapExport"); }
         public int SapNastavPrevodHmot(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodHmot"); }
         public int SapNastavPrevodSubdodavek(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodSubdodavek"); }
