@@ -282,7 +282,9 @@ namespace AspeServer.Jadro
 					dtHorni.ImportRow(dr);
 				}
 				DataRow subd = PrvniPlatnaVeta(dest_ds, "r_polozky_subd");
-				decimal mnozstvi = subd != null && subd["mnozstvi"] != DBNull.Value ? Convert.ToDecimal(subd["mnozstvi"]) : O2D(cil["mnozstvi"]);
+				object oMnozstvi = subd != null && subd.Table.Columns.Contains("mnozstvi") ? subd["mnozstvi"]
+					: cil.Table.Columns.Contains("mnozstvi") ? cil["mnozstvi"] : DBNull.Value;
+				decimal mnozstvi = oMnozstvi == DBNull.Value ? 0m : Convert.ToDecimal(oMnozstvi);
 				PrevzetiRozpadu prevzeti = new PrevzetiRozpadu(this, dest_ds.Tables["r_polozky_kalk"], mnozstvi, psk, ParovaniPKV, sb);
 				prevzeti.VlozPKVVRamciAgregace(dtHorni, NegativeTonull(kodCU), zArchivu);
 			}
@@ -347,7 +349,7 @@ namespace AspeServer.Jadro
 				}
 				if (existujici != null)
 				{
-					existujici["jc"] = O2D(existujici["jc"]) + O2D(dr["jc"]);
+					existujici["jc"] = (existujici["jc"] == DBNull.Value ? 0m : Convert.ToDecimal(existujici["jc"])) + (dr["jc"] == DBNull.Value ? 0m : Convert.ToDecimal(dr["jc"]));
 					continue;
 				}
 				DataRow nova = r_kv_hodnoty.NewRow();
