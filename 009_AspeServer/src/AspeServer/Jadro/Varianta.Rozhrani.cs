@@ -17,7 +17,7 @@ namespace AspeServer.Jadro
 {
     /// <summary>
     /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
-    /// členy, tu mají tělo; ostatní (faktury VELNEVIO z ucVelnevioInvoices, export a kontrola MJ pro SAP,
+    /// členy, tu mají tělo; ostatní (načtení, storno a zdroje faktur VELNEVIO pro ucVelnevioInvoices, export a kontrola MJ pro SAP,
     /// finanční plán TM, párování kategorií, data činností, export LORRATIX, data formuláře VELNEVIO),
     /// jejichž logiku (tabulky, procedury) strom nikde neukazuje, hlásí NotSupportedException se jménem členu.
     /// </summary>
@@ -36,8 +36,23 @@ namespace AspeServer.Jadro
                 new SqlParameter[] { new SqlParameter("@od", o_termin_sk_real_od ?? DBNull.Value), new SqlParameter("@do", o_termin_sk_real_do ?? DBNull.Value), new SqlParameter("@kod", kod) });
         }
         public void CancellationInvoiceResourcesData(DateTime dat_platby, int kFaktury, int kStornoFaktury) { throw NeniNaServeru("CancellationInvoiceResourcesData"); }
-        public void CreateInvoicesData(DataTable dataSet) { throw NeniNaServeru("CreateInvoicesData"); }
-        public void DeleteInvoicesData(DataTable dataSet) { throw NeniNaServeru("DeleteInvoicesData"); }
+        /// <summary>Založí věty faktur VELNEVIO; tabulku dává jméno předané tabulky (jako u zapisDataVELNEVIO…).</summary>
+        public void CreateInvoicesData(DataTable dataSet)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dataSet, true);
+        }
+        /// <summary>Smaže věty faktur VELNEVIO podle kódu a razítka; tabulku dává jméno předané tabulky.</summary>
+        public void DeleteInvoicesData(DataTable dataSet)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(DatasetTabulky(dataSet));
+        }
+        /// <summary>Dataset s kopií tabulky (pod jejím jménem) pro zápis přes AspeTabulky.</summary>
+        private static DataSet DatasetTabulky(DataTable tabulka)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add(tabulka.Copy());
+            return ds;
+        }
         /// <summary>Má faktura rozpis podle zdrojů (f_faktury_fin_zdroje).</summary>
         public bool DoesInvoiceVELNEVIOResources(int kod)
         {
@@ -179,7 +194,11 @@ namespace AspeServer.Jadro
             return ds;
         }
         public void UlozFP(List<FPRozpisTM_dto> rozpis, List<FPRozpisTM_dto> rozpis_smaz, int typ_zobrazeni) { throw NeniNaServeru("UlozFP"); }
-        public void UpdateInvoicesData(DataTable dataSet) { throw NeniNaServeru("UpdateInvoicesData"); }
+        /// <summary>Aktualizuje věty faktur VELNEVIO (kontrola razítka); tabulku dává jméno předané tabulky.</summary>
+        public void UpdateInvoicesData(DataTable dataSet)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(DatasetTabulky(dataSet), true);
+        }
         /// <summary>
         /// Cena smlouvy s dodatky (cena_smlouva) a kolik z ní zbývá (zbyva) po rozpisech zdrojů VELNEVIO
         /// (f_faktury_fin_zdroje.cena_DPH) faktur přiřazených ke smlouvě (r_zakazky_smluvni_vztahy_fa).
