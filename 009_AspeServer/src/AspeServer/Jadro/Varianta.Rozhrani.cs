@@ -16,8 +16,10 @@ using AspeServer.Interface.SharedDTO;
 namespace AspeServer.Jadro
 {
     /// <summary>
-    /// Členy rozhraní, které žádný díl třídy nenese a jejichž logiku (tabulky, procedury) strom
-    /// nikde neukazuje: hlásí NotSupportedException se jménem členu.
+    /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
+    /// členy, tu mají tělo; ostatní (načtení, storno a zdroje faktur VELNEVIO pro ucVelnevioInvoices, export a kontrola MJ pro SAP,
+    /// finanční plán TM, párování kategorií, data činností, export LORRATIX, data formuláře VELNEVIO),
+    /// jejichž logiku (tabulky, procedury) strom nikde neukazuje, hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class Varianta
     {
@@ -26,13 +28,49 @@ namespace AspeServer.Jadro
             return new NotSupportedException("Varianta." + clen);
         }
 
-        public void AktualizujVELNEVIOSkTermin(int kod, object o_termin_sk_real_od, object o_termin_sk_real_do) { throw NeniNaServeru("AktualizujVELNEVIOSkTermin"); }
+        /// <summary>Zapíše skutečný termín (od, do) do doplňujících údajů VELNEVIO (r_zakazky_dopln_udaje); null nebo DBNull termín smaže.</summary>
+        public void AktualizujVELNEVIOSkTermin(int kod, object o_termin_sk_real_od, object o_termin_sk_real_do)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "update r_zakazky_dopln_udaje set termin_sk_real_od = @od, termin_sk_real_do = @do where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@od", o_termin_sk_real_od ?? DBNull.Value), new SqlParameter("@do", o_termin_sk_real_do ?? DBNull.Value), new SqlParameter("@kod", kod) });
+        }
         public void CancellationInvoiceResourcesData(DateTime dat_platby, int kFaktury, int kStornoFaktury) { throw NeniNaServeru("CancellationInvoiceResourcesData"); }
-        public void CreateInvoicesData(DataTable dataSet) { throw NeniNaServeru("CreateInvoicesData"); }
-        public void DeleteInvoicesData(DataTable dataSet) { throw NeniNaServeru("DeleteInvoicesData"); }
-        public bool DoesInvoiceVELNEVIOResources(int kod) { throw NeniNaServeru("DoesInvoiceVELNEVIOResources"); }
-        public bool DoesIssuedInvoiceVELNEVIOResources(int kod) { throw NeniNaServeru("DoesIssuedInvoiceVELNEVIOResources"); }
-        public int GetKfaktury(string znacka, int por_cislo) { throw NeniNaServeru("GetKfaktury"); }
+        /// <summary>Založí věty faktur VELNEVIO; tabulku dává jméno předané tabulky (jako u zapisDataVELNEVIO…).</summary>
+        public void CreateInvoicesData(DataTable dataSet)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dataSet, true);
+        }
+        /// <summary>Smaže věty faktur VELNEVIO podle kódu a razítka; tabulku dává jméno předané tabulky.</summary>
+        public void DeleteInvoicesData(DataTable dataSet)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(DatasetTabulky(dataSet));
+        }
+        /// <summary>Dataset s kopií tabulky (pod jejím jménem) pro zápis přes AspeTabulky.</summary>
+        private static DataSet DatasetTabulky(DataTable tabulka)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add(tabulka.Copy());
+            return ds;
+        }
+        /// <summary>Má faktura rozpis podle zdrojů (f_faktury_fin_zdroje).</summary>
+        public bool DoesInvoiceVELNEVIOResources(int kod)
+        {
+            return ExistujeRozpisNaFaktureVELNEVIO(kod);
+        }
+        /// <summary>Má vydaná faktura (výzisk) rozpis podle zdrojů (f_faktury_inv_vydane_zdroje).</summary>
+        public bool DoesIssuedInvoiceVELNEVIOResources(int kod)
+        {
+            return MaVyziskRozpisPodleZdrojuVELNEVIO(kod);
+        }
+        /// <summary>Kód faktury varianty podle značky a pořadového čísla (f_faktury), -1 když taková není.</summary>
+        public int GetKfaktury(string znacka, int por_cislo)
+        {
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "select top 1 kod from f_faktury where k_varianta = @k_varianta and rtrim(znacka) = @znacka and por_cislo = @por_cislo",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety), new SqlParameter("@znacka", (znacka ?? string.Empty).TrimEnd()), new SqlParameter("@por_cislo", por_cislo) });
+            return o is int ? (int)o : -1;
+        }
         /// <summary>Je v SQL Serveru zapnuto CLR (sys.configurations 'clr enabled').</summary>
         public bool IsClrEnabled()
         {
@@ -55,10 +93,66 @@ namespace AspeServer.Jadro
         public void ParovaniKategorieZatrideniVarianta() { throw NeniNaServeru("ParovaniKategorieZatrideniVarianta"); }
         public DataSet SAPCybneMjLim(int kodNo) { throw NeniNaServeru("SAPCybneMjLim"); }
         public DataSet SAPCybneMjPr(int kodNo) { throw NeniNaServeru("SAPCybneMjPr"); }
-        public bool SAPUlozMjNaObjektu(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova) { throw NeniNaServeru("SAPUlozMjNaObjektu"); }
-        public bool SAPUlozMjNaPolozce(int k_pr, int k_mj) { throw NeniNaServeru("SAPUlozMjNaPolozce"); }
-        public bool SAPUlozMjNaPolozkyKalk(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova) { throw NeniNaServeru("SAPUlozMjNaPolozkyKalk"); }
-        public DataSet SAPVratSeznamPolozkyKalk(ArrayList RkodyObjektu) { throw NeniNaServeru("SAPVratSeznamPolozkyKalk"); }
+        /// <summary>Změní MJ položek rozpočtu (r_polozky) se značkou, typem PKV a MJ pod danými objekty (kódy r_strom); MJ 0 a méně = bez MJ.</summary>
+        public bool SAPUlozMjNaObjektu(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova)
+        {
+            SAPZmenMj("update r_polozky set k_mj = @k_mj_nova where kod in (select k_vety from uf_Nasledniky(@k_rstrom, 15))",
+                RkodyObjektu, k_typ_pkv, k_mj, znacka, k_mj_nova);
+            return true;
+        }
+        /// <summary>Nastaví MJ položce rozpočtu.</summary>
+        public bool SAPUlozMjNaPolozce(int k_pr, int k_mj)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("update r_polozky set k_mj = @k_mj where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@k_mj", k_mj > 0 ? (object)k_mj : DBNull.Value), new SqlParameter("@kod", k_pr) });
+            return true;
+        }
+        /// <summary>Změní MJ potřeb kalkulací (r_polozky_kalk) se značkou, typem PKV a MJ v položkách pod danými objekty.</summary>
+        public bool SAPUlozMjNaPolozkyKalk(ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova)
+        {
+            SAPZmenMj("update r_polozky_kalk set k_mj = @k_mj_nova where k_polozka in (select k_vety from uf_Nasledniky(@k_rstrom, 15))",
+                RkodyObjektu, k_typ_pkv, k_mj, znacka, k_mj_nova);
+            return true;
+        }
+        /// <summary>Společná podmínka změn MJ pro SAP: značka, typ PKV a dosavadní MJ (0 a méně = bez MJ), pro každý objekt zvlášť.</summary>
+        private void SAPZmenMj(string prikaz, ArrayList RkodyObjektu, int k_typ_pkv, int k_mj, string znacka, int k_mj_nova)
+        {
+            prikaz += " and rtrim(znacka) = @znacka and k_typ_pkv = @k_typ_pkv and " + (k_mj > 0 ? "k_mj = @k_mj" : "k_mj is null");
+            foreach (object kodObjektu in RkodyObjektu)
+            {
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(prikaz, new SqlParameter[] {
+                    new SqlParameter("@k_mj_nova", k_mj_nova > 0 ? (object)k_mj_nova : DBNull.Value), new SqlParameter("@k_rstrom", Convert.ToInt32(kodObjektu)),
+                    new SqlParameter("@znacka", (znacka ?? string.Empty).TrimEnd()), new SqlParameter("@k_typ_pkv", k_typ_pkv), new SqlParameter("@k_mj", k_mj) });
+            }
+        }
+        /// <summary>
+        /// Potřeby kalkulací položek pod danými objekty (kódy r_strom), jednou za značku, typ PKV a MJ
+        /// (se značkami typu PKV a MJ) - podle nich se mění MJ v SAPUlozMjNaPolozkyKalk.
+        /// </summary>
+        public DataSet SAPVratSeznamPolozkyKalk(ArrayList RkodyObjektu)
+        {
+            DataSet vysledek = null;
+            foreach (object kodObjektu in RkodyObjektu)
+            {
+                DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                    "select distinct rtrim(k.znacka) as znacka, k.k_typ_pkv, t.znacka as znacka_pkv, k.k_mj, m.znacka as mj from r_polozky_kalk k " +
+                    "left join c_kv_typy t on t.kod = k.k_typ_pkv left join c_mj m on m.kod = k.k_mj " +
+                    "where k.k_polozka in (select k_vety from uf_Nasledniky(@k_rstrom, 15)) and k.k_typ_pkv is not null",
+                    new SqlParameter[] { new SqlParameter("@k_rstrom", Convert.ToInt32(kodObjektu)) });
+                if (vysledek == null)
+                    vysledek = ds;
+                else
+                    vysledek.Tables[0].Merge(ds.Tables[0]);
+            }
+            if (vysledek == null)
+                return null;
+            // stejná potřeba z více objektů jen jednou
+            DataTable dt = vysledek.Tables[0].DefaultView.ToTable(true, "znacka", "k_typ_pkv", "znacka_pkv", "k_mj", "mj");
+            dt.TableName = "r_polozky_kalk";
+            DataSet ret = new DataSet();
+            ret.Tables.Add(dt);
+            return ret;
+        }
         public int SapExport(StreamWriter sw, int kodNo,string znackaNO, ref string logPlannig, ref string logLim, ref string logMJ, bool bZbyvajiciMN) { throw NeniNaServeru("SapExport"); }
         public int SapNastavPrevodHmot(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodHmot"); }
         public int SapNastavPrevodSubdodavek(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodSubdodavek"); }
@@ -68,16 +162,91 @@ namespace AspeServer.Jadro
             foreach (object kod in al_vybrano)
                 AspeVratInterface.VratIPrvek(tu, Convert.ToInt32(kod)).SmazPrvek();
         }
-        public DataSet SmlouvaFakturaVELNEVIO(int? k_faktura) { throw NeniNaServeru("SmlouvaFakturaVELNEVIO"); }
+        /// <summary>
+        /// Smlouvy varianty, k nimž lze fakturu přiřadit (tabulka 0: r_zakazky_smluvni_vztahy bez dodatků a výzisků,
+        /// s dodavatelem), a pro danou fakturu její vazba na smlouvu (tabulka 1: r_zakazky_smluvni_vztahy_fa se
+        /// značkou smlouvy). Bez vazby má tabulka 1 jen kod a razitko s jednou prázdnou větou (nová vazba se založí);
+        /// bez faktury se vrací jen tabulka 0.
+        /// </summary>
+        public DataSet SmlouvaFakturaVELNEVIO(int? k_faktura)
+        {
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select sv.*, p.nazev as dodavatel from r_zakazky_smluvni_vztahy sv left join c_partneri p on p.kod = sv.k_dodavatel " +
+                "where sv.k_varianta = @k_varianta and sv.k_predch is null and (sv.typ_smlouvy <> 5 or sv.typ_smlouvy is null) order by sv.smlouva",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            ds.Tables[0].TableName = "r_zakazky_smluvni_vztahy";
+            if (k_faktura == null)
+                return ds;
+
+            DataTable dtVazba = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select fa.kod, fa.k_smlouva, fa.k_varianta, fa.k_faktura, fa.razitko, sv.smlouva from r_zakazky_smluvni_vztahy_fa fa " +
+                "inner join r_zakazky_smluvni_vztahy sv on sv.kod = fa.k_smlouva where fa.k_faktura = @k_faktura",
+                new SqlParameter[] { new SqlParameter("@k_faktura", k_faktura.Value) }).Tables[0].Copy();
+            if (dtVazba.Rows.Count == 0)
+            {
+                dtVazba = new DataTable();
+                dtVazba.Columns.Add("kod", typeof(int));
+                dtVazba.Columns.Add("razitko", typeof(byte[]));
+                dtVazba.Rows.Add(DBNull.Value, DBNull.Value);
+            }
+            dtVazba.TableName = "r_zakazky_smluvni_vztahy_fa";
+            ds.Tables.Add(dtVazba);
+            return ds;
+        }
         public void UlozFP(List<FPRozpisTM_dto> rozpis, List<FPRozpisTM_dto> rozpis_smaz, int typ_zobrazeni) { throw NeniNaServeru("UlozFP"); }
-        public void UpdateInvoicesData(DataTable dataSet) { throw NeniNaServeru("UpdateInvoicesData"); }
-        public DataSet VELNEVIORozpisCastky(int kodSmlouvy) { throw NeniNaServeru("VELNEVIORozpisCastky"); }
-        public bool VELNEVIOTypVRIsInHouse() { throw NeniNaServeru("VELNEVIOTypVRIsInHouse"); }
+        /// <summary>Aktualizuje věty faktur VELNEVIO (kontrola razítka); tabulku dává jméno předané tabulky.</summary>
+        public void UpdateInvoicesData(DataTable dataSet)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(DatasetTabulky(dataSet), true);
+        }
+        /// <summary>
+        /// Cena smlouvy s dodatky (cena_smlouva) a kolik z ní zbývá (zbyva) po rozpisech zdrojů VELNEVIO
+        /// (f_faktury_fin_zdroje.cena_DPH) faktur přiřazených ke smlouvě (r_zakazky_smluvni_vztahy_fa).
+        /// </summary>
+        public DataSet VELNEVIORozpisCastky(int kodSmlouvy)
+        {
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select s.cena_smlouva, s.cena_smlouva - isnull(f.rozepsano, 0) as zbyva from " +
+                "(select isnull(sum(cena_dph), 0) as cena_smlouva from r_zakazky_smluvni_vztahy where kod = @kod or k_predch = @kod) s cross join " +
+                "(select sum(ffz.cena_DPH) as rozepsano from r_zakazky_smluvni_vztahy_fa fa inner join f_faktury_fin_zdroje ffz on ffz.k_faktura = fa.k_faktura " +
+                "inner join c_cinnost_fzdroje ccf on ccf.kod = ffz.k_zdroj where fa.k_smlouva = @kod and ccf.velnevio = 1) f",
+                new SqlParameter[] { new SqlParameter("@kod", kodSmlouvy) });
+        }
+        /// <summary>Typ výběrového řízení (r_zakazky_dopln_udaje.typ_vr), u něhož se neoslovují dodavatelé a nejsou termíny ukončení VR.</summary>
+        private const int TYP_VR_IN_HOUSE = 6;
+        /// <summary>Je v platné verzi doplňujících údajů VELNEVIO varianty zadávání in-house (typ_vr 6).</summary>
+        public bool VELNEVIOTypVRIsInHouse()
+        {
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "select top 1 typ_vr from r_zakazky_dopln_udaje where k_varianta = @k_varianta order by verze_datum desc",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            return o != null && o != DBNull.Value && Convert.ToInt32(o) == TYP_VR_IN_HOUSE;
+        }
         public DataSet VelnevioInvoicesData() { throw NeniNaServeru("VelnevioInvoicesData"); }
         public DataSet VratDataExportExcelLORRATIX(DataTable dt) { throw NeniNaServeru("VratDataExportExcelLORRATIX"); }
-        public Ixgrid VratIXGridDodatekPolozkyZP(int kodZP) { throw NeniNaServeru("VratIXGridDodatekPolozkyZP"); }
-        public Ixgrid VratIXGridUhrazeneFaktury() { throw NeniNaServeru("VratIXGridUhrazeneFaktury"); }
-        public DataSet VratVELNEVIOSkTermin() { throw NeniNaServeru("VratVELNEVIOSkTermin"); }
+        /// <summary>Grid položek dodatku na zjišťovacím protokolu; konfigurace podle g_param.velnevio (klient volí stejně).</summary>
+        public Ixgrid VratIXGridDodatekPolozkyZP(int kodZP)
+        {
+            object hodnotaVELNEVIO = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("velnevio", "g_param");
+            bool velnevio = hodnotaVELNEVIO is bool ? Convert.ToBoolean(hodnotaVELNEVIO) : false;
+            DodatekPolozkyZP result = new DodatekPolozkyZP(velnevio ? "Dodatek-SeznamZPSFDI" : "Dodatek-SeznamZP");
+            result.KodZP = kodZP;
+            return result;
+        }
+        /// <summary>Grid uhrazených faktur VELNEVIO varianty (konfigurace, kterou mu dává klient).</summary>
+        public Ixgrid VratIXGridUhrazeneFaktury()
+        {
+            UhrazeneFakturyVELNEVIOXgrid result = new UhrazeneFakturyVELNEVIOXgrid("VELNEVIOUhrazeneFakturyXGrid10");
+            result.KodVarianty = KodVety;
+            return result;
+        }
+        /// <summary>Skutečný termín (kod, termin_sk_real_od, termin_sk_real_do) z platné verze doplňujících údajů VELNEVIO varianty.</summary>
+        public DataSet VratVELNEVIOSkTermin()
+        {
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select top 1 kod, termin_sk_real_od, termin_sk_real_do from r_zakazky_dopln_udaje where k_varianta = @k_varianta order by verze_datum desc",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+        }
         /// <summary>Věty daného typu pod uzlem stromu (kód věty, kód a předchůdce uzlu).</summary>
         public DataSet VyberVratDSDleTypu(int kodRStromu, TYP_UZLU typ)
         {
@@ -107,16 +276,101 @@ namespace AspeServer.Jadro
             ds.Tables[0].Rows[0]["rok"] = rok;
             modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds);
         }
-        public void ZmenTypZaokrouhleniFPproTM(int typ, int kVarianta) { throw NeniNaServeru("ZmenTypZaokrouhleniFPproTM"); }
-        public void aktualizujVELNEVIOTypVR(int kod, int hodnota) { throw NeniNaServeru("aktualizujVELNEVIOTypVR"); }
+        /// <summary>Změní typ zaokrouhlení finančního plánu technologického modelu v nastavení TM varianty (usp_tm_settings / usp_tm_save_settings).</summary>
+        public void ZmenTypZaokrouhleniFPproTM(int typ, int kVarianta)
+        {
+            TM_Settings settings = NactiDataTMSettings(kVarianta);
+            settings.TypZaokrouhleniFP = typ;
+            UlozTMSettings(settings);
+        }
+        /// <summary>Uloží typ výběrového řízení do věty doplňujících údajů VELNEVIO.</summary>
+        public void aktualizujVELNEVIOTypVR(int kod, int hodnota)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "update r_zakazky_dopln_udaje set typ_vr = @typ_vr where kod = @kod",
+                new SqlParameter[] { new SqlParameter("@typ_vr", hodnota), new SqlParameter("@kod", kod) });
+        }
         public DataSet dataVELNEVIO() { throw NeniNaServeru("dataVELNEVIO"); }
-        public void smazVELNEVIO(DataSet smaz) { throw NeniNaServeru("smazVELNEVIO"); }
-        public void smazVELNEVIOVyziskZdroje(int k_f_faktury_inv_vydane) { throw NeniNaServeru("smazVELNEVIOVyziskZdroje"); }
+        /// <summary>Smaže věty VELNEVIO (tabulku dává jméno tabulky datasetu) podle kódu a razítka.</summary>
+        public void smazVELNEVIO(DataSet smaz)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(smaz);
+        }
+        /// <summary>Smaže rozpis vydané faktury (výzisku) podle zdrojů.</summary>
+        public void smazVELNEVIOVyziskZdroje(int k_f_faktury_inv_vydane)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "delete from f_faktury_inv_vydane_zdroje where k_f_faktury_inv_vydane = @k_f_faktury_inv_vydane",
+                new SqlParameter[] { new SqlParameter("@k_f_faktury_inv_vydane", k_f_faktury_inv_vydane) });
+        }
         public List<CinnostiTM_Det_Dto> vratDataCinnosti(string where, string order) { throw NeniNaServeru("vratDataCinnosti"); }
-        public DataSet vratPreruseniCinnosti() { throw NeniNaServeru("vratPreruseniCinnosti"); }
-        public List<VybranneCinnosti_Det_Dto> vratVybranneCinnosti(string order, string where) { throw NeniNaServeru("vratVybranneCinnosti"); }
-        public void zapisDataVELNEVIO(DataSet sd, bool update) { throw NeniNaServeru("zapisDataVELNEVIO"); }
-        public DataSet zdrojeFAaROK(int kodFA, bool jeKodFA) { throw NeniNaServeru("zdrojeFAaROK"); }
+        /// <summary>Přerušení přiřazená činnostem technologického modelu varianty (p_preruseni_vazby nad tm_cinnosti, s přerušením z p_preruseni).</summary>
+        public DataSet vratPreruseniCinnosti()
+        {
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select v.kod, v.k_preruseni, v.k_tm_cinnost, v.razitko, p.znacka, p.nazev, p.typ_preruseni, p.den, p.mesic, p.rok, p.weekday, p.delka, p.zakladni, p.jednoraz " +
+                "from p_preruseni_vazby v inner join tm_cinnosti c on c.kod = v.k_tm_cinnost inner join p_preruseni p on p.kod = v.k_preruseni " +
+                "where c.k_varianta = @k_varianta order by v.k_tm_cinnost, v.kod",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            ds.Tables[0].TableName = "p_preruseni_vazby";
+            return ds;
+        }
+        /// <summary>
+        /// Činnosti technologického modelu varianty (tm_cinnosti) vybrané podmínkou where a seřazené podle order;
+        /// obojí je výraz nad sloupci kod, znacka, nazev, jak ho skládá klient (prázdný = bez omezení, podle kódu).
+        /// </summary>
+        public List<VybranneCinnosti_Det_Dto> vratVybranneCinnosti(string order, string where)
+        {
+            string prikaz = "select kod, znacka, nazev, razitko from tm_cinnosti where k_varianta = @k_varianta";
+            if (!string.IsNullOrEmpty(where))
+                prikaz += " and (" + where + ")";
+            prikaz += " order by " + (string.IsNullOrEmpty(order) ? "" : order + ", ") + "kod";
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz,
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            List<VybranneCinnosti_Det_Dto> vysledek = new List<VybranneCinnosti_Det_Dto>();
+            foreach (DataRow dr in ds.Tables[0].Rows)
+            {
+                vysledek.Add(new VybranneCinnosti_Det_Dto
+                {
+                    Kod = (int)dr["kod"],
+                    Znacka = dr["znacka"] as string,
+                    Nazev = dr["nazev"] as string,
+                    Razitko = dr["razitko"] as byte[]
+                });
+            }
+            return vysledek;
+        }
+        /// <summary>
+        /// Zapíše doplňující údaje VELNEVIO (tabulka r_zakazky_dopln_udaje datasetu): update aktualizuje platnou
+        /// verzi, jinak se založí nová verze. Ostatní tabulky datasetu ukládají jejich vlastní volání.
+        /// </summary>
+        public void zapisDataVELNEVIO(DataSet sd, bool update)
+        {
+            DataSet dsUdaje = new DataSet();
+            dsUdaje.Tables.Add(sd.Tables["r_zakazky_dopln_udaje"].Copy());
+            zapisDataVELNEVIOSmluvniVztahy(dsUdaje, update);
+        }
+        /// <summary>
+        /// Rozpis faktury podle zdrojů (tabulka 0: znacka, nazev, cena_DPH) a součty zdrojů za rok její platby
+        /// přes všechny faktury téhož druhu na variantě (tabulka 1). jeKodFA: kodFA je přijatá faktura
+        /// (f_faktury_fin_zdroje), jinak vydaná faktura - výzisk (f_faktury_inv_vydane_zdroje).
+        /// </summary>
+        public DataSet zdrojeFAaROK(int kodFA, bool jeKodFA)
+        {
+            string prikaz = jeKodFA
+                ? "select cin.znacka, cin.nazev, z.cena_DPH from f_faktury_fin_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "where z.k_faktura = @kod order by cin.znacka " +
+                  "select cin.znacka, cin.nazev, sum(z.cena_DPH) as cena_DPH from f_faktury_fin_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "inner join f_faktury f on f.kod = z.k_faktura where f.k_varianta = @k_varianta " +
+                  "and year(f.dat_platby) = (select year(dat_platby) from f_faktury where kod = @kod) group by cin.znacka, cin.nazev order by cin.znacka"
+                : "select cin.znacka, cin.nazev, z.cena as cena_DPH from f_faktury_inv_vydane_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "where z.k_f_faktury_inv_vydane = @kod order by cin.znacka " +
+                  "select cin.znacka, cin.nazev, sum(z.cena) as cena_DPH from f_faktury_inv_vydane_zdroje z inner join c_cinnost_fzdroje cin on cin.kod = z.k_zdroj " +
+                  "inner join f_faktury_inv_vydane f on f.kod = z.k_f_faktury_inv_vydane where f.k_varianta = @k_varianta " +
+                  "and year(f.dat_platby) = (select year(dat_platby) from f_faktury_inv_vydane where kod = @kod) group by cin.znacka, cin.nazev order by cin.znacka";
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz,
+                new SqlParameter[] { new SqlParameter("@kod", kodFA), new SqlParameter("@k_varianta", KodVety) });
+        }
         public DataSet zdrojeFAaROKForVelnevioInvoices(int kFaktura) { throw NeniNaServeru("zdrojeFAaROKForVelnevioInvoices"); }
     }
 }
