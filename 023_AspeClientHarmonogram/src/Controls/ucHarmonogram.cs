@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient;
-using AspeClient.Harmonogram.BO;
 using AspeClient.Harmonogram.Definice;
 using AspeClient.Harmonogram.Helper;
-using AspeClient.Harmonogram.Structs;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 

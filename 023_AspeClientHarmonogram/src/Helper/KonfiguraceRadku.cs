@@ -10,6 +10,7 @@ namespace AspeClient.Harmonogram.Helper
 	using System.Windows.Forms.Design;
 
 	using Definice;
+	using QuareNia.SdileneCtrls.Harmonogramy.Helper;
 	
     // Typ ma byt serializovatelny
     [Serializable]

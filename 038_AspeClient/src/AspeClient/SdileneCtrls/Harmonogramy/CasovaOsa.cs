@@ -10,6 +10,10 @@ using AspeClient.SdileneCtrls.Harmonogramy.Prvky;
 using AspeClient.SdileneCtrls.Harmonogramy.Tisky;
 using System.Text;
 using Crownwood.Magic.Menus;
+using QuareNia.SdileneCtrls.Harmonogramy;
+using AspeClient.Harmonogram.Definice;
+using AspeClient.Harmonogram.Helper;
+using AspeClient.Harmonogram.Controls;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy
 {
@@ -97,11 +101,11 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
             // Set before _radky is filled. The first setter call only stores the value, so it does
             // not touch the empty array.
             PocetRadkuHlavicky = 3;
-            _radky[0] = new AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku();
+            _radky[0] = new KonfiguraceRadku();
             _radky[0].JednotkaRadku = CasovaJednotka.Rok;
-            _radky[1] = new AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku();
+            _radky[1] = new KonfiguraceRadku();
             _radky[1].JednotkaRadku = CasovaJednotka.Mesic;
-            _radky[2] = new AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku();
+            _radky[2] = new KonfiguraceRadku();
             _radky[2].JednotkaRadku = CasovaJednotka.Den;
             // Components are created before Trvani is set, because setting it adjusts the
             // scrollbar.

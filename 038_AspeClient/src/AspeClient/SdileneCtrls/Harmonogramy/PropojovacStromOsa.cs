@@ -9,6 +9,8 @@ using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
+using QuareNia.SdileneCtrls.Harmonogramy;
+using AspeClient.Harmonogram.Definice;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy
 {

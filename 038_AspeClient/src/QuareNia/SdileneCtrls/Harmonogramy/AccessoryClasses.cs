@@ -4,6 +4,7 @@ using System.Drawing;
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
+using AspeClient.SdileneCtrls.Harmonogramy;
 
 namespace QuareNia.SdileneCtrls.Harmonogramy
 {

@@ -1,5 +1,6 @@
 using System;
 using AspeSdilene.Enums;
+using AspeClient.SdileneCtrls.Harmonogramy.Prvky;
 
 namespace QuareNia.SdileneCtrls.Harmonogramy
 {

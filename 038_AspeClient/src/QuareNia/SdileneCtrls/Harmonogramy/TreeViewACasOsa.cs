@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 using System.Security.Permissions;
 using AspeServer;
 using AspeSdilene.Enums;
+using AspeClient.SdileneCtrls.Harmonogramy;
 
 
 /// <summary>

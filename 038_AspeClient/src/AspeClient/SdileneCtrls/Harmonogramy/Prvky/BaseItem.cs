@@ -8,6 +8,8 @@ using AspeServer.Interface;
 using AspeClient.Tools;
 using System.Drawing.Drawing2D;
 using AspeSdilene;
+using QuareNia.SdileneCtrls.Harmonogramy;
+using AspeClient.Harmonogram.Definice;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {

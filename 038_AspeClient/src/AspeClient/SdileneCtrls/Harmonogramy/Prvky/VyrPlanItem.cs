@@ -3,6 +3,8 @@ using System.Drawing;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.Harmonogramy.Popisky;
+using QuareNia.SdileneCtrls.Harmonogramy;
+using AspeClient.Harmonogram.Definice;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Text;
 using System.Drawing.Drawing2D;
+using AspeClient.Harmonogram.Helper;
+using AspeClient.SdileneCtrls;
 
 namespace QuareNia.SdileneCtrls.Harmonogramy.Helper
 {
