@@ -184,6 +184,14 @@ namespace AspeClient.Tools
         }
 
         /// <summary>
+        /// Ulozi uzivatelskou konfiguraci (bez rozliseni firmy).
+        /// </summary>
+        public static void ZapisKonfiguraci(string nazev, object hodnota)
+        {
+            ZapisKonfiguraci(nazev, hodnota, false);
+        }
+
+        /// <summary>
         /// Ulozi konfiguraci do uloziete mistnosti.
         /// </summary>
         /// <param name="nazev">Nazev konfigurace.</param>

@@ -8,7 +8,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
     /// nazev, text, znacka, typ_pozice, barva_ram, barva_text, barva_vypln); PoziceObdelniku je
     /// misto, kam byl milnik naposledy vykreslen.
     /// </summary>
-    public class BaseMilnik
+    public class BaseMilnik : IMilnik
     {
         private Color       _BarvaVyplne = Color.White;
         private Color       _BarvaRamecku = Color.Black;

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using AspeServer.Interface;
+using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {
@@ -61,11 +62,11 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
         /// Opens the milestone on each read and releases the budget module right away; a code of -1
         /// returns null without touching the server.
         /// </summary>
-        public IMilnik InterfaceMilnik
+        public AspeServer.Interface.IMilnik InterfaceMilnik
         {
             get
             {
-                IMilnik cin = null;
+                AspeServer.Interface.IMilnik cin = null;
                 if (Kod != -1)
                 {                    
                     cin = Tools.SdileneObjekty.ModulASPESpravce.VratModulRozpocet().OtevriMilnik(Kod);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using AspeServer.Interface;
+using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {

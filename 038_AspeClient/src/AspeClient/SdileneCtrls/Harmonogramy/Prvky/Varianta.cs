@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
+using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {

@@ -10,6 +10,7 @@ using AspeClient.SdileneCtrls.Harmonogramy.Prvky;
 using AspeClient.Tools;
 using System.Data;
 using System.IO;
+using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Tisky
 {
