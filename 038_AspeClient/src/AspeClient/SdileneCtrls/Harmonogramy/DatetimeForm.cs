@@ -23,7 +23,6 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
             this.SuspendLayout();
             this.kalendar.Location = new Point(0, 0);
             this.kalendar.MaxSelectionCount = 1;
-            this.kalendar.DateSelected += new DateRangeEventHandler(kalendar_DateSelected);
             this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Text = "OK";
             this.btnStorno.DialogResult = DialogResult.Cancel;
@@ -50,12 +49,6 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
         {
             get { return this.kalendar.SelectionStart.Date; }
             set { this.kalendar.SetDate(value); }
-        }
-
-        // dvojklik neni u MonthCalendar; vyber dne mysi rovnou potvrzuje
-        private void kalendar_DateSelected(object sender, DateRangeEventArgs e)
-        {
-            this.DialogResult = DialogResult.OK;
         }
     }
 }
