@@ -15,7 +15,7 @@ namespace AspeServer.Jadro
     /// GanttNastaveni: kod, k_uzivatel, k_varianta, nastaveni, razitko).
     /// Výpočty harmonogramu a finančního plánu na serveru nejsou: ty členy hlásí NotSupportedException.
     /// </summary>
-    public class modulHarmonogram : Modul, IModulHarmonogram
+    public partial class modulHarmonogram : Modul, IModulHarmonogram
     {
         private const string TabulkaNastaveni = "hgm_nastaveni";
 
@@ -142,24 +142,14 @@ namespace AspeServer.Jadro
         }
 
         public FinPlanData NactiFP(int k_varianta) { throw NeniNaServeru("NactiFP"); }
-        public void UlozFP(List<FPRozpis_dto> rozpis, List<FPRozpis_dto> rozpis_smaz) { throw NeniNaServeru("UlozFP"); }
-        public UlozVerFPresult Save_FinPlan_ver(HGMverRozpis finPlanVer, List<HGMRozpis> finPlanData, int uid) { throw NeniNaServeru("Save_FinPlan_ver"); }
-        public HGMDataResult Get_HGM_FinPlan_versions(int k_varianta) { throw NeniNaServeru("Get_HGM_FinPlan_versions"); }
         public Result Get_HGM_FinPlanVersion_data(int kodVerze, int k_varianta) { throw NeniNaServeru("Get_HGM_FinPlanVersion_data"); }
         public void Save_HGM_FinPlanVersion_data(Result retezec) { throw NeniNaServeru("Save_HGM_FinPlanVersion_data"); }
         public string Obnov_Verzi_HGM(int kodVarinaty, int kodVerze) { throw NeniNaServeru("Obnov_Verzi_HGM"); }
-        public void ZmenTypZaokrouhleniFP(int typ, int kVarianta) { throw NeniNaServeru("ZmenTypZaokrouhleniFP"); }
         public HGMResult Get_HGM_Data(int k_varianta) { throw NeniNaServeru("Get_HGM_Data"); }
         public Result_HGM_CheckDBChanges HGM_CheckDBChanges(List<HGMErrWarnControlClass> razitka, int k_varianta) { throw NeniNaServeru("HGM_CheckDBChanges"); }
         public Result_HGM Save_HGM_Data(PripravaSaveParam parametry) { throw NeniNaServeru("Save_HGM_Data"); }
         public Result_HGM Set_HGM_TypZobrazeni(int k_rstrom_var, int k_var, byte zobrazeni) { throw NeniNaServeru("Set_HGM_TypZobrazeni"); }
         public Result_HGM Set_HGM_Faze(int k_rstrom_var, byte faze) { throw NeniNaServeru("Set_HGM_Faze"); }
-        public Ciselnik_Preruseni_Det_Dto VratPrvniPreruseniPodleDnuVTydnu(int weekday, int trvani) { throw NeniNaServeru("VratPrvniPreruseniPodleDnuVTydnu"); }
-        public Ciselnik_Preruseni_Det_Dto VratPrvniPreruseniPodleDatumuNazvu(int? den, int? mesic, int? rok, int trvani, string nazev) { throw NeniNaServeru("VratPrvniPreruseniPodleDatumuNazvu"); }
-        public Ciselnik_Preruseni_Det_Dto VratPrvniPreruseniPodleDatumu(int? den, int? mesic, int? rok, int trvani) { throw NeniNaServeru("VratPrvniPreruseniPodleDatumu"); }
-        public List<HGMFinPlanVerze> VratSeznamVerziFinPlanu(int kodVarianty) { throw NeniNaServeru("VratSeznamVerziFinPlanu"); }
-        public List<HGMFinPlanData> VratDataFinPlanu(int kodFinPlanu) { throw NeniNaServeru("VratDataFinPlanu"); }
-        public bool UlozVerzeHGM(List<int> listSmaz, List<VerzeHGM> listUpdate) { throw NeniNaServeru("UlozVerzeHGM"); }
         public byte[] GetXMLFromXC4(byte[] data, out string Error) { throw NeniNaServeru("GetXMLFromXC4"); }
 
         #endregion
