@@ -150,7 +150,6 @@ namespace AspeServer.Jadro
         public Result_HGM Save_HGM_Data(PripravaSaveParam parametry) { throw NeniNaServeru("Save_HGM_Data"); }
         public Result_HGM Set_HGM_TypZobrazeni(int k_rstrom_var, int k_var, byte zobrazeni) { throw NeniNaServeru("Set_HGM_TypZobrazeni"); }
         public Result_HGM Set_HGM_Faze(int k_rstrom_var, byte faze) { throw NeniNaServeru("Set_HGM_Faze"); }
-        public byte[] GetXMLFromXC4(byte[] data, out string Error) { throw NeniNaServeru("GetXMLFromXC4"); }
 
         #endregion
     }
