@@ -148,8 +148,6 @@ namespace AspeServer.Jadro
         public HGMResult Get_HGM_Data(int k_varianta) { throw NeniNaServeru("Get_HGM_Data"); }
         public Result_HGM_CheckDBChanges HGM_CheckDBChanges(List<HGMErrWarnControlClass> razitka, int k_varianta) { throw NeniNaServeru("HGM_CheckDBChanges"); }
         public Result_HGM Save_HGM_Data(PripravaSaveParam parametry) { throw NeniNaServeru("Save_HGM_Data"); }
-        public Result_HGM Set_HGM_TypZobrazeni(int k_rstrom_var, int k_var, byte zobrazeni) { throw NeniNaServeru("Set_HGM_TypZobrazeni"); }
-        public Result_HGM Set_HGM_Faze(int k_rstrom_var, byte faze) { throw NeniNaServeru("Set_HGM_Faze"); }
 
         #endregion
     }
