@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using AspeServer.Interface.SharedDTO;
 
 namespace AspeServer.Jadro
@@ -244,6 +245,123 @@ namespace AspeServer.Jadro
                 vysledek.ExceptionInfo = ex.Message;
             }
             return vysledek;
+        }
+
+        /// <summary>
+        /// Data jedné verze varianty jako XML DataSetu se schématem: tabulky hgm_fp_ver
+        /// (hlavička), hgm_fp_ver_rozpis a hgm_fp_ver_data. Save_HGM_FinPlanVersion_data je
+        /// přijímá zpět.
+        /// </summary>
+        public Result Get_HGM_FinPlanVersion_data(int kodVerze, int k_varianta)
+        {
+            Result vysledek = new Result();
+            try
+            {
+                DataSet ds = Tabulky.ProvedPrikazVracejiciData(
+                    "select * from hgm_fp_ver where kod = @kod and k_varianta = @k_varianta; " +
+                    "select r.* from hgm_fp_ver_rozpis r inner join hgm_fp_ver v on v.kod = r.k_fp_ver where v.kod = @kod and v.k_varianta = @k_varianta; " +
+                    "select d.* from hgm_fp_ver_data d inner join hgm_fp_ver v on v.kod = d.k_fp_ver where v.kod = @kod and v.k_varianta = @k_varianta",
+                    new SqlParameter[] { new SqlParameter("@kod", kodVerze), new SqlParameter("@k_varianta", k_varianta) });
+                if (ds.Tables[0].Rows.Count == 0)
+                {
+                    vysledek.ExceptionInfo = "Verze finančního plánu " + kodVerze + " u varianty neexistuje.";
+                    return vysledek;
+                }
+                PojmenujTabulkyVerze(ds);
+                using (StringWriter sw = new StringWriter())
+                {
+                    ds.WriteXml(sw, XmlWriteMode.WriteSchema);
+                    vysledek.Data = sw.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                vysledek.ExceptionInfo = ex.Message;
+            }
+            return vysledek;
+        }
+
+        internal static void PojmenujTabulkyVerze(DataSet ds)
+        {
+            ds.DataSetName = "VerzeFP";
+            ds.Tables[0].TableName = "hgm_fp_ver";
+            ds.Tables[1].TableName = "hgm_fp_ver_rozpis";
+            ds.Tables[2].TableName = "hgm_fp_ver_data";
+        }
+
+        /// <summary>
+        /// Uloží data verze ve tvaru, který vrací Get_HGM_FinPlanVersion_data: přepíše značku a
+        /// název verze, částky rozpisu a termíny uzlů podle kódů řádků.
+        /// </summary>
+        public void Save_HGM_FinPlanVersion_data(Result retezec)
+        {
+            DataSet ds = new DataSet();
+            using (StringReader sr = new StringReader(retezec.Data))
+                ds.ReadXml(sr, XmlReadMode.ReadSchema);
+
+            Tabulky.ZacniTransakci();
+            try
+            {
+                foreach (DataRow dr in ds.Tables["hgm_fp_ver"].Rows)
+                    Tabulky.ProvedPrikazVracejiciHodnotu("update hgm_fp_ver set znacka = @znacka, nazev = @nazev where kod = @kod", new SqlParameter[] {
+                        new SqlParameter("@znacka", dr["znacka"]),
+                        new SqlParameter("@nazev", dr["nazev"]),
+                        new SqlParameter("@kod", dr["kod"]) });
+                if (ds.Tables.Contains("hgm_fp_ver_rozpis"))
+                    foreach (DataRow dr in ds.Tables["hgm_fp_ver_rozpis"].Rows)
+                        Tabulky.ProvedPrikazVracejiciHodnotu("update hgm_fp_ver_rozpis set cena_plan = @cena_plan, cena_skut = @cena_skut where kod = @kod", new SqlParameter[] {
+                            new SqlParameter("@cena_plan", dr["cena_plan"]),
+                            new SqlParameter("@cena_skut", dr["cena_skut"]),
+                            new SqlParameter("@kod", dr["kod"]) });
+                if (ds.Tables.Contains("hgm_fp_ver_data"))
+                    foreach (DataRow dr in ds.Tables["hgm_fp_ver_data"].Rows)
+                        Tabulky.ProvedPrikazVracejiciHodnotu("update hgm_fp_ver_data set zahajeni = @zahajeni, dokonceni = @dokonceni where kod = @kod", new SqlParameter[] {
+                            new SqlParameter("@zahajeni", dr["zahajeni"]),
+                            new SqlParameter("@dokonceni", dr["dokonceni"]),
+                            new SqlParameter("@kod", dr["kod"]) });
+                Tabulky.PotvrdTransakci();
+            }
+            catch
+            {
+                Tabulky.ZrusTransakci();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Obnoví finanční plán a termíny harmonogramu z verze: měsíční rozpis uzlů verze nahradí
+        /// rozpisem verze a zahájení a dokončení varianty (uzel 11), objektů (12), stavebních
+        /// dílů (14) a činností (43) vrátí na termíny verze. Vrací text chyby, jinak prázdný text.
+        /// </summary>
+        public string Obnov_Verzi_HGM(int kodVarinaty, int kodVerze)
+        {
+            SqlParameter[] par = new SqlParameter[] { new SqlParameter("@k_varianta", kodVarinaty), new SqlParameter("@kod", kodVerze) };
+            if (Convert.ToInt32(Tabulky.ProvedPrikazVracejiciHodnotu("select count(*) from hgm_fp_ver where kod = @kod and k_varianta = @k_varianta", par)) == 0)
+                return "Verze finančního plánu " + kodVerze + " u varianty neexistuje.";
+
+            Tabulky.ZacniTransakci();
+            try
+            {
+                Tabulky.ProvedPrikazVracejiciHodnotu(
+                    "delete from hgm_fp_rozpis where k_rstrom in (select k_rstrom from hgm_fp_ver_rozpis where k_fp_ver = @kod); " +
+                    "insert into hgm_fp_rozpis (k_rstrom, rok, mesic, cena_plan, cena_skut) select k_rstrom, rok, mesic, cena_plan, cena_skut from hgm_fp_ver_rozpis where k_fp_ver = @kod; " +
+                    TerminyZVerze("r_zakazky_var", 11) + TerminyZVerze("r_etapy_var", 12) + TerminyZVerze("r_stav_dily", 14) + TerminyZVerze("hgm_cinnosti", 43),
+                    new SqlParameter[] { new SqlParameter("@kod", kodVerze) });
+                Tabulky.PotvrdTransakci();
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                Tabulky.ZrusTransakci();
+                return ex.Message;
+            }
+        }
+
+        private static string TerminyZVerze(string tabulka, int typUzlu)
+        {
+            return "update t set zahajeni = isnull(d.zahajeni, t.zahajeni), dokonceni = isnull(d.dokonceni, t.dokonceni) from " + tabulka + " t " +
+                "inner join r_strom s on s.k_vety = t.kod and s.k_typ_uzlu = " + typUzlu + " " +
+                "inner join hgm_fp_ver_data d on d.k_rstrom = s.kod where d.k_fp_ver = @kod; ";
         }
 
         #endregion
