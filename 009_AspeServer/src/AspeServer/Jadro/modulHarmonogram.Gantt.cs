@@ -55,7 +55,7 @@ namespace AspeServer.Jadro
         /// @uzly, z níž čtou další sady: vazby (r_vazby), měsíční rozpis (hgm_fp_rozpis), vazby
         /// přerušení (p_preruseni_vazby) a přerušení, na která odkazují, se základními.
         /// </summary>
-        private const string PrikazDataHGM =
+        private const string PrikazUzlyHGM =
             "declare @k_rstrom int; select @k_rstrom = kod from r_strom where k_vety = @k_var and k_typ_uzlu = 11; " +
             "declare @uzly table (kod int primary key, k_predch int, k_typ_uzlu int, k_vety int, znacka varchar(255), nazev varchar(1000), " +
             "zahajeni datetime, dokonceni datetime, zahajeni_plan datetime, dokonceni_plan datetime, typ_pozice int, index_pozice varchar(50), " +
@@ -66,7 +66,9 @@ namespace AspeServer.Jadro
             "insert into @uzly select n.kod, n.k_predch, 15, t.kod, t.znacka, t.nazev, t.zahajeni, t.dokonceni, null, null, null, null, null, null, null, null, t.razitko from dbo.uf_Nasledniky(@k_rstrom, 15) n inner join r_polozky t on t.kod = n.k_vety; " +
             "insert into @uzly select n.kod, n.k_predch, 26, t.kod, t.znacka, t.nazev, t.datum, t.datum, t.datum_plan, t.datum_plan, t.typ_pozice, t.index_pozice, t.wbs, null, null, null, t.razitko from dbo.uf_Nasledniky(@k_rstrom, 26) n inner join r_milniky t on t.kod = n.k_vety; " +
             "insert into @uzly select n.kod, n.k_predch, 43, t.kod, t.znacka, t.nazev, t.zahajeni, t.dokonceni, t.zahajeni_plan, t.dokonceni_plan, t.typ_pozice_hgm, t.index_pozice, t.wbs, t.hgm_proc_hotovo, t.typ_cinnosti, t.OC, t.razitko from dbo.uf_Nasledniky(@k_rstrom, 43) n inner join hgm_cinnosti t on t.kod = n.k_vety; " +
-            "select * from @uzly; " +
+            "select * from @uzly; ";
+
+        private const string PrikazDataHGM = PrikazUzlyHGM +
             "select kod, k_strom_od, k_strom_do, odstup, typ_vazby, razitko from r_vazby where k_strom_od in (select kod from @uzly) or k_strom_do in (select kod from @uzly); " +
             "select kod, k_rstrom, rok, mesic, cena_plan, cena_skut from hgm_fp_rozpis where k_rstrom in (select kod from @uzly); " +
             "select kod, k_preruseni, k_rstrom, k_varianta, razitko from p_preruseni_vazby where k_rstrom in (select kod from @uzly) or k_varianta = @k_var; " +
@@ -232,6 +234,66 @@ namespace AspeServer.Jadro
         private static string Text(object hodnota)
         {
             return hodnota == null || hodnota == DBNull.Value ? null : hodnota.ToString().TrimEnd();
+        }
+
+        /// <summary>Uzel, jehož razítko klient poslal, v databázi už není.</summary>
+        internal const int ChybaUzelSmazan = 1;
+        /// <summary>Uzel v databázi mezitím změnil jiný uživatel (razítko se liší).</summary>
+        internal const int ChybaUzelZmenen = 2;
+
+        /// <summary>
+        /// Porovná razítka uzlů, které má klient, s razítky záznamů v databázi (uzly jako
+        /// v Get_HGM_Data) a vrátí uzly smazané nebo změněné od načtení. Uzly bez razítka (nové)
+        /// se nekontrolují.
+        /// </summary>
+        public Result_HGM_CheckDBChanges HGM_CheckDBChanges(List<HGMErrWarnControlClass> razitka, int k_varianta)
+        {
+            Result_HGM_CheckDBChanges vysledek = new Result_HGM_CheckDBChanges();
+            try
+            {
+                DataSet ds = Tabulky.ProvedPrikazVracejiciData(PrikazUzlyHGM, new SqlParameter[] { new SqlParameter("@k_var", k_varianta) });
+                vysledek.Data = PorovnejRazitka(razitka, ds.Tables[0]);
+            }
+            catch (Exception ex)
+            {
+                vysledek.ExceptionInfo = ex.Message;
+            }
+            return vysledek;
+        }
+
+        internal static List<HGMErrWarnControlClass> PorovnejRazitka(List<HGMErrWarnControlClass> razitka, DataTable uzly)
+        {
+            Dictionary<int, byte[]> vDatabazi = new Dictionary<int, byte[]>();
+            foreach (DataRow dr in uzly.Rows)
+                vDatabazi[Convert.ToInt32(dr["kod"])] = dr["razitko"] as byte[];
+
+            List<HGMErrWarnControlClass> chyby = new List<HGMErrWarnControlClass>();
+            if (razitka == null)
+                return chyby;
+            foreach (HGMErrWarnControlClass uzel in razitka)
+            {
+                if (uzel.Razitko == null || uzel.KodRStrom < 0)
+                    continue;
+                byte[] razitko;
+                if (!vDatabazi.TryGetValue(uzel.KodRStrom, out razitko))
+                    uzel.ErrorType = ChybaUzelSmazan;
+                else if (razitko == null || !StejnaRazitka(razitko, uzel.Razitko))
+                    uzel.ErrorType = ChybaUzelZmenen;
+                else
+                    continue;
+                chyby.Add(uzel);
+            }
+            return chyby;
+        }
+
+        private static bool StejnaRazitka(byte[] a, byte[] b)
+        {
+            if (a.Length != b.Length)
+                return false;
+            for (int i = 0; i < a.Length; i++)
+                if (a[i] != b[i])
+                    return false;
+            return true;
         }
 
         private static Result_HGM ProvedNastaveni(string prikaz, SqlParameter[] par)
