@@ -142,7 +142,6 @@ namespace AspeServer.Jadro
         }
 
         public FinPlanData NactiFP(int k_varianta) { throw NeniNaServeru("NactiFP"); }
-        public Result_HGM Save_HGM_Data(PripravaSaveParam parametry) { throw NeniNaServeru("Save_HGM_Data"); }
 
         #endregion
     }
