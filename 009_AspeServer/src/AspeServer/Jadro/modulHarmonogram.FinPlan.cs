@@ -61,6 +61,59 @@ namespace AspeServer.Jadro
             }
         }
 
+        /// <summary>
+        /// Finanční plán varianty: řádky jsou uzly harmonogramu (jako v Get_HGM_Data, bez
+        /// milníků), uzel varianty se stavem akce "AK" a ostatní pod svým předchůdcem
+        /// (K_Rstrom, Parent); rozpis je měsíční plán a skutečnost z hgm_fp_rozpis.
+        /// </summary>
+        public FinPlanData NactiFP(int k_varianta)
+        {
+            DataSet ds = Tabulky.ProvedPrikazVracejiciData(PrikazDataHGM, new SqlParameter[] { new SqlParameter("@k_var", k_varianta) });
+            return SestavFinPlan(SestavDataHGM(ds));
+        }
+
+        internal const string StavAkce = "AK";
+
+        internal static FinPlanData SestavFinPlan(HGMResult hgm)
+        {
+            FinPlanData vysledek = new FinPlanData
+            {
+                Radky = new List<GridTreeRow_dto>(),
+                Rozpis = new List<FPRozpis_dto>(),
+                FaktorZaokrouhleni = hgm.FaktorZaokrouhleni
+            };
+            foreach (HGMData uzel in hgm.Data)
+            {
+                if (uzel.KodTypuzlu == TypMilnik)
+                    continue;
+                vysledek.Radky.Add(new GridTreeRow_dto
+                {
+                    Kod = uzel.Kod,
+                    Parent = uzel.KodPredchudce,
+                    KodRStrom = uzel.KodRstrom,
+                    K_Rstrom = uzel.KodPredchudce ?? uzel.KodRstrom,
+                    Znacka = uzel.Znacka,
+                    Nazev = uzel.Nazev,
+                    Zahajeni = uzel.Zahajeni,
+                    Dokonceni = uzel.Dokonceni,
+                    STAV_AKCE = uzel.KodPredchudce.HasValue ? null : StavAkce
+                });
+            }
+            foreach (HGMRozpis r in hgm.Rozpis)
+            {
+                vysledek.Rozpis.Add(new FPRozpis_dto
+                {
+                    Kod = r.Kod,
+                    K_Rstrom = r.K_rstrom,
+                    Rok = r.Rok,
+                    Mesic = r.Mesic,
+                    Cena = r.CenaPlan,
+                    CenaReal = r.CenaSkut
+                });
+            }
+            return vysledek;
+        }
+
         private static SqlParameter[] ParametryMesice(int k_rstrom, int rok, int mesic, params SqlParameter[] dalsi)
         {
             SqlParameter[] par = new SqlParameter[3 + dalsi.Length];

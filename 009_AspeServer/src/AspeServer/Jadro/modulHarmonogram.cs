@@ -13,7 +13,9 @@ namespace AspeServer.Jadro
     /// (VratModulHarmonogram). Činnosti, úseky a položky kalkulace otevírá přes AspeVratInterface;
     /// nastavení Ganttu (barvy, rozbalené uzly) čte a ukládá v tabulce hgm_nastaveni (sloupce jako
     /// GanttNastaveni: kod, k_uzivatel, k_varianta, nastaveni, razitko).
-    /// Výpočty harmonogramu a finančního plánu na serveru nejsou: ty členy hlásí NotSupportedException.
+    /// Data Ganttu a jejich uložení (modulHarmonogram.Gantt, .Ulozeni), finanční plán a jeho verze
+    /// (.FinPlan), hledání v číselníku přerušení (.Preruseni) a převod XC4 (.XC4) jsou v dalších
+    /// částech třídy.
     /// </summary>
     public partial class modulHarmonogram : Modul, IModulHarmonogram
     {
@@ -133,16 +135,5 @@ namespace AspeServer.Jadro
         {
             return hodnota == null || hodnota == DBNull.Value ? (int?)null : Convert.ToInt32(hodnota);
         }
-
-        #region výpočty harmonogramu a finančního plánu (na serveru nejsou)
-
-        private static NotSupportedException NeniNaServeru(string clen)
-        {
-            return new NotSupportedException("modulHarmonogram." + clen);
-        }
-
-        public FinPlanData NactiFP(int k_varianta) { throw NeniNaServeru("NactiFP"); }
-
-        #endregion
     }
 }
