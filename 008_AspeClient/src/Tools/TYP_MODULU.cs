@@ -53,5 +53,9 @@ namespace AspeClient.Tools
 								VPRoZ = VYROBNIPLAN,
 								TechnologickyModel = TECHNOLOGICKY_MODEL,
 								TM = TECHNOLOGICKY_MODEL,
-								MODUL_TM = TECHNOLOGICKY_MODEL	}
+								MODUL_TM = TECHNOLOGICKY_MODEL,
+								// names under which the schedule controller (038, PropojovacStromOsa) tells its modules apart:
+								// the budget tree (029 creates it with ROZPOCET) and the production plan's schedule (VyrPlanItem bars)
+								STROM_ROZPOCTU = ROZPOCET,
+								OBLAST_HARMONOGRAMU = VYROBNIPLAN	}
 }

@@ -391,5 +391,11 @@ namespace AspeSdilene.Enums
         PSRD = 416,
         Subdodavka = 417,
         ETAP = ETAPA,
+        // používá klient (038, harmonogram: PropojovacStromOsa, VyrPlanItem)
+        POL_ROZPOCTU = Polozka_rozpoctu,
+        RUNKOVANI = Stavebni_dil, // "14 Runkování": the budget tree's rows of type 14 that get no bar
+        REGULACNI = 418,
+        HARM_PLAN_STAV = 419,
+        HARM_PLAN_PHASE = 420,
     }
 }

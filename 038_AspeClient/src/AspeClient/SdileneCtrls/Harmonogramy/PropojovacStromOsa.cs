@@ -11,6 +11,7 @@ using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using QuareNia.SdileneCtrls.Harmonogramy;
 using AspeClient.Harmonogram.Definice;
+using AspeClient.modulAspe;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy
 {
