@@ -1,7 +1,11 @@
 using System;
+using System.Data;
+using System.Drawing;
 using System.Text;
 using AspeClient.Harmonogram.Definice;
 using AspeClient.Harmonogram.Helper;
+using AspeClient.SdileneCtrls.Harmonogramy;
+using AspeClient.SdileneCtrls.Harmonogramy.Prvky;
 using Xunit;
 
 namespace AspeTests.Client
@@ -34,6 +38,44 @@ namespace AspeTests.Client
 
             Assert.Throws<IndexOutOfRangeException>(() => radek.Format = 3);
             Assert.Equal(0, radek.Format);
+        }
+            /// <summary>
+        /// Vazba od konce k začátku, jejíž následník začíná dřív, než předchůdce končí: čára vyběhne
+        /// z konce předchůdce, vrátí se po hranici řádků a vejde do začátku následníka.
+        /// </summary>
+        [Fact]
+        public void VazbaKDrivZacinajicimuNaslednikoviVedeMeziRadkyZpet()
+        {
+            DateTime pocatek = new DateTime(2024, 1, 1);
+            // 10 bodů na den, řádky po 20 bodech s mezerou 3 body nad i pod prvkem (jako CasovaOsa).
+            VypocetSouradnic odkaz = (radek, zahajeni, dokonceni) => new RectangleF(
+                (zahajeni - pocatek).Days * 10, radek * 20 + 3, ((dokonceni - zahajeni).Days + 1) * 10, 14);
+
+            VazbyRozpocet vazba = new VazbyRozpocet();
+            vazba.Od = new Objekt(Data(new DateTime(2024, 1, 10), new DateTime(2024, 1, 19)));
+            vazba.Od_radek = 0;
+            vazba.K = new Objekt(Data(new DateTime(2024, 1, 5), new DateTime(2024, 1, 8)));
+            vazba.K_radek = 2;
+            vazba.Typ = 1;
+
+            using (Bitmap obraz = new Bitmap(300, 80))
+            using (Graphics gr = Graphics.FromImage(obraz))
+            {
+                vazba.VykresliVazbu(gr, odkaz, 0);
+            }
+
+            Assert.Equal(new PointF[] { new PointF(190, 10), new PointF(196, 10), new PointF(196, 40),
+                                        new PointF(34, 40), new PointF(34, 50), new PointF(40, 50) }, vazba.Body);
+        }
+
+        private static DataSet Data(DateTime zahajeni, DateTime dokonceni)
+        {
+            DataSet ds = new DataSet();
+            DataTable data = ds.Tables.Add("data");
+            data.Columns.Add("zahajeni", typeof(DateTime));
+            data.Columns.Add("dokonceni", typeof(DateTime));
+            data.Rows.Add(zahajeni, dokonceni);
+            return ds;
         }
     }
 }
