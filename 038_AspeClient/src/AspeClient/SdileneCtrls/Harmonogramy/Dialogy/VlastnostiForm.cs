@@ -16,6 +16,8 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
 
         public VlastnostiForm()
         {
+            // AspeBaseForm ukládá a obnovuje polohu a velikost pod jménem formuláře: každý dialog má svoje.
+            Name = GetType().Name;
             mrizka.ColumnCount = 2;
             mrizka.AutoSize = true;
             mrizka.AutoSizeMode = AutoSizeMode.GrowAndShrink;
