@@ -57,8 +57,8 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
 
         private static int VybranyMilnik(ComboBox combo)
         {
-            BaseMilnik milnik = combo.SelectedItem as PolozkaMilniku != null ? ((PolozkaMilniku)combo.SelectedItem).Milnik : null;
-            return milnik != null ? milnik.Rs_kod : 0;
+            PolozkaMilniku polozka = combo.SelectedItem as PolozkaMilniku;
+            return polozka != null ? polozka.Milnik.Rs_kod : 0;
         }
 
         private static void NaplnMilniky(ComboBox combo, BaseItem prvek, DateTime datum)
