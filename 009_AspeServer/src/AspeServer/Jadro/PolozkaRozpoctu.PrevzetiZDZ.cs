@@ -139,26 +139,7 @@ namespace AspeServer.Jadro
 		/// <summary>Tabulka položek DZ pro typ uzlu (jeho různá jména v TYP_UZLU), null když ho nelze určit.</summary>
 		string JmenoTabulkyDZ(TYP_UZLU tu)
 		{
-			string tabulka = _jmenoTabulkyPodleTypuCiselniku(tu);
-			if (tabulka != null)
-			{
-				return tabulka;
-			}
-			switch (tu)
-			{
-				case TYP_UZLU.Id_DZ_Agregace:
-					return "d_agregace";
-				case TYP_UZLU.Id_DZ_Hmoty:
-					return "d_hmoty";
-				case TYP_UZLU.Id_DZ_Profese:
-					return "d_profese";
-				case TYP_UZLU.Id_DZ_Stroje:
-					return "d_stroje";
-				case TYP_UZLU.Id_DZ_Ostatni:
-					return "d_ostatni";
-				default:
-					return null;
-			}
+			return _jmenoTabulkyPodleTypuCiselniku(tu) ?? modulRozpocet._jmenoTabulkyPodleTypuCiselniku(tu);
 		}
 
 		/// <summary>

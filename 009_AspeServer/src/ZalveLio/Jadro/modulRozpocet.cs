@@ -3624,7 +3624,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
             return null;
         }
 
-        private String _jmenoTabulkyPodleTypuCiselniku(TYP_UZLU vybranyTypPolozkyDZ)
+        internal static String _jmenoTabulkyPodleTypuCiselniku(TYP_UZLU vybranyTypPolozkyDZ)
         {
             switch (vybranyTypPolozkyDZ)
             {
