@@ -110,7 +110,7 @@ namespace AspeServer.Jadro
                     TryGetExifInfo = args.TryGetExifInfo
                 };
 
-                using (StorageServiceClient serviceClient = vratKlientaUloziste())
+                using (StorageServiceClient serviceClient = WF.modulWorkflow.getDmsStorageServiceClient())
                 {
                     FinalizeFileResult result = serviceClient.FinalizeFile(request, AspeSpravce.GetDBName(IDFirmy));
 
@@ -194,7 +194,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public string FileUpload(string request)
         {
-            using (StorageServiceClient serviceClient = vratKlientaUloziste())
+            using (StorageServiceClient serviceClient = WF.modulWorkflow.getDmsStorageServiceClient())
             {
                 return serviceClient.UploadFile(SerializableDto.DeserializeJson<FileUploadRequest>(request),
                     KodAktualnihoUzivatele, AspeSpravce.GetDBName(IDFirmy)).SerializeJson();
@@ -206,7 +206,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public string FileDownload(string request)
         {
-            using (StorageServiceClient serviceClient = vratKlientaUloziste())
+            using (StorageServiceClient serviceClient = WF.modulWorkflow.getDmsStorageServiceClient())
             {
                 return serviceClient.DownloadFile(SerializableDto.DeserializeJson<FileDownloadRequest>(request),
                     AspeSpravce.GetDBName(IDFirmy)).SerializeJson();
@@ -219,23 +219,6 @@ namespace AspeServer.Jadro
         private string getConnectionString()
         {
             return AspeSpravce.GetFirmConnectionString(IDFirmy);
-        }
-
-        /// <summary>
-        /// Klient služby úložiště souborů DMS (koncový bod StorageServiceReference.IStorageService
-        /// z konfigurace serveru).
-        /// </summary>
-        private static StorageServiceClient vratKlientaUloziste()
-        {
-            StorageServiceClient client = new StorageServiceClient();
-
-            if (client.ClientCredentials != null)
-            {
-                client.ClientCredentials.UserName.UserName = "";
-                client.ClientCredentials.UserName.Password = "";
-            }
-
-            return client;
         }
 
         #endregion

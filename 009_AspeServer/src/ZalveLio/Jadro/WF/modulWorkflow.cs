@@ -988,7 +988,7 @@ namespace AspeServer.Jadro.WF
         /// <summary>
         /// Vytvori klienta sluzby pro ulozeni souboru DMS.
         /// </summary>
-        private static StorageServiceReference.StorageServiceClient getDmsStorageServiceClient()
+        internal static StorageServiceReference.StorageServiceClient getDmsStorageServiceClient()
         {
             var client = new StorageServiceReference.StorageServiceClient();
 
