@@ -14,6 +14,7 @@ using QuareNia.SdileneCtrls.Harmonogramy;
 using AspeClient.Harmonogram.Definice;
 using AspeClient.Harmonogram.Helper;
 using AspeClient.Harmonogram.Controls;
+using DragStructPreruseni = AspeClient.Harmonogram.Controls.DragStruct;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy
 {

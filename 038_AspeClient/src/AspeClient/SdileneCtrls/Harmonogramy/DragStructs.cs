@@ -28,21 +28,6 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
     }
 
     /// <summary>
-    /// Stav tazeni preruseni, stejne jako DragStruct u prvku: datum a radek stisku mysi,
-    /// puvodni rozsah preruseni a jeho meze.
-    /// </summary>
-    internal struct DragStructPreruseni
-    {
-        public DateTime mouseStartDate;
-        public DateTime mouseStartDateNext;
-        public int mouseStartLine;
-        public DateTime begin;
-        public DateTime end;
-        public DateTime maxEnd;
-        public DateTime minBegin;
-    }
-
-    /// <summary>
     /// Stav kresleni nove vazby: body od/k, prvky a datumy na obou koncich, typ vazby na strane "od".
     /// aktualni je true, dokud se vazba tahne.
     /// </summary>
