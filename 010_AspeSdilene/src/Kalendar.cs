@@ -112,20 +112,7 @@ namespace AspeSdilene
         /// </summary>
         public DateTime VratDokonceni(DateTime zahajeni, int pocetDni)
         {
-            DateTime d = zahajeni.Date;
-            if (pocetDni <= 0)
-                return d;
-            int zbyva = pocetDni;
-            while (true)
-            {
-                if (!JeVolnyDen(d))
-                {
-                    zbyva--;
-                    if (zbyva == 0)
-                        return d;
-                }
-                d = d.AddDays(1);
-            }
+            return PracovniDen(zahajeni, pocetDni, 1);
         }
 
         /// <summary>
@@ -133,7 +120,15 @@ namespace AspeSdilene
         /// </summary>
         public DateTime VratZahajeni(DateTime dokonceni, int pocetDni)
         {
-            DateTime d = dokonceni.Date;
+            return PracovniDen(dokonceni, pocetDni, -1);
+        }
+
+        /// <summary>
+        /// pocetDni-ty pracovni den od dne od vcetne, krokem +1 (dopredu) nebo -1 (dozadu).
+        /// </summary>
+        private DateTime PracovniDen(DateTime od, int pocetDni, int krok)
+        {
+            DateTime d = od.Date;
             if (pocetDni <= 0)
                 return d;
             int zbyva = pocetDni;
@@ -145,7 +140,7 @@ namespace AspeSdilene
                     if (zbyva == 0)
                         return d;
                 }
-                d = d.AddDays(-1);
+                d = d.AddDays(krok);
             }
         }
     }
