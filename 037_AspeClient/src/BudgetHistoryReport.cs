@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.CR_cz.Modul_02_Rozpocet;
 using AspeClient.CR_cz.Modul_06_Cerpani;
 using AspeSdilene.Enums;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using AspeClient.zalozkaParametry.Modul_03_Stavba;
 using AspeClient.CR_cz.Modul_03_Stavba;
 using CrystalDecisions.CrystalReports.Engine;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 namespace AspeClient
 {
     /// <summary>

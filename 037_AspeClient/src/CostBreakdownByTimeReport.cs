@@ -4,7 +4,7 @@ using System.Data;
 
 using AspeSdilene.Editable;
 using AspeSdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient
 {

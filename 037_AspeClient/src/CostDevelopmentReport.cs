@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using AspeClient.zalozkaParametry;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using System.Data;

@@ -5,7 +5,7 @@ using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.CR_cz.Modul_02_Rozpocet;
 using AspeSdilene.Enums;
 using Aspe.Cesty;

@@ -9,7 +9,7 @@ using AspeClient.Tools;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using AspeClient;
-using AspeClient.SdileneCtrls.PrintForm;
+using static AspeClient.SdileneCtrls.PrintForm;
 using System.IO;
 using System.Text;
 

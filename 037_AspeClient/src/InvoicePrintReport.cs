@@ -14,7 +14,7 @@ using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeServer.Interface.SdilOb;
 using AspeClient.CR_cz;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 namespace AspeClient

@@ -8,7 +8,7 @@ using AspeServer.Interface;
 using AspeSdilene.Enums;
 
 using AspeClient.Tools.TiskovaStrategie;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient
 {

@@ -4,7 +4,7 @@ using AspeSdilene;
 using AspeShared.Dodatky;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools.RoleClient;
 using System.Data;
 

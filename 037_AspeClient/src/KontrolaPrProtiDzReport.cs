@@ -6,7 +6,7 @@ using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Dodatky;
 using AspeSdilene.Dodatky.RozvrhOrOrg;
 using AspeServer;

@@ -12,7 +12,7 @@ using AspeClient.ASPEClient.AspeClientTool;
 using AspeServer.Interface;
 using ASPEShared;
 using AspeSdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Pripadova_Data.Tabulky;
 using AspeClient.Tools;
 using AspeShared;

@@ -11,12 +11,13 @@ namespace AspeClient
     /// </summary>
     public sealed partial class MenuTisk
     {
-        struct Sestava
+        // the program codes of the old print menu; the reports of the menu are AspeClient.Sestava (frmTiskPreview.cs), set in MenuTisk.2.cs
+        struct SestavaProgramu
         {
             public   string prog;
             public   string nazev;
 
-            public Sestava(string _prog, string _nazev) 
+            public SestavaProgramu(string _prog, string _nazev) 
             {
                 prog = _prog;
                 nazev = _nazev;
@@ -26,26 +27,27 @@ namespace AspeClient
         /// <summary>
         /// Program code paired with its display name; names may repeat for different codes.
         /// </summary>
-        static Sestava[] sestavy = { new Sestava ("ImpNP", "Velký náhled"),
-                                     new Sestava("TiskPS", "Soupis vyměřených prací a dodávek"),
-                                     new Sestava("TiskPV", "Podrobný rozpočet - propočty"),
-                                     new Sestava("TiskZaRozpocet", "Soupis prací"),
-                                     new Sestava("Hlavicka", "Krycí list"),
-                                     new Sestava("TiskSzp", "Souhrnná stavební pásma"),
-                                     new Sestava("TiskRG", "Položkové rozpočty"),
-                                     new Sestava ("TiskRozpoctuVykazVymer", "Výkaz výměr"),
-                                     new Sestava ("TiskRozpoctuSouhrnnyVykaz", "Souhrnný výkaz výměr" ),
-                                     new Sestava("TiskRozpoctuUzavrenyVykazVymer", "Uzavřený výkaz výměr con"),
-                                     new Sestava ("TiskPSHmotnosti", "Hmotnosti položek"),
-                                     new Sestava ("TiskPSDodavky", "Dodávky"),
-                                     new Sestava ("TiskPSPolozkyBezPoct", "Položky bez počtů"),
-                                     new Sestava ("TiskRozpoctyPS", "Přehled rozpočtů"),
-                                     new Sestava ("TiskRozpoctyStavu", "Stavy rozpočtů"),
-                                     new Sestava("TiskZP", "Soupis prací"),
-                                     new Sestava ("Design", "Platforma s interaktivními položkami"),
-                                     new Sestava ("Radky", "Souhrnný ceník"),
-                                     new Sestava("TiskCeniku", "Ceník"),
-                                     new Sestava("ImpExportEXCEL", "Ceník"),
+        static Sestava[] sestavy;
+        static SestavaProgramu[] sestavyProgramu = { new SestavaProgramu ("ImpNP", "Velký náhled"),
+                                     new SestavaProgramu("TiskPS", "Soupis vyměřených prací a dodávek"),
+                                     new SestavaProgramu("TiskPV", "Podrobný rozpočet - propočty"),
+                                     new SestavaProgramu("TiskZaRozpocet", "Soupis prací"),
+                                     new SestavaProgramu("Hlavicka", "Krycí list"),
+                                     new SestavaProgramu("TiskSzp", "Souhrnná stavební pásma"),
+                                     new SestavaProgramu("TiskRG", "Položkové rozpočty"),
+                                     new SestavaProgramu ("TiskRozpoctuVykazVymer", "Výkaz výměr"),
+                                     new SestavaProgramu ("TiskRozpoctuSouhrnnyVykaz", "Souhrnný výkaz výměr" ),
+                                     new SestavaProgramu("TiskRozpoctuUzavrenyVykazVymer", "Uzavřený výkaz výměr con"),
+                                     new SestavaProgramu ("TiskPSHmotnosti", "Hmotnosti položek"),
+                                     new SestavaProgramu ("TiskPSDodavky", "Dodávky"),
+                                     new SestavaProgramu ("TiskPSPolozkyBezPoct", "Položky bez počtů"),
+                                     new SestavaProgramu ("TiskRozpoctyPS", "Přehled rozpočtů"),
+                                     new SestavaProgramu ("TiskRozpoctyStavu", "Stavy rozpočtů"),
+                                     new SestavaProgramu("TiskZP", "Soupis prací"),
+                                     new SestavaProgramu ("Design", "Platforma s interaktivními položkami"),
+                                     new SestavaProgramu ("Radky", "Souhrnný ceník"),
+                                     new SestavaProgramu("TiskCeniku", "Ceník"),
+                                     new SestavaProgramu("ImpExportEXCEL", "Ceník"),
                                    };
         static DataSet submenu;
 

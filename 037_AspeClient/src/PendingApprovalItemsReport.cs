@@ -3,7 +3,7 @@ using AspeServer.Interface;
 using AspeSdilene;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Data;
 
 namespace AspeClient

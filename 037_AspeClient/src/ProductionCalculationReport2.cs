@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using AspeClient.zalozkaParametry.Modul_03_Stavba;
 using AspeClient.CR_cz.Modul_06_Aspe; 
 using CrystalDecisions.CrystalReports.Engine;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient
 {

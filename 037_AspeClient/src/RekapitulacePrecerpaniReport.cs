@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.zalozkaParametry;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
 using CR;
 using AspeClient.CR_cz.Modul_06_Cerpani;

@@ -7,7 +7,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using Aspe3.SdileneObjekty;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 
 namespace AspeClient

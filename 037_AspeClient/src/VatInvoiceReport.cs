@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using AspeClient.zalozkaParametry;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using System.Data;

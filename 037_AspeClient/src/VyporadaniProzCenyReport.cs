@@ -5,7 +5,7 @@ using AspeSdilene;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using System.Data;
 

@@ -2,7 +2,7 @@ using System.Data;
 using System.Windows.Forms;
 using AspeClient.CR_cz.Modul_05_Terminovani;
 using CrystalDecisions.CrystalReports.Engine;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 
 namespace AspeClient

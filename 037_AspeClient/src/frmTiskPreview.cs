@@ -7,7 +7,7 @@ using System.Threading;
 using MenuTisk;
 
 using CrystalDecisions.CrystalReports.Engine;
-using AspeClient.SdileneCtrls.PrintForm;
+using static AspeClient.SdileneCtrls.PrintForm;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
 

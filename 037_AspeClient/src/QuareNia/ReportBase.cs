@@ -5,16 +5,16 @@ using System.Data;
 using System.Threading;
 using System.Windows.Forms;
 using System.Collections;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 
-using QuareNia.Tools;
-using QuareNia.SdileneCtrls.PrintForm;
+using AspeClient.Tools;
+using static AspeClient.SdileneCtrls.PrintForm;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
 using System.Globalization;
-using QuareNia.SdileneCtrls.PS;
-using QuareNia.SdileneCtrls.Progress;
+using AspeClient.SdileneCtrls.PS;
+using AspeClient.SdileneCtrls.Progress;
 using GemBox.Spreadsheet;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
@@ -25,7 +25,7 @@ using System.Resources;
 
 
 
-namespace QuareNia
+namespace AspeClient
 {
     /// <summary>
     /// Předek všech CR (Crystal Report) sestav
@@ -73,7 +73,7 @@ namespace QuareNia
         #region SolutionAttributes
         private string sJazykTisku;
 
-        protected AldemexServer.Interface.IPrvek prvekVlastnost;
+        protected AspeServer.Interface.IPrvek prvekVlastnost;
 
         protected ReportClass _report;
         /// <summary>
@@ -128,11 +128,11 @@ namespace QuareNia
         }
 
 
-        private AldemexServer.Interface.TISK_TYP_SESTAVY jmeno;
+        private AspeServer.Interface.TISK_TYP_SESTAVY jmeno;
         /// <summary>
         /// jmeno sestavy v enumu definovaném v rozhraní AldemexInterface
         /// </summary>
-        public AldemexServer.Interface.TISK_TYP_SESTAVY Jmeno
+        public AspeServer.Interface.TISK_TYP_SESTAVY Jmeno
         {
             get
             {
@@ -197,7 +197,7 @@ namespace QuareNia
 
             //ses099_Historie_cerpani Historie_cerpani_XLS_1 Historie_cerpani_XLS_2 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses099")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses099")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 // A missing Typ_sestavy counts as type 1, and type 4 never reads the highlight
@@ -232,13 +232,13 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 1:
-                        new QuareNia.TiskyExcel.ExportExcel().Historie_cerpani_XLS_1(VytvorDataSet(), ZvyrazOdecty);
+                        new TiskyExcel.ExportExcel().Historie_cerpani_XLS_1(VytvorDataSet(), ZvyrazOdecty);
                         return;
                     case 2:
-                        new QuareNia.TiskyExcel.ExportExcel().Historie_cerpani_XLS_2(VytvorDataSet(), ZvyrazOdecty);
+                        new TiskyExcel.ExportExcel().Historie_cerpani_XLS_2(VytvorDataSet(), ZvyrazOdecty);
                         return;
                     case 3:
-                        new QuareNia.TiskyExcel.ExportExcel().ExportItemsReportFromTable2(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().ExportItemsReportFromTable2(VytvorDataSet());
                         return;
                 }
 
@@ -247,7 +247,7 @@ namespace QuareNia
 
             //ses098  
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses098" && (NastaveniSestavy.Columns.Contains("TiskNaPapir") && !(bool)NastaveniSestavy.Rows[0]["TiskNaPapir"]))
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses098" && (NastaveniSestavy.Columns.Contains("TiskNaPapir") && !(bool)NastaveniSestavy.Rows[0]["TiskNaPapir"]))
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -263,17 +263,17 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 1:
-                        new QuareNia.TiskyExcel.ExportExcel().Rekap_cerp_polozek_TELDAREL(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().Rekap_cerp_polozek_TELDAREL(VytvorDataSet());
                         return;
                     case 3:
-                        new QuareNia.TiskyExcel.ExportExcel().Rekap_cerp_polozek_po_FA_za_obdobi_TELDAREL(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().Rekap_cerp_polozek_po_FA_za_obdobi_TELDAREL(VytvorDataSet());
                         return;
                 }
             }
 
             //ses097 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses097")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses097")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -299,7 +299,7 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 1:
-                        new QuareNia.TiskyExcel.ExportExcel().TypovaUroven("1.8", VytvorDataSet(), zobraz_kategorie);
+                        new TiskyExcel.ExportExcel().TypovaUroven("1.8", VytvorDataSet(), zobraz_kategorie);
                         return;
                 }
 
@@ -307,7 +307,7 @@ namespace QuareNia
 
             //ses096
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses096")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses096")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -333,7 +333,7 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 1:
-                        new QuareNia.TiskyExcel.ExportExcel().TypovaUroven("3.6.14.1", VytvorDataSet(), zobraz_kategorie);
+                        new TiskyExcel.ExportExcel().TypovaUroven("3.6.14.1", VytvorDataSet(), zobraz_kategorie);
                         return;
                 }
 
@@ -342,7 +342,7 @@ namespace QuareNia
 
             //ses107 fiPS_csv_Prehled_kategorizace_praci_ve_Zmenach
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses107")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses107")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -361,7 +361,7 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 6:
-                        new QuareNia.TiskyExcel.ExportExcel().Prehled_Kategorizace_praci_ve_Zmenach("3.6.16.6", VytvorDataSet());
+                        new TiskyExcel.ExportExcel().Prehled_Kategorizace_praci_ve_Zmenach("3.6.16.6", VytvorDataSet());
                         return;
                   
                 }
@@ -369,7 +369,7 @@ namespace QuareNia
 
             //ses112  fiFi_Prehled_kategorizace_praci_ve_Zmenach  3.6.17.6
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses112")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses112")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -386,7 +386,7 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 6:
-                        new QuareNia.TiskyExcel.ExportExcel().Prehled_Kategorizace_praci_ve_Zmenach17("3.6.17.6", VytvorDataSet());
+                        new TiskyExcel.ExportExcel().Prehled_Kategorizace_praci_ve_Zmenach17("3.6.17.6", VytvorDataSet());
                         return;
 
                 }
@@ -394,7 +394,7 @@ namespace QuareNia
 
             //ses101
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses101")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses101")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -441,7 +441,7 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 1:
-                        new QuareNia.TiskyExcel.ExportExcel().TypovaUroven15("3.6.15.1", VytvorDataSet(), zobraz_kategorie, zobraz_jen_kategorie, tisknout_v_tisicich);
+                        new TiskyExcel.ExportExcel().TypovaUroven15("3.6.15.1", VytvorDataSet(), zobraz_kategorie, zobraz_jen_kategorie, tisknout_v_tisicich);
                         return;
 
                 }
@@ -449,7 +449,7 @@ namespace QuareNia
 
             //ses102 fiFi_Prehled_kategorizace_praci_ve_Zmenach_s_sazbou
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-               && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses102")
+               && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses102")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -496,7 +496,7 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 1:
-                        new QuareNia.TiskyExcel.ExportExcel().TypovaUroven15("1.9.1", VytvorDataSet(), zobraz_kategorie, zobraz_jen_kategorie, tisknout_v_tisicich);
+                        new TiskyExcel.ExportExcel().TypovaUroven15("1.9.1", VytvorDataSet(), zobraz_kategorie, zobraz_jen_kategorie, tisknout_v_tisicich);
                         return;
 
                 }
@@ -506,7 +506,7 @@ namespace QuareNia
             //ses057  
             //Rekap_cerp_polozek_menenych_ZBV
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses057")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses057")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -523,10 +523,10 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 2:
-                        new QuareNia.TiskyExcel.ExportExcel().Rekap_cerp_polozek_menenych_ZBV(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().Rekap_cerp_polozek_menenych_ZBV(VytvorDataSet());
                         return;
                     case 3:
-                        new QuareNia.TiskyExcel.ExportExcel().Rekap_polozek_menenych_ZBV(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().Rekap_polozek_menenych_ZBV(VytvorDataSet());
                         return;
                 }
 
@@ -534,7 +534,7 @@ namespace QuareNia
 
             // ses025 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses025")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -549,13 +549,13 @@ namespace QuareNia
                 switch (TypSestavy)
                 {
                     case 17:
-                        new QuareNia.TiskyExcel.ExportExcel().ExportStageSheets(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
+                        new TiskyExcel.ExportExcel().ExportStageSheets(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
                         return;
                 }
             }
             //ses002 Rozdelovnik_rozpoctu 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses002")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses002")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -584,21 +584,21 @@ namespace QuareNia
                 if (TypSestavy == 3 && ExportXLS)
                 {
 
-                    new QuareNia.TiskyExcel.ExportExcel().ExportSummaryWorkbook(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
+                    new TiskyExcel.ExportExcel().ExportSummaryWorkbook(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
                     return;
                 }
 
                 else if (TypSestavy == 2 && ExportXLS)
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().VytvorExcel(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().VytvorExcel(VytvorDataSet());
                     return;
                 }
             }
 
             // ses094 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses094")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses094")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 bool tiskonout_vsechny_OBJ;
@@ -611,48 +611,48 @@ namespace QuareNia
                     tiskonout_vsechny_OBJ = false;
                 }
 
-                new QuareNia.TiskyExcel.ExportExcel().Prehled_dodatku_TELDAREL(VytvorDataSet(), tiskonout_vsechny_OBJ);
+                new TiskyExcel.ExportExcel().Prehled_dodatku_TELDAREL(VytvorDataSet(), tiskonout_vsechny_OBJ);
                 return;
             }
 
             // ses052        
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy != null &&
-                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses052" && (bool)NastaveniSestavy.Rows[0]["ExportXLS"])
+                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses052" && (bool)NastaveniSestavy.Rows[0]["ExportXLS"])
             {
                 TabulkaNastaveni = NastaveniSestavy;
-                new QuareNia.TiskyExcel.ExportExcel().SELDARO_Formular5(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
+                new TiskyExcel.ExportExcel().SELDARO_Formular5(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
                 return;
             }
 
             // ses108 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy != null &&
-                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses108" && (bool)NastaveniSestavy.Rows[0]["Excel"])
+                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses108" && (bool)NastaveniSestavy.Rows[0]["Excel"])
             {
                 TabulkaNastaveni = NastaveniSestavy;
-                new QuareNia.TiskyExcel.ExportExcel().ExportWorkbookWithDialog(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
+                new TiskyExcel.ExportExcel().ExportWorkbookWithDialog(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
                 return;
             }
 
             // ses048 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy != null &&
-                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses048" && (bool)NastaveniSestavy.Rows[0]["Excel"])
+                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses048" && (bool)NastaveniSestavy.Rows[0]["Excel"])
             {
                 TabulkaNastaveni = NastaveniSestavy;
-                new QuareNia.TiskyExcel.ExportExcel().ExportDataSet(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
+                new TiskyExcel.ExportExcel().ExportDataSet(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
                 return;
             }
 
             // ses106
             if (NastaveniSestavy != null && (NastaveniSestavy != null &&
-                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses106" && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 1))
+                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses106" && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 1))
             {
                 TabulkaNastaveni = NastaveniSestavy;
-                new QuareNia.TiskyExcel.ExportExcel().ExportReport3(VytvorDataSet());
+                new TiskyExcel.ExportExcel().ExportReport3(VytvorDataSet());
                 return;
             }
 
             // ses108 
-            if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses108")
+            if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses108")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 if (TabulkaNastaveni.Rows[0]["Excel"] != DBNull.Value)
@@ -661,7 +661,7 @@ namespace QuareNia
                     int Typ_sestavy = (int)TabulkaNastaveni.Rows[0]["Typ_sestavy"];
                     if (Excel)
                     {
-                        new QuareNia.TiskyExcel.ExportExcel().ExportWorkbookWithDialog(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
+                        new TiskyExcel.ExportExcel().ExportWorkbookWithDialog(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
                     }
                 }
             }
@@ -669,16 +669,16 @@ namespace QuareNia
 
             // ses109  
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses109")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses109")
             {
                 TabulkaNastaveni = NastaveniSestavy;
-                new QuareNia.TiskyExcel.ExportExcel().Charakteristiky_podle_faze_projektu_TELDAREL(VytvorDataSet());
+                new TiskyExcel.ExportExcel().Charakteristiky_podle_faze_projektu_TELDAREL(VytvorDataSet());
                 return;
             }
 
             // ses111, ses134 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy") &&
-               (NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses111" || NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses134"))
+               (NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses111" || NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses134"))
             {
                 // The header-date flag is only parsed here. Its value is read again on the worker
                 // thread in VyrobniKalkulaceXLS.
@@ -731,10 +731,10 @@ namespace QuareNia
 
             // ses145         
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy") &&
-                NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses145" && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 3)
+                NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses145" && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 3)
             {
                 TabulkaNastaveni = NastaveniSestavy;
-                new QuareNia.TiskyExcel.ExportExcel().ExportToExcelSZZmeny(VytvorDataSet());
+                new TiskyExcel.ExportExcel().ExportToExcelSZZmeny(VytvorDataSet());
                 return;
             }
 
@@ -743,20 +743,20 @@ namespace QuareNia
             if (NastaveniSestavy != null && NastaveniSestavy.Columns.Contains("Trida_sestavy"))
             {
                 // ses025
-                if (NastaveniSestavy.Columns.Contains("Typ_sestavy") && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses025"
+                if (NastaveniSestavy.Columns.Contains("Typ_sestavy") && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025"
                     && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 11)
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().VytvorExcel(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().VytvorExcel(VytvorDataSet());
                     return;
                 }
 
                 // ses017         
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses017" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses017" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
 
-                    var excelExport = new QuareNia.TiskyExcel.ExportExcel();
+                    var excelExport = new TiskyExcel.ExportExcel();
                     var dataset367 = VytvorDataSet();
                     // The currency is added to Parametry before export because the spreadsheet
                     // code reads it from there.
@@ -766,11 +766,11 @@ namespace QuareNia
                 }
 
                 // ses131        
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses131" && (bool)NastaveniSestavy.Rows[0]["Excel"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses131" && (bool)NastaveniSestavy.Rows[0]["Excel"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
 
-                    var excelExport = new QuareNia.TiskyExcel.ExportExcel();
+                    var excelExport = new TiskyExcel.ExportExcel();
                     var dataset3161 = VytvorDataSet();
                     PridejAktualniMenu(ref dataset3161);
                     
@@ -779,10 +779,10 @@ namespace QuareNia
                 }
 
                 // ses075       
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses075" && (bool)NastaveniSestavy.Rows[0]["Excel"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses075" && (bool)NastaveniSestavy.Rows[0]["Excel"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    var excelExport = new QuareNia.TiskyExcel.ExportExcel();
+                    var excelExport = new TiskyExcel.ExportExcel();
                     var dataset3162 = VytvorDataSet();
                     PridejAktualniMenu(ref dataset3162);
                     excelExport.ExportToExcelCerpaniVV(dataset3162);
@@ -790,11 +790,11 @@ namespace QuareNia
                 }
 
                 // ses132       
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses132" && (bool)NastaveniSestavy.Rows[0]["Excel"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses132" && (bool)NastaveniSestavy.Rows[0]["Excel"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
 
-                    var excelExport = new QuareNia.TiskyExcel.ExportExcel();
+                    var excelExport = new TiskyExcel.ExportExcel();
                     var dataset3162 = VytvorDataSet();
                     PridejAktualniMenu(ref dataset3162);
                     excelExport.ExportToExcel3162(dataset3162);
@@ -802,11 +802,11 @@ namespace QuareNia
                 }
 
                 // ses135       
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses135")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses135")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
 
-                    var excelExport = new QuareNia.TiskyExcel.ExportExcel();
+                    var excelExport = new TiskyExcel.ExportExcel();
                     var dataset3162 = VytvorDataSet();
                     PridejAktualniMenu(ref dataset3162);
                     
@@ -815,11 +815,11 @@ namespace QuareNia
                 }
 
                 // ses136       
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses136")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses136")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     
-                    var excelExport = new QuareNia.TiskyExcel.ExportExcel();
+                    var excelExport = new TiskyExcel.ExportExcel();
                     var dataset3162 = VytvorDataSet();
                     PridejAktualniMenu(ref dataset3162);
 
@@ -828,19 +828,19 @@ namespace QuareNia
                 }
 
                 // ses066
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses066" && Convert.ToInt32(NastaveniSestavy.Rows[0]["Typ_sestavy"]) == 3)
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses066" && Convert.ToInt32(NastaveniSestavy.Rows[0]["Typ_sestavy"]) == 3)
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportObjectsToExcel(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportObjectsToExcel(VytvorDataSet());
                     return;
                 }
 
                 // ses025
                 if (NastaveniSestavy.Rows.Count > 0 &&
-                    NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses025" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                    NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    var Ty = new QuareNia.TiskyExcel.ExportExcel();
+                    var Ty = new TiskyExcel.ExportExcel();
                     // For ses025 with exportXLS, each Typ_sestavy value runs at most one of these
                     // exports. An unlisted type, or type 8 without k_aktualnimu_dni, exports
                     // nothing and still returns.
@@ -891,51 +891,51 @@ namespace QuareNia
                 }
 
                 //ses110 PS_csv_Prehled_rozlouctenych_polozek_CT
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses110" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses110" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportInvoiceSummaryToExcel(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportInvoiceSummaryToExcel(VytvorDataSet());
                     return;
                 }
 
                 //ses113  
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses113")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses113")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportDisputedItems(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportDisputedItems(VytvorDataSet());
                     return;
                 }
 
                 //ses115 xls souborovy export  FI_EXPxls_FI_Ges_prehled_q_v_ZBV_podrobny
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses115")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses115")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportReport115(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportReport115(VytvorDataSet());
                     return;
                 }
 
 
                 //ses116
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses116")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses116")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportReport116(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportReport116(VytvorDataSet());
                     return;
                 }
 
                 //ses123
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses123")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses123")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().SaveCostPlanWithDialog(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().SaveCostPlanWithDialog(VytvorDataSet());
                     return;
                 }
 
                 //ses124
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses124")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses124")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportFirstTableReport(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportFirstTableReport(VytvorDataSet());
                     return;
                 }
 
@@ -948,97 +948,97 @@ namespace QuareNia
                 {
                     // && binds tighter than ||, so ses114 matches for any type, while ses117
                     // matches only for types 10 and 11.
-                    if (NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses114" ||
-                        NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses117" && (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" ||
+                    if (NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses114" ||
+                        NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses117" && (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" ||
                         NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11"))
                     {
                         TabulkaNastaveni = NastaveniSestavy;
-                        new QuareNia.TiskyExcel.ExportExcel().ExportSecondTableReport(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().ExportSecondTableReport(VytvorDataSet());
                         return;
                     }
                 }
 
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses133")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses133")
                 {
                     if (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" || NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11")
                     {
                         TabulkaNastaveni = NastaveniSestavy;
-                        new QuareNia.TiskyExcel.ExportExcel().SaveReportWithDialog(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().SaveReportWithDialog(VytvorDataSet());
                         return;
                     }
                 }
 
 
 
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses142")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses142")
                 {
                     if (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" || NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11")
                     {
                         TabulkaNastaveni = NastaveniSestavy;
-                        new QuareNia.TiskyExcel.ExportExcel().ExportDataSetToExcel(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().ExportDataSetToExcel(VytvorDataSet());
                         return;
                     }
                 }
 
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses147")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses147")
                 {
                     if (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" || NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11")
                     {
                         TabulkaNastaveni = NastaveniSestavy;
-                        new QuareNia.TiskyExcel.ExportExcel().ExportReport2(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().ExportReport2(VytvorDataSet());
                         return;
                     }
                 }
 
                 //ses151 Porovnani_ZBV_a_ZBVS 
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses151" && NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses151" && NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportReportToExcel2(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportReportToExcel2(VytvorDataSet());
                     return;
                 }
 
                 //ses122
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses122")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses122")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportItemsReportFromTable3(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportItemsReportFromTable3(VytvorDataSet());
                     return;
                 }
 
                 //ses146 FI_EXPscvS_FI_Kontrola_N_a_clenenia
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses146")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses146")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().ExportItemsReport(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().ExportItemsReport(VytvorDataSet());
                     return;
                 }
 
                 // ses072
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses072" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses072" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().VytvorExcel(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().VytvorExcel(VytvorDataSet());
                     return;
                 }
 
                 //ses103
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses103")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses103")
                 {
                     if ((int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 4 || (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 5 || (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 6)
                     {
                         TabulkaNastaveni = NastaveniSestavy;
-                        new QuareNia.TiskyExcel.ExportExcel().ExportReport(VytvorDataSet());
+                        new TiskyExcel.ExportExcel().ExportReport(VytvorDataSet());
                         return;
                     }
 
                 }
 
                 //ses144 FI_xls_FI_Rekap_rozdel_clen_mnozstvi
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses144")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses144")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
-                    new QuareNia.TiskyExcel.ExportExcel().Rekap_RozdelenychClenskychMnozstvi(VytvorDataSet());
+                    new TiskyExcel.ExportExcel().Rekap_RozdelenychClenskychMnozstvi(VytvorDataSet());
                     return;
                 }
             }
@@ -1091,7 +1091,7 @@ namespace QuareNia
             System.Data.DataSet ds;
             object[] parametry = new object[1];
             parametry[0] = prvekVlastnost;
-            ds = QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.Tisk(Jmeno, parametry);
+            ds = Tools.SdileneObjekty.ModulASPESpravce.Tisk(Jmeno, parametry);
             if (TabulkaNastaveni != null)
             {
                 // A DataTable can belong to only one DataSet, so TabulkaNastaveni must not already
@@ -1117,7 +1117,7 @@ namespace QuareNia
             // Requires TabulkaNastaveni to hold at least one row with an int Jazyk_kod. This read
             // happens before the null check below, so a null table fails here.
             parametry[1] = (int)TabulkaNastaveni.Rows[0]["Jazyk_kod"];
-            ds = QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.Tisk(Jmeno, parametry);
+            ds = Tools.SdileneObjekty.ModulASPESpravce.Tisk(Jmeno, parametry);
             if (TabulkaNastaveni != null)
             {
                 ds.Tables.Add(TabulkaNastaveni);
@@ -1137,7 +1137,7 @@ namespace QuareNia
             object[] parametry = new object[2];
             parametry[0] = vstup;
             parametry[1] = (int)TabulkaNastaveni.Rows[0]["Jazyk_kod"];
-            ds = QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.Tisk(Jmeno, parametry);
+            ds = Tools.SdileneObjekty.ModulASPESpravce.Tisk(Jmeno, parametry);
             if (TabulkaNastaveni != null)
             {
                 ds.Tables.Add(TabulkaNastaveni);
@@ -1159,7 +1159,7 @@ namespace QuareNia
             parametry[0] = vstup;
             parametry[1] = (int)TabulkaNastaveni.Rows[0]["Jazyk_kod"];
             parametry[2] = nazev_sestavy;
-            ds = QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.Tisk(Jmeno, parametry);
+            ds = Tools.SdileneObjekty.ModulASPESpravce.Tisk(Jmeno, parametry);
             if (TabulkaNastaveni != null)
             {
                 ds.Tables.Add(TabulkaNastaveni);
@@ -1271,7 +1271,7 @@ namespace QuareNia
             {
                 // The dump is written only in developer mode and only when JmenoDataSetu is set. A
                 // missing folder or any write error is ignored.
-                if (JmenoDataSetu != "" && QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.developer)
+                if (JmenoDataSetu != "" && Tools.SdileneObjekty.ModulASPESpravce.developer)
                 {
                     ds.WriteXml("c:\\!dataset!\\" + JmenoDataSetu + ".xml", XmlWriteMode.WriteSchema);
                 }
@@ -1285,7 +1285,7 @@ namespace QuareNia
         /// </summary>
         /// <param name="ds">Upravovaný dataset</param>
         /// <param name="ip">aktualní objekt prvku nad kterým tisk probíhá</param>
-        public virtual void PridejDesetinaMista(ref System.Data.DataSet ds, AldemexServer.Interface.IPrvek ip)
+        public virtual void PridejDesetinaMista(ref System.Data.DataSet ds, AspeServer.Interface.IPrvek ip)
         {
             // Defaults: 2 places for prices and drawing amounts, 3 for quantities. A STAV node up
             // the tree can override each value, and a null field keeps the default.
@@ -1362,9 +1362,9 @@ namespace QuareNia
                 if (ip != null)
                 {
                     // pokud je ip vršek stromu, pak prochází až narazí na stav
-                    for (; ip.Parent != null && ip.TypPrvku != AldemexSdilene.Enums.TYP_UZLU.STAV; ip = ip.Parent) ;
+                    for (; ip.Parent != null && ip.TypPrvku != AspeSdilene.Enums.TYP_UZLU.STAV; ip = ip.Parent) ;
 
-                    if (ip != null && ip.TypPrvku == AldemexSdilene.Enums.TYP_UZLU.STAV)
+                    if (ip != null && ip.TypPrvku == AspeSdilene.Enums.TYP_UZLU.STAV)
                     {
                         try
                         {
@@ -1432,7 +1432,7 @@ namespace QuareNia
         public virtual void PridejAktualniMenu(ref System.Data.DataSet ds)
         {
             System.Data.DataTable paremetyTable;
-            string menu = QuareNia.Tools.SdileneObjekty.AldemexServer.VratMenu();
+            string menu = Tools.SdileneObjekty.AspeServer.VratMenu();
             if (ds != null)
             {
                 // A newly created Parametry gets its row here. An existing Parametry table must
@@ -1550,7 +1550,7 @@ namespace QuareNia
                     {
                         try
                         {
-                            if (Tools.SdileneObjekty.ModulALDEMEXSpravce.developer)
+                            if (Tools.SdileneObjekty.ModulASPESpravce.developer)
                                 ds.WriteXml(WriteXMLPath, System.Data.XmlWriteMode.WriteSchema);
                         }
                         catch { }
@@ -1622,7 +1622,7 @@ namespace QuareNia
 
                 //Pokud je zobrazena ses024 (Dokončené práce (FA)), pak jen pokud je zadán parametr "Zápis nezpůsobilé položky do RDV"
                 if (
-                    (TabulkaNastaveni.Rows[0]["Trida_sestavy"].ToString().Trim() == "QuareNia.ses024") &&
+                    (TabulkaNastaveni.Rows[0]["Trida_sestavy"].ToString().Trim() == "AspeClient.ses024") &&
                     ((int)(TabulkaNastaveni.Rows[0]["Typ_sestavy"]) == 5) &&
                     !((bool)(TabulkaNastaveni.Rows[0]["cerpat_zapocitatelne"])))
                 {
@@ -1768,7 +1768,7 @@ namespace QuareNia
                 else
                 {
                     System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-                    if (!Tools.SdileneObjekty.ModulALDEMEXSpravce.PELDARIATS)
+                    if (!Tools.SdileneObjekty.ModulASPESpravce.PELDARIATS)
                     {
                         saveFileDialog1.InitialDirectory = "C:\\";
                     }
@@ -1777,7 +1777,7 @@ namespace QuareNia
                     saveFileDialog1.OverwritePrompt = true;
                     saveFileDialog1.AddExtension = true;
                     System.Windows.Forms.DialogResult dr = saveFileDialog1.ShowDialog();
-                    if (Tools.SdileneObjekty.ModulALDEMEXSpravce.PELDARIATS)
+                    if (Tools.SdileneObjekty.ModulASPESpravce.PELDARIATS)
                     {
                         bool vlozit = false;
                         while (!vlozit && dr == System.Windows.Forms.DialogResult.OK)
@@ -1971,7 +1971,7 @@ namespace QuareNia
                         {
                             if (dir.GetType().Equals(typeof(String)))
                             {
-                                if (!Tools.SdileneObjekty.ModulALDEMEXSpravce.PELDARIATS)
+                                if (!Tools.SdileneObjekty.ModulASPESpravce.PELDARIATS)
                                 {
 
                                     saveFileDialog1.InitialDirectory = (String)dir;
@@ -1980,7 +1980,7 @@ namespace QuareNia
                         }
                         else
                         {
-                            if (!Tools.SdileneObjekty.ModulALDEMEXSpravce.PELDARIATS)
+                            if (!Tools.SdileneObjekty.ModulASPESpravce.PELDARIATS)
                             {
                                 saveFileDialog1.InitialDirectory = "C:\\";
                             }
@@ -1988,7 +1988,7 @@ namespace QuareNia
 
 
                         System.Windows.Forms.DialogResult dr = saveFileDialog1.ShowDialog(Tools.SdileneObjekty.AppForm);
-                        if (Tools.SdileneObjekty.ModulALDEMEXSpravce.PELDARIATS)
+                        if (Tools.SdileneObjekty.ModulASPESpravce.PELDARIATS)
                         {
                             bool vlozit = false;
                             while (!vlozit && dr.Equals(System.Windows.Forms.DialogResult.OK))
@@ -2768,7 +2768,7 @@ namespace QuareNia
         #region stavovy kod
         private string hlaska_progressu;
 
-        private AldemexSdilene.AldemexException _exception;
+        private AspeSdilene.AldemexException _exception;
 
         #region Members
 
@@ -2790,10 +2790,10 @@ namespace QuareNia
         {
             // Only a AldemexException sets the error state. Any other status leaves the state
             // unchanged, so the progress loop waits for state 3.
-            if (stav != null && stav is AldemexSdilene.AldemexException)
+            if (stav != null && stav is AspeSdilene.AldemexException)
             {
 
-                _exception = stav as AldemexSdilene.AldemexException;
+                _exception = stav as AspeSdilene.AldemexException;
                 x_stav_zpracovani = 4;
             }
         }

@@ -1,13 +1,13 @@
 using System;
 using CrystalDecisions.CrystalReports.Engine;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using QuareNia.CR_cz.Modul_07_Fakturace;
 using System.Data;
-using AldemexServer.Interface;
-using AldemexSdilene;
-using AldemexSdilene.Enums;
+using AspeServer.Interface;
+using AspeSdilene;
+using AspeSdilene.Enums;
 
-namespace QuareNia
+namespace AspeClient
 {
     /// <summary>
     /// Sestava subdodávek
@@ -113,7 +113,7 @@ namespace QuareNia
             // Summary types (2 and above) work one level above an object node, so an OBJ node is
             // replaced by its parent. The field itself is reassigned, so later calls on this
             // instance use the parent.
-            if (Typ_Sestavy > 1 && prvekVlastnost.TypPrvku == AldemexSdilene.Enums.TYP_UZLU.OBJ)
+            if (Typ_Sestavy > 1 && prvekVlastnost.TypPrvku == AspeSdilene.Enums.TYP_UZLU.OBJ)
             {
                 prvekVlastnost = prvekVlastnost.Parent;
             }
@@ -133,7 +133,7 @@ namespace QuareNia
                 parm[1] = Typ_Sestavy;
             }
             // Vytvoreni set
-            dSet = ModulALDEMEXSpravce.Tisk(Jmeno, parm);
+            dSet = ModulASPESpravce.Tisk(Jmeno, parm);
             // je-li NULL, neni osetrena pri tisku formulare
             if (TabulkaNastaveni != null && dSet != null)
                 dSet.Tables.Add(TabulkaNastaveni);
@@ -174,7 +174,7 @@ namespace QuareNia
             // below.
             if (dSet != null && Typ_Sestavy != 5)
             {
-                switch (ModulALDEMEXSpravce.TypFirmy)
+                switch (ModulASPESpravce.TypFirmy)
                 {
                     case TYP_FIRMY.MATKA_bez_obch_jmena:
                         // A parent firm without a trade name shows its name in place of znacka.

@@ -14,7 +14,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using AspeClient.SdileneCtrls.ButtonsTextBox;
 using AspeClient.Globals;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools.Dialog;
 using System.Reflection;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using AspeServer.Interface;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.ZalozkaVolitelne;
 

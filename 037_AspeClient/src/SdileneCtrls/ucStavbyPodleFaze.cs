@@ -6,7 +6,7 @@ using System.Data;
 
 using AspeServer.Interface;
 using AspeServer.Objekty;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Pomucky.Slovnik;
 using AspeSdilene.Enums;
 

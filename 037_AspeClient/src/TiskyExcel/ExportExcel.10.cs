@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using System.Data;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using StringResources;
 using AspeClient.TiskyDev;

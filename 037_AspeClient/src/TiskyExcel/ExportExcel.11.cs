@@ -6,7 +6,7 @@ using System.Drawing;
 
 using System.Diagnostics;
 
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Forms.Dialogy;
 
 using AspeClient.Vyroba;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using AspeClient.modulAspe;
 using AspeClient.TiskyExcel;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeShared.Dodatky;
 using Aspose.Cells;
 

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing;
 using AspeClient.Faze2.Tabulky;
 using AspeClient.Faze1;

@@ -1,4 +1,4 @@
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene;
 using Aspose.Cells;
 using System;

@@ -13,17 +13,9 @@ namespace AspeClient.TiskyExcel
     /// Writes the category recap sheet into AsposeBook. AsposeBook must be created before
     /// Rekapitulace317 is called.
     /// </summary>
-    public class ExportExcel
+    public partial class ExportExcel
     {
-
-        Workbook AsposeBook;
-        Worksheet wsRekapitulace;
-        /// <summary>
-        /// Holds the header row number of the category table between steps. It is set again on each
-        /// call.
-        /// </summary>
-        int radek2;
-        Style Stavba;
+        // AsposeBook, wsRekapitulace, radek2 and Stavba are the fields of ExportExcel.cs (QuareNia/TiskyExcel)
 
         #region RekapitulacePod317
         /// <summary>

@@ -8,7 +8,7 @@ using System.IO;
 
 using AspeServer;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using CrystalDecisions.CrystalReports.Engine;
 

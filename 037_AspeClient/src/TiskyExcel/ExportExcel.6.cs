@@ -5,7 +5,7 @@ using AspeClient.Enums;
 using AspeClient.Tisky;
 using Microsoft.Office;
 using System.Data;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using Excel = Microsoft.Office.Interop.Excel;
 using Aspose.Cells;
 

@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 
 using AspeServer.Interface;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
 

@@ -9,7 +9,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.ButtonsBox;
 using AspeClient.SdileneCtrls;
 using AspeClient.zalozkaParametry.obecne;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeClient.SdileneCtrls.DoubleCalendar;

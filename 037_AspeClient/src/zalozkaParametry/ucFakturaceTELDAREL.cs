@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.ZalozkaVolitelne;
 using AspeServer.Interface;
 

@@ -7,7 +7,7 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.ButtonsBox;
 using AspeClient.SdileneCtrls;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeClient.SdileneCtrls.DoubleCalendar;

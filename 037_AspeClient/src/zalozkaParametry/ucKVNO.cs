@@ -13,7 +13,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using C1.Win.C1FlexGrid;
 

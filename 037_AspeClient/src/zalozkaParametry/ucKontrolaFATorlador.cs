@@ -12,7 +12,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 
 using AspeClient.Modul_Aspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 
 namespace AspeClient.zalozkaParametry

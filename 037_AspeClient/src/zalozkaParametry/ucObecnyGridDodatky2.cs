@@ -14,7 +14,7 @@ using AspeSdilene.Enums;
 using AspeShared;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulAspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 using AspeServer.Interface;

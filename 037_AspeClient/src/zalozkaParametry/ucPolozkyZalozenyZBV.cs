@@ -13,7 +13,7 @@ using AspeShared;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 using AspeServer.Interface;

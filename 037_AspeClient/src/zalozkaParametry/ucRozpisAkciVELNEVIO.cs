@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.DoubleCalendar;
 
 namespace AspeClient.zalozkaParametry

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Aspose.Cells;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {

@@ -3,13 +3,13 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using Aspose.Cells;
-using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
+using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using ClientTools;
 using DataTable = System.Data.DataTable;
 using Color = System.Drawing.Color;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {
@@ -31,9 +31,9 @@ namespace QuareNia.TiskyExcel
                     int FilterIndex = od.FilterIndex;
                     // In developer mode the chosen path is replaced by a fixed file in the
                     // developer folder and the format is forced to xlsx.
-                    if (ModulALDEMEXSpravce.developer)
+                    if (ModulASPESpravce.developer)
                     {
-                        cesta = ModulALDEMEXSpravce.developer_dir + "\\PrehledKategorizacePraciVeZmenachZBV.xlsx";
+                        cesta = ModulASPESpravce.developer_dir + "\\PrehledKategorizacePraciVeZmenachZBV.xlsx";
                         FilterIndex = 2;
                     }
                     Workbook mujSes = new Workbook();
@@ -147,7 +147,7 @@ namespace QuareNia.TiskyExcel
 
                     // The sheet body is written only for this report class and report code;
                     // otherwise the empty workbook is not saved either.
-                    if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses107" && (typ_sestavy == "3.6.16.6"))
+                    if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses107" && (typ_sestavy == "3.6.16.6"))
                     {
                         int list = 0;
                         int kalkul = 0;

@@ -5,19 +5,19 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Data;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1List;
-using AldemexServer;
+using AspeServer;
 using QuareNia.RozpocetALDEMEX;
 using QuareNia.ZprávyNáklady;
 using QuareNia.TiskZestav_globalni;
-using QuareNia.Tools;
+using AspeClient.Tools;
 using QuareNia.RozpocetALDEMEXCiselniky;
 using QuareNia.TiskyDokladu;
 using Aspose.Cells;
 using C1.Win.C1FlexGrid;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {
@@ -45,7 +45,7 @@ namespace QuareNia.TiskyExcel
                     StrFileURL = Formular.Path;
                     int FilterIndex = Formular.FilterIndex;
 
-                    SdileneSpravce sp = ModulALDEMEXSpravce.developer;
+                    SdileneSpravce sp = ModulASPESpravce.developer;
 
                     //** definice objektu workbook a worksheet **//
                     Aspose.Cells.Workbook wbExport = new Aspose.Cells.Workbook();

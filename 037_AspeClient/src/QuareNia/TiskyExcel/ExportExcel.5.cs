@@ -5,7 +5,7 @@ using GemBox.Spreadsheet;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {

@@ -7,10 +7,10 @@ using CrystalDecisions.Shared;
 using System.Diagnostics;
 using Aspose.Cells;
 using C1.Win.C1FlexGrid;
-using QuareNia.Tools;
+using AspeClient.Tools;
 using System.Drawing;
 using AldemexShared.Dodatky;
-using AldemexServer;
+using AspeServer;
 using GemBox.Spreadsheet;
 using System.IO;
 using QuareNia.modulAldemex;
@@ -19,7 +19,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 using QuareNia.RozpoctovaData;
 using QuareNia.VazbaDbNaber;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {
@@ -41,7 +41,7 @@ namespace QuareNia.TiskyExcel
                 && (ds.Tables.Count > 0)
                 && (ds.Tables["ZP_a_Objekty"] != null)
                 && (ds.Tables["ZP_a_Objekty"].Rows.Count > 0)
-                && (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses025")
+                && (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025")
                 )
             {
                 string klic = "";

@@ -11,7 +11,7 @@ using System.Drawing.Imaging;
 using QuareNia.TiskyExcel;
 using Aspose.Cells;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {

@@ -5,7 +5,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 #endregion
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     #region ExportExcel
 

@@ -13,7 +13,7 @@ using System.IO;
 
 
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {

@@ -4,12 +4,12 @@ using System.Collections;
 using System.IO;
 using Aspose.Cells;
 using System.Resources;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.Tools.SdileneObjekty.Data;
+using static AspeClient.Tools.SdileneObjekty;
+using Tools.SdileneObjekty.Data;
 using System.Text;
 using QuareNia.Sestavy;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     /// <summary>
     /// Export do XLS
@@ -67,10 +67,10 @@ namespace QuareNia.TiskyExcel
         /// </summary>
         public void Historie_cerpani_XLS_1(DataSet ds, bool f_Zvyraz_zapor_cerp)
         {
-            // Export needs report rows in table 1 and a report class of "QuareNia.ses099". The
+            // Export needs report rows in table 1 and a report class of "AspeClient.ses099". The
             // "Parametry" table and its first row are read without a check, so they must exist
             // once table 1 has rows.
-            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses099")
+            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses099")
             {
                 string s = "";
                 frmTiskyExcel_ASPOSE saveFileDialog = new frmTiskyExcel_ASPOSE();
@@ -83,9 +83,9 @@ namespace QuareNia.TiskyExcel
 
                     // In developer mode the chosen path and format are replaced by a fixed .xlsx
                     // file in the developer directory.
-                    if (ModulALDEMEXSpravce.developer == true)
+                    if (ModulASPESpravce.developer == true)
                     {
-                        s = ModulALDEMEXSpravce.developer_dir + "\\HistorieCerpani_1.xlsx";
+                        s = ModulASPESpravce.developer_dir + "\\HistorieCerpani_1.xlsx";
                         typSouboru = 2;
                     }
                     int maxRadku = 250;

@@ -6,18 +6,18 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using AldemexServer.Interface;
+using AspeServer.Interface;
 using QuareNia.SdileneCtrls;
 
 #endregion
 
-namespace QuareNia.zalozkaParametry
+namespace AspeClient.zalozkaParametry
 {
     /// <summary>
     /// Options panel for the overhead recapitulation report: a tree of overhead items fills panel2
     /// and textBox1 supplies the report title.
     /// </summary>
-    public class ucRekapitulaceRezie : UserControl, QuareNia.SdileneCtrls.IParametrySestavy
+    public class ucRekapitulaceRezie : UserControl, SdileneCtrls.IParametrySestavy
     {
         #region Variables
 

@@ -9,17 +9,17 @@ using System.Windows.Forms;
 using QuareNia.SdileneCtrls.Komponenty.PrechodkyTables;
 
 
-using AldemexSdilene.Enums;
-using AldemexServer.Interface;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 
-using QuareNia.Tools;
+using AspeClient.Tools;
 
 using QuareNia.SdileneCtrls;
 using QuareNia.ZalozkaVolitelne;
 
 #endregion
 
-namespace QuareNia.zalozkaParametry
+namespace AspeClient.zalozkaParametry
 {
     /// <summary>
     /// Options panel for the per-object building recapitulation, reports 6.8.1 and 6.8.2. It also

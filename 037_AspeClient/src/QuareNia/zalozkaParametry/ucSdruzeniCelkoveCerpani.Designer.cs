@@ -1,4 +1,4 @@
-namespace QuareNia.zalozkaParametry
+namespace AspeClient.zalozkaParametry
 {
     partial class ucSdruzeniCelkoveCerpani
     {
@@ -134,7 +134,7 @@ namespace QuareNia.zalozkaParametry
         private System.Windows.Forms.Label cislo_sestavy;
         private System.Windows.Forms.GroupBox gb_Obdobi_Do;
         private string Nazev_Sestavy = "";
-        private AldemexServer.Interface.IPrvek prvek;
+        private AspeServer.Interface.IPrvek prvek;
         private System.Collections.ArrayList Kod_OBJ_OS = new System.Collections.ArrayList();
         private System.Data.DataSet DS_ZP_investori;
         private int x_cislo_sestavy;

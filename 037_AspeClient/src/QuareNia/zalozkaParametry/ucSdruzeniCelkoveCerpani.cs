@@ -1,19 +1,19 @@
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using AldemexSdilene.Enums;
-using AldemexServer;
-using QuareNia.Tools;
+using AspeSdilene.Enums;
+using AspeServer;
+using AspeClient.Tools;
 using QuareNia.ZalozkaVolitelne;
-using AldemexSdilene;
-using AldemexSdilene.Zprava;
+using AspeSdilene;
+using AspeSdilene.Zprava;
 
-namespace QuareNia.zalozkaParametry
+namespace AspeClient.zalozkaParametry
 {
   /// <summary>
   /// Zprava souhrnne o pradaci ckum a investorovi
   /// </summary>
-  public partial class ucSdruzeniCelkoveCerpani : System.Windows.Forms.UserControl, QuareNia.SdileneCtrls.IParametrySestavy
+  public partial class ucSdruzeniCelkoveCerpani : System.Windows.Forms.UserControl, SdileneCtrls.IParametrySestavy
     {
         /// <summary>
         /// Hlavní konstructor reportu
@@ -36,12 +36,12 @@ namespace QuareNia.zalozkaParametry
         /// <summary>
         /// Vrací prvek
         /// </summary>
-        public AldemexServer.Interface.IPrvek VratPrvek
+        public AspeServer.Interface.IPrvek VratPrvek
         {
             get { return prvek; }
         }
 
-        private void MyInit(AldemexServer.Interface.IPrvek prvek)
+        private void MyInit(AspeServer.Interface.IPrvek prvek)
         {
             // The header caption depends on the company role: subcontractors see the investor
             // caption, all others the supplier caption.

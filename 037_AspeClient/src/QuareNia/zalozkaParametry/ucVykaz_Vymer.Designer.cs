@@ -9,14 +9,14 @@ using QuareNia.SdileneCtrls;
 using QuareNia.SdileneCtrls.C1Ex;
 using QuareNia.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls.TextBoxs;
-using QuareNia.Tools;
+using AspeClient.Tools;
 using QuareNia.ZalozkaVolitelne;
-using AldemexServer.Interface;
-using AldemexSdilene.Enums;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 
 #endregion
 
-namespace QuareNia.zalozkaParametry {
+namespace AspeClient.zalozkaParametry {
     public class ucVykaz_Vymer : UserControl, IParametrySestavy, IParametrySestavyNastaveni {
         private AldemexCheckBox checkBox_datum;
         private AldemexCheckBox checkBox_stranky;

@@ -9,17 +9,17 @@ using QuareNia.modulCiselniky;
 using QuareNia.modulCiselniky.pgs;
 using QuareNia.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls.TextBoxs;
-using QuareNia.Tools;
-using AldemexServer.Interface;
-using AldemexSdilene.Enums;
+using AspeClient.Tools;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 
-namespace QuareNia.zalozkaParametry
+namespace AspeClient.zalozkaParametry
 {
     /// <summary>
     /// Settings panel for the cost-breakdown report. It hands the chosen rate types and item codes
     /// to the report through DejParametry, and PovolTisk decides whether printing is allowed.
     /// </summary>
-    public class uc_KalkulacniRozborPolozky : UserControl, QuareNia.SdileneCtrls.IParametrySestavy
+    public class uc_KalkulacniRozborPolozky : UserControl, SdileneCtrls.IParametrySestavy
     {
         //KODY pro TreeView
         public struct TVITEM

@@ -13,7 +13,7 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using Excel = Microsoft.Office.Interop.Excel;
 using Aspose.Cells;

@@ -8,7 +8,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba {
     using AspeSdilene.Enums;
     using AspeServer.Interface;
     using AspeClient.SdileneCtrls;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeClient.Tools;
 
     /// <summary>

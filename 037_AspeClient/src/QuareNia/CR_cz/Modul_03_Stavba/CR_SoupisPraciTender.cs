@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using CrystalDecisions.CrystalReports.Engine;
 
-namespace QuareNia.CR_cz.Modul_03_Stavba
+namespace AspeClient.CR_cz.Modul_03_Stavba
 {
     /// <summary>
     /// Summary description for CR_SoupisPraciTender.

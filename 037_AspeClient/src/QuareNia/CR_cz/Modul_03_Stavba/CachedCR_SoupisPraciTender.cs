@@ -4,7 +4,7 @@ using System.Drawing;
 using CrystalDecisions.ReportSource;
 using CrystalDecisions.Shared;
 
-namespace QuareNia.CR_cz.Modul_03_Stavba
+namespace AspeClient.CR_cz.Modul_03_Stavba
 {
     /// <summary>
     /// Summary description for CachedCR_SoupisPraciTender.

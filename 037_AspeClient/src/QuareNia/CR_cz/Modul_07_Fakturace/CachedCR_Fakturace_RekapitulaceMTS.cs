@@ -1,4 +1,4 @@
-namespace QuareNia.CR_cz.Modul_07_Fakturace
+namespace AspeClient.CR_cz.Modul_07_Fakturace
 {
     using CrystalDecisions.CrystalReports.Engine;
     using CrystalDecisions.ReportSource;

@@ -1,11 +1,11 @@
-namespace QuareNia.zalozkaParametry.Modul_03_Stavba
+namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {
     using QuareNia;
     using QuareNia.SdileneCtrls;
     using QuareNia.SdileneCtrls.Expander;
     using QuareNia.SdileneCtrls.TextBoxs;
-    using QuareNia.Tools;
-    using AldemexServer.Interface;
+    using AspeClient.Tools;
+    using AspeServer.Interface;
     using System;
     using System.ComponentModel;
     using System.Data;

@@ -5,9 +5,9 @@ using System.Globalization;
 using System.Data;
 using System.Windows.Forms;
 using QuareNia.SdileneCtrls.Expander;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 
-namespace QuareNia.zalozkaParametry.Modul_06_Cerpani
+namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
 {
     public class ucCerpaniRSZK : UserControl, SdileneCtrls.IParametrySestavy
     {
@@ -88,7 +88,7 @@ namespace QuareNia.zalozkaParametry.Modul_06_Cerpani
             // The header panel caption depends on whether the company is an investor or a
             // contractor. The radio button values written by DejParametry are the same in both
             // cases.
-            if (Tools.RoleFirmy.TypFirmy() == AldemexSdilene.Enums.TYP_FIRMY.firmaInvestorska)
+            if (Tools.RoleFirmy.TypFirmy() == AspeSdilene.Enums.TYP_FIRMY.firmaInvestorska)
             {
                 (gb_Zhotovitel_v_zahlavi as AldemexPanel).Text = StringResource.GetString("strZahlaviInv");
             }

@@ -1,10 +1,10 @@
-namespace QuareNia.zalozkaParametry.Modul_06_Cerpani
+namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
 {
     using QuareNia.SdileneCtrls;
     using QuareNia.SdileneCtrls.Expander;
     using QuareNia.SdileneCtrls.TextBoxs;
-    using QuareNia.Tools;
-    using AldemexServer.Interface;
+    using AspeClient.Tools;
+    using AspeServer.Interface;
     using System;
     using System.ComponentModel;
     using System.Data;
