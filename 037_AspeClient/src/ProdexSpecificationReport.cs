@@ -1,4 +1,4 @@
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.CR_cz.Modul_03_Stavba;

@@ -13,7 +13,7 @@ using AspeClient.Tools;
 using AspeServer;
 using AspeSdilene;
 using AspeClient.Parametry;
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeClient.CR_cz.Modul_02_SD;
 
 namespace AspeClient

@@ -1,5 +1,6 @@
 using AspeServer;
 using AspeSdilene;
+using Interface = AspeServer.Interface;
 using AspeClient.CR_cz.Modul_04_Kalkulace;
 using AspeClient.CR_cz;
 using AspeClient.CR_cz.Modul_01_ASPE;

@@ -4,6 +4,7 @@ using AspeShared;
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
+using Interface = AspeServer.Interface;
 
 namespace AspeClient
 {

@@ -1,4 +1,4 @@
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using System;
 using System.Windows.Forms;
 using AspeServer.Interface;

@@ -36,6 +36,24 @@ namespace AspeClient.Tools
 								RealizaceTest = 26,
 								SOUHRNVPRop = 27,
 								PROJEKT = 28,
+								// used by the print menu (037, MenuTisk): the report table's group KP (9.x cost plan in a period) and the editions
+								// that SdileneObjekty.BeziciModul names; Tisk marks a report of the print module's own list
+								KP = 29,
+								tm_ASPE_FENMEREN = 30,
+								tm_ASPE_GARROLIX = 31,
+								tm_ASPE_RSO = 32,
+								Tisk = 33,
+								// the modules the print menu's report table (037, MenuTisk.2) assigns its report groups to, by their numbers:
+								// 1.x (Modul_01_ASPE) the contracts tab, 3.x/4.x/8.x/9.x (Stavba, Kalkulace, Harmonogram) the budget,
+								// 6.x/7.x (Cerpani, Fakturace) Realizace with its Faktury tab, 2.x/10.x (VpSouhrn, Controlling) the production plan,
+								// 3.6.x lists and 12.x (comparison of suppliers' offers) the offers module
+								PRO = ASPE,
+								TORLADOR = ROZPOCET,
+								CEN = REALIZACE,
+								KON = VYROBNIPLAN,
+								NAB = NABIDKY,
+								POR = NABIDKY,
+								tm_ASPE_NABIDKY = NABIDKY,
 								// names under which the main window and the modules use the same modules
 								Aspe = ASPE,
 								Rozpocet = ROZPOCET,

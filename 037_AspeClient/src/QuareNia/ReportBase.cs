@@ -175,7 +175,7 @@ namespace AspeClient
         /// <param name="NastaveniTisku">parametry</param>
         /// <param name="NastaveniSestavy">nastavení sestavy</param>
         /// <param name="crv">Je-li CrystalRportViewer uveden není potřeba definicí viewru využívat statickou metodu</param>
-        public void Tisk(QuareNia.SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, System.Data.DataTable NastaveniSestavy, CrystalDecisions.Windows.Forms.CrystalReportViewer crv)
+        public void Tisk(SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, System.Data.DataTable NastaveniSestavy, CrystalDecisions.Windows.Forms.CrystalReportViewer crv)
         {
             crvAlt = crv;
             Tisk(NastaveniTisku, NastaveniSestavy);
@@ -186,7 +186,7 @@ namespace AspeClient
         /// </summary>    
         /// <param name="NastaveniSestavy">nastavení sestavy</param>
         /// <param name="NastaveniTisku">parametry</param>
-        public void Tisk(QuareNia.SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, System.Data.DataTable NastaveniSestavy)
+        public void Tisk(SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, System.Data.DataTable NastaveniSestavy)
         {
 
             // The culture is taken from the application setting on every call, so number and date
@@ -1746,7 +1746,7 @@ namespace AspeClient
         /// <summary>
         /// vytvoří sestavu a uloží do HTML souboru
         /// </summary>
-        public virtual void ExportHtml(QuareNia.SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku)
+        public virtual void ExportHtml(SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku)
         {
             try
             {
@@ -1818,7 +1818,7 @@ namespace AspeClient
 
         }
 
-        private void tiskniDoHTML(QuareNia.SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, string jmenoSouboru)
+        private void tiskniDoHTML(SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, string jmenoSouboru)
         {
             // The HTML path builds its dataset directly on the calling thread, without the
             // progress window and without UpravCoMuzes.

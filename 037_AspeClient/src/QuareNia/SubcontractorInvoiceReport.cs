@@ -1,7 +1,7 @@
 using System;
 using CrystalDecisions.CrystalReports.Engine;
 using static AspeClient.Tools.SdileneObjekty;
-using QuareNia.CR_cz.Modul_07_Fakturace;
+using AspeClient.CR_cz.Modul_07_Fakturace;
 using System.Data;
 using AspeServer.Interface;
 using AspeSdilene;

@@ -13,7 +13,7 @@ using Dorvara.Shared;
 using Dorvara.Interface;
 using Dorvara.DataAccess.Core;
 
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 
     #endregion

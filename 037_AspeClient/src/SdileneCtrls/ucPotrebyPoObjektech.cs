@@ -11,7 +11,7 @@ using Dorvara.Interface;
 using Dorvara.DataAccess.Core;
 using Dorvara.Shared;
 
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 using AspeServer.Interface;
 using AspeServer.DataAccess;

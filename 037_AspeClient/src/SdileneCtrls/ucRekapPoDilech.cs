@@ -8,7 +8,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.ZalozkaVolitelne;
 
 using AspeServer.Interface;
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 
 namespace AspeClient.SdileneCtrls

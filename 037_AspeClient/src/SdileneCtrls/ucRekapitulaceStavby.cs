@@ -13,7 +13,7 @@ using Dorvara.DataAccess.Core;
 using Dorvara.Shared;
 using AspeClient.SdileneCtrls.TextBoxs;
 
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 using AspeClient.ZalozkaVolitelne;
 

@@ -7,7 +7,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 
 using AspeServer.Interface;
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 using AspeClient.ZalozkaVolitelne;
 

@@ -14,7 +14,7 @@ using System.Data.OleDb;
 using GemBox.Spreadsheet;
 using Aspose.Cells;
 using Excel = Microsoft.Office.Interop.Excel;
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using AspeSoapLib;
 
 namespace AspeClient.TiskyExcel

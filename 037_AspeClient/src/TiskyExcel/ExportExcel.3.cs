@@ -20,7 +20,7 @@ namespace AspeClient.TiskyExcel
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses098")
             {
                 string fileName = "";
-                AspeClient.frmTiskyExcel_ASPOSE Dialog = new AspeClient.frmTiskyExcel_ASPOSE();
+                TiskyExcel.frmTiskyExcel_ASPOSE Dialog = new TiskyExcel.frmTiskyExcel_ASPOSE();
                 // Index 2 matches the XLSX branch of the save switch below, so XLSX is preselected
                 // in the dialog.
                 Dialog.FilterIndex = 2;

@@ -15,7 +15,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Drawing;
 using Color = System.Drawing.Color;
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using TextBox = System.Windows.Forms.TextBox;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Label = System.Windows.Forms.Label;

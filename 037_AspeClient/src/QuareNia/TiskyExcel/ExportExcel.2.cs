@@ -41,7 +41,7 @@ namespace AspeClient.TiskyExcel
 
 
                     // The license and logo are set up before the first picture insertion, which
-                    // uses logoALDEMEX.
+                    // uses logoASPE.
                     Nastav_licenci_ASPOSE();
                     Nastav_logo_ALDEMEX(nazevLogo_mini);
                     System.Drawing.Color barva_cervena = Color.FromArgb(255, 204, 204);
@@ -219,7 +219,7 @@ namespace AspeClient.TiskyExcel
                         mujSes.Worksheets[0].Cells.SetColumnWidth(0, 0.5);
                         // The logo goes on the first sheet; list is always 0, so Worksheets[0] and
                         // Worksheets[list] are the same sheet.
-                        mujSes.Worksheets[list].Pictures.Add(0, 0, logoALDEMEX);
+                        mujSes.Worksheets[list].Pictures.Add(0, 0, logoASPE);
                         mujSes.Worksheets[list].Pictures[0].Height = 16;
                         mujSes.Worksheets[list].Pictures[0].Width = 26;
                         mujSes.Worksheets[list].Cells[0, 1].PutValue("      Aldemex");

@@ -105,7 +105,7 @@ namespace AspeClient.TiskyExcel
                    // NACTE NEJPRVE LICENCI 
                    Nastav_licenci_ASPOSE();
 
-                   // The logo is loaded before Pictures.Add uses logoALDEMEX for the top-left
+                   // The logo is loaded before Pictures.Add uses logoASPE for the top-left
                    // picture.
                    Nastav_logo_ALDEMEX(nazevLogo_mini);
 
@@ -294,7 +294,7 @@ namespace AspeClient.TiskyExcel
 
                        // HLAVIČKU NAHORU NAPŘED
 
-                       workbook.Worksheets[index_0].Pictures.Add(0, 0, logoALDEMEX);
+                       workbook.Worksheets[index_0].Pictures.Add(0, 0, logoASPE);
 
                        // The logo is shrunk to a small size so it fits the 20-point first row.
                        workbook.Worksheets[index_0].Pictures[0].Height = 16;

@@ -173,7 +173,7 @@ namespace AspeClient.TiskyExcel
                         {
                             // The logo sits in the top-left corner. Column A is narrowed to 2 so
                             // the labels in B start just after it.
-                            sheeta.Pictures.Add(0, 0, logoALDEMEX);
+                            sheeta.Pictures.Add(0, 0, logoASPE);
                             sheeta.Pictures[0].Height = 16;
                             sheeta.Pictures[0].Width = 60;
                             sheeta.Cells.Columns[0].Width = 2d;

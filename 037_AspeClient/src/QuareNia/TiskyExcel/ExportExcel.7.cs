@@ -8,7 +8,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.IO;
 using System.Drawing.Imaging;
-using QuareNia.TiskyExcel;
+using AspeClient.TiskyExcel;
 using Aspose.Cells;
 
 namespace AspeClient.TiskyExcel
@@ -109,7 +109,7 @@ namespace AspeClient.TiskyExcel
             Nastav_logo_ALDEMEX(nazevLogo_mini);
 
             wsRekapitulace.IsGridlinesVisible = false;
-            wsRekapitulace.Pictures.Add(0, 0, logoALDEMEX);
+            wsRekapitulace.Pictures.Add(0, 0, logoASPE);
             wsRekapitulace.Pictures[0].Height = 16;
             wsRekapitulace.Pictures[0].Width = 60;
             wsRekapitulace.Cells.Columns[0].Width = 2;
@@ -427,7 +427,7 @@ namespace AspeClient.TiskyExcel
                     Nastav_logo_ALDEMEX(nazevLogo_mini);
 
                     worksheet.IsGridlinesVisible = false;
-                    worksheet.Pictures.Add(0, 0, logoALDEMEX);
+                    worksheet.Pictures.Add(0, 0, logoASPE);
                     worksheet.Pictures[0].Height = 16;
                     worksheet.PageSetup.Orientation = PageOrientationType.Landscape;
                     worksheet.Pictures[0].Width = 65;

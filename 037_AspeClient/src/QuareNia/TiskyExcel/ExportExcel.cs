@@ -16,7 +16,7 @@ namespace AspeClient.TiskyExcel
     /// </summary>
     public partial class ExportExcel
     {
-        protected System.IO.Stream logoALDEMEX;
+        protected System.IO.Stream logoASPE;
 
         private string nazevLogo = "ALDEMEX9-CR.bmp";
         private string nazevLogo_mini = "ALDEMEX9-mini.bmp";

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using AspeServer.Interface;
 using QuareNia.SdileneCtrls;
+using AspeClient.SdileneCtrls;
 
 #endregion
 

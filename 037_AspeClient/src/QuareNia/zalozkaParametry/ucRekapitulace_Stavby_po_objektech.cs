@@ -15,7 +15,8 @@ using AspeServer.Interface;
 using AspeClient.Tools;
 
 using QuareNia.SdileneCtrls;
-using QuareNia.ZalozkaVolitelne;
+using AspeClient.SdileneCtrls;
+using AspeClient.ZalozkaVolitelne;
 
 #endregion
 
@@ -34,23 +35,23 @@ namespace AspeClient.zalozkaParametry
 
         private QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox checkBox_datum;
         private QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox checkBox_stranky;
-        private SdileneCtrls.Expander.AldemexPanel asPanelVlastnostiTisku;
-		private SdileneCtrls.Expander.AldemexPanel asPanelTypSestavy;
-        private SdileneCtrls.Expander.AldemexPanel asPanelJazyk;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rb_jazyk_Ca;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rb_jazyk_Ba;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rb_jazyk_Aa;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rBValorPoObj;
-        private SdileneCtrls.TextBoxs.AldemexCheckBox cb_tisk_s_dph;
-        private SdileneCtrls.TextBoxs.AldemexCheckBox chBPoRadech;
-        private SdileneCtrls.TextBoxs.AldemexCheckBox chBStrankovani;
-        private SdileneCtrls.TextBoxs.AldemexCheckBox chBExportXLS;
-        private SdileneCtrls.Expander.AldemexPanel asPanel_Zhotovitel_v_zahlavi;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rBZeStavbyZ;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rBZKoreneZ;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rbNetiknoutZ;
+        private SdileneCtrls.Expander.AspePanel asPanelVlastnostiTisku;
+		private SdileneCtrls.Expander.AspePanel asPanelTypSestavy;
+        private SdileneCtrls.Expander.AspePanel asPanelJazyk;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rb_jazyk_Ca;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rb_jazyk_Ba;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rb_jazyk_Aa;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBValorPoObj;
+        private SdileneCtrls.TextBoxs.AspeCheckBox cb_tisk_s_dph;
+        private SdileneCtrls.TextBoxs.AspeCheckBox chBPoRadech;
+        private SdileneCtrls.TextBoxs.AspeCheckBox chBStrankovani;
+        private SdileneCtrls.TextBoxs.AspeCheckBox chBExportXLS;
+        private SdileneCtrls.Expander.AspePanel asPanel_Zhotovitel_v_zahlavi;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBZeStavbyZ;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBZKoreneZ;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rbNetiknoutZ;
         private Label cislo_sestavy;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rbVyseValorizace;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rbVyseValorizace;
         private Panel panelVolitelne;
         private System.ComponentModel.Container components;
         private IPrvek prvek;              
@@ -160,22 +161,22 @@ namespace AspeClient.zalozkaParametry
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucRekapitulace_Stavby_po_objektech));
             this.checkBox_datum = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.checkBox_stranky = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelVlastnostiTisku = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelVlastnostiTisku = new SdileneCtrls.Expander.AspePanel();
             this.chBExportXLS = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.chBStrankovani = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.chBPoRadech = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.cb_tisk_s_dph = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelTypSestavy = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rbVyseValorizace = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rBValorPoObj = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.asPanelJazyk = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rb_jazyk_Ca = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rb_jazyk_Ba = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rb_jazyk_Aa = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.asPanel_Zhotovitel_v_zahlavi = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rBZeStavbyZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rBZKoreneZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rbNetiknoutZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.asPanelTypSestavy = new SdileneCtrls.Expander.AspePanel();
+            this.rbVyseValorizace = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rBValorPoObj = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.asPanelJazyk = new SdileneCtrls.Expander.AspePanel();
+            this.rb_jazyk_Ca = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rb_jazyk_Ba = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rb_jazyk_Aa = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.asPanel_Zhotovitel_v_zahlavi = new SdileneCtrls.Expander.AspePanel();
+            this.rBZeStavbyZ = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rBZKoreneZ = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rbNetiknoutZ = new SdileneCtrls.TextBoxs.AspeRadioButton();
             this.cislo_sestavy = new System.Windows.Forms.Label();
             this.panelVolitelne = new System.Windows.Forms.Panel();
             this.asPanelVlastnostiTisku.SuspendLayout();
@@ -211,7 +212,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.asPanelVlastnostiTisku, "asPanelVlastnostiTisku");
             this.asPanelVlastnostiTisku.HeaderHeight = 24;
             this.asPanelVlastnostiTisku.HomeLocation = new System.Drawing.Point(16, 114);
-            this.asPanelVlastnostiTisku.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelVlastnostiTisku.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelVlastnostiTisku.Name = "asPanelVlastnostiTisku";
             this.asPanelVlastnostiTisku.Enter += new System.EventHandler(this.groupBox1_Enter);
             // 
@@ -248,7 +249,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.asPanelTypSestavy, "asPanelTypSestavy");
             this.asPanelTypSestavy.HeaderHeight = 24;
             this.asPanelTypSestavy.HomeLocation = new System.Drawing.Point(16, 16);
-            this.asPanelTypSestavy.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelTypSestavy.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelTypSestavy.Name = "asPanelTypSestavy";
             // 
             // rbVyseValorizace
@@ -276,7 +277,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.asPanelJazyk, "asPanelJazyk");
             this.asPanelJazyk.HeaderHeight = 24;
             this.asPanelJazyk.HomeLocation = new System.Drawing.Point(0, 0);
-            this.asPanelJazyk.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelJazyk.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelJazyk.Name = "asPanelJazyk";
             this.asPanelJazyk.Enter += new System.EventHandler(this.groupBoxJazyk_Enter);
             // 
@@ -304,7 +305,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.asPanel_Zhotovitel_v_zahlavi, "asPanel_Zhotovitel_v_zahlavi");
             this.asPanel_Zhotovitel_v_zahlavi.HeaderHeight = 24;
             this.asPanel_Zhotovitel_v_zahlavi.HomeLocation = new System.Drawing.Point(188, 0);
-            this.asPanel_Zhotovitel_v_zahlavi.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanel_Zhotovitel_v_zahlavi.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanel_Zhotovitel_v_zahlavi.Name = "asPanel_Zhotovitel_v_zahlavi";
             // 
             // rBZeStavbyZ

@@ -31,10 +31,10 @@ namespace AspeClient.zalozkaParametry
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucSdruzeniCelkoveCerpani));
             this.cislo_sestavy = new System.Windows.Forms.Label();
             this.gb_Obdobi_Do = new System.Windows.Forms.GroupBox();
-            this.asPanelZhotVZahl = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rBZestavby = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rbZKorene = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rbNetiknout = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.asPanelZhotVZahl = new SdileneCtrls.Expander.AspePanel();
+            this.rBZestavby = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rbZKorene = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rbNetiknout = new SdileneCtrls.TextBoxs.AspeRadioButton();
             this.cbDatumCasVZahlavi = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.chBTiskJenCerpane = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
@@ -63,7 +63,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.asPanelZhotVZahl, "asPanelZhotVZahl");
             this.asPanelZhotVZahl.HeaderHeight = 24;
             this.asPanelZhotVZahl.HomeLocation = new System.Drawing.Point(3, 3);
-            this.asPanelZhotVZahl.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelZhotVZahl.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelZhotVZahl.Name = "asPanelZhotVZahl";
             // 
             // rBZestavby
@@ -123,7 +123,7 @@ namespace AspeClient.zalozkaParametry
 
         public System.Windows.Forms.Control GetOptionalTab()
         {
-            QuareNia.ZalozkaVolitelne.Volitelne oVoluteln = new QuareNia.ZalozkaVolitelne.Volitelne();
+            ZalozkaVolitelne.Volitelne oVoluteln = new ZalozkaVolitelne.Volitelne();
             oVoluteln.pridejControl(panel1, new System.Drawing.Point(16, 80));
             return oVoluteln;
         }
@@ -138,10 +138,10 @@ namespace AspeClient.zalozkaParametry
         private System.Collections.ArrayList Kod_OBJ_OS = new System.Collections.ArrayList();
         private System.Data.DataSet DS_ZP_investori;
         private int x_cislo_sestavy;
-        private QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton rbNetiknout;
-        private QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton rbZKorene;
-        private QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton rBZestavby;
-  private QuareNia.SdileneCtrls.Expander.AldemexPanel asPanelZhotVZahl;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rbNetiknout;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rbZKorene;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBZestavby;
+  private SdileneCtrls.Expander.AspePanel asPanelZhotVZahl;
         private System.Windows.Forms.Panel panel1;
         private QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox chBTiskJenCerpane;
 

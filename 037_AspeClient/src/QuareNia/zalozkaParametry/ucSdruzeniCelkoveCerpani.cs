@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using AspeSdilene.Enums;
 using AspeServer;
 using AspeClient.Tools;
-using QuareNia.ZalozkaVolitelne;
+using AspeClient.ZalozkaVolitelne;
 using AspeSdilene;
 using AspeSdilene.Zprava;
 

@@ -6,11 +6,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuareNia.modulAldemex;
 using QuareNia.SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using QuareNia.SdileneCtrls.C1Ex;
-using QuareNia.SdileneCtrls.Expander;
+using AspeClient.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls.TextBoxs;
+using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
-using QuareNia.ZalozkaVolitelne;
+using AspeClient.ZalozkaVolitelne;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 
@@ -20,26 +22,26 @@ namespace AspeClient.zalozkaParametry {
     public class ucVykaz_Vymer : UserControl, IParametrySestavy, IParametrySestavyNastaveni {
         private AldemexCheckBox checkBox_datum;
         private AldemexCheckBox checkBox_stranky;
-        private AldemexPanel asPanelVlastnostiTisku;
-        private AldemexPanel asPanelTypSestavy;
-        private AldemexPanel asPanelJazyk;
-        private AldemexRadioButton rb_jazyk_C4;
-        private AldemexRadioButton rb_jazyk_B4;
-        private AldemexRadioButton rb_jazyk_A4;
+        private AspePanel asPanelVlastnostiTisku;
+        private AspePanel asPanelTypSestavy;
+        private AspePanel asPanelJazyk;
+        private AspeRadioButton rb_jazyk_C4;
+        private AspeRadioButton rb_jazyk_B4;
+        private AspeRadioButton rb_jazyk_A4;
         private AldemexCheckBox checkBox_bez_cen;
         private Label cislo_sestavy;
         private AldemexCheckBox checkBox_datum_sort_OojSkl;
-        private AldemexPanel asPanel_Zhotovitel_v_zahlavi;
-        private AldemexRadioButton rBZeStavbyZ;
-        private AldemexRadioButton rBZKoreneZ;
-        private AldemexRadioButton rbNetiknoutZ;
-        private AldemexRadioButton rbVykazVymerMericiProtokol;
-        private AldemexRadioButton rbVykazVymer;
+        private AspePanel asPanel_Zhotovitel_v_zahlavi;
+        private AspeRadioButton rBZeStavbyZ;
+        private AspeRadioButton rBZKoreneZ;
+        private AspeRadioButton rbNetiknoutZ;
+        private AspeRadioButton rbVykazVymerMericiProtokol;
+        private AspeRadioButton rbVykazVymer;
         private AldemexCheckBox chBPouzeCerpane;
-        private AldemexPanel gBNadpis;
+        private AspePanel gBNadpis;
         private AldemexTextBox tBVolitelne;
-        private AldemexRadioButton rBVolitelne;
-        private AldemexRadioButton rBPuvodni;
+        private AspeRadioButton rBVolitelne;
+        private AspeRadioButton rBPuvodni;
         private AldemexCheckBox chBExportExcel;
         private AldemexCheckBox chBTiskPoradovychCiselPolozek;
         private ComboBox cbMesicN;
@@ -52,7 +54,7 @@ namespace AspeClient.zalozkaParametry {
         private            IPrvek            prvekVlastnost = null;
 
         private AldemexCheckBox chBSkupinyMereni;
-        private AldemexRadioButton rbZaznamMereni;
+        private AspeRadioButton rbZaznamMereni;
 
         /// <summary>
         ///     Clean up any resources being used.
@@ -74,24 +76,24 @@ namespace AspeClient.zalozkaParametry {
         private void InitializeComponent() {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(ucVykaz_Vymer));
             this.cislo_sestavy = new System.Windows.Forms.Label();
-            this.gBNadpis = new AldemexPanel();
+            this.gBNadpis = new AspePanel();
             this.tBVolitelne = new AldemexTextBox();
-            this.rBVolitelne = new AldemexRadioButton();
-            this.rBPuvodni = new AldemexRadioButton();
-            this.asPanel_Zhotovitel_v_zahlavi = new AldemexPanel();
-            this.rBZeStavbyZ = new AldemexRadioButton();
-            this.rBZKoreneZ = new AldemexRadioButton();
-            this.rbNetiknoutZ = new AldemexRadioButton();
-            this.asPanelJazyk = new AldemexPanel();
-            this.rb_jazyk_C4 = new AldemexRadioButton();
-            this.rb_jazyk_B4 = new AldemexRadioButton();
-            this.rb_jazyk_A4 = new AldemexRadioButton();
+            this.rBVolitelne = new AspeRadioButton();
+            this.rBPuvodni = new AspeRadioButton();
+            this.asPanel_Zhotovitel_v_zahlavi = new AspePanel();
+            this.rBZeStavbyZ = new AspeRadioButton();
+            this.rBZKoreneZ = new AspeRadioButton();
+            this.rbNetiknoutZ = new AspeRadioButton();
+            this.asPanelJazyk = new AspePanel();
+            this.rb_jazyk_C4 = new AspeRadioButton();
+            this.rb_jazyk_B4 = new AspeRadioButton();
+            this.rb_jazyk_A4 = new AspeRadioButton();
             this.checkBox_datum = new AldemexCheckBox();
-            this.asPanelTypSestavy = new AldemexPanel();
-            this.rbZaznamMereni = new AldemexRadioButton();
-            this.rbVykazVymerMericiProtokol = new AldemexRadioButton();
-            this.rbVykazVymer = new AldemexRadioButton();
-            this.asPanelVlastnostiTisku = new AldemexPanel();
+            this.asPanelTypSestavy = new AspePanel();
+            this.rbZaznamMereni = new AspeRadioButton();
+            this.rbVykazVymerMericiProtokol = new AspeRadioButton();
+            this.rbVykazVymer = new AspeRadioButton();
+            this.asPanelVlastnostiTisku = new AspePanel();
             this.dtpDatumObjednatele = new AldemexDateTimePicker();
             this.dtpDatumZhotovitele = new AldemexDateTimePicker();
             this.chBDatumObjednatele = new AldemexCheckBox();

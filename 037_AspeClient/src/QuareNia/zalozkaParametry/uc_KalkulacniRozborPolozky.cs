@@ -7,8 +7,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using QuareNia.modulCiselniky;
 using QuareNia.modulCiselniky.pgs;
-using QuareNia.SdileneCtrls.Expander;
+using AspeClient.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls.TextBoxs;
+using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
@@ -61,7 +62,7 @@ namespace AspeClient.zalozkaParametry
 
         private Panel panelSO;
 
-        private AldemexPanel asPanelParovaniPolKV;
+        private AspePanel asPanelParovaniPolKV;
         private Label label1;
         private Label label2;
         private Label label3;
@@ -73,9 +74,9 @@ namespace AspeClient.zalozkaParametry
         /// </summary>
         private DataSet dsSR;
 
-        private AldemexPanel asPanelTisknout;
-        private AldemexRadioButton rBTiskVyber;
-        private AldemexRadioButton rBTisknoutAktual;
+        private AspePanel asPanelTisknout;
+        private AspeRadioButton rBTiskVyber;
+        private AspeRadioButton rBTisknoutAktual;
 
         private DataSet dsStrom;
         private TreeView treeView1;
@@ -84,7 +85,7 @@ namespace AspeClient.zalozkaParametry
         /// Pole kodu, ktera bude tisknuta
         /// </summary>
         private ArrayList VybranePolozky = new ArrayList();
-        private AldemexPanel asPanelPolProVyber;
+        private AspePanel asPanelPolProVyber;
         private Label label4;
         private AldemexCheckBox checkBox1;
         private ucAutoLookUpTextBox ucAutoLookOdvody;
@@ -380,7 +381,7 @@ namespace AspeClient.zalozkaParametry
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(uc_KalkulacniRozborPolozky));
             this.panelSO = new System.Windows.Forms.Panel();
-            this.asPanelParovaniPolKV = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelParovaniPolKV = new SdileneCtrls.Expander.AspePanel();
             this.ucAutoLookZisk = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
             this.ucAutoLookRezieSprav = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
             this.ucAutoLookRezieVyr = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
@@ -389,11 +390,11 @@ namespace AspeClient.zalozkaParametry
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.asPanelTisknout = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rBTiskVyber = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rBTisknoutAktual = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.asPanelTisknout = new SdileneCtrls.Expander.AspePanel();
+            this.rBTiskVyber = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rBTisknoutAktual = new SdileneCtrls.TextBoxs.AspeRadioButton();
             this.treeView1 = new System.Windows.Forms.TreeView();
-            this.asPanelPolProVyber = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelPolProVyber = new SdileneCtrls.Expander.AspePanel();
             this.checkBox1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.cislo_sestavy = new System.Windows.Forms.Label();
             this.panelSO.SuspendLayout();
@@ -423,7 +424,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanelParovaniPolKV.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
             this.asPanelParovaniPolKV.HeaderHeight = 24;
             this.asPanelParovaniPolKV.HomeLocation = new System.Drawing.Point(0, 0);
-            this.asPanelParovaniPolKV.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelParovaniPolKV.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelParovaniPolKV.Name = "asPanelParovaniPolKV";
             this.asPanelParovaniPolKV.Tag = "X";
             // 
@@ -512,7 +513,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanelTisknout.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
             this.asPanelTisknout.HeaderHeight = 24;
             this.asPanelTisknout.HomeLocation = new System.Drawing.Point(19, 79);
-            this.asPanelTisknout.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelTisknout.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelTisknout.Name = "asPanelTisknout";
             // 
             // rBTiskVyber
@@ -548,7 +549,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanelPolProVyber.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
             this.asPanelPolProVyber.HeaderHeight = 24;
             this.asPanelPolProVyber.HomeLocation = new System.Drawing.Point(19, 177);
-            this.asPanelPolProVyber.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelPolProVyber.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelPolProVyber.Name = "asPanelPolProVyber";
             // 
             // checkBox1

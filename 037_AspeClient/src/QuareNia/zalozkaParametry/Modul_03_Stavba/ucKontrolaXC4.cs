@@ -2,8 +2,10 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {
     using QuareNia;
     using QuareNia.SdileneCtrls;
-    using QuareNia.SdileneCtrls.Expander;
+    using AspeClient.SdileneCtrls;
+    using AspeClient.SdileneCtrls.Expander;
     using QuareNia.SdileneCtrls.TextBoxs;
+    using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;
     using AspeServer.Interface;
     using System;
@@ -18,13 +20,13 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
     /// </summary>
     public class ucKontrolaXC4 : AldemexBaseControl, IParametrySestavy
     {
-        private AldemexRadioButton rb_PodleXDC;
-        private AldemexPanel asPanelTypSestavy;
+        private AspeRadioButton rb_PodleXDC;
+        private AspePanel asPanelTypSestavy;
         private IContainer components;
         private DataSet dsT;
         private Label cislo_sestavy;
         private IPrvek prvek;
-        private AldemexRadioButton rb_podleXC4;
+        private AspeRadioButton rb_podleXC4;
         private int x_cislo_sestavy = 1;
 
         public ucKontrolaXC4()
@@ -73,9 +75,9 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
         private void InitializeComponent()
         {
             ComponentResourceManager manager = new ComponentResourceManager(typeof(ucKontrolaXC4));
-            this.rb_podleXC4 = new AldemexRadioButton();
-            this.asPanelTypSestavy = new AldemexPanel();
-            this.rb_PodleXDC = new AldemexRadioButton();
+            this.rb_podleXC4 = new AspeRadioButton();
+            this.asPanelTypSestavy = new AspePanel();
+            this.rb_PodleXDC = new AspeRadioButton();
             this.cislo_sestavy = new Label();
             this.errorProvider.BeginInit();
             this.asPanelTypSestavy.SuspendLayout();

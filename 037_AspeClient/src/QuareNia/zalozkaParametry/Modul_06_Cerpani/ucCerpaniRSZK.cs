@@ -4,35 +4,35 @@ using System.Drawing;
 using System.Globalization;
 using System.Data;
 using System.Windows.Forms;
-using QuareNia.SdileneCtrls.Expander;
+using AspeClient.SdileneCtrls.Expander;
 using AspeServer.Interface;
 
 namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
 {
     public class ucCerpaniRSZK : UserControl, SdileneCtrls.IParametrySestavy
     {
-        private AldemexPanel groupObdobiOd;
+        private AspePanel groupObdobiOd;
         private NumericUpDown nudRokOd;
         private Label labelMesicOd;
         private Label labelRokOd;
-        private AldemexPanel groupObdobiDo;
+        private AspePanel groupObdobiDo;
         private NumericUpDown nudRokDo;
         private Label labelMesicDo;
         private Label labelRokDo;
-        private AldemexPanel groupTypSestavy;
+        private AspePanel groupTypSestavy;
         private System.ComponentModel.Container components;
-        private SdileneCtrls.TextBoxs.AldemexCheckBox cb_DatumCasVZahlavi;
+        private SdileneCtrls.TextBoxs.AspeCheckBox cb_DatumCasVZahlavi;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox Mesic_Od;
         private System.Windows.Forms.ComboBox Mesic_Do;
-        private SdileneCtrls.Expander.AldemexPanel GB_obj_skladba;
+        private SdileneCtrls.Expander.AspePanel GB_obj_skladba;
         private System.Windows.Forms.ComboBox CB_OBJ;
         private int typSestavy;
-        private SdileneCtrls.Expander.AldemexPanel gb_Zhotovitel_v_zahlavi;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rBZeStavbyZ;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rBZKoreneZ;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rbNetiknoutZ;
-        private SdileneCtrls.TextBoxs.AldemexRadioButton rBExportXLS;
+        private SdileneCtrls.Expander.AspePanel gb_Zhotovitel_v_zahlavi;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBZeStavbyZ;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBZKoreneZ;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rbNetiknoutZ;
+        private SdileneCtrls.TextBoxs.AspeRadioButton rBExportXLS;
         private SdileneCtrls.TextBoxs.AldemexTextBox tBSoupis;
         private System.Windows.Forms.Label cislo_sestavy;
         private IPrvek prvek;
@@ -90,11 +90,11 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             // cases.
             if (Tools.RoleFirmy.TypFirmy() == AspeSdilene.Enums.TYP_FIRMY.firmaInvestorska)
             {
-                (gb_Zhotovitel_v_zahlavi as AldemexPanel).Text = StringResource.GetString("strZahlaviInv");
+                (gb_Zhotovitel_v_zahlavi as AspePanel).Text = StringResource.GetString("strZahlaviInv");
             }
             else
             {
-                (gb_Zhotovitel_v_zahlavi as AldemexPanel).Text = StringResource.GetString("strZahlaviDod");
+                (gb_Zhotovitel_v_zahlavi as AspePanel).Text = StringResource.GetString("strZahlaviDod");
             }
         }
 
@@ -210,26 +210,26 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucCerpaniRSZK));
-            this.groupObdobiOd = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.groupObdobiOd = new SdileneCtrls.Expander.AspePanel();
             this.nudRokOd = new System.Windows.Forms.NumericUpDown();
             this.Mesic_Od = new System.Windows.Forms.ComboBox();
             this.labelMesicOd = new System.Windows.Forms.Label();
             this.labelRokOd = new System.Windows.Forms.Label();
-            this.groupObdobiDo = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.groupObdobiDo = new SdileneCtrls.Expander.AspePanel();
             this.Mesic_Do = new System.Windows.Forms.ComboBox();
             this.nudRokDo = new System.Windows.Forms.NumericUpDown();
             this.labelMesicDo = new System.Windows.Forms.Label();
             this.labelRokDo = new System.Windows.Forms.Label();
-            this.groupTypSestavy = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rBExportXLS = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.groupTypSestavy = new SdileneCtrls.Expander.AspePanel();
+            this.rBExportXLS = new SdileneCtrls.TextBoxs.AspeRadioButton();
             this.cb_DatumCasVZahlavi = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.GB_obj_skladba = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.GB_obj_skladba = new SdileneCtrls.Expander.AspePanel();
             this.CB_OBJ = new System.Windows.Forms.ComboBox();
-            this.gb_Zhotovitel_v_zahlavi = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-            this.rBZeStavbyZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rBZKoreneZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rbNetiknoutZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.gb_Zhotovitel_v_zahlavi = new SdileneCtrls.Expander.AspePanel();
+            this.rBZeStavbyZ = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rBZKoreneZ = new SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rbNetiknoutZ = new SdileneCtrls.TextBoxs.AspeRadioButton();
             this.tBSoupis = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
             this.cislo_sestavy = new System.Windows.Forms.Label();
             this.groupObdobiOd.SuspendLayout();
@@ -251,7 +251,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.groupObdobiOd.Controls.Add(this.labelRokOd);
             this.groupObdobiOd.HeaderHeight = 24;
             this.groupObdobiOd.HomeLocation = new System.Drawing.Point(0, 0);
-            this.groupObdobiOd.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.groupObdobiOd.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.groupObdobiOd.Name = "groupObdobiOd";
             // 
             // nudRokOd
@@ -300,7 +300,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.groupObdobiDo.Controls.Add(this.labelRokDo);
             this.groupObdobiDo.HeaderHeight = 24;
             this.groupObdobiDo.HomeLocation = new System.Drawing.Point(0, 0);
-            this.groupObdobiDo.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.groupObdobiDo.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.groupObdobiDo.Name = "groupObdobiDo";
             // 
             // Mesic_Do
@@ -346,7 +346,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.groupTypSestavy.Controls.Add(this.rBExportXLS);
             this.groupTypSestavy.HeaderHeight = 24;
             this.groupTypSestavy.HomeLocation = new System.Drawing.Point(0, 0);
-            this.groupTypSestavy.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.groupTypSestavy.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.groupTypSestavy.Name = "groupTypSestavy";
             this.groupTypSestavy.Enter += new System.EventHandler(this.groupTypSestavy_Enter);
             // 
@@ -374,7 +374,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.GB_obj_skladba.Controls.Add(this.CB_OBJ);
             this.GB_obj_skladba.HeaderHeight = 24;
             this.GB_obj_skladba.HomeLocation = new System.Drawing.Point(0, 0);
-            this.GB_obj_skladba.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.GB_obj_skladba.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.GB_obj_skladba.Name = "GB_obj_skladba";
             // 
             // CB_OBJ
@@ -392,7 +392,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.gb_Zhotovitel_v_zahlavi.Controls.Add(this.rbNetiknoutZ);
             this.gb_Zhotovitel_v_zahlavi.HeaderHeight = 24;
             this.gb_Zhotovitel_v_zahlavi.HomeLocation = new System.Drawing.Point(0, 0);
-            this.gb_Zhotovitel_v_zahlavi.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.gb_Zhotovitel_v_zahlavi.HotTrackStyle = SdileneCtrls.Expander.HotTrackStyle.None;
             this.gb_Zhotovitel_v_zahlavi.Name = "gb_Zhotovitel_v_zahlavi";
             // 
             // rBZeStavbyZ

@@ -1,8 +1,10 @@
 namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
 {
     using QuareNia.SdileneCtrls;
-    using QuareNia.SdileneCtrls.Expander;
+    using AspeClient.SdileneCtrls;
+    using AspeClient.SdileneCtrls.Expander;
     using QuareNia.SdileneCtrls.TextBoxs;
+    using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;
     using AspeServer.Interface;
     using System;
@@ -19,10 +21,10 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
     {
         private IContainer components;
         private Label cislo_sestavy;
-        private AldemexPanel groupBox1;
+        private AspePanel groupBox1;
         private IPrvek prvek;
-        private AldemexRadioButton radioButton1;
-        private AldemexRadioButton radioButton2;
+        private AspeRadioButton radioButton1;
+        private AspeRadioButton radioButton2;
         private int typTisku;
         private int x_cislo_sestavy;
 
@@ -96,9 +98,9 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
         private void InitializeComponent()
         {
             ComponentResourceManager manager = new ComponentResourceManager(typeof(ucZpochybenaMnozstvi));
-            this.groupBox1 = new AldemexPanel();
-            this.radioButton2 = new AldemexRadioButton();
-            this.radioButton1 = new AldemexRadioButton();
+            this.groupBox1 = new AspePanel();
+            this.radioButton2 = new AspeRadioButton();
+            this.radioButton1 = new AspeRadioButton();
             this.cislo_sestavy = new Label();
             this.errorProvider.BeginInit();
             this.groupBox1.SuspendLayout();
