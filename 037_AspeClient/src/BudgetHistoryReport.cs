@@ -4,7 +4,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.CR_cz.Modul_02_Rozpocet;
 using AspeClient.CR_cz.Modul_06_Cerpani;
 using AspeSdilene.Enums;
 using Aspe.Cesty;

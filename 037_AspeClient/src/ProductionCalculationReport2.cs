@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.zalozkaParametry.Modul_03_Stavba;
-using AspeClient.CR_cz.Modul_06_Aspe; 
 using CrystalDecisions.CrystalReports.Engine;
 using static AspeClient.Tools.SdileneObjekty;
 

@@ -14,7 +14,6 @@ using AspeServer;
 using AspeSdilene;
 using AspeClient.Parametry;
 using AspeServer.Interface;
-using AspeClient.CR_cz.Modul_02_SD;
 
 namespace AspeClient
 {

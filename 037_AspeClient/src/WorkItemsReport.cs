@@ -1,6 +1,5 @@
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.CR_cz.Modul_05_Terminovani;
 using CrystalDecisions.CrystalReports.Engine;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
