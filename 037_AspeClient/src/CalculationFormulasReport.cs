@@ -6,7 +6,6 @@ namespace AspeClient {
 	using System.Data.SqlClient;
 	using AspeServer.Interface;
 	using Tools;
-	using Tools.StringResource;
 	using zalozkaParametry;
 	using Aspe.Shared;
 	using CrystalDecisions.CrystalReports.Engine;

@@ -94,9 +94,9 @@ namespace AspeClient.SdileneCtrls
                     this.chB4mista.Visible = false;
 
                 if (AspeClient.Tools.RoleFirmy.TypFirmy() == TYP_FIRMY.INVESTOR)
-                    this.asPanel_Zhotovitel_v_zahlavi.Text = StringResource.GetString("strZahlaviInv");
+                    this.asPanel_Zhotovitel_v_zahlavi.Text = AspeClient.StringResource.GetString("strZahlaviInv");
                 else
-                    this.asPanel_Zhotovitel_v_zahlavi.Text = StringResource.GetString("strZahlaviDod");
+                    this.asPanel_Zhotovitel_v_zahlavi.Text = AspeClient.StringResource.GetString("strZahlaviDod");
             }
             // Called outside the designer check so the report number label is right even in the
             // designer.

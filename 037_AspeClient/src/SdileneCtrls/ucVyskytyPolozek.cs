@@ -427,9 +427,9 @@ namespace AspeClient.SdileneCtrls
             VyssiAgregace = odpoved is bool ? (bool)odpoved : false;
 
             if (VyssiAgregace)
-                radioButton1.Text = StringResource.GetString("strStavObjRoz");
+                radioButton1.Text = AspeClient.StringResource.GetString("strStavObjRoz");
             else
-                radioButton1.Text = StringResource.GetString("strStavObjRozStavDil");
+                radioButton1.Text = AspeClient.StringResource.GetString("strStavObjRozStavDil");
 
             // Combo items follow the row order of Tables[0]. DejParametry relies on this when it
             // maps checked indices back to rows.

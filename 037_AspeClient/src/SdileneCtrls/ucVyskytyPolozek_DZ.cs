@@ -506,11 +506,11 @@ namespace AspeClient.SdileneCtrls
             VyssiAgregace = o is bool ? (bool)o : false;
             if (VyssiAgregace)
             {
-                rb_tridit_dle_stavba.Text = StringResource.GetString("strStavObjRoz");
+                rb_tridit_dle_stavba.Text = AspeClient.StringResource.GetString("strStavObjRoz");
             }
             else
             {
-                rb_tridit_dle_stavba.Text = StringResource.GetString("strStavObjRozStavDil");
+                rb_tridit_dle_stavba.Text = AspeClient.StringResource.GetString("strStavObjRozStavDil");
             }
 
 

@@ -6,7 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneObjekty;
-using Excel;
+using Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.TiskyExcel
 {

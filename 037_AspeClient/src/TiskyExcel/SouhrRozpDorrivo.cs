@@ -5,7 +5,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 using AspeClient;
-using Excel;
+using Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.TiskyExcel
 {

@@ -231,7 +231,7 @@ namespace AspeClient.zalozkaParametry
 				this.rb_zhotovitel_z_FA.Visible = false;
 				this.asPanelObjednatelVHlav.Visible = false;
 
-				this.asPanel_zahlavi_fa.Text = StringResource.GetString("strZhotovVZahlavi");
+				this.asPanel_zahlavi_fa.Text = AspeClient.StringResource.GetString("strZhotovVZahlavi");
 
 			}
 			else
@@ -242,7 +242,7 @@ namespace AspeClient.zalozkaParametry
 
 				this.rb_zahlavi_z_FA.Visible = true;
 				this.rb_zhotovitel_z_FA.Visible = true;
-				this.asPanel_zahlavi_fa.Text = StringResource.GetString("strObjedVZahlavi");
+				this.asPanel_zahlavi_fa.Text = AspeClient.StringResource.GetString("strObjedVZahlavi");
 			}
 		}
 
@@ -872,7 +872,7 @@ namespace AspeClient.zalozkaParametry
 					this.rb_zhotovitel_z_FA.Visible = false;
 					this.asPanelObjednatelVHlav.Visible = false;
 
-					this.asPanel_zahlavi_fa.Text = StringResource.GetString("strZhotovVZahlavi");
+					this.asPanel_zahlavi_fa.Text = AspeClient.StringResource.GetString("strZhotovVZahlavi");
 				}
 				else
 				{
@@ -882,7 +882,7 @@ namespace AspeClient.zalozkaParametry
 					this.asPanel_zhotovitel_hlav.Visible = false;
 					this.asPanelObjednatelVHlav.Visible = false;
 
-					this.asPanel_zahlavi_fa.Text = StringResource.GetString("strObjedVZahlavi");
+					this.asPanel_zahlavi_fa.Text = AspeClient.StringResource.GetString("strObjedVZahlavi");
 				}
 			}
 			else
@@ -898,7 +898,7 @@ namespace AspeClient.zalozkaParametry
 					this.rb_zhotovitel_z_FA.Visible = false;
 					this.asPanelObjednatelVHlav.Visible = false;
 
-					this.asPanel_zahlavi_fa.Text = StringResource.GetString("strZhotovVZahlavi");
+					this.asPanel_zahlavi_fa.Text = AspeClient.StringResource.GetString("strZhotovVZahlavi");
 				}
 				else
 				{
@@ -908,7 +908,7 @@ namespace AspeClient.zalozkaParametry
 
 					this.rb_zahlavi_z_FA.Visible = true;
 					this.rb_zhotovitel_z_FA.Visible = true;
-					this.asPanel_zahlavi_fa.Text = StringResource.GetString("strObjedVZahlavi");
+					this.asPanel_zahlavi_fa.Text = AspeClient.StringResource.GetString("strObjedVZahlavi");
 				}
 			}
 			// Refreshes the report number because the variant selection changed.

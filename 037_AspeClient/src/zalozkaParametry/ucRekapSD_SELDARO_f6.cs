@@ -222,7 +222,7 @@ namespace AspeClient.zalozkaParametry
             else
             {
                 tb.Tag = null;
-                tb.Text = StringResource.GetString("strNenalezeno");
+                tb.Text = AspeClient.StringResource.GetString("strNenalezeno");
             }
         }
 
@@ -763,7 +763,7 @@ namespace AspeClient.zalozkaParametry
                             && ((ctrl as TextBox).Tag is int)
                             && (((int)(ctrl as TextBox).Tag) == frmCis.pgsCisSRTypy1.KodVety))
                         {
-                            MessageBox.Show(StringResource.GetString("strKamenJenJednou"));
+                            MessageBox.Show(AspeClient.StringResource.GetString("strKamenJenJednou"));
                             return;
                         }
                     }

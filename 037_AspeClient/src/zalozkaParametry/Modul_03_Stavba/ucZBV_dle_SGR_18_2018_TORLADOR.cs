@@ -235,7 +235,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba {
                 asPanelZhotVHl.Enabled = false;
             // gridDod must exist before DejParametry or PovolTisk run, since both call it.
             this.gridDod = new ucObecnyGridDodatky2(prvek, true, this.PouzivatJRBU, this);
-           this.checkBox4.Text=StringResource.GetString("strJenZmPOl");
+           this.checkBox4.Text=AspeClient.StringResource.GetString("strJenZmPOl");
             //Prida vytvoreny komponent na panel.
             var c1 = this.gridDod as Control;
             // Clearing panel1 takes the designer-placed date checkbox and both header panels off
@@ -249,19 +249,19 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba {
             }
             gridDod.Podleselect = false;
             this.panel2.Enabled = this.chBcislo5.Checked;
-            this.rbJenaktZBV.Text = StringResource.GetString("strAktZBV");
-            this.radioButton6.Text = StringResource.GetString("strpredchZBV");
+            this.rbJenaktZBV.Text = AspeClient.StringResource.GetString("strAktZBV");
+            this.radioButton6.Text = AspeClient.StringResource.GetString("strpredchZBV");
             // && binds tighter than ||. For an investor firm only chBcislo2 enables the header
             // panel; for other firms any of chBcislo2 to chBcislo5 does. This result replaces the
             // one set a few lines above.
             this.asPanelZhotVHl.Enabled = (this.chBcislo3.Checked || this.chBcislo4.Checked || this.chBcislo5.Checked) && RoleFirmy.TypFirmy() != TYP_FIRMY.INVESTOR || this.chBcislo2.Checked;
             if (RoleFirmy.TypFirmy() == TYP_FIRMY.INVESTOR) {
-                this.asPanelZhotovitelvZahlavi.Text = StringResource.GetString("strZahlaviInv");
-                this.asPanelZhotVHl.Text = StringResource.GetString("strFirmaVHlavicce");
+                this.asPanelZhotovitelvZahlavi.Text = AspeClient.StringResource.GetString("strZahlaviInv");
+                this.asPanelZhotVHl.Text = AspeClient.StringResource.GetString("strFirmaVHlavicce");
             }
             else {
-                this.asPanelZhotovitelvZahlavi.Text = StringResource.GetString("strZahlaviDod");
-                this.asPanelZhotVHl.Text = StringResource.GetString("strZhotovitelVHlavicce");
+                this.asPanelZhotovitelvZahlavi.Text = AspeClient.StringResource.GetString("strZahlaviDod");
+                this.asPanelZhotVHl.Text = AspeClient.StringResource.GetString("strZhotovitelVHlavicce");
 
             }
 

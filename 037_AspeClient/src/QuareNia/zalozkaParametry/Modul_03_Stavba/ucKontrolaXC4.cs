@@ -18,7 +18,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
     /// Parameter panel for the data-check report. The choice between 3.20.1 and 3.20.2 is returned
     /// as Typ_sestavy 1 or 2.
     /// </summary>
-    public class ucKontrolaXC4 : AldemexBaseControl, IParametrySestavy
+    public class ucKontrolaXC4 : AspeBaseControl, IParametrySestavy
     {
         private AspeRadioButton rb_PodleXDC;
         private AspePanel asPanelTypSestavy;

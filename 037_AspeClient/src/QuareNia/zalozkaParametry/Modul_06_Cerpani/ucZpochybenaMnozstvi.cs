@@ -17,7 +17,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
     /// Parameter panel for the disputed-quantities report. The first radio button selects 6.14.1
     /// and the second selects 6.14.2.
     /// </summary>
-    public class ucZpochybenaMnozstvi : AldemexBaseControl, IParametrySestavy
+    public class ucZpochybenaMnozstvi : AspeBaseControl, IParametrySestavy
     {
         private IContainer components;
         private Label cislo_sestavy;
