@@ -5,7 +5,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.CR_cz.Modul_06_Cerpani;
-using AspeClient.Generic_forms;
 
 namespace AspeClient
 {

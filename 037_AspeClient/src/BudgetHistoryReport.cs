@@ -6,10 +6,7 @@ using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.CR_cz.Modul_06_Cerpani;
 using AspeSdilene.Enums;
-using Aspe.Cesty;
-using CustomReportParams.Modul_06_Cerpani;
 using System.Linq;
-using CustomReportParams;
 using System.Diagnostics.PerformanceData;
 using AspeSdilene;
 

@@ -7,7 +7,6 @@ using CrystalDecisions.Shared;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 
-using AspeClient.Tools.TiskovaStrategie;
 using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient

@@ -7,7 +7,6 @@ namespace AspeClient {
 	using AspeServer.Interface;
 	using Tools;
 	using zalozkaParametry;
-	using Aspe.Shared;
 	using CrystalDecisions.CrystalReports.Engine;
 	using CR_cz.Modul_04_Kalkulace;
 

@@ -5,7 +5,6 @@ using System.Data;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Collections;
 using System.Windows.Forms;
-using AspeClient.modulUkony.GeneratorUkonu;
 using CrystalDecisions.Shared;
 using AspeClient.zalozkaParametry.Modul_03_Stavba;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using AspeSdilene.Editable;
 using AspeSdilene;
 using static AspeClient.Tools.SdileneObjekty;
 

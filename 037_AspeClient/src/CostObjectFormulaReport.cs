@@ -7,7 +7,6 @@ using System.Data;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
-using Aspe.Cesty;
 
 using AspeServer.Interface;
 

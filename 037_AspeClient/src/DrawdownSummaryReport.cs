@@ -5,7 +5,6 @@ using System.Data;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using Aspe3.SdileneObjekty;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 

@@ -4,15 +4,12 @@ using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Modul_08_Sa_Ko.SaKo;
 using AspeClient.CR_cz.Modul_07_Fakturace;
 using AspeServer;
-using AspeClient.Modul_07_Fakturace;
 using AspeClient.zalozkaParametry;
 using AspeSdilene;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeServer.Interface.SdilOb;
 using AspeClient.CR_cz;
 using static AspeClient.Tools.SdileneObjekty;
 

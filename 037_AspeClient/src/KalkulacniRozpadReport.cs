@@ -5,7 +5,6 @@ using AspeShared.Dodatky;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.RoleClient;
 using System.Data;
 
 namespace AspeClient

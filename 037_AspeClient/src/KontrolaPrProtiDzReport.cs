@@ -7,8 +7,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeSdilene.Dodatky;
-using AspeSdilene.Dodatky.RozvrhOrOrg;
 using AspeServer;
 using AspeShared;
 

@@ -7,7 +7,6 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using System.Data;
 using AspeClient.CR_cz.Modul_10_Controlling;
-using AspeClient.Tools.Knihovny;
 using AspeShared;
 
 namespace AspeClient

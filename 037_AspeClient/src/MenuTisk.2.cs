@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using C1.Win.C1Input;
 using C1.Win.C1List;
-using Datova_Vrstva;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Data;

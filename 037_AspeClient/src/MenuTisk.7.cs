@@ -1,7 +1,6 @@
 using AspeClient.Tools;
-using AspeClient.Zdarzeni;
 using AspeServer.Interface;
-using modulCiselniky;
+using AspeClient.modulCiselniky;
 using System;
 using System.Collections;
 using System.Collections.Generic;

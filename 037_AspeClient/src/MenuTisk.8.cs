@@ -5,20 +5,12 @@ using System.Data;
 using System.IO;
 using System.Xml.Serialization;
 
-using AspeClient.SdileneCtrls.Forms;
-using AspeClient.SdileneCtrls.LocalLib;
-using AspeClient.SdileneCtrls.Helpers;
-using AspeClient.ASPEClient.AspeClientTool;
 using AspeServer.Interface;
-using ASPEShared;
 using AspeSdilene;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Pripadova_Data.Tabulky;
 using AspeClient.Tools;
 using AspeShared;
-using AspeShared.Stavajici;
 using AspeShared.Dodatky;
-using AspeClient.Modules.Dodatky;
 #if CRYSTAL
 using CrystalDecisions.CrystalReports.Engine;
 #endif

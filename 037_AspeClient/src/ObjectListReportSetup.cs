@@ -7,12 +7,8 @@ using AspeServer.Interface;
 using GemBox.Spreadsheet;
 using CrystalDecisions.CrystalReports.Engine;
 
-using AspeClient.Ikonky;
 using AspeClient.Tools;
-using AspeClient.Dialogy;
-using AspeClient.modulRozpocet;
-using AspeClient.SdileneCtrls.FlexGrid;
-using AspeClient.SdileneCtrls.FlexGrid.ColManas;
+using AspeClient.Rozpocet;
 
 
 

@@ -6,7 +6,6 @@ namespace AspeClient {
 	using AspeServer.Interface;
 	using Tools;
 	using SdileneCtrls;
-	using Aspe.Shared;
 	using CrystalDecisions.CrystalReports.Engine;
 
 	/// <summary>

@@ -5,7 +5,6 @@ using AspeServer.Interface;
 using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
-using CR;
 using AspeClient.CR_cz.Ciselniky;
 
 namespace AspeClient

@@ -6,11 +6,9 @@ using CrystalDecisions.CrystalReports.Engine;
 
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.zalozkaNastaveni;
 using AspeClient.CR_cz;
 using AspeClient.CR_cz.Modul_03_Stavba;
 using AspeClient.zalozkaParametry;
-using AspeClient.zalozkaParametry.dataGrid;
 using System;
 using System.Data;
 

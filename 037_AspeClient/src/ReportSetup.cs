@@ -7,12 +7,10 @@ using AspeClient.SdileneCtrls;
 using AspeServer.Interface;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeSdilene.Enums;
-using AspeSdilene.Structures;
 using AspeClient.CR_cz.Modul_03_Stavba;
 using AspeClient.Tools;
 using AspeServer;
 using AspeSdilene;
-using AspeClient.Parametry;
 using AspeServer.Interface;
 
 namespace AspeClient

@@ -6,13 +6,10 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
 
-using CisloticSestav;
-using Aspe_CrysRepLib;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.zalozkaParametry;
-using Localization;
 
 namespace AspeClient
 {

@@ -7,12 +7,10 @@ using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
 
 
-using CisloticSestav;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.zalozkaParametry;
-using Localization;
 
 namespace AspeClient
 {

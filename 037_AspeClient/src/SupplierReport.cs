@@ -5,7 +5,6 @@ namespace AspeClient {
 	using System.Data.SqlClient;
 	using AspeServer.Interface;
 	using Tools;
-	using Aspe.Shared;
 	using CrystalDecisions.CrystalReports.Engine;
 
 	/// <summary>

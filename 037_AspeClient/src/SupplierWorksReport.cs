@@ -5,7 +5,6 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using System.Data;
 using AspeClient.CR_cz.Modul_03_Stavba;
-using AspeClient.Tools.Knihovny;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace AspeClient

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
-using AspeClient.Tools.TiskovaStrategie;
 using static AspeClient.Tools.SdileneObjekty;
 
 

@@ -6,7 +6,6 @@ using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.CR_cz.Modul_06_Cerpani;
 using AspeClient.CR_cz;
-using AspeClient.Generic_forms;
 
 namespace AspeClient
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel.Design;
 using System.Threading;
 
-using MenuTisk;
 
 using CrystalDecisions.CrystalReports.Engine;
 using static AspeClient.SdileneCtrls.PrintForm;

@@ -8,9 +8,7 @@ using System.Windows.Forms;
 using AspeClient.SdileneCtrls.TextBoxs;
 
 using AspeServer.Interface;
-using AspeClient.ProvozObj;
 
-using AspeClient.zalozkaParametry.obecne;
 
 
 namespace AspeClient

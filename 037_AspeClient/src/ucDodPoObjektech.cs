@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using AspeClient.SdileneCtrls.TextBoxs;
 
 using AspeServer.Interface;
-using AspeClient.ProvozObj;
 
 namespace AspeClient
 {

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using aspeDbHelper;
-using AspeClient.zalozkaParametry.obecne;
 
 
 namespace AspeClient

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
-using aspeDbHelper;
 
 namespace AspeClient
 {

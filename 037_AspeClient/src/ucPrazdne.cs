@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using AspeClient.zalozkaParametry.obecne;
 
 namespace AspeClient
 {

@@ -4,13 +4,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Controls.PopUpCalendar;
 
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 
 using AspeServer.Interface;
-using AspeClient.ProvozObj;
 
 namespace AspeClient
 {

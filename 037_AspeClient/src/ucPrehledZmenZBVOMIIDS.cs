@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls;
 using AspeServer.Interface;
-using AspeClient.Parametry;
 
 namespace AspeClient
 {

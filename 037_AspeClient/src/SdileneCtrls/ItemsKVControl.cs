@@ -3,12 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data;
-using AspeClient.SdileneCtrls.DataSety;
-using AspeClient.SdileneCtrls.Nase;
 using AspeServer.Interface;
-using Dorvara.Shared;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
 
 using AspeServer.Interface;
 using AspeSdilene;

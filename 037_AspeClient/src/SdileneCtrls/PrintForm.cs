@@ -11,21 +11,13 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using AspeClient.SdileneCtrls.ButtonsTextBox;
-using AspeClient.Globals;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls;
-using AspeClient.Tools.Dialog;
 using System.Reflection;
-using AspeClient.Tools.ModulASPESpravce;
 using AspeServer.Interface;
-using AspeClient.DBCommonClasses;
-using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.zalozkaRozsireni;
-using AspeClient.SdileneCtrls.Consts;
 using AspeClient.SdileneCtrls.Buttons;
 
 namespace AspeClient.SdileneCtrls

@@ -9,9 +9,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using AspeServer.Interface;
-using Dorvara.Shared;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
 
 using AspeServer.Interface;
 using AspeSdilene;

@@ -1,12 +1,8 @@
 using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
-using AspeClient.SdileneCtrls.Nase;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
-using Dorvara.Shared;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
 
 namespace AspeClient.SdileneCtrls
 {

@@ -3,21 +3,14 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using AspeClient.SdileneCtrls.DataSety;
-using AspeClient.SdileneCtrls.Nase;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
-using Dorvara.Shared;
 
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeServer.Interface;
-using AspeServer.DataAccess;
 
 using AspeSdilene.Enums;
-using AspeSdilene.Strings;
 
 namespace AspeClient.SdileneCtrls
 {

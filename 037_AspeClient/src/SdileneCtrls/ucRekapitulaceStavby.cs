@@ -8,9 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using AspeServer.Interface;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
-using Dorvara.Shared;
 using AspeClient.SdileneCtrls.TextBoxs;
 
 using AspeServer.Interface;

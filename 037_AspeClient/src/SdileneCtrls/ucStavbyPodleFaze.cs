@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using AspeServer.Interface;
-using AspeServer.Objekty;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeSdilene.Pomucky.Slovnik;
 using AspeSdilene.Enums;
 
 namespace AspeClient.SdileneCtrls

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Data;
 using static AspeClient.Tools.SdileneObjekty;
 
-using StringResources;
-using AspeClient.TiskyDev;
 using Aspose.Cells;
 using Aspose.Cells.Drawing;
 

@@ -7,11 +7,7 @@ using System.Drawing;
 using System.Diagnostics;
 
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Forms.Dialogy;
 
-using AspeClient.Vyroba;
-using AspeClient.Tools.Dash;
-using AspeClient.SpolecneObjekty;
 
 using Aspose.Cells;
 using Aspose.Cells.Drawing;

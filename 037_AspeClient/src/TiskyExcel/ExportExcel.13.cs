@@ -3,19 +3,17 @@ using System.Data;
 using System.Windows.Forms;
 using AspeServer;
 using C1.Win.C1FlexGrid;
-using SdileneW32;
 using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.Shared;
 using System.Drawing;
 using CrystalDecisions.CrystalReports.Engine;
-using modulRozpocet;
+using AspeClient.Rozpocet;
 using System.Media;
 using System.Data.OleDb;
 using GemBox.Spreadsheet;
 using Aspose.Cells;
 using Excel = Microsoft.Office.Interop.Excel;
 using AspeClient.SdileneCtrls;
-using AspeSoapLib;
 
 namespace AspeClient.TiskyExcel
 {

@@ -12,10 +12,7 @@ namespace AspeClient.TiskyExcel {
     using C1.Win.C1FlexGrid;
     using C1.Win.C1FlexGrid.Util;
 
-    using ExportSnap;
 
-    using Aspe.Shared;
-    using VefDat;
 
     using Aspose.Cells;
     using GemBox.Spreadsheet;

@@ -6,7 +6,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using System.Collections;
 using System.Windows;
 using AspeServer;
-using AspeControlsCommon;
 
 
 namespace AspeClient.TiskyExcel {

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 
 using Aspose.Cells;
-using aspeConst;
 using AspeShared;
 using AspeShared.Dodatky;
 namespace AspeClient.TiskyExcel

@@ -4,8 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using GemBox.Spreadsheet;
 
-using AspeServer.ClientApp;
-using AspeServer.ClientCache;
 using System.IO;
 using Aspose.Cells;
 using Excel = Microsoft.Office.Interop.Excel;

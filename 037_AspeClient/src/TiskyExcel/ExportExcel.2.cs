@@ -4,8 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing;
-using AspeClient.Faze2.Tabulky;
-using AspeClient.Faze1;
 
 namespace AspeClient.TiskyExcel
 {

@@ -13,10 +13,8 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 
 // Aspe
-using AspeClient.StartPanel;
 
 using AspeSdilene;
-using AspeSdilene.DataProjektu;
 
 namespace AspeClient.TiskyExcel
 {

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Text;
 using CrystalDecisions.Shared;
-using AspeClient.TiskyReports;
 using AspeClient.Tools;
 using GemBox.Spreadsheet;
 using System.Data.OleDb;
@@ -18,10 +17,6 @@ using System.Linq;
 using Aspose.Cells;
 using System.Data;
 using AspeServer;
-using static AspeClient.Tools.GlobalVariables;
-using static AspeClient.Tools.Tools_modul;
-using static AspeClient.Tools.ExportExcelTools;
-using static AspeClient.Tools.ProhlizecExcelExt;
 using static AspeClient.Tools.Resource;
 
 

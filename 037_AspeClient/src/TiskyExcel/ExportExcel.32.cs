@@ -6,17 +6,10 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid.Util;
 using System.Drawing;
 using Aspose.Cells;
-using AspeClient.Utils;
-using AspeClient.Barvy;
-using AspeClient.FormaciTisku;
-using AspeClient.UserInterface;
 
 using Excel = Microsoft.Office.Interop.Excel;
 using GemBox.Spreadsheet;
-using AspeClient.Controls;
-using AspeClient.UI.Controls;
 using AspeClient.Tools;
-using AspeClient.Utils.Versioning;
 
 namespace AspeClient.TiskyExcel
 {

@@ -4,11 +4,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Aspose.Cells;
-using modulAspe;
-using modulCiselniky;
-using AspeClient.TadoTisky.Data;
+using AspeClient.modulAspe;
+using AspeClient.modulCiselniky;
 using AspeClient.Properties;
-using AspeClient.Utils;
 
 namespace AspeClient.TiskyExcel
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using System.Diagnostics;
-using AspeClient.TiskyCM;
 using System.Data;
 using System.Windows.Forms;
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
-using AspeClient.tiskyExcelaspose;
 using System.Windows.Forms;
 
 namespace AspeClient.TiskyExcel

@@ -1,6 +1,5 @@
 namespace AspeClient.TiskyExcel
 {
-    using Aspe.Controls;
     using AspeServer;
     using Aspose.Cells;
     using AspeShared;

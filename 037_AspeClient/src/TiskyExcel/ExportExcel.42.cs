@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using AspeClient.Classes;
 using System.Data;
 using Aspose.Cells;
 using System.Drawing;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.IO;
 using System.Diagnostics;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 using Aspose.Cells;
 
 

@@ -13,8 +13,6 @@ using System.Drawing.Drawing2D;
 using AspeShared;
 using AspeShared.Dodatky;
 using System.Security.Policy;
-using AspeClient.modulRozpocet.Podekrany;
-using AspeClient.Reporty.TiskyExcel;
 using Aspose.Cells;
 
 namespace AspeClient.TiskyExcel

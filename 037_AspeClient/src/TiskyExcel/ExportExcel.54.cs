@@ -9,7 +9,7 @@ using Aspose.Cells;
 
 
 using AspeClient.modulAspe;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 
 using AspeClient.modulCiselniky;
 

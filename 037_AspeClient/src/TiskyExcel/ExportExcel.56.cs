@@ -1,13 +1,8 @@
 using System;
 using AspeServer;
 using System.Data;
-using ClientTools;
-using DataComboTools;
-using modulTisky;
-using modulCiselniky;
-using FiltrovaniDat;
-using modulAspe;
-using VypBiz;
+using AspeClient.modulCiselniky;
+using AspeClient.modulAspe;
 using System.Collections;
 using WinForms = System.Windows.Forms;
 using wfcc = System.Windows.Forms.Control;
@@ -19,13 +14,11 @@ using AspeClient.SdileneCtrls;
 using TextBox = System.Windows.Forms.TextBox;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Label = System.Windows.Forms.Label;
-using modulRozpocet;
+using AspeClient.Rozpocet;
 using WpfAspeControls;
 using Aspose.Cells;
 using AspeClient.TiskyExcel;
 using GemBox.Spreadsheet;
-using AspeClient.Controls;
-using AspeClient.Tisky;
 
 
 namespace AspeClient.TiskyExcel

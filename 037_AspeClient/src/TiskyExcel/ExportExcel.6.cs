@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using AspeClient.Enums;
-using AspeClient.Tisky;
 using Microsoft.Office;
 using System.Data;
 using static AspeClient.Tools.SdileneObjekty;

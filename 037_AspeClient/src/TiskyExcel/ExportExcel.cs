@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
-using AspeClient.Procedury.Statika.Reporty;
 using System.Runtime.InteropServices;
 using Aspose.Cells.Drawing;
 using System.Linq;

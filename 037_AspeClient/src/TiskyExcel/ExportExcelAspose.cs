@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
-using dmsole;
 using excel = Microsoft.Office.Interop.Excel;
 using GemBox.Spreadsheet;
-using AspeClient.TiskyCrystal;
 using Aspose.Cells;
 namespace AspeClient.TiskyExcel
 {

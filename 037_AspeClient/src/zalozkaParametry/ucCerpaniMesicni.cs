@@ -7,7 +7,6 @@ using C1.Win.C1Input;
 using C1.Win.C1List;
 using AspeSdilene;
 using System.Collections.Generic;
-using AspeClient.SdileneObjekty;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 

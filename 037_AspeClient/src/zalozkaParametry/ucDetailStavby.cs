@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.ButtonsBox;
 using AspeClient.SdileneCtrls;
-using AspeClient.zalozkaParametry.obecne;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeSdilene;

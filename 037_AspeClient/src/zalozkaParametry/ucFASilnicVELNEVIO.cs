@@ -8,12 +8,9 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.MesicRokKalendar;
-using AspeClient.SdileneCtrls.Prubehove;
-using AspeClient.exceptions;
 using AspeServer.Interface;
 
 
-using ASPE.param;
 namespace AspeClient.zalozkaParametry
 {
 	public class ucFASilnicVELNEVIO : UserControl, IParametrySestavy

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AspeClient.SdileneCtrls.TextBoxs;
 using System.Data.Common;
 using AspeServer.Interface;
-using AspeSdilene.Tridy;
 using AspeSdilene.Enums;
 
 namespace AspeClient.zalozkaParametry

@@ -13,8 +13,6 @@ using AspeClient.ZalozkaVolitelne;
 using DTO = AspeSdilene.DTO;
 using Enums = AspeSdilene.Enums;
 using parametry = AspeSdilene.DTO.Parametry;
-using NavrhProp = AspeSdilene.DTO.NavrhProp;
-using AspeSdilene.DTO;
 using AspeClient.SdileneCtrls;
 using AspeSdilene.Enums;
 

@@ -2,14 +2,10 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using AspeClient.SdileneCtrls.Grid;
-using AspeClient.SdileneCtrls.Pracovni;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeSdilene.ApplicationAppContext;
 using TYP_FIRMY = AspeSdilene.Enums.TYP_FIRMY;
 using TYP_UZLU = AspeSdilene.Enums.TYP_UZLU;
 using AspeSdilene;
-using AspeSdilene.Sdilene;
 
 namespace AspeClient.zalozkaParametry
 {

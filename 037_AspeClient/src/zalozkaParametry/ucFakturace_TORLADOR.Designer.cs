@@ -5,12 +5,8 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Dokumenty;
 using AspeServer.Interface;
-using AspeClient.Tools.EventArgy;
-using AspeClient.SdileneCtrls.FlexGrid;
 using AspeClient.ZalozkaVolitelne;
-using AspeClient.SdileneCtrls.VyberCiselniku;
 using AspeSdilene.Enums;
 namespace AspeClient.zalozkaParametry
 {

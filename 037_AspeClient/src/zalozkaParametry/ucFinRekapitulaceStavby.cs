@@ -5,13 +5,11 @@ using System.Windows.Forms;
 
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.ButtonsBox;
 using AspeClient.SdileneCtrls;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeClient.SdileneCtrls.DoubleCalendar;
-using AspeClient.zalozkaParametry.obecne;
 
 namespace AspeClient.zalozkaParametry
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.DoubleCalendar;
-using AspeClient.SdileneCtrls.Triedy;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;

@@ -11,7 +11,6 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 
-using AspeClient.Modul_Aspe;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 

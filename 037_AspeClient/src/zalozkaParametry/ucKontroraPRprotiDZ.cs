@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using AspeClient.Tlumic;
 namespace AspeClient.zalozkaParametry
 {
     /// <summary>

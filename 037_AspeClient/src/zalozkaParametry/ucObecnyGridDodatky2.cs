@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Agents = AspeClient.AgentGUIObj;
 
 
 using AspeSdilene;

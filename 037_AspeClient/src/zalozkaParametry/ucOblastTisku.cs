@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using AspeServer.Interface;
-using AspeClient.Pomocne;
 using AspeShared;
 
 namespace AspeClient.zalozkaParametry

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Agents = AspeClient.AgentGUIObj;
 
 
 using AspeSdilene;

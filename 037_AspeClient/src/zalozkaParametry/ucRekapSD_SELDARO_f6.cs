@@ -4,7 +4,6 @@ namespace AspeClient.zalozkaParametry
     using AspeClient.modulCiselniky.pgs;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.TextBoxs;
-    using AspeClient.zalozkaParametry.obecne;
     using AspeClient.ZalozkaVolitelne;
     using AspeSdilene.Enums;
     using AspeServer;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using AspeSdilene;
-using AspeSdilene.Resources;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;

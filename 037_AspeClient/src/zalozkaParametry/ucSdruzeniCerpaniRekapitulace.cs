@@ -8,14 +8,8 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Objekty;
-using AspeClient.SdileneCtrls.Editory;
 
-using AspeClient.CiselnikyServis;
 
-using AspeClient.lib.ZobrazeniTabulek;
-using AspeClient.lib.Tisk;
-using AspeClient.SdileneCtrls.Tables;
 
 using AspeServer.Interface;
 using System.Linq;

@@ -6,12 +6,8 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer;
-using AspeServer.Classes;
 using AspeServer.Interface;
-using AspeShared.Formulare;
 using AspeClient.ZalozkaVolitelne;
-using AspeShared.ProgramData;
-using AspeClient.SestavyIniDataTableAdapters;
 
 namespace AspeClient.zalozkaParametry {
     /// <summary>

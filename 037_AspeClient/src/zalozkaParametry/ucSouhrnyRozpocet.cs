@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel.Design;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.Dialogy;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.ZalozkaVolitelne;
-using AspeClient.zalozkaParametry.obecne;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 

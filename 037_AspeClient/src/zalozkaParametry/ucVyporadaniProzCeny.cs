@@ -7,9 +7,7 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.TextBoxs;
-using SdileneFunkce;
 using AspeSdilene.Enums;
-using AspeClient.Tools.ZalozkaVolitelne;
 using AspeClient.ZalozkaVolitelne;
 
 namespace AspeClient.zalozkaParametry

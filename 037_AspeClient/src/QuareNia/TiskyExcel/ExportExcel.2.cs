@@ -5,7 +5,6 @@ using System.Drawing;
 using Aspose.Cells;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using ClientTools;
 using DataTable = System.Data.DataTable;
 using Color = System.Drawing.Color;
 

@@ -11,7 +11,7 @@ using System.Drawing;
 using Aspose.Cells;
 using System.Linq;
 
-using modulRozpocet;
+using AspeClient.Rozpocet;
 
 
 // TATO TŘÍDA VYTVÁŘÍ EXCELOVSKÉ VÝKAZY POMOCÍ KOMPONENTY ASPOSE CELLS

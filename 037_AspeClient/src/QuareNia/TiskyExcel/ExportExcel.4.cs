@@ -8,12 +8,7 @@ using System.Data;
 using static AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1List;
 using AspeServer;
-using QuareNia.RozpocetALDEMEX;
-using QuareNia.ZprávyNáklady;
-using QuareNia.TiskZestav_globalni;
 using AspeClient.Tools;
-using QuareNia.RozpocetALDEMEXCiselniky;
-using QuareNia.TiskyDokladu;
 using Aspose.Cells;
 using C1.Win.C1FlexGrid;
 

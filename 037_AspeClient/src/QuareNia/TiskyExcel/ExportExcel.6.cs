@@ -9,15 +9,13 @@ using Aspose.Cells;
 using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
 using System.Drawing;
-using AldemexShared.Dodatky;
+using AspeShared.Dodatky;
 using AspeServer;
 using GemBox.Spreadsheet;
 using System.IO;
 using QuareNia.modulAldemex;
 
 using Excel = Microsoft.Office.Interop.Excel;
-using QuareNia.RozpoctovaData;
-using QuareNia.VazbaDbNaber;
 
 namespace AspeClient.TiskyExcel
 {

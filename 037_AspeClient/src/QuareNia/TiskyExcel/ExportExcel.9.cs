@@ -1,4 +1,3 @@
-using QuareNia.TiskyExcelLib;
 using System;
 using System.Diagnostics;
 using System.Linq;

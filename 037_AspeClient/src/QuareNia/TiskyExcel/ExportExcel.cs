@@ -5,9 +5,7 @@ using System.IO;
 using Aspose.Cells;
 using System.Resources;
 using static AspeClient.Tools.SdileneObjekty;
-using Tools.SdileneObjekty.Data;
 using System.Text;
-using QuareNia.Sestavy;
 
 namespace AspeClient.TiskyExcel
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using QuareNia.SdileneCtrls.Komponenty.PrechodkyTables;
 
 
 using AspeSdilene.Enums;

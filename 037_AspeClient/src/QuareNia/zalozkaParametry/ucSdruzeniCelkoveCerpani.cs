@@ -6,7 +6,6 @@ using AspeServer;
 using AspeClient.Tools;
 using AspeClient.ZalozkaVolitelne;
 using AspeSdilene;
-using AspeSdilene.Zprava;
 
 namespace AspeClient.zalozkaParametry
 {

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.SdileneCtrls.Ja;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;

@@ -2,8 +2,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls;
-using AspeClientTool;
-using AspeServer.InformaceDataAspe;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
 

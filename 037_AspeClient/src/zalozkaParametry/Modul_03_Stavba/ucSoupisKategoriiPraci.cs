@@ -7,7 +7,6 @@ using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using System.Drawing.Drawing2D;
 using AspeServer.Interface;
-using AspeClient.news.frmmain;
 
 namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {

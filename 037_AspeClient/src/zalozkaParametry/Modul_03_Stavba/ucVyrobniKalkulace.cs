@@ -11,10 +11,8 @@ using AspeClient.SdileneCtrls.CombaPKVaSR;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
-using AspeClient.zalozkaParametry.obecne;
 
 using AspeServer.Interface;
-using AspeServer.Soubory;
 
 namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {

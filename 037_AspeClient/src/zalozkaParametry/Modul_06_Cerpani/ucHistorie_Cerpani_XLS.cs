@@ -14,7 +14,6 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.ZalozkaVolitelne;
 using AspeClient.zalozkaParametry;
-using AspeClient.zalozkaParametry.obecne;
 
 /// <summary>
 /// VÝPIS HISTORIE ČERPÁNÍ

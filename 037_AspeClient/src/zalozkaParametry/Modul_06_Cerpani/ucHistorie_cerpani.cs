@@ -7,12 +7,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using AspeSdilene.Enums;
-using AspeSdilene.zalozkaParametry.obecne;
 
 using AspeServer.Interface;
 
 using AspeClient.Tools;
-using AspeClient.zalozkaParametry.obecne;
 using AspeClient.SdileneCtrls;
 using AspeClient.ZalozkaVolitelne;
 using AspeClient.SdileneCtrls.Expander;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.Zahlavi;
 using AspeClient.Tools;
 
 namespace AspeClient.zalozkaParametry.Modul_08_Harmonogram

@@ -3,15 +3,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using AspeServer.Interface;
-using AspeServer.Databaze;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.Zahlavi;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
-using AspeClient.SdileneCtrls.RTFeditor;
 using AspeClient.Tools;
 using AspeSdilene;
-using AspeServer.Sestavy;
 using AspeSdilene.Enums;
 
 namespace AspeClient.zalozkaParametry.Modul_12_NAbidky

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using C1.Win.C1FlexGrid;
-using AspeClient.Aplikace;
-using AspeClient.SdileneCtrls.Datasety;
 using AspeClient.SdileneCtrls;
 using AspeServer.Interface;
-using AspeClient.zalozkaZobrazeni.Modul_03_Rozpracovanost;
 
 namespace AspeClient.zalozkaParametry.Modul_18_ZBV
 {

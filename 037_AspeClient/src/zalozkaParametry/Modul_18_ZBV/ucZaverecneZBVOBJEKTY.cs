@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using System.Data;
-using modulAspe.nastaveni;
 
 namespace AspeClient.zalozkaParametry.Modul_18_ZBV
 {
