@@ -7,6 +7,7 @@ using System.Data;
 
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient
 {

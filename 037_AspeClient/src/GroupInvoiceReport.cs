@@ -9,6 +9,7 @@ using System.Data;
 using CrystalDecisions.CrystalReports.Engine;
 
 using System.Windows.Forms;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient
 {

@@ -8,6 +8,7 @@ using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient.CR_cz.Modul_12_Nabidky;
+using AspeClient.Tools;
 
 namespace AspeClient
 {

@@ -6,6 +6,7 @@ using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient.CR_cz.Ciselniky;
+using AspeClient.Tools;
 
 namespace AspeClient
 {

@@ -7,6 +7,7 @@ using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient.CR_cz.Modul_06_Cerpani;
+using AspeClient.Tools;
 
 namespace AspeClient
 {

@@ -42,7 +42,7 @@ namespace AspeClient.TiskyExcel
                     // The license and logo are set up before the first picture insertion, which
                     // uses logoASPE.
                     Nastav_licenci_ASPOSE();
-                    Nastav_logo_ALDEMEX(nazevLogo_mini);
+                    Nastav_logo_ASPE(nazevLogo_mini);
                     System.Drawing.Color barva_cervena = Color.FromArgb(255, 204, 204);
                     System.Drawing.Color barva_zluta = Color.FromArgb(255, 255, 204);
                     System.Drawing.Color barva2 = Color.FromArgb(220, 230, 241);

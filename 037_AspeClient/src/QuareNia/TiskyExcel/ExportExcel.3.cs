@@ -107,7 +107,7 @@ namespace AspeClient.TiskyExcel
 
                    // The logo is loaded before Pictures.Add uses logoASPE for the top-left
                    // picture.
-                   Nastav_logo_ALDEMEX(nazevLogo_mini);
+                   Nastav_logo_ASPE(nazevLogo_mini);
 
                    // ###################### STYLY PRO ASPOSE ########################## - je nutné předpřipravit a nastavit
 

@@ -14,6 +14,7 @@ using AspeServer;
 using GemBox.Spreadsheet;
 using System.IO;
 using QuareNia.modulAldemex;
+using AspeClient.modulAspe;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -141,7 +142,7 @@ namespace AspeClient.TiskyExcel
                     // client and administrator rows 6 and 7 are printed.
                     int posur = 7;
 
-                    Nastav_logo_ALDEMEX(nazevLogo_mini);
+                    Nastav_logo_ASPE(nazevLogo_mini);
                     string cena_v_mene = string.Empty;
                     // Currency in the column captions: the variant's currency code in brackets
                     // when prices are in a currency, otherwise Kč. This needs a row in the

@@ -106,7 +106,7 @@ namespace AspeClient.TiskyExcel
 
             Aspose.Cells.StyleFlag flag0 = new StyleFlag { All = true };
 
-            Nastav_logo_ALDEMEX(nazevLogo_mini);
+            Nastav_logo_ASPE(nazevLogo_mini);
 
             wsRekapitulace.IsGridlinesVisible = false;
             wsRekapitulace.Pictures.Add(0, 0, logoASPE);
@@ -424,7 +424,7 @@ namespace AspeClient.TiskyExcel
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(ds.Tables[0].Rows[0]["ZokrJOC"]));
                     sBunkyHorizontalLeft.HorizontalAlignment = TextAlignmentType.Left;
 
-                    Nastav_logo_ALDEMEX(nazevLogo_mini);
+                    Nastav_logo_ASPE(nazevLogo_mini);
 
                     worksheet.IsGridlinesVisible = false;
                     worksheet.Pictures.Add(0, 0, logoASPE);

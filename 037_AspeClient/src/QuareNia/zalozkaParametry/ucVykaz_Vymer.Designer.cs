@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using QuareNia.modulAldemex;
+using AspeClient.modulAspe;
 using QuareNia.SdileneCtrls;
 using AspeClient.SdileneCtrls;
 using QuareNia.SdileneCtrls.C1Ex;
