@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Configuration;
+using System.Xml;
 using AspeClient.Tools;
 using AspeSdilene.Kodovani;
 using Xunit;
@@ -33,6 +35,22 @@ namespace AspeTests.Client
             {
                 AppDomain.Unload(domena);
             }
+        }
+
+        [Fact]
+        public void AspeUpdateFindsTheHostOfTheClientsUrlByPosition()
+        {
+            string soubor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AspeClient.exe.config");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(soubor);
+            // as UpdateForm.ThreadProc: the node by position, the host between the last '/' and the ':' before the port
+            string adresa = doc.ChildNodes[1].ChildNodes[2].ChildNodes[0].ChildNodes[0].InnerXml;
+            int dvojtecka = adresa.LastIndexOf(':');
+            string server = adresa.Substring(adresa.LastIndexOf('/', dvojtecka) + 1, dvojtecka - adresa.LastIndexOf('/', dvojtecka) - 1);
+
+            ExeConfigurationFileMap mapa = new ExeConfigurationFileMap { ExeConfigFilename = soubor };
+            Configuration konfigurace = ConfigurationManager.OpenMappedExeConfiguration(mapa, ConfigurationUserLevel.None);
+            Assert.Equal(new Uri(konfigurace.AppSettings.Settings["url"].Value).Host, server);
         }
 
         private static void NactiNastaveniJakoMain()
