@@ -1390,7 +1390,7 @@ namespace AspeClient.modulCiselniky
             // The inner text box follows the control's font, so a font set on the control also
             // changes the lookup text.
             likeTextBox.Font = Font;
-            using (Graphics gr = Graphics.FromHdc(GetWindowDC(Handle)))
+            using (Graphics gr = CreateGraphics())
             {
                 // The sample text has an accented capital and a letter with a descender, so the
                 // measured height covers the full line.
@@ -1416,8 +1416,6 @@ namespace AspeClient.modulCiselniky
           int nWidthEllipse,  // width of ellipse
           int nHeightEllipse  // height of ellipse
         );
-        [DllImport("user32")]
-        private static extern IntPtr GetWindowDC(IntPtr hwnd);
 
         private void likeTextBox_ReadOnlyChanged(object sender, EventArgs e)
         {

@@ -109,9 +109,6 @@ namespace QuareNia.SdileneCtrls.C1Ex
             OnTextChanged(e);
         }
 
-        [DllImport("user32", EntryPoint = "GetWindowDC")]
-        private static extern IntPtr GetWindowDC(IntPtr hwnd);
-
         [DllImport("Gdi32.dll", EntryPoint = "CreateRoundRectRgn")]
         private static extern IntPtr CreateRoundRectRgn
         (
@@ -136,7 +133,7 @@ namespace QuareNia.SdileneCtrls.C1Ex
         /// </summary>
         private void BorderTextBox_FontChanged(object sender, EventArgs e)
         {
-            using (Graphics g = Graphics.FromHdc(GetWindowDC(Handle)))
+            using (Graphics g = CreateGraphics())
             {
                 // The sample string's height drives the editor height, so text in the new font
                 // fits without clipping.

@@ -309,7 +309,7 @@ namespace QuareNia.SdileneCtrls.DoubleCalendar
             // Row height is measured on Ř and g, a tall accented capital and a descender, so both
             // fit. The picker and the overlay get that height minus 10; for example, 23 px
             // measured gives 13 px.
-            using (Graphics g = Graphics.FromHdc(GetWindowDC(Handle)))
+            using (Graphics g = CreateGraphics())
             {
                 SizeF sizeOfText = g.MeasureString("Řg", Font);
                 textBox.Height = (int)(sizeOfText.Height - 10);
@@ -331,9 +331,6 @@ namespace QuareNia.SdileneCtrls.DoubleCalendar
             panel1.Size = new Size(Width - 4 - Padding.Right - 6, textBox.Height-4);
             panel1.Location = new Point(4 + Padding.Left, (Height - panel1.Height - 2 * actualBorderWidth) / 2);
         }
-
-        [DllImport("user32")]
-        private static extern IntPtr GetWindowDC(IntPtr hwnd);
 
         /// <summary>
         /// Initializes a new instance of the <see cref="CalenTextBox"/> class.

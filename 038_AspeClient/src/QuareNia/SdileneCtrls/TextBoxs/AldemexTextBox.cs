@@ -274,12 +274,6 @@ namespace QuareNia.SdileneCtrls.TextBoxs
 
     #endregion
 
-    /// <summary>
-    /// Gets the DC of the whole window to measure text. The DC is never handed back with ReleaseDC.
-    /// </summary>
-    [DllImport("user32", CharSet = CharSet.Auto, SetLastError = false, ExactSpelling = true)]
-    private static extern IntPtr GetWindowDC(IntPtr hwnd);
-
     [DllImport("Gdi32.dll", CharSet = CharSet.Auto, SetLastError = false, ExactSpelling = true)]
     private static extern IntPtr CreateRoundRectRgn(
       int nLeftRect,
@@ -308,7 +302,7 @@ namespace QuareNia.SdileneCtrls.TextBoxs
       // height follows the font.
       if (!this.Multiline)
       {
-        using (var g = System.Drawing.Graphics.FromHdc(GetWindowDC(this.Handle)))
+        using (var g = this.CreateGraphics())
         {
           // The sample holds a tall accented capital and a descender, so the measure covers the
           // full line height.

@@ -215,9 +215,6 @@ namespace QuareNia.SdileneCtrls.TextBoxs
       }
     }
 
-    [DllImport("user32", CharSet = CharSet.Auto, SetLastError = false, ExactSpelling = true)]
-    private static extern IntPtr GetWindowDC(IntPtr hwnd);
-
     [DllImport("Gdi32.dll", CharSet = CharSet.Auto, SetLastError = false, ExactSpelling = true)]
     private static extern IntPtr CreateRoundRectRgn(
       int nLeftRect,
@@ -245,8 +242,8 @@ namespace QuareNia.SdileneCtrls.TextBoxs
     private void BorderTextBox_FontChanged(object sender, EventArgs e)
     {
       // Unlike AldemexTextBox, this always uses the single-line height, even when Multiline is
-      // set. The window DC is not released.
-      using (var g = System.Drawing.Graphics.FromHdc(GetWindowDC(this.Handle)))
+      // set.
+      using (var g = this.CreateGraphics())
       {
         // It always adds 1px:
           var fontHeight = g.MeasureString("Řg", this.Font);
