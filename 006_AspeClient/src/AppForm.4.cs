@@ -480,7 +480,6 @@ namespace AspeClient
         {
             if ((seznam_firem != null) && (seznam_firem.Count > 0))
             {
-#if CHANGE_PASSWORD // until ChangePasswordForm exists (no source in the tree, no server call that changes a password)
                 if ((loginfo != null) && (loginfo.AuthType == AuthenticationType.SQL))
                 {
                     // Create a new ChangePassword form.
@@ -510,7 +509,6 @@ namespace AspeClient
                         }
                     }
                 }
-#endif
             }
         }
 

@@ -942,10 +942,8 @@ namespace AspeClient
 
         private void c1comStopTlacitko_Click(object sender, ClickEventArgs e)
         {
-#if TELDAREL_STOP // until frmSTOP and TELDARELStopOdeslaniSPP exist (no source in the tree)
             frmSTOP frmSTOP = new frmSTOP();
             frmSTOP.ShowDialog();
-#endif
         }
 
         private void c1comPravaStop_Click(object sender, ClickEventArgs e)
@@ -956,10 +954,8 @@ namespace AspeClient
 
         private void c1comNahratSPPTeldarelStop_Click(object sender, ClickEventArgs e)
         {
-#if TELDAREL_STOP // until frmSTOP and TELDARELStopOdeslaniSPP exist (no source in the tree)
             TELDARELStopOdeslaniSPP formTELDARELStop = new TELDARELStopOdeslaniSPP();
             formTELDARELStop.ShowDialog();
-#endif
         }
 
         private void modulBar1_Click_1(object sender, ModulBar.ButtonClickEventArgs e)
