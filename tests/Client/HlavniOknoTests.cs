@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Serialization;
+using AspeClient;
+using AspeClient.Tools;
+using AspeSdilene;
+using AspeServer.Interface;
+using AspeServer.Jadro;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>
+    /// Okna, která hlavní okno otevírá: změna hesla po přihlášení a tlačítka TELDAREL-STOP.
+    /// Volání serveru jdou přes remoting na server spuštěný v procesu testů (jako VzdalenyServerTests)
+    /// jménem klienta přihlášeného k firmě, jejíž databáze neodpovídá: server odpoví svou chybou databáze.
+    /// </summary>
+    public class HlavniOknoTests
+    {
+        [Fact]
+        public void ZmenaHesla_NoveHesloDvakratStejneANeprazdne()
+        {
+            Assert.Null(ChangePasswordForm.ZkontrolujHesla("stare", "stare", "nove1", "nove1", false));
+            Assert.Equal("Původní heslo není správné.", ChangePasswordForm.ZkontrolujHesla("stare", "jine", "nove1", "nove1", false));
+            Assert.Equal("Nové heslo nesmí být prázdné.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "  ", "  ", false));
+            Assert.Equal("Nové heslo a jeho potvrzení se neshodují.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "nove1", "nove2", false));
+        }
+
+        [Fact]
+        public void ZmenaHesla_VyssiZabezpeceniChceAspon6Znaku()
+        {
+            Assert.Null(ChangePasswordForm.ZkontrolujHesla("stare", "stare", "kratke", "kratke", true));
+            Assert.Equal("Heslo musí mít alespoň 6 znaků.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "krat", "krat", true));
+        }
+
+        [Fact]
+        public void Stop_SpusteniAUkonceniDojdouNaServerAHlasiChybuDatabaze()
+        {
+            SdileneObjekty.AspeServer = PripojServer();
+            using (frmSTOP okno = new frmSTOP())
+            using (new FirmaBezDatabaze())
+            {
+                // Zpráva jde jen přihlášeným uživatelům firmy; žádný není, server jen odpoví.
+                okno.ZasliZpravu("STOP", 1);
+
+                AspeException e = Assert.Throws<AspeException>(() => okno.SpustStop(1));
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, e.ID);
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => okno.UkonciStop(1)).ID);
+            }
+        }
+
+        [Fact]
+        public void OdeslaniSPP_DojdeNaServerAHlasiChybuDatabaze()
+        {
+            SdileneObjekty.AspeServer = PripojServer();
+            using (TELDARELStopOdeslaniSPP okno = new TELDARELStopOdeslaniSPP())
+            using (new FirmaBezDatabaze())
+            {
+                AspeException e = Assert.Throws<AspeException>(() => okno.OdesliSPP(2024));
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, e.ID);
+            }
+        }
+
+        /// <summary>
+        /// Server s remotingem podle AspeServer.exe.config (jednou za proces) a jeho proxy, jak ji má klient.
+        /// </summary>
+        private static IAspeServer PripojServer()
+        {
+            if (!RemotingConfiguration.GetRegisteredWellKnownServiceTypes().Any(t => t.ObjectUri == "AspeServer"))
+            {
+                string config = Path.Combine(Path.GetDirectoryName(typeof(modulAspeServer).Assembly.Location), "AspeServer.exe.config");
+                RemotingConfiguration.Configure(config, false);
+            }
+            return (IAspeServer)Activator.GetObject(typeof(IAspeServer), "tcp://127.0.0.1:8889/AspeServer");
+        }
+
+        /// <summary>
+        /// Správce firmy, jejíž SQL Server neodpovídá (port 1 tohoto počítače), jako správce, na
+        /// kterého server volání klienta (AspeStorage s jeho guidem) odkáže.
+        /// </summary>
+        private sealed class FirmaBezDatabaze : IDisposable
+        {
+            private static readonly FieldInfo SpravceServeru =
+                typeof(modulAspeServer).GetField("_modulAspeSpravce_thread", BindingFlags.NonPublic | BindingFlags.Static);
+
+            private readonly object _puvodni = SpravceServeru.GetValue(null);
+
+            public FirmaBezDatabaze()
+            {
+                modulSpravce spravce = (modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce));
+                typeof(modulSpravce).GetField("_tabulky", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(spravce, new global::AspeServer.SpravceTabulek("127.0.0.1,1", "aspe_firma", "", "", "SQL"));
+                SpravceServeru.SetValue(null, spravce);
+                CallContext.SetData("ASPE", new AspeStorage { ClientGuid = Guid.NewGuid().ToString() });
+            }
+
+            public void Dispose()
+            {
+                CallContext.FreeNamedDataSlot("ASPE");
+                SpravceServeru.SetValue(null, _puvodni);
+            }
+        }
+    }
+}
