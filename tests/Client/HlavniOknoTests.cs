@@ -1,10 +1,12 @@
 using System;
-using System.IO;
-using System.Linq;
-using System.Runtime.Remoting;
+using System.Collections;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters;
 using AspeClient;
 using AspeClient.Tools;
 using AspeSdilene;
@@ -16,7 +18,7 @@ namespace AspeTests.Client
 {
     /// <summary>
     /// Okna, která hlavní okno otevírá: změna hesla po přihlášení a tlačítka TELDAREL-STOP.
-    /// Volání serveru jdou přes remoting na server spuštěný v procesu testů (jako VzdalenyServerTests)
+    /// Volání serveru jdou přes remoting na server spuštěný v procesu testů (jako ve VzdalenyServerTests)
     /// jménem klienta přihlášeného k firmě, jejíž databáze neodpovídá: server odpoví svou chybou databáze.
     /// </summary>
     public class HlavniOknoTests
@@ -65,17 +67,26 @@ namespace AspeTests.Client
             }
         }
 
+        private static string _adresaServeru;
+
         /// <summary>
-        /// Server s remotingem podle AspeServer.exe.config (jednou za proces) a jeho proxy, jak ji má klient.
+        /// Server jako v AspeServer.exe.config (singleton modulAspeServer za binárním formátovačem a
+        /// AspeServerSink) na vlastním kanálu a adrese, aby se nepotkal s VzdalenyServerTests, který
+        /// konfiguraci serveru načítá sám; vrátí jeho proxy, jak ji má klient.
         /// </summary>
         private static IAspeServer PripojServer()
         {
-            if (!RemotingConfiguration.GetRegisteredWellKnownServiceTypes().Any(t => t.ObjectUri == "AspeServer"))
+            if (_adresaServeru == null)
             {
-                string config = Path.Combine(Path.GetDirectoryName(typeof(modulAspeServer).Assembly.Location), "AspeServer.exe.config");
-                RemotingConfiguration.Configure(config, false);
+                Hashtable vlastnosti = new Hashtable { { "name", "tcpHlavniOkno" }, { "port", 0 }, { "machineName", "127.0.0.1" } };
+                BinaryServerFormatterSinkProvider formatovac = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
+                formatovac.Next = new AspeServerSinkProvider();
+                TcpChannel kanal = new TcpChannel(vlastnosti, new BinaryClientFormatterSinkProvider(), formatovac);
+                ChannelServices.RegisterChannel(kanal, false);
+                RemotingConfiguration.RegisterWellKnownServiceType(typeof(modulAspeServer), "HlavniOkno/AspeServer", WellKnownObjectMode.Singleton);
+                _adresaServeru = kanal.GetUrlsForUri("HlavniOkno/AspeServer")[0];
             }
-            return (IAspeServer)Activator.GetObject(typeof(IAspeServer), "tcp://127.0.0.1:8889/AspeServer");
+            return (IAspeServer)Activator.GetObject(typeof(IAspeServer), _adresaServeru);
         }
 
         /// <summary>
