@@ -42,11 +42,10 @@ namespace AspeClient
 
         /// <summary>
         /// Zkontroluje zadaná hesla: původní heslo musí souhlasit s tím, kterým se uživatel
-        /// přihlásil, nové heslo nesmí být prázdné, musí být zadáno dvakrát stejně a při vyšším
-        /// zabezpečení mít aspoň 6 znaků (jako v údajích uživatele ve správci).
+        /// přihlásil, nové heslo nesmí být prázdné, musí být zadáno dvakrát stejně.
         /// </summary>
         /// <returns>text chyby, nebo null, jsou-li hesla v pořádku</returns>
-        public static string ZkontrolujHesla(string heslo, string puvodniHeslo, string noveHeslo, string noveHesloZnovu, bool vyssiZabezpeceni)
+        public static string ZkontrolujHesla(string heslo, string puvodniHeslo, string noveHeslo, string noveHesloZnovu)
         {
             if ((puvodniHeslo ?? string.Empty).Trim() != (heslo ?? string.Empty).Trim())
             {
@@ -64,11 +63,6 @@ namespace AspeClient
                 return "Nové heslo a jeho potvrzení se neshodují.";
             }
 
-            if (vyssiZabezpeceni && nove.Length < 6)
-            {
-                return "Heslo musí mít alespoň 6 znaků.";
-            }
-
             return null;
         }
 
@@ -81,8 +75,7 @@ namespace AspeClient
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            string chyba = ZkontrolujHesla(_heslo, tbPuvodniHeslo.Text, tbNoveHeslo.Text, tbNoveHesloZnovu.Text,
-                SdileneObjekty.AspeServer.ZabezpeceniRead());
+            string chyba = ZkontrolujHesla(_heslo, tbPuvodniHeslo.Text, tbNoveHeslo.Text, tbNoveHesloZnovu.Text);
             if (chyba != null)
             {
                 MessageBox.Show(chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -26,17 +26,10 @@ namespace AspeTests.Client
         [Fact]
         public void ZmenaHesla_NoveHesloDvakratStejneANeprazdne()
         {
-            Assert.Null(ChangePasswordForm.ZkontrolujHesla("stare", "stare", "nove1", "nove1", false));
-            Assert.Equal("Původní heslo není správné.", ChangePasswordForm.ZkontrolujHesla("stare", "jine", "nove1", "nove1", false));
-            Assert.Equal("Nové heslo nesmí být prázdné.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "  ", "  ", false));
-            Assert.Equal("Nové heslo a jeho potvrzení se neshodují.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "nove1", "nove2", false));
-        }
-
-        [Fact]
-        public void ZmenaHesla_VyssiZabezpeceniChceAspon6Znaku()
-        {
-            Assert.Null(ChangePasswordForm.ZkontrolujHesla("stare", "stare", "kratke", "kratke", true));
-            Assert.Equal("Heslo musí mít alespoň 6 znaků.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "krat", "krat", true));
+            Assert.Null(ChangePasswordForm.ZkontrolujHesla("stare", "stare", "nove1", "nove1"));
+            Assert.Equal("Původní heslo není správné.", ChangePasswordForm.ZkontrolujHesla("stare", "jine", "nove1", "nove1"));
+            Assert.Equal("Nové heslo nesmí být prázdné.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "  ", "  "));
+            Assert.Equal("Nové heslo a jeho potvrzení se neshodují.", ChangePasswordForm.ZkontrolujHesla("stare", "stare", "nove1", "nove2"));
         }
 
         [Fact]

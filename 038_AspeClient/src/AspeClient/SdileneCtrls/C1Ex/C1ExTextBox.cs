@@ -295,7 +295,7 @@ namespace AspeClient.SdileneCtrls.C1Ex
             // tall enough for the full line. For example, a measured height of 13.6 gives
             // (int)(14.1) + 1 = 15 pixels. Reading Handle creates the window handle if it does not
             // exist yet.
-            using (Graphics gp = Graphics.FromHdc(GetWindowDC(this.Handle)))
+            using (Graphics gp = CreateGraphics())
             {
                 SizeF sf = gp.MeasureString("Řg", Font);
                 textBox.Height = (int)(sf.Height + 0.5) + 1;

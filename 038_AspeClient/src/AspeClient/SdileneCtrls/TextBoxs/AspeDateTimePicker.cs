@@ -353,7 +353,7 @@ namespace AspeClient.SdileneCtrls.TextBoxs
         {
             // Measuring "Řg" covers both an accent above and a descender below. The height is
             // rounded and then increased by one; for example, 13.8 becomes 14 + 1 = 15.
-            using (Graphics g = Graphics.FromHdc(GetWindowDC(this.Handle)))
+            using (Graphics g = CreateGraphics())
             {
                 SizeF size = g.MeasureString("Řg", this.Font);
                 textBox.Height = (int)(size.Height + .5) + 1;

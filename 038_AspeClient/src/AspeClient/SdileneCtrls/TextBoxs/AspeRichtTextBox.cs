@@ -93,7 +93,7 @@ namespace AspeClient.SdileneCtrls.TextBoxs
         {
             // The box height follows the measured height of "Řg", rounded and then increased by
             // one.
-            using (Graphics g = Graphics.FromHdc(GetWindowDC(this.Handle)))
+            using (Graphics g = CreateGraphics())
             {
                 SizeF size = g.MeasureString("Řg", this.Font);
                 textBox.Height = (int)(size.Height + .5) + 1;
