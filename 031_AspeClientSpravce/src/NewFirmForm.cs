@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.DirectoryServices;
 using System.Drawing;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 namespace AspeClient.Spravce
 {
 	//=====================================================================

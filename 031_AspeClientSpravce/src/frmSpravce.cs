@@ -15,7 +15,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Vyjimky;
 using AspeClient.SdileneCtrls.Events;
 using AspeClient.Tisky;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 namespace AspeClient.Spravce

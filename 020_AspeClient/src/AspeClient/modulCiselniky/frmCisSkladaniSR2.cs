@@ -3,7 +3,7 @@ namespace AspeClient.modulCiselniky
     using AspeClient.modulCiselniky.KV_SR;
     using AspeClient.modulCiselniky.ucCis;
     using AspeClient.SdileneCtrls.CombaPKVaSR;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeSdilene;
     using AspeSdilene.Enums;
     using AspeServer.Interface;

@@ -4,16 +4,16 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using AldemexSdilene; // VLasitne knihovny 
+using AspeSdilene; // VLasitne knihovny 
 using QuareNiaTool;
 using System.Data.SqlTypes;
 using System.ComponentModel.Design;
-using AldemexShared;
+using AspeShared;
 
 using System.Runtime.CompilerServices;
 
 
-namespace QuareNia.modulCiselniky
+namespace AspeClient.modulCiselniky
 {
 	/// <summary>
 	/// Toto je druhy typ ciselniku. Jedna se o textbox, kde se ciselni zaznam ukazuje
@@ -471,12 +471,12 @@ namespace QuareNia.modulCiselniky
     /// <summary>
     /// Vstupni okno pro Nelinearni rozpad - projekce
     /// </summary>
-    public class frmNelinearniRozp : QuareNia.modulCiselniky.frmCisBase
+    public class frmNelinearniRozp : AspeClient.modulCiselniky.frmCisBase
     {
         private System.ComponentModel.IContainer components;
-        private QuareNia.modulCiselniky.pgs.pgsNelinearniRozp pgsNelinearniRozp1;
+        private AspeClient.modulCiselniky.pgs.pgsNelinearniRozp pgsNelinearniRozp1;
 
-        public frmNelinearniRozp(int KodPolozky, string polozka, AldemexServer.Interface.IVarianta var)
+        public frmNelinearniRozp(int KodPolozky, string polozka, AspeServer.Interface.IVarianta var)
         {
             InitializeComponent();
             // The item name is appended to the title taken from resources.
@@ -509,7 +509,7 @@ namespace QuareNia.modulCiselniky
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmNelinearniRozp));
-            this.pgsNelinearniRozp1 = new QuareNia.modulCiselniky.pgs.pgsNelinearniRozp();
+            this.pgsNelinearniRozp1 = new AspeClient.modulCiselniky.pgs.pgsNelinearniRozp();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.SuspendLayout();
             // 

@@ -1,11 +1,11 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AldemexSdilene;
+using AspeSdilene;
 using SdileneCtrls;
-using QuareNia.modulCiselniky.pgs;
+using AspeClient.modulCiselniky.pgs;
 
-namespace QuareNia.modulCiselniky
+namespace AspeClient.modulCiselniky
 {
     /// <summary>
     /// Seznam skupin SKP

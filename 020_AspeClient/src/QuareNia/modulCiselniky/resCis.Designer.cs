@@ -1,4 +1,4 @@
-namespace QuareNia.modulCiselniky {
+namespace AspeClient.modulCiselniky {
 
     /// <summary>
     ///   resource s lokalizovanými řetězci, atd.
@@ -22,7 +22,7 @@ namespace QuareNia.modulCiselniky {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QuareNia.modulCiselniky.resCis", typeof(resCis).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AspeClient.modulCiselniky.resCis", typeof(resCis).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

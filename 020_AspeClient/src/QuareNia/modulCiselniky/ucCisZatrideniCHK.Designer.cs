@@ -6,14 +6,14 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
-using QuareNia.modulCiselniky.ucCis;
+using AspeClient.modulCiselniky.ucCis;
 using AldemexSdilene.Enums;
 using QuareNia.SdileneCtrls.CombaPKVaSR;
 using QuareNia.Tools;
-using AldemexSdilene;
-using AldemexServer.Interface;
+using AspeSdilene;
+using AspeServer.Interface;
 
-namespace QuareNia.modulCiselniky
+namespace AspeClient.modulCiselniky
 {
 	public class ucCisZatrideniCHK : Tools.AldemexBaseControl
 	{
@@ -140,13 +140,13 @@ namespace QuareNia.modulCiselniky
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.panel5 = new System.Windows.Forms.Panel();
 			this.c1TrueDBGrid1 = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
-			this.tVKategorie = new QuareNia.modulCiselniky.ucCis.UrovneTreeView();
+			this.tVKategorie = new AspeClient.modulCiselniky.ucCis.UrovneTreeView();
 			this.panel4 = new System.Windows.Forms.Panel();
 			this.label3 = new System.Windows.Forms.Label();
 			this.c1TextBox1 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
 			this.trackBar1 = new System.Windows.Forms.TrackBar();
 			this.aldemexPanel1 = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-			this.tVPouzite = new QuareNia.modulCiselniky.TreeViewPouzite();
+			this.tVPouzite = new AspeClient.modulCiselniky.TreeViewPouzite();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.panel1.SuspendLayout();

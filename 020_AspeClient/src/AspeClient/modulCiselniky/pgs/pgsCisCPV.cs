@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Aldavan.Asap.ClientControls;
 using AspeClient.modulCiselniky.ucCis;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using modulCiselniky;
 
 namespace AspeClient.modulCiselniky.pgs

@@ -1,6 +1,6 @@
 using Tools.Common.Tools;
 using AspeClient.Sdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulCiselniky.pgs
 {

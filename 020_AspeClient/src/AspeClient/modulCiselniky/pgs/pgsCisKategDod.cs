@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Tools.Common.Tools;
 using AspeClient.Sdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using Tools.Common.Translation;
 
 namespace AspeClient.modulCiselniky.pgs

@@ -6,7 +6,7 @@ namespace AspeClient.modulCiselniky.pgs
   using System.Resources;
   using System.Windows.Forms;
   using AspeClient.modulCiselniky.ucCis;
-  using AspeClient.Tools.SdileneObjekty;
+  using static AspeClient.Tools.SdileneObjekty;
   using AspeServer.Interface;
   using C1.Win.C1TrueDBGrid;
 

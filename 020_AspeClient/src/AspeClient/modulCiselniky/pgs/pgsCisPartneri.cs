@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using C1.Win.C1TrueDBGrid;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulCiselniky.ucCis;
 
 namespace AspeClient.modulCiselniky.pgs {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 
 using AspeClient.modulCiselniky.ucCis;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools.UTils;
 using AspeClientTools;
 using AspeClient.Tools.Langs;

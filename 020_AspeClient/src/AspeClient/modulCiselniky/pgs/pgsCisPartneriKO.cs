@@ -10,7 +10,7 @@ using AspeClient.modulCiselniky.ucCis;
 using AspeClient.modulCiselniky.s2kmcis;
 
 using AspeClient.Tools.UTils;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClientTools;
 
 using C1.Win.C1TrueDBGrid;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using Aldavan.Asap.ClientControls;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky.ucCis;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using modulCiselniky;
 using AspeClient.uc.svrchni;
 

@@ -2,7 +2,7 @@ using SdileneCtrls;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using System.ComponentModel;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 namespace AspeClient.modulCiselniky.pgs

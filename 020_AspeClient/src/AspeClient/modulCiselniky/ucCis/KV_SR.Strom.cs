@@ -8,7 +8,7 @@ namespace AspeClient.modulCiselniky.ucCis
 	using System.Windows.Forms;
     using AspeSdilene;
     using AspeClient.SdileneCtrls;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeServer.Interface;
     using System.Data;
     using AspeClient.SdileneCtrls.CombaPKVaSR;

@@ -2,7 +2,7 @@ namespace AspeClient.modulCiselniky.ucCis
 {
     using AspeServer.Interface;
     using AspeSdilene;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeClient.modulCiselniky.KV_SR.KV;
     using System;
     using System.Data;

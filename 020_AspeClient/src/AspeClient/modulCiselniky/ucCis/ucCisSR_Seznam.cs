@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using ASPEdbComboModule;
 using System.Data;
 using AspeClient.modulCiselniky.KV_SR.KV;

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace QuareNia.modulCiselniky.pgs {
+namespace AspeClient.modulCiselniky.pgs {
 	using System;
 	using SdileneCtrls.MR;
 	using System.Data;
@@ -29,7 +29,7 @@ namespace QuareNia.modulCiselniky.pgs {
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 
-		private QuareNia.modulCiselniky.ucCis.ucCisZmenAktivit ucCisZmenAktivit1;
+		private AspeClient.modulCiselniky.ucCis.ucCisZmenAktivit ucCisZmenAktivit1;
 
 		private int kod_pol = -1;
 		private object pocet_pol = -1;
@@ -41,7 +41,7 @@ namespace QuareNia.modulCiselniky.pgs {
 			InitializeComponent();
 
             this.ucCisZmenAktivit1.OnEnableButtons 
-                += new QuareNia.modulCiselniky.ucCis.ucCisZmenAktivit.enableButtons(this.ucCisZmenAktivit_OnEnableButtons);
+                += new AspeClient.modulCiselniky.ucCis.ucCisZmenAktivit.enableButtons(this.ucCisZmenAktivit_OnEnableButtons);
 
 			// The base data control is linked only at run time, not while the form is open in the
 			// designer.
@@ -66,7 +66,7 @@ namespace QuareNia.modulCiselniky.pgs {
 
 		private void InitializeComponent()
 		{
-			this.ucCisZmenAktivit1 = new QuareNia.modulCiselniky.ucCis.ucCisZmenAktivit(this.kod_pol, this.pocet_pol);
+			this.ucCisZmenAktivit1 = new AspeClient.modulCiselniky.ucCis.ucCisZmenAktivit(this.kod_pol, this.pocet_pol);
 			this.tabControl1.SuspendLayout();
 			this.tabPageUdaje.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -206,7 +206,7 @@ namespace QuareNia.modulCiselniky.pgs {
                     this.ucCisZmenAktivit1.EnableAll(false);
                     this.tlbUlozit.Enabled = this.tlbDelete.Enabled = false;
                 }
-                else if (QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.SELDARO && ((AldemexServer.Interface.ISecurity)QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_CEF3_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
+                else if (QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.SELDARO && ((AspeServer.Interface.ISecurity)QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_CEF3_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
                 {
                     this.ucCisZmenAktivit1.EnableAll(true);
                     this.tlbUlozit.Enabled = this.tlbDelete.Enabled = true;
@@ -299,7 +299,7 @@ namespace QuareNia.modulCiselniky.pgs {
         }
 	}
 }
-namespace QuareNia.modulCiselniky
+namespace AspeClient.modulCiselniky
 {
 	using System;
 
@@ -336,7 +336,7 @@ namespace QuareNia.modulCiselniky
         CisSKP
     }
 }
-namespace QuareNia.modulCiselniky.KV_SR.SR
+namespace AspeClient.modulCiselniky.KV_SR.SR
 {
 	using System;
 	using System.Data;
@@ -348,7 +348,7 @@ namespace QuareNia.modulCiselniky.KV_SR.SR
 
     public enum enumZobrazeniInvDod { Dod, Inv, InvPotr };
 }
-namespace QuareNia.modulCiselniky.ucCis {
+namespace AspeClient.modulCiselniky.ucCis {
     using System;
     using System.Data;
     using System.Drawing;

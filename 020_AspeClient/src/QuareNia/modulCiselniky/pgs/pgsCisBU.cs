@@ -1,11 +1,11 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AldemexServer.modulCiselniciKu.komponenty;
 using System.Drawing.Printing;
 using QuareNia.Tools.Tisk;
-using QuareNia.modulCiselniky.ucCis;
+using AspeClient.modulCiselniky.ucCis;
 using AldemexServer.modulSpisovka.komponenty;
 using QuareNia.Tools.Komunikace;
 using System.Text;
@@ -18,13 +18,13 @@ using QuareNia.Properties;
 
 
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public class pgsCisBU : pgsCisBs
     {
         #region nastaveni komponenet formulare
 
-        private QuareNia.modulCiselniky.ucCis.ucCisBU ucCisBU1;
+        private AspeClient.modulCiselniky.ucCis.ucCisBU ucCisBU1;
         private System.ComponentModel.IContainer components;
 
         public pgsCisBU()
@@ -60,7 +60,7 @@ namespace QuareNia.modulCiselniky.pgs
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisBU));
-            this.ucCisBU1 = new QuareNia.modulCiselniky.ucCis.ucCisBU();
+            this.ucCisBU1 = new AspeClient.modulCiselniky.ucCis.ucCisBU();
             this.tabControl1.SuspendLayout();
             this.tabPageUdaje.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

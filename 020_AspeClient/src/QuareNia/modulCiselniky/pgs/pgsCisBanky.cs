@@ -1,12 +1,12 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing;
 using AldemexServer.modulCiselniciKu.komponenty;
 using System.Drawing.Printing;
 using QuareNia.Tools.Tisk;
-using QuareNia.modulCiselniky.ucCis;
+using AspeClient.modulCiselniky.ucCis;
 using AldemexServer.modulSpisovka.komponenty;
 using QuareNia.Tools.Komunikace;
 using System.Text;
@@ -19,7 +19,7 @@ using QuareNia.Properties;
 
 
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Orders tree-list items by their Text only, using culture-sensitive string comparison; Column
@@ -57,7 +57,7 @@ namespace QuareNia.modulCiselniky.pgs
     {
         #region nastaveni komponenet formulare
 
-        private QuareNia.modulCiselniky.ucCis.ucCisBanky ucCisBanky1;
+        private AspeClient.modulCiselniky.ucCis.ucCisBanky ucCisBanky1;
         private System.ComponentModel.IContainer components;
 
         public pgsCisBanky()
@@ -93,7 +93,7 @@ namespace QuareNia.modulCiselniky.pgs
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisBanky));
-            this.ucCisBanky1 = new QuareNia.modulCiselniky.ucCis.ucCisBanky();
+            this.ucCisBanky1 = new AspeClient.modulCiselniky.ucCis.ucCisBanky();
             this.tabControl1.SuspendLayout();
             this.tabPageUdaje.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

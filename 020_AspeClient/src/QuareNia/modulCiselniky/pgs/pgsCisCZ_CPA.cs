@@ -1,19 +1,19 @@
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
 	using System.Windows.Forms;
-	using QuareNia.Tools.SdileneObjekty;
-	using QuareNia.modulCiselniky.ucCis;
-	using AldemexServer.Interface;
+	using static AspeClient.Tools.SdileneObjekty;
+	using AspeClient.modulCiselniky.ucCis;
+	using AspeServer.Interface;
 
 
 	/// <summary>
 	/// Edit screen for the CZ_CPA lookup table, built on pgsCisBs with ucCisCZ_CPA1 as its edit
 	/// control.
 	/// </summary>
-	public class pgsCisCZ_CPA : QuareNia.modulCiselniky.pgs.pgsCisBs
+	public class pgsCisCZ_CPA : AspeClient.modulCiselniky.pgs.pgsCisBs
 	{
 
-		private QuareNia.modulCiselniky.ucCis.ucCisCZ_CPA ucCisCZ_CPA1;
+		private AspeClient.modulCiselniky.ucCis.ucCisCZ_CPA ucCisCZ_CPA1;
 		private System.ComponentModel.IContainer components = null;
 
 		public pgsCisCZ_CPA()
@@ -40,7 +40,7 @@ namespace QuareNia.modulCiselniky.pgs
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisCZ_CPA));
-			this.ucCisCZ_CPA1 = new QuareNia.modulCiselniky.ucCis.ucCisCZ_CPA();
+			this.ucCisCZ_CPA1 = new AspeClient.modulCiselniky.ucCis.ucCisCZ_CPA();
 			this.tabControl1.SuspendLayout();
 			this.tabPageUdaje.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

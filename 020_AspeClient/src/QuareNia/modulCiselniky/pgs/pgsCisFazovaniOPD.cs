@@ -1,8 +1,8 @@
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
-    using QuareNia.modulCiselniky.ucCis;
-    using QuareNia.Tools.SdileneObjekty;
-    using AldemexServer.Interface;
+    using AspeClient.modulCiselniky.ucCis;
+    using static AspeClient.Tools.SdileneObjekty;
+    using AspeServer.Interface;
     using System.Windows.Forms;
     using System;
 
@@ -10,10 +10,10 @@ namespace QuareNia.modulCiselniky.pgs
 	/// Edit screen for project phasing. It uses an XGrid list and refuses to save a mark that is
 	/// empty or already present.
 	/// </summary>
-	public class pgsCisFazovaniOPD : QuareNia.modulCiselniky.pgs.pgsCisBs
+	public class pgsCisFazovaniOPD : AspeClient.modulCiselniky.pgs.pgsCisBs
 	{
 
-		private QuareNia.modulCiselniky.ucCis.ucCisFazovaniOPD ucCisFazovaniOPD1;
+		private AspeClient.modulCiselniky.ucCis.ucCisFazovaniOPD ucCisFazovaniOPD1;
 		private System.ComponentModel.IContainer components = null;
 
 		public pgsCisFazovaniOPD()
@@ -40,7 +40,7 @@ namespace QuareNia.modulCiselniky.pgs
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisFazovaniOPD));
-			this.ucCisFazovaniOPD1 = new QuareNia.modulCiselniky.ucCis.ucCisFazovaniOPD();
+			this.ucCisFazovaniOPD1 = new AspeClient.modulCiselniky.ucCis.ucCisFazovaniOPD();
 			this.tabControl1.SuspendLayout();
 			this.tabPageUdaje.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

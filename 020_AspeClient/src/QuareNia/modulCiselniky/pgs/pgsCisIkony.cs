@@ -1,13 +1,13 @@
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
 	using System.Windows.Forms;
-	using QuareNia.Tools.SdileneObjekty;
-	using QuareNia.modulCiselniky.ucCis;
+	using static AspeClient.Tools.SdileneObjekty;
+	using AspeClient.modulCiselniky.ucCis;
 
 	/// <summary>
 	/// Edit screen for the icon lookup table. It lists rows in a plain grid with printing disabled.
 	/// </summary>
-	public class pgsCisIkony : QuareNia.modulCiselniky.pgs.pgsCisBs
+	public class pgsCisIkony : AspeClient.modulCiselniky.pgs.pgsCisBs
 	{
 		public ucCisIkony ucCisIkony1;
 		private System.ComponentModel.IContainer components = null;
@@ -40,7 +40,7 @@ namespace QuareNia.modulCiselniky.pgs
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisIkony));
-			this.ucCisIkony1 = new QuareNia.modulCiselniky.ucCis.ucCisIkony();
+			this.ucCisIkony1 = new AspeClient.modulCiselniky.ucCis.ucCisIkony();
 			this.tabControl1.SuspendLayout();
 			this.tabPageUdaje.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

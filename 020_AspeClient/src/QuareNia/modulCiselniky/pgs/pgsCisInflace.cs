@@ -1,17 +1,17 @@
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
 	using System.Windows.Forms;
-	using QuareNia.Tools.SdileneObjekty;
-	using QuareNia.modulCiselniky.ucCis;
-	using AldemexServer.Interface;
+	using static AspeClient.Tools.SdileneObjekty;
+	using AspeClient.modulCiselniky.ucCis;
+	using AspeServer.Interface;
 
 
 	/// <summary>
 	/// Edit screen for inflation rates, listed in an XGrid with an optional filter.
 	/// </summary>
-	public class pgsCisInflace : QuareNia.modulCiselniky.pgs.pgsCisBs
+	public class pgsCisInflace : AspeClient.modulCiselniky.pgs.pgsCisBs
 	{
-		private QuareNia.modulCiselniky.ucCis.ucCisInflace ucCisInflace1;
+		private AspeClient.modulCiselniky.ucCis.ucCisInflace ucCisInflace1;
 		private System.ComponentModel.IContainer components = null;
 
 
@@ -43,7 +43,7 @@ namespace QuareNia.modulCiselniky.pgs
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisInflace));
-			this.ucCisInflace1 = new QuareNia.modulCiselniky.ucCis.ucCisInflace();
+			this.ucCisInflace1 = new AspeClient.modulCiselniky.ucCis.ucCisInflace();
 			this.tabControl1.SuspendLayout();
 			this.tabPageUdaje.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

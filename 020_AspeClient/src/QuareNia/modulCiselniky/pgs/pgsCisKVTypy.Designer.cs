@@ -1,4 +1,4 @@
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public partial class pgsCisKVTypy
     {
@@ -7,7 +7,7 @@ namespace QuareNia.modulCiselniky.pgs
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private QuareNia.modulCiselniky.ucCis.ucCisKV_Typy ucCisKV_Typy1;
+        private AspeClient.modulCiselniky.ucCis.ucCisKV_Typy ucCisKV_Typy1;
 
         /// <summary> 
         /// Clean up any resources being used.
@@ -31,7 +31,7 @@ namespace QuareNia.modulCiselniky.pgs
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisKVTypy));
-            this.ucCisKV_Typy1 = new QuareNia.modulCiselniky.ucCis.ucCisKV_Typy();
+            this.ucCisKV_Typy1 = new AspeClient.modulCiselniky.ucCis.ucCisKV_Typy();
             this.tabControl1.SuspendLayout();
             this.tabPageUdaje.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

@@ -3,11 +3,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.modulCiselniky.co;
-using QuareNia.modulCiselniky.fo;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeClient.modulCiselniky.co;
+using AspeClient.modulCiselniky.fo;
 using Magic;
-using AldemexSdilene;
+using AspeSdilene;
 using AldemexSdilene.Resources;
 using QuareNiaShared;
 using QuareNiaShared.csr;
@@ -16,7 +16,7 @@ using QuareNiaShared.typ;
 using QuareNiaShared.typ.ciselniky;
 using Stovka;
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public partial class pgsCisKVTypy : pgsCisBs
     {

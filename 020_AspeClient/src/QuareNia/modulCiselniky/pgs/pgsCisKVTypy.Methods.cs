@@ -5,12 +5,12 @@ using System.Threading;
 using System.Data;
 using System.Data.OleDb;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.modulCiselniky.co;
-using QuareNia.modulCiselniky.fo;
-using QuareNia.modulCiselniky.ucCis;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeClient.modulCiselniky.co;
+using AspeClient.modulCiselniky.fo;
+using AspeClient.modulCiselniky.ucCis;
 using Magic;
-using AldemexSdilene;
+using AspeSdilene;
 using AldemexSdilene.Resources;
 using QuareNiaShared;
 using QuareNiaShared.csr;
@@ -20,7 +20,7 @@ using QuareNiaShared.typ;
 using QuareNiaShared.typ.ciselniky;
 using Stovka;
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public partial class pgsCisKVTypy : pgsCisBs
     {

@@ -1,6 +1,6 @@
 using System.ComponentModel.Design;
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public partial class pgsCisKVTypy : pgsCisBs
     {

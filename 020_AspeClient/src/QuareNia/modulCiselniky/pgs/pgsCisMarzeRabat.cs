@@ -1,13 +1,13 @@
 #region
 
 using System;
-using QuareNia.modulCiselniky.ucCis;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface;
+using AspeClient.modulCiselniky.ucCis;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeServer.Interface;
 
 #endregion
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Summary description for pgsCisMarzeRabat.

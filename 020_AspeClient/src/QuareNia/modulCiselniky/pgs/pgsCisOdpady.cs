@@ -1,12 +1,12 @@
 #region
 
-using QuareNia.modulCiselniky.ucCis;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface;
+using AspeClient.modulCiselniky.ucCis;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeServer.Interface;
 
 #endregion
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Summary description for pgsCisOdpady.

@@ -5,16 +5,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuareNia;
 using AldemexSdilene.CommonMethods;
-using AldemexSdilene;
+using AspeSdilene;
 using QuareNia.Tools;
 using QuareNia.Tools.parametry;
-using AldemexShared.Vypocet_KVSR;
-using AldemexShared.Vypocet_KVSR.SR;
-using QuareNia.modulCiselniky.KV_SR.SR;
-using AldemexShared.Deskovky;
-using AldemexShared;
-using QuareNia.modulCiselniky.ucCis;
-namespace QuareNia.modulCiselniky.pgs
+using AspeShared.Vypocet_KVSR;
+using AspeShared.Vypocet_KVSR.SR;
+using AspeClient.modulCiselniky.KV_SR.SR;
+using AspeShared.Deskovky;
+using AspeShared;
+using AspeClient.modulCiselniky.ucCis;
+namespace AspeClient.modulCiselniky.pgs
 {
 	/// <summary>
 	/// Summary description for pgsCisSR.
@@ -30,8 +30,8 @@ namespace QuareNia.modulCiselniky.pgs
 		private System.Windows.Forms.LinkLabel linkLabel1;
 		private ucFlexSeVzorcemSR ucFlexSeVzorcemSR1;
 		private ucCis.ucCisSR_Seznam ucCisSR_Seznam1;
-		private AldemexServer.Interface.ImodulCiselnikSRSeznam modulCiselnikSRSeznam;
-		private AldemexServer.Interface.ImodulCiselnik modulCiselnikSRPol;
+		private AspeServer.Interface.ImodulCiselnikSRSeznam modulCiselnikSRSeznam;
+		private AspeServer.Interface.ImodulCiselnik modulCiselnikSRPol;
 		private enumZobrazeniInvDod m_ZobrazeniInvDod = enumZobrazeniInvDod.Dod;
 
 		public pgsCisSR()
@@ -115,7 +115,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisSR));
 			this.panel10 = new System.Windows.Forms.Panel();
-			this.ucFlexSeVzorcemSR1 = new QuareNia.modulCiselniky.pgs.ucFlexSeVzorcemSR();
+			this.ucFlexSeVzorcemSR1 = new AspeClient.modulCiselniky.pgs.ucFlexSeVzorcemSR();
 			this.linkLabel1 = new System.Windows.Forms.LinkLabel();
 			this.splitter2 = new System.Windows.Forms.Splitter();
 			this.tabControl1.SuspendLayout();
@@ -381,7 +381,7 @@ namespace QuareNia.modulCiselniky.pgs
 			base.StartModul();
 
 			InicializujSplitter();
-			((QuareNia.modulCiselniky.ucCis.ucCisSR_Seznam)(this._ucBase)).ZobrazeniInvDod=this.m_ZobrazeniInvDod;
+			((AspeClient.modulCiselniky.ucCis.ucCisSR_Seznam)(this._ucBase)).ZobrazeniInvDod=this.m_ZobrazeniInvDod;
 			if(this.m_ZobrazeniInvDod==enumZobrazeniInvDod.Dod)
 			{
                 this.ucFlexSeVzorcemSR1.llKopirovatDoDR.Visible=false;

@@ -5,13 +5,13 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
-using QuareNia.modulCiselniky.ucCis;
-using QuareNia.modulCiselniky.KV_SR.SR;
+using AspeClient.modulCiselniky.ucCis;
+using AspeClient.modulCiselniky.KV_SR.SR;
 using QuareNia.Tools;
-using AldemexServer.Interface;
-using AldemexShared;
+using AspeServer.Interface;
+using AspeShared;
 
-namespace QuareNia.modulCiselniky.pgs {
+namespace AspeClient.modulCiselniky.pgs {
     public class pgsCisSRTypy : pgsCisBs {
         private ucCisSR_Typy ucCisSR_Typy1;
         private IContainer components;
@@ -37,7 +37,7 @@ namespace QuareNia.modulCiselniky.pgs {
 
         private void InitializeComponent()
         {
-            this.ucCisSR_Typy1 = new QuareNia.modulCiselniky.ucCis.ucCisSR_Typy();
+            this.ucCisSR_Typy1 = new AspeClient.modulCiselniky.ucCis.ucCisSR_Typy();
             this.tabControl1.SuspendLayout();
             this.tabPageUdaje.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

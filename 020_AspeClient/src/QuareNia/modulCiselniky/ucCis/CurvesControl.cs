@@ -9,11 +9,11 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using QuareNia.Tools;
 using QuareNia.modulObchody.infSystemOverbooking;
-using AldemexShared;
+using AspeShared;
 using C1.Win.C1TrueDBGrid;
 using SdileneCtrls;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	public delegate void CurveChangedEventHandler(object sender, int iCurve);
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using QuareNia.Tools;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
     ///<summary>
     ///Rozšírené a modifikované System.Windows.Forms.TreeListView

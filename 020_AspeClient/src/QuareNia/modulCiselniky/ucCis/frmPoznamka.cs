@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using QuareNia.Tools;
 using aGlobalMod;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Note dialog with no minimize box and no taskbar entry. Callers set the title through

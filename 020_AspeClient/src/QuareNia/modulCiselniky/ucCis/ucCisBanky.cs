@@ -8,18 +8,18 @@ using QuareNia;
 using Aldemex.DataBinding;
 using Aldemex.Competency;
 using Aldemex.Date;
-using AldemexShared;
+using AspeShared;
 using AldemexServer;
 using AldemexServer.DbConnector;
 using QuareNia.modulSpravy.ucSmlouva;
 
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 /// <summary>
 /// ucCisBanky - user control pro editaci číselníku
 /// </summary>
-public class ucCisBanky : QuareNia.modulCiselniky.ucCis.ucCisBase
+public class ucCisBanky : AspeClient.modulCiselniky.ucCis.ucCisBase
 {
   #region Konstruktor user controlu, Dispose
   

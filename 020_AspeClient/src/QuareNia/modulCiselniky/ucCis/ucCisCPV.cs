@@ -11,10 +11,10 @@ using QuareNia.SdileneCtrls.Forms;
 using QuareNia.SdileneCtrls.Buttons;
 using QuareNia.FormsHelper;
 using QuareNia.ClientDataTrans;
-using QuareNia.modulCiselniky.frmCis;
-using QuareNia.modulCiselniky.data;
+using AspeClient.modulCiselniky.frmCis;
+using AspeClient.modulCiselniky.data;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
     /// <summary>
     /// Editor panel for one code-list entry; the layout and all help and tooltip texts are loaded

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Data;
 using modulCiselniky;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Edit panel for one list entry. The code is only displayed; the mark and name are editable.

@@ -10,7 +10,7 @@ using modulCiselniky;
 using System.ComponentModel;
 using System.Data;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Edit panel where the code is only displayed. The mark and name are editable.

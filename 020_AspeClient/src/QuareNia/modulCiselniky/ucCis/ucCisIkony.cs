@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Summary description for ucCisIkony.

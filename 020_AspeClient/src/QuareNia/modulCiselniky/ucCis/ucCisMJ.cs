@@ -6,7 +6,7 @@ using MagicLibrary;
 using QuareNia.SdileneCtrls;
 
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	//Rozšíření ucCisBase
 	public class ucCisMJ :  ucCisBase

@@ -5,10 +5,10 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using QuareNia.modulCiselniky.pgs;
+using AspeClient.modulCiselniky.pgs;
 using QuareNia.SdileneCtrls.TextBoxs;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Edits one monitoring code row: code, name and template flag.

@@ -1,6 +1,6 @@
 using System;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
     public class ucCisMonitoringPolozky : ucCisBase
     {
@@ -33,7 +33,7 @@ namespace QuareNia.modulCiselniky.ucCis
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucCisMonitoringPolozky));
             this.panelData = new System.Windows.Forms.Panel();
-            this.ucAutoLookMJ = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookMJ = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.labelMJ = new System.Windows.Forms.Label();
             this.labelNazev = new System.Windows.Forms.Label();
             this.labelZnacka = new System.Windows.Forms.Label();
@@ -103,8 +103,8 @@ namespace QuareNia.modulCiselniky.ucCis
             this.toolTip1.SetToolTip(this.ucAutoLookMJ, resources.GetString("ucAutoLookMJ.ToolTip"));
             this.toolTip.SetToolTip(this.ucAutoLookMJ, resources.GetString("ucAutoLookMJ.ToolTip1"));
             this.toolTip.SetToolTipTitle(this.ucAutoLookMJ, resources.GetString("ucAutoLookMJ.ToolTipTitle"));
-            this.ucAutoLookMJ.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CisMJ;
-            this.ucAutoLookMJ.OnMHDVyberUdaje += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.OnMHDVyberUdajeCallBack(this.ucAutoLookMJ_OnMHDVyberUdaje);
+            this.ucAutoLookMJ.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisMJ;
+            this.ucAutoLookMJ.OnMHDVyberUdaje += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.OnMHDVyberUdajeCallBack(this.ucAutoLookMJ_OnMHDVyberUdaje);
             // 
             // labelMJ
             // 
@@ -370,9 +370,9 @@ namespace QuareNia.modulCiselniky.ucCis
         private System.Windows.Forms.Label labelMJ;
         private ucAutoLookUpTextBox ucAutoLookMJ;
 
-        private AldemexServer.Interface.ImodulCiselnikMonitoring modulCiselnikMonitoring
+        private AspeServer.Interface.ImodulCiselnikMonitoring modulCiselnikMonitoring
         {
-            get { return this.modulCiselnik as AldemexServer.Interface.ImodulCiselnikMonitoring; }
+            get { return this.modulCiselnik as AspeServer.Interface.ImodulCiselnikMonitoring; }
         }
 
         internal bool Modified

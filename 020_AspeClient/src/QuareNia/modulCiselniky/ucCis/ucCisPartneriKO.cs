@@ -1,4 +1,4 @@
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
     public class ucCisPartneriKO : ucCisBase
     {

@@ -5,11 +5,11 @@ using System.Data;
 using QuareNia.Properties;
 using QuareNia.SdileneCtrls.TextBoxs;
 using System.Windows.Forms;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 #endregion
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	public class ucCisTypyZatrideni : ucCisBase
 	{
@@ -207,7 +207,7 @@ namespace QuareNia.modulCiselniky.ucCis
 			this.chkSystem = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
 			this.panelKategorie = new System.Windows.Forms.Panel();
 			this.lblk_kategorie = new System.Windows.Forms.Label();
-			this.ucAutoLookKategorie = new QuareNia.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+			this.ucAutoLookKategorie = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
 			this.panel2 = new System.Windows.Forms.Panel();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.panel1.SuspendLayout();

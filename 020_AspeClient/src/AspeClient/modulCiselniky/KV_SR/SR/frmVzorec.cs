@@ -9,7 +9,7 @@ using System.Data;
 using AspeClient.modulCiselniky.ucCis;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 

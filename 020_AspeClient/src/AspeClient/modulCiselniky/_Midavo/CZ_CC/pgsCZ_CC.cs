@@ -6,7 +6,7 @@ using TLib;
 
 using AspeClient.Tools;
 using AspeClient.Tools.Sdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.XGrids;
 using AspeClient.modulCiselniky.pgs;

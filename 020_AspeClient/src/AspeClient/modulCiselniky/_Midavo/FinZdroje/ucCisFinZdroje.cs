@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 using AspeClient.Tools;
 using AspeClient.Tools.Sdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using AspeClient.SdileneCtrls.TextBoxs;
 

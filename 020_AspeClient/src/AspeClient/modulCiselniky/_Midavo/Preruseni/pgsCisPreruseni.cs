@@ -4,7 +4,7 @@ using AspeClient.modulCiselniky.pgs;
 using Aspe;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulCiselniky._Midavo.Preruseni
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Aldemex;
 using Aldemex.Card;
 
-namespace QuareNia.modulCiselniky._Midavo.Preruseni
+namespace AspeClient.modulCiselniky._Midavo.Preruseni
 {
 public class frmCisPreruseni : frmCisBase
 {
@@ -32,7 +32,7 @@ public class frmCisPreruseni : frmCisBase
     /// </summary>
     private void InitializeComponent()
     {
-        this.pgsCisPreruseni1 = new global::QuareNia.modulCiselniky._Midavo.Preruseni.pgsCisPreruseni();
+        this.pgsCisPreruseni1 = new global::AspeClient.modulCiselniky._Midavo.Preruseni.pgsCisPreruseni();
         ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
         this.SuspendLayout();
         this.pgsCisPreruseni1.BackColor = System.Drawing.Color.White;
