@@ -18,8 +18,8 @@ namespace AspeServer.Jadro
     /// <summary>
     /// Členy rozhraní, které v dílech třídy chyběly (role uživatele, g_param, databáze firmy).
     /// Další doplněné členy nesou modulSpravce.Ucty.cs, .Tisk.cs, .Stavba.cs, .KategDod.cs
-    /// a .Kontroly.cs. Členy, jejichž logiku (tabulky, procedury) strom nikde neukazuje
-    /// (MazaniDatabaze, KontrolaMatric, NastavArchivaci, SmazZapocitatelne, TiskRozpoctu,
+    /// a .Kontroly.cs; MazaniDatabaze promaže databázi firmy. Členy, jejichž logiku (tabulky, procedury) strom nikde neukazuje
+    /// (KontrolaMatric, NastavArchivaci, SmazZapocitatelne, TiskRozpoctu,
     /// TiskRekapitulaceVarianty, VlastniIkonyRozliseni), hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class modulSpravce
@@ -65,7 +65,66 @@ namespace AspeServer.Jadro
                 new SqlParameter[] { new SqlParameter("@kod", kod) });
             return o == null || o == DBNull.Value ? string.Empty : o.ToString();
         }
-        public bool MazaniDatabaze(string strServer, string strDBname) { throw NeniNaServeru("MazaniDatabaze"); }
+        /// <summary>
+        /// Promaže databázi firmy (řádek c_firmy se serverem strServer a názvem strDBname): smaže
+        /// data všech uživatelských tabulek, struktura databáze zůstane. Vazby a triggery se na
+        /// dobu mazání vypnou a pak znovu zapnou s kontrolou. Databázi firmy, se kterou se právě
+        /// pracuje, ani neznámou firmu nepromaže a vrátí false (klient pak hlásí chybu mazání).
+        /// </summary>
+        public bool MazaniDatabaze(string strServer, string strDBname)
+        {
+            DataSet ds = new DataSet();
+            using (SqlConnection conn = CreateConfigConnection())
+            using (SqlDataAdapter da = new SqlDataAdapter("SELECT kod, nazev, server, usr, pwd, win_overeni FROM c_firmy WHERE server = @server AND nazev = @nazev", conn))
+            {
+                da.SelectCommand.Parameters.AddWithValue("@server", strServer ?? string.Empty);
+                da.SelectCommand.Parameters.AddWithValue("@nazev", strDBname ?? string.Empty);
+                da.Fill(ds);
+            }
+            if (ds.Tables[0].Rows.Count == 0)
+                return false;
+            DataRow firma = ds.Tables[0].Rows[0];
+            // Jako u DeleteFirm: otevřená databáze firmy se nemaže.
+            if (modulAspeServer.Bezici_firmy.ContainsValue(Convert.ToInt32(firma["kod"])))
+                return false;
+
+            SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
+            csb.DataSource = firma["server"].ToString();
+            csb.InitialCatalog = firma["nazev"].ToString();
+            if (firma["win_overeni"] is bool && (bool)firma["win_overeni"])
+                csb.IntegratedSecurity = true;
+            else
+            {
+                csb.UserID = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(firma["usr"].ToString());
+                csb.Password = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(firma["pwd"].ToString());
+            }
+
+            // Příkazy se skládají z názvů tabulek katalogu (QUOTENAME), ne ze vstupu.
+            const string prikazy = @"
+declare @tabulky table (jmeno nvarchar(600));
+insert into @tabulky select quotename(s.name) + N'.' + quotename(t.name) from sys.tables t join sys.schemas s on s.schema_id = t.schema_id where t.is_ms_shipped = 0;
+declare @sql nvarchar(max);
+set @sql = N''; select @sql = @sql + N'alter table ' + jmeno + N' nocheck constraint all; alter table ' + jmeno + N' disable trigger all; ' from @tabulky;
+exec sp_executesql @sql;
+set @sql = N''; select @sql = @sql + N'delete from ' + jmeno + N'; ' from @tabulky;
+exec sp_executesql @sql;
+set @sql = N''; select @sql = @sql + N'alter table ' + jmeno + N' with check check constraint all; alter table ' + jmeno + N' enable trigger all; ' from @tabulky;
+exec sp_executesql @sql;";
+
+            using (SqlConnection conn = new SqlConnection(csb.ConnectionString))
+            using (SqlCommand comm = new SqlCommand(prikazy, conn))
+            {
+                conn.Open();
+                comm.CommandTimeout = 10000;
+                using (SqlTransaction tran = conn.BeginTransaction())
+                {
+                    comm.Transaction = tran;
+                    comm.ExecuteNonQuery();
+                    tran.Commit();
+                }
+            }
+            return true;
+        }
         /// <summary>
         /// Má přihlášený uživatel roli co, a to v režimu běhu (single/network), v jakém běží
         /// server? rezimKlienta je kódovaná hodnota "rezim" z konfigurace klienta, jako ji
