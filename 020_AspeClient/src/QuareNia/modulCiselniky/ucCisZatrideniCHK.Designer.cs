@@ -15,7 +15,7 @@ using AspeServer.Interface;
 
 namespace AspeClient.modulCiselniky
 {
-	public class ucCisZatrideniCHK : Tools.AldemexBaseControl
+	public class ucCisZatrideniCHK : QuareNia.Tools.AldemexBaseControl
 	{
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;

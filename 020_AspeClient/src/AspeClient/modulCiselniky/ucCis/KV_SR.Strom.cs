@@ -12,6 +12,7 @@ namespace AspeClient.modulCiselniky.ucCis
     using AspeServer.Interface;
     using System.Data;
     using AspeClient.SdileneCtrls.CombaPKVaSR;
+    using StringResource = AspeClient.StringResource;
 
     /// <summary>
     /// Tree of structure items whose node Tags are the DataRows of dt; edits to the tree are

@@ -142,7 +142,7 @@ namespace AspeClient.modulCiselniky.pgs {
 
 		public override void StartModul()
 		{
-			this.modulCiselnik = Tools.SdileneObjekty.ModulALDEMEXSpravce.VratModulCiselnikZmenyAktivit();
+			this.modulCiselnik = Tools.SdileneObjekty.ModulASPESpravce.VratModulCiselnikZmenyAktivit();
 
 			base.StartModul ();
             this.ucCisZmenAktivit1.EnableAll(false);
@@ -167,7 +167,7 @@ namespace AspeClient.modulCiselniky.pgs {
 			// twice.
 			xGrid.RowColChanged -= new QuareNia.SdileneCtrls.MR.XGrid.RowColChangedHandler(xGrid_RowColChangedAktivity);
 			base.StopModul();
-			Tools.SdileneObjekty.ModulALDEMEXSpravce.UvolniModulCiselnikZmenyAktivit();
+			Tools.SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikZmenyAktivit();
 		}
 		
 		/// <summary>
@@ -206,7 +206,7 @@ namespace AspeClient.modulCiselniky.pgs {
                     this.ucCisZmenAktivit1.EnableAll(false);
                     this.tlbUlozit.Enabled = this.tlbDelete.Enabled = false;
                 }
-                else if (QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.SELDARO && ((AspeServer.Interface.ISecurity)QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_CEF3_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
+                else if (QuareNia.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && ((AspeServer.Interface.ISecurity)QuareNia.Tools.SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_CEF3_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
                 {
                     this.ucCisZmenAktivit1.EnableAll(true);
                     this.tlbUlozit.Enabled = this.tlbDelete.Enabled = true;

@@ -263,7 +263,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StartModul()
         {
             // Assigned before base.StartModul, which relies on modulCiselnik being set.
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikBU();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikBU();
             base.StartModul();
 
             this.PridejXGrid();
@@ -272,7 +272,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StopModul()
         {
             // Releases the module obtained in StartModul without calling base.StopModul.
-            ModulALDEMEXSpravce.UvolniModulCiselnikBU();
+            ModulASPESpravce.UvolniModulCiselnikBU();
         }
 
         #endregion

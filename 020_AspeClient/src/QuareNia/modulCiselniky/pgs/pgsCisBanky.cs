@@ -297,7 +297,7 @@ namespace AspeClient.modulCiselniky.pgs
         {
             // The data module must be assigned before base.StartModul, which works with
             // modulCiselnik.
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikBanky();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikBanky();
             base.StartModul();
 
             // The grid is added last, after the base class has set up the module it reads from.
@@ -307,7 +307,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StopModul()
         {
             // Releases the module obtained in StartModul; base.StopModul is not called here.
-            ModulALDEMEXSpravce.UvolniModulCiselnikBanky();
+            ModulASPESpravce.UvolniModulCiselnikBanky();
         }
 
         #endregion

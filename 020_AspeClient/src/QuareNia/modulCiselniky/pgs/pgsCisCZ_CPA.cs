@@ -112,7 +112,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			// The data module has to be set before base.StartModul runs, because that call works
 			// on modulCiselnik.
-			modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikCZ_CPA();
+			modulCiselnik = ModulASPESpravce.VratModulCiselnikCZ_CPA();
 
 			base.StartModul();
 
@@ -126,7 +126,7 @@ namespace AspeClient.modulCiselniky.pgs
 
 			// Released only after base.StopModul, so the base class stops while the module still
 			// exists.
-			ModulALDEMEXSpravce.UvolniModulCiselnikCZ_CPA();
+			ModulASPESpravce.UvolniModulCiselnikCZ_CPA();
 		} // end public
 
         protected override void SetXGridDS()

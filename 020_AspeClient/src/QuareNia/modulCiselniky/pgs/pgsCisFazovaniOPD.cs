@@ -109,7 +109,7 @@ namespace AspeClient.modulCiselniky.pgs
         #region override
         public override void StartModul()
 		{
-			modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikFazovaniOPD();
+			modulCiselnik = ModulASPESpravce.VratModulCiselnikFazovaniOPD();
 			base.StartModul();
 			PridejXGrid();			
 
@@ -122,7 +122,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			base.StopModul();
 
-			ModulALDEMEXSpravce.UvolniModulCiselnikFazeOPD();
+			ModulASPESpravce.UvolniModulCiselnikFazeOPD();
 		} // end public void StopModul
 
 		/// <summary>

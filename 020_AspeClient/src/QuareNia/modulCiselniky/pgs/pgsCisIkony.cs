@@ -114,7 +114,7 @@ namespace AspeClient.modulCiselniky.pgs
          * ***************************  */
         public override void StartModul()
 		{
-			modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikIkony();
+			modulCiselnik = ModulASPESpravce.VratModulCiselnikIkony();
 
 			base.StartModul();
 			// A normal grid is used here rather than the XGrid the other lookup screens use.
@@ -132,7 +132,7 @@ namespace AspeClient.modulCiselniky.pgs
 			// KodVety with false before the module is released.
 			this.ucCisIkony1.ZobrazVetu(this.ucCisIkony1.KodVety, false);
 
-			ModulALDEMEXSpravce.UvolniModulCiselnikIkony();
+			ModulASPESpravce.UvolniModulCiselnikIkony();
 		}// end public void StopModul()
 
 		protected override void NaplnTabulku()

@@ -249,7 +249,7 @@ namespace AspeClient.modulCiselniky.pgs
 		public override void StartModul()
 		{
 			// modulCiselnik is set before base.StartModul, which depends on it.
-			modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikInflace();
+			modulCiselnik = ModulASPESpravce.VratModulCiselnikInflace();
 
 			base.StartModul();
 
@@ -263,7 +263,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			base.StopModul();
 
-			ModulALDEMEXSpravce.UvolniModulCiselnikInflace();
+			ModulASPESpravce.UvolniModulCiselnikInflace();
 		} // end public void StopModul
 
 

@@ -36,7 +36,7 @@ namespace AspeClient.modulCiselniky.pgs
         {
             // The module must be obtained before base.StartModul runs, because the base start and
             // the grid setup both use modulCiselnik.
-            this.modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikKVTypy();
+            this.modulCiselnik = ModulASPESpravce.VratModulCiselnikKVTypy();
             base.StartModul();
             PridejXGrid();
 
@@ -51,7 +51,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StopModul()
         {
             // Releases the module obtained in StartModul; call it once per start.
-            ModulALDEMEXSpravce.UvolniModulCiselnikKVTypy();
+            ModulASPESpravce.UvolniModulCiselnikKVTypy();
             base.StopModul();
         }
 

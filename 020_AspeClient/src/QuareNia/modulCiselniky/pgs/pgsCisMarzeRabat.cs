@@ -119,7 +119,7 @@ namespace AspeClient.modulCiselniky.pgs
 
         public override void StartModul()
         {
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikRabatSkup();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikRabatSkup();
             base.StartModul();
             PridejXGrid();
             // Potřebuju znát informace, které vedou k identifikaci zpracovannou vetu v databazi.
@@ -129,7 +129,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StopModul()
         {
             base.StopModul();
-            ModulALDEMEXSpravce.UvolniModulCiselnikPracovnici();
+            ModulASPESpravce.UvolniModulCiselnikPracovnici();
         }
 
         protected override void SetXGridDS()

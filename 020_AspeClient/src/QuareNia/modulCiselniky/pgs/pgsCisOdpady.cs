@@ -121,7 +121,7 @@ namespace AspeClient.modulCiselniky.pgs
         {
             // The module is assigned before base.StartModul, so the base starts with this screen's
             // module.
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikOdpady();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikOdpady();
             base.StartModul();
             PridejXGrid();
             tlbTisk.Enabled = false;
@@ -131,7 +131,7 @@ namespace AspeClient.modulCiselniky.pgs
         {
             base.StopModul();
             // Released only after the base has stopped, pairing with the fetch in StartModul.
-            ModulALDEMEXSpravce.UvolniModulCiselnikOdpady();
+            ModulASPESpravce.UvolniModulCiselnikOdpady();
         }
 
         protected override void SetXGridDS()

@@ -249,7 +249,7 @@ namespace AspeClient.modulCiselniky.pgs
 
         public override void StartModul()
         {
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikPracovnici();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikPracovnici();
             base.StartModul();
             PridejXGrid();
             // Potřebuju znát informace, které vedou k identifikaci zpracovannou vetu v databazi.
@@ -259,7 +259,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StopModul()
         {
             base.StopModul();
-            ModulALDEMEXSpravce.UvolniModulCiselnikPracovnici();
+            ModulASPESpravce.UvolniModulCiselnikPracovnici();
         }
 
         /// <summary>

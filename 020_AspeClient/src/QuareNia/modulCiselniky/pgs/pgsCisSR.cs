@@ -62,26 +62,26 @@ namespace AspeClient.modulCiselniky.pgs
 			// mnItemNovyKopii
 			// 
 			this.mnItemNovyKopii.Index = 1;
-			this.mnItemNovyKopii.Text = Tools.StringResource.GetString("strNewByCopy");
+			this.mnItemNovyKopii.Text = AspeClient.StringResource.GetString("strNewByCopy");
 			
 			this.mnItemNovyKopii.Click += new System.EventHandler(this.mnItemNovyKopii_Click);
 			// 
 			// mnItemNovyRozv
 			// 
 			this.mnItemNovyRozv.Index = 0;
-			this.mnItemNovyRozv.Text = Tools.StringResource.GetString("strNewExtended");			
+			this.mnItemNovyRozv.Text = AspeClient.StringResource.GetString("strNewExtended");			
 			this.mnItemNovyRozv.Click += new System.EventHandler(this.mnItemNovyRozv_Click);
 			// 
 			// mnItemNovyNerozv
 			// 
 			this.mnItemNovyNerozv.Index = 1;
-			this.mnItemNovyNerozv.Text = Tools.StringResource.GetString("strNewNotExtended");			
+			this.mnItemNovyNerozv.Text = AspeClient.StringResource.GetString("strNewNotExtended");			
 			this.mnItemNovyNerozv.Click += new System.EventHandler(this.mnItemNovyNerozv_Click);
 			// 
 			// mnItemNovy
 			// 
 			this.mnItemNovy.Index = 2;
-			this.mnItemNovy.Text = Tools.StringResource.GetString("strNovaVeta");			
+			this.mnItemNovy.Text = AspeClient.StringResource.GetString("strNovaVeta");			
 			this.mnItemNovy.Click += new System.EventHandler(this.mnItemNovy_Click);
 			this.contextMenuNovy.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																							this.mnItemNovyKopii,
@@ -377,7 +377,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			// The list module must be obtained before base.StartModul, because the base class
 			// reads modulCiselnik. StopModul releases it again.
-			modulCiselnik=modulCiselnikSRSeznam=Tools.SdileneObjekty.ModulALDEMEXSpravce.VratModulCiselnikSrSeznam();
+			modulCiselnik=modulCiselnikSRSeznam=Tools.SdileneObjekty.ModulASPESpravce.VratModulCiselnikSrSeznam();
 			base.StartModul();
 
 			InicializujSplitter();
@@ -386,13 +386,13 @@ namespace AspeClient.modulCiselniky.pgs
 			{
                 this.ucFlexSeVzorcemSR1.llKopirovatDoDR.Visible=false;
                 
-                    ((Form)this.Parent).Text = Tools.StringResource.GetString("strListOfGroupBudgetMatricesCaption");
+                    ((Form)this.Parent).Text = AspeClient.StringResource.GetString("strListOfGroupBudgetMatricesCaption");
                 
 			}
             else
             {
                 this.ucFlexSeVzorcemSR1.llKopirovatDoDR.Visible = true;
-                ((Form)this.Parent).Text = Tools.StringResource.GetString("strListOfGroupBudgetMatricesInvCaption");
+                ((Form)this.Parent).Text = AspeClient.StringResource.GetString("strListOfGroupBudgetMatricesInvCaption");
             }
             PridejXGrid();
 			ucFlexSeVzorcemSR1.Init(modulCiselnikSRSeznam, U_Práva,this.m_ZobrazeniInvDod);
@@ -412,7 +412,7 @@ namespace AspeClient.modulCiselniky.pgs
 			 
 		public override void StopModul()
 		{
-			Tools.SdileneObjekty.ModulALDEMEXSpravce.UvolniModulCiselnikSrSeznam();
+			Tools.SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikSrSeznam();
 			// The splitter heights are stored here and read back in InicializujSplitter under the
 			// same keys.
 			QuareNia.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
@@ -562,7 +562,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.Zapis)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToSave"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToSave"));
 				return;
 			}
 			switch(this.m_ZobrazeniInvDod)
@@ -585,7 +585,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -596,7 +596,7 @@ namespace AspeClient.modulCiselniky.pgs
 				int idd = modulCiselnikSRSeznam.VytvorDefaultniVetu(-1) ;
 
 
-				MessageBox.Show( Tools.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -612,11 +612,11 @@ namespace AspeClient.modulCiselniky.pgs
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				else if (upEx.ID == ErrorID.ExceptionNenalezenVzorDoSRINV_NedosazeneEOPataDodatku)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				
 			}
@@ -631,7 +631,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -640,7 +640,7 @@ namespace AspeClient.modulCiselniky.pgs
 				int idd = modulCiselnikSRSeznam.VytvorDefaultniVetu(0) ;
 
 
-				MessageBox.Show( Tools.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -649,11 +649,11 @@ namespace AspeClient.modulCiselniky.pgs
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				else if (upEx.ID == ErrorID.ExceptionNenalezenVzorDoSRINV_NedosazeneEOPataDodatku)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				
 			}
@@ -663,7 +663,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -671,7 +671,7 @@ namespace AspeClient.modulCiselniky.pgs
 			{
 				int idd = modulCiselnikSRSeznam.VytvorDefaultniVetu(1) ;
 
-				MessageBox.Show( Tools.StringResource.GetString("strNewUnExtended_CF_WasCreatedSR"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strNewUnExtended_CF_WasCreatedSR"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -680,11 +680,11 @@ namespace AspeClient.modulCiselniky.pgs
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				else if (upEx.ID == ErrorID.ExceptionNenalezenVzorDoSRINV_NedosazeneEOPataDodatku)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 			}
 		}
@@ -693,7 +693,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -702,7 +702,7 @@ namespace AspeClient.modulCiselniky.pgs
 				// The copy is made from the record that is current before KodVety is switched to
 				// the new code.
 				int idd = modulCiselnikSRSeznam.VytvorKopiiAktualniVety(this.KodVety) ;
-				MessageBox.Show( Tools.StringResource.GetString("strCopyOfCurrentRecordWasCreated"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strCopyOfCurrentRecordWasCreated"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -847,8 +847,8 @@ namespace AspeClient.modulCiselniky.pgs
 				ds.Tables["polozky1"].Columns.Add("Typ_chyby");
 				DataRow rr = ds.Tables["polozky1"].NewRow();
 
-				rr["znacka"] = Tools.StringResource.GetString( "strError");
-				rr["Typ_chyby"] = Tools.StringResource.GetString( "strVzorecNemuzeObsahovatPolSeStejnouZnackou");
+				rr["znacka"] = AspeClient.StringResource.GetString( "strError");
+				rr["Typ_chyby"] = AspeClient.StringResource.GetString( "strVzorecNemuzeObsahovatPolSeStejnouZnackou");
 				ds.Tables["polozky1"].Rows.Add(rr);
 				return ds;
 			}
@@ -1011,12 +1011,12 @@ namespace AspeClient.modulCiselniky.pgs
 							// casts kontrola_uspesna with (bool), which assumes the column
 							// converts this string to a boolean.
 							newRow1["kontrola_uspesna"] = "false";
-							newRow1["poznamka"] = Tools.StringResource.GetString("strKalkulacniVzorecObsahujeChybu");
+							newRow1["poznamka"] = AspeClient.StringResource.GetString("strKalkulacniVzorecObsahujeChybu");
 							dsRes.Tables["dtStatus"].Rows.Add(newRow1);
 							DataRow newRow2 = dsRes.Tables["dtPodrobnosti"].NewRow();
 							newRow2["znacka"] = rad["k_typ_psr-c_sr_typy-znacka"];
-							newRow2["detail"] = Tools.StringResource.GetString("strKalkVzorecObsahujePolozkuTypText");
-							newRow2["dokonceni_vypoctu"] = Tools.StringResource.GetString("strChyba");
+							newRow2["detail"] = AspeClient.StringResource.GetString("strKalkVzorecObsahujePolozkuTypText");
+							newRow2["dokonceni_vypoctu"] = AspeClient.StringResource.GetString("strChyba");
 							dsRes.Tables["dtPodrobnosti"].Rows.Add(newRow2);
 							break;
 						}
@@ -1042,7 +1042,7 @@ namespace AspeClient.modulCiselniky.pgs
 					// result.
 					if (ds.Tables["polozky1"] != null)
 					{
-						MessageBox.Show(Tools.StringResource.GetString( "strMatriceNemuzeObsahovatPolozkyStejneZnacky"));
+						MessageBox.Show(AspeClient.StringResource.GetString( "strMatriceNemuzeObsahovatPolozkyStejneZnacky"));
 						
 						return false;
 					}
@@ -1061,7 +1061,7 @@ namespace AspeClient.modulCiselniky.pgs
 				}
 				return true;
 			}
-			MessageBox.Show(Tools.StringResource.GetString( "strPrazdnyRozpocet"));
+			MessageBox.Show(AspeClient.StringResource.GetString( "strPrazdnyRozpocet"));
 			return false;
 		}
 
@@ -1069,7 +1069,7 @@ namespace AspeClient.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.Zapis)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToSave"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToSave"));
 				return;
 			}
 			// Saving through UpdateVety requires the formula check to pass. JenUlozit below saves
@@ -1080,14 +1080,14 @@ namespace AspeClient.modulCiselniky.pgs
 				this.UkazDetaily();
 			}
 			else
-				MessageBox.Show(Tools.StringResource.GetString( "strChybaNew"));
+				MessageBox.Show(AspeClient.StringResource.GetString( "strChybaNew"));
 		}
 
 		protected override void JenUlozit()
 		{
 			if (!this.U_Práva.Zapis)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToSave"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToSave"));
 				return;
 			}
 			base.UpdateVety();

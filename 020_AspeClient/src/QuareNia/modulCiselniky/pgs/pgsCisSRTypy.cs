@@ -111,7 +111,7 @@ namespace AspeClient.modulCiselniky.pgs {
         /// base.StartModul and also decides the caption and the grid.
         /// </summary>
         public override void StartModul() {
-            this.modulCiselnik = SdileneObjekty.ModulALDEMEXSpravce.VratModulCiselnikSRTypy();
+            this.modulCiselnik = SdileneObjekty.ModulASPESpravce.VratModulCiselnikSRTypy();
 
             ((ucCisSR_Typy)this._ucBase).ZobrazeniInvDod = this.m_ZobrazeniInvDod;
 
@@ -130,7 +130,7 @@ namespace AspeClient.modulCiselniky.pgs {
         /// This releases the module obtained in StartModul, before the base shutdown runs.
         /// </summary>
         public override void StopModul() {
-            SdileneObjekty.ModulALDEMEXSpravce.UvolniModulCiselnikSRTypy();
+            SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikSRTypy();
             base.StopModul();
         }
 

@@ -51,7 +51,7 @@ namespace AspeClient.modulCiselniky.ucCis
 
 		public void NaplnCombaJmenyTabulek()
 		{
-			DataTable dt = ModulALDEMEXSpravce.VratSeznamVyctovychTypu("c_typy_zatrideni", "typ_vazby");
+			DataTable dt = ModulASPESpravce.VratSeznamVyctovychTypu("c_typy_zatrideni", "typ_vazby");
 			cmbTypVazby.FillCombo(dt);
 			cmbTabulka1.Items.Clear();
 			string[] tabulky = modulCiselnik.VratSeznamMoznychTabulekProZatrideni();
