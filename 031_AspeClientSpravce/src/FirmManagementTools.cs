@@ -8,7 +8,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using AspeSdilene.Enums;
-using AspeSdilene.Interface;
 using AspeSdilene;
 
 namespace AspeClient.Spravce

@@ -5,16 +5,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using MagicLibrary;
-using SdileneCtrls.MR;
 using System.Configuration;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.SdileneCtrls.Forms;
 using System.Threading;
 using Microsoft.Win32;
 using System.Data.SqlClient;
-using SdileneCtrls;
 
 namespace AspeClient.Spravce
 {

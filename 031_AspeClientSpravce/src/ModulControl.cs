@@ -2,14 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using AspeClient.SdileneCtrls.ComboBox;
 using AspeClient.Tools;
-using AspeClient.Tools.DataObjekty;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Vyjimky;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.Tisky;
 using System.Data.SqlClient;
 
 namespace AspeClient.Spravce

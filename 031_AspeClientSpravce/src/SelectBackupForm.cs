@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using DirectoryTreeHost;
 using AspeClient.Tools;
 
 using AspeClient.SdileneCtrls.TextBoxs;

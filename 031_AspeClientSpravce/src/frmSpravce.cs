@@ -6,15 +6,9 @@ using System.Windows.Forms;
 
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.Tools.DataObjekty;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.ComboBox;
-using AspeClient.SdileneCtrls.ListBox;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Vyjimky;
-using AspeClient.SdileneCtrls.Events;
-using AspeClient.Tisky;
 using static AspeClient.Tools.SdileneObjekty;
 
 

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
-using AspeClient.Tools.comparers;
 using AspeSdilene.Enums;
-using AspeServer.Data;
 using AspeServer.Interface;
 
 namespace AspeClient.Spravce

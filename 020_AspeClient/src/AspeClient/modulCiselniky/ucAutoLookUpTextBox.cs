@@ -8,16 +8,12 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms.VisualStyles;
 using System.Security.Principal;
 
-using MagicLibrary;
 using AspeClient.Tools;
 using AspeShared;
-using AspeShared.frmExtern;
 using AspeServer.Interface;
 using AspeClient.modulCiselniky.KV_SR;
-using AspeClient.modulCiselniky._Midavo.Isprofin;
 using AspeClient.modulCiselniky._Midavo.CZ_CC;
 using System.Configuration;
-using AspeClient.Controls;
 
 namespace AspeClient.modulCiselniky
 {

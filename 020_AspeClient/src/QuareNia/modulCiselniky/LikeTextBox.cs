@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using AspeSdilene; // VLasitne knihovny 
-using QuareNiaTool;
 using System.Data.SqlTypes;
 using System.ComponentModel.Design;
 using AspeShared;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeSdilene;
-using SdileneCtrls;
 using AspeClient.modulCiselniky.pgs;
 
 namespace AspeClient.modulCiselniky

@@ -7,8 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulCiselniky.ucCis;
-using AldemexSdilene.Enums;
-using QuareNia.SdileneCtrls.CombaPKVaSR;
 using QuareNia.Tools;
 using AspeSdilene;
 using AspeServer.Interface;

@@ -54,7 +54,7 @@ namespace AspeClient.modulCiselniky.pgs
         protected System.Windows.Forms.ToolBarButton tlbOK;
         protected System.Windows.Forms.ContextMenu contextMenuNovy;
         protected System.Windows.Forms.MenuItem mnItemNovy;
-        protected System.Windows.Forms.MenuItem mnItemNovyKopii;
+        public System.Windows.Forms.MenuItem mnItemNovyKopii;
 
         /// <summary>Seznam vět (vytvoří PridejXGrid).</summary>
         public XGrid xGrid;
@@ -68,7 +68,6 @@ namespace AspeClient.modulCiselniky.pgs
         protected ucCisBase _ucBase;
 
         private ImodulCiselnik _modulCiselnik;
-        private CiselnikyUserPrava _U_Práva = new CiselnikyUserPrava(true, true, true, true);
         protected int m_KodVety = -1;
         /// <summary>Zobrazená věta je nová, dosud neuložená.</summary>
         protected bool asNew;
@@ -230,13 +229,8 @@ namespace AspeClient.modulCiselniky.pgs
             set { _modulCiselnik = value; }
         }
 
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        [Browsable(false)]
-        public CiselnikyUserPrava U_Práva
-        {
-            get { return _U_Práva; }
-            set { _U_Práva = value; }
-        }
+        /// <summary>Práva uživatele k číselníku (stránka je může dál omezit po složkách).</summary>
+        public CiselnikyUserPrava U_Práva = new CiselnikyUserPrava(true, true, true, true);
 
         /// <summary>
         /// Kód zobrazené věty; nastavený před spuštěním modulu se vybere po načtení seznamu.
@@ -523,13 +517,13 @@ namespace AspeClient.modulCiselniky.pgs
 
         #region navigation
 
-        protected void PrepniNaTabPageUdaje()
+        public void PrepniNaTabPageUdaje()
         {
             if (tabControl1.TabPages.Contains(tabPageUdaje))
                 tabControl1.SelectedTab = tabPageUdaje;
         }
 
-        protected void PrepniNaTabPageSeznam()
+        public void PrepniNaTabPageSeznam()
         {
             if (tabControl1.TabPages.Contains(tabPageSeznam))
                 tabControl1.SelectedTab = tabPageSeznam;

@@ -1,10 +1,8 @@
 using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Aldavan.Asap.ClientControls;
 using AspeClient.modulCiselniky.ucCis;
 using static AspeClient.Tools.SdileneObjekty;
-using modulCiselniky;
 
 namespace AspeClient.modulCiselniky.pgs
 {

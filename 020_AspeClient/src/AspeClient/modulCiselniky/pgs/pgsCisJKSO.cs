@@ -1,5 +1,3 @@
-using Tools.Common.Tools;
-using AspeClient.Sdilene;
 using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulCiselniky.pgs

@@ -1,4 +1,3 @@
-using Tools.Common.Tools;
 
 namespace AspeClient.modulCiselniky.pgs
 {

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Tools.Common.Tools;
-using AspeClient.Sdilene;
 using static AspeClient.Tools.SdileneObjekty;
-using Tools.Common.Translation;
 
 namespace AspeClient.modulCiselniky.pgs
 {

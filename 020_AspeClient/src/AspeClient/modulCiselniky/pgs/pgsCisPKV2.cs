@@ -7,7 +7,6 @@ using C1.Win.C1TrueDBGrid;
 
 using AspeClient.Tools;
 using AspeSdilene;
-using MagicLibrary;
 
 
 namespace AspeClient.modulCiselniky.pgs

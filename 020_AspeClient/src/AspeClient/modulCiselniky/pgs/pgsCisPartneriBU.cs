@@ -6,9 +6,6 @@ using AspeServer.Interface;
 
 using AspeClient.modulCiselniky.ucCis;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.UTils;
-using AspeClientTools;
-using AspeClient.Tools.Langs;
 using C1.Win.C1TrueDBGrid;
 
 namespace AspeClient.modulCiselniky.pgs

@@ -9,12 +9,9 @@ using AspeServer.Interface;
 using AspeClient.modulCiselniky.ucCis;
 using AspeClient.modulCiselniky.s2kmcis;
 
-using AspeClient.Tools.UTils;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClientTools;
 
 using C1.Win.C1TrueDBGrid;
-using AspeClient.Tools.Langs;
 using System.Data;
 
 namespace AspeClient.modulCiselniky.pgs

@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using Aldavan.Asap.ClientControls;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky.ucCis;
 using static AspeClient.Tools.SdileneObjekty;
-using modulCiselniky;
 
 namespace AspeClient.modulCiselniky.pgs
 {

@@ -1,11 +1,8 @@
 using System.Drawing;
 using System.ComponentModel;
-using Aldavan.Asap.ClientControls;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky.ucCis;
 using static AspeClient.Tools.SdileneObjekty;
-using modulCiselniky;
-using AspeClient.uc.svrchni;
 
 namespace AspeClient.modulCiselniky.pgs
 {

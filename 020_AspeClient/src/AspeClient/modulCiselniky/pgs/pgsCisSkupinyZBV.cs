@@ -1,10 +1,8 @@
 using System.Drawing;
 using System.ComponentModel;
-using Aldavan.Asap.ClientControls;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky.ucCis;
 using static AspeClient.Tools.SdileneObjekty;
-using modulCiselniky;
 
 namespace AspeClient.modulCiselniky.pgs
 {

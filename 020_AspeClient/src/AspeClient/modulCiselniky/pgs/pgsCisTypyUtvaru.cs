@@ -1,5 +1,4 @@
 using System;
-using SdileneCtrls;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using System.ComponentModel;

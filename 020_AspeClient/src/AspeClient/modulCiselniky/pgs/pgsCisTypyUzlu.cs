@@ -1,4 +1,3 @@
-using SdileneCtrls;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using System.ComponentModel;

@@ -3,9 +3,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using AspeServer;
-using SdileneCtrls;
-using AspeClient.badInterakce;
-using MagicLibrary;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

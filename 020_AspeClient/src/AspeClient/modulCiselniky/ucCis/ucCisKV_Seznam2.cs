@@ -3,7 +3,6 @@ namespace AspeClient.modulCiselniky.ucCis
     using AspeServer.Interface;
     using AspeSdilene;
     using static AspeClient.Tools.SdileneObjekty;
-    using AspeClient.modulCiselniky.KV_SR.KV;
     using System;
     using System.Data;
     using System.Drawing;

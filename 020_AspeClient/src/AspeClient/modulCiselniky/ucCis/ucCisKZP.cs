@@ -4,9 +4,7 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Data;
-using MagicLibrary;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Comboboxes;
 using AspeClient.SdileneCtrls.Expander;
 
 #endregion

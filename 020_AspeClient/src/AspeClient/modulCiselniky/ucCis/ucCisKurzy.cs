@@ -8,7 +8,6 @@ using System.Text;
 using System.Data.SqlClient;
 using AspeClient;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeShared.Databaze;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

@@ -4,10 +4,7 @@ using System.Data;
 using C1.Win.C1FlexGrid.Util;
 using System.ComponentModel;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.Grids;
-using AspeClient.DatoveUtilityClient;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.ToolBars;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

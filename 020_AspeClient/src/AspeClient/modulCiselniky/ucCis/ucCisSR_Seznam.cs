@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeSdilene;
 using static AspeClient.Tools.SdileneObjekty;
-using ASPEdbComboModule;
 using System.Data;
-using AspeClient.modulCiselniky.KV_SR.KV;
 using AspeClient.modulCiselniky.KV_SR.SR;
 
 namespace AspeClient.modulCiselniky.ucCis

@@ -7,11 +7,8 @@ using System.Runtime.Remoting.Messaging;
 using AspeShared;
 
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.AspeComboBoxs;
 using AspeClient.SdileneCtrls.Buttons;
 using C1.Win.C1TrueDBGrid;
-using AspeClient.SdileneCtrls.AspeFormPanels;
-using AspeClient.SdileneCtrls.DataBinder;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

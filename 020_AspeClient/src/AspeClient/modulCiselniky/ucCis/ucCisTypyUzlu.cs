@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-using AspeClient.frmClient;
 using AspeClient.Tools;
-using MagicLibrary.MagicControls;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

@@ -9,15 +9,12 @@ using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using AspeClient.modulCiselniky.Partneri;
 using AspeClient.modulCiselniky.Utvary.VELNEVIO;
-using AspeClient.SdileneCtrls.Enums;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using MagicLibrary;
 
 #endregion
 

@@ -1,7 +1,6 @@
 namespace AspeClient.modulCiselniky.ucCis
 {
     using AspeClient.SdileneCtrls.TextBoxs;
-    using AspeCtrl;
     using AspeServer;
     using AspeServer.Interface;
     using AspeShared;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using System.Data;
-using AspeClient.SdileneCtrls.Interfaces;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

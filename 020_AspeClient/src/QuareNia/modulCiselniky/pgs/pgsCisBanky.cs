@@ -3,19 +3,11 @@ using System.Windows.Forms;
 using QuareNia.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing;
-using AldemexServer.modulCiselniciKu.komponenty;
 using System.Drawing.Printing;
-using QuareNia.Tools.Tisk;
 using AspeClient.modulCiselniky.ucCis;
-using AldemexServer.modulSpisovka.komponenty;
-using QuareNia.Tools.Komunikace;
 using System.Text;
 using System.Windows.Forms.TreeListView;
-using QuareNia.Tools.Funkce;
-using QuareNia.modulSpisovka.ucElSp;
-using QuareNia.util;
 using System.Data;
-using QuareNia.Properties;
 
 
 

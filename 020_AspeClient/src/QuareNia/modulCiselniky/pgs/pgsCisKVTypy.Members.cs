@@ -4,17 +4,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using QuareNia.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.modulCiselniky.co;
-using AspeClient.modulCiselniky.fo;
-using Magic;
 using AspeSdilene;
-using AldemexSdilene.Resources;
-using QuareNiaShared;
-using QuareNiaShared.csr;
-using QuareNiaShared.nea;
-using QuareNiaShared.typ;
-using QuareNiaShared.typ.ciselniky;
-using Stovka;
 
 namespace AspeClient.modulCiselniky.pgs
 {

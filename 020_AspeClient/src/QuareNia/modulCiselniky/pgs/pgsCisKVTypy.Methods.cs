@@ -6,19 +6,8 @@ using System.Data;
 using System.Data.OleDb;
 using QuareNia.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.modulCiselniky.co;
-using AspeClient.modulCiselniky.fo;
 using AspeClient.modulCiselniky.ucCis;
-using Magic;
 using AspeSdilene;
-using AldemexSdilene.Resources;
-using QuareNiaShared;
-using QuareNiaShared.csr;
-using QuareNiaShared.nea;
-using QuareNiaShared.ent;
-using QuareNiaShared.typ;
-using QuareNiaShared.typ.ciselniky;
-using Stovka;
 
 namespace AspeClient.modulCiselniky.pgs
 {

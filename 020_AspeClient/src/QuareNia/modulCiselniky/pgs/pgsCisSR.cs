@@ -4,14 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using QuareNia;
-using AldemexSdilene.CommonMethods;
 using AspeSdilene;
 using QuareNia.Tools;
-using QuareNia.Tools.parametry;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.SR;
 using AspeClient.modulCiselniky.KV_SR.SR;
-using AspeShared.Deskovky;
 using AspeShared;
 using AspeClient.modulCiselniky.ucCis;
 namespace AspeClient.modulCiselniky.pgs

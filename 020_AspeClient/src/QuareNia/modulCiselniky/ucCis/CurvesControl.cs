@@ -8,10 +8,8 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Threading;
 using QuareNia.Tools;
-using QuareNia.modulObchody.infSystemOverbooking;
 using AspeShared;
 using C1.Win.C1TrueDBGrid;
-using SdileneCtrls;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

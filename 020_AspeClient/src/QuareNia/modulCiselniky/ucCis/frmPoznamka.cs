@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using QuareNia.Tools;
-using aGlobalMod;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

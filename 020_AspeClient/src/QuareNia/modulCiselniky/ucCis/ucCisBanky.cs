@@ -5,13 +5,7 @@ using System.Windows.Forms;
 using System.Resources;
 
 using QuareNia;
-using Aldemex.DataBinding;
-using Aldemex.Competency;
-using Aldemex.Date;
 using AspeShared;
-using AldemexServer;
-using AldemexServer.DbConnector;
-using QuareNia.modulSpravy.ucSmlouva;
 
 
 namespace AspeClient.modulCiselniky.ucCis

@@ -3,16 +3,8 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using QuareNia.DBGrid;
 using QuareNia.SdileneCtrls;
 using QuareNia.SdileneCtrls.TextBoxs;
-using QuareNia.SdileneCtrls.ucDBgrids;
-using QuareNia.SdileneCtrls.Forms;
-using QuareNia.SdileneCtrls.Buttons;
-using QuareNia.FormsHelper;
-using QuareNia.ClientDataTrans;
-using AspeClient.modulCiselniky.frmCis;
-using AspeClient.modulCiselniky.data;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

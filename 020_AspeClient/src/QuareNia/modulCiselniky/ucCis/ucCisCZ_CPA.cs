@@ -1,13 +1,9 @@
 using System.Windows.Forms;
-using aGlobalMod;
-using aEgisEngMod;
-using UpdaterEngMod;
 using System.Text;
 using System.Drawing;
 using C1.Win.C1TrueDBGrid;
 using System.ComponentModel;
 using System.Data;
-using modulCiselniky;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

@@ -3,10 +3,6 @@ using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
 using System.Text;
 using System.Drawing;
-using aGlobalMod;
-using UpdaterEngMod;
-using aEgisEngMod;
-using modulCiselniky;
 using System.ComponentModel;
 using System.Data;
 

@@ -2,7 +2,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
 using QuareNia.SdileneCtrls;
 
 

@@ -2,7 +2,6 @@
 
 using System;
 using System.Data;
-using QuareNia.Properties;
 using QuareNia.SdileneCtrls.TextBoxs;
 using System.Windows.Forms;
 using static AspeClient.Tools.SdileneObjekty;

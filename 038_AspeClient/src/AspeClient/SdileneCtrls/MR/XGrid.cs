@@ -211,6 +211,26 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 		}
 
+		/// <summary>Počet načtených řádků.</summary>
+		public int PocetRadku
+		{
+			get { return tabulka == null ? 0 : tabulka.Rows.Count; }
+		}
+
+		/// <summary>Nastaví text filtru sloupce (uniJmeno); platí po PouzijFiltry.</summary>
+		public void NastavFiltr(string sloupec, string text)
+		{
+			foreach (C1DataColumn c in grid.Columns)
+				if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
+					c.FilterText = text;
+		}
+
+		/// <summary>Pošle filtry sloupců serveru a načte data znovu.</summary>
+		public void PouzijFiltry()
+		{
+			grid_Filter(grid, null);
+		}
+
 		/// <summary>Kódy zaškrtnutých řádků.</summary>
 		public ArrayList vyberVratOznacene()
 		{

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Xml;
 using AspeClient.Rozpocet;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.SdileneCtrls.TextBoxs;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using SdileneCtrls;
 
 namespace AspeClient.modulCiselniky._Midavo.CZ_CC
 {

@@ -1,14 +1,10 @@
 using System.Windows.Forms;
 
-using ConstSK;
 
-using TLib;
 
 using AspeClient.Tools;
-using AspeClient.Tools.Sdilene;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
-using AspeClient.SdileneCtrls.XGrids;
 using AspeClient.modulCiselniky.pgs;
 
 namespace AspeClient.modulCiselniky._Midavo.CZ_CC

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using AspeClient.Tools.Sdilene;
 using static AspeClient.Tools.SdileneObjekty;
 
 using AspeClient.SdileneCtrls.TextBoxs;
@@ -16,13 +15,8 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
 
 using AspeSdilene;
-using AspeSdilene.ErrorLog;
-using AspeSdilene.HelpDefinice;
-using AspeSdilene.Xml;
 
-using ConstSK;
 
-using TLib;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky.pgs;
-using Aspe;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;

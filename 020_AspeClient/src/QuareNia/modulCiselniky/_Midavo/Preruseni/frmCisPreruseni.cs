@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Aldemex;
-using Aldemex.Card;
 
 namespace AspeClient.modulCiselniky._Midavo.Preruseni
 {
