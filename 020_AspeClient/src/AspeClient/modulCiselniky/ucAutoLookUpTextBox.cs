@@ -1077,11 +1077,11 @@ namespace AspeClient.modulCiselniky
                         // mode differs: CisSRMatrice shows Dod and CisSRMatriceINV shows Inv.
                         if (this._typCiselniku == TypCiselnika.CisSRMatrice)
                         {
-                            frmKV.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.Dod;
+                            frmKV.pgsCisSR1.ZobrazeniInvDod = KV_SR.SR.enumZobrazeniInvDod.Dod;
                         }
                         else
                         {
-                            frmKV.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.Inv;
+                            frmKV.pgsCisSR1.ZobrazeniInvDod = KV_SR.SR.enumZobrazeniInvDod.Inv;
                         }
                         ret = frmKV.ShowDialog(this);
                         if (ret == DialogResult.OK)

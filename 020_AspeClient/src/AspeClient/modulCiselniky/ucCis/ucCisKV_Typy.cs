@@ -21,7 +21,7 @@ namespace AspeClient.modulCiselniky.ucCis
 		private global::AspeClient.SdileneCtrls.ASPEdbCombo cmbCiselnik;
 		private global::AspeClient.SdileneCtrls.ASPEdbCombo cmbTypPKV;
 		private global::System.Windows.Forms.Label label1;
-		private global::AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox ucAutoLookUpTextBox1;
+		private global::AspeClient.modulCiselniky.ucAutoLookUpTextBox ucAutoLookUpTextBox1;
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
@@ -84,7 +84,7 @@ namespace AspeClient.modulCiselniky.ucCis
             this.cmbTypPKV = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
             this.btnIkona = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
-            this.ucAutoLookUpTextBox1 = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBox1 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBIkona)).BeginInit();
             this.SuspendLayout();
@@ -412,7 +412,7 @@ namespace AspeClient.modulCiselniky.ucCis
             this.toolTip.SetToolTip(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTip1"));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTipTitle"));
             this.ucAutoLookUpTextBox1.typCiselniku = AspeShared.Tools.TypCiselnika.CisMJ;
-            this.ucAutoLookUpTextBox1.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox1_OnThreeDotButtonClick);
+            this.ucAutoLookUpTextBox1.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox1_OnThreeDotButtonClick);
             // 
             // ucCisKV_Typy
             // 

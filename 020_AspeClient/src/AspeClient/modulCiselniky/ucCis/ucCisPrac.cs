@@ -89,7 +89,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			this.editprijmeni = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
 			this.lbljmeno = new System.Windows.Forms.Label();
 			this.editemail = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-			this.ucAutoLookUp_Utvar = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+			this.ucAutoLookUp_Utvar = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.rtbPoznamka = new System.Windows.Forms.RichTextBox();
 			this.label1 = new System.Windows.Forms.Label();
@@ -344,7 +344,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			this.helpProvider.SetShowHelp(this.ucAutoLookUp_Utvar, ((bool)(resources.GetObject("ucAutoLookUp_Utvar.ShowHelp"))));
 			this.toolTip.SetToolTipTitle(this.ucAutoLookUp_Utvar, resources.GetString("ucAutoLookUp_Utvar.ToolTipTitle"));
 			this.ucAutoLookUp_Utvar.typCiselniku = AspeClient.modulCiselniky.ucCis.TypCiselnika.CisUtvary;
-			this.ucAutoLookUp_Utvar.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUp_ZastupceDodavatele_OnThreeDotButtonClick);
+			this.ucAutoLookUp_Utvar.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUp_ZastupceDodavatele_OnThreeDotButtonClick);
 			// 
 			// panel1
 			// 

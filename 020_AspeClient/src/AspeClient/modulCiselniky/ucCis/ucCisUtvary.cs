@@ -240,7 +240,7 @@ namespace AspeClient.modulCiselniky.ucCis
             lblnazev = new System.Windows.Forms.Label();
             editZnacka = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             label7 = new System.Windows.Forms.Label();
-            ucAutoLookZeme = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+            ucAutoLookZeme = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             lblk_predch = new System.Windows.Forms.Label();
             editk_predch = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             lblk_zastupce = new System.Windows.Forms.Label();
@@ -249,9 +249,9 @@ namespace AspeClient.modulCiselniky.ucCis
             lblk_zeme = new System.Windows.Forms.Label();
             editpoznamka = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             editCisloUctu = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            ucAutoLookUpTextBoxKodBanky = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+            ucAutoLookUpTextBoxKodBanky = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             label1 = new System.Windows.Forms.Label();
-            ucAutoLookUpZastupce = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+            ucAutoLookUpZastupce = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             panel3 = new System.Windows.Forms.Panel();
             btn_VELNEVIO = new System.Windows.Forms.Button();
             tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();

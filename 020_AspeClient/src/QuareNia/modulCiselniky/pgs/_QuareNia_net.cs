@@ -206,7 +206,7 @@ namespace AspeClient.modulCiselniky.pgs {
                     this.ucCisZmenAktivit1.EnableAll(false);
                     this.tlbUlozit.Enabled = this.tlbDelete.Enabled = false;
                 }
-                else if (QuareNia.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && ((AspeServer.Interface.ISecurity)QuareNia.Tools.SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_CEF3_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
+                else if (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && ((AspeServer.Interface.ISecurity)AspeClient.Tools.SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_CEF3_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
                 {
                     this.ucCisZmenAktivit1.EnableAll(true);
                     this.tlbUlozit.Enabled = this.tlbDelete.Enabled = true;
@@ -346,7 +346,7 @@ namespace AspeClient.modulCiselniky.KV_SR.SR
 	using SdileneCtrls;
 	using System.Data.SqlClient;
 
-    public enum enumZobrazeniInvDod { Dod, Inv, InvPotr };
+    public enum enumZobrazeniInvDod { Dod, Inv, InvPotr, InvDodavka = Inv };
 }
 namespace AspeClient.modulCiselniky.ucCis {
     using System;

@@ -412,21 +412,21 @@ namespace AspeClient.modulCiselniky.pgs
 			Tools.SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikSrSeznam();
 			// The splitter heights are stored here and read back in InicializujSplitter under the
 			// same keys.
-			QuareNia.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
-			QuareNia.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey2, ucFlexSeVzorcemSR1.panel1.Height);						
+			AspeClient.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
+			AspeClient.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey2, ucFlexSeVzorcemSR1.panel1.Height);						
 			base.StopModul();
 		}
 		
 		private void InicializujSplitter()
 		{
-			object tmp = QuareNia.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey);
+			object tmp = AspeClient.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey);
 			if (tmp!=null)
 			{
 				// A stored value is cast straight to int, so a missing key leaves the designer
 				// height in place.
 				tabControl1.Height = (int)tmp;
 			}
-			tmp = QuareNia.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey2);
+			tmp = AspeClient.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey2);
 			if (tmp!=null)
 			{
 				ucFlexSeVzorcemSR1.panel1.Height = (int)tmp;

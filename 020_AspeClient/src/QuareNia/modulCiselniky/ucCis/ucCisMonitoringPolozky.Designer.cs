@@ -401,8 +401,8 @@ namespace AspeClient.modulCiselniky.ucCis
             InitializeComponent();
             if (GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
-                for (int i = 0; i < QuareNia.Tools.SdileneObjekty.AldemexImageList.Images.Count; i++)
-                    this.imageList1.Images.Add(QuareNia.Tools.SdileneObjekty.AldemexImageList.Images[i]);
+                for (int i = 0; i < AspeClient.Tools.SdileneObjekty.AldemexImageList.Images.Count; i++)
+                    this.imageList1.Images.Add(AspeClient.Tools.SdileneObjekty.AldemexImageList.Images[i]);
                 this.toolButtonNovy.ImageIndex = 10;
                 this.toolButtonDelete.ImageIndex = 0;
             }

@@ -206,7 +206,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			this.chkSystem = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
 			this.panelKategorie = new System.Windows.Forms.Panel();
 			this.lblk_kategorie = new System.Windows.Forms.Label();
-			this.ucAutoLookKategorie = new AspeClient.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+			this.ucAutoLookKategorie = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
 			this.panel2 = new System.Windows.Forms.Panel();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.panel1.SuspendLayout();
