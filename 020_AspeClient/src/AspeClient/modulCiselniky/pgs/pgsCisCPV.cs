@@ -1,10 +1,8 @@
 using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Aldavan.Asap.ClientControls;
 using AspeClient.modulCiselniky.ucCis;
-using AspeClient.Tools.SdileneObjekty;
-using modulCiselniky;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulCiselniky.pgs
 {

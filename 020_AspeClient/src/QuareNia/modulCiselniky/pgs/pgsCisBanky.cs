@@ -1,25 +1,17 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing;
-using AldemexServer.modulCiselniciKu.komponenty;
 using System.Drawing.Printing;
-using QuareNia.Tools.Tisk;
-using QuareNia.modulCiselniky.ucCis;
-using AldemexServer.modulSpisovka.komponenty;
-using QuareNia.Tools.Komunikace;
+using AspeClient.modulCiselniky.ucCis;
 using System.Text;
 using System.Windows.Forms.TreeListView;
-using QuareNia.Tools.Funkce;
-using QuareNia.modulSpisovka.ucElSp;
-using QuareNia.util;
 using System.Data;
-using QuareNia.Properties;
 
 
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Orders tree-list items by their Text only, using culture-sensitive string comparison; Column
@@ -57,7 +49,7 @@ namespace QuareNia.modulCiselniky.pgs
     {
         #region nastaveni komponenet formulare
 
-        private QuareNia.modulCiselniky.ucCis.ucCisBanky ucCisBanky1;
+        private AspeClient.modulCiselniky.ucCis.ucCisBanky ucCisBanky1;
         private System.ComponentModel.IContainer components;
 
         public pgsCisBanky()
@@ -93,7 +85,7 @@ namespace QuareNia.modulCiselniky.pgs
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisBanky));
-            this.ucCisBanky1 = new QuareNia.modulCiselniky.ucCis.ucCisBanky();
+            this.ucCisBanky1 = new AspeClient.modulCiselniky.ucCis.ucCisBanky();
             this.tabControl1.SuspendLayout();
             this.tabPageUdaje.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -297,7 +289,7 @@ namespace QuareNia.modulCiselniky.pgs
         {
             // The data module must be assigned before base.StartModul, which works with
             // modulCiselnik.
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikBanky();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikBanky();
             base.StartModul();
 
             // The grid is added last, after the base class has set up the module it reads from.
@@ -307,7 +299,7 @@ namespace QuareNia.modulCiselniky.pgs
         public override void StopModul()
         {
             // Releases the module obtained in StartModul; base.StopModul is not called here.
-            ModulALDEMEXSpravce.UvolniModulCiselnikBanky();
+            ModulASPESpravce.UvolniModulCiselnikBanky();
         }
 
         #endregion

@@ -1,13 +1,13 @@
 #region
 
 using System.Windows.Forms;
-using QuareNia.modulCiselniky.ucCis;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface;
+using AspeClient.modulCiselniky.ucCis;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeServer.Interface;
 
 #endregion
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Summary description for pgsCisPrac.
@@ -249,7 +249,7 @@ namespace QuareNia.modulCiselniky.pgs
 
         public override void StartModul()
         {
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikPracovnici();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikPracovnici();
             base.StartModul();
             PridejXGrid();
             // Potřebuju znát informace, které vedou k identifikaci zpracovannou vetu v databazi.
@@ -259,7 +259,7 @@ namespace QuareNia.modulCiselniky.pgs
         public override void StopModul()
         {
             base.StopModul();
-            ModulALDEMEXSpravce.UvolniModulCiselnikPracovnici();
+            ModulASPESpravce.UvolniModulCiselnikPracovnici();
         }
 
         /// <summary>

@@ -8,21 +8,15 @@ using System.Threading;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using AspeClient.Tools.Sdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using AspeClient.SdileneCtrls.TextBoxs;
 
 using AspeServer.Interface;
 
 using AspeSdilene;
-using AspeSdilene.ErrorLog;
-using AspeSdilene.HelpDefinice;
-using AspeSdilene.Xml;
 
-using ConstSK;
 
-using TLib;
 
 #endregion
 
