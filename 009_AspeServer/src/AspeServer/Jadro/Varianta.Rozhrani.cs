@@ -17,9 +17,11 @@ namespace AspeServer.Jadro
 {
     /// <summary>
     /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
-    /// členy, tu mají tělo; ostatní (načtení, storno a zdroje faktur VELNEVIO pro ucVelnevioInvoices, export a kontrola MJ pro SAP,
-    /// finanční plán TM, párování kategorií, data činností, export LORRATIX, data formuláře VELNEVIO),
+    /// členy, tu mají tělo; ostatní (načtení, storno a zdroje faktur VELNEVIO pro ucVelnevioInvoices, chybné MJ pro SAP,
+    /// finanční plán TM, data činností, export LORRATIX, data formuláře VELNEVIO),
     /// jejichž logiku (tabulky, procedury) strom nikde neukazuje, hlásí NotSupportedException se jménem členu.
+    /// Převody potřeb na kódy SAP (SapNastavPrevod…) drží tabulky v_prevod_hmoty_sap a v_prevod_subdodavky_sap
+    /// (znacka, znacka_sap, k_typ_pkv, mj): strom jejich jméno nikde neuvádí, dává ho tento díl podle v_hmoty_sap a v_subdodavky_sap.
     /// </summary>
     public partial class Varianta
     {
@@ -78,7 +80,30 @@ namespace AspeServer.Jadro
                 "select cast(value_in_use as int) from sys.configurations where name = 'clr enabled'", new SqlParameter[0]);
             return o != null && o != DBNull.Value && Convert.ToInt32(o) == 1;
         }
-        public int KontrolaMJSap(int kodNo, ref StringBuilder log) { throw NeniNaServeru("KontrolaMJSap"); }
+        /// <summary>Položky rozpočtu (r_polozky) pod etapami nákladového objektu SAP (v_etapy_no, uzly typu 12).</summary>
+        private const string SapPolozkyNO =
+            "select n.k_vety from r_strom s cross apply dbo.uf_Nasledniky(s.kod, 15) n " +
+            "where s.k_typ_uzlu = 12 and s.k_vety in (select k_etapa from v_etapy_no where k_no = @k_no)";
+        /// <summary>
+        /// Kontrola MJ před exportem do SAP: položky a potřeby kalkulací pod nákladovým objektem bez MJ
+        /// nebo s MJ bez jazykové (anglické) značky, kterou SAP přebírá. Každou vypíše do logu;
+        /// vrací 0, když je vše v pořádku, 1 u chybné MJ (průvodce pak nepustí dál a nabídne opravu).
+        /// </summary>
+        public int KontrolaMJSap(int kodNo, ref StringBuilder log)
+        {
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select 'PR' as druh, rtrim(p.znacka) as znacka, m.znacka as mj from r_polozky p left join c_mj m on m.kod = p.k_mj " +
+                "where p.kod in (" + SapPolozkyNO + ") and (p.k_mj is null or isnull(rtrim(m.znacka_jazyk), '') = '') " +
+                "union all select 'KV', rtrim(k.znacka), m.znacka from r_polozky_kalk k left join c_mj m on m.kod = k.k_mj " +
+                "where k.k_polozka in (" + SapPolozkyNO + ") and (k.k_mj is null or isnull(rtrim(m.znacka_jazyk), '') = '') order by 1, 2",
+                new SqlParameter[] { new SqlParameter("@k_no", kodNo) });
+            foreach (DataRow dr in ds.Tables[0].Rows)
+            {
+                log.AppendLine(string.Format("{0} {1}: {2}", dr["druh"], dr["znacka"],
+                    dr["mj"] == DBNull.Value ? "chybí MJ" : "MJ " + dr["mj"].ToString().Trim() + " nemá značku pro SAP"));
+            }
+            return ds.Tables[0].Rows.Count == 0 ? 0 : 1;
+        }
         public FinPlanTMData NactiFP(int k_var) { throw NeniNaServeru("NactiFP"); }
         /// <summary>Nastaví typ dodatku (r_dodatky.typ_dodatku) daným dodatkům.</summary>
         public void NastavTypyDodatku(int[] kody, TYP_DODATKU typ)
@@ -87,10 +112,69 @@ namespace AspeServer.Jadro
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("update r_dodatky set typ_dodatku = @typ where kod = @kod",
                     new SqlParameter[] { new SqlParameter("@typ", (byte)typ), new SqlParameter("@kod", kod) });
         }
-        public void ParovaniKategorieJedna(int k_r_strom) { throw NeniNaServeru("ParovaniKategorieJedna"); }
-        public DataSet ParovaniKategoriePet() { throw NeniNaServeru("ParovaniKategoriePet"); }
-        public void ParovaniKategorieZatrideniObjekty(DataTable dtObjekty, int prirazeni) { throw NeniNaServeru("ParovaniKategorieZatrideniObjekty"); }
-        public void ParovaniKategorieZatrideniVarianta() { throw NeniNaServeru("ParovaniKategorieZatrideniVarianta"); }
+        /// <summary>
+        /// Párování kategorie 1 pod vybraným uzlem: položkám dodatků (r_polozky_dod) u položek pod uzlem,
+        /// které ještě nemají množství skupiny 1, se do ní spáruje jejich množství bez části skupiny 5.
+        /// </summary>
+        public void ParovaniKategorieJedna(int k_r_strom)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "update r_polozky_dod set mnozstvi_skup_1 = mnozstvi - isnull(mnozstvi_skup_5, 0) " +
+                "where k_polozka in (select k_vety from dbo.uf_Nasledniky(@k_r_strom, 15)) and mnozstvi_skup_1 is null and mnozstvi is not null",
+                new SqlParameter[] { new SqlParameter("@k_r_strom", k_r_strom) });
+        }
+        /// <summary>
+        /// Párování kategorie 5 v celé variantě: zbytek množství položek dodatků po skupině 1 jde do skupiny 5
+        /// (kde ještě není); vrací položky rozpočtu, jejichž množství ve skupinách 1 a 5 nesedí s množstvím
+        /// dodatků (znacka, varianta, joc, znacka_mj, suma = nedopárované množství).
+        /// </summary>
+        public DataSet ParovaniKategoriePet()
+        {
+            SqlParameter[] p = new SqlParameter[] { new SqlParameter("@k_r_strom", KodRStrom) };
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "update r_polozky_dod set mnozstvi_skup_5 = mnozstvi - isnull(mnozstvi_skup_1, 0) " +
+                "where k_polozka in (select k_vety from dbo.uf_Nasledniky(@k_r_strom, 15)) and mnozstvi_skup_5 is null and mnozstvi is not null", p);
+            return modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select p.znacka, p.varianta, p.joc, m.znacka as znacka_mj, " +
+                "sum(isnull(d.mnozstvi, 0) - isnull(d.mnozstvi_skup_1, 0) - isnull(d.mnozstvi_skup_5, 0)) as suma " +
+                "from r_polozky_dod d inner join r_polozky p on p.kod = d.k_polozka left join c_mj m on m.kod = p.k_mj " +
+                "where d.k_polozka in (select k_vety from dbo.uf_Nasledniky(@k_r_strom, 15)) " +
+                "group by p.znacka, p.varianta, p.joc, m.znacka " +
+                "having sum(isnull(d.mnozstvi, 0) - isnull(d.mnozstvi_skup_1, 0) - isnull(d.mnozstvi_skup_5, 0)) <> 0",
+                new SqlParameter[] { new SqlParameter("@k_r_strom", KodRStrom) });
+        }
+        /// <summary>
+        /// Zatřídění (akce 1): položky dodatků u položek pod vybranými objekty (kodObjekt = r_etapy_var, uzel typu 12)
+        /// dostanou výchozí kategorii dodatku akce 1 (c_kateg_dod.vychozi_akce1) s celým množstvím, pokud ji ještě nemají.
+        /// Skupiny přiřazení (prirazeni) jdou v pořadí, jak je strom objektů poslal.
+        /// </summary>
+        public void ParovaniKategorieZatrideniObjekty(DataTable dtObjekty, int prirazeni)
+        {
+            for (int skupina = 0; skupina <= prirazeni; skupina++)
+            {
+                foreach (DataRow dr in dtObjekty.Select("prirazeni = " + skupina))
+                {
+                    ZatridDoVychoziKategorie("vychozi_akce1",
+                        "select k_vety from dbo.uf_Nasledniky((select top 1 kod from r_strom where k_typ_uzlu = 12 and k_vety = @k_objekt), 15)",
+                        new SqlParameter("@k_objekt", Convert.ToInt32(dr["kodObjekt"])));
+                }
+            }
+        }
+        /// <summary>Zatřídění (akce 2): všechny položky dodatků varianty do výchozí kategorie akce 2 (c_kateg_dod.vychozi_akce2).</summary>
+        public void ParovaniKategorieZatrideniVarianta()
+        {
+            ZatridDoVychoziKategorie("vychozi_akce2", "select k_vety from dbo.uf_Nasledniky(@k_r_strom, 15)", new SqlParameter("@k_r_strom", KodRStrom));
+        }
+        /// <summary>Zapíše položkám dodatků vybraných položek (dotaz na kódy r_polozky) výchozí kategorii dodatku, kterou ještě nemají.</summary>
+        private void ZatridDoVychoziKategorie(string sloupecVychozi, string polozky, SqlParameter parametr)
+        {
+            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "insert into r_polozky_dod_kateg_dod (k_polozka_dod, k_kateg_dod, mnozstvi) " +
+                "select d.kod, k.kod, d.mnozstvi from r_polozky_dod d cross join (select top 1 kod from c_kateg_dod where " + sloupecVychozi + " = 1) k " +
+                "where d.k_polozka in (" + polozky + ") " +
+                "and not exists (select 1 from r_polozky_dod_kateg_dod x where x.k_polozka_dod = d.kod and x.k_kateg_dod = k.kod)",
+                new SqlParameter[] { parametr });
+        }
         public DataSet SAPCybneMjLim(int kodNo) { throw NeniNaServeru("SAPCybneMjLim"); }
         public DataSet SAPCybneMjPr(int kodNo) { throw NeniNaServeru("SAPCybneMjPr"); }
         /// <summary>Změní MJ položek rozpočtu (r_polozky) se značkou, typem PKV a MJ pod danými objekty (kódy r_strom); MJ 0 a méně = bez MJ.</summary>
@@ -153,9 +237,79 @@ namespace AspeServer.Jadro
             ret.Tables.Add(dt);
             return ret;
         }
-        public int SapExport(StreamWriter sw, int kodNo,string znackaNO, ref string logPlannig, ref string logLim, ref string logMJ, bool bZbyvajiciMN) { throw NeniNaServeru("SapExport"); }
-        public int SapNastavPrevodHmot(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodHmot"); }
-        public int SapNastavPrevodSubdodavek(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj) { throw NeniNaServeru("SapNastavPrevodSubdodavek"); }
+        /// <summary>
+        /// Export limitky nákladového objektu do SAP: materiál (SAPVratPrevodHmot) a práce (SAPVratPrevodLimitek).
+        /// Vrací 0 nebo součet chyb: 1 = limitku nelze sestavit (plánování), 2 = potřeba bez převodu na SAP,
+        /// 4 = MJ nesouhlasí s MJ v SAP; podrobnosti jdou do logů.
+        /// </summary>
+        public int SapExport(StreamWriter sw, int kodNo,string znackaNO, ref string logPlannig, ref string logLim, ref string logMJ, bool bZbyvajiciMN)
+        {
+            DataSet dsHmoty = SAPVratPrevodHmot(kodNo);
+            DataSet dsPrace = SAPVratPrevodLimitek(kodNo);
+            logPlannig = logLim = logMJ = "";
+            if (dsHmoty == null || dsPrace == null)
+            {
+                logPlannig = "Limitku nákladového objektu " + znackaNO + " nelze sestavit." + Environment.NewLine;
+                return 1;
+            }
+            return SapZapisLimitku(sw, znackaNO, dsHmoty.Tables[0], ref logLim, ref logMJ, bZbyvajiciMN)
+                 | SapZapisLimitku(sw, znackaNO, dsPrace.Tables[0], ref logLim, ref logMJ, bZbyvajiciMN);
+        }
+        /// <summary>
+        /// Zapíše věty limitky (typ_sap, znacka_sap, množství, mj_sap; oddělené tabulátorem) za nákladový objekt.
+        /// Potřebu bez značky SAP (2) nebo s jinou MJ než v SAP (4) nezapíše a uvede v logu; se zbývajícím
+        /// množstvím (bZbyvajiciMN) bere mnozstvi_zbyva, je-li ve větě, a nulové vynechá.
+        /// </summary>
+        public static int SapZapisLimitku(TextWriter sw, string znackaNO, DataTable limitka, ref string logLim, ref string logMJ, bool bZbyvajiciMN)
+        {
+            int chyba = 0;
+            string sloupecMnozstvi = bZbyvajiciMN && limitka.Columns.Contains("mnozstvi_zbyva") ? "mnozstvi_zbyva" : "mnozstvi";
+            foreach (DataRow dr in limitka.Rows)
+            {
+                string znacka = dr["znacka_potreby"].ToString().Trim();
+                string znackaSap = dr["znacka_sap"].ToString().Trim();
+                string mjSap = dr["mj_sap"].ToString().Trim();
+                if (znackaSap.Length == 0)
+                {
+                    logLim += znacka + ": chybí převod na SAP" + Environment.NewLine;
+                    chyba |= 2;
+                    continue;
+                }
+                if (!string.Equals(dr["mj_angl"].ToString().Trim(), mjSap, StringComparison.OrdinalIgnoreCase))
+                {
+                    logMJ += znacka + ": MJ " + dr["mj_angl"].ToString().Trim() + " x SAP " + mjSap + Environment.NewLine;
+                    chyba |= 4;
+                    continue;
+                }
+                decimal mnozstvi = dr[sloupecMnozstvi] == DBNull.Value ? 0m : Convert.ToDecimal(dr[sloupecMnozstvi]);
+                if (bZbyvajiciMN && mnozstvi == 0m)
+                    continue;
+                sw.WriteLine(string.Join("\t", new string[] { znackaNO, dr["typ_sap"].ToString().Trim(), znackaSap,
+                    mnozstvi.ToString(System.Globalization.CultureInfo.InvariantCulture), mjSap }));
+            }
+            return chyba;
+        }
+        /// <summary>Převod potřeby (materiál) na kód SAP; "null" v typu PKV nebo MJ = bez nich. Vrací počet zapsaných převodů.</summary>
+        public int SapNastavPrevodHmot(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj)
+        {
+            return SapNastavPrevod("v_prevod_hmoty_sap", znackaAspe, znackaSap, k_typ_pkv, k_mj);
+        }
+        /// <summary>Převod potřeby (subdodávka) na kód SAP; "null" v typu PKV nebo MJ = bez nich. Vrací počet zapsaných převodů.</summary>
+        public int SapNastavPrevodSubdodavek(string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj)
+        {
+            return SapNastavPrevod("v_prevod_subdodavky_sap", znackaAspe, znackaSap, k_typ_pkv, k_mj);
+        }
+        /// <summary>Nahradí převod značky ASPE (s typem PKV a MJ) na značku SAP v dané tabulce převodů.</summary>
+        private int SapNastavPrevod(string tabulka, string znackaAspe, string znackaSap, string k_typ_pkv, string k_mj)
+        {
+            Func<string, object> hodnota = t => t == null || t.Trim() == "null" ? (object)DBNull.Value : t.Trim();
+            object o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
+                "delete from " + tabulka + " where znacka = @znacka and isnull(k_typ_pkv, '') = isnull(@k_typ_pkv, '') and isnull(mj, '') = isnull(@mj, ''); " +
+                "insert into " + tabulka + " (znacka, znacka_sap, k_typ_pkv, mj) values (@znacka, @znacka_sap, @k_typ_pkv, @mj); select @@rowcount",
+                new SqlParameter[] { new SqlParameter("@znacka", (znackaAspe ?? string.Empty).Trim()), new SqlParameter("@znacka_sap", (znackaSap ?? string.Empty).Trim()),
+                    new SqlParameter("@k_typ_pkv", hodnota(k_typ_pkv)), new SqlParameter("@mj", hodnota(k_mj)) });
+            return o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o);
+        }
         /// <summary>Smaže prvky daného typu podle kódů vět (volá se jednou za celý výběr).</summary>
         public void SmazPrvkyVSeznamu(ArrayList al_vybrano, TYP_UZLU tu)
         {

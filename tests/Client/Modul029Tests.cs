@@ -1,0 +1,55 @@
+using System.Data;
+using System.IO;
+using AspeServer.Jadro;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    public class Modul029Tests
+    {
+        private static DataTable Limitka()
+        {
+            // the columns of usp_limitka_sap as frmExportSap shows them
+            DataTable dt = new DataTable();
+            foreach (string sloupec in new[] { "typ_sap", "znacka_potreby", "mj_angl", "znacka_sap", "mj_sap" })
+                dt.Columns.Add(sloupec, typeof(string));
+            dt.Columns.Add("mnozstvi", typeof(decimal));
+            dt.Columns.Add("mnozstvi_zbyva", typeof(decimal));
+            return dt;
+        }
+
+        [Fact]
+        public void SapExport_ZapiseJenPotrebySPrevodemASouhlasnouMJ()
+        {
+            // SAP export (frmExportSap → Varianta.SapExport): a need without a SAP code (bit 2) or with
+            // another unit than SAP's (bit 4) is logged, not written; the rest goes out one line each.
+            DataTable dt = Limitka();
+            dt.Rows.Add("M", "CEM1", "kg", "100200", "KG", 12.5m, 0m);
+            dt.Rows.Add("M", "PIS2", "t", "", "", 3m, 3m);
+            dt.Rows.Add("S", "ZED3", "m2", "300400", "m3", 8m, 8m);
+            StringWriter sw = new StringWriter();
+            string logLim = "", logMJ = "";
+
+            int chyba = Varianta.SapZapisLimitku(sw, "NO1", dt, ref logLim, ref logMJ, false);
+
+            Assert.Equal(2 | 4, chyba);
+            Assert.Equal("NO1\tM\t100200\t12.5\tKG" + System.Environment.NewLine, sw.ToString());
+            Assert.Contains("PIS2", logLim);
+            Assert.Contains("ZED3", logMJ);
+        }
+
+        [Fact]
+        public void SapExport_SeZbyvajicimMnozstvimVynechaVycerpanePotreby()
+        {
+            // "zbývající množství": the remaining quantity is exported, and a fully drawn need is left out.
+            DataTable dt = Limitka();
+            dt.Rows.Add("M", "CEM1", "kg", "100200", "KG", 12.5m, 0m);
+            dt.Rows.Add("S", "ZED3", "m2", "300400", "M2", 8m, 2m);
+            StringWriter sw = new StringWriter();
+            string logLim = "", logMJ = "";
+
+            Assert.Equal(0, Varianta.SapZapisLimitku(sw, "NO1", dt, ref logLim, ref logMJ, true));
+            Assert.Equal("NO1\tS\t300400\t2\tM2" + System.Environment.NewLine, sw.ToString());
+        }
+    }
+}
