@@ -397,5 +397,7 @@ namespace AspeSdilene.Enums
         REGULACNI = 418,
         HARM_PLAN_STAV = 419,
         HARM_PLAN_PHASE = 420,
+        // používá klient (023, údaje harmonogramu: potřeba kalkulace)
+        POTREBA = Potreba,
     }
 }

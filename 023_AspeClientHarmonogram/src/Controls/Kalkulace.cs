@@ -209,7 +209,7 @@ namespace AspeClient.Harmonogram.Controls
 				Row row = c1FlexGrid1.Rows[i];
 				if(row.UserData != null)
 				{
-					VybranyPrvekHarmonogramu aktualni = row.UserData as VybranyPrvekHarmonogramu;
+					VybranyPrvekHarmonogramu aktualni = (VybranyPrvekHarmonogramu)row.UserData;
 					// An item is matched by type and code, not by reference, because the details
 					// panel may raise its event with a different instance. Only the first matching
 					// row is redrawn.
@@ -312,7 +312,7 @@ namespace AspeClient.Harmonogram.Controls
 		{
 			if( c1FlexGrid1.Rows[e.Row].UserData != null )
 			{
-				VybranyPrvekHarmonogramu prvek = c1FlexGrid1.Rows[e.Row].UserData as VybranyPrvekHarmonogramu;
+				VybranyPrvekHarmonogramu prvek = (VybranyPrvekHarmonogramu)c1FlexGrid1.Rows[e.Row].UserData;
 				IPrvekHarmonogramu prvekHarmo = HarmonogramSingleton.Instance.VratPrvek(prvek);
 				if(prvekHarmo != null) 
 				{
@@ -446,7 +446,7 @@ namespace AspeClient.Harmonogram.Controls
 		{
 			if(c1FlexGrid1.Rows[e.Row].UserData != null)
 			{
-				VybranyPrvekHarmonogramu vybrany = c1FlexGrid1.Rows[e.Row].UserData as VybranyPrvekHarmonogramu;
+				VybranyPrvekHarmonogramu vybrany = (VybranyPrvekHarmonogramu)c1FlexGrid1.Rows[e.Row].UserData;
 				IPrvekHarmonogramu prvek = HarmonogramSingleton.Instance.VratPrvek(vybrany);
 				DateTime datum = SloupecNaDatum(e.Col);
 				// The cast relies on the column DataType being decimal, which InitGrid sets.

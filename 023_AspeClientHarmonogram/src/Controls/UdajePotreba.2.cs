@@ -5,7 +5,6 @@ using AspeClient.Harmonogram.Helper;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
-using AspeClient.Jazyk;
 using AspeServer.Interface;
 
 namespace AspeClient.Harmonogram.Controls
@@ -101,7 +100,7 @@ namespace AspeClient.Harmonogram.Controls
 
 		private void btnVyberPolozky_Click(object sender, System.EventArgs e)
 		{
-			 using(DatoveZakladny.FormDZ formDZ = new DatoveZakladny.FormDZ (Sdilene.TYP_POLOZKA_ROZPOCTU, -1))
+			 using(DatoveZakladny.FormDZ formDZ = new DatoveZakladny.FormDZ (TYP_UZLU.POLOZKA_ROZPOCTU, -1))
 			 {
 				 formDZ.ShowDialog();
 			 }

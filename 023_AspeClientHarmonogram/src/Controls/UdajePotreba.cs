@@ -13,6 +13,59 @@ namespace AspeClient.Harmonogram.Controls
   public partial class UdajePotreba: Tools.AspeBaseControl, IControlUdaje
   {
 
+    // prvky, které InitializeComponent (a jeho části 2 až 4) zakládá; jejich deklarace v kódu chyběly
+    private System.Windows.Forms.Button btnVyberPolozky;
+    private System.Windows.Forms.Button btnVyberTypPKV;
+    private System.Windows.Forms.Button btnVykazFaktor;
+    private System.Windows.Forms.Button btnVykazNormaVykon;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbCena;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbCenaSkutecna;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbFaktor;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbJC;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbJCProvadeno;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbMnozstvi;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbMnozstviZbyva;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbNaDen;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbNormaVykon;
+    private AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1tbTrvani;
+    private System.Windows.Forms.CheckBox cbPrebiratVykon;
+    private System.Windows.Forms.ComboBox comboTyp;
+    private System.Windows.Forms.DateTimePicker dtDokonceni;
+    private System.Windows.Forms.DateTimePicker dtZahajeni;
+    private System.Windows.Forms.GroupBox groupBox1;
+    private System.Windows.Forms.GroupBox groupBox2;
+    private System.Windows.Forms.Label label1;
+    private System.Windows.Forms.Label label10;
+    private System.Windows.Forms.Label label11;
+    private System.Windows.Forms.Label label12;
+    private System.Windows.Forms.Label label13;
+    private System.Windows.Forms.Label label14;
+    private System.Windows.Forms.Label label15;
+    private System.Windows.Forms.Label label16;
+    private System.Windows.Forms.Label label17;
+    private System.Windows.Forms.Label label2;
+    private System.Windows.Forms.Label label3;
+    private System.Windows.Forms.Label label4;
+    private System.Windows.Forms.Label label5;
+    private System.Windows.Forms.Label label6;
+    private System.Windows.Forms.Label label7;
+    private System.Windows.Forms.Label label8;
+    private System.Windows.Forms.Label label9;
+    private System.Windows.Forms.Panel panelHlavicka;
+    private System.Windows.Forms.Panel panelPKV;
+    private System.Windows.Forms.Panel panelProvadeno;
+    private System.Windows.Forms.Panel panelUdaje;
+    private AspeClient.modulCiselniky.ucAutoLookUpTextBox tbMJ;
+    private System.Windows.Forms.TextBox tbNazev;
+    private System.Windows.Forms.TextBox tbTypPkv;
+    private System.Windows.Forms.TextBox tbZnacka;
+    private AspeClient.Harmonogram.Helper.VybranyPrvekEventHandler onUdajeChanged;
+
+    public UdajePotreba()
+    {
+      InitializeComponent();
+    }
+
     #region Windows Form Designer generated code
 
     /// <summary>

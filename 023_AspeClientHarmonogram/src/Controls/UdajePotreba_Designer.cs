@@ -1,14 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Aspe;
-using Aspe.Communication.Xml;
-using Aspe.Harmonogram;
-using System.ValueSets;
-using IAspeInterface;
-using AspeServer.Harmonogram;
 using AspeClient.Harmonogram;
 using AspeClient.Tools;
-using AspeClient.Modules;
 namespace AspeClient.Harmonogram.Controls {
 	partial class UdajePotreba {
 		/// <summary>

@@ -4,12 +4,12 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using AldemexSdilene;
-using AldemexSdilene.Enums;
-using QuareNia.Harmonogram.Helper;
+using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeClient.Harmonogram.Helper;
 using QuareNia.Tools;
 
-namespace QuareNia.Harmonogram.Controls
+namespace AspeClient.Harmonogram.Controls
 {
 	/// <summary>
 	/// Hosts one type-specific editor for the selected schedule item and forwards its UdajeChanged
