@@ -1,7 +1,7 @@
 using System;
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
-namespace QuareNia.Rozpocet
+namespace AspeClient.Rozpocet
 {
 	/// <summary>
 	/// A calculated budget item, linked to its parent item and its child PKV items.

@@ -1,6 +1,6 @@
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
-namespace QuareNia.Rozpocet
+namespace AspeClient.Rozpocet
 {
 	/// <summary>
 	/// Data to save a muster TreeView node

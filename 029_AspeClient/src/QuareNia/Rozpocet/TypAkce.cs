@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet
+namespace AspeClient.Rozpocet
 {
 	/// <summary>
 	/// Akce, pro kterou chceme přepočítat rozpočet

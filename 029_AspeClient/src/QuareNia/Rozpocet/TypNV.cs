@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet
+namespace AspeClient.Rozpocet
 {
 	/// <summary>
 	/// Tells whether a value is a cost (Naklad) or an output (Vykon).

@@ -7,15 +7,15 @@ using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1Input;
 
-using QuareNia.Tools.SdileneObjekty;
+using AspeClient.Tools;
 using QuareNia.Tools;
-using QuareNia.SdileneCtrls.MR;
-using QuareNia.SdileneCtrls.C1Ex;
-using QuareNia.modulCiselniky;
-using QuareNia.SdileneCtrls.TextBoxs;
-using QuareNia.SdileneCtrls.Expander;
+using AspeClient.SdileneCtrls.MR;
+using AspeClient.SdileneCtrls.C1Ex;
+using AspeClient.modulCiselniky;
+using AspeClient.SdileneCtrls.TextBoxs;
+using AspeClient.SdileneCtrls.Expander;
 
-namespace QuareNia.Rozpocet
+namespace AspeClient.Rozpocet
 {
    /// <summary>
    /// Usercontrol zobrazujici atributy aktualni polozky (session Kalkulace)
@@ -1323,7 +1323,7 @@ namespace QuareNia.Rozpocet
          c1tbSutNaJednotku.ReadOnly = !arg.ENhmotnostiAsuti;
 
          //Je schvalena: množství a MJ zaidarovat
-         if ((AktualniV.Varianta.TypStav == AldemexSdilene.Enums.Zakazky_VAR_typ_stav.schvalena) || (AktualniV.Varianta.TypStav == AldemexSdilene.Enums.Zakazky_VAR_typ_stav.schvalena_bez_VZ))
+         if ((AktualniV.Varianta.TypStav == AspeSdilene.Enums.Zakazky_VAR_typ_stav.schvalena) || (AktualniV.Varianta.TypStav == AspeSdilene.Enums.Zakazky_VAR_typ_stav.schvalena_bez_VZ))
          {
             c1tbMnozstvi.ReadOnly = true;
             ucAutoLookUptbMJ.ReadOnly = true;

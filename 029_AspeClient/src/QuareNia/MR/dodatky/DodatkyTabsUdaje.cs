@@ -4,12 +4,11 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using QuareNia.MR.zakazky;
-using QuareNia.Rozpocet;
+using AspeClient.Rozpocet;
 
-using AldemexServer.Interface;
+using AspeServer.Interface;
 
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
 using QuareNia.Tools;
 
@@ -17,12 +16,12 @@ using QuareNia.Tools;
 
 #region Hlavní třída
 
-namespace QuareNia.MR.dodatky
+namespace AspeClient.MR.dodatky
 {
     /// <summary>
     /// Tabs - uzivatelske udaje
     /// </summary>
-    public partial class DodatkyTabsUdaje : QuareNia.Tools.AldemexBaseControl
+    public partial class DodatkyTabsUdaje : AspeClient.Tools.AspeBaseControl
     {
         /// <summary>
 		/// Prepnuti stranky

@@ -14,11 +14,11 @@ using System.Resources;
 using System.Linq;
 
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.SdileneCtrls;
-using QuareNia.SdileneCtrls.Progress;
+using AspeClient.Tools;
+using AspeClient.SdileneCtrls;
+using AspeClient.SdileneCtrls.Progress;
 
-namespace QuareNia.Rozpocet.HromadneAkce
+namespace AspeClient.Rozpocet.HromadneAkce
 {
 	public class frmExportNabidekRozp: AldemexBaseForm
 	{

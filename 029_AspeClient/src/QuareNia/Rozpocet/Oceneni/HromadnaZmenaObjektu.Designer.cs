@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet.Oceneni
+namespace AspeClient.Rozpocet.Oceneni
 {
     partial class HromadnaZmenaObjektu
     {
@@ -7,149 +7,149 @@ namespace QuareNia.Rozpocet.Oceneni
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HromadnaZmenaObjektu));
             this.groupBox1 = new System.Windows.Forms.Panel();
-            this.vyberObjektu1 = new QuareNia.SdileneCtrls.VyberObjektu();
+            this.vyberObjektu1 = new AspeClient.SdileneCtrls.VyberObjektu();
             this.groupBox5 = new System.Windows.Forms.GroupBox();
             this.button2 = new System.Windows.Forms.Button();
             this.button1 = new System.Windows.Forms.Button();
-            this.tabControl1 = new QuareNia.SdileneCtrls.TabControls.AldemexTabControl2();
+            this.tabControl1 = new AspeClient.SdileneCtrls.TabControls.AspeTabControl2();
             this.tabPageRozp = new System.Windows.Forms.TabPage();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.dropDownZatrideni = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.chBCZCC = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.ucAutoLookUpTextBoxCZCC = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.chBCZCPA = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.ucAutoLookUpTextBoxSKP = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBoxJKSO = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBoxCZCPA = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.chBJKSO = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBSKP = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.ucAutoLookUpTextBox5 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBox6 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBox7 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.asPanelPartner = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.ucAutoLookUpTextBox3 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.checkBox7 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cisTypNaklad1 = new QuareNia.DatoveZakladny.cisTypNaklad();
+            this.dropDownZatrideni = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.chBCZCC = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.ucAutoLookUpTextBoxCZCC = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.chBCZCPA = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.ucAutoLookUpTextBoxSKP = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBoxJKSO = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBoxCZCPA = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.chBJKSO = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBSKP = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.ucAutoLookUpTextBox5 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBox6 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBox7 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.asPanelPartner = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.ucAutoLookUpTextBox3 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.checkBox7 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cisTypNaklad1 = new AspeClient.DatoveZakladny.cisTypNaklad();
             this.label2 = new System.Windows.Forms.Label();
-            this.ucAutoLookUpTextBox4 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBox2 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBox1 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.checkBox1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chkProvadi = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chbTypCeny = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chkFixCena = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelTvorbaPozastavek = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
+            this.ucAutoLookUpTextBox4 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBox2 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBox1 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.checkBox1 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chkProvadi = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chbTypCeny = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chkFixCena = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.asPanelTvorbaPozastavek = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
             this.labelPozMezProc = new System.Windows.Forms.Label();
-            this.tbPozastMez = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.rbPozastMez = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rbPozastProc = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.chbPozastavky = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelCeny = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
+            this.tbPozastMez = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.rbPozastMez = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rbPozastProc = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.chbPozastavky = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.asPanelCeny = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
             this.label1 = new System.Windows.Forms.Label();
-            this.cbCU = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
-            this.chbCU = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbSazbaDPH = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
+            this.cbCU = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
+            this.chbCU = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbSazbaDPH = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
             this.comboBox1 = new System.Windows.Forms.ComboBox();
-            this.checkBox5 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBox6 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chbDZ = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbDZ = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
-            this.asPanelNabidkaZadani = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.dateTimePicker2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.dateTimePicker1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.textBox2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBox1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.checkBox2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBox3 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBox4 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chbPKV = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
+            this.checkBox5 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBox6 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chbDZ = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbDZ = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
+            this.asPanelNabidkaZadani = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.dateTimePicker2 = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.dateTimePicker1 = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.textBox2 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBox1 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.checkBox2 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBox3 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBox4 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chbPKV = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.tabPageCerp = new System.Windows.Forms.TabPage();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.ExPanelMereni = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.ExPanelMereni = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel10 = new System.Windows.Forms.Panel();
-            this.chbMericiSpravce = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chbMereniZhotovitel = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.tbMereniSpravce = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbMereniZhotovitel = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.asPanelZP = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.textBoxFunkceZaObjednatele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxFunkceZaZhotovitele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxKde = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxZaObjednatele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxZaZhotovitele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.checkBoxZ5 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxZ3 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxZ1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxZ2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxZ4 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelPolozkyCerp = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.checkBoxC3 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxC1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxC2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxC4 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.textBoxPolCerpFunkceZaObjednatele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxPolCerpFunkceZaZhotovitele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxPolCerpZaObjednatele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBoxPolCerpZaZhotovitele = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.asPanelTretiPodpisy = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.ucAutoLookUpTextBox_Partneri = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.tbFunkce = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbJmeno = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbPopisFunkce = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.checkBoxT4 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxT1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxT2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.checkBoxT3 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
+            this.chbMericiSpravce = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chbMereniZhotovitel = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.tbMereniSpravce = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbMereniZhotovitel = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.asPanelZP = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.textBoxFunkceZaObjednatele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxFunkceZaZhotovitele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxKde = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxZaObjednatele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxZaZhotovitele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.checkBoxZ5 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxZ3 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxZ1 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxZ2 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxZ4 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.asPanelPolozkyCerp = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.checkBoxC3 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxC1 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxC2 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxC4 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.textBoxPolCerpFunkceZaObjednatele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxPolCerpFunkceZaZhotovitele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxPolCerpZaObjednatele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBoxPolCerpZaZhotovitele = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.asPanelTretiPodpisy = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.ucAutoLookUpTextBox_Partneri = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.tbFunkce = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbJmeno = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbPopisFunkce = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.checkBoxT4 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxT1 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxT2 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.checkBoxT3 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.asPanelZBV = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
+            this.asPanelZBV = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
             this.panel7 = new System.Windows.Forms.Panel();
-            this.chbZhotovitel7 = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.tbZhotovitelPriloha7 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbFunkceZamest = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.cbFunkceZamest = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBSuper = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.tbSupervize = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.chBZam = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBInzen = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBZames = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBSpravce = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBStavDoz = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBProj = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBDod = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.tbZampar12 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbInzenyr = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbYamestnanecTorlador = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbSpravce = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbDozor = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbProjektant = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tbDodavatel = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.chbZhotovitel7 = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.tbZhotovitelPriloha7 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbFunkceZamest = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.cbFunkceZamest = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBSuper = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.tbSupervize = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.chBZam = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBInzen = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBZames = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBSpravce = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBStavDoz = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBProj = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBDod = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.tbZampar12 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbInzenyr = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbYamestnanecTorlador = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbSpravce = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbDozor = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbProjektant = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tbDodavatel = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.tpTELDAREL = new System.Windows.Forms.TabPage();
             this.panel1 = new System.Windows.Forms.Panel();
             this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-            this.asPanelStavebniPovoleni = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.dtpSPdatum = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.tbSPcislo = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.cbDatumSP = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbCisloSP = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelSpodni = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
-            this.ucAutoLookSpravca = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookPrvky = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.tbPopis = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.chbPopis = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.aspEdbCTypObjektu = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
-            this.aldemexDbCKomponent = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
-            this.chBTypObjektu = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBKomponent = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.chBSpravca = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbVyv_inv = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.tbKomentar = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.cbKomentar = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbSPP = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbDatumKolaudace = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.cbVyvolanaInvestive = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.dtpDatumKolaudace = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
+            this.asPanelStavebniPovoleni = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.dtpSPdatum = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.tbSPcislo = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.cbDatumSP = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbCisloSP = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.asPanelSpodni = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
+            this.ucAutoLookSpravca = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookPrvky = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.tbPopis = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.chbPopis = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.aspEdbCTypObjektu = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
+            this.aldemexDbCKomponent = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
+            this.chBTypObjektu = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBKomponent = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.chBSpravca = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbVyv_inv = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.tbKomentar = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.cbKomentar = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbSPP = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbDatumKolaudace = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.cbVyvolanaInvestive = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.dtpDatumKolaudace = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
             this.tPZatrideni = new System.Windows.Forms.TabPage();
-            this.chBBoxZatrideni = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
+            this.chBBoxZatrideni = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.groupBox1.SuspendLayout();
             this.groupBox5.SuspendLayout();
@@ -294,7 +294,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.dropDownZatrideni.Controls.Add(this.ucAutoLookUpTextBox7);
             resources.ApplyResources(this.dropDownZatrideni, "dropDownZatrideni");
             this.dropDownZatrideni.EnableHeaderMenu = false;
-            this.dropDownZatrideni.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.dropDownZatrideni.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.dropDownZatrideni.Expanded = true;
             this.dropDownZatrideni.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dropDownZatrideni.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -302,7 +302,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.dropDownZatrideni.HeaderIconNormal = null;
             this.dropDownZatrideni.HeaderIconOver = null;
             this.dropDownZatrideni.HomeLocation = new System.Drawing.Point(403, 237);
-            this.dropDownZatrideni.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.dropDownZatrideni.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.dropDownZatrideni.ManageControls = false;
             this.dropDownZatrideni.Moveable = false;
             this.dropDownZatrideni.Name = "dropDownZatrideni";
@@ -331,7 +331,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBoxCZCC.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBoxCZCC, ((bool)(resources.GetObject("ucAutoLookUpTextBoxCZCC.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBoxCZCC, resources.GetString("ucAutoLookUpTextBoxCZCC.ToolTipTitle"));
-            this.ucAutoLookUpTextBoxCZCC.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CZC;
+            this.ucAutoLookUpTextBoxCZCC.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CZC;
             // 
             // chBCZCPA
             // 
@@ -354,7 +354,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBoxSKP.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBoxSKP, ((bool)(resources.GetObject("ucAutoLookUpTextBoxSKP.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBoxSKP, resources.GetString("ucAutoLookUpTextBoxSKP.ToolTipTitle"));
-            this.ucAutoLookUpTextBoxSKP.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.SKP;
+            this.ucAutoLookUpTextBoxSKP.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.SKP;
             // 
             // ucAutoLookUpTextBoxJKSO
             // 
@@ -368,7 +368,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBoxJKSO.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBoxJKSO, ((bool)(resources.GetObject("ucAutoLookUpTextBoxJKSO.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBoxJKSO, resources.GetString("ucAutoLookUpTextBoxJKSO.ToolTipTitle"));
-            this.ucAutoLookUpTextBoxJKSO.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.JKSO;
+            this.ucAutoLookUpTextBoxJKSO.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.JKSO;
             // 
             // ucAutoLookUpTextBoxCZCPA
             // 
@@ -382,7 +382,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBoxCZCPA.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBoxCZCPA, ((bool)(resources.GetObject("ucAutoLookUpTextBoxCZCPA.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBoxCZCPA, resources.GetString("ucAutoLookUpTextBoxCZCPA.ToolTipTitle"));
-            this.ucAutoLookUpTextBoxCZCPA.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CZCPA;
+            this.ucAutoLookUpTextBoxCZCPA.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CZCPA;
             this.ucAutoLookUpTextBoxCZCPA.Load += new System.EventHandler(this.ucAutoLookUpTextBox6_Load);
             // 
             // chBJKSO
@@ -415,7 +415,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox5.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox5, ((bool)(resources.GetObject("ucAutoLookUpTextBox5.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox5, resources.GetString("ucAutoLookUpTextBox5.ToolTipTitle"));
-            this.ucAutoLookUpTextBox5.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CZCPA;
+            this.ucAutoLookUpTextBox5.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CZCPA;
             // 
             // ucAutoLookUpTextBox6
             // 
@@ -429,7 +429,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox6.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox6, ((bool)(resources.GetObject("ucAutoLookUpTextBox6.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox6, resources.GetString("ucAutoLookUpTextBox6.ToolTipTitle"));
-            this.ucAutoLookUpTextBox6.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.JKSO;
+            this.ucAutoLookUpTextBox6.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.JKSO;
             // 
             // ucAutoLookUpTextBox7
             // 
@@ -443,7 +443,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox7.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox7, ((bool)(resources.GetObject("ucAutoLookUpTextBox7.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox7, resources.GetString("ucAutoLookUpTextBox7.ToolTipTitle"));
-            this.ucAutoLookUpTextBox7.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.SKP;
+            this.ucAutoLookUpTextBox7.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.SKP;
             // 
             // asPanelPartner
             // 
@@ -463,7 +463,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelPartner.Controls.Add(this.chkFixCena);
             resources.ApplyResources(this.asPanelPartner, "asPanelPartner");
             this.asPanelPartner.EnableHeaderMenu = false;
-            this.asPanelPartner.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelPartner.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelPartner.Expanded = true;
             this.asPanelPartner.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelPartner.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -471,7 +471,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelPartner.HeaderIconNormal = null;
             this.asPanelPartner.HeaderIconOver = null;
             this.asPanelPartner.HomeLocation = new System.Drawing.Point(16, 16);
-            this.asPanelPartner.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelPartner.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelPartner.ManageControls = false;
             this.asPanelPartner.Moveable = false;
             this.asPanelPartner.Name = "asPanelPartner";
@@ -491,7 +491,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox3.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox3, ((bool)(resources.GetObject("ucAutoLookUpTextBox3.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox3, resources.GetString("ucAutoLookUpTextBox3.ToolTipTitle"));
-            this.ucAutoLookUpTextBox3.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Partner;
+            this.ucAutoLookUpTextBox3.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Partner;
             // 
             // checkBox7
             // 
@@ -509,7 +509,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.cisTypNaklad1.Name = "cisTypNaklad1";
             this.helpProvider.SetShowHelp(this.cisTypNaklad1, ((bool)(resources.GetObject("cisTypNaklad1.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.cisTypNaklad1, resources.GetString("cisTypNaklad1.ToolTipTitle"));
-            this.cisTypNaklad1.KodXChanged += new QuareNia.DatoveZakladny.cisTypNaklad.KodXChangedHandler(this.cisTypNaklad1_KodXChanged);
+            this.cisTypNaklad1.KodXChanged += new AspeClient.DatoveZakladny.cisTypNaklad.KodXChangedHandler(this.cisTypNaklad1_KodXChanged);
             // 
             // label2
             // 
@@ -530,7 +530,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox4.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox4, ((bool)(resources.GetObject("ucAutoLookUpTextBox4.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox4, resources.GetString("ucAutoLookUpTextBox4.ToolTipTitle"));
-            this.ucAutoLookUpTextBox4.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.TypRozpNaceneni;
+            this.ucAutoLookUpTextBox4.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.TypRozpNaceneni;
             // 
             // ucAutoLookUpTextBox2
             // 
@@ -544,7 +544,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox2.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox2, ((bool)(resources.GetObject("ucAutoLookUpTextBox2.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox2, resources.GetString("ucAutoLookUpTextBox2.ToolTipTitle"));
-            this.ucAutoLookUpTextBox2.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Partner;
+            this.ucAutoLookUpTextBox2.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Partner;
             // 
             // ucAutoLookUpTextBox1
             // 
@@ -558,7 +558,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox1.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox1, ((bool)(resources.GetObject("ucAutoLookUpTextBox1.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTipTitle"));
-            this.ucAutoLookUpTextBox1.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Partner;
+            this.ucAutoLookUpTextBox1.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Partner;
             // 
             // checkBox1
             // 
@@ -605,7 +605,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelTvorbaPozastavek.Controls.Add(this.chbPozastavky);
             resources.ApplyResources(this.asPanelTvorbaPozastavek, "asPanelTvorbaPozastavek");
             this.asPanelTvorbaPozastavek.EnableHeaderMenu = false;
-            this.asPanelTvorbaPozastavek.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelTvorbaPozastavek.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelTvorbaPozastavek.Expanded = true;
             this.asPanelTvorbaPozastavek.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelTvorbaPozastavek.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -613,7 +613,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelTvorbaPozastavek.HeaderIconNormal = null;
             this.asPanelTvorbaPozastavek.HeaderIconOver = null;
             this.asPanelTvorbaPozastavek.HomeLocation = new System.Drawing.Point(16, 406);
-            this.asPanelTvorbaPozastavek.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelTvorbaPozastavek.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelTvorbaPozastavek.ManageControls = false;
             this.asPanelTvorbaPozastavek.Moveable = false;
             this.asPanelTvorbaPozastavek.Name = "asPanelTvorbaPozastavek";
@@ -710,7 +710,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelCeny.Controls.Add(this.cbDZ);
             resources.ApplyResources(this.asPanelCeny, "asPanelCeny");
             this.asPanelCeny.EnableHeaderMenu = false;
-            this.asPanelCeny.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelCeny.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelCeny.Expanded = true;
             this.asPanelCeny.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelCeny.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -718,7 +718,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelCeny.HeaderIconNormal = null;
             this.asPanelCeny.HeaderIconOver = null;
             this.asPanelCeny.HomeLocation = new System.Drawing.Point(16, 237);
-            this.asPanelCeny.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelCeny.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelCeny.ManageControls = false;
             this.asPanelCeny.Moveable = false;
             this.asPanelCeny.Name = "asPanelCeny";
@@ -821,7 +821,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelNabidkaZadani.Controls.Add(this.chbPKV);
             resources.ApplyResources(this.asPanelNabidkaZadani, "asPanelNabidkaZadani");
             this.asPanelNabidkaZadani.EnableHeaderMenu = false;
-            this.asPanelNabidkaZadani.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelNabidkaZadani.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelNabidkaZadani.Expanded = true;
             this.asPanelNabidkaZadani.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelNabidkaZadani.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -829,7 +829,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelNabidkaZadani.HeaderIconNormal = null;
             this.asPanelNabidkaZadani.HeaderIconOver = null;
             this.asPanelNabidkaZadani.HomeLocation = new System.Drawing.Point(401, 16);
-            this.asPanelNabidkaZadani.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelNabidkaZadani.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelNabidkaZadani.ManageControls = false;
             this.asPanelNabidkaZadani.Moveable = false;
             this.asPanelNabidkaZadani.Name = "asPanelNabidkaZadani";
@@ -1060,7 +1060,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelZP.Controls.Add(this.checkBoxZ2);
             this.asPanelZP.Controls.Add(this.checkBoxZ4);
             this.asPanelZP.EnableHeaderMenu = false;
-            this.asPanelZP.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelZP.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelZP.Expanded = true;
             this.asPanelZP.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelZP.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -1068,7 +1068,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelZP.HeaderIconNormal = null;
             this.asPanelZP.HeaderIconOver = null;
             this.asPanelZP.HomeLocation = new System.Drawing.Point(16, 16);
-            this.asPanelZP.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelZP.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelZP.ManageControls = false;
             this.asPanelZP.Moveable = false;
             this.asPanelZP.Name = "asPanelZP";
@@ -1231,7 +1231,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelPolozkyCerp.Controls.Add(this.textBoxPolCerpZaZhotovitele);
             resources.ApplyResources(this.asPanelPolozkyCerp, "asPanelPolozkyCerp");
             this.asPanelPolozkyCerp.EnableHeaderMenu = false;
-            this.asPanelPolozkyCerp.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelPolozkyCerp.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelPolozkyCerp.Expanded = true;
             this.asPanelPolozkyCerp.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelPolozkyCerp.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -1239,7 +1239,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelPolozkyCerp.HeaderIconNormal = null;
             this.asPanelPolozkyCerp.HeaderIconOver = null;
             this.asPanelPolozkyCerp.HomeLocation = new System.Drawing.Point(16, 208);
-            this.asPanelPolozkyCerp.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelPolozkyCerp.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelPolozkyCerp.ManageControls = false;
             this.asPanelPolozkyCerp.Moveable = false;
             this.asPanelPolozkyCerp.Name = "asPanelPolozkyCerp";
@@ -1374,7 +1374,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelTretiPodpisy.Controls.Add(this.checkBoxT3);
             resources.ApplyResources(this.asPanelTretiPodpisy, "asPanelTretiPodpisy");
             this.asPanelTretiPodpisy.EnableHeaderMenu = false;
-            this.asPanelTretiPodpisy.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelTretiPodpisy.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelTretiPodpisy.Expanded = true;
             this.asPanelTretiPodpisy.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelTretiPodpisy.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -1382,7 +1382,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelTretiPodpisy.HeaderIconNormal = null;
             this.asPanelTretiPodpisy.HeaderIconOver = null;
             this.asPanelTretiPodpisy.HomeLocation = new System.Drawing.Point(401, 208);
-            this.asPanelTretiPodpisy.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelTretiPodpisy.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelTretiPodpisy.ManageControls = false;
             this.asPanelTretiPodpisy.Moveable = false;
             this.asPanelTretiPodpisy.Name = "asPanelTretiPodpisy";
@@ -1402,7 +1402,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookUpTextBox_Partneri.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox_Partneri, ((bool)(resources.GetObject("ucAutoLookUpTextBox_Partneri.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox_Partneri, resources.GetString("ucAutoLookUpTextBox_Partneri.ToolTipTitle"));
-            this.ucAutoLookUpTextBox_Partneri.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Partner;
+            this.ucAutoLookUpTextBox_Partneri.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Partner;
             // 
             // tbFunkce
             // 
@@ -1513,7 +1513,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelZBV.Controls.Add(this.panel7);
             resources.ApplyResources(this.asPanelZBV, "asPanelZBV");
             this.asPanelZBV.EnableHeaderMenu = false;
-            this.asPanelZBV.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelZBV.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelZBV.Expanded = true;
             this.asPanelZBV.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelZBV.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -1521,7 +1521,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelZBV.HeaderIconNormal = null;
             this.asPanelZBV.HeaderIconOver = null;
             this.asPanelZBV.HomeLocation = new System.Drawing.Point(16, 16);
-            this.asPanelZBV.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelZBV.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelZBV.ManageControls = false;
             this.asPanelZBV.Moveable = false;
             this.asPanelZBV.Name = "asPanelZBV";
@@ -1885,7 +1885,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelStavebniPovoleni.Controls.Add(this.cbCisloSP);
             resources.ApplyResources(this.asPanelStavebniPovoleni, "asPanelStavebniPovoleni");
             this.asPanelStavebniPovoleni.EnableHeaderMenu = false;
-            this.asPanelStavebniPovoleni.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelStavebniPovoleni.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelStavebniPovoleni.Expanded = true;
             this.asPanelStavebniPovoleni.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelStavebniPovoleni.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -1893,7 +1893,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelStavebniPovoleni.HeaderIconNormal = null;
             this.asPanelStavebniPovoleni.HeaderIconOver = null;
             this.asPanelStavebniPovoleni.HomeLocation = new System.Drawing.Point(16, 16);
-            this.asPanelStavebniPovoleni.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelStavebniPovoleni.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelStavebniPovoleni.ManageControls = false;
             this.asPanelStavebniPovoleni.Moveable = false;
             this.asPanelStavebniPovoleni.Name = "asPanelStavebniPovoleni";
@@ -1980,7 +1980,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelSpodni.Controls.Add(this.dtpDatumKolaudace);
             resources.ApplyResources(this.asPanelSpodni, "asPanelSpodni");
             this.asPanelSpodni.EnableHeaderMenu = false;
-            this.asPanelSpodni.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Normal;
+            this.asPanelSpodni.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Normal;
             this.asPanelSpodni.Expanded = true;
             this.asPanelSpodni.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.asPanelSpodni.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -1988,7 +1988,7 @@ namespace QuareNia.Rozpocet.Oceneni
             this.asPanelSpodni.HeaderIconNormal = null;
             this.asPanelSpodni.HeaderIconOver = null;
             this.asPanelSpodni.HomeLocation = new System.Drawing.Point(16, 96);
-            this.asPanelSpodni.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Border;
+            this.asPanelSpodni.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Border;
             this.asPanelSpodni.ManageControls = false;
             this.asPanelSpodni.Moveable = false;
             this.asPanelSpodni.Name = "asPanelSpodni";
@@ -2008,8 +2008,8 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookSpravca.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookSpravca, ((bool)(resources.GetObject("ucAutoLookSpravca.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookSpravca, resources.GetString("ucAutoLookSpravca.ToolTipTitle"));
-            this.ucAutoLookSpravca.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Partner;
-            this.ucAutoLookSpravca.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookSpravca_OnThreeDotButtonClick);
+            this.ucAutoLookSpravca.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Partner;
+            this.ucAutoLookSpravca.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookSpravca_OnThreeDotButtonClick);
             // 
             // ucAutoLookPrvky
             // 
@@ -2023,8 +2023,8 @@ namespace QuareNia.Rozpocet.Oceneni
             this.ucAutoLookPrvky.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookPrvky, ((bool)(resources.GetObject("ucAutoLookPrvky.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookPrvky, resources.GetString("ucAutoLookPrvky.ToolTipTitle"));
-            this.ucAutoLookPrvky.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Partner;
-            this.ucAutoLookPrvky.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookPrvky_OnThreeDotButtonClick);
+            this.ucAutoLookPrvky.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Partner;
+            this.ucAutoLookPrvky.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookPrvky_OnThreeDotButtonClick);
             // 
             // tbPopis
             // 

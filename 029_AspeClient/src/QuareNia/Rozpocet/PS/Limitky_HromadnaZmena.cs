@@ -4,17 +4,12 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Xml.Xsl;
 using System.Resources;
-using Ciselniky;
-using Shared;
 using C1.Win.C1Command;
 using System.Collections.Generic;
-using AldemexShared;
-using static QuareNia.Aplikace.StaticMetody;
-using QuareNia.Tools;
 
-namespace QuareNia.Rozpocet.PS
+namespace AspeClient.Rozpocet.PS
 {
-    public partial class Limitky_HromadnaZmena : AldemexBaseForm
+    public partial class Limitky_HromadnaZmena : AspeClient.Tools.AspeBaseForm
     {
         /// <summary>
         /// Inserts one summary row for the group identified by pametRozlisKod, carrying the change

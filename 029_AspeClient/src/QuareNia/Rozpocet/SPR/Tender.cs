@@ -8,10 +8,10 @@ using System.Threading;
 
 using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
-using QuareNia.SdileneCtrls.Progress;
-using QuareNia.SdileneCtrls.PS;
+using AspeClient.SdileneCtrls.Progress;
+using AspeClient.SdileneCtrls.PS;
 
-namespace QuareNia.Rozpocet.SPR
+namespace AspeClient.Rozpocet.SPR
 {
 	/// <summary>
 	/// Summary description for Excel.
@@ -20,7 +20,7 @@ namespace QuareNia.Rozpocet.SPR
 	{
 		private System.ComponentModel.Container components;
 
-		private AldemexServer.Interface.IVarianta var;
+		private AspeServer.Interface.IVarianta var;
 		private string[] chr_sloupec;
 
 		bool hotovo;
@@ -29,11 +29,11 @@ namespace QuareNia.Rozpocet.SPR
 
 		DataSet ds_tender;
 
-		AldemexServer.Interface.IPrvek prvek;
+		AspeServer.Interface.IPrvek prvek;
 
 		public string Log;
 
-		public Tender(AldemexServer.Interface.IVarianta varianta)
+		public Tender(AspeServer.Interface.IVarianta varianta)
 		{
 			// Maps a 1-based column number to its Excel letter; index 0 is a placeholder so
 			// chr_sloupec[n] is column n. Only columns up to Z (26) can be addressed.

@@ -46,61 +46,16 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
     {
         #region Promenne
 
-        private AspeTextBox textBoxPorCislo;
-        private AspeTextBox textBoxVarianta;
-        private ucPRDodRezim ucPRDodRezim1;
-        private ucAutoLookUpTextBox ucAutoLookSR;
-        public ucPRTabCenX ucPRTabCen;
 
-        public ucStromRozpadu3 ucStromRozpadu1;
-        private TextBox textBoxAnglPopis;
-        public ucStromRozpisu2 ucStromRozpisu21;
-        private VykazVymer vykazVymer1;
-        public ASPEdbCombo aspEdbComboSD;
-        private ComboBox cbSkupinaPolozek;
-        private Label labelSkupinaPolozek;
-        private ucPRNDS ucPRNDS1;
-        private CheckBox cbProzatimniCena;
-        private bool _skupina_polozek_slovensko;
-        private AspeExpander dropDownPanelParametry;                               
-        private AspeDescriptionExpander dropDownPopis;
-        LookTextBox ucAutoLookUpTextBox1;
-        AspeDescriptionExpander aspeDescriptionDDP1;
-        public C1DateEdit c1DateEditZahajeni;
-        public C1DateEdit c1DateEditDokonceni;
-        private DataSet dsInit;                      
 
-        private AspeExpander ddpHmoty;     
-        private AspeTextBox2 textBoxNazev_Jazyk; 
-        private AspeDescriptionExpander dropDownPopisJazyk;
-        private Label lAktivita;
-        private ASPEdbCombo aspEdbComboAktivita;
-        private AspeRichtTextBox aspeRichtTextBox1;
-        private Button bAktivityHistorie;
-        private Button bZmenaAktivity;               
 
-        bool probihaInicializaceAktivityPol = false;
 
-        int typ_stavby = 0;
 
         private bool _udajeVOceneniNabidky = false;
         private bool _udajeVRealizaci = false;
 
         #endregion
 
-        #region TELDAREL
-
-        public bool TELDAREL
-        {
-            get
-            {
-                // Read straight from the TELDAREL control. That control is created only with the TELDAREL
-                // modules, per the null check in the execution lock.
-                return ucPRNDS1._TELDAREL;
-            }
-        }
-
-        #endregion
 
         private void vykazVymer1_ComboMnozstviChanged(object sender, EventArgs e)
         {
@@ -789,7 +744,6 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
         #region  DodatkyRezim_
 
-        private DataPRsDodatkem dataPRsDodatkem;
 
         public void InicializujProDodatky(DataPRsDodatkem _d)
         {
@@ -899,7 +853,6 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
         #endregion
 
-        object _obj_predchozi_TypCeny_PR = null;
 
         public object obj_predchozi_TypCeny_PR
         {

@@ -159,8 +159,6 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         private IVarianta _varianta;
         private int typ_stavby;
         private byte? proNacteniSlovensko;
-        private bool _udajeVOceneniNabidky;
-        private bool _udajeVRealizaci;
         private DataPRsDodatkem dataPRsDodatkem;
         private object _obj_predchozi_TypCeny_PR;
         private object Oznaka_odpady;

@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet.ucUdaje.PR
+namespace AspeClient.Rozpocet.ucUdaje.PR
 {
 	/// <summary>
 	/// Edit permission for a PR row; row0 is the partial case between yes and no.

@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet.ucUdaje.PR
+namespace AspeClient.Rozpocet.ucUdaje.PR
 {
 	/// <summary>
 	/// Handler for the click on a button placed in a grid cell.

@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet.ucUdaje.PR
+namespace AspeClient.Rozpocet.ucUdaje.PR
 {
 	/// <summary>
 	/// Handler for an event that supplies the text displayed on a grid cell button.

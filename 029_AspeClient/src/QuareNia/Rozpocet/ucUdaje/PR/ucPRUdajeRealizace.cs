@@ -1,15 +1,15 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using QuareNia.modulCiselniky;
+using AspeClient.modulCiselniky;
 using QuareNia.Tools;
-using QuareNia.Tools.Resources;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface;
+using AspeClient.Tools.Resources;
+using AspeClient.Tools;
+using AspeServer.Interface;
 using C1.Win.C1Input;
 using System.ComponentModel;
 
-namespace QuareNia.Rozpocet.ucUdaje.PR
+namespace AspeClient.Rozpocet.ucUdaje.PR
 {
     public partial class ucPRUdajeRealizace:ucUdajeBase
     {
@@ -315,15 +315,15 @@ namespace QuareNia.Rozpocet.ucUdaje.PR
                         // inside it, only the overlap counts. An interruption that starts inside
                         // the span but runs past completion matches none of the cases and adds
                         // nothing.
-                        PreruseniDatUzDok += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), ucPr.Dokonceni);
+                        PreruseniDatUzDok += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), ucPr.Dokonceni);
                     }
                     else if ((datum_uzaverky.AddDays(1) <= od) && (ucPr.Dokonceni >= _do))
                     {
-                        PreruseniDatUzDok += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(od, _do);
+                        PreruseniDatUzDok += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(od, _do);
                     }
                     else if ((datum_uzaverky.AddDays(1) > od) && (datum_uzaverky.AddDays(1) <= _do) && (ucPr.Dokonceni >= _do))
                     {
-                        PreruseniDatUzDok += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), _do);
+                        PreruseniDatUzDok += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), _do);
                     }
                 }
             }
@@ -341,15 +341,15 @@ namespace QuareNia.Rozpocet.ucUdaje.PR
                         // span starts the day after termin_cerpani. The two totals are later
                         // subtracted from each other to get the interruptions between closing and
                         // the drawing date.
-                        PreruseniZaTerminemCerpani += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(termin_cerpani.AddDays(1), ucPr.Dokonceni);
+                        PreruseniZaTerminemCerpani += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(termin_cerpani.AddDays(1), ucPr.Dokonceni);
                     }
                     else if ((termin_cerpani.AddDays(1) <= od) && (ucPr.Dokonceni >= _do))
                     {
-                        PreruseniZaTerminemCerpani += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(od, _do);
+                        PreruseniZaTerminemCerpani += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(od, _do);
                     }
                     else if ((termin_cerpani.AddDays(1) > od) && (termin_cerpani.AddDays(1) <= _do) && (ucPr.Dokonceni >= _do))
                     {
-                        PreruseniZaTerminemCerpani += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(termin_cerpani.AddDays(1), _do);
+                        PreruseniZaTerminemCerpani += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(termin_cerpani.AddDays(1), _do);
                     }
                 }
             }
@@ -366,11 +366,11 @@ namespace QuareNia.Rozpocet.ucUdaje.PR
                     // nothing.
                     if (_do <= termin_cerpani)
                     {
-                        PreruseniZahTerCerp += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(od, _do);
+                        PreruseniZahTerCerp += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(od, _do);
                     }
                     else if (od <= termin_cerpani && _do >= termin_cerpani)
                     {
-                        PreruseniZahTerCerp += AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(od, termin_cerpani);
+                        PreruseniZahTerCerp += AspeSdilene.Kalendar.Instance.PocetPracovnichDni(od, termin_cerpani);
                     }
                 }
             }
@@ -391,13 +391,13 @@ namespace QuareNia.Rozpocet.ucUdaje.PR
             //tohle nechceme editovat-jen nastavit z výsledku vyššího kalkulu
             c1BoxProvedenoZbyva.JeZmenen = false;
 
-            c1BoxDobaCelkem.Value = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(ucPr.Zahajeni, termin_cerpani) - PreruseniZahTerCerp;
+            c1BoxDobaCelkem.Value = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(ucPr.Zahajeni, termin_cerpani) - PreruseniZahTerCerp;
             // Working days in the period run from the day after closing to the drawing date. The
             // interruptions counted there are those after closing minus those after the drawing
             // date. Example: 20 working days, 6 interruption days after closing and 2 after the
             // drawing date give 20 - (6 - 2) = 16.
-            c1BoxDobaObdobi.Value = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), termin_cerpani) - (PreruseniDatUzDok - PreruseniZaTerminemCerpani);
-            c1BoxDobaPlan.Value = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), termin_cerpani) - (PreruseniDatUzDok - PreruseniZaTerminemCerpani);
+            c1BoxDobaObdobi.Value = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), termin_cerpani) - (PreruseniDatUzDok - PreruseniZaTerminemCerpani);
+            c1BoxDobaPlan.Value = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), termin_cerpani) - (PreruseniDatUzDok - PreruseniZaTerminemCerpani);
             BindControl(c1BoxVykonZbyva, "Value", VetaDT, "produktivita");
             decimal prod = (decimal)Row0["produktivita"];
             if ((decimal)c1BoxVykonZbyva.Value == 0)
@@ -432,7 +432,7 @@ namespace QuareNia.Rozpocet.ucUdaje.PR
 
             // This is the working-day count from the day after closing to completion, net of
             // interruptions. Zero leaves the plan boxes empty instead of dividing by zero.
-            int DobaTotPlaPro = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), ucPr.Dokonceni) - PreruseniDatUzDok;
+            int DobaTotPlaPro = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datum_uzaverky.AddDays(1), ucPr.Dokonceni) - PreruseniDatUzDok;
             if (DobaTotPlaPro == 0)
             {
                 c1BoxProvedenoPlan.Value = null;
@@ -453,7 +453,7 @@ namespace QuareNia.Rozpocet.ucUdaje.PR
             {
                 c1BoxVykonPlan.Value = (decimal)c1BoxProvedenoPlan.Value / (decimal)c1BoxDobaPlan.Value;
             }
-            c1BoxDobaZaTerminem.Value = AldemexSdilene.Kalendar.Instance.PocetPracovnichDni(termin_cerpani.AddDays(1), ucPr.Dokonceni) - PreruseniZaTerminemCerpani;
+            c1BoxDobaZaTerminem.Value = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(termin_cerpani.AddDays(1), ucPr.Dokonceni) - PreruseniZaTerminemCerpani;
 
             #region Podklady k plánu a ekonomice
             //přeneseno z detailu,takže se členské promenné nemusí posílat a nebudou již reloadovány v detailu,k nahrání ceny budeme potřebovat info o id zakazky a id varianty zakazky

@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpad
+namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
 {
 	/// <summary>
 	/// Edit permission for a PKV in the breakdown; pkv is the partial case between yes and no.

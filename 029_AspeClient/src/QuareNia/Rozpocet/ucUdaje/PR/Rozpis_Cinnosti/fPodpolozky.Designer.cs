@@ -1,6 +1,6 @@
 using System;
 
-namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
+namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
 {
     partial class fPodpolozky
     {
@@ -139,8 +139,8 @@ namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
 
         private System.Windows.Forms.Label label1;
         private C1.Win.C1TrueDBGrid.C1TrueDBGrid c1TrueDBGridPodpolozky;
-        private AldemexServer.Interface.NastaveniGridu nastaveniPod;
-        private AldemexServer.Interface.VzhledGridu vzhledPod;
+        private AspeServer.Interface.NastaveniGridu nastaveniPod;
+        private AspeServer.Interface.VzhledGridu vzhledPod;
         private ucRozpisCinnosti _rc;
     }
 }

@@ -4,10 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data;
 using QuareNia.Tools;
-using QuareNia;
-using AldemexServer.Interface;
+using AspeClient;
+using AspeServer.Interface;
 
-namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
+namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
 {
     public partial class fPodpolozky : AldemexBaseForm
     {
@@ -62,7 +62,7 @@ namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
             if (nastaveniPod.NastaveniVzhledu.Rows.Count == 0)
             {
                 int poradi = 0;
-                foreach (AldemexServer.Interface.VzhledGridu.NastaveniVzhleduRow _r in vzhledPod.NastaveniVzhledu.Rows)
+                foreach (AspeServer.Interface.VzhledGridu.NastaveniVzhleduRow _r in vzhledPod.NastaveniVzhledu.Rows)
                 {
                     DataRow _nr = nastaveniPod.NastaveniVzhledu.NewRow();
                     _nr["kod"] = poradi++;
@@ -97,7 +97,7 @@ namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
         /// </summary>
         private void c1TrueDBGridPodpolozky_ColResize(object sender, C1.Win.C1TrueDBGrid.ColResizeEventArgs e)
         {
-            foreach (AldemexServer.Interface.NastaveniGridu.NastaveniVzhleduRow _r in nastaveniPod.NastaveniVzhledu.Rows)
+            foreach (AspeServer.Interface.NastaveniGridu.NastaveniVzhleduRow _r in nastaveniPod.NastaveniVzhledu.Rows)
             {
                 // Only columns with a positive width are matched, and "poradi" holds the display
                 // position compared with e.ColIndex.
@@ -121,7 +121,7 @@ namespace QuareNia.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
             int to = e.Position;
             // Positions between the old and new place shift by one toward the gap, so visible
             // columns keep distinct consecutive positions. Moving from 1 to 3 makes 1→3, 2→1, 3→2.
-            foreach (AldemexServer.Interface.NastaveniGridu.NastaveniVzhleduRow _r in nastaveniPod.NastaveniVzhledu.Rows)
+            foreach (AspeServer.Interface.NastaveniGridu.NastaveniVzhleduRow _r in nastaveniPod.NastaveniVzhledu.Rows)
             {
                 if (Convert.ToInt32(_r["sirka"]) > 0)
                 {

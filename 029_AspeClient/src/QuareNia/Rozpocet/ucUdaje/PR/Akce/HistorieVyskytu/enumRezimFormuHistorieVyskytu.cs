@@ -1,4 +1,4 @@
-namespace QuareNia.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu
+namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu
 {
 	/// <summary>
 	/// Values start at 1, so a default zero value is not a valid mode.

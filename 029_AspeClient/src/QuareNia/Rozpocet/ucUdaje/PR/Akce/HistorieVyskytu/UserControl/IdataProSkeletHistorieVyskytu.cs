@@ -1,7 +1,7 @@
 using System.Data;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 
-namespace QuareNia.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
+namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 {
 	/// <summary>
 	/// Contract behind the history-of-occurrence dialog, which loads its data and reports OK,
