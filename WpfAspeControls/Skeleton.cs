@@ -2,30 +2,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace WpfAspeControls.GanttChart
-{
-    public partial class Node { }
-    public partial class Dependency { }
-    public partial class Termination { }
-    public partial class TerminationVazby { }
-    public partial class GanttPoints { }
-    public static partial class GanttCalendar { }
-    public partial class GanttChart : System.Windows.Controls.UserControl { }
-    public partial class NodeDetail { }
-}
-namespace WpfAspeControls.GanttChart.Gantt
-{
-    public partial class GanttContextMenuOpeningEventArgs : EventArgs { }
-    public partial class GanttTimeUnitChangedEventArgs : EventArgs { }
-}
-namespace WpfAspeControls.GanttChart.GanttGrid
-{
-    public partial class GanttGridContextMenuOpeningEventArgs : EventArgs { }
-}
-namespace WpfAspeControls.GanttChart.GridDef
-{
-    public partial class BackupData { }
-}
 namespace WpfAspeControls.GanttChart.GridDef.EventArgs { internal class _Ns { } }
 namespace WpfAspeControls.GanttChart.Tools { internal class _Ns { } }
 namespace WpfAspeControls.GanttChart.Detail
@@ -40,15 +16,6 @@ namespace WpfAspeControls.GanttChart.Detail
 }
 namespace WpfAspeControls.GanttChart.Detail.Flyouts { internal class _Ns { } }
 namespace WpfAspeControls.FinPlan { internal class _Ns { } }
-namespace WpfAspeControls.FinPlan.FinancniPlan
-{
-    public partial class FinPlanControl : System.Windows.Controls.UserControl { }
-    public partial interface IGridTreeRow { }
-    public partial class GridTreeRow { }
-    public partial class FinPlanCell { }
-    public partial class HeaderObjectColumn { }
-    public static partial class Price { }
-}
 namespace WpfAspeControls.FinPlan.FinancniPlan.FilipPlaniralce { internal class _Ns { } }
 namespace WpfAspeControls.Grid.ConfigClasses
 {

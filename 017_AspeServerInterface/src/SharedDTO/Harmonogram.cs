@@ -237,3 +237,13 @@ namespace AspeServer.Interface.SharedDTO
         public int FaktorZaokrouhleni { get; set; }
     }
 }
+
+namespace AspeServer.Interface.SharedDTO
+{
+    /// <summary>Řádky finančního plánu sestavené klientem z FinPlanData (kořen stromu řádků) a zda se obešly bez uloženého rozpisu.</summary>
+    public class DataFP_dto
+    {
+        public object Result { get; set; }
+        public bool IsTrue { get; set; }
+    }
+}

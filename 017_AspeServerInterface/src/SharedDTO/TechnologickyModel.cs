@@ -644,6 +644,9 @@ namespace AspeServer.Interface.SharedDTO
         public DateTime Zahajeni { get; set; }
         public DateTime Dokonceni { get; set; }
         public string STAV_AKCE { get; set; }
+        /// <summary>Cena řádku (rozpočet činnosti) a její část ze smlouvy.</summary>
+        public decimal Cena { get; set; }
+        public decimal CenaSmlouva { get; set; }
         public List<FPRozpis_dto> VrchniRadek { get; set; }
         public List<FPRozpis_dto> SpodniRadek { get; set; }
     }
