@@ -18,8 +18,10 @@ namespace AspeServer.Jadro
     /// <summary>
     /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
     /// členy, tu mají tělo; ostatní (načtení, storno a zdroje faktur VELNEVIO pro ucVelnevioInvoices, export a kontrola MJ pro SAP,
-    /// finanční plán TM, párování kategorií, data činností, export LORRATIX, data formuláře VELNEVIO),
+    /// párování kategorií, data činností, export LORRATIX, data formuláře VELNEVIO),
     /// jejichž logiku (tabulky, procedury) strom nikde neukazuje, hlásí NotSupportedException se jménem členu.
+    /// Finanční plán TM (NactiFP, UlozFP) čte a píše tabulku tm_fp_rozpis, kterou strom jmenuje (mazání činnosti, nová verze TM);
+    /// její sloupce kromě k_tm_cinnost (typ_zobrazeni, rok, mesic, cena, cena_real) jsou nejprostší jména podle volajícího (FPRozpisTM_dto).
     /// </summary>
     public partial class Varianta
     {
@@ -79,7 +81,60 @@ namespace AspeServer.Jadro
             return o != null && o != DBNull.Value && Convert.ToInt32(o) == 1;
         }
         public int KontrolaMJSap(int kodNo, ref StringBuilder log) { throw NeniNaServeru("KontrolaMJSap"); }
-        public FinPlanTMData NactiFP(int k_var) { throw NeniNaServeru("NactiFP"); }
+        /// <summary>
+        /// Finanční plán technologického modelu varianty k_var: řádky jsou činnosti (tm_cinnosti; ty bez předchůdce pod
+        /// variantou, ostatní pod svou nadřízenou činností k_predch), rozpis je měsíční plán a skutečnost činností
+        /// z tm_fp_rozpis (k_tm_cinnost, typ_zobrazeni, rok, mesic, cena, cena_real) pro každý typ zobrazení;
+        /// zaokrouhlení je typ_tm_zaokrouhleni varianty (jako vrací usp_tm_settings).
+        /// </summary>
+        public FinPlanTMData NactiFP(int k_var)
+        {
+            SqlParameter[] par = new SqlParameter[] { new SqlParameter("@k_varianta", k_var) };
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select kod, k_predch, znacka, nazev, zahajeni, dokonceni from tm_cinnosti where k_varianta = @k_varianta order by kod; " +
+                "select r.kod, r.k_tm_cinnost, r.typ_zobrazeni, r.rok, r.mesic, r.cena, r.cena_real from tm_fp_rozpis r " +
+                "inner join tm_cinnosti c on c.kod = r.k_tm_cinnost where c.k_varianta = @k_varianta order by r.k_tm_cinnost, r.rok, r.mesic; " +
+                "select typ_tm_zaokrouhleni from r_zakazky_var where kod = @k_varianta", par);
+            return SestavFinPlanTM(ds);
+        }
+
+        /// <summary>Skládá FinPlanTMData z tabulek, které čte NactiFP (činnosti, rozpis, zaokrouhlení).</summary>
+        internal static FinPlanTMData SestavFinPlanTM(DataSet ds)
+        {
+            FinPlanTMData vysledek = new FinPlanTMData { Radky = new List<GridTreeRow_dto>(), Rozpis = new List<FPRozpisTM_dto>() };
+            foreach (DataRow dr in ds.Tables[0].Rows)
+            {
+                int kod = Convert.ToInt32(dr["kod"]);
+                int? predch = dr["k_predch"] == DBNull.Value ? (int?)null : Convert.ToInt32(dr["k_predch"]);
+                vysledek.Radky.Add(new GridTreeRow_dto
+                {
+                    Kod = kod,
+                    Parent = predch,
+                    KodRStrom = kod,
+                    K_Rstrom = predch ?? kod,
+                    Znacka = (dr["znacka"] as string)?.TrimEnd(),
+                    Nazev = (dr["nazev"] as string)?.TrimEnd(),
+                    Zahajeni = dr["zahajeni"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dr["zahajeni"]),
+                    Dokonceni = dr["dokonceni"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dr["dokonceni"])
+                });
+            }
+            foreach (DataRow dr in ds.Tables[1].Rows)
+            {
+                vysledek.Rozpis.Add(new FPRozpisTM_dto
+                {
+                    Kod = Convert.ToInt32(dr["kod"]),
+                    K_cinnost = Convert.ToInt32(dr["k_tm_cinnost"]),
+                    TypZobrazeniFP = dr["typ_zobrazeni"] == DBNull.Value ? 0 : Convert.ToInt32(dr["typ_zobrazeni"]),
+                    Rok = Convert.ToInt32(dr["rok"]),
+                    Mesic = Convert.ToInt32(dr["mesic"]),
+                    Cena = dr["cena"] == DBNull.Value ? (decimal?)null : Convert.ToDecimal(dr["cena"]),
+                    CenaReal = dr["cena_real"] == DBNull.Value ? (decimal?)null : Convert.ToDecimal(dr["cena_real"])
+                });
+            }
+            if (ds.Tables.Count > 2 && ds.Tables[2].Rows.Count > 0 && ds.Tables[2].Rows[0][0] != DBNull.Value)
+                vysledek.FaktorZaokrouhleni = Convert.ToDecimal(ds.Tables[2].Rows[0][0]);
+            return vysledek;
+        }
         /// <summary>Nastaví typ dodatku (r_dodatky.typ_dodatku) daným dodatkům.</summary>
         public void NastavTypyDodatku(int[] kody, TYP_DODATKU typ)
         {
@@ -193,7 +248,47 @@ namespace AspeServer.Jadro
             ds.Tables.Add(dtVazba);
             return ds;
         }
-        public void UlozFP(List<FPRozpisTM_dto> rozpis, List<FPRozpisTM_dto> rozpis_smaz, int typ_zobrazeni) { throw NeniNaServeru("UlozFP"); }
+        /// <summary>
+        /// Uloží měsíce finančního plánu TM pro typ zobrazení typ_zobrazeni: klient posílá měsíce činností bez kódu, řádek
+        /// tm_fp_rozpis se hledá podle činnosti, typu zobrazení, roku a měsíce; existující se přepíše, chybějící se založí.
+        /// Smazané měsíce (rozpis_smaz) se mažou stejně. Vše v jedné transakci.
+        /// </summary>
+        public void UlozFP(List<FPRozpisTM_dto> rozpis, List<FPRozpisTM_dto> rozpis_smaz, int typ_zobrazeni)
+        {
+            var tabulky = modulAspeServer.modulAspeSpravce.AspeTabulky;
+            tabulky.ZacniTransakci();
+            try
+            {
+                foreach (FPRozpisTM_dto r in rozpis_smaz ?? new List<FPRozpisTM_dto>())
+                    tabulky.ProvedPrikazVracejiciHodnotu("delete from tm_fp_rozpis where k_tm_cinnost = @k_tm_cinnost and typ_zobrazeni = @typ_zobrazeni and rok = @rok and mesic = @mesic",
+                        ParametryMesiceFP(r, typ_zobrazeni));
+                foreach (FPRozpisTM_dto r in rozpis ?? new List<FPRozpisTM_dto>())
+                    tabulky.ProvedPrikazVracejiciHodnotu(
+                        "if exists (select 1 from tm_fp_rozpis where k_tm_cinnost = @k_tm_cinnost and typ_zobrazeni = @typ_zobrazeni and rok = @rok and mesic = @mesic) " +
+                        "update tm_fp_rozpis set cena = @cena, cena_real = @cena_real where k_tm_cinnost = @k_tm_cinnost and typ_zobrazeni = @typ_zobrazeni and rok = @rok and mesic = @mesic " +
+                        "else insert into tm_fp_rozpis (k_tm_cinnost, typ_zobrazeni, rok, mesic, cena, cena_real) values (@k_tm_cinnost, @typ_zobrazeni, @rok, @mesic, @cena, @cena_real)",
+                        ParametryMesiceFP(r, typ_zobrazeni,
+                            new SqlParameter("@cena", (object)r.Cena ?? DBNull.Value),
+                            new SqlParameter("@cena_real", (object)r.CenaReal ?? DBNull.Value)));
+                tabulky.PotvrdTransakci();
+            }
+            catch
+            {
+                tabulky.ZrusTransakci();
+                throw;
+            }
+        }
+
+        private static SqlParameter[] ParametryMesiceFP(FPRozpisTM_dto r, int typ_zobrazeni, params SqlParameter[] dalsi)
+        {
+            List<SqlParameter> par = new List<SqlParameter> {
+                new SqlParameter("@k_tm_cinnost", r.K_cinnost),
+                new SqlParameter("@typ_zobrazeni", typ_zobrazeni),
+                new SqlParameter("@rok", r.Rok),
+                new SqlParameter("@mesic", r.Mesic) };
+            par.AddRange(dalsi);
+            return par.ToArray();
+        }
         /// <summary>Aktualizuje věty faktur VELNEVIO (kontrola razítka); tabulku dává jméno předané tabulky.</summary>
         public void UpdateInvoicesData(DataTable dataSet)
         {
