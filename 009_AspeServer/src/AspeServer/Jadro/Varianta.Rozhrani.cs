@@ -99,7 +99,7 @@ namespace AspeServer.Jadro
         }
 
         /// <summary>Skládá FinPlanTMData z tabulek, které čte NactiFP (činnosti, rozpis, zaokrouhlení).</summary>
-        internal static FinPlanTMData SestavFinPlanTM(DataSet ds)
+        public static FinPlanTMData SestavFinPlanTM(DataSet ds)
         {
             FinPlanTMData vysledek = new FinPlanTMData { Radky = new List<GridTreeRow_dto>(), Rozpis = new List<FPRozpisTM_dto>() };
             foreach (DataRow dr in ds.Tables[0].Rows)

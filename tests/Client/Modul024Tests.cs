@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using AspeServer.Jadro;
+using WpfAspeControls.FinPlan.FinancniPlan;
+using WpfAspeControls.GanttChart;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>Harmonogram (024) a technologický model (032): kalendář, finanční plán a jeho načtení na serveru.</summary>
+    public class Modul024Tests
+    {
+        public Modul024Tests()
+        {
+            GanttCalendar.FreeDayDate.Clear();
+        }
+
+        [Fact]
+        public void Kalendar_DokonceniPreskociVikend()
+        {
+            // pátek 1. 3. 2024 + 3 pracovní dny = pá, po, út
+            Assert.Equal(new DateTime(2024, 3, 5), GanttCalendar.GetEnding(new DateTime(2024, 3, 1), 3, null));
+        }
+
+        [Fact]
+        public void Kalendar_DokonceniPreskociPreruseniUzluASvatek()
+        {
+            var preruseni = new List<Termination> { new Termination { Start = new DateTime(2024, 3, 5), End = new DateTime(2024, 3, 5) } };
+            GanttCalendar.FreeDayDate.Add(new DateTime(2024, 3, 6));
+            // po 4. 3., út přerušení, st svátek → čt 7. 3. je druhý den, pá 8. 3. třetí
+            Assert.Equal(new DateTime(2024, 3, 8), GanttCalendar.GetEnding(new DateTime(2024, 3, 4), 3, preruseni));
+            Assert.Equal(new DateTime(2024, 3, 7), GanttCalendar.GetNextWorkDay(new DateTime(2024, 3, 5), preruseni));
+            Assert.Equal(new DateTime(2024, 3, 4), GanttCalendar.GetPreviewWorkDay(new DateTime(2024, 3, 6), preruseni));
+        }
+
+        [Fact]
+        public void Uzel_TrvaniJsouPracovniDnyAPosunPodleVazby()
+        {
+            var koren = new Node { KodRStrom = 1, Start = new DateTime(2024, 3, 4), End = new DateTime(2024, 3, 15) };
+            var a = new Node { KodRStrom = 2, Parent = koren, Start = new DateTime(2024, 3, 4), End = new DateTime(2024, 3, 8) };
+            var b = new Node { KodRStrom = 3, Parent = koren, Start = new DateTime(2024, 3, 4), End = new DateTime(2024, 3, 5) };
+            koren.Childs.Add(a);
+            koren.Childs.Add(b);
+            var vazba = new Dependency { StartNodeKodRStrom = 2, EndNodeKodRStrom = 3, DependencyType = DependencyTypes.KoZa, Delay = 0 };
+            b.Dependencis = new List<Dependency> { vazba };
+
+            Assert.Equal(5, a.Duration);
+            b.MoveForDependencis();
+            // konec–začátek: b začne první pracovní den po konci a (pá 8. 3. → po 11. 3.), trvání 2 dny zůstane
+            Assert.Equal(new DateTime(2024, 3, 11), b.Start);
+            Assert.Equal(new DateTime(2024, 3, 12), b.End);
+        }
+
+        [Fact]
+        public void FinPlan_LinearniRozpocetPodleDnuVMesici()
+        {
+            // 16. 1. – 29. 2. 2024: 16 dnů v lednu a 29 v únoru ze 45
+            var rozpocet = Price.LinearniRozpocet(new DateTime(2024, 1, 16), new DateTime(2024, 2, 29), 450m, 0);
+
+            Assert.Equal(new[] { new DateTime(2024, 1, 16), new DateTime(2024, 2, 1) }, rozpocet.Keys.ToArray());
+            Assert.Equal(160m, rozpocet[new DateTime(2024, 1, 16)].Value);
+            Assert.Equal(290m, rozpocet[new DateTime(2024, 2, 1)].Value);
+        }
+
+        [Fact]
+        public void FinPlan_ZaokrouhleniTamAZpet()
+        {
+            Assert.Equal(1000m, Zaokrouhlovani.GetFaktor(FaktorZaokrouhleni.Tisice));
+            Assert.Equal(0m, Zaokrouhlovani.GetFaktor(FaktorZaokrouhleni.bez));
+            Assert.Equal(FaktorZaokrouhleni.Jednotky, Zaokrouhlovani.GetTyp(Zaokrouhlovani.GetFaktor(FaktorZaokrouhleni.Cele)));
+        }
+
+        [Fact]
+        public void Server_FinPlanTM_RadkyPodVariantouAPodPredchudcem()
+        {
+            var ds = new DataSet();
+            var c = ds.Tables.Add();
+            foreach (string s in new[] { "kod", "k_predch", "znacka", "nazev", "zahajeni", "dokonceni" }) c.Columns.Add(s);
+            c.Rows.Add(10, DBNull.Value, "A ", "Hrubá stavba", new DateTime(2024, 1, 1), new DateTime(2024, 3, 31));
+            c.Rows.Add(11, 10, "A.1", "Základy", new DateTime(2024, 1, 1), new DateTime(2024, 1, 31));
+            var r = ds.Tables.Add();
+            foreach (string s in new[] { "kod", "k_tm_cinnost", "typ_zobrazeni", "rok", "mesic", "cena", "cena_real" }) r.Columns.Add(s);
+            r.Rows.Add(1, 11, 2, 2024, 1, 1500m, DBNull.Value);
+            var z = ds.Tables.Add();
+            z.Columns.Add("typ_tm_zaokrouhleni");
+            z.Rows.Add(2);
+
+            var fp = Varianta.SestavFinPlanTM(ds);
+
+            Assert.Equal(2, fp.Radky.Count);
+            Assert.Null(fp.Radky[0].Parent);
+            Assert.Equal("A", fp.Radky[0].Znacka);
+            Assert.Equal(10, fp.Radky[1].Parent);
+            Assert.Equal(10, fp.Radky[1].K_Rstrom);
+            var mesic = Assert.Single(fp.Rozpis);
+            Assert.Equal(11, mesic.K_cinnost);
+            Assert.Equal(2, mesic.TypZobrazeniFP);
+            Assert.Equal(1500m, mesic.Cena);
+            Assert.Null(mesic.CenaReal);
+            Assert.Equal(2m, fp.FaktorZaokrouhleni);
+        }
+    }
+}
