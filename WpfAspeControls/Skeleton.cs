@@ -4,31 +4,13 @@ using System.Collections.Generic;
 
 namespace WpfAspeControls.GanttChart.GridDef.EventArgs { internal class _Ns { } }
 namespace WpfAspeControls.GanttChart.Tools { internal class _Ns { } }
-namespace WpfAspeControls.GanttChart.Detail
-{
-    public partial class DetailNode : System.Windows.Window { }
-    public partial class DetailNodeClass { }
-    public partial class PreruseniDetailClass { }
-    public partial class VazbaDetailClass { }
-    public partial class Preruseni : System.Windows.Window { }
-    public partial class TechPauza : System.Windows.Window { }
-    public partial class SeznamVerzeFinPlan : System.Windows.Window { }
-}
 namespace WpfAspeControls.GanttChart.Detail.Flyouts { internal class _Ns { } }
 namespace WpfAspeControls.FinPlan { internal class _Ns { } }
 namespace WpfAspeControls.FinPlan.FinancniPlan.FilipPlaniralce { internal class _Ns { } }
-namespace WpfAspeControls.Grid.ConfigClasses
-{
-    public partial class VazbyTM { }
-}
 namespace WpfAspeControls.ModulTechnologickyModel
 {
     public partial class WinNovaCinnost : System.Windows.Window { }
     public partial class WinKumulacePotreb : System.Windows.Window { }
-}
-namespace WpfAspeControls.ModulTechnologickyModel.DataClasses
-{
-    public partial class CinnostDataClass { }
 }
 namespace WpfAspeControls.ModulTechnologickyModel.PotrebyLines { internal class _Ns { } }
 namespace WpfAspeControls.ModulTechnologickyModel.VazbyMeziUzly { internal class _Ns { } }
@@ -39,7 +21,6 @@ namespace WpfAspeControls.ModulTechnologickyModel.Verze.BussinesObjects
 namespace WpfAspeControls.modulHGM
 {
     public partial class WinImportHarm : System.Windows.Window { }
-    public partial class WinImportHarmFromMSProject : System.Windows.Window { }
 }
 namespace WpfAspeControls.Controls.ToolTipMessage { internal class _Ns { } }
 namespace WpfAspeControls.CustomValidators { internal class _Ns { } }

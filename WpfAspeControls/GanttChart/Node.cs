@@ -173,6 +173,16 @@ namespace WpfAspeControls.GanttChart
             RaisePropertyChanged("removeTermination");
         }
 
+        /// <summary>Odebere podřízený uzel (i s jeho podstromem).</summary>
+        public void RemoveChildNode(Node uzel)
+        {
+            if (Childs == null || !Childs.Contains(uzel)) return;
+            RaisePropertyChanging("removeChild");
+            Childs.Remove(uzel);
+            uzel.Parent = null;
+            RaisePropertyChanged("removeChild");
+        }
+
         /// <summary>Nastaví zahájení a dokončení podle podřízených (nejdřívější zahájení, nejpozdější dokončení); pak totéž u nadřízeného.</summary>
         public void SetDateByChild()
         {
