@@ -6,8 +6,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WpfAldemexControls;
-using WpfAldemexControls.GanttChart;
+using WpfAspeControls;
+using WpfAspeControls.GanttChart;
 
 namespace modulTechnologickyModel
 {

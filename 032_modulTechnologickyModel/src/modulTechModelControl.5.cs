@@ -167,8 +167,8 @@ namespace modulTechnologickyModel
                         novy.End = callNoud.End;
                         novy.Znacka = (win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).Znacka;
                         novy.Nazev = (win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).Nazev;
-                        novy.Price = new WpfAspeControls.DecimalEx((win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).OC, 2);//potreba novy
-                        novy.NC = new WpfAspeControls.DecimalEx((win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).NC, 2);//potreba novy
+                        novy.Price = new AspeServer.Interface.SharedDTO.DecimalEx((win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).OC, 2);//potreba novy
+                        novy.NC = new AspeServer.Interface.SharedDTO.DecimalEx((win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).NC, 2);//potreba novy
                         novy.KodCiselniky = (win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).K_MJ;
                         novy.Mnozstvi = (win.DataContext as WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass).Mnozstvi;//potreba novy
                         novy.Level = callNoud.Level + 1;

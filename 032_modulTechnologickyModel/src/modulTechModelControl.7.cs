@@ -256,14 +256,14 @@ namespace modulTechnologickyModel
 				return;
 
 			// Only direct children are summed, always to two decimals. No children gives 0.
-			parent.Price = new WpfAspeControls.DecimalEx(parent.Childs.Sum(p => p.Price.Value), 2);
+			parent.Price = new DecimalEx(parent.Childs.Sum(p => p.Price.Value), 2);
 		}
 		private void prepocitejCenyNC(WpfAspeControls.GanttChart.Node parent)
 		{
 			if (parent == null)
 				return;
 
-			parent.NC = new WpfAspeControls.DecimalEx(parent.Childs.Sum(p => p.NC.Value), 2);
+			parent.NC = new DecimalEx(parent.Childs.Sum(p => p.NC.Value), 2);
 		}
 		#endregion
 

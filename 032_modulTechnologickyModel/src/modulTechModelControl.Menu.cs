@@ -13,15 +13,15 @@ using Rectangle = System.Drawing.Rectangle;
 using System.Drawing.Printing;
 using AldemexServer.Interface.SharedDTO;
 using AldemexServer.Interface;
-using WpfAldemexControls.GanttChart;
+using WpfAspeControls.GanttChart;
 using IAldemexServer;
 using AldemexServer.ExceptionFilters;
 using AldemexServer.Transfer;
-using WpfAldemexControls.ModulTechnologickyModel;
-using WpfAldemexControls.ModulTechnologickyModel.DataClasses;
+using WpfAspeControls.ModulTechnologickyModel;
+using WpfAspeControls.ModulTechnologickyModel.DataClasses;
 using AldemexServer.Interface.DataSource;
 using wpfAldemexControls;
-using WpfAldemexControls.WPF;
+using WpfAspeControls.WPF;
 using AldemexSdilene.Enums;
 
 namespace modulTechnologickyModel
@@ -242,7 +242,7 @@ namespace modulTechnologickyModel
                                                                                 // written, because the end is computed from Start,
                                                                                 // Duration and the current Terminations. It
                                                                                 // overwrites any End copied from the dialog above.
-                                                                                callNoud.End = WpfAldemexControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
+                                                                                callNoud.End = WpfAspeControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
                                                                            }
                                                                       foreach (var pot in cinnostWin.PotrebyData)
                                                                            {
@@ -352,7 +352,7 @@ namespace modulTechnologickyModel
                                                                                                     }
 
 
-                                                                                               callNoud.End = WpfAldemexControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
+                                                                                               callNoud.End = WpfAspeControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
                                                                                           }
                                                                                      foreach (var pot in cinnostWin.PotrebyData)
                                                                                           {
@@ -471,7 +471,7 @@ namespace modulTechnologickyModel
                                                                                                     }
 
 
-                                                                                               callNoud.End = WpfAldemexControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
+                                                                                               callNoud.End = WpfAspeControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
                                                                                           }
                                                                                      foreach (var pot in cinnostWin.PotrebyData)
                                                                                           {
@@ -628,7 +628,7 @@ namespace modulTechnologickyModel
                                                                                                     }
 
 
-                                                                                               callNoud.End = WpfAldemexControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
+                                                                                               callNoud.End = WpfAspeControls.GanttChart.GanttCalendar.GetEnding(callNoud.Start, callNoud.Duration, callNoud.Terminations);
                                                                                           }
                                                                                 }
                                                                  }

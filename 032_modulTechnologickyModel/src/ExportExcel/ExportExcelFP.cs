@@ -5,6 +5,7 @@ using AspeClient.Tools;
 using Aspose.Cells;
 using Aspose.Cells.Drawing;
 using AspeServer.Interface.SharedDTO;
+using WpfAspeControls.FinPlan.FinancniPlan;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Aspose.Cells;
 using AspeServer.Interface.SharedDTO;
+using WpfAspeControls.FinPlan.FinancniPlan;
 using AspeClient.Tools;
 using Style = Aspose.Cells.Style;
 using System.Drawing;
