@@ -4,7 +4,7 @@ using System.Linq;
 using Aldemex.Dms.Shared;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.FileTransfer;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulDMS
 {

@@ -8,7 +8,7 @@ using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.Enums;
 using QuareNia;
 
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
   public class DirectoryTreeController
   {

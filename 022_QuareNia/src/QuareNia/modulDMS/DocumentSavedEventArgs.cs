@@ -1,6 +1,6 @@
 using System;
 
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
   /// <summary>
   /// Datový typ pro zasílání informací o uložení dokumentu.

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using QuareNia.modulDMS.Resources;
+using AspeClient.modulDMS.Resources;
 using Aldemex.Dms.BusinessLayer;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;
@@ -19,7 +19,7 @@ using WPFDXToolkit.Components;
 
 #endregion
 
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
 	/// <summary> Interaction logic for Dokumenty.xaml </summary>
 	public partial class Dokumenty : UserControl

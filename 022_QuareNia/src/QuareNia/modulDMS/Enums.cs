@@ -1,4 +1,4 @@
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
 	/// <summary>
 	/// Uložované akce nad dokumentem

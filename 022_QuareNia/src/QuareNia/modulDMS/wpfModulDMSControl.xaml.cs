@@ -12,32 +12,32 @@ using Aldemex.Dms.BusinessLayer;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using QuareNia.modulDMS.Detail;
-using QuareNia.modulDMS.Resources;
+using AspeClient.modulDMS.Detail;
+using AspeClient.modulDMS.Resources;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface;
-using AldemexSdilene.Enums;
+using AspeClient.Tools;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 using Aldemex.Dms.Shared.Enums;
-using WpfAldemexControls;
+using WpfAspeControls;
 using MenuItem = System.Windows.Controls.MenuItem;
 using TextBox = System.Windows.Controls.TextBox;
 using ToolBar = System.Windows.Controls.ToolBar;
 
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
     public partial class wpfModulDMSControl : UserControl
     {
         /// <summary>
         /// Static so the single module instance obtained at start is shared; StopModul releases it
-        /// through ModulALDEMEXSpravce.
+        /// through ModulASPESpravce.
         /// </summary>
         public static IModulDMS modulDMS;
         private UserDto workingUser;
         private DirectoryTreeController dirTreeController;
         private DirectoryHelper dirHelper;
         private DocumentHelper docHelper;
-        private AldemexWindow _hlavniWindow;
+        private AspeWindow _hlavniWindow;
         /// <summary>
         /// Pending code of a directory just created; consumed and cleared in
         /// dirTreeController_OnTreeCreated.
@@ -78,7 +78,7 @@ namespace QuareNia.modulDMS
             get { return _hledani; }
         }
 
-        public AldemexWindow HlavniWindow
+        public AspeWindow HlavniWindow
         {
             set
             {
@@ -112,7 +112,7 @@ namespace QuareNia.modulDMS
             private set;
         }
 
-        public wpfModulDMSControl(AldemexWindow parent)
+        public wpfModulDMSControl(AspeWindow parent)
         {
             InitializeComponent();
             HlavniWindow = parent;
@@ -312,7 +312,7 @@ namespace QuareNia.modulDMS
 
             RegistraceHandleru();
 
-            modulDMS = ModulALDEMEXSpravce.VratModulDMS();
+            modulDMS = ModulASPESpravce.VratModulDMS();
             CommunicationsContainer.ModulDms = modulDMS;
             Init();
 
@@ -330,7 +330,7 @@ namespace QuareNia.modulDMS
         {
             UnRegistraceHandleru();
             OdhlaseniLicenceModulu();
-            ModulALDEMEXSpravce.UvolniModulDMS();
+            ModulASPESpravce.UvolniModulDMS();
             IsWindowShowed = false;
             Cursor = Cursors.Arrow;
         }
@@ -696,7 +696,7 @@ namespace QuareNia.modulDMS
             {
                 // In single mode CLR is switched on automatically; otherwise the user is told and
                 // the window is closed.
-                if (ModulALDEMEXSpravce.JeToSingl)
+                if (ModulASPESpravce.JeToSingl)
                 {
                     modulDMS.SetCLREnabled();
                     return true;

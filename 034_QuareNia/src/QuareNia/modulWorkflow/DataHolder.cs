@@ -1,12 +1,12 @@
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.Komponenty.Schema;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.Komponenty.Schema;
+using AspeServer.Interface.SharedDTO;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using SQLib = QuareNia.Tools.SdileneObjekty;
+using SQLib = AspeClient.Tools.SdileneObjekty;
 
-namespace QuareNia.modulWorkflow
+namespace AspeClient.modulWorkflow
 {
     /// <summary>
     /// Uchovává důležitá data pro další části programu.
@@ -15,7 +15,7 @@ namespace QuareNia.modulWorkflow
     {
         public static int KodAktualnihoUzivatele
         {
-            get { return SQLib.ModulALDEMEXSpravce.KodAktualnihoUzivatele; }
+            get { return SQLib.ModulASPESpravce.KodAktualnihoUzivatele; }
         }
 
         /// <summary>

@@ -1,14 +1,14 @@
-using QuareNia.modulWorkflow.BussinesObjekty;
-using AldemexServer.Interface;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeServer.Interface;
+using AspeServer.Interface.SharedDTO;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using AldemexSdilene.Enums;
-using SQLib = QuareNia.Tools.SdileneObjekty;
+using AspeSdilene.Enums;
+using SQLib = AspeClient.Tools.SdileneObjekty;
 
-namespace QuareNia.modulWorkflow
+namespace AspeClient.modulWorkflow
 {
     /// <summary>
     /// Kontejner realizující volání služeb na straně serveru.
@@ -245,7 +245,7 @@ namespace QuareNia.modulWorkflow
         {
             // Calling this directly replaces any module reference already held, so later calls use
             // the newly returned one.
-            modul = SQLib.ModulALDEMEXSpravce.VratModulWF();
+            modul = SQLib.ModulASPESpravce.VratModulWF();
         }
 
         /// <summary>

@@ -1,12 +1,12 @@
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneEnumy;
-using QuareNia.modulWorkflow.Komponenty.Windows;
-using QuareNia.modulWorkflow.Resources;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneEnumy;
+using AspeClient.modulWorkflow.Komponenty.Windows;
+using AspeClient.modulWorkflow.Resources;
 using QuareNia.Tools;
-using AldemexServer.Interface;
-using AldemexServer.Interface.SharedDTO;
-using AldemexSdilene.Interfaces;
-using QuareNia.modulWorkflow.Komponenty.Schema;
+using AspeServer.Interface;
+using AspeServer.Interface.SharedDTO;
+using AspeSdilene.Interfaces;
+using AspeClient.modulWorkflow.Komponenty.Schema;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -14,13 +14,13 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
-using WpfAldemexControls;
-using QuareNia.modulDMS;
+using WpfAspeControls;
+using AspeClient.modulDMS;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace QuareNia.modulWorkflow
+namespace AspeClient.modulWorkflow
 {
 	/// <summary>
 	/// Interaction logic for modulWorkflowControl.xaml
@@ -34,7 +34,7 @@ namespace QuareNia.modulWorkflow
 
 		#region promene
 
-		AldemexWindow _hlavniWindow;
+		AspeWindow _hlavniWindow;
 
         ListBox lbDokumenty = null;
         ListBoxItem lbiDokument;
@@ -45,7 +45,7 @@ namespace QuareNia.modulWorkflow
 		/// <summary>
 		/// Hlavní okno obsahující ovládací prvek.
 		/// </summary>
-		public AldemexWindow HlavniWindow
+		public AspeWindow HlavniWindow
 		{
 			get { return _hlavniWindow; }
 			set
@@ -73,12 +73,12 @@ namespace QuareNia.modulWorkflow
                 {
                     // Before the shared administrator module is available, the user is treated as
                     // having no rights.
-                    if (SdileneObjekty.ModulALDEMEXSpravce == null)
+                    if (SdileneObjekty.ModulASPESpravce == null)
                     {
                         return Role.None;
                     }
 
-                    string[] pole = (SdileneObjekty.ModulALDEMEXSpravce as ISecurity).RoleAktualnihoUzivatele;
+                    string[] pole = (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivatele;
 
                     // Both "WF" and "WF_sprava" are needed for administration; "WF_sprava" alone
                     // without "WF" yields Role.None.
@@ -95,7 +95,7 @@ namespace QuareNia.modulWorkflow
             }
         }
 
-        public modulWorkflowControl(AldemexWindow window)
+        public modulWorkflowControl(AspeWindow window)
         {
             InitializeComponent();
             HlavniWindow = window;
@@ -150,7 +150,7 @@ namespace QuareNia.modulWorkflow
         {
             UnRegistraceHandleru();
             OdhlaseniLicenceModulu();
-            SdileneObjekty.ModulALDEMEXSpravce.UvolniModulWF();
+            SdileneObjekty.ModulASPESpravce.UvolniModulWF();
             IsWindowShowed = false;
 
             DataHolder.Dispose();
@@ -176,12 +176,12 @@ namespace QuareNia.modulWorkflow
         {
             // Takes a licence seat; it is released again in OdhlaseniLicenceModulu when the module
             // stops.
-            return HWKlice.PrihlasLicenciModulu((AldemexSdilene.Enums.ModulyHWKlice)kodLicence);
+            return HWKlice.PrihlasLicenciModulu((AspeSdilene.Enums.ModulyHWKlice)kodLicence);
         }
 
         public static void OdhlaseniLicenceModulu()
         {
-            HWKlice.OdhlasLicenciModulu((AldemexSdilene.Enums.ModulyHWKlice)kodLicence);
+            HWKlice.OdhlasLicenciModulu((AspeSdilene.Enums.ModulyHWKlice)kodLicence);
         }
         #endregion
 
@@ -694,13 +694,13 @@ namespace QuareNia.modulWorkflow
             //initializing variables to appropriate messages/captions.
             if (saveResults.Any(r => r.Result == Aldemex.Dms.Shared.Enums.SaveResult.InternalError))
             {
-                theMessage = string.Format(QuareNia.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_ErrorSavingReferencesMessage, saveResults.First(r => r.Result == Aldemex.Dms.Shared.Enums.SaveResult.InternalError).InternalError, Environment.NewLine);
-                theCaption = QuareNia.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_ErrorSavingReferencesHeader;
+                theMessage = string.Format(AspeClient.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_ErrorSavingReferencesMessage, saveResults.First(r => r.Result == Aldemex.Dms.Shared.Enums.SaveResult.InternalError).InternalError, Environment.NewLine);
+                theCaption = AspeClient.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_ErrorSavingReferencesHeader;
             }
             else
             {
-                theMessage = string.Format(QuareNia.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_DuplicateReferencesMessage, Environment.NewLine);
-                theCaption = QuareNia.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_DuplicateReferencesHeader;
+                theMessage = string.Format(AspeClient.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_DuplicateReferencesMessage, Environment.NewLine);
+                theCaption = AspeClient.modulDMS.Resources.DokumentyStrings.strReferencovaneDokumenty_DuplicateReferencesHeader;
             }
             MessageBox.Show(theMessage, theCaption, MessageBoxButton.OK);
         }
@@ -752,7 +752,7 @@ namespace QuareNia.modulWorkflow
             // code.
             if (!nazev.Equals("") && !tabulka.Equals("") && kodRefTask != -1)
             {
-                QuareNia.modulDMS.Akce.ReferencovaneDokumenty rd = new QuareNia.modulDMS.Akce.ReferencovaneDokumenty(tabulka, kodRefTask, rozpad, nazev);
+                AspeClient.modulDMS.Akce.ReferencovaneDokumenty rd = new AspeClient.modulDMS.Akce.ReferencovaneDokumenty(tabulka, kodRefTask, rozpad, nazev);
                 rd.showWindow();
             }
             

@@ -1,11 +1,11 @@
-namespace QuareNia.modulWorkflow
+namespace AspeClient.modulWorkflow
 {
-    using QuareNia.modulDMS;
-    using QuareNia.modulWorkflow.BussinesObjekty;
-    using QuareNia.modulWorkflow.Komponenty.Sprava;
-    using QuareNia.modulWorkflow.Resources;
-    using AldemexServer.Interface.SharedDTO;
-    using AldemexSdilene.Enums;
+    using AspeClient.modulDMS;
+    using AspeClient.modulWorkflow.BussinesObjekty;
+    using AspeClient.modulWorkflow.Komponenty.Sprava;
+    using AspeClient.modulWorkflow.Resources;
+    using AspeServer.Interface.SharedDTO;
+    using AspeSdilene.Enums;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -1,12 +1,12 @@
-using QuareNia.modulDMS.Detail;
-using QuareNia.modulDMS.Resources;
-using QuareNia.Tools.SdileneObjekty;
+using AspeClient.modulDMS.Detail;
+using AspeClient.modulDMS.Resources;
+using AspeClient.Tools;
 using Aldemex.Dms.BusinessLayer;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,7 @@ using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using System.Windows.Input;
 
-namespace QuareNia.modulDMS.Akce
+namespace AspeClient.modulDMS.Akce
 {
     /// <summary>
     /// Interaction logic for ReferencovaneDokumenty.xaml
@@ -31,7 +31,7 @@ namespace QuareNia.modulDMS.Akce
         /// by each new one.
         /// </summary>
         public static IModulDMS modulDMS;
-        public WpfAldemexControls.AldemexWindow ParentWindow { get; set; }
+        public WpfAspeControls.AspeWindow ParentWindow { get; set; }
 
         private string title = "";
         private string referenceTableName;
@@ -128,36 +128,36 @@ namespace QuareNia.modulDMS.Akce
         {
             // All optional buttons are hidden first. The list-editing button is shown again only
             // when inferiors may be displayed.
-            ParentWindow.SetItemVisibility(WpfAldemexControls.ToolBarButtonKeys.EditingDocRights, Visibility.Collapsed);
-            ParentWindow.SetItemVisibility(WpfAldemexControls.ToolBarButtonKeys.ArchiveDocument, Visibility.Collapsed);
-            ParentWindow.SetItemVisibility(WpfAldemexControls.ToolBarButtonKeys.EditingSeznam, Visibility.Collapsed);
+            ParentWindow.SetItemVisibility(WpfAspeControls.ToolBarButtonKeys.EditingDocRights, Visibility.Collapsed);
+            ParentWindow.SetItemVisibility(WpfAspeControls.ToolBarButtonKeys.ArchiveDocument, Visibility.Collapsed);
+            ParentWindow.SetItemVisibility(WpfAspeControls.ToolBarButtonKeys.EditingSeznam, Visibility.Collapsed);
             if (createShowInferiorsButton)
             {
-                ParentWindow.SetItemVisibility(WpfAldemexControls.ToolBarButtonKeys.EditingSeznam, Visibility.Visible);
+                ParentWindow.SetItemVisibility(WpfAspeControls.ToolBarButtonKeys.EditingSeznam, Visibility.Visible);
             }
 
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.FirstRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.PreviousRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.NextRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.LastRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.SaveRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.DeleteRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.LeaveRecord, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.EditingSeznam, Visibility.Collapsed);
-            ParentWindow.SetPopUpVisibility(WpfAldemexControls.ToolBarButtonKeys.Details, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.FirstRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.PreviousRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.NextRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.LastRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.SaveRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.DeleteRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.LeaveRecord, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.EditingSeznam, Visibility.Collapsed);
+            ParentWindow.SetPopUpVisibility(WpfAspeControls.ToolBarButtonKeys.Details, Visibility.Collapsed);
 
             // Any toolbar item that is not a split button is handled as a ToolBarDropDownButtonn.
             foreach (var item in ParentWindow.MainToolBar.Items)
             {
-                if (item is WpfAldemexControls.ToolBarSplitButton)
+                if (item is WpfAspeControls.ToolBarSplitButton)
                 {
-                    (item as WpfAldemexControls.ToolBarSplitButton).Click += this.mainToolBar_ToolBarButtonClick;
-                    (item as WpfAldemexControls.ToolBarSplitButton).Opened += this.mainToolBar_ToolBarSplitElementClick;
+                    (item as WpfAspeControls.ToolBarSplitButton).Click += this.mainToolBar_ToolBarButtonClick;
+                    (item as WpfAspeControls.ToolBarSplitButton).Opened += this.mainToolBar_ToolBarSplitElementClick;
                 }
                 else
                 {
-                    (item as WpfAldemexControls.ToolBarDropDownButtonn).Click += this.mainToolBar_ToolBarButtonClick;
-                    (item as WpfAldemexControls.ToolBarDropDownButtonn).Opened += this.mainToolBar_ToolBarSplitElementClick;
+                    (item as WpfAspeControls.ToolBarDropDownButtonn).Click += this.mainToolBar_ToolBarButtonClick;
+                    (item as WpfAspeControls.ToolBarDropDownButtonn).Opened += this.mainToolBar_ToolBarSplitElementClick;
                 }
             }
             // The data is loaded before the tab and grid handlers are attached, so the initial
@@ -186,7 +186,7 @@ namespace QuareNia.modulDMS.Akce
         private void window_Closed(object sender1, EventArgs eventArgs)
         {
             // The module licence is released only when the main module window is not showing.
-            if (!QuareNia.modulDMS.wpfModulDMSControl.IsWindowShowed)
+            if (!AspeClient.modulDMS.wpfModulDMSControl.IsWindowShowed)
             {
                 wpfModulDMSControl.OdhlaseniLicenceModulu();
             }
@@ -206,30 +206,30 @@ namespace QuareNia.modulDMS.Akce
         //mainToolBar - bind
         private void mainToolBar_ToolBarButtonClick(object sender, RoutedEventArgs key)
         {
-            var button = key.Source as WpfAldemexControls.IToolBarButton;
+            var button = key.Source as WpfAspeControls.IToolBarButton;
 
             if (button == null)
                 return;
 
             switch (button.ButtonKey)
             {
-                case WpfAldemexControls.ToolBarButtonKeys.FirstRecord:
+                case WpfAspeControls.ToolBarButtonKeys.FirstRecord:
                     docHelper.SaveDocumentIfNeeded(dokumentDetail.Document, getDirectory(dokumentDetail.Document), PostSaveAction.GoToFirst);
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.PreviousRecord:
+                case WpfAspeControls.ToolBarButtonKeys.PreviousRecord:
                     docHelper.SaveDocumentIfNeeded(dokumentDetail.Document, getDirectory(dokumentDetail.Document), PostSaveAction.GoToPrevious);
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.NextRecord:
+                case WpfAspeControls.ToolBarButtonKeys.NextRecord:
                     docHelper.SaveDocumentIfNeeded(dokumentDetail.Document, getDirectory(dokumentDetail.Document), PostSaveAction.GoToNext);
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.LastRecord:
+                case WpfAspeControls.ToolBarButtonKeys.LastRecord:
                     docHelper.SaveDocumentIfNeeded(dokumentDetail.Document, getDirectory(dokumentDetail.Document), PostSaveAction.GoToLast);
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.SaveRecord:
+                case WpfAspeControls.ToolBarButtonKeys.SaveRecord:
 
                     // The state is read before saving because the save changes it. Only a document
                     // that was new needs to be found and selected in the refreshed list.
@@ -248,15 +248,15 @@ namespace QuareNia.modulDMS.Akce
                         setSelectionDocumentByCode();
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.DeleteRecord:
+                case WpfAspeControls.ToolBarButtonKeys.DeleteRecord:
                     docHelper.DeleteDocument(getSelectedDocument());
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.NewRecord:
+                case WpfAspeControls.ToolBarButtonKeys.NewRecord:
                     docHelper.SaveDocumentIfNeeded(dokumentDetail.Document, getDirectory(dokumentDetail.Document), PostSaveAction.NewDocument);
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.LeaveRecord:
+                case WpfAspeControls.ToolBarButtonKeys.LeaveRecord:
                     // The tab handler is detached during the save so that the save's own reload or
                     // refresh cannot run the tab-switch logic a second time. It is reattached
                     // before the list tab is selected, so that selection does run the handler: the
@@ -267,8 +267,8 @@ namespace QuareNia.modulDMS.Akce
                     tabSeznam.IsSelected = true;
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.EditingSeznam:
-                    var splitButtonSeznam = key.Source as WpfAldemexControls.ToolBarSplitButton;
+                case WpfAspeControls.ToolBarButtonKeys.EditingSeznam:
+                    var splitButtonSeznam = key.Source as WpfAspeControls.ToolBarSplitButton;
 
                     if (splitButtonSeznam == null)
                         return;
@@ -279,10 +279,10 @@ namespace QuareNia.modulDMS.Akce
                     // between showing and hiding inferior documents.
                     splitButtonSeznam.setContentImg(ParentWindow.Rozvazano);
                     // The key now matches the new state, so the next click takes the other case.
-                    splitButtonSeznam.ButtonKey = WpfAldemexControls.ToolBarButtonKeys.ExtractList;
+                    splitButtonSeznam.ButtonKey = WpfAspeControls.ToolBarButtonKeys.ExtractList;
                     break;
-                case WpfAldemexControls.ToolBarButtonKeys.ExtractList:
-                    var splitButtonList = key.Source as WpfAldemexControls.ToolBarSplitButton;
+                case WpfAspeControls.ToolBarButtonKeys.ExtractList:
+                    var splitButtonList = key.Source as WpfAspeControls.ToolBarSplitButton;
 
                     if (splitButtonList == null)
                         return;
@@ -290,9 +290,9 @@ namespace QuareNia.modulDMS.Akce
                     docHelper.SaveDocumentIfNeeded(dokumentDetail.Document, getDirectory(dokumentDetail.Document), PostSaveAction.ExpandCollapse);
 
                     splitButtonList.setContentImg(ParentWindow.Svazano);
-                    splitButtonList.ButtonKey = WpfAldemexControls.ToolBarButtonKeys.EditingSeznam;
+                    splitButtonList.ButtonKey = WpfAspeControls.ToolBarButtonKeys.EditingSeznam;
                     break;
-                case WpfAldemexControls.ToolBarButtonKeys.Details:
+                case WpfAspeControls.ToolBarButtonKeys.Details:
 
                     docHelper.DownloadActualVersionFile(dgSeznam.SelectedItem as DocumentRowDto, false);
                     break;
@@ -302,7 +302,7 @@ namespace QuareNia.modulDMS.Akce
         //mainToolBar - bind
         private void mainToolBar_ToolBarSplitElementClick(object sender, RoutedEventArgs key)
         {
-            var button = key.Source as WpfAldemexControls.IToolBarButton;
+            var button = key.Source as WpfAspeControls.IToolBarButton;
 
             if (button == null)
                 return;
@@ -313,8 +313,8 @@ namespace QuareNia.modulDMS.Akce
 
             switch (button.ButtonKey)
             {
-                case WpfAldemexControls.ToolBarButtonKeys.NewRecord:
-                    var splitButton = key.Source as WpfAldemexControls.ToolBarSplitButton;
+                case WpfAspeControls.ToolBarButtonKeys.NewRecord:
+                    var splitButton = key.Source as WpfAspeControls.ToolBarSplitButton;
 
                     if (splitButton == null)
                         return;
@@ -348,8 +348,8 @@ namespace QuareNia.modulDMS.Akce
                     splitButton.DropDownContent = stackPanel;
                     break;
 
-                case WpfAldemexControls.ToolBarButtonKeys.DocumentClipboard:
-                    var tbbAkce = key.Source as WpfAldemexControls.ToolBarDropDownButtonn;
+                case WpfAspeControls.ToolBarButtonKeys.DocumentClipboard:
+                    var tbbAkce = key.Source as WpfAspeControls.ToolBarDropDownButtonn;
 
                     if (tbbAkce == null)
                         return;
@@ -776,7 +776,7 @@ namespace QuareNia.modulDMS.Akce
             {
                 // In single mode CLR is switched on automatically. Otherwise the user is told to
                 // enable it and nothing opens.
-                if (ModulALDEMEXSpravce.JeToSingl)
+                if (ModulASPESpravce.JeToSingl)
                 {
                     modulDMS.SetCLREnabled();
                     return true;
@@ -801,7 +801,7 @@ namespace QuareNia.modulDMS.Akce
                 createShowInferiorsButton = canShowInferiors;
             }
 
-            modulDMS = QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.VratModulDMS();
+            modulDMS = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.VratModulDMS();
 
             // The communication layer uses the same module instance as this window.
             CommunicationsContainer.ModulDms = modulDMS;
@@ -811,7 +811,7 @@ namespace QuareNia.modulDMS.Akce
 
         private void initWindow()
         {
-            ParentWindow = new WpfAldemexControls.AldemexWindow();
+            ParentWindow = new WpfAspeControls.AspeWindow();
             ParentWindow.Title = title;
             ParentWindow.nastavDruhyRadek(this);
 
@@ -921,15 +921,15 @@ namespace QuareNia.modulDMS.Akce
         {
             // For an empty list SelectedIndex is -1 and the count minus one is also -1. All four
             // navigation buttons are then disabled.
-            ParentWindow.SetItemEnabled(WpfAldemexControls.ToolBarButtonKeys.FirstRecord, (dgSeznam.SelectedIndex > 0));
-            ParentWindow.SetItemEnabled(WpfAldemexControls.ToolBarButtonKeys.PreviousRecord, (dgSeznam.SelectedIndex > 0));
-            ParentWindow.SetItemEnabled(WpfAldemexControls.ToolBarButtonKeys.NextRecord, (dgSeznam.SelectedIndex < dgSeznam.ItemsSource.OfType<DocumentRowDto>().Count() - 1));
-            ParentWindow.SetItemEnabled(WpfAldemexControls.ToolBarButtonKeys.LastRecord, (dgSeznam.SelectedIndex < dgSeznam.ItemsSource.OfType<DocumentRowDto>().Count() - 1));
+            ParentWindow.SetItemEnabled(WpfAspeControls.ToolBarButtonKeys.FirstRecord, (dgSeznam.SelectedIndex > 0));
+            ParentWindow.SetItemEnabled(WpfAspeControls.ToolBarButtonKeys.PreviousRecord, (dgSeznam.SelectedIndex > 0));
+            ParentWindow.SetItemEnabled(WpfAspeControls.ToolBarButtonKeys.NextRecord, (dgSeznam.SelectedIndex < dgSeznam.ItemsSource.OfType<DocumentRowDto>().Count() - 1));
+            ParentWindow.SetItemEnabled(WpfAspeControls.ToolBarButtonKeys.LastRecord, (dgSeznam.SelectedIndex < dgSeznam.ItemsSource.OfType<DocumentRowDto>().Count() - 1));
 
-            ParentWindow.SetItemEnabled(WpfAldemexControls.ToolBarButtonKeys.DeleteRecord, RightsHelper.CanDeleteDocument(getSelectedDocument()));
+            ParentWindow.SetItemEnabled(WpfAspeControls.ToolBarButtonKeys.DeleteRecord, RightsHelper.CanDeleteDocument(getSelectedDocument()));
 
             // Saving is only possible while the detail tab is active.
-            ParentWindow.SetItemEnabled(WpfAldemexControls.ToolBarButtonKeys.SaveRecord, !(tabControlDokumenty.SelectedItem == tabSeznam));
+            ParentWindow.SetItemEnabled(WpfAspeControls.ToolBarButtonKeys.SaveRecord, !(tabControlDokumenty.SelectedItem == tabSeznam));
         }
 
         #endregion ToolBar functions

@@ -6,19 +6,19 @@ using System.Windows.Input;
 using System.Windows.Forms.Integration;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using WpfAldemexControls;
+using WpfAspeControls;
 using Xceed.Wpf.Toolkit;
 using MessageBox = System.Windows.MessageBox;
 using UserControl = System.Windows.Controls.UserControl;
 
-namespace QuareNia.modulDMS.Akce
+namespace AspeClient.modulDMS.Akce
 {
     /// <summary>
     ///     Interaction logic for SchrankaSpravce.xaml
     /// </summary>
     public partial class SchrankaSpravce : UserControl
     {
-        public AldemexWindow ParentWindow { get; set; }
+        public AspeWindow ParentWindow { get; set; }
 
         public SchrankaSpravce()
         {
@@ -40,8 +40,8 @@ namespace QuareNia.modulDMS.Akce
 
         private void initWindow()
         {
-            ParentWindow = new AldemexWindow();
-            ParentWindow.Title = QuareNia.modulDMS.Resources.DokumentyStrings.strSchrankaSpravce_Title;
+            ParentWindow = new AspeWindow();
+            ParentWindow.Title = AspeClient.modulDMS.Resources.DokumentyStrings.strSchrankaSpravce_Title;
             ParentWindow.nastavDruhyRadek(this);
             ParentWindow.Loaded += Window_Loaded;
             // These minimums keep all eight grid columns usable.
@@ -147,7 +147,7 @@ namespace QuareNia.modulDMS.Akce
                     var myContextMenu = new StackPanel();
                     var myContextElementRemoveALL = new MenuItem
                     {
-                        Header = QuareNia.modulDMS.Resources.DokumentyStrings.strMenu_RemoveAllDocumentsFromClipboard,
+                        Header = AspeClient.modulDMS.Resources.DokumentyStrings.strMenu_RemoveAllDocumentsFromClipboard,
                         IsEnabled =
                             Selections.GetDocumentsInClipboard().Count > 0,
                         Template = (ControlTemplate)Resources["MenuItemControlTemplateBase"]
@@ -191,7 +191,7 @@ namespace QuareNia.modulDMS.Akce
             // row that is currently selected.
             var item1 = new MenuItem
             {
-                Header = QuareNia.modulDMS.Resources.DokumentyStrings.strMenu_RemoveFromClipboard,
+                Header = AspeClient.modulDMS.Resources.DokumentyStrings.strMenu_RemoveFromClipboard,
                 IsEnabled = doc != null,
             };
 

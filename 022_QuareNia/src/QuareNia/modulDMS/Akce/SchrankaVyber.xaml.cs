@@ -7,10 +7,10 @@ using System.Windows.Forms.Integration;
 using System.Windows.Input;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using QuareNia.modulDMS.Resources;
-using WpfAldemexControls;
+using AspeClient.modulDMS.Resources;
+using WpfAspeControls;
 
-namespace QuareNia.modulDMS.Akce
+namespace AspeClient.modulDMS.Akce
 {
     public partial class SchrankaVyber {
         private List<DocumentSelectionRow> documents;
@@ -23,7 +23,7 @@ namespace QuareNia.modulDMS.Akce
             get { return myDialogResult; }
         }
 
-        public AldemexWindow ParentWindow { get; set; }
+        public AspeWindow ParentWindow { get; set; }
 
         /// <summary>
         /// The window is built before the grid is filled because refreshGridData updates toolbar
@@ -47,7 +47,7 @@ namespace QuareNia.modulDMS.Akce
         }
 
         private void initWindow() {
-            ParentWindow = new AldemexWindow();
+            ParentWindow = new AspeWindow();
             ParentWindow.Title = DokumentyStrings.strSchrankaVyber_Title;
             ParentWindow.nastavDruhyRadek(this);
             ParentWindow.Loaded += Window_Loaded;

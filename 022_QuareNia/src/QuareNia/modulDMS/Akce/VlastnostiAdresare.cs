@@ -6,10 +6,10 @@ using System.Windows.Media;
 using Aldemex.Dms.BusinessLayer;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using WpfAldemexControls;
+using WpfAspeControls;
 using System.Windows.Forms.Integration;
 
-namespace QuareNia.modulDMS.Akce
+namespace AspeClient.modulDMS.Akce
 {
     /// <summary>
     /// Interaction logic for VlastnostiAdresare.xaml
@@ -26,7 +26,7 @@ namespace QuareNia.modulDMS.Akce
         #region Properties
         public DirectoryBo Directory { get; private set; }
 
-        public AldemexWindow ParentWindow { get; set; }
+        public AspeWindow ParentWindow { get; set; }
 
         public bool getDialogResult { get { return this.myDialogResult; } }
         #endregion
@@ -55,8 +55,8 @@ namespace QuareNia.modulDMS.Akce
 
         private void initWindow()
         {
-            ParentWindow = new AldemexWindow();
-            ParentWindow.Title = QuareNia.modulDMS.Resources.DokumentyStrings.strVlastnostiAdresare_Title;
+            ParentWindow = new AspeWindow();
+            ParentWindow.Title = AspeClient.modulDMS.Resources.DokumentyStrings.strVlastnostiAdresare_Title;
             ParentWindow.nastavDruhyRadek(this);
             // Toolbar visibility and handlers need the window's toolbar to be loaded, so they are
             // set up in Loaded and not in the constructor.
@@ -180,7 +180,7 @@ namespace QuareNia.modulDMS.Akce
                     StackPanel popUpMenuPanel = new StackPanel();
                     MenuItem miAddForAllUsers = new MenuItem()
                     {
-                        Header = QuareNia.modulDMS.Resources.DokumentyStrings.strMenu_ForAllUsers,
+                        Header = AspeClient.modulDMS.Resources.DokumentyStrings.strMenu_ForAllUsers,
                         IsEnabled = !this.Directory.RightsList.Any(r => r.User == null),
                         Template = (ControlTemplate)Resources["MenuItemControlTemplateBase"]
                     };
@@ -194,7 +194,7 @@ namespace QuareNia.modulDMS.Akce
                     popUpMenuPanel.Children.Add(miAddForAllUsers);
                     MenuItem miAddForSelectedUser = new MenuItem()
                     {
-                        Header = QuareNia.modulDMS.Resources.DokumentyStrings.strMenu_ForSelectedUser,
+                        Header = AspeClient.modulDMS.Resources.DokumentyStrings.strMenu_ForSelectedUser,
                         Template = (ControlTemplate)Resources["MenuItemControlTemplateBase"]
                     };
                     miAddForSelectedUser.Click += (ss, ee) =>
@@ -308,12 +308,12 @@ namespace QuareNia.modulDMS.Akce
             // Nothing can be added: the all-users row exists and every user already has a row.
             if (forAllUserAlreadyExists && users.Items.Count == 0)
             {
-                MessageBox.Show(QuareNia.modulDMS.Resources.DokumentyStrings.strRights_AlreadyExistsForAllUsers, 
-                    QuareNia.modulDMS.Resources.DokumentyStrings.strRights_Settings, MessageBoxButton.OK);
+                MessageBox.Show(AspeClient.modulDMS.Resources.DokumentyStrings.strRights_AlreadyExistsForAllUsers, 
+                    AspeClient.modulDMS.Resources.DokumentyStrings.strRights_Settings, MessageBoxButton.OK);
                 return;
             }
 
-            Window sel = new Window() { Title = QuareNia.modulDMS.Resources.DokumentyStrings.strRights_Add,
+            Window sel = new Window() { Title = AspeClient.modulDMS.Resources.DokumentyStrings.strRights_Add,
                 Width = 360, Height = 190, WindowStartupLocation = WindowStartupLocation.CenterScreen
             };
             Grid grid = new Grid() { VerticalAlignment = VerticalAlignment.Stretch, HorizontalAlignment = HorizontalAlignment.Stretch,
@@ -330,7 +330,7 @@ namespace QuareNia.modulDMS.Akce
                 IsEnabled = !forAllUserAlreadyExists,
                 IsChecked = !forAllUserAlreadyExists & presetForAllUsers,
                 Margin = new Thickness(16, 16, 4, 8),
-                Content = QuareNia.modulDMS.Resources.DokumentyStrings.strRights_ForAllUsers
+                Content = AspeClient.modulDMS.Resources.DokumentyStrings.strRights_ForAllUsers
             };
             grid.Children.Add(rbAllUsers);
             rbAllUsers.SetValue(Grid.RowProperty, 0);
@@ -340,7 +340,7 @@ namespace QuareNia.modulDMS.Akce
                 HorizontalAlignment = HorizontalAlignment.Left,
                 IsChecked = forAllUserAlreadyExists || !presetForAllUsers,
                 Margin = new Thickness(16, 0, 4, 8),
-                Content = QuareNia.modulDMS.Resources.DokumentyStrings.strRights_ForSelectedUser
+                Content = AspeClient.modulDMS.Resources.DokumentyStrings.strRights_ForSelectedUser
             };
             grid.Children.Add(rbSelectedUser);
             rbSelectedUser.SetValue(Grid.RowProperty, 1);

@@ -3,14 +3,14 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using QuareNia.modulDMS.ReferenceDokumentu;
+using AspeClient.modulDMS.ReferenceDokumentu;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using WpfAldemexControls;
+using WpfAspeControls;
 
 
-namespace QuareNia.modulDMS.Akce
+namespace AspeClient.modulDMS.Akce
 {
 	/// <summary>
 	/// Šablona vlastností dokumentu
@@ -35,7 +35,7 @@ namespace QuareNia.modulDMS.Akce
 		/// <summary>
 		/// Nadřazené okno
 		/// </summary>
-		public AldemexWindow ParentWindow { get; set; }
+		public AspeWindow ParentWindow { get; set; }
 
 		/// <summary>
 		/// Výsledek zobrazení
@@ -93,8 +93,8 @@ namespace QuareNia.modulDMS.Akce
 		/// </summary>
 		private void initWindow()
 		{
-			ParentWindow = new AldemexWindow { Title = modulDMS.Resources.DokumentyStrings.strVlastnostiDokumentu_Title };
-			// The control is placed inside the AldemexWindow, so ParentWindow owns the toolbar and
+			ParentWindow = new AspeWindow { Title = modulDMS.Resources.DokumentyStrings.strVlastnostiDokumentu_Title };
+			// The control is placed inside the AspeWindow, so ParentWindow owns the toolbar and
 			// the dialog lifetime.
 			ParentWindow.nastavDruhyRadek(this);
 			ParentWindow.Loaded += Window_Loaded;

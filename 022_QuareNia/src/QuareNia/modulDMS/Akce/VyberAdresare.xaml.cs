@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
 
-namespace QuareNia.modulDMS.Akce
+namespace AspeClient.modulDMS.Akce
 {
 	/// <summary>
 	/// Okno pro výběr adresáře

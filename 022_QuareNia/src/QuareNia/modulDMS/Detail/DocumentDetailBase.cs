@@ -1,7 +1,7 @@
 using System;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 
-namespace QuareNia.modulDMS.Detail
+namespace AspeClient.modulDMS.Detail
 {
     /// <summary>
     /// FileDownloadRequested arguments

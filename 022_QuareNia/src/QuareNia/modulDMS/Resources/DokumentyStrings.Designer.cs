@@ -1,4 +1,4 @@
-namespace QuareNia.modulDMS.Resources {
+namespace AspeClient.modulDMS.Resources {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -25,7 +25,7 @@ namespace QuareNia.modulDMS.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QuareNia.modulDMS.Resources.DokumentyStrings", typeof(DokumentyStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AspeClient.modulDMS.Resources.DokumentyStrings", typeof(DokumentyStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

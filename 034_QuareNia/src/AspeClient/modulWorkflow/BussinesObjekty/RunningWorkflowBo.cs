@@ -1,6 +1,6 @@
 using AspeClient.modulWorkflow.PomocneTridy;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface.SharedDTO;
 using Aldemex.Dms.Shared;
 using Aldemex.Dms.Shared.DataTransferObjects;

@@ -1,6 +1,6 @@
 using AspeClient.modulWorkflow.PomocneEnumy;
 using AspeClient.modulWorkflow.Resources;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface.SharedDTO;
 using AspeSdilene.Enums;
 using System;

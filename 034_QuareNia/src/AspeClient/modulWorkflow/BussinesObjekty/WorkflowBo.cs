@@ -7,7 +7,7 @@ using System.Collections.ObjectModel;
 using System.Xml.Linq;
 using AspeClient.modulWorkflow.PomocneEnumy;
 using AspeClient.modulWorkflow.Resources;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeServer.Interface.SharedDTO;
 #endregion

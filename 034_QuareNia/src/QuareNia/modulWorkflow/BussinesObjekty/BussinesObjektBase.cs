@@ -1,11 +1,11 @@
 using System;
 using System.ComponentModel;
 
-using AldemexServer.Interface.SharedDTO;
+using AspeServer.Interface.SharedDTO;
 
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
     /// <summary>
     /// Rodičovský objekt pro podřadné bussinesObjekty reprezentující data

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using AldemexServer.Interface.SharedDTO;
-using AldemexSdilene.Enums;
+using AspeServer.Interface.SharedDTO;
+using AspeSdilene.Enums;
 using System.Collections.ObjectModel;
 
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
     [Serializable]
     public class InstanceBo:BussinesObjektBase<InstancesRow_dto>

@@ -1,7 +1,7 @@
 using System;
-using QuareNia.modulWorkflow.PomocneEnumy;
+using AspeClient.modulWorkflow.PomocneEnumy;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
 	/// <summary>
 	/// A display name paired with a periodic message type, used as a selectable list item.

@@ -4,20 +4,20 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
-using QuareNia.modulWorkflow.PomocneTridy;
-using AldemexSdilene.Enums;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.PomocneTridy;
+using AspeSdilene.Enums;
+using AspeServer.Interface.SharedDTO;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty {
+namespace AspeClient.modulWorkflow.BussinesObjekty {
     [Serializable]
-    public class RunningTaskBo : BussinesObjektBase<AldemexServer.Interface.SharedDTO.RunningTask_dto> {
+    public class RunningTaskBo : BussinesObjektBase<AspeServer.Interface.SharedDTO.RunningTask_dto> {
 
         #region Fields
 
         private TaskBo _task;
 
-        private List<AldemexServer.Interface.SharedDTO.TaskOutputs_dto> _seznamVystupu;
+        private List<AspeServer.Interface.SharedDTO.TaskOutputs_dto> _seznamVystupu;
         private ObservableCollection<TaskInstanceReqDocBo> _pozadovaneDokumenty;
         private ObservableCollection<DocumentBo> _ostatniDokumenty;
 
@@ -34,7 +34,7 @@ namespace QuareNia.modulWorkflow.BussinesObjekty {
             set { _task = value; } 
         }
 
-        public AldemexServer.Interface.SharedDTO.Tabulka_dto Tabulka{
+        public AspeServer.Interface.SharedDTO.Tabulka_dto Tabulka{
             get { return Dto.Tabulka; }
         }
 
@@ -54,7 +54,7 @@ namespace QuareNia.modulWorkflow.BussinesObjekty {
             get { return Dto.KodVety; }
         }
 
-        public AldemexServer.Interface.SharedDTO.ZnackaNazev_dto ZnackaNazev {
+        public AspeServer.Interface.SharedDTO.ZnackaNazev_dto ZnackaNazev {
             get { return Dto.ZnackaNazev; }
         }
 
@@ -163,7 +163,7 @@ namespace QuareNia.modulWorkflow.BussinesObjekty {
             get { return Spusteno.HasValue ? Spusteno.Value.ToString(System.Globalization.CultureInfo.CurrentCulture) : ""; }
         }
 
-        public List<AldemexServer.Interface.SharedDTO.TaskOutputs_dto> SeznamVystupu{
+        public List<AspeServer.Interface.SharedDTO.TaskOutputs_dto> SeznamVystupu{
             get {
                 if (_seznamVystupu == null)
                     _seznamVystupu = Task.TypUlohy.SeznamVystupu.Where(X => !X.TypVystupu.Err && ((X.LoopCount > Dto.LoopCount || X.LoopCount == 0) && Task.VystupujiciSpojeni.Select(Y => Y.TypVystupu.Kod).Contains(X.TypVystupu.Kod))).ToList();
@@ -190,11 +190,11 @@ namespace QuareNia.modulWorkflow.BussinesObjekty {
 
         #region Methods
 
-        public static RunningTaskBo VytvorZDto(AldemexServer.Interface.SharedDTO.RunningTask_dto dto){
+        public static RunningTaskBo VytvorZDto(AspeServer.Interface.SharedDTO.RunningTask_dto dto){
             return dto != null ? new RunningTaskBo(dto) : null;
         }
 
-        public AldemexServer.Interface.SharedDTO.RunningTask_dto VratDto(){
+        public AspeServer.Interface.SharedDTO.RunningTask_dto VratDto(){
             return Dto;    
         }
 
@@ -212,7 +212,7 @@ namespace QuareNia.modulWorkflow.BussinesObjekty {
             }
         }
 
-        private RunningTaskBo(AldemexServer.Interface.SharedDTO.RunningTask_dto dto) : base(dto) {
+        private RunningTaskBo(AspeServer.Interface.SharedDTO.RunningTask_dto dto) : base(dto) {
             _dokumenty = new ObservableCollection<Dokument>();
             // Without a task in the record, Task stays null and Nazev, SeznamVystupu, SmiPrevzit
             // and CanChangeData throw.
@@ -250,7 +250,7 @@ namespace QuareNia.modulWorkflow.BussinesObjekty {
             _pozadovaneDokumenty.CollectionChanged += _pozadovaneDokumenty_CollectionChanged;
             if(Dto.PozadovaneDokumenty == null)
                 return;
-            foreach (AldemexServer.Interface.SharedDTO.TaskInstanceReqDocument_dto poz in Dto.PozadovaneDokumenty) {
+            foreach (AspeServer.Interface.SharedDTO.TaskInstanceReqDocument_dto poz in Dto.PozadovaneDokumenty) {
                 var temp = TaskInstanceReqDocBo.VytvorZDto(poz);
                     temp.TaskInstance = this;
                 PozadovaneDokumenty.Add(temp);

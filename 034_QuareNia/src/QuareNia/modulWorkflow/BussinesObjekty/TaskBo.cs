@@ -5,12 +5,12 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using QuareNia.modulWorkflow.PomocneEnumy;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexSdilene.Enums;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.PomocneEnumy;
+using AspeClient.Tools;
+using AspeSdilene.Enums;
+using AspeServer.Interface.SharedDTO;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
 	/// <summary>
 	/// Business object for one workflow task; wraps a TaskRow_dto and keeps its responsible people,
@@ -334,8 +334,8 @@ namespace QuareNia.modulWorkflow.BussinesObjekty
 
 		public static TaskBo VytvorNovy(int cisloVRade,int kod, Guid schemaID,TaskType_dto typUlohy)
 		{
-			int kodOdpovedneOsoby = ModulALDEMEXSpravce.KodAktualnihoUzivatele;
-			string jmenoOdpovedneOsoby = ModulALDEMEXSpravce.JmenoAktualnihoUzivatele;
+			int kodOdpovedneOsoby = ModulASPESpravce.KodAktualnihoUzivatele;
+			string jmenoOdpovedneOsoby = ModulASPESpravce.JmenoAktualnihoUzivatele;
 			// New tasks default to the current user as responsible person and a deadline of 1.
 			var task = new TaskRow_dto(kod, StavObjektu.Zaloden, string.Empty)
 				{

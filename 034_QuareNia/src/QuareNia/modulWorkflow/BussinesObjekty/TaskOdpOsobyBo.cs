@@ -1,8 +1,8 @@
 using QuareNia;
-using AldemexServer.Interface.SharedDTO;
-using AldemexSdilene.Enums;
+using AspeServer.Interface.SharedDTO;
+using AspeSdilene.Enums;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
     /// <summary>
     /// Třída slouží viceuživatelskou komunikaci s DMS.

@@ -1,7 +1,7 @@
 using QuareNia;
-using AldemexServer.Interface.SharedDTO;
+using AspeServer.Interface.SharedDTO;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
     /// <summary>
     /// Třída slouží viceuživatelskou komunikaci s DMS.

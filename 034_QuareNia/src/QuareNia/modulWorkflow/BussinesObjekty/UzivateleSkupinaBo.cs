@@ -1,9 +1,9 @@
 using QuareNia;
-using AldemexServer.Interface.SharedDTO;
+using AspeServer.Interface.SharedDTO;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
     /// <summary>
     /// Třída slouží viceuživatelskou komunikaci s DMS.

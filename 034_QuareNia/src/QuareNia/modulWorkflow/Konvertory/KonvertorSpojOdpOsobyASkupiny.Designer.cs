@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneTridy;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneTridy;
 using System.Windows.Data;
 using System.Windows;
 
-namespace QuareNia.modulWorkflow.Konvertory
+namespace AspeClient.modulWorkflow.Konvertory
 {
     public class KonvertorSpojOdpOsobyASkupiny : IValueConverter
     {

@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   /// <summary>
   /// None is the default value, so a new connector end has no symbol until one is set.

@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   /// <summary>
   /// None is the default value and stands for a connector not yet attached to any side.

@@ -1,6 +1,6 @@
 using System;
 
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   /// <summary>
   /// None is declared last, so it is not the default value; a zero value means NovyPozDok, not

@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   internal enum LocalToolBarButtonKeys
   {

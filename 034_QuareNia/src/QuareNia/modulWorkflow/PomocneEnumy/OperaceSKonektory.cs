@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   /// <summary>
   /// Smaz has the value zero, so a default value means delete, not recalculate.

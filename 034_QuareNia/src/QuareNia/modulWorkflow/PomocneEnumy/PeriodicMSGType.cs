@@ -1,6 +1,6 @@
 using System;
 
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   /// <summary>
   /// Enum reprezentuje způsob opakování periodické zprávy.

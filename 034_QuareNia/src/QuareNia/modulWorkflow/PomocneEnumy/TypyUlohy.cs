@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.PomocneEnumy
+namespace AspeClient.modulWorkflow.PomocneEnumy
 {
   /// <summary>
   /// Values follow declaration order from zero, so START is the default value.

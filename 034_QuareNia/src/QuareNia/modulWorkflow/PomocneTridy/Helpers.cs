@@ -5,10 +5,10 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using System.Windows.Media;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeServer.Interface.SharedDTO;
 
-namespace QuareNia.modulWorkflow.PomocneTridy
+namespace AspeClient.modulWorkflow.PomocneTridy
 {
     #region Clonning
     internal static class Clonning

@@ -2,10 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using QuareNia.modulWorkflow.BussinesObjekty;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeServer.Interface.SharedDTO;
 
-namespace QuareNia.modulWorkflow.PomocneTridy
+namespace AspeClient.modulWorkflow.PomocneTridy
 {
     class SelectedItemWF : BindovaciObjekt
     {

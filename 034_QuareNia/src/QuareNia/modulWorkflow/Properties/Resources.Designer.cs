@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.Properties {
+namespace AspeClient.modulWorkflow.Properties {
     /// <summary>
     ///   Třída prostředku s přísným nastavením typu pro vyhledávání lokalizovaných řetězců atd.
     /// </summary>
@@ -25,7 +25,7 @@ namespace QuareNia.modulWorkflow.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QuareNia.modulWorkflow.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AspeClient.modulWorkflow.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

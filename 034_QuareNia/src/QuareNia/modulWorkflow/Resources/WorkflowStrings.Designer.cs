@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.Resources {
+namespace AspeClient.modulWorkflow.Resources {
     /// <summary>
     ///   Třída prostředku s přísným nastavením typu pro vyhledávání lokalizovaných řetězců atd.
     /// </summary>
@@ -25,7 +25,7 @@ namespace QuareNia.modulWorkflow.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QuareNia.modulWorkflow.Resources.WorkflowStrings", typeof(WorkflowStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AspeClient.modulWorkflow.Resources.WorkflowStrings", typeof(WorkflowStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

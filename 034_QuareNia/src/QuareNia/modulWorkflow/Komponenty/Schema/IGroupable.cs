@@ -1,6 +1,6 @@
 using System;
 
-namespace QuareNia.modulWorkflow.Komponenty.Schema
+namespace AspeClient.modulWorkflow.Komponenty.Schema
 {
   /// <summary>
   /// Items sharing one group are tied by ParentID pointing at the ID of the item whose IsGroup is

@@ -1,4 +1,4 @@
-namespace QuareNia.modulWorkflow.Komponenty.Schema
+namespace AspeClient.modulWorkflow.Komponenty.Schema
 {
   /// <summary>
   /// Only the selection flag lives here, so diagram items can be selected without being groupable.

@@ -1,5 +1,5 @@
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.Komponenty.Windows;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.Komponenty.Windows;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using System.Windows.Input;
 
-namespace QuareNia.modulWorkflow.Komponenty.Sprava
+namespace AspeClient.modulWorkflow.Komponenty.Sprava
 {
     /// <summary>
     /// Interaction logic for ucDetailSablony.xaml

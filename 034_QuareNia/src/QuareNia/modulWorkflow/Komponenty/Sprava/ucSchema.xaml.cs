@@ -7,14 +7,14 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using QuareNia.modulWorkflow.Komponenty.Schema;
-using QuareNia.modulWorkflow.PomocneTridy;
+using AspeClient.modulWorkflow.Komponenty.Schema;
+using AspeClient.modulWorkflow.PomocneTridy;
 using System.Collections.ObjectModel;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeServer.Interface.SharedDTO;
 using System.Windows.Markup;
 
-namespace QuareNia.modulWorkflow.Komponenty.Sprava
+namespace AspeClient.modulWorkflow.Komponenty.Sprava
 {
     /// <summary>
     /// Interaction logic for ucSchema.xaml

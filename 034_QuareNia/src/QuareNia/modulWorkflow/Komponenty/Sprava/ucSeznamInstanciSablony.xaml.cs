@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-namespace QuareNia.modulWorkflow.Komponenty.Sprava
+namespace AspeClient.modulWorkflow.Komponenty.Sprava
 {
     /// <summary>
     /// Interaction logic for ucSeznamInstanciSablony.xaml

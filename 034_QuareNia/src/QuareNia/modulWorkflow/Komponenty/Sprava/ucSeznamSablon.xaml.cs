@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 
-namespace QuareNia.modulWorkflow.Komponenty.Sprava
+namespace AspeClient.modulWorkflow.Komponenty.Sprava
 {
     /// <summary>
     /// Interaction logic for ucSeznamSablon.xaml
@@ -20,16 +20,16 @@ namespace QuareNia.modulWorkflow.Komponenty.Sprava
         {
             // DataContext must be an ObservableCollection of WorkflowRow_dto, or the cast yields
             // null and Count throws.
-            if ((this.DataContext as System.Collections.ObjectModel.ObservableCollection<AldemexServer.Interface.SharedDTO.WorkflowRow_dto>).Count > 0)
+            if ((this.DataContext as System.Collections.ObjectModel.ObservableCollection<AspeServer.Interface.SharedDTO.WorkflowRow_dto>).Count > 0)
             {
                 PomocneTridy.SelectedItemWF itemWF = this.Resources["SelectedItemGrid"] as PomocneTridy.SelectedItemWF;
                 // Selecting goes through the shared resource, which the grid's SelectedItem binds
                 // two-way, so the grid row follows.
-                itemWF.Selected = (this.DataContext as System.Collections.ObjectModel.ObservableCollection<AldemexServer.Interface.SharedDTO.WorkflowRow_dto>).First<AldemexServer.Interface.SharedDTO.WorkflowRow_dto>();
+                itemWF.Selected = (this.DataContext as System.Collections.ObjectModel.ObservableCollection<AspeServer.Interface.SharedDTO.WorkflowRow_dto>).First<AspeServer.Interface.SharedDTO.WorkflowRow_dto>();
             }
         }
 
-        public void SetSelectedRow(AldemexServer.Interface.SharedDTO.WorkflowRow_dto selected)
+        public void SetSelectedRow(AspeServer.Interface.SharedDTO.WorkflowRow_dto selected)
         {
             // A null argument leaves the current selection unchanged.
             if (selected != null)
@@ -47,13 +47,13 @@ namespace QuareNia.modulWorkflow.Komponenty.Sprava
         public void VyberPosledni()
         {
             // With an empty list this sets index -1, which clears the selection.
-            dgSeznamSablon.SelectedIndex = (this.DataContext as System.Collections.ObjectModel.ObservableCollection<AldemexServer.Interface.SharedDTO.WorkflowRow_dto>).Count - 1;
+            dgSeznamSablon.SelectedIndex = (this.DataContext as System.Collections.ObjectModel.ObservableCollection<AspeServer.Interface.SharedDTO.WorkflowRow_dto>).Count - 1;
         }
 
         public void VyberDalsi()
         {
             // Stops at the last row, so Next never runs past the end.
-            if (dgSeznamSablon.SelectedIndex < (this.DataContext as System.Collections.ObjectModel.ObservableCollection<AldemexServer.Interface.SharedDTO.WorkflowRow_dto>).Count - 1)
+            if (dgSeznamSablon.SelectedIndex < (this.DataContext as System.Collections.ObjectModel.ObservableCollection<AspeServer.Interface.SharedDTO.WorkflowRow_dto>).Count - 1)
             {
                 dgSeznamSablon.SelectedIndex = dgSeznamSablon.SelectedIndex + 1;
             }
@@ -85,7 +85,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Sprava
 
         private void dgSeznamSablon_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            AldemexServer.Interface.SharedDTO.WorkflowRow_dto selected = (this.Resources["SelectedItemGrid"] as PomocneTridy.SelectedItemWF).Selected;
+            AspeServer.Interface.SharedDTO.WorkflowRow_dto selected = (this.Resources["SelectedItemGrid"] as PomocneTridy.SelectedItemWF).Selected;
             if (selected == null)
             {
                 return;

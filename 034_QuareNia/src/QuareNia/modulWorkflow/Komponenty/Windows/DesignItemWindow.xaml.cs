@@ -1,15 +1,15 @@
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.Komponenty.Sprava;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.Komponenty.Sprava;
 using System;
 using System.Windows;
-using QuareNia.modulWorkflow.PomocneTridy;
-using QuareNia.modulWorkflow.Komponenty.Windows;
-using AldemexSdilene.Enums;
+using AspeClient.modulWorkflow.PomocneTridy;
+using AspeClient.modulWorkflow.Komponenty.Windows;
+using AspeSdilene.Enums;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls;
 
-namespace QuareNia.modulWorkflow.Komponenty.Windows
+namespace AspeClient.modulWorkflow.Komponenty.Windows
 {
     public partial class DesignItemWindow : Window
     {

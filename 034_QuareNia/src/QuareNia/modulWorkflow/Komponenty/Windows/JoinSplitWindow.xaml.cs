@@ -3,12 +3,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneEnumy;
-using QuareNia.modulWorkflow.Komponenty.Schema;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneEnumy;
+using AspeClient.modulWorkflow.Komponenty.Schema;
+using AspeServer.Interface.SharedDTO;
 
-namespace QuareNia.modulWorkflow.Komponenty.Windows
+namespace AspeClient.modulWorkflow.Komponenty.Windows
 {
     /// <summary>
     /// Interaction logic for JoinSplitWindow.xaml

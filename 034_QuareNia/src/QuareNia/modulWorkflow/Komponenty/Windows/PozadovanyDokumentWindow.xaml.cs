@@ -1,10 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneTridy;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneTridy;
 using System.Windows.Forms.Integration;
 
-namespace QuareNia.modulWorkflow.Komponenty.Windows
+namespace AspeClient.modulWorkflow.Komponenty.Windows
 {
     /// <summary>
     /// Interaction logic for PozadovanyDokumentWindow.xaml

@@ -12,20 +12,20 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using QuareNia.modulDMS;
-using QuareNia.modulDMS.Akce;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.Komponenty.Schema;
-using QuareNia.modulWorkflow.PomocneEnumy;
-using QuareNia.modulWorkflow.PomocneTridy;
-using QuareNia.modulWorkflow.Resources;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulDMS;
+using AspeClient.modulDMS.Akce;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.Komponenty.Schema;
+using AspeClient.modulWorkflow.PomocneEnumy;
+using AspeClient.modulWorkflow.PomocneTridy;
+using AspeClient.modulWorkflow.Resources;
+using AspeClient.Tools;
+using AspeServer.Interface.SharedDTO;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Microsoft.Win32;
-using WpfAldemexControls.GanttChart.Gantt;
+using WpfAspeControls.GanttChart.Gantt;
 
-namespace QuareNia.modulWorkflow.Komponenty.Windows
+namespace AspeClient.modulWorkflow.Komponenty.Windows
 {
     /// <summary>
     /// Interakční logika pro StartWorkflowWindow.xaml
@@ -155,7 +155,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
             Akce = DokumentyAkce.None;
             // DocHelper is static, so every new window replaces it for all open instances of this
             // window.
-            DocHelper = new DocumentHelper(ModulALDEMEXSpravce.KodAktualnihoUzivatele);
+            DocHelper = new DocumentHelper(ModulASPESpravce.KodAktualnihoUzivatele);
             // Every document saved through DocHelper comes back here. What happens next depends on
             // the value left in Akce.
             DocHelper.DocumentSaved += DocHelper_DocumentSaved;
@@ -536,7 +536,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
             if (tasky != null)
             {
 
-                nodes[0].Childs = new ObservableCollection<WpfAldemexControls.GanttChart.Node>();
+                nodes[0].Childs = new ObservableCollection<WpfAspeControls.GanttChart.Node>();
                 foreach (var task in tasky)
                 {
                     WFNode node = new WFNode();
@@ -553,7 +553,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
                     node.OdpovednaOsoba = task.OdpovednaOsoba;
                     node.IsVisible = true;
                     node.WFHotovo = task.Hotovo;
-                    node.Childs = new ObservableCollection<WpfAldemexControls.GanttChart.Node>();
+                    node.Childs = new ObservableCollection<WpfAspeControls.GanttChart.Node>();
                     node.Pozice = cislo;
                     node.Parent = nodes[0];
                     nodes[0].Childs.Add(node);
@@ -1322,7 +1322,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
 
         private void btnDirectoryDMS_Click(object sender, RoutedEventArgs e)
         {
-            var user = new Aldemex.Dms.Shared.DataTransferObjects.UserDto(ModulALDEMEXSpravce.KodAktualnihoUzivatele, Aldemex.Dms.Shared.Enums.ObjectState.Existing, string.Empty) { Name = ModulALDEMEXSpravce.JmenoAktualnihoUzivatele };
+            var user = new Aldemex.Dms.Shared.DataTransferObjects.UserDto(ModulASPESpravce.KodAktualnihoUzivatele, Aldemex.Dms.Shared.Enums.ObjectState.Existing, string.Empty) { Name = ModulASPESpravce.JmenoAktualnihoUzivatele };
 
             VyberAdresare window = new VyberAdresare(user);
             // The directory changes only if one was picked when the chooser closed.
@@ -1575,7 +1575,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
             // Without an instance the chart has no running tasks to select.
             if (KInstance == 0) return;
 
-            var selected = ganttChart.GanttGridControl.SelectedItem as WpfAldemexControls.GanttChart.Node;
+            var selected = ganttChart.GanttGridControl.SelectedItem as WpfAspeControls.GanttChart.Node;
             if (selected != null)
             {
                 var kTaskInstance = selected.Kod;
@@ -1722,7 +1722,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
                         if (reqDoc.DialogResult.Value)
                         {
                             var req = SelectedTask.PozadovaneDokumenty.SingleOrDefault(X => X.Kod == dok.ReqDoc.Kod);
-                            (dok.ReqDoc.VratDto()).Stav = AldemexSdilene.Enums.StavObjektu.NovyAktivni;
+                            (dok.ReqDoc.VratDto()).Stav = AspeSdilene.Enums.StavObjektu.NovyAktivni;
                             KomunikacniKontejner.UlozRunningUserTask(SelectedTask.VratDto());
                             refreshData();
                         }

@@ -1,10 +1,10 @@
 using QuareNia.GanttChart;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneTridy;
-using AldemexSdilene.Enums;
-using AldemexServer.Interface.BusinessLayer;
-using AldemexServer.Interface.ServerResponse;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneTridy;
+using AspeSdilene.Enums;
+using AspeServer.Interface.BusinessLayer;
+using AspeServer.Interface.ServerResponse;
+using AspeServer.Interface.SharedDTO;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -13,9 +13,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using QuareNia.modulWorkflow.Resources;
+using AspeClient.modulWorkflow.Resources;
 
-namespace QuareNia.modulWorkflow.Komponenty.Windows
+namespace AspeClient.modulWorkflow.Komponenty.Windows
 {
     public partial class UzivTaskToolBoxWindow : Window
     {
@@ -176,7 +176,7 @@ namespace QuareNia.modulWorkflow.Komponenty.Windows
                     {
                         KomunikacniKontejner.ProvedUlozeni(TypTasku.VratDto());
                     }
-                    catch (AldemexSdilene.AldemexException)
+                    catch (AspeSdilene.AspeException)
                     {
                         // A server exception on save is reported as a duplicate mark, and the
                         // window still closes afterwards.

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using WpfAldemexControls.GanttChart;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneTridy;
+using WpfAspeControls.GanttChart;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneTridy;
 
-namespace QuareNia.modulWorkflow.Komponenty.Windows
+namespace AspeClient.modulWorkflow.Komponenty.Windows
 {
     /// <summary>
     /// Gantt chart node for a workflow task; a parent counts as finished once all of its children

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using QuareNia.modulWorkflow.PomocneTridy;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeClient.modulWorkflow.PomocneTridy;
 
-namespace QuareNia.modulWorkflow.PomocneTridy.OsobySkupinyWindow
+namespace AspeClient.modulWorkflow.PomocneTridy.OsobySkupinyWindow
 {
     class GridItemsSource : PomocneTridy.BindovaciObjekt
     {

@@ -9,7 +9,7 @@ using System.Windows.Media;
 
 using System.Windows.Media.Effects;
 
-namespace QuareNia.modulWorkflow.Komponenty.Schema.Controls
+namespace AspeClient.modulWorkflow.Komponenty.Schema.Controls
 {
     public class DragThumb:Thumb
     {
