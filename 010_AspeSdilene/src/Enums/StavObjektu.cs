@@ -19,5 +19,22 @@ namespace AspeSdilene.Enums
         EDITOVANY = 11,
         NEZMENENY = 12,
         SMAZANY = Smazany,
+        // jména, kterými stav DTO čte a nastavuje klient workflow (034) a DMS (022); server ukládá
+        // jen New, Updated a Deleted (UniDataHelper.CreateXmlFromDto) a načtené DTO mají BeznaPolozka
+        Hotov = BeznaPolozka,
+        Nacten = BeznaPolozka,
+        Ok = BeznaPolozka,
+        MusiBytUlozen = Updated,
+        Upraven = Updated,
+        Upravený = Updated,
+        Zmenit = Updated,
+        MusiBytSmazán = Deleted,
+        Smazan = Deleted,
+        Smazat = Deleted,
+        Zaloden = New,
+        Vytvoreny = New,
+        Nový = New,
+        // objekt, jehož změny se neukládají (BussinesObjektBase workflow jeho stav už nemění)
+        NeovlivnujeUlozeni = 13,
     }
 }

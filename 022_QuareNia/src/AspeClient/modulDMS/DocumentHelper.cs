@@ -86,12 +86,12 @@ namespace AspeClient.modulDMS
 			// The shared lookup tables are fetched from the server only once. A later instance
 			// built this way reuses whatever an earlier call or other code has already stored in
 			// Helper.
-			if (Helper.Attributes == null || Helper.Types == null || Helper.AspeTables == null)
+			if (Helper.Attributes == null || Helper.Types == null || Helper.AldemexTables == null)
 			{
 				var initData = CommunicationsContainer.InitDataGet();
 				Helper.Attributes = initData.Attributes;
 				Helper.Types = initData.Types;
-				Helper.AspeTables = initData.AspeTables;
+				Helper.AldemexTables = initData.AldemexTables;
 			}
 		}
 
@@ -189,7 +189,7 @@ namespace AspeClient.modulDMS
 				fileToUpload = fileInfo;
 				// Single throws if no table or more than one table matches the name. Matching
 				// ignores case.
-				var referenceTableCode = Helper.AspeTables.Single(t => t.Name.Equals(referenceTable, StringComparison.InvariantCultureIgnoreCase)).Code;
+				var referenceTableCode = Helper.AldemexTables.Single(t => t.Name.Equals(referenceTable, StringComparison.InvariantCultureIgnoreCase)).Code;
 				newSingleDocument(fileInfo, directory, null, referenceCode, referenceTableCode);
 				// newSingleDocument stores the new document in dragDropDokumentWF only when no
 				// detail control is attached. With a detail control, document stays null here. It
@@ -565,11 +565,11 @@ namespace AspeClient.modulDMS
 				}
 				catch (System.ServiceModel.EndpointNotFoundException)
 				{
-					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aspe);
+					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aldemex);
 				}
 				catch (InvalidOperationException)
 				{
-					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aspe);
+					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aldemex);
 				}
 				finally
 				{
@@ -581,7 +581,7 @@ namespace AspeClient.modulDMS
 
 			catch (IOException)
 			{
-				System.Windows.MessageBox.Show(DokumentyStrings.strPreviewError, DokumentyStrings.Aspe);
+				System.Windows.MessageBox.Show(DokumentyStrings.strPreviewError, DokumentyStrings.Aldemex);
 				fs = null;
 			}
 			return fs;

@@ -56,7 +56,7 @@ namespace AspeClient.modulDMS
         {
             // Single throws if no table matches the name, or if more than one does; the name
             // comparison ignores case and culture.
-            return Helper.AspeTables.Single(t => t.Name.Equals(referenceTableName, System.StringComparison.InvariantCultureIgnoreCase)).Code;
+            return Helper.AldemexTables.Single(t => t.Name.Equals(referenceTableName, System.StringComparison.InvariantCultureIgnoreCase)).Code;
         }
 
         /// <summary>

@@ -169,7 +169,7 @@ namespace AspeClient.modulWorkflow
             // synchronized, so concurrent first calls can each load it.
             if (seznamUzivatelu == null)
             {
-                ObservableCollection<Uzivatel_dto> seznam = KomunikacniKontejner.VratSeznamUzivateluAldemex();
+                ObservableCollection<Uzivatel_dto> seznam = KomunikacniKontejner.VratSeznamUzivateluAspe();
                 seznamUzivatelu = new ObservableCollection<UzivatelBo>();
                 foreach (Uzivatel_dto uzivatelDto in seznam)
                 {

@@ -120,9 +120,9 @@ namespace AspeClient.modulWorkflow
         /// <summary>
         /// Vrací seznam uživatelů Aldemex.
         /// </summary>
-        internal static ObservableCollection<Uzivatel_dto> VratSeznamUzivateluAldemex()
+        internal static ObservableCollection<Uzivatel_dto> VratSeznamUzivateluAspe()
         {
-            return ModulWF.VratVsechnyUzivateleAldemex();
+            return ModulWF.VratVsechnyUzivateleAspe();
         }
 
         /// <summary>
@@ -152,13 +152,13 @@ namespace AspeClient.modulWorkflow
         /// <summary>
         /// Vrací seznam skupin Aldemex.
         /// </summary>
-        internal static ObservableCollection<UzivateleSkupinaBo> VratSeznamSkupinAldemex()
+        internal static ObservableCollection<UzivateleSkupinaBo> VratSeznamSkupinAspe()
         {
             var result = new ObservableCollection<UzivateleSkupinaBo>();
 
             // ToList is needed because ForEach is defined on List, not on the collection the
             // server returns.
-            var dto = ModulWF.VratSeznamSkupinAldemex().ToList();
+            var dto = ModulWF.VratSeznamSkupinAspe().ToList();
             dto.ForEach(x => result.Add(UzivateleSkupinaBo.VytvorZDto(x)));
 
             return result;

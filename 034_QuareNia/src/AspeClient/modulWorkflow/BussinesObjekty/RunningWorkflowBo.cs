@@ -236,7 +236,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
         // The folder arrives as a JSON string in the DTO. An empty string leaves the folder unset,
         // and the path falls back to the root.
         if (!string.IsNullOrEmpty(((RunningWorkflow_dto) this.Dto).Directory))
-          this._directory = SerializableDto.DeserializeJson<DirectoryRowDto>(((RunningWorkflow_dto) this.Dto).Directory);
+          this._directory = Aldemex.Dms.Shared.SerializableDto.DeserializeJson<DirectoryRowDto>(((RunningWorkflow_dto) this.Dto).Directory);
       }
     }
 

@@ -40,7 +40,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
     {
       get
       {
-        return ((TaskJoin_dto) this.Dto).SchemaID;
+        return ((TaskJoin_dto) this.Dto).SchemaID.GetValueOrDefault();
       }
       set
       {

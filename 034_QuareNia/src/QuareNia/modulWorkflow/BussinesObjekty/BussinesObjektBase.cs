@@ -153,7 +153,10 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
         /// <returns></returns>
 
 
-        public abstract bool GetIsChanged();
+        public virtual bool GetIsChanged()
+        {
+            return Stav != StavObjektu.Hotov && Stav != StavObjektu.NeovlivnujeUlozeni;
+        }
 
     }
 }

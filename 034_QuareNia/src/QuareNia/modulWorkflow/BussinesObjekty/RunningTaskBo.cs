@@ -8,6 +8,7 @@ using AspeClient.modulWorkflow.PomocneTridy;
 using AspeSdilene.Enums;
 using AspeServer.Interface.SharedDTO;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
+using Aldemex.Dms.Shared.DataTransferObjects;
 
 namespace AspeClient.modulWorkflow.BussinesObjekty {
     [Serializable]
@@ -207,7 +208,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty {
                 // Only a manual step that has started and has not finished can be edited, and only
                 // by the responsible person.
                 if (!Task.TypUlohy.JeAutomaticka && Spusteno.HasValue && !DatumDokonceno.HasValue)
-                    return OdpOsoba.Kod.Equals(QuareNia.DataHolder.KodAktualnihoUzivatele);
+                    return OdpOsoba.Kod.Equals(DataHolder.KodAktualnihoUzivatele);
                 return false;
             }
         }

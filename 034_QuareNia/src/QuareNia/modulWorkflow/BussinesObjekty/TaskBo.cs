@@ -173,7 +173,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
 
 		public Guid SchemaID
 		{
-			get { return Dto.SchemaID; }
+			get { return Dto.SchemaID.GetValueOrDefault(); }
 			set
 			{
 				if (Dto.SchemaID.Equals(value))

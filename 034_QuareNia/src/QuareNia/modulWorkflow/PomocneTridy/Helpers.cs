@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Media;
 using AspeClient.modulWorkflow.BussinesObjekty;
 using AspeServer.Interface.SharedDTO;
+using Aldemex.Dms.Shared.DataTransferObjects;
 
 namespace AspeClient.modulWorkflow.PomocneTridy
 {

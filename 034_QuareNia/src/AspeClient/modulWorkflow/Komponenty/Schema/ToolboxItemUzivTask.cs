@@ -49,7 +49,7 @@ namespace AspeClient.modulWorkflow.Komponenty.Schema
             try
             {
                 // Nothing is deleted or saved unless the user answers Yes.
-                if (MessageBox.Show(string.Format(WorkflowStrings.wfStrings_smazatTypUzivUlohy, u.Znacka),WorkflowStrings.Aspe, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (MessageBox.Show(string.Format(WorkflowStrings.wfStrings_smazatTypUzivUlohy, u.Znacka),WorkflowStrings.Aldemex, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     u.SmazUlohu();
                     // Delete, then save the DTO, then reload; if either of the first two throws,
@@ -60,7 +60,7 @@ namespace AspeClient.modulWorkflow.Komponenty.Schema
             }
             catch (Exception)
             {
-                MessageBox.Show(string.Format(WorkflowStrings.wfStrings_userTaskChybaMazani, u.Znacka, u.Nazev), WorkflowStrings.Aspe);
+                MessageBox.Show(string.Format(WorkflowStrings.wfStrings_userTaskChybaMazani, u.Znacka, u.Nazev), WorkflowStrings.Aldemex);
             }
 
         }
