@@ -1,11 +1,11 @@
 using System;
 using System.ComponentModel;
 
-using AldemexServer.Interface.SharedDTO;
+using AspeServer.Interface.SharedDTO;
 
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 
-namespace QuareNia.modulWorkflow.BussinesObjekty
+namespace AspeClient.modulWorkflow.BussinesObjekty
 {
     /// <summary>
     /// Rodičovský objekt pro podřadné bussinesObjekty reprezentující data
@@ -153,7 +153,10 @@ namespace QuareNia.modulWorkflow.BussinesObjekty
         /// <returns></returns>
 
 
-        public abstract bool GetIsChanged();
+        public virtual bool GetIsChanged()
+        {
+            return Stav != StavObjektu.Hotov && Stav != StavObjektu.NeovlivnujeUlozeni;
+        }
 
     }
 }
