@@ -1,14 +1,14 @@
-using QuareNia.modulWorkflow.BussinesObjekty;
-using AldemexServer.Interface;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeServer.Interface;
+using AspeServer.Interface.SharedDTO;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Aldemex.Dms.Shared.DataTransferObjects;
-using AldemexSdilene.Enums;
-using SQLib = QuareNia.Tools.SdileneObjekty;
+using AspeSdilene.Enums;
+using SQLib = AspeClient.Tools.SdileneObjekty;
 
-namespace QuareNia.modulWorkflow
+namespace AspeClient.modulWorkflow
 {
     /// <summary>
     /// Kontejner realizující volání služeb na straně serveru.
@@ -120,9 +120,9 @@ namespace QuareNia.modulWorkflow
         /// <summary>
         /// Vrací seznam uživatelů Aldemex.
         /// </summary>
-        internal static ObservableCollection<Uzivatel_dto> VratSeznamUzivateluAldemex()
+        internal static ObservableCollection<Uzivatel_dto> VratSeznamUzivateluAspe()
         {
-            return ModulWF.VratVsechnyUzivateleAldemex();
+            return ModulWF.VratVsechnyUzivateleAspe();
         }
 
         /// <summary>
@@ -152,13 +152,13 @@ namespace QuareNia.modulWorkflow
         /// <summary>
         /// Vrací seznam skupin Aldemex.
         /// </summary>
-        internal static ObservableCollection<UzivateleSkupinaBo> VratSeznamSkupinAldemex()
+        internal static ObservableCollection<UzivateleSkupinaBo> VratSeznamSkupinAspe()
         {
             var result = new ObservableCollection<UzivateleSkupinaBo>();
 
             // ToList is needed because ForEach is defined on List, not on the collection the
             // server returns.
-            var dto = ModulWF.VratSeznamSkupinAldemex().ToList();
+            var dto = ModulWF.VratSeznamSkupinAspe().ToList();
             dto.ForEach(x => result.Add(UzivateleSkupinaBo.VytvorZDto(x)));
 
             return result;
@@ -245,7 +245,7 @@ namespace QuareNia.modulWorkflow
         {
             // Calling this directly replaces any module reference already held, so later calls use
             // the newly returned one.
-            modul = SQLib.ModulALDEMEXSpravce.VratModulWF();
+            modul = SQLib.ModulASPESpravce.VratModulWF();
         }
 
         /// <summary>
