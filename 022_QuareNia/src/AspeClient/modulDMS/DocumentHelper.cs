@@ -924,7 +924,7 @@ namespace AspeClient.modulDMS
 		{
 			// The log file path is formed by plain string concatenation, so the log constant
 			// includes its own leading backslash.
-			using (StreamWriter sw = new StreamWriter(Tools.CestaProUkladaniLogu + log, true))
+			using (StreamWriter sw = new StreamWriter(AspeSdilene.Tools.CestaProUkladaniLogu + log, true))
 			{
 				sw.WriteLine(error);
 				sw.Close();

@@ -32,7 +32,15 @@ namespace AspeClient.modulDMS
 		/// <summary>
 		/// Označení dokumentu jako oblíbený
 		/// </summary>
-		Favorite
+		Favorite,
+		/// <summary>
+		/// Jediný nový dokument: jméno, kterým ho volá DocumentHelper (dokument ve stavu New)
+		/// </summary>
+		Insert = InsertSingle,
+		/// <summary>
+		/// Jediný nový dokument: jméno, kterým ho čte wpfModulDMSControl po uložení
+		/// </summary>
+		New = InsertSingle
 	}
 
 	/// <summary>
@@ -60,6 +68,14 @@ namespace AspeClient.modulDMS
 		/// Práva
 		/// </summary>
 		Rights,
+		/// <summary>
+		/// Nový adresář: jméno, kterým ho volají DirectoryHelper a wpfModulDMSControl
+		/// </summary>
+		New = Insert,
+		/// <summary>
+		/// Změna vlastností adresáře (jeho jména): jméno, kterým ho volá DirectoryHelper
+		/// </summary>
+		Properties = Update,
 	}
 
 	/// <summary>

@@ -15,7 +15,7 @@ using Aldemex.Dms.Shared.DataTransferObjects;
 using AspeClient.modulDMS.Detail;
 using AspeClient.modulDMS.Resources;
 using QuareNia.Tools;
-using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using Aldemex.Dms.Shared.Enums;

@@ -1013,7 +1013,7 @@ namespace AspeClient.modulDMS.Detail
         private void showExifInfo() 
         {
 
-            ExifInfoDto exifInfo = currentDocument.SelectedVersion.ExifInfo;
+            var exifInfo = currentDocument.SelectedVersion.ExifInfo;
             if (exifInfo == null)
                 return;
 

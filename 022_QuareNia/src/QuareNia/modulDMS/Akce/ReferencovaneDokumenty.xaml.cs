@@ -1,6 +1,6 @@
 using AspeClient.modulDMS.Detail;
 using AspeClient.modulDMS.Resources;
-using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using Aldemex.Dms.BusinessLayer;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;

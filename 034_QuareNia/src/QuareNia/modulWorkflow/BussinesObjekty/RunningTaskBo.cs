@@ -238,7 +238,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty {
             foreach (DocumentRowDto doc in Dto.VolneDokumenty) {
                 // Loose documents that are already attached as required documents are skipped, so
                 // each document appears only once in Dokumenty.
-                if(PozadovaneDokumenty.Any(X => X.KDoc.Equals(doc.Kod)))
+                if(PozadovaneDokumenty.Any(X => X.KDoc.Equals(doc.Code)))
                     continue;
                 _dokumenty.Add(new Dokument(doc));
             }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using AspeClient.modulWorkflow.PomocneEnumy;
 using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeServer.Interface.SharedDTO;
 

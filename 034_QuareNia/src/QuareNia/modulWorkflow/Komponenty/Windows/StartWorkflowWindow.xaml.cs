@@ -19,7 +19,7 @@ using AspeClient.modulWorkflow.Komponenty.Schema;
 using AspeClient.modulWorkflow.PomocneEnumy;
 using AspeClient.modulWorkflow.PomocneTridy;
 using AspeClient.modulWorkflow.Resources;
-using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface.SharedDTO;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Microsoft.Win32;
