@@ -1,7 +1,5 @@
 #region using
-#if MODUL_INVESTICNIZAMER // until module INVESTICNIZAMER is in the build
 using AspeClient.InvesticniZamer;
-#endif
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
 using AspeServer.Interface;
@@ -506,9 +504,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.SouhrnyRozpocet, false);
                             break;
                         case VycetModulu.modulIZ:
-#if MODUL_INVESTICNIZAMER // until module INVESTICNIZAMER is in the build
                             this._moduly.Add(new InvesticniZamer.modulIZControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strInv"), TYP_MODULU.InvesticniZamer, 5);
                             PovolZalozkuModulu(TYP_MODULU.InvesticniZamer, false);
                             break;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspePrezentaceSdilene;
+using AspeClient.SdileneCtrls.MR;
 
 using AspeServer.Interface;
 using AspeClient.Tools;                          

@@ -40,6 +40,7 @@ namespace AspeClient.Tools
 								Aspe = ASPE,
 								Rozpocet = ROZPOCET,
 								IZ = InvesticniZamer,
+								MODUL_INVESTICNI_ZAMER = InvesticniZamer,
 								HGM = HARMONOGRAM,
 								MODUL_HGM = HARM10,
 								Realizace = REALIZACE,

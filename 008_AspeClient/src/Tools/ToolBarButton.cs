@@ -36,5 +36,15 @@ namespace AspeClient.Tools
 									EKONOM = Rozvazovani,
 									tbbTiskyOblibene = TiskOblibene,
 									TISK_OBLIBENE = TiskOblibene,
-									ReportParameters = TiskOblibene};
+									ReportParameters = TiskOblibene,
+									// names under which the investment plan (025) uses them
+									TLACITKO_PRVNI_STRANKA = Prvni,
+									TLACITKO_PREDCHOZI_STRANKA = Predchozi,
+									TLACITKO_DALSI_STRANKA = Dalsi,
+									TLACITKO_POSLEDNI_STRANKA = Posledni,
+									TLACITKO_MENU_ZALOZIT = Novy,
+									TLACITKO_ULOZIT = Ulozit,
+									TLACITKO_ODSTRANIT = Smazat,
+									TLACITKO_PREKRESLIT_STROM = Aktualizovat,
+									TLACITKO_MENU_AKCE = Akce};
 }

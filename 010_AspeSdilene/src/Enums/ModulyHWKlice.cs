@@ -24,6 +24,8 @@ namespace AspeSdilene.Enums
         TechnologickyModel = 20,
         Workflow = 21,
         Modul5 = 22,
-        PrevodovyMustek = 27
+        PrevodovyMustek = 27,
+        // names under which the modules ask for their licence
+        MODUL_INVESTICNI_ZAMER = InvesticniZamer
     }
 }

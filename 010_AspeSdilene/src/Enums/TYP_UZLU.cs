@@ -397,5 +397,14 @@ namespace AspeSdilene.Enums
         REGULACNI = 418,
         HARM_PLAN_STAV = 419,
         HARM_PLAN_PHASE = 420,
+        // používá klient (025, investiční záměr: strom záměru, jeho výdaje a příjmy)
+        TYP_INVEST_ZAMER = InvesticniZamer,
+        TYP_VYDAJ = FinancniPohybVydaj,
+        TYP_PRIJEM = FinancniPohybPrijem,
+        TYP_UZLU_VYDAJ = FinancniPohybVydaj,
+        TYP_UZLU_PRIJEM = FinancniPohybPrijem,
+        TU_INVESTICNI_VYDAJ = FinancniPohybVydaj,
+        TU_INVESTICNI_PRIJEM = FinancniPohybPrijem,
+        TYP_NEURCITY = Nedefinovano,
     }
 }

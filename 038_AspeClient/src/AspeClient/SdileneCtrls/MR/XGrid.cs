@@ -224,6 +224,37 @@ namespace AspeClient.SdileneCtrls.MR
 			return kody;
 		}
 
+		/// <summary>Zaškrtnuté řádky, každý jako hodnoty jeho sloupců.</summary>
+		public object[][] VratOznacene
+		{
+			get
+			{
+				ArrayList radky = new ArrayList();
+				if (tabulka != null && tabulka.Columns.Contains(SloupecOznaceno))
+				{
+					foreach (DataRow r in tabulka.Rows)
+					{
+						if (r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno])
+							radky.Add(r.ItemArray);
+					}
+				}
+				return (object[][])radky.ToArray(typeof(object[]));
+			}
+		}
+
+		/// <summary>Šířky sloupců, jak je uživatel nechal, do nastavení gridu (NastaveniGridu), které jde serveru.</summary>
+		public void UlozNastaveni()
+		{
+			if (nastaveni == null || vzhled == null) return;
+			foreach (C1DataColumn c in grid.Columns)
+			{
+				DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", c.DataField.Replace("'", "''")));
+				if (v.Length == 0) continue;
+				NastaveniGridu.NastaveniVzhleduRow n = nastaveni.NastaveniVzhledu.FindBykod(((VzhledGridu.NastaveniVzhleduRow)v[0]).kod);
+				if (n != null) n.sirka = grid.Splits[0].DisplayColumns[c].Width;
+			}
+		}
+
 		public void RadekPrvni()
 		{
 			VyberRadek(0);
