@@ -8,12 +8,7 @@ using C1.Win.C1Command;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
-using AspeClient.Tools.AspeClientObjects;
-using AspeClient.Tools.AspeClientHash;
 using AspeServer.Interface;
-using AspeSdilene.Interface;
-using AspeSdilene.Tools;
-using AspeSdilene.Services;
 using AspeSdilene.Enums;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 

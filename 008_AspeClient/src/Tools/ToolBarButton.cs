@@ -46,5 +46,10 @@ namespace AspeClient.Tools
 									TLACITKO_ULOZIT = Ulozit,
 									TLACITKO_ODSTRANIT = Smazat,
 									TLACITKO_PREKRESLIT_STROM = Aktualizovat,
-									TLACITKO_MENU_AKCE = Akce};
+									TLACITKO_MENU_AKCE = Akce,
+									// names under which monitoring (026) uses them: its tool commands hang on the actions button
+									Refresh = Aktualizovat,
+									Save = Ulozit,
+									AppBarNastroj = Akce,
+									AppBarNastrojExe = Akce};
 }

@@ -26,6 +26,7 @@ namespace AspeSdilene.Enums
         Modul5 = 22,
         PrevodovyMustek = 27,
         // names under which the modules ask for their licence
-        MODUL_INVESTICNI_ZAMER = InvesticniZamer
+        MODUL_INVESTICNI_ZAMER = InvesticniZamer,
+        ModulMonitoring = Monitoring
     }
 }

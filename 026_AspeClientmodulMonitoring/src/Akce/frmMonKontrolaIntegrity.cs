@@ -1,7 +1,6 @@
 namespace AspeClient.modulMonitoring.Akce
 {
     using AspeClient.Tools;
-    using AspeClient.Tools.DataConvert;
     using AspeServer;
     using AspeServer.Interface;
     using System;

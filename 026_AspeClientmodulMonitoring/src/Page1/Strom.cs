@@ -5,7 +5,8 @@ using System.Drawing;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
+using QuareNia.modulMonitoring.Page1;
 using C1.Win.C1FlexGrid;
 
 namespace AspeClient.modulMonitoring.Page1
@@ -340,7 +341,7 @@ namespace AspeClient.modulMonitoring.Page1
             imageList1.Images.Clear();
             foreach (int i in varianta.VratPoleTypuRStromu())
             {
-                Bitmap bm = (Bitmap)varianta.KodIkonyPodleTypuUzlu(i).VratImage();
+                Bitmap bm = (Bitmap)SdileneObjekty.VratImage(varianta.KodIkonyPodleTypuUzlu(i));
                 if (bm != null)
                 {
                     imageList1.Images.Add(bm);

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using AspeClient;
 using AspeServer;
-using AspeClient.AspeData;
 using AspeClient.Tools;
 using System.Collections;
-using AspeClient.SdileneCtrls.WizardClasses;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.modulMonitoring.Page2

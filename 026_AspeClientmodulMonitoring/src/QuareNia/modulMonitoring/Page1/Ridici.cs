@@ -8,6 +8,7 @@ using System.Text;
 using System.Data;
 using Microsoft.Office.Interop.Excel;
 using System.Globalization;
+using AspeClient.modulMonitoring;
 
 namespace QuareNia.modulMonitoring.Page1
 {
@@ -15,7 +16,7 @@ namespace QuareNia.modulMonitoring.Page1
 	{
 		private System.Windows.Forms.GroupBox groupBox1;
 		private C1.Win.C1TrueDBGrid.C1TrueDBGrid fg;
-		private AldemexServer.Interface.IVarianta varianta;
+		private AspeServer.Interface.IVarianta varianta;
 		private System.Windows.Forms.CheckBox checkBox1;
 		private int pocetDesetinychMistCeny;
 		private int pocetDesetinychMistMnozstvi;
@@ -211,7 +212,7 @@ namespace QuareNia.modulMonitoring.Page1
 		
 		//------------------------------------------------------------------------------
 
-		public void Init(AldemexServer.Interface.IVarianta varianta)
+		public void Init(AspeServer.Interface.IVarianta varianta)
 		{         
 			// The grid is filled before the decimal counts are read from the order.
 			this.varianta = varianta; 
