@@ -5,6 +5,11 @@ namespace AspeSdilene.Enums
         Datum,
         Posun,
         Varianta,
-        Nic
+        Nic,
+        // jména, jimiž hromadná změna datumů výrobního plánu (frmHromadneZmenyVar, ucKontrolaDat) čte tytéž volby:
+        // posun o počet jednotek zadaný v comboboxu, datum nezměněno (odškrtnuto)
+        Combo = Posun,
+        Nezmeneno = Nic,
+        odstranit = Nic
     }
 }

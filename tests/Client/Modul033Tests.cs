@@ -1,0 +1,56 @@
+using System;
+using AspeSdilene.Enums;
+using AspeSdilene.Struct;
+using AspeServer.Jadro;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>Výrobní plán (033) a dodatky ZBV (035).</summary>
+    public class Modul033Tests
+    {
+        [Fact]
+        public void UpravDatumObj_PosunOMesiceZKomba_PosuneDatumObjektu()
+        {
+            // The bulk date change (frmHromadneZmenyVar) shifts by the number typed, in the unit its combo names:
+            // "-2" months moves 31 March to 31 January.
+            Vyber vyber = new Vyber { zmena = TypZmeny.Combo, num = -2, posun = Posun.M_mzda };
+            object nove = modulVyrobniPlan.NoveDatum(new DateTime(2026, 3, 31), new DateTime(2026, 1, 1), vyber);
+            Assert.Equal(new DateTime(2026, 1, 31), nove);
+        }
+
+        [Fact]
+        public void UpravDatumObj_BezVyberu_DaObjektuDatumVarianty()
+        {
+            // A change made on the variants tab passes no Vyber: the object takes its variant's date.
+            object nove = modulVyrobniPlan.NoveDatum(new DateTime(2026, 5, 4), new DateTime(2026, 6, 1), null);
+            Assert.Equal(new DateTime(2026, 6, 1), nove);
+        }
+
+        [Fact]
+        public void UpravDatumObj_ZadaneDatumANezmeneno()
+        {
+            DateTime puvodni = new DateTime(2026, 5, 4);
+            Vyber datum = new Vyber { zmena = TypZmeny.Datum, datum = new DateTime(2027, 2, 1) };
+            Vyber nezmeneno = new Vyber { zmena = TypZmeny.Nezmeneno };
+            Assert.Equal(new DateTime(2027, 2, 1), modulVyrobniPlan.NoveDatum(puvodni, DateTime.MinValue, datum));
+            Assert.Equal(puvodni, modulVyrobniPlan.NoveDatum(puvodni, DateTime.MinValue, nezmeneno));
+        }
+
+        [Fact]
+        public void UpravDatumObj_PosunChybejicihoData_ZustanePrazdne()
+        {
+            Vyber vyber = new Vyber { zmena = TypZmeny.Combo, num = 3, posun = Posun.D_den };
+            Assert.Equal(DBNull.Value, modulVyrobniPlan.NoveDatum(DBNull.Value, new DateTime(2026, 1, 1), vyber));
+        }
+
+        [Fact]
+        public void UpravDatumObj_BezZmenyNeboBezVariant_NesahaNaDatabazi()
+        {
+            // Nothing ticked in the wizard: the call returns before it opens a transaction.
+            modulVyrobniPlan vp = (modulVyrobniPlan)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(modulVyrobniPlan));
+            vp.UpravDatumObj(new System.Collections.Generic.List<object> { 5 }, false, false, false, false, null, null);
+            vp.UpravDatumObj(new System.Collections.Generic.List<object>(), true, true, true, true, null, null);
+        }
+    }
+}
