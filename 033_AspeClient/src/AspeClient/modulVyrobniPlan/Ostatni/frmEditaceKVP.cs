@@ -13,6 +13,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 	using C1.Win.C1FlexGrid;
 
 	using AspeClient.modulAspe;
+	using GlobalObj = AspeClient.modulVyrobniPlan.GlobalObj;
 	using AspeClient.modulAspe.BackOperationThread;
 	using AspeClient.modulAspe.UzitecneTridy;
 	using AspeClient.Tools;

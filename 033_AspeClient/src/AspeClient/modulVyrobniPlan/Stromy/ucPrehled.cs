@@ -14,6 +14,7 @@ namespace AspeClient.modulVyrobniPlan.Stromy
 
 	using AspeSdilene.Enums;
 	using AspeClient.modulAspe;
+	using GlobalObj = AspeClient.modulVyrobniPlan.GlobalObj;
 	using AspeClient.modulVyrobniPlan.Komponenty;
 	using AspeClient.modulVyrobniPlan.Ostatni;
 

@@ -30,7 +30,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
         private System.Windows.Forms.Label lblYear;
         private System.Windows.Forms.NumericUpDown nudYear;
         private System.Windows.Forms.CheckBox cbShowActual;
-        private AspeClient.GlobalObj.NodeDataSubd nodeData = null;
+        private GlobalObj.NodeDataSubd nodeData = null;
         private System.Windows.Forms.Timer tmrNUDYear = null;
         private bool proUtvary = false;
         private System.Windows.Forms.Button btnDodatky;
@@ -638,7 +638,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
         /// <summary>
         /// Init clears the curve control before the curve for the new node is drawn.
         /// </summary>
-        private void ucSubdodavky1_NodeSelected(AspeClient.GlobalObj.NodeDataSubd nodeData)
+        private void ucSubdodavky1_NodeSelected(GlobalObj.NodeDataSubd nodeData)
         {
             this.nodeData = nodeData;
 
@@ -679,12 +679,12 @@ namespace AspeClient.modulVyrobniPlan.Udaje
                     return;
 
                 // Zalozeni nove hodnoty
-                AspeServer.Interface.IEditorKVP iEditorKVP = AspeClient.GlobalObj.VratIEditorKVP(nodeData);
+                AspeServer.Interface.IEditorKVP iEditorKVP = GlobalObj.VratIEditorKVP(nodeData);
                 int kodHodnoty = frm.pgsCisVyrobniPlan1.KodVety;
 
                 // A total node uses the oc amount, every other node uses nc. Template points are
                 // created from TA to the supply's end date.
-                iEditorKVP.ZalozBodyZCiselniku(kodHodnoty, AspeClient.GlobalObj.TA, this.nodeData.Zahajeni, this.nodeData.Dokonceni, 
+                iEditorKVP.ZalozBodyZCiselniku(kodHodnoty, GlobalObj.TA, this.nodeData.Zahajeni, this.nodeData.Dokonceni, 
                     (this.nodeData.typUzluDetail == GlobalObj.Typ_Uzlu_Detail.Celkem) ? this.nodeData.oc : this.nodeData.nc);
 
                 // Prepocet dat

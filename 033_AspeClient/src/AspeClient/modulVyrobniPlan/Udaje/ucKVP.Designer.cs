@@ -2,7 +2,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 {
 	public class ucKVP: AspeClient.Tools.AspeBaseControl
 	{
-		AspeClient.modulVyrobniPlan.Udaje.ucKVPCanvas ucKVPCnv;
+		QuareNia.modulVyrobniPlan.Udaje.ucKVPCanvas ucKVPCnv;
 		private System.ComponentModel.Container components = null;
 
 		public bool CurveVisible
@@ -37,7 +37,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucKVP));
-			this.ucKVPCnv = new ucKVPCanvas();
+			this.ucKVPCnv = new QuareNia.modulVyrobniPlan.Udaje.ucKVPCanvas();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.SuspendLayout();
 			// 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
+using AspeClient.modulVyrobniPlan;
 
 namespace QuareNia.modulVyrobniPlan.Udaje
 {
@@ -204,7 +205,7 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 				{
 					posun = Convert.ToInt32(Math.Round(graphHeight / cena * i));
 					canvas.DrawLine(GlobalObj.penLinkaTmava, margLeft - presah, 15 + graphHeight - posun, margLeft, 15 + graphHeight - posun);
-					canvas.DrawString(modulAldemex.GlobalObj.FormatujCisloNaText(i, 0, true) + GlobalObj.sMena, GlobalObj.fontMaly, GlobalObj.brushText, new Rectangle(margLeft - presah, 15 + graphHeight - posun + textLineSpace, minGridStep, textLineHeight), format);
+					canvas.DrawString(GlobalObj.FormatujCisloNaText(i, 0, true) + GlobalObj.sMena, GlobalObj.fontMaly, GlobalObj.brushText, new Rectangle(margLeft - presah, 15 + graphHeight - posun + textLineSpace, minGridStep, textLineHeight), format);
 				
 					i = i + yStep;
 				}
@@ -519,18 +520,18 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 						else
 							pomer = 0;
 
-						canvas.DrawString(modulAldemex.GlobalObj.FormatujCisloNaText(sum, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka, GlobalObj.fontMaly, GlobalObj.brushText, rect1, format2);
+						canvas.DrawString(GlobalObj.FormatujCisloNaText(sum, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka, GlobalObj.fontMaly, GlobalObj.brushText, rect1, format2);
 						if (suma >= 0)
-							canvas.DrawString("+" + modulAldemex.GlobalObj.FormatujCisloNaText(suma, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka, GlobalObj.fontMaly, GlobalObj.brushText, rect2, format2);
+							canvas.DrawString("+" + GlobalObj.FormatujCisloNaText(suma, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka, GlobalObj.fontMaly, GlobalObj.brushText, rect2, format2);
 						else
-							canvas.DrawString(modulAldemex.GlobalObj.FormatujCisloNaText(suma, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka, GlobalObj.fontMaly, GlobalObj.brushText, rect2, format2);
+							canvas.DrawString(GlobalObj.FormatujCisloNaText(suma, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka, GlobalObj.fontMaly, GlobalObj.brushText, rect2, format2);
 						canvas.FillRectangle(GlobalObj.brushBarBackground, rect3.X, rect3.Y, rect3.Width, rect3.Height);
 
 						if (suma > 0 && celkem != 0)
 							canvas.FillRectangle(GlobalObj.brushBarProgress, rect3.X, rect3.Y, Convert.ToInt32((suma / celkem) * rect3.Width), rect3.Height);
 
 						canvas.DrawRectangle(GlobalObj.penLinkaTmava, rect3.X, rect3.Y, rect3.Width, rect3.Height);
-						canvas.DrawString(modulAldemex.GlobalObj.FormatujCisloNaText(pomer, 2, false) + "%", GlobalObj.fontMaly, GlobalObj.brushText, rect4, format);
+						canvas.DrawString(GlobalObj.FormatujCisloNaText(pomer, 2, false) + "%", GlobalObj.fontMaly, GlobalObj.brushText, rect4, format);
 					}
 					mesicu = mesicu + 1;
 				}
@@ -621,7 +622,7 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 								pointInfo pi;
 								pi.pos = new Point(xP, yP);
 								pi.datum = dt.ToString("d");
-								pi.cena = modulAldemex.GlobalObj.FormatujCisloNaText(fakt, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka;
+								pi.cena = GlobalObj.FormatujCisloNaText(fakt, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka;
 								alPoints.Add(pi);
 							}
 						}
@@ -667,8 +668,8 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 			string sCerpanoPlan = StringResource.GetString("strKVPCerpanoPlan");
 			string sCerpanoCelk = StringResource.GetString("strKVPCerpanoCelkem");
 			
-			string planVal = modulAldemex.GlobalObj.FormatujCisloNaText(actualPlan, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka;
-			string actVal = modulAldemex.GlobalObj.FormatujCisloNaText(actual, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka;
+			string planVal = GlobalObj.FormatujCisloNaText(actualPlan, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka;
+			string actVal = GlobalObj.FormatujCisloNaText(actual, 0, false) + GlobalObj.sMena + " " + GlobalObj.sMenaZnacka;
 			// Guards against a plan of zero. cerpCelk divides by cena, which prepareCanvas keeps
 			// positive.
 			string cerpPlan = actualPlan > 0 ? Math.Round(((actual / actualPlan) * 100), 2) + "%" : "00,00%";
@@ -1013,7 +1014,7 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 				}
 				else
 				{
-					if (GlobalObj.typZobrazeni == GlobalObj.Typ_Zobrazeni_Subdodavky.Stavba)
+					if (GlobalObj.typZobrazeni == GlobalObj.TypZobrazeni.Stavba)
 					{
 						dtZahajeni = GlobalObj.selectedStavba.zahajeni;
 						dtDokonceni = GlobalObj.selectedStavba.dokonceni;
@@ -1052,7 +1053,7 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 		{
 			DataSet ds = getDataForAddition(sql);
 			DataSet resDS = null;
-			AldemexShared.KVP kvp = new AldemexShared.KVP(GlobalObj.TA);
+			AspeShared.KVP kvp = new AspeShared.KVP(GlobalObj.TA);
 			try
 			{
 				kvp.SectiKrivky(ref resDS, ds);
@@ -1210,18 +1211,18 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 					Width = sW;
 					// When only one dimension overflows, the other is shrunk by the scrollbar
 					// width so the parent's scrollbar does not cover content.
-					if (pH - Tools.SdileneObjekty.SirkaScrollBoxu() < sH)
+					if (pH - AspeClient.Tools.SdileneObjekty.SirkaScrollBoxu() < sH)
 						Height = sH;
 					else
-						Height = pH - Tools.SdileneObjekty.SirkaScrollBoxu();
+						Height = pH - AspeClient.Tools.SdileneObjekty.SirkaScrollBoxu();
 				}
 				else
 				{
 					Height = sH;
-					if (pW - Tools.SdileneObjekty.SirkaScrollBoxu() < sW)
+					if (pW - AspeClient.Tools.SdileneObjekty.SirkaScrollBoxu() < sW)
 						Width = sW;
 					else
-						Width = pW - Tools.SdileneObjekty.SirkaScrollBoxu();
+						Width = pW - AspeClient.Tools.SdileneObjekty.SirkaScrollBoxu();
 				}
 			}
 			else

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace AspeServer.Jadro
+namespace AspeShared
 {
     /// <summary>
     /// Křivky výrobního plánu (KVP): sčítání křivek položek a objektů do jedné (modulVyrobniPlan,
