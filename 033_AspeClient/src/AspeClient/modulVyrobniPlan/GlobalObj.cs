@@ -18,8 +18,8 @@ namespace AspeClient.modulVyrobniPlan
     {
         #region typy
 
-        /// <summary>Zobrazení levé části: přehled útvarů a zakázek, nebo objekty vybrané stavby.</summary>
-        public enum TypZobrazeni { Prehled, Stavba }
+        /// <summary>Zobrazení levé části: přehled (strom) útvarů a zakázek, nebo objekty vybrané stavby.</summary>
+        public enum TypZobrazeni { Prehled, Stavba, Strom = Prehled }
 
         /// <summary>Časová jednotka osy (příkazy roky, čtvrtletí, měsíce).</summary>
         public enum CasovaJednotka { Rok, Ctvrtleti, Mesic }

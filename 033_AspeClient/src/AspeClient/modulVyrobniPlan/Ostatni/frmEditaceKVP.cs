@@ -14,7 +14,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 
 	using AspeClient.modulAspe;
 	using GlobalObj = AspeClient.modulVyrobniPlan.GlobalObj;
-	using AspeClient.modulAspe.BackOperationThread;
+	using static AspeClient.modulAspe.BackOperationThread;
 	using AspeClient.modulAspe.UzitecneTridy;
 	using AspeClient.Tools;
 
@@ -51,7 +51,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 		private bool zmena = false;
 		private bool editovano = false;
 		private IEditorKVP eKVP = null;
-		private AspeClient.modulAspe.GlobalObj.NodeDataSubd nodeData = null;
+		private GlobalObj.NodeDataSubd nodeData = null;
 		private DataSet dsData = null;
 		private decimal cena = 0;
 		private bool loadingData = false;
@@ -73,7 +73,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 			InitializeComponent();
 		}
 
-		public frmEditaceKVP(AspeClient.modulAspe.GlobalObj.NodeDataSubd nData)
+		public frmEditaceKVP(GlobalObj.NodeDataSubd nData)
 			: this()
 		{
 			// Skipped in the designer, where runtime editor and timer setup would fail.
@@ -710,9 +710,9 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 
 				// vpThread is cleared after Start. The worker only calls Hotovo while the field is
 				// still set.
-				AspeClient.modulAspe.GlobalObj.vpThread = new VPThread(prepocitejKrivku);
-				AspeClient.modulAspe.GlobalObj.vpThread.Start(StringResource.GetString("strPrepocetKVP"));
-				AspeClient.modulAspe.GlobalObj.vpThread = null;
+				GlobalObj.vpThread = new VPThread(prepocitejKrivku);
+				GlobalObj.vpThread.Start(StringResource.GetString("strPrepocetKVP"));
+				GlobalObj.vpThread = null;
 
 				zmena = true;
 				editovano = false;
@@ -734,7 +734,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 
 				// In the tree view the refresh key depends on the node type: UP nodes use the tree
 				// code, others use the variant code. -1 marks the unused key.
-				if (GlobalObj.typZobrazeni == TypZobrazeni.Strom)
+				if (GlobalObj.typZobrazeni == GlobalObj.TypZobrazeni.Strom)
 				{
 					if (GlobalObj.selectedStavba.typDatUzlu == AspeSdilene.Enums.TYP_UZLU.UP)
 					{
@@ -776,8 +776,8 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 				if (flexSeznam.Rows[flexSeznam.Row].AllowEditing)
 				{
 					decimal puvodniHodnota = (decimal)flexSeznam.GetData(flexSeznam.Row, flexSeznam.Col);
-					puvodniString = puvodniHodnota.FormatujCisloNaText(2, true);
-					_myCleanEditor.Reinit(puvodniHodnota.FormatujCisloNaText(2, true));
+					puvodniString = GlobalObj.FormatujCisloNaText(puvodniHodnota, 2, true);
+					_myCleanEditor.Reinit(GlobalObj.FormatujCisloNaText(puvodniHodnota, 2, true));
 				}
 				else
 				{
@@ -795,7 +795,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 				return;
 			}
 
-			if (GlobalObj.typZobrazeni == TypZobrazeni.Strom)
+			if (GlobalObj.typZobrazeni == GlobalObj.TypZobrazeni.Strom)
 			{
 				GlobalObj.dsKrivky = GlobalObj.modulVyrobniPlanI.VratDataProKVP(GlobalObj.selectedStavba.kodRStrom, true, true);
 			}
@@ -1240,7 +1240,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 						// Empty or non-decimal cells start the editor at zero.
 						aktualniHodnota = (decimal)flexSeznam.GetData(rowSel, colSel);
 					}
-					puvodniString = aktualniHodnota.FormatujCisloNaText(2, true);
+					puvodniString = GlobalObj.FormatujCisloNaText(aktualniHodnota, 2, true);
 					_myCleanEditor.StartEditing(rowSel, colSel);
 					_myCleanEditor.Reinit(puvodniString);
 				}
@@ -1313,8 +1313,8 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 						if (flexSeznam.Rows[flexSeznam.Row].AllowEditing)
 						{
 							puvodniHodnota = (decimal)flexSeznam.GetData(flexSeznam.Row, flexSeznam.Col);
-							puvodniString = puvodniHodnota.FormatujCisloNaText(2, true);
-							_myCleanEditor.Reinit(puvodniHodnota.FormatujCisloNaText(2, true));
+							puvodniString = GlobalObj.FormatujCisloNaText(puvodniHodnota, 2, true);
+							_myCleanEditor.Reinit(GlobalObj.FormatujCisloNaText(puvodniHodnota, 2, true));
 						}
 						else
 						{
@@ -1334,7 +1334,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 		{
 			if (puvodniString != novyText)
 			{
-				decimal novaHodnota = novyText.FormatujTextNaDecimal();
+				decimal novaHodnota = GlobalObj.FormatujTextNaDecimal(novyText);
 				lastId = (int)flexSeznam[row, "id"];
 
 				provedPrepocetUdaju(col, row, novaHodnota);

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using ClientTools;
+using AspeClient.Tools;
 
 namespace AspeClient.modulVyrobniPlan.Ostatni
 {

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using ClientTools;
-using GlobalObj;
+using AspeClient.Tools;
+using static AspeClient.modulVyrobniPlan.GlobalObj;
 
 namespace AspeClient.modulVyrobniPlan.Ostatni
 {

@@ -6,26 +6,16 @@ using System.Data;
 using System.Windows.Forms;
 
 // ----------- vlastní using ------------
-using Crownwood.Magic.Docking;
-using Crownwood.Magic.Common;
 using Crownwood.Magic.Menus;
 
 using AspeClient.Tools;
-using AspeClient.Okno.Tools;
 
 using AspeClient.modulVyrobniPlan.Komponenty;
-using AspeClient.modulVyrobniPlan.Hledani;
 
-using SdileneCtrls.Tools;
-using SdileneCtrls.Tools.Interfaces;
 
-using AspeClient.modulVyrobniPlan.Ciselniky;
-using AspeClient.modulVyrobniPlan.Detaily;
-using AspeClient.modulVyrobniPlan.Kalendare;
-using AspeClient.modulVyrobniPlan.Samostavebnik;
 
 using AspeSdilene.Enums;
-using AspeSdilene.Kalendare;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 
 namespace AspeClient.modulVyrobniPlan.Stromy
 {

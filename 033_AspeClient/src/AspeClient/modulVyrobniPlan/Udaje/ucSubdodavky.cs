@@ -541,7 +541,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 				if (drs.Length > 1)
 				{
 
-					string popis = AspeClient.Tools.StringResource.GetString("strInterni");
+					string popis = AspeClient.modulVyrobniPlan.StringResource.GetString("strInterni");
 					// Group node with k_typ_pkv -1 and nc -1; vyscitejData treats the negative
 					// value as not yet summed and recurses into it.
 					info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.Interni, -1, -1, -1, -1, -1, popis);
@@ -580,7 +580,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 				}
 				if (drs.Length > 1)
 				{
-					string popis = AspeClient.Tools.StringResource.GetString("strExterni");
+					string popis = AspeClient.modulVyrobniPlan.StringResource.GetString("strExterni");
 					info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.Externi, -1, -1, -1, -1, -1, popis);
 
                     int k_ikonySK = -1;
@@ -681,7 +681,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 						oc = (decimal)GlobalObj.dsSubdodavky.Tables[0].Rows[0]["oc"];
 						cerpino = (decimal)GlobalObj.dsSubdodavky.Tables[0].Rows[0]["cerpano"];
 					}
-					info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.Celkem, -1, -1, oc, nc, cerpino, AspeClient.Tools.StringResource.GetString("strCelkem"));
+					info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.Celkem, -1, -1, oc, nc, cerpino, AspeClient.modulVyrobniPlan.StringResource.GetString("strCelkem"));
 					info.procento = 100;
 				}
 				else
@@ -691,7 +691,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 					{
 						cerpinoVV = (decimal)GlobalObj.dsSubdodavky.Tables[0].Rows[0]["cerpano_VV"];
 					}
-					info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.VlastniVykony, -1, -1, -1, -1, cerpinoVV, AspeClient.Tools.StringResource.GetString("strVlastniVykony"));
+					info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.VlastniVykony, -1, -1, -1, -1, cerpinoVV, AspeClient.modulVyrobniPlan.StringResource.GetString("strVlastniVykony"));
 				}
 
 				rca.UserData = info;
@@ -702,7 +702,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 			}
 
 			Row rs = flexGrid1.Rows.Add();
-			info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.Subdodavky, -1, -1, -1, -1, -1, AspeClient.Tools.StringResource.GetString("strSubdodavky"));
+			info = new GlobalObj.NodeDataSubd(GlobalObj.Typ_Uzlu_Detail.Subdodavky, -1, -1, -1, -1, -1, AspeClient.modulVyrobniPlan.StringResource.GetString("strSubdodavky"));
 			rs.UserData = info;
 			rs.IsNode = true;
 			rs.Node.Level = 2;
@@ -832,7 +832,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 						setPopupMenuStyle(info, ref resultMenu);
 
 						MenuCommand mcmd = null;
-						resultMenu.MenuCommands.Add(mcmd = new MenuCommand(AspeClient.Tools.StringResource.GetString( "strAddDodavatel"), imageListContext, (int)IndexContext.icNovy));
+						resultMenu.MenuCommands.Add(mcmd = new MenuCommand(AspeClient.modulVyrobniPlan.StringResource.GetString( "strAddDodavatel"), imageListContext, (int)IndexContext.icNovy));
 						mcmd.Tag = info;
 						mcmd.Click += new System.EventHandler(this.mcmdAddDodavatel_Click);
 					}
@@ -842,12 +842,12 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 					setPopupMenuStyle(info, ref resultMenu);
 					
 					MenuCommand mcmd1 = null;
-					resultMenu.MenuCommands.Add(mcmd1 = new MenuCommand(AspeClient.Tools.StringResource.GetString( "strDelDodavetel"), imageListContext, (int)IndexContext.icOdstranit));
+					resultMenu.MenuCommands.Add(mcmd1 = new MenuCommand(AspeClient.modulVyrobniPlan.StringResource.GetString( "strDelDodavetel"), imageListContext, (int)IndexContext.icOdstranit));
 					mcmd1.Tag = info;
 					mcmd1.Click += new System.EventHandler(this.mcmdDelDodavatel_Click);
 
 					MenuCommand mcmd2 = null;
-					resultMenu.MenuCommands.Add(mcmd2 = new MenuCommand(AspeClient.Tools.StringResource.GetString("strChangeDodavetel"), imageListContext, (int)IndexContext.icZmen));
+					resultMenu.MenuCommands.Add(mcmd2 = new MenuCommand(AspeClient.modulVyrobniPlan.StringResource.GetString("strChangeDodavetel"), imageListContext, (int)IndexContext.icZmen));
 					mcmd2.Tag = info;
 					mcmd2.Click += new System.EventHandler(this.mcmdChangeDodavatel_Click);
 					
@@ -893,7 +893,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 				DialogResult dr = DialogResult.Yes;
 				if (dotaz)
 				{
-					dr = MessageBox.Show(AspeClient.Tools.StringResource.GetString("strSaveActualData"),
+					dr = MessageBox.Show(AspeClient.modulVyrobniPlan.StringResource.GetString("strSaveActualData"),
 						"Aspe", MessageBoxButtons.YesNoCancel);
 				}
 
@@ -909,7 +909,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
                     //kontrola na to, zda datum dokonceni neni mensi nez zahajeni
                     if ((DateTime)flexGrid1[indexRow, "dokonceni"] < (DateTime)flexGrid1[indexRow, "zahajeni"])
                     {
-                        MessageBox.Show(AspeClient.Tools.StringResource.GetString("strDokonceniMensiNezZahajeni"),
+                        MessageBox.Show(AspeClient.modulVyrobniPlan.StringResource.GetString("strDokonceniMensiNezZahajeni"),
                                     "Aspe", MessageBoxButtons.OK);
 
                         res = false;
@@ -934,13 +934,13 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 						// its own record, so only more than one hit is a duplicate.
 						if (novySub && drsNewedit != null && drsNewedit.Length > 0)
 						{
-							MessageBox.Show(AspeClient.Tools.StringResource.GetString("strDodavatelExistuje"),
+							MessageBox.Show(AspeClient.modulVyrobniPlan.StringResource.GetString("strDodavatelExistuje"),
 							 "Aspe", MessageBoxButtons.OK);
 							res = false;
 						}
 						else if (editSub && drsNewedit != null && drsNewedit.Length>1)
 						{
-							MessageBox.Show(AspeClient.Tools.StringResource.GetString("strDodavatelExistuje"),
+							MessageBox.Show(AspeClient.modulVyrobniPlan.StringResource.GetString("strDodavatelExistuje"),
 	                        "Aspe", MessageBoxButtons.OK);
 							res = false;
 						}
@@ -977,7 +977,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 							// Reloads the detail data in the background; Start is expected to
 							// return after loading, since the grid is rebuilt right after.
 							GlobalObj.vpThread = new VPThread(new AspeClient.modulAspe.BackOperationThread.OperaceCallBack(nactiData));
-							GlobalObj.vpThread.Start(Tools.StringResource.GetString("strLoadingDataDetail"));
+							GlobalObj.vpThread.Start(AspeClient.modulVyrobniPlan.StringResource.GetString("strLoadingDataDetail"));
 							GlobalObj.vpThread = null;
 
 	                        // Flags are cleared only after the rebuild. NodeSelected is muted
@@ -1273,25 +1273,25 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 					case "nc":
 						switch (row)
 						{
-							case 1: hint = AspeClient.Tools.StringResource.GetString("strCelkNaklady");
+							case 1: hint = AspeClient.modulVyrobniPlan.StringResource.GetString("strCelkNaklady");
 								break;
-							case 2: hint = AspeClient.Tools.StringResource.GetString("strNakladyVV");
+							case 2: hint = AspeClient.modulVyrobniPlan.StringResource.GetString("strNakladyVV");
 								break;
-							case 3: hint = AspeClient.Tools.StringResource.GetString("strNakladyNaSubd");
+							case 3: hint = AspeClient.modulVyrobniPlan.StringResource.GetString("strNakladyNaSubd");
 								break;
 						}
 						break;
 					case "cena":
 						switch (row)
 						{
-							case 1: hint = AspeClient.Tools.StringResource.GetString("strCelkovaOC");
+							case 1: hint = AspeClient.modulVyrobniPlan.StringResource.GetString("strCelkovaOC");
 								break;
-							case 2: hint = AspeClient.Tools.StringResource.GetString("strCistyVykon");
+							case 2: hint = AspeClient.modulVyrobniPlan.StringResource.GetString("strCistyVykon");
 								break;
 						}
 						break;
 					case "cerpano":
-						hint = AspeClient.Tools.StringResource.GetString("strJizCerpano");
+						hint = AspeClient.modulVyrobniPlan.StringResource.GetString("strJizCerpano");
 						break;
 				}
 			}
@@ -1432,7 +1432,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 
 					GlobalObj.modulVyrobniPlanI.SmazDodavatele(typCenyVar, idStavba, info.k_typ_pkv, info.k_dodavatel);
 					GlobalObj.vpThread = new VPThread(new AspeClient.modulAspe.BackOperationThread.OperaceCallBack(nactiData));
-					GlobalObj.vpThread.Start(Tools.StringResource.GetString("strLoadingDataDetail"));
+					GlobalObj.vpThread.Start(AspeClient.modulVyrobniPlan.StringResource.GetString("strLoadingDataDetail"));
 					GlobalObj.vpThread = null;
                     onVyberUzel = false; ZobrazAktualniData(); onVyberUzel = true;
 
