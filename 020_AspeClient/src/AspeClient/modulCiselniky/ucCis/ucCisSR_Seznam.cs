@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeClient.Tools.SdileneObjekty;
-using ASPEdbComboModule;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Data;
-using AspeClient.modulCiselniky.KV_SR.KV;
 using AspeClient.modulCiselniky.KV_SR.SR;
 
 namespace AspeClient.modulCiselniky.ucCis

@@ -2,14 +2,13 @@
 
 using System;
 using System.Data;
-using QuareNia.Properties;
 using QuareNia.SdileneCtrls.TextBoxs;
 using System.Windows.Forms;
-using QuareNia.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 #endregion
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	public class ucCisTypyZatrideni : ucCisBase
 	{
@@ -51,7 +50,7 @@ namespace QuareNia.modulCiselniky.ucCis
 
 		public void NaplnCombaJmenyTabulek()
 		{
-			DataTable dt = ModulALDEMEXSpravce.VratSeznamVyctovychTypu("c_typy_zatrideni", "typ_vazby");
+			DataTable dt = ModulASPESpravce.VratSeznamVyctovychTypu("c_typy_zatrideni", "typ_vazby");
 			cmbTypVazby.FillCombo(dt);
 			cmbTabulka1.Items.Clear();
 			string[] tabulky = modulCiselnik.VratSeznamMoznychTabulekProZatrideni();
@@ -207,7 +206,7 @@ namespace QuareNia.modulCiselniky.ucCis
 			this.chkSystem = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
 			this.panelKategorie = new System.Windows.Forms.Panel();
 			this.lblk_kategorie = new System.Windows.Forms.Label();
-			this.ucAutoLookKategorie = new QuareNia.modulCiselniky.ucCis.ucAutoLookUpTextBox();
+			this.ucAutoLookKategorie = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
 			this.panel2 = new System.Windows.Forms.Panel();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.panel1.SuspendLayout();

@@ -211,6 +211,26 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 		}
 
+		/// <summary>Počet načtených řádků.</summary>
+		public int PocetRadku
+		{
+			get { return tabulka == null ? 0 : tabulka.Rows.Count; }
+		}
+
+		/// <summary>Nastaví text filtru sloupce (uniJmeno); platí po PouzijFiltry.</summary>
+		public void NastavFiltr(string sloupec, string text)
+		{
+			foreach (C1DataColumn c in grid.Columns)
+				if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
+					c.FilterText = text;
+		}
+
+		/// <summary>Pošle filtry sloupců serveru a načte data znovu.</summary>
+		public void PouzijFiltry()
+		{
+			grid_Filter(grid, null);
+		}
+
 		/// <summary>Kódy zaškrtnutých řádků.</summary>
 		public ArrayList vyberVratOznacene()
 		{
@@ -222,6 +242,37 @@ namespace AspeClient.SdileneCtrls.MR
 					kody.Add(Convert.ToInt32(r["kod"]));
 			}
 			return kody;
+		}
+
+		/// <summary>Zaškrtnuté řádky, každý jako hodnoty jeho sloupců.</summary>
+		public object[][] VratOznacene
+		{
+			get
+			{
+				ArrayList radky = new ArrayList();
+				if (tabulka != null && tabulka.Columns.Contains(SloupecOznaceno))
+				{
+					foreach (DataRow r in tabulka.Rows)
+					{
+						if (r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno])
+							radky.Add(r.ItemArray);
+					}
+				}
+				return (object[][])radky.ToArray(typeof(object[]));
+			}
+		}
+
+		/// <summary>Šířky sloupců, jak je uživatel nechal, do nastavení gridu (NastaveniGridu), které jde serveru.</summary>
+		public void UlozNastaveni()
+		{
+			if (nastaveni == null || vzhled == null) return;
+			foreach (C1DataColumn c in grid.Columns)
+			{
+				DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", c.DataField.Replace("'", "''")));
+				if (v.Length == 0) continue;
+				NastaveniGridu.NastaveniVzhleduRow n = nastaveni.NastaveniVzhledu.FindBykod(((VzhledGridu.NastaveniVzhleduRow)v[0]).kod);
+				if (n != null) n.sirka = grid.Splits[0].DisplayColumns[c].Width;
+			}
 		}
 
 		public void RadekPrvni()
