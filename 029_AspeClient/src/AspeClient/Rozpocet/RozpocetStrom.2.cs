@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : AspeClient.SdileneCtrls.Harmonogramy.TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         /// <summary>
         /// Dispatches a global context-menu action by its string tag; a null Tag or an unknown tag

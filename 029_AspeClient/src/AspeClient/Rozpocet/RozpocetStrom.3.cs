@@ -36,7 +36,7 @@ namespace AspeClient.Rozpocet
     /// <summary>
     /// Zobrazeni stromu polozek rozpoctu
     /// </summary>
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         #region ParovaniKategorieJedna
 

@@ -19,7 +19,7 @@ namespace AspeClient.Rozpocet
 	/// <summary>
 	/// strom rozpoctu
 	/// </summary>
-	public partial class RozpocetStrom : TreeViewACasOsa
+	public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
 	{
 		#region prepocet cen
 

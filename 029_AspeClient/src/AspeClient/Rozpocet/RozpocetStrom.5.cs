@@ -22,7 +22,7 @@ namespace AspeClient.Rozpocet
     /// <summary>
     /// TreeView konkretního finančího programu 
     /// </summary>
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
 	{
 		#region "context menu items"
 		private void _mnCmdZmenaUdajuPRDleDZ_Click(object sender, System.EventArgs e)

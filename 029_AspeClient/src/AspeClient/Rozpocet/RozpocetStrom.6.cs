@@ -14,7 +14,7 @@ using AspeServer.Global;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
 
         #region ContextMenu

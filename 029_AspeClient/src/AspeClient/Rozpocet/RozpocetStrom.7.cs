@@ -15,7 +15,7 @@ using Crownwood.Magic.Menus;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         /// <summary>
         /// Vraci objekt ktery je vytvoren podle potrebneho popMenu v kontextu volani

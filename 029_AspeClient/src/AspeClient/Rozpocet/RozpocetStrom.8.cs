@@ -58,7 +58,7 @@ using KeyNotFoundException = System.Collections.Generic.KeyNotFoundException;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         public static bool radit_podle_por_cisel = true;
 

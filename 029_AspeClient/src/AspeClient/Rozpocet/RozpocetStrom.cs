@@ -41,7 +41,7 @@ using AspeClient.Rozpocet.ucUdaje.PR;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : AspeClient.SdileneCtrls.Harmonogramy.TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         #region TreeView eventy
         /// <summary>

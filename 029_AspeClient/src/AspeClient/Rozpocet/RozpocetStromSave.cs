@@ -15,7 +15,7 @@ using AspeClient.SdileneCtrls;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         /// <summary>
         /// Saves or discards the edits of the selected tree node, depending on dlgRes. It returns

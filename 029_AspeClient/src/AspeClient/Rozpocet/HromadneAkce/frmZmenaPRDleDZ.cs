@@ -514,7 +514,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
     {
       // Expects the variant's parent to be an IZakazka. object.Equals is false when the property
       // is null or not a boolean true.
-      return object.Equals(((IZakazka)((IPrvek)this.AktualniV.Varianta.IVar).Parent as IZakazka).VratVlastnost("alt_jazyk"), true);
+      return object.Equals(((IZakazka)((IPrvek)AktualniV.Varianta.IVar).Parent as IZakazka).VratVlastnost("alt_jazyk"), true);
     }
     #endregion
 

@@ -88,7 +88,7 @@ namespace AspeClient.Rozpocet.Oceneni {
             }
 
             if (_tu == TYP_UZLU.ETAPA) { //objekt
-                this.MyPrvek = this.AktualniV.Varianta.IVar.VratEtapu(_kod_u);
+                this.MyPrvek = AktualniV.Varianta.IVar.VratEtapu(_kod_u);
                 System.Data.DataSet datObjekt = MyPrvek.VratVlastnostiProUdaje();
                 this.textBoxZaZhotovitele.Text = datObjekt.Tables[0].Rows[0]["za_zhotovitele"].ToString().Trim();
                 this.textBoxFunkceZaZhotovitele.Text = datObjekt.Tables[0].Rows[0]["za_zhot_f"].ToString().Trim();
@@ -212,7 +212,7 @@ namespace AspeClient.Rozpocet.Oceneni {
                 // For an object, the classifier comes from the object itself. It is bound to the
                 // current variant and the object's key before the panel is initialised for it.
                 this.Izatr = this.MyPrvek.VratZa3dovac;
-                this.Izatr.KodVariantyPriZatrideniNaObjektu = this.AktualniV.Varianta.KodVety;
+                this.Izatr.KodVariantyPriZatrideniNaObjektu = AktualniV.Varianta.KodVety;
                 this.ucCisZatrideniCHK1.InitUI(this.Izatr, ((AspeServer.Interface.IRstrom)this.MyPrvek).KodVety, true);
             }
         }
@@ -228,7 +228,7 @@ namespace AspeClient.Rozpocet.Oceneni {
             if (System.ComponentModel.LicenseManager.UsageMode != System.ComponentModel.LicenseUsageMode.Designtime) {
                 this.tu = _tu;
                 this.kod_u = _kod_u;
-                this.kodVarianty = this.AktualniV.Varianta.IVar.KodVety;
+                this.kodVarianty = AktualniV.Varianta.IVar.KodVety;
 
                 this.inicializujControls();
 
@@ -246,12 +246,12 @@ namespace AspeClient.Rozpocet.Oceneni {
                     if (this.tabControl1.Contains(tpTELDAREL)) this.tabControl1.TabPages.Remove(tpTELDAREL);
                 }
 
-                this.Izatr = this.AktualniV.Varianta.IVar.VratZa3dovac;
-                this.Izatr.KodVariantyPriZatrideniNaObjektu = this.AktualniV.Varianta.KodVety;
+                this.Izatr = AktualniV.Varianta.IVar.VratZa3dovac;
+                this.Izatr.KodVariantyPriZatrideniNaObjektu = AktualniV.Varianta.KodVety;
                 // The classification panel is built in code only when classification bindings
                 // exist. NactiUdaje calls InitUI on it again for an object node, so that path
                 // relies on this control being present.
-                if (this.AktualniV.Varianta.IVar.VratZa3dovac.ExistujiVazbyProZa3deni()) {
+                if (AktualniV.Varianta.IVar.VratZa3dovac.ExistujiVazbyProZa3deni()) {
                     // For the variant-level classifier this names the table that is classified.
                     // The object path in NactiUdaje takes its classifier from the object instead
                     // and leaves this table unset.

@@ -73,7 +73,7 @@ namespace AspeClient.Rozpocet.PS
             InitializeComponent();
 
             // akt_var has to be set first, because the Nastav methods below read from it.
-            this.akt_var = this.AktualniV.Varianta.IVar;
+            this.akt_var = AktualniV.Varianta.IVar;
 
             NastavComboBoxPotreby();
             NastavCbVarianta();

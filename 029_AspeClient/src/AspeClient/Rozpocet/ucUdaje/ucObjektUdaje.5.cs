@@ -352,7 +352,7 @@ namespace AspeClient.Rozpocet.ucUdaje
 
         public AspeServer.Interface.IPrvek VratAktualniVariantu()
         {
-            return this.AktualniV.Varianta.IVar;
+            return AktualniV.Varianta.IVar;
         }
 
         #region "Kontextove menu napravne akce"

@@ -659,7 +659,7 @@ namespace AspeClient.Rozpocet.ucUdaje
             // For a schedule of type 1 whose schedule acts as an envelope, the completion date is
             // not editable here; the cast assumes the variant implements IPrvekHarmonogram
             // whenever typ_hgm is 1.
-            if ((_typ_hgm) && (this.AktualniV.Varianta.IVar as IPrvekHarmonogram).VratHgmJakoObalKrovka())
+            if ((_typ_hgm) && (AktualniV.Varianta.IVar as IPrvekHarmonogram).VratHgmJakoObalKrovka())
                 c1DateEditDokonceni.Enabled = false;
             else
                 c1DateEditDokonceni.Enabled = true;

@@ -137,7 +137,7 @@ namespace AspeClient.Rozpocet.Oceneni
             this.tbPopis = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.chbPopis = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.aspEdbCTypObjektu = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
-            this.aldemexDbCKomponent = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
+            this.aspeDbCKomponent = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
             this.chBTypObjektu = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.chBKomponent = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.chBSpravca = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
@@ -1564,7 +1564,7 @@ namespace AspeClient.Rozpocet.Oceneni
             this.helpProvider.SetShowHelp(this.chbZhotovitel7, ((bool)(resources.GetObject("chbZhotovitel7.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.chbZhotovitel7, resources.GetString("chbZhotovitel7.ToolTipTitle"));
             this.chbZhotovitel7.UseVisualStyleBackColor = true;
-            this.chbZhotovitel7.CheckedChanged += new System.EventHandler(this.aldemexCheckBox1_CheckedChanged);
+            this.chbZhotovitel7.CheckedChanged += new System.EventHandler(this.aspeCheckBox1_CheckedChanged);
             // 
             // tbZhotovitelPriloha7
             // 
@@ -1967,7 +1967,7 @@ namespace AspeClient.Rozpocet.Oceneni
             this.asPanelSpodni.Controls.Add(this.tbPopis);
             this.asPanelSpodni.Controls.Add(this.chbPopis);
             this.asPanelSpodni.Controls.Add(this.aspEdbCTypObjektu);
-            this.asPanelSpodni.Controls.Add(this.aldemexDbCKomponent);
+            this.asPanelSpodni.Controls.Add(this.aspeDbCKomponent);
             this.asPanelSpodni.Controls.Add(this.chBTypObjektu);
             this.asPanelSpodni.Controls.Add(this.chBKomponent);
             this.asPanelSpodni.Controls.Add(this.chBSpravca);
@@ -2063,13 +2063,13 @@ namespace AspeClient.Rozpocet.Oceneni
             this.helpProvider.SetShowHelp(this.aspEdbCTypObjektu, ((bool)(resources.GetObject("aspEdbCTypObjektu.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.aspEdbCTypObjektu, resources.GetString("aspEdbCTypObjektu.ToolTipTitle"));
             // 
-            // aldemexDbCKomponent
+            // aspeDbCKomponent
             // 
-            this.aldemexDbCKomponent.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            resources.ApplyResources(this.aldemexDbCKomponent, "aldemexDbCKomponent");
-            this.aldemexDbCKomponent.Name = "aldemexDbCKomponent";
-            this.helpProvider.SetShowHelp(this.aldemexDbCKomponent, ((bool)(resources.GetObject("aldemexDbCKomponent.ShowHelp"))));
-            this.toolTip.SetToolTipTitle(this.aldemexDbCKomponent, resources.GetString("aldemexDbCKomponent.ToolTipTitle"));
+            this.aspeDbCKomponent.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            resources.ApplyResources(this.aspeDbCKomponent, "aspeDbCKomponent");
+            this.aspeDbCKomponent.Name = "aspeDbCKomponent";
+            this.helpProvider.SetShowHelp(this.aspeDbCKomponent, ((bool)(resources.GetObject("aspeDbCKomponent.ShowHelp"))));
+            this.toolTip.SetToolTipTitle(this.aspeDbCKomponent, resources.GetString("aspeDbCKomponent.ToolTipTitle"));
             // 
             // chBTypObjektu
             // 

@@ -118,7 +118,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             // "pol_dod" set.
             cbProzatimniCena.Visible = this.AktVarianta.ProzatimniCeny && (bool)this.VetaDT.Rows[0]["pol_dod"];
 
-            if (this.AktualniV.Varianta.TypStav == Zakazky_VAR_typ_stav.UKONCENA)
+            if (AktualniV.Varianta.TypStav == Zakazky_VAR_typ_stav.UKONCENA)
                 cbProzatimniCena.Enabled = false;
             else
                 cbProzatimniCena.Enabled = (((byte)this.VetaDT.Rows[0]["prozatimni_cena"]) < 2);
@@ -261,7 +261,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             frmPoznamka1.textBox1.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
 
             // In realisation the note is read-only only when _udajeVRealizaci is set.
-            if (this.AktualniV.Varianta.TypStav == Zakazky_VAR_typ_stav.REALIZACE && _udajeVRealizaci)
+            if (AktualniV.Varianta.TypStav == Zakazky_VAR_typ_stav.REALIZACE && _udajeVRealizaci)
                 frmPoznamka1.textBox1.ReadOnly = true;
             else
                 frmPoznamka1.textBox1.ReadOnly = false;

@@ -525,7 +525,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             // The order number becomes read-only when it is numbered by hand from a code list, or
             // during pricing. Later rules can only add further locks and never unlock it.
             this.textBoxPorCislo.ReadOnly =
-                (typ_udrpc != DBNull.Value && typ_udrpc is byte && (byte)typ_udrpc == (byte)DRUH_PC.RUCNE_CISELNIKEM || this.AktualniV.Varianta.TypStav == Enums.Zakazky_VAR_typ_stav.STAV_KALKULACE_PRVERIFIKACE);
+                (typ_udrpc != DBNull.Value && typ_udrpc is byte && (byte)typ_udrpc == (byte)DRUH_PC.RUCNE_CISELNIKEM || AktualniV.Varianta.TypStav == Enums.Zakazky_VAR_typ_stav.STAV_KALKULACE_PRVERIFIKACE);
 
             if (uzelPredchVybrane.TypUzlu == TYP_UZLU.PS && (bool)dsInit.Tables["varianta"].Rows[0]["dedit_por_cis"])
                 textBoxPorCislo.ReadOnly = true;

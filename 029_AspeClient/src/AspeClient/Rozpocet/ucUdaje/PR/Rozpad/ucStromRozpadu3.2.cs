@@ -22,6 +22,32 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
 	/// </summary>
 	public partial class ucStromRozpadu3 : System.Windows.Forms.UserControl
     {        
+		// prvky, které InitializeComponent zakládá; jejich deklarace v kódu chyběly
+		private System.ComponentModel.Container components;
+		private System.Windows.Forms.ContextMenu contextMenuIkonyNovy;
+		private System.Windows.Forms.ContextMenu contextMenuNaPravejButton;
+		private C1.Win.C1FlexGrid.C1FlexGrid flex1;
+		private System.Windows.Forms.ImageList imageList2;
+		private System.Windows.Forms.ImageList imageListProFlexiGrid;
+		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem menuItemNova;
+		private System.Windows.Forms.MenuItem menuItemNovaKoren;
+		private System.Windows.Forms.MenuItem menuItemZrusit;
+		private System.Windows.Forms.ToolBarButton tbCopy;
+		private System.Windows.Forms.ToolBarButton tbbDelete;
+		private System.Windows.Forms.ToolBarButton tbbNew;
+		private System.Windows.Forms.ToolBar toolBar1;
+		private System.Windows.Forms.ToolBarButton toolBarButton1;
+		private System.Windows.Forms.ToolBarButton toolBarButton2;
+		private System.Windows.Forms.ToolBarButton toolBarButton3;
+		private System.Windows.Forms.ToolBarButton toolBarButton4;
+		private System.Windows.Forms.ToolBarButton toolBarButton7;
+		private System.Windows.Forms.ToolBarButton toolBarButtonS;
+		private System.Windows.Forms.ToolTip toolTip1;
+
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
