@@ -825,26 +825,6 @@ namespace AspeClient.Rozpocet
 
         #region Pop-up metody
 
-        /// <summary>
-        /// Menu tag: the node to create under, the type to create, whether it is an addendum item,
-        /// and whether it is a sibling command.
-        /// </summary>
-        private class TagMenu
-        {
-            public TagMenu(TreeNode ztn, TYP_UZLU ztyp, bool dodatek, bool stejna_uroven)
-            {
-                zdrojovyNode = ztn;
-                zakladanyTypUzlu = ztyp;
-                this.dodatkem = dodatek;
-                this.stejnaUroven = stejna_uroven;
-            }
-
-            public TreeNode zdrojovyNode;
-            public TYP_UZLU zakladanyTypUzlu;
-            public bool dodatkem;
-            public bool stejnaUroven;
-        }
-
 
         /// <summary>
         /// Založí nový uzel podle vybraného předka

@@ -20,18 +20,6 @@ namespace AspeClient.MR.dodatky
 	/// </summary>
 	public partial class DodatkyTabsUdaje : AspeBaseControl
 	{
-        struct SloupecGridu
-        {
-            public string nazev_sloupce;
-            public int index_sloupce;
-            public string id;
-            public string edit;
-            public int iSirkaSloupce;
-            public bool visible;
-            public string DataType;
-            public C1.Win.C1FlexGrid.TextAlignEnum TextAlign;
-        }
-
 		private void nactiKonfiguraci( C1.Win.C1FlexGrid.C1FlexGrid grid, string konfig ) 
 		{  
 			object xmlT = null;
