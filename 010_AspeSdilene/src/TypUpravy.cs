@@ -51,6 +51,22 @@ namespace AspeSdilene
         Green = 19,
         // názvy, které používá klient (038)
         Corrected = Oprava,
-        Smazano = 20
+        Smazano = 20,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        AmendSame1 = 21,
+        Editovat_Existujici = 22,
+        NaseUprava = 23,
+        Pridan = Pridani,
+        Pridana = Pridani,
+        PridanoNove = 26,
+        Smazat = 27,
+        Udelat = 28,
+        Upravovana = 29,
+        Vetveni_pro_mame = 30,
+        Zmenen = Zmena,
+        doplneni = Doplneni,
+        err_nevedomaUdalost = 32,
+        pridany_args = 33,
+        uprava = Uprava,
     }
 }

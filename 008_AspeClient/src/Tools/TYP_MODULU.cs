@@ -57,5 +57,19 @@ namespace AspeClient.Tools
 								// names under which the schedule controller (038, PropojovacStromOsa) tells its modules apart:
 								// the budget tree (029 creates it with ROZPOCET) and the production plan's schedule (VyrPlanItem bars)
 								STROM_ROZPOCTU = ROZPOCET,
-								OBLAST_HARMONOGRAMU = VYROBNIPLAN	}
+								OBLAST_HARMONOGRAMU = VYROBNIPLAN,
+								// používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+								ASPE_ADP = 29,
+								ASPE_LITE = 30,
+								DODATKY_STAVEB = 31,
+								MR = REALIZACE,
+								ModulZBV = ZBV,
+								OBEZ = 34,
+								Oceneni = 35,
+								PR = 36,
+								Planovani = 37,
+								REALIZACE_NAKLADY_POSTUP_VYSTAVBY = 38,
+								REALIZACE_NAKL_DODATKY = 39,
+								Zakazka = 40,
+    }
 }

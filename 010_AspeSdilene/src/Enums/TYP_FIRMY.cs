@@ -15,5 +15,14 @@ namespace AspeSdilene.Enums
         STAVEBNI_FIRMA = 7,
         SUBDODAVATEL = 8,
         ZHOTOVITEL = 9,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Firma = 10,
+        PRODEJCE = 11,
+        Proizvodni = 12,
+        TFZHOTOVITEL = 13,
+        TF_BEZ_TYPU = 14,
+        TF_INVESTOR = 15,
+        TypFirmyDodavatelSubdod = 16,
+        Zhotovitel = ZHOTOVITEL,
     }
 }

@@ -33,5 +33,11 @@ namespace AspeSdilene.Enums
         XC4ToFaUN = UNCEFACT,
         Tun_v6 = 21,
         Tun_AnuCAD = 22,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        AspeWebView = 23,
+        JKL = 24,
+        Nedefinovana = 25,
+        Stavebni = 26,
+        VobchodMMR = 27,
     }
 }

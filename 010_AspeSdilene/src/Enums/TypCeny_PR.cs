@@ -15,5 +15,21 @@ namespace AspeSdilene.Enums
         HZ_predane = 9,
         OdhadovanehoCeniku = 10,
         Vypoctova = 11,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Autorska = 12,
+        Combo = 13,
+        DetailniOcenovac = 14,
+        LS = 15,
+        LSAPR_Rozpisem = 16,
+        PRKalkulace = 17,
+        Pausal = 18,
+        Pozice = 19,
+        Realizacni = 20,
+        Rozpad = 21,
+        Rozpadem = 22,
+        Rozpadova = 23,
+        Rozpis = 24,
+        Standardni = 25,
+        UZIVATELOVA = 26,
     }
 }

@@ -40,5 +40,19 @@ namespace AspeSdilene.Enums
         VRN_MALE = 31,
         VRN_NEUZNATELNE = 32,
         ZiskovaMarge = 33,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Cas = 34,
+        MateriálPR = 35,
+        NC = Nc,
+        NC_Subd = 36,
+        NN = 37,
+        NO_Nezakl_Naklady = 38,
+        Neznamy = 39,
+        OC = Oc,
+        OC_Fix = 40,
+        OC_Nakl_dopr_RezijniMat = 41,
+        Subdodavky = 42,
+        TypPKV_INTERN_VEREJ_VV = 43,
+        TypPKV_VLASTNY = 44,
     }
 }
