@@ -100,5 +100,10 @@ namespace AspeSdilene
         neznamaChyba = NeznamaChyba,
         spatnePouziti = 94,
         zmena_configu = 95,
+        // používá klient: číselníky (020 ucCisBase: nejednoznačný klíč, chyba založení a uložení věty), správce (031 WinUsersControl: mazání)
+        UNIQUE_CONSTRAINT_VIOLATION = 96,
+        INSERT_FAILED = 97,
+        UPDATE_FAILED = 98,
+        DELETE = SPRAVCE_CHYBA_MAZANI,
     }
 }

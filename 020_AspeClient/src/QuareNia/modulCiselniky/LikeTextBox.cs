@@ -268,7 +268,7 @@ namespace AspeClient.modulCiselniky
 
         /// <summary>
         /// Reads column sqlExpression of the current record. Returns the default string when no
-        /// code is set, no value is found, or a AldemexException is thrown.
+        /// code is set, no value is found, or a AspeException is thrown.
         /// </summary>
         public string SecondTextBoxString(string sqlExpression)
         {
@@ -281,7 +281,7 @@ namespace AspeClient.modulCiselniky
                     kod = GlobalMethods.VratHodnotuPodleKodu((int)kodX, lookTableName, sqlExpression);
                 }
             }
-            catch (AldemexSdilene.AldemexException) { }
+            catch (AspeSdilene.AspeException) { }
 
             if (kod != null)
                 return kod.ToString().TrimEnd();

@@ -841,9 +841,9 @@ namespace AspeClient.modulCiselniky
 				tVKategorie.ExpandAll();
 
 			}
-			catch (AldemexSdilene.AldemexException ae)
+			catch (AspeSdilene.AspeException ae)
 			{
-				if (ae.ID == AldemexSdilene.ErrorID.AllOkWithWarning)
+				if (ae.ID == AspeSdilene.ErrorID.AllOkWithWarning)
 				{
 					MessageBox.Show(ae.Message);
 				}
@@ -1055,9 +1055,9 @@ namespace AspeClient.modulCiselniky
 							rootNode.Expand();
 						}
 					}
-					catch (AldemexSdilene.AldemexException ae)
+					catch (AspeSdilene.AspeException ae)
 					{
-						if (ae.ID == AldemexSdilene.ErrorID.AllOkWithWarning)
+						if (ae.ID == AspeSdilene.ErrorID.AllOkWithWarning)
 						{
 							MessageBox.Show(ae.Message);
 							throw;
@@ -1265,7 +1265,7 @@ namespace AspeClient.modulCiselniky
 								}
 								((Control)c1TrueDBGrid1).ResumeLayout();
 							}
-							catch(AldemexException)
+							catch(AspeException)
 							{
 								MessageBox.Show(StringResource.GetString("strTable") + tabulka2 + StringResource.GetString("strDoesntContainColumns"));
 							}

@@ -82,6 +82,7 @@ namespace AspeClient.modulCiselniky.pgs
         private bool _MinimalUI;
         private bool _ReadOnlyMode;
         private bool _spusteno;
+        private bool _ZobrazitKod;
 
         #endregion
 
@@ -255,11 +256,24 @@ namespace AspeClient.modulCiselniky.pgs
             }
         }
 
-        /// <summary>Řádek zobrazené věty (null bez věty).</summary>
+        /// <summary>
+        /// Řádek zobrazené věty (null bez věty); stránka bez editačního panelu ho bere ze seznamu.
+        /// </summary>
         [Browsable(false)]
         public DataRow Veta
         {
-            get { return _ucBase == null ? null : _ucBase.Row0; }
+            get
+            {
+                if (_ucBase != null)
+                    return _ucBase.Row0;
+                DataSet ds = dsGrid != null ? dsGrid : (xGrid != null ? xGrid.DataSet : null);
+                if (ds == null || ds.Tables.Count == 0 || !ds.Tables[0].Columns.Contains("kod"))
+                    return null;
+                foreach (DataRow r in ds.Tables[0].Rows)
+                    if (r["kod"] != DBNull.Value && Convert.ToInt32(r["kod"]) == m_KodVety)
+                        return r;
+                return null;
+            }
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -291,6 +305,28 @@ namespace AspeClient.modulCiselniky.pgs
                 if (xGrid != null)
                     xGrid.ZobrazitCheckboxy = value;
             }
+        }
+
+        /// <summary>Seznam ukazuje i sloupec kod (jinak jen sloupce podle vzhledu ze serveru).</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [Browsable(false)]
+        public bool ZobrazitKod
+        {
+            get { return _ZobrazitKod; }
+            set
+            {
+                _ZobrazitKod = value;
+                UkazSloupecKod();
+            }
+        }
+
+        private void UkazSloupecKod()
+        {
+            if (xGrid == null || !_ZobrazitKod)
+                return;
+            foreach (C1.Win.C1TrueDBGrid.C1DataColumn c in xGrid.grid.Columns)
+                if (c.DataField == "kod")
+                    xGrid.grid.Splits[0].DisplayColumns[c].Visible = true;
         }
 
         /// <summary>Zmenšené rozhraní: bez stavového řádku.</summary>
@@ -377,7 +413,7 @@ namespace AspeClient.modulCiselniky.pgs
         {
             if (mdataGrid2 == null || modulCiselnik == null)
                 return;
-            dsGrid = modulCiselnik.VratVetu("1=1");
+            dsGrid = modulCiselnik.VratVetu(string.IsNullOrEmpty(GridWhere) ? "1=1" : GridWhere);
             mdataGrid2.DataSource = dsGrid;
             if (dsGrid.Tables.Count > 0)
                 mdataGrid2.DataMember = dsGrid.Tables[0].TableName;
@@ -409,6 +445,7 @@ namespace AspeClient.modulCiselniky.pgs
                 return;
             IgnoreRowColChanged = true;
             SetXGridDS();
+            UkazSloupecKod();
             if (m_KodVety > 0)
                 xGrid.KodVybranehoRadku = m_KodVety;
             IgnoreRowColChanged = false;

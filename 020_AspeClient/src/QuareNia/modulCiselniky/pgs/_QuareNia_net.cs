@@ -165,7 +165,7 @@ namespace AspeClient.modulCiselniky.pgs {
 		{
 			// Unhooks the handler added in SetXGridDS so that a restarted module does not fire it
 			// twice.
-			xGrid.RowColChanged -= new QuareNia.SdileneCtrls.MR.XGrid.RowColChangedHandler(xGrid_RowColChangedAktivity);
+			xGrid.RowColChanged -= new AspeClient.SdileneCtrls.MR.XGrid.RowColChangedHandler(xGrid_RowColChangedAktivity);
 			base.StopModul();
 			Tools.SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikZmenyAktivit();
 		}
@@ -179,10 +179,10 @@ namespace AspeClient.modulCiselniky.pgs {
 		    // Limits the grid to the change records of this single budget item.
 		    CisXGrid.GridWhere = "k_polozka = " + this.kod_pol;
 			xGrid.NastavArgumenty(CisXGrid,"CiselnikZmenyAktivitXGrid");
-            xGrid.RowColChanged += new QuareNia.SdileneCtrls.MR.XGrid.RowColChangedHandler(xGrid_RowColChangedAktivity);
+            xGrid.RowColChanged += new AspeClient.SdileneCtrls.MR.XGrid.RowColChangedHandler(xGrid_RowColChangedAktivity);
 		}
 
-        private void xGrid_RowColChangedAktivity(object sender, QuareNia.SdileneCtrls.MR.XGrid.SelectEventArgs e)
+        private void xGrid_RowColChangedAktivity(object sender, AspeClient.SdileneCtrls.MR.XGrid.SelectEventArgs e)
         {
             bool existujePoddalsi = false;
             // Reset first so that OnEnableButtons cannot re-enable the buttons after moving to a

@@ -110,7 +110,7 @@ namespace AspeClient.modulCiselniky.pgs
                         tabControl1.SelectedIndex = 0;
                         tabControl1.SelectedTab = this.tabPageSeznam;
                     }
-                    catch (AldemexException e)
+                    catch (AspeException e)
                     {
                         // A delete error whose message contains "REFERENCE" after its first
                         // character is shown as a consistency violation rather than as raw

@@ -443,7 +443,7 @@ namespace AspeClient.modulCiselniky.pgs
 			set	{_ZmenenaStruktura = value;}
 		}
 
-		[AldemexSdilene.Modify( "QX", "20.10.2004",  AldemexSdilene.TypUpravy.Oprava,
+		[AspeSdilene.Modify( "QX", "20.10.2004",  AspeSdilene.TypUpravy.Oprava,
 		 Popis="vytvoreno nove uv_, uf_, pridany sloupce, zmenena konfigurace")]
 		protected override void SetXGridDS()
 		{
@@ -605,7 +605,7 @@ namespace AspeClient.modulCiselniky.pgs
 					xGrid.IndexVybranehoRadku = this.m_KodVety;
 				}
 			}
-			catch (AldemexException upEx)
+			catch (AspeException upEx)
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
@@ -642,7 +642,7 @@ namespace AspeClient.modulCiselniky.pgs
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
 			}
-			catch (AldemexException upEx)
+			catch (AspeException upEx)
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
@@ -673,7 +673,7 @@ namespace AspeClient.modulCiselniky.pgs
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
 			}
-			catch (AldemexException upEx)
+			catch (AspeException upEx)
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
@@ -709,7 +709,7 @@ namespace AspeClient.modulCiselniky.pgs
 				}
 
 			}
-			catch (AldemexException upEx)
+			catch (AspeException upEx)
 			{
 				QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(upEx));				
 			}

@@ -361,7 +361,7 @@ namespace AspeClient.modulCiselniky.ucCis
                     }
                     ms.Close();
                 }
-                catch (AldemexSdilene.AldemexException ex)
+                catch (AspeSdilene.AspeException ex)
                 {
                     QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this,new System.Threading.ThreadExceptionEventArgs(ex));
                     // After a handled error all three columns are cleared together, so the row

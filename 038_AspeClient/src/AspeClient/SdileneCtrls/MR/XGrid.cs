@@ -25,6 +25,14 @@ namespace AspeClient.SdileneCtrls.MR
 
 		public event RowChangedHandler RowChanged;
 
+		public delegate void RowColChangedHandler(object sender, SelectEventArgs e);
+		/// <summary>Uživatel vybral jiný řádek (hlásí se spolu s RowChanged).</summary>
+		public event RowColChangedHandler RowColChanged;
+
+		public delegate void AfterFilterHandler(object sender, EventArgs e);
+		/// <summary>Data se načetla znovu podle filtrů sloupců.</summary>
+		public event AfterFilterHandler AfterFilter;
+
 		/// <summary>Sloupec zaškrtnutí řádku (ZobrazitCheckboxy).</summary>
 		private const string SloupecOznaceno = "xgrid_oznaceno";
 
@@ -414,6 +422,7 @@ namespace AspeClient.SdileneCtrls.MR
 			IndexPredchoziho = posledniRadek;
 			posledniRadek = radek;
 			if (RowChanged != null) RowChanged(this, new SelectEventArgs());
+			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs());
 		}
 
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
@@ -432,6 +441,7 @@ namespace AspeClient.SdileneCtrls.MR
 				nastaveni.NastaveniFiltrovani.Rows.Add(f);
 			}
 			Obnov();
+			if (AfterFilter != null) AfterFilter(this, EventArgs.Empty);
 		}
 
 		/// <summary>Po posunu na konec načtených řádků se dočte další stránka.</summary>
