@@ -125,5 +125,10 @@ namespace AspeSdilene
         err_hgm_uzel_element_neexistuje = 117,
         kodUzivateleNotFound = 118,
         nullParametrArchivDB = 119,
+        // používá klient: číselníky (020 ucCisBase: nejednoznačný klíč, chyba založení a uložení věty), správce (031 WinUsersControl: mazání)
+        UNIQUE_CONSTRAINT_VIOLATION = 120,
+        INSERT_FAILED = 121,
+        UPDATE_FAILED = 122,
+        DELETE = SPRAVCE_CHYBA_MAZANI,
     }
 }
