@@ -397,5 +397,22 @@ namespace AspeSdilene.Enums
         REGULACNI = 418,
         HARM_PLAN_STAV = 419,
         HARM_PLAN_PHASE = 420,
+        // používá klient (021, datové základny): jména typů DZ z jiné verze, na hodnoty, které čte server
+        // (modulDatoveZakladny.VratIXGrid: DZ, Agregace, HmotyDZ, Mzdy, Stroje, Ostatni, StavbaDZ)
+        Datova_Zakladna = DZ, DatovaZakladna = DZ, DATOVAZAKLADNA = DZ, DatoveZakladny = DZ, t_DatovaZakladna = DZ,
+        STR_DAT_ZAKLADNA = DZ, SPOLECNADZ = DZ, AGR_Kmen_StromDZ = DZ, UZEL_DZ = UzelDZ,
+        DZAgregace = Agregace, t_Agregace = Agregace, AGR_Kmen_AGREGACE = Agregace, D_AGREGACE_SPEC_SEZNAM = Agregace,
+        UzelAgregace = DZ_UzelAgregace, UZEL_AGREGACE = DZ_UzelAgregace, UZEL_AGREGACE_DZ = DZ_UzelAgregace,
+        Hmota = HmotyDZ, Hmoty_polozka = HmotyDZ, DZHmota = HmotyDZ, t_Hmoty = HmotyDZ, HMOTY_DZ = HmotyDZ,
+        AGR_Kmen_HMOTY = HmotyDZ, STV_HMOTY = HmotyDZ, D_CU_HMOTA_SEZNAM = HmotyDZ,
+        UzelHmoty = DZ_UzelHmota, ST_UZEL_HMOTA_SEZNAM = StavbaDZ,
+        Mzda = Mzdy, Profese = Mzdy, DZProfese = Mzdy, t_Mzdy = Mzdy, MZDY_DZ = Mzdy, AGR_Kmen_MZDY = Mzdy,
+        STV_MZDY = Mzdy, D_CU_MZDA_SEZNAM = Mzdy,
+        Stroj = Stroje, DZStroj = Stroje, t_Stroje = Stroje, STROJE_DZ = Stroje, AGR_Kmen_STROJE = Stroje,
+        STV_STROJE = Stroje, D_CU_STROJ_SEZNAM = Stroje,
+        DZOstatni = Ostatni, t_Ostatni = Ostatni, OSTATNI_DZ = Ostatni, AGR_Kmen_OSTATNI = Ostatni,
+        STV_OSTATNI = Ostatni, D_CU_OSTATNI_SEZNAM = Ostatni,
+        Neurceno = NEURCENO, Zarizeni = ZARIZENI,
+        Aucelkalkulu = 421, // uzel "účel kalkulu" ve stromu DZ (FormDZ.11)
     }
 }

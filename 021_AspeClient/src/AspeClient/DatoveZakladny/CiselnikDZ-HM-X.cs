@@ -19,53 +19,6 @@ namespace AspeClient.DatoveZakladny
 	public partial class CiselnikDZ : AspeBaseForm
     {
         /// <summary>
-        /// Údaje uzlu ve stromu struktury hmot
-        /// </summary>
-        private class stNodAgr
-        {
-            /// <summary>
-            /// kod is the node's key. It is passed to the server as the parent when the node's
-            /// children are loaded.
-            /// </summary>
-            public int kod;
-            public int kodPredch;
-            /// <summary>
-            /// indexPozice is the dotted path of the node, such as "1.4.2". It is sent as a tree
-            /// filter and compared when marks are searched.
-            /// </summary>
-            public string indexPozice;
-            public string nazev;
-            public string popis;
-            public _typUzlu typ;
-            /// <summary>
-            /// kodDz is the DZ the node belongs to. It stays 0 when the six-argument constructor is
-            /// used.
-            /// </summary>
-            public int kodDz;
-
-            public stNodAgr(int vkod, int vkodpredch, string vnazev, string vpopis, string vindexpozice, _typUzlu vtyp)
-            {
-                kodPredch = vkodpredch;
-                kod = vkod;
-                indexPozice = vindexpozice;
-                nazev = vnazev;
-                popis = vpopis;
-                typ = vtyp;
-            }
-
-            public stNodAgr(int vkod, int vkodpredch, string vnazev, string vpopis, string vindexpozice, _typUzlu vtyp, int vkodDz)
-            {
-                kodPredch = vkodpredch;
-                kod = vkod;
-                indexPozice = vindexpozice;
-                nazev = vnazev;
-                popis = vpopis;
-                typ = vtyp;
-                kodDz = vkodDz;
-            }
-        }
-
-        /// <summary>
         /// Popis filtrovacího atributu hmoty
         /// </summary>
         private class atributyValue
@@ -88,4 +41,72 @@ namespace AspeClient.DatoveZakladny
             }
         }
     }
+    /// <summary>
+    /// Údaje uzlu ve stromu struktury hmot
+    /// </summary>
+    /// (Je společný pro CiselnikDZ a FormDZ; FormDZ k němu přidává příznaky isStavDataSync a isURS.)
+    public class stNodAgr
+    {
+        /// <summary>
+        /// kod is the node's key. It is passed to the server as the parent when the node's
+        /// children are loaded.
+        /// </summary>
+        public int kod;
+        public int kodPredch;
+        /// <summary>
+        /// indexPozice is the dotted path of the node, such as "1.4.2". It is sent as a tree
+        /// filter and compared when marks are searched.
+        /// </summary>
+        public string indexPozice;
+        public string nazev;
+        public string popis;
+        public _typUzlu typ;
+        /// <summary>
+        /// kodDz is the DZ the node belongs to. It stays 0 when the six-argument constructor is
+        /// used.
+        /// </summary>
+        public int kodDz;
+
+        public stNodAgr(int vkod, int vkodpredch, string vnazev, string vpopis, string vindexpozice, _typUzlu vtyp)
+        {
+            kodPredch = vkodpredch;
+            kod = vkod;
+            indexPozice = vindexpozice;
+            nazev = vnazev;
+            popis = vpopis;
+            typ = vtyp;
+        }
+
+        public stNodAgr(int vkod, int vkodpredch, string vnazev, string vpopis, string vindexpozice, _typUzlu vtyp, int vkodDz)
+        {
+            kodPredch = vkodpredch;
+            kod = vkod;
+            indexPozice = vindexpozice;
+            nazev = vnazev;
+            popis = vpopis;
+            typ = vtyp;
+            kodDz = vkodDz;
+        }
+        /// <summary>
+        /// isStavDataSync marks a node of a database synchronised from StavData; isURS one of an
+        /// URS database. Both are handed on to the node's children.
+        /// </summary>
+        public bool isStavDataSync;
+        public bool isURS;
+
+        public stNodAgr(int vkod, int vkodpredch, string vnazev, string vpopis, string vindexpozice, _typUzlu vtyp, bool vIsStavDataSync, bool vIsURS)
+            : this(vkod, vkodpredch, vnazev, vpopis, vindexpozice, vtyp)
+        {
+            isStavDataSync = vIsStavDataSync;
+            isURS = vIsURS;
+        }
+
+        public stNodAgr(int vkod, int vkodpredch, string vnazev, string vpopis, string vindexpozice, _typUzlu vtyp, int vkodDz, bool vIsStavDataSync, bool vIsURS)
+            : this(vkod, vkodpredch, vnazev, vpopis, vindexpozice, vtyp, vkodDz)
+        {
+            isStavDataSync = vIsStavDataSync;
+            isURS = vIsURS;
+        }
+    }
+
 }

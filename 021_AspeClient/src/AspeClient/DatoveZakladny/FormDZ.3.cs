@@ -48,7 +48,7 @@ namespace AspeClient.DatoveZakladny
                 // Leaving a database node for any other node type stores the hidden-database state
                 // first. oldSelection is advanced only here and in the DatovaZakladna branch, so
                 // the save runs once per move away from a database node.
-                if (oldSelection != null && (oldSelection.Tag as stNodAgr).typ == Agregace._typUzlu.DatovaZakladna && (this.treeView1.SelectedNode.Tag as stNodAgr).typ != Agregace._typUzlu.DatovaZakladna) //pokud tak ulozim skryte datovky
+                if (oldSelection != null && (oldSelection.Tag as stNodAgr).typ == _typUzlu.DatovaZakladna && (this.treeView1.SelectedNode.Tag as stNodAgr).typ != _typUzlu.DatovaZakladna) //pokud tak ulozim skryte datovky
                 {
                     UlozSkryteDatovky();
                     oldSelection = this.treeView1.SelectedNode;    
@@ -233,7 +233,7 @@ namespace AspeClient.DatoveZakladny
                     // built from the row columns.
                     DataRow dr = ((DataTable)this.xGrid1.grid.DataSource).Rows[this.xGrid1.grid.Row];
 
-                    posledniVybranyNode_Grid =new stNodAgr(xGrid1.KodVybranehoRadku, -1, dr["d_str_dz_jazyk_nazev"].ToString().Trim(), dr["d_str_dz_znacka"].ToString().Trim(), dr["d_str_dz_index_pozice"].ToString().Trim(), AspeServer.Interface.Agregace._typUzlu.DatovaZakladna, 0); 
+                    posledniVybranyNode_Grid =new stNodAgr(xGrid1.KodVybranehoRadku, -1, dr["d_str_dz_jazyk_nazev"].ToString().Trim(), dr["d_str_dz_znacka"].ToString().Trim(), dr["d_str_dz_index_pozice"].ToString().Trim(), _typUzlu.DatovaZakladna, 0); 
                 }
                 this.Cursor = Cursors.Default;
             }
@@ -274,7 +274,7 @@ namespace AspeClient.DatoveZakladny
                             if (dt.Rows.Count > 0)
                             {
                                 DataRow dr = dt.Rows[this.xGrid1.grid.Row];
-                                posledniVybranyNode_Grid = new stNodAgr(xGrid1.KodVybranehoRadku, -1, dr["d_str_dz_jazyk_nazev"].ToString().Trim(), dr["d_str_dz_znacka"].ToString().Trim(), dr["d_str_dz_index_pozice"].ToString().Trim(), AspeServer.Interface.Agregace._typUzlu.DatovaZakladna, 0);
+                                posledniVybranyNode_Grid = new stNodAgr(xGrid1.KodVybranehoRadku, -1, dr["d_str_dz_jazyk_nazev"].ToString().Trim(), dr["d_str_dz_znacka"].ToString().Trim(), dr["d_str_dz_index_pozice"].ToString().Trim(), _typUzlu.DatovaZakladna, 0);
                             }
                             
 
@@ -350,7 +350,7 @@ namespace AspeClient.DatoveZakladny
                                            string.Format("{0} - {1}", drUpr["d_str_dz_znacka"],
                                                          drUpr["d_str_dz_jazyk_nazev"]),
                                            drUpr["d_str_dz_index_pozice"].ToString(),
-                                           AspeServer.Interface.Agregace._typUzlu.DatovaZakladna);
+                                           _typUzlu.DatovaZakladna);
                     }
                     else
                         return;

@@ -1,17 +1,4 @@
-using System.Windows.Forms;
-using C1.Win.C1TrueDBGrid;
-using SdileneCtrls.DataVazbaZIcons;
-using SdileneCtrls;
-using QuareNia.modulAldemex.UzitecneTridy;
-using AldemexServer.Interface;
-using QuareNia.DatoveZakladny.SyncChanges;
-using Aspose.Cells;
-using C1.Win.C1Input;
-using C1.Win.C1TrueDBGrid.Util;
-using modulCiselniky;
-using SymMathLib;
-
-namespace QuareNia.DatoveZakladny
+namespace AspeClient.DatoveZakladny
 {
     /// <summary>
     /// The numeric values are fixed explicitly, so they must stay the same wherever they are stored

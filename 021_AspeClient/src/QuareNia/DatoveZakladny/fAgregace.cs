@@ -1,10 +1,7 @@
 #define TRACE
-using QuareNia;
-using QuareNia.Tools;
-using AldemexServer.Interface;
-using AldemexServerTools.CapService;
-using AldemexSdilene.Enums;
-using AldemexSdilene.Tools;
+using AspeClient.Tools;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
 using System;
@@ -15,9 +12,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-namespace QuareNia.DatoveZakladny
+namespace AspeClient.DatoveZakladny
 {
-	public partial class fAgregace : AldemexBaseControl
+	public partial class fAgregace : AspeBaseControl
 	{
 		/// <summary>
 		/// Opens the catalogue picker for one breakdown row and copies the chosen item's mark,
