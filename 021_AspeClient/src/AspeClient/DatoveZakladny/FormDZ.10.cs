@@ -10,7 +10,6 @@ using System.Runtime.Remoting.Messaging;
 
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 
 using C1.Win.C1Command;

@@ -12,14 +12,8 @@ using System.Threading;
 using System.Xml;
 using System.Text;
 
-using SdileneCtrls.Cursors;
-using SdileneCtrls.ControlTools;
 using AspeSdilene;
-using AspeSdilene.SQL;
 using AspeClient.Tools;
-using AspeClient.Tools.Enums;
-using AspeClient.SQL;
-using AspeClient.XMLCfg;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls;
 using ICSharpCode.SharpZipLib.Zip;

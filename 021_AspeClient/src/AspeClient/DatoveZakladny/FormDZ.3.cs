@@ -6,25 +6,14 @@ using AspeClient.SdileneCtrls.TabControls;
 using C1.Win.C1TrueDBGrid;
 using AspeServer.Interface;
 using System.Collections;
-using AspeClient.Tools.ZobrazeniFormulareSpolecna;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.SdileneCtrls;
 using C1.Win.C1Input;
 using AspeClient.DatoveZakladny.komponenty;
-using AspeClient.Tools.ZobrazeniQueryGrid;
-using AspePomocneFunkce;
 using AspeSdilene.Enums;
 using AspeServer;
-using AspeServer.Excel;
-using AspeServer.Interface.TypyZaznamu;
-using AspeServer.ModuleServices;
-using AspeServer.Services;
-using AspeServer.Services.Importing;
-using AspeServer.Services.Interface;
-using AspeServer.Services.Utils;
 using ICSharpCode.SharpZipLib.Zip;
 using AspeClient.Tools;
-using AspeServer.Write;
 
 
 

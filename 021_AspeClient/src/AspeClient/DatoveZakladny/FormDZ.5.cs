@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using StringResources;
 using AspeSdilene;
 using AspeClient.Tools;
 using System.Collections;

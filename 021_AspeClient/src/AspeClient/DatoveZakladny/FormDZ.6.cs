@@ -18,25 +18,14 @@ using Aspose.Cells;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Security;
-using AspeSdilene.Interface;
-using AspeSdilene.Xml;
-using AspeSdilene.DataDC;
-using AspeSdilene.DataDC.Kriteria;
-using AspeSdilene.kusovnik;
 
 using AspeShared;
-using AspeShared.Enums;
 
 using AspeServer.Interface;
-using MagicLibrary.MagicText;
-using IAspeServerConnection;
 
 using SendKeys = System.Windows.Forms.SendKeys;
 using FORMS = System.Windows.Forms;
 using EXCEL = Microsoft.Office.Interop.Excel;
-using MODINTF = MagicLibrary.MagicText.IModuleInterface;
-using CM = AspeClient.Tools.StringResource;
 
 namespace AspeClient.DatoveZakladny
 {

@@ -1,15 +1,7 @@
 using System;
 using System.Windows.Forms;
 using AspeClient;
-using AspeClient.DatoveZakladny.Pomocne;
-using AspeClient.DatoveZakladny.Prebirani;
-using AspeClient.DatoveZakladny.VykvetKalkulace;
-using AspeClient.SdileneCtrls.VKa;
 using AspeClient.Tools;
-using AspeAppSettings = AspeClient.Tools.SdileneObjekty.AspeAppSettings;
-using AspeClient.Zamereni.DenikStavby;
-using AspeClient.Zamereni.VKTabulka;
-using AspeClient.Zamereni.Zakazky;
 using AspeServer.Interface;
 
 namespace AspeClient.DatoveZakladny

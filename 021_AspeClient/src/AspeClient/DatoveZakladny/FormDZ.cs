@@ -4,27 +4,18 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Data;
-using SdileneCtrls;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1Command;
 using C1.Win.C1TrueDBGrid;
 using AspeSdilene.Enums;
 using System.IO;
 
-using AspeServer.ModulAdmin;
-using modulCiselniky.includes.globals;
 using ICSharpCode.SharpZipLib.Zip;
-using AspeClient.Tools.SdileneObjekty.Exceptions;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeSdilene;
-using AspeSdilene.Structures;
 using GemBox.Spreadsheet;
 using SOLTATRO.FieldWorks.Common.Controls;
 using AspeServer.Interface;
-using AspeSdilene.TreeTools;
-using AspeSdilene.Helpers;
-using modulCiselniky;
 
 
 namespace AspeClient.DatoveZakladny

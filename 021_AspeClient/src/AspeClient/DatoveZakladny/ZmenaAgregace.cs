@@ -6,7 +6,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.DatoveZakladny.KV;
 
 namespace AspeClient.DatoveZakladny
 {

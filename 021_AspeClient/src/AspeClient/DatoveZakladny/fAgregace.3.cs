@@ -12,7 +12,6 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Buttons;
 using C1.Win.C1FlexGrid;
 using AspeServer.Interface;
-using MagicLibrary;
 using AspeSdilene;
 
 

@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using AspeClient.Nastaveni.CiselnikyKV;
 using AspeClient.Tools;
-using AspeClient.Interface;
-using AspeClient.DatoveZakladny.Tools;
 
 namespace AspeClient.DatoveZakladny
 {

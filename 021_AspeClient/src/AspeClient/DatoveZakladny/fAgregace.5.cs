@@ -7,8 +7,6 @@ using System.Xml;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.ModulDatoveZakladny.Klasifikace;
-using AspeClient.ModulDatoveZakladny.KalkulacniVzorce;
 using System.Collections.Generic; 
 using AspeClient.modulCiselniky;
 using System.Linq;

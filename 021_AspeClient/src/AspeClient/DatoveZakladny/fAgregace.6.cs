@@ -2,36 +2,17 @@ using System;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.SdileneCtrls.Panels;
-using AspeClient.SdileneCtrls.FlexGrid;
-using AspeClient.SdileneCtrls.C1Buttons;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 using AspeSdilene;
-using AspeSdilene.Komunikace.Proxy;
-using AspeSdilene.TypoveOperace;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeShared.DatoveZakladny.Dodatky;
-using AspeShared.KVybery.Dodatky;
 using System.Linq;
-using AspeShared.KVybery;
-using AspeClient.ZalozkyForm;
-using AspeClient.C1Dialog;
-using AspeClient.Prohlizeci_Formy.Datove_Zakladny;
-using AspeSdilene.Dodatky;
 using AspeShared.Dodatky;
-using AspeClient.DatoveZakladny.Dodatky;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
-using AspeClient.DatoveZakladny.Dodatky.IndexerProvider;
-using AspeClient.DatoveZakladny.Dodatky.SortProvider;
-using AspeClient.DatoveZakladny.BatchEdit;
-using AspeSdilene.PodretezceDekoratory;
-using MagicLibrary;
 using GemBox.Spreadsheet;
-using AspeShared.KalkulaceCeny;
 
 namespace AspeClient.DatoveZakladny
 {

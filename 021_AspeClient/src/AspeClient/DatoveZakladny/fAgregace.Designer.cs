@@ -1,13 +1,9 @@
 using System;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.SdileneCtrls;
-using AspeClient.Helpers;
-using AspeClient.Helpers.MagicLibrary;
 using AspeClient.Tools;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.GALVOTO;
-using AspeClient.Places;
-using AspeClient.DatoveZakladny.Struktura;
 
 
 namespace AspeClient.DatoveZakladny

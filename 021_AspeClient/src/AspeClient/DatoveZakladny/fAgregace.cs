@@ -6,8 +6,6 @@ namespace AspeClient.DatoveZakladny
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
-    using AspeClient.DatoveZakladny.Documents;
-    using AspeClient.DatoveZakladny.PrirazeniAgregaci;
     using AspeClient.modulCiselniky;
     using AspeClient.SdileneCtrls;
     using AspeClient.SdileneCtrls.C1Ex;
@@ -16,7 +14,6 @@ namespace AspeClient.DatoveZakladny
     using AspeClient.SdileneCtrls.TabControls;
     using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;
-    using AspeSdilene.StavbaCls;
     using AspeServer.Interface;
     using C1.Win.C1FlexGrid;
     using System.Runtime.InteropServices;

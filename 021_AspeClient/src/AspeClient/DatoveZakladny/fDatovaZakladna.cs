@@ -12,14 +12,12 @@ namespace AspeClient.DatoveZakladny
     using System.Windows.Forms;
     using C1.Win.C1FlexGrid;
     using AspeClient;
-    using AspeClient.DatoveZakladny.KV;
     using AspeClient.modulAspe.UzitecneTridy.KVSR;
     using AspeClient.modulCiselniky;
     using AspeClient.SdileneCtrls;
     using AspeClient.SdileneCtrls.C1Ex;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.GALVOTO;
-    using AspeClient.SdileneCtrls.PS.Prava;
     using AspeClient.SdileneCtrls.Progress;
     using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;

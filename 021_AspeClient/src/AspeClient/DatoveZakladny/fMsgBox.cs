@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using AspeShared.AspeSdilene;
 using AspeClient.Tools;
 
 namespace AspeClient.DatoveZakladny

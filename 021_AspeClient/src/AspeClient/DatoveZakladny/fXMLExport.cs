@@ -7,7 +7,6 @@ using System.Threading;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeSdilene;
-using AspeClient.Support;
 
 namespace AspeClient.DatoveZakladny
 {

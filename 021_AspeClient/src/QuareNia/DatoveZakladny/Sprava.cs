@@ -5,10 +5,10 @@ using System.Data;
 using System.Windows.Forms;
 using StringResource = QuareNia.AldemexSdilene.StringResource;
 using QuareNia.SdileneCtrls.GALVOTO;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 using C1.Win.C1Command;
 
-namespace QuareNia.DatoveZakladny
+namespace AspeClient.DatoveZakladny
 {
     public class Sprava : Tools.AldemexBaseForm
     {

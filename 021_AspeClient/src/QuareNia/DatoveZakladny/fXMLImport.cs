@@ -16,22 +16,20 @@ using QuareNia.Tools;
 using QuareNia.SdileneCtrls.TextBoxs;
 
 using QuareNia.modulCiselniky;
-using QuareNia.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls;
 using QuareNia.SdileneCtrls.GALVOTO;
 using ICSharpCode.SharpZipLib.Zip;
 
-using AldemexServer.Interface;
-using QuareNia.SdileneCtrls.DataLayer;
+using AspeServer.Interface;
 
-using AldemexSdilene;
-using AldemexSdilene.Enums;
+using AspeSdilene;
+using AspeSdilene.Enums;
 
 using System.Xml.Schema;
 
 #endregion
 
-namespace QuareNia.DatoveZakladny {
+namespace AspeClient.DatoveZakladny {
 	public class fXMLImport : AldemexBaseForm { 
 		private WizardControl wizardControl1;
 		private WizardPage wpVolbaDZ;
@@ -234,7 +232,7 @@ namespace QuareNia.DatoveZakladny {
             resources.ApplyResources(this.wizardControl1, "wizardControl1");
             this.wizardControl1.EnableFinishButton = Crownwood.Magic.Controls.WizardControl.Status.No;
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::QuareNia.DatoveZakladny.Properties.Resources.aldemex_logo_66x66_1;
+            this.wizardControl1.Picture = global::AspeClient.DatoveZakladny.Properties.Resources.aldemex_logo_66x66_1;
             this.wizardControl1.SelectedIndex = 0;
             this.wizardControl1.ShowBackButton = Crownwood.Magic.Controls.WizardControl.Status.Yes;
             this.helpProvider.SetShowHelp(this.wizardControl1, ((bool)(resources.GetObject("wizardControl1.ShowHelp"))));

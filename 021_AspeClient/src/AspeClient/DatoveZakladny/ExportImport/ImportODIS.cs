@@ -12,7 +12,6 @@ using AspeServer.Interface;
 using System.Collections.Generic;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
-using AspeClient.SdileneCtrls.Forms;
 using System.Runtime.Remoting.Messaging;
 using C1.Win.C1FlexGrid;
 

@@ -6,12 +6,9 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Data.SqlClient;
 using AspeClient.Tools;
-using AspeClient.DatoveParovani;
 using ICSharpCode.SharpZipLib.Zip;
-using AspeClient.SdileneCtrls.Grids.Data.FormatovaniRadku;
 using System.Linq;
 using AspeClient.modulCiselniky;
-using Aspe.DatoveZakladny;
 
 
 

@@ -1,4 +1,4 @@
-namespace QuareNia.DatoveZakladny.CounterWeb {
+namespace AspeClient.DatoveZakladny.CounterWeb {
     using System.Web.Services;
     using System.Diagnostics;
     using System.Web.Services.Protocols;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-namespace QuareNia.DatoveZakladny.HistorieVyskytu
+namespace AspeClient.DatoveZakladny.HistorieVyskytu
 {
     public class frmHistorieVyskytu : QuareNia.Tools.AldemexBaseForm
     {

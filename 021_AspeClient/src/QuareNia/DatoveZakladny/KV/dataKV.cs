@@ -1,15 +1,12 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AldemexServer.Interface;
-using QuareNia.modulAldemex.UzitecneTridy;
-using QuareNia.modulAldemex.UzitecneTridy.KVSR;
-using AldemexShared;
-using AldemexShared.Vypocet_KVSR.KV;
-using QuareNia.modulAldemex.UzitecneTridy.DropDownFormInKV;
+using AspeServer.Interface;
+using AspeShared;
+using AspeShared.Vypocet_KVSR.KV;
 
 
-namespace QuareNia.DatoveZakladny.KV
+namespace AspeClient.DatoveZakladny.KV
 {
     /// <summary>
     /// Keeps the costing template rows, the formulas and coefficients of one data node, and a

@@ -1,4 +1,4 @@
-namespace QuareNia.DatoveZakladny.StavData_SyncService {
+namespace AspeClient.DatoveZakladny.StavData_SyncService {
     using System;
     using System.Web.Services;
     using System.Diagnostics;

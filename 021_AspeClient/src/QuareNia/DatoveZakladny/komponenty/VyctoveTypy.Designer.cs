@@ -1,4 +1,4 @@
-namespace QuareNia.DatoveZakladny.komponenty
+namespace AspeClient.DatoveZakladny.komponenty
 {
     partial class VyctoveTypy 
     {

@@ -1,6 +1,5 @@
 using System;
-using AldemexShared.DataStructures;
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 using System.Data;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -9,9 +8,9 @@ using System.Security;
 using QuareNia;
 using QuareNia.Tools;
 using QuareNia.SdileneCtrls;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 
-namespace QuareNia.DatoveZakladny.komponenty
+namespace AspeClient.DatoveZakladny.komponenty
 {
     public partial class VyctoveTypy : AldemexBaseControl
     {

@@ -4,12 +4,9 @@ using System.Text;
 using System.Data;
 using System.Windows.Forms;
 
-using MagicLibrary;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClientTool;
-using AspeShared.DatoveZakladny;
 
 namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
 {

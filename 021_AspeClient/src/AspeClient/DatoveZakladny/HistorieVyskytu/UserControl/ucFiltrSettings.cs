@@ -4,8 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using AspeShared.DatoveZakladny;
-using AspeClient.HighlightControls;
 
 namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
 {

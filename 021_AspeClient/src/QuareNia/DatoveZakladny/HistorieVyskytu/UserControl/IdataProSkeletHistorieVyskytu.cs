@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace QuareNia.DatoveZakladny.HistorieVyskytu.UserControl
+namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
 {
     /// <summary>
     /// Data source for the history view of an item, keyed by code, mark, data base and template

@@ -2,11 +2,10 @@ using System;
 using System.Data;
 using System.Drawing;
 using QuareNia.Tools;
-using AldemexSdilene;
-using QuareNia.DatoveZakladny.FiltrSettings;
+using AspeSdilene;
 using System.Windows.Forms;
 
-namespace QuareNia.DatoveZakladny.komponenty.ButtonOceneni
+namespace AspeClient.DatoveZakladny.komponenty.ButtonOceneni
 {
     /// <summary>
     /// A small "..." button with a tooltip, meant to price a budget item from another
