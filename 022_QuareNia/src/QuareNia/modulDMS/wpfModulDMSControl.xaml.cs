@@ -16,6 +16,7 @@ using AspeClient.modulDMS.Detail;
 using AspeClient.modulDMS.Resources;
 using QuareNia.Tools;
 using static AspeClient.Tools.SdileneObjekty;
+using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using Aldemex.Dms.Shared.Enums;
@@ -342,7 +343,7 @@ namespace AspeClient.modulDMS
         public static bool Licensed()
         {
             // Licensed only if the hardware key reports at least one licence for the DMS module.
-            if (HWKlice.NactiPocetLicenciModulu((int)ModulyHWKlice.Modul_DMS) > 0)
+            if (HWKlice.NactiPocetLicenciModulu((int)ModulyHWKlice.DMS) > 0)
             {
                 return true;
             }
@@ -351,12 +352,12 @@ namespace AspeClient.modulDMS
 
         public static bool PrihlaseniLicenceModulu()
         {
-            return HWKlice.PrihlasLicenciModulu(ModulyHWKlice.Modul_DMS);
+            return HWKlice.PrihlasLicenciModulu(ModulyHWKlice.DMS);
         }
 
         public static void OdhlaseniLicenceModulu()
         {
-            HWKlice.OdhlasLicenciModulu(ModulyHWKlice.Modul_DMS);
+            HWKlice.OdhlasLicenciModulu(ModulyHWKlice.DMS);
         }
 
         #endregion

@@ -5,7 +5,7 @@ using AspeClient.modulWorkflow.Resources;
 using QuareNia.Tools;
 using AspeServer.Interface;
 using AspeServer.Interface.SharedDTO;
-using AspeSdilene.Interfaces;
+using AspeClient.Tools;
 using AspeClient.modulWorkflow.Komponenty.Schema;
 using System;
 using System.ComponentModel;
