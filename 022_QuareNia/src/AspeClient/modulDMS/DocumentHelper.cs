@@ -105,7 +105,7 @@ namespace AspeClient.modulDMS
 		/// </summary>
 		/// <param name="documentCode">Document code.</param>
 		/// <param name="versionCode">Version code.</param>
-		public void LoadDocument(int documentCode, int? versionCode)
+		public void LoadDocument(int documentCode, int? versionCode = null)
 		{
 			DocumentDto documentDto = CommunicationsContainer.DokumentDet(documentCode);
 
@@ -135,7 +135,7 @@ namespace AspeClient.modulDMS
 		/// <param name="parentDocumentCode">
 		/// Code of the parent document, if there is any. Can be null.
 		/// </param>
-		public void NewDocument(DirectoryRowDto directory, int? parentDocumentCode)
+		public void NewDocument(DirectoryRowDto directory, int? parentDocumentCode = null)
 		{
 			NewDocument(directory, parentDocumentCode, null, null);
 		}
@@ -279,7 +279,7 @@ namespace AspeClient.modulDMS
 		/// <param name="document">Document entry.</param>
 		/// <param name="directory">Selected directory.</param>
 		public void SaveDocumentIfNeeded(DocumentBo document, DirectoryRowDto directory,
-			PostSaveAction postSaveAction, object postSaveActionData)
+			PostSaveAction postSaveAction, object postSaveActionData = null)
 		{
 			if (document == null)
 			{

@@ -14,7 +14,6 @@ using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.Enums;
-using Aldemex.Dms.Shared.Exceptions;
 using WPFDXToolkit.Components;
 
 #endregion

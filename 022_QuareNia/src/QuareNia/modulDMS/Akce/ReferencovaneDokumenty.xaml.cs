@@ -700,7 +700,7 @@ namespace AspeClient.modulDMS.Akce
 
                             List<SaveResultDto> saveResults = CommunicationsContainer.NewLinksSave(links);
 
-                            if (saveResults.Any(r => r.Result != Aldemex.Dms.Server.BusinessLayer.SaveResult.Success))
+                            if (saveResults.Any(r => r.Result != Aldemex.Dms.Shared.Enums.SaveResult.Success))
                             {
                                 errorSavingReferences(saveResults.ToList());
                             }
