@@ -7,24 +7,10 @@ namespace WpfAspeControls.GanttChart.Tools { internal class _Ns { } }
 namespace WpfAspeControls.GanttChart.Detail.Flyouts { internal class _Ns { } }
 namespace WpfAspeControls.FinPlan { internal class _Ns { } }
 namespace WpfAspeControls.FinPlan.FinancniPlan.FilipPlaniralce { internal class _Ns { } }
-namespace WpfAspeControls.ModulTechnologickyModel
-{
-    public partial class WinNovaCinnost : System.Windows.Window { }
-    public partial class WinKumulacePotreb : System.Windows.Window { }
-}
 namespace WpfAspeControls.ModulTechnologickyModel.PotrebyLines { internal class _Ns { } }
 namespace WpfAspeControls.ModulTechnologickyModel.VazbyMeziUzly { internal class _Ns { } }
-namespace WpfAspeControls.ModulTechnologickyModel.Verze.BussinesObjects
-{
-    public partial class TM_Verze_Bo { }
-}
-namespace WpfAspeControls.modulHGM
-{
-    public partial class WinImportHarm : System.Windows.Window { }
-}
 namespace WpfAspeControls.Controls.ToolTipMessage { internal class _Ns { } }
 namespace WpfAspeControls.CustomValidators { internal class _Ns { } }
 namespace WpfAspeControls.Helpers { internal class _Ns { } }
 namespace WpfAspeControls.PlanovacOceneni { internal class _Ns { } }
 namespace WpfAspeControls.SharedComponent { internal class _Ns { } }
-namespace WpfAspeControls.WpfAspeTool { internal class _Ns { } }

@@ -67,6 +67,8 @@ namespace WpfAspeControls.FinPlan.FinancniPlan
         IGridTreeRow Parent { get; set; }
         ObservableCollection<IGridTreeRow> Children { get; set; }
         bool HasChildren { get; }
+        /// <summary>Řádek byl v mřížce upraven (ukládá se jen změněný).</summary>
+        bool Changed { get; set; }
         /// <summary>Plán po měsících (klíč: den v měsíci).</summary>
         Dictionary<DateTime, DecimalEx> VrchniRadek { get; set; }
         /// <summary>Skutečnost po měsících.</summary>
@@ -98,6 +100,7 @@ namespace WpfAspeControls.FinPlan.FinancniPlan
         public ObservableCollection<IGridTreeRow> Children { get; set; } = new ObservableCollection<IGridTreeRow>();
         public bool HasChildren { get { return Children != null && Children.Count > 0; } }
         public bool Visible { get; set; }
+        public bool Changed { get; set; }
         public Dictionary<DateTime, DecimalEx> VrchniRadek { get; set; } = new Dictionary<DateTime, DecimalEx>();
         public Dictionary<DateTime, DecimalEx> SpodniRadek { get; set; } = new Dictionary<DateTime, DecimalEx>();
         /// <summary>Měsíce plánu převzaté ze smlouvy.</summary>
@@ -182,7 +185,11 @@ namespace WpfAspeControls.FinPlan.FinancniPlan
         public FinPlanControl()
         {
             Content = FPGrid;
-            FPGrid.CellEditEnding += (s, e) => onCellChanged?.Invoke();
+            FPGrid.CellEditEnding += (s, e) =>
+            {
+                if (e.Row.Item is ObservableCollection<FinPlanCell> radek && radek.Count > 0 && radek[0].Node != null) radek[0].Node.Changed = true;
+                onCellChanged?.Invoke();
+            };
         }
 
         /// <summary>Ohlásí položky rozpisu mimo zahájení a dokončení řádku (volající je smaže).</summary>
@@ -240,5 +247,13 @@ namespace WpfAspeControls.FinPlan.FinancniPlan
                 idRadku++;
             }
         }
+    }
+}
+
+namespace WpfAspeControls.FinPlan.FinancniPlan
+{
+    /// <summary>Finanční plán technologického modelu (řádky jsou činnosti TM).</summary>
+    public class FinPlanControlTM : FinPlanControl
+    {
     }
 }

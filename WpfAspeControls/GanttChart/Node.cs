@@ -275,6 +275,13 @@ namespace WpfAspeControls.GanttChart
         public DateTime End { get { return end; } set { end = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("End")); } }
         public Typ_Preruseni Typ { get; set; }
         public byte[] Razitko { get; set; }
+        /// <summary>Kód přerušení (kód vazby).</summary>
+        public int Kod { get { return KodVazba; } set { KodVazba = value; } }
+        /// <summary>Den, měsíc a rok zahájení a délka ve dnech (obojí konce včetně).</summary>
+        public int Den { get { return Start.Day; } }
+        public int Mesic { get { return Start.Month; } }
+        public int Rok { get { return Start.Year; } }
+        public int Delka { get { return (End.Date - Start.Date).Days + 1; } }
 
         /// <summary>Den leží v přerušení.</summary>
         public bool Obsahuje(DateTime den) { return den.Date >= Start.Date && den.Date <= End.Date; }
@@ -313,6 +320,8 @@ namespace WpfAspeControls.GanttChart
         public int Kod { get; set; }
         public DecimalEx Cena { get; set; }
         public DateTime Datum { get; set; }
+        public DecimalEx Price { get { return Cena; } }
+        public DateTime Date { get { return Datum; } }
     }
 
     /// <summary>ObservableCollection, která se dá naplnit najednou.</summary>

@@ -17,7 +17,7 @@ namespace WpfAspeControls.GanttChart
         /// <summary>Začátek – konec.</summary>
         ZaKo = 3,
         EndToStart = KoZa, FinishStart = KoZa, FS = KoZa,
-        StartToStart = ZaZa, SS = ZaZa,
+        StartToStart = ZaZa, StartStart = ZaZa, SS = ZaZa,
         EndToEnd = KoKo, FinishFinish = KoKo, FF = KoKo,
         StartToEnd = ZaKo, StartFinish = ZaKo, SF = ZaKo,
     }

@@ -659,3 +659,33 @@ namespace AspeServer.Interface.SharedDTO
         public decimal FaktorZaokrouhleni { get; set; }
     }
 }
+
+namespace AspeServer.Interface.SharedDTO
+{
+    /// <summary>Co ukazují dva řádky finančního plánu TM: nahoře OC a dole NC, nebo čerpání nahoře a OC, resp. NC dole.</summary>
+    public enum TypFPZobrazeni
+    {
+        OCNC = 0,
+        ROC = 1,
+        RNC = 2,
+    }
+
+    /// <summary>Typ finančního plánu TM, který modul zobrazuje (hodnota TypFPZobrazeni).</summary>
+    public static class TypFinPlanu
+    {
+        /// <summary>Čerpání proti OC (zobrazení ROC), výchozí při otevření modulu.</summary>
+        public const int Cerpani = (int)TypFPZobrazeni.ROC;
+    }
+
+    /// <summary>Typ zobrazení, když modul TM neběží.</summary>
+    public static class TypZobrazeniFP
+    {
+        public const int Zadne = -1;
+    }
+
+    /// <summary>Právě zobrazený typ finančního plánu TM (sdílený modulem a uložením rozpisu).</summary>
+    public static class TM_FP_zobrazeni
+    {
+        public static int TypZobrazeniFP { get; set; } = global::AspeServer.Interface.SharedDTO.TypZobrazeniFP.Zadne;
+    }
+}

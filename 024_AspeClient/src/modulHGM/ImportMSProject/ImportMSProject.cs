@@ -14,7 +14,7 @@ using modulHGM.ImportMSProject.DataModels;
 using modulHGM.ImportMSProject.Helpers;
 using WpfAspeControls.GanttChart;
 using WpfAspeControls.modulHGM;
-using WpfAspeControls.modulHGM.WinImportHarm;
+using static WpfAspeControls.modulHGM.WinImportHarm;
 using WpfAspeControls.WpfAspeTool;
 
 namespace modulHGM.ImportMSProject
