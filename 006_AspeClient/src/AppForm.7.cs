@@ -1,7 +1,5 @@
 #region using
-#if MODUL_INVESTICNIZAMER // until module INVESTICNIZAMER is in the build
 using AspeClient.InvesticniZamer;
-#endif
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
 using AspeServer.Interface;
@@ -506,9 +504,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.SouhrnyRozpocet, false);
                             break;
                         case VycetModulu.modulIZ:
-#if MODUL_INVESTICNIZAMER // until module INVESTICNIZAMER is in the build
                             this._moduly.Add(new InvesticniZamer.modulIZControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strInv"), TYP_MODULU.InvesticniZamer, 5);
                             PovolZalozkuModulu(TYP_MODULU.InvesticniZamer, false);
                             break;
@@ -942,10 +938,8 @@ namespace AspeClient
 
         private void c1comStopTlacitko_Click(object sender, ClickEventArgs e)
         {
-#if TELDAREL_STOP // until frmSTOP and TELDARELStopOdeslaniSPP exist (no source in the tree)
             frmSTOP frmSTOP = new frmSTOP();
             frmSTOP.ShowDialog();
-#endif
         }
 
         private void c1comPravaStop_Click(object sender, ClickEventArgs e)
@@ -956,10 +950,8 @@ namespace AspeClient
 
         private void c1comNahratSPPTeldarelStop_Click(object sender, ClickEventArgs e)
         {
-#if TELDAREL_STOP // until frmSTOP and TELDARELStopOdeslaniSPP exist (no source in the tree)
             TELDARELStopOdeslaniSPP formTELDARELStop = new TELDARELStopOdeslaniSPP();
             formTELDARELStop.ShowDialog();
-#endif
         }
 
         private void modulBar1_Click_1(object sender, ModulBar.ButtonClickEventArgs e)

@@ -44,6 +44,28 @@ namespace AspeSdilene.Enums
         HMG_Cinnost = 43,
         SDRUZENYZP = 100,
         SDRUZENAFA = 101,
+        // používá klient (037, tisk): tabulka sestav v MenuTisk.2 (prvek, ke kterému se sestava tiskne) a sestavy;
+        // MenuTisk.4 hledá variantu jako předka typu tu_VARIANTA, sestavy ji hledají jako Varianta_RStrom
+        TYP_SESTAVA = Varianta,
+        tu_VARIANTA = Varianta,
+        Varianta_RStrom = Varianta,
+        r_Varianta = Varianta,
+        tuVarianta = Varianta,
+        eTU_varianta = Varianta,
+        c_varianta = Varianta,
+        TYP_OBJEKT = Objekt,
+        STAVEBNI_OBJEKT = Objekt,
+        TYP_ORGANIZACE = Utvar,
+        TYP_DRUH = Stavba,
+        TYP_STAVBA = Stavba,
+        TYP_PLATBA = Faktura,
+        tuEtapa = ETAPA,
+        tu_ETAPA = ETAPA,
+        Etapa_RStrom = ETAPA,
+        ZjisProt = ZjistovaciProtokol,
+        tu_ZAKAZKA = zakazka,
+        TYP_ZAKAZKA = zakazka,
+        tu_FAKTURACE = Fakturace,
         // používá server (009, 012)
         A17 = 102,
         A8 = 103,
@@ -397,5 +419,16 @@ namespace AspeSdilene.Enums
         REGULACNI = 418,
         HARM_PLAN_STAV = 419,
         HARM_PLAN_PHASE = 420,
+        // používá klient (023, údaje harmonogramu: potřeba kalkulace)
+        POTREBA = Potreba,
+        // používá klient (025, investiční záměr: strom záměru, jeho výdaje a příjmy)
+        TYP_INVEST_ZAMER = InvesticniZamer,
+        TYP_VYDAJ = FinancniPohybVydaj,
+        TYP_PRIJEM = FinancniPohybPrijem,
+        TYP_UZLU_VYDAJ = FinancniPohybVydaj,
+        TYP_UZLU_PRIJEM = FinancniPohybPrijem,
+        TU_INVESTICNI_VYDAJ = FinancniPohybVydaj,
+        TU_INVESTICNI_PRIJEM = FinancniPohybPrijem,
+        TYP_NEURCITY = Nedefinovano,
     }
 }

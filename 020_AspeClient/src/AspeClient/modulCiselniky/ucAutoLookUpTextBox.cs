@@ -8,16 +8,12 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms.VisualStyles;
 using System.Security.Principal;
 
-using MagicLibrary;
 using AspeClient.Tools;
 using AspeShared;
-using AspeShared.frmExtern;
 using AspeServer.Interface;
 using AspeClient.modulCiselniky.KV_SR;
-using AspeClient.modulCiselniky._Midavo.Isprofin;
 using AspeClient.modulCiselniky._Midavo.CZ_CC;
 using System.Configuration;
-using AspeClient.Controls;
 
 namespace AspeClient.modulCiselniky
 {
@@ -1081,11 +1077,11 @@ namespace AspeClient.modulCiselniky
                         // mode differs: CisSRMatrice shows Dod and CisSRMatriceINV shows Inv.
                         if (this._typCiselniku == TypCiselnika.CisSRMatrice)
                         {
-                            frmKV.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.Dod;
+                            frmKV.pgsCisSR1.ZobrazeniInvDod = KV_SR.SR.enumZobrazeniInvDod.Dod;
                         }
                         else
                         {
-                            frmKV.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.Inv;
+                            frmKV.pgsCisSR1.ZobrazeniInvDod = KV_SR.SR.enumZobrazeniInvDod.Inv;
                         }
                         ret = frmKV.ShowDialog(this);
                         if (ret == DialogResult.OK)
@@ -1390,7 +1386,7 @@ namespace AspeClient.modulCiselniky
             // The inner text box follows the control's font, so a font set on the control also
             // changes the lookup text.
             likeTextBox.Font = Font;
-            using (Graphics gr = Graphics.FromHdc(GetWindowDC(Handle)))
+            using (Graphics gr = CreateGraphics())
             {
                 // The sample text has an accented capital and a letter with a descender, so the
                 // measured height covers the full line.
@@ -1416,8 +1412,6 @@ namespace AspeClient.modulCiselniky
           int nWidthEllipse,  // width of ellipse
           int nHeightEllipse  // height of ellipse
         );
-        [DllImport("user32")]
-        private static extern IntPtr GetWindowDC(IntPtr hwnd);
 
         private void likeTextBox_ReadOnlyChanged(object sender, EventArgs e)
         {

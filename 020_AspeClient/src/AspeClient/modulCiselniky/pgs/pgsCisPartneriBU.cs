@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 
 using AspeClient.modulCiselniky.ucCis;
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.UTils;
-using AspeClientTools;
-using AspeClient.Tools.Langs;
+using static AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1TrueDBGrid;
 
 namespace AspeClient.modulCiselniky.pgs

@@ -1,13 +1,13 @@
 #region
 
 using System;
-using QuareNia.modulCiselniky.ucCis;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.Interface;
+using AspeClient.modulCiselniky.ucCis;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeServer.Interface;
 
 #endregion
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Summary description for pgsCisMarzeRabat.
@@ -119,7 +119,7 @@ namespace QuareNia.modulCiselniky.pgs
 
         public override void StartModul()
         {
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikRabatSkup();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikRabatSkup();
             base.StartModul();
             PridejXGrid();
             // Potřebuju znát informace, které vedou k identifikaci zpracovannou vetu v databazi.
@@ -129,7 +129,7 @@ namespace QuareNia.modulCiselniky.pgs
         public override void StopModul()
         {
             base.StopModul();
-            ModulALDEMEXSpravce.UvolniModulCiselnikPracovnici();
+            ModulASPESpravce.UvolniModulCiselnikPracovnici();
         }
 
         protected override void SetXGridDS()

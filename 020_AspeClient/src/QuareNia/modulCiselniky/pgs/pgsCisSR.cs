@@ -4,17 +4,14 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using QuareNia;
-using AldemexSdilene.CommonMethods;
-using AldemexSdilene;
+using AspeSdilene;
 using QuareNia.Tools;
-using QuareNia.Tools.parametry;
-using AldemexShared.Vypocet_KVSR;
-using AldemexShared.Vypocet_KVSR.SR;
-using QuareNia.modulCiselniky.KV_SR.SR;
-using AldemexShared.Deskovky;
-using AldemexShared;
-using QuareNia.modulCiselniky.ucCis;
-namespace QuareNia.modulCiselniky.pgs
+using AspeShared.Vypocet_KVSR;
+using AspeShared.Vypocet_KVSR.SR;
+using AspeClient.modulCiselniky.KV_SR.SR;
+using AspeShared;
+using AspeClient.modulCiselniky.ucCis;
+namespace AspeClient.modulCiselniky.pgs
 {
 	/// <summary>
 	/// Summary description for pgsCisSR.
@@ -30,8 +27,8 @@ namespace QuareNia.modulCiselniky.pgs
 		private System.Windows.Forms.LinkLabel linkLabel1;
 		private ucFlexSeVzorcemSR ucFlexSeVzorcemSR1;
 		private ucCis.ucCisSR_Seznam ucCisSR_Seznam1;
-		private AldemexServer.Interface.ImodulCiselnikSRSeznam modulCiselnikSRSeznam;
-		private AldemexServer.Interface.ImodulCiselnik modulCiselnikSRPol;
+		private AspeServer.Interface.ImodulCiselnikSRSeznam modulCiselnikSRSeznam;
+		private AspeServer.Interface.ImodulCiselnik modulCiselnikSRPol;
 		private enumZobrazeniInvDod m_ZobrazeniInvDod = enumZobrazeniInvDod.Dod;
 
 		public pgsCisSR()
@@ -62,26 +59,26 @@ namespace QuareNia.modulCiselniky.pgs
 			// mnItemNovyKopii
 			// 
 			this.mnItemNovyKopii.Index = 1;
-			this.mnItemNovyKopii.Text = Tools.StringResource.GetString("strNewByCopy");
+			this.mnItemNovyKopii.Text = AspeClient.StringResource.GetString("strNewByCopy");
 			
 			this.mnItemNovyKopii.Click += new System.EventHandler(this.mnItemNovyKopii_Click);
 			// 
 			// mnItemNovyRozv
 			// 
 			this.mnItemNovyRozv.Index = 0;
-			this.mnItemNovyRozv.Text = Tools.StringResource.GetString("strNewExtended");			
+			this.mnItemNovyRozv.Text = AspeClient.StringResource.GetString("strNewExtended");			
 			this.mnItemNovyRozv.Click += new System.EventHandler(this.mnItemNovyRozv_Click);
 			// 
 			// mnItemNovyNerozv
 			// 
 			this.mnItemNovyNerozv.Index = 1;
-			this.mnItemNovyNerozv.Text = Tools.StringResource.GetString("strNewNotExtended");			
+			this.mnItemNovyNerozv.Text = AspeClient.StringResource.GetString("strNewNotExtended");			
 			this.mnItemNovyNerozv.Click += new System.EventHandler(this.mnItemNovyNerozv_Click);
 			// 
 			// mnItemNovy
 			// 
 			this.mnItemNovy.Index = 2;
-			this.mnItemNovy.Text = Tools.StringResource.GetString("strNovaVeta");			
+			this.mnItemNovy.Text = AspeClient.StringResource.GetString("strNovaVeta");			
 			this.mnItemNovy.Click += new System.EventHandler(this.mnItemNovy_Click);
 			this.contextMenuNovy.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																							this.mnItemNovyKopii,
@@ -115,7 +112,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisSR));
 			this.panel10 = new System.Windows.Forms.Panel();
-			this.ucFlexSeVzorcemSR1 = new QuareNia.modulCiselniky.pgs.ucFlexSeVzorcemSR();
+			this.ucFlexSeVzorcemSR1 = new AspeClient.modulCiselniky.pgs.ucFlexSeVzorcemSR();
 			this.linkLabel1 = new System.Windows.Forms.LinkLabel();
 			this.splitter2 = new System.Windows.Forms.Splitter();
 			this.tabControl1.SuspendLayout();
@@ -377,22 +374,22 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			// The list module must be obtained before base.StartModul, because the base class
 			// reads modulCiselnik. StopModul releases it again.
-			modulCiselnik=modulCiselnikSRSeznam=Tools.SdileneObjekty.ModulALDEMEXSpravce.VratModulCiselnikSrSeznam();
+			modulCiselnik=modulCiselnikSRSeznam=Tools.SdileneObjekty.ModulASPESpravce.VratModulCiselnikSrSeznam();
 			base.StartModul();
 
 			InicializujSplitter();
-			((QuareNia.modulCiselniky.ucCis.ucCisSR_Seznam)(this._ucBase)).ZobrazeniInvDod=this.m_ZobrazeniInvDod;
+			((AspeClient.modulCiselniky.ucCis.ucCisSR_Seznam)(this._ucBase)).ZobrazeniInvDod=this.m_ZobrazeniInvDod;
 			if(this.m_ZobrazeniInvDod==enumZobrazeniInvDod.Dod)
 			{
                 this.ucFlexSeVzorcemSR1.llKopirovatDoDR.Visible=false;
                 
-                    ((Form)this.Parent).Text = Tools.StringResource.GetString("strListOfGroupBudgetMatricesCaption");
+                    ((Form)this.Parent).Text = AspeClient.StringResource.GetString("strListOfGroupBudgetMatricesCaption");
                 
 			}
             else
             {
                 this.ucFlexSeVzorcemSR1.llKopirovatDoDR.Visible = true;
-                ((Form)this.Parent).Text = Tools.StringResource.GetString("strListOfGroupBudgetMatricesInvCaption");
+                ((Form)this.Parent).Text = AspeClient.StringResource.GetString("strListOfGroupBudgetMatricesInvCaption");
             }
             PridejXGrid();
 			ucFlexSeVzorcemSR1.Init(modulCiselnikSRSeznam, U_Práva,this.m_ZobrazeniInvDod);
@@ -412,24 +409,24 @@ namespace QuareNia.modulCiselniky.pgs
 			 
 		public override void StopModul()
 		{
-			Tools.SdileneObjekty.ModulALDEMEXSpravce.UvolniModulCiselnikSrSeznam();
+			Tools.SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikSrSeznam();
 			// The splitter heights are stored here and read back in InicializujSplitter under the
 			// same keys.
-			QuareNia.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
-			QuareNia.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey2, ucFlexSeVzorcemSR1.panel1.Height);						
+			AspeClient.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
+			AspeClient.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey2, ucFlexSeVzorcemSR1.panel1.Height);						
 			base.StopModul();
 		}
 		
 		private void InicializujSplitter()
 		{
-			object tmp = QuareNia.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey);
+			object tmp = AspeClient.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey);
 			if (tmp!=null)
 			{
 				// A stored value is cast straight to int, so a missing key leaves the designer
 				// height in place.
 				tabControl1.Height = (int)tmp;
 			}
-			tmp = QuareNia.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey2);
+			tmp = AspeClient.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey2);
 			if (tmp!=null)
 			{
 				ucFlexSeVzorcemSR1.panel1.Height = (int)tmp;
@@ -562,7 +559,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.Zapis)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToSave"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToSave"));
 				return;
 			}
 			switch(this.m_ZobrazeniInvDod)
@@ -585,7 +582,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -596,7 +593,7 @@ namespace QuareNia.modulCiselniky.pgs
 				int idd = modulCiselnikSRSeznam.VytvorDefaultniVetu(-1) ;
 
 
-				MessageBox.Show( Tools.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -612,11 +609,11 @@ namespace QuareNia.modulCiselniky.pgs
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				else if (upEx.ID == ErrorID.ExceptionNenalezenVzorDoSRINV_NedosazeneEOPataDodatku)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				
 			}
@@ -631,7 +628,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -640,7 +637,7 @@ namespace QuareNia.modulCiselniky.pgs
 				int idd = modulCiselnikSRSeznam.VytvorDefaultniVetu(0) ;
 
 
-				MessageBox.Show( Tools.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strNewExtended_CF_WasCreatedSR"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -649,11 +646,11 @@ namespace QuareNia.modulCiselniky.pgs
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				else if (upEx.ID == ErrorID.ExceptionNenalezenVzorDoSRINV_NedosazeneEOPataDodatku)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				
 			}
@@ -663,7 +660,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -671,7 +668,7 @@ namespace QuareNia.modulCiselniky.pgs
 			{
 				int idd = modulCiselnikSRSeznam.VytvorDefaultniVetu(1) ;
 
-				MessageBox.Show( Tools.StringResource.GetString("strNewUnExtended_CF_WasCreatedSR"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strNewUnExtended_CF_WasCreatedSR"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -680,11 +677,11 @@ namespace QuareNia.modulCiselniky.pgs
 			{
 				if (upEx.ID == ErrorID.Udaj_NIV)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 				else if (upEx.ID == ErrorID.ExceptionNenalezenVzorDoSRINV_NedosazeneEOPataDodatku)
 				{
-					MessageBox.Show(upEx.Message, Tools.StringResource.GetString( "strErrorCannotCreateRecord" ));
+					MessageBox.Show(upEx.Message, AspeClient.StringResource.GetString( "strErrorCannotCreateRecord" ));
 				}
 			}
 		}
@@ -693,7 +690,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.NovaVeta)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToAdd"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToAdd"));
 				return;
 			}
 			PrepniNaTabPageUdaje();
@@ -702,7 +699,7 @@ namespace QuareNia.modulCiselniky.pgs
 				// The copy is made from the record that is current before KodVety is switched to
 				// the new code.
 				int idd = modulCiselnikSRSeznam.VytvorKopiiAktualniVety(this.KodVety) ;
-				MessageBox.Show( Tools.StringResource.GetString("strCopyOfCurrentRecordWasCreated"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strCopyOfCurrentRecordWasCreated"));
 				KodVety = idd;
 				_ucBase.PrectiDetail();
 				this.UkazDetaily();
@@ -847,8 +844,8 @@ namespace QuareNia.modulCiselniky.pgs
 				ds.Tables["polozky1"].Columns.Add("Typ_chyby");
 				DataRow rr = ds.Tables["polozky1"].NewRow();
 
-				rr["znacka"] = Tools.StringResource.GetString( "strError");
-				rr["Typ_chyby"] = Tools.StringResource.GetString( "strVzorecNemuzeObsahovatPolSeStejnouZnackou");
+				rr["znacka"] = AspeClient.StringResource.GetString( "strError");
+				rr["Typ_chyby"] = AspeClient.StringResource.GetString( "strVzorecNemuzeObsahovatPolSeStejnouZnackou");
 				ds.Tables["polozky1"].Rows.Add(rr);
 				return ds;
 			}
@@ -1011,12 +1008,12 @@ namespace QuareNia.modulCiselniky.pgs
 							// casts kontrola_uspesna with (bool), which assumes the column
 							// converts this string to a boolean.
 							newRow1["kontrola_uspesna"] = "false";
-							newRow1["poznamka"] = Tools.StringResource.GetString("strKalkulacniVzorecObsahujeChybu");
+							newRow1["poznamka"] = AspeClient.StringResource.GetString("strKalkulacniVzorecObsahujeChybu");
 							dsRes.Tables["dtStatus"].Rows.Add(newRow1);
 							DataRow newRow2 = dsRes.Tables["dtPodrobnosti"].NewRow();
 							newRow2["znacka"] = rad["k_typ_psr-c_sr_typy-znacka"];
-							newRow2["detail"] = Tools.StringResource.GetString("strKalkVzorecObsahujePolozkuTypText");
-							newRow2["dokonceni_vypoctu"] = Tools.StringResource.GetString("strChyba");
+							newRow2["detail"] = AspeClient.StringResource.GetString("strKalkVzorecObsahujePolozkuTypText");
+							newRow2["dokonceni_vypoctu"] = AspeClient.StringResource.GetString("strChyba");
 							dsRes.Tables["dtPodrobnosti"].Rows.Add(newRow2);
 							break;
 						}
@@ -1042,7 +1039,7 @@ namespace QuareNia.modulCiselniky.pgs
 					// result.
 					if (ds.Tables["polozky1"] != null)
 					{
-						MessageBox.Show(Tools.StringResource.GetString( "strMatriceNemuzeObsahovatPolozkyStejneZnacky"));
+						MessageBox.Show(AspeClient.StringResource.GetString( "strMatriceNemuzeObsahovatPolozkyStejneZnacky"));
 						
 						return false;
 					}
@@ -1061,7 +1058,7 @@ namespace QuareNia.modulCiselniky.pgs
 				}
 				return true;
 			}
-			MessageBox.Show(Tools.StringResource.GetString( "strPrazdnyRozpocet"));
+			MessageBox.Show(AspeClient.StringResource.GetString( "strPrazdnyRozpocet"));
 			return false;
 		}
 
@@ -1069,7 +1066,7 @@ namespace QuareNia.modulCiselniky.pgs
 		{
 			if (!this.U_Práva.Zapis)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToSave"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToSave"));
 				return;
 			}
 			// Saving through UpdateVety requires the formula check to pass. JenUlozit below saves
@@ -1080,14 +1077,14 @@ namespace QuareNia.modulCiselniky.pgs
 				this.UkazDetaily();
 			}
 			else
-				MessageBox.Show(Tools.StringResource.GetString( "strChybaNew"));
+				MessageBox.Show(AspeClient.StringResource.GetString( "strChybaNew"));
 		}
 
 		protected override void JenUlozit()
 		{
 			if (!this.U_Práva.Zapis)
 			{
-				MessageBox.Show( Tools.StringResource.GetString("strYouAreNotAllowedToSave"));
+				MessageBox.Show( AspeClient.StringResource.GetString("strYouAreNotAllowedToSave"));
 				return;
 			}
 			base.UpdateVety();

@@ -3,18 +3,10 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using QuareNia.DBGrid;
 using QuareNia.SdileneCtrls;
 using QuareNia.SdileneCtrls.TextBoxs;
-using QuareNia.SdileneCtrls.ucDBgrids;
-using QuareNia.SdileneCtrls.Forms;
-using QuareNia.SdileneCtrls.Buttons;
-using QuareNia.FormsHelper;
-using QuareNia.ClientDataTrans;
-using QuareNia.modulCiselniky.frmCis;
-using QuareNia.modulCiselniky.data;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
     /// <summary>
     /// Editor panel for one code-list entry; the layout and all help and tooltip texts are loaded
