@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using Excel = Microsoft.Office.Interop.Excel;
 using AspeClient.Administrace;
 using AspeClient.ModulAnalyzy;
 using AspeClient.modulCiselniky;

@@ -3,17 +3,12 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.modulSouhrnyRozpocet
 {
-public class Tisk_SELDARO
+public partial class Tisk_SELDARO
 {
-    private modulSRControl _hlavni;
-    private DataSet Pro_Zobrazeni;
-    public Excel.ApplicationClass excel;
-    private int Akt_rok;
-    private string Nazev_formularu;
-
     private void Nacti_frm3ac()
     {
         // Any report errors are shown modally before anything is written, so the sheet is filled

@@ -6,39 +6,12 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Zuzivatel;
 using System.Reflection;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.modulSouhrnyRozpocet
 {
-    public class Tisk_SELDARO
+    public partial class Tisk_SELDARO
     {
-        #region Atributy
-
-        /// <summary>
-        /// Základní okno pro zobrazení souhrnů
-        /// </summary>
-        private modulSRControl _hlavni;
-
-        /// <summary>
-        /// Data pro zobrazení zvoleného sestavy
-        /// </summary>
-        private DataSet Pro_Zobrazeni;
-
-        /// <summary>
-        /// Excelovský soubor pro standardní tisk
-        /// </summary>
-        public Excel.ApplicationClass excel;
-
-        /// <summary>
-        /// Vybraný rok studie z módu prací
-        /// </summary>
-        private Int32 Akt_rok;
-
-        /// <summary>
-        /// Název formulářového listu
-        /// </summary>
-        private string Nazev_formularu;
-
-        #endregion
 
        
 

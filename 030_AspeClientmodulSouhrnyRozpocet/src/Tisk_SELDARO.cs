@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Globalization;
 using System.Reflection;
 using System.Threading;

@@ -10,7 +10,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-namespace QuareNia.modulSouhrnyRozpocet
+namespace AspeClient.modulSouhrnyRozpocet
 {
 	public class WizardExport : QuareNia.Tools.AldemexBaseForm
 	{
@@ -136,8 +136,8 @@ namespace QuareNia.modulSouhrnyRozpocet
 					string nazPoch;
 
 					byte[] zabalene = hlavni.ivar.ExportVratZabalenaData(Data, saveXml.FileName,
-						AldemexSdilene.Enums.TypExportu.XML,
-						AldemexSdilene.Enums.Transformace.Bez_transformace,
+						AspeSdilene.Enums.TypExportu.XML,
+						AspeSdilene.Enums.Transformace.Bez_transformace,
 						out nazPoch);
 
 					if (zabalene != null && zabalene.Length > 0)

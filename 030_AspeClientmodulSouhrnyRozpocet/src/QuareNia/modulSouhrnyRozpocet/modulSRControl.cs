@@ -8,24 +8,22 @@ using System.Data;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using System.Resources;
-using AldemexGridTable;
 
-using CrComboBox = QuareNia.SdileneCtrls.CrComboBox;
-using QuareNia.Tools;
-using QuareNia.SdileneCtrls.MenuControl;
+using AspeClient.Tools;
+using AspeClient.SdileneCtrls.MenuControl;
 
-using AldemexServer.Interface;
-using AldemexSdilene;
+using AspeServer.Interface;
+using AspeSdilene;
 
 
-namespace QuareNia.modulSouhrnyRozpocet
+namespace AspeClient.modulSouhrnyRozpocet
 {	
 	/// <summary>
 	/// Host control of the summary budget module: a left panel with the investor, year and object
 	/// trees, and two right tabs ("zadavani" for entry, "view" for review). Each tab holds its own
 	/// uc_zadavani, and ucZadavani points at the one for the active tab.
 	/// </summary>
-	public class modulSRControl : AldemexControl, IAldemexModul
+	public class modulSRControl : AspeControl, IAspeModul
 	{
 
 		#region Deklarace akci v nabídce
@@ -75,12 +73,12 @@ namespace QuareNia.modulSouhrnyRozpocet
 		/// <summary>
 		/// Aktuální instance modulu SR
 		/// </summary>
-		public static AldemexServer.Interface.ImodulSR modulSR = null;
+		public static AspeServer.Interface.ImodulSR modulSR = null;
 
 		/// <summary>
 		/// Povinná metoda pro získani aktuální instance modulu
 		/// </summary>
-		public static AldemexServer.Interface.ImodulSR AktualniModulSR
+		public static AspeServer.Interface.ImodulSR AktualniModulSR
 		{
 			get
 			{
@@ -122,7 +120,7 @@ namespace QuareNia.modulSouhrnyRozpocet
         private C1.Win.C1Command.C1CommandLink c1CommandLink1;
         private C1.Win.C1Command.C1CommandMenu c1CommandMenuExpOst;
         private C1.Win.C1Command.C1CommandLink c1CommandLink2;
-        public AldemexServer.Interface.IVarianta ivar;
+        public AspeServer.Interface.IVarianta ivar;
 
         public bool UILOAD;
 
@@ -175,26 +173,26 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.zadavani = new System.Windows.Forms.TabPage();
             this.view = new System.Windows.Forms.TabPage();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.buttonPanel1 = new QuareNia.SdileneCtrls.MenuControl.ButtonPanel();
-            this.menuButtonZmenaMartceSR = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonZmenaTypuPolSR = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonPosunSR = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonImportHodnotKL = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonVlozitSkutecnost = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.buttonPanel2 = new QuareNia.SdileneCtrls.MenuControl.ButtonPanel();
-            this.menuButtonImportXC4 = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonImpOst = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
+            this.buttonPanel1 = new AspeClient.SdileneCtrls.MenuControl.ButtonPanel();
+            this.menuButtonZmenaMartceSR = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonZmenaTypuPolSR = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonPosunSR = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonImportHodnotKL = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonVlozitSkutecnost = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.buttonPanel2 = new AspeClient.SdileneCtrls.MenuControl.ButtonPanel();
+            this.menuButtonImportXC4 = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonImpOst = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
             this.c1CommandMenuImpOst = new C1.Win.C1Command.C1CommandMenu();
             this.c1CommandLink1 = new C1.Win.C1Command.C1CommandLink();
-            this.buttonPanel3 = new QuareNia.SdileneCtrls.MenuControl.ButtonPanel();
-            this.menuButtonExpXC4 = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonExpOst = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
+            this.buttonPanel3 = new AspeClient.SdileneCtrls.MenuControl.ButtonPanel();
+            this.menuButtonExpXC4 = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonExpOst = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
             this.c1CommandMenuExpOst = new C1.Win.C1Command.C1CommandMenu();
             this.c1CommandLink2 = new C1.Win.C1Command.C1CommandLink();
             this.tcPravy.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.c1CommandDockAldemex)).BeginInit();
-            this.c1CommandDockAldemex.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.c1CommandHolderAldemex)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.c1CommandDockAspe)).BeginInit();
+            this.c1CommandDockAspe.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.c1CommandHolderAspe)).BeginInit();
             this.MenuPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.SuspendLayout();
@@ -214,16 +212,16 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.toolTip.SetToolTipTitle(this.tcPravy, resources.GetString("tcPravy.ToolTipTitle"));
             this.tcPravy.SelectedIndexChanged += new System.EventHandler(this.tcPravy_SelectionChanged);
             // 
-            // c1CommandDockAldemex
+            // c1CommandDockAspe
             // 
-            resources.ApplyResources(this.c1CommandDockAldemex, "c1CommandDockAldemex");
-            this.helpProvider.SetShowHelp(this.c1CommandDockAldemex, ((bool)(resources.GetObject("c1CommandDockAldemex.ShowHelp"))));
-            this.toolTip.SetToolTipTitle(this.c1CommandDockAldemex, resources.GetString("c1CommandDockAldemex.ToolTipTitle"));
+            resources.ApplyResources(this.c1CommandDockAspe, "c1CommandDockAspe");
+            this.helpProvider.SetShowHelp(this.c1CommandDockAspe, ((bool)(resources.GetObject("c1CommandDockAspe.ShowHelp"))));
+            this.toolTip.SetToolTipTitle(this.c1CommandDockAspe, resources.GetString("c1CommandDockAspe.ToolTipTitle"));
             // 
-            // c1CommandHolderAldemex
+            // c1CommandHolderAspe
             // 
-            this.c1CommandHolderAldemex.Commands.Add(this.c1CommandMenuImpOst);
-            this.c1CommandHolderAldemex.Commands.Add(this.c1CommandMenuExpOst);
+            this.c1CommandHolderAspe.Commands.Add(this.c1CommandMenuImpOst);
+            this.c1CommandHolderAspe.Commands.Add(this.c1CommandMenuExpOst);
             // 
             // c1ToolBarModulu
             // 
@@ -302,7 +300,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonZmenaMartceSR.MyEnabled = true;
             this.menuButtonZmenaMartceSR.Name = "menuButtonZmenaMartceSR";
             this.helpProvider.SetShowHelp(this.menuButtonZmenaMartceSR, ((bool)(resources.GetObject("menuButtonZmenaMartceSR.ShowHelp"))));
-            this.menuButtonZmenaMartceSR.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonZmenaMartceSR.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonZmenaMartceSR.ToolBarButtonAkce = "SeznamMatic";
             this.menuButtonZmenaMartceSR.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonZmenaMartceSR, resources.GetString("menuButtonZmenaMartceSR.ToolTip"));
@@ -320,7 +318,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonZmenaTypuPolSR.MyEnabled = true;
             this.menuButtonZmenaTypuPolSR.Name = "menuButtonZmenaTypuPolSR";
             this.helpProvider.SetShowHelp(this.menuButtonZmenaTypuPolSR, ((bool)(resources.GetObject("menuButtonZmenaTypuPolSR.ShowHelp"))));
-            this.menuButtonZmenaTypuPolSR.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonZmenaTypuPolSR.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonZmenaTypuPolSR.ToolBarButtonAkce = "SeznamPolozek";
             this.menuButtonZmenaTypuPolSR.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonZmenaTypuPolSR, resources.GetString("menuButtonZmenaTypuPolSR.ToolTip"));
@@ -338,7 +336,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonPosunSR.MyEnabled = true;
             this.menuButtonPosunSR.Name = "menuButtonPosunSR";
             this.helpProvider.SetShowHelp(this.menuButtonPosunSR, ((bool)(resources.GetObject("menuButtonPosunSR.ShowHelp"))));
-            this.menuButtonPosunSR.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonPosunSR.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonPosunSR.ToolBarButtonAkce = "PosunoutSR";
             this.menuButtonPosunSR.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonPosunSR, resources.GetString("menuButtonPosunSR.ToolTip"));
@@ -356,7 +354,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonImportHodnotKL.MyEnabled = true;
             this.menuButtonImportHodnotKL.Name = "menuButtonImportHodnotKL";
             this.helpProvider.SetShowHelp(this.menuButtonImportHodnotKL, ((bool)(resources.GetObject("menuButtonImportHodnotKL.ShowHelp"))));
-            this.menuButtonImportHodnotKL.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonImportHodnotKL.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonImportHodnotKL.ToolBarButtonAkce = "ImportHodnotKL";
             this.menuButtonImportHodnotKL.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonImportHodnotKL, resources.GetString("menuButtonImportHodnotKL.ToolTip"));
@@ -374,7 +372,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonVlozitSkutecnost.MyEnabled = true;
             this.menuButtonVlozitSkutecnost.Name = "menuButtonVlozitSkutecnost";
             this.helpProvider.SetShowHelp(this.menuButtonVlozitSkutecnost, ((bool)(resources.GetObject("menuButtonVlozitSkutecnost.ShowHelp"))));
-            this.menuButtonVlozitSkutecnost.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonVlozitSkutecnost.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonVlozitSkutecnost.ToolBarButtonAkce = "VlozitSkutecnost";
             this.menuButtonVlozitSkutecnost.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonVlozitSkutecnost, resources.GetString("menuButtonVlozitSkutecnost.ToolTip"));
@@ -405,7 +403,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonImportXC4.MyEnabled = true;
             this.menuButtonImportXC4.Name = "menuButtonImportXC4";
             this.helpProvider.SetShowHelp(this.menuButtonImportXC4, ((bool)(resources.GetObject("menuButtonImportXC4.ShowHelp"))));
-            this.menuButtonImportXC4.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonImportXC4.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonImportXC4.ToolBarButtonAkce = "ImportXC4";
             this.menuButtonImportXC4.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonImportXC4, resources.GetString("menuButtonImportXC4.ToolTip"));
@@ -423,7 +421,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonImpOst.MyEnabled = true;
             this.menuButtonImpOst.Name = "menuButtonImpOst";
             this.helpProvider.SetShowHelp(this.menuButtonImpOst, ((bool)(resources.GetObject("menuButtonImpOst.ShowHelp"))));
-            this.menuButtonImpOst.ToolBarButton = QuareNia.Tools.ToolBarButton.dbNab;
+            this.menuButtonImpOst.ToolBarButton = AspeClient.Tools.ToolBarButton.dbNab;
             this.menuButtonImpOst.ToolBarButtonAkce = null;
             this.menuButtonImpOst.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonImpOst, resources.GetString("menuButtonImpOst.ToolTip"));
@@ -465,7 +463,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonExpXC4.MyEnabled = true;
             this.menuButtonExpXC4.Name = "menuButtonExpXC4";
             this.helpProvider.SetShowHelp(this.menuButtonExpXC4, ((bool)(resources.GetObject("menuButtonExpXC4.ShowHelp"))));
-            this.menuButtonExpXC4.ToolBarButton = QuareNia.Tools.ToolBarButton.dbSR;
+            this.menuButtonExpXC4.ToolBarButton = AspeClient.Tools.ToolBarButton.dbSR;
             this.menuButtonExpXC4.ToolBarButtonAkce = "ExportXC4";
             this.menuButtonExpXC4.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonExpXC4, resources.GetString("menuButtonExpXC4.ToolTip"));
@@ -483,7 +481,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.menuButtonExpOst.MyEnabled = true;
             this.menuButtonExpOst.Name = "menuButtonExpOst";
             this.helpProvider.SetShowHelp(this.menuButtonExpOst, ((bool)(resources.GetObject("menuButtonExpOst.ShowHelp"))));
-            this.menuButtonExpOst.ToolBarButton = QuareNia.Tools.ToolBarButton.dbNab;
+            this.menuButtonExpOst.ToolBarButton = AspeClient.Tools.ToolBarButton.dbNab;
             this.menuButtonExpOst.ToolBarButtonAkce = null;
             this.menuButtonExpOst.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonExpOst, resources.GetString("menuButtonExpOst.ToolTip"));
@@ -507,9 +505,9 @@ namespace QuareNia.modulSouhrnyRozpocet
             this.helpProvider.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this, resources.GetString("$this.ToolTipTitle"));
             this.tcPravy.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.c1CommandDockAldemex)).EndInit();
-            this.c1CommandDockAldemex.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.c1CommandHolderAldemex)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.c1CommandDockAspe)).EndInit();
+            this.c1CommandDockAspe.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.c1CommandHolderAspe)).EndInit();
             this.MenuPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.ResumeLayout(false);
@@ -640,20 +638,20 @@ namespace QuareNia.modulSouhrnyRozpocet
 			// type throws out of StartModul.
 			_kodVarianty = (int) kodVarianty;
             
-            this.ivar = SdileneObjekty.ModulALDEMEXSpravce.VratVariantu(_kodVarianty);
+            this.ivar = SdileneObjekty.ModulASPESpravce.VratVariantu(_kodVarianty);
             //uživatel má právo zapisu do této varianty = Vlastník je v roli a nemá property 'jen ke čtENí'
-            this.PravoZapisu = ivar.PravoAktualnihoUzivaka_Zapis && (SdileneObjekty.ModulALDEMEXSpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("SR_edit", ConfigurationSettings.AppSettings["rezim"]) 
-                                && (SdileneObjekty.ModulALDEMEXSpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("ZAK_VAR_edit", ConfigurationSettings.AppSettings["rezim"]);
+            this.PravoZapisu = ivar.PravoAktualnihoUzivaka_Zapis && (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("SR_edit", ConfigurationSettings.AppSettings["rezim"]) 
+                                && (SdileneObjekty.ModulASPESpravce as ISecurity).RoleAktualnihoUzivateleObsahuje("ZAK_VAR_edit", ConfigurationSettings.AppSettings["rezim"]);
             
             // modulSR is static and shared by every instance. It is fetched only once and kept
             // after that.
             if (modulSR == null)
             {
-                modulSR = SdileneObjekty.ModulALDEMEXSpravce.VratModulSR();
+                modulSR = SdileneObjekty.ModulASPESpravce.VratModulSR();
             }
             
 
-            (SdileneObjekty.ModulALDEMEXSpravce as ILicence).PrihlasLicenciModulu(AldemexSdilene.Enums.ModulyHWKlice.SouhrnnyRozpocet);
+            (SdileneObjekty.ModulASPESpravce as ILicence).PrihlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.SouhrnnyRozpocet);
 			_invRozpocet = AktualniModulSR.VratInvRozpocet(_kodVarianty);
 			try
 			{                
@@ -754,10 +752,10 @@ namespace QuareNia.modulSouhrnyRozpocet
             UdalostiUnregister();
             // Removes the handler added in StartModul.
             this.TabControlHlavni.SelectedIndexChanged-=new EventHandler(tcPravy_SelectionChanged);
-            (SdileneObjekty.ModulALDEMEXSpravce as ILicence).OdhlasLicenciModulu(AldemexSdilene.Enums.ModulyHWKlice.SouhrnnyRozpocet);
+            (SdileneObjekty.ModulASPESpravce as ILicence).OdhlasLicenciModulu(AspeSdilene.Enums.ModulyHWKlice.SouhrnnyRozpocet);
             // Releases the shared SR module last, after the XML cleanup and the licence logout
             // that still use it.
-            SdileneObjekty.ModulALDEMEXSpravce.UvolniModulSR();
+            SdileneObjekty.ModulASPESpravce.UvolniModulSR();
 		}
 		#endregion
 
@@ -847,14 +845,14 @@ namespace QuareNia.modulSouhrnyRozpocet
 						tbbc.AddCommand(tc = new ToolBarButtonCommand(StringResource.GetString("strImportKL"), (int)modulSRControl.SeznamAkciSR.ImportHodnotKL));
 						// The "insert actual" item appears only when the manager's CD flag is
 						// true.
-						if (SdileneObjekty.ModulALDEMEXSpravce.CD)
+						if (SdileneObjekty.ModulASPESpravce.CD)
 						{
 							tbbc.AddCommand(tc = new ToolBarButtonCommand(StringResource.GetString("strInsertReal"), (int)modulSRControl.SeznamAkciSR.VlozitSkutecnost));
 							tc.Enabled = true;					
 						}
 
                         //AktualizovatSR se zobrazi pouze pokud soucasna varianta není ta, ze které pochází SR pripravy
-                        object obj = SdileneObjekty.ModulALDEMEXSpravce.TELDAREL;
+                        object obj = SdileneObjekty.ModulASPESpravce.TELDAREL;
                         // TELDAREL is an object, so only a boxed true counts. Any other value hides
                         // "update from preparation SR".
                         if (obj is bool && ((bool)obj == true))
@@ -1139,7 +1137,7 @@ namespace QuareNia.modulSouhrnyRozpocet
                 AktualniModulSR.AktualizujSR(this._kodVarianty);
                 MessageBox.Show(StringResource.GetString("strAktualozaceOK"), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch (AldemexException we)
+            catch (AspeException we)
             {
                 MessageBox.Show(we.Message, StringResource.GetString("strError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -1343,7 +1341,7 @@ namespace QuareNia.modulSouhrnyRozpocet
         #endregion
 
         #region modulIkontrol
-        System.Windows.Forms.Panel IAldemexModul.ZalozkaVlevo
+        System.Windows.Forms.Panel IAspeModul.ZalozkaVlevo
         {
             get
             {
@@ -1351,7 +1349,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             }
         }
 
-        System.Windows.Forms.TabPage[] IAldemexModul.ZalozkyVpravo
+        System.Windows.Forms.TabPage[] IAspeModul.ZalozkyVpravo
         {
             get
             {
@@ -1360,7 +1358,7 @@ namespace QuareNia.modulSouhrnyRozpocet
         }
 
 
-        QuareNia.Tools.AldemexBaseTabControl IAldemexModul.PravyTabControl
+        AspeClient.Tools.AspeBaseTabControl IAspeModul.PravyTabControl
         {
             get
             {
@@ -1368,7 +1366,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             }
         }
 
-        QuareNia.Tools.AldemexBaseTabControl IAldemexModul.TabControlHlavni
+        AspeClient.Tools.AspeBaseTabControl IAspeModul.TabControlHlavni
         {
             get
             {
