@@ -1,9 +1,7 @@
 using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using Aspe;
 using DataTable = System.Data.DataTable;
-using AspeClient.modulPrace;
 
 namespace AspeClient.modulSouhrnyRozpocet
 {

@@ -5,18 +5,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using Excel = Microsoft.Office.Interop.Excel;
-using AspeClient.Administrace;
-using AspeClient.ModulAnalyzy;
 using AspeClient.modulCiselniky;
-using AspeClient.modulCiselniky.Dto;
-using AspeClient.modulCiselniky.UISkupiny;
-using AspeClient.modulKrizovatky;
-using AspeClient.modulRozpocet;
-using AspeClient.modulVazby;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using AspeClient.modulSouhrnyRozpocet.Xml.Vymeny;
-using AspeClient.modulKatalog;
 using AspeShared;
 
 namespace AspeClient.modulSouhrnyRozpocet

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using Zuzivatel;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
 

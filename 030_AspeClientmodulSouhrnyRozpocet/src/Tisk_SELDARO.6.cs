@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Reflection;
-using modulAspe;
 using Excel = Microsoft.Office.Interop.Excel;
-using AspeVseobecne;
-using AspeClient.modulZakazky;
 
 
 namespace AspeClient.modulSouhrnyRozpocet

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.modulOkna;
 using System.Threading;
 using System.Data.OleDb;
 using Excel=Microsoft.Office.Interop.Excel;
@@ -11,7 +10,6 @@ using System.Reflection;
 using System.Text;
 using System.Drawing;
 using AspeClient.modulCiselniky;
-using ObjektyRozpoctuClass;
 
 
 namespace AspeClient.modulSouhrnyRozpocet

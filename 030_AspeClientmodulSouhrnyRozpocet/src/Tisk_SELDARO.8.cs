@@ -4,12 +4,10 @@ using System.Windows.Forms;
 using System.Data;
 using System.Text;
 using Excel = Microsoft.Office.Interop.Excel;
-using MagicLibrary;
 using Aspose.Cells;
 using Aspose.Cells.Rendering;
 using AspeServer;
 using AspeClient;
-using AspeClient.modulTisk;
 
 namespace AspeClient.modulSouhrnyRozpocet
 {

@@ -309,7 +309,7 @@ namespace AspeClient.modulSouhrnyRozpocet
         {
             // Each call starts a new Excel process with one workbook. The form builders below
             // refer to it as Workbooks[1].
-            excel = new ApplicationClass();
+            excel = new Excel.ApplicationClass();
             //inicializace excel workbooku
             Excel.Workbook sesit = excel.Application.Workbooks.Add(true);
             //zmena nazvu prvniho sheetu

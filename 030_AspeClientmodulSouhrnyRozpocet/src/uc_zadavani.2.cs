@@ -8,8 +8,6 @@ namespace AspeClient.modulSouhrnyRozpocet
     using C1.Win.C1FlexGrid;
     using AspeClient.Tools;
     using AspeClient.modulAspe.UzitecneTridy;
-    using AspeClient.modulCiselniky.Uzitecne_tridy;
-    using AspeClient.modulAspe.UzitecneTridy.UzitecneFunkceModulSR;
 
     public partial class uc_zadavani : AspeBaseControl, ISkeletAfter
     {

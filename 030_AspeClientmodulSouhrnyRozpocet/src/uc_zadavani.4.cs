@@ -6,7 +6,6 @@ using System.Data;
 using C1.Win.C1Command;
 using AspeClient.Tools;
 using AspeClient.modulAspe.UzitecneTridy;
-using AspeClient.Tools.ModifyTools;
 
 
 namespace AspeClient.modulSouhrnyRozpocet

@@ -10,13 +10,12 @@ using System.Linq;
 using System.Data;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe.UzitecneTridy;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1Command;
 using Excel = Microsoft.Office.Interop.Excel;
-using AspeClient1;
 using AspeServer;
 
 namespace AspeClient.modulSouhrnyRozpocet

@@ -41,6 +41,8 @@ namespace AspeClient.Tools
 								Rozpocet = ROZPOCET,
 								IZ = InvesticniZamer,
 								MODUL_INVESTICNI_ZAMER = InvesticniZamer,
+								// the group budget (030) reports itself under this name; AppForm files it as SouhrnyRozpocet
+								CisNab = SOUHRNNY_ROZPOCET,
 								HGM = HARMONOGRAM,
 								MODUL_HGM = HARM10,
 								Realizace = REALIZACE,

@@ -51,5 +51,16 @@ namespace AspeClient.Tools
 									Refresh = Aktualizovat,
 									Save = Ulozit,
 									AppBarNastroj = Akce,
-									AppBarNastrojExe = Akce};
+									AppBarNastrojExe = Akce,
+									// names under which the group budget (030) uses them: its actions and import/export menus hang on the actions button
+									dbSR = Akce,
+									dbNab = Akce,
+									dbTiskni = Tisk,
+									dbAktualizovat = Aktualizovat,
+									dbUlozit = Ulozit,
+									// buttons of the group budget that the main toolbar does not have (it enables and disables them)
+									dbEditFormuly = 14,
+									dbRegenerovat = 15,
+									dbBilance = 16,
+									dbZvetaseni = 17};
 }

@@ -27,6 +27,7 @@ namespace AspeSdilene.Enums
         PrevodovyMustek = 27,
         // names under which the modules ask for their licence
         MODUL_INVESTICNI_ZAMER = InvesticniZamer,
-        ModulMonitoring = Monitoring
+        ModulMonitoring = Monitoring,
+        SouhrnnyRozpocet = SouhrnyRozpocet
     }
 }

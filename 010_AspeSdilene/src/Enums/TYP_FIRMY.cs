@@ -15,5 +15,7 @@ namespace AspeSdilene.Enums
         STAVEBNI_FIRMA = 7,
         SUBDODAVATEL = 8,
         ZHOTOVITEL = 9,
+        // používá klient (030, souhrnný rozpočet: firmy ContiS vynechávají stránku chyb průvodce KL)
+        ContiS = 10,
     }
 }

@@ -33,5 +33,7 @@ namespace AspeSdilene.Enums
         XC4ToFaUN = UNCEFACT,
         Tun_v6 = 21,
         Tun_AnuCAD = 22,
+        // používá klient (030, export souhrnného rozpočtu)
+        Bez_transformace = bez,
     }
 }

@@ -18,5 +18,7 @@ namespace AspeSdilene.Enums
         Zadanka = 12,
         // používá server (009, 012)
         R = 13,
+        // používá klient (030, export souhrnného rozpočtu do XML)
+        XML = AspeXML,
     }
 }

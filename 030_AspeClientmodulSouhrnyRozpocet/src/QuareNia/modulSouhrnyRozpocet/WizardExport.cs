@@ -308,7 +308,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             // 
             resources.ApplyResources(this.wizardControl1, "wizardControl1");
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::modulSouhrnyRozpocet.Properties.Resources.aldemex_logo_66x66;
+            this.wizardControl1.Picture = global::modulSouhrnyRozpocet.Properties.Resources.aspe_logo_66x66;
             this.wizardControl1.SelectedIndex = 0;
             this.toolTip.SetToolTipTitle(this.wizardControl1, resources.GetString("wizardControl1.ToolTipTitle"));
             this.wizardControl1.WizardPages.AddRange(new Crownwood.Magic.Controls.WizardPage[] {

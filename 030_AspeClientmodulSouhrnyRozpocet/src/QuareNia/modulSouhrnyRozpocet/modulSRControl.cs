@@ -11,6 +11,7 @@ using System.Resources;
 
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.MenuControl;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 
 using AspeServer.Interface;
 using AspeSdilene;
@@ -398,7 +399,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             this.menuButtonImportXC4.C1Command = null;
             this.menuButtonImportXC4.Checked = false;
             this.menuButtonImportXC4.DropDown = false;
-            this.menuButtonImportXC4.Image = global::modulSouhrnyRozpocet.Properties.Resources.aldemex_ikony_30;
+            this.menuButtonImportXC4.Image = global::modulSouhrnyRozpocet.Properties.Resources.aspe_ikony_30;
             this.menuButtonImportXC4.IsSplited = false;
             this.menuButtonImportXC4.MyEnabled = true;
             this.menuButtonImportXC4.Name = "menuButtonImportXC4";
@@ -416,7 +417,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             this.menuButtonImpOst.C1Command = this.c1CommandMenuImpOst;
             this.menuButtonImpOst.Checked = false;
             this.menuButtonImpOst.DropDown = true;
-            this.menuButtonImpOst.Image = global::modulSouhrnyRozpocet.Properties.Resources.aldemex_ikony_34;
+            this.menuButtonImpOst.Image = global::modulSouhrnyRozpocet.Properties.Resources.aspe_ikony_34;
             this.menuButtonImpOst.IsSplited = false;
             this.menuButtonImpOst.MyEnabled = true;
             this.menuButtonImpOst.Name = "menuButtonImpOst";
@@ -458,7 +459,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             this.menuButtonExpXC4.C1Command = null;
             this.menuButtonExpXC4.Checked = false;
             this.menuButtonExpXC4.DropDown = false;
-            this.menuButtonExpXC4.Image = global::modulSouhrnyRozpocet.Properties.Resources.aldemex_ikony_30;
+            this.menuButtonExpXC4.Image = global::modulSouhrnyRozpocet.Properties.Resources.aspe_ikony_30;
             this.menuButtonExpXC4.IsSplited = false;
             this.menuButtonExpXC4.MyEnabled = true;
             this.menuButtonExpXC4.Name = "menuButtonExpXC4";
@@ -476,7 +477,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             this.menuButtonExpOst.C1Command = this.c1CommandMenuExpOst;
             this.menuButtonExpOst.Checked = false;
             this.menuButtonExpOst.DropDown = true;
-            this.menuButtonExpOst.Image = global::modulSouhrnyRozpocet.Properties.Resources.aldemex_ikony_38;
+            this.menuButtonExpOst.Image = global::modulSouhrnyRozpocet.Properties.Resources.aspe_ikony_38;
             this.menuButtonExpOst.IsSplited = false;
             this.menuButtonExpOst.MyEnabled = true;
             this.menuButtonExpOst.Name = "menuButtonExpOst";
@@ -1203,7 +1204,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                     {
                         // Clears cell contents from row 2 and from the oc_stavobj column to the
                         // last column. Rows 0 and 1 keep their content.
-                        ucZadavani2.c1FlexGrid2.GetCellRange(2, ucZadavani2.c1FlexGrid2.Cols["oc_stavobj"].Index, ucZadavani2.c1FlexGrid2.Rows.Count - 1, ucZadavani2.c1FlexGrid2.Cols.Count - 1).Clear(ClearFlags.Content);
+                        ucZadavani2.c1FlexGrid2.GetCellRange(2, ucZadavani2.c1FlexGrid2.Cols["oc_stavobj"].Index, ucZadavani2.c1FlexGrid2.Rows.Count - 1, ucZadavani2.c1FlexGrid2.Cols.Count - 1).Clear(C1.Win.C1FlexGrid.ClearFlags.Content);
                         ucZadavani2.SmazEditaciBunek();
                     }
 
@@ -1295,7 +1296,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                     
                     if (ucZadavani.c1FlexGrid2.Cols.Contains("oc_stavobj"))
                     {
-                        ucZadavani1.c1FlexGrid2.GetCellRange(2, ucZadavani1.c1FlexGrid2.Cols["oc_stavobj"].Index, ucZadavani1.c1FlexGrid2.Rows.Count - 1, ucZadavani1.c1FlexGrid2.Cols.Count - 1).Clear(ClearFlags.Content);
+                        ucZadavani1.c1FlexGrid2.GetCellRange(2, ucZadavani1.c1FlexGrid2.Cols["oc_stavobj"].Index, ucZadavani1.c1FlexGrid2.Rows.Count - 1, ucZadavani1.c1FlexGrid2.Cols.Count - 1).Clear(C1.Win.C1FlexGrid.ClearFlags.Content);
                         ucZadavani1.SmazEditaciBunek();
                     }
                     ucStromIR1.FIRST = false;
