@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Text;
 using System.Data;
 using AspeClient.Tools;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 
 namespace AspeClient.modulNabidky
 {

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 using AspeClient.Tools;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.SdileneCtrls.TreeViews.StavbyTreeViewStructs;
 using AspeClient.Tools.Grids;
 using AspeServer.DataSaver;

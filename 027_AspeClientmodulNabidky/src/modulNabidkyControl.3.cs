@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.SdileneCtrls.MR;
 
 

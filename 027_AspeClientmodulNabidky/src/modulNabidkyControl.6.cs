@@ -16,7 +16,7 @@ using ICSharpCode.SharpZipLib.Core;
 using AspeClient.SdileneCtrls.WinForm;
 using AspeClient.SdileneCtrls.MR.TreeView;
 using AspeClient.Tools.SdileneCtrls;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulDMS;
 using AspeClient.modulNabidky.Soutez;
 using AspeSdilene.Enums;

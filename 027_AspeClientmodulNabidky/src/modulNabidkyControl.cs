@@ -17,6 +17,7 @@ using ASPE_C = AspeClient.Tools.AspeClientTool;
 using ASPE_S = AspeServer.AspeServerTool;
 using AspeServer.Interface;
 using AspeClient.Tools;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.Ja;
 using AspeClient.SdileneCtrls.PopisUponoruji;

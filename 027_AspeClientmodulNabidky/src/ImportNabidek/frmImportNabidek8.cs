@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeClient.modulCiselniky;
 using AspeClient.modulAspe;
