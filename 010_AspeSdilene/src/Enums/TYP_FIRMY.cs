@@ -24,5 +24,7 @@ namespace AspeSdilene.Enums
         TF_INVESTOR = 15,
         TypFirmyDodavatelSubdod = 16,
         Zhotovitel = ZHOTOVITEL,
+        // používá klient (030, souhrnný rozpočet: firmy ContiS vynechávají stránku chyb průvodce KL)
+        ContiS = 17,
     }
 }

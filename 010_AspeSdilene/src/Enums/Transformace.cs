@@ -39,5 +39,7 @@ namespace AspeSdilene.Enums
         Nedefinovana = 25,
         Stavebni = 26,
         VobchodMMR = 27,
+        // používá klient (030, export souhrnného rozpočtu)
+        Bez_transformace = bez,
     }
 }
