@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using AspeSdilene.Enums;
 using AspeClient.modulRealizace.Dodatky;
 using AspeClient.modulRozpocet;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 
 namespace AspeClient.modulZBV

@@ -11,6 +11,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 using System.Drawing;
 using AspeSdilene.Enums;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 namespace AspeClient.modulZBV
 {

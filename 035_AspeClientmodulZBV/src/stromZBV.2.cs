@@ -16,6 +16,7 @@ using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using Control = System.Windows.Forms.Control;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 
 namespace AspeClient.modulZBV

@@ -8,6 +8,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 namespace AspeClient.modulZBV
 {

@@ -21,6 +21,7 @@ using AspeClient.MR.dodatky;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 #endregion
 

@@ -17,6 +17,7 @@ using System.Data;
 using System.Threading;
 using AspeClient.Rozpocet.Op;
 using System.Text.RegularExpressions;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 
 

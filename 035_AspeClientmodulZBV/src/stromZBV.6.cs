@@ -17,6 +17,7 @@ using AspeServer;
 using ZBV = DotNetSkladovka.ZBV;
 using ZBVnove = AspeClient.modulZBV.ZBVnove;
 using AspeClient.Rozpocet;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 
 namespace AspeClient.modulZBV

@@ -26,6 +26,7 @@ using AspeClient.modulAspe.SdileneKomponenty;
 using AspeShared.DmsDocuments;
 using Aldemex.Dms.Shared.Services;
 using AspeClient.modulAspe.Komponenty;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 namespace AspeClient.modulZBV
 {

@@ -12,6 +12,7 @@ using AspeClient.Rozpocet.ucUdaje.PR;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 namespace AspeClient.modulZBV
 {
@@ -632,7 +633,7 @@ namespace AspeClient.modulZBV
                 e.Node.Tag = new Znacka((e.Node.Tag as AspeClient.Rozpocet.Uzel).Kod, (e.Node.Tag as AspeClient.Rozpocet.Uzel).KodRStrom, (e.Node.Tag as AspeClient.Rozpocet.Uzel).KodPredchudceRStrom, (e.Node.Tag as AspeClient.Rozpocet.Uzel).TypUzlu);
             }
             // Only POLOD nodes can be handed over to realisation.
-            if ((e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ == AspeSdilene.Enums.NodeType.POLOD)
+            if ((e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ == AspeSdilene.Enums.TYP_UZLU.POLOD)
             {
                 AspeClient.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(AspeClient.Tools.ToolBarButton.ZbvRealizacePredat, true);
             }
@@ -641,7 +642,7 @@ namespace AspeClient.modulZBV
                 AspeClient.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(AspeClient.Tools.ToolBarButton.ZbvRealizacePredat, false);
             }
 
-            if ((e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ != AspeSdilene.Enums.NodeType.POLOD && (e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ != AspeSdilene.Enums.NodeType.POLOP && (e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ != AspeSdilene.Enums.NodeType.POLOPSD)
+            if ((e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ != AspeSdilene.Enums.TYP_UZLU.POLOD && (e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ != AspeSdilene.Enums.TYP_UZLU.POLOP && (e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ != AspeSdilene.Enums.TYP_UZLU.POLOPSD)
             {
                 AspeClient.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(AspeClient.Tools.ToolBarButton.Existuje_zmena, false);
             }

@@ -397,5 +397,18 @@ namespace AspeSdilene.Enums
         REGULACNI = 418,
         HARM_PLAN_STAV = 419,
         HARM_PLAN_PHASE = 420,
+        // jména, jimiž strom dodatků ZBV (035, NodeType) čte uzly r_strom: zakázka r_zakazky_var, objekt r_etapy_var,
+        // dodatek r_dodatky, stavební díl r_stav_dily, položka r_polozky (pripojDokument, barvy výběru, PocetNasledniku)
+        ZAKAZZBV = Varianta,
+        ETAPZBV = Objekt,
+        RO = Objekt,
+        POLOD = Dodatek,
+        POLOPSD = Stavebni_dil,
+        Stavebni_Dil = Stavebni_dil,
+        POLOP = Polozka_rozpoctu,
+        PR = Polozka_rozpoctu,
+        PolozkaZBV = Polozka_rozpoctu,
+        Rozpoctova_Polozka = Polozka_rozpoctu,
+        TYP_UZLU_POLOZKA = Polozka_rozpoctu,
     }
 }

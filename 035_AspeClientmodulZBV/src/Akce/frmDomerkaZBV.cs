@@ -16,6 +16,7 @@ using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.modulCiselniky.pgs;
 using AspeClient.modulCiselniky;
+using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 namespace AspeClient.modulZBV.Akce
 {
