@@ -1,7 +1,7 @@
 using AspeClient.modulRealizace.Dodatky;
 using AspeClient.Rozpocet;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using System;
@@ -188,15 +188,15 @@ namespace AspeClient.modulZBV
                     // not true, the node keeps its default fore colour.
                     if (dr["f_pol_zalozeno_dodatkem"] == DBNull.Value && dr["f_pol_zmeneno_dodatkem"] == DBNull.Value)
                     {
-                        vetev.ForeColor = SdileneCtrls.Barvy.PRObycejna;
+                        vetev.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                     } 
                     else if (dr["f_pol_zalozeno_dodatkem"] != DBNull.Value && (bool)dr["f_pol_zalozeno_dodatkem"])
                     {
-                        vetev.ForeColor = SdileneCtrls.Barvy.PRZalozenaDodatkem;
+                        vetev.ForeColor = QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem;
                     }
                     else if (dr["f_pol_zmeneno_dodatkem"] != DBNull.Value && (bool)dr["f_pol_zmeneno_dodatkem"])
                     {
-                        vetev.ForeColor = SdileneCtrls.Barvy.PRCerpanaDodatkovana;
+                        vetev.ForeColor = QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
                     }
                 }
             }

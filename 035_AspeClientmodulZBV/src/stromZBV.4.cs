@@ -989,7 +989,7 @@ namespace AspeClient.modulZBV
                                                 novyNode.Tag = new Uzel(novaPoloz.KodVety, novaPoloz.KodRStrom, novaPoloz.KodPredchudceRStrom, NodeType.PR);
 
                                                 if (object.Equals((polozka.VetaDS.Tables[0].Rows[0]["pol_dod"]), true))
-                                                    novyNode.ForeColor = Barvy.PRZalozenaDodatkem;
+                                                    novyNode.ForeColor = QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem;
                                                 najdeno = novyNode;
 
                                                 int pos = 0;
@@ -1343,15 +1343,15 @@ namespace AspeClient.modulZBV
 
                                     // Items created by an addendum keep their colour. Others are
                                     // coloured by whether any addendum items exist.
-                                    if (puvodniUzel.ForeColor != Barvy.PRZalozenaDodatkem)
+                                    if (puvodniUzel.ForeColor != QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem)
                                     {
                                         if (polozkaR.VratPocetPolozekDodatku() > 0)
                                         {
-                                            puvodniUzel.ForeColor = Barvy.PRCerpanaDodatkovana;
+                                            puvodniUzel.ForeColor = QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
                                         }
                                         else
                                         {
-                                            puvodniUzel.ForeColor = Barvy.PRObycejna;
+                                            puvodniUzel.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                                         }
                                     }
                                     #endregion
@@ -1623,11 +1623,11 @@ namespace AspeClient.modulZBV
                             {
                                 if (polozka.vvFakt != 0 || polozka.vvProv != 0)
                                 {
-                                    _VratAktualniUzel.ForeColor = Barvy.PRCerpanaDodatkovana;
+                                    _VratAktualniUzel.ForeColor = QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
                                 }
                                 else
                                 {
-                                    _VratAktualniUzel.ForeColor = Barvy.PRObycejna;
+                                    _VratAktualniUzel.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                                 }
                             }
                         }

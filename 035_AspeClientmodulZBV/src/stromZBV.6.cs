@@ -24,9 +24,9 @@ namespace AspeClient.modulZBV
 {
     public partial class stromZBV : AspeBaseControl, IntefaceProAktualizaciPoSkonceniSkrolu
     {
-        static Color BudgetItemCreatedByAddendumColor=Barvy.PRZalozenaDodatkem;
-        static Color cPRdod=Barvy.PRCerpanaDodatkovana;
-        static Color cPRobyc=Barvy.PRObycejna;
+        static Color BudgetItemCreatedByAddendumColor=QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem;
+        static Color cPRdod=QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
+        static Color cPRobyc=QuareNia.SdileneCtrls.Barvy.PRObycejna;
         static Color DefaultTextColor=System.Windows.Forms.Control.DefaultForeColor;
 
 

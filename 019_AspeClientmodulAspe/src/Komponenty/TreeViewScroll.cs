@@ -14,7 +14,7 @@ namespace AspeClient.modulAspe.Komponenty
     /// Tree on the schedule base that reports the rows in view, raises events when scrolling ends
     /// and around expand-all, and can re-sort one changed node in place.
     /// </summary>
-    public class TreeViewScroll : AspeClient.SdileneCtrls.Harmonogramy.TreeViewACasOsa
+    public class TreeViewScroll : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
          
         /// <summary>
