@@ -71,7 +71,7 @@ namespace AspeClient.modulVyrobniPlan.Controlling
         public void ClearData()
         {
             this.ucKorekce1.SaveNeeded -= new ucSkutecnost.OnSaveNeeded(this.ucKorekce1_SaveNeeded);
-            GlobalObj.dsControlling = (AspeServer.modulControlling.dsControlling)null;
+            GlobalObj.dsControlling = (System.Data.DataSet)null;
             this.ucKorekce1.ClearData();
             this.ucStrukturaNakladu1.ClearData();
             this.ucVyvojNakladu1.ClearData();

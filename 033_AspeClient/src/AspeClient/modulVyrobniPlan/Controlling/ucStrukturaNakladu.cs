@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using AspeClient.SdileneCtrls.PrintForm;
+using static AspeClient.SdileneCtrls.PrintForm;
 
 using AspeServer;
 using AspeServer.Interface;

@@ -4,8 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using MagicLibrary;
-using AspeClient.SdileneCtrls.PrintForm;
+using static AspeClient.SdileneCtrls.PrintForm;
 using AspeServer.Interface;
 using CrystalDecisions.Shared;
 

@@ -2,7 +2,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 {
     using AspeClient;
     using AspeClient.modulVyrobniPlan;
-    using AspeClient.SdileneCtrls.PrintForm;
+    using static AspeClient.SdileneCtrls.PrintForm;
     using AspeClient.Tools;
     using AspeServer.Interface;
     using AspeSdilene.Enums;

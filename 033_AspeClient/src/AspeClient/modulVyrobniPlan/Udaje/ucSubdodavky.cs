@@ -35,7 +35,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 		#endregion
 
 		#region Designer Stuff
-		private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport flexGrid1;
+		private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport flexGrid1;
 		private System.ComponentModel.IContainer components;
 		private ImageList imageListStrom;
 		#endregion
@@ -152,7 +152,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucSubdodavky));
-			this.flexGrid1 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+			this.flexGrid1 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
 			this.imageListStrom = new System.Windows.Forms.ImageList(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.flexGrid1)).BeginInit();

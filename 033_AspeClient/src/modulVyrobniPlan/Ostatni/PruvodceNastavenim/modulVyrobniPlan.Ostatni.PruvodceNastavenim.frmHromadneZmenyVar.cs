@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using C1.Win.C1FlexGrid;
-using MagicLibrary;
 using AspeClient.Tools;
-using AspeClient.Tools.MenuTlacitka;
 using C1.Win.C1Command;
 using AspeServer;
 using AspeSdilene.Enums;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using System.Drawing;
 using System.Data;
-using AH = AspeClient.modulAspe.AspeHead;
 using AspeClient.modulVyrobniPlan;
 using AspeClient.SdileneCtrls.DataGridView;
 using LS = AspeClient.modulVyrobniPlan.StringResource;
