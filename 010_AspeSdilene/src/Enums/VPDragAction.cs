@@ -10,5 +10,9 @@ namespace AspeSdilene.Enums
         drag = 4,
         posunEnd = 5,
         posunStart = 6,
+        // jména, jimiž volbu po tažení pruhu výrobního plánu čte frmDragOptions (033): posun začátku, konce, celého pruhu
+        DragZacatku = posunStart,
+        DragKonce = posunEnd,
+        Posun = drag,
     }
 }

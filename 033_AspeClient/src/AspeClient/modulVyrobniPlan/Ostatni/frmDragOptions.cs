@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using AspeClient.Ciselniky;
 using AspeSdilene.Enums;
 
 namespace AspeClient.modulVyrobniPlan.Ostatni
@@ -186,9 +185,9 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
             }
 
             
-            // Both sides are cast to int, so the enums are compared by underlying value; the
+            // The overview (projects) names constructions, the construction view objects; the
             // suffix completes the title set above.
-            if ((int)GlobalObj.typZobrazeni == (int)TipZobrazeni.PROJEKTY)
+            if (GlobalObj.typZobrazeni == GlobalObj.TypZobrazeni.Prehled)
                 this.Text = this.Text + StringResource.GetString("strStavby") ;
             else
                 this.Text = this.Text + StringResource.GetString("strObjektu");
