@@ -488,7 +488,6 @@ namespace AspeSdilene.Enums
         stavby = Stavba,
         stroje = STROJE,
         t_zakazky = zakazka,
-        tuEtapa = ETAPA,
         BodRozvazaniKlient = 421,
         CENA_UROVNE = 422,
         CelaStavba = 423,
@@ -577,5 +576,17 @@ namespace AspeSdilene.Enums
         STV_OSTATNI = Ostatni, D_CU_OSTATNI_SEZNAM = Ostatni,
         Neurceno = NEURCENO, Zarizeni = ZARIZENI,
         Aucelkalkulu = 492, // uzel "účel kalkulu" ve stromu DZ (FormDZ.11)
+        // jména, jimiž strom dodatků ZBV (035, NodeType) čte uzly r_strom: zakázka r_zakazky_var, objekt r_etapy_var,
+        // dodatek r_dodatky, stavební díl r_stav_dily, položka r_polozky (pripojDokument, barvy výběru, PocetNasledniku)
+        ZAKAZZBV = Varianta,
+        ETAPZBV = Objekt,
+        RO = Objekt,
+        POLOD = Dodatek,
+        POLOPSD = Stavebni_dil,
+        Stavebni_Dil = Stavebni_dil,
+        POLOP = Polozka_rozpoctu,
+        PolozkaZBV = Polozka_rozpoctu,
+        Rozpoctova_Polozka = Polozka_rozpoctu,
+        TYP_UZLU_POLOZKA = Polozka_rozpoctu,
     }
 }
