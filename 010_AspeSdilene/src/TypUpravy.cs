@@ -49,6 +49,21 @@ namespace AspeSdilene
         Prirustek = Pridani,
         Optimalizace = Optimization,
         Green = 19,
+        // názvy, které používá klient (037)
+        Nova_verze = Nove,
+        Verze = Nove,
+        NovaMetoda = Nove,
+        Vznik = Vytvoreni,
+        PRIDANI = Pridani,
+        DOPLNENI = Pridani,
+        ZMENA = Zmena,
+        ZmenenaMetoda = Zmena,
+        ZmenaPresunutiFunkcnostiMetody = Zmena,
+        upravena_rutina = Zmena,
+        OneChange = Zmena,
+        Up = Zmena,
+        Uvolnena = 600,
+        Zadny = 601,
         // názvy, které používá klient (038)
         Corrected = Oprava,
         Smazano = 20

@@ -15,5 +15,18 @@ namespace AspeSdilene.Enums
         STAVEBNI_FIRMA = 7,
         SUBDODAVATEL = 8,
         ZHOTOVITEL = 9,
+        // používá klient (037, sestavy: hlavička podle role firmy uživatele)
+        FIRMA_INVESTOR = Investor,
+        FirmaObjednatele = Investor,
+        FirmaInvestor = Investor,
+        firmaInvestorska = Investor,
+        Objednatel = Investor,
+        FIRMA_DODAVATEL = Dodavatel,
+        TypDodavatel = Dodavatel,
+        dodavatel = Dodavatel,
+        ZhotovitelStavby = ZHOTOVITEL,
+        Zhotovitel = ZHOTOVITEL,
+        Subdodavatel = SUBDODAVATEL,
+        TypProjektant = Projektant,
     }
 }
