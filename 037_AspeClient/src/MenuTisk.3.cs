@@ -73,6 +73,21 @@ namespace AspeClient
         }
 
         /// <summary>
+        /// Záhlaví okna tisku (PrintForm.NastavZahlavi): značka a název prvku, pro který se sestava tiskne;
+        /// bez prvku prázdné. Napsáno podle volajících (MenuTisk.5).
+        /// </summary>
+        private static string VytvorZahlavi(IPrvek prvek)
+        {
+            if (prvek == null)
+                return "";
+            DataSet ds = prvek.VratVlastnosti("znacka", "nazev");
+            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+                return "";
+            DataRow r = ds.Tables[0].Rows[0];
+            return (r["znacka"].ToString().Trim() + " " + r["nazev"].ToString().Trim()).Trim();
+        }
+
+        /// <summary>
         /// metoda informuje zda je modul kompatibilní s typem zadaného modulu
         /// </summary>
         /// <param name="modul"></param>

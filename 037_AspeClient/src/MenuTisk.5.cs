@@ -321,7 +321,7 @@ namespace AspeClient
                 {
                     etapa = etapa.Parent;
                 }
-                Form ex = new TiskyExcel.SoupisPraciRenvevoSR(etapa);
+                var ex = new TiskyExcel.SoupisPraciRenvevoSR(etapa);
             }
 
             //tisk vykazu prac dodavky
@@ -345,7 +345,7 @@ namespace AspeClient
                 {
                     wId_var = wId_var.Parent;
                 }
-                Form ex = new TiskyExcel.Controling_VyhodnoceniStaveb(wId_var);
+                var ex = new TiskyExcel.Controling_VyhodnoceniStaveb(wId_var);
             }
             //tisk souhrn rozpoctu developer
             if (sestava == AspeServer.Interface.TISK_TYP_SESTAVY.T_062)
@@ -355,7 +355,7 @@ namespace AspeClient
                 {
                     wId_var = wId_var.Parent;
                 }
-                Form ex = new TiskyExcel.SouhrRozpDorrivo(wId_var);
+                var ex = new TiskyExcel.SouhrRozpDorrivo(wId_var);
             }
             // souhrn rozpocutu Peldarex
             //tisk souhrn rozpoctu
@@ -366,7 +366,7 @@ namespace AspeClient
                 {
                     wId_var = wId_var.Parent;
                 }
-                Form ex = new TiskyExcel.SoupisPraciPeldarex(wId_var);
+                var ex = new TiskyExcel.SoupisPraciPeldarex(wId_var);
             }
 
             //tisk souhrn rozpoctu, titulky rozpoctu

@@ -37,6 +37,9 @@ namespace AspeClient.Tools
 									tbbTiskyOblibene = TiskOblibene,
 									TISK_OBLIBENE = TiskOblibene,
 									ReportParameters = TiskOblibene,
+									// names under which the print menu (037, MenuTisk) asks for the favourites' list
+									TisknutiSetting = TiskOblibene,
+									TiskOblibenych = TiskOblibene,
 									// names under which the investment plan (025) uses them
 									TLACITKO_PRVNI_STRANKA = Prvni,
 									TLACITKO_PREDCHOZI_STRANKA = Predchozi,

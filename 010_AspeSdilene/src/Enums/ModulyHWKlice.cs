@@ -25,6 +25,8 @@ namespace AspeSdilene.Enums
         Workflow = 21,
         Modul5 = 22,
         PrevodovyMustek = 27,
+        // používá klient (037, MenuTisk: sestavy útvarů); licenční modul, který jinde ve stromu není
+        PRC = 28,
         // names under which the modules ask for their licence
         MODUL_INVESTICNI_ZAMER = InvesticniZamer,
         ModulMonitoring = Monitoring

@@ -28,5 +28,6 @@ namespace AspeSdilene.Enums
         Zhotovitel = ZHOTOVITEL,
         Subdodavatel = SUBDODAVATEL,
         TypProjektant = Projektant,
+        Verejny = 600, // veřejný zadavatel (037, ObecneFce: krycí listy)
     }
 }

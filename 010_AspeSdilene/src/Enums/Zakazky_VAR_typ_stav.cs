@@ -17,6 +17,7 @@ namespace AspeSdilene.Enums
         Kalkulace_v_provozu = 11,
         REALIZACE = Realizace,
         Rozpracovana = 12,
+        ROZPRACOVANA = Rozpracovana, // používá klient (037)
         VITEZ = 13,
         _navrhove = 14,
         _realizovana = 15,

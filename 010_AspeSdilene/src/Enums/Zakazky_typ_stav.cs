@@ -5,6 +5,9 @@ namespace AspeSdilene.Enums
         Mozna = 0,
         Provadena = 1,
         Dokoncena = 2,
+        // používá klient (037, MenuTisk: sestavy útvarů pro zakázku, která se připravuje nebo provádí)
+        PRIPRAVOVANA = Mozna,
+        ROZPRACOVANA = Provadena,
         Neziskana = 3,
         // používá server (009, 012)
         Cerpana = 4,

@@ -2768,7 +2768,7 @@ namespace AspeClient
         #region stavovy kod
         private string hlaska_progressu;
 
-        private AspeSdilene.AldemexException _exception;
+        private AspeSdilene.AspeException _exception;
 
         #region Members
 
@@ -2790,10 +2790,10 @@ namespace AspeClient
         {
             // Only a AldemexException sets the error state. Any other status leaves the state
             // unchanged, so the progress loop waits for state 3.
-            if (stav != null && stav is AspeSdilene.AldemexException)
+            if (stav != null && stav is AspeSdilene.AspeException)
             {
 
-                _exception = stav as AspeSdilene.AldemexException;
+                _exception = stav as AspeSdilene.AspeException;
                 x_stav_zpracovani = 4;
             }
         }

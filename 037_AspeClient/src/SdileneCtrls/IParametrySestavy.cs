@@ -45,4 +45,16 @@ namespace AspeClient.SdileneCtrls
 
         void FeedbackAppendix2(bool Nastav);
     }
+
+    /// <summary>Okno tisku (PrintForm), kterému záložka s exportem do Excelu vypíná volbu výstupu.</summary>
+    public interface IPArametryTiskXLS
+    {
+        void NastavEnabledVystupu(bool Nastav);
+    }
+
+    /// <summary>Záložka parametrů s exportem do Excelu: PrintForm jí předá sebe jako hlavní okno.</summary>
+    public interface IParamXLS
+    {
+        IPArametryTiskXLS NastavHlavni { set; }
+    }
 }

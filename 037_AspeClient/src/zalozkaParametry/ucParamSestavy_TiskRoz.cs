@@ -1808,6 +1808,15 @@ namespace AspeClient.zalozkaParametry
         }
 
         /// <summary>
+        /// Tisk s dodatky je zaškrtnut (mřížka dodatků je v provozu): PrintForm pak při změně oblasti tisku
+        /// dodatky hned znovu načte. Napsáno podle PrintForm.
+        /// </summary>
+        public bool Dod
+        {
+            get { return checkBoxDodatky.Checked; }
+        }
+
+        /// <summary>
         /// Saves the grid's current selection so that OznacVybrane can restore it. Returns the flag
         /// the grid sets through z.
         /// </summary>

@@ -25,7 +25,7 @@ namespace AspeClient.zalozkaParametry
     /// Options panel for the per-object building recapitulation, reports 6.8.1 and 6.8.2. It also
     /// supplies spreadsheet export settings to the host set through NastavHlavni.
     /// </summary>
-    public class ucRekapitulace_Stavby_po_objektech : System.Windows.Forms.UserControl, IParametrySestavy, QuareNia.SdileneCtrls.IParamXLS
+    public class ucRekapitulace_Stavby_po_objektech : System.Windows.Forms.UserControl, IParametrySestavy, SdileneCtrls.IParamXLS
     {
         public delegate void NastavEnableZalozkyVystup(bool _Enabled);
         public event NastavEnableZalozkyVystup ZmenaEnabled;

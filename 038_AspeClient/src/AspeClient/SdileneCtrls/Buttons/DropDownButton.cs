@@ -12,7 +12,7 @@ namespace AspeClient.SdileneCtrls.Buttons
     /// Event handler delegate for when an item in the DropDownButton control is clicked.
     /// </summary>
     //========================================================
-    public delegate void ItemClickedDelegate(object sender, EventArgs e);
+    public delegate void ItemClickedDelegate(object sender, ToolStripItemClickedEventArgs e); // the menu strip's own arguments: its subscribers (019 frmUniversalImportExcel, 037 PrintForm) read e.ClickedItem
     //========================================================
 
     //========================================================
