@@ -48,6 +48,56 @@ namespace AspeClient.Properties {
         }
         
         /// <summary>
+        ///   Vyhledá lokalizovaný prostředek typu System.Drawing.Bitmap (obrázek sestav 037; chybí-li, prázdný zástupný).
+        /// </summary>
+        internal static System.Drawing.Bitmap ApseBili {
+            get {
+                object obj = ResourceManager.GetObject("ApseBili", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný prostředek typu System.Drawing.Bitmap (obrázek sestav 037; chybí-li, prázdný zástupný).
+        /// </summary>
+        internal static System.Drawing.Bitmap ikony_vrchni_zalozky_11 {
+            get {
+                object obj = ResourceManager.GetObject("ikony_vrchni_zalozky_11", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný prostředek typu System.Drawing.Bitmap (obrázek sestav 037; chybí-li, prázdný zástupný).
+        /// </summary>
+        internal static System.Drawing.Bitmap logo_aspe_tisk {
+            get {
+                object obj = ResourceManager.GetObject("logo_aspe_tisk", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný prostředek typu System.Drawing.Bitmap (obrázek sestav 037; chybí-li, prázdný zástupný).
+        /// </summary>
+        internal static System.Drawing.Bitmap SZ {
+            get {
+                object obj = ResourceManager.GetObject("SZ", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný prostředek typu System.Drawing.Bitmap (obrázek sestav 037; chybí-li, prázdný zástupný).
+        /// </summary>
+        internal static System.Drawing.Bitmap VELNEVIO {
+            get {
+                object obj = ResourceManager.GetObject("VELNEVIO", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
         ///   Vyhledá lokalizovaný prostředek typu System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap akce_stop {

@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace AspeClient
+{
+    /// <summary>
+    /// Okno s delším textem zprávy (seznam položek apod.), který lze označit a zkopírovat.
+    /// Napsáno podle volajícího (MenuTisk.SepisNeKategorizovanePolozky).
+    /// </summary>
+    public class MsgTextBox : Tools.AspeBaseForm
+    {
+        private readonly TextBox textZpravy;
+        private readonly Button buttonOK;
+
+        public MsgTextBox()
+        {
+            textZpravy = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill };
+            buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            Controls.Add(textZpravy);
+            Controls.Add(buttonOK);
+            AcceptButton = buttonOK;
+            CancelButton = buttonOK;
+            StartPosition = FormStartPosition.CenterParent;
+            Size = new Size(700, 500);
+        }
+
+        /// <summary>Ukáže text zprávy s titulkem; neproporcionalniPismo zarovná sloupce textu.</summary>
+        public DialogResult ShowDialog(string titulek, string text, bool neproporcionalniPismo)
+        {
+            Text = titulek;
+            textZpravy.Text = (text ?? "").Replace("\r\n", "\n").Replace("\n", "\r\n");
+            if (neproporcionalniPismo)
+                textZpravy.Font = new Font(FontFamily.GenericMonospace, textZpravy.Font.Size);
+            textZpravy.Select(0, 0);
+            return ShowDialog();
+        }
+    }
+}
