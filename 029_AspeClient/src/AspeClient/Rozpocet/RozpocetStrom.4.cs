@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls;

@@ -8,7 +8,7 @@ using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Data;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Threading;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.PS;

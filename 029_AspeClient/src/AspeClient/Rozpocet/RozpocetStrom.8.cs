@@ -17,7 +17,7 @@ using AspeClient.SdileneCtrls.Harmonogramy.ListaPol;
 using AspeClient.SdileneCtrls.PS.Harmonogramy.Kalendar;
 using AspeClient.Tools;
 using AspeClient.Tools.ADK;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.UserComponents;
 using AspeClient.modulAspe;
 using AspeClient.Rozpocet.Exporty;

@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 

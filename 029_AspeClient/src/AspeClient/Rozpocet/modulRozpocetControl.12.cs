@@ -82,7 +82,7 @@ namespace AspeClient.Rozpocet
         private struct ConfigHarm
         {
             public DateTime PrvniViditelny;
-            public SdileneCtrls.Harmonogramy.CasovaJednotka CasJednotka;
+            public AspeClient.Harmonogram.Definice.CasovaJednotka CasJednotka;
         }
 
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using AspeClient.Rozpocet;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.SdileneCtrls.Harmonogramy;
+using AspeClient.Harmonogram.Definice;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
@@ -20,6 +21,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using C1.Win.C1TrueDBGrid;
 
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 namespace AspeClient.Rozpocet
 {
     public partial class modulRozpocetControl : AspeControl, IAspeModul  

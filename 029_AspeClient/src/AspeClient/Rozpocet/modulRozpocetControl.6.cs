@@ -12,7 +12,7 @@ using System.Runtime.Remoting.Messaging;
 using OKO;
 using System.Data.Sql;
 using Excel = Microsoft.Office.Interop.Excel;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient;
 using AspeClient.Tools;
 using AspeClient.modulAspe;

@@ -28,6 +28,7 @@ using AspeServer.Interface;
 
 using C1.Win.C1TrueDBGrid;
 
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 namespace AspeClient.Rozpocet
 {
   public partial class modulRozpocetControl : AspeControl, IAspeModul

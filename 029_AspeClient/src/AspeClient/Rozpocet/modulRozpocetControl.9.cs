@@ -8,7 +8,7 @@ using C1.Win.C1FlexGrid;
 using AspeClient;
 using AspeClient.Zakazky;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneObjekty;
 using AspeClient.Events;
 using AspeServer;

@@ -9,7 +9,7 @@ using System.Globalization;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using C1.Win.C1Command;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.SdileneCtrls.MR;
@@ -18,6 +18,7 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient.Rozpocet;
 
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 namespace AspeClient.Rozpocet
 {
     /// <summary>

@@ -5,9 +5,9 @@ namespace AspeClient.Rozpocet
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AspeClient.Rozpocet.modulRozpocetControl));
-            AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku konfiguraceRadku4 = new AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku();
-            AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku konfiguraceRadku5 = new AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku();
-            AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku konfiguraceRadku6 = new AspeClient.SdileneCtrls.Harmonogramy.Helper.KonfiguraceRadku();
+            AspeClient.Harmonogram.Helper.KonfiguraceRadku konfiguraceRadku4 = new AspeClient.Harmonogram.Helper.KonfiguraceRadku();
+            AspeClient.Harmonogram.Helper.KonfiguraceRadku konfiguraceRadku5 = new AspeClient.Harmonogram.Helper.KonfiguraceRadku();
+            AspeClient.Harmonogram.Helper.KonfiguraceRadku konfiguraceRadku6 = new AspeClient.Harmonogram.Helper.KonfiguraceRadku();
             this.tvRozpocet = new RozpocetStrom();
             this.panel3 = new System.Windows.Forms.Panel();
             this.cmbVariant = new System.Windows.Forms.ComboBox();
@@ -1216,11 +1216,11 @@ namespace AspeClient.Rozpocet
             this.casovaOsa1.BackColor = System.Drawing.SystemColors.Window;
             resources.ApplyResources(this.casovaOsa1, "casovaOsa1");
             this.casovaOsa1.DotazNaPosun = true;
-            konfiguraceRadku4.JednotkaRadku = AspeClient.SdileneCtrls.Harmonogramy.CasovaJednotka.Den;
+            konfiguraceRadku4.JednotkaRadku = AspeClient.Harmonogram.Definice.CasovaJednotka.Den;
             this.casovaOsa1.KonfiguraceDolnihoRadku = konfiguraceRadku4;
-            konfiguraceRadku5.JednotkaRadku = AspeClient.SdileneCtrls.Harmonogramy.CasovaJednotka.Mesic;
+            konfiguraceRadku5.JednotkaRadku = AspeClient.Harmonogram.Definice.CasovaJednotka.Mesic;
             this.casovaOsa1.KonfiguraceProstrednihoRadku = konfiguraceRadku5;
-            konfiguraceRadku6.JednotkaRadku = AspeClient.SdileneCtrls.Harmonogramy.CasovaJednotka.Rok;
+            konfiguraceRadku6.JednotkaRadku = AspeClient.Harmonogram.Definice.CasovaJednotka.Rok;
             this.casovaOsa1.KonfiguraceVrchnihoRadku = konfiguraceRadku6;
             this.casovaOsa1.Name = "casovaOsa1";
             this.casovaOsa1.PocetRadkuHlavicky = ((byte)(3));

@@ -22,7 +22,7 @@ using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeSdilene.Interface;
 using AspeClient.SdileneCtrls.TextBoxs.AspeTextbox;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Rozpocet.Dialogy.ZBV;
 using AspeClient.Rozpocet.modulAspeSpravce;
 

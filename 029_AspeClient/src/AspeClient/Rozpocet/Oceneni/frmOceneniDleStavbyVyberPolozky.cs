@@ -12,7 +12,7 @@ using System.Data;
 
 using Microsoft.Win32;
 
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using Utility;
 

@@ -15,7 +15,7 @@ using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.Progress;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Threading;
 
 namespace AspeClient.Rozpocet.Oceneni

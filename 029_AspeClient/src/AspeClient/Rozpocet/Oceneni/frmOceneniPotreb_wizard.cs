@@ -14,7 +14,7 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls.Progress;
 using AspeSdilene.Enums;
 using AspeSdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.Expander;
 

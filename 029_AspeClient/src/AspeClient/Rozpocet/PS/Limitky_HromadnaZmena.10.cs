@@ -7,7 +7,7 @@ using AspeServer.Interface;
 using AspeClient.Common;
 using AspeClient.Tools;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 
 namespace AspeClient.Rozpocet.PS

@@ -6,9 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;

@@ -6,7 +6,7 @@ using System.Collections;
 
 using Crownwood.Magic.Controls;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using MagicLibrary.MagicDataBase;
 
 using C1.Win.C1FlexGrid;
@@ -1906,11 +1906,11 @@ namespace AspeClient.Rozpocet.PS
                 System.Data.DataTable tb = dv.ToTable();
                 
                 
-                SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
+                QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
                 
                 this.getGridParams(ref pars);
 
-                using (SdileneCtrls.Ja.frmDBGrid frm = new SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
+                using (QuareNia.SdileneCtrls.Ja.frmDBGrid frm = new QuareNia.SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
                 {
                     frm.Text = StringResource.GetString("strVyberPolozky");
                     if (frm.ShowDialog() == DialogResult.OK)
@@ -1941,11 +1941,11 @@ namespace AspeClient.Rozpocet.PS
                 dv.Sort = "znacka asc";
                 System.Data.DataTable tb = dv.ToTable();
                 
-                SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
+                QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
                 
                 this.getGridParams(ref pars);
                 
-                using (SdileneCtrls.Ja.frmDBGrid frm = new SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
+                using (QuareNia.SdileneCtrls.Ja.frmDBGrid frm = new QuareNia.SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
                 {
                     frm.Text = StringResource.GetString("strVyberPolozky");
                     if (frm.ShowDialog() == DialogResult.OK)
@@ -1962,7 +1962,7 @@ namespace AspeClient.Rozpocet.PS
         /// Captions the first four columns as mark, name, unit and unit price, and hides the rest.
         /// The returned tables are expected to start with those columns.
         /// </summary>
-        private void getGridParams(ref SdileneCtrls.Ja.frmDBGrid.GridParam[] pars)
+        private void getGridParams(ref QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[] pars)
         {
             for (Int32 i = 0; i < pars.Length; i++)
             {
@@ -2003,11 +2003,11 @@ namespace AspeClient.Rozpocet.PS
             if (ds != null && ds.Tables.Count > 0)
             {
                 System.Data.DataTable tb = ds.Tables[0];
-                SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
+                QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
 
                 getGridParams(ref pars);
 
-                using (SdileneCtrls.Ja.frmDBGrid frm = new SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
+                using (QuareNia.SdileneCtrls.Ja.frmDBGrid frm = new QuareNia.SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
                 {
                     frm.Text = StringResource.GetString("strVyberPolozky");
                     if (frm.ShowDialog() == DialogResult.OK)
@@ -2042,11 +2042,11 @@ namespace AspeClient.Rozpocet.PS
             {
                 System.Data.DataTable tb = ds.Tables[0];
                 
-                SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
+                QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[] pars = new QuareNia.SdileneCtrls.Ja.frmDBGrid.GridParam[tb.Columns.Count];
                 
                 this.getGridParams(ref pars);
 
-                using (SdileneCtrls.Ja.frmDBGrid frm = new SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
+                using (QuareNia.SdileneCtrls.Ja.frmDBGrid frm = new QuareNia.SdileneCtrls.Ja.frmDBGrid(tb, pars, "znacka"))
                 {
                     frm.Text = StringResource.GetString("strVyberPolozky");
                     if (frm.ShowDialog() == DialogResult.OK)

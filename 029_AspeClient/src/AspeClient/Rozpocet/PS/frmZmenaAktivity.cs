@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeClient.modulCiselniky;
 

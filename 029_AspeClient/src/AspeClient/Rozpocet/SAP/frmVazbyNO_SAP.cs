@@ -12,6 +12,7 @@ using AspeServer.Interface;
 using AspeSdilene;
 using C1.Win.C1TrueDBGrid;
 
+using ToolBarButton = System.Windows.Forms.ToolBarButton;
 namespace AspeClient.Rozpocet.sap
 {
 	/// <summary>

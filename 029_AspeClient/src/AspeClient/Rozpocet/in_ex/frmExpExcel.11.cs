@@ -4,7 +4,7 @@ using AspeClient.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
 using AspeServer.Interface;
 using AspeServer.Objekty;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 using AspeShared;
 using Aspose.Cells;

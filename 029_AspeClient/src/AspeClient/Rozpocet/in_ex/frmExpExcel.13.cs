@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using AspeClient.modulAspe;
 using AspeServer.CommonAspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Collections;
 using AspeClient.Sdilene.Zdroje;
 using System.IO;

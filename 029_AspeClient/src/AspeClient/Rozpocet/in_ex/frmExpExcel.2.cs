@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Data;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 
 namespace AspeClient.Rozpocet.in_ex

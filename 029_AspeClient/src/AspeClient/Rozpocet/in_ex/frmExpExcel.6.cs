@@ -9,7 +9,7 @@ using System.Data;
 using System.Drawing.Imaging;
 using System.Drawing;
 using AspeClient.Tools.Specifikace;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Security.Cryptography;
 using Aspose.Cells;
 using UtilityLibrary;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using Aspose.Cells;
 
 namespace AspeClient.Rozpocet.in_ex

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using AspeClient.Rozpocet.Objekty;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 using AspeServer.Interface;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using C1.Win.C1Input;
 using AspeClient.Sdilene;
 using AspeSdilene.Enums;

@@ -13,12 +13,13 @@ namespace AspeClient.Rozpocet.ucUdaje
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeServer.Interface;
     using AspeSdilene;
     using AspeSdilene.Enums;
     using C1.Win.C1Input;
 
+using StringResource = AspeSdilene.StringResource;
     public partial class ucObjektUdaje : ucUdajeBase, IUdajeHlavni
     {
         private void radioButtonPozMez_CheckedChanged(object sender, EventArgs e)

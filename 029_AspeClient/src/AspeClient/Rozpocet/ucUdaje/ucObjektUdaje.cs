@@ -41,6 +41,7 @@ namespace AspeClient.Rozpocet.ucUdaje
     using System.Drawing.Drawing2D;
     using AspeClient.MR.dodatky;
 
+using StringResource = AspeSdilene.StringResource;
     public partial class ucObjektUdaje : ucUdajeBase, AspeClient.modulAspe.UzitecneTridy.Subdodavky.IUdajeHlavni
     {
         #region window designer declarations

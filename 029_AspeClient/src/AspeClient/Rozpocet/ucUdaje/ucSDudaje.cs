@@ -23,7 +23,7 @@ namespace AspeClient.Rozpocet.ucUdaje
     using AspeClient.SdileneCtrls.TabControls;
     using AspeClient.Rozpocet.ucUdaje.SD;
     using AspeClient.Tools;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeSdilene;
     using AspeSdilene.Enums;
     using AspeClient;
@@ -36,6 +36,7 @@ namespace AspeClient.Rozpocet.ucUdaje
     using AspeShared.VytvoreneRozpocty;
 
 
+using StringResource = AspeSdilene.StringResource;
     public class ucSDudaje : ucUdajeBase
     {
         private AspeTextBox2 textBoxSDNazev;

@@ -11,6 +11,7 @@ using AspeSdilene.Exceptions;
 using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
 
+using ToolBarButton = System.Windows.Forms.ToolBarButton;
 namespace AspeClient.Rozpocet.ucUdaje.PR
 {
 	/// <summary>

@@ -22,7 +22,7 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools.SdileneObjekty.DataSety;
 using AspeClient.Tools.Xceed;
 using AspeServer.ClassDodavatel;
@@ -31,7 +31,7 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeShared.Vypocet_KVSR;
 using C1.Win.C1Input;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 using ComboBox = System.Windows.Forms.ComboBox;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 
 using AspeSdilene;
 using AspeClient;

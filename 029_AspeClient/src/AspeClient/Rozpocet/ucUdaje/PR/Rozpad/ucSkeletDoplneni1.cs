@@ -15,7 +15,7 @@ using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;

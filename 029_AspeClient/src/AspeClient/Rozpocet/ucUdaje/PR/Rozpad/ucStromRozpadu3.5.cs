@@ -15,7 +15,7 @@ using DataLibrary;
 using DMS.Base.Shared.Data.OM;
 using DMS.Shared.Clients.Core;
 using DMS.Shared.Clients.Core.OM;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using MsgLibrary;
 using System;
 using System.Collections;

@@ -4,7 +4,7 @@ using System.Text;
 using System.Data;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using System.Windows.Forms;
 using AspeClient.modulAspe;
