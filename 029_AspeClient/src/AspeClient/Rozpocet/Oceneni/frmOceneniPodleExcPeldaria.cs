@@ -9,7 +9,7 @@ using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeServer.Interface;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.PS;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using AspeClient.Dokumenty;
 using C1.Win.C1TrueDBGrid;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using C1.Win.C1FlexGrid;
 using AspeClientControls.C1FlexGrid_Shared;
 using UtilityLibrary;

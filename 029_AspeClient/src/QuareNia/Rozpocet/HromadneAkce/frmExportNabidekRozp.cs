@@ -117,7 +117,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
             this.errorProvider.SetIconAlignment(this.wizardControl1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("wizardControl1.IconAlignment"))));
             this.errorProvider.SetIconPadding(this.wizardControl1, ((int)(resources.GetObject("wizardControl1.IconPadding"))));
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::QuareNia.Rozpocet.Properties.Resources.aldemex_logo_66x66_1;
+            this.wizardControl1.Picture = global::AspeClient.Rozpocet.Properties.Resources.aspe_logo_66x66_1;
             this.wizardControl1.SelectedIndex = 0;
             this.helpProvider.SetShowHelp(this.wizardControl1, ((bool)(resources.GetObject("wizardControl1.ShowHelp"))));
             this.toolTip.SetToolTip(this.wizardControl1, resources.GetString("wizardControl1.ToolTip"));
