@@ -9,7 +9,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 using AspeClient;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 
 
 using AspeClient.SdileneCtrls.Dokumenty;

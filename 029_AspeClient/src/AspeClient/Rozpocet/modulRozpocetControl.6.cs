@@ -16,7 +16,7 @@ using Crownwood.Magic.Menus;
 using AspeClient;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Progress;
 

@@ -11,7 +11,7 @@ using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.Rozpocet.ucKalkulace;
 using AspeClient.Rozpocet.CasovaOsa;
 using AspeClient.modulAspe;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
 using AspeClient.Tools.Tisk;
 using AspeClient.modulDMS;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using AspeClient;
 using AspeClient.MR.StatusBar;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.MR;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.ucCis;

@@ -4,7 +4,7 @@ namespace AspeClient.Rozpocet.PS
     using AspeClient.modulCiselniky;
     using AspeClient.modulCiselniky.CP_SPH;
     using AspeClient.modulCiselniky.pgs;
-    using AspeClient.modulDatoveZakladny;
+    using AspeClient.DatoveZakladny;
     using AspeClient.Rozpocet.RozpocetPS;
     using AspeClient.SdileneCtrls.CombaCisS;
     using AspeClient.SdileneCtrls.CombaPKV;

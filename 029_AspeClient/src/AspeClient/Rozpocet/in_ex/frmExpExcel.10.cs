@@ -8,7 +8,7 @@ using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeServer.Interface;
 using Aspose.Cells;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.Kalkulace;
 using AspeClient.modul_Exporty;
 using AspeClient.Dokumenty;

@@ -11,7 +11,7 @@ using AspeClient.SdileneCtrls.Expander;
 using AspeServer.Interface;
 using AspeClient.Stromy.Tridy;
 using AspeClient.MagicL;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.MT;
 using AspeClient.Tools.C1_Command_Trida;
