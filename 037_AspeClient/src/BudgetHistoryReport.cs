@@ -3,14 +3,10 @@ using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.CR_cz.Modul_02_Rozpocet;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.CR_cz.Modul_06_Cerpani;
 using AspeSdilene.Enums;
-using Aspe.Cesty;
-using CustomReportParams.Modul_06_Cerpani;
 using System.Linq;
-using CustomReportParams;
 using System.Diagnostics.PerformanceData;
 using AspeSdilene;
 

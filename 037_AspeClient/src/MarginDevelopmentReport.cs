@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using AspeClient.zalozkaParametry;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using System.Data;
 using AspeClient.CR_cz.Modul_10_Controlling;
-using AspeClient.Tools.Knihovny;
 using AspeShared;
 
 namespace AspeClient

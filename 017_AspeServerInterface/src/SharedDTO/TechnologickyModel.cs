@@ -644,6 +644,9 @@ namespace AspeServer.Interface.SharedDTO
         public DateTime Zahajeni { get; set; }
         public DateTime Dokonceni { get; set; }
         public string STAV_AKCE { get; set; }
+        /// <summary>Cena řádku (rozpočet činnosti) a její část ze smlouvy.</summary>
+        public decimal Cena { get; set; }
+        public decimal CenaSmlouva { get; set; }
         public List<FPRozpis_dto> VrchniRadek { get; set; }
         public List<FPRozpis_dto> SpodniRadek { get; set; }
     }
@@ -654,5 +657,35 @@ namespace AspeServer.Interface.SharedDTO
         public List<FPRozpisTM_dto> Rozpis { get; set; }
         public List<GridTreeRow_dto> Radky { get; set; }
         public decimal FaktorZaokrouhleni { get; set; }
+    }
+}
+
+namespace AspeServer.Interface.SharedDTO
+{
+    /// <summary>Co ukazují dva řádky finančního plánu TM: nahoře OC a dole NC, nebo čerpání nahoře a OC, resp. NC dole.</summary>
+    public enum TypFPZobrazeni
+    {
+        OCNC = 0,
+        ROC = 1,
+        RNC = 2,
+    }
+
+    /// <summary>Typ finančního plánu TM, který modul zobrazuje (hodnota TypFPZobrazeni).</summary>
+    public static class TypFinPlanu
+    {
+        /// <summary>Čerpání proti OC (zobrazení ROC), výchozí při otevření modulu.</summary>
+        public const int Cerpani = (int)TypFPZobrazeni.ROC;
+    }
+
+    /// <summary>Typ zobrazení, když modul TM neběží.</summary>
+    public static class TypZobrazeniFP
+    {
+        public const int Zadne = -1;
+    }
+
+    /// <summary>Právě zobrazený typ finančního plánu TM (sdílený modulem a uložením rozpisu).</summary>
+    public static class TM_FP_zobrazeni
+    {
+        public static int TypZobrazeniFP { get; set; } = global::AspeServer.Interface.SharedDTO.TypZobrazeniFP.Zadne;
     }
 }

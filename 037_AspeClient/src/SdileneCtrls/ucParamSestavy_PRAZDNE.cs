@@ -9,11 +9,8 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using AspeServer.Interface;
-using Dorvara.Shared;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
 
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 
     #endregion

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using AspeServer.Interface;
-using AspeServer.Objekty;
-using AspeClient.Tools.SdileneObjekty;
-using AspeSdilene.Pomucky;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.SdileneCtrls
 {

@@ -4,9 +4,9 @@ using System.Drawing;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.SdileneObjekty;
-using Excel;
+using static AspeClient.Tools.SdileneObjekty;
+using Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.TiskyExcel
 {

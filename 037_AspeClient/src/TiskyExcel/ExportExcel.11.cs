@@ -6,12 +6,8 @@ using System.Drawing;
 
 using System.Diagnostics;
 
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.Forms.Dialogy;
+using static AspeClient.Tools.SdileneObjekty;
 
-using AspeClient.Vyroba;
-using AspeClient.Tools.Dash;
-using AspeClient.SpolecneObjekty;
 
 using Aspose.Cells;
 using Aspose.Cells.Drawing;

@@ -4,7 +4,6 @@ namespace AspeClient.zalozkaParametry
     using AspeClient.modulCiselniky.pgs;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.TextBoxs;
-    using AspeClient.zalozkaParametry.obecne;
     using AspeClient.ZalozkaVolitelne;
     using AspeSdilene.Enums;
     using AspeServer;
@@ -222,7 +221,7 @@ namespace AspeClient.zalozkaParametry
             else
             {
                 tb.Tag = null;
-                tb.Text = StringResource.GetString("strNenalezeno");
+                tb.Text = AspeClient.StringResource.GetString("strNenalezeno");
             }
         }
 
@@ -763,7 +762,7 @@ namespace AspeClient.zalozkaParametry
                             && ((ctrl as TextBox).Tag is int)
                             && (((int)(ctrl as TextBox).Tag) == frmCis.pgsCisSRTypy1.KodVety))
                         {
-                            MessageBox.Show(StringResource.GetString("strKamenJenJednou"));
+                            MessageBox.Show(AspeClient.StringResource.GetString("strKamenJenJednou"));
                             return;
                         }
                     }

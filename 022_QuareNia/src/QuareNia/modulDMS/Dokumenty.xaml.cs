@@ -8,18 +8,17 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using QuareNia.modulDMS.Resources;
+using AspeClient.modulDMS.Resources;
 using Aldemex.Dms.BusinessLayer;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.BusinessLayer.Classes;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.Enums;
-using Aldemex.Dms.Shared.Exceptions;
 using WPFDXToolkit.Components;
 
 #endregion
 
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
 	/// <summary> Interaction logic for Dokumenty.xaml </summary>
 	public partial class Dokumenty : UserControl

@@ -11,12 +11,12 @@ using System.Drawing;
 using Aspose.Cells;
 using System.Linq;
 
-using modulRozpocet;
+using AspeClient.Rozpocet;
 
 
 // TATO TŘÍDA VYTVÁŘÍ EXCELOVSKÉ VÝKAZY POMOCÍ KOMPONENTY ASPOSE CELLS
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     /// <summary>
     /// Třída, která načte vybraný výkaz a předá nastavení tiskárny
@@ -105,9 +105,9 @@ namespace QuareNia.TiskyExcel
                    // NACTE NEJPRVE LICENCI 
                    Nastav_licenci_ASPOSE();
 
-                   // The logo is loaded before Pictures.Add uses logoALDEMEX for the top-left
+                   // The logo is loaded before Pictures.Add uses logoASPE for the top-left
                    // picture.
-                   Nastav_logo_ALDEMEX(nazevLogo_mini);
+                   Nastav_logo_ASPE(nazevLogo_mini);
 
                    // ###################### STYLY PRO ASPOSE ########################## - je nutné předpřipravit a nastavit
 
@@ -229,7 +229,7 @@ namespace QuareNia.TiskyExcel
 
                    // The sheet is built only for this report class and code. For any other
                    // combination the empty workbook is neither saved nor opened.
-                   if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses112" && typ_sestavy == "3.6.17.6")  
+                   if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses112" && typ_sestavy == "3.6.17.6")  
                    {
                        // index jednotlivých worksheetů
                        int index_0 = 0;
@@ -294,7 +294,7 @@ namespace QuareNia.TiskyExcel
 
                        // HLAVIČKU NAHORU NAPŘED
 
-                       workbook.Worksheets[index_0].Pictures.Add(0, 0, logoALDEMEX);
+                       workbook.Worksheets[index_0].Pictures.Add(0, 0, logoASPE);
 
                        // The logo is shrunk to a small size so it fits the 20-point first row.
                        workbook.Worksheets[index_0].Pictures[0].Height = 16;

@@ -7,19 +7,18 @@ using CrystalDecisions.Shared;
 using System.Diagnostics;
 using Aspose.Cells;
 using C1.Win.C1FlexGrid;
-using QuareNia.Tools;
+using AspeClient.Tools;
 using System.Drawing;
-using AldemexShared.Dodatky;
-using AldemexServer;
+using AspeShared.Dodatky;
+using AspeServer;
 using GemBox.Spreadsheet;
 using System.IO;
 using QuareNia.modulAldemex;
+using AspeClient.modulAspe;
 
 using Excel = Microsoft.Office.Interop.Excel;
-using QuareNia.RozpoctovaData;
-using QuareNia.VazbaDbNaber;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {
@@ -41,7 +40,7 @@ namespace QuareNia.TiskyExcel
                 && (ds.Tables.Count > 0)
                 && (ds.Tables["ZP_a_Objekty"] != null)
                 && (ds.Tables["ZP_a_Objekty"].Rows.Count > 0)
-                && (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "QuareNia.ses025")
+                && (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025")
                 )
             {
                 string klic = "";
@@ -143,7 +142,7 @@ namespace QuareNia.TiskyExcel
                     // client and administrator rows 6 and 7 are printed.
                     int posur = 7;
 
-                    Nastav_logo_ALDEMEX(nazevLogo_mini);
+                    Nastav_logo_ASPE(nazevLogo_mini);
                     string cena_v_mene = string.Empty;
                     // Currency in the column captions: the variant's currency code in brackets
                     // when prices are in a currency, otherwise Kč. This needs a row in the
@@ -173,7 +172,7 @@ namespace QuareNia.TiskyExcel
                         {
                             // The logo sits in the top-left corner. Column A is narrowed to 2 so
                             // the labels in B start just after it.
-                            sheeta.Pictures.Add(0, 0, logoALDEMEX);
+                            sheeta.Pictures.Add(0, 0, logoASPE);
                             sheeta.Pictures[0].Height = 16;
                             sheeta.Pictures[0].Width = 60;
                             sheeta.Cells.Columns[0].Width = 2d;

@@ -8,10 +8,10 @@ using System.Security.Cryptography;
 using System.Text;
 using System.IO;
 using System.Drawing.Imaging;
-using QuareNia.TiskyExcel;
+using AspeClient.TiskyExcel;
 using Aspose.Cells;
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {
@@ -106,10 +106,10 @@ namespace QuareNia.TiskyExcel
 
             Aspose.Cells.StyleFlag flag0 = new StyleFlag { All = true };
 
-            Nastav_logo_ALDEMEX(nazevLogo_mini);
+            Nastav_logo_ASPE(nazevLogo_mini);
 
             wsRekapitulace.IsGridlinesVisible = false;
-            wsRekapitulace.Pictures.Add(0, 0, logoALDEMEX);
+            wsRekapitulace.Pictures.Add(0, 0, logoASPE);
             wsRekapitulace.Pictures[0].Height = 16;
             wsRekapitulace.Pictures[0].Width = 60;
             wsRekapitulace.Cells.Columns[0].Width = 2;
@@ -424,10 +424,10 @@ namespace QuareNia.TiskyExcel
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(ds.Tables[0].Rows[0]["ZokrJOC"]));
                     sBunkyHorizontalLeft.HorizontalAlignment = TextAlignmentType.Left;
 
-                    Nastav_logo_ALDEMEX(nazevLogo_mini);
+                    Nastav_logo_ASPE(nazevLogo_mini);
 
                     worksheet.IsGridlinesVisible = false;
-                    worksheet.Pictures.Add(0, 0, logoALDEMEX);
+                    worksheet.Pictures.Add(0, 0, logoASPE);
                     worksheet.Pictures[0].Height = 16;
                     worksheet.PageSetup.Orientation = PageOrientationType.Landscape;
                     worksheet.Pictures[0].Width = 65;

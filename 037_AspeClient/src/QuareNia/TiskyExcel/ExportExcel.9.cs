@@ -1,4 +1,3 @@
-using QuareNia.TiskyExcelLib;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -13,7 +12,7 @@ using System.IO;
 
 
 
-namespace QuareNia.TiskyExcel
+namespace AspeClient.TiskyExcel
 {
     public partial class ExportExcel
     {

@@ -8,10 +8,11 @@ namespace AspeClient.modulCiselniky.ucCis
 	using System.Windows.Forms;
     using AspeSdilene;
     using AspeClient.SdileneCtrls;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using AspeServer.Interface;
     using System.Data;
     using AspeClient.SdileneCtrls.CombaPKVaSR;
+    using StringResource = AspeClient.StringResource;
 
     /// <summary>
     /// Tree of structure items whose node Tags are the DataRows of dt; edits to the tree are

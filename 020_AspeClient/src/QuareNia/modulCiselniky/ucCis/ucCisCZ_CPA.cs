@@ -1,15 +1,11 @@
 using System.Windows.Forms;
-using aGlobalMod;
-using aEgisEngMod;
-using UpdaterEngMod;
 using System.Text;
 using System.Drawing;
 using C1.Win.C1TrueDBGrid;
 using System.ComponentModel;
 using System.Data;
-using modulCiselniky;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Edit panel for one list entry. The code is only displayed; the mark and name are editable.

@@ -1,11 +1,13 @@
-namespace QuareNia.zalozkaParametry.Modul_03_Stavba
+namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {
     using QuareNia;
     using QuareNia.SdileneCtrls;
-    using QuareNia.SdileneCtrls.Expander;
+    using AspeClient.SdileneCtrls;
+    using AspeClient.SdileneCtrls.Expander;
     using QuareNia.SdileneCtrls.TextBoxs;
-    using QuareNia.Tools;
-    using AldemexServer.Interface;
+    using AspeClient.SdileneCtrls.TextBoxs;
+    using AspeClient.Tools;
+    using AspeServer.Interface;
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -16,15 +18,15 @@ namespace QuareNia.zalozkaParametry.Modul_03_Stavba
     /// Parameter panel for the data-check report. The choice between 3.20.1 and 3.20.2 is returned
     /// as Typ_sestavy 1 or 2.
     /// </summary>
-    public class ucKontrolaXC4 : AldemexBaseControl, IParametrySestavy
+    public class ucKontrolaXC4 : AspeBaseControl, IParametrySestavy
     {
-        private AldemexRadioButton rb_PodleXDC;
-        private AldemexPanel asPanelTypSestavy;
+        private AspeRadioButton rb_PodleXDC;
+        private AspePanel asPanelTypSestavy;
         private IContainer components;
         private DataSet dsT;
         private Label cislo_sestavy;
         private IPrvek prvek;
-        private AldemexRadioButton rb_podleXC4;
+        private AspeRadioButton rb_podleXC4;
         private int x_cislo_sestavy = 1;
 
         public ucKontrolaXC4()
@@ -73,9 +75,9 @@ namespace QuareNia.zalozkaParametry.Modul_03_Stavba
         private void InitializeComponent()
         {
             ComponentResourceManager manager = new ComponentResourceManager(typeof(ucKontrolaXC4));
-            this.rb_podleXC4 = new AldemexRadioButton();
-            this.asPanelTypSestavy = new AldemexPanel();
-            this.rb_PodleXDC = new AldemexRadioButton();
+            this.rb_podleXC4 = new AspeRadioButton();
+            this.asPanelTypSestavy = new AspePanel();
+            this.rb_PodleXDC = new AspeRadioButton();
             this.cislo_sestavy = new Label();
             this.errorProvider.BeginInit();
             this.asPanelTypSestavy.SuspendLayout();
