@@ -11,7 +11,7 @@ using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.Rozpocet.ucKalkulace;
 using AspeClient.Rozpocet.CasovaOsa;
 using AspeClient.modulAspe;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
 using AspeClient.Tools.Tisk;
 using AspeClient.modulDMS;
@@ -28,6 +28,7 @@ using AspeServer.Interface;
 
 using C1.Win.C1TrueDBGrid;
 
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 namespace AspeClient.Rozpocet
 {
   public partial class modulRozpocetControl : AspeControl, IAspeModul
