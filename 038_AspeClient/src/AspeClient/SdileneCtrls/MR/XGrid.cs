@@ -49,6 +49,8 @@ namespace AspeClient.SdileneCtrls.MR
 		private int posledniRadek = -1;
 		private bool zobrazitCheckboxy;
 		private bool filterLine;
+		/// <summary>NastavFiltr mění text filtru; načte se až po PouzijFiltry.</summary>
+		private bool nastavujiFiltr;
 
 		public XGrid()
 		{
@@ -228,9 +230,14 @@ namespace AspeClient.SdileneCtrls.MR
 		/// <summary>Nastaví text filtru sloupce (uniJmeno); platí po PouzijFiltry.</summary>
 		public void NastavFiltr(string sloupec, string text)
 		{
-			foreach (C1DataColumn c in grid.Columns)
-				if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
-					c.FilterText = text;
+			nastavujiFiltr = true;
+			try
+			{
+				foreach (C1DataColumn c in grid.Columns)
+					if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
+						c.FilterText = text;
+			}
+			finally { nastavujiFiltr = false; }
 		}
 
 		/// <summary>Pošle filtry sloupců serveru a načte data znovu.</summary>
@@ -428,7 +435,7 @@ namespace AspeClient.SdileneCtrls.MR
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
 		private void grid_Filter(object sender, FilterEventArgs e)
 		{
-			if (nastaveni == null || vzhled == null) return;
+			if (nastaveni == null || vzhled == null || nastavujiFiltr) return;
 			nastaveni.NastaveniFiltrovani.Clear();
 			foreach (C1DataColumn c in grid.Columns)
 			{
