@@ -419,11 +419,24 @@ namespace AspeClient.modulCiselniky.pgs
                 mdataGrid2.DataMember = dsGrid.Tables[0].TableName;
         }
 
-        /// <summary>Zaregistruje obsluhu výběru řádku gridu.</summary>
+        /// <summary>
+        /// Naplní seznam mdataGrid2 jen danými sloupci tabulky modulu (výraz s aliasem, např.
+        /// "nazev as Název"; omezení GridWhere); sloupec kod v nich být musí.
+        /// </summary>
+        protected void NaplnTabulku(params string[] pole)
+        {
+            if (mdataGrid2 == null || modulCiselnik == null)
+                return;
+            dsGrid = string.IsNullOrEmpty(GridWhere) ? modulCiselnik.VratVlastnosti(pole) : modulCiselnik.VratVlastnosti(pole, GridWhere);
+            mdataGrid2.DataSource = dsGrid;
+            if (dsGrid.Tables.Count > 0)
+                mdataGrid2.DataMember = dsGrid.Tables[0].TableName;
+        }
+
+        /// <summary>Zaregistruje obsluhu výběru řádku gridu (dvojklik: výběr věty do volajícího).</summary>
         protected virtual void RegisterGridSelectHandler()
         {
-            xGrid.RowChanged += new XGrid.RowChangedHandler(this.xGrid_RowChanged);
-            xGrid.grid.DoubleClick += new EventHandler(this.xGrid_DoubleClick);
+            xGrid.Select += new XGrid.SelectHandler(this.xGrid_Select);
         }
 
         /// <summary>
@@ -439,6 +452,7 @@ namespace AspeClient.modulCiselniky.pgs
                 xGrid.Name = "xGrid";
                 xGrid.ZobrazitCheckboxy = _SetCheckableGrid;
                 tabPageSeznam.Controls.Add(xGrid);
+                xGrid.RowChanged += new XGrid.RowChangedHandler(this.xGrid_RowChanged);
                 RegisterGridSelectHandler();
             }
             if (modulCiselnik == null)
@@ -463,7 +477,7 @@ namespace AspeClient.modulCiselniky.pgs
                 mdataGrid2.ReadOnly = true;
                 mdataGrid2.Name = "mdataGrid2";
                 mdataGrid2.CurrentCellChanged += new EventHandler(this.mdataGrid2_CurrentCellChanged);
-                mdataGrid2.DoubleClick += new EventHandler(this.xGrid_DoubleClick);
+                mdataGrid2.DoubleClick += new EventHandler(this.mdataGrid2_DoubleClick);
                 tabPageSeznam.Controls.Add(mdataGrid2);
             }
             NaplnTabulku();
@@ -486,7 +500,12 @@ namespace AspeClient.modulCiselniky.pgs
             ZmenaPozice(xGrid.KodVybranehoRadku);
         }
 
-        private void xGrid_DoubleClick(object sender, EventArgs e)
+        private void xGrid_Select(object sender, XGrid.SelectEventArgs e)
+        {
+            SimulateDialogResult(sender);
+        }
+
+        private void mdataGrid2_DoubleClick(object sender, EventArgs e)
         {
             SimulateDialogResult(sender);
         }

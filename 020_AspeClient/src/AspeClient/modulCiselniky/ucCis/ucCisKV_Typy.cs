@@ -411,7 +411,7 @@ namespace AspeClient.modulCiselniky.ucCis
             this.toolTip1.SetToolTip(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTip"));
             this.toolTip.SetToolTip(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTip1"));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTipTitle"));
-            this.ucAutoLookUpTextBox1.typCiselniku = AspeShared.Tools.TypCiselnika.CisMJ;
+            this.ucAutoLookUpTextBox1.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisMJ;
             this.ucAutoLookUpTextBox1.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox1_OnThreeDotButtonClick);
             // 
             // ucCisKV_Typy
@@ -483,7 +483,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			int kod = this.KodVety;
 
 			if (!this.modulCiselnik.SmazVetuKVTyp((int)this.Row0["Kod"], (byte[])this.Row0["razitko"]))
-				global::System.Windows.Forms.MessageBox.Show(global::AspeClient.Tools.StringResource.GetString("strDeleteItemsWithoutDescendants"),
+				global::System.Windows.Forms.MessageBox.Show(global::AspeClient.StringResource.GetString("strDeleteItemsWithoutDescendants"),
 					"Aspe", global::System.Windows.Forms.MessageBoxButtons.OK, global::System.Windows.Forms.MessageBoxIcon.Warning);
 
 			this.m_VetaDS.Clear();

@@ -343,7 +343,7 @@ namespace AspeClient.modulCiselniky.ucCis
     "(ISNULL(prijmeni,\'\')) + \' \'+ RTRIM(ISNULL(titul_za,\'\')))";
 			this.helpProvider.SetShowHelp(this.ucAutoLookUp_Utvar, ((bool)(resources.GetObject("ucAutoLookUp_Utvar.ShowHelp"))));
 			this.toolTip.SetToolTipTitle(this.ucAutoLookUp_Utvar, resources.GetString("ucAutoLookUp_Utvar.ToolTipTitle"));
-			this.ucAutoLookUp_Utvar.typCiselniku = AspeClient.modulCiselniky.ucCis.TypCiselnika.CisUtvary;
+			this.ucAutoLookUp_Utvar.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisUtvary;
 			this.ucAutoLookUp_Utvar.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUp_ZastupceDodavatele_OnThreeDotButtonClick);
 			// 
 			// panel1

@@ -29,6 +29,10 @@ namespace AspeClient.SdileneCtrls.MR
 		/// <summary>Uživatel vybral jiný řádek (hlásí se spolu s RowChanged).</summary>
 		public event RowColChangedHandler RowColChanged;
 
+		public delegate void SelectHandler(object sender, SelectEventArgs e);
+		/// <summary>Uživatel řádek vybral (dvojklik).</summary>
+		public new event SelectHandler Select;
+
 		public delegate void AfterFilterHandler(object sender, EventArgs e);
 		/// <summary>Data se načetla znovu podle filtrů sloupců.</summary>
 		public event AfterFilterHandler AfterFilter;
@@ -58,6 +62,7 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.Dock = DockStyle.Fill;
 			grid.AllowSort = false;
 			grid.RowColChange += new RowColChangeEventHandler(grid_RowColChange);
+			grid.DoubleClick += new EventHandler(grid_DoubleClick);
 			grid.Filter += new FilterEventHandler(grid_Filter);
 			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
 			Controls.Add(grid);
@@ -259,6 +264,19 @@ namespace AspeClient.SdileneCtrls.MR
 			return kody;
 		}
 
+		/// <summary>Hodnoty sloupce zaškrtnutých řádků (ve stejném pořadí jako vyberVratOznacene).</summary>
+		public ArrayList vyberVratOznaceneZnacky(string sloupec)
+		{
+			ArrayList hodnoty = new ArrayList();
+			if (tabulka == null || !tabulka.Columns.Contains(SloupecOznaceno) || !tabulka.Columns.Contains(sloupec)) return hodnoty;
+			foreach (DataRow r in tabulka.Rows)
+			{
+				if (r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno])
+					hodnoty.Add(r[sloupec]);
+			}
+			return hodnoty;
+		}
+
 		/// <summary>Zaškrtnuté řádky, každý jako hodnoty jeho sloupců.</summary>
 		public object[][] VratOznacene
 		{
@@ -430,6 +448,11 @@ namespace AspeClient.SdileneCtrls.MR
 			posledniRadek = radek;
 			if (RowChanged != null) RowChanged(this, new SelectEventArgs());
 			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs());
+		}
+
+		private void grid_DoubleClick(object sender, EventArgs e)
+		{
+			if (Select != null && IndexVybranehoRadku >= 0) Select(this, new SelectEventArgs());
 		}
 
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
