@@ -90,31 +90,31 @@ namespace AspeClient.modulCiselniky.ucCis
             // 
             // aspeDescriptionDDP1
             // 
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).Akce = false;
+            this.aspeDescriptionDDP1.Akce = false;
             this.aspeDescriptionDDP1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).AutoCollapseDelay = -1;
+            this.aspeDescriptionDDP1.AutoCollapseDelay = -1;
             this.aspeDescriptionDDP1.BackColor = System.Drawing.Color.White;
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).EnableHeaderMenu = false;
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Fast;
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).Expanded = true;
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HeaderHeight = 24;
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HeaderIconNormal = ((System.Drawing.Bitmap)(null));
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HeaderIconOver = ((System.Drawing.Bitmap)(null));
+            this.aspeDescriptionDDP1.EnableHeaderMenu = false;
+            this.aspeDescriptionDDP1.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Fast;
+            this.aspeDescriptionDDP1.Expanded = true;
+            this.aspeDescriptionDDP1.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeDescriptionDDP1.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
+            this.aspeDescriptionDDP1.HeaderHeight = 24;
+            this.aspeDescriptionDDP1.HeaderIconNormal = ((System.Drawing.Bitmap)(null));
+            this.aspeDescriptionDDP1.HeaderIconOver = ((System.Drawing.Bitmap)(null));
             this.aspeDescriptionDDP1.HeaderText = "Popis";
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HomeLocation = new System.Drawing.Point(72, 72);
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.aspeDescriptionDDP1.HomeLocation = new System.Drawing.Point(72, 72);
+            this.aspeDescriptionDDP1.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.None;
             this.aspeDescriptionDDP1.Location = new System.Drawing.Point(72, 72);
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).ManageControls = false;
+            this.aspeDescriptionDDP1.ManageControls = false;
             this.aspeDescriptionDDP1.Margin = new System.Windows.Forms.Padding(0, 0, 0, 12);
             this.aspeDescriptionDDP1.MaximumSize = new System.Drawing.Size(1500, 500);
             this.aspeDescriptionDDP1.MinimumSize = new System.Drawing.Size(100, 0);
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).Moveable = false;
+            this.aspeDescriptionDDP1.Moveable = false;
             this.aspeDescriptionDDP1.Name = "aspeDescriptionDDP1";
             this.aspeDescriptionDDP1.ReadOnly = false;
-            ((AspeClient.SdileneCtrls.Expander.DropDownPanel)(this.aspeDescriptionDDP1)).RoundedCorners = false;
+            this.aspeDescriptionDDP1.RoundedCorners = false;
             this.aspeDescriptionDDP1.Size = new System.Drawing.Size(586, 108);
             this.aspeDescriptionDDP1.TabIndex = 12;
             // 

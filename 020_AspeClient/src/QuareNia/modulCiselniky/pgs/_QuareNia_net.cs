@@ -354,7 +354,7 @@ namespace AspeClient.modulCiselniky.ucCis {
     using System.Drawing;
     using System.Windows.Forms;
 
-    public delegate void CurveChangedEventHandler(object sender, int iCurve);
+    // CurveChangedEventHandler: built copy in ucCis/CurvesControl.cs (beside its event).
 
     [Serializable]
     public struct GridCols {

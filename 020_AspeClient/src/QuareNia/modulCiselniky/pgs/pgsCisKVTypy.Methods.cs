@@ -136,7 +136,7 @@ namespace AspeClient.modulCiselniky.pgs
                         {
                             // Any other error goes to the shared error handler instead of a plain
                             // message box.
-                            Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(e));
+                            AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(e));
                         }
                     }
                 }

@@ -412,21 +412,21 @@ namespace AspeClient.modulCiselniky.pgs
 			Tools.SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikSrSeznam();
 			// The splitter heights are stored here and read back in InicializujSplitter under the
 			// same keys.
-			AspeClient.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
-			AspeClient.Tools.SdileneObjekty.AldemexAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey2, ucFlexSeVzorcemSR1.panel1.Height);						
+			AspeClient.Tools.SdileneObjekty.AspeAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey, tabControl1.Height);			
+			AspeClient.Tools.SdileneObjekty.AspeAppSettings.NastavHodnotu("MODULROZPOCET", SpliterPosKey2, ucFlexSeVzorcemSR1.panel1.Height);						
 			base.StopModul();
 		}
 		
 		private void InicializujSplitter()
 		{
-			object tmp = AspeClient.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey);
+			object tmp = AspeClient.Tools.SdileneObjekty.AspeAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey);
 			if (tmp!=null)
 			{
 				// A stored value is cast straight to int, so a missing key leaves the designer
 				// height in place.
 				tabControl1.Height = (int)tmp;
 			}
-			tmp = AspeClient.Tools.SdileneObjekty.AldemexAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey2);
+			tmp = AspeClient.Tools.SdileneObjekty.AspeAppSettings.VratHodnotu("MODULROZPOCET", SpliterPosKey2);
 			if (tmp!=null)
 			{
 				ucFlexSeVzorcemSR1.panel1.Height = (int)tmp;
@@ -711,7 +711,7 @@ namespace AspeClient.modulCiselniky.pgs
 			}
 			catch (AspeException upEx)
 			{
-				QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(upEx));				
+				AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(upEx));				
 			}
 		}
 

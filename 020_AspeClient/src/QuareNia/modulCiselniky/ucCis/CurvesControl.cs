@@ -161,6 +161,12 @@ namespace AspeClient.modulCiselniky.ucCis
 		[DllImport("gdi32.dll")]
 		public static extern int DeleteDC(IntPtr hObject);
 
+		// Konstanty GDI (pero, štětec, DIB), které čte i CURVE_DESCRIPTOR.
+		internal const int PS_SOLID = 0;
+		internal const int BS_SOLID = 0;
+		internal const int BI_RGB = 0;
+		internal const int DIB_RGB_COLORS = 0;
+
 		[DllImport("gdi32.dll")]
 		public static extern IntPtr CreateDIBSection(IntPtr hdc, ref BITMAPINFO pbmi, int iUsage, out int ppvBits, IntPtr hSection, int dwOffset);
 		public struct BITMAPINFO
