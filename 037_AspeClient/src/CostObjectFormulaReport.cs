@@ -6,9 +6,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.CR_cz.Modul_02_Rozpocet;
 using AspeSdilene.Enums;
-using Aspe.Cesty;
 
 using AspeServer.Interface;
 

@@ -7,8 +7,8 @@ using AspeServer.Interface;
 using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
-using CR;
 using AspeClient.CR_cz.Modul_12_Nabidky;
+using AspeClient.Tools;
 
 namespace AspeClient
 {

@@ -11,7 +11,7 @@ using System.Drawing;
 using Aspose.Cells;
 using System.Linq;
 
-using modulRozpocet;
+using AspeClient.Rozpocet;
 
 
 // TATO TŘÍDA VYTVÁŘÍ EXCELOVSKÉ VÝKAZY POMOCÍ KOMPONENTY ASPOSE CELLS
@@ -107,7 +107,7 @@ namespace AspeClient.TiskyExcel
 
                    // The logo is loaded before Pictures.Add uses logoASPE for the top-left
                    // picture.
-                   Nastav_logo_ALDEMEX(nazevLogo_mini);
+                   Nastav_logo_ASPE(nazevLogo_mini);
 
                    // ###################### STYLY PRO ASPOSE ########################## - je nutné předpřipravit a nastavit
 
