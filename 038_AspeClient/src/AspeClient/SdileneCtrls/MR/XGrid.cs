@@ -29,6 +29,10 @@ namespace AspeClient.SdileneCtrls.MR
 		/// <summary>Uživatel vybral jiný řádek (hlásí se spolu s RowChanged).</summary>
 		public event RowColChangedHandler RowColChanged;
 
+		public delegate void SelectHandler(object sender, SelectEventArgs e);
+		/// <summary>Uživatel řádek vybral (dvojklik).</summary>
+		public new event SelectHandler Select;
+
 		public delegate void AfterFilterHandler(object sender, EventArgs e);
 		/// <summary>Data se načetla znovu podle filtrů sloupců.</summary>
 		public event AfterFilterHandler AfterFilter;
@@ -49,6 +53,8 @@ namespace AspeClient.SdileneCtrls.MR
 		private int posledniRadek = -1;
 		private bool zobrazitCheckboxy;
 		private bool filterLine;
+		/// <summary>NastavFiltr mění text filtru; načte se až po PouzijFiltry.</summary>
+		private bool nastavujiFiltr;
 
 		public XGrid()
 		{
@@ -56,6 +62,7 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.Dock = DockStyle.Fill;
 			grid.AllowSort = false;
 			grid.RowColChange += new RowColChangeEventHandler(grid_RowColChange);
+			grid.DoubleClick += new EventHandler(grid_DoubleClick);
 			grid.Filter += new FilterEventHandler(grid_Filter);
 			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
 			Controls.Add(grid);
@@ -228,9 +235,14 @@ namespace AspeClient.SdileneCtrls.MR
 		/// <summary>Nastaví text filtru sloupce (uniJmeno); platí po PouzijFiltry.</summary>
 		public void NastavFiltr(string sloupec, string text)
 		{
-			foreach (C1DataColumn c in grid.Columns)
-				if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
-					c.FilterText = text;
+			nastavujiFiltr = true;
+			try
+			{
+				foreach (C1DataColumn c in grid.Columns)
+					if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
+						c.FilterText = text;
+			}
+			finally { nastavujiFiltr = false; }
 		}
 
 		/// <summary>Pošle filtry sloupců serveru a načte data znovu.</summary>
@@ -250,6 +262,19 @@ namespace AspeClient.SdileneCtrls.MR
 					kody.Add(Convert.ToInt32(r["kod"]));
 			}
 			return kody;
+		}
+
+		/// <summary>Hodnoty sloupce zaškrtnutých řádků (ve stejném pořadí jako vyberVratOznacene).</summary>
+		public ArrayList vyberVratOznaceneZnacky(string sloupec)
+		{
+			ArrayList hodnoty = new ArrayList();
+			if (tabulka == null || !tabulka.Columns.Contains(SloupecOznaceno) || !tabulka.Columns.Contains(sloupec)) return hodnoty;
+			foreach (DataRow r in tabulka.Rows)
+			{
+				if (r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno])
+					hodnoty.Add(r[sloupec]);
+			}
+			return hodnoty;
 		}
 
 		/// <summary>Zaškrtnuté řádky, každý jako hodnoty jeho sloupců.</summary>
@@ -425,10 +450,15 @@ namespace AspeClient.SdileneCtrls.MR
 			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs());
 		}
 
+		private void grid_DoubleClick(object sender, EventArgs e)
+		{
+			if (Select != null && IndexVybranehoRadku >= 0) Select(this, new SelectEventArgs());
+		}
+
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
 		private void grid_Filter(object sender, FilterEventArgs e)
 		{
-			if (nastaveni == null || vzhled == null) return;
+			if (nastaveni == null || vzhled == null || nastavujiFiltr) return;
 			nastaveni.NastaveniFiltrovani.Clear();
 			foreach (C1DataColumn c in grid.Columns)
 			{
