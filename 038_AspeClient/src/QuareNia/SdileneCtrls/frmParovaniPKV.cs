@@ -9,7 +9,7 @@ using QuareNia.Tools;
 using AspeClient.SdileneCtrls;
 using C1.Win.C1FlexGrid;
 
-namespace QuareNia.SdileneCtrls {
+namespace AspeClient.SdileneCtrls {
 	/// <summary>
 	/// Summary description for frmParovaniPKV.
 	/// </summary>
@@ -185,7 +185,7 @@ namespace QuareNia.SdileneCtrls {
 			int x=a.X+c1FlexGrid1.Cols["txt"].Left+c1FlexGrid1.ScrollPosition.X;
 			// The picker's own height is added to the bottom of the row to get the y it is given.
 			int y=a.Y+c1FlexGrid1.Rows[e.Row].Bottom+c1FlexGrid1.ScrollPosition.Y+_fPkv.Height;
-			_fPkv._Nastav(this.dsKv.Tables["table1"], this.dsKv.Tables["table"], kKV, c1FlexGrid1[e.Row, e.Col], c1FlexGrid1[e.Row, "typ_ciselniku"], x, y, "", true);
+			_fPkv._Nastav(this.dsKv.Tables["table1"], this.dsKv.Tables["table"], kKV, c1FlexGrid1[e.Row, e.Col], c1FlexGrid1[e.Row, "typ_ciselniku"], x, y, "", true, false);
 			_fPkv.Show();
 			timer1.Enabled=true;
 		}
@@ -258,7 +258,7 @@ namespace QuareNia.SdileneCtrls {
 				Rectangle a=c1FlexGrid1.RectangleToScreen(c1FlexGrid1.ClientRectangle);
 				int x=a.X+c1FlexGrid1.Cols["txt"].Left+c1FlexGrid1.ScrollPosition.X;
 				int y=a.Y+c1FlexGrid1.Rows[e.Row].Bottom+c1FlexGrid1.ScrollPosition.Y+_fPkv.Height;
-				_fPkv._Nastav(this.dsKv.Tables["table1"], this.dsKv.Tables["table"], kKV, c1FlexGrid1[e.Row, "nove"], c1FlexGrid1[e.Row, "typ_ciselniku"], x, y, "", true);
+				_fPkv._Nastav(this.dsKv.Tables["table1"], this.dsKv.Tables["table"], kKV, c1FlexGrid1[e.Row, "nove"], c1FlexGrid1[e.Row, "typ_ciselniku"], x, y, "", true, false);
 				int kod=_fPkv.GetPKVCodeFromName(c1FlexGrid1.Editor.Text);
 				// A code greater than 0 means the typed name matched, so it is paired directly.
 				// Otherwise the editor is restored and the picker opens instead.
