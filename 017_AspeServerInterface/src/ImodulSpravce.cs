@@ -44,7 +44,9 @@ namespace AspeServer.Interface
         Zadne_pravo = NIC,
         NENI = NIC,
         PlnyPristup = SR_napojeni_na_utvary,
-        PLNA = SR_napojeni_na_utvary
+        PLNA = SR_napojeni_na_utvary,
+        // jména z datových základen (021: FormDZ)
+        ZAPISOVAT = ZAPIS, PLNE_ZAPISOVAT = PLNA, Read = CTENI, Add = ZAPIS, Delete = Smazat
     }
 
     /// <summary>

@@ -10,6 +10,7 @@ namespace AspeClient.DatoveZakladny {
     using AspeSdilene.Enums;
     using C1.Win.C1TrueDBGrid;
     using ICSharpCode.SharpZipLib.Zip;
+    using static AspeClient.Tools.SdileneObjekty;
 
     #region Třída FormDZ
 

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using AspeClient;
 using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 
 namespace AspeClient.DatoveZakladny

@@ -16,6 +16,7 @@ using AspeSdilene;
 using GemBox.Spreadsheet;
 using SOLTATRO.FieldWorks.Common.Controls;
 using AspeServer.Interface;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 namespace AspeClient.DatoveZakladny
