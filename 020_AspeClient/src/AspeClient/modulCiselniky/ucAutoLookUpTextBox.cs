@@ -8,16 +8,12 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms.VisualStyles;
 using System.Security.Principal;
 
-using MagicLibrary;
 using AspeClient.Tools;
 using AspeShared;
-using AspeShared.frmExtern;
 using AspeServer.Interface;
 using AspeClient.modulCiselniky.KV_SR;
-using AspeClient.modulCiselniky._Midavo.Isprofin;
 using AspeClient.modulCiselniky._Midavo.CZ_CC;
 using System.Configuration;
-using AspeClient.Controls;
 
 namespace AspeClient.modulCiselniky
 {
@@ -1081,11 +1077,11 @@ namespace AspeClient.modulCiselniky
                         // mode differs: CisSRMatrice shows Dod and CisSRMatriceINV shows Inv.
                         if (this._typCiselniku == TypCiselnika.CisSRMatrice)
                         {
-                            frmKV.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.Dod;
+                            frmKV.pgsCisSR1.ZobrazeniInvDod = KV_SR.SR.enumZobrazeniInvDod.Dod;
                         }
                         else
                         {
-                            frmKV.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.Inv;
+                            frmKV.pgsCisSR1.ZobrazeniInvDod = KV_SR.SR.enumZobrazeniInvDod.Inv;
                         }
                         ret = frmKV.ShowDialog(this);
                         if (ret == DialogResult.OK)

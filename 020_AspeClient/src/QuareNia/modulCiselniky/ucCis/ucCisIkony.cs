@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Summary description for ucCisIkony.
@@ -361,7 +361,7 @@ namespace QuareNia.modulCiselniky.ucCis
                     }
                     ms.Close();
                 }
-                catch (AldemexSdilene.AldemexException ex)
+                catch (AspeSdilene.AspeException ex)
                 {
                     QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this,new System.Threading.ThreadExceptionEventArgs(ex));
                     // After a handled error all three columns are cleared together, so the row
