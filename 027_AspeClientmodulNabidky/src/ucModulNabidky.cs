@@ -39,7 +39,7 @@ namespace AspeClient.modulNabidky
     /// <summary>
     /// Summary description for ModulNabidkyControl.
     /// </summary>
-    public class modulNabidkyControl : AspeControl, IAspeModul
+    public partial class modulNabidkyControl : AspeControl, IAspeModul
     {
         Panel IAspeModul.ZalozkaVlevo
         {
@@ -67,29 +67,11 @@ namespace AspeClient.modulNabidky
         /// <summary>
         /// Instance serveru modulu nabídky
         /// </summary>
-        public static ImodulNabidky modulNabidky;
-        MenuButton menuButtonImportXC4;
-        ucKontrolaVystup ucKontrolaVystup1;
-
-        private ASPEdbCombo comboBoxPorovnaniNabidek;
-        private AspeCheckBox checkBoxZobrazMinCenuNab;
-        private AspeCheckBox chybi;
-        private AspeRadioButton objVybrane;
-        private TreeViewScroll tVObjekty;
 
 
-        private DataTable dataSehranychNabidek;//k nim hledám název variant
-        private CheckedComboBox checkedComboNejnizsiCena;
 
 
-        private bool nacitaSeKonfigurace = false;
 
-        [Serializable]
-        private struct SloupecCheckbox
-        {
-            public string nazev_checkboxu;
-            public object stav;
-        }
 
         [Serializable]
         private struct SloupecGriduNab
@@ -98,12 +80,7 @@ namespace AspeClient.modulNabidky
             public int sirka;
         }
 
-        private DataTable oznaceni;                 //datová tabulka pro ulození pozic chybných polozek v daném stromu
-        private object obj_konfig_Sloupce;
-        private System.Collections.ArrayList IsolateStorageGridSirkaSloupce;
-        private bool confReadSuccSloupce = false;
 
-        private bool _afterCheckBloked = false;
 
         public struct TVITEM
         {
@@ -121,17 +98,6 @@ namespace AspeClient.modulNabidky
         }
 
 
-        public const int TVIS_STATEIMAGEMASK = 0xF000;
-        /// <summary>
-        /// 
-        /// </summary>
-        /// <param name="hWnd"></param>
-        /// <param name="Msg"></param>
-        /// <param name="wParam"></param>
-        /// <param name="lParam"></param>
-        /// <returns></returns>
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
 
         #endregion
@@ -295,7 +261,6 @@ namespace AspeClient.modulNabidky
             return nazevNab;
         }
 
-        private string hlaska_progressu;
 
         /// <summary>
         /// zde pomoci datatable ctu pozice chyb stromu a celkovych radku a oznacuju je barevne
@@ -666,6 +631,83 @@ namespace AspeClient.modulNabidky
                 }
                 CheckUncheckSubNodes(childNode.Nodes, val);
             }
+        }
+    }
+
+    /// <summary>
+    /// Načítání textů z prostředků
+    /// </summary>
+    public class StringResource
+    {
+        const string DLLname = "AspeClientResource";
+
+        /// <summary>
+        /// StringResource.VratString
+        /// </summary>
+        /// <param name="resource"></param>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public static string VratString(string resource, string name)
+        {
+            return AspeClient.Tools.Resource.VratString(resource, name);
+        }
+
+        /// <summary>
+        /// StringResource.GetString
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public static String GetString(String name)
+        {
+            Assembly myAssembly = Assembly.Load(DLLname);
+            ResourceManager rm = new ResourceManager("AspeClientResource.modulNabidky", myAssembly);
+
+            // GetString returns null when the key is missing, so callers that append the result
+            // get an empty part. GetXgridString returns the key name instead.
+            string formatovanyString = rm.GetObject(name) as string;
+            if (formatovanyString != null)
+            {
+                // Resource texts store escape sequences literally, so they are turned into real
+                // line breaks and tabs here.
+                formatovanyString = formatovanyString.Replace("\\n", "\n");
+                formatovanyString = formatovanyString.Replace("\\r", "\r");
+                formatovanyString = formatovanyString.Replace("\\t", "\t");
+            }
+
+            // A new ResourceManager is created and released on every call, so no resource cache is
+            // kept between lookups.
+            rm.ReleaseAllResources();
+
+            return formatovanyString;
+
+        }
+
+        /// <summary>
+        /// StringResource.GetXgridString
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public static String GetXgridString(String name)
+        {
+            Assembly myAssembly = Assembly.Load(DLLname);
+            ResourceManager rm = new ResourceManager("AspeClientResource.XGridColumnCaptions", myAssembly);
+
+            string formatovanyString = rm.GetObject(name) as string;
+            if (formatovanyString != null)
+            {
+                formatovanyString = formatovanyString.Replace("\\n", "\n");
+                formatovanyString = formatovanyString.Replace("\\r", "\r");
+                formatovanyString = formatovanyString.Replace("\\t", "\t");
+            }
+            else
+            {
+                formatovanyString = name;
+            }
+
+            rm.ReleaseAllResources();
+
+            return formatovanyString;
+
         }
     }
 }
