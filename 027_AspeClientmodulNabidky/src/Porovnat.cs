@@ -1,14 +1,8 @@
 using System;
 using System.Windows.Forms;
-using IAspeServer;
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using System.Collections.Generic;
 using System.Collections;
-using AspeClient.ServerModules.UniObjekty;
-using AspeClient.ServerModules.UniObjekty2;
-using AspeClient.ServerModules.Zamky;
-using AspeClient.modulNabidky.PDFNabidka;
-using AspeClient.Library;
 using System.Drawing.Drawing2D;
 
 namespace AspeClient.modulNabidky{

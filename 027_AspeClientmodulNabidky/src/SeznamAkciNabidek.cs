@@ -9,7 +9,6 @@ using AspeClient.SdileneCtrls.Progress;
 using AspeShared;
 using AspeClient.SdileneCtrls.PS;
 using System.Runtime.Remoting.Messaging;
-using SeznamTabulek.Tools;
 
 
 using Excel = Microsoft.Office.Interop.Excel;

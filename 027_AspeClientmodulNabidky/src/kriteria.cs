@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Text;
 using System.Data;
 using AspeClient.Tools;
-using ToolBarButton = AspeClient.Tools.ToolBarButton;
+using ToolBarButton = System.Windows.Forms.ToolBarButton;
 
 namespace AspeClient.modulNabidky
 {

@@ -4,15 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
-using AspeClient.SdileneCtrls.TreeViews.StavbyTreeViewStructs;
-using AspeClient.Tools.Grids;
-using AspeServer.DataSaver;
-using AspeServer.PujckovnaClasses;
 using AspeClient.modulDMS;
 using System.Data;
-using DataAccess.ContentEntity;
 using System.Collections;
-using AspeSdilene.ObjektEntity;
 using Microsoft.Win32;
 
 using Excel = Microsoft.Office.Interop.Excel;

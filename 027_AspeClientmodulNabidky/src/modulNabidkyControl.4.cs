@@ -1,7 +1,6 @@
 using Aspose.Cells;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.Tools;
-using AspeClient.Translate;
 using AspeShared;
 using System;
 using System.Data;

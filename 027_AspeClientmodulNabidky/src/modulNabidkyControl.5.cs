@@ -5,7 +5,6 @@ namespace AspeClient.modulNabidky {
    using System.IO;
    using System.Runtime.Remoting.Messaging;
    using System.Text;
-   using SdileneCtrls.VypisyWPF;
    using Microsoft.Win32;
    using System.Threading;
    using C1.Win.C1List;

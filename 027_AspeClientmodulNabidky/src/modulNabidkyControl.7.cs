@@ -16,45 +16,21 @@ using System.Runtime.Remoting.Messaging;
 using AspeServer;
 
 using AspeServer.Interface;
-using AspeServer.DataObjekty;
 using AspeClient.Tools;
-using AspeClient.App;
-using AspeClient.Tools.Data;
-using AspeClient.Tools.Kalkulacka;
-using AspeClient.Tools.Nacteni;
 
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.Lista;
-using AspeClient.SdileneCtrls.Radek;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.PS;
-using AspeClient.SdileneCtrls.Bloky;
-using AspeClient.SdileneCtrls.Formulare;
-using AspeClient.SdileneCtrls.FormulareObecne;
-using AspeClient.SdileneCtrls.SDateTimePicker;
-using AspeClient.SdileneCtrls.ListaC1;
 using AspeClient.SdileneCtrls.Expander;
-using AspeClient.SdileneCtrls.ASPETabControl;
-using AspeClient.SdileneCtrls.Stromy.StromyVazby;
-using AspeClient.SdileneCtrls.SoupisRadku;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.Ja;
-using AspeClient.SdileneCtrls.ZobrazitSkryt;
 
-using AspeClient.ControlProcedury;
 
 
 using ICSharpCode.SharpZipLib.Zip;
 using Aspose.Cells;
-using AspeClient.SdileneCtrls.Stromy;
-using AspeServer.Chyby;
-using AspeServer.Interface.DMS;
-using Cyvolio.DMS;
-using AspeClient.SdileneCtrls.Koment;
-using AspeClient.SdileneCtrls.ListaCustomQuickFind;
-using AspeClient.SdileneCtrls.Autocompletition;
 using C1.Win.C1FlexGrid;
 
 

@@ -9,11 +9,8 @@ using System.Windows.Forms;
 using Aldemex.Dms.Shared;
 using AspeClient.Properties;
 using AspeClient.Tools;
-using AspeClient.Tools.Forms;
 using AspeSdilene;
 using AspeShared;
-using AspeShared.DataEntities;
-using AspeShared.DataEntities.Extensions;
 using AspeShared.Dodatky;
 using AspeServer.Interface;
 

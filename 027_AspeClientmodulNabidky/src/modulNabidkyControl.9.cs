@@ -4,21 +4,12 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Aldemex.Dms.Shared;
-using Aldemex.Dms.Shared.Windows;
-using AspeClient.ObjednavkyKomponenty;
-using AspeClient.Sestavy;
 using AspeClient.Tools;
-using AspeClient.VypoctyCenObjektu;
-using AspeModul;
 using AspeShared;
 using AspeSdilene;
-using AspeSdilene.Gdi;
 using AspeShared.Dodatky;
-using AspeShared.Windows;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
-using modulCiselniky.Tools;
 
 namespace AspeClient.modulNabidky
 {

@@ -20,9 +20,6 @@ using AspeClient.Tools;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.Ja;
-using AspeClient.SdileneCtrls.PopisUponoruji;
-using AspeClient.SdileneCtrls.Excel;
-using AspeClient.SdileneCtrls.FormHlaska;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using C1.Win.C1Command;
@@ -30,7 +27,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Aspose.Cells.Rendering;
 using AspeClient.modulNabidky.Sehrani;
 using AspeClient.modulNabidky.Soutez;
-using AspeClient.DMS;
 using Sheet = Aspose.Cells.Worksheet;
 using Aldemex.Dms.Shared;
 

@@ -9,28 +9,18 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.InteropServices;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Ja;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.StromUzlu;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulAspe.Tabulky;
-using AspeClient.modulNabidky.Aplikace;
 using AspeClient.modulNabidky.Sehrani;
-using AspeClientTool;
-using AspeClientTool.Xdc;
 
 using AspeSdilene.Enums;
-using AspeServer.Database;
 using AspeServer.Interface;
-using AspeServer.Database.Class;
-using AspeServer.Database.Interface;
 using Aspose.Cells.GridDesktop;
-using AspeClient.Ja.CommonJa;
-using AspeClientTool.TablesHelpers;
 
 
 

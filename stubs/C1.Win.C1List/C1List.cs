@@ -388,11 +388,11 @@ namespace C1.Win.C1List
         public int EditorHeight { get; set; }
         public Style EvenRowStyle { get; set; } = new Style();
         public Style FooterStyle { get; set; } = new Style();
-        public int GapHeight { get; set; }
+        public float GapHeight { get; set; }
         public Style HeadingStyle { get; set; } = new Style();
         public Style HighLightRowStyle { get; set; } = new Style();
         public int ListCount => Items.Count;
-        public decimal MatchEntryTimeout { get; set; }
+        public double MatchEntryTimeout { get; set; }
         public Cursor MouseCursor { get; set; }
         public Style OddRowStyle { get; set; } = new Style();
         public bool PartialRightColumn { get; set; }

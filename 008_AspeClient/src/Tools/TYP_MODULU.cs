@@ -43,6 +43,7 @@ namespace AspeClient.Tools
 								MODUL_INVESTICNI_ZAMER = InvesticniZamer,
 								// the group budget (030) reports itself under this name; AppForm files it as SouhrnyRozpocet
 								CisNab = SOUHRNNY_ROZPOCET,
+								MODUL_NABIDKY = NABIDKY,
 								HGM = HARMONOGRAM,
 								MODUL_HGM = HARM10,
 								Realizace = REALIZACE,

@@ -62,5 +62,23 @@ namespace AspeClient.Tools
 									dbEditFormuly = 14,
 									dbRegenerovat = 15,
 									dbBilance = 16,
-									dbZvetaseni = 17};
+									dbZvetaseni = 17,
+									// names under which the offers (027) use them: its menu buttons and drop-down menus report
+									// as the print button, whose click carries the chosen SeznamAkciNabidek in its Tag
+									Next = Dalsi,
+									First = Prvni,
+									Prev = Predchozi,
+									Last = Posledni,
+									Delete = Smazat,
+									None = Nedefinovano,
+									Homar = Tisk,
+									MenuButton = Tisk,
+									// buttons of the offers that the main toolbar does not have
+									ZarazeniDoDms = 18,
+									FilterOnOff = 19,
+									Tl_porovnejNabidkyObj = 20,
+									Tl_porovnejNabidkyPOl = 21,
+									Tl_Excel_ZiskejNabidku = 22,
+									Tl_Excel_OdesliVyzvuKUprave = 23,
+									Tl_Excel_OdesliVysledek = 24};
 }

@@ -11,7 +11,7 @@ using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
-using AspeClient.SdileneCtrls.MHD.VyberoveMenuProFlex;
+using QuareNia.SdileneCtrls.MHD.VyberoveMenuProFlex;
 using AspeSdilene;
 using AspeShared;
 using C1.Win.C1FlexGrid;

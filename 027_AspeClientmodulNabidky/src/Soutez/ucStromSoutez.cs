@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using modulNabidky;
+using AspeClient.modulNabidky;
 
 using AspeClient.Tools;
 
