@@ -59,6 +59,9 @@ namespace AspeClient.Tools
 								Rozpocet = ROZPOCET,
 								IZ = InvesticniZamer,
 								MODUL_INVESTICNI_ZAMER = InvesticniZamer,
+								// the group budget (030) reports itself under this name; AppForm files it as SouhrnyRozpocet
+								CisNab = SOUHRNNY_ROZPOCET,
+								MODUL_NABIDKY = NABIDKY,
 								HGM = HARMONOGRAM,
 								MODUL_HGM = HARM10,
 								Realizace = REALIZACE,
