@@ -72,7 +72,6 @@ namespace AspeClient.Tools
 									Copy_Polozka = 20,
 									Create = 21,
 									DalsiParent = 22,
-									Delete = 23,
 									Edit_NewPolozka = 24,
 									Edit_Remove = 25,
 									Edit_Save = 26,
@@ -90,5 +89,22 @@ namespace AspeClient.Tools
 									View = 38,
 									VolbaStavu = 39,
 									akce_rozvazani = 40,
-									};
+									// names under which the offers (027) use them: its menu buttons and drop-down menus report
+									// as the print button, whose click carries the chosen SeznamAkciNabidek in its Tag
+									Next = Dalsi,
+									First = Prvni,
+									Prev = Predchozi,
+									Last = Posledni,
+									Delete = Smazat,
+									None = Nedefinovano,
+									Homar = Tisk,
+									MenuButton = Tisk,
+									// buttons of the offers that the main toolbar does not have
+									ZarazeniDoDms = 41,
+									FilterOnOff = 42,
+									Tl_porovnejNabidkyObj = 43,
+									Tl_porovnejNabidkyPOl = 44,
+									Tl_Excel_ZiskejNabidku = 45,
+									Tl_Excel_OdesliVyzvuKUprave = 46,
+									Tl_Excel_OdesliVysledek = 47};
 }
