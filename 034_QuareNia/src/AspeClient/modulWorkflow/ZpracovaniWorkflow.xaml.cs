@@ -4,16 +4,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
-using ModulKomunikaci;
 using AspeServer.Interface.SharedDTO;
 using System.Windows.Input;
 using System.Windows.Media;
-using AspeClient.modulWorkflow.Konfigurace;
 using AspeClient.modulWorkflow.Komponenty.Windows;
 using AspeClient.modulWorkflow.PomocneTridy;
 using AspeClient.modulWorkflow.BussinesObjekty;
-using AspeClient.modulenums;
-using Aspe.DMS.Shared;
 using System.Windows.Controls.Primitives;
 using AspeClient.modulDMS;
 

@@ -15,7 +15,7 @@ namespace AspeClient.modulWorkflow.PomocneTridy
     internal static class Clonning
     {
         // http://msdn.microsoft.com/en-us/library/ms173109
-        internal static T Clone<T>(T source)
+        internal static T Clone<T>(this T source)
         {
             // Only the static type T is checked; a serializable T holding a field of a
             // non-serializable type passes here and fails inside Serialize.

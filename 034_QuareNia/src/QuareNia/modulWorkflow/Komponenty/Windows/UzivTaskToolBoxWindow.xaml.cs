@@ -1,9 +1,6 @@
-using QuareNia.GanttChart;
 using AspeClient.modulWorkflow.BussinesObjekty;
 using AspeClient.modulWorkflow.PomocneTridy;
 using AspeSdilene.Enums;
-using AspeServer.Interface.BusinessLayer;
-using AspeServer.Interface.ServerResponse;
 using AspeServer.Interface.SharedDTO;
 using System;
 using System.Collections.Generic;
