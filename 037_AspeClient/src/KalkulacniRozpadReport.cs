@@ -4,8 +4,7 @@ using AspeSdilene;
 using AspeShared.Dodatky;
 using CrystalDecisions.CrystalReports.Engine;
 using AspeClient;
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.RoleClient;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Data;
 
 namespace AspeClient

@@ -8,12 +8,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using AspeServer.Interface;
-using Dorvara.Interface;
-using Dorvara.DataAccess.Core;
-using Dorvara.Shared;
 using AspeClient.SdileneCtrls.TextBoxs;
 
-using AspeSdilene.Interface;
+using AspeServer.Interface;
 using AspeSdilene;
 using AspeClient.ZalozkaVolitelne;
 

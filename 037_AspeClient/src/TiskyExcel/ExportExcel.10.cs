@@ -5,10 +5,8 @@ using System.IO;
 using System.Windows.Forms;
 
 using System.Data;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
-using StringResources;
-using AspeClient.TiskyDev;
 using Aspose.Cells;
 using Aspose.Cells.Drawing;
 

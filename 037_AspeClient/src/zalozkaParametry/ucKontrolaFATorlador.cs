@@ -11,8 +11,7 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 
-using AspeClient.Modul_Aspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 
 namespace AspeClient.zalozkaParametry

@@ -1,11 +1,10 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AldemexSdilene;
-using SdileneCtrls;
-using QuareNia.modulCiselniky.pgs;
+using AspeSdilene;
+using AspeClient.modulCiselniky.pgs;
 
-namespace QuareNia.modulCiselniky
+namespace AspeClient.modulCiselniky
 {
     /// <summary>
     /// Seznam skupin SKP

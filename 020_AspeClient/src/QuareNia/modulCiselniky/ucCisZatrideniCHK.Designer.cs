@@ -6,16 +6,14 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
-using QuareNia.modulCiselniky.ucCis;
-using AldemexSdilene.Enums;
-using QuareNia.SdileneCtrls.CombaPKVaSR;
+using AspeClient.modulCiselniky.ucCis;
 using QuareNia.Tools;
-using AldemexSdilene;
-using AldemexServer.Interface;
+using AspeSdilene;
+using AspeServer.Interface;
 
-namespace QuareNia.modulCiselniky
+namespace AspeClient.modulCiselniky
 {
-	public class ucCisZatrideniCHK : Tools.AldemexBaseControl
+	public class ucCisZatrideniCHK : QuareNia.Tools.AldemexBaseControl
 	{
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
@@ -140,13 +138,13 @@ namespace QuareNia.modulCiselniky
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.panel5 = new System.Windows.Forms.Panel();
 			this.c1TrueDBGrid1 = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
-			this.tVKategorie = new QuareNia.modulCiselniky.ucCis.UrovneTreeView();
+			this.tVKategorie = new AspeClient.modulCiselniky.ucCis.UrovneTreeView();
 			this.panel4 = new System.Windows.Forms.Panel();
 			this.label3 = new System.Windows.Forms.Label();
 			this.c1TextBox1 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
 			this.trackBar1 = new System.Windows.Forms.TrackBar();
 			this.aldemexPanel1 = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
-			this.tVPouzite = new QuareNia.modulCiselniky.TreeViewPouzite();
+			this.tVPouzite = new AspeClient.modulCiselniky.TreeViewPouzite();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.panel1.SuspendLayout();
@@ -843,9 +841,9 @@ namespace QuareNia.modulCiselniky
 				tVKategorie.ExpandAll();
 
 			}
-			catch (AldemexSdilene.AldemexException ae)
+			catch (AspeSdilene.AspeException ae)
 			{
-				if (ae.ID == AldemexSdilene.ErrorID.AllOkWithWarning)
+				if (ae.ID == AspeSdilene.ErrorID.AllOkWithWarning)
 				{
 					MessageBox.Show(ae.Message);
 				}
@@ -1057,9 +1055,9 @@ namespace QuareNia.modulCiselniky
 							rootNode.Expand();
 						}
 					}
-					catch (AldemexSdilene.AldemexException ae)
+					catch (AspeSdilene.AspeException ae)
 					{
-						if (ae.ID == AldemexSdilene.ErrorID.AllOkWithWarning)
+						if (ae.ID == AspeSdilene.ErrorID.AllOkWithWarning)
 						{
 							MessageBox.Show(ae.Message);
 							throw;
@@ -1267,7 +1265,7 @@ namespace QuareNia.modulCiselniky
 								}
 								((Control)c1TrueDBGrid1).ResumeLayout();
 							}
-							catch(AldemexException)
+							catch(AspeException)
 							{
 								MessageBox.Show(StringResource.GetString("strTable") + tabulka2 + StringResource.GetString("strDoesntContainColumns"));
 							}

@@ -10,7 +10,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-namespace QuareNia.modulSouhrnyRozpocet
+namespace AspeClient.modulSouhrnyRozpocet
 {
 	public class WizardExport : QuareNia.Tools.AldemexBaseForm
 	{
@@ -136,8 +136,8 @@ namespace QuareNia.modulSouhrnyRozpocet
 					string nazPoch;
 
 					byte[] zabalene = hlavni.ivar.ExportVratZabalenaData(Data, saveXml.FileName,
-						AldemexSdilene.Enums.TypExportu.XML,
-						AldemexSdilene.Enums.Transformace.Bez_transformace,
+						AspeSdilene.Enums.TypExportu.XML,
+						AspeSdilene.Enums.Transformace.Bez_transformace,
 						out nazPoch);
 
 					if (zabalene != null && zabalene.Length > 0)
@@ -308,7 +308,7 @@ namespace QuareNia.modulSouhrnyRozpocet
             // 
             resources.ApplyResources(this.wizardControl1, "wizardControl1");
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::modulSouhrnyRozpocet.Properties.Resources.aldemex_logo_66x66;
+            this.wizardControl1.Picture = global::modulSouhrnyRozpocet.Properties.Resources.aspe_logo_66x66;
             this.wizardControl1.SelectedIndex = 0;
             this.toolTip.SetToolTipTitle(this.wizardControl1, resources.GetString("wizardControl1.ToolTipTitle"));
             this.wizardControl1.WizardPages.AddRange(new Crownwood.Magic.Controls.WizardPage[] {

@@ -25,6 +25,14 @@ namespace AspeClient.SdileneCtrls.MR
 
 		public event RowChangedHandler RowChanged;
 
+		public delegate void RowColChangedHandler(object sender, SelectEventArgs e);
+		/// <summary>Uživatel vybral jiný řádek (hlásí se spolu s RowChanged).</summary>
+		public event RowColChangedHandler RowColChanged;
+
+		public delegate void AfterFilterHandler(object sender, EventArgs e);
+		/// <summary>Data se načetla znovu podle filtrů sloupců.</summary>
+		public event AfterFilterHandler AfterFilter;
+
 		/// <summary>Sloupec zaškrtnutí řádku (ZobrazitCheckboxy).</summary>
 		private const string SloupecOznaceno = "xgrid_oznaceno";
 
@@ -211,6 +219,26 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 		}
 
+		/// <summary>Počet načtených řádků.</summary>
+		public int PocetRadku
+		{
+			get { return tabulka == null ? 0 : tabulka.Rows.Count; }
+		}
+
+		/// <summary>Nastaví text filtru sloupce (uniJmeno); platí po PouzijFiltry.</summary>
+		public void NastavFiltr(string sloupec, string text)
+		{
+			foreach (C1DataColumn c in grid.Columns)
+				if (string.Equals(c.DataField, sloupec, StringComparison.OrdinalIgnoreCase))
+					c.FilterText = text;
+		}
+
+		/// <summary>Pošle filtry sloupců serveru a načte data znovu.</summary>
+		public void PouzijFiltry()
+		{
+			grid_Filter(grid, null);
+		}
+
 		/// <summary>Kódy zaškrtnutých řádků.</summary>
 		public ArrayList vyberVratOznacene()
 		{
@@ -222,6 +250,37 @@ namespace AspeClient.SdileneCtrls.MR
 					kody.Add(Convert.ToInt32(r["kod"]));
 			}
 			return kody;
+		}
+
+		/// <summary>Zaškrtnuté řádky, každý jako hodnoty jeho sloupců.</summary>
+		public object[][] VratOznacene
+		{
+			get
+			{
+				ArrayList radky = new ArrayList();
+				if (tabulka != null && tabulka.Columns.Contains(SloupecOznaceno))
+				{
+					foreach (DataRow r in tabulka.Rows)
+					{
+						if (r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno])
+							radky.Add(r.ItemArray);
+					}
+				}
+				return (object[][])radky.ToArray(typeof(object[]));
+			}
+		}
+
+		/// <summary>Šířky sloupců, jak je uživatel nechal, do nastavení gridu (NastaveniGridu), které jde serveru.</summary>
+		public void UlozNastaveni()
+		{
+			if (nastaveni == null || vzhled == null) return;
+			foreach (C1DataColumn c in grid.Columns)
+			{
+				DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", c.DataField.Replace("'", "''")));
+				if (v.Length == 0) continue;
+				NastaveniGridu.NastaveniVzhleduRow n = nastaveni.NastaveniVzhledu.FindBykod(((VzhledGridu.NastaveniVzhleduRow)v[0]).kod);
+				if (n != null) n.sirka = grid.Splits[0].DisplayColumns[c].Width;
+			}
 		}
 
 		public void RadekPrvni()
@@ -363,6 +422,7 @@ namespace AspeClient.SdileneCtrls.MR
 			IndexPredchoziho = posledniRadek;
 			posledniRadek = radek;
 			if (RowChanged != null) RowChanged(this, new SelectEventArgs());
+			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs());
 		}
 
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
@@ -381,6 +441,7 @@ namespace AspeClient.SdileneCtrls.MR
 				nastaveni.NastaveniFiltrovani.Rows.Add(f);
 			}
 			Obnov();
+			if (AfterFilter != null) AfterFilter(this, EventArgs.Empty);
 		}
 
 		/// <summary>Po posunu na konec načtených řádků se dočte další stránka.</summary>
