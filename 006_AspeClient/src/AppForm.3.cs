@@ -52,9 +52,7 @@ using AspeClient.modulSouhrnyRozpocet;
 using AspeClient.modulMonitoring;
 #endif
 using System.Security.Permissions;
-#if MODUL_DMS // until module DMS is in the build
 using AspeClient.modulDMS;
-#endif
 
 namespace AspeClient
 {
@@ -368,12 +366,10 @@ namespace AspeClient
                     admToolStripMenuItem.Enabled = true;
                     nastaveniToolStripMenuItem.Enabled = true;
                     btDZ.Enabled = true;
-#if MODUL_DMS // until module DMS is in the build
                     if (wpfModulDMSControl.Licensed())
                     {
                         but_DMS.Enabled = true;
                     }
-#endif
 #if MODUL_WORKFLOW // until module WORKFLOW is in the build
                     if (modulWorkflowControl.Licensed())
                     {

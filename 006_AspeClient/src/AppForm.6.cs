@@ -572,22 +572,15 @@ namespace AspeClient
         private void pridejVyhledavac(bool? jeWPF = null)
         {
 
-#if MODUL_DMS // until module DMS is in the build
             if (jeWPF == true)
             {
                 //hledání wpf
                 this.elementHost_hledaniWPF = new System.Windows.Forms.Integration.ElementHost();
-#if MODUL_DMS // until module DMS is in the build
                 this.hledWPF = new modulDMS.ucHledani();
-#endif
-#if MODUL_DMS // until module DMS is in the build
                 this.elementHost_hledaniWPF.Size = new System.Drawing.Size((int)this.hledWPF.Width, (int)this.hledWPF.Height);
-#endif
                 this.elementHost_hledaniWPF.Anchor = (AnchorStyles.Right | AnchorStyles.Top);
 
-#if MODUL_DMS // until module DMS is in the build
                 this.elementHost_hledaniWPF.Child = this.hledWPF;
-#endif
                 if (!aspeControl1.Controls.Contains(elementHost_hledaniWPF))
                 {
                     aspeControl1.Controls.Add(elementHost_hledaniWPF);
@@ -598,7 +591,6 @@ namespace AspeClient
                 elementHost_hledaniWPF.BringToFront();
 
             }
-#endif
 
             if (jeWPF == false)
             {
@@ -641,7 +633,6 @@ namespace AspeClient
         }
         private void smazWPFHledani()
         {
-#if MODUL_DMS // until module DMS is in the build
             if (this.elementHost_hledaniWPF != null)
             {
                 this.elementHost_hledaniWPF.Controls.Clear();
@@ -649,7 +640,6 @@ namespace AspeClient
                 this.elementHost_hledaniWPF = null;
                 this.Controls.Remove(this.elementHost_hledaniWPF);
             }
-#endif
         }
 
 

@@ -7,13 +7,12 @@ using C1.Win.C1Command;
 using System.Linq;
 using System.Runtime.InteropServices;
 using AspeClient.Tools;
+using WpfAspeControls;
 using System.Xml.Serialization;
 #if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.SdileneCtrls.PS.Vzorce;
 #endif
-#if MODUL_DMS // until module DMS is in the build
 using AspeClient.modulDMS;
-#endif
 #if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
 #endif
@@ -125,10 +124,8 @@ namespace AspeClient
 
                 // DMS is only ever enabled here. If it is unlicensed, the button keeps its current
                 // state.
-#if MODUL_DMS // until module DMS is in the build
                 if (modulDMS.wpfModulDMSControl.Licensed())
                     this.but_DMS.Enabled = true;
-#endif
 
                 // Workflow also needs a user role other than Zadne. Without a licence the button
                 // is always disabled.
@@ -157,10 +154,8 @@ namespace AspeClient
 
                 // The Closed handlers set these fields back to null, so a later login opens fresh
                 // windows.
-#if MODUL_DMS // until module DMS is in the build
                 if (this.wpfWindowDMS != null)
                     this.wpfWindowDMS.Close();
-#endif
 
 #if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (this.wpfWindowWF != null)
@@ -713,7 +708,6 @@ namespace AspeClient
         /// </summary>
         private void but_DMS_Click(object sender, EventArgs e)
         {
-#if MODUL_DMS // until module DMS is in the build
             if (!modulDMS.wpfModulDMSControl.Licensed())
             {
                 MessageBox.Show("Nemáte licenci pro přístup do modulu DMS", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -745,7 +739,6 @@ namespace AspeClient
             }
             else
                 this.wpfWindowDMS.Activate();
-#endif
         }
 
         /// <summary>

@@ -163,18 +163,12 @@ namespace AspeClient
     private Panel panel2;
     private Panel panel3;
     private Panel panel4;
-#if MODUL_DMS // until module DMS is in the build
     private modulDMS.ucHledani hledWPF;
-#endif
-#if MODUL_DMS // until module DMS is in the build
     private ElementHost elementHost_hledaniWPF;
-#endif
     /// <summary>
     /// WPF modulu DMS
     /// </summary>
-#if MODUL_DMS // until module DMS is in the build
     private WpfAspeControls.AspeWindow wpfWindowDMS;
-#endif
     private C1CommandMenu c1comTiskOblibene;
     private C1CommandLink c1CommandLink5;
     private SdileneCtrls.MenuControl.MenuButton menuButtonTiskOblibene;
