@@ -118,7 +118,7 @@ namespace WpfAspeControls.GanttChart
         public bool HasPolozky { get { return KodPotreby != null && KodPotreby.Count > 0; } }
         public bool IsMilestone { get { return TypUzlu == TYP_UZLU.Milnik; } }
         public bool IsNotMilestone { get { return !IsMilestone; } }
-        public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost; } }
+        public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost || TypUzlu == TYP_UZLU.HMG_Cinnost; } }
         /// <summary>Uzel bez podřízených (list stromu).</summary>
         public bool IsLast { get { return !HasChildren; } }
 

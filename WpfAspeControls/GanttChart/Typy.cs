@@ -5,17 +5,20 @@ using System.Collections.Generic;
 
 namespace WpfAspeControls.GanttChart
 {
-    /// <summary>Typ vazby mezi dvěma uzly (předchůdce → následník).</summary>
+    /// <summary>
+    /// Typ vazby mezi dvěma uzly (předchůdce → následník). Čísla jsou ta, která se ukládají (typ_vazby, HGMVazby.TypVazby):
+    /// 0 konec–konec, 1 začátek–začátek, 2 začátek–konec, 3 konec–začátek.
+    /// </summary>
     public enum DependencyTypes
     {
-        /// <summary>Konec – začátek.</summary>
-        KoZa = 0,
+        /// <summary>Konec – konec.</summary>
+        KoKo = 0,
         /// <summary>Začátek – začátek.</summary>
         ZaZa = 1,
-        /// <summary>Konec – konec.</summary>
-        KoKo = 2,
         /// <summary>Začátek – konec.</summary>
-        ZaKo = 3,
+        ZaKo = 2,
+        /// <summary>Konec – začátek.</summary>
+        KoZa = 3,
         EndToStart = KoZa, FinishStart = KoZa, FS = KoZa,
         StartToStart = ZaZa, StartStart = ZaZa, SS = ZaZa,
         EndToEnd = KoKo, FinishFinish = KoKo, FF = KoKo,

@@ -430,5 +430,24 @@ namespace AspeSdilene.Enums
         TU_INVESTICNI_VYDAJ = FinancniPohybVydaj,
         TU_INVESTICNI_PRIJEM = FinancniPohybPrijem,
         TYP_NEURCITY = Nedefinovano,
+        // používá klient (024, harmonogram): kořen je varianta (server: typ 11), objekt 12, stavební díl 14, milník 26, činnost 43
+        STAVBA_VARIANTA = Varianta,
+        Kamen = Varianta,      // uzel, který nese přerušení z kalendáře varianty (kořen)
+        STAVEB_OBJEKT = Objekt,
+        C_TYP_CINNOSTI = Objekt, // razítko uzlu s typem 12
+        ZAKLADNI_DIL = Stavebni_dil,
+        Cinnost_D = HMG_Cinnost,
+        Delici_krok = Milnik,
+        ASPE_TYP_TECHNOLOGICKA_PAUZA = 421,
+        ASPE_TYP_PRERUSENI_PRACE = 422,
+        // používá klient (032, technologický model): činnosti, milníky a potřeby stromu TM
+        MS = Milnik,
+        Normal = Cinnost,
+        uzelTechCinnost = Cinnost,
+        uzelTechMilnik = Milnik,
+        uzelTechPotreba = Potreba,
+        GantKPodvazani = Potreba, // potřeba k podvázání
+        GantTpDodavky = 423,      // dodávka (činnost nebo potřeba typu 1)
+        SUMCINNOST = 424,         // souhrnná činnost
     }
 }
