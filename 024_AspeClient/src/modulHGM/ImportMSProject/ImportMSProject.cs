@@ -11,7 +11,7 @@ using System.Xml.Linq;
 using AspeClient.modulHGM;
 using AspeSdilene.Enums;
 using modulHGM.ImportMSProject.DataModels;
-using modulHGM.ImportMSProject.Helpers;
+using modulTechnologickyModel.ImportMSProject;
 using WpfAspeControls.GanttChart;
 using WpfAspeControls.modulHGM;
 using static WpfAspeControls.modulHGM.WinImportHarm;
@@ -726,13 +726,13 @@ namespace modulHGM.ImportMSProject
                 {
                     UID = int.Parse(element.Element(this._xNamespace + "UID")?.Value ?? string.Empty),
                     Name = element.Element(this._xNamespace + "Name")?.Value ?? string.Empty,
-                    Manual = modulHGM.ImportMSProject.Helpers.BoolParser.GetValue(element.Element(this._xNamespace + "Manual")?.Value ?? string.Empty),
+                    Manual = modulTechnologickyModel.ImportMSProject.BoolParser.GetValue(element.Element(this._xNamespace + "Manual")?.Value ?? string.Empty),
                     WBS = element.Element(this._xNamespace + "WBS")?.Value ?? string.Empty,
                     OutlineNumber = element.Element(this._xNamespace + "OutlineNumber")?.Value ?? string.Empty,
                     OutlineLevel = int.Parse(element.Element(this._xNamespace + "OutlineLevel")?.Value ?? string.Empty),
                     Start = DateTime.Parse(element.Element(this._xNamespace + "Start")?.Value ?? string.Empty),
                     Finish = DateTime.Parse(element.Element(this._xNamespace + "Finish")?.Value ?? string.Empty),
-                    Milestone = modulHGM.ImportMSProject.Helpers.BoolParser.GetValue(element.Element(this._xNamespace + "Milestone")?.Value ?? string.Empty),
+                    Milestone = modulTechnologickyModel.ImportMSProject.BoolParser.GetValue(element.Element(this._xNamespace + "Milestone")?.Value ?? string.Empty),
                     PercentComplete = double.Parse(element.Element(this._xNamespace + "PercentComplete")?.Value ?? string.Empty)
                 };
 
