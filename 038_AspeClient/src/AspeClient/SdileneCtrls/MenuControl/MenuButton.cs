@@ -51,6 +51,9 @@ namespace AspeClient.SdileneCtrls.MenuControl
             }
         }
 
+        /// <summary>Popisek tlačítka, jak ho nastavují návrháře modulů (null); zobrazuje se Text.</summary>
+        public string ButtonText { get; set; }
+
         /// <summary>Stisk ukáže nabídku místo vyvolání příkazu.</summary>
         public bool DropDown { get; set; }
 
