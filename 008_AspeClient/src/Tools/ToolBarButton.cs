@@ -51,5 +51,22 @@ namespace AspeClient.Tools
 									Refresh = Aktualizovat,
 									Save = Ulozit,
 									AppBarNastroj = Akce,
-									AppBarNastrojExe = Akce};
+									AppBarNastrojExe = Akce,
+									// the undo and redo menus of the schedule (024) and the technological model (032): their commands carry this
+									// button and the modules build the lists of steps when it expands
+									KrokZpet = 14,
+									BackUp = KrokZpet,
+									Undo = KrokZpet,
+									UndoRedo = KrokZpet,
+									Vzdy = KrokZpet,
+									// other names under which 024 and 032 use the buttons: the print menu's commands (Tisk), the insert menu (Novy),
+									// refresh, save; Nikdy marks a panel button whose clicks go only through its own command
+									VolbaTisku = Tisk,
+									ExportExcel = Tisk,
+									VolbaTiskRTF = 15,
+									Properties = Novy,
+									Pridat = Novy,
+									Obnov = Aktualizovat,
+									UlozitPolozkuCtrlS = Ulozit,
+									Nikdy = Nedefinovano};
 }
