@@ -12,6 +12,8 @@ namespace WpfAspeControls.FinPlan.FinancniPlan
         public decimal? RealCislo { get; set; }
         public decimal? Rozepsano { get; set; }
         public decimal? ZbyvaRozepsat { get; set; }
+        /// <summary>Co zbývá rozepsat ze skutečnosti (řádek skutečnosti).</summary>
+        public decimal? ZbyvaRozepsatReal { get; set; }
         public int IdRadku { get; set; }
         public int IdSloupce { get; set; }
         public bool IsExpanded { get; set; }

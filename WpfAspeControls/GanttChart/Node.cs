@@ -255,6 +255,8 @@ namespace WpfAspeControls.GanttChart
         public int Kod { get; set; }
         public int StartNodeKodRStrom { get; set; }
         public int EndNodeKodRStrom { get; set; }
+        /// <summary>Kód r_strom předchůdce (jak ho vede seznam vazeb uzlu, VazbyTM.KodRstrom).</summary>
+        public int KodRStrom { get { return StartNodeKodRStrom; } }
         public TYP_UZLU StartNodeTyp { get; set; }
         public TYP_UZLU EndNodeTyp { get; set; }
         public DependencyTypes DependencyType { get; set; }
