@@ -39,6 +39,12 @@ namespace AspeClient.SdileneCtrls.TextBoxs
             ResumeLayout(false);
         }
 
+        /// <summary>Vlastní textové pole (ReadOnly, Text, …).</summary>
+        public TextBox AspeTextBox
+        {
+            get { return textBox; }
+        }
+
         /// <summary>Barva rámečku.</summary>
         public Color BorderColor
         {
