@@ -40,6 +40,9 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range get_Range(object Cell1) => get_Range(Cell1, Missing.Value);
 
+        /// <summary>The indexed property Range[Cell1, Cell2] of the interop, as get_Range.</summary>
+        public RozsahListu Range => new RozsahListu(this);
+
         private Range Adresa(string adresa)
         {
             var r = List.Cells.CreateRange(adresa.Replace("$", string.Empty));
@@ -50,6 +53,14 @@ namespace Microsoft.Office.Interop.Excel
         public void Select(object Replace = null) => Activate();
         public void Protect(object Password = null, object DrawingObjects = null, object Contents = null, object Scenarios = null, object UserInterfaceOnly = null) => List.Protect(A.ProtectionType.All);
         public void Delete() => List.Workbook.Worksheets.RemoveAt(List.Index);
+    }
+
+    /// <summary>Indexer behind _Worksheet.Range[...].</summary>
+    public class RozsahListu
+    {
+        private readonly _Worksheet list;
+        internal RozsahListu(_Worksheet list) { this.list = list; }
+        public Range this[object Cell1, object Cell2 = null] => list.get_Range(Cell1, Cell2 ?? Missing.Value);
     }
 
     public class Worksheet : _Worksheet
