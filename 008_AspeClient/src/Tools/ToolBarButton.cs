@@ -36,5 +36,13 @@ namespace AspeClient.Tools
 									EKONOM = Rozvazovani,
 									tbbTiskyOblibene = TiskOblibene,
 									TISK_OBLIBENE = TiskOblibene,
-									ReportParameters = TiskOblibene};
+									ReportParameters = TiskOblibene,
+									// names under which the production plan (033) uses them
+									First = Prvni,
+									Prev = Predchozi,
+									Previous = Predchozi,
+									Next = Dalsi,
+									Last = Posledni,
+									Insert = Novy,
+									Delete = Smazat};
 }

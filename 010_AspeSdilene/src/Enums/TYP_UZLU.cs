@@ -410,5 +410,17 @@ namespace AspeSdilene.Enums
         PolozkaZBV = Polozka_rozpoctu,
         Rozpoctova_Polozka = Polozka_rozpoctu,
         TYP_UZLU_POLOZKA = Polozka_rozpoctu,
+        // jména, jimiž přehled výrobního plánu (033) rozlišuje své uzly: útvar (aktualizace a souhrn podle kódu útvaru,
+        // zobrazení po rocích) a zakázku (aktualizace, editor křivky podle kódu r_strom), objekt stavby (dodatky); Neurcen
+        // = bez typu (aktualizace všeho); ..._VE_STAVBE je starší jméno zakázky v uloženém stromu
+        UZEL_PROJEKT_INVESTORA = Varianta,
+        ZakUtvary = Varianta,
+        UZEL_ZAKAZKY = Stavba,
+        UZEL_PROJEKT_INVESTORA_VE_STAVBE = Stavba,
+        Projekt = Stavba,
+        ZakPomucka = Stavba,
+        UP = Stavba,
+        ZakStvDilcich = Objekt,
+        Neurcen = Nedefinovano,
     }
 }

@@ -9,5 +9,9 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         Cerpana = 4,
         _zpracovavana = 5,
+        // jména, jimiž přehled výrobního plánu (033, ucPrehled) filtruje zakázky: možné (cbMozne), prováděné (cbProvadene), nezískané (nikdy)
+        CRMPridelen = Mozna,
+        Realizace = Provadena,
+        Nezvolena = Neziskana,
     }
 }

@@ -240,6 +240,7 @@ namespace AspeClient.modulVyrobniPlan
         public static SolidBrush brushPointSubdodavkyExt = new SolidBrush(Color.Brown);
 
         public static Pen penLinkaTmava = new Pen(Color.DimGray);
+        public static Pen penLinkaTmava2 = new Pen(Color.DimGray, 2f);
         public static Pen penLinkaSvetla = new Pen(Color.LightGray);
         public static Pen penLinkaCervena = new Pen(Color.Red);
         public static Pen penLinkaActual = new Pen(Color.Red, 2f);

@@ -1353,7 +1353,7 @@ namespace QuareNia.modulVyrobniPlan.Udaje
 				// recalculated by initData before repainting.
 				if (e.X > pPopisky.X && e.X < marginLeft && e.Y > pPopisky.Y && e.Y < pPopisky.Y + (VratPocetPopisku() * footerValuesHeight))
 				{
-					Ostatni.frmPopisky frmP = new Ostatni.frmPopisky(htPopisky);
+					AspeClient.modulVyrobniPlan.Ostatni.frmPopisky frmP = new AspeClient.modulVyrobniPlan.Ostatni.frmPopisky(htPopisky);
 					if (frmP.ShowDialog() == DialogResult.OK)
 					{
 						frmP.VratNastaveni(ref htPopisky);
