@@ -422,5 +422,10 @@ namespace AspeSdilene.Enums
         UP = Stavba,
         ZakStvDilcich = Objekt,
         Neurcen = Nedefinovano,
+        // uložený stav stromu přehledu výrobního plánu (033, StromKonfigurace): útvar, zakázka, varianta (uzel zakázky), nic
+        AUT_TV_UTVAR_ST = UZEL_PROJEKT_INVESTORA,
+        AUT_TV_ZAKAZ_ST = UZEL_ZAKAZKY,
+        AUT_TV_VAR = UZEL_ZAKAZKY,
+        AUT_TV_DEF = Nedefinovano,
     }
 }

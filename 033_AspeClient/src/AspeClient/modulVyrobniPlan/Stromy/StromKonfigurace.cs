@@ -1,4 +1,5 @@
 using AspeSdilene;
+using Enums = AspeSdilene.Enums;
 using System.Windows.Forms;
 
 namespace AspeClient.modulVyrobniPlan.Stromy
