@@ -56,5 +56,7 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         Formou_ocenìných_pùvodních_kalkulací = 47,
         Promítnout_formou_OS = 48,
+        // subdodávky varianty oceněné jako celá stavba (033, ucSubdodavky) jdou do tabulek varianty (vp_zak_subd)
+        Stavbova = varianta,
     }
 }

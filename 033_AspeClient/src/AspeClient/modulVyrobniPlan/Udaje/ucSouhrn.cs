@@ -11,7 +11,6 @@ namespace AspeClient.modulVyrobniPlan.Udaje
     using System.ComponentModel;
     using System.Data;
     using System.Windows.Forms;
-    using AspeClient.modulVyrobniPlan.Reporty;
 
     public class ucSouhrn: AspeBaseControl
     {
