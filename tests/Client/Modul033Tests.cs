@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using AspeShared;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
 using AspeServer.Jadro;
@@ -51,6 +53,32 @@ namespace AspeTests.Client
             modulVyrobniPlan vp = (modulVyrobniPlan)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(modulVyrobniPlan));
             vp.UpravDatumObj(new System.Collections.Generic.List<object> { 5 }, false, false, false, false, null, null);
             vp.UpravDatumObj(new System.Collections.Generic.List<object>(), true, true, true, true, null, null);
+        }
+
+        [Fact]
+        public void Controlling_KrivkyObjektuSeSectouPoMesicich()
+        {
+            // The plan's curve (ucKVPCanvas, controlling) is the sum of its objects' curves: points of the
+            // same month add up, a month only one object has is taken over.
+            DataSet soucet = null;
+            new KVP(new DateTime(2026, 6, 30)).SectiKrivky(ref soucet, Krivka(new object[] { 1, 2026, 100m }, new object[] { 2, 2026, 50m }));
+            new KVP(new DateTime(2026, 6, 30)).SectiKrivky(ref soucet, Krivka(new object[] { 2, 2026, 25m }, new object[] { 3, 2026, 10m }));
+
+            DataRow[] body = soucet.Tables[0].Select("", "mesic");
+            Assert.Equal(3, body.Length);
+            Assert.Equal(new[] { 100m, 75m, 10m }, new[] { (decimal)body[0]["castka"], (decimal)body[1]["castka"], (decimal)body[2]["castka"] });
+        }
+
+        private static DataSet Krivka(params object[][] body)
+        {
+            DataSet ds = new DataSet();
+            DataTable dt = ds.Tables.Add("KVP");
+            dt.Columns.Add("mesic", typeof(int));
+            dt.Columns.Add("rok", typeof(int));
+            dt.Columns.Add("castka", typeof(decimal));
+            foreach (object[] bod in body)
+                dt.Rows.Add(bod);
+            return ds;
         }
     }
 }
