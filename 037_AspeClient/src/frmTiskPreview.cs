@@ -4,10 +4,9 @@ using System.Windows.Forms;
 using System.ComponentModel.Design;
 using System.Threading;
 
-using MenuTisk;
 
 using CrystalDecisions.CrystalReports.Engine;
-using AspeClient.SdileneCtrls.PrintForm;
+using static AspeClient.SdileneCtrls.PrintForm;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
 

@@ -37,6 +37,32 @@ namespace AspeClient.Tools
 									tbbTiskyOblibene = TiskOblibene,
 									TISK_OBLIBENE = TiskOblibene,
 									ReportParameters = TiskOblibene,
+									// names under which the investment plan (025) uses them
+									TLACITKO_PRVNI_STRANKA = Prvni,
+									TLACITKO_PREDCHOZI_STRANKA = Predchozi,
+									TLACITKO_DALSI_STRANKA = Dalsi,
+									TLACITKO_POSLEDNI_STRANKA = Posledni,
+									TLACITKO_MENU_ZALOZIT = Novy,
+									TLACITKO_ULOZIT = Ulozit,
+									TLACITKO_ODSTRANIT = Smazat,
+									TLACITKO_PREKRESLIT_STROM = Aktualizovat,
+									TLACITKO_MENU_AKCE = Akce,
+									// names under which monitoring (026) uses them: its tool commands hang on the actions button
+									Refresh = Aktualizovat,
+									Save = Ulozit,
+									AppBarNastroj = Akce,
+									AppBarNastrojExe = Akce,
+									// names under which the group budget (030) uses them: its actions and import/export menus hang on the actions button
+									dbSR = Akce,
+									dbNab = Akce,
+									dbTiskni = Tisk,
+									dbAktualizovat = Aktualizovat,
+									dbUlozit = Ulozit,
+									// buttons of the group budget that the main toolbar does not have (it enables and disables them)
+									dbEditFormuly = 14,
+									dbRegenerovat = 15,
+									dbBilance = 16,
+									dbZvetaseni = 17,
 									// names under which the production plan (033) uses them
 									First = Prvni,
 									Prev = Predchozi,

@@ -3,20 +3,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.modulCiselniky.co;
-using QuareNia.modulCiselniky.fo;
-using Magic;
-using AldemexSdilene;
-using AldemexSdilene.Resources;
-using QuareNiaShared;
-using QuareNiaShared.csr;
-using QuareNiaShared.nea;
-using QuareNiaShared.typ;
-using QuareNiaShared.typ.ciselniky;
-using Stovka;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeSdilene;
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public partial class pgsCisKVTypy : pgsCisBs
     {

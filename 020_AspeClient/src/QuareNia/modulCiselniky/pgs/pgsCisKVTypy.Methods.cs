@@ -5,22 +5,11 @@ using System.Threading;
 using System.Data;
 using System.Data.OleDb;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.modulCiselniky.co;
-using QuareNia.modulCiselniky.fo;
-using QuareNia.modulCiselniky.ucCis;
-using Magic;
-using AldemexSdilene;
-using AldemexSdilene.Resources;
-using QuareNiaShared;
-using QuareNiaShared.csr;
-using QuareNiaShared.nea;
-using QuareNiaShared.ent;
-using QuareNiaShared.typ;
-using QuareNiaShared.typ.ciselniky;
-using Stovka;
+using static AspeClient.Tools.SdileneObjekty;
+using AspeClient.modulCiselniky.ucCis;
+using AspeSdilene;
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public partial class pgsCisKVTypy : pgsCisBs
     {
@@ -36,7 +25,7 @@ namespace QuareNia.modulCiselniky.pgs
         {
             // The module must be obtained before base.StartModul runs, because the base start and
             // the grid setup both use modulCiselnik.
-            this.modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikKVTypy();
+            this.modulCiselnik = ModulASPESpravce.VratModulCiselnikKVTypy();
             base.StartModul();
             PridejXGrid();
 
@@ -51,7 +40,7 @@ namespace QuareNia.modulCiselniky.pgs
         public override void StopModul()
         {
             // Releases the module obtained in StartModul; call it once per start.
-            ModulALDEMEXSpravce.UvolniModulCiselnikKVTypy();
+            ModulASPESpravce.UvolniModulCiselnikKVTypy();
             base.StopModul();
         }
 
@@ -121,7 +110,7 @@ namespace QuareNia.modulCiselniky.pgs
                         tabControl1.SelectedIndex = 0;
                         tabControl1.SelectedTab = this.tabPageSeznam;
                     }
-                    catch (AldemexException e)
+                    catch (AspeException e)
                     {
                         // A delete error whose message contains "REFERENCE" after its first
                         // character is shown as a consistency violation rather than as raw

@@ -5,21 +5,15 @@ using System.Windows.Forms;
 using System.Resources;
 
 using QuareNia;
-using Aldemex.DataBinding;
-using Aldemex.Competency;
-using Aldemex.Date;
-using AldemexShared;
-using AldemexServer;
-using AldemexServer.DbConnector;
-using QuareNia.modulSpravy.ucSmlouva;
+using AspeShared;
 
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 /// <summary>
 /// ucCisBanky - user control pro editaci číselníku
 /// </summary>
-public class ucCisBanky : QuareNia.modulCiselniky.ucCis.ucCisBase
+public class ucCisBanky : AspeClient.modulCiselniky.ucCis.ucCisBase
 {
   #region Konstruktor user controlu, Dispose
   

@@ -3,14 +3,10 @@ using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
 using System.Text;
 using System.Drawing;
-using aGlobalMod;
-using UpdaterEngMod;
-using aEgisEngMod;
-using modulCiselniky;
 using System.ComponentModel;
 using System.Data;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	/// <summary>
 	/// Edit panel where the code is only displayed. The mark and name are editable.
