@@ -123,5 +123,8 @@ namespace AspeClient.Tools
 									Pridat = Novy,
 									Obnov = Aktualizovat,
 									UlozitPolozkuCtrlS = Ulozit,
-									Nikdy = Nedefinovano};
+									Nikdy = Nedefinovano,
+									// names under which the production plan (033) uses them
+									Previous = Predchozi,
+									Insert = Novy};
 }

@@ -624,5 +624,22 @@ namespace AspeSdilene.Enums
         GantKPodvazani = Potreba, // potřeba k podvázání
         GantTpDodavky = 495,      // dodávka (činnost nebo potřeba typu 1)
         SUMCINNOST = 496,         // souhrnná činnost
+        // jména, jimiž přehled výrobního plánu (033) rozlišuje své uzly: útvar (aktualizace a souhrn podle kódu útvaru,
+        // zobrazení po rocích) a zakázku (aktualizace, editor křivky podle kódu r_strom), objekt stavby (dodatky); Neurcen
+        // = bez typu (aktualizace všeho); ..._VE_STAVBE je starší jméno zakázky v uloženém stromu
+        UZEL_PROJEKT_INVESTORA = Varianta,
+        ZakUtvary = Varianta,
+        UZEL_ZAKAZKY = Stavba,
+        UZEL_PROJEKT_INVESTORA_VE_STAVBE = Stavba,
+        Projekt = Stavba,
+        ZakPomucka = Stavba,
+        UP = Stavba,
+        ZakStvDilcich = Objekt,
+        Neurcen = Nedefinovano,
+        // uložený stav stromu přehledu výrobního plánu (033, StromKonfigurace): útvar, zakázka, varianta (uzel zakázky), nic
+        AUT_TV_UTVAR_ST = UZEL_PROJEKT_INVESTORA,
+        AUT_TV_ZAKAZ_ST = UZEL_ZAKAZKY,
+        AUT_TV_VAR = UZEL_ZAKAZKY,
+        AUT_TV_DEF = Nedefinovano,
     }
 }

@@ -110,5 +110,7 @@ namespace AspeSdilene.Enums
         ocena = 97,
         tri_bez_OP_SDPH = 98,
         upravaNormativu = 99,
+        // subdodávky varianty oceněné jako celá stavba (033, ucSubdodavky) jdou do tabulek varianty (vp_zak_subd)
+        Stavbova = varianta,
     }
 }
