@@ -13,7 +13,7 @@ using System.Threading;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
-using AspeClient.SdileneCtrls.VyberObjektu;
+using static AspeClient.SdileneCtrls.VyberObjektu;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 

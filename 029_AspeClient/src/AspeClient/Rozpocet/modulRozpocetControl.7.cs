@@ -8,12 +8,12 @@ using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
-using AspeClient.Rozpocet.ucKalkulace;
+using static AspeClient.Rozpocet.ucKalkulace;
 using AspeClient.Rozpocet.CasovaOsa;
 using AspeClient.modulAspe;
 using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
-using AspeClient.Tools.Tisk;
+using static AspeClient.Tools.Tisk;
 using AspeClient.modulDMS;
 using AspeClient.modulRealizace;
 

@@ -8,7 +8,7 @@ using AspeSdilene;
 using AspeClient.Tools;
 using AspeClient.Rozpocet.Hierarchy;
 using AspeClient.Rozpocet;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using AspeServer.Interface;
 
 namespace AspeClient.Rozpocet.HromadneAkce

@@ -9,7 +9,7 @@ using AspeSdilene;
 using AspeClient.Tools;
 using AspeClient.Rozpocet.Hierarchy;
 using AspeClient.Rozpocet;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using AspeClient.SdileneCtrls.MR.xgrid;
 using AspeClient.SdileneCtrls.TextBoxs;
 using System.Data;

@@ -71,7 +71,7 @@ namespace AspeClient.Rozpocet.Oceneni {
                 if (RoleFirmy.TypFirmy() == TYP_FIRMY.ZHOTOVITEL) {
                     this.ucAutoLookUpTextBox1.likeTextBox.KodX = (datZakazka.Tables[0].Rows[0]["k_dodavatel"] is int) ? System.Convert.ToInt32(datZakazka.Tables[0].Rows[0]["k_dodavatel"]) : -1;
                 } else {
-                    this.checkBox1.Text = AspeClient.Tools.StringResource.GetString("strHromZmenaObjSpravceInvestor");
+                    this.checkBox1.Text = AspeSdilene.StringResource.GetString("strHromZmenaObjSpravceInvestor");
                     this.ucAutoLookUpTextBox1.likeTextBox.KodX = (datZakazka.Tables[0].Rows[0]["k_investor"] is int) ? System.Convert.ToInt32(datZakazka.Tables[0].Rows[0]["k_investor"]) : -1;
                     this.checkBox7.Checked = true;
                     this.cisTypNaklad1._KodX = null;
@@ -122,7 +122,7 @@ namespace AspeClient.Rozpocet.Oceneni {
                     this.ucAutoLookUpTextBox3.likeTextBox.KodX = (datObjekt.Tables[0].Rows[0]["k_investor"] is int ? ((int)(datObjekt.Tables[0].Rows[0]["k_investor"])) : -1);
                     this.ucAutoLookUpTextBox1.likeTextBox.KodX = (datObjekt.Tables[0].Rows[0]["k_dodavatel"] is int ? ((int)(datObjekt.Tables[0].Rows[0]["k_dodavatel"])) : -1);
                 } else {
-                    this.checkBox1.Text = AspeClient.Tools.StringResource.GetString("strHromZmenaObjSpravceInvestor");
+                    this.checkBox1.Text = AspeSdilene.StringResource.GetString("strHromZmenaObjSpravceInvestor");
                     this.ucAutoLookUpTextBox1.likeTextBox.KodX = (datObjekt.Tables[0].Rows[0]["k_investor"] is int ? ((int)(datObjekt.Tables[0].Rows[0]["k_investor"])) : -1);
                     // This looks up the cost-type category of the object's cost type, where -1
                     // means none. If there is no row, or the category is not a byte, the "no cost

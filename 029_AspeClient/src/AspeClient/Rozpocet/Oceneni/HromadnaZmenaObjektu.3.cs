@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using C1.Win.C1Command;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using C1.Win.C1TrueDBGrid;
 using System.Text;
 using AspeServer.Interface;

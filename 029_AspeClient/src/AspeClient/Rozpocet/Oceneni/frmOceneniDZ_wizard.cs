@@ -17,7 +17,7 @@ using System.Collections.Generic;
 using AspeClient.SdileneCtrls.GALVOTO;
 using System.Text;
 using AspeSdilene.Utility;
-using AspeShared.Common_enum;
+using static AspeShared.Common_enum;
 
 namespace AspeClient.Rozpocet.Oceneni
 {

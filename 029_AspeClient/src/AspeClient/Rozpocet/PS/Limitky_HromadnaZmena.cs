@@ -8,7 +8,7 @@ using System.Collections;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
 
-using StringResource = AspeClient.Tools.StringRes;
+using StringResource = AspeSdilene.StringResource;
 
 namespace AspeClient.Rozpocet.PS
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.SdileneCtrls.Ja;
+using QuareNia.SdileneCtrls.Ja;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeSdilene;

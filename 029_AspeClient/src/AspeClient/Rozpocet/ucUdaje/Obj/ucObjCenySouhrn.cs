@@ -1270,12 +1270,12 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
                 if (decimal.TryParse(c1TextBoxCerpano_Mena.Text, out cerpano) && decimal.TryParse(c1TextBoxOC_Celk_Mena.Text, out ocCelk) && ocCelk != 0)
                 {
                     decimal temp = (cerpano / ocCelk) * 100;
-                    label27.Text = string.Format(AspeClient.Tools.StringResource.GetString("strCerpano2") + " ({0:0.00}%)", temp);
+                    label27.Text = string.Format(AspeSdilene.StringResource.GetString("strCerpano2") + " ({0:0.00}%)", temp);
                     bezProcenta = false;
                 }
                 if (bezProcenta && System.ComponentModel.LicenseManager.UsageMode != System.ComponentModel.LicenseUsageMode.Designtime)
                 {
-                    label27.Text = AspeClient.Tools.StringResource.GetString("strCerpano2");
+                    label27.Text = AspeSdilene.StringResource.GetString("strCerpano2");
                 }
                 _hlavni._decOC = (decimal)dr["oc"];
                 _hlavni._decOC_mena = (decimal)dr["oc_mena"];

@@ -23,7 +23,7 @@ using AspeClient.Rozpocet.ucUdaje.PR.Rozpis;
 using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.SdileneCtrls.Expander;
 using AspeServer.Interface;
-using AspeClient.modulAspe.GlobalObj;
+using static AspeClient.modulAspe.GlobalObj;
 
 using AspeServer.Communication;
 using AspeClient.dll;

@@ -21,7 +21,7 @@ using AspeClient.SdileneCtrls.ControlData;
 using AspeSdilene.Classes;
 using AspeClient.SdileneCtrls.InformativniMzda;
 using AspeSdilene.Struktury.IO;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeSdilene.Tools.Delegates;
 
