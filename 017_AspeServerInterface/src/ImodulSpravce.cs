@@ -44,7 +44,11 @@ namespace AspeServer.Interface
         Zadne_pravo = NIC,
         NENI = NIC,
         PlnyPristup = SR_napojeni_na_utvary,
-        PLNA = SR_napojeni_na_utvary
+        PLNA = SR_napojeni_na_utvary,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        CTENI_I_ZAPIS = 11,
+        CteniAVypocty = 12,
+        URCENE_UPRAVA = 13,
     }
 
     /// <summary>
@@ -88,7 +92,12 @@ namespace AspeServer.Interface
         KOPIE_POLOZKY_VAZBY,
         // kody 5 a 8, jak je cte modulRozpocet.Kopiruj
         Kod_5 = jako_nabidku,
-        Kod_8 = ZustatkovyRozpocet
+        Kod_8 = ZustatkovyRozpocet,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        HARMONOGRAMY = harmonogramy,
+        PR_HIERARCHII = 19,
+        PR_SAZEB = 20,
+        SPP_EL = 21,
     }
 
     /// <summary>

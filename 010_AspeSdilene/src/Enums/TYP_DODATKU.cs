@@ -9,5 +9,9 @@ namespace AspeSdilene.Enums
         TDO_EXTERNI_DODATEK = 3,
         TDO_INTERNI_DODATEK = 4,
         TDO_ZADNY = 5,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Aktualni = 6,
+        Dodatek = 7,
+        ZadostOZmenu = 8,
     }
 }

@@ -9,6 +9,11 @@ namespace AspeSdilene.Enums
         Text = 4,
         Zakladni = DopocitaneZPredchPol,
         PrimoUrceneNaklady = PrimoZadanaCastka,
-        Obchodni = VyscitaneZNizsichUrovni
+        Obchodni = VyscitaneZNizsichUrovni,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        ProjektovaSR = 5,
+        SeZadaniDilKalkul = 6,
+        TaktovanaPrace = 7,
+        VypocitavanaSR = 8,
     }
 }

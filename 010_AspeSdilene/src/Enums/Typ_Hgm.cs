@@ -9,5 +9,7 @@ namespace AspeSdilene.Enums
         VV = 3,
         // používá server (009, 012)
         CasoveSlovNormy = 4,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Kooperace = 5,
     }
 }

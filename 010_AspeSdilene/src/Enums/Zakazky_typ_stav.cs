@@ -9,5 +9,10 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         Cerpana = 4,
         _zpracovavana = 5,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Realizace = 6,
+        Uzavrena = 7,
+        ZD = 8,
+        zak = 9,
     }
 }
