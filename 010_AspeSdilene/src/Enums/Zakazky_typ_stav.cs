@@ -16,5 +16,9 @@ namespace AspeSdilene.Enums
         CRMPridelen = Mozna,
         Realizace = Provadena,
         Nezvolena = Neziskana,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Uzavrena = 7,
+        ZD = 8,
+        zak = 9,
     }
 }
