@@ -6,6 +6,7 @@ namespace AspeClient.DatoveZakladny
     using AspeClient.modulAspe;
     using AspeClient.modulCiselniky;
     using AspeClient.SdileneCtrls;
+    using StringResource = AspeClient.StringResource;
     using AspeClient.SdileneCtrls.GALVOTO;
     using AspeClient.SdileneCtrls.ImportExport;
     using AspeClient.SdileneCtrls.PS;
@@ -1058,7 +1059,7 @@ namespace AspeClient.DatoveZakladny
 				{
 					// This recalculation uses the code of the selected node itself. c153Prepocet
 					// below uses the root data base node instead.
-					Prepocet prepocet1 = new Prepocet(TYP_UZLU.DATOVAZAKLADNA, (this.treeView1.SelectedNode.Tag as stNodAgr).kod, this);
+					QuareNia.SdileneCtrls.Prepocet prepocet1 = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.DATOVAZAKLADNA, (this.treeView1.SelectedNode.Tag as stNodAgr).kod, this);
 					prepocet1._DZ = (this.treeView1.SelectedNode.Tag as stNodAgr).kod;
 					// A failed recalculation is shown to the user and does not end the command
 					// handler.
@@ -1083,7 +1084,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						node23 = node23.Parent;
 					}
-					Prepocet prepocet2 = new Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node23.Tag as stNodAgr).kod, this);
+					QuareNia.SdileneCtrls.Prepocet prepocet2 = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node23.Tag as stNodAgr).kod, this);
 					prepocet2._DZ = (node23.Tag as stNodAgr).kod;
 					try
 					{
@@ -1239,7 +1240,7 @@ namespace AspeClient.DatoveZakladny
 							}
 							// After a confirmed update, the whole root data base is recalculated
 							// with Prepocti(false), and success is reported to the user.
-							Prepocet prepocet3 = new Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node27.Tag as stNodAgr).kod, this);
+							QuareNia.SdileneCtrls.Prepocet prepocet3 = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node27.Tag as stNodAgr).kod, this);
 							prepocet3._DZ = (node27.Tag as stNodAgr).kod;
 							try
 							{

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using AspeSdilene;
+using AspeClient.DatoveZakladny.KV;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.Tools;
@@ -678,7 +679,7 @@ namespace AspeClient.DatoveZakladny
 					// validated since the last load.
 					if(ucKV.likeTextBox.KodX != DBNull.Value && _zmenenKV)
 					{
-						AspeClient.SdileneCtrls.Prepocet pc = new AspeClient.SdileneCtrls.Prepocet(TYP_UZLU.Agregace, kod, this);
+						QuareNia.SdileneCtrls.Prepocet pc = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.Agregace, kod, this);
 						pc._DZ = this._kodDZ;
 						try
 						{

@@ -8,6 +8,7 @@ namespace AspeClient.DatoveZakladny
     using System.Windows.Forms;
 
     using AspeClient.SdileneCtrls;
+    using StringResource = AspeClient.StringResource;
     using AspeClient.SdileneCtrls.GALVOTO;
     using AspeClient.Tools;
 
@@ -588,7 +589,7 @@ namespace AspeClient.DatoveZakladny
                     )
                 {
                     k_cena = (int)(this.cfgStrukt.Rows[i].Node.Key as DataRow)["k_agregace"];
-                    Prepocet prepoctiCeny = new Prepocet(TYP_UZLU.AGREGACE, (int)(this.cfgStrukt.Rows[i].Node.Key as DataRow)["k_agregace"], (int)this.cfgStrukt[i, "dz"], (int)this.cfgStrukt[i, "dz"]);
+                    QuareNia.SdileneCtrls.Prepocet prepoctiCeny = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.AGREGACE, (int)(this.cfgStrukt.Rows[i].Node.Key as DataRow)["k_agregace"], (int)this.cfgStrukt[i, "dz"], (int)this.cfgStrukt[i, "dz"]);
                     try
                     {
                         prepoctiCeny.Prepocti();

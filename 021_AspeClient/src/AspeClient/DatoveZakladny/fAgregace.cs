@@ -8,6 +8,7 @@ namespace AspeClient.DatoveZakladny
     using System.Windows.Forms;
     using AspeClient.modulCiselniky;
     using AspeClient.SdileneCtrls;
+    using StringResource = AspeClient.StringResource;
     using AspeClient.SdileneCtrls.C1Ex;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.GALVOTO;
@@ -741,7 +742,7 @@ namespace AspeClient.DatoveZakladny
                     // The cost items are saved after the main record, and only then does the
                     // recalculation run, so it works on the stored values.
                     UlozKV();
-                    AspeClient.SdileneCtrls.Prepocet cls = new AspeClient.SdileneCtrls.Prepocet(AspeSdilene.Enums.TYP_UZLU.DZ_AGREGACE, this.kod, (int)this.ds.Tables[0].Rows[0]["k_str_dz"], kodDZ);
+                    QuareNia.SdileneCtrls.Prepocet cls = new QuareNia.SdileneCtrls.Prepocet(AspeSdilene.Enums.TYP_UZLU.DZ_AGREGACE, this.kod, (int)this.ds.Tables[0].Rows[0]["k_str_dz"], kodDZ);
                     try
                     {
                         // A failed recalculation is shown to the user but does not stop the save;

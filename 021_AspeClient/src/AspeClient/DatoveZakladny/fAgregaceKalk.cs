@@ -18,7 +18,7 @@ namespace AspeClient.DatoveZakladny
     /// </summary>
     public class fAgregaceKalk : AspeBaseControl
     {
-        private AspeClient.SdileneCtrls.fTreeListPKV _fPkv = new AspeClient.SdileneCtrls.fTreeListPKV();
+        private AspeClient.DatoveZakladny.fTreeListPKV _fPkv = new AspeClient.DatoveZakladny.fTreeListPKV();
         private System.Windows.Forms.ImageList imageList1;
         private C1.Win.C1Command.C1CommandHolder c1CommandHolder1;
         private C1.Win.C1Command.C1Command c1Nova;

@@ -15,6 +15,9 @@ namespace AspeClient.DatoveZakladny
     using AspeClient.modulAspe.UzitecneTridy.KVSR;
     using AspeClient.modulCiselniky;
     using AspeClient.SdileneCtrls;
+    using AspeClient.DatoveZakladny.KV;
+    using AspeShared.Vypocet_KVSR.KV;
+    using StringResource = AspeClient.StringResource;
     using AspeClient.SdileneCtrls.C1Ex;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.GALVOTO;
@@ -949,7 +952,7 @@ namespace AspeClient.DatoveZakladny
                     // is shown to the user and does not stop the save.
                     if ((this.ds.Tables[0].Rows[0]["k_kv"] != DBNull.Value) && this._zmenenKV)
                     {
-                        Prepocet prepocet = new Prepocet(AspeSdilene.Enums.TYP_UZLU.STROM, this.kod, base.ParentForm);
+                        QuareNia.SdileneCtrls.Prepocet prepocet = new QuareNia.SdileneCtrls.Prepocet(AspeSdilene.Enums.TYP_UZLU.STROM, this.kod, base.ParentForm);
                         prepocet._DZ = this.kod;
                         try
                         {

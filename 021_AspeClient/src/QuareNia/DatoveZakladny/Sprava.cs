@@ -3,14 +3,15 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using StringResource = QuareNia.AldemexSdilene.StringResource;
+using StringResource = AspeClient.StringResource;
 using QuareNia.SdileneCtrls.GALVOTO;
+using AspeClient.SdileneCtrls.GALVOTO;
 using AspeServer.Interface;
 using C1.Win.C1Command;
 
 namespace AspeClient.DatoveZakladny
 {
-    public class Sprava : Tools.AldemexBaseForm
+    public class Sprava : QuareNia.Tools.AldemexBaseForm
     {
         private Crownwood.Magic.Controls.TabControl tabControl1;
         private Crownwood.Magic.Controls.TabPage tabSirotci;

@@ -1,4 +1,4 @@
-namespace QuareNia.SdileneCtrls
+namespace AspeClient.SdileneCtrls
 {
 	partial class ComboJazyky
 	{

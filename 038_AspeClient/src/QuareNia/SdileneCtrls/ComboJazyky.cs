@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-namespace QuareNia.SdileneCtrls
+namespace AspeClient.SdileneCtrls
 {
     public partial class ComboJazyky : QuareNia.Tools.AldemexBaseControl
     {
@@ -28,7 +28,7 @@ namespace QuareNia.SdileneCtrls
 
         private void VyhodUdalost(object sender, EventArgs e)
         {
-            if (sender is GALVOTO.ComboBoxImg)
+            if (sender is QuareNia.SdileneCtrls.GALVOTO.ComboBoxImg)
             {
                 // Translates the combo position into the language code. For example, position 2
                 // gives kodyJazyku[2].
@@ -101,7 +101,7 @@ namespace QuareNia.SdileneCtrls
                     // The item index, the image index and the kodyJazyku index all use the same i.
                     // Each row must add exactly one of each, in the same order, or the wrong flag
                     // or code is shown.
-                    comboBoxImg1.Items.Add(new GALVOTO.ComboBoxImgItem(i.ToString(), i));
+                    comboBoxImg1.Items.Add(new QuareNia.SdileneCtrls.GALVOTO.ComboBoxImgItem(i.ToString(), i));
                     imageList1.Images.Add(VytvorImage((byte[])r["vlajka"]));
 
                     kodyJazyku[i] = (int)r["kod"];

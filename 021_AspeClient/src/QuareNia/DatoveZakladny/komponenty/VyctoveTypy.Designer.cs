@@ -11,7 +11,7 @@ namespace AspeClient.DatoveZakladny.komponenty
         private QuareNia.SdileneCtrls.C1Ex.C1ExTextBox cbZnacka;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
-        private QuareNia.modulCiselniky.ucAutoLookUpTextBox uctbMJ;
+        private AspeClient.modulCiselniky.ucAutoLookUpTextBox uctbMJ;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.TreeView tvVyctoveTypy;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
@@ -20,7 +20,7 @@ namespace AspeClient.DatoveZakladny.komponenty
         private QuareNia.SdileneCtrls.AldemexDescriptionDDP dropDownPopis;
         private System.Windows.Forms.TextBox textBoxAnglPopis;
         private System.Windows.Forms.TextBox textBoxCeskiPopis;
-        private QuareNia.SdileneCtrls.Expander.DropDownPanel dropDownPanel5;
+        private AspeClient.SdileneCtrls.Expander.DropDownPanel dropDownPanel5;
         private System.Windows.Forms.Panel panel3;
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VyctoveTypy));
             this.cbNazev = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
             this.cbZnacka = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.uctbMJ = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.uctbMJ = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.label15 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.cbVarianta = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
@@ -60,7 +60,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.dropDownPopis = new QuareNia.SdileneCtrls.AldemexDescriptionDDP();
             this.textBoxAnglPopis = new System.Windows.Forms.TextBox();
             this.textBoxCeskiPopis = new System.Windows.Forms.TextBox();
-            this.dropDownPanel5 = new QuareNia.SdileneCtrls.Expander.DropDownPanel();
+            this.dropDownPanel5 = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.cbNazev)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.cbZnacka)).BeginInit();
@@ -155,7 +155,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.uctbMJ.SecondTextBoxVisible = false;
             this.uctbMJ.SecondTextExpression = "nazev";
             this.toolTip.SetToolTipTitle(this.uctbMJ, resources.GetString("uctbMJ.ToolTipTitle"));
-            this.uctbMJ.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Kod_MJ;
+            this.uctbMJ.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Kod_MJ;
             // 
             // label15
             // 
@@ -269,7 +269,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.dropDownPopis.Controls.Add(this.textBoxCeskiPopis);
             resources.ApplyResources(this.dropDownPopis, "dropDownPopis");
             this.dropDownPopis.EnableHeaderMenu = false;
-            this.dropDownPopis.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Instant;
+            this.dropDownPopis.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Instant;
             this.dropDownPopis.Expanded = true;
             this.dropDownPopis.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dropDownPopis.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -277,7 +277,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.dropDownPopis.HeaderIconNormal = null;
             this.dropDownPopis.HeaderIconOver = null;
             this.dropDownPopis.HomeLocation = new System.Drawing.Point(96, 72);
-            this.dropDownPopis.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Underlined;
+            this.dropDownPopis.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Underlined;
             this.dropDownPopis.ManageControls = false;
             this.dropDownPopis.Moveable = false;
             this.dropDownPopis.Name = "dropDownPopis";
@@ -310,7 +310,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.dropDownPanel5.Controls.Add(this.tvVyctoveTypy);
             resources.ApplyResources(this.dropDownPanel5, "dropDownPanel5");
             this.dropDownPanel5.EnableHeaderMenu = false;
-            this.dropDownPanel5.ExpandAnimationSpeed = QuareNia.SdileneCtrls.Expander.AnimationSpeed.Instant;
+            this.dropDownPanel5.ExpandAnimationSpeed = AspeClient.SdileneCtrls.Expander.AnimationSpeed.Instant;
             this.dropDownPanel5.Expanded = true;
             this.dropDownPanel5.HeaderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dropDownPanel5.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
@@ -318,7 +318,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.dropDownPanel5.HeaderIconNormal = null;
             this.dropDownPanel5.HeaderIconOver = null;
             this.dropDownPanel5.HomeLocation = new System.Drawing.Point(96, 227);
-            this.dropDownPanel5.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.Underlined;
+            this.dropDownPanel5.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Underlined;
             this.dropDownPanel5.ManageControls = false;
             this.dropDownPanel5.Moveable = false;
             this.dropDownPanel5.Name = "dropDownPanel5";

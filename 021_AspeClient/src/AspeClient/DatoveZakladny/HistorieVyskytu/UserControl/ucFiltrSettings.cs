@@ -30,7 +30,7 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
         private ComboBox cbDZ;
         private AspeClient.SdileneCtrls.TextBoxs.AspeTextBox tbDZ;
 
-        public ucSkeletHistorieVyskytu _hlavni = null;
+        public AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl.ucSkeletHistorieVyskytu _hlavni = null;
 
         DataSet dsDZ = null;
         DataView dvDZ = null;
@@ -338,7 +338,7 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
         /// </summary>
         public void ZajistiRefresh()
         {
-            (Parent.Parent as ucSkeletHistorieVyskytu).RefreshFlex1();
+            (Parent.Parent as AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl.ucSkeletHistorieVyskytu).RefreshFlex1();
         }
 
         /// <summary>

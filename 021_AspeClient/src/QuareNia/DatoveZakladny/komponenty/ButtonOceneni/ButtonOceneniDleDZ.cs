@@ -48,7 +48,7 @@ namespace AspeClient.DatoveZakladny.komponenty.ButtonOceneni
         /// Opens the price-database dialog for the item code k_pol_dz. The dialog is disposed when
         /// the using block ends.
         /// </summary>
-        private DialogResult VyvolaniDatovek1(DataRow destRow, AldemexSdilene.Enums.TYP_UZLU typ, int k_pol_dz)
+        private DialogResult VyvolaniDatovek1(DataRow destRow, AspeSdilene.Enums.TYP_UZLU typ, int k_pol_dz)
         {
             DialogResult result = DialogResult.None;
             using (FormDZ formDZ = new FormDZ(typ, k_pol_dz))
@@ -62,7 +62,7 @@ namespace AspeClient.DatoveZakladny.komponenty.ButtonOceneni
         /// </summary>
         private DialogResult VyvolaniDatovek2(
             DataRow destRow,
-            AldemexSdilene.Enums.TYP_UZLU typ,
+            AspeSdilene.Enums.TYP_UZLU typ,
             int k_dz,
             string filter_zn_dz
         )
