@@ -46,7 +46,7 @@ namespace AspeServer.Interface
         PlnyPristup = SR_napojeni_na_utvary,
         PLNA = SR_napojeni_na_utvary,
         // jména z datových základen (021: FormDZ)
-        ZAPISOVAT = ZAPIS, PLNE_ZAPISOVAT = PLNA, Read = CTENI, Add = ZAPIS, Delete = Smazat
+        ZAPISOVAT = ZAPIS, PLNE_ZAPISOVAT = PLNA, Read = CTENI, ReadOnly = CTENI, kReadOnly = CTENI, Add = ZAPIS, Delete = Smazat
     }
 
     /// <summary>
