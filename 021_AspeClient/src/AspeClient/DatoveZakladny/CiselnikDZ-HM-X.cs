@@ -18,33 +18,36 @@ namespace AspeClient.DatoveZakladny
 {
 	public partial class CiselnikDZ : AspeBaseForm
     {
-        /// <summary>
-        /// Popis filtrovacího atributu hmoty
-        /// </summary>
-        private class atributyValue
-        {
-            /// <summary>
-            /// 0 is a number, 1 is text and 2 is a combo. Any other value is ignored by the filter.
-            /// </summary>
-            public byte typ_atributu;
-            public string k_hmoty_VTA_str;
-            /// <summary>
-            /// kod is the attribute key used to keep entered values across rebuilds.
-            /// </summary>
-            public int kod;
+    }
 
-            public atributyValue(byte Typ_atributu, string K_hmoty_VTA_str, int Kod)
-            {
-                typ_atributu = Typ_atributu;
-                k_hmoty_VTA_str = K_hmoty_VTA_str;
-                kod = Kod;
-            }
+    /// <summary>
+    /// Popis filtrovacího atributu hmoty
+    /// (Je společný pro CiselnikDZ a FormDZ.)
+    /// </summary>
+    public class atributyValue
+    {
+        /// <summary>
+        /// 0 is a number, 1 is text and 2 is a combo. Any other value is ignored by the filter.
+        /// </summary>
+        public byte typ_atributu;
+        public string k_hmoty_VTA_str;
+        /// <summary>
+        /// kod is the attribute key used to keep entered values across rebuilds.
+        /// </summary>
+        public int kod;
+
+        public atributyValue(byte Typ_atributu, string K_hmoty_VTA_str, int Kod)
+        {
+            typ_atributu = Typ_atributu;
+            k_hmoty_VTA_str = K_hmoty_VTA_str;
+            kod = Kod;
         }
     }
+
     /// <summary>
     /// Údaje uzlu ve stromu struktury hmot
-    /// </summary>
     /// (Je společný pro CiselnikDZ a FormDZ; FormDZ k němu přidává příznaky isStavDataSync a isURS.)
+    /// </summary>
     public class stNodAgr
     {
         /// <summary>
