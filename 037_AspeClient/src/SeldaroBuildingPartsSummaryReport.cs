@@ -117,22 +117,22 @@ namespace AspeClient
 							switch (i)
 							{
 								case 2:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strHSV");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strHSV");
 									break;
 								case 3:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strPSV");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strPSV");
 									break;
 								case 4:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strMontaz");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strMontaz");
 									break;
 								case 5:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strDodavka");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strDodavka");
 									break;
 								case 6:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strManipulaceSOdpady");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strManipulaceSOdpady");
 									break;
 								case 7:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strHZS");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strHZS");
 									break;
 								default:
 									break;

@@ -12,7 +12,9 @@ namespace AspeClient.SdileneCtrls.Expander
         Default, Disabled, DottedLine, Exact, Gradient, Gripper, Hand, HeaderBorderExtended, HeaderGradient,
         HeaderOnly, HeaderSimple, HotAccent, Image, InactiveHotTrack, InternetExplorer, Lavander, LightImage,
         LinearColour, Lines, Native, Normal, Off, Office2003, Over, Repaint, SelectedHeader, SingleItemHighlight,
-        Standard, Star, Style1, SystemDefault, Text, TextOnly, TopHalf, TopHeader, Underlined, VerticalBand, zadny
+        Standard, Star, Style1, SystemDefault, Text, TextOnly, TopHalf, TopHeader, Underlined, VerticalBand, zadny,
+        // names the report tabs (037) use: the panel tracks any style other than None the same way
+        Gleam = Gradient, BackColorTrack = Background
     }
 
     /// <summary>Rychlost rozbalení panelu.</summary>
