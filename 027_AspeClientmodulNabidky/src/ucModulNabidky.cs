@@ -9,28 +9,18 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.InteropServices;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Ja;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.StromUzlu;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulAspe.Tabulky;
-using AspeClient.modulNabidky.Aplikace;
 using AspeClient.modulNabidky.Sehrani;
-using AspeClientTool;
-using AspeClientTool.Xdc;
 
 using AspeSdilene.Enums;
-using AspeServer.Database;
 using AspeServer.Interface;
-using AspeServer.Database.Class;
-using AspeServer.Database.Interface;
 using Aspose.Cells.GridDesktop;
-using AspeClient.Ja.CommonJa;
-using AspeClientTool.TablesHelpers;
 
 
 
@@ -39,7 +29,7 @@ namespace AspeClient.modulNabidky
     /// <summary>
     /// Summary description for ModulNabidkyControl.
     /// </summary>
-    public class modulNabidkyControl : AspeControl, IAspeModul
+    public partial class modulNabidkyControl : AspeControl, IAspeModul
     {
         Panel IAspeModul.ZalozkaVlevo
         {
@@ -67,29 +57,11 @@ namespace AspeClient.modulNabidky
         /// <summary>
         /// Instance serveru modulu nabídky
         /// </summary>
-        public static ImodulNabidky modulNabidky;
-        MenuButton menuButtonImportXC4;
-        ucKontrolaVystup ucKontrolaVystup1;
-
-        private ASPEdbCombo comboBoxPorovnaniNabidek;
-        private AspeCheckBox checkBoxZobrazMinCenuNab;
-        private AspeCheckBox chybi;
-        private AspeRadioButton objVybrane;
-        private TreeViewScroll tVObjekty;
 
 
-        private DataTable dataSehranychNabidek;//k nim hledám název variant
-        private CheckedComboBox checkedComboNejnizsiCena;
 
 
-        private bool nacitaSeKonfigurace = false;
 
-        [Serializable]
-        private struct SloupecCheckbox
-        {
-            public string nazev_checkboxu;
-            public object stav;
-        }
 
         [Serializable]
         private struct SloupecGriduNab
@@ -98,12 +70,7 @@ namespace AspeClient.modulNabidky
             public int sirka;
         }
 
-        private DataTable oznaceni;                 //datová tabulka pro ulození pozic chybných polozek v daném stromu
-        private object obj_konfig_Sloupce;
-        private System.Collections.ArrayList IsolateStorageGridSirkaSloupce;
-        private bool confReadSuccSloupce = false;
 
-        private bool _afterCheckBloked = false;
 
         public struct TVITEM
         {
@@ -121,17 +88,6 @@ namespace AspeClient.modulNabidky
         }
 
 
-        public const int TVIS_STATEIMAGEMASK = 0xF000;
-        /// <summary>
-        /// 
-        /// </summary>
-        /// <param name="hWnd"></param>
-        /// <param name="Msg"></param>
-        /// <param name="wParam"></param>
-        /// <param name="lParam"></param>
-        /// <returns></returns>
-        [DllImport("user32.dll")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
 
         #endregion
@@ -295,7 +251,6 @@ namespace AspeClient.modulNabidky
             return nazevNab;
         }
 
-        private string hlaska_progressu;
 
         /// <summary>
         /// zde pomoci datatable ctu pozice chyb stromu a celkovych radku a oznacuju je barevne

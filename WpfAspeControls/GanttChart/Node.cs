@@ -118,7 +118,7 @@ namespace WpfAspeControls.GanttChart
         public bool HasPolozky { get { return KodPotreby != null && KodPotreby.Count > 0; } }
         public bool IsMilestone { get { return TypUzlu == TYP_UZLU.Milnik; } }
         public bool IsNotMilestone { get { return !IsMilestone; } }
-        public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost; } }
+        public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost || TypUzlu == TYP_UZLU.HMG_Cinnost; } }
         /// <summary>Uzel bez podřízených (list stromu).</summary>
         public bool IsLast { get { return !HasChildren; } }
 
@@ -255,6 +255,8 @@ namespace WpfAspeControls.GanttChart
         public int Kod { get; set; }
         public int StartNodeKodRStrom { get; set; }
         public int EndNodeKodRStrom { get; set; }
+        /// <summary>Kód r_strom předchůdce (jak ho vede seznam vazeb uzlu, VazbyTM.KodRstrom).</summary>
+        public int KodRStrom { get { return StartNodeKodRStrom; } }
         public TYP_UZLU StartNodeTyp { get; set; }
         public TYP_UZLU EndNodeTyp { get; set; }
         public DependencyTypes DependencyType { get; set; }
@@ -275,6 +277,13 @@ namespace WpfAspeControls.GanttChart
         public DateTime End { get { return end; } set { end = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("End")); } }
         public Typ_Preruseni Typ { get; set; }
         public byte[] Razitko { get; set; }
+        /// <summary>Kód přerušení (kód vazby).</summary>
+        public int Kod { get { return KodVazba; } set { KodVazba = value; } }
+        /// <summary>Den, měsíc a rok zahájení a délka ve dnech (obojí konce včetně).</summary>
+        public int Den { get { return Start.Day; } }
+        public int Mesic { get { return Start.Month; } }
+        public int Rok { get { return Start.Year; } }
+        public int Delka { get { return (End.Date - Start.Date).Days + 1; } }
 
         /// <summary>Den leží v přerušení.</summary>
         public bool Obsahuje(DateTime den) { return den.Date >= Start.Date && den.Date <= End.Date; }
@@ -313,6 +322,8 @@ namespace WpfAspeControls.GanttChart
         public int Kod { get; set; }
         public DecimalEx Cena { get; set; }
         public DateTime Datum { get; set; }
+        public DecimalEx Price { get { return Cena; } }
+        public DateTime Date { get { return Datum; } }
     }
 
     /// <summary>ObservableCollection, která se dá naplnit najednou.</summary>

@@ -29,6 +29,8 @@ namespace AspeSdilene.Enums
         PRC = 28,
         // names under which the modules ask for their licence
         MODUL_INVESTICNI_ZAMER = InvesticniZamer,
-        ModulMonitoring = Monitoring
+        ModulMonitoring = Monitoring,
+        SouhrnnyRozpocet = SouhrnyRozpocet,
+        AspeNabidky = VyhodnoceniNabidek
     }
 }

@@ -15,6 +15,17 @@ namespace AspeSdilene.Enums
         STAVEBNI_FIRMA = 7,
         SUBDODAVATEL = 8,
         ZHOTOVITEL = 9,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Firma = 10,
+        PRODEJCE = 11,
+        Proizvodni = 12,
+        TFZHOTOVITEL = ZHOTOVITEL,
+        TF_BEZ_TYPU = 14,
+        TF_INVESTOR = Investor,
+        TypFirmyDodavatelSubdod = 16,
+        Zhotovitel = ZHOTOVITEL,
+        // používá klient (030, souhrnný rozpočet: firmy ContiS vynechávají stránku chyb průvodce KL)
+        ContiS = 17,
         // používá klient (037, sestavy: hlavička podle role firmy uživatele)
         FIRMA_INVESTOR = Investor,
         FirmaObjednatele = Investor,
@@ -25,7 +36,6 @@ namespace AspeSdilene.Enums
         TypDodavatel = Dodavatel,
         dodavatel = Dodavatel,
         ZhotovitelStavby = ZHOTOVITEL,
-        Zhotovitel = ZHOTOVITEL,
         Subdodavatel = SUBDODAVATEL,
         TypProjektant = Projektant,
         Verejny = 600, // veřejný zadavatel (037, ObecneFce: krycí listy)

@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulCiselniky.ucCis;
+using AspeClient.SdileneCtrls.CombaPKVaSR;
 using QuareNia.Tools;
 using AspeSdilene;
 using AspeServer.Interface;
@@ -61,12 +62,12 @@ namespace AspeClient.modulCiselniky
 		
 		private System.Windows.Forms.Panel panel5;
 		private System.Windows.Forms.Panel asPanelTridit;
-		private SdileneCtrls.TextBoxs.AldemexRadioButton radioButton1;
-		private SdileneCtrls.TextBoxs.AldemexRadioButton radioButton2;
-		private SdileneCtrls.TextBoxs.AldemexTextBox tbTabulka;
-		private SdileneCtrls.TextBoxs.AldemexTextBox tbVeta;
-        private SdileneCtrls.Expander.AldemexPanel aldemexPanel1;
-        private mySplitter splitter1;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton radioButton1;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton radioButton2;
+		private QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox tbTabulka;
+		private QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox tbVeta;
+        private AspeClient.SdileneCtrls.Expander.AspePanel aldemexPanel1;
+        private AspeClient.Tools.mySplitter splitter1;
         private System.Windows.Forms.Label label1;
 		private Iza3dovac _Iza3dovac;
 		protected int m_KodVety;
@@ -130,11 +131,11 @@ namespace AspeClient.modulCiselniky
 			this.lblKatXVeta = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.asPanelTridit = new System.Windows.Forms.Panel();
-			this.radioButton1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-			this.radioButton2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+			this.radioButton1 = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+			this.radioButton2 = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
 			this.label1 = new System.Windows.Forms.Label();
 			this.panel2 = new System.Windows.Forms.Panel();
-			this.splitter1 = new QuareNia.Tools.mySplitter();
+			this.splitter1 = new AspeClient.Tools.mySplitter();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.panel5 = new System.Windows.Forms.Panel();
 			this.c1TrueDBGrid1 = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
@@ -143,7 +144,7 @@ namespace AspeClient.modulCiselniky
 			this.label3 = new System.Windows.Forms.Label();
 			this.c1TextBox1 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
 			this.trackBar1 = new System.Windows.Forms.TrackBar();
-			this.aldemexPanel1 = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+			this.aldemexPanel1 = new AspeClient.SdileneCtrls.Expander.AspePanel();
 			this.tVPouzite = new AspeClient.modulCiselniky.TreeViewPouzite();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -609,7 +610,7 @@ namespace AspeClient.modulCiselniky
 			this.helpProvider.SetHelpNavigator(this.aldemexPanel1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("aldemexPanel1.HelpNavigator"))));
 			this.helpProvider.SetHelpString(this.aldemexPanel1, resources.GetString("aldemexPanel1.HelpString"));
 			this.aldemexPanel1.HomeLocation = new System.Drawing.Point(12, 0);
-			this.aldemexPanel1.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+			this.aldemexPanel1.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.None;
 			this.errorProvider.SetIconAlignment(this.aldemexPanel1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("aldemexPanel1.IconAlignment"))));
 			this.errorProvider.SetIconPadding(this.aldemexPanel1, ((int)(resources.GetObject("aldemexPanel1.IconPadding"))));
 			this.aldemexPanel1.Name = "aldemexPanel1";
@@ -841,9 +842,9 @@ namespace AspeClient.modulCiselniky
 				tVKategorie.ExpandAll();
 
 			}
-			catch (AldemexSdilene.AldemexException ae)
+			catch (AspeSdilene.AspeException ae)
 			{
-				if (ae.ID == AldemexSdilene.ErrorID.AllOkWithWarning)
+				if (ae.ID == AspeSdilene.ErrorID.AllOkWithWarning)
 				{
 					MessageBox.Show(ae.Message);
 				}
@@ -1055,9 +1056,9 @@ namespace AspeClient.modulCiselniky
 							rootNode.Expand();
 						}
 					}
-					catch (AldemexSdilene.AldemexException ae)
+					catch (AspeSdilene.AspeException ae)
 					{
-						if (ae.ID == AldemexSdilene.ErrorID.AllOkWithWarning)
+						if (ae.ID == AspeSdilene.ErrorID.AllOkWithWarning)
 						{
 							MessageBox.Show(ae.Message);
 							throw;
@@ -1265,7 +1266,7 @@ namespace AspeClient.modulCiselniky
 								}
 								((Control)c1TrueDBGrid1).ResumeLayout();
 							}
-							catch(AldemexException)
+							catch(AspeException)
 							{
 								MessageBox.Show(StringResource.GetString("strTable") + tabulka2 + StringResource.GetString("strDoesntContainColumns"));
 							}

@@ -17,7 +17,7 @@ using AspeClient.SdileneCtrls.Harmonogramy.ListaPol;
 using AspeClient.SdileneCtrls.PS.Harmonogramy.Kalendar;
 using AspeClient.Tools;
 using AspeClient.Tools.ADK;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.UserComponents;
 using AspeClient.modulAspe;
 using AspeClient.Rozpocet.Exporty;
@@ -58,7 +58,7 @@ using KeyNotFoundException = System.Collections.Generic.KeyNotFoundException;
 
 namespace AspeClient.Rozpocet
 {
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
     {
         public static bool radit_podle_por_cisel = true;
 

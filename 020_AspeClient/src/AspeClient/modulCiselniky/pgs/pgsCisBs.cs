@@ -82,6 +82,7 @@ namespace AspeClient.modulCiselniky.pgs
         private bool _MinimalUI;
         private bool _ReadOnlyMode;
         private bool _spusteno;
+        private bool _ZobrazitKod;
 
         #endregion
 
@@ -255,11 +256,24 @@ namespace AspeClient.modulCiselniky.pgs
             }
         }
 
-        /// <summary>Řádek zobrazené věty (null bez věty).</summary>
+        /// <summary>
+        /// Řádek zobrazené věty (null bez věty); stránka bez editačního panelu ho bere ze seznamu.
+        /// </summary>
         [Browsable(false)]
         public DataRow Veta
         {
-            get { return _ucBase == null ? null : _ucBase.Row0; }
+            get
+            {
+                if (_ucBase != null)
+                    return _ucBase.Row0;
+                DataSet ds = dsGrid != null ? dsGrid : (xGrid != null ? xGrid.DataSet : null);
+                if (ds == null || ds.Tables.Count == 0 || !ds.Tables[0].Columns.Contains("kod"))
+                    return null;
+                foreach (DataRow r in ds.Tables[0].Rows)
+                    if (r["kod"] != DBNull.Value && Convert.ToInt32(r["kod"]) == m_KodVety)
+                        return r;
+                return null;
+            }
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -291,6 +305,28 @@ namespace AspeClient.modulCiselniky.pgs
                 if (xGrid != null)
                     xGrid.ZobrazitCheckboxy = value;
             }
+        }
+
+        /// <summary>Seznam ukazuje i sloupec kod (jinak jen sloupce podle vzhledu ze serveru).</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [Browsable(false)]
+        public bool ZobrazitKod
+        {
+            get { return _ZobrazitKod; }
+            set
+            {
+                _ZobrazitKod = value;
+                UkazSloupecKod();
+            }
+        }
+
+        private void UkazSloupecKod()
+        {
+            if (xGrid == null || !_ZobrazitKod)
+                return;
+            foreach (C1.Win.C1TrueDBGrid.C1DataColumn c in xGrid.grid.Columns)
+                if (c.DataField == "kod")
+                    xGrid.grid.Splits[0].DisplayColumns[c].Visible = true;
         }
 
         /// <summary>Zmenšené rozhraní: bez stavového řádku.</summary>
@@ -377,17 +413,30 @@ namespace AspeClient.modulCiselniky.pgs
         {
             if (mdataGrid2 == null || modulCiselnik == null)
                 return;
-            dsGrid = modulCiselnik.VratVetu("1=1");
+            dsGrid = modulCiselnik.VratVetu(string.IsNullOrEmpty(GridWhere) ? "1=1" : GridWhere);
             mdataGrid2.DataSource = dsGrid;
             if (dsGrid.Tables.Count > 0)
                 mdataGrid2.DataMember = dsGrid.Tables[0].TableName;
         }
 
-        /// <summary>Zaregistruje obsluhu výběru řádku gridu.</summary>
+        /// <summary>
+        /// Naplní seznam mdataGrid2 jen danými sloupci tabulky modulu (výraz s aliasem, např.
+        /// "nazev as Název"; omezení GridWhere); sloupec kod v nich být musí.
+        /// </summary>
+        protected void NaplnTabulku(params string[] pole)
+        {
+            if (mdataGrid2 == null || modulCiselnik == null)
+                return;
+            dsGrid = string.IsNullOrEmpty(GridWhere) ? modulCiselnik.VratVlastnosti(pole) : modulCiselnik.VratVlastnosti(pole, GridWhere);
+            mdataGrid2.DataSource = dsGrid;
+            if (dsGrid.Tables.Count > 0)
+                mdataGrid2.DataMember = dsGrid.Tables[0].TableName;
+        }
+
+        /// <summary>Zaregistruje obsluhu výběru řádku gridu (dvojklik: výběr věty do volajícího).</summary>
         protected virtual void RegisterGridSelectHandler()
         {
-            xGrid.RowChanged += new XGrid.RowChangedHandler(this.xGrid_RowChanged);
-            xGrid.grid.DoubleClick += new EventHandler(this.xGrid_DoubleClick);
+            xGrid.Select += new XGrid.SelectHandler(this.xGrid_Select);
         }
 
         /// <summary>
@@ -403,12 +452,14 @@ namespace AspeClient.modulCiselniky.pgs
                 xGrid.Name = "xGrid";
                 xGrid.ZobrazitCheckboxy = _SetCheckableGrid;
                 tabPageSeznam.Controls.Add(xGrid);
+                xGrid.RowChanged += new XGrid.RowChangedHandler(this.xGrid_RowChanged);
                 RegisterGridSelectHandler();
             }
             if (modulCiselnik == null)
                 return;
             IgnoreRowColChanged = true;
             SetXGridDS();
+            UkazSloupecKod();
             if (m_KodVety > 0)
                 xGrid.KodVybranehoRadku = m_KodVety;
             IgnoreRowColChanged = false;
@@ -426,7 +477,7 @@ namespace AspeClient.modulCiselniky.pgs
                 mdataGrid2.ReadOnly = true;
                 mdataGrid2.Name = "mdataGrid2";
                 mdataGrid2.CurrentCellChanged += new EventHandler(this.mdataGrid2_CurrentCellChanged);
-                mdataGrid2.DoubleClick += new EventHandler(this.xGrid_DoubleClick);
+                mdataGrid2.DoubleClick += new EventHandler(this.mdataGrid2_DoubleClick);
                 tabPageSeznam.Controls.Add(mdataGrid2);
             }
             NaplnTabulku();
@@ -449,7 +500,12 @@ namespace AspeClient.modulCiselniky.pgs
             ZmenaPozice(xGrid.KodVybranehoRadku);
         }
 
-        private void xGrid_DoubleClick(object sender, EventArgs e)
+        private void xGrid_Select(object sender, XGrid.SelectEventArgs e)
+        {
+            SimulateDialogResult(sender);
+        }
+
+        private void mdataGrid2_DoubleClick(object sender, EventArgs e)
         {
             SimulateDialogResult(sender);
         }

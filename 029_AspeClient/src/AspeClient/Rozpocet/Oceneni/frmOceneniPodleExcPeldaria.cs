@@ -9,13 +9,13 @@ using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeServer.Interface;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.Progress;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Threading;
 
 namespace AspeClient.Rozpocet.Oceneni

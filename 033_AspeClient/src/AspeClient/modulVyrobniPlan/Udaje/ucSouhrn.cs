@@ -2,7 +2,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 {
     using AspeClient;
     using AspeClient.modulVyrobniPlan;
-    using AspeClient.SdileneCtrls.PrintForm;
+    using static AspeClient.SdileneCtrls.PrintForm;
     using AspeClient.Tools;
     using AspeServer.Interface;
     using AspeSdilene.Enums;
@@ -11,7 +11,6 @@ namespace AspeClient.modulVyrobniPlan.Udaje
     using System.ComponentModel;
     using System.Data;
     using System.Windows.Forms;
-    using AspeClient.modulVyrobniPlan.Reporty;
 
     public class ucSouhrn: AspeBaseControl
     {
