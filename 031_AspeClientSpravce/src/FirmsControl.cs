@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
+using ToolBarButton = System.Windows.Forms.ToolBarButton;
 using System.Configuration;
 using AspeServer.Interface;
 using AspeClient.Tools;

@@ -5,6 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
+using ToolBarButton = System.Windows.Forms.ToolBarButton;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Progress;
 

@@ -7,5 +7,7 @@ namespace AspeSdilene.Enums
         Shrink = 1,//zmensi databazi
         // používá server (009, 012)
         Reindex = 2,
+        // správce (031 FirmManagementTools): obnova statistik a indexů
+        Recovery = RecoveryStatsIndices,
     }
 }
