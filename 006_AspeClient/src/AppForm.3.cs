@@ -36,9 +36,7 @@ using AspeClient.modulRealizace;
 #if MODUL_CISELNIKY // until module CISELNIKY is in the build
 using AspeClient.modulCiselniky;
 #endif
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
-#endif
 #if MODUL_HGM // until module HGM is in the build
 using AspeClient.modulHGM;
 #endif
@@ -370,13 +368,11 @@ namespace AspeClient
                     {
                         but_DMS.Enabled = true;
                     }
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                     if (modulWorkflowControl.Licensed())
                     {
-                        butWF.Enabled = modulWorkflowControl.PravaUzivatele != PravaUzivatele.Zakazan;
+                        butWF.Enabled = modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne;
                     }
                     else
-#endif
                     {
                         butWF.Enabled = false;
                     }

@@ -13,9 +13,7 @@ using System.Xml.Serialization;
 using AspeClient.SdileneCtrls.PS.Vzorce;
 #endif
 using AspeClient.modulDMS;
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
-#endif
 
 
 namespace AspeClient
@@ -129,11 +127,9 @@ namespace AspeClient
 
                 // Workflow also needs a user role other than Zadne. Without a licence the button
                 // is always disabled.
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (modulWorkflowControl.Licensed())
                     this.butWF.Enabled = modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne;
                 else
-#endif
                     butWF.Enabled = false;
 
                 this.PripojitServer(false);
@@ -157,10 +153,8 @@ namespace AspeClient
                 if (this.wpfWindowDMS != null)
                     this.wpfWindowDMS.Close();
 
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (this.wpfWindowWF != null)
                     this.wpfWindowWF.Close();
-#endif
 
                 this.but_DMS.Enabled = false;
                 this.butWF.Enabled = false;
@@ -747,7 +741,6 @@ namespace AspeClient
         /// </summary>
         private void butWF_Click(object sender, EventArgs e)
         {
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
             if (!modulWorkflowControl.Licensed())
             {
                 MessageBox.Show("Nemáte licenci pro přístup do modulu Workflow", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -756,7 +749,7 @@ namespace AspeClient
 
             if (this.wpfWindowWF == null)
             {
-                if (modulWorkflowControl.PravaUzivatele != PomocneEnumy.Role.Zadne)
+                if (modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne)
                 {
                     this.wpfWindowWF = new AspeWindow();
                     this.wpfWindowWF.Closed += (ss, ee) =>
@@ -778,7 +771,6 @@ namespace AspeClient
             }
             else
                 this.wpfWindowWF.Activate();
-#endif
         }
 
         private void financniZdrojeToolStripMenuItem_Click(object sender, EventArgs e)

@@ -176,9 +176,7 @@ namespace AspeClient
     /// <summary>
     /// WPF modulu WF
     /// </summary>
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
     private WpfAspeControls.AspeWindow wpfWindowWF;
-#endif
 
     private MenuStrip menuStrip1;
     private ToolStripMenuItem ciselnikyToolStripMenuItem;

@@ -28,6 +28,9 @@ namespace AspeSdilene.Enums
         Upraven = Updated,
         Upravený = Updated,
         Zmenit = Updated,
+        // požadovaný dokument běžící úlohy (034 StartWorkflowWindow), který už v úloze je (najde se
+        // podle Kod) a po úpravě se s úlohou ukládá: řádek se aktualizuje
+        NovyAktivni = Updated,
         MusiBytSmazán = Deleted,
         Smazan = Deleted,
         Smazat = Deleted,

@@ -19,6 +19,11 @@ namespace AspeClient.modulWorkflow.PomocneEnumy
     /// <summary>
     /// Nenastaveno
     /// </summary>
-    None = 0
+    None = 0,
+
+    /// <summary>
+    /// Žádná role (jméno, kterým ji čte hlavní okno)
+    /// </summary>
+    Zadne = None
   }
 }

@@ -519,8 +519,8 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                 nodes[0].Kod = wf.Kod;
                 nodes[0].Znacka = wf.Znacka;
                 nodes[0].Nazev = wf.Nazev;
-                nodes[0].Start = wf.Zahajeni;
-                nodes[0].End = wf.Dokonceni;
+                nodes[0].Start = wf.Zahajeni.GetValueOrDefault();
+                nodes[0].End = wf.Dokonceni.GetValueOrDefault();
                 nodes[0].IsExpanded = true;
                 nodes[0].IsVisible = true;
                 // A value of -1 marks the root row, which has no done value of its own.
@@ -545,8 +545,8 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                     node.Kod = task.Kod;
                     node.Znacka = task.Znacka;
                     node.Nazev = task.Nazev;
-                    node.Start = task.Zahajeni;
-                    node.End = task.Dokonceni;
+                    node.Start = task.Zahajeni.GetValueOrDefault();
+                    node.End = task.Dokonceni.GetValueOrDefault();
                     // The planned dates feed the plan comparison that is turned on below.
                     node.StartPuv = task.ZahajeniPlan;
                     node.EndPuv = task.DokonceniPlan;
@@ -697,7 +697,7 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                     }
                     else
                     {
-                        docBo = DocHelper.GetDocumentBoForPreviw(selDok.DmsDoc.Kod);
+                        docBo = DocHelper.GetDocumentBoForPreviw(selDok.DmsDoc.Code);
                     }
                     // Only the latest version is previewed.
                     var stream = DocHelper.DocumentPreview(docBo.VersionsList.Last());
@@ -1008,7 +1008,7 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
 
         private void mazaniDokumentu(Dokument seldDok)
         {
-            DocumentBo docBo = DocHelper.GetDocumentBoForPreviw(seldDok.DmsDoc.Kod);
+            DocumentBo docBo = DocHelper.GetDocumentBoForPreviw(seldDok.DmsDoc.Code);
             if (docBo.CanDelete)
             {
                 // A link counts only when both the record code and the table match, because task
