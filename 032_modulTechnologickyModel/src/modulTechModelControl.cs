@@ -18,6 +18,7 @@ using AspeServer.Interface.Cells;
 using AspeSdilene.Enums;
 using WpfAspeControls.ModulTechnologickyModel;
 using WpfAspeControls.ModulTechnologickyModel.DataClasses;
+using CinnostDataClass = WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass;
 using C1.Win.C1Command;
 using WpfAspeControls.GanttChart;
 using WpfAspeControls.ModulTechnologickyModel.PotrebyLines;
