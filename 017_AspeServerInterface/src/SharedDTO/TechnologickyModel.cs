@@ -48,7 +48,8 @@ namespace AspeServer.Interface.SharedDTO
     {
         public int Kod { get; set; }
         public int K_Preruseni { get; set; }
-        public int K_rstrom { get; set; }
+        /// <summary>Uzel přerušení; null u přerušení celé varianty.</summary>
+        public int? K_rstrom { get; set; }
         public bool Varianta { get; set; }
         public byte[] Razitko { get; set; }
     }

@@ -158,7 +158,7 @@ namespace AspeServer.Jadro
                 {
                     Kod = Convert.ToInt32(dr["kod"]),
                     K_Preruseni = Convert.ToInt32(dr["k_preruseni"]),
-                    K_rstrom = k_rstrom ?? 0,
+                    K_rstrom = k_rstrom,
                     Varianta = !k_rstrom.HasValue && dr["k_varianta"] != DBNull.Value,
                     Razitko = dr["razitko"] as byte[]
                 });

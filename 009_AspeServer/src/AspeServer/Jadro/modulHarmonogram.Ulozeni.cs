@@ -306,7 +306,7 @@ namespace AspeServer.Jadro
                     SqlParameter[] par = new SqlParameter[] {
                         new SqlParameter("@kod", v.Kod),
                         new SqlParameter("@k_preruseni", kPreruseni),
-                        new SqlParameter("@k_rstrom", v.Varianta ? (object)DBNull.Value : Uzel(v.K_rstrom, noveUzly)),
+                        new SqlParameter("@k_rstrom", v.Varianta ? (object)DBNull.Value : Uzel(v.K_rstrom ?? 0, noveUzly)),
                         new SqlParameter("@k_varianta", v.Varianta ? (object)k_varianta : DBNull.Value) };
                     if (v.Kod > 0 && ulozene.Select("kod = " + v.Kod).Length > 0)
                     {

@@ -49,7 +49,7 @@ namespace AspeClient.modulHGM
                 TypUzlu = (TYP_UZLU)@var.KodTypuzlu,
                 Znacka = @var.Znacka,
                 Nazev = @var.Nazev,
-                TypPozice = @var.TypPozice,
+                TypPozice = @var.TypPozice != 0,
                 TypCinnosti = @var.TypCinnosti,
                 Price = @var.CenaPlan == null ? new DecimalEx(0, 2): new DecimalEx(@var.CenaPlan.Value, 2),
                 Start = @var.Zahajeni,

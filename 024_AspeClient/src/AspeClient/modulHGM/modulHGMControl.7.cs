@@ -57,7 +57,7 @@ namespace AspeClient.modulHGM
                     Zahajeni = nod.Start,
                     Dokonceni = nod.End,
                     Trvani = nod.Duration,
-                    TypPozice = nod.TypPozice,
+                    TypPozice = nod.TypPozice ? 1 : 0,
                     IndexPozice = nod.Index2,
                     Hotovo = nod.Hotovo,
                     //{5.5}
