@@ -494,7 +494,7 @@ namespace modulTechnologickyModel
 
             this.Cursor = Cursors.Default;
         }
-        private void GanttChart_GanttContextMenuOpening(object sender, Gantt.GanttContextMenuOpeningEventArgs e)
+        private void GanttChart_GanttContextMenuOpening(object sender, WpfAspeControls.GanttChart.Gantt.GanttContextMenuOpeningEventArgs e)
         {
             Node node = e.Item as Node;
 
