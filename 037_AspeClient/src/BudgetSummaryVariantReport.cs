@@ -6,9 +6,7 @@ namespace AspeClient {
 	using System.Data.SqlClient;
 	using AspeServer.Interface;
 	using Tools;
-	using Tools.StringResource;
 	using zalozkaParametry;
-	using Aspe.Shared;
 	using CrystalDecisions.CrystalReports.Engine;
 
 	/// <summary>

@@ -2,9 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using AspeSdilene.Editable;
 using AspeSdilene;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient
 {

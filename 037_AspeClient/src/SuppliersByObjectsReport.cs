@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 using AspeClient.zalozkaParametry;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using System.Data;
 using AspeClient.CR_cz.Modul_03_Stavba;
-using AspeClient.Tools.Knihovny;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace AspeClient

@@ -37,6 +37,9 @@ namespace AspeClient.Tools
 									tbbTiskyOblibene = TiskOblibene,
 									TISK_OBLIBENE = TiskOblibene,
 									ReportParameters = TiskOblibene,
+									// names under which the print menu (037, MenuTisk) asks for the favourites' list
+									TisknutiSetting = TiskOblibene,
+									TiskOblibenych = TiskOblibene,
 									// names under which the investment plan (025) uses them
 									TLACITKO_PRVNI_STRANKA = Prvni,
 									TLACITKO_PREDCHOZI_STRANKA = Predchozi,
@@ -63,6 +66,29 @@ namespace AspeClient.Tools
 									dbRegenerovat = 15,
 									dbBilance = 16,
 									dbZvetaseni = 17,
+									// používá klient (029, rozpočet): tlačítka, která enum neměl
+									Add = 18,
+									BTN_ZAPIS = 19,
+									Copy_Polozka = 20,
+									Create = 21,
+									DalsiParent = 22,
+									Edit_NewPolozka = 24,
+									Edit_Remove = 25,
+									Edit_Save = 26,
+									File_Print = 27,
+									HarmonogramRozvazeni = 28,
+									History = 29,
+									NasledujiciUroven = 30,
+									NovaCena = 31,
+									Ocenovani = 32,
+									PredchoziUroven = 33,
+									Seskupeni = 34,
+									Slouceni = 35,
+									StejnyParent = 36,
+									Tools = 37,
+									View = 38,
+									VolbaStavu = 39,
+									akce_rozvazani = 40,
 									// names under which the offers (027) use them: its menu buttons and drop-down menus report
 									// as the print button, whose click carries the chosen SeznamAkciNabidek in its Tag
 									Next = Dalsi,
@@ -74,11 +100,11 @@ namespace AspeClient.Tools
 									Homar = Tisk,
 									MenuButton = Tisk,
 									// buttons of the offers that the main toolbar does not have
-									ZarazeniDoDms = 18,
-									FilterOnOff = 19,
-									Tl_porovnejNabidkyObj = 20,
-									Tl_porovnejNabidkyPOl = 21,
-									Tl_Excel_ZiskejNabidku = 22,
-									Tl_Excel_OdesliVyzvuKUprave = 23,
-									Tl_Excel_OdesliVysledek = 24};
+									ZarazeniDoDms = 41,
+									FilterOnOff = 42,
+									Tl_porovnejNabidkyObj = 43,
+									Tl_porovnejNabidkyPOl = 44,
+									Tl_Excel_ZiskejNabidku = 45,
+									Tl_Excel_OdesliVyzvuKUprave = 46,
+									Tl_Excel_OdesliVysledek = 47};
 }

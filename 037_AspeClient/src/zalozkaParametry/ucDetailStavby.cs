@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.ButtonsBox;
 using AspeClient.SdileneCtrls;
-using AspeClient.zalozkaParametry.obecne;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeClient.SdileneCtrls.DoubleCalendar;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Agents = AspeClient.AgentGUIObj;
 
 
 using AspeSdilene;
@@ -14,7 +13,7 @@ using AspeSdilene.Enums;
 using AspeShared;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulAspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 using AspeServer.Interface;

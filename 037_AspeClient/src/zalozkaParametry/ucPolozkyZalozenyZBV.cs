@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Agents = AspeClient.AgentGUIObj;
 
 
 using AspeSdilene;
@@ -13,7 +12,7 @@ using AspeShared;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 using AspeServer.Interface;

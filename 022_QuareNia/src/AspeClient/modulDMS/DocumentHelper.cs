@@ -86,12 +86,12 @@ namespace AspeClient.modulDMS
 			// The shared lookup tables are fetched from the server only once. A later instance
 			// built this way reuses whatever an earlier call or other code has already stored in
 			// Helper.
-			if (Helper.Attributes == null || Helper.Types == null || Helper.AspeTables == null)
+			if (Helper.Attributes == null || Helper.Types == null || Helper.AldemexTables == null)
 			{
 				var initData = CommunicationsContainer.InitDataGet();
 				Helper.Attributes = initData.Attributes;
 				Helper.Types = initData.Types;
-				Helper.AspeTables = initData.AspeTables;
+				Helper.AldemexTables = initData.AldemexTables;
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace AspeClient.modulDMS
 		/// </summary>
 		/// <param name="documentCode">Document code.</param>
 		/// <param name="versionCode">Version code.</param>
-		public void LoadDocument(int documentCode, int? versionCode)
+		public void LoadDocument(int documentCode, int? versionCode = null)
 		{
 			DocumentDto documentDto = CommunicationsContainer.DokumentDet(documentCode);
 
@@ -135,7 +135,7 @@ namespace AspeClient.modulDMS
 		/// <param name="parentDocumentCode">
 		/// Code of the parent document, if there is any. Can be null.
 		/// </param>
-		public void NewDocument(DirectoryRowDto directory, int? parentDocumentCode)
+		public void NewDocument(DirectoryRowDto directory, int? parentDocumentCode = null)
 		{
 			NewDocument(directory, parentDocumentCode, null, null);
 		}
@@ -189,7 +189,7 @@ namespace AspeClient.modulDMS
 				fileToUpload = fileInfo;
 				// Single throws if no table or more than one table matches the name. Matching
 				// ignores case.
-				var referenceTableCode = Helper.AspeTables.Single(t => t.Name.Equals(referenceTable, StringComparison.InvariantCultureIgnoreCase)).Code;
+				var referenceTableCode = Helper.AldemexTables.Single(t => t.Name.Equals(referenceTable, StringComparison.InvariantCultureIgnoreCase)).Code;
 				newSingleDocument(fileInfo, directory, null, referenceCode, referenceTableCode);
 				// newSingleDocument stores the new document in dragDropDokumentWF only when no
 				// detail control is attached. With a detail control, document stays null here. It
@@ -279,7 +279,7 @@ namespace AspeClient.modulDMS
 		/// <param name="document">Document entry.</param>
 		/// <param name="directory">Selected directory.</param>
 		public void SaveDocumentIfNeeded(DocumentBo document, DirectoryRowDto directory,
-			PostSaveAction postSaveAction, object postSaveActionData)
+			PostSaveAction postSaveAction, object postSaveActionData = null)
 		{
 			if (document == null)
 			{
@@ -565,11 +565,11 @@ namespace AspeClient.modulDMS
 				}
 				catch (System.ServiceModel.EndpointNotFoundException)
 				{
-					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aspe);
+					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aldemex);
 				}
 				catch (InvalidOperationException)
 				{
-					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aspe);
+					MessageBox.Show(DokumentyStrings.strEndpointNotFoundException, DokumentyStrings.Aldemex);
 				}
 				finally
 				{
@@ -581,7 +581,7 @@ namespace AspeClient.modulDMS
 
 			catch (IOException)
 			{
-				System.Windows.MessageBox.Show(DokumentyStrings.strPreviewError, DokumentyStrings.Aspe);
+				System.Windows.MessageBox.Show(DokumentyStrings.strPreviewError, DokumentyStrings.Aldemex);
 				fs = null;
 			}
 			return fs;
@@ -924,7 +924,7 @@ namespace AspeClient.modulDMS
 		{
 			// The log file path is formed by plain string concatenation, so the log constant
 			// includes its own leading backslash.
-			using (StreamWriter sw = new StreamWriter(Tools.CestaProUkladaniLogu + log, true))
+			using (StreamWriter sw = new StreamWriter(AspeSdilene.Tools.CestaProUkladaniLogu + log, true))
 			{
 				sw.WriteLine(error);
 				sw.Close();

@@ -1,4 +1,4 @@
-namespace QuareNia.modulDMS
+namespace AspeClient.modulDMS
 {
 	/// <summary>
 	/// Uložované akce nad dokumentem
@@ -32,7 +32,15 @@ namespace QuareNia.modulDMS
 		/// <summary>
 		/// Označení dokumentu jako oblíbený
 		/// </summary>
-		Favorite
+		Favorite,
+		/// <summary>
+		/// Jediný nový dokument: jméno, kterým ho volá DocumentHelper (dokument ve stavu New)
+		/// </summary>
+		Insert = InsertSingle,
+		/// <summary>
+		/// Jediný nový dokument: jméno, kterým ho čte wpfModulDMSControl po uložení
+		/// </summary>
+		New = InsertSingle
 	}
 
 	/// <summary>
@@ -60,6 +68,14 @@ namespace QuareNia.modulDMS
 		/// Práva
 		/// </summary>
 		Rights,
+		/// <summary>
+		/// Nový adresář: jméno, kterým ho volají DirectoryHelper a wpfModulDMSControl
+		/// </summary>
+		New = Insert,
+		/// <summary>
+		/// Změna vlastností adresáře (jeho jména): jméno, kterým ho volá DirectoryHelper
+		/// </summary>
+		Properties = Update,
 	}
 
 	/// <summary>

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Tools.Common.Tools;
-using AspeClient.Sdilene;
-using AspeClient.Tools.SdileneObjekty;
-using Tools.Common.Translation;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulCiselniky.pgs
 {

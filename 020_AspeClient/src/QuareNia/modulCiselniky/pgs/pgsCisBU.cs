@@ -1,30 +1,22 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexServer.modulCiselniciKu.komponenty;
+using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing.Printing;
-using QuareNia.Tools.Tisk;
-using QuareNia.modulCiselniky.ucCis;
-using AldemexServer.modulSpisovka.komponenty;
-using QuareNia.Tools.Komunikace;
+using AspeClient.modulCiselniky.ucCis;
 using System.Text;
 using System.Windows.Forms.TreeListView;
-using QuareNia.Tools.Funkce;
-using QuareNia.modulSpisovka.ucElSp;
-using QuareNia.util;
 using System.Data;
-using QuareNia.Properties;
 
 
 
-namespace QuareNia.modulCiselniky.pgs
+namespace AspeClient.modulCiselniky.pgs
 {
     public class pgsCisBU : pgsCisBs
     {
         #region nastaveni komponenet formulare
 
-        private QuareNia.modulCiselniky.ucCis.ucCisBU ucCisBU1;
+        private AspeClient.modulCiselniky.ucCis.ucCisBU ucCisBU1;
         private System.ComponentModel.IContainer components;
 
         public pgsCisBU()
@@ -60,7 +52,7 @@ namespace QuareNia.modulCiselniky.pgs
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgsCisBU));
-            this.ucCisBU1 = new QuareNia.modulCiselniky.ucCis.ucCisBU();
+            this.ucCisBU1 = new AspeClient.modulCiselniky.ucCis.ucCisBU();
             this.tabControl1.SuspendLayout();
             this.tabPageUdaje.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -263,7 +255,7 @@ namespace QuareNia.modulCiselniky.pgs
         public override void StartModul()
         {
             // Assigned before base.StartModul, which relies on modulCiselnik being set.
-            modulCiselnik = ModulALDEMEXSpravce.VratModulCiselnikBU();
+            modulCiselnik = ModulASPESpravce.VratModulCiselnikBU();
             base.StartModul();
 
             this.PridejXGrid();
@@ -272,7 +264,7 @@ namespace QuareNia.modulCiselniky.pgs
         public override void StopModul()
         {
             // Releases the module obtained in StartModul without calling base.StopModul.
-            ModulALDEMEXSpravce.UvolniModulCiselnikBU();
+            ModulASPESpravce.UvolniModulCiselnikBU();
         }
 
         #endregion

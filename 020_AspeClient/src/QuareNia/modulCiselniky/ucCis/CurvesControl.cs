@@ -8,12 +8,10 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Threading;
 using QuareNia.Tools;
-using QuareNia.modulObchody.infSystemOverbooking;
-using AldemexShared;
+using AspeShared;
 using C1.Win.C1TrueDBGrid;
-using SdileneCtrls;
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	public delegate void CurveChangedEventHandler(object sender, int iCurve);
 
@@ -162,6 +160,12 @@ namespace QuareNia.modulCiselniky.ucCis
 		public static extern int DeleteObject(IntPtr hObject);
 		[DllImport("gdi32.dll")]
 		public static extern int DeleteDC(IntPtr hObject);
+
+		// Konstanty GDI (pero, štětec, DIB), které čte i CURVE_DESCRIPTOR.
+		internal const int PS_SOLID = 0;
+		internal const int BS_SOLID = 0;
+		internal const int BI_RGB = 0;
+		internal const int DIB_RGB_COLORS = 0;
 
 		[DllImport("gdi32.dll")]
 		public static extern IntPtr CreateDIBSection(IntPtr hdc, ref BITMAPINFO pbmi, int iUsage, out int ppvBits, IntPtr hSection, int dwOffset);

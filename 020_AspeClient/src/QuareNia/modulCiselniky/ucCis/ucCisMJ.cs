@@ -2,11 +2,10 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
 using QuareNia.SdileneCtrls;
 
 
-namespace QuareNia.modulCiselniky.ucCis
+namespace AspeClient.modulCiselniky.ucCis
 {
 	//Rozšíření ucCisBase
 	public class ucCisMJ :  ucCisBase

@@ -5,16 +5,17 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using System.Windows.Media;
-using QuareNia.modulWorkflow.BussinesObjekty;
-using AldemexServer.Interface.SharedDTO;
+using AspeClient.modulWorkflow.BussinesObjekty;
+using AspeServer.Interface.SharedDTO;
+using Aldemex.Dms.Shared.DataTransferObjects;
 
-namespace QuareNia.modulWorkflow.PomocneTridy
+namespace AspeClient.modulWorkflow.PomocneTridy
 {
     #region Clonning
     internal static class Clonning
     {
         // http://msdn.microsoft.com/en-us/library/ms173109
-        internal static T Clone<T>(T source)
+        internal static T Clone<T>(this T source)
         {
             // Only the static type T is checked; a serializable T holding a field of a
             // non-serializable type passes here and fails inside Serialize.
