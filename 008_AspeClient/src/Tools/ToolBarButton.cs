@@ -70,5 +70,10 @@ namespace AspeClient.Tools
 									Next = Dalsi,
 									Last = Posledni,
 									Insert = Novy,
-									Delete = Smazat};
+									Delete = Smazat,
+									// navigation of the production plan's overview tree (ucPrehled.Navigate): first, up, down, last
+									NavHome = Prvni,
+									NavNahoru = Predchozi,
+									NavDolu = Dalsi,
+									NavEnd = Posledni};
 }

@@ -580,7 +580,6 @@ namespace AspeSdilene.Enums
         // dodatek r_dodatky, stavební díl r_stav_dily, položka r_polozky (pripojDokument, barvy výběru, PocetNasledniku)
         ZAKAZZBV = Varianta,
         ETAPZBV = Objekt,
-        RO = Objekt,
         POLOD = Dodatek,
         POLOPSD = Stavebni_dil,
         Stavebni_Dil = Stavebni_dil,

@@ -24,6 +24,8 @@ namespace AspeSdilene.Enums
         Vdokonceni = 16,
         // používá klient (038)
         Nezadany = 17,
+        // návrhová varianta v přehledu výrobního plánu (033, ikona)
+        Navrh = _navrhove,
         // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
         AKTUALNI = 18,
         Aktualni = AKTUALNI,

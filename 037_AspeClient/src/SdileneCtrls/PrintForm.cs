@@ -52,7 +52,11 @@ namespace AspeClient.SdileneCtrls
             XLS,
             DOC,
             RTF,
-            HTML
+            HTML,
+            // jména, jimiž výrobní plán (033: souhrn, controlling) tiskne sestavu do náhledu ve svém okně
+            Na_obrazovku = PREVIEW,
+            Naborova = PREVIEW,
+            NaPrevzatOVenkUtvaru = PREVIEW
         }
 
         private IParametrySestavy ucNastaveniSestavy;

@@ -333,7 +333,10 @@ namespace AspeClient.modulCiselniky
         CisMonitoring,
         CisIsprofond,
         CisCZCC,
-        CisSKP
+        CisSKP,
+        // dodavatelé subdodávek výrobního plánu (033, ucSubdodavky): interní jsou útvary (typ_pkv 4, c_utvary), externí partneři (typ_pkv 3, c_partneri)
+        InterniSubdodavatel = CisUtvary,
+        ExterniSubdodavatel = CisPartneri
     }
 }
 namespace AspeClient.modulCiselniky.KV_SR.SR
