@@ -5,8 +5,8 @@ using AspeServer.Interface;
 using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
-using CR;
 using AspeClient.CR_cz.Ciselniky;
+using AspeClient.Tools;
 
 namespace AspeClient
 {

@@ -6,8 +6,8 @@ using AspeServer.Interface;
 using AspeClient.zalozkaParametry;
 using static AspeClient.Tools.SdileneObjekty;
 using CrystalDecisions.CrystalReports.Engine;
-using CR;
 using AspeClient.CR_cz.Modul_06_Cerpani;
+using AspeClient.Tools;
 
 namespace AspeClient
 {

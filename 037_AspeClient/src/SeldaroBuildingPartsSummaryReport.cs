@@ -6,13 +6,10 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
 
-using CisloticSestav;
-using Aspe_CrysRepLib;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.zalozkaParametry;
-using Localization;
 
 namespace AspeClient
 {
@@ -120,22 +117,22 @@ namespace AspeClient
 							switch (i)
 							{
 								case 2:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strHSV");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strHSV");
 									break;
 								case 3:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strPSV");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strPSV");
 									break;
 								case 4:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strMontaz");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strMontaz");
 									break;
 								case 5:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strDodavka");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strDodavka");
 									break;
 								case 6:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strManipulaceSOdpady");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strManipulaceSOdpady");
 									break;
 								case 7:
-									bar[0]["nazev"] = Localization.StringResource.GetString("strHZS");
+									bar[0]["nazev"] = AspeClient.StringResource.GetString("strHZS");
 									break;
 								default:
 									break;

@@ -37,6 +37,9 @@ namespace AspeClient.Tools
 									tbbTiskyOblibene = TiskOblibene,
 									TISK_OBLIBENE = TiskOblibene,
 									ReportParameters = TiskOblibene,
+									// names under which the print menu (037, MenuTisk) asks for the favourites' list
+									TisknutiSetting = TiskOblibene,
+									TiskOblibenych = TiskOblibene,
 									// names under which the investment plan (025) uses them
 									TLACITKO_PRVNI_STRANKA = Prvni,
 									TLACITKO_PREDCHOZI_STRANKA = Predchozi,
@@ -52,9 +55,61 @@ namespace AspeClient.Tools
 									Save = Ulozit,
 									AppBarNastroj = Akce,
 									AppBarNastrojExe = Akce,
+									// names under which the group budget (030) uses them: its actions and import/export menus hang on the actions button
+									dbSR = Akce,
+									dbNab = Akce,
+									dbTiskni = Tisk,
+									dbAktualizovat = Aktualizovat,
+									dbUlozit = Ulozit,
+									// buttons of the group budget that the main toolbar does not have (it enables and disables them)
+									dbEditFormuly = 14,
+									dbRegenerovat = 15,
+									dbBilance = 16,
+									dbZvetaseni = 17,
+									// používá klient (029, rozpočet): tlačítka, která enum neměl
+									Add = 18,
+									BTN_ZAPIS = 19,
+									Copy_Polozka = 20,
+									Create = 21,
+									DalsiParent = 22,
+									Edit_NewPolozka = 24,
+									Edit_Remove = 25,
+									Edit_Save = 26,
+									File_Print = 27,
+									HarmonogramRozvazeni = 28,
+									History = 29,
+									NasledujiciUroven = 30,
+									NovaCena = 31,
+									Ocenovani = 32,
+									PredchoziUroven = 33,
+									Seskupeni = 34,
+									Slouceni = 35,
+									StejnyParent = 36,
+									Tools = 37,
+									View = 38,
+									VolbaStavu = 39,
+									akce_rozvazani = 40,
+									// names under which the offers (027) use them: its menu buttons and drop-down menus report
+									// as the print button, whose click carries the chosen SeznamAkciNabidek in its Tag
+									Next = Dalsi,
+									First = Prvni,
+									Prev = Predchozi,
+									Last = Posledni,
+									Delete = Smazat,
+									None = Nedefinovano,
+									Homar = Tisk,
+									MenuButton = Tisk,
+									// buttons of the offers that the main toolbar does not have
+									ZarazeniDoDms = 41,
+									FilterOnOff = 42,
+									Tl_porovnejNabidkyObj = 43,
+									Tl_porovnejNabidkyPOl = 44,
+									Tl_Excel_ZiskejNabidku = 45,
+									Tl_Excel_OdesliVyzvuKUprave = 46,
+									Tl_Excel_OdesliVysledek = 47,
 									// the undo and redo menus of the schedule (024) and the technological model (032): their commands carry this
 									// button and the modules build the lists of steps when it expands
-									KrokZpet = 14,
+									KrokZpet = 48,
 									BackUp = KrokZpet,
 									Undo = KrokZpet,
 									UndoRedo = KrokZpet,
@@ -63,10 +118,13 @@ namespace AspeClient.Tools
 									// refresh, save; Nikdy marks a panel button whose clicks go only through its own command
 									VolbaTisku = Tisk,
 									ExportExcel = Tisk,
-									VolbaTiskRTF = 15,
+									VolbaTiskRTF = 49,
 									Properties = Novy,
 									Pridat = Novy,
 									Obnov = Aktualizovat,
 									UlozitPolozkuCtrlS = Ulozit,
-									Nikdy = Nedefinovano};
+									Nikdy = Nedefinovano,
+									// names under which the production plan (033) uses them
+									Previous = Predchozi,
+									Insert = Novy};
 }

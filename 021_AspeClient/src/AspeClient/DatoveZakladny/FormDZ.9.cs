@@ -1,55 +1,30 @@
 namespace AspeClient.DatoveZakladny
 {
-    using _120100;
     using AspeClient;
-    using AspeClient.DatoveZakladny.CU;
     using AspeClient.DatoveZakladny.ExportImport;
     using AspeClient.DatoveZakladny.StavData;
     using AspeClient.modulAspe;
-    using AspeClient.modulAspe.C1UserControls;
-    using AspeClient.modulAspe.ComponentControls;
-    using AspeClient.modulAspe.UserControls;
     using AspeClient.modulCiselniky;
-    using AspeClient.modulCiselniky.ComponentControls;
-    using AspeClient.modulCiselniky.UserControls;
     using AspeClient.SdileneCtrls;
-    using AspeClient.SdileneCtrls.Browse;
+    using StringResource = AspeClient.StringResource;
     using AspeClient.SdileneCtrls.GALVOTO;
     using AspeClient.SdileneCtrls.ImportExport;
     using AspeClient.SdileneCtrls.PS;
-    using AspeClient.SdileneCtrls.PS.AgrMod;
     using AspeClient.SdileneCtrls.PS.RuzneDefinice;
-    using AspeClient.SdileneCtrls.TreeLogic;
     using AspeClient.Tools;
-    using AspeClient.Tools.Global;
     using AspeShared;
     using AspeSdilene;
-    using AspeSdilene.Components;
     using AspeSdilene.Enums;
     using AspeServer.Interface;
-    using C1.C1Excel;
     using C1.Win.C1Command;
     using C1.Win.C1FlexGrid;
-    using C1.Win.C1Sizer;
     using C1.Win.C1TrueDBGrid;
-    using C1.Win.C1Tile;
     using ICSharpCode.SharpZipLib.Zip;
-    using modulAspe.ModulDatoveZakladny;
-    using modulAspe.ModulKalkulace;
     using modulCiselniky;
-    using modulCiselniky.UserControls;
-    using modulCiselniky.WPF;
-    using modulCiselniky.WPF.UserControls;
-    using MagicLibrary;
     using Microsoft.Win32;
     using Microsoft.Win32.SafeHandles;
     using Microsoft.Office.Interop.Excel;
     using modulAspe;
-    using MSDataPath;
-    using MSFormsPath;
-    using Owc;
-    using SymMathErr;
-    using SymMathLib;
     using System;
     using System.Collections;
     using System.Data;
@@ -1084,7 +1059,7 @@ namespace AspeClient.DatoveZakladny
 				{
 					// This recalculation uses the code of the selected node itself. c153Prepocet
 					// below uses the root data base node instead.
-					Prepocet prepocet1 = new Prepocet(TYP_UZLU.DATOVAZAKLADNA, (this.treeView1.SelectedNode.Tag as stNodAgr).kod, this);
+					QuareNia.SdileneCtrls.Prepocet prepocet1 = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.DATOVAZAKLADNA, (this.treeView1.SelectedNode.Tag as stNodAgr).kod, this);
 					prepocet1._DZ = (this.treeView1.SelectedNode.Tag as stNodAgr).kod;
 					// A failed recalculation is shown to the user and does not end the command
 					// handler.
@@ -1109,7 +1084,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						node23 = node23.Parent;
 					}
-					Prepocet prepocet2 = new Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node23.Tag as stNodAgr).kod, this);
+					QuareNia.SdileneCtrls.Prepocet prepocet2 = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node23.Tag as stNodAgr).kod, this);
 					prepocet2._DZ = (node23.Tag as stNodAgr).kod;
 					try
 					{
@@ -1265,7 +1240,7 @@ namespace AspeClient.DatoveZakladny
 							}
 							// After a confirmed update, the whole root data base is recalculated
 							// with Prepocti(false), and success is reported to the user.
-							Prepocet prepocet3 = new Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node27.Tag as stNodAgr).kod, this);
+							QuareNia.SdileneCtrls.Prepocet prepocet3 = new QuareNia.SdileneCtrls.Prepocet(TYP_UZLU.DATOVAZAKLADNA, (node27.Tag as stNodAgr).kod, this);
 							prepocet3._DZ = (node27.Tag as stNodAgr).kod;
 							try
 							{

@@ -12,14 +12,15 @@ namespace AspeClient.DatoveZakladny
     using System.Windows.Forms;
     using C1.Win.C1FlexGrid;
     using AspeClient;
-    using AspeClient.DatoveZakladny.KV;
     using AspeClient.modulAspe.UzitecneTridy.KVSR;
     using AspeClient.modulCiselniky;
     using AspeClient.SdileneCtrls;
+    using AspeClient.DatoveZakladny.KV;
+    using AspeShared.Vypocet_KVSR.KV;
+    using StringResource = AspeClient.StringResource;
     using AspeClient.SdileneCtrls.C1Ex;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.GALVOTO;
-    using AspeClient.SdileneCtrls.PS.Prava;
     using AspeClient.SdileneCtrls.Progress;
     using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;
@@ -951,7 +952,7 @@ namespace AspeClient.DatoveZakladny
                     // is shown to the user and does not stop the save.
                     if ((this.ds.Tables[0].Rows[0]["k_kv"] != DBNull.Value) && this._zmenenKV)
                     {
-                        Prepocet prepocet = new Prepocet(AspeSdilene.Enums.TYP_UZLU.STROM, this.kod, base.ParentForm);
+                        QuareNia.SdileneCtrls.Prepocet prepocet = new QuareNia.SdileneCtrls.Prepocet(AspeSdilene.Enums.TYP_UZLU.STROM, this.kod, base.ParentForm);
                         prepocet._DZ = this.kod;
                         try
                         {

@@ -15,23 +15,22 @@ using System.Data.SqlClient;
 using QuareNia.Tools;
 using QuareNia.SdileneCtrls.TextBoxs;
 
-using QuareNia.modulCiselniky;
-using QuareNia.SdileneCtrls.Expander;
+using AspeClient.modulCiselniky;
 using QuareNia.SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using QuareNia.SdileneCtrls.GALVOTO;
 using ICSharpCode.SharpZipLib.Zip;
 
-using AldemexServer.Interface;
-using QuareNia.SdileneCtrls.DataLayer;
+using AspeServer.Interface;
 
-using AldemexSdilene;
-using AldemexSdilene.Enums;
+using AspeSdilene;
+using AspeSdilene.Enums;
 
 using System.Xml.Schema;
 
 #endregion
 
-namespace QuareNia.DatoveZakladny {
+namespace AspeClient.DatoveZakladny {
 	public class fXMLImport : AldemexBaseForm { 
 		private WizardControl wizardControl1;
 		private WizardPage wpVolbaDZ;
@@ -49,24 +48,24 @@ namespace QuareNia.DatoveZakladny {
 		private System.Windows.Forms.Timer timer1;
 		private System.Windows.Forms.Timer timer2;
 		private Button button2;
-		private AldemexPanel asPanelDatZakl;
+		private AspeClient.SdileneCtrls.Expander.AspePanel asPanelDatZakl;
 		private Label label3;
 		private Label label2;
 		private AldemexTextBox txtNazev;
 		private AldemexTextBox txtZnacka;
-		private AldemexRadioButton rdbNova;
-		private AldemexRadioButton rdbAktualizuj;
-		private AldemexPanel asPanelPolDZ;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbNova;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbAktualizuj;
+		private AspeClient.SdileneCtrls.Expander.AspePanel asPanelPolDZ;
 		private ImodulDatoveZakladny modulDZ;
 		private XmlTextReader xRead;
 		private WizardPage wpCU;
 		private Panel pnlCenUrovne;
 		private GroupBox groupBox3;
-		private AldemexRadioButton rdbCU_Nova;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbCU_Nova;
 		private ASPEdbCombo cmbCU;
 		private AldemexTextBox txtCU_Nazev;
 		private AldemexTextBox txtCU_znacka;
-		private AldemexRadioButton rdbCU_vyber;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbCU_vyber;
 		private WizardPage wpPuvodniCU;
 		private Panel pnlCU_puvodni;
 		private GroupBox groupBox4;
@@ -75,13 +74,13 @@ namespace QuareNia.DatoveZakladny {
 		private Label label7;
 		private AldemexTextBox txtCU_nazev_puvodni;
 		private AldemexTextBox txtCU_znacka_puvodni;
-		private AldemexRadioButton rdbCU_vyber_puvodni;
-		private AldemexRadioButton rdbCU_nova_puvodni;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbCU_vyber_puvodni;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbCU_nova_puvodni;
 		private System.ComponentModel.IContainer components;
-		private AldemexRadioButton rdbCU;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbCU;
 		private bool zaloz_puvodni;
-		private AldemexRadioButton rdbDalsiCU;
-		private AldemexRadioButton rdbAktCU;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbDalsiCU;
+		private AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton rdbAktCU;
 		private AldemexTextBox textBox2;
 		private AldemexTextBox textBox3;
 		private GroupBox groupBox5;
@@ -168,21 +167,21 @@ namespace QuareNia.DatoveZakladny {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(fXMLImport));
             this.wizardControl1 = new Crownwood.Magic.Controls.WizardControl();
             this.wpVolbaDZ = new Crownwood.Magic.Controls.WizardPage();
-            this.uctbMJ = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.asPanelPolDZ = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.uctbMJ = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.asPanelPolDZ = new AspeClient.SdileneCtrls.Expander.AspePanel();
             this.chbOpravaPol = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
             this.chbNovePol = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.asPanelDatZakl = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelDatZakl = new AspeClient.SdileneCtrls.Expander.AspePanel();
             this.gbVyberDZ = new System.Windows.Forms.Panel();
             this.label4 = new System.Windows.Forms.Label();
-            this.cmbDZ = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
-            this.rdbCU = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rdbAktualizuj = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.cmbDZ = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
+            this.rdbCU = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rdbAktualizuj = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.txtNazev = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
             this.txtZnacka = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.rdbNova = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.rdbNova = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.button2 = new System.Windows.Forms.Button();
             this.labInfo = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
@@ -194,24 +193,24 @@ namespace QuareNia.DatoveZakladny {
             this.label8 = new System.Windows.Forms.Label();
             this.groupBox5 = new System.Windows.Forms.GroupBox();
             this.textBox3 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.rdbAktCU = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.rdbAktCU = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.textBox2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.rdbDalsiCU = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.cmbCU = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
+            this.rdbDalsiCU = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.cmbCU = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
             this.txtCU_Nazev = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
             this.txtCU_znacka = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.rdbCU_vyber = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rdbCU_Nova = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.rdbCU_vyber = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rdbCU_Nova = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.wpPuvodniCU = new Crownwood.Magic.Controls.WizardPage();
             this.pnlCU_puvodni = new System.Windows.Forms.Panel();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
-            this.cmbCU_puvodni = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
+            this.cmbCU_puvodni = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
             this.label6 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
             this.txtCU_nazev_puvodni = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
             this.txtCU_znacka_puvodni = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.rdbCU_vyber_puvodni = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
-            this.rdbCU_nova_puvodni = new QuareNia.SdileneCtrls.TextBoxs.AldemexRadioButton();
+            this.rdbCU_vyber_puvodni = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
+            this.rdbCU_nova_puvodni = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.timer2 = new System.Windows.Forms.Timer(this.components);
@@ -234,7 +233,7 @@ namespace QuareNia.DatoveZakladny {
             resources.ApplyResources(this.wizardControl1, "wizardControl1");
             this.wizardControl1.EnableFinishButton = Crownwood.Magic.Controls.WizardControl.Status.No;
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::QuareNia.DatoveZakladny.Properties.Resources.aldemex_logo_66x66_1;
+            this.wizardControl1.Picture = global::AspeClient.DatoveZakladny.Properties.Resources.aldemex_logo_66x66_1;
             this.wizardControl1.SelectedIndex = 0;
             this.wizardControl1.ShowBackButton = Crownwood.Magic.Controls.WizardControl.Status.Yes;
             this.helpProvider.SetShowHelp(this.wizardControl1, ((bool)(resources.GetObject("wizardControl1.ShowHelp"))));
@@ -276,8 +275,8 @@ namespace QuareNia.DatoveZakladny {
             this.uctbMJ.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.uctbMJ, ((bool)(resources.GetObject("uctbMJ.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.uctbMJ, resources.GetString("uctbMJ.ToolTipTitle"));
-            this.uctbMJ.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.FileName;
-            this.uctbMJ.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.uctbMJ_OnThreeDotButtonClick);
+            this.uctbMJ.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.FileName;
+            this.uctbMJ.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.uctbMJ_OnThreeDotButtonClick);
             // 
             // asPanelPolDZ
             // 
@@ -287,7 +286,7 @@ namespace QuareNia.DatoveZakladny {
             resources.ApplyResources(this.asPanelPolDZ, "asPanelPolDZ");
             this.asPanelPolDZ.HeaderHeight = 24;
             this.asPanelPolDZ.HomeLocation = new System.Drawing.Point(16, 178);
-            this.asPanelPolDZ.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelPolDZ.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelPolDZ.Name = "asPanelPolDZ";
             this.helpProvider.SetShowHelp(this.asPanelPolDZ, ((bool)(resources.GetObject("asPanelPolDZ.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.asPanelPolDZ, resources.GetString("asPanelPolDZ.ToolTipTitle"));
@@ -322,7 +321,7 @@ namespace QuareNia.DatoveZakladny {
             this.asPanelDatZakl.Controls.Add(this.rdbNova);
             this.asPanelDatZakl.HeaderHeight = 24;
             this.asPanelDatZakl.HomeLocation = new System.Drawing.Point(16, 44);
-            this.asPanelDatZakl.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.None;
+            this.asPanelDatZakl.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.None;
             this.asPanelDatZakl.Name = "asPanelDatZakl";
             this.helpProvider.SetShowHelp(this.asPanelDatZakl, ((bool)(resources.GetObject("asPanelDatZakl.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.asPanelDatZakl, resources.GetString("asPanelDatZakl.ToolTipTitle"));

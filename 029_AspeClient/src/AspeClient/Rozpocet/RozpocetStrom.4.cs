@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls;
@@ -19,7 +19,7 @@ namespace AspeClient.Rozpocet
 	/// <summary>
 	/// strom rozpoctu
 	/// </summary>
-	public partial class RozpocetStrom : TreeViewACasOsa
+	public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
 	{
 		#region prepocet cen
 

@@ -8,12 +8,12 @@ using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Data;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Threading;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
-using AspeClient.SdileneCtrls.VyberObjektu;
+using static AspeClient.SdileneCtrls.VyberObjektu;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 
@@ -22,7 +22,7 @@ namespace AspeClient.Rozpocet
     /// <summary>
     /// TreeView konkretního finančího programu 
     /// </summary>
-    public partial class RozpocetStrom : TreeViewACasOsa
+    public partial class RozpocetStrom : QuareNia.SdileneCtrls.Harmonogramy.TreeViewACasOsa
 	{
 		#region "context menu items"
 		private void _mnCmdZmenaUdajuPRDleDZ_Click(object sender, System.EventArgs e)

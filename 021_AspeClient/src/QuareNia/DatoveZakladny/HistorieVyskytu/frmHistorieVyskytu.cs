@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-namespace QuareNia.DatoveZakladny.HistorieVyskytu
+namespace AspeClient.DatoveZakladny.HistorieVyskytu
 {
     public class frmHistorieVyskytu : QuareNia.Tools.AldemexBaseForm
     {
@@ -32,7 +32,7 @@ namespace QuareNia.DatoveZakladny.HistorieVyskytu
         }
         ConfigHistorieVyskytu cfg;
 
-        public UserControl.ucSkeletHistorieVyskytu kontrol;
+        public AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl.ucSkeletHistorieVyskytu kontrol;
 
         public frmHistorieVyskytu()
         {

@@ -2,11 +2,10 @@ using System;
 using System.Data;
 using System.Drawing;
 using QuareNia.Tools;
-using AldemexSdilene;
-using QuareNia.DatoveZakladny.FiltrSettings;
+using AspeSdilene;
 using System.Windows.Forms;
 
-namespace QuareNia.DatoveZakladny.komponenty.ButtonOceneni
+namespace AspeClient.DatoveZakladny.komponenty.ButtonOceneni
 {
     /// <summary>
     /// A small "..." button with a tooltip, meant to price a budget item from another
@@ -49,7 +48,7 @@ namespace QuareNia.DatoveZakladny.komponenty.ButtonOceneni
         /// Opens the price-database dialog for the item code k_pol_dz. The dialog is disposed when
         /// the using block ends.
         /// </summary>
-        private DialogResult VyvolaniDatovek1(DataRow destRow, AldemexSdilene.Enums.TYP_UZLU typ, int k_pol_dz)
+        private DialogResult VyvolaniDatovek1(DataRow destRow, AspeSdilene.Enums.TYP_UZLU typ, int k_pol_dz)
         {
             DialogResult result = DialogResult.None;
             using (FormDZ formDZ = new FormDZ(typ, k_pol_dz))
@@ -63,7 +62,7 @@ namespace QuareNia.DatoveZakladny.komponenty.ButtonOceneni
         /// </summary>
         private DialogResult VyvolaniDatovek2(
             DataRow destRow,
-            AldemexSdilene.Enums.TYP_UZLU typ,
+            AspeSdilene.Enums.TYP_UZLU typ,
             int k_dz,
             string filter_zn_dz
         )
