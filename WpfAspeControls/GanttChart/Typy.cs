@@ -51,6 +51,13 @@ namespace WpfAspeControls.GanttChart
         Scitat_Dny = 5,
     }
 
+    /// <summary>Druh činnosti (Node.TypCinnosti): běžná činnost, nebo činnost přerušení (pod ní se nic nepřidává).</summary>
+    public enum TypCinnosti
+    {
+        Cinnost = 0,
+        Preruseni = 1,
+    }
+
     /// <summary>Co je v ganttu vidět (úroveň stromu).</summary>
     public enum TypZobrazeniGantt
     {

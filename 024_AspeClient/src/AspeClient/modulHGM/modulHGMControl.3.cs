@@ -102,15 +102,15 @@ namespace AspeClient.modulHGM
                         }
                         if (tbbc.Tag != null && tbbc.Tag.ToString() == "nezaokrouhlovat")
                         {
-                            prepnutiZaokrouhleni(FinancniPlan.FaktorZaokrouhleni.bez);
+                            prepnutiZaokrouhleni(WpfAspeControls.FinPlan.FinancniPlan.FaktorZaokrouhleni.bez);
                         }
                         if (tbbc.Tag != null && tbbc.Tag.ToString() == "jednotky")
                         {
-                            prepnutiZaokrouhleni(FinancniPlan.FaktorZaokrouhleni.jednotky);
+                            prepnutiZaokrouhleni(WpfAspeControls.FinPlan.FinancniPlan.FaktorZaokrouhleni.jednotky);
                         }
                         if (tbbc.Tag != null && tbbc.Tag.ToString() == "tisice")
                         {
-                            prepnutiZaokrouhleni(FinancniPlan.FaktorZaokrouhleni.tisice);
+                            prepnutiZaokrouhleni(WpfAspeControls.FinPlan.FinancniPlan.FaktorZaokrouhleni.tisice);
                         }
                     }
                     // This is a separate if, not an else. It is evaluated after the financial-plan
