@@ -62,8 +62,8 @@ namespace AspeSdilene
         upravena_rutina = Zmena,
         OneChange = Zmena,
         Up = Zmena,
-        Uvolnena = 600,
-        Zadny = 601,
+        Uvolnena = 34,
+        Zadny = 35,
         // názvy, které používá klient (038)
         Corrected = Oprava,
         Smazano = 20,

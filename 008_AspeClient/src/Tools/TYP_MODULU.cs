@@ -38,11 +38,11 @@ namespace AspeClient.Tools
 								PROJEKT = 28,
 								// used by the print menu (037, MenuTisk): the report table's group KP (9.x cost plan in a period) and the editions
 								// that SdileneObjekty.BeziciModul names; Tisk marks a report of the print module's own list
-								KP = 29,
-								tm_ASPE_FENMEREN = 30,
-								tm_ASPE_GARROLIX = 31,
-								tm_ASPE_RSO = 32,
-								Tisk = 33,
+								KP = 41,
+								tm_ASPE_FENMEREN = 42,
+								tm_ASPE_GARROLIX = 43,
+								tm_ASPE_RSO = 44,
+								Tisk = 45,
 								// the modules the print menu's report table (037, MenuTisk.2) assigns its report groups to, by their numbers:
 								// 1.x (Modul_01_ASPE) the contracts tab, 3.x/4.x/8.x/9.x (Stavba, Kalkulace, Harmonogram) the budget,
 								// 6.x/7.x (Cerpani, Fakturace) Realizace with its Faktury tab, 2.x/10.x (VpSouhrn, Controlling) the production plan,

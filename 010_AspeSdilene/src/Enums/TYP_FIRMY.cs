@@ -38,6 +38,6 @@ namespace AspeSdilene.Enums
         ZhotovitelStavby = ZHOTOVITEL,
         Subdodavatel = SUBDODAVATEL,
         TypProjektant = Projektant,
-        Verejny = 600, // veřejný zadavatel (037, ObecneFce: krycí listy)
+        Verejny = 18, // veřejný zadavatel (037, ObecneFce: krycí listy)
     }
 }

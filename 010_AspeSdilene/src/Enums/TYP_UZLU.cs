@@ -76,13 +76,13 @@ namespace AspeSdilene.Enums
         TYP_POZADAVEK = Potreba, // menu group 4.3 "Requirements" (str4_3_Requirements)
         TYP_FAZE = ETAPA,
         // uzly, které jinde v číselníku nejsou (037): sdílené úložiště a datová buňka (MenuTisk.4),
-        // skupiny tabulky sestav (MenuTisk.2); čísla od 600, aby se nepotkala s jinými doplněnými
-        tu_SDILENY_ULOZISTE = 600,
-        tu_ASPE_DATOVA_BUNKA = 601,
-        TYP_KOMPLET = 602,
-        TYP_NODA = 603,
-        TYP_NAKLADOVY_OBJEKT = 604,
-        TYP_SKUPINA_UTVARU_KP = 605,
+        // skupiny tabulky sestav (MenuTisk.2)
+        tu_SDILENY_ULOZISTE = 497,
+        tu_ASPE_DATOVA_BUNKA = 498,
+        TYP_KOMPLET = 499,
+        TYP_NODA = 500,
+        TYP_NAKLADOVY_OBJEKT = 501,
+        TYP_SKUPINA_UTVARU_KP = 502,
         // používá server (009, 012)
         A17 = 102,
         A8 = 103,

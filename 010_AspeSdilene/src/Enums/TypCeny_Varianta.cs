@@ -54,7 +54,7 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         NabidkaMaterialu = 46,
         // používá klient (037, MenuTisk: cenové porovnání jen pro ceny s režií a ziskem)
-        TC_S_REZII_A_ZISKEM = 600,
+        TC_S_REZII_A_ZISKEM = 100,
         // používá server (009, 012)
         Formou_ocenìných_pùvodních_kalkulací = 47,
         Promítnout_formou_OS = 48,
