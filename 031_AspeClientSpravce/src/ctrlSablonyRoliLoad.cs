@@ -112,7 +112,7 @@ namespace AspeClient.Spravce
 		{
 			ArrayList poleRoli = new ArrayList();
          // Needs a selected item whose Tag is a boxed int. Otherwise the index or the cast throws.
-         int[] vRole = SdileneObjekty.ModulASPESpravce.SeznamRoliSablony((int)lvSablony.SelectedItems[0].Tag);
+         int[] vRole = (SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ISecurity).SeznamRoliSablony((int)lvSablony.SelectedItems[0].Tag);
 			// A null result still assigns an empty list, so Role is never left null here.
 			if (vRole != null)
 				foreach(int idr in vRole)
