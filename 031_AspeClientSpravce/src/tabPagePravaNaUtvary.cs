@@ -169,7 +169,7 @@ namespace AspeClient.Spravce
 
     public void NaplnUtvary(int kodUzivatele, int kodPracovnika)
     {
-      NaplnUtvary(kodUzivatele, SdileneObjekty.ModulASPESpravce.JmenoPracovnika(kodPracovnika));
+      NaplnUtvary(kodUzivatele, (SdileneObjekty.ModulASPESpravce as ISecurity).JmenoPracovnika(kodPracovnika));
     }
 
     public void NaplnUtvary(int kodUzivatele, string jmenoPracovnika)

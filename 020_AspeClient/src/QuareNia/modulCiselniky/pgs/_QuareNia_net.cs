@@ -333,7 +333,11 @@ namespace AspeClient.modulCiselniky
         CisMonitoring,
         CisIsprofond,
         CisCZCC,
-        CisSKP
+        CisSKP,
+        // správce (031): výběr adresáře nové databáze, souboru zálohy a útvaru
+        FOLDER,
+        Zaloha,
+        Utvary = CisUtvary
     }
 }
 namespace AspeClient.modulCiselniky.KV_SR.SR
