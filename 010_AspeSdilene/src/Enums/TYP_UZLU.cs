@@ -66,6 +66,23 @@ namespace AspeSdilene.Enums
         tu_ZAKAZKA = zakazka,
         TYP_ZAKAZKA = zakazka,
         tu_FAKTURACE = Fakturace,
+        stavebniObjekt = Objekt,
+        stavebniDilVarianta = Stavebni_dil,
+        e_var = Varianta,
+        VARIANTARYPOCTU = Varianta,
+        r_Zakazky = zakazka,
+        ROZPOCET = Rozpocet,
+        STAV = Stavba, // ReportBase walks up to the construction (Stavba) above the variant
+        TYP_POZADAVEK = Potreba, // menu group 4.3 "Requirements" (str4_3_Requirements)
+        TYP_FAZE = ETAPA,
+        // uzly, které jinde v číselníku nejsou (037): sdílené úložiště a datová buňka (MenuTisk.4),
+        // skupiny tabulky sestav (MenuTisk.2); čísla od 600, aby se nepotkala s jinými doplněnými
+        tu_SDILENY_ULOZISTE = 600,
+        tu_ASPE_DATOVA_BUNKA = 601,
+        TYP_KOMPLET = 602,
+        TYP_NODA = 603,
+        TYP_NAKLADOVY_OBJEKT = 604,
+        TYP_SKUPINA_UTVARU_KP = 605,
         // používá server (009, 012)
         A17 = 102,
         A8 = 103,
@@ -580,7 +597,6 @@ namespace AspeSdilene.Enums
         // dodatek r_dodatky, stavební díl r_stav_dily, položka r_polozky (pripojDokument, barvy výběru, PocetNasledniku)
         ZAKAZZBV = Varianta,
         ETAPZBV = Objekt,
-        RO = Objekt,
         POLOD = Dodatek,
         POLOPSD = Stavebni_dil,
         Stavebni_Dil = Stavebni_dil,
@@ -588,5 +604,41 @@ namespace AspeSdilene.Enums
         PolozkaZBV = Polozka_rozpoctu,
         Rozpoctova_Polozka = Polozka_rozpoctu,
         TYP_UZLU_POLOZKA = Polozka_rozpoctu,
+        // používá klient (024, harmonogram): kořen je varianta (server: typ 11), objekt 12, stavební díl 14, milník 26, činnost 43
+        STAVBA_VARIANTA = Varianta,
+        Kamen = Varianta,      // uzel, který nese přerušení z kalendáře varianty (kořen)
+        STAVEB_OBJEKT = Objekt,
+        C_TYP_CINNOSTI = Objekt, // razítko uzlu s typem 12
+        ZAKLADNI_DIL = Stavebni_dil,
+        Cinnost_D = HMG_Cinnost,
+        Delici_krok = Milnik,
+        ASPE_TYP_TECHNOLOGICKA_PAUZA = 493,
+        ASPE_TYP_PRERUSENI_PRACE = 494,
+        // používá klient (032, technologický model): činnosti, milníky a potřeby stromu TM
+        MS = Milnik,
+        Normal = Cinnost,
+        uzelTechCinnost = Cinnost,
+        uzelTechMilnik = Milnik,
+        uzelTechPotreba = Potreba,
+        GantKPodvazani = Potreba, // potřeba k podvázání
+        GantTpDodavky = 495,      // dodávka (činnost nebo potřeba typu 1)
+        SUMCINNOST = 496,         // souhrnná činnost
+        // jména, jimiž přehled výrobního plánu (033) rozlišuje své uzly: útvar (aktualizace a souhrn podle kódu útvaru,
+        // zobrazení po rocích) a zakázku (aktualizace, editor křivky podle kódu r_strom), objekt stavby (dodatky); Neurcen
+        // = bez typu (aktualizace všeho); ..._VE_STAVBE je starší jméno zakázky v uloženém stromu
+        UZEL_PROJEKT_INVESTORA = Varianta,
+        ZakUtvary = Varianta,
+        UZEL_ZAKAZKY = Stavba,
+        UZEL_PROJEKT_INVESTORA_VE_STAVBE = Stavba,
+        Projekt = Stavba,
+        ZakPomucka = Stavba,
+        UP = Stavba,
+        ZakStvDilcich = Objekt,
+        Neurcen = Nedefinovano,
+        // uložený stav stromu přehledu výrobního plánu (033, StromKonfigurace): útvar, zakázka, varianta (uzel zakázky), nic
+        AUT_TV_UTVAR_ST = UZEL_PROJEKT_INVESTORA,
+        AUT_TV_ZAKAZ_ST = UZEL_ZAKAZKY,
+        AUT_TV_VAR = UZEL_ZAKAZKY,
+        AUT_TV_DEF = Nedefinovano,
     }
 }

@@ -8,12 +8,12 @@ using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Data;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Threading;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
-using AspeClient.SdileneCtrls.VyberObjektu;
+using static AspeClient.SdileneCtrls.VyberObjektu;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 
