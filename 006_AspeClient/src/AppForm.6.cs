@@ -573,24 +573,7 @@ namespace AspeClient
         {
 
             if (jeWPF == true)
-            {
-                //hledání wpf
-                this.elementHost_hledaniWPF = new System.Windows.Forms.Integration.ElementHost();
-                this.hledWPF = new modulDMS.ucHledani();
-                this.elementHost_hledaniWPF.Size = new System.Drawing.Size((int)this.hledWPF.Width, (int)this.hledWPF.Height);
-                this.elementHost_hledaniWPF.Anchor = (AnchorStyles.Right | AnchorStyles.Top);
-
-                this.elementHost_hledaniWPF.Child = this.hledWPF;
-                if (!aspeControl1.Controls.Contains(elementHost_hledaniWPF))
-                {
-                    aspeControl1.Controls.Add(elementHost_hledaniWPF);
-                }
-                // The search box is anchored to the top right. It sits 104 px above aspeControl1
-                // and 14 px in from its right edge; the WinForms box uses an 8 px inset.
-                elementHost_hledaniWPF.Location = new System.Drawing.Point(aspeControl1.Right -14 - this.elementHost_hledaniWPF.Width, aspeControl1.Top - 104);
-                elementHost_hledaniWPF.BringToFront();
-
-            }
+                pridejVyhledavacWPF();
 
             if (jeWPF == false)
             {
@@ -617,6 +600,32 @@ namespace AspeClient
                 smazWPFHledani();
             }
             
+        }
+
+        /// <summary>
+        /// Hledání WPF (modulDMS.ucHledani) v ElementHost vpravo nahoře nad modulem; zvlášť, aby se WPF načetlo
+        /// až tady (Mono je nemá).
+        /// </summary>
+        private void pridejVyhledavacWPF()
+        {
+            //hledání wpf
+            var hostWPF = new System.Windows.Forms.Integration.ElementHost();
+            this.elementHost_hledaniWPF = hostWPF;
+            var hledaniWPF = new modulDMS.ucHledani();
+            this.hledWPF = hledaniWPF;
+            this.elementHost_hledaniWPF.Size = new System.Drawing.Size((int)hledaniWPF.Width, (int)hledaniWPF.Height);
+            this.elementHost_hledaniWPF.Anchor = (AnchorStyles.Right | AnchorStyles.Top);
+
+            hostWPF.Child = hledaniWPF;
+            if (!aspeControl1.Controls.Contains(elementHost_hledaniWPF))
+            {
+                aspeControl1.Controls.Add(elementHost_hledaniWPF);
+            }
+            // The search box is anchored to the top right. It sits 104 px above aspeControl1
+            // and 14 px in from its right edge; the WinForms box uses an 8 px inset.
+            elementHost_hledaniWPF.Location = new System.Drawing.Point(aspeControl1.Right -14 - this.elementHost_hledaniWPF.Width, aspeControl1.Top - 104);
+            elementHost_hledaniWPF.BringToFront();
+
         }
 
         private void smazWinFormHledani()

@@ -151,10 +151,10 @@ namespace AspeClient
                 // The Closed handlers set these fields back to null, so a later login opens fresh
                 // windows.
                 if (this.wpfWindowDMS != null)
-                    this.wpfWindowDMS.Close();
+                    zavriOknoWPF(this.wpfWindowDMS);
 
                 if (this.wpfWindowWF != null)
-                    this.wpfWindowWF.Close();
+                    zavriOknoWPF(this.wpfWindowWF);
 
                 this.but_DMS.Enabled = false;
                 this.butWF.Enabled = false;
@@ -697,6 +697,14 @@ namespace AspeClient
         }
 
         /// <summary>
+        /// Zavře okno WPF modulu DMS nebo workflow; zvlášť, aby se WPF načetlo až tady (Mono je nemá).
+        /// </summary>
+        private static void zavriOknoWPF(object okno)
+        {
+            ((System.Windows.Window)okno).Close();
+        }
+
+        /// <summary>
         /// Only one DMS window exists at a time. A second click activates it instead of opening
         /// another.
         /// </summary>
@@ -712,15 +720,16 @@ namespace AspeClient
             // field, so the next click creates a new window.
             if (this.wpfWindowDMS == null)
             {
-                this.wpfWindowDMS = new AspeWindow();
-                this.wpfWindowDMS.Closed += (ss, ee) =>
+                var oknoDMS = new AspeWindow();
+                this.wpfWindowDMS = oknoDMS;
+                oknoDMS.Closed += (ss, ee) =>
                 {
                     this.wpfWindowDMS = null;
                 };
                 // Lets the modeless WPF window receive keyboard input while it runs under the
                 // Windows Forms message loop.
-                System.Windows.Forms.Integration.ElementHost.EnableModelessKeyboardInterop(this.wpfWindowDMS);
-                var modulDMSControl = new modulDMS.wpfModulDMSControl(this.wpfWindowDMS);
+                System.Windows.Forms.Integration.ElementHost.EnableModelessKeyboardInterop(oknoDMS);
+                var modulDMSControl = new modulDMS.wpfModulDMSControl(oknoDMS);
                 // Licensed() only checks the right to the module. PrihlaseniLicenceModulu takes an
                 // actual licence, and the main window is shown only if that succeeds.
                 if (modulDMS.wpfModulDMSControl.PrihlaseniLicenceModulu())
@@ -732,7 +741,7 @@ namespace AspeClient
                     MessageBox.Show("Nemáte dostupnou licenci pro přístup do modulu DMS", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
-                this.wpfWindowDMS.Activate();
+                ((AspeWindow)this.wpfWindowDMS).Activate();
         }
 
         /// <summary>
@@ -751,13 +760,14 @@ namespace AspeClient
             {
                 if (modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne)
                 {
-                    this.wpfWindowWF = new AspeWindow();
-                    this.wpfWindowWF.Closed += (ss, ee) =>
+                    var oknoWF = new AspeWindow();
+                    this.wpfWindowWF = oknoWF;
+                    oknoWF.Closed += (ss, ee) =>
                     {
                         this.wpfWindowWF = null;
                     };
-                    System.Windows.Forms.Integration.ElementHost.EnableModelessKeyboardInterop(this.wpfWindowWF);
-                    var modulWFControl = new modulWorkflow.modulWorkflowControl(this.wpfWindowWF);
+                    System.Windows.Forms.Integration.ElementHost.EnableModelessKeyboardInterop(oknoWF);
+                    var modulWFControl = new modulWorkflow.modulWorkflowControl(oknoWF);
                     if (modulWorkflow.modulWorkflowControl.PrihlaseniLicenceModulu())
                     {
                         if (modulWFControl.HlavniWindow != null)
@@ -770,7 +780,7 @@ namespace AspeClient
                     MessageBox.Show("Nemáte oprávnění spravovat ani zpracovávat workflow.", "Aspe");
             }
             else
-                this.wpfWindowWF.Activate();
+                ((AspeWindow)this.wpfWindowWF).Activate();
         }
 
         private void financniZdrojeToolStripMenuItem_Click(object sender, EventArgs e)

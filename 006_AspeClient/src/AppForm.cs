@@ -163,12 +163,14 @@ namespace AspeClient
     private Panel panel2;
     private Panel panel3;
     private Panel panel4;
-    private modulDMS.ucHledani hledWPF;
-    private ElementHost elementHost_hledaniWPF;
+    // WPF (modulDMS.ucHledani v ElementHost, okna WpfAspeControls.AspeWindow) je v polích pod typy, které Mono
+    // načte i bez PresentationFramework a WindowsFormsIntegration: WPF typy se načtou až v metodách, které okna tvoří
+    private object hledWPF;
+    private Control elementHost_hledaniWPF;
     /// <summary>
     /// WPF modulu DMS
     /// </summary>
-    private WpfAspeControls.AspeWindow wpfWindowDMS;
+    private object wpfWindowDMS;
     private C1CommandMenu c1comTiskOblibene;
     private C1CommandLink c1CommandLink5;
     private SdileneCtrls.MenuControl.MenuButton menuButtonTiskOblibene;
@@ -176,7 +178,7 @@ namespace AspeClient
     /// <summary>
     /// WPF modulu WF
     /// </summary>
-    private WpfAspeControls.AspeWindow wpfWindowWF;
+    private object wpfWindowWF;
 
     private MenuStrip menuStrip1;
     private ToolStripMenuItem ciselnikyToolStripMenuItem;
