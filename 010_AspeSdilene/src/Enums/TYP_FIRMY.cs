@@ -19,12 +19,25 @@ namespace AspeSdilene.Enums
         Firma = 10,
         PRODEJCE = 11,
         Proizvodni = 12,
-        TFZHOTOVITEL = 13,
+        TFZHOTOVITEL = ZHOTOVITEL,
         TF_BEZ_TYPU = 14,
-        TF_INVESTOR = 15,
+        TF_INVESTOR = Investor,
         TypFirmyDodavatelSubdod = 16,
         Zhotovitel = ZHOTOVITEL,
         // používá klient (030, souhrnný rozpočet: firmy ContiS vynechávají stránku chyb průvodce KL)
         ContiS = 17,
+        // používá klient (037, sestavy: hlavička podle role firmy uživatele)
+        FIRMA_INVESTOR = Investor,
+        FirmaObjednatele = Investor,
+        FirmaInvestor = Investor,
+        firmaInvestorska = Investor,
+        Objednatel = Investor,
+        FIRMA_DODAVATEL = Dodavatel,
+        TypDodavatel = Dodavatel,
+        dodavatel = Dodavatel,
+        ZhotovitelStavby = ZHOTOVITEL,
+        Subdodavatel = SUBDODAVATEL,
+        TypProjektant = Projektant,
+        Verejny = 600, // veřejný zadavatel (037, ObecneFce: krycí listy)
     }
 }
