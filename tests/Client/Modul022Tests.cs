@@ -1,5 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
 using AspeClient.modulWorkflow.BussinesObjekty;
 using AspeServer.Interface.SharedDTO;
 using AspeSdilene.Enums;
@@ -60,6 +62,17 @@ namespace AspeTests.Client
             uloha.Nazev = "Kontrola";
 
             Assert.Equal(StavObjektu.New, uloha.Stav);
+        }
+
+        [Fact]
+        public void HlavniOknoSModulyDmsAWorkflowSeNacteBezWpf()
+        {
+            // Mono nemá WPF: pole hlavního okna pro hledání a okna DMS a workflow nesmějí mít typ WPF,
+            // jinak se AppForm nenačte a klient nenaběhne.
+            var pole = typeof(AspeClient.AppForm).GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.Contains(pole, f => f.Name == "wpfWindowDMS");
+            Assert.All(pole, f => Assert.NotNull(f.FieldType.FullName));
         }
 
         [Fact]
