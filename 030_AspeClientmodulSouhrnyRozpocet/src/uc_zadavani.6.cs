@@ -29,7 +29,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 
       frmCisSR frmCisSRBase = new frmCisSR();
       ((modulCiselniky.pgs.pgsCisBs)frmCisSRBase.pgsCisSR1).SetCheckableGrid = true;
-      frmCisSRBase.pgsCisSR1.ZobrazeniInvDod = SR.enumZobrazeniInvDod.zsr;
+      frmCisSRBase.pgsCisSR1.ZobrazeniInvDod = AspeClient.modulCiselniky.KV_SR.SR.enumZobrazeniInvDod.zsr;
       if (_hlavni._invRozpocet != null)
       {
         ((modulCiselniky.pgs.pgsCisBs)frmCisSRBase.pgsCisSR1).KodVety = (int)_hlavni._invRozpocet[0];

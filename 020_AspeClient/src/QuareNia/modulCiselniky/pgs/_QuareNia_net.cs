@@ -346,7 +346,9 @@ namespace AspeClient.modulCiselniky.KV_SR.SR
 	using SdileneCtrls;
 	using System.Data.SqlClient;
 
-    public enum enumZobrazeniInvDod { Dod, Inv, InvPotr, InvDodavka = Inv };
+    public enum enumZobrazeniInvDod { Dod, Inv, InvPotr, InvDodavka = Inv,
+        // names under which the group budget (030) asks for the investors' matrices and types
+        Investicni = Inv, pouzePodnebeInvestory = Inv, zsr = Inv };
 }
 namespace AspeClient.modulCiselniky.ucCis {
     using System;
