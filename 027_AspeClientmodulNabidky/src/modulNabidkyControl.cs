@@ -13,8 +13,6 @@ using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1TrueDBGrid;
 using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
-using ASPE_C = AspeClient.Tools.AspeClientTool;
-using ASPE_S = AspeServer.AspeServerTool;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
