@@ -19,6 +19,7 @@ using AspeSdilene.Enums;
 using System.Linq;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.Enums;
+using SaveResultEnum = Aldemex.Dms.Shared.Enums.SaveResult;
 using Aldemex.Dms.Shared;
 namespace AspeClient.modulNabidky
 {

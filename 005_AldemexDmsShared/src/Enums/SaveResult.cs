@@ -27,5 +27,7 @@ namespace Aldemex.Dms.Shared.Enums
 		UnknownError = UnspecifiedError,
 		Fail = UnspecifiedError,
 		SaveError = UnspecifiedError,
+		// the offers (027) name it so when linking documents
+		UnexpectedExceptionOccurred = UnspecifiedError,
 	}
 }
