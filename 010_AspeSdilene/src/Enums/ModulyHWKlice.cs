@@ -28,6 +28,7 @@ namespace AspeSdilene.Enums
         // names under which the modules ask for their licence
         MODUL_INVESTICNI_ZAMER = InvesticniZamer,
         ModulMonitoring = Monitoring,
-        SouhrnnyRozpocet = SouhrnyRozpocet
+        SouhrnnyRozpocet = SouhrnyRozpocet,
+        Controlling = Controling
     }
 }
