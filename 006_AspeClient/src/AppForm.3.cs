@@ -36,9 +36,7 @@ using AspeClient.modulRealizace;
 #if MODUL_CISELNIKY // until module CISELNIKY is in the build
 using AspeClient.modulCiselniky;
 #endif
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
-#endif
 #if MODUL_HGM // until module HGM is in the build
 using AspeClient.modulHGM;
 #endif
@@ -52,9 +50,7 @@ using AspeClient.modulSouhrnyRozpocet;
 using AspeClient.modulMonitoring;
 #endif
 using System.Security.Permissions;
-#if MODUL_DMS // until module DMS is in the build
 using AspeClient.modulDMS;
-#endif
 
 namespace AspeClient
 {
@@ -368,19 +364,15 @@ namespace AspeClient
                     admToolStripMenuItem.Enabled = true;
                     nastaveniToolStripMenuItem.Enabled = true;
                     btDZ.Enabled = true;
-#if MODUL_DMS // until module DMS is in the build
                     if (wpfModulDMSControl.Licensed())
                     {
                         but_DMS.Enabled = true;
                     }
-#endif
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                     if (modulWorkflowControl.Licensed())
                     {
-                        butWF.Enabled = modulWorkflowControl.PravaUzivatele != PravaUzivatele.Zakazan;
+                        butWF.Enabled = modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne;
                     }
                     else
-#endif
                     {
                         butWF.Enabled = false;
                     }

@@ -7,16 +7,13 @@ using C1.Win.C1Command;
 using System.Linq;
 using System.Runtime.InteropServices;
 using AspeClient.Tools;
+using WpfAspeControls;
 using System.Xml.Serialization;
 #if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.SdileneCtrls.PS.Vzorce;
 #endif
-#if MODUL_DMS // until module DMS is in the build
 using AspeClient.modulDMS;
-#endif
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
 using AspeClient.modulWorkflow;
-#endif
 
 
 namespace AspeClient
@@ -125,18 +122,14 @@ namespace AspeClient
 
                 // DMS is only ever enabled here. If it is unlicensed, the button keeps its current
                 // state.
-#if MODUL_DMS // until module DMS is in the build
                 if (modulDMS.wpfModulDMSControl.Licensed())
                     this.but_DMS.Enabled = true;
-#endif
 
                 // Workflow also needs a user role other than Zadne. Without a licence the button
                 // is always disabled.
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (modulWorkflowControl.Licensed())
                     this.butWF.Enabled = modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne;
                 else
-#endif
                     butWF.Enabled = false;
 
                 this.PripojitServer(false);
@@ -157,15 +150,11 @@ namespace AspeClient
 
                 // The Closed handlers set these fields back to null, so a later login opens fresh
                 // windows.
-#if MODUL_DMS // until module DMS is in the build
                 if (this.wpfWindowDMS != null)
                     this.wpfWindowDMS.Close();
-#endif
 
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
                 if (this.wpfWindowWF != null)
                     this.wpfWindowWF.Close();
-#endif
 
                 this.but_DMS.Enabled = false;
                 this.butWF.Enabled = false;
@@ -713,7 +702,6 @@ namespace AspeClient
         /// </summary>
         private void but_DMS_Click(object sender, EventArgs e)
         {
-#if MODUL_DMS // until module DMS is in the build
             if (!modulDMS.wpfModulDMSControl.Licensed())
             {
                 MessageBox.Show("Nemáte licenci pro přístup do modulu DMS", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -745,7 +733,6 @@ namespace AspeClient
             }
             else
                 this.wpfWindowDMS.Activate();
-#endif
         }
 
         /// <summary>
@@ -754,7 +741,6 @@ namespace AspeClient
         /// </summary>
         private void butWF_Click(object sender, EventArgs e)
         {
-#if MODUL_WORKFLOW // until module WORKFLOW is in the build
             if (!modulWorkflowControl.Licensed())
             {
                 MessageBox.Show("Nemáte licenci pro přístup do modulu Workflow", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -763,7 +749,7 @@ namespace AspeClient
 
             if (this.wpfWindowWF == null)
             {
-                if (modulWorkflowControl.PravaUzivatele != PomocneEnumy.Role.Zadne)
+                if (modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne)
                 {
                     this.wpfWindowWF = new AspeWindow();
                     this.wpfWindowWF.Closed += (ss, ee) =>
@@ -785,7 +771,6 @@ namespace AspeClient
             }
             else
                 this.wpfWindowWF.Activate();
-#endif
         }
 
         private void financniZdrojeToolStripMenuItem_Click(object sender, EventArgs e)

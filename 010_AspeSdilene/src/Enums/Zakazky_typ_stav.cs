@@ -5,6 +5,9 @@ namespace AspeSdilene.Enums
         Mozna = 0,
         Provadena = 1,
         Dokoncena = 2,
+        // používá klient (037, MenuTisk: sestavy útvarů pro zakázku, která se připravuje nebo provádí)
+        PRIPRAVOVANA = Mozna,
+        ROZPRACOVANA = Provadena,
         Neziskana = 3,
         // používá server (009, 012)
         Cerpana = 4,
@@ -13,5 +16,9 @@ namespace AspeSdilene.Enums
         CRMPridelen = Mozna,
         Realizace = Provadena,
         Nezvolena = Neziskana,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Uzavrena = 7,
+        ZD = 8,
+        zak = 9,
     }
 }

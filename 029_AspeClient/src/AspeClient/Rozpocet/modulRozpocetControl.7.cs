@@ -8,12 +8,12 @@ using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
-using AspeClient.Rozpocet.ucKalkulace;
+using static AspeClient.Rozpocet.ucKalkulace;
 using AspeClient.Rozpocet.CasovaOsa;
 using AspeClient.modulAspe;
-using AspeClient.modulDatoveZakladny;
+using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
-using AspeClient.Tools.Tisk;
+using static AspeClient.Tools.Tisk;
 using AspeClient.modulDMS;
 using AspeClient.modulRealizace;
 
@@ -28,6 +28,7 @@ using AspeServer.Interface;
 
 using C1.Win.C1TrueDBGrid;
 
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 namespace AspeClient.Rozpocet
 {
   public partial class modulRozpocetControl : AspeControl, IAspeModul
