@@ -31,6 +31,7 @@ namespace AspeSdilene.Enums
         MODUL_INVESTICNI_ZAMER = InvesticniZamer,
         ModulMonitoring = Monitoring,
         SouhrnnyRozpocet = SouhrnyRozpocet,
-        AspeNabidky = VyhodnoceniNabidek
+        AspeNabidky = VyhodnoceniNabidek,
+        Controlling = Controling
     }
 }
