@@ -8,19 +8,19 @@ namespace AspeSdilene.Enums
         Smazany = 3,
         // používá server (009, 012)
         BeznaPolozka = 4,
-        Deleted = 5,
+        Deleted = Smazany,
         NEZMENEN = 6,
         NOVY = Novy,
-        New = 7,
+        New = Novy,
         Perzistentni = 8,
         UPRAVEN = 9,
-        Updated = 10,
+        Updated = Zmeneny,
         // používá server (009, 012)
-        EDITOVANY = 11,
+        EDITOVANY = Zmeneny,
         NEZMENENY = 12,
         SMAZANY = Smazany,
         // jména, kterými stav DTO čte a nastavuje klient workflow (034) a DMS (022); server ukládá
-        // jen New, Updated a Deleted (UniDataHelper.CreateXmlFromDto) a načtené DTO mají BeznaPolozka
+        // nové, změněné a smazané (UniDataHelper.CreateXmlFromDto) a načtené DTO mají BeznaPolozka
         Hotov = BeznaPolozka,
         Nacten = BeznaPolozka,
         Ok = BeznaPolozka,
