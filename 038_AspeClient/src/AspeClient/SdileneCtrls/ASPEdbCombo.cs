@@ -83,6 +83,14 @@ namespace AspeClient.SdileneCtrls
             }
         }
 
+        /// <summary>Hodnota vybraného řádku tak, jak je v tabulce; DBNull, když není vybrán žádný.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object VybranaHodnotaIDBNUll
+        {
+            get { return SelectedIndex < 0 || SelectedValue == null ? DBNull.Value : SelectedValue; }
+        }
+
         /// <summary>Vybere první řádek, jehož sloupec pole má danou hodnotu (jinak nic).</summary>
         public void ZvolPodlePoleVTab(string pole, object hodnota)
         {
