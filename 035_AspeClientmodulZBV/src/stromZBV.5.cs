@@ -7,7 +7,6 @@ using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
 using AspeServer.Interface;
 using AspeClient.Rozpocet;
-using AspeClient.Rozpocet.Feeder;
 using System.Drawing;
 using AspeClient.modulRealizace;
 using AspeSdilene.Enums;
@@ -15,7 +14,6 @@ using AspeSdilene;
 using System.Collections;
 using System.Data;
 using System.Threading;
-using AspeClient.Rozpocet.Op;
 using System.Text.RegularExpressions;
 using NodeType = AspeSdilene.Enums.TYP_UZLU;
 

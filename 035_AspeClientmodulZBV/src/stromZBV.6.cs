@@ -10,12 +10,8 @@ using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
 using AspeSdilene;
-using AspeSdilene.Sdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Sdilene.Konfigurace ;
 using AspeServer;
-using ZBV = DotNetSkladovka.ZBV;
-using ZBVnove = AspeClient.modulZBV.ZBVnove;
 using AspeClient.Rozpocet;
 using NodeType = AspeSdilene.Enums.TYP_UZLU;
 

@@ -9,22 +9,13 @@ using AspeClient.Tools;
 using AspeClient.Rozpocet;
 using AspeClient.modulRealizace;
 using AspeClient.modulRealizace.Dodatky;
-using AspeClient.modulRealizace.TableRealizace;
 using AspeClient.modulRozpocet;
-using AspeClient.modulZBV.TableZBV;
-using AspeClient.modulAspe.Tables;
 using AspeClient.modulAspe;
-using AspeClient.modulZBV.Sdilene;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Collections;
-using AspeClient.modulAspe.ViewForms.SdileneDialogy;
-using ClientDmsExtensions;
-using AspeClient.modulAspe.SdileneKomponenty;
 
-using AspeShared.DmsDocuments;
-using Aldemex.Dms.Shared.Services;
 using AspeClient.modulAspe.Komponenty;
 using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
