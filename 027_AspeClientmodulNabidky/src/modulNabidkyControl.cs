@@ -292,7 +292,7 @@ namespace AspeClient.modulNabidky
                 // Parent must implement IZakazka. Otherwise the cast or the call throws. There is
                 // only a setter; assigning the box also fills its text.
                 textBoxNazevZakazky = value;
-                ((TextBox)textBoxNazevZakazky).Text = ((IZakazka)(_var.Parent)).VratPopisUzlu();
+                textBoxNazevZakazky.Text = ((IZakazka)(_var.Parent)).VratPopisUzlu();
             }
         }
 
