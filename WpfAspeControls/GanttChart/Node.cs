@@ -118,7 +118,7 @@ namespace WpfAspeControls.GanttChart
         public bool HasPolozky { get { return KodPotreby != null && KodPotreby.Count > 0; } }
         public bool IsMilestone { get { return TypUzlu == TYP_UZLU.Milnik; } }
         public bool IsNotMilestone { get { return !IsMilestone; } }
-        public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost; } }
+        public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost || TypUzlu == TYP_UZLU.HMG_Cinnost; } }
         /// <summary>Uzel bez podřízených (list stromu).</summary>
         public bool IsLast { get { return !HasChildren; } }
 
@@ -255,6 +255,8 @@ namespace WpfAspeControls.GanttChart
         public int Kod { get; set; }
         public int StartNodeKodRStrom { get; set; }
         public int EndNodeKodRStrom { get; set; }
+        /// <summary>Kód r_strom předchůdce (jak ho vede seznam vazeb uzlu, VazbyTM.KodRstrom).</summary>
+        public int KodRStrom { get { return StartNodeKodRStrom; } }
         public TYP_UZLU StartNodeTyp { get; set; }
         public TYP_UZLU EndNodeTyp { get; set; }
         public DependencyTypes DependencyType { get; set; }

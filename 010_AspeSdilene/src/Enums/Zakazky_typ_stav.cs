@@ -12,5 +12,13 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         Cerpana = 4,
         _zpracovavana = 5,
+        // jména, jimiž přehled výrobního plánu (033, ucPrehled) filtruje zakázky: možné (cbMozne), prováděné (cbProvadene), nezískané (nikdy)
+        CRMPridelen = Mozna,
+        Realizace = Provadena,
+        Nezvolena = Neziskana,
+        // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Uzavrena = 7,
+        ZD = 8,
+        zak = 9,
     }
 }

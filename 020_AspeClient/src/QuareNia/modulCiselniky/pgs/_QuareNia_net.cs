@@ -333,7 +333,14 @@ namespace AspeClient.modulCiselniky
         CisMonitoring,
         CisIsprofond,
         CisCZCC,
-        CisSKP
+        CisSKP,
+        // správce (031): výběr adresáře nové databáze, souboru zálohy a útvaru
+        FOLDER,
+        Zaloha,
+        Utvary = CisUtvary,
+        // dodavatelé subdodávek výrobního plánu (033, ucSubdodavky): interní jsou útvary (typ_pkv 4, c_utvary), externí partneři (typ_pkv 3, c_partneri)
+        InterniSubdodavatel = CisUtvary,
+        ExterniSubdodavatel = CisPartneri
     }
 }
 namespace AspeClient.modulCiselniky.KV_SR.SR
