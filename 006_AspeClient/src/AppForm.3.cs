@@ -364,13 +364,13 @@ namespace AspeClient
                     admToolStripMenuItem.Enabled = true;
                     nastaveniToolStripMenuItem.Enabled = true;
                     btDZ.Enabled = true;
-                    if (wpfModulDMSControl.Licensed())
+                    if (licenceDMS())
                     {
                         but_DMS.Enabled = true;
                     }
-                    if (modulWorkflowControl.Licensed())
+                    if (licenceWorkflow())
                     {
-                        butWF.Enabled = modulWorkflowControl.PravaUzivatele != modulWorkflow.PomocneEnumy.Role.Zadne;
+                        butWF.Enabled = pravaWorkflow() != modulWorkflow.PomocneEnumy.Role.Zadne;
                     }
                     else
                     {

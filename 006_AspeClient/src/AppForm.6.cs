@@ -603,6 +603,14 @@ namespace AspeClient
         }
 
         /// <summary>
+        /// Licence a práva modulů DMS a workflow (jejich ovládací prvky jsou WPF): ve vlastních metodách, aby se
+        /// WPF načetlo až při volání, ne už s metodou, která je volá (Mono je nemá).
+        /// </summary>
+        private static bool licenceDMS() { return modulDMS.wpfModulDMSControl.Licensed(); }
+        private static bool licenceWorkflow() { return modulWorkflow.modulWorkflowControl.Licensed(); }
+        private static modulWorkflow.PomocneEnumy.Role pravaWorkflow() { return modulWorkflow.modulWorkflowControl.PravaUzivatele; }
+
+        /// <summary>
         /// Hledání WPF (modulDMS.ucHledani) v ElementHost vpravo nahoře nad modulem; zvlášť, aby se WPF načetlo
         /// až tady (Mono je nemá).
         /// </summary>

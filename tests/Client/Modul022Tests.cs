@@ -73,6 +73,11 @@ namespace AspeTests.Client
 
             Assert.Contains(pole, f => f.Name == "wpfWindowDMS");
             Assert.All(pole, f => Assert.NotNull(f.FieldType.FullName));
+            // konstruktor okna nastavuje ServerPripojen: jeho setter se musí přeložit bez tříd WPF
+            // (na okně bez prvků skončí jinou chybou, ne nenačteným PresentationFramework)
+            object okno = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AspeClient.AppForm));
+            Exception chyba = Record.Exception(() => typeof(AspeClient.AppForm).GetProperty("ServerPripojen").SetValue(okno, false));
+            Assert.IsNotType<System.IO.FileNotFoundException>(chyba?.InnerException);
         }
 
         [Fact]
