@@ -13,9 +13,7 @@ using System.Globalization;
 
 using MathExpr;
 
-using AspeClient.modulAspe.UzitecneTridy.entity;
 using AspeClient.modulAspe.UzitecneTridy.cache;
-using AspeClient.modulAspe.UzitecneTridy.business;
 using AspeServer.Interface;
 
 

@@ -14,7 +14,7 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 using UtilityLibrary;
 

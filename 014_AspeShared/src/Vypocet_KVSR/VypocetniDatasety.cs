@@ -281,6 +281,33 @@ namespace AspeShared.Vypocet_KVSR.KV
 namespace AspeShared.Vypocet_KVSR.SR
 {
     /// <summary>
+    /// Aktualni ceny radku SR (kod, OC_mena, OC, NC, Zaklad1-3) pro zobrazeni stromu SR na klientu
+    /// (SR_Control.AktualizujCeny porovnava radky podle kod).
+    /// </summary>
+    [Serializable]
+    public class SR_Dataset : TypovanyDataSet
+    {
+        public SR_Dataset() { }
+
+        protected SR_Dataset(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+        protected override void VytvorTabulky()
+        {
+            DataSetName = "SR_Dataset";
+            DataTable ceny = new DataTable("CENY");
+            ceny.Columns.Add("kod", typeof(int));
+            foreach (string sloupec in new string[] { "OC_mena", "OC", "NC", "Zaklad1", "Zaklad2", "Zaklad3" })
+                ceny.Columns.Add(sloupec, typeof(decimal)).DefaultValue = 0m;
+            Tables.Add(ceny);
+        }
+
+        public DataTable CENY
+        {
+            get { return Tables["CENY"]; }
+        }
+    }
+
+    /// <summary>
     /// Vypocetni dataset souhrnneho rozpoctu: POL (radky SR, klic kod) se stromem pres k_predch,
     /// hodnotami oc, nc, oc_mena a zaklady 1-3, vzorce r_sr_vzorce a koeficienty r_sr_koef.
     /// </summary>

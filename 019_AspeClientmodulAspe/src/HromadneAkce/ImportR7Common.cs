@@ -13,7 +13,7 @@ using AspeSdilene.AspeEx;
 using Aldemex.Dms.Shared;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 

@@ -21,6 +21,7 @@ namespace AspeClient.modulAspe.HromadneAkce
     using AspeClient.modulAspeII;
     using AspeClient.modulAspeII.SoupisPraci;
     using AspeSdilene;
+    using StringResource = AspeClient.modulAspe.StringResource;
     using AspeClient.modulCiselniky;
     using AspeClient.Tools.Security;
     using AspeClient.Tools.WordMerge;

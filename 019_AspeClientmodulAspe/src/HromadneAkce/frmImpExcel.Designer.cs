@@ -5,7 +5,6 @@ namespace AspeClient.modulAspe.HromadneAkce
         /// <summary>
         /// Wymaga zmiennej projektanta.
         /// </summary>
-        private System.ComponentModel.IContainer components;
 
         #region Kod generowany przez Projektanta formularzy systemu Windows
 

@@ -15,7 +15,7 @@ using System.Reflection;
 using System.Security.Cryptography;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.modulCiselniky;

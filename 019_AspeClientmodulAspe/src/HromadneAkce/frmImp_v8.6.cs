@@ -9,7 +9,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 	using AspeClient.SdileneCtrls.Lists;
 	using AspeClient.SdileneCtrls.TextBoxs;
 	using AspeClient.Tools;
-	using AspeClient.Tools.SdileneObjekty;
+	using static AspeClient.Tools.SdileneObjekty;
 	using AspeClient.modulAspe.ImportRozpoctu.iA8;
 	using System.Windows.Forms;
 	using C1.Win.C1FlexGrid;

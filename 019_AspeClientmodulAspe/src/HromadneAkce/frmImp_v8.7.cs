@@ -22,7 +22,7 @@ using AspeClient.Reporty.Vystupy;
 using AspeClient.Reporty.RUZ;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.DownloadSSCP;
 using AspeClient.SdileneCtrls;
 

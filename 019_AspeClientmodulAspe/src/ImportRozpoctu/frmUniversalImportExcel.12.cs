@@ -22,48 +22,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 {
     public partial class frmUniversalImportExcel : AspeClient.Tools.AspeBaseForm
     {
-        private bool th_end = false;
-        private string hlaska_progressu;
-        private AspeClient.SdileneCtrls.Forms.MsgTextBox msg;
-        private List<string> zprava;
-        private bool Ulozit = false;
-        private bool nesparPol = false;
-        private bool nalezenaKritickaChyba = false;
-        private bool nalezenoVarovani = false;
-        private DataGridView dataGridViewSablony;
-        private GridDesktop gridDesktop1;
-        private GridDesktop gridDesktop2;
-        private Panel panel4;
-        private Tools.mySplitter mySplitter2;
-        private Panel panel3;
-        private AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox chbGridVyslednyExcel;
-        private DataGridView dataGridViewPolozka;
-        private DataGridView dataGridViewSesity;
-        private C1.Win.C1TrueDBGrid.C1TrueDBGrid c1TrueDBGrid1;
         // tyto promenne se plni v metode zapisuSDPol
-        private int startRowCol = 0;
-        private int endRowCol = 0;
-        private string nazevNoveSablony = "";
-        private DataTable DtMapaTypuRadku;
-        private DataTable dtKontrola;
-        private ArrayList  pametSloupceObjekt;
-        private ArrayList  pametSloupceSD;
-        private ArrayList pametSloupcePolozka;
-        private ArrayList pametStartEndRowColVV;
         // pro zapisovani do sablony
-        private ArrayList MatriceObjekt;
-        private ArrayList MatriceObjekt1;
-        private ArrayList MatriceObjekt2;
-        private ArrayList MatriceObjekt3;
-        private ArrayList MatriceObjekt4;
-        private ArrayList MatriceStavebniDil;
-        private ArrayList MatricePolozka;
-        private ArrayList MatriceNavazujiciPolozka;
-        private ArrayList MatricePopisPol;
-        private ArrayList MatriceVykazVymer;
-        private ArrayList MatriceTechSpecifikace;
-        private ArrayList pametMaxRadek;
-        private DataTable DtSablony;
 
         private void dataGridViewPolozka_CellClick(object sender, DataGridViewCellEventArgs e)
         {

@@ -24,7 +24,7 @@ using Aspe.Server.Shared.DataClass;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
 using ICSharpCode.SharpZipLib.Zip;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1TrueDBGrid.Util;
 using AspeClient.Modules.FormulaEditor;
@@ -89,7 +89,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             drKontrola[0] = 2;
                             drKontrola[1] = list;
                             drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                            drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                            drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                             drKontrola[4] = 0;
                             drKontrola[5] = StringResource.GetString("strUIKontrolaChybiSloupecZnackaObjektu");
                             dtKontrola.Rows.Add(drKontrola);
@@ -104,7 +104,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             drKontrola[0] = 2;
                             drKontrola[1] = list;
                             drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                            drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                            drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                             drKontrola[4] = 0;
                             drKontrola[5] = StringResource.GetString("strUIKontrolaChybiSloupecZnackaSD");
                             dtKontrola.Rows.Add(drKontrola);
@@ -123,7 +123,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             drKontrola[0] = 2;
                             drKontrola[1] = list;
                             drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                            drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                            drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                             drKontrola[4] = 0;
                             drKontrola[5] = StringResource.GetString("strUIKontrolaChybiSloupecZnackaP");
                             dtKontrola.Rows.Add(drKontrola);
@@ -149,14 +149,14 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                 // 1-based by adding 1. For example, grid row 4 with code column
                                 // "B" reads cell "B5". A null Value and a value that trims to ""
                                 // are both treated as missing.
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value == null || base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value.ToString().Trim() == "")
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value == null || this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value.ToString().Trim() == "")
                                 {
                                     nalezenaKritickaChyba = true;
                                     DataRow drKontrola = dtKontrola.NewRow();
                                     drKontrola[0] = 3;
                                     drKontrola[1] = list;
                                     drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                                    drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                                    drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                                     drKontrola[4] = row + 1;
                                     drKontrola[5] = StringResource.GetString("strUIKontrolaChybiZnackaObjektu");
                                     dtKontrola.Rows.Add(drKontrola);
@@ -165,14 +165,14 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                             if (DtMapaTypuRadku.Select("radek = " + row + " AND list = " + list)[0]["typ"].ToString().Trim() == "SD" && this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() != "")
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value == null || base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value.ToString().Trim() == "")
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value == null || this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (row + 1)].Value.ToString().Trim() == "")
                                 {
                                     nalezenaKritickaChyba = true;
                                     DataRow drKontrola = dtKontrola.NewRow();
                                     drKontrola[0] = 3;
                                     drKontrola[1] = list;
                                     drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                                    drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                                    drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                                     drKontrola[4] = row + 1;
                                     drKontrola[5] = StringResource.GetString("strUIKontrolaChybiZnackaSD");
                                     dtKontrola.Rows.Add(drKontrola);
@@ -181,14 +181,14 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                             // Row-level item check. It applies only when the item code column is
                             // mapped and the code cell for that row is empty.
-                            if ((DtMapaTypuRadku.Select("radek = " + row + " AND list = " + list)[0]["typ"].ToString().Trim() == "P" || DtMapaTypuRadku.Select("radek = " + row + " AND list = " + list)[0]["typ"].ToString().Trim() == "PN") && this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (row + 1)].Value == null || base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (row + 1)].Value.ToString().Trim() == ""))
+                            if ((DtMapaTypuRadku.Select("radek = " + row + " AND list = " + list)[0]["typ"].ToString().Trim() == "P" || DtMapaTypuRadku.Select("radek = " + row + " AND list = " + list)[0]["typ"].ToString().Trim() == "PN") && this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (row + 1)].Value == null || this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (row + 1)].Value.ToString().Trim() == ""))
                             {
                                 nalezenaKritickaChyba = true;
                                 DataRow drKontrola = dtKontrola.NewRow();
                                 drKontrola[0] = 3;
                                 drKontrola[1] = list;
                                 drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                                drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                                drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                                 drKontrola[4] = row + 1;
                                 drKontrola[5] = StringResource.GetString("strUIKontrolaChybiZnackaP");
                                 dtKontrola.Rows.Add(drKontrola);
@@ -200,18 +200,18 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             // column holds text. Hidden columns are skipped, so data the user hid
                             // does not count. The break stops after the first filled cell, so each
                             // row gets at most one warning.
-                            for (int col = 0; col < base.gridDesktop1.Worksheets[list].ColumnsCount; col++)
+                            for (int col = 0; col < this.gridDesktop1.Worksheets[list].ColumnsCount; col++)
                             {
-                                if (!base.gridDesktop1.Worksheets[list].Columns[col].Hidden)
+                                if (!this.gridDesktop1.Worksheets[list].Columns[col].Hidden)
                                 {
-                                    if (base.gridDesktop1.Worksheets[list].Cells[row, col].Value != null && base.gridDesktop1.Worksheets[list].Cells[row, col].Value.ToString().Trim() != "")
+                                    if (this.gridDesktop1.Worksheets[list].Cells[row, col].Value != null && this.gridDesktop1.Worksheets[list].Cells[row, col].Value.ToString().Trim() != "")
                                     {
                                         nalezenoVarovani = true;
                                         DataRow drKontrola = dtKontrola.NewRow();
                                         drKontrola[0] = 0;
                                         drKontrola[1] = list;
                                         drKontrola[2] = StringResource.GetString("strUIKontrolaVarovani");
-                                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                                         drKontrola[4] = row + 1;
                                         drKontrola[5] = StringResource.GetString("strUIKontrolaChybiPrirazeniRadku");
                                         dtKontrola.Rows.Add(drKontrola);
@@ -410,18 +410,18 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                         urovenObjektu = 0;
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             // Object codes are cut to at most 15 characters after trimming, then
                             // trimmed again. For example, a 20-character code keeps its first 15
                             // characters.
-                            if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
+                            if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
                             }
                             else
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
 
                             // When code and name share one column, the text is split at the first
@@ -440,25 +440,25 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             cestaO0 = objektZNACKA;
                         }
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
                                 {
                                     // The name is everything after the first '-', trimmed. For
                                     // "SO01 - Budova", the '-' is at position 5, so the text from
                                     // position 6 is taken and trimmed to "Budova".
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
                                 }
                                 else
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                                 }
                             }
                             else
                             {
-                                objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
                         }
 
@@ -498,7 +498,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO1Chybi1urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -552,15 +552,15 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                         urovenObjektu = 1;
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
+                            if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
                             }
                             else
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
 
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
@@ -577,22 +577,22 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             cestaO1 = cestaO0 + "×" + objektZNACKA;
                         }
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
                                 }
                                 else
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                                 }
                             }
                             else
                             {
-                                objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
                         }
 
@@ -625,7 +625,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO2Chybi1a2urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -637,7 +637,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO2Chybi2urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -691,15 +691,15 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                         urovenObjektu = 2;
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
+                            if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
                             }
                             else
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
 
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
@@ -716,22 +716,22 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             cestaO2 = cestaO1 + "×" + objektZNACKA;
                         }
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
                                 }
                                 else
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                                 }
                             }
                             else
                             {
-                                objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
                         }
 
@@ -764,7 +764,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO3Chybi1a2a3urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -776,7 +776,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO3Chybi2a3urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -788,7 +788,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO3Chybi3urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -842,15 +842,15 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                         urovenObjektu = 3;
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
+                            if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
                             }
                             else
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
 
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
@@ -864,22 +864,22 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             cestaO3 = cestaO2 + "×" + objektZNACKA;
                         }
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
                                 }
                                 else
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                                 }
                             }
                             else
                             {
-                                objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
                         }
 
@@ -911,7 +911,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO4Chybi1a2a3a4urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -923,7 +923,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO4Chybi2a3a4urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -935,7 +935,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO4Chybi3a4urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -947,7 +947,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaO4Chybi4urovenO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1001,15 +1001,15 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                         urovenObjektu = 4;
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
+                            if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15)
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15).Trim();
                             }
                             else
                             {
-                                objektZNACKA = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektZNACKA = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
 
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
@@ -1023,22 +1023,22 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             cestaO4 = cestaO3 + "×" + objektZNACKA;
                         }
 
-                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             if (this.pametSloupceObjekt[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim())
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
                                 }
                                 else
                                 {
-                                    objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                    objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                                 }
                             }
                             else
                             {
-                                objektNAZEV = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                objektNAZEV = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceObjekt[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
                         }
 
@@ -1074,7 +1074,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaSDChybiO");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1142,17 +1142,17 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         newSD["kodObjekt"] = kodObjekt;
                         newSD["kodSD"] = kodSD;
 
-                        if (this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             // Section codes are shorter than object codes, at most 10 characters
                             // after trimming.
-                            if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 10)
+                            if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 10)
                             {
-                                newSD["znacka"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 10).Trim();
+                                newSD["znacka"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 10).Trim();
                             }
                             else
                             {
-                                newSD["znacka"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                newSD["znacka"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
 
                             // The same shared-column split as for objects. The code is cut to 10
@@ -1167,22 +1167,22 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             }
                         }
 
-                        if (this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             if (this.pametSloupceSD[list].ToString().Trim().Split(';')[0].ToString().Trim() == this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim())
                             {
-                                if (base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
+                                if (this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') != -1)
                                 {
-                                    newSD["nazev"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
+                                    newSD["nazev"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') + 1, this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length - this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().IndexOf('-') - 1).Trim();
                                 }
                                 else
                                 {
-                                    newSD["nazev"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                    newSD["nazev"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                                 }
                             }
                             else
                             {
-                                newSD["nazev"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                                newSD["nazev"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupceSD[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                             }
                         }
 
@@ -1206,7 +1206,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaPChybiSD");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1228,123 +1228,123 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         // get 0.
                         currentRowPol["kodSD"] = kodSD;
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             int porCislo = 0;
 
                             // If parsing fails, the order number stays 0. A text such as "1.0"
                             // becomes 0, not 1.
-                            Int32.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out porCislo);
+                            Int32.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[0].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out porCislo);
 
                             currentRowPol["por_cislo"] = porCislo;
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             // Item codes are cut to 15 characters, but unlike object codes there
                             // is no split at '-'.
-                            currentRowPol["znacka"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15 ? base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15) : base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["znacka"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 15 ? this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 15) : this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[1].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             // The variant is cut to 3 characters.
-                            currentRowPol["varianta"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 3 ? base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 3) : base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["varianta"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Length > 3 ? this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim().Substring(0, 3) : this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[2].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["nazev"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["nazev"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[3].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["mj"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["mj"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[4].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             decimal mnozstvi = 0;
                             // decimal.TryParse uses the current culture. A value written with the
                             // other decimal separator may fail to parse and is then stored as 0.
-                            decimal.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out mnozstvi);
+                            decimal.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[5].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out mnozstvi);
                             currentRowPol["mnozstvi"] = mnozstvi;
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             decimal naklCena = 0;
-                            decimal.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out naklCena);
+                            decimal.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[6].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out naklCena);
                             currentRowPol["nakl_cena"] = naklCena;
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             decimal procento = 0;
-                            decimal.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out procento);
+                            decimal.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[7].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out procento);
                             currentRowPol["procento"] = procento;
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             decimal jednCena = 0;
-                            decimal.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out jednCena);
+                            decimal.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[8].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out jednCena);
                             currentRowPol["jedn_cena"] = jednCena;
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["popis_anglicky"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["popis_anglicky"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[9].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
                         // The description column of the item row is used only if the sheet has no
                         // PP rows at all. Otherwise the description comes only from PP rows.
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() != "" && DtMapaTypuRadku.Select("list = '" + list.ToString().Trim() + "' AND typ = 'PP'").Length == 0 && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() != "" && DtMapaTypuRadku.Select("list = '" + list.ToString().Trim() + "' AND typ = 'PP'").Length == 0 && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["doplnujici_popis"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["doplnujici_popis"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[10].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["doplnujici_popis_anglcky"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["doplnujici_popis_anglcky"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[11].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             decimal jednHmot = 0;
-                            decimal.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out jednHmot);
+                            decimal.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[12].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out jednHmot);
                             currentRowPol["jedn_hmot"] = jednHmot;
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
                             decimal jednHmot = 0;
-                            decimal.TryParse(base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out jednHmot);
+                            decimal.TryParse(this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[13].ToString().Trim() + (radek + 1)].Value.ToString().Trim(), out jednHmot);
                             currentRowPol["jedn_hmot2"] = jednHmot;
                         }
 
                         // Same rule for the expression: it is taken from the item row only when
                         // the sheet has no VV rows.
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() != "" && DtMapaTypuRadku.Select("list = '" + list.ToString().Trim() + "' AND typ = 'VV'").Length == 0 && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() != "" && DtMapaTypuRadku.Select("list = '" + list.ToString().Trim() + "' AND typ = 'VV'").Length == 0 && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["vyraz"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["vyraz"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[14].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["vyraz2"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["vyraz2"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[15].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
                         // Same rule for the specification: it is taken from the item row only when
                         // the sheet has no TS rows.
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() != "" && DtMapaTypuRadku.Select("list = '" + list.ToString().Trim() + "' AND typ = 'TS'").Length == 0 && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() != "" && DtMapaTypuRadku.Select("list = '" + list.ToString().Trim() + "' AND typ = 'TS'").Length == 0 && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["specifikace"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["specifikace"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[16].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
-                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() + (radek + 1)].Value != null && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
+                        if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() + (radek + 1)].Value != null && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() + (radek + 1)].Value.ToString().Trim() != "")
                         {
-                            currentRowPol["cenova_soustava"] = base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
+                            currentRowPol["cenova_soustava"] = this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[17].ToString().Trim() + (radek + 1)].Value.ToString().Trim();
                         }
 
                         dtPolozkyZBV.Rows.Add(currentRowPol);
@@ -1352,7 +1352,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                     //Konec položky
                     //---------------------
-                    if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[18] != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[18].ToString().Trim() + (radek + 1)].Value != null || this.pametSloupcePolozka[list].ToString().Trim().Split(';')[19] != "" && base.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[19].ToString().Trim() + (radek + 1)].Value != null)
+                    if (this.pametSloupcePolozka[list].ToString().Trim().Split(';')[18] != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[18].ToString().Trim() + (radek + 1)].Value != null || this.pametSloupcePolozka[list].ToString().Trim().Split(';')[19] != "" && this.gridDesktop1.Worksheets[list].Cells[this.pametSloupcePolozka[list].ToString().Trim().Split(';')[19].ToString().Trim() + (radek + 1)].Value != null)
                     {
                         predchoziStav = 4;
                     }
@@ -1377,7 +1377,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaPNChybiSDaP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1389,7 +1389,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaPNChybiP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1401,7 +1401,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaNavPolPodMonDod");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1424,7 +1424,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaPPChybiSDaP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1436,7 +1436,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaPPChybiP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1459,7 +1459,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             }
                             // Each non-empty line ends with "\n". For example, two PP rows "a" and
                             // "b" give "a\nb\n". A null cell adds nothing, not even a line break.
-                            currentRowPol["doplnujici_popis"] = currentRowPol["doplnujici_popis"].ToString() + (base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[10] + radekS].Value == null ? "" : base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[10] + radekS].Value.ToString().Trim() + "\n");
+                            currentRowPol["doplnujici_popis"] = currentRowPol["doplnujici_popis"].ToString() + (this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[10] + radekS].Value == null ? "" : this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[10] + radekS].Value.ToString().Trim() + "\n");
                         }
                     }
                 }
@@ -1477,7 +1477,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaVVChybiSDaP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1489,7 +1489,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaVVChybiP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1520,7 +1520,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                             // range that starts or ends at column 0.
                             if (startRow == -1 || endRow == -1)
                             {
-                                currentRowPol["vyraz"] = currentRowPol["vyraz"].ToString() + (base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[14] + radekS].Value == null ? "" : base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[14] + radekS].Value.ToString().Trim() + "\n");
+                                currentRowPol["vyraz"] = currentRowPol["vyraz"].ToString() + (this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[14] + radekS].Value == null ? "" : this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[14] + radekS].Value.ToString().Trim() + "\n");
                             }
                             else
                             {
@@ -1534,7 +1534,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                 {
                                     // The cell is looked up again by its own A1 name. The value is
                                     // the same as Cells[radek, i].
-                                    currentValue += base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[radek, i].Name].Value == null ? "" : base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[radek, i].Name].Value.ToString().Trim() + " ";
+                                    currentValue += this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[radek, i].Name].Value == null ? "" : this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[radek, i].Name].Value.ToString().Trim() + " ";
                                 }
                                 currentRowPol["vyraz"] = currentRowPol["vyraz"].ToString() + currentValue + "\n";
                             }
@@ -1556,7 +1556,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaTSChybiSDaP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1568,7 +1568,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         drKontrola[0] = 0;
                         drKontrola[1] = list;
                         drKontrola[2] = StringResource.GetString("strUIKontrolaChyba");
-                        drKontrola[3] = base.gridDesktop1.Worksheets[list].Name;
+                        drKontrola[3] = this.gridDesktop1.Worksheets[list].Name;
                         drKontrola[4] = radek + 1;
                         drKontrola[5] = StringResource.GetString("strUIKontrolaTSChybiP");
                         dtKontrola.Rows.Add(drKontrola);
@@ -1586,7 +1586,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                 currentRowPol["specifikace"] = "";
                                 docasnySpec = false;
                             }
-                            currentRowPol["specifikace"] = currentRowPol["specifikace"].ToString() + (base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[16] + radekS].Value == null ? "" : base.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[16] + radekS].Value.ToString().Trim() + "\n");
+                            currentRowPol["specifikace"] = currentRowPol["specifikace"].ToString() + (this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[16] + radekS].Value == null ? "" : this.gridDesktop1.Worksheets[(int)drT["list"]].Cells[atributes[16] + radekS].Value.ToString().Trim() + "\n");
                         }
                     }
                 }

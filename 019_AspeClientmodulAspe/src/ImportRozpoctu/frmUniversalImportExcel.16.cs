@@ -746,23 +746,23 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                         if(gridDesktop1.Worksheets[_list].Cells[cisloBunky].Value != null)
                                         {
                                             String nazev = gridDesktop1.Worksheets[_list].Cells[cisloBunky].Value.ToString().TrimEnd().TrimStart();
-                                            zprava.Add(AspeClient.Tools.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
-                                                + AspeClient.Tools.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
-                                                + AspeClient.Tools.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"] + " " +
-                                                AspeClient.Tools.StringResource.GetString("strTextMsgNazev") + nazev);
+                                            zprava.Add(AspeClient.modulAspe.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
+                                                + AspeClient.modulAspe.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
+                                                + AspeClient.modulAspe.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"] + " " +
+                                                AspeClient.modulAspe.StringResource.GetString("strTextMsgNazev") + nazev);
                                         }
                                         else
                                         {
-                                            zprava.Add(AspeClient.Tools.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
-                                                + AspeClient.Tools.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
-                                                + AspeClient.Tools.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
+                                            zprava.Add(AspeClient.modulAspe.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
+                                                + AspeClient.modulAspe.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
+                                                + AspeClient.modulAspe.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
                                         }
                                     }
                                     else
                                     {
-                                        zprava.Add(AspeClient.Tools.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
-                                               + AspeClient.Tools.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
-                                               + AspeClient.Tools.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
+                                        zprava.Add(AspeClient.modulAspe.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
+                                               + AspeClient.modulAspe.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
+                                               + AspeClient.modulAspe.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
                                     }
                                 }
                             }
@@ -809,23 +809,23 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                             if (gridDesktop1.Worksheets[_list].Cells[cisloBunky].Value != null)
                                             {
                                                 String nazev = gridDesktop1.Worksheets[_list].Cells[cisloBunky].Value.ToString().TrimEnd().TrimStart();
-                                                zprava.Add(AspeClient.Tools.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
-                                                    + AspeClient.Tools.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
-                                                    + AspeClient.Tools.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"] + " " +
-                                                    AspeClient.Tools.StringResource.GetString("strTextMsgNazev") + nazev);
+                                                zprava.Add(AspeClient.modulAspe.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
+                                                    + AspeClient.modulAspe.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
+                                                    + AspeClient.modulAspe.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"] + " " +
+                                                    AspeClient.modulAspe.StringResource.GetString("strTextMsgNazev") + nazev);
                                             }
                                             else
                                             {
-                                                zprava.Add(AspeClient.Tools.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
-                                                    + AspeClient.Tools.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
-                                                    + AspeClient.Tools.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
+                                                zprava.Add(AspeClient.modulAspe.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
+                                                    + AspeClient.modulAspe.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
+                                                    + AspeClient.modulAspe.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
                                             }
                                         }
                                         else
                                         {
-                                            zprava.Add(AspeClient.Tools.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
-                                                   + AspeClient.Tools.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
-                                                   + AspeClient.Tools.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
+                                            zprava.Add(AspeClient.modulAspe.StringResource.GetString("strTextMsgObjekt") + dr1["objekt"] + " "
+                                                   + AspeClient.modulAspe.StringResource.GetString("strTextMsgStavDil") + dr1["stavDil"] + " "
+                                                   + AspeClient.modulAspe.StringResource.GetString("strTextMsgZnacka") + dr1["polozka"]);
                                         }
                                     }
                                 }
@@ -981,7 +981,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 AspeClient.SdileneCtrls.Progress.ProgressWindow prbarStatic = new AspeClient.SdileneCtrls.Progress.ProgressWindow();
 
                 // podle typu operace nastavím progress bar
-                hlaska_progressu = AspeClient.Tools.StringResource.GetString("strUIProbihaUkladaniDoExcel");
+                hlaska_progressu = AspeClient.modulAspe.StringResource.GetString("strUIProbihaUkladaniDoExcel");
                 prbarStatic.InfiniteMode = true;
                 
                 // spuštění Progress baru

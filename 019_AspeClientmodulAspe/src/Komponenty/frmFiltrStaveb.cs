@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 
 using AspeSdilene.DMS_Soubory;

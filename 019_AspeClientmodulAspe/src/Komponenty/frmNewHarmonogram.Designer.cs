@@ -13,7 +13,7 @@ namespace AspeClient.modulAspe.Komponenty
 	using System.Runtime.Remoting.Messaging;
 	using AspeServer.Interface;
 	using System.Threading;
-	using AspeClient.Tools.SdileneObjekty;
+	using static AspeClient.Tools.SdileneObjekty;
 	using AspeSdilene.Enums;
 	
 

@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.Expander;
 using SymMathLib;

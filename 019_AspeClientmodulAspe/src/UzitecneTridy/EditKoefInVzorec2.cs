@@ -14,7 +14,7 @@ using AspeClient.RibbonManager;
 using C1.Win.C1List;
 using Aldemex.Dms;
 using Aspose.Cells;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using GemBox.Spreadsheet;
 using AspeSdilene;
 using modulDMS;

@@ -14,7 +14,7 @@ using System.Text;
 using AspeClient.RibbonManager;
 using C1.Win.C1List;
 using Aldemex.Dms;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using AspeSdilene;
 using modulDMS;
 using AspeClient.modulCiselniky;

@@ -31,7 +31,7 @@ using AspeClientTool;
 
 namespace AspeClient.modulAspe.Akce.ExportyExcel
 {
-    public class ExportExcel
+    public partial class ExportExcel
     {
 
         /// <summary>

@@ -10,7 +10,7 @@ using Aspose.Cells;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulAspe.Akce.ExportyExcel
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using C1.Win.C1Command;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeSdilene.Kontejnery.Dokumentace;

@@ -3,7 +3,7 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka

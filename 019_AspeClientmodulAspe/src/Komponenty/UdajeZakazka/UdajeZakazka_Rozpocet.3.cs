@@ -2,9 +2,10 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {
     using AspeClient;
     using AspeClient.modulAspe;
+    using StringResource = AspeClient.modulAspe.StringResource;
     using AspeClient.SdileneCtrls;
     using AspeClient.Tools;
-    using AspeClient.Tools.SdileneObjekty;
+    using static AspeClient.Tools.SdileneObjekty;
     using MagicLibraryCtrls;
     using System;
     using System.ComponentModel;

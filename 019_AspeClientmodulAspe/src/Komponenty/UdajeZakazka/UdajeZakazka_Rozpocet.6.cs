@@ -12,7 +12,7 @@ using System.Threading;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
 using AspeSdilene.ObecneTridy.Obecne;

@@ -1,5 +1,5 @@
 using AspeClient.modulCiselniky;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using System;

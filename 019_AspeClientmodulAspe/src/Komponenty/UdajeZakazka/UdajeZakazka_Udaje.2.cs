@@ -9,7 +9,7 @@ using C1.Win.C1TrueDBGrid;
 using MagicLibrary;
 using System.Data.OleDb;
 using System.Data;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

@@ -1035,7 +1035,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                                 break;
                         }
                     }
-                    else if(col == (int)SloupceKV._Editovatelne_ObecneCislo)
+                    else if(col == (int)SloupceKV_Ext._Editovatelne_ObecneCislo)
                     {
                         chcemoPriscisnoutEnter = false;
 

@@ -1,3 +1,5 @@
+using AspeShared.Vypocet_KVSR.KV;
+using AspeShared.Vypocet_KVSR.SR;
 namespace AspeClient.modulAspe.UzitecneTridy.KVSR
 {
     public interface IKVSR_Control_Data
@@ -50,7 +52,9 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
         Znacka = 0,
         InfoCislo = 1,
         Vzorec = 2,
-        CENA = 3
+        CENA = 3,
+        // jmeno sloupce s editovatelnou cenou v KVSR_Control_Skelet (SloupceKV_Ext)
+        _Editovatelne_ObecneCislo = CENA
     }
 
     public enum SloupceListu
@@ -74,7 +78,24 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
         NC = 7,
         Zaklad1 = 8,
         Zaklad2 = 9,
-        Zaklad3 = 10
+        Zaklad3 = 10,
+        // jmena sloupcu cen v KVSR_Control_Skelet: sest cen, ktere dataSR.OsetritZmenuCeny prepocita, a marze
+        CenaGB_ObecneCislo = OC_mena,
+        CenaTV_ObecneCislo = OC,
+        ZanikloGB_ObecneCislo = NC,
+        ZanikloTV_ObecneCislo = Zaklad1,
+        MnClenDoSlozkyGBADoplTextZakazky_ObeceneCislo = Zaklad2,
+        MnClenDoSlozkyTVADoplTextZakazky_ObeceneCislo = Zaklad3,
+        CenaGB_Editovatelne = Marze,
+        // jmena sloupcu v 029 (ObjDataSR.OsetritZmenuCeny): Oc -> OC_mena, Oc_SR_D -> OC, Zaklad -> NC,
+        // ZakladPrace -> Zaklad2, ZakladMech -> Zaklad3; SA a C jsou zbyvajici dva sloupce cen v poradi sloupcu
+        Oc = OC_mena,
+        Oc_SR_D = OC,
+        Zaklad = NC,
+        SA = Marze,
+        C = Zaklad1,
+        ZakladPrace = Zaklad2,
+        ZakladMech = Zaklad3
     }
 
     public enum TypEdituVzorce
@@ -86,6 +107,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
     public enum TypKVneboSR
     {
         RezimKV = 0,
-        RezimSR = 1
+        RezimSR = 1,
+        KV = RezimKV,
+        SR = RezimSR
     }
 }

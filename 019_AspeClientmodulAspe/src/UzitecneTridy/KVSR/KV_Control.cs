@@ -3,6 +3,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
 	using System;
 	using System.ComponentModel;
 	using System.Data;
+	using AspeShared.Vypocet_KVSR.KV;
 	using System.Windows.Forms;
 	using C1.Win.C1FlexGrid;
 

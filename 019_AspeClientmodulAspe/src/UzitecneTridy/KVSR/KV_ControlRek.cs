@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using AspeShared.Vypocet_KVSR.KV;
 using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;

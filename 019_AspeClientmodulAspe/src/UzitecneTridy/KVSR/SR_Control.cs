@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
+using AspeShared.Vypocet_KVSR.SR;
 using Aldemex.Dms.Shared;
 using AspeClient.modulAspe.UzitecneTridy;
 using modulCiselnik;

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using System.Data;
 using System.Data.SqlClient;
 using C1.Win.C1TrueDBGrid;
