@@ -126,5 +126,10 @@ namespace AspeClient.Tools
 									Nikdy = Nedefinovano,
 									// names under which the production plan (033) uses them
 									Previous = Predchozi,
-									Insert = Novy};
+									Insert = Novy,
+									// navigation of the production plan's overview tree (ucPrehled.Navigate): first, up, down, last
+									NavHome = Prvni,
+									NavNahoru = Predchozi,
+									NavDolu = Dalsi,
+									NavEnd = Posledni};
 }

@@ -333,7 +333,14 @@ namespace AspeClient.modulCiselniky
         CisMonitoring,
         CisIsprofond,
         CisCZCC,
-        CisSKP
+        CisSKP,
+        // správce (031): výběr adresáře nové databáze, souboru zálohy a útvaru
+        FOLDER,
+        Zaloha,
+        Utvary = CisUtvary,
+        // dodavatelé subdodávek výrobního plánu (033, ucSubdodavky): interní jsou útvary (typ_pkv 4, c_utvary), externí partneři (typ_pkv 3, c_partneri)
+        InterniSubdodavatel = CisUtvary,
+        ExterniSubdodavatel = CisPartneri
     }
 }
 namespace AspeClient.modulCiselniky.KV_SR.SR
@@ -346,7 +353,9 @@ namespace AspeClient.modulCiselniky.KV_SR.SR
 	using SdileneCtrls;
 	using System.Data.SqlClient;
 
-    public enum enumZobrazeniInvDod { Dod, Inv, InvPotr, InvDodavka = Inv };
+    public enum enumZobrazeniInvDod { Dod, Inv, InvPotr, InvDodavka = Inv,
+        // names under which the group budget (030) asks for the investors' matrices and types
+        Investicni = Inv, pouzePodnebeInvestory = Inv, zsr = Inv };
 }
 namespace AspeClient.modulCiselniky.ucCis {
     using System;
