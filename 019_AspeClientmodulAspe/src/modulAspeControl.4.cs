@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;

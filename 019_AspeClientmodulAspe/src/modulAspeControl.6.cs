@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using System.Collections.Generic;
 
 using AspeClient.Tools;

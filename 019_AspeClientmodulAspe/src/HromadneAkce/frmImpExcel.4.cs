@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using AspeSdilene;
 using System.IO;
-using modulAspe;
+using AspeClient.modulAspe;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

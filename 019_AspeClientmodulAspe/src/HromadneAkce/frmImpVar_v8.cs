@@ -1304,7 +1304,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 						System.Data.DataRow rw = vars.Tables[0].Rows[cmbVyberZak.SelectedIndex];
 
 						AspeServer.Interface.IVarianta iVar =
-						   AspeClient.Tools.GlobalObj.modulAspeI.OtevriVariantu((int)rw["k_var_zakl"]);
+						   AspeClient.modulAspe.GlobalObj.modulAspeI.OtevriVariantu((int)rw["k_var_zakl"]);
 						object vKodVarZakl = (int)rw["k_var_zakl"];
 						int iVKodVarZakl = -1;
 						if (vKodVarZakl is System.Int32)

@@ -29,8 +29,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                     // A new project is refused only when the duplicate check is switched on and a
                     // project with the trimmed code already exists. The -1 passed in stands for no
                     // project to exclude.
-                    if (((RadioButton)rbZakZalozit).Checked &&Aldemex.Dms.Tools.GlobalObj.modulAspeI.KontrolovatDuplicituStaveb() &&
-                        Aldemex.Dms.Tools.GlobalObj.modulAspeI.ExistujeStavbaSeZnackou(((Control)txtZnackaNoveZak).Text.Trim(), -1))
+                    if (((RadioButton)rbZakZalozit).Checked &&AspeClient.modulAspe.GlobalObj.modulAspeI.KontrolovatDuplicituStaveb() &&
+                        AspeClient.modulAspe.GlobalObj.modulAspeI.ExistujeStavbaSeZnackou(((Control)txtZnackaNoveZak).Text.Trim(), -1))
                     {
                         MessageBox.Show(StringResource.GetString("strKontrDuplicitStaveb"),
                             StringResource.GetString("strASPE"), MessageBoxButtons.OK,

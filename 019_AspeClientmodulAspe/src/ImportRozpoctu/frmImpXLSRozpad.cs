@@ -168,7 +168,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             this.probihaInit = true;
 
             // Vlozit kalkulaci a zarovnat volby zakazka/varianta
-            DataTable dt_vars = this.GlobalObj.modulAspeI.VratStavbyProVariantuKalkMozne(kodUzlu, odkud);
+            DataTable dt_vars = GlobalObj.modulAspeI.VratStavbyProVariantuKalkMozne(kodUzlu, odkud);
             cmbVyberZak.FillCombo(dt_vars);
 
             // Rozhodnout, zda budeme zakladat novou stavbu/variantu, ci prirazovat k jiz existujici
@@ -435,7 +435,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 txtNazevNoveVar.Enabled = txtNazevNoveZak.Enabled = txtZnackaNoveVar.Enabled = txtZnackaNoveZak.Enabled = false;
                 // Adding to an existing variant forces its own matrix and locks it, because the
                 // items must use the same matrix as the variant.
-                IVarianta v = (IVarianta)this.GlobalObj.modulAspeI.OtevriVariantu(cmbVyberZak.VybranaHodnota);
+                IVarianta v = (IVarianta)GlobalObj.modulAspeI.OtevriVariantu(cmbVyberZak.VybranaHodnota);
                 kodVar = cmbVyberZak.VybranaHodnota;
                 // Kalk. matice aktualni varianty
                 int.TryParse(v.VratVlastnost("k_kv").ToString(), out k_kv);
@@ -450,7 +450,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             // Pokud pridvavame do existujici stavby, musi byt kalk. matice stejna
             if (!rbZakZalozit.Checked)
             {
-                IVarianta v = (IVarianta)this.GlobalObj.modulAspeI.OtevriVariantu(cmbVyberZak.VybranaHodnota);
+                IVarianta v = (IVarianta)GlobalObj.modulAspeI.OtevriVariantu(cmbVyberZak.VybranaHodnota);
                 kodVar = cmbVyberZak.VybranaHodnota;
                 // Kalk. matice aktualni varianty
                 int.TryParse(v.VratVlastnost("k_kv").ToString(), out k_kv);
@@ -1430,7 +1430,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             AspeSdilene.Struct.DataSetSurrogate ds = new DataSetSurrogate(this.ds_imp);
             // The server returns the variant code. For a new variant this replaces -1, which lets
             // the duplicate check at the end open the right variant.
-            this.kodVar = this.GlobalObj.modulAspeI.DokonciImpXLSRozpad2(ds, this.kodVar, this.k_kv, this.kodSubd, out log_server2);
+            this.kodVar = GlobalObj.modulAspeI.DokonciImpXLSRozpad2(ds, this.kodVar, this.k_kv, this.kodSubd, out log_server2);
         }
 
         private string log_server2;
@@ -1729,7 +1729,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 if (k.nazev_pkv == "M")
                 {
                     this.kodMaterialy = k.kod;
-                    System.Data.DataSet ds = this.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodMaterialy);
+                    System.Data.DataSet ds = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodMaterialy);
                     if (ds.Tables[0].Rows.Count != 0)
                         this.ucAutoLookUpTextBox1.likeTextBox.Text = ds.Tables[0].Rows[0]["znacka"].ToString().Trim();
                 }
@@ -1737,7 +1737,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 if (k.nazev_pkv == "P")
                 {
                     this.kodMzdy = k.kod;
-                    System.Data.DataSet ds = this.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodMzdy);
+                    System.Data.DataSet ds = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodMzdy);
                     if (ds.Tables[0].Rows.Count != 0)
                         this.ucAutoLookUpTextBox2.likeTextBox.Text = ds.Tables[0].Rows[0]["znacka"].ToString().Trim();
                 }
@@ -1745,7 +1745,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 if (k.nazev_pkv == "S")
                 {
                     this.kodStroje = k.kod;
-                    System.Data.DataSet ds = this.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodStroje);
+                    System.Data.DataSet ds = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodStroje);
                     if (ds.Tables[0].Rows.Count != 0)
                         this.ucAutoLookUpTextBox3.likeTextBox.Text = ds.Tables[0].Rows[0]["znacka"].ToString().Trim();
                 }
@@ -1753,7 +1753,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 if (k.nazev_pkv == "T")
                 {
                     this.kodTarify = k.kod;
-                    System.Data.DataSet ds = this.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodTarify);
+                    System.Data.DataSet ds = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodTarify);
                     if (ds.Tables[0].Rows.Count != 0)
                         this.ucAutoLookUpTextBox4.likeTextBox.Text = ds.Tables[0].Rows[0]["znacka"].ToString().Trim();
                 }
@@ -1761,7 +1761,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 if (k.nazev_pkv == "Rezie")
                 {
                     this.kodRezie = k.kod;
-                    System.Data.DataSet ds = this.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodRezie);
+                    System.Data.DataSet ds = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodRezie);
                     if (ds.Tables[0].Rows.Count != 0)
                         this.ucAutoLookUpTextBox6.likeTextBox.Text = ds.Tables[0].Rows[0]["znacka"].ToString().Trim();
                 }
@@ -1770,7 +1770,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 if (k.nazev_pkv == "Subd")
                 {
                     this.kodSubd = k.kod;
-                    System.Data.DataSet ds = this.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodSubd);
+                    System.Data.DataSet ds = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", new string[] { "znacka" }, "kod = " + this.kodSubd);
                     if (ds.Tables[0].Rows.Count != 0)
                         this.ucAutoLookUpTextBox5.likeTextBox.Text = ds.Tables[0].Rows[0]["znacka"].ToString().Trim();
                 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Crownwood.Magic.Controls;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
-using modulAspe.ImportRozpoctu;
+using AspeClient.modulAspe.ImportRozpoctu;
 using System.Data;
 using System.IO;
 using System.Globalization;

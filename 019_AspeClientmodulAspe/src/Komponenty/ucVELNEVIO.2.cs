@@ -18,6 +18,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeShared;
 using AspeClient.modulCiselniky.PartnerClasses;
 using AspeClient.modulDMS;

@@ -19,7 +19,7 @@ namespace AspeClient.modulAspe.Komponenty
     {
         private DataSet ds;
         private IVarianta varianta;
-        public UdajeZakazka hlavni;
+        public modulAspe.UdajeZakazka hlavni;
         private int kodSmluvniVztahy = -1;
 
         private int cbKodPodAkcePamet = -1;

@@ -45,7 +45,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		UdajeZakazka hlavni;
+		modulAspe.UdajeZakazka hlavni;
 
 		/// <summary>
 		/// Konstruktor pro DesignTime
@@ -71,7 +71,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
 		/// Konstruktor pro RunTime
 		/// </summary>
 		/// <param name="_hlavni"></param>
-		public JRBU(UdajeZakazka _hlavni)
+		public JRBU(modulAspe.UdajeZakazka _hlavni)
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
@@ -115,7 +115,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
 		/// Nastavi hlavni kartu s daty
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public UdajeZakazka _hlavni
+		public modulAspe.UdajeZakazka _hlavni
 		{
 			// Write-only; the value reaches the tabs only on the next _Prepni call.
 			set { hlavni = value; }

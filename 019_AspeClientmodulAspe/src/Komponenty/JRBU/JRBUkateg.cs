@@ -12,13 +12,13 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
 {
     public partial class JRBUkateg : UserControl
     {
-        private UdajeZakazka hlavni;
+        private modulAspe.UdajeZakazka hlavni;
 
         /// <summary>
         /// Hidden from the designer and write-only; it is set only from code.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public UdajeZakazka _hlavni
+        public modulAspe.UdajeZakazka _hlavni
         {
             set
             {

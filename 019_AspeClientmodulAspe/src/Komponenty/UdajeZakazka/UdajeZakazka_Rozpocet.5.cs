@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using AspeSdilene.Enums;

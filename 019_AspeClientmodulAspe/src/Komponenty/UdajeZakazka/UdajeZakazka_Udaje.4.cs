@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeServer.Interface;
 using C1.Win.C1Input;
 using AspeSdilene;
@@ -11,7 +12,7 @@ using AspeClient.Tools;
 using MagicLibrary;
 using AspeSdilene.Enums;
 using AspeShared;
-using GlobalObj = AspeClient.Tools.GlobalObj;
+using GlobalObj = AspeClient.modulAspe.GlobalObj;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

@@ -5,7 +5,7 @@ using static System.Windows.Forms.TreeListView;
 using System.Data;
 using System.Data.SqlClient;
 using C1.Win.C1TrueDBGrid;
-using modulAspe;
+using AspeClient.modulAspe;
 using MagicLibrary;
 using SymMathLib;
 using C1.Win.C1Input;

@@ -10,8 +10,8 @@ using AspeShared.Vypocet_KVSR;
 using MagicLibrary;
 using UtilityLibrary;
 
-using modulAspe;
-using modulAspe.UzitecneTridy;
+using AspeClient.modulAspe;
+using AspeClient.modulAspe.UzitecneTridy;
 using modulCiselniky;
 using modulDMS;
 
