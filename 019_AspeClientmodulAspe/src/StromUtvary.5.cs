@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading;
 using System.Data;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Diagnostics;
 using AspeSdilene.Enums;
 using AspeClient.Objekty;

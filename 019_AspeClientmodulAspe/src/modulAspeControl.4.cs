@@ -12,7 +12,7 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using C1.Win.C1Command;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 
 namespace AspeClient.modulAspe

@@ -10,7 +10,7 @@ using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeShared;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.SdileneCtrls;
 
 namespace AspeClient.modulAspe.HromadneAkce

@@ -14,7 +14,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1Input;
 using modulAspe.Ovladani.Varianta;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 using Aldemex.Dms.Shared.Utility;
 using modulDMS;

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using Aspose.Cells.GridDesktop;
 using Aspose.Cells;
 using Microsoft.Office.Interop;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 
 
 using AspeClient.SdileneCtrls.TextBoxs;

@@ -2,7 +2,7 @@ using Aldemex.Dms.Shared;
 using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
 using AspeClient.modulDMS;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System;
 using System.Data;
 using System.Data.OleDb;

@@ -35,9 +35,9 @@ namespace AspeClient.modulAspe.Komponenty
             this.label1 = new System.Windows.Forms.Label();
             this.bCisSKP = new System.Windows.Forms.Button();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-            this.flexZakazky = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.flexZakazky = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panel4 = new System.Windows.Forms.Panel();
-            this.flexObjekty = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.flexObjekty = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panel3 = new System.Windows.Forms.Panel();
             this.cbPrazdneSKP = new System.Windows.Forms.CheckBox();
             this.cbVyplneneSKP = new System.Windows.Forms.CheckBox();
@@ -49,7 +49,7 @@ namespace AspeClient.modulAspe.Komponenty
             this.panel5 = new System.Windows.Forms.Panel();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.panel7 = new System.Windows.Forms.Panel();
-            this.flexCastiSKP = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.flexCastiSKP = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panel6 = new System.Windows.Forms.Panel();
             this.label4 = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -428,9 +428,9 @@ namespace AspeClient.modulAspe.Komponenty
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button bCisSKP;
         private System.Windows.Forms.SplitContainer splitContainer1;
-        private SdileneCtrls.C1FlexGrid_RememberSupport flexZakazky;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport flexZakazky;
         private System.Windows.Forms.Panel panel4;
-        private SdileneCtrls.C1FlexGrid_RememberSupport flexObjekty;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport flexObjekty;
         private System.Windows.Forms.Panel panel3;
         private System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.Label label2;
@@ -442,7 +442,7 @@ namespace AspeClient.modulAspe.Komponenty
         private System.Windows.Forms.Panel panel5;
         private System.Windows.Forms.SplitContainer splitContainer2;
         private System.Windows.Forms.Panel panel7;
-        private SdileneCtrls.C1FlexGrid_RememberSupport flexCastiSKP;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport flexCastiSKP;
         private System.Windows.Forms.Panel panel6;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Button bPrepocetPodleKoef;

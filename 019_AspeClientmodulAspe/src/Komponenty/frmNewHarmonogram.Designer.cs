@@ -9,6 +9,7 @@ namespace AspeClient.modulAspe.Komponenty
 	using System.ComponentModel;
 	using Crownwood.Magic.Controls; 
 	using AspeClient.SdileneCtrls;
+	using StringResource = AspeClient.modulAspe.StringResource;
 	using AspeClient.SdileneCtrls.TextBoxs;
 	using System.Runtime.Remoting.Messaging;
 	using AspeServer.Interface;

@@ -9,7 +9,7 @@ using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using C1.Win.C1FlexGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;

@@ -28,7 +28,7 @@ using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using BaseClasses;
 using AspeClient.CHE;
 using UtilityLibrary;

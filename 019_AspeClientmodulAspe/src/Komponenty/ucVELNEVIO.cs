@@ -90,14 +90,14 @@ namespace AspeClient.modulAspe.Komponenty
         private AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker dtpUkonceniVRPredpoklad;
         private AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander DDPPoznamka;
         private AspeClient.SdileneCtrls.Expander.AspePanel asPanelOsloveniDodavatele;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_OsloveniDodavatele;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_OsloveniDodavatele;
         private System.Windows.Forms.Label label13;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.TabPage tabPage8;
         private System.Windows.Forms.TabPage tabPage2;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_SmluvniVztahy;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_Vyzisk;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_SmluvniVztahy;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_Vyzisk;
         private System.Windows.Forms.Button btnDeleteOslovDod;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Button button4;

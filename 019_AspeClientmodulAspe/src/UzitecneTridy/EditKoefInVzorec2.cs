@@ -9,7 +9,7 @@ using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using GeneralLib;
 using magic;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.RibbonManager;
 using C1.Win.C1List;
 using Aldemex.Dms;

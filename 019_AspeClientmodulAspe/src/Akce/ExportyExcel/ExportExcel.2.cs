@@ -9,7 +9,7 @@ using AspeClient.modulAspeRHDZ.Akce.VýkazyRHDZ;
 using AspeServer;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using modulAspeAj;
 using MagicLibrary.NastaveniTiskoveSestavy;
 using UtilityLibrary;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 using AspeClient.Tools;
 using UtilityLibrary;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.Tools.Objekty;
 using AspeClient.Report;
 using System.Drawing;

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient.modulAspe;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using SdileneCtrls;
 using AspeClient.Tools;
 using AspeClient.modulCiselniky;

@@ -5,7 +5,7 @@ using C1.Win.C1FlexGrid;
 using System.Data;
 
 using AspeClient.Tools;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls;
 using modulDMS;

@@ -26,7 +26,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using Aspe.Presentation;
 using AspeServer.Interface;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using SymMathLib;
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using AspeClient;
 using AspeClient.Tools;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

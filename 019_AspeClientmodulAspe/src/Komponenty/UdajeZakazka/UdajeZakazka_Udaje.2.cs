@@ -6,7 +6,7 @@ using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Data.OleDb;
 using System.Data;
 using static System.Windows.Forms.TreeListView;

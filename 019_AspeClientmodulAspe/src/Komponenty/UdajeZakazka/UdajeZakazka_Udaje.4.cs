@@ -9,7 +9,7 @@ using AspeServer.Interface;
 using C1.Win.C1Input;
 using AspeSdilene;
 using AspeClient.Tools;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeSdilene.Enums;
 using AspeShared;
 using GlobalObj = AspeClient.modulAspe.GlobalObj;

@@ -34,7 +34,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
         protected internal System.Windows.Forms.ImageList imageListToolBarKoef;
         protected internal System.Data.DataView koefDataView;
         protected internal System.Collections.Hashtable oldTable;
-        public AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport FlexGrid1;
+        public QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport FlexGrid1;
         /// <summary>
         /// This is serialized into the configuration store to hold a column index and its width.
         /// </summary>
@@ -110,7 +110,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
             this.imageListToolBarKoef = new System.Windows.Forms.ImageList(this.components);
             this.dataGrid1 = new System.Windows.Forms.DataGrid();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.FlexGrid1 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.FlexGrid1 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panel2 = new System.Windows.Forms.Panel();
             this.toolBar2 = new System.Windows.Forms.ToolBar();
             this.toolBarButtonDelete = new System.Windows.Forms.ToolBarButton();

@@ -6,7 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulAspe;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using SymMathLib;
 using C1.Win.C1Input;
 using AspeShared;

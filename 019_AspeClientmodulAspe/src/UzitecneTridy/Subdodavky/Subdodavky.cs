@@ -104,7 +104,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
                      typeof(AspeClient.modulAspe.UzitecneTridy.Subdodavky.Subdodavky)
                 );
 
-            this.FlexGrid1 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.FlexGrid1 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.imageListStrom = new ImageList(this.components);
 
             ((System.ComponentModel.ISupportInitialize)( this.errorProvider)).BeginInit();

@@ -7,7 +7,7 @@ using AspeServer;
 using AspeShared;
 using AspeShared.Vypocet_KVSR;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 
 using AspeClient.modulAspe;

@@ -19,7 +19,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.TestVzorcu
     public class ucTestResult : AspeBaseControl
     {
         private Button button1;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid1;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid1;
         private Label label1;
         
         private System.ComponentModel.Container components = null;
@@ -63,7 +63,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.TestVzorcu
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucTestResult));
             this.button1 = new System.Windows.Forms.Button();
-            this.c1FlexGrid1 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.c1FlexGrid1 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.label1 = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.c1FlexGrid1)).BeginInit();
             this.SuspendLayout();
