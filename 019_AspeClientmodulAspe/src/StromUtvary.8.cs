@@ -15,6 +15,7 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
 using System.Configuration;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulAspe
 {

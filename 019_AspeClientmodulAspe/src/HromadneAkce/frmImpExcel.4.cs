@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using AspeSdilene;
 using System.IO;
 using AspeClient.modulAspe;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

@@ -14,6 +14,7 @@ using Tools = AspeClient.Tools;
 using AspeShared = AspeClient.AspeShared;
 using System.Data.OleDb;
 using System.Text.RegularExpressions;
+using Excel = Microsoft.Office.Interop.Excel;
 namespace AspeClient.modulAspe.HromadneAkce
 {
 	public partial class frmImpExcel : Tools.AspeBaseForm

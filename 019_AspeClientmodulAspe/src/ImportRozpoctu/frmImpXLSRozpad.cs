@@ -18,6 +18,7 @@ using AspeClient.SdileneCtrls.ImportExport;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.modulCiselniky;
 using System.Data;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.modulAspe.ImportRozpoctu
 {

@@ -25,7 +25,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             probihaZobrazeniDat = true;
             VycistiForm();
             DataSet dsParam = SdileneObjekty.ModulASPESpravce.VratGParam();
-            ModulASPESpravce modulASPESpravce = SdileneObjekty.ModulASPESpravce;
+            AspeServer.Interface.ImodulSpravce modulASPESpravce = SdileneObjekty.ModulASPESpravce;
             Boolean existujeP = false;
             Boolean sdiFil = false;
 
