@@ -4,7 +4,7 @@ using UtilityLibrary;
 
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Input;
-using modulCiselniky;
+using AspeClient.modulCiselniky;
 
 
 

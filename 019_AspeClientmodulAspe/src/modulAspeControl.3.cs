@@ -20,7 +20,6 @@ namespace AspeClient.modulAspe
     using IAspeObjekty.SeleTermin;
     using IAspeObjekty.xml;
     using modulAspe.Komponenty.AspeGrid_Seznam;
-    using SymMathLib;
     using System;
     using System.Configuration;
     using System.Data;

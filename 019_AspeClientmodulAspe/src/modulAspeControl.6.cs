@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using AspeClient.Tools;
 using AspeSdilene.Komunikace;
 using AspeSdilene.Enums;
-using packages.SymMathLib.Rpn;
 using AspeClient.SdileneCtrls.PS.RuzneDefinice;
 using AspeClient.SdileneCtrls.PS.Unlocking;
 using packages.SdileneCtrls.C1.C1List;

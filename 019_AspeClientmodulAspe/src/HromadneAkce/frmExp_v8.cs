@@ -9,7 +9,7 @@ using Crownwood.Magic.Controls;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.Expander;
-using modulCiselniky;
+using AspeClient.modulCiselniky;
 using ICSharpCode.SharpZipLib.Zip;
 using AspeClient.SdileneCtrls.ImportExport;
 using System.IO;

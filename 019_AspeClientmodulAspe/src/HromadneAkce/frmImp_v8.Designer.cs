@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using C1.Win.C1List;
-using SymMathLib;
 using System.Xml.Xsl;
 using AspeClient.Database;
 using AspeClient.modulAspe.HromadneAkce;

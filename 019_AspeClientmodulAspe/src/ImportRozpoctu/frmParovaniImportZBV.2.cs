@@ -17,7 +17,7 @@ using modulAspe.Ovladani.Varianta;
 using Crownwood.Magic.Menus;
 using UtilityLibrary;
 using Aldemex.Dms.Shared.Utility;
-using modulDMS;
+using AspeClient.modulDMS;
 
 
 

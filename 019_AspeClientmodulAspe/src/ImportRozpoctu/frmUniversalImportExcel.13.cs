@@ -5,7 +5,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
     using Aspose.Cells.GridDesktop;
     using Aspose.Cells.Rendering;
     using AspeClient.Tools;
-    using ASPESdilene;
+    using AspeSdilene;
     using ASPESdilene.dmsObjekty;
     using AspeServer;
     using AspeServer.Business;

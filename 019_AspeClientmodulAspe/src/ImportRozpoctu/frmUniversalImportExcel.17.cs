@@ -28,7 +28,6 @@ namespace AspeClient.modulAspe.ImportRozpoctu
   using System.Data.SqlClient;
   using AspeClient.SdileneCtrls.Zalozky;
   using AspeClient.Tools;
-  using SymMathLib;
 
   // telo tridy rozsirujici aspe formular
   // zacatek tridy rozsirujici aspe formular  

@@ -40,7 +40,6 @@ using AspeClient.SML;
 using System.Drawing.Drawing2D;
 using Aldemex.Dms.Shared;
 using GemBox.Spreadsheet;
-using SymMathLib;
 
 #endregion
 

@@ -8,7 +8,6 @@ using System.Xml;
 using static AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.Expander;
-using SymMathLib;
 using System.Linq;
 using AspeClient.modulCiselniky;
 using AspeServer.Interface;

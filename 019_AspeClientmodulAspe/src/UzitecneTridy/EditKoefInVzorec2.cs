@@ -17,7 +17,7 @@ using Aspose.Cells;
 using static System.Windows.Forms.TreeListView;
 using GemBox.Spreadsheet;
 using AspeSdilene;
-using modulDMS;
+using AspeClient.modulDMS;
 
 
 namespace AspeClient.modulAspe.UzitecneTridy

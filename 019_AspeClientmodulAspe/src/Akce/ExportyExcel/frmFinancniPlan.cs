@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using AspeClient.modulAspe;
 using Crownwood.Magic.Menus;
-using SdileneCtrls;
+using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
 using AspeClient.modulCiselniky;
 using Aspose.Cells;

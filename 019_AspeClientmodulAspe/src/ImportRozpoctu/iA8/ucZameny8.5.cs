@@ -8,7 +8,7 @@ using AspeClient.Tools;
 using Crownwood.Magic.Menus;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls;
-using modulDMS;
+using AspeClient.modulDMS;
 
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8

@@ -27,7 +27,6 @@ using C1.Win.C1FlexGrid.Util;
 using Aspe.Presentation;
 using AspeServer.Interface;
 using Crownwood.Magic.Menus;
-using SymMathLib;
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8
 {

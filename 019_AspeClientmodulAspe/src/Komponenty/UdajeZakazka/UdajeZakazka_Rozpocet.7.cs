@@ -10,7 +10,7 @@ using AspeClient.modulAspe.Kontroly;
 using AspeClient.modulAspe.SkupinyZBV;
 using AspeClient.Tools;
 using AspeShared;
-using SdileneCtrls.TextBoxs;
+using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe.Komponenty.Upozorneni;
 using AspeClient.SdileneCtrls;
 using AspeClient.Sdilene;

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulAspe;
 using Crownwood.Magic.Menus;
-using SymMathLib;
 using C1.Win.C1Input;
 using AspeShared;
 using AspeServer;

@@ -12,8 +12,8 @@ using UtilityLibrary;
 
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.UzitecneTridy;
-using modulCiselniky;
-using modulDMS;
+using AspeClient.modulCiselniky;
+using AspeClient.modulDMS;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.Server.ServerRemote;

@@ -15,14 +15,14 @@ using Crownwood.Magic.Controls;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 
-using AldemexSdilene;
-using AldemexSdilene.Enums;
-using AldemexServer.Interface;
+using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using QuareNia.SdileneCtrls.Progress;
 using QuareNia.SdileneCtrls.ImportExport;
 using QuareNia.Tools;
-using QuareNia.modulCiselniky;
-using QuareNia.modulCiselniky.pgs;
+using AspeClient.modulCiselniky;
+using AspeClient.modulCiselniky.pgs;
 
 namespace QuareNia.modulAldemex.HromadneAkce
 {
