@@ -5,13 +5,14 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using C1.Win.C1Command;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 
 namespace AspeClient.modulAspe

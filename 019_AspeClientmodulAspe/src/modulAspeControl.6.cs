@@ -4,12 +4,12 @@ using System.Drawing;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using System.Collections.Generic;
 
 using AspeClient.Tools;
 using AspeSdilene.Komunikace;
 using AspeSdilene.Enums;
-using packages.SymMathLib.Rpn;
 using AspeClient.SdileneCtrls.PS.RuzneDefinice;
 using AspeClient.SdileneCtrls.PS.Unlocking;
 using packages.SdileneCtrls.C1.C1List;

@@ -6,7 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 using AspeSdilene;
 using System.IO;
-using modulAspe;
+using AspeClient.modulAspe;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

@@ -9,11 +9,12 @@ namespace AspeClient.modulAspe.Komponenty
 	using System.ComponentModel;
 	using Crownwood.Magic.Controls; 
 	using AspeClient.SdileneCtrls;
+	using StringResource = AspeClient.modulAspe.StringResource;
 	using AspeClient.SdileneCtrls.TextBoxs;
 	using System.Runtime.Remoting.Messaging;
 	using AspeServer.Interface;
 	using System.Threading;
-	using AspeClient.Tools.SdileneObjekty;
+	using static AspeClient.Tools.SdileneObjekty;
 	using AspeSdilene.Enums;
 	
 

@@ -28,7 +28,7 @@ using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using BaseClasses;
 using AspeClient.CHE;
 using UtilityLibrary;
@@ -40,7 +40,6 @@ using AspeClient.SML;
 using System.Drawing.Drawing2D;
 using Aldemex.Dms.Shared;
 using GemBox.Spreadsheet;
-using SymMathLib;
 
 #endregion
 

@@ -5,10 +5,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.Expander;
-using SymMathLib;
 using System.Linq;
 using AspeClient.modulCiselniky;
 using AspeServer.Interface;
@@ -19,7 +18,7 @@ namespace AspeClient.modulAspe.Komponenty
     {
         private DataSet ds;
         private IVarianta varianta;
-        public UdajeZakazka hlavni;
+        public modulAspe.UdajeZakazka hlavni;
         private int kodSmluvniVztahy = -1;
 
         private int cbKodPodAkcePamet = -1;
@@ -90,14 +89,14 @@ namespace AspeClient.modulAspe.Komponenty
         private AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker dtpUkonceniVRPredpoklad;
         private AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander DDPPoznamka;
         private AspeClient.SdileneCtrls.Expander.AspePanel asPanelOsloveniDodavatele;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_OsloveniDodavatele;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_OsloveniDodavatele;
         private System.Windows.Forms.Label label13;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.TabPage tabPage8;
         private System.Windows.Forms.TabPage tabPage2;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_SmluvniVztahy;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_Vyzisk;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_SmluvniVztahy;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_Vyzisk;
         private System.Windows.Forms.Button btnDeleteOslovDod;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Button button4;

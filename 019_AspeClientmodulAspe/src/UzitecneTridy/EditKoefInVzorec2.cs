@@ -9,15 +9,15 @@ using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using GeneralLib;
 using magic;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.RibbonManager;
 using C1.Win.C1List;
 using Aldemex.Dms;
 using Aspose.Cells;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using GemBox.Spreadsheet;
 using AspeSdilene;
-using modulDMS;
+using AspeClient.modulDMS;
 
 
 namespace AspeClient.modulAspe.UzitecneTridy

@@ -5,10 +5,10 @@ using C1.Win.C1FlexGrid;
 using System.Data;
 
 using AspeClient.Tools;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls;
-using modulDMS;
+using AspeClient.modulDMS;
 
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8

@@ -26,8 +26,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using Aspe.Presentation;
 using AspeServer.Interface;
-using MagicLibrary;
-using SymMathLib;
+using Crownwood.Magic.Menus;
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8
 {

@@ -6,10 +6,10 @@ using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using C1.Win.C1TrueDBGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Data.OleDb;
 using System.Data;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {
@@ -25,7 +25,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             probihaZobrazeniDat = true;
             VycistiForm();
             DataSet dsParam = SdileneObjekty.ModulASPESpravce.VratGParam();
-            ModulASPESpravce modulASPESpravce = SdileneObjekty.ModulASPESpravce;
+            AspeServer.Interface.ImodulSpravce modulASPESpravce = SdileneObjekty.ModulASPESpravce;
             Boolean existujeP = false;
             Boolean sdiFil = false;
 

@@ -4,14 +4,15 @@ using System.Data;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeServer.Interface;
 using C1.Win.C1Input;
 using AspeSdilene;
 using AspeClient.Tools;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeSdilene.Enums;
 using AspeShared;
-using GlobalObj = AspeClient.Tools.GlobalObj;
+using GlobalObj = AspeClient.modulAspe.GlobalObj;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

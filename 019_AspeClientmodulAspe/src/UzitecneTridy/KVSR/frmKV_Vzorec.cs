@@ -1,13 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using System.Data;
 using System.Data.SqlClient;
 using C1.Win.C1TrueDBGrid;
-using modulAspe;
-using MagicLibrary;
-using SymMathLib;
+using AspeClient.modulAspe;
+using Crownwood.Magic.Menus;
 using C1.Win.C1Input;
 using AspeShared;
 using AspeServer;

@@ -7,13 +7,13 @@ using AspeServer;
 using AspeShared;
 using AspeShared.Vypocet_KVSR;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using UtilityLibrary;
 
-using modulAspe;
-using modulAspe.UzitecneTridy;
-using modulCiselniky;
-using modulDMS;
+using AspeClient.modulAspe;
+using AspeClient.modulAspe.UzitecneTridy;
+using AspeClient.modulCiselniky;
+using AspeClient.modulDMS;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.Server.ServerRemote;
