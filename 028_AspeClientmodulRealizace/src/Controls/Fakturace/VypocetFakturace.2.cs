@@ -16,45 +16,6 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
    /// </summary>
    public partial class VypocetFakturace : AspeBaseControl
    {
-      /// <summary>
-      /// tlačítko s načítání záložkového řádku
-      /// </summary>
-      private System.Windows.Forms.Button button3;
-
-      /// <summary>
-      /// combobox se sazbami DPH zálohovové faktury
-      /// </summary>
-      public System.Windows.Forms.ComboBox cb_typ_sazby_zaloha;
-
-      /// <summary>
-      /// Aktivní varianta
-      /// </summary>
-      private AspeServer.Interface.IVarianta varianta;
-
-      /// <summary>
-      /// jednotlivé údaje, které je potřeba k výpočtu
-      /// </summary>
-      private AspeClient.modulRealizace.ProVypocetFA udaje;
-
-      /// <summary>
-      /// modul realizace
-      /// </summary>
-      private AspeServer.Interface.ImodulRealizace modulRealizace = null;
-
-      /// <summary>
-      /// datarow,ke kterému se přistupuje
-      /// </summary>
-      private System.Data.DataRow row = null;
-
-      /// <summary>
-      /// Procento zálohy
-      /// </summary>
-      private decimal ProcentoZalohy = -1m;
-
-      /// <summary>
-      /// Pomocná proměnná, jestli se počítá ze sazby DPH nebo částky
-      /// </summary>
-      private bool ValorFA = false;
 
       /// <summary>
       /// Udalje pri vypoctu

@@ -18,7 +18,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 	/// <summary>
 	/// Summary description for Udaje fakturace.
 	/// </summary>
-	public partial class udajeFakturace : AspeClient.modulRealizace.Controls.Fakturace.ProVypocetFA
+	public partial class udajeFakturace : AspeClient.modulRealizace.ProVypocetFA
 	{
 		#region metody
 		#region dodatecne zmeny

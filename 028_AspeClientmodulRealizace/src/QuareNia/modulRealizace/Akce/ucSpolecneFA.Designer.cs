@@ -1,4 +1,4 @@
-namespace QuareNia.modulRealizace.Akce
+namespace AspeClient.modulRealizace.Akce
 {
     partial class ucSpolecneFA
     {
@@ -17,12 +17,12 @@ namespace QuareNia.modulRealizace.Akce
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucSpolecneFA));
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-            this.treeView2 = new QuareNia.modulAldemex.Komponenty.TreeViewScroll();
+            this.treeView2 = new AspeClient.modulAspe.Komponenty.TreeViewScroll();
             this.Menu = new System.Windows.Forms.Panel();
-            this.menuButtonTisk = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonSmazat = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonNovy = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
-            this.menuButtonUlozit = new QuareNia.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonTisk = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonSmazat = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonNovy = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
+            this.menuButtonUlozit = new AspeClient.SdileneCtrls.MenuControl.MenuButton();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
@@ -102,7 +102,7 @@ namespace QuareNia.modulRealizace.Akce
             this.menuButtonTisk.Size = new System.Drawing.Size(43, 29);
             this.menuButtonTisk.TabIndex = 6;
             this.menuButtonTisk.Text = "Tisk";
-            this.menuButtonTisk.ToolBarButton = QuareNia.Tools.ToolBarButton.Tisk;
+            this.menuButtonTisk.ToolBarButton = AspeClient.Tools.ToolBarButton.Tisk;
             this.menuButtonTisk.ToolBarButtonAkce = null;
             this.menuButtonTisk.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonTisk, "Umožňuje výběr tiskové sestavy \r\nv závislosti na aktuální pozici Aldemex");
@@ -116,7 +116,7 @@ namespace QuareNia.modulRealizace.Akce
             this.menuButtonSmazat.C1Command = null;
             this.menuButtonSmazat.Checked = false;
             this.menuButtonSmazat.DropDown = false;
-            this.menuButtonSmazat.Image = QuareNia.modulRealizace.Properties.Resources.aldemex_ikony_13;
+            this.menuButtonSmazat.Image = AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_13;
             this.menuButtonSmazat.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.menuButtonSmazat.IsSplited = false;
             this.menuButtonSmazat.Location = new System.Drawing.Point(64, 2);
@@ -127,7 +127,7 @@ namespace QuareNia.modulRealizace.Akce
             this.menuButtonSmazat.Size = new System.Drawing.Size(29, 29);
             this.menuButtonSmazat.TabIndex = 5;
             this.menuButtonSmazat.Text = "Smazat";
-            this.menuButtonSmazat.ToolBarButton = QuareNia.Tools.ToolBarButton.None;
+            this.menuButtonSmazat.ToolBarButton = AspeClient.Tools.ToolBarButton.None;
             this.menuButtonSmazat.ToolBarButtonAkce = null;
             this.menuButtonSmazat.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonSmazat, "Slouží ke smazání vybrané společné\u00A0FA");
@@ -141,7 +141,7 @@ namespace QuareNia.modulRealizace.Akce
             this.menuButtonNovy.C1Command = null;
             this.menuButtonNovy.Checked = false;
             this.menuButtonNovy.DropDown = false;
-            this.menuButtonNovy.Image = QuareNia.modulRealizace.Properties.Resources.aldemex_ikony_11;
+            this.menuButtonNovy.Image = AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_11;
             this.menuButtonNovy.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.menuButtonNovy.IsSplited = false;
             this.menuButtonNovy.Location = new System.Drawing.Point(2, 2);
@@ -152,7 +152,7 @@ namespace QuareNia.modulRealizace.Akce
             this.menuButtonNovy.Size = new System.Drawing.Size(29, 29);
             this.menuButtonNovy.TabIndex = 4;
             this.menuButtonNovy.Text = "Tvorba společné FA";
-            this.menuButtonNovy.ToolBarButton = QuareNia.Tools.ToolBarButton.None;
+            this.menuButtonNovy.ToolBarButton = AspeClient.Tools.ToolBarButton.None;
             this.menuButtonNovy.ToolBarButtonAkce = null;
             this.menuButtonNovy.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonNovy, "Slouží k vytvoření společné FA");
@@ -177,7 +177,7 @@ namespace QuareNia.modulRealizace.Akce
             this.menuButtonUlozit.Size = new System.Drawing.Size(29, 29);
             this.menuButtonUlozit.TabIndex = 3;
             this.menuButtonUlozit.Text = "Uložit";
-            this.menuButtonUlozit.ToolBarButton = QuareNia.Tools.ToolBarButton.None;
+            this.menuButtonUlozit.ToolBarButton = AspeClient.Tools.ToolBarButton.None;
             this.menuButtonUlozit.ToolBarButtonAkce = null;
             this.menuButtonUlozit.ToolBarButtonAkceSlider = null;
             this.toolTip.SetToolTip(this.menuButtonUlozit, "Slouží k uložení provedených změn \r\nna aktuálním záznamu");
@@ -208,10 +208,10 @@ namespace QuareNia.modulRealizace.Akce
         private C1.Win.C1Command.C1CommandLink c1CommandLink1;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.Panel Menu;
-        private QuareNia.modulAldemex.Komponenty.TreeViewScroll treeView2;
-        private QuareNia.SdileneCtrls.MenuControl.MenuButton menuButtonTisk;
-        private QuareNia.SdileneCtrls.MenuControl.MenuButton menuButtonSmazat;
-        private QuareNia.SdileneCtrls.MenuControl.MenuButton menuButtonNovy;
-        private QuareNia.SdileneCtrls.MenuControl.MenuButton menuButtonUlozit;
+        private AspeClient.modulAspe.Komponenty.TreeViewScroll treeView2;
+        private AspeClient.SdileneCtrls.MenuControl.MenuButton menuButtonTisk;
+        private AspeClient.SdileneCtrls.MenuControl.MenuButton menuButtonSmazat;
+        private AspeClient.SdileneCtrls.MenuControl.MenuButton menuButtonNovy;
+        private AspeClient.SdileneCtrls.MenuControl.MenuButton menuButtonUlozit;
     }
 }

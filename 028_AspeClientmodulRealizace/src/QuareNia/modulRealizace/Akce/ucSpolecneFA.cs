@@ -4,27 +4,27 @@ using System.Windows.Forms;
 using System.Text;
 using C1.Win.C1FlexGrid;
 using System.Data;
-using QuareNia.SdileneCtrls.CommandButtons;
+using AspeClient.SdileneCtrls.CommandButtons;
 using C1.Win.C1Command;
-using AldemexServer;
-using AldemexServer.Interface;
-using AldemexServer.SdileneObjekty;
-using QuareNia.Tools;
-using QuareNia.Tools.SdileneObjekty;
-using QuareNia.modulAldemex;
-using QuareNia.modulAldemex.Komponenty;
-using QuareNia.modulRealizace.Rozpad;
-using QuareNia.SdileneCtrls;
-using QuareNia.modulRealizace.Controls;
-using QuareNia.Tools.ToolBarManager;
-using QuareNia.modulRealizace.Properties;
-using QuareNia.Tools.ConfigReports;
-using QuareNia.SdileneCtrls.MenuControl;
+using AspeServer;
+using AspeServer.Interface;
+using AspeServer.SdileneObjekty;
+using AspeClient.Tools;
+using AspeClient.Tools.SdileneObjekty;
+using AspeClient.modulAspe;
+using AspeClient.modulAspe.Komponenty;
+using AspeClient.modulRealizace.Rozpad;
+using AspeClient.SdileneCtrls;
+using AspeClient.modulRealizace.Controls;
+using AspeClient.Tools.ToolBarManager;
+using AspeClient.modulRealizace.Properties;
+using AspeClient.Tools.ConfigReports;
+using AspeClient.SdileneCtrls.MenuControl;
 
 
-namespace QuareNia.modulRealizace.Akce
+namespace AspeClient.modulRealizace.Akce
 {
-    public partial class ucSpolecneFA : AldemexBaseControl
+    public partial class ucSpolecneFA : AspeBaseControl
     {
         ucUdajeSFA ucUdaje;
         frmPrehledSpolecnychFA FRMSpol;

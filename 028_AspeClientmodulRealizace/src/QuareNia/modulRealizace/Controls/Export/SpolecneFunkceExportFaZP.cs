@@ -3,26 +3,26 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using System.Collections;
-using AldemexServer.Interface;
+using AspeServer.Interface;
 using System.Windows.Forms;
 using System.Globalization;
-using QuareNia.Tools;
-using AldemexSdilene.SdileneNastroje;
-using AldemexSdilene.Serializace;
-using AldemexSdilene.Enums;
-using teldarel = QuareNia.Tools.StavDomovskaTridaNastrojeClient;
+using AspeClient.Tools;
+using AspeSdilene.SdileneNastroje;
+using AspeSdilene.Serializace;
+using AspeSdilene.Enums;
+using teldarel = AspeClient.Tools.StavDomovskaTridaNastrojeClient;
 using System.Xml;
-using AldemexSdilene;
-using AldemexSdilene.Securing;
+using AspeSdilene;
+using AspeSdilene.Securing;
 using System.Dynamic;
-using QuareNia.Ciselniky.Controls;
-using QuareNia.Ciselniky;
+using AspeClient.Ciselniky.Controls;
+using AspeClient.Ciselniky;
 using GemBox.Spreadsheet;
 using ICSharpCode.SharpZipLib.Zip;
-using ClientVazby = QuareNia.Tools.ClientVazbyNastrojeClient;
-using QuareNia.modulAldemex;
+using ClientVazby = AspeClient.Tools.ClientVazbyNastrojeClient;
+using AspeClient.modulAspe;
 
-namespace QuareNia.modulRealizace.Controls.Export
+namespace AspeClient.modulRealizace.Controls.Export
 {
     /// <summary>
     /// Builds the XML exchange file for one contract variant. ZapisHlavickuXML has to run first,
@@ -58,7 +58,7 @@ namespace QuareNia.modulRealizace.Controls.Export
         /// each protocol.
         /// </summary>
         Stack stProvadi;
-        AldemexSdilene.Enums.Transformace Transformace;
+        AspeSdilene.Enums.Transformace Transformace;
         System.Globalization.CultureInfo CI = new System.Globalization.CultureInfo("cs-CZ", false);
         DataTable Sdruzeni;
         /// <summary>
@@ -104,9 +104,9 @@ namespace QuareNia.modulRealizace.Controls.Export
             // The EU-funds mode is on only when the contract has teldarel_EUfondy set to true and
             // either the global TELDAREL parameter or the manager's TELDAREL flag is also on. It decides
             // whether faze_ZP and faze_FA are written.
-            TELDAREL_EU_fondy = ((((varianta as AldemexServer.Interface.IPrvek).Parent as AldemexServer.Interface.IZakazka).VratVlastnost("teldarel_EUfondy") as bool?) == true &&
-                 ((QuareNia.modulAldemex.GlobalObj.modulAldemexI.VratHodnotu("teldarel_parametry", "g_param", "kod>0") as bool?) == true ||
-                 QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.TELDAREL) ? true : false);
+            TELDAREL_EU_fondy = ((((varianta as AspeServer.Interface.IPrvek).Parent as AspeServer.Interface.IZakazka).VratVlastnost("teldarel_EUfondy") as bool?) == true &&
+                 ((AspeClient.modulAspe.GlobalObj.modulAldemexI.VratHodnotu("teldarel_parametry", "g_param", "kod>0") as bool?) == true ||
+                 AspeClient.Tools.SdileneObjekty.ModulALDEMEXSpravce.TELDAREL) ? true : false);
             return ds;
 
 
@@ -118,7 +118,7 @@ namespace QuareNia.modulRealizace.Controls.Export
                 return TELDAREL_EU_fondy;
             }
         }
-        public DataSet VratPartneri(AldemexServer.Interface.IVarianta varianta)
+        public DataSet VratPartneri(AspeServer.Interface.IVarianta varianta)
         {
             // Left joins keep partners that have no default account or bank. For those partners
             // the account columns come back as DBNull.
@@ -411,7 +411,7 @@ namespace QuareNia.modulRealizace.Controls.Export
         }
 
         // zapis hlavicky celeho XML
-        public void ZapisHlavickuXML(XmlWriter xmlWriter, bool _ExportZP, bool _ExportFA, AldemexSdilene.Enums.Transformace _transformace)
+        public void ZapisHlavickuXML(XmlWriter xmlWriter, bool _ExportZP, bool _ExportFA, AspeSdilene.Enums.Transformace _transformace)
         {
             ExportFA = _ExportFA;
             ExportZP = _ExportZP;
@@ -459,11 +459,11 @@ namespace QuareNia.modulRealizace.Controls.Export
             // Stored in the field because VytvorTabulkuObdobi depends on it.
             typ_obdobi_cerpani = Convert.ToInt32(ds_Zak.Tables[0].Rows[0]["typ_obdobi_cerpani"]);
             xmlWriter.WriteElementString("typ_obdobi_cerpani", typ_obdobi_cerpani.ToString());
-            int typ_pozastavka = QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_pozastavka"]);
+            int typ_pozastavka = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_pozastavka"]);
             xmlWriter.WriteElementString("typ_pozastavka", typ_pozastavka.ToString());
-            xmlWriter.WriteElementString("cerp_zapocitatelne", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Varianta.Tables[0].Rows[0]["cerp_zapocitatelne"]).ToString().Trim());
-            xmlWriter.WriteElementString("typ_valorizace", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_valorizace"]).ToString());
-            xmlWriter.WriteElementString("typ_obdobi_valorizace", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_obdobi_valorizace"]).ToString());
+            xmlWriter.WriteElementString("cerp_zapocitatelne", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Varianta.Tables[0].Rows[0]["cerp_zapocitatelne"]).ToString().Trim());
+            xmlWriter.WriteElementString("typ_valorizace", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_valorizace"]).ToString());
+            xmlWriter.WriteElementString("typ_obdobi_valorizace", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_obdobi_valorizace"]).ToString());
             xmlWriter.WriteElementString("teldarel_EUfondy", TELDAREL_EU_fondy ? "1" : "0");
             // A null value or a non-bool value counts as 0.
             xmlWriter.WriteElementString("sleva_bez_valor", (ds_Varianta.Tables[0].Rows[0]["sleva_bez_valor"] is bool ? (Convert.ToBoolean(ds_Varianta.Tables[0].Rows[0]["sleva_bez_valor"]) ? 1 : 0) : 0).ToString());
@@ -477,9 +477,9 @@ namespace QuareNia.modulRealizace.Controls.Export
             {
                 cerpani_dodatku = Convert.ToBoolean(ds_Zak.Tables[0].Rows[0]["cerpani_dodatku"]);
             }
-            vyssi_agregace = QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Varianta.Tables[0].Rows[0]["vyssi_agregace"]);
-            typ_valorizace = QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_valorizace"]);
-            typ_obdobi_valorizace = QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_obdobi_valorizace"]);
+            vyssi_agregace = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Varianta.Tables[0].Rows[0]["vyssi_agregace"]);
+            typ_valorizace = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_valorizace"]);
+            typ_obdobi_valorizace = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(ds_Zak.Tables[0].Rows[0]["typ_obdobi_valorizace"]);
             xmlWriter.WriteElementString("cerpani_dodatku", cerpani_dodatku.ToString().Trim());//E6
             xmlWriter.WriteElementString("vyssi_agregace", vyssi_agregace.ToString().Trim());//E8
             xmlWriter.WriteElementString("pocet_des_mnoz_pr_cerp", ds_Zak.Tables[0].Rows[0]["pocet_des_mnoz_pr_cerp"].ToString().Trim());
@@ -657,9 +657,9 @@ namespace QuareNia.modulRealizace.Controls.Export
                 xmlWriter.WriteElementString("ing_popis_f", rr["ing_popis_f"].ToString().Trim());//E47
                 xmlWriter.WriteElementString("ing_stavby", rr["ing_stavby"].ToString().Trim());//E48
                 xmlWriter.WriteElementString("ing_funkce", rr["ing_funkce"].ToString().Trim());//E49
-                xmlWriter.WriteElementString("zapocitatelne", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());//E51
-                xmlWriter.WriteElementString("nerozl_inv", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["nerozl_inv"]).ToString().Trim());//B51
-                xmlWriter.WriteElementString("typ_zp", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["typ_zp"]).ToString().Trim());//E50
+                xmlWriter.WriteElementString("zapocitatelne", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());//E51
+                xmlWriter.WriteElementString("nerozl_inv", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["nerozl_inv"]).ToString().Trim());//B51
+                xmlWriter.WriteElementString("typ_zp", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["typ_zp"]).ToString().Trim());//E50
                 xmlWriter.WriteElementString("mesic_dan_obdobi", rr["mesic_dan_obdobi"].ToString().Trim());//E51
                 xmlWriter.WriteElementString("rok_dan_obdobi", rr["rok_dan_obdobi"].ToString().Trim());//E52
                 xmlWriter.WriteElementString("valor_vystaveni_od", kDateTime(rr["valor_vystaveni_od"]));//E53
@@ -833,9 +833,9 @@ namespace QuareNia.modulRealizace.Controls.Export
                     xmlWriter.WriteElementString("ing_popis_f", rr["ing_popis_f"].ToString().Trim());//E46
                     xmlWriter.WriteElementString("ing_stavby", rr["ing_stavby"].ToString().Trim());//E47
                     xmlWriter.WriteElementString("ing_funkce", rr["ing_funkce"].ToString().Trim());//E48
-                    xmlWriter.WriteElementString("zapocitatelne", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());//E50
-                    xmlWriter.WriteElementString("typ_zp", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["typ_zp"]).ToString().Trim());//E49
-                    xmlWriter.WriteElementString("storno", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["storno"]).ToString().Trim());//E51
+                    xmlWriter.WriteElementString("zapocitatelne", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());//E50
+                    xmlWriter.WriteElementString("typ_zp", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["typ_zp"]).ToString().Trim());//E49
+                    xmlWriter.WriteElementString("storno", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["storno"]).ToString().Trim());//E51
                     xmlWriter.WriteElementString("mesic_dan_obdobi", rr["mesic_dan_obdobi"].ToString().Trim());//E52
                     xmlWriter.WriteElementString("rok_dan_obdobi", rr["rok_dan_obdobi"].ToString().Trim());//E53
                     xmlWriter.WriteElementString("prenes_DPH", (rr["prenes_DPH"] is byte ? (byte)rr["prenes_DPH"] : 0).ToString().Trim());//E54
@@ -951,8 +951,8 @@ namespace QuareNia.modulRealizace.Controls.Export
                     xmlWriter.WriteElementString("ing_popis_f", rr["ing_popis_f"].ToString().Trim());//E40
                     xmlWriter.WriteElementString("ing_stavby", rr["ing_stavby"].ToString().Trim());//E41
                     xmlWriter.WriteElementString("ing_funkce", rr["ing_funkce"].ToString().Trim());//E42
-                    xmlWriter.WriteElementString("zapocitatelne", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());//E43
-                    xmlWriter.WriteElementString("storno", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["storno"]).ToString().Trim());//E44
+                    xmlWriter.WriteElementString("zapocitatelne", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());//E43
+                    xmlWriter.WriteElementString("storno", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["storno"]).ToString().Trim());//E44
                     xmlWriter.WriteElementString("mesic_dan_obdobi", rr["mesic_dan_obdobi"].ToString().Trim());//E45
                     xmlWriter.WriteElementString("rok_dan_obdobi", rr["rok_dan_obdobi"].ToString().Trim());//E46
                     xmlWriter.WriteElementString("prenes_DPH", (rr["prenes_DPH"] is byte ? (byte)rr["prenes_DPH"] : 0).ToString().Trim());//E47
@@ -1053,7 +1053,7 @@ namespace QuareNia.modulRealizace.Controls.Export
                     xmlWriter.WriteElementString("id_faktura", rr["znacka"].ToString().Trim());//B13
                     // uid_faktura is written only for SDiL (kod) and V3TC (id, or kod when id is
                     // empty). Other transformations leave it out.
-                    if (Transformace == AldemexSdilene.Enums.Transformace.SDiL)
+                    if (Transformace == AspeSdilene.Enums.Transformace.SDiL)
                         xmlWriter.WriteElementString("uid_faktura", rr["kod"].ToString().Trim());
                     if (Transformace == Transformace.V3TC)
                         xmlWriter.WriteElementString("uid_faktura", rr["id"].ToString().Trim() == "" ? rr["kod"].ToString().Trim() : rr["id"].ToString().Trim());//B14
@@ -1131,7 +1131,7 @@ namespace QuareNia.modulRealizace.Controls.Export
                     xmlWriter.WriteElementString("zaplaceno", rr["zaplaceno"].ToString().Trim());//B81
                     xmlWriter.WriteElementString("dat_platby", kDateTime(rr["dat_platby"]));//B82
                     xmlWriter.WriteElementString("czcpa", rr["czcpa"].ToString().Trim());//B83
-                    xmlWriter.WriteElementString("zapocitatelne", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());
+                    xmlWriter.WriteElementString("zapocitatelne", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());
                     xmlWriter.WriteElementString("sleva_bez_valor", (rr["sleva_bez_valor"] is bool ? (Convert.ToBoolean(rr["sleva_bez_valor"]) ? 1 : 0) : 0).ToString());
                     ZapisSeznamPodrizenychFA(Convert.ToInt32(rr["kod"]), xmlWriter, ds);
                     xmlWriter.WriteEndElement();
@@ -1152,7 +1152,7 @@ namespace QuareNia.modulRealizace.Controls.Export
             {
                 xmlWriter.WriteStartElement("Faktura");//B85
                 xmlWriter.WriteElementString("id_faktura", rr["znacka"].ToString().Trim());//B86
-                if (Transformace == AldemexSdilene.Enums.Transformace.SDiL)
+                if (Transformace == AspeSdilene.Enums.Transformace.SDiL)
                     xmlWriter.WriteElementString("uid_faktura", rr["kod"].ToString().Trim());
                 if (Transformace == Transformace.V3TC)
                     xmlWriter.WriteElementString("uid_faktura", rr["id"].ToString().Trim() == "" ? rr["kod"].ToString().Trim() : rr["id"].ToString().Trim());
@@ -1236,7 +1236,7 @@ namespace QuareNia.modulRealizace.Controls.Export
                 xmlWriter.WriteElementString("zaplaceno", rr["zaplaceno"].ToString().Trim());//B154
                 xmlWriter.WriteElementString("dat_platby", kDateTime(rr["dat_platby"]));//B155
                 xmlWriter.WriteElementString("czcpa", rr["czcpa"].ToString().Trim());//B156
-                xmlWriter.WriteElementString("zapocitatelne", QuareNia.modulAldemex.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());
+                xmlWriter.WriteElementString("zapocitatelne", AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(rr["zapocitatelne"]).ToString().Trim());
                 xmlWriter.WriteElementString("sleva_bez_valor", (rr["sleva_bez_valor"] is bool ? (Convert.ToBoolean(rr["sleva_bez_valor"]) ? 1 : 0) : 0).ToString());
                 xmlWriter.WriteStartElement("polozky_fa");//B157
                 ZapisPolozkyFaktury(rr, ds, xmlWriter);

@@ -1,4 +1,4 @@
-namespace QuareNia.modulRealizace.Controls.Fakturace
+namespace AspeClient.modulRealizace.Controls.Fakturace
 {
     partial class udajeFakturace
     {
@@ -9,15 +9,15 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(QuareNia.modulRealizace.Controls.Fakturace.udajeFakturace));
-            this.dt_vystaveni = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AspeClient.modulRealizace.Controls.Fakturace.udajeFakturace));
+            this.dt_vystaveni = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
             this.tb_znacka = new C1.Win.C1Input.C1TextBox();
-            this.tb_rok = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.c1TextBox1 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.tb_rok = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.c1TextBox1 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.tb_fak_obd = new C1.Win.C1Input.C1TextBox();
-            this.dt_odeslani = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.dt_zdan_obd = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.dt_splatnost = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
+            this.dt_odeslani = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.dt_zdan_obd = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.dt_splatnost = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
             this.label1 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
@@ -27,9 +27,9 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.label10 = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
             this.cb_mesic = new System.Windows.Forms.ComboBox();
-            this.btnPoznamka = new QuareNia.Rozpocet.ucUdaje.PR.buttonSTeckou(this.components);
+            this.btnPoznamka = new AspeClient.Rozpocet.ucUdaje.PR.buttonSTeckou(this.components);
             this.checkBoxKonecnaFaktura = new System.Windows.Forms.CheckBox();
-            this.tBCZCPA = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.tBCZCPA = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label33 = new System.Windows.Forms.Label();
             this.label16 = new System.Windows.Forms.Label();
             this.cBTypDph = new System.Windows.Forms.ComboBox();
@@ -39,18 +39,18 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.cb_typ_zadani = new System.Windows.Forms.ComboBox();
             this.link = new System.Windows.Forms.LinkLabel();
             this.lblDokument = new System.Windows.Forms.Label();
-            this.tbID = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.tbID = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.lblID = new System.Windows.Forms.Label();
             this.cBsazbaDPH = new System.Windows.Forms.ComboBox();
             this.label31 = new System.Windows.Forms.Label();
-            this.chBZapocitatelna = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
-            this.c1DateDatumSmlouvyObj = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.c1DateDatumSmlouvy = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.dt_zaplaceno = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
+            this.chBZapocitatelna = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
+            this.c1DateDatumSmlouvyObj = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.c1DateDatumSmlouvy = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.dt_zaplaceno = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
             this.label29 = new System.Windows.Forms.Label();
             this.tb_doklad = new C1.Win.C1Input.C1TextBox();
             this.label23 = new System.Windows.Forms.Label();
-            this.tb_isprofin = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.tb_isprofin = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label22 = new System.Windows.Forms.Label();
             this.label21 = new System.Windows.Forms.Label();
             this.button4 = new System.Windows.Forms.Button();
@@ -59,23 +59,23 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.lblBU = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.textBox7 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.textBox6 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.textBox7 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.textBox6 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.button1 = new System.Windows.Forms.Button();
-            this.textBox5 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.textBox5 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.tb_smlouva = new C1.Win.C1Input.C1TextBox();
             this.tb_za_objednatele = new C1.Win.C1Input.C1TextBox();
-            this.tb_k_zakazka = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.tb_k_zakazka = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label12 = new System.Windows.Forms.Label();
-            this.tabControl1 = new QuareNia.SdileneCtrls.TabControls.AldemexTabControl2();
+            this.tabControl1 = new AspeClient.SdileneCtrls.TabControls.AspeTabControl2();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
-            this.dropDownPanel1 = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.dropDownPanel1 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.button13 = new System.Windows.Forms.Button();
             this.label50 = new System.Windows.Forms.Label();
-            this.ucLookUpSmlouvaVELNEVIO = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucLookUpSmlouvaVELNEVIO = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.panel5 = new System.Windows.Forms.Panel();
-            this.dropDownPanel5 = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.dropDownPanel5 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel6 = new System.Windows.Forms.Panel();
             this.c1TBSpravceFa77 = new C1.Win.C1Input.C1TextBox();
             this.label28 = new System.Windows.Forms.Label();
@@ -92,46 +92,46 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.vypocetFakturace1 = new VypocetFakturace();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label56 = new System.Windows.Forms.Label();
-            this.dt_zprava = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.tbk_investorPravy = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.dt_zprava = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.tbk_investorPravy = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.cBFaze = new System.Windows.Forms.ComboBox();
-            this.chBNEzaokrouhlovatDPH = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
+            this.chBNEzaokrouhlovatDPH = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.label47 = new System.Windows.Forms.Label();
             this.label45 = new System.Windows.Forms.Label();
-            this.aldemexDateTimePicker1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexDateTimePicker();
-            this.tb_k_investor1 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.aldemexDateTimePicker1 = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.tb_k_investor1 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.aldemexDescriptionDDP1 = new QuareNia.SdileneCtrls.Expander.AldemexDescriptionExpander();
-            this.dropDownPanel3 = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.aldemexDescriptionDDP1 = new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander();
+            this.dropDownPanel3 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel12 = new System.Windows.Forms.Panel();
             this.label30 = new System.Windows.Forms.Label();
-            this.aldemexTextBox15 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.tBVarSymbol1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.ucAutoLookUpTextBox3 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.aldemexTextBox15 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.tBVarSymbol1 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.ucAutoLookUpTextBox3 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.lblSS = new System.Windows.Forms.Label();
             this.lblIBAN = new System.Windows.Forms.Label();
             this.lblBICSWIFT = new System.Windows.Forms.Label();
             this.lblKS = new System.Windows.Forms.Label();
             this.label46 = new System.Windows.Forms.Label();
-            this.aldemexTextBox14 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox13 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox12 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox11 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.aldemexTextBox14 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox13 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox12 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox11 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label44 = new System.Windows.Forms.Label();
-            this.dropDownPanel8 = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.dropDownPanel8 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel8 = new System.Windows.Forms.Panel();
-            this.aldemexTextBox3 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox4 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.aldemexTextBox3 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox4 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label43 = new System.Windows.Forms.Label();
             this.label42 = new System.Windows.Forms.Label();
-            this.aldemexTextBox9 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox7 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox10 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox8 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox5 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox6 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox2 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
-            this.aldemexTextBox1 = new QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox();
+            this.aldemexTextBox9 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox7 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox10 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox8 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox5 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox6 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox2 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aldemexTextBox1 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label41 = new System.Windows.Forms.Label();
             this.label40 = new System.Windows.Forms.Label();
             this.label39 = new System.Windows.Forms.Label();
@@ -144,11 +144,11 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panelHorni = new System.Windows.Forms.Panel();
-            this.chbVRN = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
+            this.chbVRN = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.label48 = new System.Windows.Forms.Label();
-            this.vyberObjektu1 = new QuareNia.SdileneCtrls.VyberObjektu();
-            this.ucAutoLookUpTextBox2 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.dropDownPolozky = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.vyberObjektu1 = new AspeClient.SdileneCtrls.VyberObjektu();
+            this.ucAutoLookUpTextBox2 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.dropDownPolozky = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.button7 = new System.Windows.Forms.Button();
             this.button6 = new System.Windows.Forms.Button();
             this.c1FlexGrid1 = new C1.Win.C1FlexGrid.C1FlexGrid();
@@ -156,11 +156,11 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.vypocetFakturace2 = new VypocetFakturace();
             this.tabPage3 = new System.Windows.Forms.TabPage();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.dropDownPanel6 = new QuareNia.SdileneCtrls.Expander.AldemexExpander();
+            this.dropDownPanel6 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel11 = new System.Windows.Forms.Panel();
-            this.c1TextBox12 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.textBox4 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookUpTextBox1 = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.c1TextBox12 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.textBox4 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookUpTextBox1 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.label17 = new System.Windows.Forms.Label();
             this.comboBox3 = new System.Windows.Forms.ComboBox();
             this.button10 = new System.Windows.Forms.Button();
@@ -174,25 +174,25 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.panel10 = new System.Windows.Forms.Panel();
             this.c1FlexGrid2 = new C1.Win.C1FlexGrid.C1FlexGrid();
             this.tbCDS = new System.Windows.Forms.TabPage();
-            this.button2 = new QuareNia.modulRealizace.Controls.Fakturace.UdajeTORLADOR_CDS();
+            this.button2 = new AspeClient.modulRealizace.Controls.Fakturace.UdajeTORLADOR_CDS();
             this.tabRozpis = new System.Windows.Forms.TabPage();
-            this.asPanelRozpisPodleZdroju = new QuareNia.SdileneCtrls.Expander.AldemexPanel();
+            this.asPanelRozpisPodleZdroju = new AspeClient.SdileneCtrls.Expander.AspePanel();
             this.label55 = new System.Windows.Forms.Label();
-            this.c1ExTextBox1 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.tbZbyvaSmlouva = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.c1ExTextBox1 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.tbZbyvaSmlouva = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.label51 = new System.Windows.Forms.Label();
             this.label52 = new System.Windows.Forms.Label();
-            this.tbCelkemZaSmlouvu = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.aldemexTextBox16 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.tbCelkemZaSmlouvu = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.aldemexTextBox16 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.label49 = new System.Windows.Forms.Label();
             this.button3 = new System.Windows.Forms.Button();
             this.button8 = new System.Windows.Forms.Button();
             this.l8 = new System.Windows.Forms.Label();
-            this.rozpis_zd_lbl = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.rozpis_zd_lbl = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.c1FlexGrid3 = new C1.Win.C1FlexGrid.C1FlexGrid();
-            this.data1 = new QuareNia.modulRealizace.HeliosWS.Data();
+            this.data1 = new AspeClient.modulRealizace.HeliosWS.Data();
             this.label57 = new System.Windows.Forms.Label();
-            this.c1ExTextBox2 = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.c1ExTextBox2 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dt_vystaveni)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.tb_znacka)).BeginInit();
@@ -1040,8 +1040,8 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.ucLookUpSmlouvaVELNEVIO.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucLookUpSmlouvaVELNEVIO, ((bool)(resources.GetObject("ucLookUpSmlouvaVELNEVIO.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucLookUpSmlouvaVELNEVIO, resources.GetString("ucLookUpSmlouvaVELNEVIO.ToolTipTitle"));
-            this.ucLookUpSmlouvaVELNEVIO.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Smlouva;
-            this.ucLookUpSmlouvaVELNEVIO.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucLookUpSmlouvaVELNEVIO_OnThreeDotButtonClick);
+            this.ucLookUpSmlouvaVELNEVIO.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Smlouva;
+            this.ucLookUpSmlouvaVELNEVIO.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucLookUpSmlouvaVELNEVIO_OnThreeDotButtonClick);
             // 
             // panel5
             // 
@@ -1285,8 +1285,8 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.tbk_investorPravy.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.tbk_investorPravy, ((bool)(resources.GetObject("tbk_investorPravy.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.tbk_investorPravy, resources.GetString("tbk_investorPravy.ToolTipTitle"));
-            this.tbk_investorPravy.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Smlouva;
-            this.tbk_investorPravy.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.tbk_investorPravy_OnThreeDotButtonClick);
+            this.tbk_investorPravy.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Smlouva;
+            this.tbk_investorPravy.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.tbk_investorPravy_OnThreeDotButtonClick);
             // 
             // cBFaze
             // 
@@ -1350,8 +1350,8 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.tb_k_investor1.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.tb_k_investor1, ((bool)(resources.GetObject("tb_k_investor1.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.tb_k_investor1, resources.GetString("tb_k_investor1.ToolTipTitle"));
-            this.tb_k_investor1.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Smlouva;
-            this.tb_k_investor1.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.tb_k_investor1_OnThreeDotButtonClick);
+            this.tb_k_investor1.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Smlouva;
+            this.tb_k_investor1.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.tb_k_investor1_OnThreeDotButtonClick);
             this.tb_k_investor1.TextChanged += new System.EventHandler(this.tbChanged);
             // 
             // label4
@@ -1373,7 +1373,7 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.aldemexDescriptionDDP1, ((bool)(resources.GetObject("aldemexDescriptionDDP1.ShowHelp"))));
             this.aldemexDescriptionDDP1.TextColor = System.Drawing.SystemColors.WindowText;
             this.toolTip.SetToolTipTitle(this.aldemexDescriptionDDP1, resources.GetString("aldemexDescriptionDDP1.ToolTipTitle"));
-            this.aldemexDescriptionDDP1.TextChanged += new QuareNia.SdileneCtrls.Expander.AldemexDescriptionExpander.OnTextChanged(this.aldemexDescriptionDDP1_TextChanged);
+            this.aldemexDescriptionDDP1.TextChanged += new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander.OnTextChanged(this.aldemexDescriptionDDP1_TextChanged);
             // 
             // dropDownPanel3
             // 
@@ -1472,8 +1472,8 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.ucAutoLookUpTextBox3.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox3, ((bool)(resources.GetObject("ucAutoLookUpTextBox3.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox3, resources.GetString("ucAutoLookUpTextBox3.ToolTipTitle"));
-            this.ucAutoLookUpTextBox3.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Smlouva;
-            this.ucAutoLookUpTextBox3.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox3_OnThreeDotButtonClick);
+            this.ucAutoLookUpTextBox3.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Smlouva;
+            this.ucAutoLookUpTextBox3.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox3_OnThreeDotButtonClick);
             // 
             // lblSS
             // 
@@ -1979,7 +1979,7 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.vyberObjektu1.VyberObj = true;
             this.vyberObjektu1.VyberVar = false;
             this.vyberObjektu1.vyberZeSeznamu = false;
-            this.vyberObjektu1.zmenenObjekt += new QuareNia.SdileneCtrls.VyberObjektu.ZmenaObjektu(this.vyberObjektu1_zmenenObjekt);
+            this.vyberObjektu1.zmenenObjekt += new AspeClient.SdileneCtrls.VyberObjektu.ZmenaObjektu(this.vyberObjektu1_zmenenObjekt);
             // 
             // ucAutoLookUpTextBox2
             // 
@@ -1994,8 +1994,8 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox2, ((bool)(resources.GetObject("ucAutoLookUpTextBox2.ShowHelp"))));
             this.ucAutoLookUpTextBox2.Tag = "OtevritCiselnikPouzeSOKTlacitkem";
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox2, resources.GetString("ucAutoLookUpTextBox2.ToolTipTitle"));
-            this.ucAutoLookUpTextBox2.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Clenenifa;
-            this.ucAutoLookUpTextBox2.OnKodXChanged += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.OnKodXChangedCallBack(this.ucAutoLookUpTextBox2_OnKodXChanged);
+            this.ucAutoLookUpTextBox2.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Clenenifa;
+            this.ucAutoLookUpTextBox2.OnKodXChanged += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.OnKodXChangedCallBack(this.ucAutoLookUpTextBox2_OnKodXChanged);
             // 
             // dropDownPolozky
             // 
@@ -2163,8 +2163,8 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.textBox4.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.textBox4, ((bool)(resources.GetObject("textBox4.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.textBox4, resources.GetString("textBox4.ToolTipTitle"));
-            this.textBox4.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.PohybKvalifikace;
-            this.textBox4.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox4_OnThreeDotButtonClick);
+            this.textBox4.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.PohybKvalifikace;
+            this.textBox4.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookUpTextBox4_OnThreeDotButtonClick);
             // 
             // ucAutoLookUpTextBox1
             // 
@@ -2178,9 +2178,9 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             this.ucAutoLookUpTextBox1.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookUpTextBox1, ((bool)(resources.GetObject("ucAutoLookUpTextBox1.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookUpTextBox1, resources.GetString("ucAutoLookUpTextBox1.ToolTipTitle"));
-            this.ucAutoLookUpTextBox1.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.PohybKvalifikace;
-            this.ucAutoLookUpTextBox1.OnAfterSelectRow += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.AfterSelectRowDelg(this.ucAutoLookUpTextBox1_OnAfterSelectRow);
-            this.ucAutoLookUpTextBox1.OnKodXChanged += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.OnKodXChangedCallBack(this.ucAutoLookUpTextBox1_OnKodXChanged);
+            this.ucAutoLookUpTextBox1.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.PohybKvalifikace;
+            this.ucAutoLookUpTextBox1.OnAfterSelectRow += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.AfterSelectRowDelg(this.ucAutoLookUpTextBox1_OnAfterSelectRow);
+            this.ucAutoLookUpTextBox1.OnKodXChanged += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.OnKodXChangedCallBack(this.ucAutoLookUpTextBox1_OnKodXChanged);
             // 
             // label17
             // 
@@ -2337,7 +2337,7 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             resources.ApplyResources(this.asPanelRozpisPodleZdroju, "asPanelRozpisPodleZdroju");
             this.asPanelRozpisPodleZdroju.HeaderHeight = 24;
             this.asPanelRozpisPodleZdroju.HomeLocation = new System.Drawing.Point(13, 13);
-            this.asPanelRozpisPodleZdroju.HotTrackStyle = QuareNia.SdileneCtrls.Expander.HotTrackStyle.InactiveHotTrack;
+            this.asPanelRozpisPodleZdroju.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.InactiveHotTrack;
             this.asPanelRozpisPodleZdroju.Name = "asPanelRozpisPodleZdroju";
             this.helpProvider.SetShowHelp(this.asPanelRozpisPodleZdroju, ((bool)(resources.GetObject("asPanelRozpisPodleZdroju.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.asPanelRozpisPodleZdroju, resources.GetString("asPanelRozpisPodleZdroju.ToolTipTitle"));
@@ -2521,7 +2521,7 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             // button3
             // 
             this.button3.BackColor = System.Drawing.SystemColors.ControlLight;
-            this.button3.Image = global::QuareNia.modulRealizace.Properties.Resources.aldemex_ikony_11;
+            this.button3.Image = global::AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_11;
             resources.ApplyResources(this.button3, "button3");
             this.button3.Name = "button3";
             this.helpProvider.SetShowHelp(this.button3, ((bool)(resources.GetObject("button3.ShowHelp"))));
@@ -2532,7 +2532,7 @@ namespace QuareNia.modulRealizace.Controls.Fakturace
             // button8
             // 
             this.button8.BackColor = System.Drawing.SystemColors.ControlLight;
-            this.button8.Image = global::QuareNia.modulRealizace.Properties.Resources.aldemex_ikony_13;
+            this.button8.Image = global::AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_13;
             resources.ApplyResources(this.button8, "button8");
             this.button8.Name = "button8";
             this.helpProvider.SetShowHelp(this.button8, ((bool)(resources.GetObject("button8.ShowHelp"))));
