@@ -87,7 +87,7 @@ namespace AspeClient.modulRealizace.Akce
                     // Ticking a row again therefore keeps quantities the user already entered.
                     if ((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]) == 0)
                     {
-                        dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny * koefPlnAkt, desMnozstvi);
+                        dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefPlnAkt, desMnozstvi);
                         if (RozlisovatStornoZP)
                         {
                             // This is the sign rule used throughout. On a cancellation invoice
@@ -106,7 +106,7 @@ namespace AspeClient.modulRealizace.Akce
                             // The old value is kept in m so that the sign rule can restore it if
                             // the new default breaks it.
                             decimal m = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]);
-                            dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny * koefPlnAkt, desMnozstvi);
+                            dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefPlnAkt, desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) > 0)
@@ -122,7 +122,7 @@ namespace AspeClient.modulRealizace.Akce
                             decimal p = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]);
                             // The percentage is taken against HmRozpSoucasny and rounded to 3
                             // decimals. For example, 30 invoiced out of 50 gives 60.000.
-                            dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / HmRozpSoucasny * 100, 3);
+                            dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / HmRozpSoucasny * 100, 3);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]) > 0)
@@ -146,7 +146,7 @@ namespace AspeClient.modulRealizace.Akce
                         // return to what it was before the cap.
                         decimal m = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]);
                         dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] =
-                            Dodatky.Znacky.Round5(HmRozpSoucasny - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]), desMnozstvi);
+                            AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]), desMnozstvi);
                         if (RozlisovatStornoZP)
                         {
                             if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) > 0)
@@ -159,7 +159,7 @@ namespace AspeClient.modulRealizace.Akce
                             // m is reused here to hold the previous percentage for the sign-rule
                             // revert.
                             m = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]);
-                            dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / HmRozpSoucasny * 100, 3);
+                            dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / HmRozpSoucasny * 100, 3);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]) > 0)
@@ -184,7 +184,7 @@ namespace AspeClient.modulRealizace.Akce
                     {
                         decimal m = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]);
                         dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] =
-                            Dodatky.Znacky.Round5(HmRozpSoucasny - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"]), desMnozstvi);
+                            AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"]), desMnozstvi);
                         if (RozlisovatStornoZP)
                         {
                             if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]) > 0)
@@ -240,7 +240,7 @@ namespace AspeClient.modulRealizace.Akce
                                 // tmp keeps the previous performed quantity so the sign rule can
                                 // restore it.
                                 decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]);
-                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
+                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]) > 0)
@@ -250,7 +250,7 @@ namespace AspeClient.modulRealizace.Akce
                                 }
 
                                 tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]);
-                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
+                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) > 0)
@@ -265,7 +265,7 @@ namespace AspeClient.modulRealizace.Akce
                                     // This percentage is relative to mn_rozpocet, not
                                     // HmRozpSoucasny. If mn_rozpocet is zero, the division throws
                                     // and the catch sets 0.
-                                    dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
+                                    dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
                                     if (RozlisovatStornoZP)
                                     {
                                         if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]) > 0)
@@ -308,7 +308,7 @@ namespace AspeClient.modulRealizace.Akce
                                 try
                                 {
                                     tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]);
-                                    dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
+                                    dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
                                     if (RozlisovatStornoZP)
                                     {
                                         if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) > 0)
@@ -334,7 +334,7 @@ namespace AspeClient.modulRealizace.Akce
                             {
                                 uhrnJeDefault = true;
                                 decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]);
-                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
+                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]) > 0)
@@ -344,7 +344,7 @@ namespace AspeClient.modulRealizace.Akce
                                 }
 
                                 tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]);
-                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
+                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) > 0)
@@ -356,7 +356,7 @@ namespace AspeClient.modulRealizace.Akce
                                 try
                                 {
                                     tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]);
-                                    dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
+                                    dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
                                     if (RozlisovatStornoZP)
                                     {
                                         if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]) > 0)
@@ -377,7 +377,7 @@ namespace AspeClient.modulRealizace.Akce
                                 // The invoiced quantity is derived from the typed percentage. For
                                 // example, a budget of 200 at 15 % gives 30, rounded to
                                 // desMnozstvi decimals.
-                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(
+                                dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(
                                     Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) / (decimal)100 * Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]), desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
@@ -412,7 +412,7 @@ namespace AspeClient.modulRealizace.Akce
                         // tmp is necessarily zero here, so a sign-rule breach restores the
                         // performed quantity to zero.
                         decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]);
-                        dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
+                        dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefPlnAkt, desMnozstvi);
                         if (RozlisovatStornoZP)
                         {
                             if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]) > 0)
@@ -436,13 +436,13 @@ namespace AspeClient.modulRealizace.Akce
                             // The default invoiced quantity is cut to mn_rozpocet - mn_fakt_dosud.
                             // For example, 100 - 70 cuts a default of 40 to 30.
                             dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] =
-                                Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) -
+                                AspeShared.Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) -
                                 (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"])), desMnozstvi);
                             try
                             {
                                 decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]);
                                 dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] =
-                                    Dodatky.Znacky.Round5((Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) /
+                                    AspeShared.Dodatky.Znacky.Round5((Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) /
                                     Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100), 3);
                                 if (RozlisovatStornoZP)
                                 {
@@ -467,7 +467,7 @@ namespace AspeClient.modulRealizace.Akce
                             // measured against mn_prov_dosud.
                             decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]);
                             dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] =
-                                Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) -
+                                AspeShared.Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) -
                                 (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"])), desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
@@ -490,7 +490,7 @@ namespace AspeClient.modulRealizace.Akce
                             // allows up to 60.
                             decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]);
                             dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] =
-                                Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefFaktAkt -
+                                AspeShared.Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefFaktAkt -
                                 (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"])), desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
@@ -503,7 +503,7 @@ namespace AspeClient.modulRealizace.Akce
                             {
                                 tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]);
                                 dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] =
-                                    Dodatky.Znacky.Round5((Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) /
+                                    AspeShared.Dodatky.Znacky.Round5((Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) /
                                     Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100), 3);
                                 if (RozlisovatStornoZP)
                                 {
@@ -527,7 +527,7 @@ namespace AspeClient.modulRealizace.Akce
                             // The performed quantity is capped using the same overdraw factor as
                             // the invoiced quantity.
                             decimal tmp = (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]);
-                            dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"])), desMnozstvi);
+                            dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"])), desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"]) > 0)
@@ -560,12 +560,12 @@ namespace AspeClient.modulRealizace.Akce
                     (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]))
                 {
                     dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] =
-                        Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]), desMnozstvi);
+                        AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]), desMnozstvi);
                     try
                     {
                         // A zero HmRozpSoucasny makes this division throw, and the percentage
                         // falls back to 0.
-                        dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / HmRozpSoucasny * 100, 3);
+                        dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / HmRozpSoucasny * 100, 3);
                     }
                     catch
                     {
@@ -578,12 +578,12 @@ namespace AspeClient.modulRealizace.Akce
                     (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]))
                 {
                     dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"] =
-                        Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]), desMnozstvi);
+                        AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]), desMnozstvi);
                     try
                     {
                         // This percentage is computed against mn_rozpocet, and a zero mn_rozpocet
                         // gives 0 through the catch.
-                        dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
+                        dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_rozpocet"]) * 100, 3);
                     }
                     catch
                     {
@@ -597,7 +597,7 @@ namespace AspeClient.modulRealizace.Akce
                     (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"]))
                 {
                     dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_obdobi"] =
-                        Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"]), desMnozstvi);
+                        AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"]), desMnozstvi);
                 }
 
                 // The remaining quantities are recalculated for the row found in the data set.
@@ -630,7 +630,7 @@ namespace AspeClient.modulRealizace.Akce
                 {
                     // A zero HmRozpSoucasny gives a percentage of 0 instead of a division by zero.
                     // For example, 30 out of 50 gives 60.000.
-                    flex[Row, "pr_fakt_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny == 0 ? 0 :
+                    flex[Row, "pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny == 0 ? 0 :
                         Convert.ToDecimal(flex[Row, "mn_fakt_obdobi"]) / Convert.ToDecimal(HmRozpSoucasny) * 100, 3);
                     // For a selected row, the performed quantity is set equal to the invoiced
                     // quantity.
@@ -654,9 +654,9 @@ namespace AspeClient.modulRealizace.Akce
                         // from the percentage, and a zero base gives zero.
                         if ((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]) * HmRozpSoucasny / 100 > HmRozpSoucasny * koefFaktAkt -
                             (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_fakt_dosud"]))
-                            flex[Row, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)flex[Row, "mn_fakt_dosud"], desMnozstvi);
+                            flex[Row, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)flex[Row, "mn_fakt_dosud"], desMnozstvi);
                         else
-                            flex[Row, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny == 0 ? decimal.Zero :
+                            flex[Row, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny == 0 ? decimal.Zero :
                                 Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * HmRozpSoucasny / 100, desMnozstvi);
 
                         // The performed quantity again follows the invoiced quantity.
@@ -668,9 +668,9 @@ namespace AspeClient.modulRealizace.Akce
                         // the percentage, capped against mn_prov_dosud with the overdraw factor.
                         if ((decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["pr_fakt_obdobi"]) * HmRozpSoucasny / 100 > HmRozpSoucasny * koefFaktAkt -
                             (decimal)(dsPol.Tables[0].Rows[RadekVDataSetu]["mn_prov_dosud"]))
-                            flex[Row, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)flex[Row, "mn_prov_dosud"], desMnozstvi);
+                            flex[Row, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny * koefFaktAkt - (decimal)flex[Row, "mn_prov_dosud"], desMnozstvi);
                         else
-                            flex[Row, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(HmRozpSoucasny == 0 ? decimal.Zero :
+                            flex[Row, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(HmRozpSoucasny == 0 ? decimal.Zero :
                                 Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * Convert.ToDecimal(HmRozpSoucasny) / 100, desMnozstvi);
                     }
                 }

@@ -3,7 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;
 using StringResource = AspeClient.modulRealizace.Controls.StringResource;

@@ -59,7 +59,7 @@ namespace AspeClient.modulRealizace.Akce
                             dOldValue = (decimal)(flex[i, "mn_prov_obdobi"]);
                             // The value is rounded to the quantity decimals. It may be replaced
                             // below when its sign conflicts with the reversal setting.
-                            flex[i, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
+                            flex[i, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
                                 // In a reversal, a positive value is rejected and the previous
@@ -84,7 +84,7 @@ namespace AspeClient.modulRealizace.Akce
                             if (typ_dodatku != 1)
                             {
                                 dOldValue = (decimal)(flex[i, "mn_fakt_obdobi"]);
-                                flex[i, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
+                                flex[i, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && ((decimal)flex[i, "mn_fakt_obdobi"]) > decimal.Zero)
@@ -107,7 +107,7 @@ namespace AspeClient.modulRealizace.Akce
                                 // The percentage is derived from the invoiced quantity, not typed
                                 // in. For example, 30 of a budget of 120 gives 25.000, rounded to
                                 // three decimals.
-                                flex[i, "pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
+                                flex[i, "pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && ((decimal)flex[i, "pr_fakt_obdobi"]) > decimal.Zero)
@@ -139,7 +139,7 @@ namespace AspeClient.modulRealizace.Akce
                             flex[i, "vybrano"] = (flex[i, "vybrano"] is bool ? !((bool)flex[i, "vybrano"]) : true);
 
                             dOldValue = (decimal)(flex[i, "mn_prov_obdobi"]);
-                            flex[i, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
+                            flex[i, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && ((decimal)flex[i, "mn_prov_obdobi"]) > decimal.Zero)
@@ -158,7 +158,7 @@ namespace AspeClient.modulRealizace.Akce
                             if (typ_dodatku != 1)
                             {
                                 dOldValue = (decimal)(flex[i, "mn_fakt_obdobi"]);
-                                flex[i, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
+                                flex[i, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && ((decimal)flex[i, "mn_fakt_obdobi"]) > decimal.Zero)
@@ -176,7 +176,7 @@ namespace AspeClient.modulRealizace.Akce
                             try
                             {
                                 dOldValue = (decimal)(flex[i, "pr_fakt_obdobi"]);
-                                flex[i, "pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
+                                flex[i, "pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && ((decimal)flex[i, "pr_fakt_obdobi"]) > decimal.Zero)
@@ -202,7 +202,7 @@ namespace AspeClient.modulRealizace.Akce
                         flex[i, "vybrano"] = (flex[i, "vybrano"] is bool ? !((bool)flex[i, "vybrano"]) : true);
 
                         dOldValue = (decimal)(flex[i, "mn_prov_obdobi"]);
-                        flex[i, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
+                        flex[i, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
                         if (RozlisovatStornoZP)
                         {
                             if (JeStornoZP && ((decimal)flex[i, "mn_prov_obdobi"]) > decimal.Zero)
@@ -221,7 +221,7 @@ namespace AspeClient.modulRealizace.Akce
                         if (typ_dodatku != 1)
                         {
                             dOldValue = (decimal)(flex[i, "mn_fakt_obdobi"]);
-                            flex[i, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
+                            flex[i, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_rozpocet"]) * SetValueProcPrecerp, desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && ((decimal)flex[i, "mn_fakt_obdobi"]) > decimal.Zero)
@@ -240,7 +240,7 @@ namespace AspeClient.modulRealizace.Akce
                         try
                         {
                             dOldValue = (decimal)(flex[i, "pr_fakt_obdobi"]);
-                            flex[i, "pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
+                            flex[i, "pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && ((decimal)flex[i, "pr_fakt_obdobi"]) > decimal.Zero)
@@ -273,7 +273,7 @@ namespace AspeClient.modulRealizace.Akce
 
                         try
                         {
-                            flex[i, "pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
+                            flex[i, "pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(flex[i, "mn_fakt_obdobi"]) / Convert.ToDecimal(flex[i, "mn_rozpocet"]) * 100, 3);
                         }
                         catch
                         {

@@ -11,7 +11,7 @@ using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
 using MagicLibrary;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulRealizace.Reporty;
 
 namespace AspeClient.modulRealizace.Akce

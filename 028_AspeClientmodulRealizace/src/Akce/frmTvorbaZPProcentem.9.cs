@@ -84,7 +84,7 @@ namespace AspeClient.modulRealizace.Akce
                     {
                         // The performed quantity starts at the base quantity times the overdraw
                         // multiplier, e.g. 40 × 1.1 = 44, rounded to desMnozstvi decimals.
-                        dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpani, desMnozstvi);
+                        dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpani, desMnozstvi);
 
                         // Storno rule: in a storno report no quantity may be positive, and in a
                         // normal report none may be negative. A breaking value is reverted and a
@@ -112,7 +112,7 @@ namespace AspeClient.modulRealizace.Akce
                             // pomocna keeps the previous value so a storno-breaking result can be
                             // put back.
                             decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"];
-                            dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpani, desMnozstvi);
+                            dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpani, desMnozstvi);
                             if (RozlisovatStornoZP)
                             {
                                 if (JeStornoZP && (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > 0)
@@ -135,7 +135,7 @@ namespace AspeClient.modulRealizace.Akce
                             decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"];
                             // The percentage is relative to the base quantity with 3 decimals,
                             // e.g. 20 / 40 × 100 = 50.000.
-                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / mnozstvi * 100, 3);
+                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / mnozstvi * 100, 3);
 
                             if (RozlisovatStornoZP)
                             {
@@ -164,7 +164,7 @@ namespace AspeClient.modulRealizace.Akce
                     if ((decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > (mnozstvi - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"]))
                     {
                         decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"];
-                        dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
+                        dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
 
                         if (RozlisovatStornoZP)
                         {
@@ -189,7 +189,7 @@ namespace AspeClient.modulRealizace.Akce
                         try
                         {
                             pomocna = (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"];
-                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / mnozstvi * 100, 3);
+                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / mnozstvi * 100, 3);
 
                             if (RozlisovatStornoZP)
                             {
@@ -221,7 +221,7 @@ namespace AspeClient.modulRealizace.Akce
                     if ((decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] > (mnozstvi - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"]))
                     {
                         decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"];
-                        dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(mnozstvi - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
+                        dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
 
                         if (RozlisovatStornoZP)
                         {
@@ -291,7 +291,7 @@ namespace AspeClient.modulRealizace.Akce
                                 {
                                     bylOdecteno = true;
                                     decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"];
-                                    dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
+                                    dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
 
                                     if (RozlisovatStornoZP)
                                     {
@@ -313,7 +313,7 @@ namespace AspeClient.modulRealizace.Akce
                                     // The billed quantity uses mn_rozpocet, not the reduced base,
                                     // so it may exceed what remains; the cap under bylOdecteno
                                     // trims it afterwards.
-                                    dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
+                                    dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
                                     if (RozlisovatStornoZP)
                                     {
                                         if (JeStornoZP && (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > 0)
@@ -335,7 +335,7 @@ namespace AspeClient.modulRealizace.Akce
                                         // In this branch the percentage is relative to
                                         // mn_rozpocet, e.g. 25 / 50 × 100 = 50.000. A zero budget
                                         // falls into the catch and gives 0.
-                                        dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
+                                        dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
 
                                         if (RozlisovatStornoZP)
                                         {
@@ -399,7 +399,7 @@ namespace AspeClient.modulRealizace.Akce
                                     try
                                     {
                                         pomocna = (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"];
-                                        dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
+                                        dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
 
                                         if (RozlisovatStornoZP)
                                         {
@@ -432,7 +432,7 @@ namespace AspeClient.modulRealizace.Akce
                                 {
                                     bylOdecteno = true;
                                     decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"];
-                                    dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
+                                    dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
 
                                     if (RozlisovatStornoZP)
                                     {
@@ -451,7 +451,7 @@ namespace AspeClient.modulRealizace.Akce
                                     }
 
                                     pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"];
-                                    dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
+                                    dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
 
                                     if (RozlisovatStornoZP)
                                     {
@@ -472,7 +472,7 @@ namespace AspeClient.modulRealizace.Akce
                                     try
                                     {
                                         pomocna = (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"];
-                                        dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
+                                        dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
                                         if (RozlisovatStornoZP)
                                         {
                                             if (JeStornoZP && (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] > 0)
@@ -503,7 +503,7 @@ namespace AspeClient.modulRealizace.Akce
                                     // The quantity is derived from the typed percentage, e.g.
                                     // mn_rozpocet 50 at 30 % gives 15, rounded to desMnozstvi
                                     // decimals.
-                                    dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) / 100 * Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"]), desMnozstvi);
+                                    dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) / 100 * Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"]), desMnozstvi);
                                     if (RozlisovatStornoZP)
                                     {
                                         if (JeStornoZP && (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > 0)
@@ -550,7 +550,7 @@ namespace AspeClient.modulRealizace.Akce
                         {
                             bylOdecteno = true;
                             decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"];
-                            dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
+                            dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * zarovnaniPrecerpani, desMnozstvi);
 
                             if (RozlisovatStornoZP)
                             {
@@ -577,12 +577,12 @@ namespace AspeClient.modulRealizace.Akce
                         {
                             if ((decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > ((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"]))
                             {
-                                dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
+                                dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
 
                                 try
                                 {
                                     decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"];
-                                    dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
+                                    dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
                                     if (RozlisovatStornoZP)
                                     {
                                         if (JeStornoZP && (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] > 0)
@@ -609,7 +609,7 @@ namespace AspeClient.modulRealizace.Akce
                             if ((decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] > ((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"]))
                             {
                                 decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"];
-                                dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
+                                dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
                                 if (RozlisovatStornoZP)
                                 {
                                     if (JeStornoZP && (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] > 0)
@@ -635,7 +635,7 @@ namespace AspeClient.modulRealizace.Akce
                             if ((decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > ((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"]))
                             {
                                 decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"];
-                                dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
+                                dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
 
                                 if (RozlisovatStornoZP)
                                 {
@@ -655,7 +655,7 @@ namespace AspeClient.modulRealizace.Akce
                                 try
                                 {
                                     pomocna = (decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"];
-                                    dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
+                                    dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
 
                                     if (RozlisovatStornoZP)
                                     {
@@ -683,7 +683,7 @@ namespace AspeClient.modulRealizace.Akce
                             if ((decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] > ((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"]))
                             {
                                 decimal pomocna = (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"];
-                                dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
+                                dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5((decimal)dsPol.Tables[0].Rows[orand]["mn_rozpocet"] * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
 
                                 if (RozlisovatStornoZP)
                                 {
@@ -728,12 +728,12 @@ namespace AspeClient.modulRealizace.Akce
                     // quantity is capped and the percentage recomputed from the cap.
                     if ((decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] * mnozstvi / 100 > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"]))
                     {
-                        dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
+                        dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
                         try
                         {
                             // The percentage is recomputed against the base quantity, and a zero
                             // base gives 0 through the catch.
-                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / mnozstvi * 100, 3);
+                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / mnozstvi * 100, 3);
                         }
                         catch
                         {
@@ -746,11 +746,11 @@ namespace AspeClient.modulRealizace.Akce
                     // exceed the limit even when the percentage does not.
                     if ((decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"]))
                     {
-                        dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
+                        dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"], desMnozstvi);
 
                         try
                         {
-                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
+                            dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_fakt_obdobi"]) / Convert.ToDecimal(dsPol.Tables[0].Rows[orand]["mn_rozpocet"]) * 100, 3);
                         }
                         catch
                         {
@@ -762,7 +762,7 @@ namespace AspeClient.modulRealizace.Akce
                     // mn_prov_dosud. No storno check is done on this path.
                     if ((decimal)dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"]))
                     {
-                        dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
+                        dsPol.Tables[0].Rows[orand]["mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"], desMnozstvi);
                     }
 
                     prepocitejZbyvajiciMnozstvi(orand);
@@ -796,7 +796,7 @@ namespace AspeClient.modulRealizace.Akce
                 {
 
                     // A zero base gives 0 % instead of dividing, e.g. 12 of 40 gives 30.000.
-                    flex[Row, "pr_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi == 0 ? 0 : Convert.ToDecimal(flex[Row, "mn_fakt_obdobi"]) / Convert.ToDecimal(mnozstvi) * 100, 3);
+                    flex[Row, "pr_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi == 0 ? 0 : Convert.ToDecimal(flex[Row, "mn_fakt_obdobi"]) / Convert.ToDecimal(mnozstvi) * 100, 3);
                     // Performed follows billed for selected rows.
                     flex[Row, "mn_prov_obdobi"] = flex[Row, "mn_fakt_obdobi"];
                 }
@@ -821,13 +821,13 @@ namespace AspeClient.modulRealizace.Akce
                         {
                             // The cap is base × overdraw minus billed so far, e.g. 40 × 1.1 - 4 =
                             // 40.
-                            flex[Row, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row, "mn_fakt_dosud"], desMnozstvi);
+                            flex[Row, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row, "mn_fakt_dosud"], desMnozstvi);
                         }
                         else
                         {
                             // Without the cap the quantity is percentage × base / 100, e.g. 25 %
                             // of 40 = 10. A zero base yields 0.
-                            flex[Row, "mn_fakt_obdobi"] = Dodatky.Znacky.Round5(mnozstvi == 0 ? 0 : Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * mnozstvi / 100, desMnozstvi);
+                            flex[Row, "mn_fakt_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi == 0 ? 0 : Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * mnozstvi / 100, desMnozstvi);
                         }
                         flex[Row, "mn_prov_obdobi"] = flex[Row, "mn_fakt_obdobi"];
                     }
@@ -837,11 +837,11 @@ namespace AspeClient.modulRealizace.Akce
                         // mn_prov_dosud instead of billed totals.
                         if ((decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] * mnozstvi / 100 > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"]))
                         {
-                            flex[Row, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row,"mn_prov_dosud"], desMnozstvi);
+                            flex[Row, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row,"mn_prov_dosud"], desMnozstvi);
                         }
                         else
                         {
-                            flex[Row, "mn_prov_obdobi"] = Dodatky.Znacky.Round5(mnozstvi == 0 ? 0 : Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * Convert.ToDecimal(mnozstvi) / 100,desMnozstvi);
+                            flex[Row, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi == 0 ? 0 : Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * Convert.ToDecimal(mnozstvi) / 100,desMnozstvi);
                         }
                     }
                 }

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Data;
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using System.Xml.Serialization;
 using AspeClient.Tools.IO;

@@ -8,7 +8,7 @@ using AspeClient.modulAspe.Komponenty;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using AspeShared;
 using AspeClient.Rozpocet;

@@ -13,7 +13,7 @@ using AspeClient.modulRozpocet;
 using AspeClient.modulRealizace;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.ObjektyUlozene;

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using AspeClient.Tools;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulRealizace.Misc;
 using AspeClient.modulRealizace.Dodatky;
 using AspeSdilene.Enums;

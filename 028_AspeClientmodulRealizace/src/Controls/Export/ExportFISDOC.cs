@@ -11,7 +11,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
 	using AspeClient.SdileneCtrls.TextBoxs;
 	using AspeClient.Tools;
-	using AspeClient.Tools.SdileneObjekty;
+	using static AspeClient.Tools.SdileneObjekty;
 	using AspeClient.modulAspe;
 
 	using AspeSdilene.Enums;

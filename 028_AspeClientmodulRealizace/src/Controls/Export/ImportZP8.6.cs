@@ -12,7 +12,7 @@ using AspeSdilene.Forms;
 using AspeSdilene.CustomControls;
 using AspeSdilene.Enums;
 using AspeSdilene.Classes;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeServer.Interface;
 

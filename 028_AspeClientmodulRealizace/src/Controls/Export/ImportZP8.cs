@@ -2,7 +2,7 @@
 using AspeClient.Tools;
 using AspeClient.Tools.AspeTagove.AspeTagove;
 using AspeClient.Tools.FlexGrid;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using aspeServer.Tools;
 using aspeWebServisy.Support.Vystupy;
 using AspeCore.Support.Export;

@@ -1,4 +1,4 @@
-namespace AspeClient.modulRealizace.Controls.Fakturace
+﻿namespace AspeClient.modulRealizace.Controls.Fakturace
 {
    using AspeServer.Interface;
    using System;
@@ -37,6 +37,31 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
          {
             this.modulRealizace = value;
          }
+      }
+
+      /// <summary>
+      /// Zobrazení volby Nepřepočítávat
+      /// </summary>
+      public bool NastavVisibleNeprepocitavat
+      {
+         get { return chbNeprepocitavat.Visible; }
+         set { chbNeprepocitavat.Visible = value; }
+      }
+
+      /// <summary>
+      /// Volba Nepřepočítávat je zaškrtnuta
+      /// </summary>
+      public bool CheckedNeprepocitavat
+      {
+         get { return chbNeprepocitavat.Checked; }
+      }
+
+      /// <summary>
+      /// Povolí nebo zakáže jeden prvek výpočtu (dle stavu faktury v NastavEnabled)
+      /// </summary>
+      private void NastavEnabled(Control prvek, bool povolit)
+      {
+         prvek.Enabled = povolit;
       }
 
       /// <summary>

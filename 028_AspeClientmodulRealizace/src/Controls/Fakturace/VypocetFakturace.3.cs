@@ -10,7 +10,7 @@ using AspeClient.SdileneCtrls.C1Ex;
 using AspeShared;
 using AspeShared.modulRealizace;
 using AspeShared.DefaultValues;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using MagicLibrary;
 using AspeShared.Modul;

@@ -8,7 +8,7 @@ using AspeClient.Tools;
 using AspeClient.Tools.Ini;
 using AspeClient.Tools.StringResource;
 using AspeClient.Tools.Debug;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.C1Ex;

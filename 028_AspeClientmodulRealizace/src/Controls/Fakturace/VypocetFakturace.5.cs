@@ -76,7 +76,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             zaklad2.Value = row["zaklad1"];
                             // A zero total would divide by zero, so the share is forced to 0.
                             if (soucet != 0)
-                                c1ZakladpoValorZaklad2.Value = Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor1"]) / soucet,
+                                c1ZakladpoValorZaklad2.Value = AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor1"]) / soucet,
                                                                                      pocet);
                             else
                                 c1ZakladpoValorZaklad2.Value = 0d;
@@ -87,7 +87,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             c1DPH2.Value = row["DPH2"];
                             zaklad2.Value = row["zaklad2"];
                             if (soucet != 0)
-                                c1ZakladpoValorZaklad2.Value = Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor2"]) / soucet,
+                                c1ZakladpoValorZaklad2.Value = AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor2"]) / soucet,
                                                                                      pocet);
                             else
                                 c1ZakladpoValorZaklad2.Value = 0d;
@@ -103,7 +103,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             c1DPH3.Value = row["DPH2"];
                             zaklad3.Value = row["zaklad2"];
                             if (soucet != 0)
-                                c1ZakladpoValorZaklad3.Value = Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor2"]) / soucet,
+                                c1ZakladpoValorZaklad3.Value = AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor2"]) / soucet,
                                                                                      pocet);
                             else
                                 c1ZakladpoValorZaklad3.Value = 0d;
@@ -114,7 +114,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             c1DPH3.Value = row["DPH3"];
                             zaklad3.Value = row["zaklad3"];
                             if (soucet != 0)
-                                c1ZakladpoValorZaklad3.Value = Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor3"]) / soucet,
+                                c1ZakladpoValorZaklad3.Value = AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["valorizace"]) * GlobalObj.VratJakoDecimalIDBnull(row["cerpano_valor3"]) / soucet,
                                                                                      pocet);
                             else
                                 c1ZakladpoValorZaklad3.Value = 0d;
@@ -135,7 +135,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             zaklad2.Value = row["zaklad1"];
                             // Rounded to 2 places here, whereas the escalation share above is
                             // rounded to pocet places.
-                            c1ZakladpoValorZaklad2.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad1"]) + Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad1"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
+                            c1ZakladpoValorZaklad2.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad1"]) + AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad1"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
                                                                                                                                                2);
                         }
                         else
@@ -143,7 +143,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             zakladDane2.Value = row["cerpano_zaklad2"];
                             c1DPH2.Value = row["DPH2"];
                             zaklad2.Value = row["zaklad2"];
-                            c1ZakladpoValorZaklad2.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) + Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
+                            c1ZakladpoValorZaklad2.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) + AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
                                                                                                                                                2);
                         }
                     }
@@ -156,7 +156,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             zakladDane3.Value = row["cerpano_zaklad2"];
                             c1DPH3.Value = row["DPH2"];
                             zaklad3.Value = row["zaklad2"];
-                            c1ZakladpoValorZaklad3.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) + Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
+                            c1ZakladpoValorZaklad3.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) + AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad2"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
                                                                                                                                                2);
                         }
                         else
@@ -164,7 +164,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             zakladDane3.Value = row["cerpano_zaklad3"];
                             c1DPH3.Value = row["DPH3"];
                             zaklad3.Value = row["zaklad3"];
-                            c1ZakladpoValorZaklad3.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad3"]) + Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad3"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
+                            c1ZakladpoValorZaklad3.Value = GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad3"]) + AspeShared.Dodatky.Znacky.Round5(GlobalObj.VratJakoDecimalIDBnull(row["cerpano_zaklad3"]) * GlobalObj.VratJakoDecimalIDBnull(c1procentoValorizace.Value),
                                                                                                                                                2);
                         }
                     }

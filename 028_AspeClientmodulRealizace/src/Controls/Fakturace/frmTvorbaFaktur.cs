@@ -13,7 +13,7 @@ using AspeShared.Dodatky;
 using AspeClient.Tools;
 using AspeClient.Tools.Wait;
 using AspeClient.Tools.Helpers;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools.Vetvici;
 using AspeClient.modulAspe;
 

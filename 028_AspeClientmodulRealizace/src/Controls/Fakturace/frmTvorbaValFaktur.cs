@@ -12,7 +12,7 @@ using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.DoubleCalendar;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeShared.Dodatky;
 using AspeShared.Fakturace;

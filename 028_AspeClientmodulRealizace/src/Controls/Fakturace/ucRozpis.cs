@@ -18,7 +18,7 @@ using AspeClient.modulAspe;
 using AspeServer.Interface;
 using AspeServer;
 using MagicLibrary;
-using ModulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 namespace AspeClient.modulRealizace.Controls.Fakturace

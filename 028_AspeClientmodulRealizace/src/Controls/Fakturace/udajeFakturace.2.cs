@@ -6,7 +6,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulCiselniky;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.TabControls;

@@ -13,7 +13,7 @@ using AspeClient.modulDMS;
 using AspeClient.modulRozpocet;
 using AspeClient.modulWorkflow;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeSdilene.Strom;

@@ -6,7 +6,7 @@ using AspeSdilene;
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeShared.Tools;
 using AspeShared.Fakturace;

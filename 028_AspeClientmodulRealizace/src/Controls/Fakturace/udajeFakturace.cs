@@ -17,7 +17,7 @@ using AspeSdilene.Units;
 using AspeClient.Tools;
 using AspeClient.Tools.Zprava;
 using AspeClient.Tools.Harmon;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Helios;
 using AspeClient.HeliosWS;
 using HeliosFirma;

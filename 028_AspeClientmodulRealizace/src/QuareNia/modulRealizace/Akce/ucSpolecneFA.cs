@@ -10,7 +10,7 @@ using AspeServer;
 using AspeServer.Interface;
 using AspeServer.SdileneObjekty;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
 using AspeClient.modulRealizace.Rozpad;

@@ -98,14 +98,14 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.chBNEzaokrouhlovatDPH = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.label47 = new System.Windows.Forms.Label();
             this.label45 = new System.Windows.Forms.Label();
-            this.aldemexDateTimePicker1 = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.aspeDateTimePicker1 = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
             this.tb_k_investor1 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.aldemexDescriptionDDP1 = new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander();
+            this.aspeDescriptionDDP1 = new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander();
             this.dropDownPanel3 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel12 = new System.Windows.Forms.Panel();
             this.label30 = new System.Windows.Forms.Label();
-            this.aldemexTextBox15 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox15 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.tBVarSymbol1 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.ucAutoLookUpTextBox3 = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.lblSS = new System.Windows.Forms.Label();
@@ -113,25 +113,25 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.lblBICSWIFT = new System.Windows.Forms.Label();
             this.lblKS = new System.Windows.Forms.Label();
             this.label46 = new System.Windows.Forms.Label();
-            this.aldemexTextBox14 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox13 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox12 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox11 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox14 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox13 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox12 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox11 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label44 = new System.Windows.Forms.Label();
             this.dropDownPanel8 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel8 = new System.Windows.Forms.Panel();
-            this.aldemexTextBox3 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox4 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox3 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox4 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label43 = new System.Windows.Forms.Label();
             this.label42 = new System.Windows.Forms.Label();
-            this.aldemexTextBox9 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox7 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox10 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox8 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox5 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox6 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox2 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
-            this.aldemexTextBox1 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox9 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox7 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox10 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox8 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox5 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox6 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox2 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
+            this.aspeTextBox1 = new AspeClient.SdileneCtrls.TextBoxs.AspeTextBox();
             this.label41 = new System.Windows.Forms.Label();
             this.label40 = new System.Windows.Forms.Label();
             this.label39 = new System.Windows.Forms.Label();
@@ -183,7 +183,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.label51 = new System.Windows.Forms.Label();
             this.label52 = new System.Windows.Forms.Label();
             this.tbCelkemZaSmlouvu = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.aldemexTextBox16 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
+            this.aspeTextBox16 = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.label49 = new System.Windows.Forms.Label();
             this.button3 = new System.Windows.Forms.Button();
             this.button8 = new System.Windows.Forms.Button();
@@ -223,7 +223,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             ((System.ComponentModel.ISupportInitialize)(this.c1TextBox36)).BeginInit();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dt_zprava)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.aldemexDateTimePicker1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.aspeDateTimePicker1)).BeginInit();
             this.dropDownPanel3.SuspendLayout();
             this.panel12.SuspendLayout();
             this.dropDownPanel8.SuspendLayout();
@@ -248,7 +248,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             ((System.ComponentModel.ISupportInitialize)(this.c1ExTextBox1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.tbZbyvaSmlouva)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.tbCelkemZaSmlouvu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.aldemexTextBox16)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.aspeTextBox16)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.rozpis_zd_lbl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.c1FlexGrid3)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.c1ExTextBox2)).BeginInit();
@@ -981,7 +981,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.tableLayoutPanel4.Controls.Add(this.dropDownPanel5, 1, 5);
             this.tableLayoutPanel4.Controls.Add(this.vypocetFakturace1, 1, 1);
             this.tableLayoutPanel4.Controls.Add(this.panel1, 1, 0);
-            this.tableLayoutPanel4.Controls.Add(this.aldemexDescriptionDDP1, 2, 4);
+            this.tableLayoutPanel4.Controls.Add(this.aspeDescriptionDDP1, 2, 4);
             this.tableLayoutPanel4.Controls.Add(this.dropDownPanel3, 1, 4);
             this.tableLayoutPanel4.Controls.Add(this.dropDownPanel8, 1, 3);
             this.tableLayoutPanel4.Controls.Add(this.panel4, 0, 0);
@@ -1211,7 +1211,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.panel1.Controls.Add(this.chBNEzaokrouhlovatDPH);
             this.panel1.Controls.Add(this.label47);
             this.panel1.Controls.Add(this.label45);
-            this.panel1.Controls.Add(this.aldemexDateTimePicker1);
+            this.panel1.Controls.Add(this.aspeDateTimePicker1);
             this.panel1.Controls.Add(this.tBCZCPA);
             this.panel1.Controls.Add(this.label5);
             this.panel1.Controls.Add(this.cBsazbaDPH);
@@ -1318,24 +1318,24 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.label45, ((bool)(resources.GetObject("label45.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.label45, resources.GetString("label45.ToolTipTitle"));
             // 
-            // aldemexDateTimePicker1
+            // aspeDateTimePicker1
             // 
-            this.aldemexDateTimePicker1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexDateTimePicker1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexDateTimePicker1.Checked = true;
-            this.aldemexDateTimePicker1.CustomFormat = "MM/yyyy";
-            resources.ApplyResources(this.aldemexDateTimePicker1, "aldemexDateTimePicker1");
-            this.aldemexDateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.aldemexDateTimePicker1.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
-            this.aldemexDateTimePicker1.MinDate = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
-            this.aldemexDateTimePicker1.Name = "aldemexDateTimePicker1";
-            this.aldemexDateTimePicker1.NullValue = " ";
-            this.aldemexDateTimePicker1.PovinnePole = false;
-            this.aldemexDateTimePicker1.ReadOnly = false;
-            this.helpProvider.SetShowHelp(this.aldemexDateTimePicker1, ((bool)(resources.GetObject("aldemexDateTimePicker1.ShowHelp"))));
-            this.toolTip.SetToolTipTitle(this.aldemexDateTimePicker1, resources.GetString("aldemexDateTimePicker1.ToolTipTitle"));
-            this.aldemexDateTimePicker1.Value = new System.DateTime(2018, 1, 24, 15, 13, 42, 463);
-            this.aldemexDateTimePicker1.ValueChanged += new System.EventHandler(this.aldemexDateTimePicker1_ValueChanged);
+            this.aspeDateTimePicker1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeDateTimePicker1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeDateTimePicker1.Checked = true;
+            this.aspeDateTimePicker1.CustomFormat = "MM/yyyy";
+            resources.ApplyResources(this.aspeDateTimePicker1, "aspeDateTimePicker1");
+            this.aspeDateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.aspeDateTimePicker1.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
+            this.aspeDateTimePicker1.MinDate = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
+            this.aspeDateTimePicker1.Name = "aspeDateTimePicker1";
+            this.aspeDateTimePicker1.NullValue = " ";
+            this.aspeDateTimePicker1.PovinnePole = false;
+            this.aspeDateTimePicker1.ReadOnly = false;
+            this.helpProvider.SetShowHelp(this.aspeDateTimePicker1, ((bool)(resources.GetObject("aspeDateTimePicker1.ShowHelp"))));
+            this.toolTip.SetToolTipTitle(this.aspeDateTimePicker1, resources.GetString("aspeDateTimePicker1.ToolTipTitle"));
+            this.aspeDateTimePicker1.Value = new System.DateTime(2018, 1, 24, 15, 13, 42, 463);
+            this.aspeDateTimePicker1.ValueChanged += new System.EventHandler(this.aspeDateTimePicker1_ValueChanged);
             // 
             // tb_k_investor1
             // 
@@ -1361,19 +1361,19 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.label4, ((bool)(resources.GetObject("label4.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.label4, resources.GetString("label4.ToolTipTitle"));
             // 
-            // aldemexDescriptionDDP1
+            // aspeDescriptionDDP1
             // 
-            this.aldemexDescriptionDDP1.ActionIcon = ((System.Drawing.Bitmap)(resources.GetObject("aldemexDescriptionDDP1.ActionIcon")));
-            this.aldemexDescriptionDDP1.Container = false;
-            resources.ApplyResources(this.aldemexDescriptionDDP1, "aldemexDescriptionDDP1");
-            this.aldemexDescriptionDDP1.ExpandedHeight = 152;
-            this.aldemexDescriptionDDP1.ExpandIcon = ((System.Drawing.Bitmap)(resources.GetObject("aldemexDescriptionDDP1.ExpandIcon")));
-            this.aldemexDescriptionDDP1.Name = "aldemexDescriptionDDP1";
-            this.aldemexDescriptionDDP1.PovinnePole = false;
-            this.helpProvider.SetShowHelp(this.aldemexDescriptionDDP1, ((bool)(resources.GetObject("aldemexDescriptionDDP1.ShowHelp"))));
-            this.aldemexDescriptionDDP1.TextColor = System.Drawing.SystemColors.WindowText;
-            this.toolTip.SetToolTipTitle(this.aldemexDescriptionDDP1, resources.GetString("aldemexDescriptionDDP1.ToolTipTitle"));
-            this.aldemexDescriptionDDP1.TextChanged += new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander.OnTextChanged(this.aldemexDescriptionDDP1_TextChanged);
+            this.aspeDescriptionDDP1.ActionIcon = ((System.Drawing.Bitmap)(resources.GetObject("aspeDescriptionDDP1.ActionIcon")));
+            this.aspeDescriptionDDP1.Container = false;
+            resources.ApplyResources(this.aspeDescriptionDDP1, "aspeDescriptionDDP1");
+            this.aspeDescriptionDDP1.ExpandedHeight = 152;
+            this.aspeDescriptionDDP1.ExpandIcon = ((System.Drawing.Bitmap)(resources.GetObject("aspeDescriptionDDP1.ExpandIcon")));
+            this.aspeDescriptionDDP1.Name = "aspeDescriptionDDP1";
+            this.aspeDescriptionDDP1.PovinnePole = false;
+            this.helpProvider.SetShowHelp(this.aspeDescriptionDDP1, ((bool)(resources.GetObject("aspeDescriptionDDP1.ShowHelp"))));
+            this.aspeDescriptionDDP1.TextColor = System.Drawing.SystemColors.WindowText;
+            this.toolTip.SetToolTipTitle(this.aspeDescriptionDDP1, resources.GetString("aspeDescriptionDDP1.ToolTipTitle"));
+            this.aspeDescriptionDDP1.TextChanged += new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander.OnTextChanged(this.aspeDescriptionDDP1_TextChanged);
             // 
             // dropDownPanel3
             // 
@@ -1390,7 +1390,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             // 
             this.panel12.BackColor = System.Drawing.Color.Transparent;
             this.panel12.Controls.Add(this.label30);
-            this.panel12.Controls.Add(this.aldemexTextBox15);
+            this.panel12.Controls.Add(this.aspeTextBox15);
             this.panel12.Controls.Add(this.tBVarSymbol1);
             this.panel12.Controls.Add(this.ucAutoLookUpTextBox3);
             this.panel12.Controls.Add(this.lblSS);
@@ -1398,10 +1398,10 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.panel12.Controls.Add(this.lblBICSWIFT);
             this.panel12.Controls.Add(this.lblKS);
             this.panel12.Controls.Add(this.label46);
-            this.panel12.Controls.Add(this.aldemexTextBox14);
-            this.panel12.Controls.Add(this.aldemexTextBox13);
-            this.panel12.Controls.Add(this.aldemexTextBox12);
-            this.panel12.Controls.Add(this.aldemexTextBox11);
+            this.panel12.Controls.Add(this.aspeTextBox14);
+            this.panel12.Controls.Add(this.aspeTextBox13);
+            this.panel12.Controls.Add(this.aspeTextBox12);
+            this.panel12.Controls.Add(this.aspeTextBox11);
             this.panel12.Controls.Add(this.label44);
             this.panel12.Controls.Add(this.lblBU);
             this.panel12.Controls.Add(this.button4);
@@ -1419,25 +1419,25 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.label30, ((bool)(resources.GetObject("label30.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.label30, resources.GetString("label30.ToolTipTitle"));
             // 
-            // aldemexTextBox15
+            // aspeTextBox15
             // 
-            this.aldemexTextBox15.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox15.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox15.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox15.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox15, "aldemexTextBox15");
-            this.aldemexTextBox15.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox15.MaxLength = 32767;
-            this.aldemexTextBox15.Multiline = false;
-            this.aldemexTextBox15.Name = "aldemexTextBox15";
-            this.aldemexTextBox15.PasswordChar = '\0';
-            this.aldemexTextBox15.PovinnePole = false;
-            this.aldemexTextBox15.ReadOnly = true;
-            this.aldemexTextBox15.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox15, ((bool)(resources.GetObject("aldemexTextBox15.ShowHelp"))));
-            this.aldemexTextBox15.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox15.TextBoxColor = System.Drawing.SystemColors.Control;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox15, resources.GetString("aldemexTextBox15.ToolTipTitle"));
+            this.aspeTextBox15.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox15.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox15.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox15.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox15, "aspeTextBox15");
+            this.aspeTextBox15.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox15.MaxLength = 32767;
+            this.aspeTextBox15.Multiline = false;
+            this.aspeTextBox15.Name = "aspeTextBox15";
+            this.aspeTextBox15.PasswordChar = '\0';
+            this.aspeTextBox15.PovinnePole = false;
+            this.aspeTextBox15.ReadOnly = true;
+            this.aspeTextBox15.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox15, ((bool)(resources.GetObject("aspeTextBox15.ShowHelp"))));
+            this.aspeTextBox15.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox15.TextBoxColor = System.Drawing.SystemColors.Control;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox15, resources.GetString("aspeTextBox15.ToolTipTitle"));
             // 
             // tBVarSymbol1
             // 
@@ -1510,85 +1510,85 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.label46, ((bool)(resources.GetObject("label46.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.label46, resources.GetString("label46.ToolTipTitle"));
             // 
-            // aldemexTextBox14
+            // aspeTextBox14
             // 
-            this.aldemexTextBox14.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox14.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox14.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox14.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox14, "aldemexTextBox14");
-            this.aldemexTextBox14.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox14.MaxLength = 10;
-            this.aldemexTextBox14.Multiline = false;
-            this.aldemexTextBox14.Name = "aldemexTextBox14";
-            this.aldemexTextBox14.PasswordChar = '\0';
-            this.aldemexTextBox14.PovinnePole = false;
-            this.aldemexTextBox14.ReadOnly = false;
-            this.aldemexTextBox14.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox14, ((bool)(resources.GetObject("aldemexTextBox14.ShowHelp"))));
-            this.aldemexTextBox14.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox14.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox14, resources.GetString("aldemexTextBox14.ToolTipTitle"));
+            this.aspeTextBox14.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox14.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox14.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox14.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox14, "aspeTextBox14");
+            this.aspeTextBox14.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox14.MaxLength = 10;
+            this.aspeTextBox14.Multiline = false;
+            this.aspeTextBox14.Name = "aspeTextBox14";
+            this.aspeTextBox14.PasswordChar = '\0';
+            this.aspeTextBox14.PovinnePole = false;
+            this.aspeTextBox14.ReadOnly = false;
+            this.aspeTextBox14.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox14, ((bool)(resources.GetObject("aspeTextBox14.ShowHelp"))));
+            this.aspeTextBox14.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox14.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox14, resources.GetString("aspeTextBox14.ToolTipTitle"));
             // 
-            // aldemexTextBox13
+            // aspeTextBox13
             // 
-            this.aldemexTextBox13.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox13.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox13.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox13.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox13, "aldemexTextBox13");
-            this.aldemexTextBox13.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox13.MaxLength = 32767;
-            this.aldemexTextBox13.Multiline = false;
-            this.aldemexTextBox13.Name = "aldemexTextBox13";
-            this.aldemexTextBox13.PasswordChar = '\0';
-            this.aldemexTextBox13.PovinnePole = false;
-            this.aldemexTextBox13.ReadOnly = false;
-            this.aldemexTextBox13.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox13, ((bool)(resources.GetObject("aldemexTextBox13.ShowHelp"))));
-            this.aldemexTextBox13.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox13.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox13, resources.GetString("aldemexTextBox13.ToolTipTitle"));
+            this.aspeTextBox13.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox13.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox13.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox13.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox13, "aspeTextBox13");
+            this.aspeTextBox13.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox13.MaxLength = 32767;
+            this.aspeTextBox13.Multiline = false;
+            this.aspeTextBox13.Name = "aspeTextBox13";
+            this.aspeTextBox13.PasswordChar = '\0';
+            this.aspeTextBox13.PovinnePole = false;
+            this.aspeTextBox13.ReadOnly = false;
+            this.aspeTextBox13.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox13, ((bool)(resources.GetObject("aspeTextBox13.ShowHelp"))));
+            this.aspeTextBox13.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox13.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox13, resources.GetString("aspeTextBox13.ToolTipTitle"));
             // 
-            // aldemexTextBox12
+            // aspeTextBox12
             // 
-            this.aldemexTextBox12.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox12.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox12.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox12.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox12, "aldemexTextBox12");
-            this.aldemexTextBox12.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox12.MaxLength = 32767;
-            this.aldemexTextBox12.Multiline = false;
-            this.aldemexTextBox12.Name = "aldemexTextBox12";
-            this.aldemexTextBox12.PasswordChar = '\0';
-            this.aldemexTextBox12.PovinnePole = false;
-            this.aldemexTextBox12.ReadOnly = false;
-            this.aldemexTextBox12.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox12, ((bool)(resources.GetObject("aldemexTextBox12.ShowHelp"))));
-            this.aldemexTextBox12.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox12.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox12, resources.GetString("aldemexTextBox12.ToolTipTitle"));
+            this.aspeTextBox12.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox12.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox12.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox12.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox12, "aspeTextBox12");
+            this.aspeTextBox12.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox12.MaxLength = 32767;
+            this.aspeTextBox12.Multiline = false;
+            this.aspeTextBox12.Name = "aspeTextBox12";
+            this.aspeTextBox12.PasswordChar = '\0';
+            this.aspeTextBox12.PovinnePole = false;
+            this.aspeTextBox12.ReadOnly = false;
+            this.aspeTextBox12.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox12, ((bool)(resources.GetObject("aspeTextBox12.ShowHelp"))));
+            this.aspeTextBox12.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox12.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox12, resources.GetString("aspeTextBox12.ToolTipTitle"));
             // 
-            // aldemexTextBox11
+            // aspeTextBox11
             // 
-            this.aldemexTextBox11.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox11.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox11.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox11.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox11, "aldemexTextBox11");
-            this.aldemexTextBox11.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox11.MaxLength = 10;
-            this.aldemexTextBox11.Multiline = false;
-            this.aldemexTextBox11.Name = "aldemexTextBox11";
-            this.aldemexTextBox11.PasswordChar = '\0';
-            this.aldemexTextBox11.PovinnePole = false;
-            this.aldemexTextBox11.ReadOnly = false;
-            this.aldemexTextBox11.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox11, ((bool)(resources.GetObject("aldemexTextBox11.ShowHelp"))));
-            this.aldemexTextBox11.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox11.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox11, resources.GetString("aldemexTextBox11.ToolTipTitle"));
+            this.aspeTextBox11.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox11.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox11.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox11.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox11, "aspeTextBox11");
+            this.aspeTextBox11.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox11.MaxLength = 10;
+            this.aspeTextBox11.Multiline = false;
+            this.aspeTextBox11.Name = "aspeTextBox11";
+            this.aspeTextBox11.PasswordChar = '\0';
+            this.aspeTextBox11.PovinnePole = false;
+            this.aspeTextBox11.ReadOnly = false;
+            this.aspeTextBox11.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox11, ((bool)(resources.GetObject("aspeTextBox11.ShowHelp"))));
+            this.aspeTextBox11.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox11.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox11, resources.GetString("aspeTextBox11.ToolTipTitle"));
             // 
             // label44
             // 
@@ -1612,18 +1612,18 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             // panel8
             // 
             this.panel8.BackColor = System.Drawing.Color.Transparent;
-            this.panel8.Controls.Add(this.aldemexTextBox3);
-            this.panel8.Controls.Add(this.aldemexTextBox4);
+            this.panel8.Controls.Add(this.aspeTextBox3);
+            this.panel8.Controls.Add(this.aspeTextBox4);
             this.panel8.Controls.Add(this.label43);
             this.panel8.Controls.Add(this.label42);
-            this.panel8.Controls.Add(this.aldemexTextBox9);
-            this.panel8.Controls.Add(this.aldemexTextBox7);
-            this.panel8.Controls.Add(this.aldemexTextBox10);
-            this.panel8.Controls.Add(this.aldemexTextBox8);
-            this.panel8.Controls.Add(this.aldemexTextBox5);
-            this.panel8.Controls.Add(this.aldemexTextBox6);
-            this.panel8.Controls.Add(this.aldemexTextBox2);
-            this.panel8.Controls.Add(this.aldemexTextBox1);
+            this.panel8.Controls.Add(this.aspeTextBox9);
+            this.panel8.Controls.Add(this.aspeTextBox7);
+            this.panel8.Controls.Add(this.aspeTextBox10);
+            this.panel8.Controls.Add(this.aspeTextBox8);
+            this.panel8.Controls.Add(this.aspeTextBox5);
+            this.panel8.Controls.Add(this.aspeTextBox6);
+            this.panel8.Controls.Add(this.aspeTextBox2);
+            this.panel8.Controls.Add(this.aspeTextBox1);
             this.panel8.Controls.Add(this.label41);
             this.panel8.Controls.Add(this.label40);
             this.panel8.Controls.Add(this.label39);
@@ -1636,45 +1636,45 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.panel8, ((bool)(resources.GetObject("panel8.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.panel8, resources.GetString("panel8.ToolTipTitle"));
             // 
-            // aldemexTextBox3
+            // aspeTextBox3
             // 
-            this.aldemexTextBox3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox3.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox3.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox3.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox3, "aldemexTextBox3");
-            this.aldemexTextBox3.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox3.MaxLength = 32767;
-            this.aldemexTextBox3.Multiline = false;
-            this.aldemexTextBox3.Name = "aldemexTextBox3";
-            this.aldemexTextBox3.PasswordChar = '\0';
-            this.aldemexTextBox3.PovinnePole = false;
-            this.aldemexTextBox3.ReadOnly = false;
-            this.aldemexTextBox3.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox3, ((bool)(resources.GetObject("aldemexTextBox3.ShowHelp"))));
-            this.aldemexTextBox3.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox3.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox3, resources.GetString("aldemexTextBox3.ToolTipTitle"));
+            this.aspeTextBox3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox3.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox3.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox3.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox3, "aspeTextBox3");
+            this.aspeTextBox3.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox3.MaxLength = 32767;
+            this.aspeTextBox3.Multiline = false;
+            this.aspeTextBox3.Name = "aspeTextBox3";
+            this.aspeTextBox3.PasswordChar = '\0';
+            this.aspeTextBox3.PovinnePole = false;
+            this.aspeTextBox3.ReadOnly = false;
+            this.aspeTextBox3.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox3, ((bool)(resources.GetObject("aspeTextBox3.ShowHelp"))));
+            this.aspeTextBox3.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox3.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox3, resources.GetString("aspeTextBox3.ToolTipTitle"));
             // 
-            // aldemexTextBox4
+            // aspeTextBox4
             // 
-            this.aldemexTextBox4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox4.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox4.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox4.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox4, "aldemexTextBox4");
-            this.aldemexTextBox4.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox4.MaxLength = 32767;
-            this.aldemexTextBox4.Multiline = false;
-            this.aldemexTextBox4.Name = "aldemexTextBox4";
-            this.aldemexTextBox4.PasswordChar = '\0';
-            this.aldemexTextBox4.PovinnePole = false;
-            this.aldemexTextBox4.ReadOnly = false;
-            this.aldemexTextBox4.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox4, ((bool)(resources.GetObject("aldemexTextBox4.ShowHelp"))));
-            this.aldemexTextBox4.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox4.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox4, resources.GetString("aldemexTextBox4.ToolTipTitle"));
+            this.aspeTextBox4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox4.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox4.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox4.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox4, "aspeTextBox4");
+            this.aspeTextBox4.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox4.MaxLength = 32767;
+            this.aspeTextBox4.Multiline = false;
+            this.aspeTextBox4.Name = "aspeTextBox4";
+            this.aspeTextBox4.PasswordChar = '\0';
+            this.aspeTextBox4.PovinnePole = false;
+            this.aspeTextBox4.ReadOnly = false;
+            this.aspeTextBox4.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox4, ((bool)(resources.GetObject("aspeTextBox4.ShowHelp"))));
+            this.aspeTextBox4.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox4.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox4, resources.GetString("aspeTextBox4.ToolTipTitle"));
             // 
             // label43
             // 
@@ -1690,165 +1690,165 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.helpProvider.SetShowHelp(this.label42, ((bool)(resources.GetObject("label42.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.label42, resources.GetString("label42.ToolTipTitle"));
             // 
-            // aldemexTextBox9
+            // aspeTextBox9
             // 
-            this.aldemexTextBox9.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox9.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox9.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox9.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox9, "aldemexTextBox9");
-            this.aldemexTextBox9.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox9.MaxLength = 32767;
-            this.aldemexTextBox9.Multiline = false;
-            this.aldemexTextBox9.Name = "aldemexTextBox9";
-            this.aldemexTextBox9.PasswordChar = '\0';
-            this.aldemexTextBox9.PovinnePole = false;
-            this.aldemexTextBox9.ReadOnly = false;
-            this.aldemexTextBox9.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox9, ((bool)(resources.GetObject("aldemexTextBox9.ShowHelp"))));
-            this.aldemexTextBox9.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox9.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox9, resources.GetString("aldemexTextBox9.ToolTipTitle"));
+            this.aspeTextBox9.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox9.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox9.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox9.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox9, "aspeTextBox9");
+            this.aspeTextBox9.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox9.MaxLength = 32767;
+            this.aspeTextBox9.Multiline = false;
+            this.aspeTextBox9.Name = "aspeTextBox9";
+            this.aspeTextBox9.PasswordChar = '\0';
+            this.aspeTextBox9.PovinnePole = false;
+            this.aspeTextBox9.ReadOnly = false;
+            this.aspeTextBox9.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox9, ((bool)(resources.GetObject("aspeTextBox9.ShowHelp"))));
+            this.aspeTextBox9.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox9.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox9, resources.GetString("aspeTextBox9.ToolTipTitle"));
             // 
-            // aldemexTextBox7
+            // aspeTextBox7
             // 
-            this.aldemexTextBox7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox7.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox7.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox7.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox7, "aldemexTextBox7");
-            this.aldemexTextBox7.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox7.MaxLength = 32767;
-            this.aldemexTextBox7.Multiline = false;
-            this.aldemexTextBox7.Name = "aldemexTextBox7";
-            this.aldemexTextBox7.PasswordChar = '\0';
-            this.aldemexTextBox7.PovinnePole = false;
-            this.aldemexTextBox7.ReadOnly = false;
-            this.aldemexTextBox7.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox7, ((bool)(resources.GetObject("aldemexTextBox7.ShowHelp"))));
-            this.aldemexTextBox7.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox7.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox7, resources.GetString("aldemexTextBox7.ToolTipTitle"));
+            this.aspeTextBox7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox7.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox7.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox7.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox7, "aspeTextBox7");
+            this.aspeTextBox7.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox7.MaxLength = 32767;
+            this.aspeTextBox7.Multiline = false;
+            this.aspeTextBox7.Name = "aspeTextBox7";
+            this.aspeTextBox7.PasswordChar = '\0';
+            this.aspeTextBox7.PovinnePole = false;
+            this.aspeTextBox7.ReadOnly = false;
+            this.aspeTextBox7.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox7, ((bool)(resources.GetObject("aspeTextBox7.ShowHelp"))));
+            this.aspeTextBox7.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox7.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox7, resources.GetString("aspeTextBox7.ToolTipTitle"));
             // 
-            // aldemexTextBox10
+            // aspeTextBox10
             // 
-            this.aldemexTextBox10.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox10.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox10.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox10.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox10, "aldemexTextBox10");
-            this.aldemexTextBox10.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox10.MaxLength = 32767;
-            this.aldemexTextBox10.Multiline = false;
-            this.aldemexTextBox10.Name = "aldemexTextBox10";
-            this.aldemexTextBox10.PasswordChar = '\0';
-            this.aldemexTextBox10.PovinnePole = false;
-            this.aldemexTextBox10.ReadOnly = false;
-            this.aldemexTextBox10.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox10, ((bool)(resources.GetObject("aldemexTextBox10.ShowHelp"))));
-            this.aldemexTextBox10.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox10.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox10, resources.GetString("aldemexTextBox10.ToolTipTitle"));
+            this.aspeTextBox10.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox10.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox10.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox10.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox10, "aspeTextBox10");
+            this.aspeTextBox10.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox10.MaxLength = 32767;
+            this.aspeTextBox10.Multiline = false;
+            this.aspeTextBox10.Name = "aspeTextBox10";
+            this.aspeTextBox10.PasswordChar = '\0';
+            this.aspeTextBox10.PovinnePole = false;
+            this.aspeTextBox10.ReadOnly = false;
+            this.aspeTextBox10.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox10, ((bool)(resources.GetObject("aspeTextBox10.ShowHelp"))));
+            this.aspeTextBox10.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox10.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox10, resources.GetString("aspeTextBox10.ToolTipTitle"));
             // 
-            // aldemexTextBox8
+            // aspeTextBox8
             // 
-            this.aldemexTextBox8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox8.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox8.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox8.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox8, "aldemexTextBox8");
-            this.aldemexTextBox8.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox8.MaxLength = 32767;
-            this.aldemexTextBox8.Multiline = false;
-            this.aldemexTextBox8.Name = "aldemexTextBox8";
-            this.aldemexTextBox8.PasswordChar = '\0';
-            this.aldemexTextBox8.PovinnePole = false;
-            this.aldemexTextBox8.ReadOnly = false;
-            this.aldemexTextBox8.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox8, ((bool)(resources.GetObject("aldemexTextBox8.ShowHelp"))));
-            this.aldemexTextBox8.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox8.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox8, resources.GetString("aldemexTextBox8.ToolTipTitle"));
+            this.aspeTextBox8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox8.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox8.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox8.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox8, "aspeTextBox8");
+            this.aspeTextBox8.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox8.MaxLength = 32767;
+            this.aspeTextBox8.Multiline = false;
+            this.aspeTextBox8.Name = "aspeTextBox8";
+            this.aspeTextBox8.PasswordChar = '\0';
+            this.aspeTextBox8.PovinnePole = false;
+            this.aspeTextBox8.ReadOnly = false;
+            this.aspeTextBox8.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox8, ((bool)(resources.GetObject("aspeTextBox8.ShowHelp"))));
+            this.aspeTextBox8.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox8.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox8, resources.GetString("aspeTextBox8.ToolTipTitle"));
             // 
-            // aldemexTextBox5
+            // aspeTextBox5
             // 
-            this.aldemexTextBox5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox5.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox5.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox5.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox5, "aldemexTextBox5");
-            this.aldemexTextBox5.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox5.MaxLength = 32767;
-            this.aldemexTextBox5.Multiline = false;
-            this.aldemexTextBox5.Name = "aldemexTextBox5";
-            this.aldemexTextBox5.PasswordChar = '\0';
-            this.aldemexTextBox5.PovinnePole = false;
-            this.aldemexTextBox5.ReadOnly = false;
-            this.aldemexTextBox5.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox5, ((bool)(resources.GetObject("aldemexTextBox5.ShowHelp"))));
-            this.aldemexTextBox5.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox5.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox5, resources.GetString("aldemexTextBox5.ToolTipTitle"));
+            this.aspeTextBox5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox5.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox5.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox5.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox5, "aspeTextBox5");
+            this.aspeTextBox5.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox5.MaxLength = 32767;
+            this.aspeTextBox5.Multiline = false;
+            this.aspeTextBox5.Name = "aspeTextBox5";
+            this.aspeTextBox5.PasswordChar = '\0';
+            this.aspeTextBox5.PovinnePole = false;
+            this.aspeTextBox5.ReadOnly = false;
+            this.aspeTextBox5.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox5, ((bool)(resources.GetObject("aspeTextBox5.ShowHelp"))));
+            this.aspeTextBox5.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox5.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox5, resources.GetString("aspeTextBox5.ToolTipTitle"));
             // 
-            // aldemexTextBox6
+            // aspeTextBox6
             // 
-            this.aldemexTextBox6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox6.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox6.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox6.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox6, "aldemexTextBox6");
-            this.aldemexTextBox6.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox6.MaxLength = 32767;
-            this.aldemexTextBox6.Multiline = false;
-            this.aldemexTextBox6.Name = "aldemexTextBox6";
-            this.aldemexTextBox6.PasswordChar = '\0';
-            this.aldemexTextBox6.PovinnePole = false;
-            this.aldemexTextBox6.ReadOnly = false;
-            this.aldemexTextBox6.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox6, ((bool)(resources.GetObject("aldemexTextBox6.ShowHelp"))));
-            this.aldemexTextBox6.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox6.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox6, resources.GetString("aldemexTextBox6.ToolTipTitle"));
+            this.aspeTextBox6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox6.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox6.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox6.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox6, "aspeTextBox6");
+            this.aspeTextBox6.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox6.MaxLength = 32767;
+            this.aspeTextBox6.Multiline = false;
+            this.aspeTextBox6.Name = "aspeTextBox6";
+            this.aspeTextBox6.PasswordChar = '\0';
+            this.aspeTextBox6.PovinnePole = false;
+            this.aspeTextBox6.ReadOnly = false;
+            this.aspeTextBox6.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox6, ((bool)(resources.GetObject("aspeTextBox6.ShowHelp"))));
+            this.aspeTextBox6.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox6.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox6, resources.GetString("aspeTextBox6.ToolTipTitle"));
             // 
-            // aldemexTextBox2
+            // aspeTextBox2
             // 
-            this.aldemexTextBox2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox2.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox2.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox2.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox2, "aldemexTextBox2");
-            this.aldemexTextBox2.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox2.MaxLength = 32767;
-            this.aldemexTextBox2.Multiline = false;
-            this.aldemexTextBox2.Name = "aldemexTextBox2";
-            this.aldemexTextBox2.PasswordChar = '\0';
-            this.aldemexTextBox2.PovinnePole = false;
-            this.aldemexTextBox2.ReadOnly = false;
-            this.aldemexTextBox2.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox2, ((bool)(resources.GetObject("aldemexTextBox2.ShowHelp"))));
-            this.aldemexTextBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox2.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox2, resources.GetString("aldemexTextBox2.ToolTipTitle"));
+            this.aspeTextBox2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox2.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox2.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox2.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox2, "aspeTextBox2");
+            this.aspeTextBox2.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox2.MaxLength = 32767;
+            this.aspeTextBox2.Multiline = false;
+            this.aspeTextBox2.Name = "aspeTextBox2";
+            this.aspeTextBox2.PasswordChar = '\0';
+            this.aspeTextBox2.PovinnePole = false;
+            this.aspeTextBox2.ReadOnly = false;
+            this.aspeTextBox2.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox2, ((bool)(resources.GetObject("aspeTextBox2.ShowHelp"))));
+            this.aspeTextBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox2.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox2, resources.GetString("aspeTextBox2.ToolTipTitle"));
             // 
-            // aldemexTextBox1
+            // aspeTextBox1
             // 
-            this.aldemexTextBox1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox1.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
-            this.aldemexTextBox1.EmptyORFull = true;
-            resources.ApplyResources(this.aldemexTextBox1, "aldemexTextBox1");
-            this.aldemexTextBox1.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox1.MaxLength = 32767;
-            this.aldemexTextBox1.Multiline = false;
-            this.aldemexTextBox1.Name = "aldemexTextBox1";
-            this.aldemexTextBox1.PasswordChar = '\0';
-            this.aldemexTextBox1.PovinnePole = false;
-            this.aldemexTextBox1.ReadOnly = false;
-            this.aldemexTextBox1.SelectionStart = 0;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox1, ((bool)(resources.GetObject("aldemexTextBox1.ShowHelp"))));
-            this.aldemexTextBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.aldemexTextBox1.TextBoxColor = System.Drawing.SystemColors.Window;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox1, resources.GetString("aldemexTextBox1.ToolTipTitle"));
+            this.aspeTextBox1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox1.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
+            this.aspeTextBox1.EmptyORFull = true;
+            resources.ApplyResources(this.aspeTextBox1, "aspeTextBox1");
+            this.aspeTextBox1.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox1.MaxLength = 32767;
+            this.aspeTextBox1.Multiline = false;
+            this.aspeTextBox1.Name = "aspeTextBox1";
+            this.aspeTextBox1.PasswordChar = '\0';
+            this.aspeTextBox1.PovinnePole = false;
+            this.aspeTextBox1.ReadOnly = false;
+            this.aspeTextBox1.SelectionStart = 0;
+            this.helpProvider.SetShowHelp(this.aspeTextBox1, ((bool)(resources.GetObject("aspeTextBox1.ShowHelp"))));
+            this.aspeTextBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.aspeTextBox1.TextBoxColor = System.Drawing.SystemColors.Window;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox1, resources.GetString("aspeTextBox1.ToolTipTitle"));
             // 
             // label41
             // 
@@ -2327,7 +2327,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.asPanelRozpisPodleZdroju.Controls.Add(this.label51);
             this.asPanelRozpisPodleZdroju.Controls.Add(this.label52);
             this.asPanelRozpisPodleZdroju.Controls.Add(this.tbCelkemZaSmlouvu);
-            this.asPanelRozpisPodleZdroju.Controls.Add(this.aldemexTextBox16);
+            this.asPanelRozpisPodleZdroju.Controls.Add(this.aspeTextBox16);
             this.asPanelRozpisPodleZdroju.Controls.Add(this.label49);
             this.asPanelRozpisPodleZdroju.Controls.Add(this.button3);
             this.asPanelRozpisPodleZdroju.Controls.Add(this.button8);
@@ -2474,42 +2474,42 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             this.tbCelkemZaSmlouvu.Value = resources.GetObject("tbCelkemZaSmlouvu.Value");
             this.tbCelkemZaSmlouvu.WordWrap = true;
             // 
-            // aldemexTextBox16
+            // aspeTextBox16
             // 
-            this.aldemexTextBox16.AcceptsTab = false;
-            this.aldemexTextBox16.AllowDbNull = true;
-            this.aldemexTextBox16.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox16.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            this.aldemexTextBox16.CaseSensitive = false;
-            this.aldemexTextBox16.CopyWithLiterals = true;
-            this.aldemexTextBox16.Culture = 0;
-            this.aldemexTextBox16.CurrentTimeZone = true;
-            this.aldemexTextBox16.CustomFormat = "";
-            this.aldemexTextBox16.DataSource = null;
-            this.aldemexTextBox16.DataType = typeof(string);
-            this.aldemexTextBox16.DateTimeInput = true;
-            this.aldemexTextBox16.EditMask = null;
-            this.aldemexTextBox16.EmptyAsNull = false;
-            resources.ApplyResources(this.aldemexTextBox16, "aldemexTextBox16");
-            this.aldemexTextBox16.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.aldemexTextBox16.FormatType = C1.Win.C1Input.FormatTypeEnum.StandardNumber;
-            this.aldemexTextBox16.GMTOffset = System.TimeSpan.Parse("00:00:00");
-            this.aldemexTextBox16.MaxLength = 32767;
-            this.aldemexTextBox16.Multiline = false;
-            this.aldemexTextBox16.Name = "aldemexTextBox16";
-            this.aldemexTextBox16.NullText = "";
-            this.aldemexTextBox16.PasswordChar = '\0';
-            this.aldemexTextBox16.PovinnePole = false;
-            this.aldemexTextBox16.ReadOnly = true;
-            this.aldemexTextBox16.ScrollBars = System.Windows.Forms.ScrollBars.None;
-            this.helpProvider.SetShowHelp(this.aldemexTextBox16, ((bool)(resources.GetObject("aldemexTextBox16.ShowHelp"))));
-            this.aldemexTextBox16.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.toolTip.SetToolTipTitle(this.aldemexTextBox16, resources.GetString("aldemexTextBox16.ToolTipTitle"));
-            this.aldemexTextBox16.TrimEnd = true;
-            this.aldemexTextBox16.TrimStart = false;
-            this.aldemexTextBox16.UserCultureOverride = true;
-            this.aldemexTextBox16.Value = resources.GetObject("aldemexTextBox16.Value");
-            this.aldemexTextBox16.WordWrap = true;
+            this.aspeTextBox16.AcceptsTab = false;
+            this.aspeTextBox16.AllowDbNull = true;
+            this.aspeTextBox16.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox16.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
+            this.aspeTextBox16.CaseSensitive = false;
+            this.aspeTextBox16.CopyWithLiterals = true;
+            this.aspeTextBox16.Culture = 0;
+            this.aspeTextBox16.CurrentTimeZone = true;
+            this.aspeTextBox16.CustomFormat = "";
+            this.aspeTextBox16.DataSource = null;
+            this.aspeTextBox16.DataType = typeof(string);
+            this.aspeTextBox16.DateTimeInput = true;
+            this.aspeTextBox16.EditMask = null;
+            this.aspeTextBox16.EmptyAsNull = false;
+            resources.ApplyResources(this.aspeTextBox16, "aspeTextBox16");
+            this.aspeTextBox16.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.aspeTextBox16.FormatType = C1.Win.C1Input.FormatTypeEnum.StandardNumber;
+            this.aspeTextBox16.GMTOffset = System.TimeSpan.Parse("00:00:00");
+            this.aspeTextBox16.MaxLength = 32767;
+            this.aspeTextBox16.Multiline = false;
+            this.aspeTextBox16.Name = "aspeTextBox16";
+            this.aspeTextBox16.NullText = "";
+            this.aspeTextBox16.PasswordChar = '\0';
+            this.aspeTextBox16.PovinnePole = false;
+            this.aspeTextBox16.ReadOnly = true;
+            this.aspeTextBox16.ScrollBars = System.Windows.Forms.ScrollBars.None;
+            this.helpProvider.SetShowHelp(this.aspeTextBox16, ((bool)(resources.GetObject("aspeTextBox16.ShowHelp"))));
+            this.aspeTextBox16.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            this.toolTip.SetToolTipTitle(this.aspeTextBox16, resources.GetString("aspeTextBox16.ToolTipTitle"));
+            this.aspeTextBox16.TrimEnd = true;
+            this.aspeTextBox16.TrimStart = false;
+            this.aspeTextBox16.UserCultureOverride = true;
+            this.aspeTextBox16.Value = resources.GetObject("aspeTextBox16.Value");
+            this.aspeTextBox16.WordWrap = true;
             // 
             // label49
             // 
@@ -2691,7 +2691,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             ((System.ComponentModel.ISupportInitialize)(this.c1TextBox36)).EndInit();
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dt_zprava)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.aldemexDateTimePicker1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.aspeDateTimePicker1)).EndInit();
             this.dropDownPanel3.ResumeLayout(false);
             this.panel12.ResumeLayout(false);
             this.panel12.PerformLayout();
@@ -2719,7 +2719,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             ((System.ComponentModel.ISupportInitialize)(this.c1ExTextBox1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.tbZbyvaSmlouva)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.tbCelkemZaSmlouvu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.aldemexTextBox16)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.aspeTextBox16)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.rozpis_zd_lbl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.c1FlexGrid3)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.c1ExTextBox2)).EndInit();
