@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using System.Data;
 using System.Resources;
 using C1.Win.C1FlexGrid;

@@ -7,6 +7,7 @@ namespace AspeClient.modulRealizace.Controls
 	using System.ComponentModel;
 	using System.Resources;
 	using System.Windows.Forms;
+	using ToolBarButton = AspeClient.Tools.ToolBarButton;
 	using System.Data;
 	using AspeClient;
 	using AspeClient.Tools;

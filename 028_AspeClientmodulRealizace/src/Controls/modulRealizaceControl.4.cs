@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeClient.Tools;
 using AspeWeb;
 using AspeServer.Interface;

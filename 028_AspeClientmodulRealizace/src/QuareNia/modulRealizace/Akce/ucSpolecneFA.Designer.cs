@@ -116,7 +116,7 @@ namespace AspeClient.modulRealizace.Akce
             this.menuButtonSmazat.C1Command = null;
             this.menuButtonSmazat.Checked = false;
             this.menuButtonSmazat.DropDown = false;
-            this.menuButtonSmazat.Image = AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_13;
+            this.menuButtonSmazat.Image = AspeClient.modulRealizace.Properties.Resources.aspe_ikony_13;
             this.menuButtonSmazat.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.menuButtonSmazat.IsSplited = false;
             this.menuButtonSmazat.Location = new System.Drawing.Point(64, 2);
@@ -141,7 +141,7 @@ namespace AspeClient.modulRealizace.Akce
             this.menuButtonNovy.C1Command = null;
             this.menuButtonNovy.Checked = false;
             this.menuButtonNovy.DropDown = false;
-            this.menuButtonNovy.Image = AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_11;
+            this.menuButtonNovy.Image = AspeClient.modulRealizace.Properties.Resources.aspe_ikony_11;
             this.menuButtonNovy.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.menuButtonNovy.IsSplited = false;
             this.menuButtonNovy.Location = new System.Drawing.Point(2, 2);

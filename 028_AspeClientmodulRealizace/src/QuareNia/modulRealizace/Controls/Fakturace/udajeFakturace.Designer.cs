@@ -2521,7 +2521,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             // button3
             // 
             this.button3.BackColor = System.Drawing.SystemColors.ControlLight;
-            this.button3.Image = global::AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_11;
+            this.button3.Image = global::AspeClient.modulRealizace.Properties.Resources.aspe_ikony_11;
             resources.ApplyResources(this.button3, "button3");
             this.button3.Name = "button3";
             this.helpProvider.SetShowHelp(this.button3, ((bool)(resources.GetObject("button3.ShowHelp"))));
@@ -2532,7 +2532,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             // button8
             // 
             this.button8.BackColor = System.Drawing.SystemColors.ControlLight;
-            this.button8.Image = global::AspeClient.modulRealizace.Properties.Resources.aldemex_ikony_13;
+            this.button8.Image = global::AspeClient.modulRealizace.Properties.Resources.aspe_ikony_13;
             resources.ApplyResources(this.button8, "button8");
             this.button8.Name = "button8";
             this.helpProvider.SetShowHelp(this.button8, ((bool)(resources.GetObject("button8.ShowHelp"))));
