@@ -11,7 +11,6 @@ using Crownwood.Magic.Controls;
 using C1.Win.C1FlexGrid;
 using AspeShared;
 using AspeShared.Dodatky;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Menus;
 using AspeClient.modulAspe;
 using AspeClient.modulRealizace;

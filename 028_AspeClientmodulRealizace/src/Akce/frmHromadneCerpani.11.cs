@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Crownwood.Magic.Docking;
 using AspeClient.modulRealizace;
 using AspeClient.Sdileni_a_pomucky;
 

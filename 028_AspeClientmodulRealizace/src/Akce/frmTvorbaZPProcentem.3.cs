@@ -10,7 +10,7 @@ using C1.Win.C1Command;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulRealizace.Reporty;
 

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using C1.Win.C1Command;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeServer;
 using AspeServer.DataAccess.MetaObjectsSql.MetaPredmety;
 using AspeClient.modulAspe;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using System.Data;

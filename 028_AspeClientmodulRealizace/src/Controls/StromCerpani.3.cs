@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Menus;
 
 using AspeServer.Interface;

@@ -16,7 +16,6 @@ namespace AspeClient.modulRealizace.Controls
 	using Aldemex.Dms.Shared;
 	using AspeServer.Interface;
 	using AspeSdilene;
-	using Crownwood.Magic.Docking;
 	using TYP_DODATKU = AspeSdilene.Enums.TYP_DODATKU;
 	using TYP_UZLU = AspeSdilene.Enums.TYP_UZLU;
 	using AspeClient.Rozpocet.Projekt;

@@ -12,7 +12,7 @@ using C1.Win.C1Command;
 
 using AspeClient.Tools;
 using Aldemex.Dms.Shared;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using System.Drawing.Printing;
 using AspeServer.Misc;
 using AspeClient.SdileneCtrls;

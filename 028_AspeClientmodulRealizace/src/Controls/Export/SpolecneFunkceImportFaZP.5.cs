@@ -8,7 +8,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using AspeSdilene.Enums;
 using System.Linq;
 using C1.Win.C1FlexGrid;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using MagicLibrary.MagicDataSet.CacheManagers;
 using modulAspe.MagicLibraryWrappers;
 using ActionMessage = modulAspe.ActionMessage;

@@ -5,7 +5,7 @@ using System.IO.Compression;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using MagicLibrary.MagicDataSet;
 
 using AspeServer;

@@ -10,7 +10,6 @@ using System.IO;
 using System.IO.IsolatedStorage;
 
 using GemBox.Spreadsheet;
-using Crownwood.Magic.Docking;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1FlexGrid;
 

@@ -12,7 +12,7 @@ using AspeShared.modulRealizace;
 using AspeShared.DefaultValues;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeShared.Modul;
 using AspeShared.Dodatky;
 

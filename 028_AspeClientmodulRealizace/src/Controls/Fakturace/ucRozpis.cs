@@ -17,7 +17,7 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe;
 using AspeServer.Interface;
 using AspeServer;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using static AspeClient.Tools.SdileneObjekty;
 
 

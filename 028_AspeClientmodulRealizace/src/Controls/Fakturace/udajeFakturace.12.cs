@@ -16,7 +16,7 @@ using C1.Win.C1FlexGrid;
 
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using C1.Win.C1Command;
 
 using ICSharpCode.SharpZipLib.Zip;

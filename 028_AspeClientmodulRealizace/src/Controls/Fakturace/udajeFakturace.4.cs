@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using AspeServer;
 using System.Windows.Forms;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.modulAspe;
 using AspeClient.Tools;
 using AspeSdilene; 
