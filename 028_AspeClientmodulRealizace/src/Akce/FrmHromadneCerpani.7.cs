@@ -3,12 +3,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.AspeClientTool;
 using AspeClient.modulRozpocet.Controls;
 using AspeClient.modulRealizace.Controls;
 using C1.Win.C1FlexGrid;
 using Aldemex.Dms.Shared;
-using IAspe;
 #endregion
 
 namespace AspeClient.modulRealizace.Akce

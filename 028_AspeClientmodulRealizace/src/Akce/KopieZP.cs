@@ -13,7 +13,6 @@ using GemBox.Spreadsheet;
 
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeSdilene.Interface;
 
 using AspeClient.Tools;
 using AspeShared;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.modulRealizace;
-using AspeClient.Sdileni_a_pomucky;
 
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
@@ -14,9 +13,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.HelpClasses;
-using AspeClient.modulRealizace.ViewControllers;
-using AspeClient.modulPrijemFaktur;
 using System.Linq.Expressions;
 
 

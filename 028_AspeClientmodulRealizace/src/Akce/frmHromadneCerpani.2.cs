@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using AspeClient.modulAspe;
-using AspeClient.Tools.ASPEObjects;
 
 using BasicFunction = AspeClient.Tools.BasicFunction;
 using AspeServer.Interface ;

@@ -7,8 +7,6 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulRealizace.Controls;
 using C1.Win.C1FlexGrid;
-using AspeClient.SdileneCtrls.CommonHeaderedBox;
-using AspeClient.SdileneCtrls.Tree;
 using AspeClient.modulRealizace;
 using AspeShared;
 

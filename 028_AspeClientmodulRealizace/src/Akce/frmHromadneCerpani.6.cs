@@ -1,17 +1,12 @@
 using System;
 using System.Windows.Forms;
-using AspeClient.modulCiselniky.Tabulky;
-using AspeClient.modulRealizace.Class;
 using AspeClient.modulRealizace.Controls;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using System.Data;
-using AspeClient.Tools.ACL;
 using AspeClient.modulAspe;
-using AspeClient.Tools.Helpers;
-using AspeClient.modulRealizace.Helpers;
 using Aldemex.Dms.Shared;
 using AspeShared.Dodatky;
 

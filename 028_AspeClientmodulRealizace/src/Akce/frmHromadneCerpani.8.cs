@@ -13,7 +13,6 @@ namespace AspeClient.modulRealizace.Akce
 	using AspeServer;
     using AspeClient.SdileneCtrls.TextBoxs;
     using System.Linq;
-    using AspeClient.SdileneCtrls.Konfigurace;
 
 	public partial class frmHromadneCerpani : AspeClient.Tools.AspeBaseForm
 	{

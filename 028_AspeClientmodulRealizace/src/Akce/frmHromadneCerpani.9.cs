@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using System.Linq;
 using AspeClient.modulAspe;
-using AspeServer.Tools;
 
 namespace AspeClient.modulRealizace.Akce
 {

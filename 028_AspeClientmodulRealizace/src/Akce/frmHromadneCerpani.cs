@@ -2,26 +2,15 @@ using System.Collections;
 using System.Data;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
-using AspeClient.Custom;
 using AspeClient.modulCiselniky;
-using AspeClient.modulCiselniky.DS;
-using AspeClient.modulRealizace.DS;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
-using AspeClient.Tools.Misc;
-using AspeClient.Tools.UIManager;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Interfaces;
 using C1.Win.C1FlexGrid;
-using AspeClient.modulCiselniky.Akce;
-using AspeClient.modulWorkflow.Akce;
-using AspeClient.modulWorkflow.Enums;
 using Aldemex.Dms.Shared;
-using AspeClient.modulCiselniky.ds;
 using AspeClient;
-using AspeClient.Statistiky.Aplikace.Prehledy.AspeServiceRef;
 
 namespace AspeClient.modulRealizace.Akce {
   public partial class frmHromadneCerpani : AspeBaseForm {

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using AspeServer.Interface;
-using AspeClient.modulWorkflow.Mam;
 using AspeClient.modulAspe.Akce;
-using AspeServer.Shared;
 
 namespace AspeClient.modulRealizace.Akce
 {

@@ -5,11 +5,8 @@ using C1.Win.C1TrueDBGrid;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeServer.IO.Exchange;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using AspeClient.Controls;
-using AspeClient.Dialogy;
 using AspeClient.modulRealizace.Controls;
 
 

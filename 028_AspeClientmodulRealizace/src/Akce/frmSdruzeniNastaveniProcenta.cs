@@ -19,13 +19,11 @@ using AspeClient.SdileneCtrls.Progress;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.modulWorkflow.Controls;
 using AspeClient.modulRozpocet.Akce.Inicializace;
 using AspeClient.modulRozpocet.Controls.DsDavky;
 using ICSharpCode.SharpZipLib.Zip;
 using AspeClient.modulDMS;
 using Aldemex.Dms.Shared;
-using AspeClient.modulRealizace.BIMModul.DialogForms;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.OpravySql;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeClient.modulRealizace.Controls;

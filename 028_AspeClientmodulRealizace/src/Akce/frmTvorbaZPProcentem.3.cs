@@ -12,7 +12,6 @@ using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
 using Crownwood.Magic.Menus;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.modulRealizace.Reporty;
 
 namespace AspeClient.modulRealizace.Akce
 {

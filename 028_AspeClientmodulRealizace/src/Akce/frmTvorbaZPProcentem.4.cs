@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using C1.Win.C1Command;
 using Crownwood.Magic.Menus;
 using AspeServer;
-using AspeServer.DataAccess.MetaObjectsSql.MetaPredmety;
 using AspeClient.modulAspe;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;

@@ -4,7 +4,6 @@ using System.Data;
 using C1.Win.C1FlexGrid;
 using AspeShared;
 using AspeShared.Dodatky;
-using AspeClient.modulCiselniky.Tridy;
 using AspeClient.modulAspe;
 using AspeClient.modulRealizace.Controls;
 

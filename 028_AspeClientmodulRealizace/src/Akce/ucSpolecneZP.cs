@@ -8,7 +8,6 @@ using AspeClient.modulRealizace.Controls;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using System.Xml.Serialization;
-using AspeClient.Tools.IO;
 using C1.Win.C1Input;
 using AspeClient.modulAspe;
 

@@ -7,23 +7,18 @@ using System.Resources;
 using C1.Win.C1FlexGrid;
 using System.Collections.Generic;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.Integrace;
 using AspeServer;
 using AspeSdilene.Enums;
 using Aldemex.Dms.Shared.WorkFlowNew;
 using AspeClient.Tools;
-using Tools;
 
 using System.Text;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
-using AspeClient.MsgBox;
-using AspeSdilene.Structures;
 using System.Diagnostics;
 using System.Data.SqlClient;
 using AspeServer.Interface;
 using GemBox.Spreadsheet;
-using AspeSdilene.Xml;
 namespace AspeClient.modulRealizace.Controls {
     public partial class StromCerpani : AspeClient.Tools.AspeBaseControl, AspeClient.modulAspe.Komponenty.IntefaceProAktualizaciPoSkonceniSkrolu {
 

@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using AspeProject;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServer.Interface.CisloRady;
 using AspeClient.modulRozpocet.Soupis;
 using AspeClient.modulRozpocet.Sdruzene_polozky;
 using AspeClient.modulRozpocet;
@@ -18,7 +16,6 @@ namespace AspeClient.modulRealizace.Controls
     using AspeClient.Tools;
     using AspeSdilene.Enums;
     using AspeServer.Interface;
-    using AspeServer.Interface.CisloRady;
 
     public partial class StromCerpani : AspeBaseControl, AspeClient.modulAspe.Komponenty.IntefaceProAktualizaciPoSkonceniSkrolu
     {

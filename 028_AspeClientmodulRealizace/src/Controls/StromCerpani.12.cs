@@ -17,7 +17,6 @@ using AspeClient.modulRealizace.Controls.PolozkaZP;
 using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using AspeClient.Rozpocet.ucUdaje;
-using ASPECollector;
 
 
 using System.Linq;

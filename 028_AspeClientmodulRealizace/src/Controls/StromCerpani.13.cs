@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Controls;
-using PropertiesMagicLibrary;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 using AspeClient.modulAspe;
@@ -20,7 +19,6 @@ using Aldemex.Dms.Shared.Misc;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using AspeClient.modulDMS;
 using AspeClient.modulDMS.Resources;
-using AspeClient.modulDMS.Controls;
 using System.Web.Services;
 
 namespace AspeClient.modulRealizace.Controls {

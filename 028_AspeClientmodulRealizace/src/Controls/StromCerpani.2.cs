@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using AspeSdilene.Enums;
-using SdileneCtrls.Komponenty;
 using Aldemex.Dms.Shared.Dtos;
 using Aldemex.Dms.Shared.Enums;
 using C1.Win.C1Command;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulDiagram;
 using AspeClient.modulRozpocet;
 using AspeClient.modulRealizace;
 
@@ -16,7 +14,6 @@ using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.ObjektyUlozene;
 using AspeSdilene.Tools;
 using AspeClient.Properties;
 

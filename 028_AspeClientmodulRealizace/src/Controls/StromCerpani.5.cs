@@ -6,17 +6,13 @@ using AspeClient.Tools;
 using AspeClient.modulRozpocet;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulRealizace.Controls.Tisk;
 using AspeServer.Interface;
 using AspeClient.modulDMS;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using AspeSdilene.Enums;
 using AspeClient.modulRealizace.Controls.PolozkaZP;
 using System.Resources;
-using AspeSdilene.Options;
-using AspeClient.modulAspe.Controls;
 using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
-using AspeClient.modulRealizace.Controls.UdajeZP;
 using System.Collections.Generic;
 
 namespace AspeClient.modulRealizace.Controls

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AspeSdilene;
 using AspeClient.Tools;
-using AspeClient.Tools.CommandTools;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using System.Xml.Serialization;

@@ -12,7 +12,6 @@ using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using AspeClient.modulRealizace.Controls.PolozkaZP;
-using AspeClient.modulRealizace.Controls.ZalozkaValorizace;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 
 namespace AspeClient.modulRealizace.Controls

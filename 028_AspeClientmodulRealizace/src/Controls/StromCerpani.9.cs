@@ -7,46 +7,27 @@ using System.Collections;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Exceptions;
-using AspeSdilene.Forms;
-using AspeSdilene.Styles;
-using AspeSdilene.TypyProImport_Export;
-using ImportExportSDilenychTypu;
 
 using AspeServer;
 using AspeServer.Interface;
-using AspeServer.Forms;
-using AspeServer.WebServices;
 
 using AspeClient;
 
 using AspeClient.Tools;
-using AspeClient.Tools.StromZP;
 using AspeClient.Tools.SdileneObjekty.PrenosDatAgregaci;
-using AspeClient.Tools.XGrid;
-using AspeClient.Tools.Tree;
 using AspeClient.modulRealizace.Akce;
-using AspeClient.modulRealizace.Controls.Harmonogram;
 using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
-using AspeClient.modulRealizace.Controls.Harmonogram._3NoveDatovaZakladna;
-using AspeClient.modulRealizace.Forms;
 using AspeClient.modulAspe;
 
-using AspeClient.modulAspe.Forms;
-using AspeClient.modulAspe.Forms.Ciselnik;
 
-using AspeShared.Forms.Hlaska;
 using IDtoADE = AspeSdilene.TypyProImport_Export.ImportDatProADE.IDtoADE;
 using System.Text;
-using AspeClient.Tools.TypyPromenych;
 using Aldemex.Dms.Shared;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Command;
 using AspeClient.modulWorkflow;
 using AspeClient.modulAspe.Komponenty;
-using AspeServer.WebServices.WcfServices;
-using AspeSdilene.TypyProImport_Export.Lantabex;
 
 using modulRozpocetTest = AspeClient.Tools.modulRozpocet;
 

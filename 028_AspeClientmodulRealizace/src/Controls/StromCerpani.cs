@@ -9,18 +9,9 @@ using AspeShared;
 using Aldemex.Dms.Shared;
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.modulRealizace.Projekty.Tools;
-using AspeClient.modulRealizace.Projekty.Forms;
-using AspeClient.modulWorkflow.Tools;
-using AspeClient.modulAspe.CisloZaznamu;
-using AspeClient.modulAspe.CisloZaznamu.CiselnikOvladaci;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulAspe.CisloZaznamu.HistorickeCiselnikyForms;
-using AspeClient.modulRealizace.Connectors;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using AspeClient.modulRealizace.Controls.PolozkaZP;
-using AspeClient.modulRealizace.Controls.ZalozkaValorizace;
-using AspeClient.modulRealizace.Controls.Strom;
 using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
 
 namespace AspeClient.modulRealizace.Controls  {

@@ -18,7 +18,6 @@ namespace AspeClient.modulRealizace.Controls
 	using AspeSdilene;
 	using TYP_DODATKU = AspeSdilene.Enums.TYP_DODATKU;
 	using TYP_UZLU = AspeSdilene.Enums.TYP_UZLU;
-	using AspeClient.Rozpocet.Projekt;
 
 	/// <summary>
 	/// Uzivatelsky prvek se stromem dodatku.

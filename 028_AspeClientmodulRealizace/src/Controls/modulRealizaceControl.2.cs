@@ -13,7 +13,6 @@ using AspeClient.modulRealizace.Dodatky;
 using AspeSdilene;
 using AspeSdilene.Enums;
 
-using AspeClient.modulRealizace.Dodatky.Dialogy;
 using AspeClient.MR.dodatky;
 using Uzel = AspeClient.Rozpocet.Uzel;
 

@@ -12,19 +12,14 @@ using AspeClient.Tools; //aspe tools
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.MR.XGrid; //xgrid
-using AspeClient.modulRealizace.Controls.XGandIData;
 using AspeClient.modulRealizace.Misc; //Iaspemodul
-using AspeClient.modulRealizace.Controls.DatovyInterfaceProXGrid; //datintefacexgrid
-using AspeClient.modulRealizace.Controls.StromZP;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulAspe;
 using AspeClient.modulWorkflow;
-using AspeClient.modulRealizace.Objednavky;
 using System.Data.OleDb;
 using AspeClient.modulDMS;
 
-using AspeClient.Tools.AsyncPrepocet;
 using AspeClient.Tools.Tisk;
 
 using ToolBarButton = AspeClient.Tools.ToolBarButton;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using C1.Common;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Command;
 
@@ -14,14 +13,12 @@ using AspeClient.Tools;
 using Aldemex.Dms.Shared;
 using Crownwood.Magic.Menus;
 using System.Drawing.Printing;
-using AspeServer.Misc;
 using AspeClient.SdileneCtrls;
 using AspeServer;
 using StavFormulare = AspeClient.SdileneCtrls.StavFormulare;
 using AspeServer.Interface;
 using Tlacitko = AspeClient.SdileneCtrls.StavFormulare.Tlacitko;
 using Editovatelne = AspeClient.SdileneCtrls.StavFormulare.Editovatelne;
-using AspeClient.modulRealizace.CiselnikParuFakt;
 using AspeClient.modulRealizace.Misc;
 
 namespace AspeClient.modulRealizace.Controls

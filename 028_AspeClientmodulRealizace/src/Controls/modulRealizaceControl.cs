@@ -11,15 +11,10 @@ namespace AspeClient.modulRealizace.Controls
 	using AspeClient;
 	using AspeClient.Tools;
 	using AspeClient.Rozpocet;
-	using AspeClient.Rozpocet.Dialogy;
 	using AspeClient.Rozpocet.ucUdaje;
 	using AspeClient.Rozpocet.ucUdaje.PR;
-	using AspeClient.Rozpocet.TemporaryRozpocet;
-	using AspeClient.Rozpocet.Format;
-	using AspeClient.Rozpocet.Uzly;
 
 	using AspeClient.SdileneCtrls.MR;
-	using AspeClient.SdileneCtrls.Kombinovany;
 	using AspeClient.SdileneCtrls;
 	
 	using AspeClient.MR;
@@ -27,10 +22,7 @@ namespace AspeClient.modulRealizace.Controls
 	
 	using AspeClient.modulAspe;
 	
-	using AspeClient.modulRealizace.Excelove;
 	using AspeClient.modulRealizace.Dodatky;
-	using AspeClient.modulRealizace.Rozvazovani;
-	using AspeClient.modulRealizace.Fakturace;
 	using AspeClient.modulRealizace.Misc;
 
 	using AspeServer.Interface;

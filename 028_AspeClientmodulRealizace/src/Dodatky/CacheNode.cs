@@ -7,7 +7,6 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeClient.modulRealizace.Controls;
 
-using AspeSdilene.Pomocne;
 
 namespace AspeClient.modulRealizace.Dodatky
 {

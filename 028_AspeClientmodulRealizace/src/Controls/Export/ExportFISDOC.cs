@@ -20,7 +20,6 @@ namespace AspeClient.modulRealizace.Controls.Export
 	using Aldemex.Dms.Shared;
 	using System.Xml;
 
-	using AspeShared.Models;
 	using modulRealizace.Controls.Export;
 	using System.Text;
 

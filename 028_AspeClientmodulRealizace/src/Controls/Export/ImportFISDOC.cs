@@ -23,7 +23,6 @@ using AspeClient.modulRealizace;
 using AspeSdilene;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeClient.Tools.Dmss;
 
 
 

@@ -11,7 +11,6 @@ using AspeClient.modulAspe;
 using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using AspeSdilene.Enums;
-using SdileneCtrls.AspeIcons;
 
 namespace AspeClient.modulRealizace.Controls.Export
 {

@@ -8,23 +8,14 @@ using C1.Win.C1FlexGrid.Util;
 using AspeServer.Interface;
 using Sestavy = AspeClient.Sestavy.KodySpolecnych.Sestavy;
 using Translator = AspeClient.ClassTransAspe;
-using AspeClient.ISSpec;
-using AspeClient.Controls.Export.FormReports;
-using AspeClient.Controls.AspeHInterface;
-using SdileneCtrls;
 using AspeClient.Tools;
 using AspeServer;
 using ClassReportType = AspeDataClasses.ReportType;
 using System.Data.SqlClient;
 using Aldemex.Dms.Shared;
-using AspeClient.Dialogy;
 using C1.Win.C1Input;
 using System.Xml.Serialization;
-using Classes.Tools;
 using System.Collections.Generic;
-using Classes.RemouldingUI;
-using DataTransferServices;
-using Classes.Empty;
 using System.Linq;
 
 namespace AspeClient.modulRealizace.Controls.Export

@@ -4,9 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
-using AspeClient.modulRealizace.Report;
 using AspeServer.Interface;
-using AspeServer.Exception;
 
 namespace AspeClient.modulRealizace.Controls.Export
 {

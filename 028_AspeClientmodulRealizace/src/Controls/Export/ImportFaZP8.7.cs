@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.IO;
 using System.IO.IsolatedStorage;
-using SdileneCtrls.DateTimePickerCtrl;
 using C1.Win.C1FlexGrid;
 using AspeSdilene.Enums;
 using AspeServer.Interface;

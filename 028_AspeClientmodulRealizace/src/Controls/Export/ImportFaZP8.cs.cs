@@ -1,26 +1,14 @@
 using System;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using Crownwood.Magic.Common;
 using Crownwood.Magic.Controls;
 using AspeClient.Tools;
 using System.Data;
 using AspeSdilene.Enums;
-using modulAspe.WCFTools;
 using GemBox.Spreadsheet;
 using C1.Win.C1FlexGrid;
-using AspeClient.ExportTools.Export;
-using AspeClient.VarintaTools.Import.ImportFaZP;
-using AspeClient.ExportTools.Export.Tools;
-using modulAspe;
-using AspeSdilene.SdileneCtrls.TextBoxs;
 using AspeClient.modulCiselniky;
-using AspeClient.VarintaTools.Import.General;
 using AspeClient.modulCiselniky.pgs;
-using modulAspe.Databaze.Accessy;
-using AspeServer.DBAccess.ObecnaTrida.TabTools;
-using AspeServer.DBAccess.ObecnaTrida.Tools;
-using AspeSdilene.Globals;
 using AspeServer.Interface;
 
 namespace AspeClient.modulRealizace.Controls.Export {

@@ -5,22 +5,13 @@ using System.Windows.Forms;
 
 using AspeClient.Tools;
 using AspeSdilene;
-using AspeSdilene.Dal;
-using AspeSdilene.Dialogy;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.Grids;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.ToolBars;
-using AspeClient.SdileneCtrls.DataNavigator;
-using AspeClient.SdileneCtrls.DataNavigator.Buttons;
-using AspeClient.SdileneCtrls.Spinners;
 using AspeClient.SdileneCtrls.DoubleCalendar;
 using AspeClient.modulAspe;
 
-using AspeClient.modulRealizace.Ctrls;
 using AspeClient.modulRealizace.Controls.Export;
-using AspeClient.modulRealizace.Controls.Import;
 
 
 using System.IO.IsolatedStorage;

@@ -8,16 +8,12 @@ using System.Linq;
 
 using AspeClient.Tools;
 using AspeClient.modulAspe;
-using AspeClient.SdileneCtrls.Tools;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulRozpocet.Controls;
 using AspeClient.modulRozpocet.Dialogs;
-using AspeServer.ASPE;
 using AspeServer.Interface;
-using AspeClient.DMS;
 
 using AspeSdilene;
-using AspeSdilene.StrukturaNazev.Old;
 using AspeSdilene.Enums;
 using System.Windows.Forms.VisualStyles;
 using AspeClient.modulRozpocet;

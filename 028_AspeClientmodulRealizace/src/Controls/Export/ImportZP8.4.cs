@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using AspeClient.Tools;
-using ClientTools;
 using AspeSdilene.Enums;
 
 namespace AspeClient.modulRealizace.Controls.Export

@@ -1,14 +1,10 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.SdileneCtrls.ListBoxs;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
-using AspeClient.modulWorkflow.Tools;
-using AspeClient.modulWorkflow.Controls;
 using System.Text;
 using AspeClient.modulCiselniky;
-using AspeClient.Tools.Enums;
 using C1.Win.C1FlexGrid;
 using AspeSdilene.Enums;
 using AspeSdilene;

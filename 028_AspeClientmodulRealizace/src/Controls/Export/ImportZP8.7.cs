@@ -19,12 +19,9 @@ using Microsoft.Win32;
 using AspeShared;
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.modulRealizace.pgs;
 using AspeClient.modulRozpocet.pgs;
 using AspeClient.modulRozpocet.Controls;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.Controls;
-using AspeClient.modulAspe.Steps;
 using Aldemex.Dms.Shared;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
@@ -34,7 +31,6 @@ using C1.Win.C1FlexGrid;
 using Crownwood.Magic.Controls;
 using AspeSdilene.Enums;
 using AspeSdilene.Tools;
-using IAspeServer;
 using AspeServer.Interface;
 
 

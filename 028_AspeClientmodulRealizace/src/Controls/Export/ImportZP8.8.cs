@@ -15,7 +15,6 @@ using C1.Win.C1Command;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeSdilene.Struktury;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.TextBoxs;
 

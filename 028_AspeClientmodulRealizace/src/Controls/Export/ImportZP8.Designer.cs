@@ -10,7 +10,6 @@ using System.Collections;
 using AspeClient.Tools;
 using AspeServer;
 using C1.Win.C1TrueDBGrid;
-using AspeClient.SdileneCtrls.TreeView;
 using AspeSdilene.Enums;
 
 

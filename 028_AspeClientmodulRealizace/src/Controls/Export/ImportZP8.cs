@@ -1,21 +1,9 @@
 #region Using Directives
 using AspeClient.Tools;
-using AspeClient.Tools.AspeTagove.AspeTagove;
-using AspeClient.Tools.FlexGrid;
 using static AspeClient.Tools.SdileneObjekty;
-using aspeServer.Tools;
-using aspeWebServisy.Support.Vystupy;
-using AspeCore.Support.Export;
 using AspeSdilene.Enums;
-using AspeSdilene.Exceptions;
-using AspeSdilene.Objekty.Export;
-using AspeSdilene.Support.Vystupy;
 using AspeShared;
-using ASPENDS;
 using C1.Win.C1FlexGrid;
-using IAspeServer;
-using Support;
-using Support.Vystupy;
 using System;
 using System.Collections;
 using System.Collections.Generic;

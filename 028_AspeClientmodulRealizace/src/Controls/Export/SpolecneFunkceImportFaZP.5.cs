@@ -9,18 +9,12 @@ using AspeSdilene.Enums;
 using System.Linq;
 using C1.Win.C1FlexGrid;
 using Crownwood.Magic.Menus;
-using MagicLibrary.MagicDataSet.CacheManagers;
-using modulAspe.MagicLibraryWrappers;
 using ActionMessage = modulAspe.ActionMessage;
-using ASPE2007.ctrl;
 using GemBox.Spreadsheet.WinFormsUtilities;
-using modulDMS.WorkingClasses;
 using System.Xml;
-using modulDMS;
 using Aldemex.Dms.Shared.Structures;
 using System.Data.Common;
 using GemBox.Spreadsheet;
-using MagicLibrary.MagicDataSet;
 
 
 namespace AspeClient.modulRealizace.Controls.Export

@@ -6,7 +6,6 @@ using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 
 using Crownwood.Magic.Menus;
-using MagicLibrary.MagicDataSet;
 
 using AspeServer;
 using AspeServer.Interface;
@@ -16,13 +15,10 @@ using AspeShared.Dodatky;
 
 using AspeClient;
 using AspeClient.modulAspe;
-using AspeClient.modulUzivatele;
 using AspeClient.modulCiselniky;
 using AspeClient.modulRozpocet;
 
-using AspeClient.AspeForms;
 
-using AspeClient.modulMof;
 using AspeClient.modulRealizace;
 using AspeClient.modulRealizace.Controls;
 using AspeClient.modulRealizace.Controls.Export;

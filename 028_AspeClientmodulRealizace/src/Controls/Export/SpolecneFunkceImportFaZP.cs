@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using AspeSdilene; 
 using AspeSdilene.Enums;
-using AspeSdilene.Errors;
-using AspeClient.modulRealizace.RealizaceSubdodavek;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeClient.modulAspe;

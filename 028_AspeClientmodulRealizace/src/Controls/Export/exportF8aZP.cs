@@ -21,7 +21,6 @@ using AspeServer;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.Progress;
 
-using AspeClient.SdileneCtrls.Validator;
 
 namespace AspeClient.modulRealizace.Controls.Export
 {

@@ -11,13 +11,11 @@ using AspeClient.modulAspe;
 using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
 using AspeServer.Interface;
-using AspeClient.modulWorkflow.PGS;
 using AspeClient.modulCiselniky.pgs;
 using AspeClient.modulCiselniky;
 using System.Data.OleDb;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.GALVOTO;
-using AspeClient.modulCiselniky.Helpers;
 using AspeSdilene.Enums;
 
 namespace AspeClient.modulRealizace.Controls.Export

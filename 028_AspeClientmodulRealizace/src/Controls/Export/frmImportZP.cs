@@ -15,13 +15,11 @@ using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.GALVOTO;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.DataGrids;
 
 using AspeClient.SdileneCtrls.DoubleCalendar;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
 using AspeClient.Tools;
-using AspeClient.Resources;
 using AspeClient.modulRealizace.Controls;
 
 #endregion

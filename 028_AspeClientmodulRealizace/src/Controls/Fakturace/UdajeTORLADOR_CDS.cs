@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Sdilene;
 
 using AspeClient.SdileneCtrls.C1Ex;
 

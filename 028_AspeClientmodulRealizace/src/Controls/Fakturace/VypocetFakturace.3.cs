@@ -8,12 +8,9 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeShared;
-using AspeShared.modulRealizace;
-using AspeShared.DefaultValues;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using Crownwood.Magic.Menus;
-using AspeShared.Modul;
 using AspeShared.Dodatky;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace

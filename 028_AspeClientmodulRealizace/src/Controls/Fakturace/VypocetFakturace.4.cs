@@ -5,9 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using AspeClient.Tools.Ini;
-using AspeClient.Tools.StringResource;
-using AspeClient.Tools.Debug;
 using static AspeClient.Tools.SdileneObjekty;
 
 using AspeClient.SdileneCtrls;
@@ -15,11 +12,8 @@ using AspeClient.SdileneCtrls.C1Ex;
 
 using AspeClient.modulAspe;
 using AspeClient.modulDMS;
-using AspeClient.modulZakazka;
 
-using CoreXml;
 
-using WSConfig;
 
 using GemBox.Spreadsheet;
  

@@ -1,6 +1,5 @@
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.C1Ex;
-using modulAspe;
 using System;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Expander;

@@ -11,10 +11,7 @@ using AspeServer.Interface;
 using AspeShared.Fakturace;
 using AspeShared.Dodatky;
 using AspeClient.Tools;
-using AspeClient.Tools.Wait;
-using AspeClient.Tools.Helpers;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.Vetvici;
 using AspeClient.modulAspe;
 
 

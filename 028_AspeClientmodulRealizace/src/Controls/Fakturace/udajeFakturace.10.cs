@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 
-using AspeClient.modulRealizace.Forms.Fakturace;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeShared.Fakturace;

@@ -8,20 +8,16 @@ using C1.Win.C1FlexGrid;
 using AspeClient.modulRozpocet.AmiService;
 using Comm = AspeClient.modulRealizace.Komunikace.Commands;
 using System.Runtime.Remoting.Contexts;
-using AspeClient.ServerDynamic;
 using AspeServer.Interface;
 using System.Security.Cryptography;
-using AspeClient.SdileneCtrls.Forms;
 using RC = AspeSdilene.Enums.ROLE_FIRMA;
 using C1.Win.C1Command;
 using AspeSdilene.Enums;
-using AspeServer.Provider;
 using AspeServer;
 using AspeClient.SdileneCtrls;
 using Aldemex.Dms.Shared.Types;
 using Aldemex.Dms.Shared.Services;
 using Aldemex.Dms.Shared.Circulation;
-using AspeClient.SdileneCtrls.Exceptions;
 using AspeClient.modulCiselniky;
 
 

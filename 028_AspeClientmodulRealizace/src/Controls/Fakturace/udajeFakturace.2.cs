@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.modulRealizace.Tools;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using C1.Win.C1TrueDBGrid;
@@ -10,16 +9,10 @@ using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.TabControls;
-using AspeClient.Dialogs.MessageBoxs;
-using AspeSdilene.Dialogs.MessageBoxs;
-using AspeClient.SdileneCtrls.DataGrids;
 using ICSharpCode.SharpZipLib;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.Tools;
-using AspeClient.modulRealizace.Interfaces;
 using AspeShared.Fakturace;
-using AspeShared.DatovyObjekt;
-using AspeSdilene.Controls;
 using AspeSdilene.Tools;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace

@@ -16,11 +16,9 @@ using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Strom;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeShared;
-using IAspeServer;
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {
     public partial class udajeFakturace : ProVypocetFA

@@ -6,12 +6,9 @@ using Crownwood.Magic.Menus;
 using AspeClient.modulAspe;
 using AspeClient.Tools;
 using AspeSdilene; 
-using AspeSdilene.Data;
 using AspeServer.Interface;
 using AspeShared.Fakturace;
-using IAspeServer;
 using Aldemex.Dms.Shared.Interface;
-using AspeClient.Tools.Design.UructoEventy;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {	

@@ -7,29 +7,12 @@ using System.Windows.Forms;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.SdileneCtrls.Documents;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.SeznamDokumentu;
-using AspeClient.SdileneCtrls.DateTimePickers;
-using AspeClient.SdileneCtrls.RichtTextBox;
-using AspeClient.SdileneCtrls.Trees;
-using AspeClient.SdileneCtrls.Flexgrid;
-using AspeClient.SdileneCtrls.ComboBoxs;
-using AspeClient.SdileneCtrls.ListBoxs;
 
-using Aspe.IDoklady.ISDProtokoly;
 using System.Web.Services.Protocols;
 using C1.Win.C1FlexGrid;
-using AspeClient.modulAspe.Controls.dokumenty;
-using AspeClient.SdileneCtrls.C1TrueDbGrid;
 using AspeClient.modulRozpocet;
-using AspeClient.modulCiselniky.ucMaterial;
-using AspeClient.SdileneCtrls.CalcBoxs;
-using AspeRozsireni;
-using AspeClient.modulAspe.Templates;
 using Aldemex.Dms.Shared.Objects;
-using AspeClient.modulAspe.Controls.dialogy;
-using AspeClient.SdileneCtrls.Application;
 
 using AspeClient.modulWorkflow;
 using AspeSdilene;
@@ -41,8 +24,6 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
     using AspeClient.modulAspe;
     using AspeServer;
     using AspeClient.modulCiselniky;
-    using GrfPrintableDocuments;
-    using SDV.DmsCtrl;
 
     public partial class udajeFakturace : ProVypocetFA
     {

@@ -7,7 +7,6 @@ using System.Text;
 using C1.Win.C1FlexGrid;
 
 using AspeClient.modulRealizace;
-using AspeClient.modulRealizace.Vlastnosti;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.C1Ex;
 

@@ -8,9 +8,7 @@ using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
-using AspeShared.Tools;
 using AspeShared.Fakturace;
-using AspeShared.Fakturace.Zpravy;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {

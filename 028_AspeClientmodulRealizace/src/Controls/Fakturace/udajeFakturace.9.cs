@@ -10,7 +10,6 @@ using C1.Win.C1FlexGrid;
 
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
-using AspeClient.modulRealizace.Controls.Split;
 using AspeClient.SdileneCtrls;
 using AspeSdilene;
 using AspeSdilene.Enums;

@@ -13,36 +13,20 @@ using C1.Win.C1Command;
 using C1.Win.C1Input;
 
 using AspeSdilene;
-using AspeSdilene.Units;
 using AspeClient.Tools;
-using AspeClient.Tools.Zprava;
-using AspeClient.Tools.Harmon;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Helios;
-using AspeClient.HeliosWS;
-using HeliosFirma;
 using ICSharpCode.SharpZipLib.Zip;
 
 using AspeClient.modulAspe;
-using IAspeServer;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.modulWorkflow.Tools;
 
-using AspeClient.Tools.ExportExcel;
-using AspeClient.modulCiselniky.UserControls;
-using AspeClient.SdileneCtrls.Forms;
-using IAspeSpravce;
 using AspeServer.Interface;
-using AspeClient.Remoting;
-using AspeClient.SdileneCtrls.Objekty;
 
 using AspeShared.Fakturace;
 
 using Console = System.Console;
 using System.Data.SqlClient;
-using AspeClient.Tools.FakturaceTools;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeShared.CommonData;
 using C1.Win.C1FlexGrid.Design;
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {

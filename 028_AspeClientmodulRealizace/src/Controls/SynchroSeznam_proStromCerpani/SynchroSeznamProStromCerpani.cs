@@ -13,7 +13,6 @@ using AspeClient.modulAspe.Komponenty;
 using System.Diagnostics;
 using AspeClient.modulAspe.UzitecneTridy;
 using AspeSdilene.Enums;
-using AspeSdilene.Tridy;
 using AspeServer.Interface;
 using AspeClient.Tools;
 

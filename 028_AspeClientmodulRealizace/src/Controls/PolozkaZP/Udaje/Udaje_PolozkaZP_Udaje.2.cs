@@ -1,24 +1,15 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using CstGlobalsProj;
 using AspeServer;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeServer.Interface;
-using modulCiselniky;
 using System.Data;
-using modulWorkflow;
-using AspeServer.Lib.DmsReferral.Enums;
-using modulDMS; 
 using Aldemex.Dms.Shared.Constants;
 using Aldemex.Dms.Shared;
-using AspeShared.Dms.DmsItem;
-using AspeShared.Dms.DmsItem.Enums;
 using AspeShared.Dodatky;
-using AspeClient.modulDMS.Controls; 
-using VidTokens;
 
 namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
 {

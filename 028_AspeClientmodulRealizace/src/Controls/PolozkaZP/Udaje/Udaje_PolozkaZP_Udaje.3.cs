@@ -13,7 +13,6 @@ using AspeClient.Tools;
 using AspeClient.modulWorkflow;
 using AspeClient.SdileneCtrls.Expander;
  
-using AspeShared.Control;
 
 namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Drawing;
 using AspeClient.Tools;
-using AspeClient.GuiInfo;
 
 
 namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje

@@ -3,18 +3,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using AspeClient.Aspe;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Komponenty;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.Checks;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.ucCis;
 
-using AspeClient.modulRealizace.Objekty_Gridy;
 using System.Data;
 
 

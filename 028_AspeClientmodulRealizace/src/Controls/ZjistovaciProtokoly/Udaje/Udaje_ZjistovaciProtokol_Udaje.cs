@@ -10,7 +10,6 @@ using AspeClient.modulCiselniky;
 using AspeClient.modulAspe;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeClient.SdileneCtrls.Forms;
 
 namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje {
 	public class Udaje_ZjistovaciProtokol_Udaje : AspeBaseControl {

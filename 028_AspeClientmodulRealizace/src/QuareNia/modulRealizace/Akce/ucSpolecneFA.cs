@@ -4,21 +4,16 @@ using System.Windows.Forms;
 using System.Text;
 using C1.Win.C1FlexGrid;
 using System.Data;
-using AspeClient.SdileneCtrls.CommandButtons;
 using C1.Win.C1Command;
 using AspeServer;
 using AspeServer.Interface;
-using AspeServer.SdileneObjekty;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulRealizace.Rozpad;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulRealizace.Controls;
-using AspeClient.Tools.ToolBarManager;
 using AspeClient.modulRealizace.Properties;
-using AspeClient.Tools.ConfigReports;
 using AspeClient.SdileneCtrls.MenuControl;
 
 
