@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Crownwood.Magic.Docking;
 using AspeClient.modulRealizace;
-using AspeClient.Sdileni_a_pomucky;
 
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
@@ -15,9 +13,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.HelpClasses;
-using AspeClient.modulRealizace.ViewControllers;
-using AspeClient.modulPrijemFaktur;
 using System.Linq.Expressions;
 
 

@@ -10,9 +10,8 @@ using C1.Win.C1Command;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
-using MagicLibrary;
-using AspeClient.Tools.SdileneObjekty;
-using AspeClient.modulRealizace.Reporty;
+using Crownwood.Magic.Menus;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulRealizace.Akce
 {

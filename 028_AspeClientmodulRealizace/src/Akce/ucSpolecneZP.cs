@@ -5,10 +5,9 @@ using System.Drawing;
 using System.Data;
 using AspeClient.Tools;
 using AspeClient.modulRealizace.Controls;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using System.Xml.Serialization;
-using AspeClient.Tools.IO;
 using C1.Win.C1Input;
 using AspeClient.modulAspe;
 

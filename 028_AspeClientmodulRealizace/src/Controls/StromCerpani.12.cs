@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using ToolBarButton = AspeClient.Tools.ToolBarButton;
 
 using System.Drawing;
 using System.Text;
@@ -8,7 +9,7 @@ using AspeClient.modulAspe.Komponenty;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
 using AspeShared;
 using AspeClient.Rozpocet;
@@ -16,7 +17,6 @@ using AspeClient.modulRealizace.Controls.PolozkaZP;
 using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using AspeClient.Rozpocet.ucUdaje;
-using ASPECollector;
 
 
 using System.Linq;

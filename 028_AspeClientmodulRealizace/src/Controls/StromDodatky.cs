@@ -7,6 +7,7 @@ namespace AspeClient.modulRealizace.Controls
 	using System.ComponentModel;
 	using System.Resources;
 	using System.Windows.Forms;
+	using ToolBarButton = AspeClient.Tools.ToolBarButton;
 	using System.Data;
 	using AspeClient;
 	using AspeClient.Tools;
@@ -15,10 +16,8 @@ namespace AspeClient.modulRealizace.Controls
 	using Aldemex.Dms.Shared;
 	using AspeServer.Interface;
 	using AspeSdilene;
-	using Crownwood.Magic.Docking;
 	using TYP_DODATKU = AspeSdilene.Enums.TYP_DODATKU;
 	using TYP_UZLU = AspeSdilene.Enums.TYP_UZLU;
-	using AspeClient.Rozpocet.Projekt;
 
 	/// <summary>
 	/// Uzivatelsky prvek se stromem dodatku.

@@ -11,7 +11,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
 	using AspeClient.SdileneCtrls.TextBoxs;
 	using AspeClient.Tools;
-	using AspeClient.Tools.SdileneObjekty;
+	using static AspeClient.Tools.SdileneObjekty;
 	using AspeClient.modulAspe;
 
 	using AspeSdilene.Enums;
@@ -20,7 +20,6 @@ namespace AspeClient.modulRealizace.Controls.Export
 	using Aldemex.Dms.Shared;
 	using System.Xml;
 
-	using AspeShared.Models;
 	using modulRealizace.Controls.Export;
 	using System.Text;
 

@@ -8,11 +8,8 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using Crownwood.Magic.Controls;
 using AspeSdilene;
-using AspeSdilene.Forms;
-using AspeSdilene.CustomControls;
 using AspeSdilene.Enums;
-using AspeSdilene.Classes;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeServer.Interface;
 

@@ -8,19 +8,13 @@ using ICSharpCode.SharpZipLib.Zip;
 using AspeSdilene.Enums;
 using System.Linq;
 using C1.Win.C1FlexGrid;
-using MagicLibrary;
-using MagicLibrary.MagicDataSet.CacheManagers;
-using modulAspe.MagicLibraryWrappers;
+using Crownwood.Magic.Menus;
 using ActionMessage = modulAspe.ActionMessage;
-using ASPE2007.ctrl;
 using GemBox.Spreadsheet.WinFormsUtilities;
-using modulDMS.WorkingClasses;
 using System.Xml;
-using modulDMS;
 using Aldemex.Dms.Shared.Structures;
 using System.Data.Common;
 using GemBox.Spreadsheet;
-using MagicLibrary.MagicDataSet;
 
 
 namespace AspeClient.modulRealizace.Controls.Export

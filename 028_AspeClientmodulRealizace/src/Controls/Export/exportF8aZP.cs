@@ -10,7 +10,6 @@ using System.IO;
 using System.IO.IsolatedStorage;
 
 using GemBox.Spreadsheet;
-using Crownwood.Magic.Docking;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1FlexGrid;
 
@@ -22,7 +21,6 @@ using AspeServer;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.Progress;
 
-using AspeClient.SdileneCtrls.Validator;
 
 namespace AspeClient.modulRealizace.Controls.Export
 {

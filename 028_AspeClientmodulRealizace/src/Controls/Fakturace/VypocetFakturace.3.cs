@@ -8,12 +8,9 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeShared;
-using AspeShared.modulRealizace;
-using AspeShared.DefaultValues;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
-using MagicLibrary;
-using AspeShared.Modul;
+using Crownwood.Magic.Menus;
 using AspeShared.Dodatky;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace

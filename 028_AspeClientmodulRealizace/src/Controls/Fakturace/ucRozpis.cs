@@ -17,8 +17,8 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe;
 using AspeServer.Interface;
 using AspeServer;
-using MagicLibrary;
-using ModulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+using Crownwood.Magic.Menus;
+using static AspeClient.Tools.SdileneObjekty;
 
 
 namespace AspeClient.modulRealizace.Controls.Fakturace

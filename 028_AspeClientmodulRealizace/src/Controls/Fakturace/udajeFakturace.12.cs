@@ -9,14 +9,13 @@ using AspeServer.Interface;
 
 using AspeClient;
 using AspeClient.modulCiselniky;
-using AspeClient.SdileneCtrls.Forms;
 
 using C1.Win.C1Input;
 using C1.Win.C1FlexGrid;
 
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using C1.Win.C1Command;
 
 using ICSharpCode.SharpZipLib.Zip;

@@ -13,14 +13,12 @@ using AspeClient.modulDMS;
 using AspeClient.modulRozpocet;
 using AspeClient.modulWorkflow;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.Strom;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeShared;
-using IAspeServer;
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {
     public partial class udajeFakturace : ProVypocetFA

@@ -2,23 +2,20 @@ using System;
 using System.Data;
 using AspeServer;
 using System.Windows.Forms;
-using MagicLibrary;
+using Crownwood.Magic.Menus;
 using AspeClient.modulAspe;
 using AspeClient.Tools;
 using AspeSdilene; 
-using AspeSdilene.Data;
 using AspeServer.Interface;
 using AspeShared.Fakturace;
-using IAspeServer;
 using Aldemex.Dms.Shared.Interface;
-using AspeClient.Tools.Design.UructoEventy;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {	
 	/// <summary>
 	/// Summary description for Udaje fakturace.
 	/// </summary>
-	public partial class udajeFakturace : AspeClient.modulRealizace.Controls.Fakturace.ProVypocetFA
+	public partial class udajeFakturace : AspeClient.modulRealizace.ProVypocetFA
 	{
 		#region metody
 		#region dodatecne zmeny

@@ -6,11 +6,9 @@ using AspeSdilene;
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
-using AspeShared.Tools;
 using AspeShared.Fakturace;
-using AspeShared.Fakturace.Zpravy;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {

@@ -5,12 +5,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty;
+using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulCiselniky;
 using AspeClient.modulAspe;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeClient.SdileneCtrls.Forms;
 
 namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje {
 	public class Udaje_ZjistovaciProtokol_Udaje : AspeBaseControl {
