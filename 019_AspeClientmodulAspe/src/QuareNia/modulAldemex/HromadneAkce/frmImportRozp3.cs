@@ -18,18 +18,18 @@ using C1.Win.C1Command;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using QuareNia.SdileneCtrls.Progress;
-using QuareNia.SdileneCtrls.ImportExport;
-using QuareNia.Tools;
+using AspeClient.SdileneCtrls.Progress;
+using AspeClient.SdileneCtrls.ImportExport;
+using AspeClient.Tools;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
 
-namespace QuareNia.modulAldemex.HromadneAkce
+namespace AspeClient.modulAspe.HromadneAkce
 {
     /// <summary>
     /// Summary description for frmImportRozp3.
     /// </summary>
-    public class frmImportRozp3 : Tools.AldemexBaseForm
+    public class frmImportRozp3 : Tools.AspeBaseForm
     {
         private Crownwood.Magic.Controls.WizardControl wizardControl1;
         private Crownwood.Magic.Controls.WizardPage wizardPage1;
@@ -62,7 +62,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
         int vybranaVar = -1;
         bool ovladacOleDB = false;
         ImageList imageList2;
-        public QuareNia.modulCiselniky.ucAutoLookUpTextBox ucAutoLookSoubor;
+        public AspeClient.modulCiselniky.ucAutoLookUpTextBox ucAutoLookSoubor;
 
         public frmImportRozp3()
         {
@@ -152,9 +152,9 @@ namespace QuareNia.modulAldemex.HromadneAkce
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmImportRozp3));
             this.wizardControl1 = new Crownwood.Magic.Controls.WizardControl();
             this.wizardPage1 = new Crownwood.Magic.Controls.WizardPage();
-            this.ucAutoLookSoubor = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookSoubor = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.ucVolbyImportuv71 = new QuareNia.modulAldemex.HromadneAkce.ucVolbyImportuv7();
+            this.ucVolbyImportuv71 = new AspeClient.modulAspe.HromadneAkce.ucVolbyImportuv7();
             this.label1 = new System.Windows.Forms.Label();
             this.wizardPage2 = new Crownwood.Magic.Controls.WizardPage();
             this._flex = new C1.Win.C1FlexGrid.C1FlexGrid();
@@ -166,7 +166,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
             this.wizardPage4 = new Crownwood.Magic.Controls.WizardPage();
             this._flexDod = new C1.Win.C1FlexGrid.C1FlexGrid();
             this.wizardPage21 = new Crownwood.Magic.Controls.WizardPage();
-            this.ucZameny1 = new QuareNia.modulAldemex.HromadneAkce.ucZameny();
+            this.ucZameny1 = new AspeClient.modulAspe.HromadneAkce.ucZameny();
             this.wizardPage3 = new Crownwood.Magic.Controls.WizardPage();
             this.richTextBox1 = new System.Windows.Forms.RichTextBox();
             this.label3 = new System.Windows.Forms.Label();
@@ -242,8 +242,8 @@ namespace QuareNia.modulAldemex.HromadneAkce
             this.ucAutoLookSoubor.SecondTextExpression = "nazev";
             this.helpProvider.SetShowHelp(this.ucAutoLookSoubor, ((bool)(resources.GetObject("ucAutoLookSoubor.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.ucAutoLookSoubor, resources.GetString("ucAutoLookSoubor.ToolTipTitle"));
-            this.ucAutoLookSoubor.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.Soubor;
-            this.ucAutoLookSoubor.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookSR_Dodavatel_OnThreeDotButtonClick);
+            this.ucAutoLookSoubor.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.Soubor;
+            this.ucAutoLookSoubor.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookSR_Dodavatel_OnThreeDotButtonClick);
             // 
             // panel1
             // 
@@ -671,7 +671,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 			if (dtt != null && dtt.Rows.Count != 0 && dtt.Rows[0]["utvary"] != System.DBNull.Value)
 			{
 				string utvary = (string)dtt.Rows[0]["utvary"];
-				int kod_utv = SdileneObjekty.ModulALDEMEXSpravce.KodUtvaruAktualnihoUzivatele;
+				int kod_utv = SdileneObjekty.ModulASPESpravce.KodUtvaruAktualnihoUzivatele;
 				int kod_utv_import = 1;
 				if (kod_utv == 0)
 				{
@@ -781,7 +781,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 					{
 						if (ucVolbyImportuv71.rbZakPridat.Checked)
 						{
-							_iVar = GlobalObj.modulAldemexI.OtevriVariantu(ucVolbyImportuv71.cmbVyberZak.VybranaHodnota);
+							_iVar = GlobalObj.modulAspeI.OtevriVariantu(ucVolbyImportuv71.cmbVyberZak.VybranaHodnota);
 							if (!KontrolaExistujiciVariantyNaDuplicity())					
 							{
 								e.Cancel = true;
@@ -792,8 +792,8 @@ namespace QuareNia.modulAldemex.HromadneAkce
 							e.Cancel = true;
 							return;
 						}
-						if (ucVolbyImportuv71.rbZakZalozit.Checked && GlobalObj.modulAldemexI.KontrolovatDuplicituStaveb() &&
-							GlobalObj.modulAldemexI.ExistujeStavbaSeZnackou(ucVolbyImportuv71.txtZnackaNoveZak.Text.Trim(), -1))
+						if (ucVolbyImportuv71.rbZakZalozit.Checked && GlobalObj.modulAspeI.KontrolovatDuplicituStaveb() &&
+							GlobalObj.modulAspeI.ExistujeStavbaSeZnackou(ucVolbyImportuv71.txtZnackaNoveZak.Text.Trim(), -1))
 						{
 							MessageBox.Show(StringResource.GetString("strKontrDuplicitStaveb"), StringResource.GetString("strALDEMEX"),
 								MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -836,9 +836,9 @@ namespace QuareNia.modulAldemex.HromadneAkce
 						{
 							ds = ivz.SestavVzorecProZobrazeni();
 						}
-						catch(AldemexException _ae)		
+						catch(AspeException _ae)		
 						{
-							QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(_ae));
+							AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(_ae));
 						}
             if (ds != null)
 						ucZameny1.ucFlexSeVzorcem2.UkazDetaily(-1,ds);
@@ -1159,9 +1159,9 @@ namespace QuareNia.modulAldemex.HromadneAkce
 				try
 				{
 					if (i == 0)
-						icon_id = Convert.ToInt32(GlobalObj.modulAldemexI.VratHodnotu("k_ikona", "c_typy_uzlu", string.Format("kod = {0}", 12)));
+						icon_id = Convert.ToInt32(GlobalObj.modulAspeI.VratHodnotu("k_ikona", "c_typy_uzlu", string.Format("kod = {0}", 12)));
 					else
-						icon_id = Convert.ToInt32(GlobalObj.modulAldemexI.VratHodnotu("k_ikona", "c_typy_uzlu", string.Format("kod = {0}", 15)));
+						icon_id = Convert.ToInt32(GlobalObj.modulAspeI.VratHodnotu("k_ikona", "c_typy_uzlu", string.Format("kod = {0}", 15)));
 
 				}
 				catch
@@ -1227,7 +1227,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 				kf_iv7.DataZamen = ucZameny1.VratDataSetZamen(kf_iv7.k_kv);
 				string s;
 				
-				if (!QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.ZbeznaKontrolaKV(kf_iv7.k_kv, out s))
+				if (!AspeClient.Tools.SdileneObjekty.ModulASPESpravce.ZbeznaKontrolaKV(kf_iv7.k_kv, out s))
 				{
 					MessageBox.Show(StringResource.GetString("strVybranaMatriceKVChybna"),string.Empty,MessageBoxButtons.OK,MessageBoxIcon.Warning);
 					_chyba = true;
@@ -1331,9 +1331,9 @@ namespace QuareNia.modulAldemex.HromadneAkce
 
 		private bool KontrolaNeprDefaultnihoVzorce()
 		{
-			object o = GlobalObj.modulAldemexI.VratHodnotu("k_sr_rozvinuty", "g_param");
-			object oo = GlobalObj.modulAldemexI.VratHodnotu("k_kv_nerozvinuty", "g_param");
-			object ooo = GlobalObj.modulAldemexI.VratHodnotu("k_kv_rozvinuty", "g_param");
+			object o = GlobalObj.modulAspeI.VratHodnotu("k_sr_rozvinuty", "g_param");
+			object oo = GlobalObj.modulAspeI.VratHodnotu("k_kv_nerozvinuty", "g_param");
+			object ooo = GlobalObj.modulAspeI.VratHodnotu("k_kv_rozvinuty", "g_param");
 
 			return ((o == DBNull.Value) || (oo == DBNull.Value) || (ooo == DBNull.Value));
 		}
@@ -1865,7 +1865,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 			catch (Exception e)
 			{
 				if (!silent)
-					QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(e));
+					AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(e));
 				else
 					Trace.WriteLine(e.Message + "\r\n" + e.StackTrace);
 			}
@@ -1886,16 +1886,16 @@ namespace QuareNia.modulAldemex.HromadneAkce
 			OleDbDataAdapter ad = new OleDbDataAdapter();
 			DataSet ds = new DataSet();
 			string klic = "template_";
-			TextReader tr = new StringReader((string)SdileneObjekty.ModulALDEMEXSpravce.VratVychoziKonfiguraci(klic));
+			TextReader tr = new StringReader((string)SdileneObjekty.ModulASPESpravce.VratVychoziKonfiguraci(klic));
 			ds.ReadXmlSchema(tr);
 			ad.SelectCommand = new OleDbCommand(query, con);
 			try
 			{
 				ad.Fill(ds);
 			}
-			catch (AldemexException ae)
+			catch (AspeException ae)
 			{
-				QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(ae));
+				AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(ae));
 			}
 			catch (Exception e)
 			{
@@ -1940,7 +1940,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 			}
 			catch (Exception ex)
 			{
-				QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(ex));
+				AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new ThreadExceptionEventArgs(ex));
 			}
 			finally
 			{
@@ -2354,7 +2354,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 
 			public DataSet DataSetProZobrazeni()
 			{
-				ImodulCiselnikKVSeznam iMCKVS = SdileneObjekty.ModulALDEMEXSpravce.VratModulCiselnikKVSeznam();
+				ImodulCiselnikKVSeznam iMCKVS = SdileneObjekty.ModulASPESpravce.VratModulCiselnikKVSeznam();
 
 				try
 				{
@@ -2363,7 +2363,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 				finally
 				{
 					if (iMCKVS != null)
-						SdileneObjekty.ModulALDEMEXSpravce.UvolniModulCiselnikKVSeznam();
+						SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikKVSeznam();
 				}
 
 				foreach (DataRow dr in ds_kv.Tables["c_kv_pkv"].Rows)
@@ -2390,7 +2390,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
 		}
 		private bool PU(string s)
 		{
-			return (QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce as AldemexServer.Interface.ISecurity).RoleAktualnihoUzivateleObsahuje(s, System.Configuration.ConfigurationSettings.AppSettings["rezim"]);
+			return (AspeClient.Tools.SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ISecurity).RoleAktualnihoUzivateleObsahuje(s, System.Configuration.ConfigurationSettings.AppSettings["rezim"]);
 		}
 	public bool SestavVzorec()
 	{
@@ -2707,7 +2707,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
                 k_kv = k_kvpom = neco[0][0];
                 impR7Common.impHelper.PotvrdTransakci();
             }
-            catch (AldemexSdilene.AldemexException _e)
+            catch (AspeSdilene.AspeException _e)
             {
                 impR7Common.impHelper.ZrusTransakci();
                 System.Diagnostics.Trace.WriteLine(_e.Message);
