@@ -26,6 +26,7 @@ using AspeClient.modulRealizace.Controls;
 using AspeSdilene;
 using AspeClient.modulRealizace.Controls.Export;
 using StringResource = AspeClient.modulRealizace.Controls.StringResource;
+using NODEDATA = AspeClient.modulAspe.NODEDATA;
 
 namespace AspeClient.modulRealizace.Akce
 {
