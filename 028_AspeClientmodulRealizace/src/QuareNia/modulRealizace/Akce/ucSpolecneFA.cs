@@ -28,7 +28,7 @@ namespace AspeClient.modulRealizace.Akce
         bool Nacitam = false;
         Font _BoldFont;
         TreeNode tnVyber;
-        ImodulAldemex _ImodulAldemex;
+        ImodulAspe _ImodulAspe;
         vybranyROW Selecti;
         bool BylSelect = false;
         bool BylaZmenaCisla = false;

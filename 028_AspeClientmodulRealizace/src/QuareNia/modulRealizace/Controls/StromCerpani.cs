@@ -4,27 +4,20 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using QuareNia.modulAldemex;
-using QuareNia.modulAldemex.Spolecne;
-using QuareNia.modulPasport.Controls;
-using QuareNia.Tools;
-using AldemexServer;
-using AldemexServer.Interface;
-using QuareNia.modulAldemex.Spolecne.AldemexGrid;
-using QuareNia.modulAldemex.Spolecne.GridsNastaveni;
-using QuareNia.modulAldemex.formulare;
-using QuareNia.Tools.SdileneObjekty;
+using AspeClient.modulAspe;
+using AspeClient.Tools;
+using AspeServer;
+using AspeServer.Interface;
+using static AspeClient.Tools.SdileneObjekty;
 using Microsoft.Win32;
-using QuareNia.modulRealizace;
-using AldemexSdilene.Delegaty;
-using QuareNia.modulRealizace.Controls.ZjistovaciProtokoly;
-using QuareNia.modulPasport;
-using QuareNia.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
-using QuareNia.modulAldemex.Komponenty;
-using AldemexSdilene.Enums;
+using AspeClient.modulRealizace;
+using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
+using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
+using AspeClient.modulAspe.Komponenty;
+using AspeSdilene.Enums;
 
-namespace QuareNia.modulRealizace.Controls {
-    public partial class StromCerpani : QuareNia.Tools.AldemexBaseControl, QuareNia.modulAldemex.Komponenty.IntefaceProAktualizaciPoSkonceniSkrolu {
+namespace AspeClient.modulRealizace.Controls {
+    public partial class StromCerpani : AspeClient.Tools.AspeBaseControl, AspeClient.modulAspe.Komponenty.IntefaceProAktualizaciPoSkonceniSkrolu {
 
         //***************************************************************
         public void NactiDetail(int kod, TYP_UZLU typ_uzlu, DataRow rowCache, TreeNode uzel) {
@@ -97,7 +90,7 @@ namespace QuareNia.modulRealizace.Controls {
                         decimal[] retval = new decimal[3];
                         // Per the indexes read below, element 0 is the billed total and element 1
                         // the performed total for the item within the current contract.
-                        retval = _ImodulAldemex.VratCerpaniNaPolozceRozpoctu(kod, KodZakazky);
+                        retval = _ImodulAspe.VratCerpaniNaPolozceRozpoctu(kod, KodZakazky);
                         rowCache["mn_provedeno_celkem"] = retval[1];
                         // Remaining amounts are the item quantity minus what is already drawn. For
                         // example, 100 planned and 40 billed leaves 60. The result can go negative
@@ -123,7 +116,7 @@ namespace QuareNia.modulRealizace.Controls {
                         // protocol's own item record, which is identified by "kod_polozkyZP".
                         if (Convert.ToBoolean(rowCache["JePolZP"])) {// je polozkou uvnitr ZP
                             kod = Convert.ToInt32(rowCache["kod_polozkyZP"]);
-                            IPolozkaZP objR_Polozka_ZP = _ImodulAldemex.OtevriPolozkuZP(kod);
+                            IPolozkaZP objR_Polozka_ZP = _ImodulAspe.OtevriPolozkuZP(kod);
                             string[] vlastnosti = new string[] { "mnozstvi", "provedeno","vymera" };
                             DataSet polozkaDs = (objR_Polozka_ZP as IPrvek).VratVlastnosti(vlastnosti);
                             if (polozkaDs.Tables[0].Rows.Count != 0) {
@@ -152,7 +145,7 @@ namespace QuareNia.modulRealizace.Controls {
                             decimal[] vysl = new decimal[3];
                             // The original item code is read back from the row, because kod was
                             // overwritten above with the protocol item code.
-                            vysl = _ImodulAldemex.VratCerpaniNaPolozceRozpoctu((int)rowCache["kod"], KodZakazky);
+                            vysl = _ImodulAspe.VratCerpaniNaPolozceRozpoctu((int)rowCache["kod"], KodZakazky);
                             rowCache["mn_provedeno_celkem"] = vysl[1];
                             rowCache["mn_provedeno_zbyva"] = (decimal)rowCache["mnozstvi_polozka"] - vysl[1];
                             rowCache["mn_fakturovano_celkem"] = vysl[0];
@@ -209,7 +202,7 @@ namespace QuareNia.modulRealizace.Controls {
                         rowCache["nazev"] = GlobalObj.VratJakoTextIDBnull(rowVR["nazev"]);
                         // For supplier protocols the draw-down is taken per supplement, not per
                         // contract. Element 2 is used below for the current billing.
-                        decimal[] vl = _ImodulAldemex.VratCerpaniNaPolozceRozpoctuZDodatku(kod, k_dodatek);
+                        decimal[] vl = _ImodulAspe.VratCerpaniNaPolozceRozpoctuZDodatku(kod, k_dodatek);
                         rowCache["mn_provedeno_celkem"] = vl[1];
                         rowCache["mn_provedeno_zbyva"] = (decimal)rowCache["provedeno_polozka"] - vl[1];
                         rowCache["patri_ZP"] = true;
@@ -227,16 +220,16 @@ namespace QuareNia.modulRealizace.Controls {
                         rowCache["nactenoDetailne"] = true;
                         if (Convert.ToBoolean(rowCache["JePolZP"])) {
                             kod = Convert.ToInt32(rowCache["kod_polozkyZP"]);
-                            IPolozkaZP objR_Polozka_ZP = _ImodulAldemex.OtevriPolozkuZP(kod);
+                            IPolozkaZP objR_Polozka_ZP = _ImodulAspe.OtevriPolozkuZP(kod);
                             // The supplement type is read again from the supplement table for the
                             // inner-item case. It overrides the value taken from the item data
                             // set.
-                            typDodatku = Convert.ToInt32(_ImodulAldemex.VratVlastnostiZTabulky("r_dodatky", new string[] { "typ_dodatku" }, "kod=" + k_dodatek).Tables[0].Rows[0]["typ_dodatku"]);
+                            typDodatku = Convert.ToInt32(_ImodulAspe.VratVlastnostiZTabulky("r_dodatky", new string[] { "typ_dodatku" }, "kod=" + k_dodatek).Tables[0].Rows[0]["typ_dodatku"]);
                             string[] vlastnosti = new string[] { "mnozstvi", "provedeno", "vymera" };
                             // This assumes the budget-item cache already holds a row for this item
                             // and protocol. Indexing [0] throws when it does not.
                             DataRow rowPolCache = dtCachePolozkyRozpoctu.Select("kod=" + rowCache["kod"] + " and k_zjist_protokol=" + k_zjist_protokol)[0];
-                            DataSet dsPolDodSml = _ImodulAldemex.VratVlastnostiZTabulky("r_polozky_dod", new string[] { "mnozstvi", "mnozstvi_prov" }, "k_polozka=" + rowCache["kod"] + " and k_dodatek=" + k_dodatek);
+                            DataSet dsPolDodSml = _ImodulAspe.VratVlastnostiZTabulky("r_polozky_dod", new string[] { "mnozstvi", "mnozstvi_prov" }, "k_polozka=" + rowCache["kod"] + " and k_dodatek=" + k_dodatek);
                             decimal mn_provedeno = 0;
                             // A missing supplier item row is swallowed, so the performed quantity
                             // stays 0.
@@ -308,12 +301,12 @@ namespace QuareNia.modulRealizace.Controls {
 
                     break;
                 case TYP_UZLU.ZJISTOVACI_PROTOKOL:
-                    IZjistovaciProtokol zp = _ImodulAldemex.OtevriZjistovaciProtokol(kod);
+                    IZjistovaciProtokol zp = _ImodulAspe.OtevriZjistovaciProtokol(kod);
                     string[] vlast;
                     // The column list is built as raw SQL expressions. isnull supplies defaults,
                     // so "zapocitatelne" defaults to 1 and the link keys default to 0. The
                     // "teldarel_schvaleno" column is requested only when TELDAREL is on.
-                    if (ModulALDEMEXSpravce.TELDAREL)
+                    if (ModulASPESpravce.TELDAREL)
                         vlast = new string[] {"znacka","mesic","rok","k_vyr_fak","k_dodatek","k_etapa","teldarel_schvaleno"
                             ,"isnull(zapocitatelne,1) as zapocitatelne, vystaveni, isnull(k_faktura,0) as k_faktura , isnull(k_zp_sdruzeni,0) as k_zp_sdruzeni"};
                     else 
@@ -342,9 +335,9 @@ namespace QuareNia.modulRealizace.Controls {
                     if (row["k_dodatek"] is Int32) {
                         // The supplement type is looked up only when the protocol has a
                         // supplement. Otherwise the column keeps its previous value.
-                        rowCache["typ_dodatku"] = _ImodulAldemex.VratHodnotu("typ_dodatku", "r_dodatky", "kod=" + row["k_dodatek"]);
+                        rowCache["typ_dodatku"] = _ImodulAspe.VratHodnotu("typ_dodatku", "r_dodatky", "kod=" + row["k_dodatek"]);
                     }
-                    if (ModulALDEMEXSpravce.TELDAREL) {
+                    if (ModulASPESpravce.TELDAREL) {
                         if (!(row["teldarel_schvaleno"] == DBNull.Value)) rowCache["teldarel_schvaleno"] = (Boolean)row["teldarel_schvaleno"];
                         else rowCache["teldarel_schvaleno"] = false;
                     }
@@ -430,7 +423,7 @@ namespace QuareNia.modulRealizace.Controls {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StromCerpani));
             toolTip1 = new System.Windows.Forms.ToolTip(this.components);
-            this.treeView1 = new QuareNia.modulAldemex.Komponenty.TreeViewScroll();
+            this.treeView1 = new AspeClient.modulAspe.Komponenty.TreeViewScroll();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.SuspendLayout();
             // 

@@ -5,18 +5,17 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Controls;
 using C1.Win.C1FlexGrid;
-using AldemexSdilene.Enums;
+using AspeSdilene.Enums;
 using QuareNia;
-using QuareNia.Tools;
-using QuareNia.SdileneCtrls;
-using QuareNia.modulRealizace.Controls.Export;
+using AspeClient.Tools;
+using AspeClient.SdileneCtrls;
+using AspeClient.modulRealizace.Controls.Export;
 
-namespace QuareNia.modulRealizace.Controls.Export
+namespace AspeClient.modulRealizace.Controls.Export
 {
-    public partial class ImportFaZP8: AldemexBaseForm
+    public partial class ImportFaZP8: AspeBaseForm
     {
         /// <summary>
         /// Pomocná metoda na vykreslení existujících položek pro import do gridu s útvary
@@ -179,7 +178,7 @@ namespace QuareNia.modulRealizace.Controls.Export
             int iZP = 0;
             int iFA = 0;
             DataSet dsZnackyFA = varianta.ProvedPrikazVracejiciData(string.Format("select distinct rtrim(znacka) as znacka from f_faktury where k_varianta ={0}",
-                (varianta as AldemexServer.Interface.IRstrom).KodVety));
+                (varianta as AspeServer.Interface.IRstrom).KodVety));
             ArrayList Arr = new ArrayList();
             ArrayList Arr2 = new ArrayList();
             foreach (DataRow dr in ds.Tables["f_faktury"].Rows)
@@ -354,7 +353,7 @@ namespace QuareNia.modulRealizace.Controls.Export
             // This picks valorisation protocols already in the variant, which have no stage but do
             // have an invoice. Their imported counterparts and those invoices are dropped.
             DataSet dscisloval = varianta.ProvedPrikazVracejiciData(string.Format("select distinct rtrim(znacka) as znacka from z_zjist_prot where  k_etapa is null and k_faktura is not null and k_varianta ={0}",
-                (varianta as AldemexServer.Interface.IRstrom).KodVety));
+                (varianta as AspeServer.Interface.IRstrom).KodVety));
             foreach (DataRow dr in ds.Tables["z_valor_zjist_prot"].Rows)
             {
                 DataRow[] drr = dscisloval.Tables[0].Select("znacka='" + dr["znacka"].ToString().TrimEnd() + "'");
@@ -505,7 +504,7 @@ namespace QuareNia.modulRealizace.Controls.Export
                 chBSubdodavky.Checked = ImportSubd;
                 wizardControl1.EnableBackButton = Crownwood.Magic.Controls.WizardControl.Status.No;
                 this.nastavEnablePrvniStranky(false);
-                wizardControl1.EnableNextButton = ucAutoLookUpTextBox1.AldemexTextBox.Text.Trim() != string.Empty ? Crownwood.Magic.Controls.WizardControl.Status.Yes : Crownwood.Magic.Controls.WizardControl.Status.No;
+                wizardControl1.EnableNextButton = ucAutoLookUpTextBox1.AspeTextBox.Text.Trim() != string.Empty ? Crownwood.Magic.Controls.WizardControl.Status.Yes : Crownwood.Magic.Controls.WizardControl.Status.No;
                 if (typ_F == TYP_FIRMY.Dodavatel)
                 {
                 }
@@ -615,7 +614,7 @@ namespace QuareNia.modulRealizace.Controls.Export
                         if (!Arr.Contains(p))
                         {
                             Arr.Add(p);
-                            object obj = ((_hlavni.varianta as AldemexServer.Interface.IRstrom).VratHodnotuZJineTabulky(p, "c_partneri", "rtrim(znacka)+'-'+ rtrim(nazev)"));
+                            object obj = ((_hlavni.varianta as AspeServer.Interface.IRstrom).VratHodnotuZJineTabulky(p, "c_partneri", "rtrim(znacka)+'-'+ rtrim(nazev)"));
                             s += "\n " + obj;
                         }
                     }
@@ -706,7 +705,7 @@ namespace QuareNia.modulRealizace.Controls.Export
             {
                 wizardControl1.EnableFinishButton = Crownwood.Magic.Controls.WizardControl.Status.Yes;
                 NahradHodnoty();
-                AldemexServer.Interface.IFakturace imod = this.modulRealizace.OtevriFakturaci(-1);
+                AspeServer.Interface.IFakturace imod = this.modulRealizace.OtevriFakturaci(-1);
 
                 // A value of 0 means a new unit, as the call's argument note says.
                 byte varianta = 0;
