@@ -43,11 +43,11 @@ namespace AspeClient.modulRealizace.Controls {
                         // user sees only the closing-date message. The last message is shown only
                         // if neither comparison explains the refusal.
                         if ((DateTime)dr["dokonceni"] <= (DateTime)dr["dat_uzaverky"])
-                            System.Windows.Forms.MessageBox.Show(System.Resources.StringResource.VratString("strNejdeUzavrit1"), System.Resources.StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                            System.Windows.Forms.MessageBox.Show(StringResource.VratString("strNejdeUzavrit1"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                         else if ((DateTime)dr["dokonceni"] < (DateTime)dr["termin_cerpani"])
-                            System.Windows.Forms.MessageBox.Show(System.Resources.StringResource.VratString("strNejdeUzavrit2"), System.Resources.StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                            System.Windows.Forms.MessageBox.Show(StringResource.VratString("strNejdeUzavrit2"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                         else
-                            System.Windows.Forms.MessageBox.Show(System.Resources.StringResource.VratString("strNejdeUzavrit"), System.Resources.StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                            System.Windows.Forms.MessageBox.Show(StringResource.VratString("strNejdeUzavrit"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     }
                 }
             }
@@ -169,26 +169,26 @@ namespace AspeClient.modulRealizace.Controls {
                 }
             }
             if (akce == SeznamAkciCerpani.NastaveniZPJakoStornoDPH) {
-                if (MessageBox.Show(System.Resources.StringResource.GetString("strNastaviStorno"), System.Resources.StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes) {
+                if (MessageBox.Show(StringResource.GetString("strNastaviStorno"), StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes) {
                     TreeNode tn = treeView1.SelectedNode;
                     // The selected node's code is passed without a type check. The action relies
                     // on the menu offering it only on protocol nodes.
                     _ImodulAspe.NastaveniZPJakoStornoDPH(((NODEDATA)tn.Tag).kod);
 
-                    System.Windows.Forms.MessageBox.Show(System.Resources.StringResource.GetString("strPolozkaNastavena"),
-                        System.Resources.StringResource.GetString("strASPE"),
+                    System.Windows.Forms.MessageBox.Show(StringResource.GetString("strPolozkaNastavena"),
+                        StringResource.GetString("strASPE"),
                         MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 
                     RefreshAktual();
                 }
             }
             if (akce == SeznamAkciCerpani.NastaveniZPJakoStornoDPHv2) {
-                if (MessageBox.Show(System.Resources.StringResource.GetString("strNastaviStorno"), System.Resources.StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes) {
+                if (MessageBox.Show(StringResource.GetString("strNastaviStorno"), StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes) {
                     TreeNode tn = treeView1.SelectedNode;
                     _ImodulAspe.NastaveniZPJakoStornoDPHv2(((NODEDATA)tn.Tag).kod);
 
-                    System.Windows.Forms.MessageBox.Show(System.Resources.StringResource.GetString("strPolozkaNastavena"),
-                        System.Resources.StringResource.GetString("strASPE"),
+                    System.Windows.Forms.MessageBox.Show(StringResource.GetString("strPolozkaNastavena"),
+                        StringResource.GetString("strASPE"),
                         MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 
                     RefreshAktual();
@@ -417,7 +417,7 @@ namespace AspeClient.modulRealizace.Controls {
             // permission only the message is shown, result stays No, and creation continues.
             if (ucZjistovaciProkol != null && ucZjistovaciProkol._boolJeZmena == true) {
                 if (AspeClient.modulAspe.GlobalObj.PravoZapisu == false) {
-                    System.Windows.Forms.MessageBox.Show(AspeClient.modulAspe.GlobalObj.PravoHlaska, System.Resources.StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show(AspeClient.modulAspe.GlobalObj.PravoHlaska, StringResource.GetString("strASPE"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
                 else {
                     result = ucZjistovaciProkol.SaveUdaje(true);

@@ -40,8 +40,8 @@ namespace AspeClient.modulRealizace.Controls
                 // NODEDATA" and falls back to the node's own BackColor.
                 switch (((NODEDATA)e.Node.Tag).TypDatUzlu)
                 {
-                    case Enums.TYP_UZLU.ZBV:
-                    case Enums.TYP_UZLU.ZBV_STATICKA_KALKULACE:
+                    case AspeSdilene.Enums.TYP_UZLU.ZBV:
+                    case AspeSdilene.Enums.TYP_UZLU.ZBV_STATICKA_KALKULACE:
                         colorB = AspeClient.Tools.SdileneObjekty.AspeColors.Ostani.SelectedBackColor;
                         colorF = AspeClient.Tools.SdileneObjekty.AspeColors.Ostani.SelectedBackColorFont;
                         // A new italic Font is built on every paint of a change-work row; only the
@@ -49,21 +49,21 @@ namespace AspeClient.modulRealizace.Controls
                         f = new Font(e.Node.TreeView.Font.FontFamily, e.Node.TreeView.Font.Size, FontStyle.Italic);
                         mujImage = icoZBV;
                         break;
-                    case Enums.TYP_UZLU.ROZPOCET:
-                    case Enums.TYP_UZLU.ZBV_UVOD:
+                    case AspeSdilene.Enums.TYP_UZLU.ROZPOCET:
+                    case AspeSdilene.Enums.TYP_UZLU.ZBV_UVOD:
                         colorB = AspeClient.Tools.SdileneObjekty.AspeColors.Varinata.SelectedBackColor;
                         colorF = AspeClient.Tools.SdileneObjekty.AspeColors.Varinata.SelectedBackColorFont;
                         break;
-                    case Enums.TYP_UZLU.OBJEKT:
+                    case AspeSdilene.Enums.TYP_UZLU.OBJEKT:
                         colorB = AspeClient.Tools.SdileneObjekty.AspeColors.Objekt.SelectedBackColor;
                         colorF = AspeClient.Tools.SdileneObjekty.AspeColors.Objekt.SelectedBackColorFont;
                         break;
-                    case Enums.TYP_UZLU.OCEKAVANY_STAVEBNI_DIL:
+                    case AspeSdilene.Enums.TYP_UZLU.OCEKAVANY_STAVEBNI_DIL:
                         colorB = AspeClient.Tools.SdileneObjekty.AspeColors.StavebniDil.SelectedBackColor;
                         colorF = AspeClient.Tools.SdileneObjekty.AspeColors.StavebniDil.SelectedBackColorFont;
                         break;
-                    case Enums.TYP_UZLU.FIKTIVNI_KMEN:
-                    case Enums.TYP_UZLU.MYCE:
+                    case AspeSdilene.Enums.TYP_UZLU.FIKTIVNI_KMEN:
+                    case AspeSdilene.Enums.TYP_UZLU.MYCE:
                         // Selected list and fictitious-trunk rows change only the background, so
                         // their text keeps the node's own ForeColor.
                         colorB = AspeClient.Tools.SdileneObjekty.AspeColors.PolozkaRozpoctu.SelectedBackColor;
@@ -84,32 +84,32 @@ namespace AspeClient.modulRealizace.Controls
                 {
                     switch (((NODEDATA)e.Node.Tag).TypDatUzlu)
                     {
-                        case Enums.TYP_UZLU.ZBV:
-                        case Enums.TYP_UZLU.ZBV_STATICKA_KALKULACE:
+                        case AspeSdilene.Enums.TYP_UZLU.ZBV:
+                        case AspeSdilene.Enums.TYP_UZLU.ZBV_STATICKA_KALKULACE:
                             colorB = AspeClient.Tools.SdileneObjekty.AspeColors.Ostani.BackColor;
                             colorF = AspeClient.Tools.SdileneObjekty.AspeColors.Ostani.BackColorFont;
                             f = new Font(e.Node.TreeView.Font.FontFamily, e.Node.TreeView.Font.Size, FontStyle.Italic);
                             mujImage = icoZBV;
                             break;
-                        case Enums.TYP_UZLU.ROZPOCET:
-                        case Enums.TYP_UZLU.ZBV_UVOD:
+                        case AspeSdilene.Enums.TYP_UZLU.ROZPOCET:
+                        case AspeSdilene.Enums.TYP_UZLU.ZBV_UVOD:
                             colorB = AspeClient.Tools.SdileneObjekty.AspeColors.Varinata.BackColor;
                             colorF = AspeClient.Tools.SdileneObjekty.AspeColors.Varinata.BackColorFont;
                             break;
-                        case Enums.TYP_UZLU.OBJEKT:
+                        case AspeSdilene.Enums.TYP_UZLU.OBJEKT:
                             colorB = AspeClient.Tools.SdileneObjekty.AspeColors.Objekt.BackColor;
                             colorF = AspeClient.Tools.SdileneObjekty.AspeColors.Objekt.BackColorFont;
                             break;
-                        case Enums.TYP_UZLU.OCEKAVANY_STAVEBNI_DIL:
+                        case AspeSdilene.Enums.TYP_UZLU.OCEKAVANY_STAVEBNI_DIL:
                             colorB = AspeClient.Tools.SdileneObjekty.AspeColors.StavebniDil.BackColor;
                             colorF = AspeClient.Tools.SdileneObjekty.AspeColors.StavebniDil.BackColorFont;
                             break;
-                        case Enums.TYP_UZLU.FIKTIVNI_KMEN:
+                        case AspeSdilene.Enums.TYP_UZLU.FIKTIVNI_KMEN:
                             // Unselected fictitious-trunk rows are forced to white, while MYCE
                             // rows keep the node's own BackColor.
                             colorB = Color.White;
                             break;
-                        case Enums.TYP_UZLU.MYCE:
+                        case AspeSdilene.Enums.TYP_UZLU.MYCE:
                             break;
                         default:
                             break;
@@ -160,7 +160,7 @@ namespace AspeClient.modulRealizace.Controls
     /// </summary>
     public class NODEDATA
     {
-        public Enums.TYP_UZLU TypDatUzlu;
+        public AspeSdilene.Enums.TYP_UZLU TypDatUzlu;
         public int kod;
         public bool boolNacteno;
         public TreeNode uzel;
@@ -173,7 +173,7 @@ namespace AspeClient.modulRealizace.Controls
         /// A new instance starts not loaded, not fictitious and with no linked TreeNode; KodRStrom
         /// and KodRStromPredchudce keep their default 0.
         /// </summary>
-        public NODEDATA(Enums.TYP_UZLU _TypDatUzlu, int _kod)
+        public NODEDATA(AspeSdilene.Enums.TYP_UZLU _TypDatUzlu, int _kod)
         {
             TypDatUzlu = _TypDatUzlu;
             kod = _kod;
