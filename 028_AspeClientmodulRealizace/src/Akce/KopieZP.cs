@@ -27,6 +27,7 @@ using AspeSdilene;
 using AspeClient.modulRealizace.Controls.Export;
 using StringResource = AspeClient.modulRealizace.Controls.StringResource;
 using NODEDATA = AspeClient.modulAspe.NODEDATA;
+using CellStyle = C1.Win.C1FlexGrid.CellStyle;
 
 namespace AspeClient.modulRealizace.Akce
 {

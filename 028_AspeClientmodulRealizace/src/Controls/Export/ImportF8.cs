@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.IO.IsolatedStorage;
 using System.Windows.Forms;
+using TabPage = System.Windows.Forms.TabPage;
 using System.Xml;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;

@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 
 using C1.Win.C1FlexGrid;
+using CellStyle = C1.Win.C1FlexGrid.CellStyle;
 using C1.Win.C1FlexGrid.Util;
 using Crownwood.Magic.Controls;
 using AspeSdilene;
