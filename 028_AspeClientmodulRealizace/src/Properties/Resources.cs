@@ -111,5 +111,35 @@ namespace AspeClient.modulRealizace.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tvorba_faktur"); }
         }
+
+        internal static System.Drawing.Bitmap dotsForFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("dotsForFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_cernaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_cernaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_cervenaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_cervenaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_modraFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_modraFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_oranzovaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_oranzovaFiltr"); }
+        }
+
+        internal static System.Drawing.Bitmap stavba_zelenaFiltr
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stavba_zelenaFiltr"); }
+        }
     }
 }
