@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Reflection;
 using System.Linq;
 using System.Collections.Generic;
-using WpfAspeControls.CustomValidators;
 using WpfAspeControls;
 
 namespace modulTechnologickyModel

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.ComponentModel;
-using WpfAspeControls.CustomValidators;
 using WpfAspeControls;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;

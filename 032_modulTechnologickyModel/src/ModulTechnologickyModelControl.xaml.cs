@@ -20,7 +20,6 @@ using System.Xml.Linq;
 using AspeServer.Interface.SharedDTO;
 using System.Windows.Threading;
 using AspeSdilene.Tools;
-using WpfAspeControls.SharedComponent;
 
 namespace modulTechnologickyModel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
-using WpfAspeControls.Helpers;
 using System.Linq;
 using System.Xml.Serialization;
 

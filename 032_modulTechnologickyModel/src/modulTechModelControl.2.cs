@@ -9,7 +9,6 @@ using AspeClient.Tools.Dialogs;
 using AspeClient.Tools.Mistnosti;
 using modulTechnologickyModel.Properties;
 using WpfAspeControls.GanttChart;
-using WpfAspeControls.GanttChart.Tools;
 using ihelp = AspeServer.Interface.IBuildLib.IHelp;
 using AspeSdilene.Enums;
 using AspeSdilene;

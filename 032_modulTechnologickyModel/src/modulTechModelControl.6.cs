@@ -34,7 +34,6 @@ using AspeClient.Objekty;
 using WpfAspeControls.GanttChart;
 using SdileneCtrls;
 using AspeClient.XML;
-using WpfAspeControls.PlanovacOceneni;
 using modulCiselniky;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 

@@ -21,7 +21,6 @@ namespace AspeClient.modulHGM
     using WpfAspeControls.FinPlan.FinancniPlan;
     using WpfAspeControls.GanttChart;
     using WpfAspeControls.GanttChart.GridDef;
-    using WpfAspeControls.GanttChart.GridDef.EventArgs;
 
     public partial class modulHGMControl : AspeControl, IAspeModul
     {

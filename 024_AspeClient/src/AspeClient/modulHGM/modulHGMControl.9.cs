@@ -8,7 +8,6 @@ using AspeClient.Tools.Forms;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using AspeClient.Tools.CiselnikForms;
-using WpfAspeControls.Controls.ToolTipMessage;
 using WpfAspeControls.GanttChart;
 using WpfAspeControls.FinPlan.FinancniPlan;
 
