@@ -46,7 +46,8 @@ namespace AspeTests.Client
             // as UpdateForm.ThreadProc: the node by position, the host between the last '/' and the ':' before the port
             string adresa = doc.ChildNodes[1].ChildNodes[2].ChildNodes[0].ChildNodes[0].InnerXml;
             int dvojtecka = adresa.LastIndexOf(':');
-            string server = adresa.Substring(adresa.LastIndexOf('/', dvojtecka) + 1, dvojtecka - adresa.LastIndexOf('/', dvojtecka) - 1);
+            int lomitko = adresa.LastIndexOf('/', dvojtecka);
+            string server = adresa.Substring(lomitko + 1, dvojtecka - lomitko - 1);
 
             ExeConfigurationFileMap mapa = new ExeConfigurationFileMap { ExeConfigFilename = soubor };
             Configuration konfigurace = ConfigurationManager.OpenMappedExeConfiguration(mapa, ConfigurationUserLevel.None);
