@@ -17,6 +17,7 @@ using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
+using TypVarianty = AspeSdilene.Enums.Typ_Varianty; // jméno typu varianty z jiné verze (typ_varianty)
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.TextBoxs;

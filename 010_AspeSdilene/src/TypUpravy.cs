@@ -83,5 +83,15 @@ namespace AspeSdilene
         err_nevedomaUdalost = 32,
         pridany_args = 33,
         uprava = Uprava,
+        // používá klient (020, 021, 028): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
+        Zmenena = Zmena,
+        Pridat = Pridani,
+        Pridavani = Pridani,
+        PridaniFunkce = Pridani,
+        OPRAVA_CHYBY = Oprava,
+        Vylepseni = Zmena,
+        VytvoreniTridy = Vytvoreni,
+        Chceno = 36,
+        PravaKod = 37,
     }
 }

@@ -51,6 +51,17 @@ namespace AspeServer.Interface
         CTENI_I_ZAPIS = 11,
         CteniAVypocty = 12,
         URCENE_UPRAVA = 13,
+        // používá klient (019-021): jména z jiných verzí (aliasy) a práva, která enum neměl
+        CTI = CTENI,
+        VIDET = CTENI,
+        Zmena = ZAPIS,
+        celystrom = VsechnaPrava, // celý strom DZ bez filtru podle práv
+        SPRAVCE = PLNA,
+        VARIANTY_PRO_OZNACENI = CTENI,
+        PRAVA_VARIANTY_INVESTOR = 14,
+        CIS_UTVARY_ODVETV_HV = 15,
+        CIS_UTVARY_MIST_PV = 16,
+        PE_U_FH_zarizeni_povol = 17,
     }
 
     /// <summary>
@@ -64,7 +75,12 @@ namespace AspeServer.Interface
         MODUL_HARMONOGRAM = 3,
         MODUL_REALIZACE_DODATKY = 4,
         MODUL_REALIZACE_CERPANI = 5,
-        MODUL_REALIZACE_FAKTURACE = 6
+        MODUL_REALIZACE_FAKTURACE = 6,
+        // používá klient (019, 028): jména z jiných verzí
+        UTVARY = MODUL_ASPE_UTVARY,
+        Plny = MODUL_ASPE_UTVARY, // strom útvarů (019 StromUtvary.2)
+        ikony_op = MODUL_ASPE_UTVARY, // strom útvarů ve filtru staveb (019)
+        STROM_CERPANI = MODUL_REALIZACE_CERPANI,
     }
 
     /// <summary>
@@ -100,6 +116,31 @@ namespace AspeServer.Interface
         PR_HIERARCHII = 19,
         PR_SAZEB = 20,
         SPP_EL = 21,
+        // používá klient (019): jména z jiných verzí (aliasy; čísla podle komentářů frmVlozJinak) a části kopie, které enum neměl
+        OBJEKTY = objekty, // 019 frmVlozJinak: "- 0"
+        ROZPOCET = rozpocty, // "- 2"
+        REALIZACE = realizace, // "- 3"
+        NABIDKY = investorsky_modul, // "- 4"
+        DO_PRIPRAVY = jako_nabidku, // "-5"
+        VYROBNI_PLAN = vyrobni_plan,
+        ROZPOCTY = rozpocty,
+        INVESTORSKY_ROZPOCET = investorsky_modul,
+        JAKO_MOZNOU = jako_nabidku,
+        HARMONOGRAM = harmonogramy,
+        ZUSTATKOVY_ROZPOCET = ZustatkovyRozpocet,
+        KC_KATALOG = 22,
+        KC_OBJEDNAVKY = 23,
+        KC_SOUBORY = 24,
+        KC_STRUKTURA = 25,
+        KC_PPV_PU_ZAKAZKA = 26,
+        KC_OSTATNI = 27,
+        kc_Rozpocet = 28,
+        kc_Vykazy = 29,
+        kc_Naklady = 30,
+        kc_PomocneSoupisy = 31,
+        kc_Cmn = 32,
+        kc_Firemni = 33,
+        VSECHNY_STAV_NEW = 34,
     }
 
     /// <summary>
@@ -114,7 +155,16 @@ namespace AspeServer.Interface
         Ne_vcetne_polozek,
         Ano_pouze_dodavatelske_ze_stejneho_dodavatele,
         Nekopirovat = NORMALNI,
-        NE = NORMALNI
+        NE = NORMALNI,
+        // používá klient (019, 029): jména z jiných verzí (aliasy) a volby, které enum neměl (nové od 5)
+        NIC = NORMALNI,
+        NIC_NEKOPIRUJ = NORMALNI,
+        BEZ_DODATKU = NORMALNI,
+        PUVODNI = PUVODNI_NA_AKTUALNI,
+        S_DODATKY_JAKO_U_PUVODNIHO = PUVODNI_NA_AKTUALNI,
+        AKTUALNI = AKTUALNI_NA_PUVODNI,
+        S_DODATKY_JAKO_U_AKTUALNIHO = AKTUALNI_NA_PUVODNI,
+        CENTRALISE = 5,
     }
 
     /// <summary>

@@ -93,5 +93,14 @@ namespace AspeClient.Tools
 								REALIZACE_NAKLADY_POSTUP_VYSTAVBY = 38,
 								REALIZACE_NAKL_DODATKY = 39,
 								Zakazka = 40,
+								// names under which 019, 028, 032, 035 use the modules (aliases) and a module the enum lacked
+								modulRealizace_Cerpani = REALIZACE,
+								modulRealizace_Dodatky = DODATKY,
+								modulRealizace_Fakturace = FAKTURACE,
+								ModulAspe = ASPE,
+								modulAspe = ASPE,
+								Rozpocty = ROZPOCET,
+								modulTechnologickyModel = TECHNOLOGICKY_MODEL,
+								VardatySpravce = 46,
     }
 }

@@ -220,5 +220,7 @@ namespace AspeClient.Tools
 									ExportSoubor = 85,
 									POVOLENI_OVERENI = 86,
 									DepartmentContextBar = 87,
-									Preferences = 88,};
+									Preferences = 88,
+									// used by 019 (ucVELNEVIO)
+									ZpetNaVARForm = 90,};
 }

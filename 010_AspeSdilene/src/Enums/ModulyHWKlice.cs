@@ -32,6 +32,16 @@ namespace AspeSdilene.Enums
         ModulMonitoring = Monitoring,
         SouhrnnyRozpocet = SouhrnyRozpocet,
         AspeNabidky = VyhodnoceniNabidek,
-        Controlling = Controling
+        Controlling = Controling,
+        // používá klient (019, 021, 028, 029): jména licencí z jiných verzí (aliasy na licenci, kterou bere AppForm) a licence, které enum neměl
+        ModulDatovychZakladen = EditaceDZ, // FormDZ.7 bere, FormDZ.8 vrací (DZ) tutéž licenci
+        DZ = EditaceDZ,
+        Realizace_cerpani = CerpaniRozpoctu, // jako AppForm pro REALIZACE
+        Realizace_Fakturace = Fakturace,
+        Rozpocet = RozpocetBezKalkulace, // jako AppForm pro ROZPOCET
+        EMERGENCY = HarmonogramACyklogram, // "Modul Harmonogram je v kódech Emergency" (029)
+        DataIScene = VazbyIS, // přenos do IS: "strYouHaventLicenceToIS"
+        Realizace_dodatky = 29,
+        XevioSpravceObsahuAspe = 30,
     }
 }

@@ -13,5 +13,10 @@ namespace AspeSdilene.Enums
         Aktualni = 6,
         Dodatek = 7,
         ZadostOZmenu = 8,
+        // používá klient (035, 037): jména z jiných verzí
+        Investor = INVESTORSKY,
+        Investice = INVESTORSKY,
+        Interni = INTERNI,
+        Navrh = NAVRH,
     }
 }

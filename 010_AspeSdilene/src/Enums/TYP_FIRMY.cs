@@ -95,5 +95,8 @@ namespace AspeSdilene.Enums
         MATKA_prodavajici = 62,
         BELBEDOR_ASPE = 63,
         VINARSKA = 64,
+        // používá klient (019, 037)
+        FIrmaDodavatel = Dodavatel, // jako FIRMA_DODAVATEL
+        Cyvofen = 65,
     }
 }

@@ -862,5 +862,7 @@ namespace AspeSdilene.Enums
         KmenVarianty = 634,
         ObalovaciObjekt = 635,
         e_var_dilc = 636,
+        // používá klient (024, harmonogram)
+        PKS = 638, // 024: uzel Ganttu, pod který se nepřidává činnost
     }
 }

@@ -41,5 +41,33 @@ namespace AspeSdilene.Enums
         VobchodMMR = 27,
         // používá klient (030, export souhrnného rozpočtu)
         Bez_transformace = bez,
+        // používá klient (024, 027, 028, 035): převody z jiných verzí (aliasy) a převody, které enum neměl
+        Nic = bez,
+        NENI = bez,
+        TransformaceNespecifikovana = Nedefinovana,
+        HELIOS = Helios,
+        TransformaceTELDAREL = TELDAREL,
+        TransformaceXDC = XDC,
+        Tranformace_XC4 = XC4,
+        vXc4 = XC4,
+        vXDC = XDC,
+        NeUspesna = 28,
+        vVerzeDruhe = 29,
+        Z4_do_XC4 = 30,
+        X8_do_XC4 = 31,
+        F8 = 32,
+        DmsF8 = 33,
+        V8XML = 34,
+        SDiL = 35,
+        HarmonogramNaVarianta = 36, // 024: export harmonogramu varianty
+        RCSorter_v_6_2_zip = 37,
+        C4WebServiceTransformace = 38,
+        ZP = 39,
+        FAKTUR86 = 40,
+        FAKTUR8XDC = 41,
+        EXCEL = 42,
+        Aspe = 43,
+        // používá klient (028, export faktur)
+        V3TC = 44,
     }
 }

@@ -31,5 +31,11 @@ namespace AspeSdilene.Enums
         Rozpis = 24,
         Standardni = 25,
         UZIVATELOVA = 26,
+        // používá klient (019, import R7): typy, které enum neměl
+        HSV = 27,
+        OHSV = 28,
+        KRSV = 29,
+        // používá klient (029, ucPRUdajeBindings)
+        C2_Dodatky = 30,
     }
 }

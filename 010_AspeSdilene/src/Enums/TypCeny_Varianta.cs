@@ -157,5 +157,8 @@ namespace AspeSdilene.Enums
         ctCenaDodavateleZmena = 133,
         HGM_NCN = 134,
         HGM_NCN_V_OBALCE = 135,
+        // používá klient (019, 029)
+        NabidkaCena = Nabidkova,
+        C3 = 136,
     }
 }

@@ -17,5 +17,18 @@ namespace AspeSdilene.Enums
         c_NENI = 11,
         c_PRACE = 12,
         c_URS = 13,
+        // používá klient (019, 029): jména z jiných verzí (aliasy) a typy, které enum neměl
+        nezarazeno = neurceno,
+        NEURCEN = neurceno,
+        MTZ = Hmoty, // materiálově-technické zásobování
+        Mzda = Mzdy,
+        KL_pom = 14,
+        Subd = 15,
+        subd = Subd,
+        T0 = 16,
+        vykony = 17,
+        realizace = 18,
+        Typovy_projekt = 19,
+        vysledky_testok = 20,
     }
 }

@@ -20,5 +20,10 @@ namespace AspeSdilene.Enums
         R = 13,
         // používá klient (030, export souhrnného rozpočtu do XML)
         XML = AspeXML,
+        // používá klient (028): jména z jiných verzí (aliasy) a typy, které enum neměl
+        FAKTURY = Faktura,
+        EMBEDDED_FILE = 14,
+        Mistni = 15,
+        Import = 16,
     }
 }

@@ -54,5 +54,26 @@ namespace AspeSdilene.Enums
         Subdodavky = 42,
         TypPKV_INTERN_VEREJ_VV = 43,
         TypPKV_VLASTNY = 44,
+        // používá klient (019, 020, 028, 037): jména z jiných verzí (aliasy) a typy, které enum neměl
+        Z = Zisk, // 020 frmCisSkladaniKV2: "zisk musí být pod marží" (V)
+        V = Marze,
+        ZIS_NE = Neurceno, // "neurčená položka musí být pod NC"
+        MAT03_N = SubdodavkaExterni, // kalkulačka musí mít externí a interní subdodávku (typy 3 a 4)
+        MAT04_I = SubdodavkaInterni,
+        KV_SUBD_EXT = SubdodavkaExterni,
+        ZIS_EV = 45,
+        cikKandidat = 46,
+        cikOwnType = 47,
+        cikObh = 48,
+        Vlastni_vykon = 49,
+        PKV_kotva_subdukcni = 50,
+        PKV_zavaze_subdukcni = 51,
+        plat = 52,
+        Prikl = 53,
+        Valec = 54,
+        Plannned_costs = 55,
+        Estimated_costs = 56,
+        // používá klient (029, rozpad)
+        Provedeni = 57,
     }
 }

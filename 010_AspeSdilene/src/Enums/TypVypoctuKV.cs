@@ -6,6 +6,9 @@ namespace AspeSdilene.Enums
         DopocitaneZPredchPKV = 1,
         VyscitaneZNizsichUrovni = 2,
         Koeficient = DopocitaneZPredchPKV,
-        SoucetHodnotSPotomky = VyscitaneZNizsichUrovni
+        SoucetHodnotSPotomky = VyscitaneZNizsichUrovni,
+        // používá klient (020)
+        Vzorec = DopocitaneZPredchPKV, // jako Koeficient
+        PKV = PrimoZadavaneVKalkulacich,
     }
 }

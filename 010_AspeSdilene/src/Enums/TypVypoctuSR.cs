@@ -15,5 +15,15 @@ namespace AspeSdilene.Enums
         SeZadaniDilKalkul = 6,
         TaktovanaPrace = 7,
         VypocitavanaSR = 8,
+        // používá klient (019 dataSR, 020 skládání SR): jména z jiných verzí (aliasy) a způsoby, které enum neměl
+        Vzorec = DopocitaneZPredchPol, // řádek SR počítaný vzorcem z předchozích položek
+        RucniZadani = PrimoZadanaCastka,
+        Polozka = DopocitaneDleShodnehoTypuPolozekRozpoctu,
+        Strom = VyscitaneZNizsichUrovni,
+        Algoritmus = 9,
+        VypocetPreneseni = 10,
+        Obdelnik = 11,
+        Zcasti = 12,
+        NedourcenoSubRazeni = 13,
     }
 }

@@ -11,5 +11,10 @@ namespace AspeSdilene.Enums
         CasoveSlovNormy = 4,
         // používá klient (029, rozpočet): jména z jiných verzí (aliasy) a hodnoty, které enum neměl
         Kooperace = 5,
+        // používá klient (019): jména z jiných verzí (aliasy) a typ, který enum neměl
+        HGM = SHarmonogramem,
+        hgm = SHarmonogramem,
+        Zadny = BezHarmonogramu,
+        HGM_dynamicke_nekripl = 6,
     }
 }

@@ -8,5 +8,16 @@ namespace AspeSdilene.Enums
         Hlavni = 2,
         // používá server (009, 012)
         RodicovskaVariant = 3,
+        // používá klient (006 AppForm, 019, 028, 033): jména z jiných verzí (aliasy) a typy, které enum neměl
+        Rozpoctova = Rozpocet, // 006 AppForm (TypVarianty)
+        ZAKLADNI = Rozpocet,
+        Zakladni = Rozpocet,
+        HARMONOGRAMOVA = Harmonogram,
+        Aktualni = 4,
+        Nominalni = 5,
+        STAVBA = 6,
+        aktivni = 7,
+        // používá klient (019)
+        VyrobniVarianta = 8, // 019 frmKarat
     }
 }

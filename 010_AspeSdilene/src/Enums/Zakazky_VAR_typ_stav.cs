@@ -119,5 +119,9 @@ namespace AspeSdilene.Enums
         UPLNA_zpracovana = 76,
         Zalohova = 77,
         Cenova = 78,
+        // používá klient (019, 029): další stavy
+        Vezkusnym_provozu = 80, // ve zkušebním provozu (019 frmZmenaTypuStavby)
+        STAV_KALKULACE_PRVERIFIKACE = 81,
+        ZadaniDodano = 82,
     }
 }

@@ -55,5 +55,7 @@ namespace AspeSdilene.Enums
         kalkulace = 19,
         Projekce = 20,
         PREDBEZNY = 21,
+        // používá klient (019, ucVELNEVIO)
+        Rozpracovana = Provadena, // jako ROZPRACOVANA
     }
 }

@@ -26,7 +26,12 @@ namespace AspeShared
             Neprebirat = 0,
             Prebirat = 1,
             Jen_pokud_jsou_v_nke_kalkulace = 2,
-            Jen_pokud_nejsou_v_nke_kalkulace = 3
+            Jen_pokud_nejsou_v_nke_kalkulace = 3,
+            // používá klient (029, frmOceneniDZ_wizard): volby, které enum neměl
+            nedotahne_kalkulace = Neprebirat,
+            pouze_cena = 4,
+            pouze_cena_nerozpad = 5,
+            oceni_a_nerozpada = 6,
         }
 
         /// <summary>
@@ -37,7 +42,11 @@ namespace AspeShared
             Bez_preberani_FC = 0,
             S_preberanim_FC = 1,
             Neoceňovat = 2,
-            Prebirat = S_preberanim_FC
+            Prebirat = S_preberanim_FC,
+            // používá klient (029, frmOceneniDZ_wizard: přepínače rbFCNeoceni, rbFCOceni, rbPretahnoutNC)
+            nedotahnout = Neoceňovat, // rbFCNeoceni
+            jen_vytvorit = Bez_preberani_FC, // rbFCOceni
+            jen_dotahnout = S_preberanim_FC, // rbPretahnoutNC
         }
     }
 }

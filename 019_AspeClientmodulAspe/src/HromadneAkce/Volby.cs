@@ -21,7 +21,9 @@ namespace AspeClient.modulAspe.HromadneAkce
     {
         rbUtvarZarZak = 0,
         rbUtvarVybrat = 1,
-        rbUtvarPridatPodleImportu = 2
+        rbUtvarPridatPodleImportu = 2,
+        // používá klient (019, ImportR7)
+        rbUtvarNeimportovat = 3, // útvary se neimportují (019 ImportR7)
     }
 
     public enum VolbyZakazka

@@ -101,7 +101,15 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
     public enum TypEdituVzorce
     {
         VzorecSeZnackami = 0,
-        VzorecSCisly = 1
+        VzorecSCisly = 1,
+        // používá klient (021, 029): režimy editace vzorce, které enum neměl
+        NormalniVzorec = VzorecSeZnackami,
+        EditKV = 2,
+        RozpocetObjekt = 3,
+        DropDownForm = 4,
+        ObecnaTabulka = 5,
+        UpravaSOUP = 6,
+        EditaceVDialoguVybaveno = 7,
     }
 
     public enum TypKVneboSR

@@ -225,6 +225,27 @@ namespace AspeClient.SdileneCtrls.CombaPKVaSR
       vsechno = 2,
       vsechno_vcetne_vypocitanych_ze_vzorce = 3,
       typ_vypoctu_pouze_subd = 4,
+      // used by 019, 029, 037: other versions' names (aliases) and display modes the enum lacked; passed on to VratUdajeStromKV0 as int
+      FULL = vsechno,
+      StomPKV = vsechno, // strom PKV
+      StomPKV_Subd = typ_vypoctu_0_a_subd,
+      MZDY = 5,
+      MATERIALY = 6,
+      TypyPrvku = 7,
+      ZobrazeniDleTypu = 8,
+      ZobrazeniPouzeMatrice = 9,
+      iTrvalyZakladVar = 10,
+      Povolene = 11,
+      DleCiselniku = 12,
+      DleTabulek = 13,
+      VzorceAgrupovane = 14,
+      PodleId = 15,
+      Typ = 16,
+      Jen_Dodavky = 17,
+      Jen_Subdodavky_Dodavky_Nepridatelne_PKV = 18,
+      Jen_Dodavky_A_Primo = 19,
+      Razeni_Prip = 20,
+      KV_Typy_seskupene_s_podrizenymi_KVTypy_P_SR_DLE_CISELNIKU = 21,
     }
 
     /// <summary>
