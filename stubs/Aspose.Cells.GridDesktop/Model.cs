@@ -42,7 +42,8 @@ namespace Aspose.Cells.GridDesktop
         public bool CellLocked { get; set; }
         /// <summary>Number format, e.g. "#,##0".</summary>
         public string Custom { get; set; }
-        public string NumberFormat { get => Custom ?? string.Empty; set => Custom = value; }
+        /// <summary>Built-in number format index (9 = whole percent); <see cref="Custom"/> takes precedence.</summary>
+        public int NumberFormat { get; set; }
 
         private static int Strana(BorderType t) => t == BorderType.LeftBorder ? 0 : t == BorderType.RightBorder ? 1 : t == BorderType.TopBorder ? 2 : 3;
         public void SetBorderLine(BorderType borderType, BorderLineType lineType) => Cary[Strana(borderType)] = lineType;
