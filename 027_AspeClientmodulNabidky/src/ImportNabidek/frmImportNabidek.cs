@@ -1631,7 +1631,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 			dr["kontrola_typ"] = _boolVstupniKontrolaOK ? StringResource.GetString("strDataValid") : StringResource.GetString("strDataInvalid"); // "Data jsou validní" : "Data jsou nevalidní";
 			dt.Rows.Add(dr);
 			object[] oo = new object[] { dt };
-			Tisk.Tiskni(TISK_TYP_SESTAVY.ImportNab7, oo);
+			Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.ImportNab7, oo);
 		}
 
 
