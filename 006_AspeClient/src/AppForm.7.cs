@@ -826,7 +826,7 @@ namespace AspeClient
             }
         }
 
-        void Tisk_TiskRequest(object sender, Tisk.TiskEventArgs e)
+        void Tisk_TiskRequest(object sender, Tools.Tisk.TiskEventArgs e)
         {
             // Without parameters the event's element is printed; otherwise the parameter array is
             // passed as the print input.

@@ -306,7 +306,7 @@ namespace AspeClient
         aspeControl1.tcPravy.OnPovolSelectZalozky += tcPravy_OnPovolSelectZalozky;
         // Subscribes to a static event, so the Tisk class holds a reference to this form until it
         // is unsubscribed.
-        Tisk.TiskRequest += Tisk_TiskRequest;
+        Tools.Tisk.TiskRequest += Tisk_TiskRequest;
       }
     }
 
