@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using AspeSdilene.Enums;
 using AspeClient.modulRealizace.Dodatky;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 using NodeType = AspeSdilene.Enums.TYP_UZLU;
 
 

@@ -8,7 +8,6 @@ using AspeClient.MR.dodatky;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
 using AspeClient.modulRealizace.Dodatky;
-using AspeClient.modulZBV.ControlyProOknaVKomponente;
 using AspeClient.Rozpocet;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;

@@ -11,7 +11,6 @@ using AspeClient.Rozpocet.PS;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.VazbyPDM;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;

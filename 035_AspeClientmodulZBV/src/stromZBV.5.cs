@@ -16,6 +16,8 @@ using System.Data;
 using System.Threading;
 using System.Text.RegularExpressions;
 using NodeType = AspeSdilene.Enums.TYP_UZLU;
+using AspeClient.modulZBV.Properties;
+using Dodatky = AspeClient.modulRealizace.Dodatky;
 
 
 

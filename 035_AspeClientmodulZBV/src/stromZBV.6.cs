@@ -14,6 +14,7 @@ using AspeSdilene.Enums;
 using AspeServer;
 using AspeClient.Rozpocet;
 using NodeType = AspeSdilene.Enums.TYP_UZLU;
+using AspeClient.modulZBV.Properties;
 
 
 namespace AspeClient.modulZBV
@@ -34,7 +35,7 @@ namespace AspeClient.modulZBV
         {
             // The same KodRStrom can appear on several nodes. Every node is checked, not just the
             // first match.
-            List<TreeNode> vsechnyNody = VytvorSeznamVsechUzlu();
+            System.Collections.ArrayList vsechnyNody = VytvorSeznamVsechUzlu();
 
             foreach (TreeNode item in vsechnyNody)
             {

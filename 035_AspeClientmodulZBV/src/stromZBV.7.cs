@@ -9,7 +9,6 @@ using AspeClient.Tools;
 using AspeClient.Rozpocet;
 using AspeClient.modulRealizace;
 using AspeClient.modulRealizace.Dodatky;
-using AspeClient.modulRozpocet;
 using AspeClient.modulAspe;
 
 using AspeSdilene;

@@ -22,5 +22,8 @@ namespace AspeClient
 
         /// <summary>Vytiskne sestavu podle nastavení tisku a tabulky parametrů sestavy.</summary>
         void Tisk(SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, DataTable NastaveniSestavy);
+
+        /// <summary>Vytiskne sestavu do vloženého prohlížeče crv (náhledy výrobního plánu, 033).</summary>
+        void Tisk(SdileneCtrls.PrintForm.PARAMETRY NastaveniTisku, DataTable NastaveniSestavy, CrystalDecisions.Windows.Forms.CrystalReportViewer crv);
     }
 }

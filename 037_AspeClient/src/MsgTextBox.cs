@@ -5,7 +5,7 @@ namespace AspeClient
 {
     /// <summary>
     /// Okno s delším textem zprávy (seznam položek apod.), který lze označit a zkopírovat.
-    /// Napsáno podle volajícího (MenuTisk.SepisNeKategorizovanePolozky).
+    /// Napsáno podle volajících (MenuTisk.SepisNeKategorizovanePolozky, hlášení stromů 019, 028, 035).
     /// </summary>
     public class MsgTextBox : Tools.AspeBaseForm
     {
@@ -34,5 +34,19 @@ namespace AspeClient
             textZpravy.Select(0, 0);
             return ShowDialog();
         }
+
+        /// <summary>Ukáže řádky zprávy (hlášení hromadných akcí stromů: mazání, domeřka ZBV) s titulkem.</summary>
+        public DialogResult ShowDialog(string titulek, string[] radky)
+        {
+            return ShowDialog(titulek, string.Join("\r\n", radky ?? new string[0]), false);
+        }
+    }
+}
+
+namespace AspeClient.SdileneCtrls.Forms
+{
+    /// <summary>Okno zprávy pod jménem, pod kterým je volají stromy modulů (019, 028, 035): AspeClient.MsgTextBox.</summary>
+    public class MsgTextBox : AspeClient.MsgTextBox
+    {
     }
 }

@@ -317,7 +317,7 @@ namespace AspeClient.modulZBV.Akce
         {
             // Runs on the worker thread. It reads the entered values and replaces the result list
             // with the one the server returns.
-            akceProbehlaOK=varianta.ZalozDomerkaZBV(ArrObjVybrane, textBoxZnacka.Text, textBoxNazev.Text, dateTimePickerDatumVypracovani.Value, dtPDatumSChvaleni.Value, comboBoxTyp.SelectedIndex, checkBoxUzavren.Checked, ucAutoLookUp_Vypracoval.likeTextBox.Text);
+            akceProbehlaOK=varianta.ZalozDomerkaZBV(ArrObjVybrane, textBoxZnacka.Text, textBoxNazev.Text, (DateTime)dateTimePickerDatumVypracovani.Value, dtPDatumSChvaleni.Value, comboBoxTyp.SelectedIndex, checkBoxUzavren.Checked, ucAutoLookUp_Vypracoval.likeTextBox.Text);
 
         }
 
@@ -555,7 +555,7 @@ namespace AspeClient.modulZBV.Akce
             // then cannot clear or shorten the issue date.
             if (e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back)
             {
-                hodn = dateTimePickerDatumVypracovani.Value;
+                hodn = (DateTime)dateTimePickerDatumVypracovani.Value;
 
             }
 

@@ -34,7 +34,9 @@ namespace AspeClient.modulVyrobniPlan
         public enum Zakladani_Typ_Varianta
         {
             Zakladni = 0, Objektova = 1, RozpoctovaPrimeCeny = 2, RozpoctovaKalkulovaneCeny = 3, RozpoctovaKalkulovaneCenySHgm = 4,
-            Stavba = Zakladni
+            Stavba = Zakladni,
+            /// <summary>Varianta oceněná celkem (balíkem), bez objektů: jako Zakladni (přehled ji edituje jen s typ_ceny 0).</summary>
+            balikem = Zakladni
         }
 
         /// <summary>Pořadí tabulek: křivky (usp_VP_vrat_krivku) v dsKrivky, harmonogram subdodávek (4. tabulka VratDataProSubdodavky) v dsSubdodavky.</summary>

@@ -22,6 +22,7 @@ using AspeClient.modulVyrobniPlan.Udaje;
 using AspeClient.modulVyrobniPlan.Controlling;
 
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
+using EU = AspeClient.modulVyrobniPlan.GlobalObj.Zakladani_Typ_Varianta;
 
 
 namespace AspeClient.modulVyrobniPlan
