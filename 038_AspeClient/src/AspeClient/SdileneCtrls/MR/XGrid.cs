@@ -52,6 +52,7 @@ namespace AspeClient.SdileneCtrls.MR
 		private bool potlacUdalost;
 		private int posledniRadek = -1;
 		private bool zobrazitCheckboxy;
+		private string mena;
 		private bool filterLine;
 		/// <summary>NastavFiltr mění text filtru; načte se až po PouzijFiltry.</summary>
 		private bool nastavujiFiltr;
@@ -128,6 +129,16 @@ namespace AspeClient.SdileneCtrls.MR
 		{
 			get { return zobrazitCheckboxy; }
 			set { zobrazitCheckboxy = value; }
+		}
+
+		/// <summary>
+		/// Měna varianty (IVarianta.VratMenuVarianty, značka c_meny), v níž seznam ukazuje ceny; nastavují ji
+		/// stromy rozpočtu, realizace a ZBV před načtením seznamu (titulky sloupců s měnou dává konfigurace serveru).
+		/// </summary>
+		public string _NastavMenu
+		{
+			get { return mena; }
+			set { mena = value; }
 		}
 
 		/// <summary>Jméno konfigurace gridu na serveru.</summary>
