@@ -6,19 +6,13 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using ASPE_TableReceiver;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.SdileneCtrls.EventHandlerHelpers;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.Tools;
 using AspeSdilene;
-using AspeSdilene.Constants;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using ModulPRIMADS.Komponenty;
-using ModulPRIMADS.modulPRIMADS;
-using UpravaDat.modulUpravaDat;
 
 namespace AspeClient.modulAspe
 {

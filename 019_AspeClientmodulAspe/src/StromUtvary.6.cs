@@ -6,10 +6,7 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using C1.Win.C1List;
-using Aldemex.Dms.Shared.Extensions;
 using C1.Win.C1TrueDBGrid;
-using AspeClient.DmsApp.Controls;
-using AspeClient.CifProg.Controls;
 
 namespace AspeClient.modulAspe
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using UtilityLibrary.CommandBars;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulCiselniky;
-using AspeClient.modulAspe.Komponenty.AspeGrid_Seznam;
 using System.Linq;
 using AspeSdilene;
 using C1.Win.C1Command;

@@ -1,12 +1,7 @@
 namespace AspeClient.modulAspe
 {
-    using AspeClient.modulAspe.Komponenty.AspeGrid_Seznam;
-    using AspeClient.modulAspe.Modaly.Stavy;
-    using AspeClient.modulAspe.Modaly.Zakazky;
-    using AspeClient.modulAspe.Settings;
     using AspeClient.modulAspe.UzitecneTridy.cache;
     using AspeClient.modulDMS;
-    using AspeClient.SdileneCtrls.Dokumenty;
     using AspeClient.SdileneCtrls.MR.xgrid;
     using AspeClient.Tools;
     using AspeSdilene;
@@ -15,11 +10,6 @@ namespace AspeClient.modulAspe
     using C1.Win.C1Command;
     using C1.Win.C1FlexGrid;
     using ICSharpCode.SharpZipLib.GZip;
-    using IAspeObjekty.PopisujiciTridy.RadekStavu;
-    using IAspeObjekty.Pomocne;
-    using IAspeObjekty.SeleTermin;
-    using IAspeObjekty.xml;
-    using modulAspe.Komponenty.AspeGrid_Seznam;
     using System;
     using System.Configuration;
     using System.Data;

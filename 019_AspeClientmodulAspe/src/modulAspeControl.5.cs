@@ -6,9 +6,7 @@ using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.Tools;
-using AspeShared.Obecne;
 using AspeClient.SdileneCtrls.MR.xgrid;
-using AspeClient.modulAspe.Komponenty.AspeGrid_Seznam;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 
 namespace AspeClient.modulAspe

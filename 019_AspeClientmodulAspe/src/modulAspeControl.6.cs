@@ -8,14 +8,9 @@ using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using System.Collections.Generic;
 
 using AspeClient.Tools;
-using AspeSdilene.Komunikace;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.PS.RuzneDefinice;
-using AspeClient.SdileneCtrls.PS.Unlocking;
-using packages.SdileneCtrls.C1.C1List;
 using C1.Win.C1Input;
-using packages.MagicLibrary;
-using packages.MagicLibrary.XmlObject;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using AspeClient.modulDMS;
 

@@ -7,15 +7,10 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using AspeClient.modulAspe.Komponenty.AspeGrid_Seznam;
-using AspeClient.SdileneCtrls.Editace;
-using AspeClient.SdileneCtrls.Komponenty;
 using AspeClient.SdileneCtrls.MR.xgrid;
 using static AspeClient.SdileneCtrls.MR.XGrid;
-using AspeClient.SdileneCtrls.MR.XGridSupport.Hledani;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.TreeStromy;
 using AspeServer.Interface;
 using static AspeServer.Interface.NastaveniGridu;
 using AspeShared;
@@ -25,21 +20,10 @@ using UtilityLibrary;
 using UtilityLibrary.CommandBars;
 using C1.Win.C1Command;
 using System.Data.SqlClient;
-using AspeClient.modulAspe.Nabidky;
-using AspeClient.Telem;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.SdileneCtrls.MenuControl;
-using AspeClient.SdileneCtrls.Telem;
-using AspeClient.modulAspe.Zakazky;
 using Aspose.Cells.GridDesktop;
 using Aspose.Cells;
-using AspeClient.SdileneCtrls.Aspe;
-using AspeClient.SdileneCtrls.Doklady;
-using AspeClient.SdileneCtrls.Doklady.HRFunkce;
-using AspeClient.TreeStromy.Listbox;
-using AspeClient.SdileneCtrls.Zakazka;
-using Utils;
-using Dms.Shared;
 
 
 namespace AspeClient.modulAspe

@@ -10,7 +10,6 @@ using AspeClient.Tools;
 
 using AspeServer.Interface;
 
-using AspeClient.SdileneCtrls.Odskoky;
 using AspeClient.SdileneCtrls.TextBoxs;
 
 namespace AspeClient.modulAspe.Akce

@@ -9,14 +9,10 @@ using AspeClient.Tools;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using AspeServer.Interface;
-using AspeClient.Tools.Constraints;
 using System.Collections.Generic;
 using System.Text;
 using AspeSdilene;
 using AspeClient;
-using AspeClient.Cl_Delegates;
-using AspeClient.modulDMS.ClassDms.ProceduryDMS;
-using AspeServer.DataStructures;
 
 #endregion Using Directives
 namespace AspeClient.modulAspe.Akce

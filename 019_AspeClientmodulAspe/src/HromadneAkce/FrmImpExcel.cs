@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.DataGridViews;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeServer.Interface;

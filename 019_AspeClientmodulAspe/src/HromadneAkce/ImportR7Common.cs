@@ -9,7 +9,6 @@ using System.Data.OleDb;
 using System.Text;
 using System.Collections;
 using System.Diagnostics;
-using AspeSdilene.AspeEx;
 using Aldemex.Dms.Shared;
 
 using AspeClient.Tools;

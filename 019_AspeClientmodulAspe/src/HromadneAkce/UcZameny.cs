@@ -10,14 +10,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using AspeClient.modulAspe.Exporty_importy;
 using AspeClient.Tools;
 using AspeSdilene;
 using UtilityLibrary;
 using AspeShared;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulCiselniky;
-using AspeClient.modulAspe.Dokumenty;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
 
 

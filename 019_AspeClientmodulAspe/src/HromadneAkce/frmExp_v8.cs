@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Controls;
 using AspeClient.Tools;
 using AspeServer.Interface;

@@ -12,29 +12,12 @@ namespace AspeClient.modulAspe.HromadneAkce
     using Crownwood.Magic.Controls;
     using Excel = Microsoft.Office.Interop.Excel;
     using ICSharpCode.SharpZipLib.Zip;
-    using modulAspe.RozpocetneSystemy;
     using AspeClient.Tools;
-    using AspeClient.modulAspeII.Overeni;
-    using AspeClient.modulAspeII.Namerene_Mnozstvi;
-    using AspeClient.modulAspeII.NovyRozpocetTELDAREL;
-    using AspeClient.modulAspeII.CENA_NORMA;
-    using AspeClient.modulAspeII;
-    using AspeClient.modulAspeII.SoupisPraci;
     using AspeSdilene;
     using StringResource = AspeClient.modulAspe.StringResource;
     using AspeClient.modulCiselniky;
-    using AspeClient.Tools.Security;
-    using AspeClient.Tools.WordMerge;
-    using AspeClient.Tools.AspeReporting.GridReports;
-    using AspeClient.Tools.DynamicSettings;
     using System.Linq;
     using SdileneCtrls;
-    using sdruzeni;
-    using AspeClient.Tools.HistoryTools;
-    using AspeClient.Tools.AspeReporting.Reports.SoupisPracCenotvorby;
-    using Aspe.L4Bridging;
-    using L4ModulAdministration.L6ZaniceReset4Bridge;
-    using Ch.Elca.Iiop;
     
     
     /// <summary>

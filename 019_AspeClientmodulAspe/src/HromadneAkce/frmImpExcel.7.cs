@@ -6,13 +6,8 @@ using System.IO;
 using AspeClient.Tools;
 using AspeClient;
 using C1.Win.C1FlexGrid;
-using AspeClient.modulDokumenty;
 using Excel = Microsoft.Office.Interop.Excel;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Controls;
-using AspeClient.modulStavba.Vykaz_v_datu;
-using AspeClient.modulAspe.PopridaTabulek;
-using AspeDms;
 
 
 

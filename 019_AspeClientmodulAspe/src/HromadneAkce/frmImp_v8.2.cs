@@ -1,5 +1,4 @@
 using AspeSdilene.Enums;
-using DmsShared;
 using System;
 using System.Configuration;
 using System.Data;
@@ -10,15 +9,11 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.ImportExport;
 using AspeClient.Tools;
 using AspeClient.modulCiselniky;
-using AspeClient.modulNabidek;
 using AspeServer;
 using AspeServer.Interface;
-using OraDataset;
 using AspeClient.SdileneCtrls.Expander;
-using modulCph;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.modulAspe.ImportRozpoctu.iA8;
-using AspeClient.modulAspe.modulAspeDataset;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

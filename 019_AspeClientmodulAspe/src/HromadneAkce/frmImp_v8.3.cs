@@ -10,7 +10,6 @@ using C1.Win.C1TrueDBGrid;
 using System.Data.SqlClient;
 using C1.Win.C1Input;
 using System.Xml.Serialization;
-using AspeShared.Tools;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

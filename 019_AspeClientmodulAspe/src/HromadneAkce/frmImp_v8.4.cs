@@ -23,8 +23,6 @@ using AspeClient.SdileneCtrls.Progress;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulAspe.ImportRozpoctu.iA8;
-using MagicLibrary.Classes;
-using AspeClient.modulCiselniky.ImportExport4;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

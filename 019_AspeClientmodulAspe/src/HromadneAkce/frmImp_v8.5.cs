@@ -1,6 +1,5 @@
 using Aldemex.Dms.Shared;
 using AspeClient;
-using AspeClient.Interfaces.HromadnaAkce;
 using AspeClient.modulAspe.ImportRozpoctu.iA8;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.Progress;
@@ -8,8 +7,6 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using Crownwood.Magic.Docking;
-using modulAspe.Rozp.VS;
 using System;
 using System.Collections;
 using System.ComponentModel;

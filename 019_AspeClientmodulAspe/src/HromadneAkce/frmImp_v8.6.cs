@@ -5,15 +5,12 @@ namespace AspeClient.modulAspe.HromadneAkce
 	using System.Data;
 	using System.Drawing;
 	using System.Linq;
-	using AspeClient.SdileneCtrls.Buttons.SimpleButtons;
-	using AspeClient.SdileneCtrls.Lists;
 	using AspeClient.SdileneCtrls.TextBoxs;
 	using AspeClient.Tools;
 	using static AspeClient.Tools.SdileneObjekty;
 	using AspeClient.modulAspe.ImportRozpoctu.iA8;
 	using System.Windows.Forms;
 	using C1.Win.C1FlexGrid;
-	using ExtendedLibrary;
 	using AspeShared;
 	
 	public partial class frmImp_v8 : AspeBaseForm

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using System.Data.SqlClient;
 
-using Aspect.GemBox.Spreadsheet;
 
 using ICSharpCode.SharpZipLib.Zip;
 
@@ -17,13 +16,9 @@ using C1.Win.C1FlexGrid;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 
-using AspeClient.SdileneCtrls.Grids;
-using AspeClient.Reporty.Vystupy;
-using AspeClient.Reporty.RUZ;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.DownloadSSCP;
 using AspeClient.SdileneCtrls;
 
 namespace AspeClient.modulAspe.HromadneAkce

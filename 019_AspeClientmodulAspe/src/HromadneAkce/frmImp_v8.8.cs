@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.Tools;
-using AspeSdilene.AspeEx;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

@@ -7,21 +7,17 @@ using Crownwood.Magic.Controls;
 using C1.Win.C1FlexGrid;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.modulAspe.Formulare;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.modulAspe.ImportRozpoctu;
 using AspeClient.modulAspe.Akce;
-using AspeClient.modulAspe.Akce.Dodavatele;
 using AspeClient.Tools;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using C1.Win.C1List;
 using System.Xml.Xsl;
-using AspeClient.Database;
 using AspeClient.modulAspe.HromadneAkce;
 using AspeClient.modulAspe.ImportRozpoctu.iA8;
-using AspeClient.Tools.Formuláře;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

@@ -4,19 +4,14 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using AspeServer.Const;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using Aspe.Tools.Controls;
 using AspeClient.modulDMS;
-using AspeClient.Ciselniky;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1Input;
-using modulAspe.Ovladani.Varianta;
 using Crownwood.Magic.Menus;
 using UtilityLibrary;
-using Aldemex.Dms.Shared.Utility;
 using AspeClient.modulDMS;
 
 

@@ -7,17 +7,12 @@ using C1.Win.C1FlexGrid;
 
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Dialogy;
-using AspeClient.ExcelClass;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.ExterniSouborySdilene;
-using AspeClient.modulCiselniky.UOrganizace;
 
 using AspeShared;
 
 using AspeClient.modulAspe.ImportRozpoctu;
 
-using Aldemex.Dms.Shared.Interface;
 using AspeClient.modulDMS;
 
 namespace AspeClient.modulAspe.ImportRozpoctu

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using Aspe.SharedLib;
-using Aspe.SharedLib.Lang;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using Crownwood.Magic.Controls;

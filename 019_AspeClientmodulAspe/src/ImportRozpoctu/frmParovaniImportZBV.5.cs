@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky;
 using AspeClient.Tools;
-using AspeClient.UIComponents;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;
 using UtilityLibrary;

@@ -11,10 +11,7 @@ using AspeServer;
 using AspeServer.Interface;
 
 using AspeClient.Tools;
-using AspeClient.Services;
 using AspeClient.SdileneCtrls.Expander;
-using AspeClient.modulAspe.SD;
-using AspeClient.modulAspe.OpravyCen;
 
 
 namespace AspeClient.modulAspe.ImportRozpoctu

@@ -7,8 +7,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using Aspose.Cells.Charts;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Data.SqlClient;
-using AspeClient.Cislo;
-using AspeClient.SqlDatasetClient;
 using AspeClient.Tools;
 
 

@@ -8,7 +8,6 @@ using System.Globalization;
 using Aspose.Cells.GridDesktop;
 using Aspose.Cells;
 using System.Drawing;
-using ASPEServer;
 using System.Data;
 using System.Threading;
 using C1.Win.C1Command;

@@ -6,11 +6,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
     using Aspose.Cells.Rendering;
     using AspeClient.Tools;
     using AspeSdilene;
-    using ASPESdilene.dmsObjekty;
     using AspeServer;
-    using AspeServer.Business;
-    using AspeServer.Business.Vykaz;
-    using AspeServer.utils;
     using C1.Win.C1FlexGrid;
     using C1.Win.C1TrueDBGrid;
     using modulAspe;

@@ -7,11 +7,8 @@ using AspeClient.Tools;
 using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
 using System.Runtime.Remoting.Messaging;
-using AspeClient.DMS;
 using ICSharpCode.SharpZipLib.Zip;
-using AspeClient.Sdilene;
 using Excel = Microsoft.Office.Interop.Excel;
-using AspeClient.Sdilene.Dotazy;
 
 namespace AspeClient.modulAspe.ImportRozpoctu
 {

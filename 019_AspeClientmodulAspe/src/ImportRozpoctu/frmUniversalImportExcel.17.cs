@@ -15,8 +15,6 @@ namespace AspeClient.modulAspe.ImportRozpoctu
   using SdCheckBox = AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox;
   using System.IO;
   using GemBox.Spreadsheet;
-  using AspeClient.SdileneCtrls.Uvod;
-  using AspeClient.SdileneCtrls.Grids;
   using Aspose.Cells.GridDesktop;
   using Aspose.Cells;
   using System.Xml;
@@ -26,7 +24,6 @@ namespace AspeClient.modulAspe.ImportRozpoctu
   using AspeClient.SdileneCtrls.Buttons;
   using Sloupec = Aspose.Cells.GridDesktop.GridColumn;
   using System.Data.SqlClient;
-  using AspeClient.SdileneCtrls.Zalozky;
   using AspeClient.Tools;
 
   // telo tridy rozsirujici aspe formular

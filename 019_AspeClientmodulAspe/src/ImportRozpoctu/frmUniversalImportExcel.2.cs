@@ -14,38 +14,19 @@ using Crownwood.Magic.Menus;
 
 
 using AspeClient.SdileneCtrls.TextBoxs;
-using Dms.Shared;
-using Dms.UI;
 using C1.Win.C1FlexGrid;
-using AspeClient.RightsManagement;
 using Microsoft.Win32;
 using C1.Win.C1List;
 using C1.Win.C1TrueDBGrid;
-using AspeClient.Stavby;
 using System.Linq;
 using System.Xml;
 using System.Drawing;
-using OCmodul;
-using AspeClient.OCmodul;
 using UtilityLibrary;
 using AspeClient.Tools;
-using AspeClient.Dms.UI;
-using AspeClient.SdileneCtrls.SplitTabControls;
-using AspeClient.Dms.Shared.DataAccess;
-using AspeClient.Dms.Shared.DataObjects;
-using AspeClient.Dms.Shared.Dump;
 using coo = Dms.Shared.DumpObject;
 using cre = Dms.Shared.DataObjects.CreatedDump;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.NHonline;
-using AspeClientSDK;
-using AspeClient.modulAspe.NHonline.cenovaAutomatika;
-using AspeClient.modulAspe.NHonline.cenovaAutomatika.stavajiciStavba;
-using AspeClient.calculationModulation;
-using AspeClient.calculationModulation.OLE;
-using SpecialTools;
 using AspeSdilene;
-using AspeClientTool;
 
 
 

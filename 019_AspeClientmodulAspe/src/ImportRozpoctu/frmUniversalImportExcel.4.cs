@@ -4,18 +4,11 @@ using System.Drawing;
 using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using System.Windows.Forms;
-using Aldemex.Dms.Shared.Extensions;
 using Aspose.Cells.GridDesktop;
-using AspeClient.hurikan.Modules.DMS.Dtos;
-using AspeClient.modulAspe.HurikanData.UmisteniData;
-using AspeClient.Php;
-using AspeClient.Plugins;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.Tools;
 using System.Linq;
-using AspeClient.modulAspe.Installation.Dtos;
 using AspeClient.SdileneCtrls.Progress;
-using AspeCore;
 
 namespace AspeClient.modulAspe.ImportRozpoctu
 {

@@ -12,7 +12,6 @@ using Aspose.Cells.GridDesktop;
 using ICSharpCode.SharpZipLib.Zip;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.Disk;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Progress;
 

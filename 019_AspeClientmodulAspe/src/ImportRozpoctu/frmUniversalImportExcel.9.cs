@@ -4,14 +4,11 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using AspeClient.Tools;
-using AspeClient.Controls;
-using Aldemex.Dms.Tools;
 
 using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 
 using C1.Win.C1FlexGrid;

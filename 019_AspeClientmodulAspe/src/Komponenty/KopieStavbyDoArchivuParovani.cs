@@ -11,8 +11,6 @@ using System.Xml;
 using AspeServer;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Labels;
-using AspeClient.SdileneCtrls.ComboBoxs;
 using AspeClient.SdileneCtrls.TabControls;
 
 namespace AspeClient.modulAspe.Komponenty

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using System.Windows.Forms;
-using AspeClient.SdileneCtrls.Combos;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.Tools;

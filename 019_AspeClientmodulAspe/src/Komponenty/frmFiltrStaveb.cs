@@ -9,7 +9,6 @@ using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
 
-using AspeSdilene.DMS_Soubory;
 using AspeClient;
 using System.Runtime.InteropServices;
 using System.Data.SqlClient;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections; //ArrayList
 using System.Xml; // XmlDocument
-using AspeClient.modulCiselniky.UOList;
 using C1.Win.C1FlexGrid;
 using AspeClient.modulCiselniky.pgs;
 

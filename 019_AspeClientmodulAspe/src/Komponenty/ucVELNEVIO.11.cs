@@ -1,4 +1,3 @@
-using AspeClient.modulAspe.Tools;
 using System;
 using System.Windows.Forms;
 
@@ -11,7 +10,6 @@ using AspeClient.modulAspe;
 using AspeClient.Tools;
 
 using Aldemex.Dms.Shared;
-using AspeClient.modulAspe.Tools.Dialogy;
 
 namespace AspeClient.modulAspe.Komponenty
 {

@@ -2,9 +2,7 @@ namespace AspeClient.modulAspe.Komponenty
 {
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.SdileneCtrls.C1FlexGridUtils;
 using AspeClient.Tools;
-using AspeClient.Tools.Validace;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
@@ -20,10 +18,8 @@ using System.Linq;
 using System.Windows.Forms;
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 using AspeShared;
-using AspeClient.modulCiselniky.PartnerClasses;
 using AspeClient.modulDMS;
 using System.Xml.Linq;
-using AspeClient.modulAspe.AspeClasses;
 using AspeClient.modulAspe.Properties;
 using AspeClient.SdileneCtrls;
 

@@ -10,7 +10,6 @@ using AspeClient.Tools;
 
 using AspeServer.Interface;
 
-using ModulDMSInterface.DMSModel;
 
 using AspeSdilene;
 

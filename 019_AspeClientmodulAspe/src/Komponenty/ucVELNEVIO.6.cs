@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using System.Drawing;
 using AspeServer;
-using AspeClient.Komponenty;
 using AspeServer.Interface;
 using System.Data;
 using AspeClient.Tools;

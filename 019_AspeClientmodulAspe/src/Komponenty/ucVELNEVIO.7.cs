@@ -11,8 +11,6 @@ using System.Data.SqlClient;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
-using AspeClient.Gridy;
-using AspeServer.modulAspe.Shared;
 using C1.Win.C1FlexGrid;
 
 namespace AspeClient.modulAspe.Komponenty

@@ -8,20 +8,11 @@ using AspeServer;
 using AspeClient;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.DataGridViews;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Perioda;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.MyAutoLookUp;
-using AspeClient.SdileneCtrls.Combos;
-using AspeClient.SdileneCtrls.C1FlexGrid;
-using AspeClient.SdileneCtrls.Labels;
-using AspeClient.SdileneCtrls.C1FlexGrid.AutoFilter;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using AspeClient.SdileneCtrls.Expander;
-using AspeClient.SdileneCtrls.C1TrueDBGrid;
-using AspeClient.SdileneCtrls.C1TrueDBGrid.AutoFilter;
 using C1.Win.C1Command;
 
 

@@ -7,16 +7,12 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 using AspeClient.Tools;
 using C1.Win.C1FlexGrid;
-using GeneralLib;
-using magic;
 using Crownwood.Magic.Menus;
 using System.Text;
-using AspeClient.RibbonManager;
 using C1.Win.C1List;
 using Aldemex.Dms;
 using static System.Windows.Forms.TreeListView;
 using AspeSdilene;
-using modulDMS;
 using AspeClient.modulCiselniky;
 
 namespace AspeClient.modulAspe.UzitecneTridy

@@ -12,8 +12,6 @@ using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Buttons;
 using AspeClient.SdileneCtrls.TabControls;
-using AspeClient.SdileneCtrls.Misc;
-using AspeClient.SdileneCtrls.ButtonsWizard;
 
 
 namespace AspeClient.modulAspe.UzitecneTridy

@@ -5,27 +5,18 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using AspeClient.modulAspeRHDZ.Akce.VýkazyRHDZ;
 using AspeServer;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using Crownwood.Magic.Menus;
-using modulAspeAj;
-using MagicLibrary.NastaveniTiskoveSestavy;
 using UtilityLibrary;
 using Excel = Microsoft.Office.Interop.Excel;
 using XlHAlign = Microsoft.Office.Interop.Excel.XlHAlign;
 using AspePocetRec = AspeServer.AspePocetRec;
 using Workbooks = Microsoft.Office.Interop.Excel.Workbooks;
-using AplikacePouzivateleClass;
-using AspeClient.modulAspeRHDZ.Akce.VystupyGrafikon;
-using AspeClient.modulAspeRHDZ.ZakladniCiselniky;
-using AspeClient.Akce;
 using AspeShared;
 using GemBox.Spreadsheet;
 using Rectangle = System.Drawing.Rectangle;
-using modulAspeRHDZ.Akce.StatistikaGrafika;
-using AspeClientTool;
 
 #endregion
 

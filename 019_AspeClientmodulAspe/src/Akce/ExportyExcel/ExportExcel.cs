@@ -5,11 +5,8 @@ using System.Data;
 using AspeClient.Tools;
 using UtilityLibrary;
 using Crownwood.Magic.Menus;
-using AspeClient.Tools.Objekty;
-using AspeClient.Report;
 using System.Drawing;
 using System.IO;
-using AspeClient.Hadi;
 using Aspose.Cells;
 
 namespace AspeClient.modulAspe.Akce.ExportyExcel

@@ -12,7 +12,6 @@ using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.Tools;
-using AspeShared.BLL;
 using Node = C1.Win.C1FlexGrid.Node;
 
 namespace AspeClient.modulAspe.HromadneAkce.Rozpusteni

@@ -10,7 +10,6 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1List;
 using System.Collections.Specialized;
 using AspeServer.Interface;
-using AspeServer.Tools;
 using AspeClient.Tools;
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8

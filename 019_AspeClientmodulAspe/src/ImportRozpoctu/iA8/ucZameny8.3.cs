@@ -10,10 +10,8 @@ using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Expander;
-using AspeClientTool;
 using AspeShared;
 using AspeSdilene.Enums;
-using AspeSdilene.Interfaces;
 using AspeClient.modulCiselniky;
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8

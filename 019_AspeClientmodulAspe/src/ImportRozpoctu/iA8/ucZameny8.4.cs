@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ASPE.modulCiselniky;
-using ASPE.modulEdbs;
 using AspeClient.modulCiselniky;
 using AspeClient.Tools;
 using AspeServer.Interface;

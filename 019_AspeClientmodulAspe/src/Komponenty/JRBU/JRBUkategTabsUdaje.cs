@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using C1.Win.C1Input;
 using AspeClient.SdileneCtrls;
 using AspeSdilene;
-using AspeClient.modulAspe.Red;
 using AspeClient.modulCiselniky;
 using AspeClient.Tools;
 using AspeClient.modulCiselniky.pgs;
-using AspeClient.modulCiselniky.pgs.hlavni;
 using AspeSdilene.Enums;
 using AspeClient.modulDMS;
 

@@ -1,4 +1,3 @@
-using AspeClient.modulAspe.Zakazka;
 using AspeClient.SdileneCtrls.TabControls;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka

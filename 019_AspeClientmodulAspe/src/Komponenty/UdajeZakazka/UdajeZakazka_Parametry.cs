@@ -1,27 +1,12 @@
 using System;
-using AspeClient.modulAspe.Komponenty.Generic;
-using AspeClient.modulAspe.Komponenty.Generic.Odkazy;
 using AspeClient.modulAspe.Komponenty.UdajeZakazka;
-using AspeClient.modulAspe.Tools.mod.Common;
-using AspeClient.modulAspe.Zakazka;
-using AspeClient.old.Tools.mod.objekty;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.Tools;
-using AspeClient.Tools.DataRelatedUserControl;
-using AspeClient.Tools.DataRelatedUserControl.TabPages;
-using AspeClient.Tools.DataRelatedUserControl.TwinPanes;
-using AspeClient.Tools.InputControls.Buttons;
-using AspeClient.UdajeFirma;
 using AspeShared;
-using AspeShared.Aktualni;
-using AspeShared.modulAspe.DB;
-using AspeShared.Synchro;
 
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {
-  using formAspe;
-  using modulAspe.Tools;
 
   /// <summary>
   /// Summary description for UdajeZakazka_Parametry.

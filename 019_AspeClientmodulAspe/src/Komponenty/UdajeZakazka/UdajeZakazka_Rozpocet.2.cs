@@ -1,7 +1,6 @@
 using Aldemex.Dms.Shared;
 using AspeSdilene.Enums;
 using C1.Win.C1Input;
-using Communication.Rendition;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

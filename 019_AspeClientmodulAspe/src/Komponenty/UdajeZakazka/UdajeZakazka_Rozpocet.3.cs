@@ -6,7 +6,6 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
     using AspeClient.SdileneCtrls;
     using AspeClient.Tools;
     using static AspeClient.Tools.SdileneObjekty;
-    using MagicLibraryCtrls;
     using System;
     using System.ComponentModel;
     using System.Data;

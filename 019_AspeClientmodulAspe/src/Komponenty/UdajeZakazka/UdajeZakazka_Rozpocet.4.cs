@@ -4,17 +4,12 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using AspeClient.Nastaveni;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
-using AspeClient.SdileneCtrls.Funkce;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 using System.Collections.Generic;
-using AspeClient.Tools.StatickeFunkce;
 using AspeShared;
-using AspeClient.Tools.AspeDbComboStoredProcedures;
-using AspeClient.Tools.MaterialFilter;
 
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka

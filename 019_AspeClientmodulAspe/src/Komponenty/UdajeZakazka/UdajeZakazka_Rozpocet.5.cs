@@ -11,8 +11,6 @@ using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServer.Spolecne;
-using AspeServer.Spolecne.dto;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Forms;
@@ -20,12 +18,8 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.ImportExport;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.PS;
-using AspeClient.SdileneCtrls.Vkladace;
-using AspeClient.modulAspe.Komponenty.PR;
-using AspeSdilene.TrUtils;
 using Aldemex.Dms.Shared;
 using AspeClient.SdileneCtrls;
-using AspeClient.Localizer.WinForms;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

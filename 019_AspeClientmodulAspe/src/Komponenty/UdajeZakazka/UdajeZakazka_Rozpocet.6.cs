@@ -15,8 +15,6 @@ using AspeClient.SdileneCtrls.Progress;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
-using AspeSdilene.ObecneTridy.Obecne;
-using AspeSdilene.ObecneTridy.Threads;
 
 #endregion
 

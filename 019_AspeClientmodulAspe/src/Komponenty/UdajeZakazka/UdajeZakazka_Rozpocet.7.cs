@@ -3,18 +3,10 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.ModulASPE.Komponenty.GlobalniParametryStavby;
-using AspeClient.modulAspe.Komponenty.TabulkaPolozekRozpoctuSOs.Dodavatel;
-using AspeClient.modulAspe.Komponenty.UdajeStavby;
-using AspeClient.modulAspe.Kontroly;
-using AspeClient.modulAspe.SkupinyZBV;
 using AspeClient.Tools;
 using AspeShared;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.modulAspe.Komponenty.Upozorneni;
 using AspeClient.SdileneCtrls;
-using AspeClient.Sdilene;
-using AspeShared.ObjektyProKomunikaci.Tabulky.Cenik;
 
 #endregion
 

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.SdileneCtrls.Odkaz;
 using AspeSdilene;
-using AspeSdilene.Dms;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using AspeClient.GlobalTranslationHelpers;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
 using AspeClient.SdileneCtrls;
 using AspeSdilene;
@@ -13,7 +11,6 @@ using AspeSdilene.Enums;
 using AspeShared;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
-using AspeShared.Vypocet_KVSR.SKV;
 using Crownwood.Magic.Menus;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka

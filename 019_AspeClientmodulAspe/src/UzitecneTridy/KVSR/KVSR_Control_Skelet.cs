@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using AspeShared.Zakazky;
 using System.Collections.Generic;
 using AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele;
 using AspeClient.modulAspe.Komponenty.UdajeZakazka;

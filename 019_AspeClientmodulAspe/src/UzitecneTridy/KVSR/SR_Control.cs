@@ -4,7 +4,6 @@ using System.Data;
 using AspeShared.Vypocet_KVSR.SR;
 using Aldemex.Dms.Shared;
 using AspeClient.modulAspe.UzitecneTridy;
-using modulCiselnik;
 
 namespace AspeClient.modulAspe.UzitecneTridy.KVSR
 {

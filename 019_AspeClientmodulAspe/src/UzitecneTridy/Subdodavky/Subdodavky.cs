@@ -9,7 +9,6 @@ using C1.Win.C1List;
 using System.Data;
 using Crownwood.Magic.Menus;
 
-using AspeSdilene.Enums.KV;
 using AspeSdilene;
 using AspeClient.Tools;
 using AspeSdilene.Enums;

@@ -16,12 +16,9 @@ using AspeClient.modulCiselniky;
 using AspeClient.modulDMS;
 
 using AspeClient.SdileneCtrls;
-using AspeClient.Server.ServerRemote;
 using AspeClient.Tools;
-using AspeClient.Sdilene.SermerTools;
 
 using C1.Win.C1FlexGrid;
-using AspeClient.modulAspe.Tools.Vypocet_KVSR;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
 {

@@ -9,7 +9,6 @@ using AspeSdilene.Enums;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.SR;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using AspeServer.Interface;
 using AspeShared;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
 using AspeClient.modulAspe.UzitecneTridy.Subdodavky;
 using AspeSdilene.Enums;

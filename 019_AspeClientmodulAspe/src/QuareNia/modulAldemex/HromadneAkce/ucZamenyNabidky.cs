@@ -6,15 +6,11 @@ using System.Data;
 using System.Data.OleDb;
 using System.Diagnostics;
 using System.Windows.Forms;
-using QuareNia.modulAldemex.DblClickCrit;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
 using QuareNia.SdileneCtrls.TextBoxs;
 using QuareNia.Tools;
-using QuareNia.Tools.NacistPodklad;
 using AspeServer.Interface;
-using AldemexShared;
-using AldemexShared.Importy;
 using C1.Win.C1FlexGrid;
 
 namespace QuareNia.modulAldemex.HromadneAkce
