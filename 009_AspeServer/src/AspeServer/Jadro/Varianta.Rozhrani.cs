@@ -18,8 +18,9 @@ namespace AspeServer.Jadro
     /// <summary>
     /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
     /// členy, tu mají tělo; ostatní (načtení, storno a zdroje faktur VELNEVIO pro ucVelnevioInvoices, chybné MJ pro SAP,
-    /// data činností, export LORRATIX, data formuláře VELNEVIO),
+    /// data činností, export LORRATIX),
     /// jejichž logiku (tabulky, procedury) strom nikde neukazuje, hlásí NotSupportedException se jménem členu.
+    /// Data formuláře VELNEVIO (dataVELNEVIO) skládá tento díl z tabulek, které čtou a píší sousední členy VELNEVIO.
     /// Převody potřeb na kódy SAP (SapNastavPrevod…) drží tabulky v_prevod_hmoty_sap a v_prevod_subdodavky_sap
     /// (znacka, znacka_sap, k_typ_pkv, mj): strom jejich jméno nikde neuvádí, dává ho tento díl podle v_hmoty_sap a v_subdodavky_sap.
     /// Finanční plán TM (NactiFP, UlozFP) čte a píše tabulku tm_fp_rozpis, kterou strom jmenuje (mazání činnosti, nová verze TM);
@@ -539,7 +540,59 @@ namespace AspeServer.Jadro
                 "update r_zakazky_dopln_udaje set typ_vr = @typ_vr where kod = @kod",
                 new SqlParameter[] { new SqlParameter("@typ_vr", hodnota), new SqlParameter("@kod", kod) });
         }
-        public DataSet dataVELNEVIO() { throw NeniNaServeru("dataVELNEVIO"); }
+        /// <summary>
+        /// Data formuláře VELNEVIO varianty (ucVELNEVIO). Klient čte tabulky 0 (poslední verze doplňujících údajů),
+        /// 13 (věta varianty) a 14 (způsoby ukončení) podle pořadí, ostatní podle jména. Číselníky combo jsou
+        /// s__vyctove_typy (hodnota, popis) daného sloupce; zobrazované sloupce (dodavatel, zdroj, smlouva_ID,
+        /// typ_smlouvy_popis, ico, znacka, velnevio) zápisy VELNEVIO před uložením odeberou.
+        /// </summary>
+        public DataSet dataVELNEVIO()
+        {
+            string[,] dotazy = {
+                { "r_zakazky_dopln_udaje", "select top 1 * from r_zakazky_dopln_udaje where k_varianta = @k_varianta order by verze_datum desc" },
+                { "r_zakazky_smluvni_vztahy", "select sv.*, t.popis as typ_smlouvy_popis, p.nazev as dodavatel, p.ico from r_zakazky_smluvni_vztahy sv " +
+                    "left join c_partneri p on p.kod = sv.k_dodavatel " +
+                    "left join s__vyctove_typy t on t.tabulka = 'r_zakazky_smluvni_vztahy' and t.sloupec = 'typ_smlouvy' and t.hodnota = sv.typ_smlouvy " +
+                    "where sv.k_varianta = @k_varianta order by sv.smlouva, sv.kod" },
+                { "f_faktury_inv_vydane", "select fi.*, p.nazev as dodavatel, '' as zdroj, sv.ID as smlouva_ID from f_faktury_inv_vydane fi " +
+                    "left join c_partneri p on p.kod = fi.k_odberatel left join r_zakazky_smluvni_vztahy sv on sv.kod = fi.k_smlouva " +
+                    "where fi.k_varianta = @k_varianta order by fi.kod" },
+                { "f_faktury_inv_vydane_zdroje", "select z.*, c.znacka, c.nazev, isnull(c.velnevio, 0) as velnevio from f_faktury_inv_vydane_zdroje z " +
+                    "inner join f_faktury_inv_vydane fi on fi.kod = z.k_f_faktury_inv_vydane left join c_cinnost_fzdroje c on c.kod = z.k_zdroj " +
+                    "where fi.k_varianta = @k_varianta" },
+                { "r_zakazky_oslov_dod", "select dodavat.kod, partn.ico, partn.znacka, partn.nazev, dodavat.k_dodavatel, dodavat.poznamka, dodavat.razitko " +
+                    "from r_zakazky_oslov_dod dodavat inner join c_partneri partn on dodavat.k_dodavatel = partn.kod where dodavat.k_varianta = @k_varianta" },
+                { "combo_typ_vr", VyctovyTyp("r_zakazky_dopln_udaje", "typ_vr") },
+                { "combo_typ_smlouvy", VyctovyTyp("r_zakazky_smluvni_vztahy", "typ_smlouvy") },
+                { "kod_podakce", VyctovyTyp("r_zakazky_dopln_udaje", "kod_podakce") },
+                { "typ_podakce", VyctovyTyp("r_zakazky_dopln_udaje", "typ_podakce") },
+                { "r_zakazky", "select z.* from r_zakazky z inner join r_zakazky_var v on v.k_zakazka = z.kod where v.kod = @k_varianta" },
+                { "r_zakazky_fin_zdroje", "select fz.*, c.znacka, isnull(c.velnevio, 0) as velnevio from r_zakazky_fin_zdroje fz " +
+                    "left join c_cinnost_fzdroje c on c.kod = fz.k_zdroj where fz.k_varianta = @k_varianta" },
+                { "r_zakazky_smluvni_vztahy_fa", "select * from r_zakazky_smluvni_vztahy_fa where k_varianta = @k_varianta" },
+                { "f_faktury_fin_zdroje", "select ffz.*, isnull(ccf.velnevio, 0) as velnevio from f_faktury_fin_zdroje ffz " +
+                    "inner join f_faktury fak on fak.kod = ffz.k_faktura left join c_cinnost_fzdroje ccf on ccf.kod = ffz.k_zdroj where fak.k_varianta = @k_varianta" },
+                { "r_zakazky_var", "select * from r_zakazky_var where kod = @k_varianta" },
+                { "typ_zpusob_ukonceni", VyctovyTyp("r_zakazky_dopln_udaje", "typ_zpusob_ukonceni") },
+                { "c_cinnost_fzdroje", "select * from c_cinnost_fzdroje order by rok, znacka" },
+                { "r_zakazky_zarad_plan_utvar", "select * from r_zakazky_zarad_plan_utvar where k_varianta = @k_varianta" },
+                { "vyzisky", "select kod, smlouva, ID from r_zakazky_smluvni_vztahy where k_varianta = @k_varianta and typ_smlouvy = 5 order by smlouva, kod" },
+            };
+            DataSet ds = new DataSet();
+            for (int i = 0; i < dotazy.GetLength(0); i++)
+            {
+                DataTable dt = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(dotazy[i, 1],
+                    new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) }).Tables[0].Copy();
+                dt.TableName = dotazy[i, 0];
+                ds.Tables.Add(dt);
+            }
+            return ds;
+        }
+        /// <summary>Hodnoty a popisy výčtového typu sloupce (s__vyctove_typy), seřazené podle hodnoty.</summary>
+        private static string VyctovyTyp(string tabulka, string sloupec)
+        {
+            return "select hodnota, popis from s__vyctove_typy where tabulka = '" + tabulka + "' and sloupec = '" + sloupec + "' order by hodnota";
+        }
         /// <summary>Smaže věty VELNEVIO (tabulku dává jméno tabulky datasetu) podle kódu a razítka.</summary>
         public void smazVELNEVIO(DataSet smaz)
         {

@@ -18,8 +18,9 @@ namespace AspeServer.Jadro
     /// <summary>
     /// Členy rozhraní, které v dílech třídy chyběly (role uživatele, g_param, databáze firmy).
     /// Další doplněné členy nesou modulSpravce.Ucty.cs, .Tisk.cs, .Stavba.cs, .KategDod.cs
-    /// a .Kontroly.cs; MazaniDatabaze promaže databázi firmy. Členy, jejichž logiku (tabulky, procedury) strom nikde neukazuje
-    /// (KontrolaMatric, NastavArchivaci, SmazZapocitatelne, TiskRozpoctu,
+    /// a .Kontroly.cs; MazaniDatabaze promaže databázi firmy, SmazZapocitatelne vrátí příznak započitatelnosti položek
+    /// varianty do výchozího stavu. Členy, jejichž logiku (tabulky, procedury) strom nikde neukazuje
+    /// (KontrolaMatric, NastavArchivaci, TiskRozpoctu,
     /// TiskRekapitulaceVarianty, VlastniIkonyRozliseni), hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class modulSpravce
@@ -169,7 +170,16 @@ exec sp_executesql @sql;";
         {
             AspeTabulky.ProvedPrikazVracejiciHodnotu("update g_param set kontrolni_db = null", new SqlParameter[0]);
         }
-        public void SmazZapocitatelne(int KodVar, int check) { throw NeniNaServeru("SmazZapocitatelne"); }
+        /// <summary>
+        /// Vrátí příznak započitatelnosti položek rozpočtu varianty (r_polozky.zapocitatelne) do výchozího stavu,
+        /// když stavba začne (check = 1) nebo přestane (check = 0) rozlišovat započitatelné položky: s 1 jsou
+        /// všechny položky započitatelné, s 0 příznak zmizí (NULL čte server i klient jako započitatelnou).
+        /// </summary>
+        public void SmazZapocitatelne(int KodVar, int check)
+        {
+            AspeTabulky.ProvedPrikazVracejiciHodnotu("update r_polozky set zapocitatelne = @zapocitatelne where k_varianta = @kodVar",
+                new SqlParameter[] { new SqlParameter("@zapocitatelne", check == 1 ? (object)true : DBNull.Value), new SqlParameter("@kodVar", KodVar) });
+        }
         public DataSet TiskRekapitulaceVarianty(int k_varianta) { throw NeniNaServeru("TiskRekapitulaceVarianty"); }
         public DataSet TiskRozpoctu(int k_etapa) { throw NeniNaServeru("TiskRozpoctu"); }
         public int VlastniIkonyRozliseni(int kodPol) { throw NeniNaServeru("VlastniIkonyRozliseni"); }

@@ -11,7 +11,7 @@ using Aspose.Cells;
 
 namespace AspeClient.modulAspe.Akce.ExportyExcel
 {
-    public partial class ExportExcel
+    public partial class ExportExcel : AspeClient.TiskyExcel.ExportExcel
     {
         #region Export do Excelu
 
