@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Serialization;
+using AspeSdilene;
 using AspeShared;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
@@ -53,6 +58,33 @@ namespace AspeTests.Client
             modulVyrobniPlan vp = (modulVyrobniPlan)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(modulVyrobniPlan));
             vp.UpravDatumObj(new System.Collections.Generic.List<object> { 5 }, false, false, false, false, null, null);
             vp.UpravDatumObj(new System.Collections.Generic.List<object>(), true, true, true, true, null, null);
+        }
+
+        [Fact]
+        public void UpravDatumObj_BezSqlServeru_HlasiNepripojenoKSQLDB()
+        {
+            // The wizard's date change over the objects of a variant: with the company's SQL Server not
+            // answering (port 1 here), opening its transaction ends in the code's own NepripojenoKSQLDB error,
+            // which reaches the client as it is.
+            FieldInfo spravceServeru = typeof(modulAspeServer).GetField("_modulAspeSpravce_thread", BindingFlags.NonPublic | BindingFlags.Static);
+            object puvodni = spravceServeru.GetValue(null);
+            global::AspeServer.SpravceTabulek tabulky = new global::AspeServer.SpravceTabulek("127.0.0.1,1", "aspe_firma", "", "", "SQL");
+            modulSpravce spravce = (modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce));
+            typeof(modulSpravce).GetField("_tabulky", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spravce, tabulky);
+            spravceServeru.SetValue(null, spravce);
+            CallContext.SetData("ASPE", new AspeStorage { ClientGuid = Guid.NewGuid().ToString() });
+            try
+            {
+                modulVyrobniPlan vp = (modulVyrobniPlan)FormatterServices.GetUninitializedObject(typeof(modulVyrobniPlan));
+                Vyber posun = new Vyber { zmena = TypZmeny.Combo, num = 1, posun = Posun.M_mzda };
+                AspeException e = Assert.Throws<AspeException>(() => vp.UpravDatumObj(new List<object> { 5 }, true, true, false, false, posun, null));
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, e.ID);
+            }
+            finally
+            {
+                CallContext.FreeNamedDataSlot("ASPE");
+                spravceServeru.SetValue(null, puvodni);
+            }
         }
 
         [Fact]
