@@ -32,6 +32,8 @@ namespace AspeClient.Tools
         public bool Visible { get; set; }
         public bool Checked { get; set; }
         public bool Delimiter { get; set; }
+        /// <summary>Obrázek u položky (např. značka vybrané volby).</summary>
+        public System.Drawing.Image Image { get; set; }
 
         /// <summary>Vybrání položky (pro položky s vlastní obsluhou).</summary>
         public event EventHandler Click;

@@ -614,7 +614,9 @@ namespace AspeServer.Interface.SharedDTO
         public int K_Rstrom { get; set; }
         public int Rok { get; set; }
         public int Mesic { get; set; }
-        public DateTime Datum { get { return new DateTime(Rok, Mesic, 1); } }
+        private DateTime? datum;
+        /// <summary>Den měsíce rozpisu: 1. den měsíce, nenastaví-li klient jiný (den zahájení v měsíci zahájení).</summary>
+        public DateTime Datum { get { return datum ?? new DateTime(Rok, Mesic, 1); } set { datum = value; } }
         public DateTime Mesic_stavu { get { return Datum; } }
         public decimal? Cena { get; set; }
         public decimal? CenaReal { get; set; }
@@ -628,7 +630,9 @@ namespace AspeServer.Interface.SharedDTO
         public int TypZobrazeniFP { get; set; }
         public int Rok { get; set; }
         public int Mesic { get; set; }
-        public DateTime Datum { get { return new DateTime(Rok, Mesic, 1); } }
+        private DateTime? datum;
+        /// <summary>Den měsíce rozpisu: 1. den měsíce, nenastaví-li klient jiný (den zahájení v měsíci zahájení).</summary>
+        public DateTime Datum { get { return datum ?? new DateTime(Rok, Mesic, 1); } set { datum = value; } }
         public decimal? Cena { get; set; }
         public decimal? CenaReal { get; set; }
     }

@@ -2,7 +2,6 @@ namespace AspeClient.modulHGM
 {
     using AspeClient.modulCiselniky;
     using AspeClient.modulDMS;
-    using AspeClient.modulRozpocet;
     using AspeClient.modulWorkflow;
     using AspeClient.Tools;
     using C1.Win.C1Command;
@@ -11,10 +10,6 @@ namespace AspeClient.modulHGM
     using System.Data;
     using AspeSdilene;
     using AspeSdilene.Enums;
-    using SdileneCtrls.ClassesCU;
-    using AspeSdilene.Common;
-    using AspeSdilene.Properties;
-    using AspeSdilene.Common.Cells;
     using SdileneCtrls;
     using System.Linq;
     using System.Text;

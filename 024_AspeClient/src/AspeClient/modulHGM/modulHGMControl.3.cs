@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using AspeClient.Controls;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.MenuControl;
@@ -10,11 +9,9 @@ using System.IO;
 using System.Windows.Forms;
 using System.Windows.Input;
 using AspeServer.Interface;
-using AspeServer.Interface.Attributes;
 using AspeServer.Interface.SharedDTO;
 using AspeSdilene;
 using WpfAspeControls.GanttChart;
-using AspeClient.Ciselniky;
 using WpfAspeControls.FinPlan;
 using WpfAspeControls.modulHGM;
 using Cursors = System.Windows.Input.Cursors;
@@ -433,7 +430,7 @@ namespace AspeClient.modulHGM
                         if (tbbc.Tag == null)
                         {
                             //pouziti buttonu jako vytvoreni cinnosti na stejne urovni
-                            if (selectedNodePridat != null && selectedNodePridat.TypUzlu != TYP_UZLU.PKS && !ganttChart.IsGanttReadOnly)
+                            if (selectedNodePridat != null && selectedNodePridat.TypUzlu != AspeSdilene.Enums.TYP_UZLU.PKS && !ganttChart.IsGanttReadOnly)
                             {
                                 NovaCinnostStejneUrovne(selectedNodePridat);
                                 // Focus goes back to the grid so that keyboard editing can

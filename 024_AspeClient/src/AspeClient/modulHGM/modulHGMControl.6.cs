@@ -14,7 +14,6 @@ using WpfAspeControls;
 using Aldemex.Dms.Shared.Enums;
 using WpfAspeControls.modulHGM;
 using WpfAspeControls.Grid;
-using AspeServer.Ciselniky.Perzistence;
 using System.Windows.Threading;
 using DialogResult = System.Windows.Forms.DialogResult;
 using MessageBox = System.Windows.Forms.MessageBox;
@@ -287,7 +286,7 @@ namespace AspeClient.modulHGM
 
             if (results.Data != null)
             {
-                foreach (ErrWarnHGM item in results.Data)
+                foreach (HGMErrWarnControlClass item in results.Data)
                 {
                     // Server results for codes not in the current tree are ignored, because there
                     // is no node to attach them to.

@@ -1,17 +1,7 @@
 using AspeClient.Tools;
 using AspeServer.Interface.SharedDTO;
-using AspeServer.Interface.SharedProxy;
 using AspeSdilene;
-using AspeSdilene.Comunications;
-using AspeSdilene.Controls;
 using AspeSdilene.Enums;
-using AspeSdilene.Models_Wpf;
-using AspeSdilene.Shared;
-using AspeSdilene.Tools.StringUtilities;
-using AspeSdilene.Win.CommonControls.AspeProces;
-using AspeSdilene.Win.CommonControls.CiselnikPreruseni;
-using AspeSdilene.Win.CommonControls.SeznamEmailu;
-using C1.WPF;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,17 +9,10 @@ using System.Windows.Controls.Primitives;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using Aldemex.Dms.Defaults;
 using WpfAspeControls.GanttChart.Detail;
-using AspeSdilene.Win.CommonControls.SeznamTisku;
-using Aldemex.Dms.Interface.Metadata.Models;
-using Aldemex.Dms.Client.FileRepository;
-using Aldemex.Dms.Shared.Extensions.Metadata;
 using WpfAspeControls.FinPlan.FinancniPlan;
 using AspeClient.modulDMS;
-using AspeSdilene.Export;
 using WpfAspeControls.GanttChart;
-using AspeServer.Interface.SharedDTO.FinPlan;
 using AspeClient.modulCiselniky;
 
 namespace AspeClient.modulHGM

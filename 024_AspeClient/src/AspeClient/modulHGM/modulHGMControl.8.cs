@@ -5,12 +5,10 @@ using System.Windows;
 using System.Windows.Forms;
 using WpfAspeControls.FinPlan.FinancniPlan;
 using AspeServer.Interface.SharedDTO;
-using AspeClient.Dialogs;
 using AspeClient.Tools;
 using System.Collections.ObjectModel;
 using AspeClient.Views;
 using AspeClient.modulDMS;
-using AspeClient.modulOBJ;
 using System.Data;
 
 using System.Windows.Input;
@@ -146,13 +144,13 @@ namespace AspeClient.modulHGM
 
             // Clears the dates of every coded row before the parent walk, so that the comparisons
             // against the default DateTime below act as "not set yet" markers.
-            foreach (var row in result.Where(p => !string.IsNullOrEmpty(p.KodRStrom)))
+            foreach (var row in result.Where(p => p.KodRStrom != 0))
             {
                 row.Zahajeni = new DateTime();
                 row.Dokonceni = new DateTime();
             }
 
-            foreach (var row in result.Where(p => !string.IsNullOrEmpty(p.KodRStrom)))
+            foreach (var row in result.Where(p => p.KodRStrom != 0))
             {
                 // Widens each ancestor to cover the row's dates, taking the earliest start and the
                 // latest finish.

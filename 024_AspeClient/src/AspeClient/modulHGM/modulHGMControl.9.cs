@@ -4,10 +4,8 @@ using Microsoft.Win32.SafeHandles;
 using System.Collections.Generic;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.Forms;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using AspeClient.Tools.CiselnikForms;
 using WpfAspeControls.GanttChart;
 using WpfAspeControls.FinPlan.FinancniPlan;
 

@@ -12,13 +12,12 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using AspeClient;
 using AspeClient.modulCiselniky;
-using AspeClient.modulRozpocet;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeServer.Interface.SharedDTO;
 using C1.Win.C1Command;
 using WpfAspeControls.FinPlan.FinancniPlan;
-using modulHGM.ExportExcel;
+using modulJALDENOR.ExportExcel;
 using modulHGM.Properties;
 
 namespace AspeClient.modulHGM

@@ -1,5 +1,4 @@
 using AspeServer;
-using AspeSdilene.funkceObjekty;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -17,6 +17,12 @@ namespace modulHGM.Properties
             }
         }
 
+        /// <summary>Značka vybrané volby v nabídce (zaokrouhlení finančního plánu).</summary>
+        internal static System.Drawing.Bitmap ok1
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ok1"); }
+        }
+
         internal static System.Drawing.Bitmap ShowOutOfDate
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ShowOutOfDate"); }
