@@ -42,6 +42,14 @@ namespace AspeServer.Interface
         public int     Delka { get; set; }
         public decimal Procent_Hotovo { get; set; }
         public byte[] Razitko { get; set; }
+        /// <summary>Kód potřeby, jak ho klient páruje s uzly (Node.KodPotreby); nové potřeby mají záporný.</summary>
+        public int Id { get { return Kod; } set { Kod = value; } }
+        /// <summary>Čeho je potřeba: činnosti (Cinnost), položky; null = dosud nepřiřazená.</summary>
+        public AspeSdilene.Enums.TYP_UZLU? TypUzlu { get; set; }
+        /// <summary>Kód činnosti TM, u které potřeba je (K_tm_cinnost).</summary>
+        public int S_Cin { get { return K_tm_cinnost; } set { K_tm_cinnost = value; } }
+        /// <summary>Kód položky, u které potřeba je (0 = přímo u činnosti).</summary>
+        public int S_Pol { get; set; }
         /// <summary>
         /// Never null despite the nullable type: true only when absolutni is set, otherwise false.
         /// </summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.ComponentModel;
 using WpfAspeControls;
+using DecimalEx = AspeServer.Interface.SharedDTO.DecimalEx;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 

@@ -10,7 +10,6 @@ using WpfAspeControls.GanttChart;
 using Aspose.Cells;
 using WpfAspeControls;
 using AspeClient.Tools;
-using AspeServer.DataAccess;
 using System.Data;
 using WpfAspeControls.ModulTechnologickyModel;
 using WpfAspeControls.ModulTechnologickyModel.DataClasses;
@@ -18,8 +17,8 @@ using AspeClient;
 using AspeSdilene.Enums;
 using System.Xml.Linq;
 using AspeServer.Interface.SharedDTO;
+using AspeServer.Interface;
 using System.Windows.Threading;
-using AspeSdilene.Tools;
 
 namespace modulTechnologickyModel
 {

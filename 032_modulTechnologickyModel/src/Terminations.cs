@@ -1,4 +1,3 @@
-using AldemexCiselnikySeznamy;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WpfAspeControls;
+using DecimalEx = AspeServer.Interface.SharedDTO.DecimalEx;
 using WpfAspeControls.GanttChart;
 
 namespace modulTechnologickyModel

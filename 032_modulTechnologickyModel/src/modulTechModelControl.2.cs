@@ -5,17 +5,10 @@ using System.Linq;
 using System.Windows;
 using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
-using AspeClient.Tools.Dialogs;
-using AspeClient.Tools.Mistnosti;
 using modulTechnologickyModel.Properties;
 using WpfAspeControls.GanttChart;
-using ihelp = AspeServer.Interface.IBuildLib.IHelp;
 using AspeSdilene.Enums;
 using AspeSdilene;
-using AspeClient.Tools.ServerObjekty;
-using modulCiselniky.zaklCiselniky.ZboziOC;
-using modulCiselniky.zaklCiselniky;
-using modulCiselniky.Dialogy;
 
 namespace modulTechnologickyModel
 {

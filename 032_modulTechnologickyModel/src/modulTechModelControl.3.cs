@@ -15,9 +15,6 @@ using WpfAspeControls.GanttChart;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using DocType = AspeServer.Interface.SharedDTO.DocType;
-using AspeServer.Interface.Enums;
-using PojistovaSdileneInterface;
 namespace modulTechnologickyModel
 {
     public partial class modulTechModelControl : AspeControl, IAspeModul
@@ -35,7 +32,7 @@ namespace modulTechnologickyModel
             Settings = Settings ?? TM_SettingsBo.CreateSettings(@var.NactiDataTMSettings((AktualniVarianta as IRstrom).KodVety));
             var ciselnikPreruseni = dataGantt.Tables[4].AsEnumerable().Select(
                 p =>
-                    new Ciselnik_Preruseni_Det_Dto()
+                    new AspeServer.Interface.SharedDTO.Ciselnik_Preruseni_Det_Dto()
                     {
                         Kod = p.Field<int>("Kod"),
                         Aktivni = p.Field<bool>("Aktivni"),
@@ -237,7 +234,7 @@ namespace modulTechnologickyModel
                                 // entirely rather than added half-filled.
                                 if (ciselnikPreruseni.Any((p) => p.Kod == prerCin.Field<int>("k_preruseni")))
                                 {
-                                    Ciselnik_Preruseni_Det_Dto cPreruseni = ciselnikPreruseni.First((p) => p.Kod == prerCin.Field<int>("k_preruseni"));
+                                    var cPreruseni = ciselnikPreruseni.First((p) => p.Kod == prerCin.Field<int>("k_preruseni"));
                                     preruseni.KodVazba = prerCin.Field<int>("kod");
                                     preruseni.KodCiselnik = cPreruseni.Kod;
                                     preruseni.Typ = cPreruseni.Typ ? Typ_Preruseni.Ciselnik : Typ_Preruseni.Vazba;
@@ -297,7 +294,7 @@ namespace modulTechnologickyModel
                         Termination preruseni = new Termination();
                         if(ciselnikPreruseni.Any((p) => p.Kod == prerCin.Field<int>("k_preruseni")))
                         {
-                            Ciselnik_Preruseni_Det_Dto cPreruseni = ciselnikPreruseni.First((p) => p.Kod == prerCin.Field<int>("k_preruseni"));
+                            var cPreruseni = ciselnikPreruseni.First((p) => p.Kod == prerCin.Field<int>("k_preruseni"));
                             preruseni.KodVazba = prerCin.Field<int>("kod");
                             preruseni.KodCiselnik = cPreruseni.Kod;
                             preruseni.Typ = cPreruseni.Typ ? Typ_Preruseni.Ciselnik : Typ_Preruseni.Vazba;

@@ -9,9 +9,6 @@ using AspeClient;
 using AspeClient.Tools;
 using AspeServer.Interface.SharedDTO;
 using C1.Win.C1Command;
-using DataPrvkyLib;
-using modulCiselniky;
-using Stage = AspeServer.Interface.SharedDTO.Ciselnik_Rozpis_Det_Dto;
 using MenuItem = System.Windows.Controls.MenuItem;
 using MessageBox = System.Windows.Forms.MessageBox;
 using System.Xml.Serialization;
@@ -19,7 +16,6 @@ using Microsoft.Win32;
 using WpfAspeControls.ModulTechnologickyModel;
 using WpfAspeControls.ModulTechnologickyModel.DataClasses;
 using WpfAspeControls.GanttChart;
-using AspeClient.Definice;
 using System.Xml.Linq;
 using AspeSdilene;
 using AspeSdilene.Enums;
@@ -235,7 +231,7 @@ namespace modulTechnologickyModel
                     data.Zahajeni = (sender as Node).Start;
                     data.Absolutni = (sender as Node).TypPozice;
                     data.Procent_Hotovo = (sender as Node).Hotovo;
-                    data.Index = (sender as Node).Index;
+                    data.Index = (sender as Node).Index.ToString();
 
                     WinNovaPotreba wpot = new WinNovaPotreba(var, (sender as Node).Kod, data, sender as Node);
                     wpot.MinOdstupChanged = wpot.MinOdstupChanged + Item_MinOdstupChanged;
@@ -475,7 +471,7 @@ namespace modulTechnologickyModel
             // is cleared either way.
             if (_saveRequired)
             {
-                if (System.Windows.MessageBox.Show("Finanční plán změněn, chcete uložit data?", StringResource.GetString("strASPE"), System.Windows.MessageBoxButton.YesNoCancel) == System.Windows.MessageBoxResult.Yes)
+                if (System.Windows.MessageBox.Show("Finanční plán změněn, chcete uložit data?", AspeClient.StringResource.GetString("strASPE"), System.Windows.MessageBoxButton.YesNoCancel) == System.Windows.MessageBoxResult.Yes)
                 {
                     UlozFP();
                 }

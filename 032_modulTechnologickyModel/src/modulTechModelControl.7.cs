@@ -7,6 +7,7 @@ using AspeServer.Interface;
 using System.Collections.ObjectModel;
 using AspeServer.Interface.SharedDTO;
 using WpfAspeControls.ModulTechnologickyModel;
+using WpfAspeControls.FinPlan.FinancniPlan;
 
 namespace modulTechnologickyModel
 {
@@ -121,7 +122,7 @@ namespace modulTechnologickyModel
 		/// <summary>
 		/// dostane prázdné pole
 		/// </summary>
-		public static Dictionary<DateTime, DecimalEx> PrazdnyRozpocet(DateTime zahajeni, DateTime dokonceni)
+		public Dictionary<DateTime, DecimalEx> PrazdnyRozpocet(DateTime zahajeni, DateTime dokonceni)
 		{
 			var rozpocet = new Dictionary<DateTime, DecimalEx>();
 			var dt1 = zahajeni;

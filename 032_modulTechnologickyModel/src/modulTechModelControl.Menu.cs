@@ -4,29 +4,23 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using AldemexServer.Interface.Varianta;
-using AldemexClient.Tools;
+using AspeClient.Tools;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Image = System.Drawing.Image;
 using Rectangle = System.Drawing.Rectangle;
 using System.Drawing.Printing;
-using AldemexServer.Interface.SharedDTO;
-using AldemexServer.Interface;
+using AspeServer.Interface.SharedDTO;
+using AspeServer.Interface;
 using WpfAspeControls.GanttChart;
-using IAldemexServer;
-using AldemexServer.ExceptionFilters;
-using AldemexServer.Transfer;
 using WpfAspeControls.ModulTechnologickyModel;
 using WpfAspeControls.ModulTechnologickyModel.DataClasses;
-using AldemexServer.Interface.DataSource;
-using wpfAldemexControls;
-using WpfAspeControls.WPF;
-using AldemexSdilene.Enums;
+using WpfAspeControls;
+using AspeSdilene.Enums;
 
 namespace modulTechnologickyModel
 {
-     public partial class modulTechModelControl : AldemexControl, IAldemexModul
+     public partial class modulTechModelControl : AspeControl, IAspeModul
      {
          #region Menu
 
@@ -109,7 +103,7 @@ namespace modulTechnologickyModel
                                                        {
                                                             // The stored activity is loaded with the parent's
                                                             // Kod, or with null for a node at the top level.
-                                                            WinNovaCinnost cinnostWin = new WinNovaCinnost(var.VratCinnost(callNoud.Kod, callNoud.Parent == null ? (int?)null : callNoud.Parent.Kod), var, callNoud);
+                                                            WinNovaCinnost cinnostWin = new WinNovaCinnost(var.VratCinnost(callNoud.Kod, callNoud.Parent == null ? (int?)null : callNoud.Parent.Kod, false), var, callNoud);
                                                             cinnostWin.MinOdstupChanged += Item_MinOdstupChanged;
 
                                                             // Progress (Hotovo) cannot be edited in the dialog
@@ -273,7 +267,7 @@ namespace modulTechnologickyModel
                                                                  // from the chart node alone.
                                                                  if (callNoud.Kod > 0)
                                                                       {
-                                                                           WinNovaCinnost cinnostWin = new WinNovaCinnost(var.VratCinnost(callNoud.Kod, callNoud.Parent == null ? (int?)null : callNoud.Parent.Kod), var, callNoud);
+                                                                           WinNovaCinnost cinnostWin = new WinNovaCinnost(var.VratCinnost(callNoud.Kod, callNoud.Parent == null ? (int?)null : callNoud.Parent.Kod, false), var, callNoud);
                                                                            cinnostWin.MinOdstupChanged += Item_MinOdstupChanged;
                                                                            if (callNoud.HasChildren)
                                                                                 cinnostWin.SetHotovoEnable(false);

@@ -8,26 +8,20 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using Aspose.Cells;
-using AspeCommonCells;
-using AspeClient.SdileneCtrls.CellsCtrls;
 using AspeClient.SdileneCtrls.MenuControl;
-using AspeClient.Resources;
 using System.Windows.Forms.Integration;
 using System.Windows;
-using AspeServer.Interface.Cells;
 using AspeSdilene.Enums;
 using WpfAspeControls.ModulTechnologickyModel;
 using WpfAspeControls.ModulTechnologickyModel.DataClasses;
 using CinnostDataClass = WpfAspeControls.ModulTechnologickyModel.DataClasses.CinnostDataClass;
 using C1.Win.C1Command;
 using WpfAspeControls.GanttChart;
-using AspeClient.Tools.Gts;
 using System.Xml.Serialization;
 using System.Xml.Linq;
 using System.Windows.Input;
 using WpfAspeControls.FinPlan.FinancniPlan;
 using WpfAspeControls.FinPlan;
-using AspeVypocty;
 using AspeServer.Interface.SharedDTO;
 
 namespace modulTechnologickyModel{

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Linq.Expressions;
 using System.Security.RightsManagement;
 using WpfAspeControls.FinPlan.FinancniPlan;
-using AspeServer.Interface.SharedDTO.Common;
 using WpfAspeControls.FinPlan;
 using System.Windows.Threading;
 using System.Data.SqlClient;

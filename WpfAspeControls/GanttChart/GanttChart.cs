@@ -36,7 +36,7 @@ namespace WpfAspeControls.GanttChart
         public event GanttGridContextMenuOpeningHandler GanttGridContextMenuOpening;
         public event GanttDetailOpenHandler GanttDetailOpen;
         public event EventHandler BackUpChange;
-        public event KeyEventHandler GanttChartKeyDown;
+        public event Action<object, KeyEventArgs> GanttChartKeyDown;
 
         private readonly System.Windows.Controls.Grid rozlozeni = new System.Windows.Controls.Grid();
         private readonly ColumnDefinition sloupecMrizky = new ColumnDefinition { Width = new GridLength(400) };

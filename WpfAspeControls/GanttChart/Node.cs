@@ -41,7 +41,8 @@ namespace WpfAspeControls.GanttChart
         public string Znacka { get; set; }
         public string Nazev { get; set; }
         public string PKV { get; set; }
-        public object Razitko { get; set; }
+        /// <summary>Razítko věty uzlu (kontrola souběžné změny při uložení a mazání).</summary>
+        public byte[] Razitko { get; set; }
         public Node Parent { get; set; }
         public ObservableCollection<Node> Childs { get; set; } = new ObservableCollection<Node>();
         public List<Dependency> Dependencis { get; set; }
@@ -97,25 +98,35 @@ namespace WpfAspeControls.GanttChart
         public DateTime Start
         {
             get { return start; }
-            set { RaisePropertyChanging("Start"); start = value; RaisePropertyChanged("Start"); }
+            set { RaisePropertyChanging("Start"); start = value; trvani = null; RaisePropertyChanged("Start"); }
         }
         public DateTime End
         {
             get { return end; }
-            set { RaisePropertyChanging("End"); end = value; RaisePropertyChanged("End"); }
+            set { RaisePropertyChanging("End"); end = value; trvani = null; RaisePropertyChanged("End"); }
         }
 
-        /// <summary>Trvání v pracovních dnech od zahájení do dokončení (obojí včetně), bez přerušení uzlu.</summary>
+        private int? trvani;
+        /// <summary>
+        /// Trvání v pracovních dnech od zahájení do dokončení (obojí včetně), bez přerušení uzlu. Načtené trvání (TM čte délku
+        /// činnosti z databáze dřív, než z ní spočte dokončení) platí, dokud se nezmění zahájení nebo dokončení.
+        /// </summary>
         public int Duration
         {
-            get { return GanttCalendar.GetDuration(Start, End, Terminations); }
+            get { return trvani ?? GanttCalendar.GetDuration(Start, End, Terminations); }
+            set { trvani = value; }
         }
 
         public bool HasChildren { get { return Childs != null && Childs.Count > 0; } }
         /// <summary>Má podřízené uzly, které jsou ve finančním plánu (ne potřeby).</summary>
         public bool HasChildrenFinPlan { get { return Childs != null && Childs.Any(p => !p.IsPotreba); } }
-        public bool HasPotreby { get { return Childs != null && Childs.Any(p => p.IsPotreba); } }
-        public bool HasPolozky { get { return KodPotreby != null && KodPotreby.Count > 0; } }
+        private bool? maPotreby, maPolozky;
+        /// <summary>Má potřeby (podřízené uzly potřeb; TM ho nastaví z počtu potřeb v databázi, dřív než je načte).</summary>
+        public bool HasPotreby { get { return maPotreby ?? (Childs != null && Childs.Any(p => p.IsPotreba)); } set { maPotreby = value; } }
+        /// <summary>Má položky (kódy potřeb uzlu; TM ho nastaví z počtu položek v databázi).</summary>
+        public bool HasPolozky { get { return maPolozky ?? (KodPotreby != null && KodPotreby.Count > 0); } set { maPolozky = value; } }
+        /// <summary>Označení uzlu v grafu (TM: milník označený červeně).</summary>
+        public CheckedEnum IsChecked { get; set; }
         public bool IsMilestone { get { return TypUzlu == TYP_UZLU.Milnik; } }
         public bool IsNotMilestone { get { return !IsMilestone; } }
         public bool IsCinnost { get { return TypUzlu == TYP_UZLU.Cinnost || TypUzlu == TYP_UZLU.HMG_Cinnost; } }

@@ -91,4 +91,11 @@ namespace WpfAspeControls.GanttChart
     {
         public double WidthGrid { get; set; }
     }
+
+    /// <summary>Označení uzlu v grafu (Node.IsChecked): žádné, nebo červeně.</summary>
+    public enum CheckedEnum
+    {
+        Nic = 0,
+        Cervena = 1
+    }
 }

@@ -86,6 +86,62 @@ namespace WpfAspeControls.ModulTechnologickyModel
         public void SetVazbySelected() { zalozka = 2; }
     }
 
+    /// <summary>
+    /// Okno potřeby TM (ze serveru, IVarianta.VratPotrebuTM): DataContext je <see cref="PotrebaDataClass"/> naplněná z detailu
+    /// potřeby; volající (graf) doplní přerušení, vazby a PKV uzlu. Změnu nejmenšího odstupu vazby ohlásí <see cref="MinOdstupChanged"/>.
+    /// </summary>
+    public class WinNovaPotreba : Window
+    {
+        public WinNovaPotreba(IVarianta varianta, int kodPotreby, PotrebaTM_Det_Dto data, Node uzel)
+        {
+            Title = "Potřeba" + (data == null ? "" : " – " + data.Znacka);
+            Width = 520; Height = 420;
+            Varianta = varianta;
+            KodPotreby = kodPotreby;
+            Detail = data;
+            Uzel = uzel;
+            PotrebaDataClass dc = new PotrebaDataClass { Kod = kodPotreby, TypUzlu = AspeSdilene.Enums.TYP_UZLU.Potreba };
+            if (data != null)
+            {
+                dc.K_tm_cinnost = data.K_tm_cinnost;
+                dc.Znacka = data.Znacka;
+                dc.Nazev = data.Nazev;
+                dc.DZ = data.DZ;
+                dc.K_typ_PKV = data.K_typ_PKV;
+                dc.K_mj = data.K_mj;
+                dc.Mnozstvi = data.Mnozstvi;
+                dc.Produktivita = data.Produktivita;
+                dc.JNC = data.JNC;
+                dc.NC_Plan = data.NC_Plan;
+                dc.Zahajeni = data.Zahajeni;
+                dc.Delka = data.Delka;
+                dc.Procent_Hotovo = data.Procent_Hotovo;
+                dc.Absolutni = data.Absolutni;
+                dc.Razitko = data.Razitko;
+            }
+            DataContext = dc;
+        }
+
+        public IVarianta Varianta { get; }
+        public int KodPotreby { get; }
+        public PotrebaTM_Det_Dto Detail { get; }
+        public Node Uzel { get; }
+        /// <summary>Okno plní graf (ne uživatel).</summary>
+        public bool ZGanttu { get; set; }
+        public List<Termination> Terminations { get; set; }
+        public List<Dependency> Dependencies { get; set; }
+        public string PKV { get; set; }
+        /// <summary>Obsluha změny nejmenšího odstupu vazby (volající ji skládá, proto ne událost).</summary>
+        public MinOdstupChangedHandler MinOdstupChanged;
+
+        /// <summary>Ohlásí změnu nejmenšího odstupu vazby.</summary>
+        public void ZmenOdstup(Grid.ConfigClasses.VazbyTM vazba, int odstup)
+        {
+            vazba.Min_Odstup = odstup;
+            MinOdstupChanged?.Invoke(vazba, new PropertyChangedEventArgs("Min_Odstup"), Uzel);
+        }
+    }
+
     /// <summary>Nové jednorázové přerušení činnosti: značka, název, zahájení a délka ve dnech.</summary>
     public class WinNovePreruseni : Window
     {
@@ -129,5 +185,33 @@ namespace WpfAspeControls.ModulTechnologickyModel.Verze.BussinesObjects
     {
         public TM_Verze_Bo(IVarianta varianta) { Varianta = varianta; }
         public IVarianta Varianta { get; }
+    }
+}
+
+namespace WpfAspeControls.ModulTechnologickyModel
+{
+    /// <summary>
+    /// Nastavení TM varianty, jak je čte modul (usp_tm_settings přes IVarianta.NactiDataTMSettings): číslování činností,
+    /// zaokrouhlení finančního plánu a zobrazovaná úroveň (1 = jen činnosti, bez potřeb).
+    /// </summary>
+    public class TM_SettingsBo
+    {
+        public static TM_SettingsBo CreateSettings(TM_Settings dto)
+        {
+            TM_SettingsBo bo = new TM_SettingsBo();
+            if (dto != null)
+            {
+                bo.KVarianta = dto.KVarianta;
+                bo.AutoCislovani = dto.AutoCislovani;
+                bo.TypZaokrouhleniFP = dto.TypZaokrouhleniFP;
+                bo.TypZobrazovanaUroven = dto.TypZobrazovanaUroven;
+            }
+            return bo;
+        }
+
+        public int KVarianta { get; set; }
+        public bool? AutoCislovani { get; set; }
+        public int TypZaokrouhleniFP { get; set; }
+        public int? TypZobrazovanaUroven { get; set; }
     }
 }

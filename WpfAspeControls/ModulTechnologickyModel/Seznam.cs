@@ -41,15 +41,17 @@ namespace WpfAspeControls.ModulTechnologickyModel
     public class CerpaniTM : UserControl
     {
         public string Protokol { get; set; }
-        public void UlozProtokol()
+        /// <summary>Uloží protokol; false, když se uložit nepodařilo (volající pak stránku neopustí).</summary>
+        public bool UlozProtokol()
         {
-            if (string.IsNullOrEmpty(Protokol)) return;
+            if (string.IsNullOrEmpty(Protokol)) return true;
             try
             {
                 System.IO.File.AppendAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "CerpaniTM.log"), Protokol);
                 Protokol = null;
+                return true;
             }
-            catch (System.IO.IOException) { }
+            catch (System.IO.IOException) { return false; }
         }
     }
 }

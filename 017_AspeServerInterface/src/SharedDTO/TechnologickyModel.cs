@@ -91,6 +91,12 @@ namespace AspeServer.Interface.SharedDTO
         public bool Sablona { get; set; }
         public byte[] Razitko { get; set; }
         public byte[] RazitkoUloz { get; set; }
+
+        /// <summary>Kopie položky číselníku (úprava přerušení uzlu nemění položku, ze které vyšla).</summary>
+        public Ciselnik_Preruseni_Det_Dto Copy()
+        {
+            return (Ciselnik_Preruseni_Det_Dto)MemberwiseClone();
+        }
     }
 
     [Serializable]

@@ -64,7 +64,7 @@ namespace modulTechnologickyModel.ImportMSProject
             if (_result.Success)
             {
                 
-                _ganttChart.SetData(_result.GanttCollection, new List<Ciselnik_Preruseni_Det_Dto>());
+                _ganttChart.SetData(_result.GanttCollection, new List<AspeServer.Interface.SharedDTO.Ciselnik_Preruseni_Det_Dto>());
                 _ganttChart.GridDefdata.MinID = _ganttChartMinID;
             }
             else
