@@ -17,6 +17,12 @@ namespace modulTechnologickyModel.Properties
             }
         }
 
+        /// <summary>Značka vybrané volby v nabídce (zobrazení finančního plánu).</summary>
+        internal static System.Drawing.Bitmap ok11
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ok11"); }
+        }
+
         internal static System.Drawing.Bitmap cenaNC
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("cenaNC"); }
