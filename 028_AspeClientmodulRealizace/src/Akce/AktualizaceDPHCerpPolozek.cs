@@ -1,4 +1,4 @@
-using System; using System.Windows.Forms; using System.Drawing; using System.Data; using System.Collections; using System.Collections.Generic; using AspeClient.SdileneCtrls; using AspeSdilene.Enums; using AspeServer.Interface; using AspeSdilene.Enity; using AspeClient.modulAspe;
+using System; using System.Windows.Forms; using System.Drawing; using System.Data; using System.Collections; using System.Collections.Generic; using AspeClient.SdileneCtrls; using AspeSdilene.Enums; using AspeServer.Interface; using AspeClient.modulAspe;
 namespace AspeClient.modulRealizace.Akce {
 public class AktualizaceDPHCerpPolozek : AspeClient.Tools.AspeBaseForm {
 IVarianta varianta;

@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.modulRozpocet.Controls;
 using AspeClient.modulRealizace.Controls;
 using C1.Win.C1FlexGrid;
 using Aldemex.Dms.Shared;

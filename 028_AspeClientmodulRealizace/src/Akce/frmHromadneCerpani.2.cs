@@ -4,7 +4,6 @@ using System.Data;
 
 using AspeClient.modulAspe;
 
-using BasicFunction = AspeClient.Tools.BasicFunction;
 using AspeServer.Interface ;
 using AspeSdilene.Enums;
 using AspeClient.Tools;

@@ -19,8 +19,6 @@ using AspeClient.SdileneCtrls.Progress;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.modulRozpocet.Akce.Inicializace;
-using AspeClient.modulRozpocet.Controls.DsDavky;
 using ICSharpCode.SharpZipLib.Zip;
 using AspeClient.modulDMS;
 using Aldemex.Dms.Shared;

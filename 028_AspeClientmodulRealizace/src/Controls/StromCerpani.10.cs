@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using AspeClient.modulAspe.Komponenty;
 using AspeServer;
 using AspeSdilene.Enums;
-using Aldemex.Dms.Shared.WorkFlowNew;
 using AspeClient.Tools;
 
 using System.Text;

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeClient.modulRozpocet.Soupis;
-using AspeClient.modulRozpocet.Sdruzene_polozky;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 using AspeClient.Rozpocet.ucUdaje;
 
 namespace AspeClient.modulRealizace.Controls

@@ -15,7 +15,6 @@ using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using C1.Win.C1FlexGrid;
 
 using Aldemex.Dms.Shared.Enums;
-using Aldemex.Dms.Shared.Misc;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using AspeClient.modulDMS;
 using AspeClient.modulDMS.Resources;

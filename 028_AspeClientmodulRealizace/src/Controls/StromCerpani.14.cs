@@ -16,7 +16,7 @@ namespace AspeClient.modulRealizace.Controls
     {
         #region STATIC MEMBERS
         private static Color cPRcer = Color.Black;
-        private static Color cPRobyc = SdileneCtrls.Barvy.PRObycejna;
+        private static Color cPRobyc = QuareNia.SdileneCtrls.Barvy.PRObycejna;
         #endregion
         #region EVENT HANDLERS
 

@@ -2,19 +2,18 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using AspeSdilene.Enums;
-using Aldemex.Dms.Shared.Dtos;
 using Aldemex.Dms.Shared.Enums;
 using C1.Win.C1Command;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 using AspeClient.modulRealizace;
 
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using AspeClient.Properties;
 
 namespace AspeClient.modulRealizace.Controls

@@ -9,8 +9,6 @@ using AspeClient.modulAspe.Komponenty;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.MR;
 using AspeSdilene.Enums;
-using Aldemex.Dms.Shared.Interfaces;
-using Aldemex.Dms.Shared.Base;
  
 
 

@@ -3,7 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.Komponenty;
 using AspeServer.Interface;

@@ -29,7 +29,6 @@ using C1.Win.C1Command;
 using AspeClient.modulWorkflow;
 using AspeClient.modulAspe.Komponenty;
 
-using modulRozpocetTest = AspeClient.Tools.modulRozpocet;
 
 namespace AspeClient.modulRealizace.Controls
 {

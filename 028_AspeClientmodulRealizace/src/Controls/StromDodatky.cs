@@ -11,7 +11,7 @@ namespace AspeClient.modulRealizace.Controls
 	using System.Data;
 	using AspeClient;
 	using AspeClient.Tools;
-	using AspeClient.Tools.ToolBarInterpret;
+	using static AspeClient.Tools.ToolBarInterpret;
 	using AspeClient.modulRealizace.Dodatky;
 	using Aldemex.Dms.Shared;
 	using AspeServer.Interface;
@@ -27,9 +27,9 @@ namespace AspeClient.modulRealizace.Controls
 
 		#region static data
 		public static string _UzelNepouzity = "×";
-		private static Color cPRzd = AspeClient.SdileneCtrls.Barvy.PRZalozenaDodatkem;
-		private static Color cPRdod = AspeClient.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
-		private static Color cPRobyc = AspeClient.SdileneCtrls.Barvy.PRObycejna;
+		private static Color cPRzd = QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem;
+		private static Color cPRdod = QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
+		private static Color cPRobyc = QuareNia.SdileneCtrls.Barvy.PRObycejna;
 
 		private static Color cDef = Control.DefaultForeColor;
 		#endregion

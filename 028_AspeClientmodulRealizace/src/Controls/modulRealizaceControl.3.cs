@@ -20,7 +20,7 @@ using AspeClient.modulWorkflow;
 using System.Data.OleDb;
 using AspeClient.modulDMS;
 
-using AspeClient.Tools.Tisk;
+using static AspeClient.Tools.Tisk;
 
 using ToolBarButton = AspeClient.Tools.ToolBarButton;
 

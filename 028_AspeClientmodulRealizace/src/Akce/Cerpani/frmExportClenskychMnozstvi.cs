@@ -7,7 +7,6 @@ using Crownwood.Magic.Controls;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;
-using c=AspeClient.Tools.Constants;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls;

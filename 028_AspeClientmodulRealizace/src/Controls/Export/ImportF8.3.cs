@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using C1.Win.C1FlexGrid;
 using AspeClient.modulCiselniky;
-using Aldemex.Dms.Shared.Ciselniky;
 using AspeClient.Tools;
 
 namespace AspeClient.modulRealizace.Controls.Export

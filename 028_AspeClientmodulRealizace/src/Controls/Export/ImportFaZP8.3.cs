@@ -11,11 +11,8 @@ using C1.Win.C1FlexGrid;
 using System.Data.SqlTypes;
 using AspeClient.modulWorkflow;
 using C1.Win.C1TrueDBGrid;
-using Aldemex.Dms.DmsClient;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
-using Aldemex.Dms.Shared.ServiceModels;
-using Aldemex.Dms.Shared.StorageItems;
 using Aldemex.Dms.Shared.Enums;
 using AspeSdilene.Enums;
 

@@ -17,7 +17,6 @@ using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using ICSharpCode.SharpZipLib.Zip;
 using Aldemex.Dms.Shared.Enums;
-using Aldemex.Dms.Shared.Classes.Komunikace;
 
 namespace AspeClient.modulRealizace.Controls.Export
 {

@@ -9,14 +9,12 @@ using System.Linq;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.modulRozpocet.Controls;
-using AspeClient.modulRozpocet.Dialogs;
 using AspeServer.Interface;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Windows.Forms.VisualStyles;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 
 namespace AspeClient.modulRealizace.Controls.Export
 {

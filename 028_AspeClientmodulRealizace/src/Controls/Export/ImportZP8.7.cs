@@ -19,8 +19,6 @@ using Microsoft.Win32;
 using AspeShared;
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.modulRozpocet.pgs;
-using AspeClient.modulRozpocet.Controls;
 using AspeClient.modulAspe;
 using Aldemex.Dms.Shared;
 using AspeClient.modulCiselniky;
@@ -30,7 +28,7 @@ using AspeClient.modulRealizace.Controls;
 using C1.Win.C1FlexGrid;
 using Crownwood.Magic.Controls;
 using AspeSdilene.Enums;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using AspeServer.Interface;
 
 

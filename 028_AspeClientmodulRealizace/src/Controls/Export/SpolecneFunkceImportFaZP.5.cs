@@ -9,10 +9,8 @@ using AspeSdilene.Enums;
 using System.Linq;
 using C1.Win.C1FlexGrid;
 using Crownwood.Magic.Menus;
-using ActionMessage = modulAspe.ActionMessage;
 using GemBox.Spreadsheet.WinFormsUtilities;
 using System.Xml;
-using Aldemex.Dms.Shared.Structures;
 using System.Data.Common;
 using GemBox.Spreadsheet;
 

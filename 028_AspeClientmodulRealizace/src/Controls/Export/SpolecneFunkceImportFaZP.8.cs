@@ -16,7 +16,7 @@ using AspeShared.Dodatky;
 using AspeClient;
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 
 
 using AspeClient.modulRealizace;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AspeClient.modulCiselniky.pgs;
 using AspeClient.modulAspe;
 using C1.Win.C1FlexGrid;
-using AspeClient.modulRozpocet.AmiService;
 using Comm = AspeClient.modulRealizace.Komunikace.Commands;
 using System.Runtime.Remoting.Contexts;
 using AspeServer.Interface;
@@ -15,9 +14,6 @@ using C1.Win.C1Command;
 using AspeSdilene.Enums;
 using AspeServer;
 using AspeClient.SdileneCtrls;
-using Aldemex.Dms.Shared.Types;
-using Aldemex.Dms.Shared.Services;
-using Aldemex.Dms.Shared.Circulation;
 using AspeClient.modulCiselniky;
 
 

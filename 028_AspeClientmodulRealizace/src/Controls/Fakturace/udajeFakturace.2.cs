@@ -13,7 +13,7 @@ using ICSharpCode.SharpZipLib;
 using AspeClient.SdileneCtrls.C1Ex;
 using AspeClient.Tools;
 using AspeShared.Fakturace;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeClient.modulDMS;
-using AspeClient.modulRozpocet;
+using AspeClient.Rozpocet;
 using AspeClient.modulWorkflow;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;

@@ -8,7 +8,6 @@ using AspeClient.Tools;
 using AspeSdilene; 
 using AspeServer.Interface;
 using AspeShared.Fakturace;
-using Aldemex.Dms.Shared.Interface;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {	

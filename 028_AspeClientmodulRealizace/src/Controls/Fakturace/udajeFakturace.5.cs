@@ -11,15 +11,13 @@ using AspeClient.SdileneCtrls.TextBoxs;
 
 using System.Web.Services.Protocols;
 using C1.Win.C1FlexGrid;
-using AspeClient.modulRozpocet;
-using Aldemex.Dms.Shared.Objects;
+using AspeClient.Rozpocet;
 
 using AspeClient.modulWorkflow;
 using AspeSdilene;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
 {
-    using SystemConst = SystemConstants;
     using C1.Win.C1Input;
     using AspeClient.modulAspe;
     using AspeServer;

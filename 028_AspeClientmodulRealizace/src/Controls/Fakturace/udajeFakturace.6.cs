@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeSdilene;
 using C1.Win.C1FlexGrid;
-using ucAspePanel = AspeClient.Komponenty.ucAspePanel;
-using ucAspeTextBoxNum = AspeClient.Komponenty.ucAspeTextBoxNum;
 
 namespace AspeClient.modulRealizace.Controls.Fakturace {
 	public partial class udajeFakturace : ProVypocetFA {

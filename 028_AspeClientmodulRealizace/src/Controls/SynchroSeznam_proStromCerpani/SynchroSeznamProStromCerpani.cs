@@ -1015,7 +1015,7 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                                         {
                                             dataGridView1.Rows[r].Cells[j].Style.BackColor = System.Drawing.Color.White;
                                             dataGridView1.Rows[r].Cells[j].Style.Font = hlavni.strom.Font;
-                                            dataGridView1.Rows[r].Cells[j].Style.ForeColor = AspeClient.SdileneCtrls.Barvy.PRObycejna;
+                                            dataGridView1.Rows[r].Cells[j].Style.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                                         }
                                 }
                         }
@@ -2258,7 +2258,7 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                     uzel2.TypDatUzlu = TYP_UZLU.pol15;
                     uzel2.kod = (int)rr[0]["kod"];
                     uzel2.boolNacteno = false;
-                    uzel.ForeColor = AspeClient.SdileneCtrls.Barvy.PRObycejna;
+                    uzel.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                 }
             }
         }

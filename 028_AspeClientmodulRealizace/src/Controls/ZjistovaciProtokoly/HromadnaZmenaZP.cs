@@ -13,7 +13,6 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.TabControls;
 using System.Resources;
 using AspeServer.Interface;
-using Aldemex.Dms.Shared.Dto;
 using System.Data;
 using AspeClient.modulAspe;
 using System.Configuration;

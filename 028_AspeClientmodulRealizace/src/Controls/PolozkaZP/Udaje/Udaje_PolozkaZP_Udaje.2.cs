@@ -7,7 +7,6 @@ using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeServer.Interface;
 using System.Data;
-using Aldemex.Dms.Shared.Constants;
 using Aldemex.Dms.Shared;
 using AspeShared.Dodatky;
 

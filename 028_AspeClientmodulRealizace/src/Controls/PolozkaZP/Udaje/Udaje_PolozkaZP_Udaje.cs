@@ -15,7 +15,6 @@ using System.Data;
 
 
 using Aldemex.Dms.Shared;
-using Aldemex.Dms.Shared.Interface;
 using AspeServer.Interface;
 using System.Drawing.Drawing2D;
 using System.Reflection.Emit;

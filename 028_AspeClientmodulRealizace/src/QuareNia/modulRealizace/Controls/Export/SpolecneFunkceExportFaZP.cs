@@ -8,13 +8,11 @@ using System.Windows.Forms;
 using System.Globalization;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using teldarel = AspeClient.Tools.StavDomovskaTridaNastrojeClient;
 using System.Xml;
 using AspeSdilene;
 using System.Dynamic;
 using GemBox.Spreadsheet;
 using ICSharpCode.SharpZipLib.Zip;
-using ClientVazby = AspeClient.Tools.ClientVazbyNastrojeClient;
 using AspeClient.modulAspe;
 
 namespace AspeClient.modulRealizace.Controls.Export
