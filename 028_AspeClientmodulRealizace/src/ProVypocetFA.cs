@@ -43,5 +43,13 @@ namespace AspeClient.modulRealizace
         public abstract void NactiRDS();
 
         public abstract void PrepocitejFakturu(object sender, bool _pocitatZhora, bool prepoctizaklady, bool PrvniNacteni, int pokus);
+
+        /// <summary>
+        /// Přepočet faktury po změně v poli výpočtu (VypocetFakturace): ne první načtení
+        /// </summary>
+        public void PrepocitejFakturu(object sender, bool _pocitatZhora, bool prepoctizaklady)
+        {
+            PrepocitejFakturu(sender, _pocitatZhora, prepoctizaklady, false, 0);
+        }
     }
 }

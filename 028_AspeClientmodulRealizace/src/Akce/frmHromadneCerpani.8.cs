@@ -16,17 +16,6 @@ namespace AspeClient.modulRealizace.Akce
 
 	public partial class frmHromadneCerpani : AspeClient.Tools.AspeBaseForm
 	{
-        #region FGKonfigurace
-        public struct SloupecGridu
-        {
-            public string id;
-            public bool visible;
-            public string nazev_sloupce;
-            public int iSirkaSloupce;
-            public System.Type DataType;
-            public C1.Win.C1FlexGrid.TextAlignEnum TextAlign;
-        }
-        #endregion
         private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (checkBox1.Checked)

@@ -20,6 +20,19 @@ namespace AspeClient.modulRealizace.Akce
     {
         #region Konfigurace
 
+        /// <summary>
+        /// Sloupec gridu z konfigurace (jako frmHromadneCerpani.SloupecGridu)
+        /// </summary>
+        public struct SloupecGridu
+        {
+            public string id;
+            public bool visible;
+            public string nazev_sloupce;
+            public int iSirkaSloupce;
+            public System.Type DataType;
+            public C1.Win.C1FlexGrid.TextAlignEnum TextAlign;
+        }
+
         private void nactiKonfiguraci()
         {
             nacitaSeKonfigurace = true;

@@ -23,7 +23,6 @@ namespace AspeClient.modulRealizace.Akce {
 		private System.Windows.Forms.Button btnVsechno;
 		private System.Windows.Forms.Button btnNic;
 		private System.Windows.Forms.Button btnInverze;
-		private System.ComponentModel.IContainer components;
 		IVarianta varianta;
 		private DataSet dsZP = null;
 		private DataSet dsPol = null;

@@ -52,7 +52,6 @@ namespace AspeClient.modulRealizace.Controls
     {
         #region delegate
         public delegate void NastavButtonPanelyEventHandler(object sender);
-        private delegate void RefreshXgridDelegate(int kodUzlu);
         #endregion
 
         /// <summary>

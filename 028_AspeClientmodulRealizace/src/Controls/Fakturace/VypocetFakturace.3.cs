@@ -191,7 +191,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
         {
             // With TypSdruzeni equal to 1 the remaining advance is fetched for the supplier on the
             // row, otherwise 0 is passed in its place.
-            System.Data.DataSet ds = modulRealizace.VratMaxZalohuPodleObjednateleNova(Convert.ToInt32(row["k_varianta"]), row["k_investor"], row["kod"], udaje.TypSdruzeni == 1 ? row["k_dodavatel"] : (object)0);
+            System.Data.DataSet ds = modulRealizace.VratMaxZalohuPodleObjednateleNova(Convert.ToInt32(row["k_varianta"]), row["k_investor"], row["kod"], udaje.TypSdruzeni == 1 ? row["k_dodavatel"] : (object)0, row.Table.Columns.Contains("zapocitatelne") && row["zapocitatelne"] != DBNull.Value && Convert.ToBoolean(row["zapocitatelne"]));
 
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
