@@ -33,11 +33,11 @@ namespace AspeClient.modulRealizace.Controls
           this.tcLevy = new AspeClient.SdileneCtrls.TabControls.AspeTabControl2();
           this.tabPageDodatky = new System.Windows.Forms.TabPage();
           this.tabPageCerpani = new System.Windows.Forms.TabPage();
-          this.stromCerpani1 = new AspeClient.modulRealizace.StromCerpani();
+          this.stromCerpani1 = new AspeClient.modulRealizace.Controls.StromCerpani();
           this.tabPageFakturace = new System.Windows.Forms.TabPage();
-          this.stromFakturace1 = new AspeClient.modulRealizace.StromFakturace();
+          this.stromFakturace1 = new AspeClient.modulRealizace.Controls.StromFakturace();
           this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-          this.stromDodatky = new AspeClient.modulRealizace.StromDodatky();
+          this.stromDodatky = new AspeClient.modulRealizace.Controls.StromDodatky();
           this.labelVariantaNazev = new System.Windows.Forms.Label();
           this.labelVariantaZnacka = new System.Windows.Forms.Label();
           this.tabPageVpravo_Seznam = new System.Windows.Forms.TabPage();
