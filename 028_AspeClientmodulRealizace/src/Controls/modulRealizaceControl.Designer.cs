@@ -15,10 +15,7 @@ using Crownwood.Magic.Menus;
 using System.Drawing.Printing;
 using AspeClient.SdileneCtrls;
 using AspeServer;
-using StavFormulare = AspeClient.SdileneCtrls.StavFormulare;
 using AspeServer.Interface;
-using Tlacitko = AspeClient.SdileneCtrls.StavFormulare.Tlacitko;
-using Editovatelne = AspeClient.SdileneCtrls.StavFormulare.Editovatelne;
 using AspeClient.modulRealizace.Misc;
 
 namespace AspeClient.modulRealizace.Controls

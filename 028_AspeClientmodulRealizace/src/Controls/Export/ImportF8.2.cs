@@ -129,7 +129,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             if (akt_Zeme_DPH > 0) akt_Zeme = dt_akt_Varianta.Rows[0]["akt_zeme"].ToString().Trim();
             typ_valorizace = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(dt_akt_Varianta.Rows[0]["typ_valorizace"]);
             typ_obdobi_valorizace = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(dt_akt_Varianta.Rows[0]["typ_obdobi_valorizace"]);
-            Platce_DPH = AspeClient.Tools.Platce_DPH.PlatceDPH();
+            Platce_DPH = AspeClient.Tools.RoleFirmy.PlatceDPH();
             chBOdpocitatDane.Checked = typ_F != default(TYP_FIRMY);
             TELDAREL_EU_Fondy = Convert.ToBoolean(dt_akt_Varianta.Rows[0]["TELDAREL_EU_Fondy"]);
             dat_uzaverky = Convert.ToDateTime(dt_akt_Varianta.Rows[0]["dat_uzaverky_fa"]).Date;

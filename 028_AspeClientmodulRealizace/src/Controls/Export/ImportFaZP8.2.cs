@@ -204,7 +204,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 				akt_Zeme = dtVar.Rows[0]["akt_zeme"].ToString().Trim();
 			typ_valorizace = dtVar.Rows[0]["typ_valorizace"].VratJakoIntIDBnull();
 			typ_obdobi_valorizace = dtVar.Rows[0]["typ_obdobi_valorizace"].VratJakoIntIDBnull();
-			Platce_DPH = AspeClient.Tools.Platce_DPH.PlatceDPH();
+			Platce_DPH = AspeClient.Tools.RoleFirmy.PlatceDPH();
 			chBOdpocitatDane.Checked = typ_F != 0;
 			TELDAREL_EU_Fondy = System.Convert.ToBoolean(dtVar.Rows[0]["TELDAREL_EU_Fondy"]);
 			dat_uzaverky = System.Convert.ToDateTime(dtVar.Rows[0]["dat_uzaverky_fa"]).Date;

@@ -283,7 +283,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             typ_obdobi_valorizace = GlobalObj.VratJakoIntIDBnull(((AspeServer.Interface.IPrvek)_hlavni.varianta).Parent.VratVlastnosti(new string[] { "typ_obdobi_valorizace" }).Tables[0].Rows[0]["typ_obdobi_valorizace"]);
             typSdruzeni = GlobalObj.VratJakoIntIDBnull(((AspeServer.Interface.IPrvek)_hlavni.varianta).Parent.VratVlastnosti(new string[] { "typ_sdruzeni" }).Tables[0].Rows[0]["typ_sdruzeni"]);
             typ_F = RoleFirmy.TypFirmy();
-            Platce_DPH = AspeClient.Tools.Platce_DPH.PlatceDPH();
+            Platce_DPH = AspeClient.Tools.RoleFirmy.PlatceDPH();
 
             //ÚR nevyužívá fondy EU
             if(typ_valorizace == 0)

@@ -223,7 +223,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
             // Platce_DPH is updated here as well, overwriting any value set earlier through
             // _Platce_DPH.
-            newAktVarianta["platce_DPH"] = Platce_DPH = Tools.Platce_DPH.PlatceDPH();
+            newAktVarianta["platce_DPH"] = Platce_DPH = AspeClient.Tools.RoleFirmy.PlatceDPH();
 
             typ_F = Tools.RoleFirmy.TypFirmy();
             // Any company type other than the enum default turns tax deduction on; this overwrites

@@ -111,13 +111,13 @@ namespace AspeClient.modulRealizace.Akce
                 switch (System.Convert.ToInt32((e.Node.Tag as DataRow)["sdruzena_FA"]))
                 {
                     case 0:
-                        cor = AldemexColors.Ostani.SelectedBackColor;
-                        forecolor = AldemexColors.Ostani.SelectedBackColorFont;
+                        cor = AspeColors.Ostani.SelectedBackColor;
+                        forecolor = AspeColors.Ostani.SelectedBackColorFont;
                         font = new Font(e.Node.TreeView.Font.FontFamily, e.Node.TreeView.Font.Size, System.Drawing.FontStyle.Italic);
                         break;
                     case 1:
-                        cor = AldemexColors.Ostani.SelectedBackColor;
-                        forecolor = AldemexColors.Ostani.SelectedBackColorFont;
+                        cor = AspeColors.Ostani.SelectedBackColor;
+                        forecolor = AspeColors.Ostani.SelectedBackColorFont;
                         font = new Font(e.Node.TreeView.Font.FontFamily, e.Node.TreeView.Font.Size, System.Drawing.FontStyle.Bold);
                         break;
                 }
@@ -132,13 +132,13 @@ namespace AspeClient.modulRealizace.Akce
                     switch (System.Convert.ToInt32((e.Node.Tag as DataRow)["sdruzena_FA"]))
                     {
                         case 0:
-                            cor = AldemexColors.Ostani.BackColor;
-                            forecolor = AldemexColors.Ostani.BackColorFont;
+                            cor = AspeColors.Ostani.BackColor;
+                            forecolor = AspeColors.Ostani.BackColorFont;
                             font = new Font(e.Node.TreeView.Font.FontFamily, e.Node.TreeView.Font.Size, System.Drawing.FontStyle.Italic);
                             break;
                         case 1:
-                            cor = AldemexColors.Ostani.BackColor;
-                            forecolor = AldemexColors.Ostani.BackColorFont;
+                            cor = AspeColors.Ostani.BackColor;
+                            forecolor = AspeColors.Ostani.BackColorFont;
                             font = new Font(e.Node.TreeView.Font.FontFamily, e.Node.TreeView.Font.Size, System.Drawing.FontStyle.Bold);
                             break;
                     }
