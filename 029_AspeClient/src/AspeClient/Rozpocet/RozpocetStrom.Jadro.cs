@@ -121,7 +121,7 @@ namespace AspeClient.Rozpocet
             ikony = new Image[] { NakresliVlajku(Color.Red), NakresliVlajku(Color.Orange), NakresliVlajku(Color.Green) };
         }
 
-        /// <summary>Malá vlajka dané barvy (vlajky položek nemají v prostředcích obrázek).</summary>
+        /// <summary>Malá vlajka dané barvy: značka druhu položky (PriradIkonu); prostředky modulu takový obrázek nenesou.</summary>
         private static Image NakresliVlajku(Color barva)
         {
             Bitmap bmp = new Bitmap(10, 10);
@@ -237,6 +237,34 @@ namespace AspeClient.Rozpocet
                     index++;
             }
             return index;
+        }
+
+        /// <summary>Řazení bez příznaku nového uzlu: uzel už mezi nodes stojí.</summary>
+        public static int PridejUzelSAbecednimPoradim(TreeNodeCollection nodes, string text)
+        {
+            return PridejUzelSAbecednimPoradim(nodes, text, false);
+        }
+
+        /// <summary>Řazení při zobrazení bez stavebních dílů (bezSD): položky stojí přímo pod objektem, řadí se stejně.</summary>
+        public static int PridejUzelSAbecednimPoradim(TreeNodeCollection nodes, string text, bool novy, bool bezSD)
+        {
+            return PridejUzelSAbecednimPoradim(nodes, text, novy);
+        }
+
+        /// <summary>
+        /// Značka druhu položky (ImageIndex 1 položka rozpočtu, 2 milník, 3 dodatek), kterou RozpocetStrom_DrawNode
+        /// kreslí z ikony[ImageIndex - 1]; ostatní uzly (varianta, objekt, stavební díl) značku nemají a barví se podle typu.
+        /// </summary>
+        private void PriradIkonu(TreeNode tn, TYP_UZLU typ)
+        {
+            int index = 0;
+            if (typ == TYP_UZLU.PolozkaRozpoctu)
+                index = 1;
+            else if (typ == TYP_UZLU.Milnik)
+                index = 2;
+            else if (typ == TYP_UZLU.Dodatek)
+                index = 3;
+            tn.ImageIndex = tn.SelectedImageIndex = index;
         }
 
         /// <summary>Porovná popisy uzlů: "(n)…" podle čísla n, jinak řetězcově bez ohledu na velikost písmen.</summary>
