@@ -34,5 +34,25 @@ namespace AspeClient
             textZpravy.Select(0, 0);
             return ShowDialog();
         }
+
+        /// <summary>
+        /// Ukáže zprávu nad seznamem řádků (řádky null vynechá, prázdné nechá jako oddělovač),
+        /// tlačítko s textem textTlacitka; zalomit zalamuje dlouhé řádky.
+        /// Napsáno podle volajícího (frmSFDIutvar2.KontrolaStaveb).
+        /// </summary>
+        public DialogResult ShowDialog(string zprava, string[] radky, bool neproporcionalniPismo, string textTlacitka, bool zalomit)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            sb.AppendLine(zprava);
+            sb.AppendLine();
+            if (radky != null)
+                foreach (string r in radky)
+                    if (r != null)
+                        sb.AppendLine(r);
+            if (!string.IsNullOrEmpty(textTlacitka))
+                buttonOK.Text = textTlacitka;
+            textZpravy.WordWrap = zalomit;
+            return ShowDialog("Aspe", sb.ToString(), neproporcionalniPismo);
+        }
     }
 }

@@ -13,6 +13,13 @@ namespace System.Windows.Forms
     public delegate void TreeListViewEventHandler(object sender, TreeListViewEventArgs e);
     public delegate void TreeListViewCancelEventHandler(object sender, TreeListViewCancelEventArgs e);
 
+    /// <summary>Sorts the items of a tree list: a comparer that knows the column and order.</summary>
+    public interface ITreeListViewItemComparer : IComparer
+    {
+        int Column { get; set; }
+        SortOrder SortOrder { get; set; }
+    }
+
     public class TreeListViewEventArgs : EventArgs
     {
         public TreeListViewEventArgs(TreeListViewItem item, TreeViewAction action) { Item = item; Action = action; }
@@ -248,7 +255,7 @@ namespace System.Windows.Forms
         }
 
         /// <summary>Compares items by the text of one column, in the given order.</summary>
-        public class TreeListViewItemCollectionComparer : IComparer
+        public class TreeListViewItemCollectionComparer : ITreeListViewItemComparer
         {
             public int Column { get; set; }
 

@@ -13,6 +13,7 @@ using AspeSdilene.Enums;
 using AspeClient;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
+using CombaPKVaSR = AspeClient.SdileneCtrls.CombaPKVaSR;
 
 namespace AspeClient.modulCiselniky
 {

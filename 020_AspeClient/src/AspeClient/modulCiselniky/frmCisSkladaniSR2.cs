@@ -1,6 +1,7 @@
 namespace AspeClient.modulCiselniky
 {
     using AspeClient.modulCiselniky.KV_SR;
+    using SR = AspeClient.modulCiselniky.KV_SR.SR;
     using AspeClient.modulCiselniky.ucCis;
     using AspeClient.SdileneCtrls.CombaPKVaSR;
     using static AspeClient.Tools.SdileneObjekty;

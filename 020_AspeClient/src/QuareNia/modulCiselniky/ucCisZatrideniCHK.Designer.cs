@@ -1639,7 +1639,7 @@ namespace AspeClient.modulCiselniky
 
 		private void ucCisZatrideniCHK_Load(object sender, System.EventArgs e)
 		{
-			object o    = Konfigurace.VratKonfiguraci("splitter_" + ControlPath.GetComponentID(this.splitter1), false);
+			object o    = Konfigurace.VratKonfiguraci("splitter_" + AspeClient.Tools.ControlPath.GetComponentID(this.splitter1), false);
 			if (o != null)
 			{
 				Point p = (Point)o;
@@ -1649,7 +1649,7 @@ namespace AspeClient.modulCiselniky
 
 		private void splitter1_SplitterMoved(object sender, System.Windows.Forms.SplitterEventArgs e)
 		{
-			Konfigurace.ZapisKonfiguraci("splitter_" + ControlPath.GetComponentID(this.splitter1), this.splitter1.Location, false);
+			Konfigurace.ZapisKonfiguraci("splitter_" + AspeClient.Tools.ControlPath.GetComponentID(this.splitter1), this.splitter1.Location, false);
 		}
 	}
 }

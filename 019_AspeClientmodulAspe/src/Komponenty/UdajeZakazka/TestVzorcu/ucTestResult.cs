@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Tools.ImageHolder;
 using AspeShared.Vypocet_KVSR;
 using AspeClient.SdileneCtrls;
 using AspeSdilene;

@@ -388,7 +388,7 @@ namespace AspeClient.modulCiselniky.pgs
 			this.errorProvider.SetIconAlignment(this.wizardControl1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("wizardControl1.IconAlignment"))));
 			this.errorProvider.SetIconPadding(this.wizardControl1, ((int)(resources.GetObject("wizardControl1.IconPadding"))));
 			this.wizardControl1.Name = "wizardControl1";
-			this.wizardControl1.Picture = ((System.Drawing.Image)(resCis.aspe_logo_66x66_1));
+			this.wizardControl1.Picture = ((System.Drawing.Image)(resCis.aldemex_logo_66x66_1));
 			this.wizardControl1.SelectedIndex = 1;
 			this.helpProvider.SetShowHelp(this.wizardControl1, ((bool)(resources.GetObject("wizardControl1.ShowHelp"))));
 			this.toolTip.SetToolTip(this.wizardControl1, resources.GetString("wizardControl1.ToolTip"));

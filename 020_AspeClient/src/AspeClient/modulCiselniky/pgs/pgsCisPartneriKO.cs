@@ -7,7 +7,6 @@ using System.Resources;
 using AspeServer.Interface;
 
 using AspeClient.modulCiselniky.ucCis;
-using AspeClient.modulCiselniky.s2kmcis;
 
 using static AspeClient.Tools.SdileneObjekty;
 

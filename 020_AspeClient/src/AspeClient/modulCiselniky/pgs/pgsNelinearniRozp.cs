@@ -10,6 +10,7 @@ using AspeSdilene;
 using AspeShared;
 using AspeClient.Tools;
 using System.Collections.Generic;
+using ToolBarButton = System.Windows.Forms.ToolBarButton;
 
 namespace AspeClient.modulCiselniky.pgs
 {
@@ -101,7 +102,7 @@ namespace AspeClient.modulCiselniky.pgs
 			this.ucNelinearnyRozp2 = new ucCis.ucNelinearnyRozp();
 			this.tabControl1.SuspendLayout();
 			this.tabPageUdaje.SuspendLayout();
-			this.errorProvider.BeginInit();
+			((ISupportInitialize)this.errorProvider).BeginInit();
 			this.SuspendLayout();
 			// 
 			// panel11
@@ -178,7 +179,7 @@ namespace AspeClient.modulCiselniky.pgs
 			this.toolTip.SetToolTipTitle(this, resources.GetString("$this.ToolTipTitle"));
 			this.tabControl1.ResumeLayout(false);
 			this.tabPageUdaje.ResumeLayout(false);
-			this.errorProvider.EndInit();
+			((ISupportInitialize)this.errorProvider).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -952,7 +952,7 @@ namespace AspeClient.modulCiselniky.ucCis
             // bARES
             // 
             resources.ApplyResources(bARES, "bARES");
-            bARES.Image = global::AspeClient.resCis.Ares1_Icon_SMALL;
+            bARES.Image = global::AspeClient.modulCiselniky.resCis.Ares1_Icon_SMALL;
             bARES.Name = "bARES";
             helpProvider.SetShowHelp(bARES, ((bool)(resources.GetObject("bARES.ShowHelp"))));
             toolTip.SetToolTipTitle(bARES, resources.GetString("bARES.ToolTipTitle"));

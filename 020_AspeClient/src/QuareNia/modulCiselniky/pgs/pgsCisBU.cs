@@ -5,7 +5,7 @@ using static AspeClient.Tools.SdileneObjekty;
 using System.Drawing.Printing;
 using AspeClient.modulCiselniky.ucCis;
 using System.Text;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using System.Data;
 
 

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using AspeClient.modulCiselniky.ucCis;
 using System.Text;
-using System.Windows.Forms.TreeListView;
+using static System.Windows.Forms.TreeListView;
 using System.Data;
 
 

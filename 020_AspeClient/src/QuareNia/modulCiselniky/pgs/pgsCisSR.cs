@@ -10,6 +10,7 @@ using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.SR;
 using AspeClient.modulCiselniky.KV_SR.SR;
 using AspeShared;
+using AspeClient.modulAspe.Komponenty.UdajeZakazka.TestVzorcu;
 using AspeClient.modulCiselniky.ucCis;
 namespace AspeClient.modulCiselniky.pgs
 {

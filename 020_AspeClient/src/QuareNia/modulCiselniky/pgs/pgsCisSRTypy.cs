@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulCiselniky.ucCis;
 using AspeClient.modulCiselniky.KV_SR.SR;
-using QuareNia.Tools;
+using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeShared;
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
-using QuareNia.Tools;
+using AspeClient.Tools;
 
 namespace AspeClient.modulCiselniky.ucCis
 {

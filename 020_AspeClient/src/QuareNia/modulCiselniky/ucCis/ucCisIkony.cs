@@ -14,8 +14,8 @@ namespace AspeClient.modulCiselniky.ucCis
 	{
 		private System.Windows.Forms.Label lblznacka;
 		private System.Windows.Forms.Label lblnazev;
-		private SdileneCtrls.TextBoxs.AldemexTextBox editznacka;
-		private SdileneCtrls.TextBoxs.AldemexTextBox editnazev;
+		private QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox editznacka;
+		private QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox editnazev;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         public System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Button btnikona;
@@ -23,7 +23,7 @@ namespace AspeClient.modulCiselniky.ucCis
         private ImageList imageList1;
         private System.ComponentModel.IContainer components;
         private Label label1;
-        private SdileneCtrls.TextBoxs.AldemexTextBox editsoubor;
+        private QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox editsoubor;
 		
 		public ucCisIkony()
 		{
@@ -363,7 +363,7 @@ namespace AspeClient.modulCiselniky.ucCis
                 }
                 catch (AspeSdilene.AspeException ex)
                 {
-                    QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(this,new System.Threading.ThreadExceptionEventArgs(ex));
+                    AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this,new System.Threading.ThreadExceptionEventArgs(ex));
                     // After a handled error all three columns are cleared together, so the row
                     // never keeps a bitmap without its name and path.
                     Row0["bitmapa"] = DBNull.Value;

@@ -60,8 +60,8 @@ namespace AspeClient.modulCiselniky.ucCis
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucCisMonitoring));
 			this.labelZnacka = new System.Windows.Forms.Label();
 			this.labelNazev = new System.Windows.Forms.Label();
-			this.tbZnacka = new SdileneCtrls.C1Ex.C1ExTextBox();
-			this.tbNazev = new SdileneCtrls.C1Ex.C1ExTextBox();
+			this.tbZnacka = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
+			this.tbNazev = new QuareNia.SdileneCtrls.C1Ex.C1ExTextBox();
 			this.checkBoxSablona = new QuareNia.SdileneCtrls.TextBoxs.AldemexCheckBox();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.tbZnacka)).BeginInit();

@@ -401,8 +401,8 @@ namespace AspeClient.modulCiselniky.ucCis
             InitializeComponent();
             if (GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
-                for (int i = 0; i < AspeClient.Tools.SdileneObjekty.AldemexImageList.Images.Count; i++)
-                    this.imageList1.Images.Add(AspeClient.Tools.SdileneObjekty.AldemexImageList.Images[i]);
+                for (int i = 0; i < AspeClient.Tools.SdileneObjekty.AspeImageList.Images.Count; i++)
+                    this.imageList1.Images.Add(AspeClient.Tools.SdileneObjekty.AspeImageList.Images[i]);
                 this.toolButtonNovy.ImageIndex = 10;
                 this.toolButtonDelete.ImageIndex = 0;
             }
@@ -547,7 +547,7 @@ namespace AspeClient.modulCiselniky.ucCis
         }
         private bool opravduSmazatPokudZatrideno()
         {
-            if (System.Windows.Forms.MessageBox.Show(QuareNia.StringResource.GetString("strOpravduSmazatKategoriiZatrPolozky"),
+            if (System.Windows.Forms.MessageBox.Show(AspeClient.StringResource.GetString("strOpravduSmazatKategoriiZatrPolozky"),
                         "Monitoring", System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                 return true;
             else

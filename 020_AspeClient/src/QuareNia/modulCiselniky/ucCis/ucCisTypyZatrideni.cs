@@ -20,7 +20,7 @@ namespace AspeClient.modulCiselniky.ucCis
 		private AldemexTextBox editznacka;
 		private AldemexTextBox editnazev;
 		private Panel panel1;
-		private ASPEdbCombo cmbTypVazby;
+		private AspeClient.SdileneCtrls.ASPEdbCombo cmbTypVazby;
 		private ComboBox cmbTabulka1;
 		private Panel panelKategorie;
 		private Label lblk_kategorie;
@@ -197,7 +197,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			this.panelTabulka2 = new System.Windows.Forms.Panel();
 			this.lbltabulka2 = new System.Windows.Forms.Label();
 			this.cmbTabulka2 = new System.Windows.Forms.ComboBox();
-			this.cmbTypVazby = new QuareNia.SdileneCtrls.ASPEdbCombo(this.components);
+			this.cmbTypVazby = new AspeClient.SdileneCtrls.ASPEdbCombo(this.components);
 			this.cmbTabulka1 = new System.Windows.Forms.ComboBox();
 			this.lbltabulka1 = new System.Windows.Forms.Label();
 			this.lbltyp_vazby = new System.Windows.Forms.Label();
@@ -560,7 +560,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			this.toolTip.SetToolTip(this.ucAutoLookKategorie, resources.GetString("ucAutoLookKategorie.ToolTip"));
 			this.toolTip1.SetToolTip(this.ucAutoLookKategorie, resources.GetString("ucAutoLookKategorie.ToolTip1"));
 			this.toolTip.SetToolTipTitle(this.ucAutoLookKategorie, resources.GetString("ucAutoLookKategorie.ToolTipTitle"));
-			this.ucAutoLookKategorie.typCiselniku = QuareNia.TypCiselnika.CisKategorie;
+			this.ucAutoLookKategorie.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisKategorie;
 			this.ucAutoLookKategorie.OnAfterSelectRow += new ucAutoLookUpTextBox.AfterSelectRowDelg(ucAutoLookKategorie_OnAfterSelectRow);
 			// 
 			// panel2

@@ -37,6 +37,18 @@ namespace AspeClient.SdileneCtrls.MR
 		/// <summary>Data se načetla znovu podle filtrů sloupců.</summary>
 		public event AfterFilterHandler AfterFilter;
 
+		/// <summary>
+		/// Nadpis sloupce podle jména z definice sloupců (XML), přeložený jako nadpisy mřížky.
+		/// </summary>
+		public static string GetLocalizedColumnCaption(string nazev)
+		{
+			return StringResource.LoadXGridString(nazev);
+		}
+
+		public delegate void AfterSortHandler(object sender, EventArgs e);
+		/// <summary>Mřížka se seřadila podle sloupce (klepnutí na záhlaví, je-li grid.AllowSort).</summary>
+		public event AfterSortHandler AfterSort;
+
 		/// <summary>Sloupec zaškrtnutí řádku (ZobrazitCheckboxy).</summary>
 		private const string SloupecOznaceno = "xgrid_oznaceno";
 
@@ -65,7 +77,18 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.DoubleClick += new EventHandler(grid_DoubleClick);
 			grid.Filter += new FilterEventHandler(grid_Filter);
 			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
+			grid.HeadClick += new ColEventHandler(grid_HeadClick);
 			Controls.Add(grid);
+		}
+
+		/// <summary>
+		/// Mřížka řadí až po ohlášení klepnutí na záhlaví; AfterSort se proto ohlásí po zpracování
+		/// klepnutí.
+		/// </summary>
+		private void grid_HeadClick(object sender, ColEventArgs e)
+		{
+			if (grid.AllowSort && AfterSort != null && IsHandleCreated)
+				BeginInvoke((MethodInvoker)delegate { if (AfterSort != null) AfterSort(this, EventArgs.Empty); });
 		}
 
 		#region Nastavení

@@ -21,7 +21,7 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 			this.c1Uvolneno = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
 			this.dtpRokPlanRozpis = new AspeClient.SdileneCtrls.TextBoxs.MonthPicker();
 			this.aspePanel2 = new AspeClient.SdileneCtrls.Expander.AspePanel();
-			this.grid = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+			this.grid = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
 			this.label1 = new System.Windows.Forms.Label();
 			this.tabControl1 = new AspeClient.SdileneCtrls.TabControls.AspeTabControl2();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
@@ -47,7 +47,7 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 			this.aspePanel1 = new AspeClient.SdileneCtrls.Expander.AspePanel();
 			this.btListLimits = new System.Windows.Forms.Button();
 			this.btSetNewLimit = new System.Windows.Forms.Button();
-			this.c1FlexGrid_RememberSupport1 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+			this.c1FlexGrid_RememberSupport1 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
 			this.bInverze = new System.Windows.Forms.Button();
 			this.bNic = new System.Windows.Forms.Button();
@@ -130,7 +130,7 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 			// button3
 			// 
 			this.button3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.button3.BackgroundImage = ((System.Drawing.Image)(resCis.aspe_ikony_24));
+			this.button3.BackgroundImage = ((System.Drawing.Image)(resCis.aldemex_ikony_24));
 			this.button3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
 			this.button3.FlatAppearance.BorderSize = 0;
 			this.button3.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(160, 160, 160);
@@ -968,7 +968,7 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 		public AspeClient.SdileneCtrls.C1Ex.C1ExTextBox c1Uvolneno;
 		private System.Windows.Forms.Label label2;
 		private AspeClient.SdileneCtrls.TextBoxs.MonthPicker dtpRokPlanRozpis;
-		private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport grid;
+		private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport grid;
 		private AspeClient.SdileneCtrls.Expander.AspePanel aspePanel2;
 		private System.Windows.Forms.Label lbDatumOdeslani;
 		public AspeClient.SdileneCtrls.TextBoxs.AspeTextBox tbDatumOdeslani;
@@ -979,7 +979,7 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 		private System.Windows.Forms.TabPage tabPage1;
 		private System.Windows.Forms.TabPage tabPage2;
 		private AspeClient.SdileneCtrls.Expander.AspePanel aspePanel1;
-		private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid_RememberSupport1;
+		private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid_RememberSupport1;
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.Label label4;
