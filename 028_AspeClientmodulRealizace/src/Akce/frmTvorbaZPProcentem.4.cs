@@ -204,12 +204,12 @@ namespace AspeClient.modulRealizace.Akce
             // again during this run.
             if(Hlaseni)
             {
-                MessageBox.Show(modulRealizace.Controls.StringResource.GetString("strCerpStorno"), modulRealizace.Controls.StringResource.GetString("strASPE"));
+                MessageBox.Show(AspeClient.modulRealizace.Controls.StringResource.GetString("strCerpStorno"), AspeClient.modulRealizace.Controls.StringResource.GetString("strASPE"));
                 Hlaseni2 = false;
             }
             if (Hlaseni2)
             {
-                MessageBox.Show(modulRealizace.Controls.StringResource.GetString("strCerpNepatriStorno"), modulRealizace.Controls.StringResource.GetString("strASPE"));
+                MessageBox.Show(AspeClient.modulRealizace.Controls.StringResource.GetString("strCerpNepatriStorno"), AspeClient.modulRealizace.Controls.StringResource.GetString("strASPE"));
                 Hlaseni2 = false;
             }
         }
@@ -222,8 +222,8 @@ namespace AspeClient.modulRealizace.Akce
             {                
                 // Turning off overrun asks for confirmation. OK redistributes the price with this
                 // overrun set to 0 while keeping the other overrun if it is still on.
-                if (MessageBox.Show(this, modulRealizace.Controls.StringResource.GetString("strZruseniPrecerpani")
-                    , modulRealizace.Controls.StringResource.GetString("strZmenaMn"),
+                if (MessageBox.Show(this, AspeClient.modulRealizace.Controls.StringResource.GetString("strZruseniPrecerpani")
+                    , AspeClient.modulRealizace.Controls.StringResource.GetString("strZmenaMn"),
                     MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     narviCenuDoPolozek(
@@ -261,8 +261,8 @@ namespace AspeClient.modulRealizace.Akce
           
             if (!chBPrecerpFakt.Checked)
             {
-                if (MessageBox.Show(this, modulRealizace.Controls.StringResource.GetString("strZruseniPrecerpani")
-                    , modulRealizace.Controls.StringResource.GetString("strZmenaMn"),
+                if (MessageBox.Show(this, AspeClient.modulRealizace.Controls.StringResource.GetString("strZruseniPrecerpani")
+                    , AspeClient.modulRealizace.Controls.StringResource.GetString("strZmenaMn"),
                     MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     // The invoiced overrun is passed as 0 and the checked overrun stays as it is.
@@ -389,12 +389,12 @@ namespace AspeClient.modulRealizace.Akce
                 prepocitejZbyvajiciMnozstvi(null);
                 if (Hlaseni)
                 {
-                    MessageBox.Show(modulRealizace.Controls.StringResource.GetString("strCeprPOl"), modulRealizace.Controls.StringResource.GetString("strASPE"));
+                    MessageBox.Show(AspeClient.modulRealizace.Controls.StringResource.GetString("strCeprPOl"), AspeClient.modulRealizace.Controls.StringResource.GetString("strASPE"));
                     Hlaseni = false;
                 }
                 if (Hlaseni2)
                 {
-                    MessageBox.Show(modulRealizace.Controls.StringResource.GetString("strCerpPOlNep"), modulRealizace.Controls.StringResource.GetString("strASPE"));
+                    MessageBox.Show(AspeClient.modulRealizace.Controls.StringResource.GetString("strCerpPOlNep"), AspeClient.modulRealizace.Controls.StringResource.GetString("strASPE"));
                     Hlaseni2 = false;
                 }
             }
@@ -669,7 +669,7 @@ namespace AspeClient.modulRealizace.Akce
             // label is cleared.
             if (decCena06Celk_ != decCena06CelkZbyva_)
             {
-                lblChyba.Text = modulRealizace.Controls.StringResource.GetString("strProvCenaLisi")
+                lblChyba.Text = AspeClient.modulRealizace.Controls.StringResource.GetString("strProvCenaLisi")
                     + " " + decCena06Celk_.ToString("###########,0.00");
             }
             else

@@ -11,7 +11,7 @@ using AspeServer.Interface;
 using AspeClient.Tools; //aspe tools
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeClient.SdileneCtrls.MR.XGrid; //xgrid
+using static AspeClient.SdileneCtrls.MR.XGrid; //xgrid
 using AspeClient.modulRealizace.Misc; //Iaspemodul
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;

@@ -707,11 +707,11 @@ namespace AspeClient.modulRealizace.Controls
 				
 		#region Rozvazovani
 
-		private UzelRozvazaniRealizace predchozi_vyber = null;
-		private UzelRozvazaniRealizace uzel_rozvazani=null;
+		private UzelRozvazaniRealizace predchozi_vyber;
+		private UzelRozvazaniRealizace uzel_rozvazani;
 		private ArrayList body_rozvazani = new ArrayList();
-		private UzelRozvazaniRealizace predchozi_vyberDod=null;
-		private UzelRozvazaniRealizace uzel_rozvazaniDod = null;
+		private UzelRozvazaniRealizace predchozi_vyberDod;
+		private UzelRozvazaniRealizace uzel_rozvazaniDod;
 		private ArrayList body_rozvazaniDod = new ArrayList();
 		#endregion
 		

@@ -11,4 +11,14 @@ namespace AspeClient.modulRealizace.Misc
 
         void SelectingItem(Znacka znacka);
     }
+
+    /// <summary>
+    /// Uzel stromu dodatků byl vybrán (událost modulRealizaceControl.SelectedItemChanged)
+    /// </summary>
+    public delegate void SelectedItemDelegate(object sender, Znacka znacka);
+
+    /// <summary>
+    /// Uzel stromu dodatků se vybírá (událost modulRealizaceControl.SelectingItemChanged)
+    /// </summary>
+    public delegate void SelectingItemDelegate(object sender, Znacka znacka);
 }

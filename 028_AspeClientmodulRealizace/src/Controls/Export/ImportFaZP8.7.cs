@@ -675,13 +675,13 @@ namespace AspeClient.modulRealizace.Controls.Export
         {
             doubleCalendarPanel1.Enabled = cbInterval.Checked;
             if (cbInterval.Checked)
-                setSelectionByInterval(doubleCalendarPanel1.dateTimeOd.Value, doubleCalendarPanel1.dateTimeDo.Value);
+                setSelectionByInterval((DateTime)doubleCalendarPanel1.dateTimeOd.Value, (DateTime)doubleCalendarPanel1.dateTimeDo.Value);
         }
 
         private void dtp_ValueChanged(object sender, System.EventArgs e)
         {
             if (cbInterval.Checked)
-                setSelectionByInterval(doubleCalendarPanel1.dateTimeOd.Value, doubleCalendarPanel1.dateTimeDo.Value);
+                setSelectionByInterval((DateTime)doubleCalendarPanel1.dateTimeOd.Value, (DateTime)doubleCalendarPanel1.dateTimeDo.Value);
         }
 
         private void chBOdpocitatDane_CheckedChanged(object sender, EventArgs e)

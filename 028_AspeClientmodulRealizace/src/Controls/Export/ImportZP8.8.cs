@@ -136,7 +136,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 			{
 				// Any failure while reading, packing, transforming or writing ends here and
 				// removes whatever temporary file is recorded; the caller only sees false.
-				ChybyCteni.Add(AspeClient.Tools.StringResource.GetString("strChybaTransfXC4"));
+				ChybyCteni.Add(AspeClient.modulRealizace.Controls.StringResource.GetString("strChybaTransfXC4"));
 				this.Hotovo();
 				return false;
 			}

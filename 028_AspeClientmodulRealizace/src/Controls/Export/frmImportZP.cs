@@ -1123,7 +1123,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             doubleCalendarPanel1.Enabled = cbInterval.Checked;
 
             if (cbInterval.Checked)
-                setSelectionByInterval(doubleCalendarPanel1.dateTimeOd.Value, doubleCalendarPanel1.dateTimeDo.Value);
+                setSelectionByInterval((DateTime)doubleCalendarPanel1.dateTimeOd.Value, (DateTime)doubleCalendarPanel1.dateTimeDo.Value);
         }
 
         private void buttonAll_Click(object sender, System.EventArgs e)
@@ -1216,7 +1216,7 @@ namespace AspeClient.modulRealizace.Controls.Export
         private void dtp_ValueChanged(object sender, System.EventArgs e)
         {
             if (cbInterval.Checked)
-                setSelectionByInterval(doubleCalendarPanel1.dateTimeOd.Value, doubleCalendarPanel1.dateTimeDo.Value);
+                setSelectionByInterval((DateTime)doubleCalendarPanel1.dateTimeOd.Value, (DateTime)doubleCalendarPanel1.dateTimeDo.Value);
         }
 
         /// <summary>

@@ -934,8 +934,8 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly
 		{
 			ZobrazVetu(_iAktualKodZjistovacihoProtokolu, _etParent, _var, _uzelZP,kodVarianty);
             if (_uzelZP.TreeView != null)
-                if (_uzelZP.TreeView.Parent is SdileneCtrls.StromCerpani)
-                    (_uzelZP.TreeView.Parent as SdileneCtrls.StromCerpani).RefreshStrom();
+                if (_uzelZP.TreeView.Parent is AspeClient.modulRealizace.Controls.StromCerpani)
+                    (_uzelZP.TreeView.Parent as AspeClient.modulRealizace.Controls.StromCerpani).RefreshStrom();
 		}
 
 		public void UpdateUzelStromu()
@@ -944,8 +944,8 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly
 			{
 				_uzelZP.Text			 = _zjiPr.VratPopisUzlu();
 				_uzelZP.ForeColor		 = Control.DefaultForeColor;
-				if (_uzelZP.TreeView.Parent is SdileneCtrls.StromCerpani)
-                    (_uzelZP.TreeView.Parent as SdileneCtrls.StromCerpani).OsetriSortUzlu(_uzelZP);
+				if (_uzelZP.TreeView.Parent is AspeClient.modulRealizace.Controls.StromCerpani)
+                    (_uzelZP.TreeView.Parent as AspeClient.modulRealizace.Controls.StromCerpani).OsetriSortUzlu(_uzelZP);
 			}
 		}
 

@@ -98,8 +98,8 @@ namespace AspeClient.modulRealizace.Controls.Export
             // either the global TELDAREL parameter or the manager's TELDAREL flag is also on. It decides
             // whether faze_ZP and faze_FA are written.
             TELDAREL_EU_fondy = ((((varianta as AspeServer.Interface.IPrvek).Parent as AspeServer.Interface.IZakazka).VratVlastnost("teldarel_EUfondy") as bool?) == true &&
-                 ((AspeClient.modulAspe.GlobalObj.modulAldemexI.VratHodnotu("teldarel_parametry", "g_param", "kod>0") as bool?) == true ||
-                 AspeClient.Tools.SdileneObjekty.ModulALDEMEXSpravce.TELDAREL) ? true : false);
+                 ((AspeClient.modulAspe.GlobalObj.modulAspeI.VratHodnotu("teldarel_parametry", "g_param", "kod>0") as bool?) == true ||
+                 AspeClient.Tools.SdileneObjekty.ModulASPESpravce.TELDAREL) ? true : false);
             return ds;
 
 
@@ -1557,7 +1557,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             decimal val = 0;
             if (o is decimal)
                 val = (decimal)o;
-            val = AldemexShared.Dodatky.Znacky.Round5(val, pocetMist);
+            val = AspeShared.Dodatky.Znacky.Round5(val, pocetMist);
             return val.ToString(CI.NumberFormat);
         }
         public string kInteger(object o)
