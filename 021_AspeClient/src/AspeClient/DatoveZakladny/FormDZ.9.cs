@@ -100,7 +100,7 @@ namespace AspeClient.DatoveZakladny
 						{
 							numArray1 = new int[] { this.xGrid1.KodVybranehoRadku };
 						}
-						frmKopieAGR cagr2 = new frmKopieAGR(this.SharedObjectsDZ.ModulDatoveZakladny, num7, numArray1, ((stNodAgr) node1.Tag).typ, KodAktualnihoUziv);
+						frmKopieAGR cagr2 = new frmKopieAGR(SharedObjectsDZ.ModulDatoveZakladny, num7, numArray1, ((stNodAgr) node1.Tag).typ, KodAktualnihoUziv);
 						if (DialogResult.OK == cagr2.ShowDialog(this))
 						{
 							this.reload();
@@ -129,7 +129,7 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					frmParovaniPKV mkv1 = new frmParovaniPKV();
-					mkv1.Init(this.SharedObjectsDZ.ModulDatoveZakladny, num3, true);
+					mkv1.Init(SharedObjectsDZ.ModulDatoveZakladny, num3, true);
 					mkv1.ShowDialog();
 					break;
 				}
@@ -150,7 +150,7 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					frmParovaniSR sr2 = new frmParovaniSR();
-					sr2.Init(this.SharedObjectsDZ.ModulDatoveZakladny, num4, true);
+					sr2.Init(SharedObjectsDZ.ModulDatoveZakladny, num4, true);
 					if (sr2.ShowDialog() == DialogResult.OK)
 					{
 						this.reload();
@@ -196,7 +196,7 @@ namespace AspeClient.DatoveZakladny
 				case "c1TiskPolozky":
 				{
 					// Item printing needs an aggregation node and a valid current row in poleDat.
-					if (this.treeView1.SelectedNode != null && (this.poleDat != null && this.poleDat.Index >= 0 && (this.treeView1.SelectedNode != null && (this.treeView1.SelectedNode.Tag as FormDZ.stNodAgr).typ == _typUzlu.UzelAgregace)))
+					if (this.treeView1.SelectedNode != null && (this.poleDat != null && this.poleDat.Index >= 0 && (this.treeView1.SelectedNode != null && (this.treeView1.SelectedNode.Tag as stNodAgr).typ == _typUzlu.UzelAgregace)))
 					{
 						ArrayList list1 = this.xGrid1.vyberVratOznacene();
 						// Without a marked selection, only the current row is printed, and its
@@ -206,7 +206,7 @@ namespace AspeClient.DatoveZakladny
 							list1 = new ArrayList(1);
 							list1.Add(this.poleDat[this.poleDat.Index].kod);
 						}
-						DataSet set1 = this.SharedObjectsDZ.ModulDatoveZakladny.VratKalkAgregaceProTisk(list1, this.poleDat[this.poleDat.Index].kodPredch, null);
+						DataSet set1 = SharedObjectsDZ.ModulDatoveZakladny.VratKalkAgregaceProTisk(list1, this.poleDat[this.poleDat.Index].kodPredch, null);
 						DataSet[] setArray1 = new DataSet[] { set1 };
 						Tisk.Tiskni(TISK_TYP_SESTAVY.AGRHMOTSTPOL, setArray1);
 					}
@@ -218,7 +218,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						break;
 					}
-					switch ((this.treeView1.SelectedNode.Tag as FormDZ.stNodAgr).typ)
+					switch ((this.treeView1.SelectedNode.Tag as stNodAgr).typ)
 					{
 						case _typUzlu.DatovaZakladna:
 						{
@@ -274,7 +274,7 @@ namespace AspeClient.DatoveZakladny
 				}
 				case "c1CommandImportExcel":
 				{
-					ExportImport.ImportzExcelu xexcel1 = new ExportImport.ImportzExcelu(this.SharedObjectsDZ.ModulDatoveZakladny);
+					ExportImport.ImportzExcelu xexcel1 = new ExportImport.ImportzExcelu(SharedObjectsDZ.ModulDatoveZakladny);
 					xexcel1.ShowDialog();
 					this.reload();
 					break;
@@ -315,7 +315,7 @@ namespace AspeClient.DatoveZakladny
 					this.dzTh = new DZThread(new BackOperationThread.OperaceCallBack(this.DoSomeWork));
 					this.dzTh.Start(StringResource.GetString("strEndingImport"));
 					this.dzTh = null;
-					this.SharedObjectsDZ.ModulDatoveZakladny.ImportBezi = false;
+					SharedObjectsDZ.ModulDatoveZakladny.ImportBezi = false;
 					this.reload();
 					break;
 				}
@@ -637,7 +637,7 @@ namespace AspeClient.DatoveZakladny
 							this.vytvoritUzelAgregace = true;
 							this.kodDZProTvorbuUzle = this.kodDZ;
 							stNodAgr t5 = (stNodAgr) this.treeView1.SelectedNode.Tag;
-							base.nactiVrcholAgregaci();
+							this.nactiVrcholAgregaci();
 							this.vytvoritUzelAgregace = false;
 							// The rebuild replaces the tree nodes, so the earlier selection is
 							// found again by indexPozice among the top-level nodes.
@@ -710,7 +710,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						text5 = t6.indexPozice;
 					}
-					base.nactiVrcholAgregaci();
+					this.nactiVrcholAgregaci();
 					this.vytvoritUzelHmoty = false;
 					// Only top-level nodes are compared, because the rebuild made the old TreeNode
 					// objects invalid.
@@ -764,7 +764,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						text6 = t7.indexPozice;
 					}
-					base.nactiVrcholAgregaci();
+					this.nactiVrcholAgregaci();
 					this.vytvoritUzelProfese = false;
 					foreach (TreeNode node14 in this.treeView1.Nodes)
 					{
@@ -814,7 +814,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						text7 = t8.indexPozice;
 					}
-					base.nactiVrcholAgregaci();
+					this.nactiVrcholAgregaci();
 					this.vytvoritUzelStroje = false;
 					foreach (TreeNode node17 in this.treeView1.Nodes)
 					{
@@ -865,7 +865,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						text8 = t9.indexPozice;
 					}
-					base.nactiVrcholAgregaci();
+					this.nactiVrcholAgregaci();
 					this.vytvoritUzelOstatni = false;
 					foreach (TreeNode node20 in this.treeView1.Nodes)
 					{
@@ -1228,7 +1228,7 @@ namespace AspeClient.DatoveZakladny
 					}
 					fAktualizaceDleCis cdle1 = new fAktualizaceDleCis(this.KodDZ
 					, list3
-					, this.SharedObjectsDZ.ModulDatoveZakladny);
+					, SharedObjectsDZ.ModulDatoveZakladny);
 					if (cdle1.ShowDialog() == DialogResult.OK)
 					{
 						TreeNode node27 = this.treeView1.SelectedNode;
@@ -1267,7 +1267,7 @@ namespace AspeClient.DatoveZakladny
 							// The first argument is true only for c1Marze and false for
 							// c1RabatSkup. Both act on the marked grid rows, and with no marked
 							// rows an error message is shown instead.
-							fMarzeRabat mrx1 = new fMarzeRabat(!(text1 != "c1Marze"), list4, this.SharedObjectsDZ.ModulDatoveZakladny);
+							fMarzeRabat mrx1 = new fMarzeRabat(!(text1 != "c1Marze"), list4, SharedObjectsDZ.ModulDatoveZakladny);
 							if (mrx1.ShowDialog() != DialogResult.OK)
 							{
 								break;
@@ -1290,7 +1290,7 @@ namespace AspeClient.DatoveZakladny
 				}
 				case "c1CommandImportODIS":
 				{
-					ExportImport.ImportODIS odis1 = new ExportImport.ImportODIS(this.SharedObjectsDZ.ModulDatoveZakladny);
+					ExportImport.ImportODIS odis1 = new ExportImport.ImportODIS(SharedObjectsDZ.ModulDatoveZakladny);
 					odis1.ShowDialog();
 					this.reload();
 					break;

@@ -310,7 +310,7 @@ namespace AspeClient.DatoveZakladny
             {
                 // The node passed in Tag decides which item is shown; a kod of -1 means a new,
                 // unsaved item built from empty records.
-                this.kod = (base.Tag as AspeServer.Interface.stNodAgr).kod;
+                this.kod = (base.Tag as stNodAgr).kod;
             }
             else
             {
@@ -593,7 +593,7 @@ namespace AspeClient.DatoveZakladny
 
                 if (!force)
                 {
-                    switch (MessageBox.Show(AspeClient.SdileneCtrls.StringResource.GetString("strSaveChanges"), AspeClient.SdileneCtrls.StringResource.GetString("strSaveConfirmation"), MessageBoxButtons.YesNoCancel))
+                    switch (MessageBox.Show(AspeClient.StringResource.GetString("strSaveChanges"), AspeClient.StringResource.GetString("strSaveConfirmation"), MessageBoxButtons.YesNoCancel))
                     {
                         case DialogResult.Yes:
                             break;
@@ -730,7 +730,7 @@ namespace AspeClient.DatoveZakladny
                         // A message containing the "record not updated" resource text is ignored
                         // and saving goes on; any other error is raised again. The check reads
                         // InnerException, so the error must carry one.
-                        if (exc.InnerException.Message.IndexOf(AspeClient.SdileneCtrls.StringResource.GetString("strVetaNebylaAktualizovanae")) >= 0)
+                        if (exc.InnerException.Message.IndexOf(AspeClient.StringResource.GetString("strVetaNebylaAktualizovanae")) >= 0)
                         {
 
                         }
@@ -751,7 +751,7 @@ namespace AspeClient.DatoveZakladny
                     }
                     catch (Exception exc)
                     {
-                        AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(exc, AspeClient.SdileneCtrls.StringResource.GetString("strCalculationError"));
+                        AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(exc, AspeClient.StringResource.GetString("strCalculationError"));
                     }
 
                     if (nova)

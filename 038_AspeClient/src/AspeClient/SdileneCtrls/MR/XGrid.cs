@@ -21,7 +21,29 @@ namespace AspeClient.SdileneCtrls.MR
 
 		public class SelectEventArgs : EventArgs
 		{
+			public SelectEventArgs() { }
+			public SelectEventArgs(object klic) { this.klic = klic; }
+			/// <summary>Klíč (sloupec kod) řádku, kterého se událost týká; null = žádný.</summary>
+			public object klic;
 		}
+
+		public delegate void SelectionChangedHandler(object sender, SelectEventArgs e);
+		/// <summary>Změnilo se zaškrtnutí řádků (ZobrazitCheckboxy).</summary>
+		public event SelectionChangedHandler SelectionChanged;
+
+		/// <summary>Buňka gridu: sloupec (index zobrazeného sloupce) a řádek.</summary>
+		public class ColEditEventArgs : EventArgs
+		{
+			public ColEditEventArgs(int col, int row) { this.col = col; this.row = row; }
+			public int col;
+			public int row;
+		}
+
+		public delegate void ColEditHandler(object sender, ColEditEventArgs e);
+		/// <summary>Uživatel začíná měnit buňku.</summary>
+		public event ColEditHandler BeforeColEdit;
+		/// <summary>Uživatel změnil buňku.</summary>
+		public event ColEditHandler AfterColEdit;
 
 		public event RowChangedHandler RowChanged;
 
@@ -55,6 +77,8 @@ namespace AspeClient.SdileneCtrls.MR
 		private bool filterLine;
 		/// <summary>NastavFiltr mění text filtru; načte se až po PouzijFiltry.</summary>
 		private bool nastavujiFiltr;
+		/// <summary>SmazFiltry byl volán (čte a shazuje ButtonFilterRemoveBylStisknut).</summary>
+		private bool filtrySmazany;
 
 		public XGrid()
 		{
@@ -65,6 +89,8 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.DoubleClick += new EventHandler(grid_DoubleClick);
 			grid.Filter += new FilterEventHandler(grid_Filter);
 			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
+			grid.BeforeColEdit += new BeforeColEditEventHandler(grid_BeforeColEdit);
+			grid.AfterColEdit += new ColEventHandler(grid_AfterColEdit);
 			Controls.Add(grid);
 		}
 
@@ -308,6 +334,72 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 		}
 
+		/// <summary>Zdroj dat gridu (null, dokud není NastavArgumenty).</summary>
+		public Ixgrid IGrid
+		{
+			get { return zdroj; }
+		}
+
+		/// <summary>Uloží kódy zaškrtnutých řádků do seznamu (před Obnov, vrátí je vyberNacti).</summary>
+		public void vyberUloz(ArrayList list)
+		{
+			list.Clear();
+			list.AddRange(vyberVratOznacene());
+		}
+
+		/// <summary>Zaškrtne řádky, jejichž kód je v seznamu (ostatní odškrtne).</summary>
+		public void vyberNacti(ArrayList list)
+		{
+			if (tabulka == null || !tabulka.Columns.Contains(SloupecOznaceno)) return;
+			foreach (DataRow r in tabulka.Rows)
+				r[SloupecOznaceno] = r["kod"] != DBNull.Value && list.Contains(Convert.ToInt32(r["kod"]));
+			tabulka.AcceptChanges();
+		}
+
+		/// <summary>Je zadán text filtru některého sloupce.</summary>
+		public bool FiltryExistuji()
+		{
+			foreach (C1DataColumn c in grid.Columns)
+				if (!string.IsNullOrEmpty(c.FilterText)) return true;
+			return false;
+		}
+
+		/// <summary>Vymaže texty filtrů všech sloupců a načte data znovu bez filtru.</summary>
+		public void SmazFiltry()
+		{
+			nastavujiFiltr = true;
+			try
+			{
+				foreach (C1DataColumn c in grid.Columns)
+					c.FilterText = "";
+			}
+			finally { nastavujiFiltr = false; }
+			filtrySmazany = true;
+			PouzijFiltry();
+		}
+
+		/// <summary>Byly filtry od posledního dotazu smazány (SmazFiltry); dotaz příznak shodí.</summary>
+		public bool ButtonFilterRemoveBylStisknut()
+		{
+			bool bylo = filtrySmazany;
+			filtrySmazany = false;
+			return bylo;
+		}
+
+		/// <summary>Vybere řádek s indexem a ohlásí změnu výběru (RowChanged, RowColChanged), jako by ho vybral uživatel.</summary>
+		public void GenerateRowColChanged(int index)
+		{
+			BezUdalosti(delegate { VyberRadek(index); });
+			if (RowChanged != null) RowChanged(this, new SelectEventArgs(KodVybranehoRadku));
+			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
+		}
+
+		/// <summary>Dočte všechny zbývající řádky (hledání v celém seznamu).</summary>
+		public void doplnDataSetVsechny()
+		{
+			NactiDalsi(true);
+		}
+
 		public void RadekPrvni()
 		{
 			VyberRadek(0);
@@ -446,13 +538,26 @@ namespace AspeClient.SdileneCtrls.MR
 			if (potlacUdalost || radek == posledniRadek) return;
 			IndexPredchoziho = posledniRadek;
 			posledniRadek = radek;
-			if (RowChanged != null) RowChanged(this, new SelectEventArgs());
-			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs());
+			if (RowChanged != null) RowChanged(this, new SelectEventArgs(KodVybranehoRadku));
+			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
 		private void grid_DoubleClick(object sender, EventArgs e)
 		{
-			if (Select != null && IndexVybranehoRadku >= 0) Select(this, new SelectEventArgs());
+			if (Select != null && IndexVybranehoRadku >= 0) Select(this, new SelectEventArgs(KodVybranehoRadku));
+		}
+
+		private void grid_BeforeColEdit(object sender, BeforeColEditEventArgs e)
+		{
+			if (BeforeColEdit != null) BeforeColEdit(this, new ColEditEventArgs(e.ColIndex, grid.Row));
+		}
+
+		/// <summary>Po změně buňky: AfterColEdit, po zaškrtnutí řádku i SelectionChanged.</summary>
+		private void grid_AfterColEdit(object sender, ColEventArgs e)
+		{
+			if (AfterColEdit != null) AfterColEdit(this, new ColEditEventArgs(e.ColIndex, grid.Row));
+			if (SelectionChanged != null && e.ColIndex >= 0 && e.ColIndex < grid.Columns.Count && grid.Columns[e.ColIndex].DataField == SloupecOznaceno)
+				SelectionChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
