@@ -322,7 +322,7 @@ namespace AspeClient.DatoveZakladny
         /// <summary>
         /// Událost zajišťující provedení potřebných operací při uzavření formuláře
         /// </summary>
-		private void CiselnikDZ_Closing(object sender, CancelEventArgs e)
+		private void CiselnikDZ_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // The shared archive module is released only when the archive checkbox is offered on
             // this form.

@@ -487,11 +487,11 @@ namespace AspeClient.DatoveZakladny
       this.th_end = false;
       CallContext.SetData("ASPE", context);
 
-      AspeClient.DatoveZakladny.StavData_SyncService.StavData server = null;
+      AspeClient.DatoveZakladny.StavData_SyncService.SyncService server = null;
       try
       {
         logFile.WriteLine("Create service");
-        server = new AspeClient.DatoveZakladny.StavData_SyncService.StavData();
+        server = new AspeClient.DatoveZakladny.StavData_SyncService.SyncService();
         string url = SharedObjectsDZ.ModulDatoveZakladny.VratUrlStavDataService();
         logFile.WriteLine("URL: " + url.ToString());
         if (url == string.Empty)

@@ -13,6 +13,9 @@ namespace AspeClient.DatoveZakladny
     /// </summary>
     public partial class FormDZ
     {
+        /// <summary>Průběh stahování aktualizace STAVDATA (přečteno bajtů z celku), volá se přes Invoke.</summary>
+        private delegate void UpdateProgessCallback(long BytesRead, long TotalBytes);
+
         /// <summary>
         /// Příkaz kalkulace agregace (fAgregaceKalk) předá editoru agregace, který ji drží
         /// ("delete", "new", "newAsChild", "change", "sumKV", "loadItem", "changePKV;x;y");

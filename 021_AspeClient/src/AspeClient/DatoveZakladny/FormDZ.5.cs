@@ -475,13 +475,13 @@ namespace AspeClient.DatoveZakladny
 
                 // -1 from VratAktualniUzelAgregace means no aggregation is selected and is passed
                 // to the report as 0.
-                Tisk.Tiskni(typ, new object[] { kodDZ, kodAgregace == -1 ? 0 : kodAgregace, popisDZ, popisAgregace });
+                AspeClient.Tools.Tisk.Tiskni(typ, new object[] { kodDZ, kodAgregace == -1 ? 0 : kodAgregace, popisDZ, popisAgregace });
             }
             else
             {
                 int dz = NajdiAktualniDZ();
                 IPrvek pDz = SharedObjectsDZ.ModulDatoveZakladny.VratDatovouZakladnu(AspeSdilene.Enums.TYP_UZLU.t_DatovaZakladna, dz);
-                Tisk.Tiskni(typ, pDz);
+                AspeClient.Tools.Tisk.Tiskni(typ, pDz);
             }
         }
 

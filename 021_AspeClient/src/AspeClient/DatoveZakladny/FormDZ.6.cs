@@ -241,8 +241,8 @@ namespace AspeClient.DatoveZakladny
 										// then returns at once, so the tree is not rebuilt on this
 										// path.
 										IIterator iter = SharedObjectsDZ.ModulDatoveZakladny.VratDatovouZakladnu(TYP_UZLU.UZEL_DZ, kod).CreateChildIterator(TYP_UZLU.UZEL_DZ);
-										IDatovaZakladna zd = null;
-										while ((zd = iter.Next() as IDatovaZakladna) != null)
+										IDatoveZakladny zd = null;
+										while ((zd = iter.Next() as IDatoveZakladny) != null)
 										{
 											zd.SmazPrvek();
 										}
@@ -450,8 +450,8 @@ namespace AspeClient.DatoveZakladny
 		{
 			vyhl = new AspeClient.SdileneCtrls.MR.xgrid.Hledani();
 			Controls.Add(vyhl);
-			vyhl.ZmenenoMinus += new AspeClient.SdileneCtrls.MR.xgrid.Hledani.onValueChangeMinus(vyhl_VyhledanoDolu);
-			vyhl.ZmenenoPlus += new AspeClient.SdileneCtrls.MR.xgrid.Hledani.onValueChangePlus(vyhl_VyhledanoNahoru);
+			vyhl.ZmenenoMinus += new EventHandler(vyhl_VyhledanoDolu);
+			vyhl.ZmenenoPlus += new EventHandler(vyhl_VyhledanoNahoru);
 			vyhl.Height -= 1;
 			vyhl.Location = new System.Drawing.Point(tabControlMain.Right-vyhl.Width/2-12, 40);
 			vyhl.BringToFront();

@@ -208,7 +208,7 @@ namespace AspeClient.DatoveZakladny
 						}
 						DataSet set1 = SharedObjectsDZ.ModulDatoveZakladny.VratKalkAgregaceProTisk(list1, this.poleDat[this.poleDat.Index].kodPredch, null);
 						DataSet[] setArray1 = new DataSet[] { set1 };
-						Tisk.Tiskni(TISK_TYP_SESTAVY.AGRHMOTSTPOL, setArray1);
+						AspeClient.Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.AGRHMOTSTPOL, setArray1);
 					}
 					break;
 				}

@@ -181,14 +181,14 @@ namespace AspeClient.DatoveZakladny
                         switch (colName)
                         {
                             case "specifikace":
-                                col.Caption = StringResource.GetString("modulCiselniky", "strSpecifikace");
+                                col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strSpecifikace");
                                 col.Visible = true;
                                 col.DataType = typeof(System.String);
                                 col.Width = 120;
                                 this.c1FlexGrid1.Sort(SortFlags.Ascending, col.Index);
                                 break;
                             case "koeficient":
-                                col.Caption = StringResource.GetString("modulCiselniky", "strKoeficient");
+                                col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strKoeficient");
                                 col.Visible = true;
                                 col.DataType = typeof(System.Decimal);
                                 col.Format = "############,0.000000";

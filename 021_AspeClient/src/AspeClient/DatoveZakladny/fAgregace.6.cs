@@ -13,6 +13,7 @@ using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using GemBox.Spreadsheet;
+using CellRange = C1.Win.C1FlexGrid.CellRange;
 
 namespace AspeClient.DatoveZakladny
 {

@@ -17,13 +17,13 @@ namespace AspeClient.DatoveZakladny
             this.mainPanel = new System.Windows.Forms.Panel();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panelBoxs = new System.Windows.Forms.Panel();
-            this.cisKategorie1 = new AspeClient.Helpers.cisKategorie();
+            this.cisKategorie1 = new AspeClient.DatoveZakladny.cisKategorie();
             this.uctbSRPS = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.uctbSRSO = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.cbECislo = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.chbPrebirat = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
             this.cbVykon = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
-            this.cisTypNakladu = new AspeClient.Helpers.cisTypNaklad();
+            this.cisTypNakladu = new AspeClient.DatoveZakladny.cisTypNaklad();
             this.dzCenaVyst1 = new AspeClient.SdileneCtrls.GALVOTO.DZCenaVyst();
             this.cbOdvozSuti = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
             this.cbHmotnost = new AspeClient.SdileneCtrls.C1Ex.C1ExTextBox();
@@ -178,7 +178,7 @@ namespace AspeClient.DatoveZakladny
             this.cisKategorie1.Name = "cisKategorie1";
             this.helpProvider.SetShowHelp(this.cisKategorie1, ((bool)(resources.GetObject("cisKategorie1.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.cisKategorie1, resources.GetString("cisKategorie1.ToolTipTitle"));
-            this.cisKategorie1.KodChanged += new AspeClient.Helpers.cisKategorie.KodChangedHandler(this.cisKategorie_OnKodChanged);
+            this.cisKategorie1.KodChanged += new AspeClient.DatoveZakladny.cisKategorie.KodChangedHandler(this.cisKategorie_OnKodChanged);
             // 
             // uctbSRPS
             // 
@@ -302,7 +302,7 @@ namespace AspeClient.DatoveZakladny
             this.cisTypNakladu.Name = "cisTypNakladu";
             this.helpProvider.SetShowHelp(this.cisTypNakladu, ((bool)(resources.GetObject("cisTypNakladu.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.cisTypNakladu, resources.GetString("cisTypNakladu.ToolTipTitle"));
-            this.cisTypNakladu.KodXChanged += new AspeClient.Helpers.cisTypNaklad.KodXChangedHandler(this.uctbMJ_OnKodXChanged);
+            this.cisTypNakladu.KodXChanged += new AspeClient.DatoveZakladny.cisTypNaklad.KodXChangedHandler(this.uctbMJ_OnKodXChanged);
             // 
             // dzCenaVyst1
             // 

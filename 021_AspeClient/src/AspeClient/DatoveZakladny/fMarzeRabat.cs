@@ -61,9 +61,9 @@ namespace AspeClient.DatoveZakladny
             gbMarze.Visible = marze;
             gbRabat.Visible = !marze;
             if (marze)
-                this.Text = base.StringResource.GetString("strHromMarze");
+                this.Text = AspeClient.StringResource.GetString("strHromMarze");
             else
-                this.Text = base.StringResource.GetString("strHromRabat");
+                this.Text = AspeClient.StringResource.GetString("strHromRabat");
         }
 
         /// <summary>

@@ -128,7 +128,7 @@ namespace AspeClient.DatoveZakladny.StavData
             this.bNe = new System.Windows.Forms.Button();
             this.bAno = new System.Windows.Forms.Button();
             this.chbVytvorOffSoubor = new AspeClient.SdileneCtrls.TextBoxs.AspeCheckBox();
-            this.errorProvider.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.asPanelZpusobAktualizace.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -227,7 +227,7 @@ namespace AspeClient.DatoveZakladny.StavData
             this.Name = "StavDataVyberAktualizace";
             this.helpProvider.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this, resources.GetString("$this.ToolTipTitle"));
-            this.errorProvider.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.asPanelZpusobAktualizace.ResumeLayout(false);
             this.asPanelZpusobAktualizace.PerformLayout();
             this.ResumeLayout(false);
@@ -369,7 +369,7 @@ namespace AspeClient.DatoveZakladny.StavData
             this.rbNew = new AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton();
             this.btStorno = new System.Windows.Forms.Button();
             this.btOK = new System.Windows.Forms.Button();
-            this.errorProvider.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.asPanelDZZal.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -473,7 +473,7 @@ namespace AspeClient.DatoveZakladny.StavData
             this.Name = "ZalozeniDzStavdata";
             this.helpProvider.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this, resources.GetString("$this.ToolTipTitle"));
-            this.errorProvider.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.asPanelDZZal.ResumeLayout(false);
             this.asPanelDZZal.PerformLayout();
             this.ResumeLayout(false);

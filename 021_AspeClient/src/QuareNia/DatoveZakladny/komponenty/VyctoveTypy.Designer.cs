@@ -17,7 +17,7 @@ namespace AspeClient.DatoveZakladny.komponenty
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Panel panel1;
-        private QuareNia.SdileneCtrls.AldemexDescriptionDDP dropDownPopis;
+        private AspeClient.SdileneCtrls.AspeDescriptionDDP dropDownPopis;
         private System.Windows.Forms.TextBox textBoxAnglPopis;
         private System.Windows.Forms.TextBox textBoxCeskiPopis;
         private AspeClient.SdileneCtrls.Expander.DropDownPanel dropDownPanel5;
@@ -57,7 +57,7 @@ namespace AspeClient.DatoveZakladny.komponenty
             this.panel2 = new System.Windows.Forms.Panel();
             this.panel3 = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.dropDownPopis = new QuareNia.SdileneCtrls.AldemexDescriptionDDP();
+            this.dropDownPopis = new AspeClient.SdileneCtrls.AspeDescriptionDDP();
             this.textBoxAnglPopis = new System.Windows.Forms.TextBox();
             this.textBoxCeskiPopis = new System.Windows.Forms.TextBox();
             this.dropDownPanel5 = new AspeClient.SdileneCtrls.Expander.DropDownPanel();
