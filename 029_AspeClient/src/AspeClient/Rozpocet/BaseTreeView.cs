@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using AspeSdilene;
-using AspeSdilene.ExceptionsAspe;
 
 using UtilityLibrary;
 using System.Resources;

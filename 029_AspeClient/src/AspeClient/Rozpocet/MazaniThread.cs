@@ -5,10 +5,8 @@ using System.Resources;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.ExceptionsAspe;
 using UtilityLibrary;
 using AspeServer.Interface;
-using AspeServer.WCF.Interface;
 
 namespace AspeClient.Rozpocet
 {

@@ -9,8 +9,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Messaging;
 
 using AspeClient.modulAspe;
-using AspeClient.modulDatoveZakladny.Ciselniky;
-using AspeClient.modulDatoveZakladny.Ciselniky.Zakazky;
 
 using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeClient.Tools;
@@ -23,8 +21,6 @@ using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
 
-using Aldemex.Dms.Shared.Dzk;
-using Aldemex.Dms.Shared.Error.Base;
 
 /*
  * vetsina obsluhy udalosti se provadi rodicovskem komponente rozpocetControl a jsou zde jen o navratove hodnote z teto udalsti

@@ -4,13 +4,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.Harmonogramy;
-using AspeSdilene.Messages;
-using AspeServer.Global.Varianta;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeClient.Shared.Generic;
 using AspeClient.modulAspe;
-using AspeServer.Global;
 
 namespace AspeClient.Rozpocet
 {

@@ -10,7 +10,6 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using AspeSdilene.GD.Tridy;
 using Crownwood.Magic.Menus;
 
 namespace AspeClient.Rozpocet

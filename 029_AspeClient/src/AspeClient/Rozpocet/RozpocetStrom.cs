@@ -6,12 +6,8 @@ using System.Drawing;
 
 using AspeClient;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.Faze_DL;
 using AspeClient.SdileneCtrls;
-using AspeClient.UtilityLibrary;
 
-using AspeClient.GrdForm;
-using AspeClient.Rozpocet.FiltrRozpocet;
 using AspeClient.SdileneCtrls.MR;
 
 using Aspe.Rozpocet.ColorSet;
@@ -20,22 +16,13 @@ using Crownwood.Magic.Menus;
 using C1.Win.C1TrueDBGrid;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeSdilene.DataovaVrstva;
-using AspeSdilene.DatoveObjekty;
-using AspeSdilene.DatoveObjekty.EventArgs;
 using AspeServer.Interface;
 
 
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.SdileneFormulare;
-using AspeClient.Tools.SdileneControls;
 
-using AspeClient.SdileneCtrls.MR.RozpocetMR;
-using AspeClient.DatoveZakladny.ObjednaneProduktyMarket;
 
-using AspeClient.ProvadeniZmen;
-using AspeClient.Rozpocet.Interface;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
 

@@ -12,15 +12,12 @@ using AspeClient.modulAspe;
 using AspeClient.DatoveZakladny;
 
 
-using AspeClient.SdileneCtrls.Dokumenty;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
-using AspeClient.SdileneCtrls.Statistiky;
 using AspeClient.SdileneCtrls.MR.xgrid;
 using AspeServer.Interface;
-using AspeClient.SdileneCtrls.Realizace;
 
 namespace AspeClient.Rozpocet
 {

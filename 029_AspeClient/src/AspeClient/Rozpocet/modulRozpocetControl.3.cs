@@ -14,7 +14,6 @@ using AspeClient.SdileneCtrls.MenuControl;
 using AspeClient.Tools;
 using AspeServer;
 using AspeSdilene.Enums;
-using AspeSdilene.ToolBox;
 using AspeServer.Interface;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;

@@ -20,27 +20,16 @@ using AspeClient.DatoveZakladny;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Progress;
 
-using AspeClient.SdileneCtrls.Dokumenty;
 using MagicLibrary.ExcelTools;
 using AspeClient.SdileneCtrls.MR;
-using AspeClient.SdileneCtrls.RC;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
-using AspeClient.SdileneCtrls.Exporty;
-using AspeClient.SdileneCtrls.Helpers;
-using AspeClient.Rozpocet.Export;
 using AspeClient.SdileneCtrls.PS;
-using AspeClient.SdileneCtrls.Statistiky;
 using AspeClient.SdileneCtrls.MR.xgrid;
-using AspeClient.SdileneCtrls.Importy;
 using AspeServer.Interface;
-using AspeClient.SdileneCtrls.Realizace.ImportRealizace;
 using RC = AspeClient.SdileneCtrls.RC;
-using AspeClient.SdileneCtrls.Realizace;
 using MagicLibrary.Strings;
-using Aldemex.Dms.Shared.ImportExport;
 using AspeClient.modulRealizace;
-using AspeClient.Dbo;
 
 namespace AspeClient.Rozpocet
 {

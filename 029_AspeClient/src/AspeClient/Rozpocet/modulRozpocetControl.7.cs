@@ -9,7 +9,6 @@ using AspeClient.Tools;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
 using static AspeClient.Rozpocet.ucKalkulace;
-using AspeClient.Rozpocet.CasovaOsa;
 using AspeClient.modulAspe;
 using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
@@ -18,10 +17,6 @@ using AspeClient.modulDMS;
 using AspeClient.modulRealizace;
 
 using AspeSdilene;
-using AspeSdilene.Const;
-using AspeSdilene.Soubor;
-using AspeSdilene.VazebniObjekty;
-using AspeSdilene.Login;
 using AspeSdilene.Enums;
 
 using AspeServer.Interface;

@@ -14,9 +14,7 @@ using AspeClient.modulCiselniky;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene;
-using AspeSdilene.FbData;
 using AspeSdilene.Enums;
-using AspeSdilene.Mnemo;
 using AspeClient.SdileneCtrls.MR;
 
 namespace AspeClient.Rozpocet

@@ -14,19 +14,14 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.Akce;
 using AspeClient.SdileneCtrls.C1Ex;
-using AspeClient.SdileneCtrls.RememberSupport;
 
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using AspeClient.MR;
-using AspeClient.MR.Dodatky;
 using AspeClient.modulCiselniky.ucCis;
 using System.Linq;
-using AspeClient.SdileneCtrls.RememberSupport.Reprezentace;
-using AspeClient.SdileneCtrls.Enums;
-using AspeClient.SdileneCtrls.Validace;
 using AspeServer;
 
 namespace AspeClient.MR.dodatky

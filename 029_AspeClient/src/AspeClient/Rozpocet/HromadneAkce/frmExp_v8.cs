@@ -20,11 +20,7 @@ using AspeClient.SdileneCtrls.Expander;
 using AspeSdilene.Struct;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeSdilene.Interface;
-using AspeClient.SdileneCtrls.TextBoxs.AspeTextbox;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Rozpocet.Dialogy.ZBV;
-using AspeClient.Rozpocet.modulAspeSpravce;
 
 namespace AspeClient.Rozpocet.HromadneAkce {
     public class frmExp_v8 : AspeClient.Tools.AspeBaseForm {

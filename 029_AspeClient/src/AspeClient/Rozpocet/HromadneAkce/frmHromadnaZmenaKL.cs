@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AspeSdilene.Enums;
 using AspeSdilene;
 using AspeClient.Tools;
-using AspeClient.Rozpocet.Hierarchy;
 using AspeClient.Rozpocet;
 using static AspeSdilene.Tools;
 using AspeServer.Interface;

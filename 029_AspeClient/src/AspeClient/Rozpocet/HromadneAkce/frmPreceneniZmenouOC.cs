@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using AspeSdilene.AspeTypes;
 using AspeSdilene.Enums;
 
 namespace AspeClient.Rozpocet.HromadneAkce

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Crownwood.Magic.Controls;
-using AspeClient.Rozpocet.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;

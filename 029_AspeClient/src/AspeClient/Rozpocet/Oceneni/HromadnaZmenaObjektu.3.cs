@@ -10,7 +10,6 @@ using C1.Win.C1TrueDBGrid;
 using System.Text;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;
-using AspeSdilene.Objekty.Uzly;
 
 namespace AspeClient.Rozpocet.Oceneni
 {

@@ -18,7 +18,6 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Grids;
 
 using AspeClient.modulAspe;
 

@@ -16,7 +16,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using AspeClient.SdileneCtrls.GALVOTO;
 using System.Text;
-using AspeSdilene.Utility;
 using static AspeShared.Common_enum;
 
 namespace AspeClient.Rozpocet.Oceneni

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Aldemex.Dms.Shared.Utils;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
 using System.Text;

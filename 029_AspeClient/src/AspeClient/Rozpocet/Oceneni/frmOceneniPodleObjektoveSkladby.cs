@@ -1,7 +1,6 @@
 using AspeClient.modulAspe;
 using AspeClient.Rozpocet.Properties;
 using AspeClient.SdileneCtrls;
-using AspeClient.SdileneCtrls.SloziteAdresare;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeSdilene.Enums;

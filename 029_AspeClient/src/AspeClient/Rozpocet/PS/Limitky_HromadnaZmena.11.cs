@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-using AspeClient.Dokumenty;
 using C1.Win.C1TrueDBGrid;
 using Excel = Microsoft.Office.Interop.Excel;
 using C1.Win.C1FlexGrid;

@@ -12,7 +12,6 @@ using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Input;
 
 using AspeClient.Tools;
-using AspeClient.Tools.DataItems;
 
 namespace AspeClient.Rozpocet.PS
 {

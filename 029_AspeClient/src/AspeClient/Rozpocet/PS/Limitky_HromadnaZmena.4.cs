@@ -6,12 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Aldemex.Dms.Shared.Enums;
 using C1.Win.C1Input;
-using AspeClient.Prace.Prace;
-using AspeClient.Prace;
 using GemBox.Spreadsheet;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.SdileneCtrls;
-using AspeClient.DataTable;
 using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.Tools;
-using AspeClient.DatoveZakladny.Ciselniky;
 using System.Collections.Generic;
 
 namespace AspeClient.Rozpocet.PS

@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeServer.Enums;
 using AspeServer.Interface;
 using AspeClient.Rozpocet;
 using C1.Win.C1FlexGrid;

@@ -15,7 +15,6 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using GALVOTO.MagicLibrary;
 using GALVOTO.UtilityLibrary;
-using AspeClient.SdileneCtrls.Uni;
 using AspeClient.modulAspe;
 using AspeClient.DatoveZakladny;
 using AspeClient.SdileneCtrls.GALVOTO;

@@ -4,8 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
-using AspeDataLayer;
-using AspeDataLayer.Tools;
 using System.Data.SqlClient;
 using AspeClient.SdileneCtrls.Progress;
 using AspeServer.Interface;
@@ -15,7 +13,6 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using dtl = AspeDataLayer.Tools;
 using System.Xml.Serialization;
 using System.IO;
-using AspeClient.SdileneCtrls.Tables;
 
 using Aspose.Cells;
 

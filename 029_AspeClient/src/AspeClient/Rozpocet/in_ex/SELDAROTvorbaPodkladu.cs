@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using Aspose.Cells;
 using Aspose.Cells.Drawing;
-using AspeServer.DataObjekty;
 using AspeServer.Interface;
 using UtilityLibrary;
 using System.Threading;

@@ -9,9 +9,6 @@ using AspeClient.modulAspe;
 using AspeServer.Interface;
 using Aspose.Cells;
 using AspeClient.DatoveZakladny;
-using AspeClient.Kalkulace;
-using AspeClient.modul_Exporty;
-using AspeClient.Dokumenty;
 using AspeClient.modulRealizace;
 
 namespace AspeClient.Rozpocet.in_ex

@@ -3,14 +3,12 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
 using AspeServer.Interface;
-using AspeServer.Objekty;
 using Crownwood.Magic.Menus;
 using UtilityLibrary;
 using AspeShared;
 using Aspose.Cells;
 using GemBoxSpreadsheet = GemBox.Spreadsheet;
 using CarlosAg.ExcelXmlWriter;
-using AspeServer.Exceptions;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace AspeClient.Rozpocet.in_ex

@@ -4,13 +4,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.modulAspe;
-using AspeServer.CommonAspe;
 using static AspeClient.Tools.SdileneObjekty;
 using System.Collections;
-using AspeClient.Sdilene.Zdroje;
 using System.IO;
 using C1.Win.C1FlexGrid;
-using AspeClient.Sdilene.Dialogy;
 
 namespace AspeClient.Rozpocet.in_ex
 {

@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using Aspose.Cells;
-using AspeClient.Rozpocet.Code;
-using AspeClient.Rozpocet.Modification;
-using AspeServer.XtraReports.IDS;
 
 namespace AspeClient.Rozpocet.in_ex
 {

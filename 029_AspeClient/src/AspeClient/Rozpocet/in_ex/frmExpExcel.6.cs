@@ -3,12 +3,10 @@ using System.Text;
 using AspeClient.Tools;
 using System.Collections;
 using System.Windows.Forms;
-using AspeClient.Expirience;
 using C1.Win.C1TrueDBGrid;
 using System.Data;
 using System.Drawing.Imaging;
 using System.Drawing;
-using AspeClient.Tools.Specifikace;
 using Crownwood.Magic.Menus;
 using System.Security.Cryptography;
 using Aspose.Cells;
@@ -21,9 +19,6 @@ using AspeServer.Interface;
 using GemBox.Spreadsheet;
 using System.Linq;
 using AspeClient;
-using AspeClient.Rozpocet.Tools;
-using AspeClient.DMS.Meritka.Managers;
-using Aldemex.Dms.Shared.DMS.Structures;
 using Aspose.Cells.Drawing;
 
 namespace AspeClient.Rozpocet.in_ex

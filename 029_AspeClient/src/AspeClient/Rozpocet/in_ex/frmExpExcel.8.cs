@@ -6,11 +6,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient.Tools;
-using AspeClient.Modul_realizace.Sitova_analyza;
-using AspeClient.modulRozpocet;
-using Aldemex.Dms.Shared.Transaction;
 using AspeShared.Dodatky;
-using AspeClient.AspeClientTool;
 using UtilityLibrary;
 
 namespace AspeClient.Rozpocet.in_ex

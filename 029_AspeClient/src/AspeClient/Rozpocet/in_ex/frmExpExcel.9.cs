@@ -3,18 +3,14 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using AspeClient.Rozpocet.Objekty;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.Expander;
 using AspeServer.Interface;
-using AspeClient.Stromy.Tridy;
-using AspeClient.MagicL;
 using AspeClient.DatoveZakladny;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.MT;
-using AspeClient.Tools.C1_Command_Trida;
 
 namespace AspeClient.Rozpocet.in_ex
 {

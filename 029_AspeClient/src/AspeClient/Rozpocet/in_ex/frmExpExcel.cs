@@ -6,21 +6,14 @@ using System.Text;
 using System.Threading;
 
 using AspeClient.Tools;
-using AspeClient.Rozpocet.CiselnikTool;
 using UtilityLibrary.DataTypeExtension;
 using AspeServer.Interface;
-using AspeClient.DMS;
 
 using AspeClient.SdileneCtrls.MT;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Globalization;
-using AspeClient.Rozpocet.PopisnePrvky;
-using AspeClient.DMS.ModulisekLogo;
-using AspeClient.Rozpocet.Tools;
 using C1.Win.C1FlexGrid;
 
 using Aspose.Cells;
-using AspeClient.Rozpocet.Const_Rozpocet;
 using Aspose.Cells.GridDesktop;
 using GemBox.Spreadsheet;
 using Common = AspeClient.Rozpocet.Common;

@@ -9,7 +9,6 @@ using AspeClient.Tools;
 using AspeSdilene.Enums;
 
 using AspeClient.modulRealizace.Controls;
-using AspeClient.SdileneCtrls.BLF;
 
 using AspeClient.modulAspe;
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1Input;
 using System.Data;
-using AspeClient.Sdilene;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
 

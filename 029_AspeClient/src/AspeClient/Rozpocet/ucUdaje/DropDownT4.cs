@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using C1.Win.C1Input;
 using AspeSdilene.Enums;
 using AspeSdilene;
-using AspeSdilene.Collections;
 using AspeServer.Interface;
-using AspeClient.Sdilene;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
 
 namespace AspeClient.Rozpocet.ucUdaje

@@ -4,12 +4,8 @@ using System.Windows.Forms;
 using System.Text;
 using C1.Win.C1Input;
 using Aspe.Modul;
-using AspeClient.Global.WF;
 using AspeClient.Rozpocet.ucUdaje.Obj;
 using AspeClient.Tools;
-using AspeClient.ModulTools;
-using AspeClient.SdileneCtrls.ComboBoxs;
-using AspeClient.SdileneCtrls.GridComboBoxs;
 using C1.Win.C1TrueDBGrid;
 
 namespace AspeClient.Rozpocet.ucUdaje

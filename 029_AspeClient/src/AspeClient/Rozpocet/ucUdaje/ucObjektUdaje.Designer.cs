@@ -1,4 +1,3 @@
-using AspeClient.Rozpocet.ucUdaje.Objekty;
 using Aspose.Cells.GridDesktop;
 using System.Drawing;
 namespace AspeClient.Rozpocet.ucUdaje

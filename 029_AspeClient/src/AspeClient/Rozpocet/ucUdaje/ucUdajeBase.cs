@@ -7,7 +7,6 @@ using System.Text;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.Tools;
-using AspeClient.Tools.IconResource;
 using AspeSdilene;
 using AspeSdilene.Enums;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data;
 using AspeClient.modulAspe;
 using System.Windows.Forms;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 using AspeShared;
 using AspeShared.Vypocet_KVSR;

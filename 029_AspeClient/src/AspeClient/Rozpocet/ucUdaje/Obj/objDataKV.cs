@@ -14,7 +14,6 @@ using AspeShared;
 
 using System.Collections;
 
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeClient.modulAspe.UzitecneTridy.Subdodavky;
 

@@ -7,10 +7,8 @@ using AspeClient;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
 using AspeServer.Interface;
-using AspeClient.Lib.Request;
 using AspeClient.modulAspe.UzitecneTridy;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
-using AspeClient.Rozpocet.modulCiselnikRozpocet;
 using AspeClient.modulRealizace;
 
 namespace AspeClient.Rozpocet.ucUdaje.Obj

@@ -2,16 +2,11 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using AspeClient.OnLine.Delegates;
-using AspeClient.SdileneCtrls.Obecne;
 using ConstantsAndEnums.Const;
-using AspeClient.OnLine;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Online;
 using AspeClient.Rozpocet.Properties;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
-using AspeClient.SdileneCtrls.ui3;
 using AspeClient.modulCiselniky;
 
 

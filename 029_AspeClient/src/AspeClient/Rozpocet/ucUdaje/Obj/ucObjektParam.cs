@@ -8,7 +8,6 @@ using System.Text;
 
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.Rozpocet.ucUdaje.Dodavatele;
 
 
 namespace AspeClient.Rozpocet.ucUdaje.Obj

@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
 using AspeClient.Tools;
-using AspeClient.Tools.Objekty;
 using AspeShared;
 using AspeShared.Vypocet_KVSR.SR;
-using AspeShared.Vypocet_KVSR.Interface_KVSRDataSet;
 
 namespace AspeClient.Rozpocet.ucUdaje.Obj
 {

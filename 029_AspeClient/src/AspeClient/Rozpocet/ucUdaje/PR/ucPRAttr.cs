@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using AspeServer.Interface;
-using AspeSdilene.Exceptions;
 using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
 

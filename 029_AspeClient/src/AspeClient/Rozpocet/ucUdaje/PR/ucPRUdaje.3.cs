@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using AspeClient.Rozpocet.Parametry;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
@@ -17,7 +16,6 @@ using AspeClient.Tools;
 using AspeClient.modulCiselniky;
 using AspeClient.modulAspe;
 
-using AspeClient.modulRozpocet.Tools;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpis;
 using AspeClient.Rozpocet.ucUdaje.PR;
@@ -25,18 +23,14 @@ using AspeClient.SdileneCtrls.Expander;
 using AspeServer.Interface;
 using static AspeClient.modulAspe.GlobalObj;
 
-using AspeServer.Communication;
-using AspeClient.dll;
 using AspeClient.SdileneCtrls.MR;
 
-using AspeClient.SdileneCtrls.SdileneTabControls;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeShared.Vypocet_KVSR.SR;
 using AspeSdilene.Enums;
 using C1.Win.C1TrueDBGrid;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
-using AspeClient.Rozpocet.ucUdaje.VRN;
 using System.Linq;
 using System.Configuration;
 

@@ -11,8 +11,6 @@ using AspeSdilene.Enums;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpis;
 using AspeClient.Rozpocet.ucUdaje.PR.Realizace;
-using AspeClient.Rozpocet.ucUdaje.PR.odpady;
-using AspeClient.SdileneCtrls.TextBoxs.NumericTextBoxs;
 using AspeClient.modulCiselniky;
 
 

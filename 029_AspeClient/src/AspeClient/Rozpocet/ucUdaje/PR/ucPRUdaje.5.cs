@@ -7,39 +7,21 @@ using System.Windows.Forms;
 using System.Threading;
 
 using AspeClient.Tools ;
-using AspeClient.Security;
-using AspeClient.ExceptionsHandling;
 using AspeClient.DatoveZakladny;
 using AspeClient.Rozpocet;
-using AspeClient.Rozpocet.ZoceneniVzorce;
 
 
 using AspeClient.Rozpocet.Oceneni;
-using AspeClient.Rozpocet.Polozky;
-using AspeClient.Rozpocet.StavebniRozpoctovySystem;
-using AspeClient.Rozpocet.BuildProduction;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Menus;
-using AspeClient.SdileneCtrls.Ribbon;
-using AspeClient.SdileneCtrls.DDialogs;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.SSeznamy;
-using AspeClient.SdileneCtrls.Kriteria;
-using AspeClient.Tools.Export;
-using AspeClient.Tools.Import;
-using AspeClient.Tools.Import.Nastaveni;
-using AspeClient.Tools.Import.Mapping;
 
 using AspeServer.Interface;
 
 using AspeSdilene;
-using AspeSdilene.DataSets;
 using AspeSdilene.Enums;
-using AspeSdilene.Structure;
-using AspeSdilene.Verze;
 
 using C1.Win.C1Command;
 

@@ -6,10 +6,6 @@ using System.Security.Policy;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient;
-using AspeClient.Aspe_0;
-using AspeClient.Combos;
-using AspeClient.Rozpocet.Rozpad;
-using AspeClient.Rozpocet.SP;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeDBHelper;
@@ -18,7 +14,6 @@ using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TabControls;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.PS;
-using AspeClient.Rozpocet.ucUdaje.Rozpad;
 using AspeClient.SdileneCtrls.MR;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using System.Data;
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.SdileneCtrls.Dotazy;
 using AspeClient.SdileneCtrls.Expander;
 using AspeShared;
 using AspeSdilene.Enums;
-using AspeServer.IDbContract;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR
 {

@@ -9,8 +9,6 @@ using AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace;
 using AspeClient.Rozpocet.ucUdaje.PR.Realizace;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpis;
-using AspeClient.Rozpocet.ucUdaje.PR.odpady;
-using AspeClient.Rozpocet.ucUdaje.PR.panely;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TabControls;

@@ -10,8 +10,6 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.DatoveZakladny;
-using AspeClient.Rozpocet.DB;
-using AspeClient.Rozpocet.DB.PR.Dodatky;
 
 using AspeServer.Interface;
 

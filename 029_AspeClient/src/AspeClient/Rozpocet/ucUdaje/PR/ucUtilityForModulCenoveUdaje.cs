@@ -1,9 +1,6 @@
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpis;
 using AspeServer.Interface;
-using AspeServer.Rozpocet;
-using AspeServer.Rozpocet.Polozky;
 using AspeSdilene;
-using AspeSdilene.Classes;
 using AspeSdilene.Enums;
 using System;
 using System.Data;

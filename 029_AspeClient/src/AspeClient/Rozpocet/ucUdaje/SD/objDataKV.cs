@@ -6,15 +6,12 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 
-using AspeClient.Generovani;
 
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 
 using AspeClient.modulAspe;
-using AspeClient.Rozpocet.ucSouhrnRozpocet;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using modulOkna;
 using AspeServer;
 
@@ -26,10 +23,6 @@ using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet;
 using AspeShared;
 using AspeShared.Vypocet_KVSR.KV;
-using AspeShared.Formulas;
-using AspeShared.ClassFormulas;
-using AspeClient.modulAspe.UzitecneTridy.KVSR.SR;
-using AspeServer.Aspose;
 
 #endregion
 

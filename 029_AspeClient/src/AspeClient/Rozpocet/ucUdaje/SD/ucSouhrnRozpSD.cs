@@ -7,15 +7,12 @@ using System.Windows.Forms;
 using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.UzitecneTridy;
-using AspeClient.modulDatZaklad.UzitecneTridy;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
 using AspeServer.Interface;
 using AspeShared.Vypocet_KVSR.SR;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using UtilityLibrary;
-using AspeClient.modulAspe.Ciselniky;
-using AspeClient.Rozpocet.Akceptace;
 using C1.Win.C1Command;
 
 namespace AspeClient.Rozpocet.ucUdaje.SD

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad.Doplneni;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
-using AspeServer.Funkce;
 using AspeServer.Interface;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Drawing;
 using AspeSdilene;
-using AspeClient.mSdilene;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
 using System.Windows.Forms;

@@ -11,7 +11,6 @@ using AspeClient.Tools;
 using AspeClient.modulCiselniky;
 using AspeSdilene;
 using System.Resources;
-using AspeSdilene.CtrlApi;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 

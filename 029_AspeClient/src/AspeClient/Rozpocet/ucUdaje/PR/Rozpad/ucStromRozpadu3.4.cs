@@ -13,9 +13,7 @@ using AspeSdilene.Enums;
 using Aspe;
 using AspeClient.DatoveZakladny;
 using AspeClient.Rozpocet.ucUdaje.PR;
-using AspeClient.DMS.Shared;
 
-using AspeClient.Rozpocet.UI.ListControls;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Forms;
 using AspeClient.SdileneCtrls.PS.RuzneDefinice;

@@ -1,13 +1,6 @@
-using AspeClient.Rozpocet.ucUdaje.PR.Rozpad.VybPol;
-using AspeClient.Rozpocet.ucUdaje.PR.RozpisPoctu;
-using AspeClient.Rozpocet.UzivateleFormulare.ZmenaDalsiCenova;
-using AspeClient.CenovaTabulka.UzivateleFormulare;
-using AspeShared.AppServer;
-using AspeClient.Rozpocet.ucUdaje.PR.Rozpad.FormularPKV;
 
 using AspeSdilene;
 using AspeShared;
-using AspeShared.PublikovaneSubjekty.PR;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using CommonLibrary;
@@ -24,11 +17,7 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using UtilityLibrary;
 using modulAspeDialogs;
-using AspeClient.Rozpocet.UzivateleFormulare.ZmenaCenovePolohy;
-using AspeClient.Rozpocet.UzivateleFormulare.ZmenaCenovePolohy.POL;
 using TextBox = System.Windows.Forms.TextBox;
-using AspeClient.Rozpocet.ucUdaje.PR.Rozpad.FormularPKV.Test;
-using AspeClient.Rozpocet.ucUdaje.PR.Rozpad.FormularPKV.VLDetail;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
 {

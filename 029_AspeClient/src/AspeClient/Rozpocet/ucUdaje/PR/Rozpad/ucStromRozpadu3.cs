@@ -12,10 +12,7 @@ using AspeServer.Interface;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using AspeClient.Rozpocet.ucUdaje.Rozpad;
-using AspeClient.Rozpocet.ucUdaje.Rozpad.filter;
 
-using AspeClient.modulCiselniky.util;
 using AspeClient.modulCiselniky;
 
 using C1.Win.C1FlexGrid;

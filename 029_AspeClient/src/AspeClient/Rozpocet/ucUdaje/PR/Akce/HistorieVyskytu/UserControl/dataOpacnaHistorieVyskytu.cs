@@ -8,7 +8,6 @@ using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using System.Windows.Forms;
 using AspeClient.modulAspe;
-using AspeClient.modulAspe.Rozpocet;
 using AspeSdilene.Struct;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl

@@ -7,7 +7,6 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
-using AspeSdilene.Objekty;
 using AspeClient.SdileneCtrls.Progress;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl

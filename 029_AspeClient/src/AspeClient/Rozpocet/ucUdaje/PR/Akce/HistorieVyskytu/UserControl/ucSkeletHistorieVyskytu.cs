@@ -12,18 +12,15 @@ using System.Xml;
 using C1.Win.C1Command;
 using C1.Win.C1TrueDBGrid;
 
-using AspeSdilene.Dodatky;
 using AspeSdilene.Enums;
 using AspeSdilene;
 using AspeServer.Interface;
 using AspeClient;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Progress;
-using AspeClient.Rozpocet.ucUdaje.PR.Akce.UserControl.Modifiers;
 using AspeShared.Dodatky;
 using AspeClient.SdileneCtrls.MR;
 using System.Runtime.Remoting.Messaging;
-using AspeClient.Rozpocet.ucUdaje.PR.Akce.ModifyData;
 
 #endregion
 
