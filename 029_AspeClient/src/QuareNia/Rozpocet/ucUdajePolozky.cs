@@ -1278,7 +1278,7 @@ namespace AspeClient.Rozpocet
       {
          // Reads the first row of the global parameters. This throws if the table has no rows,
          // even when there is no current item.
-         DataRow parametry = Tools.SdileneObjekty.ModulALDEMEXSpravce.VratGParam().Tables[0].Rows[0];
+         DataRow parametry = Tools.SdileneObjekty.ModulASPESpravce.VratGParam().Tables[0].Rows[0];
          string mena = parametry["Mena"].ToString();
 
          Polozka p = Kalkulace.Instance.AktualniPolozka;

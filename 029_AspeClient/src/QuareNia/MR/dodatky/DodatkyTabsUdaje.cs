@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AspeClient.Rozpocet;
+using AspeClient.Tools;
 
 using AspeServer.Interface;
 
@@ -63,7 +64,7 @@ namespace AspeClient.MR.dodatky
             // below overrides the editability.
             this.NastavStav(((IRstrom)varianta).KodVety);
 
-            if (SdileneObjekty.ModulALDEMEXSpravce.TELDAREL)
+            if (SdileneObjekty.ModulASPESpravce.TELDAREL)
             {
 
                 chbCerpanoZRezervy.Visible = true;
@@ -296,7 +297,7 @@ namespace AspeClient.MR.dodatky
                     dsRealizace = iDodatek.VratSeznamRealizaceNaDodatku();
 
                     this.c1FGRMS_Realizace.DataSource = dsRealizace.Tables[0];
-                    DataSet config = SdileneObjekty.ModulALDEMEXSpravce.VratGParam();
+                    DataSet config = SdileneObjekty.ModulASPESpravce.VratGParam();
                     // A null velnevio flag counts as false and selects the default grid layout.
                     if (config.Tables[0].Rows[0]["velnevio"] != DBNull.Value && (Boolean)config.Tables[0].Rows[0]["velnevio"])
                     {
@@ -314,11 +315,11 @@ namespace AspeClient.MR.dodatky
 				// Reached only for codes below -1; it relies on data still holding a row from an
 				// earlier load, and it writes the current worker both into the row and into the
 				// lookup text.
-				data.Tables[0].Rows[0]["vypracoval"] = ucAutoLookUp_Vypracoval.likeTextBox.Text = SdileneObjekty.ModulALDEMEXSpravce.JmenoAktualnihoPracovnika;
+				data.Tables[0].Rows[0]["vypracoval"] = ucAutoLookUp_Vypracoval.likeTextBox.Text = SdileneObjekty.ModulASPESpravce.JmenoAktualnihoPracovnika;
 			}
 
 			ZapniDataBinding();
-            if (QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.TORLADOR)
+            if (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.TORLADOR)
             {
                 labelTyp.Text = StringResource.GetString("strTypZBV");
             }
@@ -369,7 +370,7 @@ namespace AspeClient.MR.dodatky
                 this.LzamTORLADOR.Text = StringResource.GetString("strDodTabsUdajeZamCenoveProjednani");
                 this.lZamZBV.Text = StringResource.GetString("strDodTabsUdajeZamVyjadreniKZBV");
                 this.cbFunkceZamest.Text = StringResource.GetString("strDodTabsUdajeFunkceZam");
-                if (SdileneObjekty.ModulALDEMEXSpravce.TORLADOR)
+                if (SdileneObjekty.ModulASPESpravce.TORLADOR)
                     this.LZam12.Text = StringResource.GetString("strZAmPAr12");
                 else
                     this.LZam12.Text = StringResource.GetString("strOpravZam");
@@ -421,7 +422,7 @@ namespace AspeClient.MR.dodatky
                                 // An in-progress or rejected amendment is locked unless the role
                                 // has ZAK_DOD_NESCHV_edit in the configured mode. The state-change
                                 // and history buttons stay on so the state can still be moved.
-                                if (!((ISecurity)SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_NESCHV_edit", SdileneObjekty.GetAppConfigSettings("rezim")))
+                                if (!((ISecurity)SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_NESCHV_edit", SdileneObjekty.GetAppConfigSettings("rezim")))
                                 {
                                     this.textBoxZnacka.Enabled = this.textBoxNazev.Enabled = this.textJazyk.Enabled = this.textBoxPopis.Enabled = this.comboBoxTyp.Enabled =
                                         this.checkBoxUzavren.Enabled = this.groupBox1.Enabled = dateTimePickerDatumVypracovani.Enabled = dtPDatumSChvaleni.Enabled = btSmazatSchvaleni.Enabled = btnSchvaleniPolozekSProzCenou.Enabled =
@@ -442,7 +443,7 @@ namespace AspeClient.MR.dodatky
                             }
                             else
                             {
-                                if (!((ISecurity)SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_NESCHV_edit", SdileneObjekty.GetAppConfigSettings("rezim")))
+                                if (!((ISecurity)SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_NESCHV_edit", SdileneObjekty.GetAppConfigSettings("rezim")))
                                 {
                                     this.textBoxZnacka.Enabled = this.textBoxNazev.Enabled = this.textJazyk.Enabled = this.textBoxPopis.Enabled = this.comboBoxTyp.Enabled =
                                         this.checkBoxUzavren.Enabled = this.groupBox1.Enabled = dateTimePickerDatumVypracovani.Enabled = dtPDatumSChvaleni.Enabled = btSmazatSchvaleni.Enabled = btnSchvaleniPolozekSProzCenou.Enabled =
@@ -464,7 +465,7 @@ namespace AspeClient.MR.dodatky
                             }
                             // The delete right for in-progress or rejected amendments comes from
                             // ZAK_DOD_NESCHV_del.
-                            if (!((ISecurity)SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_NESCHV_del", SdileneObjekty.GetAppConfigSettings("rezim")))
+                            if (!((ISecurity)SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_NESCHV_del", SdileneObjekty.GetAppConfigSettings("rezim")))
                             {
                                 this.maPravoSmazatDod = false;
                             }
@@ -476,7 +477,7 @@ namespace AspeClient.MR.dodatky
                         else if ((bool)zadanoStavDod.Tables[0].Rows[0]["stav"] == true)
                         {
                             // An approved amendment needs ZAK_DOD_SCHVAL_edit to stay editable.
-                            if (!((ISecurity)SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_SCHVAL_edit", SdileneObjekty.GetAppConfigSettings("rezim")))
+                            if (!((ISecurity)SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_SCHVAL_edit", SdileneObjekty.GetAppConfigSettings("rezim")))
                             {
                                 this.textBoxZnacka.Enabled = this.textBoxNazev.Enabled = this.textJazyk.Enabled = this.textBoxPopis.Enabled = this.comboBoxTyp.Enabled =
                                     this.checkBoxUzavren.Enabled = this.groupBox1.Enabled = dateTimePickerDatumVypracovani.Enabled = dtPDatumSChvaleni.Enabled = btSmazatSchvaleni.Enabled = btnSchvaleniPolozekSProzCenou.Enabled =
@@ -495,7 +496,7 @@ namespace AspeClient.MR.dodatky
                                 this.butHistorieSchval.Enabled = true;
 
                             }
-                            if (!((ISecurity)SdileneObjekty.ModulALDEMEXSpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_SCHVAL_del", SdileneObjekty.GetAppConfigSettings("rezim")))
+                            if (!((ISecurity)SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_DOD_SCHVAL_del", SdileneObjekty.GetAppConfigSettings("rezim")))
                             {
                                 this.maPravoSmazatDod = false;
                             }
@@ -532,7 +533,7 @@ namespace AspeClient.MR.dodatky
             
             // The closing checkbox follows pravoUzavreniDod only in multi-user mode; in single
             // mode it keeps whatever was set above.
-            if (!SdileneObjekty.ModulALDEMEXSpravce.JeToSingl)
+            if (!SdileneObjekty.ModulASPESpravce.JeToSingl)
             {
                 if (pravoUzavreniDod)
                 {

@@ -520,7 +520,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
             DialogResult vysl = openFileDialog1.ShowDialog();
             // Only when this flag is set, a file taken from a fixed local drive is rejected and
             // the dialog reopens until the user cancels.
-            if (ModulALDEMEXSpravce.PELDARIATS == true)
+            if (ModulASPESpravce.PELDARIATS == true)
             {
                 bool ok = false;
                 while (!ok && vysl == DialogResult.OK)

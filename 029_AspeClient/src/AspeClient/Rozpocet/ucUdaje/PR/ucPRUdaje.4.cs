@@ -325,9 +325,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         #region udaje rozpisu
         private void ZobrazUdajeRozpisu()
         {
-            if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Rozpocet)
+            if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Rozpocet)
             {
-                if (this.Aktualni.PolRozp.TypCenyPR == TypCeny_PR.Pozice || this.Aktualni.PolRozp.TypCenyPR == TypCeny_PR.LSAPR_Rozpisem)
+                if (Aktualni.PolRozp.TypCenyPR == TypCeny_PR.Pozice || Aktualni.PolRozp.TypCenyPR == TypCeny_PR.LSAPR_Rozpisem)
                 {
                     // nastaveni zalozek
                     this.ucStromRozpisu21.TabStop = false;
@@ -340,8 +340,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         #region udaje rozpadu
         public void ZobrazUdajeRozpadu()
         {
-            if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Rozpocet
-                && this.Aktualni.PolRozp.TypCenyPR == TypCeny_PR.Rozpadem)
+            if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Rozpocet
+                && Aktualni.PolRozp.TypCenyPR == TypCeny_PR.Rozpadem)
             {
 
                 this.ucStromRozpadu1.VytvorStrom(this.VetaDS.Tables["r_polozky_kalk"], false);
@@ -435,8 +435,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                         decimal dJOC = 0;
                         // nonDB_joc may hold DBNull. In that case the breakdown is recomputed from
                         // a JOC of 0.
-                        if (this.Aktualni.PolRozp.VetaDS.Tables["r_polozky_subd"].Rows[0]["nonDB_joc"] is decimal)
-                            dJOC = (decimal)this.Aktualni.PolRozp.VetaDS.Tables["r_polozky_subd"].Rows[0]["nonDB_joc"];
+                        if (Aktualni.PolRozp.VetaDS.Tables["r_polozky_subd"].Rows[0]["nonDB_joc"] is decimal)
+                            dJOC = (decimal)Aktualni.PolRozp.VetaDS.Tables["r_polozky_subd"].Rows[0]["nonDB_joc"];
                         decimal proporce;
                         this.ucStromRozpisu21.PrepocitejPotrebuPodleJOC(dJOC, false, out proporce);
 
@@ -450,7 +450,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 case TypCeny_PR.Rozpadem:
                     if (vCombu)
                     {
-                        this.Aktualni.PolRozp.ZmenPotrebuGlob(this, DBNull.Value);
+                        Aktualni.PolRozp.ZmenPotrebuGlob(this, DBNull.Value);
                         this.ZobrazUdajeRozpadu();
                     }
 
@@ -480,7 +480,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         {
             ucPRDodRezim1.BindujUdaje(k_typ_pkv_etapa, k_dodavatel);
             // Only Soupis initializes the grid with the current JOC and quantity.
-            if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Soupis)
+            if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Soupis)
                 ucPRDodRezim1.dataGrid.Init(ucPRTabCen.c1BoxJOC.Value, ucPRTabCen.c1BoxMnozstvi.Value);
         }
         #endregion

@@ -181,7 +181,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 			{
 				try
 				{
-					DataSet ds = AspeClient.Rozpocet.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
+					DataSet ds = AspeClient.Rozpocet.ucUdaje.PR.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
 					// Row 0 is read before the count is checked, so an empty result throws here
 					// and is reported as an error. It never reaches the count check.
 					DataRow row = ds.Tables[0].Rows[0];
@@ -189,7 +189,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 					{
 						bool ret;
 						// _DotahnoutRozpad is passed for two parameters in a row.
-						st = AspeClient.Rozpocet.Aktualni.PolRozp.IPR.PrevezmiPrislusneUdajeZDZ(ref VetaDS, vybranaPolozka,
+						st = AspeClient.Rozpocet.ucUdaje.PR.Aktualni.PolRozp.IPR.PrevezmiPrislusneUdajeZDZ(ref VetaDS, vybranaPolozka,
 											vybranaDZ, vybranyTypPolozky, kodCU, _DotahnoutRozpad, _DotahnoutRozpad, _DotahnoutDZ, false, out ret);
 						this.ZkusRefresh();
 					}
@@ -499,7 +499,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 					DataSet ds = null;
 					if (!zArchivu)
 					{
-						ds = AspeClient.Rozpocet.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
+						ds = AspeClient.Rozpocet.ucUdaje.PR.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
 					}
 					else
 					{

@@ -126,7 +126,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);
                 // In a contract-priced variant with output takeover switched on, the new output is
                 // also pushed into the breakdown items as their norm.
-                if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
+                if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
                 {
                     ucStromRozpadu1.ZmenNormuNaTypechVykon((decimal)Row0["produktivita"]);
                 }
@@ -160,7 +160,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                     }
                 }
                 VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);
-                if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
+                if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
                 {
                     ucStromRozpadu1.ZmenNormuNaTypechVykon((decimal)Row0["produktivita"]);
                 }
@@ -361,7 +361,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 }
                 // Dates are shifted here only for contract-priced variants, and only when the day
                 // count actually changed.
-                if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni &&
+                if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni &&
                     stareMnozstvi != (decimal)Row0["pocet_dnu"])
                 {
                     VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);

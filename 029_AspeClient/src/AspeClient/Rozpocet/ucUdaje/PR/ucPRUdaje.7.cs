@@ -165,8 +165,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             if (EhmotnostAsute)
             {
                 if (EhmotnostAsute
-                    && this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Variantni
-                    && this.Aktualni.PolRozp.TypCenyPR == TypCeny_PR.Realizacni)
+                    && Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Variantni
+                    && Aktualni.PolRozp.TypCenyPR == TypCeny_PR.Realizacni)
                     EhmotnostAsute = false;
     
                 else

@@ -474,7 +474,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             Rozpocet.PS.frmZmenaAktivity zmenaAktivity = new AspeClient.Rozpocet.PS.frmZmenaAktivity(dsInit.Tables["varianta"].Rows[0]["pocet_aktivit"]
                , this.aspEdbComboAktivita.SelectedIndex
                , this.m_AktVarianta
-               , (int)this.Aktualni.PolRozp.VetaDS.Tables[0].Rows[0]["kod"]
+               , (int)Aktualni.PolRozp.VetaDS.Tables[0].Rows[0]["kod"]
                , this.VetaDT.Rows[0]["znacka"].ToString().Trim() + " - " + this.VetaDT.Rows[0]["nazev"].ToString().Trim());
             if (zmenaAktivity.ShowDialog() == DialogResult.OK)
             {
@@ -484,7 +484,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         
         private void bAktivityHistorie_Click(object sender, EventArgs e)
         {
-            modulCiselniky.frmCisZmenAktivit frmCisAktivity = new AspeClient.modulCiselniky.frmCisZmenAktivit((int)this.Aktualni.PolRozp.VetaDS.Tables[0].Rows[0]["kod"], dsInit.Tables["varianta"].Rows[0]["pocet_aktivit"]);
+            modulCiselniky.frmCisZmenAktivit frmCisAktivity = new AspeClient.modulCiselniky.frmCisZmenAktivit((int)Aktualni.PolRozp.VetaDS.Tables[0].Rows[0]["kod"], dsInit.Tables["varianta"].Rows[0]["pocet_aktivit"]);
             frmCisAktivity.ShowDialog();
             if (frmCisAktivity.ProvedenaZmena)
             {

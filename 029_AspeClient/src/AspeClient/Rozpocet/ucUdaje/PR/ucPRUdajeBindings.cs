@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Crownwood.Magic.Menus;
 
 using AspeSdilene;
+using Enums = AspeSdilene.Enums;
 using AspeClient;
 using AspeShared;
 using AspeClient.Tools;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Drawing;
 using AspeSdilene;
+using Enums = AspeSdilene.Enums;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
 using System.Windows.Forms;

@@ -44,7 +44,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpis_Cinnosti
 
             // nacteni dat
             string xml;
-            if ((xml = QuareNia.Tools.SdileneObjekty.ModulALDEMEXSpravce.VratVychoziKonfiguraci(configPod)) == null)
+            if ((xml = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.VratVychoziKonfiguraci(configPod)) == null)
             {
                 throw new Exception(StringResource.GetString("strNenalezenaKonfigurace"));
             }
