@@ -59,7 +59,7 @@ namespace AspeClient.modulAspe
                         }
                     }
 
-                    AspeClient.SdileneCtrls.Forms.MsgTextBox mtb = new AspeClient.SdileneCtrls.Forms.MsgTextBox();
+                    AspeClient.MsgTextBox mtb = new AspeClient.MsgTextBox();
                     List<string> hlasky = new List<string>();
                     // If none of the three error tables is present, the copy counts as successful.
                     // The same holds when ds is empty. prevodDoArchivuOK is set only in that
@@ -129,7 +129,7 @@ namespace AspeClient.modulAspe
                     // The archive copy returns its errors by position, not by name. Table 0 holds
                     // coded errors and table 1 holds codebook records that were not found.
                     ds = iModulR.KopirujDoArchivu((int)kod, null);
-                    AspeClient.SdileneCtrls.Forms.MsgTextBox mtb = new AspeClient.SdileneCtrls.Forms.MsgTextBox();
+                    AspeClient.MsgTextBox mtb = new AspeClient.MsgTextBox();
                     List<string> hlasky = new List<string>();
 
                     // Any returned table counts as a failure here, even if it has no rows. Only a

@@ -11,6 +11,7 @@ using System.Data;
 using System.IO;
 using System.Globalization;
 using AspeSdilene;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeClient.modulAspe
 {

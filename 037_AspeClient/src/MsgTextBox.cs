@@ -34,5 +34,11 @@ namespace AspeClient
             textZpravy.Select(0, 0);
             return ShowDialog();
         }
+
+        /// <summary>Ukáže řádky zprávy (modul 019: hlášení importů a mazání) pod sebou.</summary>
+        public DialogResult ShowDialog(string titulek, string[] radky)
+        {
+            return ShowDialog(titulek, string.Join("\n", radky ?? new string[0]), false);
+        }
     }
 }

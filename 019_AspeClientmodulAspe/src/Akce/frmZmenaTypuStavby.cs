@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeClient.modulAspe.Akce
 {
@@ -595,7 +596,7 @@ namespace AspeClient.modulAspe.Akce
             // Switching to type 0 is allowed when the contract is not already type 0, or when its
             // current variant is in trial operation.
             button2.Enabled = (typ_zak != 0 || zak.VratAktualniVariantu().TypStav == Enums.Zakazky_VAR_typ_stav.Vezkusnym_provozu);
-            _Typ_Stav =(byte)AspeSdilene.Enums.Zakazky_TYP_stav.Projekcni_priprava;
+            _Typ_Stav =(byte)AspeSdilene.Enums.Zakazky_typ_stav.Projekcni_priprava;
         }
 
 
@@ -609,7 +610,7 @@ namespace AspeClient.modulAspe.Akce
             // Variants can be picked only for a single contract, never for a list selection.
             asPanelVyrPlan.Enabled = !AktivSeznam && radioButton2.Checked&& vyrPlanPovolen && radioButton2.Enabled;
 
-            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_TYP_stav.Stavba_v_provozu;
+            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_typ_stav.Stavba_v_provozu;
         }
 
 
@@ -618,7 +619,7 @@ namespace AspeClient.modulAspe.Akce
         {
             // A type-2 contract cannot confirm a change to type 2 itself.
             button2.Enabled = !(typ_zak == 2);
-            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_TYP_stav.Rozpracovany_projekt; 
+            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_typ_stav.Rozpracovany_projekt; 
         }
 
   
@@ -626,7 +627,7 @@ namespace AspeClient.modulAspe.Akce
             {
             // A type-3 contract cannot confirm a change to type 3 itself.
             button2.Enabled = !(typ_zak == 3);
-            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_TYP_stav.Archivni_zdroj; 
+            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_typ_stav.Archivni_zdroj; 
         }
 
         /// <summary>
@@ -673,7 +674,7 @@ namespace AspeClient.modulAspe.Akce
         {
             // OK stays disabled for a contract of type 6.
             button2.Enabled = !(typ_zak == 6);
-            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_TYP_stav.Vezkusnym_provozu;
+            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_typ_stav.Vezkusnym_provozu;
         }
 
         private void rbVPredcasUziv_CheckedChanged(object sender, EventArgs e)
@@ -683,7 +684,7 @@ namespace AspeClient.modulAspe.Akce
             // Unlike radioButton2, this does not look at AktivSeznam, so the panel can be enabled
             // in list mode too.
             asPanelVyrPlan.Enabled = (rbVPredcasUziv.Checked && vyrPlanPovolen && rbVPredcasUziv.Enabled);
-            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_TYP_stav.Stavba_v_provozu;
+            _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_typ_stav.Stavba_v_provozu;
             // The type is the same as for radioButton2; only this flag tells the two apart.
             // Nothing in this form sets it back to false.
             _TELDAREL_Vpredcasom = true;

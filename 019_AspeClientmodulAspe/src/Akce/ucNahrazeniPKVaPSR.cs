@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Text;
 using AspeSdilene;
 using AspeClient;
+using AspeSdilene.Enums;
 
 #endregion Using Directives
 namespace AspeClient.modulAspe.Akce

@@ -8,7 +8,7 @@ using AspeClient.Tools;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using ModulASPESpravce = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+using static AspeClient.Tools.SdileneObjekty;
 
 namespace AspeClient.modulAspe.HromadneAkce
 {

@@ -14,6 +14,7 @@ using AspeShared;
 using AspeClient.modulAspe.ImportRozpoctu;
 
 using AspeClient.modulDMS;
+using AspeClient.modulRealizace.Controls.Export;
 
 namespace AspeClient.modulAspe.ImportRozpoctu
 {

@@ -16,6 +16,7 @@ using AspeClient.SdileneCtrls.ImportExport;
 using AspeServer.Interface;
 using AspeSdilene;
 using C1.Win.C1FlexGrid;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeClient.modulAspe.ImportRozpoctu
 {
@@ -236,7 +237,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             {
               switch ((int)aRow["k_typ_uzlu"])
               {
-                case (int)Enums.TypUzlu.OBJEKT:
+                case (int)Enums.TYP_UZLU.OBJEKT:
                   // Only duplicates whose k_vety appears among the codes returned by this import
                   // are offered; duplicates of other elements are left out.
                   if (dsKody.Tables["Objekt"].Select("kod = " + (int)aRow["k_vety"]).Length != 0)
@@ -272,7 +273,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                   }
                   break;
 
-                case (int)Enums.TypUzlu.SD:
+                case (int)Enums.TYP_UZLU.SD:
                   if (dsKody.Tables["SD"].Select("kod = " + (int)aRow["k_vety"]).Length != 0)
                   {
                     if (OldZnackaSD != aRow["znacka"].ToString().Trim())
@@ -303,7 +304,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                   }
                   break;
 
-                case (int)Enums.TypUzlu.POLOZKA:
+                case (int)Enums.TYP_UZLU.POLOZKA:
                   if (dsKody.Tables["Pol"].Select("kod = " + (int)aRow["k_vety"]).Length != 0)
                   {
                     if (OldZnackaPol != aRow["znacka"].ToString().Trim())

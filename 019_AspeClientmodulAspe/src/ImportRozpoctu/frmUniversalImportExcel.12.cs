@@ -252,7 +252,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
         {
             object ctx = System.Runtime.Remoting.Messaging.CallContext.GetData("ASPE");
             th_end = false;
-            msg = new AspeClient.SdileneCtrls.Forms.MsgTextBox();
+            msg = new AspeClient.MsgTextBox();
             zprava = new List<string>();
             // Ulozit and nesparPol are reset before the pricing thread starts. The thread sets
             // nesparPol and fills zprava for items it could not match, and these are shown after

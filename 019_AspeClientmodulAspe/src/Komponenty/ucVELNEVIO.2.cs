@@ -1,3 +1,4 @@
+using QuareNia.SdileneCtrls;
 namespace AspeClient.modulAspe.Komponenty
 {
 using AspeClient.modulCiselniky;

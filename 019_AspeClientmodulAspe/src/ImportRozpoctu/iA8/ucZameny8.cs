@@ -20,6 +20,8 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.CombaPKVaSR;
 using UtilityLibrary;
 using AspeClient.Tools;
+using CancelEventHandler = System.ComponentModel.CancelEventHandler;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 
 namespace AspeClient.modulAspe.ImportRozpoctu.iA8
 {

@@ -606,7 +606,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                 cbPouzivatVyssiAgregace.Enabled = true;
             }
 
-            if (Tools.SdileneObjekty.ModulASPESpravce.TORLADOR) { chbSledovatStavDod.Text = Aldemex.Dms.Shared.StringResource.GetString("strSledovatStavDodTORLADOR"); }
+            if (Tools.SdileneObjekty.ModulASPESpravce.TORLADOR) { chbSledovatStavDod.Text = AspeSdilene.StringResource.GetString("strSledovatStavDodTORLADOR"); }
 
 
             hodnota = hlavni._dsUdajeSave.Tables["r_zakazky"].Rows[0]["spp"];

@@ -360,7 +360,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             zprava = null;
             if (errTable != null && errTable.Tables.Count > 0 && errTable.Tables[0].Rows.Count > 0)
             {
-                msg = new SdileneCtrls.Forms.MsgTextBox();
+                msg = new AspeClient.MsgTextBox();
                 zprava = new List<string>();
                 zprava.Add(StringResource.GetString("strShodneMJNaStavbeText"));
                 foreach (DataRow dr in errTable.Tables[0].Rows)

@@ -81,7 +81,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka {
         private SdileneCtrls.TextBoxs.AspeCheckBox cbPouzivatVyssiAgregace;
         private SdileneCtrls.TextBoxs.AspeCheckBox chbKategorizaceDod;
         private AspeCheckBox chbPouzivatZmenyStavby;
-        private SdileneCtrls.Forms.MsgTextBox msg;
+        private AspeClient.MsgTextBox msg;
         private List<string> zprava;
         private SdileneCtrls.Expander.AspeExpander dropDownAltLan;
         private Label label15;

@@ -9,6 +9,7 @@ using C1.Win.C1TrueDBGrid;
 using Crownwood.Magic.Menus;
 using System.Data.OleDb;
 using System.Data;
+using Enums = AspeSdilene.Enums;
 using static System.Windows.Forms.TreeListView;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
@@ -574,7 +575,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             // For TELDAREL, a contract that is early-handed-over or handed over and marked as such by
             // the variant shows the special text in both description boxes.
             if (modulASPESpravce.TELDAREL) {
-                if (typ_stav == (byte)Enums.TypZakazky.VPrecasnom || typ_stav == (byte)Enums.TypZakazky.Predany)
+                if (typ_stav == (byte)Enums.Zakazky_typ_stav.VPrecasnom || typ_stav == (byte)Enums.Zakazky_typ_stav.Predany)
                 {
                     if (hlavni._var.jeNDSVPrecasnom())
                     {

@@ -13,6 +13,7 @@ using Crownwood.Magic.Menus;
 using AspeSdilene.Enums;
 using AspeShared;
 using GlobalObj = AspeClient.modulAspe.GlobalObj;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

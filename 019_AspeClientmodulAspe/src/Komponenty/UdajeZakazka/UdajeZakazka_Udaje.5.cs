@@ -568,7 +568,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
         text = text + StringResource.GetString("strZmenaM") + ": " + (Convert.ToInt32(dr["stav"]) == 1 ? StringResource.GetString("strHistorieOdeslani") : StringResource.GetString("strHistorieOdeslani")) + "\n";
         text = text + "--------------------------------------------------------------------------------------------------------------------\n";
       }
-      AspeClient.SdileneCtrls.Forms.MsgTextBox frm = new AspeClient.SdileneCtrls.Forms.MsgTextBox();
+      AspeClient.MsgTextBox frm = new AspeClient.MsgTextBox();
       frm.ShowDialog( StringResource.GetString("strPrehledHistorie"), text, true );
     }
 

@@ -1,5 +1,6 @@
 using AspeSdilene;
 using System.Data;
+using Enums = AspeSdilene.Enums;
 
 namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
 {

@@ -1,3 +1,4 @@
+using QuareNia.SdileneCtrls.Harmonogramy;
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 {
     using AspeClient.SdileneCtrls.Harmonogramy;

@@ -12,6 +12,9 @@ using QuareNia.SdileneCtrls.TextBoxs;
 using QuareNia.Tools;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;
+using AspeShared.Importy;
+using AspeSdilene;
+using AspeClient.Tools;
 
 namespace QuareNia.modulAldemex.HromadneAkce
 {
