@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using AspeClient.Rozpocet;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.MR;
