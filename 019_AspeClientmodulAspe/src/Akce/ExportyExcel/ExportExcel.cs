@@ -5,16 +5,13 @@ using System.Data;
 using AspeClient.Tools;
 using UtilityLibrary;
 using Crownwood.Magic.Menus;
-using AspeClient.Tools.Objekty;
-using AspeClient.Report;
 using System.Drawing;
 using System.IO;
-using AspeClient.Hadi;
 using Aspose.Cells;
 
 namespace AspeClient.modulAspe.Akce.ExportyExcel
 {
-    public partial class ExportExcel
+    public partial class ExportExcel : AspeClient.TiskyExcel.ExportExcel
     {
         #region Export do Excelu
 

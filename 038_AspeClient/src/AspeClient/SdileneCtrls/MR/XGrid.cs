@@ -21,7 +21,29 @@ namespace AspeClient.SdileneCtrls.MR
 
 		public class SelectEventArgs : EventArgs
 		{
+			public SelectEventArgs() { }
+			public SelectEventArgs(object klic) { this.klic = klic; }
+			/// <summary>Klíč (sloupec kod) řádku, kterého se událost týká; null = žádný.</summary>
+			public object klic;
 		}
+
+		public delegate void SelectionChangedHandler(object sender, SelectEventArgs e);
+		/// <summary>Změnilo se zaškrtnutí řádků (ZobrazitCheckboxy).</summary>
+		public event SelectionChangedHandler SelectionChanged;
+
+		/// <summary>Buňka gridu: sloupec (index zobrazeného sloupce) a řádek.</summary>
+		public class ColEditEventArgs : EventArgs
+		{
+			public ColEditEventArgs(int col, int row) { this.col = col; this.row = row; }
+			public int col;
+			public int row;
+		}
+
+		public delegate void ColEditHandler(object sender, ColEditEventArgs e);
+		/// <summary>Uživatel začíná měnit buňku.</summary>
+		public event ColEditHandler BeforeColEdit;
+		/// <summary>Uživatel změnil buňku.</summary>
+		public event ColEditHandler AfterColEdit;
 
 		public event RowChangedHandler RowChanged;
 
@@ -36,6 +58,18 @@ namespace AspeClient.SdileneCtrls.MR
 		public delegate void AfterFilterHandler(object sender, EventArgs e);
 		/// <summary>Data se načetla znovu podle filtrů sloupců.</summary>
 		public event AfterFilterHandler AfterFilter;
+
+		/// <summary>
+		/// Nadpis sloupce podle jména z definice sloupců (XML), přeložený jako nadpisy mřížky.
+		/// </summary>
+		public static string GetLocalizedColumnCaption(string nazev)
+		{
+			return StringResource.LoadXGridString(nazev);
+		}
+
+		public delegate void AfterSortHandler(object sender, EventArgs e);
+		/// <summary>Mřížka se seřadila podle sloupce (klepnutí na záhlaví, je-li grid.AllowSort).</summary>
+		public event AfterSortHandler AfterSort;
 
 		/// <summary>Sloupec zaškrtnutí řádku (ZobrazitCheckboxy).</summary>
 		private const string SloupecOznaceno = "xgrid_oznaceno";
@@ -52,9 +86,12 @@ namespace AspeClient.SdileneCtrls.MR
 		private bool potlacUdalost;
 		private int posledniRadek = -1;
 		private bool zobrazitCheckboxy;
+		private string mena;
 		private bool filterLine;
 		/// <summary>NastavFiltr mění text filtru; načte se až po PouzijFiltry.</summary>
 		private bool nastavujiFiltr;
+		/// <summary>SmazFiltry byl volán (čte a shazuje ButtonFilterRemoveBylStisknut).</summary>
+		private bool filtrySmazany;
 
 		public XGrid()
 		{
@@ -65,7 +102,20 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.DoubleClick += new EventHandler(grid_DoubleClick);
 			grid.Filter += new FilterEventHandler(grid_Filter);
 			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
+			grid.HeadClick += new ColEventHandler(grid_HeadClick);
+			grid.BeforeColEdit += new BeforeColEditEventHandler(grid_BeforeColEdit);
+			grid.AfterColEdit += new ColEventHandler(grid_AfterColEdit);
 			Controls.Add(grid);
+		}
+
+		/// <summary>
+		/// Mřížka řadí až po ohlášení klepnutí na záhlaví; AfterSort se proto ohlásí po zpracování
+		/// klepnutí.
+		/// </summary>
+		private void grid_HeadClick(object sender, ColEventArgs e)
+		{
+			if (grid.AllowSort && AfterSort != null && IsHandleCreated)
+				BeginInvoke((MethodInvoker)delegate { if (AfterSort != null) AfterSort(this, EventArgs.Empty); });
 		}
 
 		#region Nastavení
@@ -128,6 +178,16 @@ namespace AspeClient.SdileneCtrls.MR
 		{
 			get { return zobrazitCheckboxy; }
 			set { zobrazitCheckboxy = value; }
+		}
+
+		/// <summary>
+		/// Měna varianty (IVarianta.VratMenuVarianty, značka c_meny), v níž seznam ukazuje ceny; nastavují ji
+		/// stromy rozpočtu, realizace a ZBV před načtením seznamu (titulky sloupců s měnou dává konfigurace serveru).
+		/// </summary>
+		public string _NastavMenu
+		{
+			get { return mena; }
+			set { mena = value; }
 		}
 
 		/// <summary>Jméno konfigurace gridu na serveru.</summary>
@@ -308,6 +368,72 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 		}
 
+		/// <summary>Zdroj dat gridu (null, dokud není NastavArgumenty).</summary>
+		public Ixgrid IGrid
+		{
+			get { return zdroj; }
+		}
+
+		/// <summary>Uloží kódy zaškrtnutých řádků do seznamu (před Obnov, vrátí je vyberNacti).</summary>
+		public void vyberUloz(ArrayList list)
+		{
+			list.Clear();
+			list.AddRange(vyberVratOznacene());
+		}
+
+		/// <summary>Zaškrtne řádky, jejichž kód je v seznamu (ostatní odškrtne).</summary>
+		public void vyberNacti(ArrayList list)
+		{
+			if (tabulka == null || !tabulka.Columns.Contains(SloupecOznaceno)) return;
+			foreach (DataRow r in tabulka.Rows)
+				r[SloupecOznaceno] = r["kod"] != DBNull.Value && list.Contains(Convert.ToInt32(r["kod"]));
+			tabulka.AcceptChanges();
+		}
+
+		/// <summary>Je zadán text filtru některého sloupce.</summary>
+		public bool FiltryExistuji()
+		{
+			foreach (C1DataColumn c in grid.Columns)
+				if (!string.IsNullOrEmpty(c.FilterText)) return true;
+			return false;
+		}
+
+		/// <summary>Vymaže texty filtrů všech sloupců a načte data znovu bez filtru.</summary>
+		public void SmazFiltry()
+		{
+			nastavujiFiltr = true;
+			try
+			{
+				foreach (C1DataColumn c in grid.Columns)
+					c.FilterText = "";
+			}
+			finally { nastavujiFiltr = false; }
+			filtrySmazany = true;
+			PouzijFiltry();
+		}
+
+		/// <summary>Byly filtry od posledního dotazu smazány (SmazFiltry); dotaz příznak shodí.</summary>
+		public bool ButtonFilterRemoveBylStisknut()
+		{
+			bool bylo = filtrySmazany;
+			filtrySmazany = false;
+			return bylo;
+		}
+
+		/// <summary>Vybere řádek s indexem a ohlásí změnu výběru (RowChanged, RowColChanged), jako by ho vybral uživatel.</summary>
+		public void GenerateRowColChanged(int index)
+		{
+			BezUdalosti(delegate { VyberRadek(index); });
+			if (RowChanged != null) RowChanged(this, new SelectEventArgs(KodVybranehoRadku));
+			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
+		}
+
+		/// <summary>Dočte všechny zbývající řádky (hledání v celém seznamu).</summary>
+		public void doplnDataSetVsechny()
+		{
+			NactiDalsi(true);
+		}
+
 		public void RadekPrvni()
 		{
 			VyberRadek(0);
@@ -446,13 +572,26 @@ namespace AspeClient.SdileneCtrls.MR
 			if (potlacUdalost || radek == posledniRadek) return;
 			IndexPredchoziho = posledniRadek;
 			posledniRadek = radek;
-			if (RowChanged != null) RowChanged(this, new SelectEventArgs());
-			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs());
+			if (RowChanged != null) RowChanged(this, new SelectEventArgs(KodVybranehoRadku));
+			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
 		private void grid_DoubleClick(object sender, EventArgs e)
 		{
-			if (Select != null && IndexVybranehoRadku >= 0) Select(this, new SelectEventArgs());
+			if (Select != null && IndexVybranehoRadku >= 0) Select(this, new SelectEventArgs(KodVybranehoRadku));
+		}
+
+		private void grid_BeforeColEdit(object sender, BeforeColEditEventArgs e)
+		{
+			if (BeforeColEdit != null) BeforeColEdit(this, new ColEditEventArgs(e.ColIndex, grid.Row));
+		}
+
+		/// <summary>Po změně buňky: AfterColEdit, po zaškrtnutí řádku i SelectionChanged.</summary>
+		private void grid_AfterColEdit(object sender, ColEventArgs e)
+		{
+			if (AfterColEdit != null) AfterColEdit(this, new ColEditEventArgs(e.ColIndex, grid.Row));
+			if (SelectionChanged != null && e.ColIndex >= 0 && e.ColIndex < grid.Columns.Count && grid.Columns[e.ColIndex].DataField == SloupecOznaceno)
+				SelectionChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
 		/// <summary>Texty filtrovacího řádku jdou serveru (NastaveniFiltrovani) a data se načtou znovu.</summary>
