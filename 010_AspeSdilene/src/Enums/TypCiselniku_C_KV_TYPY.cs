@@ -30,5 +30,7 @@ namespace AspeSdilene.Enums
         realizace = 18,
         Typovy_projekt = 19,
         vysledky_testok = 20,
+        // používá klient (021)
+        AGREGACE = Agregace, // 021 fAgregace.2 (typ_ciselniku 1 = d_agregace)
     }
 }

@@ -57,5 +57,13 @@ namespace AspeSdilene.Enums
         PREDBEZNY = 21,
         // používá klient (019, ucVELNEVIO)
         Rozpracovana = Provadena, // jako ROZPRACOVANA
+        // typy zakázky, jak je zapisuje 019 frmZmenaTypuStavby (_Typ_Stav; čísla podle jeho komentářů)
+        Projekcni_priprava = Mozna, // 019 frmZmenaTypuStavby: radioButton1 = typ 0
+        Stavba_v_provozu = Provadena, // radioButton2 (typ 1)
+        Rozpracovany_projekt = Dokoncena, // radioButton3: "typ 2"
+        Archivni_zdroj = Neziskana, // radioButton4: "typ 3"
+        Vezkusnym_provozu = 6, // radioButton5: "typ 6" (ve zkušebním provozu)
+        VPrecasnom = 22, // TELDAREL: v předčasném užívání (019 UdajeZakazka_Udaje.2)
+        Predany = 23,
     }
 }
