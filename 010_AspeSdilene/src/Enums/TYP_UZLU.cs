@@ -731,8 +731,8 @@ namespace AspeSdilene.Enums
         POLOZKA_ZPRACOVATELSKEHO_PROTOKOLU_DOD = 505,
         KARTA_ZPRACOVATELSKEHO_PROTOKOLU = 506,
         KARTA_ZPRACOVATELSKEHO_PROTOKOLU_DOD = 507,
-        ROZPOCET_V_ZAKAZCE = 508,
-        PROVADENI = 509,
+        ROZPOCET_V_ZAKAZCE = Stavba, // 019 modulAspeControl: uzel zakázky (udajeZakazka) ve stromu útvarů (zakazky = Stavba)
+        PROVADENI = Utvar, // 019 modulAspeControl: uzel útvaru (udajeUtvar, _iKodUtvaru)
         RO = 510,
         FENMEREN_VZP = 511,
         DODATEK_ZP = 512,
@@ -756,7 +756,7 @@ namespace AspeSdilene.Enums
         t30_sdpol_zak = 529,
         REGION = 530,
         Struktura_stavby = 531,
-        UDAJE_ZAKAZKY = 532,
+        UDAJE_ZAKAZKY = Stavba, // 019 hledání ve stromu: výsledek typu 1 = zakázka
         Mnozstevni_Zapis = 533,
         PolozkaVP = 534,
         uzelMODRozp = 535,
