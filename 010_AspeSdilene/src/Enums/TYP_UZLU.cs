@@ -794,7 +794,7 @@ namespace AspeSdilene.Enums
         ZBV_UVOD = 567,
         UzitaPolozka = 568,
         CislovaneUziti = 569,
-        KOREN = 570,
+        KOREN = Varianta, // 028 StromCerpani: kořen stromu čerpání je uzel varianty (NODEDATA(VARIANTA, _var.KodVety))
         PODVARIANTA = 571,
         R = 572,
         TORLADOR = 573,
@@ -829,7 +829,7 @@ namespace AspeSdilene.Enums
         ZJISTOVACI_PROTOKOL_SOUHRNNY = 602,
         ZJISTOVACI_PROTOKOL_DODATKU = 603,
         NEPOPISUJE = 604,
-        ROOT = 605,
+        ROOT = Varianta, // 028 StromCerpani.6: smyčka stoupá ke kořeni (variantě)
         Root = ROOT,
         TENDER = 606,
         RADEK_ASPE_PRICH = 607,
