@@ -737,7 +737,7 @@ namespace AspeSdilene.Enums
         FENMEREN_VZP = 511,
         DODATEK_ZP = 512,
         soupis_praci = 513,
-        SOUPIS_PRACI = soupis_praci,
+        SOUPIS_PRACI = Varianta, // 037 ucRekapSD_SELDARO_f6: očekává IVarianta
         SKUPINA_POLOZEK_RO = 514,
         SKUPINA_POLOZEK = 515,
         Podzakl = 516,
@@ -754,14 +754,14 @@ namespace AspeSdilene.Enums
         VALORIZACE = 527,
         DilciPolozka = 528,
         t30_sdpol_zak = 529,
-        REGION = 530,
+        REGION = Varianta, // 037 InvoicePrint: jeho rodič je IZakazka
         Struktura_stavby = 531,
         UDAJE_ZAKAZKY = Stavba, // 019 hledání ve stromu: výsledek typu 1 = zakázka
         Mnozstevni_Zapis = 533,
         PolozkaVP = 534,
-        uzelMODRozp = 535,
+        uzelMODRozp = zakazka, // 037 CostRecap: přetypuje na IZakazka
         SDRUZENI = 536,
-        cisloStavbyObjekty = 537,
+        cisloStavbyObjekty = ETAPA, // 037 ucTypovaUroven: přetypuje na IEtapa (server: Etapa = ETAPA)
         cisloHlStrom = 538,
         bezDat = 539,
         HlavickaUtvaru = 540,
@@ -775,7 +775,7 @@ namespace AspeSdilene.Enums
         MTSBazeZP = 548,
         SOD = 549,
         SKUPINA_ZMEN = 550,
-        PDM = 551,
+        PDM = Varianta, // 037 ReportSetup: uzel PDM je IVarianta
         STR_DATA = 552,
         SeznamZakazek = 553,
         ZhotOd = 554,
@@ -805,7 +805,7 @@ namespace AspeSdilene.Enums
         r_Variantni_cast = 578,
         SG = 579,
         VYROBA = 580,
-        PArovaZakazka = 581,
+        PArovaZakazka = Varianta, // 037 SupplierByObject: přetypuje na IVarianta
         Rozsah = 582,
         ZPRACOVATEL_PROTOKOLU = 583,
         ZPOdberatele = 584,
@@ -850,16 +850,16 @@ namespace AspeSdilene.Enums
         Prvek = 622,
         StrechaZakazky = 623,
         FAZE_VAR = 624,
-        Cislo = 625,
+        Cislo = zakazka, // 037 Reporty_ses010_13: VratZakazku(kod prvku)
         TYM = 626,
         CD = 627,
         PArovyRozpocet = 628,
-        NT_ZAKAZKA = 629,
+        NT_ZAKAZKA = Varianta, // 037 WasteRecap: jeho rodič je IZakazka
         c_standard = 630,
         UCETNI_DOKLAD = 631,
         STAV_FAKTURY = 632,
         EXCELOVY_SOUBOR = 633,
-        KmenVarianty = 634,
+        KmenVarianty = Varianta, // 037 ucRozpocetSELDARO_f5: stoupá ke kořeni varianty
         ObalovaciObjekt = 635,
         e_var_dilc = 636,
         // používá klient (024, harmonogram)
