@@ -734,7 +734,7 @@ namespace AspeSdilene.Enums
         ROZPOCET_V_ZAKAZCE = Stavba, // 019 modulAspeControl: uzel zakázky (udajeZakazka) ve stromu útvarů (zakazky = Stavba)
         PROVADENI = Utvar, // 019 modulAspeControl: uzel útvaru (udajeUtvar, _iKodUtvaru)
         RO = 510,
-        FENMEREN_VZP = 511,
+        FENMEREN_VZP = ZjistovaciProtokol, // 037 AssociationUsageMonthly: přetypuje na IZjistovaciProtokol
         DODATEK_ZP = 512,
         soupis_praci = 513,
         SOUPIS_PRACI = Varianta, // 037 ucRekapSD_SELDARO_f6: očekává IVarianta
@@ -772,12 +772,12 @@ namespace AspeSdilene.Enums
         Objekt_SpecStav = 545,
         Rozl_Aktivni = 546,
         Oprava_ZBV = 547,
-        MTSBazeZP = 548,
+        MTSBazeZP = ETAPA, // 037 BillOfQuantities: přetypuje na IEtapa
         SOD = 549,
         SKUPINA_ZMEN = 550,
         PDM = Varianta, // 037 ReportSetup: uzel PDM je IVarianta
         STR_DATA = 552,
-        SeznamZakazek = 553,
+        SeznamZakazek = Varianta, // 037 Reporty_ses010_13: přetypuje na IVarianta
         ZhotOd = 554,
         tuSD_SR = 555,
         ASPE = 556,
@@ -849,11 +849,11 @@ namespace AspeSdilene.Enums
         PoVPPolozka = 621,
         Prvek = 622,
         StrechaZakazky = 623,
-        FAZE_VAR = 624,
+        FAZE_VAR = Varianta, // 037 OverheadSummary: přetypuje na IVarianta
         Cislo = zakazka, // 037 Reporty_ses010_13: VratZakazku(kod prvku)
         TYM = 626,
         CD = 627,
-        PArovyRozpocet = 628,
+        PArovyRozpocet = Utvar, // 037 TenderExport: přetypuje na IUtvar
         NT_ZAKAZKA = Varianta, // 037 WasteRecap: jeho rodič je IZakazka
         c_standard = 630,
         UCETNI_DOKLAD = 631,
