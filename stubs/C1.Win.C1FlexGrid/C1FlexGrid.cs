@@ -333,5 +333,10 @@ namespace C1.Win.C1FlexGrid
 
     public class C1FlexGrid : C1FlexGridBase
     {
+        /// <summary>Removes the row at the index (same as Rows.Remove).</summary>
+        public void RemoveItem(int index)
+        {
+            Rows.Remove(index);
+        }
     }
 }

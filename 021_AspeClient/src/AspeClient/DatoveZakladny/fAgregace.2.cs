@@ -9,6 +9,7 @@ namespace AspeClient.DatoveZakladny
 
     using AspeClient.SdileneCtrls;
     using StringResource = AspeClient.StringResource;
+    using TYP_POLOZKY = AspeSdilene.Enums.TypCiselniku_C_KV_TYPY; // typ_ciselniku položky rozpadu (jméno z jiné verze)
     using AspeClient.SdileneCtrls.GALVOTO;
     using AspeClient.Tools;
 

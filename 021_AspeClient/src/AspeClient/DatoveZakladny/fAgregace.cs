@@ -2,6 +2,7 @@ namespace AspeClient.DatoveZakladny
 {
     using System;
     using System.Collections;
+    using TypCiselniku = AspeSdilene.Enums.TypCiselniku_C_KV_TYPY; // typ_ciselniku (jméno z jiné verze)
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
@@ -485,7 +486,7 @@ namespace AspeClient.DatoveZakladny
                 // The cost-type list is loaded for the root database first, and only then is its
                 // type and current value set.
                 cisTypNakladu._Nastav(null, kodDZ);
-                cisTypNakladu._TypCiselniku = TypCiselniku.Agregace;
+                cisTypNakladu._TypCiselniku = (byte)TypCiselniku.Agregace;
                 cisTypNakladu._KodX = this.ds.Tables[0].Rows[0]["k_typ_pkv"];
                 nactiKV();
                 nactiNastaveniKV();

@@ -141,7 +141,7 @@ namespace AspeClient.DatoveZakladny {
 			wizardControl1.EnableNextButton = WizardControl.Status.No; 
 		}
 
-		public AldemexServer.Interface.ImodulDatoveZakladny  ModulDZ{
+		public AspeServer.Interface.ImodulDatoveZakladny  ModulDZ{
 			get {return modulDZ;}
 		}
 
@@ -233,7 +233,7 @@ namespace AspeClient.DatoveZakladny {
             resources.ApplyResources(this.wizardControl1, "wizardControl1");
             this.wizardControl1.EnableFinishButton = Crownwood.Magic.Controls.WizardControl.Status.No;
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::AspeClient.DatoveZakladny.Properties.Resources.aldemex_logo_66x66_1;
+            this.wizardControl1.Picture = global::AspeClient.DatoveZakladny.Properties.Resources.aspe_logo_66x66_1;
             this.wizardControl1.SelectedIndex = 0;
             this.wizardControl1.ShowBackButton = Crownwood.Magic.Controls.WizardControl.Status.Yes;
             this.helpProvider.SetShowHelp(this.wizardControl1, ((bool)(resources.GetObject("wizardControl1.ShowHelp"))));
@@ -906,7 +906,7 @@ namespace AspeClient.DatoveZakladny {
 						if(bylZnackaNazev)procitaneTagy++;
 					}
 				}catch (Exception ex){
-					AldemexZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
+					AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
 				}
 			}
 
@@ -932,7 +932,7 @@ namespace AspeClient.DatoveZakladny {
 			{
 				int size = 2048;
 				byte[] data = new byte[2048];
-				SampleAppZip.Password = QuareNia.Tools.SdileneObjekty.AldemexServer.GetPwdLic();
+				SampleAppZip.Password = AspeClient.Tools.SdileneObjekty.AspeServer.GetPwdLic();
 				SampleAppZip.GetNextEntry();
 	            try
 	            {
@@ -1177,7 +1177,7 @@ namespace AspeClient.DatoveZakladny {
 
 			if (dvw.Count > 0){			
 			  rdbCU_vyber_puvodni.Enabled=cmbCU_puvodni.Enabled=true;
-			  cmbCU_puvodni.FillCombo(dvw);
+			  cmbCU_puvodni.FillCombo(dvw.ToTable());
 			}else			
 			  rdbCU_vyber_puvodni.Enabled=cmbCU_puvodni.Enabled=false;
 			
@@ -1326,7 +1326,7 @@ namespace AspeClient.DatoveZakladny {
                         }
                         catch (Exception ex)
                         {
-                            Vyjimky.ZobrazVyjimku(ex, StringResource.GetString("strCalculationError"));
+                            AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(ex, StringResource.GetString("strCalculationError"));
                         }
                     }
                     MessageBox.Show(StringResource.GetString("strDataImportWasSuccessful"), StringResource.GetString("strDataBases"));
@@ -1335,7 +1335,7 @@ namespace AspeClient.DatoveZakladny {
                 {
                     if (import.TextChyby() != "")
                     {
-                        QuareNia.Tools.AldemexZpracovaniChyby.ZpracujChybu(null, new System.Threading.ThreadExceptionEventArgs(new Exception(import.TextChyby())));
+                        AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(null, new System.Threading.ThreadExceptionEventArgs(new Exception(import.TextChyby())));
                     }
                 }
 			}
@@ -1402,7 +1402,7 @@ namespace AspeClient.DatoveZakladny {
 
 					if (dvw.Count > 0){			
 						rdbCU_vyber.Enabled=cmbCU.Enabled=true;
-						cmbCU.FillCombo(dvw);
+						cmbCU.FillCombo(dvw.ToTable());
 					}else			
 						rdbCU_vyber.Enabled=cmbCU.Enabled=false;
 
@@ -1423,7 +1423,7 @@ namespace AspeClient.DatoveZakladny {
 
 					if (dvw1.Count > 0){			
 						rdbCU_vyber_puvodni.Enabled=cmbCU_puvodni.Enabled=true;
-						cmbCU_puvodni.FillCombo(dvw1);
+						cmbCU_puvodni.FillCombo(dvw1.ToTable());
 					}else			
 						rdbCU_vyber_puvodni.Enabled=cmbCU_puvodni.Enabled=false;
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeShared;
 using AspeShared.Vypocet_KVSR.KV;
+using AspeClient.modulAspe.UzitecneTridy.KVSR;
 
 
 namespace AspeClient.DatoveZakladny.KV
@@ -288,7 +289,7 @@ namespace AspeClient.DatoveZakladny.KV
                 r_pol["CENA"] = 0M;
                 r_pol["k_typ_pkv"] = (int)rowCKVpkv["k_typ_pkv"];
 
-                rowC_kv_typy = QuareNia.modulAldemex.GlobalObj.modulAldemexI.VratVlastnostiZTabulky("c_kv_typy", (int)rowCKVpkv["k_typ_pkv"], inPom).Tables[0].Rows[0];
+                rowC_kv_typy = AspeClient.modulAspe.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", (int)rowCKVpkv["k_typ_pkv"], inPom).Tables[0].Rows[0];
                 r_pol["znacka"] = (string)rowC_kv_typy["znacka"];
                 r_pol["typ_pkv"] = System.Convert.ToInt32(rowC_kv_typy["typ_pkv"]);
 
@@ -347,7 +348,7 @@ namespace AspeClient.DatoveZakladny.KV
             DataRow[] row_V = null;
             foreach (DataRow rowCKVpkv in _dsKV.Tables[0].Rows)
             {
-                DataSet ds = QuareNia.modulAldemex.GlobalObj.modulAldemexI.VratVlastnostiZTabulky("c_kv_typy", (int)rowCKVpkv["k_typ_pkv"], inP);
+                DataSet ds = AspeClient.modulAspe.GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_kv_typy", (int)rowCKVpkv["k_typ_pkv"], inP);
                 DataRow_znacek = ds.Tables[0].Rows[0];
                 DataRow lRow = null;
                 lRow = dt.PolozkyStromu.NewRow();
