@@ -7,39 +7,21 @@ using System.Windows.Forms;
 using System.Threading;
 
 using AspeClient.Tools ;
-using AspeClient.Security;
-using AspeClient.ExceptionsHandling;
 using AspeClient.DatoveZakladny;
 using AspeClient.Rozpocet;
-using AspeClient.Rozpocet.ZoceneniVzorce;
 
 
 using AspeClient.Rozpocet.Oceneni;
-using AspeClient.Rozpocet.Polozky;
-using AspeClient.Rozpocet.StavebniRozpoctovySystem;
-using AspeClient.Rozpocet.BuildProduction;
 
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.Menus;
-using AspeClient.SdileneCtrls.Ribbon;
-using AspeClient.SdileneCtrls.DDialogs;
 using AspeClient.SdileneCtrls.Buttons;
-using AspeClient.SdileneCtrls.SSeznamy;
-using AspeClient.SdileneCtrls.Kriteria;
-using AspeClient.Tools.Export;
-using AspeClient.Tools.Import;
-using AspeClient.Tools.Import.Nastaveni;
-using AspeClient.Tools.Import.Mapping;
 
 using AspeServer.Interface;
 
 using AspeSdilene;
-using AspeSdilene.DataSets;
 using AspeSdilene.Enums;
-using AspeSdilene.Structure;
-using AspeSdilene.Verze;
 
 using C1.Win.C1Command;
 
@@ -199,7 +181,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 			{
 				try
 				{
-					DataSet ds = AspeClient.Rozpocet.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
+					DataSet ds = AspeClient.Rozpocet.ucUdaje.PR.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
 					// Row 0 is read before the count is checked, so an empty result throws here
 					// and is reported as an error. It never reaches the count check.
 					DataRow row = ds.Tables[0].Rows[0];
@@ -207,7 +189,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 					{
 						bool ret;
 						// _DotahnoutRozpad is passed for two parameters in a row.
-						st = AspeClient.Rozpocet.Aktualni.PolRozp.IPR.PrevezmiPrislusneUdajeZDZ(ref VetaDS, vybranaPolozka,
+						st = AspeClient.Rozpocet.ucUdaje.PR.Aktualni.PolRozp.IPR.PrevezmiPrislusneUdajeZDZ(ref VetaDS, vybranaPolozka,
 											vybranaDZ, vybranyTypPolozky, kodCU, _DotahnoutRozpad, _DotahnoutRozpad, _DotahnoutDZ, false, out ret);
 						this.ZkusRefresh();
 					}
@@ -517,7 +499,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 					DataSet ds = null;
 					if (!zArchivu)
 					{
-						ds = AspeClient.Rozpocet.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
+						ds = AspeClient.Rozpocet.ucUdaje.PR.Aktualni.PolRozp.IPR.VratPrislusneUdajeDZ(vybranaPolozka, vybranaDZ, vybranyTypPolozky, kodCU);
 					}
 					else
 					{
