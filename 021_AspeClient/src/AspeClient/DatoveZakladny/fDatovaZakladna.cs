@@ -24,6 +24,7 @@ namespace AspeClient.DatoveZakladny
     using AspeClient.SdileneCtrls.Progress;
     using AspeClient.SdileneCtrls.TextBoxs;
     using AspeClient.Tools;
+    using AspeClient.SdileneCtrls.PS.Prava;
 
     /// <summary>
     /// Editing panel for one price database: loads its record from the server into ds, tracks

@@ -5,6 +5,7 @@ using AspeServer.Interface;
 using AspeShared;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 
 namespace AspeClient.DatoveZakladny.KV
