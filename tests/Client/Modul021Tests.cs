@@ -6,8 +6,11 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls;
+using AspeClient.SdileneCtrls.MR;
+using AspeClient.SdileneCtrls.PS.Prava;
 using AspeClient.Tools;
 using AspeServer.Interface;
+using AspeSdilene.Enums;
 using Xunit;
 
 namespace AspeTests.Client
@@ -162,6 +165,209 @@ namespace AspeTests.Client
                     Assert.Equal(new object[] { "URS-Ceník URS", "VL-Vlastní" }, new List<object>(ToArray(zakladny.Items)).ToArray());
                     // Předvybere se první základna; její kód vezme AktualizujDZ z téhož řádku.
                     Assert.Equal(0, zakladny.SelectedIndex);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+        }
+
+        /// <summary>Seznam položek datové základny (xgrid, kod 1…pocet, sloupec znacka), čtený po stránkách.</summary>
+        private class SeznamPolozek : ICisXGrid
+        {
+            private readonly int pocet;
+
+            public SeznamPolozek(int pocet) { this.pocet = pocet; }
+
+            public string GridWhere { set { } }
+
+            public string PrimaryKey { get { return "kod"; } }
+
+            public VzhledGridu VratVzhled()
+            {
+                VzhledGridu vzhled = new VzhledGridu();
+                VzhledGridu.NastaveniVzhleduRow r = vzhled.NastaveniVzhledu.NewNastaveniVzhleduRow();
+                r.kod = 1; r.poradi = 0; r.nazev = "Značka"; r.typ = "varchar"; r.sirka = 100;
+                r.sloupec = "d_hmoty.znacka"; r.skryt = false; r.uniJmeno = "znacka"; r.opkey = false;
+                vzhled.NastaveniVzhledu.Rows.Add(r);
+                return vzhled;
+            }
+
+            public DataSet VratData(NastaveniGridu nastaveni)
+            {
+                return VratData(0, 1, -1, nastaveni);
+            }
+
+            public DataSet VratData(int start, int odRadku, int count, NastaveniGridu nastaveni)
+            {
+                DataSet ds = new DataSet();
+                DataTable t = ds.Tables.Add();
+                t.Columns.Add("kod", typeof(int));
+                t.Columns.Add("znacka", typeof(string));
+                for (int kod = odRadku; kod <= pocet && (count < 0 || kod < odRadku + count); kod++)
+                    t.Rows.Add(kod, "H" + kod);
+                return ds;
+            }
+
+            public int VratPoziciPolozkyVTabulce(string sloupec, string polozka, NastaveniGridu nastaveni)
+            {
+                return -1;
+            }
+        }
+
+        private static XGrid SeznamVOkne(Form okno, int pocet)
+        {
+            XGrid grid = new XGrid { Dock = DockStyle.Fill, ZobrazitCheckboxy = true, PagingEnabled = true, PrereadLines = 20 };
+            okno.Controls.Add(grid);
+            okno.Show();
+            grid.NastavArgumenty(new SeznamPolozek(pocet), "dz_hmoty23032011");
+            return grid;
+        }
+
+        /// <summary>
+        /// Obnovení seznamu datové základny (FormDZ po uložení položky: vyberUloz, Obnov, vyberNacti)
+        /// nechá zaškrtnuté tytéž položky; hledání dočte i dosud nenačtené stránky.
+        /// </summary>
+        [Fact]
+        public void SeznamDZ_ObnoveniPodrziZaskrtnutePolozky()
+        {
+            using (Form okno = new Form())
+            {
+                XGrid grid = SeznamVOkne(okno, 30);
+                Assert.Equal(20, grid.PocetRadku);
+                DataTable t = grid.DataSet.Tables[0];
+                t.Rows[1]["xgrid_oznaceno"] = true;
+                t.Rows[4]["xgrid_oznaceno"] = true;
+
+                System.Collections.ArrayList oznacene = new System.Collections.ArrayList();
+                grid.vyberUloz(oznacene);
+                grid.Obnov();
+                Assert.Empty(grid.vyberVratOznacene());
+                grid.vyberNacti(oznacene);
+
+                Assert.Equal(new object[] { 2, 5 }, grid.vyberVratOznacene().ToArray());
+                grid.doplnDataSetVsechny();
+                Assert.Equal(30, grid.PocetRadku);
+            }
+        }
+
+        /// <summary>
+        /// Posun na nalezený řádek (hledání ve FormDZ, GenerateRowColChanged) ohlásí změnu řádku
+        /// s klíčem položky, podle kterého FormDZ najde uzel a otevře editor.
+        /// </summary>
+        [Fact]
+        public void SeznamDZ_PosunNaNalezenyRadekHlasiKlicPolozky()
+        {
+            using (Form okno = new Form())
+            {
+                XGrid grid = SeznamVOkne(okno, 30);
+                object klic = null;
+                grid.RowColChanged += delegate(object s, XGrid.SelectEventArgs e) { klic = e.klic; };
+
+                grid.GenerateRowColChanged(6);
+
+                Assert.Equal(7, klic);
+                Assert.Equal(7, grid.KodVybranehoRadku);
+            }
+        }
+
+        /// <summary>
+        /// Zrušení filtrů seznamu (FormDZ.zkusSmazatFiltry) vymaže texty filtrů; CiselnikDZ se to
+        /// dozví jen jednou (pak smaže i svůj filtr PKV).
+        /// </summary>
+        [Fact]
+        public void SeznamDZ_ZruseniFiltruSeOhlasiJednou()
+        {
+            using (Form okno = new Form())
+            {
+                XGrid grid = SeznamVOkne(okno, 5);
+                grid.NastavFiltr("znacka", "H3");
+                Assert.True(grid.FiltryExistuji());
+
+                grid.SmazFiltry();
+
+                Assert.False(grid.FiltryExistuji());
+                Assert.True(grid.ButtonFilterRemoveBylStisknut());
+                Assert.False(grid.ButtonFilterRemoveBylStisknut());
+            }
+        }
+
+        private static DataSet Uzivatele()
+        {
+            DataTable t = new DataTable("Table");
+            t.Columns.Add("kod", typeof(int));
+            t.Columns.Add("jmeno", typeof(string));
+            t.Columns.Add("cteni", typeof(bool));
+            t.Columns.Add("zapis", typeof(bool));
+            t.Rows.Add(21, "Novák", true, false);
+            t.Rows.Add(22, "Svoboda", true, true);
+            DataSet ds = Tabulky(t);
+            ds.AcceptChanges();
+            return ds;
+        }
+
+        /// <summary>
+        /// Práva k datové základně (fDatovaZakladna, tlačítko práv): OK zapíše serveru jen
+        /// uživatele, kterým se práva změnila; správce se nemění.
+        /// </summary>
+        [Fact]
+        public void PravaDZ_OKZapiseJenZmenenaPrava()
+        {
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            DataSet uzivatele = Uzivatele();
+            DataSet zapsano = null;
+            spravce.Odpovedi["VratSeznamUzivatelu"] = a => uzivatele;
+            spravce.Odpovedi["NastavPracovnikoviPrava"] = a => { zapsano = (DataSet)a[2]; return true; };
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (UpravaPrav okno = new UpravaPrav(9, TYP_UZLU.SPOLECNADZ, null, false))
+                {
+                    okno.Show();
+                    uzivatele.Tables[0].Rows[0]["zapis"] = true;
+
+                    typeof(UpravaPrav).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(okno, new object[] { null, EventArgs.Empty });
+
+                    Assert.Single(zapsano.Tables[0].Rows);
+                    Assert.Equal(21, zapsano.Tables[0].Rows[0]["kod"]);
+                    Assert.Equal(true, zapsano.Tables[0].Rows[0]["zapis"]);
+                    Assert.False(okno.NovySpravce);
+                    Assert.DoesNotContain("NastavSpravce", spravce.Volani);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+        }
+
+        /// <summary>Předání správy vybranému uživateli: server nastaví správce a volající se to dozví (NovySpravce).</summary>
+        [Fact]
+        public void PravaDZ_PredaniSpravyVybranemuUzivateli()
+        {
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            object[] predano = null;
+            spravce.Odpovedi["VratSeznamUzivatelu"] = a => Uzivatele();
+            spravce.Odpovedi["NastavSpravce"] = a => { predano = a; return true; };
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (UpravaPrav okno = new UpravaPrav(9, TYP_UZLU.SPOLECNADZ, null, false))
+                {
+                    okno.Show();
+                    DataGridView grid = (DataGridView)typeof(UpravaPrav)
+                        .GetField("grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                    grid.CurrentCell = grid.Rows[1].Cells[1];
+
+                    typeof(UpravaPrav).GetMethod("btnPredat_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(okno, new object[] { null, EventArgs.Empty });
+
+                    Assert.Equal(new object[] { 9, TYP_UZLU.SPOLECNADZ, 22 }, predano);
+                    Assert.True(okno.NovySpravce);
                 }
             }
             finally
