@@ -12,6 +12,7 @@ using AspeShared;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.KV;
 using Crownwood.Magic.Menus;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

@@ -11,6 +11,7 @@ using AspeShared.Vypocet_KVSR.SR;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
 using AspeServer.Interface;
 using AspeShared;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
 {

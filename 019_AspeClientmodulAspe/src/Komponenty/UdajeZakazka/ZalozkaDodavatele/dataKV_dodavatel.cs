@@ -9,6 +9,7 @@ using AspeServer.Interface;
 using AspeClient.modulAspe.UzitecneTridy;
 using AspeShared.PomocneSeriove;
 using AspeShared.Vypocet_KVSR.KV;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 {
