@@ -1488,6 +1488,115 @@ namespace AspeClient.modulAspe
             }
         }
 
+        /// <summary>
+        /// Uloží údaje stavby a varianty. Bez změny vrací Yes a nic nepíše. S boolVyvolatDialog se nejdřív ptá
+        /// (Ano uloží, Ne zahodí příznaky změn, Storno nechá vše beze změny). Data panelů jdou do _dsUdajeSave
+        /// a _dsUdajeSaveVar a do dávky _MultiSejvik (UpdateUdajeDoDataSetu); nová (fiktivní) stavba se založí
+        /// pod útvarem s první variantou (IUtvar.NovaZakazka), nová varianta pod stavbou (IZakazka.NovaVarianta),
+        /// jinak se stavba uloží se členy sdružení a bankovním spojením a varianta s dávkou. Storno vrací
+        /// i odmítnutá kontrola (VELNEVIO, sdružení, bankovní spojení, značka) a chyba serveru.
+        /// </summary>
+        public DialogResult SaveUdaje(bool boolVyvolatDialog)
+        {
+            if (!_boolJeZmena && !_boolJeZmenaVar && !_boolJeFiktivni && !_boolJeFiktivniVar)
+            {
+                return DialogResult.Yes;
+            }
+            if (!GlobalObj.PravoZapisu)
+            {
+                MessageBox.Show(GlobalObj.PravoHlaska, StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return DialogResult.No;
+            }
+            if (boolVyvolatDialog)
+            {
+                DialogResult drAns = MessageBox.Show(StringResource.GetString("str_NN_WasChanged_N"), StringResource.GetString("strSavingBuilding_Option"),
+                    MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (drAns == DialogResult.No)
+                {
+                    AktivujJeZmena(false);
+                    AktivujJeZmenaVar(false);
+                }
+                if (drAns != DialogResult.Yes)
+                {
+                    return drAns;
+                }
+            }
+
+            UpdateUdajeDoDataSetu(boolVyvolatDialog);
+            if (VELNEVIOCancel)
+            {
+                return DialogResult.Cancel;
+            }
+            object oZnacka = _dsUdajeSave.Tables["r_zakazky"].Rows[0]["znacka"];
+            if (oZnacka == null || oZnacka == DBNull.Value || oZnacka.ToString().Trim().Length == 0)
+            {
+                MessageBox.Show(StringResource.GetString("strZnackaPovinnyUdaj"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return DialogResult.Cancel;
+            }
+
+            Cursor puvodni = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                if (_boolJeFiktivni)
+                {
+                    _zak = _utvar.NovaZakazka(_dsUdajeSave, _dsUdajeSaveVar, ref _MultiSejvik);
+                    if (_zak == null)
+                    {
+                        MessageBox.Show(StringResource.GetString("strDataSavingFailed"), StringResource.GetString("strASPE"));
+                        return DialogResult.Cancel;
+                    }
+                    _var = _zak.VratAktualniVariantu();
+                    _iKodZakazky = _zak.KodVety;
+                    GlobalObj.aspeTreeCache.VlozitNovyDoTree_Stavba(-1, -1, _iKodZakazky, _var.KodVety);
+                }
+                else
+                {
+                    if (_boolJeZmena)
+                    {
+                        if (!KontrolaRozpisuSdruzeni() || !KontrolaBankovnihoSpojeni())
+                        {
+                            return DialogResult.Cancel;
+                        }
+                        _zak.SaveUdaje(ref _dsUdajeSave, dsUdaje.Tables[7], dsUdaje.Tables[8]);
+                    }
+                    if (_boolJeFiktivniVar)
+                    {
+                        _dsUdajeSaveVar.Tables[0].Rows[0]["k_zakazka"] = _iKodZakazky;
+                        _var = _zak.NovaVarianta(_dsUdajeSaveVar, ref _MultiSejvik, true);
+                        if (_var == null)
+                        {
+                            MessageBox.Show(StringResource.GetString("strDataSavingFailed"), StringResource.GetString("strASPE"));
+                            return DialogResult.Cancel;
+                        }
+                        GlobalObj.aspeTreeCache.VlozitNovyDoTree_Varianta(-1, -1, _var.KodVety, Zahajeni, Dokonceni);
+                    }
+                    else if (_boolJeZmenaVar || _MultiSejvik != null)
+                    {
+                        _var.SaveUdaje(_dsUdajeSaveVar, ref _MultiSejvik);
+                    }
+                }
+            }
+            catch (AspeException ex)
+            {
+                MessageBox.Show(StringResource.GetString("strErrorUpdatingStavba") + Environment.NewLine + ex.Message, StringResource.GetString("strASPE"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return DialogResult.Cancel;
+            }
+            finally
+            {
+                Cursor.Current = puvodni;
+            }
+
+            _iKodVarianty = _var.KodVety;
+            _boolJeFiktivni = false;
+            _boolJeFiktivniVar = false;
+            AktivujJeZmena(false);
+            AktivujJeZmenaVar(false);
+            UpdateUzelStromu();
+            return DialogResult.Yes;
+        }
+
         public bool ZmenaSetrideniRozpocty()
         {
             return this._zmena_typu_setrideni;
