@@ -4,9 +4,7 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeClient.SdileneCtrls.NumericEditBoxs;
 using AspeClient.Tools;
-using AspeClient.Rozpocet.ucUdaje.PR.KV;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpis;
 using AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace;
@@ -128,7 +126,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);
                 // In a contract-priced variant with output takeover switched on, the new output is
                 // also pushed into the breakdown items as their norm.
-                if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
+                if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
                 {
                     ucStromRozpadu1.ZmenNormuNaTypechVykon((decimal)Row0["produktivita"]);
                 }
@@ -162,7 +160,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                     }
                 }
                 VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);
-                if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
+                if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni && object.Equals(Row0["prebirat_vykon"], true))
                 {
                     ucStromRozpadu1.ZmenNormuNaTypechVykon((decimal)Row0["produktivita"]);
                 }
@@ -363,7 +361,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 }
                 // Dates are shifted here only for contract-priced variants, and only when the day
                 // count actually changed.
-                if (this.Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni &&
+                if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni &&
                     stareMnozstvi != (decimal)Row0["pocet_dnu"])
                 {
                     VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);
