@@ -6,6 +6,7 @@ using C1.Win.C1FlexGrid;
 using AspeClient.Tools;
 
 using AspeClient.SdileneCtrls.TextBoxs;
+using AspeClient.Spravce.DirectoryTreeHost;
 
 
 

@@ -1037,7 +1037,7 @@ namespace AspeClient.Spravce
         {
             if (this.SaveChanges(true))
             {
-                Tisk.Tiskni(TISK_TYP_SESTAVY.LoginsList, new object[0]);
+                AspeClient.Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.LoginsList, new object[0]);
             }
         }
 	}

@@ -82,6 +82,8 @@ namespace AspeClient.modulCiselniky.pgs
         private bool _MinimalUI;
         private bool _ReadOnlyMode;
         private bool _spusteno;
+        /// <summary>Stránka se načetla (Load spustil modul); do té doby potomci neukládají při přepínání záložek.</summary>
+        protected bool bLoaded;
         private bool _ZobrazitKod;
 
         #endregion
@@ -216,6 +218,7 @@ namespace AspeClient.modulCiselniky.pgs
                 return;
             _spusteno = true;
             StartModul();
+            bLoaded = true;
         }
 
         #endregion

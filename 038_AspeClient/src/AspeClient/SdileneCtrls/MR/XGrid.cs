@@ -249,6 +249,12 @@ namespace AspeClient.SdileneCtrls.MR
 			}
 		}
 
+		/// <summary>Kód vybraného řádku pro správce (seznam uživatelů, WinUsersControl), -1 = žádný.</summary>
+		public int KodProSpravce
+		{
+			get { return KodVybranehoRadku; }
+		}
+
 		/// <summary>Počet načtených řádků.</summary>
 		public int PocetRadku
 		{
