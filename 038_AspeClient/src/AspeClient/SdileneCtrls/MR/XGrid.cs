@@ -86,6 +86,7 @@ namespace AspeClient.SdileneCtrls.MR
 		private bool potlacUdalost;
 		private int posledniRadek = -1;
 		private bool zobrazitCheckboxy;
+		private string mena;
 		private bool filterLine;
 		/// <summary>NastavFiltr mění text filtru; načte se až po PouzijFiltry.</summary>
 		private bool nastavujiFiltr;
@@ -101,9 +102,9 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.DoubleClick += new EventHandler(grid_DoubleClick);
 			grid.Filter += new FilterEventHandler(grid_Filter);
 			grid.Scroll += new C1.Win.C1TrueDBGrid.CancelEventHandler(grid_Scroll);
+			grid.HeadClick += new ColEventHandler(grid_HeadClick);
 			grid.BeforeColEdit += new BeforeColEditEventHandler(grid_BeforeColEdit);
 			grid.AfterColEdit += new ColEventHandler(grid_AfterColEdit);
-			grid.HeadClick += new ColEventHandler(grid_HeadClick);
 			Controls.Add(grid);
 		}
 
@@ -177,6 +178,16 @@ namespace AspeClient.SdileneCtrls.MR
 		{
 			get { return zobrazitCheckboxy; }
 			set { zobrazitCheckboxy = value; }
+		}
+
+		/// <summary>
+		/// Měna varianty (IVarianta.VratMenuVarianty, značka c_meny), v níž seznam ukazuje ceny; nastavují ji
+		/// stromy rozpočtu, realizace a ZBV před načtením seznamu (titulky sloupců s měnou dává konfigurace serveru).
+		/// </summary>
+		public string _NastavMenu
+		{
+			get { return mena; }
+			set { mena = value; }
 		}
 
 		/// <summary>Jméno konfigurace gridu na serveru.</summary>
@@ -273,6 +284,12 @@ namespace AspeClient.SdileneCtrls.MR
 			{
 				BezUdalosti(delegate { NajdiAVyber(value); });
 			}
+		}
+
+		/// <summary>Kód vybraného řádku pro správce (seznam uživatelů, WinUsersControl), -1 = žádný.</summary>
+		public int KodProSpravce
+		{
+			get { return KodVybranehoRadku; }
 		}
 
 		/// <summary>Počet načtených řádků.</summary>
