@@ -14,6 +14,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using GemBox.Spreadsheet;
 using CellRange = C1.Win.C1FlexGrid.CellRange;
+using EZakladniRozpadTypyCislelniku = AspeSdilene.Enums.TypCiselniku_C_KV_TYPY; // typ_ciselniku položky rozpadu (jméno z jiné verze)
 
 namespace AspeClient.DatoveZakladny
 {
