@@ -32,7 +32,7 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu
         }
         ConfigHistorieVyskytu cfg;
 
-        public AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl.ucSkeletHistorieVyskytu kontrol;
+        public UserControl.ucHistorieVyskytu kontrol;
 
         public frmHistorieVyskytu()
         {

@@ -30,7 +30,7 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
         private ComboBox cbDZ;
         private AspeClient.SdileneCtrls.TextBoxs.AspeTextBox tbDZ;
 
-        public AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl.ucSkeletHistorieVyskytu _hlavni = null;
+        public ucHistorieVyskytu _hlavni = null;
 
         DataSet dsDZ = null;
         DataView dvDZ = null;
@@ -333,12 +333,12 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
 
 
         /// <summary>
-        /// This assumes the control sits two levels below a ucSkeletHistorieVyskytu. Any other
+        /// This assumes the control sits two levels below a ucHistorieVyskytu. Any other
         /// nesting gives null and throws here.
         /// </summary>
         public void ZajistiRefresh()
         {
-            (Parent.Parent as AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl.ucSkeletHistorieVyskytu).RefreshFlex1();
+            (Parent.Parent as ucHistorieVyskytu).RefreshFlex1();
         }
 
         /// <summary>
