@@ -11,8 +11,6 @@ using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using AspeServer.Spolecne;
-using AspeServer.Spolecne.dto;
 using AspeShared.Vypocet_KVSR.KV;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Forms;
@@ -20,12 +18,8 @@ using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.ImportExport;
 using AspeClient.SdileneCtrls.Progress;
 using AspeClient.SdileneCtrls.PS;
-using AspeClient.SdileneCtrls.Vkladace;
-using AspeClient.modulAspe.Komponenty.PR;
-using AspeSdilene.TrUtils;
 using Aldemex.Dms.Shared;
 using AspeClient.SdileneCtrls;
-using AspeClient.Localizer.WinForms;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {
@@ -366,7 +360,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             zprava = null;
             if (errTable != null && errTable.Tables.Count > 0 && errTable.Tables[0].Rows.Count > 0)
             {
-                msg = new SdileneCtrls.Forms.MsgTextBox();
+                msg = new AspeClient.MsgTextBox();
                 zprava = new List<string>();
                 zprava.Add(StringResource.GetString("strShodneMJNaStavbeText"));
                 foreach (DataRow dr in errTable.Tables[0].Rows)

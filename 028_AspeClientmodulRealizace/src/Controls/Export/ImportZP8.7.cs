@@ -19,8 +19,6 @@ using Microsoft.Win32;
 using AspeShared;
 using AspeClient;
 using AspeClient.Tools;
-using AspeClient.modulRozpocet.pgs;
-using AspeClient.modulRozpocet.Controls;
 using AspeClient.modulAspe;
 using Aldemex.Dms.Shared;
 using AspeClient.modulCiselniky;
@@ -30,7 +28,7 @@ using AspeClient.modulRealizace.Controls;
 using C1.Win.C1FlexGrid;
 using Crownwood.Magic.Controls;
 using AspeSdilene.Enums;
-using AspeSdilene.Tools;
+using static AspeSdilene.Tools;
 using AspeServer.Interface;
 
 
@@ -285,7 +283,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             typ_obdobi_valorizace = GlobalObj.VratJakoIntIDBnull(((AspeServer.Interface.IPrvek)_hlavni.varianta).Parent.VratVlastnosti(new string[] { "typ_obdobi_valorizace" }).Tables[0].Rows[0]["typ_obdobi_valorizace"]);
             typSdruzeni = GlobalObj.VratJakoIntIDBnull(((AspeServer.Interface.IPrvek)_hlavni.varianta).Parent.VratVlastnosti(new string[] { "typ_sdruzeni" }).Tables[0].Rows[0]["typ_sdruzeni"]);
             typ_F = RoleFirmy.TypFirmy();
-            Platce_DPH = AspeClient.Tools.Platce_DPH.PlatceDPH();
+            Platce_DPH = AspeClient.Tools.RoleFirmy.PlatceDPH();
 
             //ÚR nevyužívá fondy EU
             if(typ_valorizace == 0)

@@ -4,14 +4,13 @@ using System.Windows.Forms;
 using Crownwood.Magic.Menus;
 
 using AspeSdilene;
+using Enums = AspeSdilene.Enums;
 using AspeClient;
 using AspeShared;
 using AspeClient.Tools;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.DatoveZakladny;
-using AspeClient.Rozpocet.DB;
-using AspeClient.Rozpocet.DB.PR.Dodatky;
 
 using AspeServer.Interface;
 
