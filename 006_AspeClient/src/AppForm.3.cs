@@ -33,9 +33,7 @@ using AspeClient.modulNabidky;
 #if MODUL_REALIZACE // until module REALIZACE is in the build
 using AspeClient.modulRealizace;
 #endif
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
 using AspeClient.modulCiselniky;
-#endif
 using AspeClient.modulWorkflow;
 #if MODUL_HGM // until module HGM is in the build
 using AspeClient.modulHGM;
@@ -46,9 +44,7 @@ using AspeClient.modulZBV;
 #if MODUL_SOUHRNYROZPOCET // until module SOUHRNYROZPOCET is in the build
 using AspeClient.modulSouhrnyRozpocet;
 #endif
-#if MODUL_MONITORING // until module MONITORING is in the build
 using AspeClient.modulMonitoring;
-#endif
 using System.Security.Permissions;
 using AspeClient.modulDMS;
 

@@ -607,12 +607,10 @@ namespace AspeClient
             }
             else
             {
-#if MODUL_SPRAVCE // until module SPRAVCE is in the build
                 using (AspeClient.Spravce.frmSpravce ff = new AspeClient.Spravce.frmSpravce())
                 {
                     ff.ShowDialog();
                 }
-#endif
             }
         }
 

@@ -13,9 +13,6 @@ using AspeClient.Tools;
 #if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.Rozpocet;
 #endif
-#if MODUL_MONITORING // until module MONITORING is in the build
-using AspeClient.modulMonitoring.Controls;
-#endif
 
 namespace AspeClient
 {

@@ -516,9 +516,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.Nabidky, false);
                             break;
                         case VycetModulu.modulMon:
-#if MODUL_MONITORING // until module MONITORING is in the build
                             this._moduly.Add(new modulMonitoring.modulMonitoringControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strMon"), TYP_MODULU.Monitoring, 7);
                             break;
                         case VycetModulu.modulVP:
@@ -852,12 +850,10 @@ namespace AspeClient
         /// </summary>
         /// <param name="zdroj"></param>
         /// <param name="e"></param>
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
         private void menu_ciselniky_ObsluhaUdalostRefreshPoCiselniku(object zdroj, modulCiselniky.ClassCisMenu.ArgumentyUdalostiRefreshPoCiselniku e)
         {
             this._bezici_modul.Refresh();
         }
-#endif
 
 
 

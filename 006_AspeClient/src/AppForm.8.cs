@@ -173,248 +173,206 @@ namespace AspeClient
         /// </summary>
         private void partnToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisPartneri ff = new modulCiselniky.frmCisPartneri())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisPartneri1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void BUToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisBU ff = new modulCiselniky.frmCisBU())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void typySubdodavekToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisTypSubd ff = new modulCiselniky.frmCisTypSubd())
             {
                 ff.pgsCisStavDily1.SetCheckableGrid = true;
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void typyUtvaruToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisTypyUtvaru ff = new modulCiselniky.frmCisTypyUtvaru())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisTypyUtvaru1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void kodyBankToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisBanky ff = new modulCiselniky.frmCisBanky())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void menyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisMeny ff = new modulCiselniky.frmCisMeny())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisMeny1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void kurzyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKurzy ff = new modulCiselniky.frmCisKurzy())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisKurzy1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void inflaceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisInflace ff = new modulCiselniky.frmCisInflace())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisInflace1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void zemeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisZeme ff = new modulCiselniky.frmCisZeme())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisZeme1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void ikonyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisIkony ff = new modulCiselniky.frmCisIkony())
             {
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void stavebniDilToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisStavDily ff = new modulCiselniky.frmCisStavDily())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisStavDily1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void MJToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisMJ ff = new modulCiselniky.frmCisMJ())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisMJ1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void cPVToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisCPV ff = new modulCiselniky.frmCisCPV())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisCPV1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void cZCPAToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisCZ_CPA ff = new modulCiselniky.frmCisCZ_CPA())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisCZ_CPA1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void jKSOToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisJKSO ff = new modulCiselniky.frmCisJKSO())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisJKSO1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void specifikaceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmSpecifikace ff = new modulCiselniky.frmSpecifikace())
             {
                 ff.CloseOnClick = false;
                 ff.pgsSpecifikace1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void katZBVToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKategDod ff = new modulCiselniky.frmCisKategDod())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void kategorieToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKategorie ff = new modulCiselniky.frmCisKategorie())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void typyZatToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisTypyZatrideni ff = new modulCiselniky.frmCisTypyZatrideni())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisTypyZatrideni1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void seznamMatricToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisPKV ff = new modulCiselniky.frmCisPKV())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisPKV1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void seznamPolozekToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisKVTypy ff = new modulCiselniky.frmCisKVTypy())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisKVTypy1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         /// <summary>
@@ -423,7 +381,6 @@ namespace AspeClient
         /// </summary>
         private void SRpolozky(bool investorsky)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSRTypy ff = new modulCiselniky.frmCisSRTypy())
             {
                 ff.CloseOnClick = false;
@@ -432,7 +389,6 @@ namespace AspeClient
                     ff.pgsCisSRTypy1.ZobrazeniInvDod = modulCiselniky.KV_SR.SR.enumZobrazeniInvDod.InvDodavka;
                 ff.ShowDialog();
             }
-#endif
         }
 
         /// <summary>
@@ -445,7 +401,6 @@ namespace AspeClient
 
         private void SRmatrice(bool investorsky)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSR ff = new modulCiselniky.frmCisSR())
             {
                 ff.CloseOnClick = false;
@@ -454,7 +409,6 @@ namespace AspeClient
                     ff.pgsCisSR1.ZobrazeniInvDod = modulCiselniky.KV_SR.SR.enumZobrazeniInvDod.InvDodavka;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void seznamPoloToolStripMenuItem_Click(object sender, EventArgs e)
@@ -477,7 +431,6 @@ namespace AspeClient
 
         private void monitoringToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisMonitoring ff = new modulCiselniky.frmCisMonitoring())
             {
                 ff.CloseOnClick = false;
@@ -486,17 +439,14 @@ namespace AspeClient
                 ff.pgsCisMonitoring1.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void dokumentyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.Dokumenty.frmDokumenty ff = new modulCiselniky.Dokumenty.frmDokumenty())
             {
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void vzorceToolStripMenuItem_Click(object sender, EventArgs e)
@@ -511,14 +461,12 @@ namespace AspeClient
 
         private void odpadyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisOdpady ff = new modulCiselniky.frmCisOdpady())
             {
                 ff.CloseOnClick = false;
                 ff.pgsCisOdpady2.SetCheckableGrid = true;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void InfoMenuItem1_Click(object sender, EventArgs e)
@@ -549,12 +497,10 @@ namespace AspeClient
                 return;
             }
 
-#if MODUL_SPRAVCE // until module SPRAVCE is in the build
             using (Spravce.frmSpravce form11 = new Spravce.frmSpravce())
             {
                 form11.ShowDialog();
             }
-#endif
         }
 
         private void parametryToolStripMenuItem_Click(object sender, EventArgs e)
@@ -638,24 +584,20 @@ namespace AspeClient
 
         private void skupinyZBVToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSkupinyZBV ff = new modulCiselniky.frmCisSkupinyZBV())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void SPPToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky.frmCisSPP ff = new modulCiselniky.frmCisSPP())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
 
         /// <summary>
@@ -785,13 +727,11 @@ namespace AspeClient
 
         private void financniZdrojeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_CISELNIKY // until module CISELNIKY is in the build
             using (modulCiselniky._Midavo.FinZdroje.frmCisFinZdroje ff = new modulCiselniky._Midavo.FinZdroje.frmCisFinZdroje())
             {
                 ff.CloseOnClick = false;
                 ff.ShowDialog();
             }
-#endif
         }
     }
 }

@@ -123,11 +123,13 @@ namespace AspeClient.Spravce.DirectoryTreeHost
             this.btnOK.Location = new Point(218, 356);
             this.btnOK.Size = new Size(80, 24);
             this.btnOK.Text = "OK";
+            this.btnOK.Name = "btnOK";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnCancel.Location = new Point(304, 356);
             this.btnCancel.Size = new Size(80, 24);
             this.btnCancel.Text = "Storno";
+            this.btnCancel.Name = "btnCancel";
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(392, 388);

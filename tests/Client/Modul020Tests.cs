@@ -1,6 +1,13 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using AspeClient.modulCiselniky;
+using AspeClient.modulCiselniky.ucCis;
 using AspeClient.SdileneCtrls.MR;
 using AspeServer.Interface;
 using Xunit;
@@ -8,9 +15,11 @@ using Xunit;
 namespace AspeTests.Client
 {
     /// <summary>
-    /// Číselníky (020) a správce (031): seznam číselníku (XGrid) pošle filtr sloupce serveru
-    /// a načte data znovu, jak to dělá seznam měrných jednotek (pgsCisMJ: NastavFiltr, PouzijFiltry).
-    /// Stránky 020 a okno správce 031 zatím v sestavení nejsou (viz zpráva h18).
+    /// Číselníky (020): seznam číselníku (XGrid) pošle filtr sloupce serveru a načte data znovu,
+    /// jak to dělá seznam měrných jednotek (pgsCisMJ: NastavFiltr, PouzijFiltry); panely vět
+    /// číselníků načtou, uloží, založí a smažou větu přes modul číselníku serveru (ucCisBase),
+    /// s kontrolami, na kterých stojí (povinná značka partnera, účet patří partnerovi, údaje z ARES).
+    /// Modul serveru zastupuje proxy, která odpovídá podle jména metody a zapisuje volání.
     /// </summary>
     public class Modul020Tests
     {
@@ -84,6 +93,172 @@ namespace AspeTests.Client
                 Assert.Equal(11, grid.PocetRadku);
                 Assert.Equal(1, poFiltru);
             }
+        }
+
+        /// <summary>Modul serveru (rozhraní T): metoda ze slovníku odpoví svou funkcí, jiná vrátí výchozí hodnotu.</summary>
+        private class Modul<T> : RealProxy
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<string> Volani = new List<string>();
+
+            public Modul() : base(typeof(T)) { }
+
+            public T Rozhrani { get { return (T)GetTransparentProxy(); } }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage volani = (IMethodCallMessage)msg;
+                Volani.Add(volani.MethodName);
+                Func<object[], object> odpoved;
+                object vysledek = null;
+                if (Odpovedi.TryGetValue(volani.MethodName, out odpoved))
+                    vysledek = odpoved(volani.Args);
+                else
+                {
+                    Type typ = ((MethodInfo)volani.MethodBase).ReturnType;
+                    if (typ.IsValueType && typ != typeof(void))
+                        vysledek = Activator.CreateInstance(typ);
+                }
+                return new ReturnMessage(vysledek, null, 0, volani.LogicalCallContext, volani);
+            }
+        }
+
+        /// <summary>Věta číselníku, jak ji vrací VratVetu: tabulka se sloupci a jedním řádkem.</summary>
+        private static DataSet Veta(string tabulka, params object[] sloupceAHodnoty)
+        {
+            DataSet ds = new DataSet();
+            DataTable t = ds.Tables.Add(tabulka);
+            DataRow r = t.NewRow();
+            for (int i = 0; i < sloupceAHodnoty.Length; i += 2)
+            {
+                object hodnota = sloupceAHodnoty[i + 1];
+                t.Columns.Add((string)sloupceAHodnoty[i], hodnota == null ? typeof(string) : hodnota.GetType());
+                r[i / 2] = hodnota ?? (object)DBNull.Value;
+            }
+            t.Rows.Add(r);
+            return ds;
+        }
+
+        [Fact]
+        public void Partneri_VetaSeNacteUloziASmazePresModulCiselniku()
+        {
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VratVetu"] = a => Veta("c_partneri", "kod", 5, "znacka", "ACME", "nazev", "Acme s.r.o.", "ico", "12345678", "razitko", new byte[] { 1, 2 });
+            DataSet ulozena = null;
+            modul.Odpovedi["UpdateVety"] = a => { ulozena = ((DataSet)a[0]).Copy(); return null; };
+            object[] smazana = null;
+            modul.Odpovedi["SmazVetu"] = a => { smazana = a; return null; };
+            using (Form okno = new Form())
+            {
+                ucCisPartneri panel = new ucCisPartneri { Dock = DockStyle.Fill, modulCiselnik = modul.Rozhrani };
+                okno.Controls.Add(panel);
+                okno.Show();
+
+                panel.ZobrazVetu(5, false);
+                Assert.Equal("ACME", panel.editznacka.Text);
+                Assert.Equal("Acme s.r.o.", panel.editnazev.Text);
+                Assert.True(panel.jeVyplnenaZnacka());
+
+                panel.VetaDS.Tables[0].Rows[0]["nazev"] = "Acme a.s.";
+                panel.UpdateVety();
+                Assert.Equal("Acme a.s.", ulozena.Tables[0].Rows[0]["nazev"]);
+                // po uložení se věta načte ze serveru znovu
+                Assert.Equal(2, modul.Volani.FindAll(m => m == "VratVetu").Count);
+
+                panel.SmazVetu();
+                Assert.Equal(5, smazana[0]);
+                Assert.Equal(new byte[] { 1, 2 }, (byte[])smazana[1]);
+                Assert.Null(panel.VetaDS);
+            }
+        }
+
+        [Fact]
+        public void Partneri_ZnackaZMezerNeniVyplnena()
+        {
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VratVetu"] = a => Veta("c_partneri", "kod", 6, "znacka", "   ", "nazev", "Bez značky");
+            using (Form okno = new Form())
+            {
+                ucCisPartneri panel = new ucCisPartneri { modulCiselnik = modul.Rozhrani };
+                okno.Controls.Add(panel);
+                okno.Show();
+                panel.ZobrazVetu(6, false);
+                Assert.False(panel.jeVyplnenaZnacka());
+            }
+        }
+
+        [Fact]
+        public void UctyPartnera_NovyUcetPatriPartneroviAZalozISe()
+        {
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VytvorDefaultniVetu"] = a => Veta("c_partneri_bu", "kod", -1, "znacka", "", "k_banka", 0, "k_partner", 0);
+            DataSet zalozena = null;
+            modul.Odpovedi["ZalozNovouVetu"] = a => { zalozena = ((DataSet)a[0]).Copy(); return 77; };
+            modul.Odpovedi["VratVetu"] = a => Veta("c_partneri_bu", "kod", 77, "znacka", "123/0100", "k_banka", 3, "k_partner", 42);
+            using (Form okno = new Form())
+            {
+                ucCisBUPartneri panel = new ucCisBUPartneri { modulCiselnik = modul.Rozhrani, KodPartneraDefault = 42 };
+                okno.Controls.Add(panel);
+                okno.Show();
+
+                panel.NovaVeta();
+                panel.VetaDS.Tables[0].Rows[0]["znacka"] = "123/0100";
+                int kod = panel.ZapisNovouVetu();
+
+                Assert.Equal(77, kod);
+                Assert.Equal(42, zalozena.Tables[0].Rows[0]["k_partner"]);
+                Assert.Equal(77, panel.KodVety);
+                Assert.Equal("123/0100", panel.editznacka.Text);
+            }
+        }
+
+        /// <summary>Výpis ARES (darv_bas) jako DataSet: tabulky OF, DIC, AA, AD.</summary>
+        private static DataSet VypisARES(string nmc, string nco, string pb)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add("OF").Columns.Add("OF_Text");
+            ds.Tables["OF"].Rows.Add("Stavby Novák s.r.o.");
+            ds.Tables.Add("DIC").Columns.Add("DIC_Text");
+            ds.Tables["DIC"].Rows.Add("CZ12345678");
+            DataTable aa = ds.Tables.Add("AA");
+            if (nmc != null) aa.Columns.Add("NMC");
+            if (nco != null) aa.Columns.Add("NCO");
+            DataRow r = aa.NewRow();
+            if (nmc != null) r["NMC"] = nmc;
+            if (nco != null) r["NCO"] = nco;
+            aa.Rows.Add(r);
+            DataTable ad = ds.Tables.Add("AD");
+            ad.Columns.Add("UC");
+            ad.Columns.Add("PB");
+            ad.Rows.Add("Dlouhá 5", pb);
+            return ds;
+        }
+
+        [Fact]
+        public void ARES_UdajeFirmyZVypisu()
+        {
+            Hashtable udaje = frmAktualizaceARES.NactiUdaje(VypisARES("Brno", "Líšeň", "62800 Brno"));
+            Assert.Equal("Stavby Novák s.r.o.", udaje["nazev"]);
+            Assert.Equal("CZ12345678", udaje["DIC"]);
+            Assert.Equal("Brno - Líšeň", udaje["mesto"]);
+            Assert.Equal("Dlouhá 5", udaje["ulice"]);
+            Assert.Equal("628 00", udaje["psc"]);
+        }
+
+        [Fact]
+        public void ARES_BezNazvuObceVezmeObecZPostovniAdresy()
+        {
+            Hashtable udaje = frmAktualizaceARES.NactiUdaje(VypisARES(null, null, "11000 Praha 1"));
+            Assert.Equal("Praha 1", udaje["mesto"]);
+            Assert.Equal("110 00", udaje["psc"]);
+        }
+
+        [Fact]
+        public void ARES_ChybaVeVypisuNevratiNic()
+        {
+            DataSet chyba = VypisARES("Brno", null, "62800 Brno");
+            chyba.Tables.Add("E").Columns.Add("ET");
+            Assert.Null(frmAktualizaceARES.NactiUdaje(chyba));
         }
     }
 }
