@@ -651,7 +651,7 @@ namespace AspeClient.DatoveZakladny
             this.xGrid1.AfterFilter += new AspeClient.SdileneCtrls.MR.XGrid.AfterFilterHandler(this.xGrid1_AfterFilter);
             this.xGrid1.BeforeColEdit += new AspeClient.SdileneCtrls.MR.XGrid.ColEditHandler(this.xGrid1_BeforeColEdit);
             this.xGrid1.AfterColEdit += new AspeClient.SdileneCtrls.MR.XGrid.ColEditHandler(this.xGrid1_AfterColEdit);
-            this.xGrid1.grid.Sort += new C1.Win.C1TrueDBGrid.FilterEventHandler(delegate(object s, C1.Win.C1TrueDBGrid.FilterEventArgs a) { this.xGrid1_AfterSort(s, a); });
+            this.xGrid1.AfterSort += new AspeClient.SdileneCtrls.MR.XGrid.AfterSortHandler(this.xGrid1_AfterSort);
             this.xGrid1.grid.MouseUp += new MouseEventHandler(this.xGrid1_MouseUp);
             this.xGrid1.grid.MouseDown += new MouseEventHandler(this.xGridMouseDown);
             this.lblNahled.Dock = DockStyle.Bottom;
