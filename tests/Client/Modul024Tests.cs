@@ -54,6 +54,38 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void Uzel_ZmenaWBSSeOhlasiPredAPoAPodrizeneSeNumerujiPodlePozice()
+        {
+            var koren = new Node { Level = 0 };
+            var etapa = new Node { Level = 1, Parent = koren, Pozice = 1 };
+            var druha = new Node { Level = 2, Parent = etapa, Pozice = 2 };
+            var prvni = new Node { Level = 2, Parent = etapa, Pozice = 1 };
+            etapa.Childs.Add(druha);
+            etapa.Childs.Add(prvni);
+            var ohlaseni = new List<string>();
+            EventHandler pred = (s, e) => ohlaseni.Add("pred " + ((Node)s).WBS);
+            EventHandler po = (s, e) => ohlaseni.Add("po " + ((Node)s).WBS);
+            Node.OnWBSChanging += pred;
+            Node.OnWBSChanged += po;
+            try
+            {
+                etapa.WBS = "3";
+                etapa.WBS = "3";
+                etapa.ReindexWBSChildren();
+            }
+            finally
+            {
+                Node.OnWBSChanging -= pred;
+                Node.OnWBSChanged -= po;
+            }
+
+            // stejná hodnota se neohlásí; podřízené dostanou WBS rodiče a pořadí podle pozice
+            Assert.Equal(new[] { "pred ", "po 3", "pred ", "po 3.1", "pred ", "po 3.2" }, ohlaseni.ToArray());
+            Assert.Equal("3.1", prvni.WBS);
+            Assert.Equal("3.2", druha.WBS);
+        }
+
+        [Fact]
         public void FinPlan_LinearniRozpocetPodleDnuVMesici()
         {
             // 16. 1. – 29. 2. 2024: 16 dnů v lednu a 29 v únoru ze 45
