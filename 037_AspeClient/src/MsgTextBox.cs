@@ -5,7 +5,7 @@ namespace AspeClient
 {
     /// <summary>
     /// Okno s delším textem zprávy (seznam položek apod.), který lze označit a zkopírovat.
-    /// Napsáno podle volajícího (MenuTisk.SepisNeKategorizovanePolozky).
+    /// Napsáno podle volajících (MenuTisk.SepisNeKategorizovanePolozky, hlášení stromů 019, 028, 035).
     /// </summary>
     public class MsgTextBox : Tools.AspeBaseForm
     {
@@ -35,10 +35,38 @@ namespace AspeClient
             return ShowDialog();
         }
 
-        /// <summary>Ukáže řádky zprávy (každý na svém řádku) s titulkem.</summary>
+        /// <summary>Ukáže řádky zprávy (hlášení hromadných akcí stromů: mazání, domeřka ZBV) s titulkem.</summary>
         public DialogResult ShowDialog(string titulek, string[] radky)
         {
-            return ShowDialog(titulek, string.Join("\n", radky ?? new string[0]), false);
+            return ShowDialog(titulek, string.Join("\r\n", radky ?? new string[0]), false);
         }
+
+        /// <summary>
+        /// Ukáže zprávu nad seznamem řádků (řádky null vynechá, prázdné nechá jako oddělovač),
+        /// tlačítko s textem textTlacitka; zalomit zalamuje dlouhé řádky.
+        /// Napsáno podle volajícího (frmSFDIutvar2.KontrolaStaveb).
+        /// </summary>
+        public DialogResult ShowDialog(string zprava, string[] radky, bool neproporcionalniPismo, string textTlacitka, bool zalomit)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            sb.AppendLine(zprava);
+            sb.AppendLine();
+            if (radky != null)
+                foreach (string r in radky)
+                    if (r != null)
+                        sb.AppendLine(r);
+            if (!string.IsNullOrEmpty(textTlacitka))
+                buttonOK.Text = textTlacitka;
+            textZpravy.WordWrap = zalomit;
+            return ShowDialog("Aspe", sb.ToString(), neproporcionalniPismo);
+        }
+    }
+}
+
+namespace AspeClient.SdileneCtrls.Forms
+{
+    /// <summary>Okno zprávy pod jménem, pod kterým je volají stromy modulů (019, 028, 035): AspeClient.MsgTextBox.</summary>
+    public class MsgTextBox : AspeClient.MsgTextBox
+    {
     }
 }
