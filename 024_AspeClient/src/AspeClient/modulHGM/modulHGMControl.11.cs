@@ -58,8 +58,8 @@ namespace AspeClient.modulHGM
         #region Verze harmonogramu a finančního plánu
 
         /// <summary>
-        /// Řádky verze: za každý uzel stromu jeho termíny a po měsících plán (nelineární rozpis) a skutečnost, v cenách
-        /// bez zaokrouhlení zobrazení (jak je ukládá UlozFP).
+        /// Řádky verze: za každý uzel stromu jeho termíny a po měsících plán (nelineární rozpis, bez něj cena uzlu rozložená
+        /// lineárně mezi zahájení a dokončení) a skutečnost, v cenách bez zaokrouhlení zobrazení (jak je ukládá UlozFP).
         /// </summary>
         private List<HGMRozpis> VratRozpisVerze()
         {
@@ -81,6 +81,12 @@ namespace AspeClient.modulHGM
                     {
                         HGMRozpis r = mesic(c.Datum);
                         r.CenaPlan = (r.CenaPlan ?? 0) + c.Price.Value * faktor;
+                    }
+                else if (uzel.Price != null && uzel.Price.Value != 0)
+                    foreach (KeyValuePair<DateTime, DecimalEx> c in WpfAspeControls.FinPlan.FinancniPlan.Price.LinearniRozpocet(uzel.Start, uzel.End, uzel.Price.Value, uzel.Price.DecimalPlaces))
+                    {
+                        HGMRozpis r = mesic(c.Key);
+                        r.CenaPlan = (r.CenaPlan ?? 0) + c.Value.Value;
                     }
                 if (uzel.MonthRealPrices != null)
                     foreach (KeyValuePair<DateTime, decimal> c in uzel.MonthRealPrices)
