@@ -362,7 +362,7 @@ namespace AspeClient.modulZBV
             {
                 uzel.Expand();
                 TreeNode novy = new TreeNode(StringResource.GetString("strNovZBV"));
-                novy.Tag = new Znacka(ConstDef.NOVAPOLOZKA, ConstDef.NOVAPOLOZKA, tg._KodRStrom, NodeType.DODATEK);
+                novy.Tag = new Znacka(Rozpocet.ConstDef.NOVAPOLOZKA, Rozpocet.ConstDef.NOVAPOLOZKA, tg._KodRStrom, NodeType.DODATEK);
                 uzel.Nodes.Insert(0, novy);
                 TabControlHlavni.SelectedTab = tabPageVpravo_Udaje;
                 stromZBV1.Strom.SelectedNode = novy;
