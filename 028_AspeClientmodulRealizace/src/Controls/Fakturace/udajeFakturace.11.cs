@@ -15,6 +15,7 @@ using AspeSdilene.Enums;
 using AspeServer;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulCiselniky;
+using AspeClient.SdileneCtrls.Forms;
 
 
 namespace AspeClient.modulRealizace.Controls.Fakturace

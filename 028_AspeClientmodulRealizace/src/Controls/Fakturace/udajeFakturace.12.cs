@@ -9,6 +9,7 @@ using AspeServer.Interface;
 
 using AspeClient;
 using AspeClient.modulCiselniky;
+using AspeClient.SdileneCtrls.Forms;
 
 using C1.Win.C1Input;
 using C1.Win.C1FlexGrid;
