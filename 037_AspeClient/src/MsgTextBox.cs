@@ -24,8 +24,8 @@ namespace AspeClient
             Size = new Size(700, 500);
         }
 
-        /// <summary>Ukáže text zprávy s titulkem; neproporcionalniPismo zarovná sloupce textu.</summary>
-        public DialogResult ShowDialog(string titulek, string text, bool neproporcionalniPismo)
+        /// <summary>Ukáže text zprávy s titulkem; neproporcionalniPismo zarovná sloupce textu (029 volá bez něj: proporcionální).</summary>
+        public DialogResult ShowDialog(string titulek, string text, bool neproporcionalniPismo = false)
         {
             Text = titulek;
             textZpravy.Text = (text ?? "").Replace("\r\n", "\n").Replace("\n", "\r\n");

@@ -30,7 +30,7 @@ namespace AspeClient.Rozpocet
       private System.Windows.Forms.Label label6;
       private System.Windows.Forms.Label label7;
       private System.Windows.Forms.Label label8;
-      private AldemexDateTimePicker dtZahajeni;
+      private AspeDateTimePicker dtZahajeni;
       private System.Windows.Forms.Label label9;
       private System.Windows.Forms.Label label10;
       private System.Windows.Forms.Label label11;
@@ -40,12 +40,12 @@ namespace AspeClient.Rozpocet
       private System.Windows.Forms.Label label18;
       private System.Windows.Forms.Label label19;
       private System.Windows.Forms.Label label20;
-      private AldemexTextBox tbPolozka;
-      private AldemexTextBox tbPolozkaVar;
+      private AspeTextBox tbPolozka;
+      private AspeTextBox tbPolozkaVar;
       private AldemexTextBox2 tbNazev;
       private C1ExTextBox c1tbMnozstvi;
       private System.Windows.Forms.CheckBox cbVykon;
-      private AldemexDateTimePicker dtDokonceni;
+      private AspeDateTimePicker dtDokonceni;
       private C1ExTextBox c1tbHmotnostNaJednotku;
       private C1ExTextBox c1tbHmotnostCelkem;
       private C1ExTextBox c1tbSutNaJednotku;
@@ -57,7 +57,7 @@ namespace AspeClient.Rozpocet
       private C1ExTextBox c1tbJMarze;
       private C1ExTextBox c1tbJNC;
       private C1ExTextBox c1tbOC;
-      private AldemexTextBox tbTrvani;
+      private AspeTextBox tbTrvani;
       private C1ExTextBox c1tbNaDen;
       private C1ExTextBox c1tbMarze;
       private C1ExTextBox c1tbNC;
@@ -65,11 +65,11 @@ namespace AspeClient.Rozpocet
       private System.Windows.Forms.Label label25;
       private ucAutoLookUpTextBox ucAutoLookUptbMJ;
       private AldemexCalcButtonTextBox calcVykon;
-      private AldemexExpander aldemexExpander1;
+      private AspeExpander aldemexExpander1;
       private System.Windows.Forms.Label label21;
       private System.Windows.Forms.Label label24;
       private System.Windows.Forms.Label label23;
-      private AldemexExpander aldemexExpander2;
+      private AspeExpander aldemexExpander2;
       private System.Windows.Forms.Label label27;
       private System.Windows.Forms.Label label26;
       private System.ComponentModel.IContainer components;
@@ -154,18 +154,18 @@ namespace AspeClient.Rozpocet
          this.ucAutoLookUptbMJ = new ucAutoLookUpTextBox();
          this.calcVykon = new AldemexCalcButtonTextBox();
          this.c1tbDoba = new C1ExTextBox();
-         this.tbPolozka = new AldemexTextBox();
-         this.tbPolozkaVar = new AldemexTextBox();
+         this.tbPolozka = new AspeTextBox();
+         this.tbPolozkaVar = new AspeTextBox();
          this.tbNazev = new AldemexTextBox2();
          this.c1tbMnozstvi = new C1ExTextBox();
-         this.dtZahajeni = new AldemexDateTimePicker();
-         this.dtDokonceni = new AldemexDateTimePicker();
-         this.tbTrvani = new AldemexTextBox();
+         this.dtZahajeni = new AspeDateTimePicker();
+         this.dtDokonceni = new AspeDateTimePicker();
+         this.tbTrvani = new AspeTextBox();
          this.c1tbNaDen = new C1ExTextBox();
-         this.aldemexExpander1 = new AldemexExpander();
+         this.aldemexExpander1 = new AspeExpander();
          this.label27 = new System.Windows.Forms.Label();
          this.label26 = new System.Windows.Forms.Label();
-         this.aldemexExpander2 = new AldemexExpander();
+         this.aldemexExpander2 = new AspeExpander();
          this.label24 = new System.Windows.Forms.Label();
          this.label23 = new System.Windows.Forms.Label();
          this.label21 = new System.Windows.Forms.Label();
@@ -1076,7 +1076,7 @@ namespace AspeClient.Rozpocet
          this.aldemexExpander1.Name = "aldemexExpander1";
          this.helpProvider.SetShowHelp(this.aldemexExpander1, ((bool)(resources.GetObject("aldemexExpander1.ShowHelp"))));
          this.toolTip.SetToolTipTitle(this.aldemexExpander1, resources.GetString("aldemexExpander1.ToolTipTitle"));
-         this.aldemexExpander1.StatusChanged += new AldemexExpander.AldemexExpanderEventHandler(this.aldemexExpander1_StatusChanged);
+         this.aldemexExpander1.StatusChanged += new AspeExpander.AspeExpanderEventHandler(this.aldemexExpander1_StatusChanged);
          // 
          // label27
          // 
@@ -1112,7 +1112,7 @@ namespace AspeClient.Rozpocet
          this.aldemexExpander2.Name = "aldemexExpander2";
          this.helpProvider.SetShowHelp(this.aldemexExpander2, ((bool)(resources.GetObject("aldemexExpander2.ShowHelp"))));
          this.toolTip.SetToolTipTitle(this.aldemexExpander2, resources.GetString("aldemexExpander2.ToolTipTitle"));
-         this.aldemexExpander2.StatusChanged += new AldemexExpander.AldemexExpanderEventHandler(this.aldemexExpander2_StatusChanged);
+         this.aldemexExpander2.StatusChanged += new AspeExpander.AspeExpanderEventHandler(this.aldemexExpander2_StatusChanged);
          // 
          // label24
          // 
@@ -1441,7 +1441,7 @@ namespace AspeClient.Rozpocet
       /// <summary>
       /// Both expander handlers share one rule, so toggling either one gives the same outer height.
       /// </summary>
-      private void aldemexExpander2_StatusChanged(object sender, SdileneCtrls.Expander.AldemexExpanderEventArgs e)
+      private void aldemexExpander2_StatusChanged(object sender, SdileneCtrls.Expander.AspeExpanderEventArgs e)
       {
           if (aldemexExpander2.Expanded && aldemexExpander1.Expanded)
           {
@@ -1457,7 +1457,7 @@ namespace AspeClient.Rozpocet
           }
       }
 
-      private void aldemexExpander1_StatusChanged(object sender, SdileneCtrls.Expander.AldemexExpanderEventArgs e)
+      private void aldemexExpander1_StatusChanged(object sender, SdileneCtrls.Expander.AspeExpanderEventArgs e)
       {
           if (aldemexExpander2.Expanded && aldemexExpander1.Expanded)
           {
