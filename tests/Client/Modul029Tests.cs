@@ -1,6 +1,7 @@
 using System.Data;
 using System.IO;
 using AspeServer.Jadro;
+using StaticFce = AspeClient.Rozpocet.StaticFce;
 using Xunit;
 
 namespace AspeTests.Client
@@ -50,6 +51,32 @@ namespace AspeTests.Client
 
             Assert.Equal(0, Varianta.SapZapisLimitku(sw, "NO1", dt, ref logLim, ref logMJ, true));
             Assert.Equal("NO1\tS\t300400\t2\tM2" + System.Environment.NewLine, sw.ToString());
+        }
+
+        [Fact]
+        public void CenaPolozky_ZaokrouhleniNaMistaJOCJakoServer()
+        {
+            // Editing an item (ucPRUdaje, ucPRTabCenX): the unit price in the variant's currency is
+            // rounded to the variant's JOC places by the same rule as the server's recalculation
+            // (Roundy.RoundNorm(d, places)): halves go up.
+            foreach (decimal cena in new[] { 2.345m, 2.344m, 10.0005m, -2.345m, 0m })
+                foreach (int mist in new[] { 0, 2, 3 })
+                    Assert.Equal(Roundy.RoundNorm(cena, mist), StaticFce.RoundNorm1(cena, mist));
+            Assert.Equal(2.35m, StaticFce.RoundNorm1(2.345m, 2));
+            Assert.Equal(12.346m, StaticFce.RoundNorm1(12.3455m, 3));
+        }
+
+        [Fact]
+        public void CenaPolozky_PrazdnaBunkaJeNula()
+        {
+            // Price and quantity cells of the item form and its breakdown tree may be empty (DBNull,
+            // null): they count as 0; a boxed number keeps its value.
+            Assert.Equal(0m, StaticFce.O2D(System.DBNull.Value));
+            Assert.Equal(0m, StaticFce.O2D(null));
+            Assert.Equal(12.5m, StaticFce.O2D(12.5m));
+            Assert.Equal(3m, StaticFce.O2D(3));
+            // two places, half away from zero (the shared RoundNorm the form also uses)
+            Assert.Equal(-2.35m, StaticFce.RoundNorm(-2.345m));
         }
     }
 }
