@@ -202,7 +202,7 @@ namespace AspeClient.Rozpocet.PS
 
             // This is set after the handlers are attached, so any change event it raises already
             // reaches vve_VymeraChanged.
-            vve.Xml = Dodatky.Znacky.XMLEmpty;
+            vve.Xml = AspeShared.Dodatky.Znacky.XMLEmpty;
         }
 
         /// <summary>
