@@ -144,6 +144,21 @@ namespace AspeServer.Interface
     }
 
     /// <summary>
+    /// Jméno části kopie, jak ho čte kopírovací procedura: první deklarované jméno hodnoty. KOPIE_CEHO má
+    /// aliasy (Kod_5, Kod_8, jména z jiných verzí) se stejnou hodnotou a ToString() může vrátit kterékoli z nich.
+    /// </summary>
+    public static class KopieCehoJmena
+    {
+        public static string JmenoProProceduru(this KOPIE_CEHO co)
+        {
+            foreach (System.Reflection.FieldInfo f in typeof(KOPIE_CEHO).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                if ((KOPIE_CEHO)f.GetValue(null) == co)
+                    return f.Name;
+            return co.ToString();
+        }
+    }
+
+    /// <summary>
     /// Default ordinals apply here too, so NORMALNI is zero and is the value of an unset field of
     /// this type.
     /// </summary>

@@ -25,16 +25,17 @@ namespace AspeTests.Contract
         }
 
         // modulRozpocet.Kopiruj pozna zustatkovy rozpocet a kopii jako nabidku podle kodu 8 a 5 a
-        // predava vyber procedure jako jmena hodnot (a.ToString()): jmena musi zustat puvodni,
-        // ne Kod_5/Kod_8.
+        // predava vyber procedure jako jmena hodnot (JmenoProProceduru): jmena musi zustat puvodni,
+        // ne aliasy Kod_5/Kod_8 ani jmena z jinych verzi (ZUSTATKOVY_ROZPOCET, DO_PRIPRAVY).
         [Fact]
         public void VyberKopie_KodyAJmenaProProceduru()
         {
             Assert.Equal(KOPIE_CEHO.ZustatkovyRozpocet, KOPIE_CEHO.Kod_8);
             Assert.Equal(KOPIE_CEHO.jako_nabidku, KOPIE_CEHO.Kod_5);
-            Assert.Equal("ZustatkovyRozpocet", KOPIE_CEHO.ZustatkovyRozpocet.ToString());
-            Assert.Equal("jako_nabidku", KOPIE_CEHO.jako_nabidku.ToString());
-            Assert.Equal("RSTROM", KOPIE_CEHO.RSTROM.ToString());
+            Assert.Equal("ZustatkovyRozpocet", KOPIE_CEHO.ZustatkovyRozpocet.JmenoProProceduru());
+            Assert.Equal("jako_nabidku", KOPIE_CEHO.jako_nabidku.JmenoProProceduru());
+            Assert.Equal("RSTROM", KOPIE_CEHO.RSTROM.JmenoProProceduru());
+            Assert.Equal("rozpocty", KOPIE_CEHO.ROZPOCET.JmenoProProceduru());
         }
     }
 }

@@ -379,7 +379,7 @@ namespace AspeServer.Jadro
                 {
                     foreach (AspeServer.Interface.KOPIE_CEHO item in copyItems)
                     {
-                        sqlvarchlist.AddValue(item.ToString());
+                        sqlvarchlist.AddValue(AspeServer.Interface.KopieCehoJmena.JmenoProProceduru(item));
                     }
                 }
                 else

@@ -2029,7 +2029,7 @@ namespace AspeServer.Jadro
                         {
                             foreach (AspeServer.Interface.KOPIE_CEHO i in kopieArr)
                             {
-                                sv.AddValue(i.ToString());
+                                sv.AddValue(i.JmenoProProceduru());
                             }
                         }
                         else

@@ -1958,7 +1958,7 @@ namespace AspeServer.Jadro
 				{
 					foreach (KOPIE_CEHO a in kopirovat)
 					{
-						pomSQLVarListCreator.AddValue(a.ToString());
+						pomSQLVarListCreator.AddValue(a.JmenoProProceduru());
 					}
 				}
 				else
