@@ -286,6 +286,11 @@ namespace AspeClient.DatoveZakladny
                 {
                     this.nactiData();
                 }
+                // Jako editor agregace: seznam okna se po uložení překreslí (nová nebo změněná položka).
+                if (hlavni != null)
+                {
+                    hlavni.ZrusOvladanoGridem();
+                }
             }
             this.ZMENENO = false;
             return true;
