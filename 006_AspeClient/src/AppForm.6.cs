@@ -389,7 +389,6 @@ namespace AspeClient
                                 StartModulu(TYP_MODULU.POSTAVENI);
                             }
 
-#if MODUL_TECHNOLOGICKYMODEL // until module TECHNOLOGICKYMODEL is in the build
                             if (m.TypModulu == TYP_MODULU.MODUL_TM)
                             {
                                 // OdeberPanelLevy is called twice here and in NABIDKA, removing
@@ -404,7 +403,6 @@ namespace AspeClient
 
 
                             }
-#endif
 #if MODUL_NABIDKY // until module NABIDKY is in the build
                             if (m.TypModulu == TYP_MODULU.NABIDKA)
                             {

@@ -529,9 +529,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.VyrobniPlan, true);
                             break;
                         case VycetModulu.modulTechModel:
-#if MODUL_TECHNOLOGICKYMODEL // until module TECHNOLOGICKYMODEL is in the build
                             this._moduly.Add(new modulTechnologickyModel.modulTechModelControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strTM"), TYP_MODULU.TM, 9);
                             PovolZalozkuModulu(TYP_MODULU.TM, true);
                             break;

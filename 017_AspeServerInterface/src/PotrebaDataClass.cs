@@ -37,6 +37,8 @@ namespace AspeServer.Interface
         public decimal? Produktivita { get; set; }
         public decimal? JNC { get; set; }
         public decimal NC_Plan { get; set; }
+        /// <summary>Faktor potřeby (jak ho vrací detail potřeby ze serveru).</summary>
+        public decimal? Faktor { get; set; }
         public int? Typ_sazby { get; set; }
         public DateTime Zahajeni { get; set; }
         public int     Delka { get; set; }

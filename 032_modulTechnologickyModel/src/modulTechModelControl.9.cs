@@ -194,5 +194,281 @@ namespace modulTechnologickyModel
             if (milnik)
                 pridej("Smazat milník", DelMil_Click, zapis);
         }
+
+        #region Nástrojová lišta, detail uzlu
+
+        /// <summary>Graf má neuložené změny (jako při ukončení modulu: změny, mazání, nové potřeby).</summary>
+        private bool JeZmenaGrafu()
+        {
+            return zmeneneUzlyCinnosti.Count > 0 || zmeneneUzlyPotreby.Count > 0 || zmeneneUzlyVazby.Count > 0 || zmeneneUzlyVazbyPotreby.Count > 0
+                || PotrebyData.Any(p => p.Kod < 0) || cinnostiSmaz.Count > 0 || potrebySmaz.Count > 0;
+        }
+
+        /// <summary>
+        /// Tlačítka a nabídky lišty (Tag položky nabídky z AppToolBar_OnToolBarButtonMenuExpandingEvent): obnovení a uložení
+        /// záložky grafu nebo finančního plánu, krok zpět a vpřed, typ zobrazení finančního plánu (ocnc, roc, rnc), import
+        /// z MS Project a technologická pauza vybraného uzlu. Ostatní položky modul zatím neobsluhuje.
+        /// </summary>
+        private void AppToolBar_OnToolBarButtonClickedEvent(object sender, ToolBarButtonEventArgs tbbc)
+        {
+            System.Windows.Forms.TabPage zalozka = ((System.Windows.Forms.TabControl)TabControlHlavni).SelectedTab;
+            switch (tbbc.Button)
+            {
+                case ToolBarButton.Obnov:
+                    if (zalozka == tabPage2)
+                    {
+                        if (JeZmenaGrafu() && System.Windows.Forms.MessageBox.Show("Přejete si uložit ganttův diagram?", "Aspe",
+                            System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                        {
+                            UlozGantt();
+                            return;
+                        }
+                        SaveGanttSetting();
+                        nactiGantt();
+                    }
+                    else if (zalozka == tabPage3 && finPlan != null)
+                        nactiDataFP();
+                    return;
+                case ToolBarButton.UlozitPolozkuCtrlS:
+                    if (zalozka == tabPage2)
+                    {
+                        SaveGanttSetting();
+                        UlozGantt();
+                    }
+                    else if (zalozka == tabPage3 && finPlan != null && UlozFP())
+                        nactiDataFP();
+                    return;
+            }
+
+            if (tbbc.Tag is WpfAspeControls.GanttChart.GridDef.BackupData)
+            {
+                var krok = (WpfAspeControls.GanttChart.GridDef.BackupData)tbbc.Tag;
+                if (ganttChart.BackUpData.Contains(krok))
+                    ganttChart.BackUp(krok);
+                else if (ganttChart.BackUpDataRedo.Contains(krok))
+                    ganttChart.BackUpRedo(krok);
+                return;
+            }
+            switch (tbbc.Tag as string)
+            {
+                case "ocnc":
+                case "roc":
+                case "rnc":
+                    TypFPZobrazeni typ = (string)tbbc.Tag == "ocnc" ? TypFPZobrazeni.OCNC : (string)tbbc.Tag == "roc" ? TypFPZobrazeni.ROC : TypFPZobrazeni.RNC;
+                    TM_FP_zobrazeni.TypZobrazeniFP = (int)typ;
+                    fpOCNC.Checked = typ == TypFPZobrazeni.OCNC;
+                    fpReOC.Checked = typ == TypFPZobrazeni.ROC;
+                    fpReNC.Checked = typ == TypFPZobrazeni.RNC;
+                    if (finPlan != null)
+                        nactiDataFP();
+                    break;
+                case "imp_msproject":
+                    if (ganttChart.IsGanttReadOnly)
+                        break;
+                    using (System.Windows.Forms.OpenFileDialog dlg = new System.Windows.Forms.OpenFileDialog { Filter = "MS Project XML (*.xml)|*.xml" })
+                    {
+                        if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                            global::modulTechnologickyModel.ImportMSProject.ImportMSProject.Run(this, dlg.FileName, ganttChart, ref zmeneneUzlyCinnosti, ref zmeneneUzlyVazby);
+                    }
+                    break;
+                case "newTechPau":
+                    Node vybrany = ganttChart.GanttGridControl.SelectedItem as Node;
+                    if (vybrany != null && !ganttChart.IsGanttReadOnly)
+                        NewTerm_pauza_Click(this, new RoutedEventArgs(MenuItem.ClickEvent, vybrany));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Dvojklik na uzel grafu otevře okno činnosti uzlu, jak ho otevírají položky místní nabídky: na záložce vazeb
+        /// (DelVaz_Click), nemá-li uzel právě jednu vazbu, jinak na záložce přerušení (DelPrer_Click), nemá-li právě jedno
+        /// přerušení. Uzel s jedinou vazbou i jediným přerušením okno neotevře (ty obsluhy by je smazaly).
+        /// </summary>
+        private void ganttChart_GanttDetailOpen(object sender, WpfAspeControls.GanttChart.GanttChart.GanttDetailOpenEventArgs e)
+        {
+            Node uzel = e.Item as Node;
+            if (uzel == null || JePotreba(uzel))
+                return;
+            MenuItem polozka = new MenuItem { Tag = uzel };
+            RoutedEventArgs args = new RoutedEventArgs(MenuItem.ClickEvent, polozka);
+            if ((uzel.Dependencis == null ? 0 : uzel.Dependencis.Count) != 1)
+                DelVaz_Click(polozka, args);
+            else if ((uzel.Terminations == null ? 0 : uzel.Terminations.Count) != 1)
+                DelPrer_Click(polozka, args);
+        }
+
+        #endregion
+
+        #region Uložení grafu
+
+        /// <summary>
+        /// Uloží změny grafu TM jedním voláním serveru (IVarianta.ulozGantt): změněné a nové činnosti a milníky (rodiče před
+        /// podřízenými) s jejich přerušeními a smazanými přerušeními a vazbami, vazby činností a potřeb, změněné a nové potřeby,
+        /// nové a upravené položky číselníku přerušení (jednorázová přerušení uzlů jako nové položky), nová přerušení celé
+        /// varianty, posuny rozpisu potřeb, smazané uzly a dny přerušení uložených uzlů. Pak se seznamy změn vyprázdní a graf
+        /// se načte znovu (nové kódy a razítka).
+        /// </summary>
+        private void UlozGantt()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+            try
+            {
+                List<Node> strom = ganttChart.GridDefdata.Source.SelectMany(p => p.GetNodeAndDescendants()).ToList();
+                List<AspeServer.Interface.SharedDTO.Ciselnik_Preruseni_Det_Dto> ciselnik = ganttChart.CiselnikPreruseni
+                    .Where(c => c.Kod < 0 || c.Zmeneno).ToList();
+                List<HGMPreruseniRstrom> dnyPreruseni = new List<HGMPreruseniRstrom>();
+
+                List<Node> cinnostiUzly = zmeneneUzlyCinnosti.Concat(zmeneneUzlyCinnostiHotovo).Concat(zmeneneUzlyVazby)
+                    .Concat(strom.Where(n => n.Kod < 0))
+                    .Where(n => n.Parent != null && !JePotreba(n)).Distinct().OrderBy(n => n.Level).ToList();
+                List<SaveNode_Det_Dto> cinnosti = cinnostiUzly.Select(n => UlozenyUzel(n, ciselnik, dnyPreruseni)).ToList();
+
+                List<Node> potrebyUzly = zmeneneUzlyPotreby.Concat(zmeneneUzlyVazbyPotreby).Where(n => n.Kod > 0 && JePotreba(n)).Distinct().ToList();
+                List<SaveNode_Det_Dto> potreby = potrebyUzly.Select(n => UlozenyUzel(n, ciselnik, dnyPreruseni)).ToList();
+
+                List<SaveNode_Det_Dto> novePotreby = new List<SaveNode_Det_Dto>();
+                foreach (PotrebaDataClass pd in PotrebyData.Where(p => p.Kod < 0))
+                {
+                    Node uzel = strom.FirstOrDefault(n => n.Kod == pd.Kod && JePotreba(n));
+                    SaveNode_Det_Dto nova = uzel != null ? UlozenyUzel(uzel, ciselnik, dnyPreruseni) : new SaveNode_Det_Dto
+                    {
+                        Kod = pd.Kod,
+                        Znacka = pd.Znacka,
+                        Nazev = pd.Nazev,
+                        Zahajeni = pd.Zahajeni,
+                        Delka = pd.Delka,
+                        RezimAuto = pd.Absolutni,
+                        Hotovo = pd.Procent_Hotovo,
+                        Typ_Cinnosti = AspeSdilene.Enums.TYP_UZLU.PR_Potreba,
+                        Preruseni = new List<HGMPreruseniVazby>(),
+                        Vazby = new List<Dependency_Det_Dto>()
+                    };
+                    nova.K_Predch = pd.K_tm_cinnost;
+                    novePotreby.Add(nova);
+                }
+
+                List<SaveNode_Det_Dto> vazby = cinnosti.Where(c => zmeneneUzlyVazby.Any(n => n.Kod == c.Kod)).ToList();
+                List<SaveNode_Det_Dto> vazbyPotreby = potreby.Concat(novePotreby).Where(c => zmeneneUzlyVazbyPotreby.Any(n => n.Kod == c.Kod)).ToList();
+
+                Node koren = ganttChart.GridDefdata.Source.FirstOrDefault();
+                List<HGMPreruseniVazby> preruseniVarianty = koren == null || koren.TerminationsVazby == null ? new List<HGMPreruseniVazby>()
+                    : koren.TerminationsVazby.Where(t => t.KodVazba <= 0)
+                        .Select(t => new HGMPreruseniVazby { Kod = t.KodVazba, K_Preruseni = t.KodCiselnik, Varianta = true }).ToList();
+
+                var.ulozGantt(cinnosti, vazby, vazbyPotreby, potreby, novePotreby, ciselnik, preruseniVarianty,
+                    new Dictionary<int, DateTime>(kodyZmenenychPotrebProFPPosun),
+                    DeletedTerminationsVazby.Where(t => t.KodVazba > 0).Select(t => t.KodVazba).ToList(),
+                    cinnostiSmaz, potrebySmaz, dnyPreruseni);
+
+                zmeneneUzlyCinnosti.Clear();
+                zmeneneUzlyCinnostiHotovo.Clear();
+                zmeneneUzlyPotreby.Clear();
+                zmeneneUzlyVazby.Clear();
+                zmeneneUzlyVazbyPotreby.Clear();
+                noveUzlyPotreby.Clear();
+                kodyZmenenychPotrebProFPPosun.Clear();
+                DeletedTerminationsVazby.Clear();
+                PotrebyData.Clear();
+                cinnostiSmaz = new List<NodeDeleteData>();
+                potrebySmaz = new List<NodeDeleteData>();
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
+            nactiGantt();
+        }
+
+        private static bool JePotreba(Node n)
+        {
+            return n.IsPotreba || n.TypUzlu == AspeSdilene.Enums.TYP_UZLU.POTREBA;
+        }
+
+        /// <summary>
+        /// Uzel grafu pro uložení: činnost (PR_Cinnost), milník, nebo potřeba (PR_Potreba, údaje potřeby z PotrebyData). Přerušení
+        /// uzlu jdou jako jeho vazby přerušení; jednorázové přerušení bez položky číselníku přidá do ciselnik novou položku
+        /// (záporný kód vazby). Dny přerušení uzlu se přidají do dnyPreruseni.
+        /// </summary>
+        private SaveNode_Det_Dto UlozenyUzel(Node n, List<AspeServer.Interface.SharedDTO.Ciselnik_Preruseni_Det_Dto> ciselnik, List<HGMPreruseniRstrom> dnyPreruseni)
+        {
+            bool potreba = JePotreba(n);
+            AspeSdilene.Enums.TYP_UZLU typ = potreba ? AspeSdilene.Enums.TYP_UZLU.PR_Potreba
+                : n.TypUzlu == AspeSdilene.Enums.TYP_UZLU.MILNIK ? n.TypUzlu : AspeSdilene.Enums.TYP_UZLU.PR_Cinnost;
+            SaveNode_Det_Dto dto = new SaveNode_Det_Dto
+            {
+                Kod = n.Kod,
+                K_Predch = n.Parent == null || n.Parent.Kod == 0 ? (int?)null : n.Parent.Kod,
+                Znacka = n.Znacka,
+                Nazev = n.Nazev,
+                Mnozstvi = n.Mnozstvi,
+                Zahajeni = n.Start,
+                Delka = n.Duration,
+                Typ_Cinnosti = typ,
+                RezimAuto = n.TypPozice,
+                Index = n.Index,
+                Hotovo = n.Hotovo,
+                Prostaveno = n.Prostaveno,
+                OC = n.Price == null ? 0 : n.Price.Value,
+                NC_Plan = n.NC == null ? 0 : n.NC.Value,
+                Razitko = n.Razitko,
+                TypUlozeni = true,
+                Preruseni = new List<HGMPreruseniVazby>(),
+                SmazanaPreruseni = (potreba ? PotrebySmazanaPreruseni : CinnostiSmazanaPreruseni).TryGetValue(n.Kod, out List<int> smazanaPreruseni) ? smazanaPreruseni : null,
+                SmazaneVazby = (potreba ? PotrebySmazaneVazby : CinnostiSmazaneVazby).TryGetValue(n.Kod, out List<int> smazaneVazby) ? smazaneVazby : null,
+                Vazby = (n.Dependencis ?? new List<Dependency>()).Select(d => new Dependency_Det_Dto
+                {
+                    ID = d.Kod,
+                    DependencyType = (byte)d.DependencyType,
+                    StartNodeTyp = d.StartNodeTyp,
+                    StartNodeKodRStrom = d.StartNodeKodRStrom,
+                    EndNodeKodRStrom = d.EndNodeKodRStrom,
+                    IsPotrebaStart = d.StartNodeTyp == AspeSdilene.Enums.TYP_UZLU.GantKPodvazani,
+                    IsPotrebaEnd = d.EndNodeTyp == AspeSdilene.Enums.TYP_UZLU.GantKPodvazani,
+                    Delay = d.Delay,
+                    Razitko = d.Razitko
+                }).ToList()
+            };
+            if (potreba)
+            {
+                PotrebaDataClass pd = PotrebyData.FirstOrDefault(p => p.Kod == n.Kod);
+                if (pd != null)
+                {
+                    dto.DZ = pd.DZ;
+                    dto.k_typ_pkv = pd.K_typ_PKV;
+                    dto.k_mj = pd.K_mj;
+                    dto.Mnozstvi = pd.Mnozstvi;
+                    dto.Produktivita = pd.Produktivita ?? 0;
+                    dto.JNC = pd.JNC ?? 0;
+                    dto.Faktor = pd.Faktor ?? 0;
+                    dto.NC_Plan = pd.NC_Plan;
+                }
+            }
+            foreach (Termination t in n.Terminations ?? new List<Termination>())
+            {
+                int kodCiselniku = t.KodCiselnik ?? 0;
+                if (kodCiselniku == 0)
+                {
+                    // jednorázové přerušení uzlu (technologická pauza): nová položka číselníku pod záporným kódem vazby
+                    kodCiselniku = t.KodVazba;
+                    ciselnik.Add(new AspeServer.Interface.SharedDTO.Ciselnik_Preruseni_Det_Dto
+                    {
+                        Kod = kodCiselniku, Znacka = t.Znacka, Nazev = t.Nazev, Den = t.Den, Mesic = t.Mesic, Rok = t.Rok,
+                        Trvani = t.Delka, Typ = t.Typ != Typ_Preruseni.ZmenaTrvani, Jednoraz = true
+                    });
+                }
+                dto.Preruseni.Add(new HGMPreruseniVazby { Kod = t.KodVazba, K_Preruseni = kodCiselniku, Razitko = t.Razitko });
+                for (DateTime den = t.Start.Date; den <= t.End.Date; den = den.AddDays(1))
+                    dnyPreruseni.Add(new HGMPreruseniRstrom
+                    {
+                        Datum = den,
+                        TypPreruseni = t.Typ != Typ_Preruseni.ZmenaTrvani,
+                        TypUzlu = (int)(potreba ? AspeSdilene.Enums.TYP_UZLU.PR_Potreba : AspeSdilene.Enums.TYP_UZLU.PR_Cinnost),
+                        KodVety = n.Kod
+                    });
+            }
+            return dto;
+        }
+
+        #endregion
     }
 }

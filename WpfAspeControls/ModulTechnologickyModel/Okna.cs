@@ -113,6 +113,7 @@ namespace WpfAspeControls.ModulTechnologickyModel
                 dc.Produktivita = data.Produktivita;
                 dc.JNC = data.JNC;
                 dc.NC_Plan = data.NC_Plan;
+                dc.Faktor = data.Faktor;
                 dc.Zahajeni = data.Zahajeni;
                 dc.Delka = data.Delka;
                 dc.Procent_Hotovo = data.Procent_Hotovo;
