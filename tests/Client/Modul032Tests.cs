@@ -6,12 +6,22 @@ using Xunit;
 
 namespace AspeTests.Client
 {
-    /// <summary>Technologický model (032): načtení činností (délka a potřeby z databáze), úprava přerušení z číselníku.</summary>
+    /// <summary>Technologický model (032): příznaky importu z MS Project, načtení činností (délka a potřeby z databáze), úprava přerušení z číselníku.</summary>
     public class Modul032Tests
     {
         public Modul032Tests()
         {
             GanttCalendar.FreeDayDate.Clear();
+        }
+
+        [Fact]
+        public void ImportMSProject_PriznakyUlohy()
+        {
+            // příznaky úlohy v XML MS Project (Summary, Milestone…) jsou 1/0, jinde true/yes
+            Assert.True(modulTechnologickyModel.ImportMSProject.BoolParser.GetValue("1"));
+            Assert.True(modulTechnologickyModel.ImportMSProject.BoolParser.GetValue(" Yes "));
+            Assert.False(modulTechnologickyModel.ImportMSProject.BoolParser.GetValue("0"));
+            Assert.False(modulTechnologickyModel.ImportMSProject.BoolParser.GetValue(null));
         }
 
         [Fact]
