@@ -9,7 +9,7 @@ namespace AspeClient.Tools
     /// </summary>
     public class AspeBaseControl : UserControl, ContextHelp.IContextHelp
     {
-        protected System.Windows.Forms.ErrorProvider errorProvider;
+        protected AspeErrorProvider errorProvider;
         public AspeToolTip toolTip;
         protected System.Windows.Forms.HelpProvider helpProvider;
         protected IContainer components;
@@ -17,7 +17,7 @@ namespace AspeClient.Tools
         public AspeBaseControl()
         {
             this.components = new System.ComponentModel.Container();
-            this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorProvider = new AspeErrorProvider(this.components);
             this.helpProvider = new System.Windows.Forms.HelpProvider();
             this.toolTip = new AspeToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
