@@ -9,10 +9,15 @@ using AspeShared;
 using AspeSdilene.Enums;
 using AspeSdilene.Struct;
 using AspeServer.Jadro;
+using modulVyrobniPlan.Ostatni.PruvodceNastavenim;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AspeTests.Client
 {
+    // The 033 dialog compiled into the tests brings a global namespace modulVyrobniPlan: the server class is meant here.
+    using modulVyrobniPlan = AspeServer.Jadro.modulVyrobniPlan;
+
     /// <summary>Výrobní plán (033) a dodatky ZBV (035).</summary>
     public class Modul033Tests
     {
@@ -24,6 +29,32 @@ namespace AspeTests.Client
             Vyber vyber = new Vyber { zmena = TypZmeny.Combo, num = -2, posun = Posun.M_mzda };
             object nove = modulVyrobniPlan.NoveDatum(new DateTime(2026, 3, 31), new DateTime(2026, 1, 1), vyber);
             Assert.Equal(new DateTime(2026, 1, 31), nove);
+        }
+
+        [Fact]
+        public void HromadnaZmena_PosunZahajeniOMesiceZpet_ServerPosuneObjekt()
+        {
+            // The settings wizard's bulk date change (frmHromadneZmenyVar): "start, shift by 2 months back"
+            // gives the Vyber that UpravDatumObj applies to each object, 31 March -> 31 January; the finish,
+            // not ticked, stays.
+            using (frmHromadneZmenyVar frm = new frmHromadneZmenyVar(true))
+            {
+                Prvek<CheckBox>(frm, "cbZahajeni").Checked = true;
+                Prvek<RadioButton>(frm, "rdbZahajeniCombo").Checked = true;
+                Prvek<TextBox>(frm, "tbZahajeni").Text = "2";
+                Prvek<ComboBox>(frm, "cmbZahajeniPlus").SelectedIndex = 1;
+                Prvek<ComboBox>(frm, "cmbZahajeni").SelectedIndex = 1;
+
+                Vyber zahajeni = frm.Zahajeni, dokonceni = frm.Dokonceni;
+                Assert.Equal(new DateTime(2026, 1, 31), modulVyrobniPlan.NoveDatum(new DateTime(2026, 3, 31), DateTime.MinValue, zahajeni));
+                Assert.Equal(TypZmeny.Nezmeneno, dokonceni.zmena);
+                Assert.Equal(-1, frm.ZmenaZahajeniObj);
+            }
+        }
+
+        private static T Prvek<T>(Form formular, string jmeno) where T : Control
+        {
+            return (T)formular.GetType().GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(formular);
         }
 
         [Fact]
