@@ -13,14 +13,15 @@ using ToolBarButton = AspeClient.Tools.ToolBarButton;
 namespace AspeClient.modulZBV
 {
     /// <summary>
-    /// Filtr stromu ZBV (nabídka nad stromem): všechny položky, jen nové (založené dodatkem), jen změněné
-    /// dodatkem, nebo nové i změněné. Strom (stromZBV.treeView_BeforeExpand) podle něj připojuje větve.
+    /// Filtr stromu ZBV (akce FiltrVse, FiltrNove, FiltrZmena, FiltrZmenaANove nabídky Akce): všechny položky,
+    /// jen nové (založené dodatkem), jen změněné dodatkem, nebo nové i změněné. Strom
+    /// (stromZBV.treeView_BeforeExpand) podle něj připojuje větve.
     /// </summary>
     public class FiltrZBV
     {
         private int _vyber;
 
-        /// <summary>Pořadí v nabídce: 0 vše, 1 nové, 2 změněné, 3 změněné a nové.</summary>
+        /// <summary>0 vše, 1 nové, 2 změněné, 3 změněné a nové.</summary>
         public int Vyber
         {
             get { return _vyber; }
@@ -37,15 +38,15 @@ namespace AspeClient.modulZBV
     }
 
     /// <summary>
-    /// Modul ZBV (záložka Dodatky): vlevo strom dodatků ZBV varianty (stromZBV) s filtrem, vpravo záložky údaje
-    /// (panely stromu), seznam (XGrid se zdrojem dat modulu Realizace, jako u dodatků realizace), synchronizovaný
-    /// seznam (řádky viditelné ve stromu) a dokumenty. Napsáno podle volání AppForm (vytvoření, StartModul
-    /// s kódem varianty, licence rozpočtu ji přihlašuje AppForm) a stromu stromZBV (jinde ve stromu není).
+    /// Modul ZBV (záložka Dodatky): vlevo strom dodatků ZBV varianty (stromZBV), vpravo záložky údaje (panely
+    /// stromu), seznam (XGrid se zdrojem dat modulu Realizace, jako u dodatků realizace), synchronizovaný seznam
+    /// (řádky viditelné ve stromu) a dokumenty; nabídka Akce panelu nástrojů nese akce modulu (SeznamAkciZBV):
+    /// filtr stromu, domeřku a export ZBV. Napsáno podle volání AppForm (vytvoření, StartModul s kódem varianty,
+    /// licence rozpočtu ji přihlašuje AppForm), stromu stromZBV a SeznamAkciZBV (jinde ve stromu není).
     /// </summary>
     public class modulZBVControl : AspeControl, IAspeModul
     {
         public stromZBV stromZBV1;
-        private ComboBox cbFiltr;
 
         public TabPage tabPageVpravo_Udaje;
         public TabPage tabPageVpravo_Seznam;
@@ -89,16 +90,7 @@ namespace AspeClient.modulZBV
             stromZBV1.Dock = DockStyle.Fill;
             stromZBV1.ParentControl = this;
 
-            cbFiltr = new ComboBox();
-            cbFiltr.DropDownStyle = ComboBoxStyle.DropDownList;
-            cbFiltr.Dock = DockStyle.Top;
-            foreach (string klic in new[] { "strFiltrZBVVse", "strFiltrZBVNove", "strFiltrZBVZmena", "strFiltrZBVZmenaANove" })
-                cbFiltr.Items.Add(StringResource.GetString(klic) ?? klic);
-            cbFiltr.SelectedIndex = 0;
-            cbFiltr.SelectedIndexChanged += cbFiltr_SelectedIndexChanged;
-
             LevyPanel.Controls.Add(stromZBV1);
-            LevyPanel.Controls.Add(cbFiltr);
 
             xGrid1 = new XGrid();
             xGrid1.Dock = DockStyle.Fill;
@@ -143,6 +135,7 @@ namespace AspeClient.modulZBV
             tabControlModulu = TabControlHlavni ?? tcPravy;
             tabControlModulu.SelectedIndexChanged += TabControlHlavni_SelectedIndexChanged;
             SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += OnToolBarButtonClicked;
+            SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += OnToolBarButtonMenuExpanding;
             AppToolBarButton_Update();
             return true;
         }
@@ -151,6 +144,7 @@ namespace AspeClient.modulZBV
         public void StopModul()
         {
             SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= OnToolBarButtonClicked;
+            SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= OnToolBarButtonMenuExpanding;
             if (tabControlModulu != null)
                 tabControlModulu.SelectedIndexChanged -= TabControlHlavni_SelectedIndexChanged;
             tabControlModulu = null;
@@ -467,8 +461,68 @@ namespace AspeClient.modulZBV
             SdileneObjekty.AppToolBar.EnableToolBarButton(ToolBarButton.TLACITKO_PREKRESLIT_STROM, Varianta != null);
         }
 
+        /// <summary>Nabídka Akce: filtr stromu (zaškrtnutý ten, který platí), domeřka a export ZBV.</summary>
+        private void OnToolBarButtonMenuExpanding(object sender, ToolBarButtonMenuEventArgs tbbc)
+        {
+            if (tbbc.Button != ToolBarButton.TLACITKO_MENU_AKCE || Varianta == null)
+                return;
+            PridejAkci(tbbc, "strFiltrZBVVse", SeznamAkciZBV.FiltrVse, true, _FiltrZBV.Vse);
+            PridejAkci(tbbc, "strFiltrZBVNove", SeznamAkciZBV.FiltrNove, true, _FiltrZBV.Nove);
+            PridejAkci(tbbc, "strFiltrZBVZmena", SeznamAkciZBV.FiltrZmena, true, _FiltrZBV.Zmena);
+            PridejAkci(tbbc, "strFiltrZBVZmenaANove", SeznamAkciZBV.FiltrZmenaANove, true, _FiltrZBV.ZmenaANove);
+            PridejAkci(tbbc, "strDomerkaZBV", SeznamAkciZBV.DomerkaZBV, modulAspe.GlobalObj.PravoZapisu, false);
+            PridejAkci(tbbc, "strExportZBV", SeznamAkciZBV.ExportZBV, true, false);
+            PridejAkci(tbbc, "strXC4", SeznamAkciZBV.ExportZBVXC4, true, false);
+            PridejAkci(tbbc, "strXDCExp", SeznamAkciZBV.ExportZBVXDC, true, false);
+        }
+
+        private static void PridejAkci(ToolBarButtonMenuEventArgs tbbc, string text, SeznamAkciZBV akce, bool povoleno, bool zaskrtnuto)
+        {
+            ToolBarButtonCommand prikaz = new ToolBarButtonCommand(StringResource.GetString(text) ?? text, akce);
+            prikaz.Enabled = povoleno;
+            prikaz.Checked = zaskrtnuto;
+            tbbc.AddCommand(prikaz);
+        }
+
+        /// <summary>Akce modulu (SeznamAkciZBV v Tag příkazu nabídky).</summary>
+        private void ProvedAkci(SeznamAkciZBV akce)
+        {
+            switch (akce)
+            {
+                case SeznamAkciZBV.FiltrVse:
+                case SeznamAkciZBV.FiltrNove:
+                case SeznamAkciZBV.FiltrZmena:
+                case SeznamAkciZBV.FiltrZmenaANove:
+                    int vyber = akce == SeznamAkciZBV.FiltrNove ? 1 : akce == SeznamAkciZBV.FiltrZmena ? 2 : akce == SeznamAkciZBV.FiltrZmenaANove ? 3 : 0;
+                    if (vyber != _FiltrZBV.Vyber && !stromZBV1.SaveComponent(true))
+                    {
+                        _FiltrZBV.Vyber = vyber;
+                        Aktualizovat();
+                    }
+                    break;
+                case SeznamAkciZBV.DomerkaZBV:
+                    using (Akce.frmDomerkaZBV frm = new Akce.frmDomerkaZBV(Varianta))
+                    {
+                        if (frm.ShowDialog(this) == DialogResult.OK)
+                            Aktualizovat();
+                    }
+                    break;
+                case SeznamAkciZBV.ExportZBV:
+                case SeznamAkciZBV.ExportZBVXC4:
+                case SeznamAkciZBV.ExportZBVXDC:
+                    using (frmExportZBV frm = new frmExportZBV(Varianta, akce == SeznamAkciZBV.ExportZBVXC4, false, false, akce == SeznamAkciZBV.ExportZBVXDC))
+                        frm.ShowDialog(this);
+                    break;
+            }
+        }
+
         private void OnToolBarButtonClicked(object sender, ToolBarButtonEventArgs tbbc)
         {
+            if (tbbc.Tag is SeznamAkciZBV)
+            {
+                ProvedAkci((SeznamAkciZBV)tbbc.Tag);
+                return;
+            }
             if (tbbc.Tag != null)
                 return;
             switch (tbbc.Button)
@@ -516,13 +570,6 @@ namespace AspeClient.modulZBV
                 ctrlDokumenty1.Editovatelne = modulAspe.GlobalObj.PravoZapisu;
                 ctrlDokumenty1.RefreshDokumenty((uzel.Tag as Znacka)._Kod, (int)(uzel.Tag as Znacka)._Typ);
             }
-        }
-
-        private void cbFiltr_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            _FiltrZBV.Vyber = cbFiltr.SelectedIndex;
-            if (Varianta != null && !stromZBV1.SaveComponent(true))
-                Aktualizovat();
         }
 
         #endregion
