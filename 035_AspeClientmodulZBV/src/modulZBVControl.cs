@@ -259,18 +259,10 @@ namespace AspeClient.modulZBV
                     expandovane.Add(t);
             int[] vybrany = strom.SelectedNode == null ? null : KodyUzlu(strom.SelectedNode);
 
-            stromZBV1.neresitExpand = true;
-            try
-            {
-                naplnStrom(false);
-                TreeNode koren = strom.Nodes[0];
-                expandujRekurzivne(koren, expandovane);
-                strom.SelectedNode = NajdiUzel(koren, vybrany) ?? koren;
-            }
-            finally
-            {
-                stromZBV1.neresitExpand = false;
-            }
+            naplnStrom(false);
+            TreeNode koren = strom.Nodes[0];
+            expandujRekurzivne(koren, expandovane);
+            strom.SelectedNode = NajdiUzel(koren, vybrany) ?? koren;
             _ZmenaDod = true;
         }
 
