@@ -613,7 +613,7 @@ namespace AspeServer.Jadro
 			SqlParameter [] paramsL = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DataPolozkyDZProPR");
 
 			paramsL[0].Value = vybranaPolozkaDZ;
-			paramsL[1].Value = (int)Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
+			paramsL[1].Value = (int)AspeShared.Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
 			paramsL[2].Value = kodCU;
 			paramsL[3].Value = iVar.KodJ2;
 			

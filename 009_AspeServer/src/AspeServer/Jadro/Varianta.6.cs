@@ -432,7 +432,7 @@ namespace AspeServer.Jadro
             SqlParameter[] sqlParam = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZNajdiDleZnacky");
             sqlParam[0].Value = znackaPR.ToString().Trim();
             sqlParam[1].Value = vybranaDZ;
-            sqlParam[2].Value = Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
+            sqlParam[2].Value = AspeShared.Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
             sqlParam[3].Value = DBNull.Value;
             sqlParam[4].Value = kStavDil;
 

@@ -3588,7 +3588,7 @@ FROM r_polozky_subd WHERE r_polozky_subd.k_polozka = {0}", iKodPR, koef.ToString
         {
             SqlParameter[] ss = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DataPolozkyDZProPR");
             ss[0].Value = vybranaPolozkaDZ;
-            ss[1].Value = (int)Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
+            ss[1].Value = (int)AspeShared.Uzle_TypoveKonverze.typ_ciselnikuZtyp_uzlu(vybranyTypPolozkyDZ);
             ss[2].Value = kodCU;
             ss[3].Value = var_kodJ2;
             DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_DataPolozkyDZProPR", ss);

@@ -10,7 +10,6 @@ using AspeClient.SdileneCtrls;
 
 using AspeClient.SdileneCtrls.MR;
 
-using Aspe.Rozpocet.ColorSet;
 
 using Crownwood.Magic.Menus;
 using C1.Win.C1TrueDBGrid;

@@ -11,7 +11,6 @@ using AspeClient.modulAspe;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls.MR;
 using Aldemex.Dms.Shared;
-using Aspe.Shared.Context.Dto.System;
 
 namespace AspeClient.MR.dodatky
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Text;
 using C1.Win.C1Input;
-using Aspe.Modul;
 using AspeClient.Rozpocet.ucUdaje.Obj;
 using AspeClient.Tools;
 using C1.Win.C1TrueDBGrid;

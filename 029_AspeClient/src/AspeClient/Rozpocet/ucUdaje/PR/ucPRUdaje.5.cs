@@ -888,7 +888,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
 			if (VetaDT.Rows[0]["typ_ciselniku"] != DBNull.Value)
 			{
-				TYP_UZLU typ = Uzle_TypoveKonverze.typ_uzluZtyp_ciselniku((TypCiselniku_C_KV_TYPY)(byte)VetaDT.Rows[0]["typ_ciselniku"]);
+				TYP_UZLU typ = AspeShared.Uzle_TypoveKonverze.typ_uzluZtyp_ciselniku((TypCiselniku_C_KV_TYPY)(byte)VetaDT.Rows[0]["typ_ciselniku"]);
 				string znackaDz = VetaDT.Rows[0]["znacka"].ToString();
 				dlgR = this.VyvolaniDatovek3(VetaDT.Rows[0], typ, k_dz, znackaDz, k_cen_uroven);
 			}

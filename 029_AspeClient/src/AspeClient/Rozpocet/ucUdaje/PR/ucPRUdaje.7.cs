@@ -330,7 +330,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 if (_kod_DZ > 0)
                 {
                      string _polozka = ucAutoLookUpTextBox1.likeTextBox .Text;
-                     TYP_UZLU _typ_dz_pol = Uzle_TypoveKonverze.typ_uzluZtyp_ciselniku((TypCiselniku_C_KV_TYPY)(byte)rVeta["typ_ciselniku"]);
+                     TYP_UZLU _typ_dz_pol = AspeShared.Uzle_TypoveKonverze.typ_uzluZtyp_ciselniku((TypCiselniku_C_KV_TYPY)(byte)rVeta["typ_ciselniku"]);
                     int kod_zdroj;
                     // Under a building part or an item, the source lookup is narrowed to the
                     // building part, but only when the variant treats building parts as price

@@ -10,7 +10,6 @@ using C1.Win.C1FlexGrid;
 
 using AspeSdilene;
 using AspeSdilene.Enums;
-using Aspe;
 using AspeClient.DatoveZakladny;
 using AspeClient.Rozpocet.ucUdaje.PR;
 

@@ -5,9 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using Aspe.DMS.Shared.Constraints;
 using AspeClient.modulCiselniky;
-using Aspe.DMS.Shared;
 using AspeClient.modulRealizace;
 
 using AspeClientTool;

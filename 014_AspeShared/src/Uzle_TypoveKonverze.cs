@@ -1,9 +1,12 @@
-using AspeServer.Interface;
 using AspeSdilene.Enums;
 
 
-namespace AspeServer.Jadro
+namespace AspeShared
 {
+    /// <summary>
+    /// Převod typu uzlu číselníku na typ číselníku PKV a zpět. Přesunuto ze serveru (AspeServer.Jadro), aby ho četl
+    /// i klient (029 ucPRUdaje při převzetí položky z datové základny); server ho volá jako AspeShared.Uzle_TypoveKonverze.
+    /// </summary>
     public class Uzle_TypoveKonverze
     {
         #region Veřejné metody
