@@ -7,16 +7,15 @@ using C1.Win.C1List;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1Input;
 using QuareNia.Tools;
-using QuareNia.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls.MR;
 using QuareNia.SdileneCtrls.C1Ex;
 using Aldemex.Dms.Shared;
-using QuareNia.Dokumenty;
-using QuareNia.modulDMS.Komponenty;
+using AspeClient.Tools;
+using AspeClient.SdileneCtrls.MR;
 
-namespace QuareNia.modulAldemex.Komponenty
+namespace AspeClient.modulAspe.Komponenty
 {
-    public partial class ucVELNEVIO : AldemexBaseControl
+    public partial class ucVELNEVIO : AspeClient.Tools.AspeBaseControl
     {
         private void c1FGRMS_Vyzisk_RowColChange(object sender, EventArgs e)
         {
@@ -480,7 +479,7 @@ namespace QuareNia.modulAldemex.Komponenty
           
         }
 
-        private void aldemexCheckBox1_CheckedChanged(object sender, EventArgs e)
+        private void aspeCheckBox1_CheckedChanged(object sender, EventArgs e)
         {
             // An action that already has issued invoices cannot be cancelled; the checkbox is
             // reset, which raises this handler again with Checked false.

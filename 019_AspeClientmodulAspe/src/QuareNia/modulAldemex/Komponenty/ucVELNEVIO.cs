@@ -4,25 +4,23 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using QuareNia.modulAldemex.Tools;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1List;
-using QuareNia.Tools.SdileneObjekty;
-using AldemexSdilene.Enums;
-using AldemexServer.Interface;
-using AldemexShared;
-using AldemexShared.Tools;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
+using AspeShared;
 using QuareNia.Tools;
 using System.Linq;
 using QuareNia.SdileneCtrls.MR;
 using Excel = Microsoft.Office.Interop.Excel;
 using GemBox.Spreadsheet;
-using QuareNia.modulAldemex.Komponenty.VELNEVIO;
-using QuareNia.modulCiselniky;
+using AspeClient.Tools;
+using AspeClient.SdileneCtrls.MR;
+using AspeClient.modulCiselniky;
 
-namespace QuareNia.modulAldemex.Komponenty
+namespace AspeClient.modulAspe.Komponenty
 {
-    public partial class ucVELNEVIO : AldemexBaseControl
+    public partial class ucVELNEVIO : AspeClient.Tools.AspeBaseControl
     {
         #region Nacitani vstupnich hodnot
 
@@ -44,7 +42,7 @@ namespace QuareNia.modulAldemex.Komponenty
             c1FGRMS_SmluvniVztahy.Cols["ID"].AllowEditing = false;
             c1FGRMS_SmluvniVztahy.Cols["platnost_od"].Visible = false;
             c1FGRMS_SmluvniVztahy.Cols["platnost_do"].Visible = false;
-            c1FGRMS_SmluvniVztahy.CellButtonImage = QuareNia.modulAldemex.Properties.Resources.VELNEVIO_ICO; //zobrazeni ico u combo boxu pro vyber dodavatele
+            c1FGRMS_SmluvniVztahy.CellButtonImage = AspeClient.modulAspe.Properties.Resources.VELNEVIO_ICO; //zobrazeni ico u combo boxu pro vyber dodavatele
 
             zajistiGridNeedit(c1FGRMS_SmluvniVztahy);
             testOdkazuVRegistrSmluv();
@@ -96,7 +94,7 @@ namespace QuareNia.modulAldemex.Komponenty
             zajistiVisualGridu(c1FGRMS_Vyzisk);
             nactiKonfiguraci(c1FGRMS_Vyzisk, "ConfigVyziskVELNEVIOFinalRMSGrid13");
             c1FGRMS_Vyzisk.Cols["dodavatel"].ComboList = "...";
-            c1FGRMS_Vyzisk.CellButtonImage = QuareNia.modulAldemex.Properties.Resources.VELNEVIO_ICO; //zobrazeni ico u combo boxu pro vyber dodavatele
+            c1FGRMS_Vyzisk.CellButtonImage = AspeClient.modulAspe.Properties.Resources.VELNEVIO_ICO; //zobrazeni ico u combo boxu pro vyber dodavatele
 
             c1FGRMS_Vyzisk.Cols["smlouva"].ComboList = "....";
             c1FGRMS_Vyzisk.Cols["zdroj"].ComboList = "...";
@@ -337,7 +335,7 @@ namespace QuareNia.modulAldemex.Komponenty
             }
             if (tabControl1.SelectedTab == tabPageVyhodnoceni)
             {
-                QuareNia.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(QuareNia.Tools.ToolBarButton.ZpetNaVARForm, true);
+                AspeClient.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(AspeClient.Tools.ToolBarButton.ZpetNaVARForm, true);
                 if (ds.Tables["r_zakazky_dopln_udaje"].Rows[0]["termin_sk_real_od"] is DateTime)
                     dtpZahajeniVyhodnoceni.Value = (DateTime)ds.Tables["r_zakazky_dopln_udaje"].Rows[0]["termin_sk_real_od"];
                 else
@@ -349,7 +347,7 @@ namespace QuareNia.modulAldemex.Komponenty
                     dtpDokonceniVyhodnoceni.Value = null;
             }
             else if ((((IPrvek)this.varianta).Parent as IZakazka).TypStav == Zakazky_typ_stav.Rozpracovana)
-                QuareNia.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(QuareNia.Tools.ToolBarButton.ZpetNaVARForm, false);
+                AspeClient.Tools.SdileneObjekty.AppToolBar.EnableToolBarButton(AspeClient.Tools.ToolBarButton.ZpetNaVARForm, false);
         }
         #endregion
 
@@ -459,7 +457,7 @@ namespace QuareNia.modulAldemex.Komponenty
             {
                 // A failed read of the configuration leaves objConfig null, and then LoadXml is
                 // reached with a null reference and throws.
-                objConfig = QuareNia.Tools.Konfigurace.VratKonfiguraci(konfig, true);
+                objConfig = AspeClient.Tools.Konfigurace.VratKonfiguraci(konfig, true);
             }
             catch
             {
@@ -492,7 +490,7 @@ namespace QuareNia.modulAldemex.Komponenty
 
                 // The configuration is written back only when the stored XML contains a grid
                 // element.
-                QuareNia.Tools.Konfigurace.ZapisKonfiguraci(konfig, xmlDocConfig.OuterXml, false);
+                AspeClient.Tools.Konfigurace.ZapisKonfiguraci(konfig, xmlDocConfig.OuterXml, false);
             }
         }
 
