@@ -5,7 +5,7 @@ namespace AspeClient
 {
     /// <summary>
     /// Okno s delším textem zprávy (seznam položek apod.), který lze označit a zkopírovat.
-    /// Napsáno podle volajícího (MenuTisk.SepisNeKategorizovanePolozky).
+    /// Napsáno podle volajících (MenuTisk.SepisNeKategorizovanePolozky, hlášení stromů 019, 028, 035).
     /// </summary>
     public class MsgTextBox : Tools.AspeBaseForm
     {
@@ -35,6 +35,12 @@ namespace AspeClient
             return ShowDialog();
         }
 
+        /// <summary>Ukáže řádky zprávy (hlášení hromadných akcí stromů: mazání, domeřka ZBV) s titulkem.</summary>
+        public DialogResult ShowDialog(string titulek, string[] radky)
+        {
+            return ShowDialog(titulek, string.Join("\r\n", radky ?? new string[0]), false);
+        }
+
         /// <summary>
         /// Ukáže zprávu nad seznamem řádků (řádky null vynechá, prázdné nechá jako oddělovač),
         /// tlačítko s textem textTlacitka; zalomit zalamuje dlouhé řádky.
@@ -54,5 +60,13 @@ namespace AspeClient
             textZpravy.WordWrap = zalomit;
             return ShowDialog("Aspe", sb.ToString(), neproporcionalniPismo);
         }
+    }
+}
+
+namespace AspeClient.SdileneCtrls.Forms
+{
+    /// <summary>Okno zprávy pod jménem, pod kterým je volají stromy modulů (019, 028, 035): AspeClient.MsgTextBox.</summary>
+    public class MsgTextBox : AspeClient.MsgTextBox
+    {
     }
 }

@@ -9,9 +9,9 @@ using AspeSdilene.Enums;
 using AspeShared.Vypocet_KVSR;
 using AspeShared.Vypocet_KVSR.SR;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using AspeServer.Interface;
 using AspeShared;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
 using AspeClient.modulAspe.UzitecneTridy.Subdodavky;
 using AspeSdilene.Enums;
@@ -10,6 +9,7 @@ using AspeServer.Interface;
 using AspeClient.modulAspe.UzitecneTridy;
 using AspeShared.PomocneSeriove;
 using AspeShared.Vypocet_KVSR.KV;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 {

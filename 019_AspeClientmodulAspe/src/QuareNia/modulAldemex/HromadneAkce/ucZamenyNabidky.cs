@@ -6,16 +6,15 @@ using System.Data;
 using System.Data.OleDb;
 using System.Diagnostics;
 using System.Windows.Forms;
-using QuareNia.modulAldemex.DblClickCrit;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.pgs;
 using QuareNia.SdileneCtrls.TextBoxs;
 using QuareNia.Tools;
-using QuareNia.Tools.NacistPodklad;
 using AspeServer.Interface;
-using AldemexShared;
-using AldemexShared.Importy;
 using C1.Win.C1FlexGrid;
+using AspeShared.Importy;
+using AspeSdilene;
+using AspeClient.Tools;
 
 namespace QuareNia.modulAldemex.HromadneAkce
 {
