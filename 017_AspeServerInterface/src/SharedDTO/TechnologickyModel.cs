@@ -91,6 +91,12 @@ namespace AspeServer.Interface.SharedDTO
         public bool Sablona { get; set; }
         public byte[] Razitko { get; set; }
         public byte[] RazitkoUloz { get; set; }
+
+        /// <summary>Kopie položky číselníku (úprava přerušení uzlu nemění položku, ze které vyšla).</summary>
+        public Ciselnik_Preruseni_Det_Dto Copy()
+        {
+            return (Ciselnik_Preruseni_Det_Dto)MemberwiseClone();
+        }
     }
 
     [Serializable]
@@ -614,7 +620,9 @@ namespace AspeServer.Interface.SharedDTO
         public int K_Rstrom { get; set; }
         public int Rok { get; set; }
         public int Mesic { get; set; }
-        public DateTime Datum { get { return new DateTime(Rok, Mesic, 1); } }
+        private DateTime? datum;
+        /// <summary>Den měsíce rozpisu: 1. den měsíce, nenastaví-li klient jiný (den zahájení v měsíci zahájení).</summary>
+        public DateTime Datum { get { return datum ?? new DateTime(Rok, Mesic, 1); } set { datum = value; } }
         public DateTime Mesic_stavu { get { return Datum; } }
         public decimal? Cena { get; set; }
         public decimal? CenaReal { get; set; }
@@ -628,7 +636,9 @@ namespace AspeServer.Interface.SharedDTO
         public int TypZobrazeniFP { get; set; }
         public int Rok { get; set; }
         public int Mesic { get; set; }
-        public DateTime Datum { get { return new DateTime(Rok, Mesic, 1); } }
+        private DateTime? datum;
+        /// <summary>Den měsíce rozpisu: 1. den měsíce, nenastaví-li klient jiný (den zahájení v měsíci zahájení).</summary>
+        public DateTime Datum { get { return datum ?? new DateTime(Rok, Mesic, 1); } set { datum = value; } }
         public decimal? Cena { get; set; }
         public decimal? CenaReal { get; set; }
     }

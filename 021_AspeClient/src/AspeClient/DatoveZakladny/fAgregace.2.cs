@@ -9,6 +9,7 @@ namespace AspeClient.DatoveZakladny
 
     using AspeClient.SdileneCtrls;
     using StringResource = AspeClient.StringResource;
+    using TYP_POLOZKY = AspeSdilene.Enums.TypCiselniku_C_KV_TYPY; // typ_ciselniku položky rozpadu (jméno z jiné verze)
     using AspeClient.SdileneCtrls.GALVOTO;
     using AspeClient.Tools;
 
@@ -181,14 +182,14 @@ namespace AspeClient.DatoveZakladny
                         switch (colName)
                         {
                             case "specifikace":
-                                col.Caption = StringResource.GetString("modulCiselniky", "strSpecifikace");
+                                col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strSpecifikace");
                                 col.Visible = true;
                                 col.DataType = typeof(System.String);
                                 col.Width = 120;
                                 this.c1FlexGrid1.Sort(SortFlags.Ascending, col.Index);
                                 break;
                             case "koeficient":
-                                col.Caption = StringResource.GetString("modulCiselniky", "strKoeficient");
+                                col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strKoeficient");
                                 col.Visible = true;
                                 col.DataType = typeof(System.Decimal);
                                 col.Format = "############,0.000000";

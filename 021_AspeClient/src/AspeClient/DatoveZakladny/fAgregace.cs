@@ -2,6 +2,7 @@ namespace AspeClient.DatoveZakladny
 {
     using System;
     using System.Collections;
+    using TypCiselniku = AspeSdilene.Enums.TypCiselniku_C_KV_TYPY; // typ_ciselniku (jméno z jiné verze)
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
@@ -310,7 +311,7 @@ namespace AspeClient.DatoveZakladny
             {
                 // The node passed in Tag decides which item is shown; a kod of -1 means a new,
                 // unsaved item built from empty records.
-                this.kod = (base.Tag as AspeServer.Interface.stNodAgr).kod;
+                this.kod = (base.Tag as stNodAgr).kod;
             }
             else
             {
@@ -485,7 +486,7 @@ namespace AspeClient.DatoveZakladny
                 // The cost-type list is loaded for the root database first, and only then is its
                 // type and current value set.
                 cisTypNakladu._Nastav(null, kodDZ);
-                cisTypNakladu._TypCiselniku = TypCiselniku.Agregace;
+                cisTypNakladu._TypCiselniku = (byte)TypCiselniku.Agregace;
                 cisTypNakladu._KodX = this.ds.Tables[0].Rows[0]["k_typ_pkv"];
                 nactiKV();
                 nactiNastaveniKV();
@@ -593,7 +594,7 @@ namespace AspeClient.DatoveZakladny
 
                 if (!force)
                 {
-                    switch (MessageBox.Show(AspeClient.SdileneCtrls.StringResource.GetString("strSaveChanges"), AspeClient.SdileneCtrls.StringResource.GetString("strSaveConfirmation"), MessageBoxButtons.YesNoCancel))
+                    switch (MessageBox.Show(AspeClient.StringResource.GetString("strSaveChanges"), AspeClient.StringResource.GetString("strSaveConfirmation"), MessageBoxButtons.YesNoCancel))
                     {
                         case DialogResult.Yes:
                             break;
@@ -730,7 +731,7 @@ namespace AspeClient.DatoveZakladny
                         // A message containing the "record not updated" resource text is ignored
                         // and saving goes on; any other error is raised again. The check reads
                         // InnerException, so the error must carry one.
-                        if (exc.InnerException.Message.IndexOf(AspeClient.SdileneCtrls.StringResource.GetString("strVetaNebylaAktualizovanae")) >= 0)
+                        if (exc.InnerException.Message.IndexOf(AspeClient.StringResource.GetString("strVetaNebylaAktualizovanae")) >= 0)
                         {
 
                         }
@@ -751,7 +752,7 @@ namespace AspeClient.DatoveZakladny
                     }
                     catch (Exception exc)
                     {
-                        AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(exc, AspeClient.SdileneCtrls.StringResource.GetString("strCalculationError"));
+                        AspeClient.SdileneCtrls.GALVOTO.Vyjimky.ZobrazVyjimku(exc, AspeClient.StringResource.GetString("strCalculationError"));
                     }
 
                     if (nova)
