@@ -525,7 +525,20 @@ namespace AspeClient.modulRealizace.Akce
             // When the target is the current variant, dsTemp is never filled, so an empty DataSet
             // stands in for the pairing data. The association member is read from the combo only
             // when the target project has an association type; otherwise -1 is passed.
-            System.Collections.ArrayList duplicityList = _IMR.KOpirovaniFA(dsTemp == null ? new DataSet() : dsTemp, kodyPrvkuAktualni, cerp_dod_akt, akt_var.KodRStrom, kam_varianta.KodRStrom, kam_varianta.KodVety, tbZnacka.Text.Trim(), Cerp_zapocitatelne_kam, Cerp_zapocitatelne_akt, akt_var.KodVety, typSdruzeni != 0 ? Convert.ToInt32(dsSdruzeni.Tables[0].Rows[cbSdruzeni.SelectedIndex]["kod"]) : -1);
+            System.Collections.Hashtable ostatniParam = new System.Collections.Hashtable();
+            ostatniParam.Add("cerpani_akt_dod", cerp_dod_akt);
+            ostatniParam.Add("odkudRStrom", akt_var.KodRStrom);
+            ostatniParam.Add("kamRStrom", kam_varianta.KodRStrom);
+            ostatniParam.Add("k_varianta_kam", kam_varianta.KodVety);
+            ostatniParam.Add("NovaZnackaFA", tbZnacka.Text.Trim());
+            ostatniParam.Add("Cerp_ZApocitatelne_kam", Cerp_zapocitatelne_kam);
+            ostatniParam.Add("Cerp_Zapocitatelne_FA", Cerp_zapocitatelne_akt);
+            ostatniParam.Add("k_varianta_odkud", akt_var.KodVety);
+            ostatniParam.Add("dodavatel", typSdruzeni != 0 ? Convert.ToInt32(dsSdruzeni.Tables[0].Rows[cbSdruzeni.SelectedIndex]["kod"]) : -1);
+            // vedoucí (lídr) sdružení je jeho první člen (u typu 2 se jiný nenabízí)
+            ostatniParam.Add("lidr", typSdruzeni != 0 ? Convert.ToInt32(dsSdruzeni.Tables[0].Rows[0]["kod"]) : -1);
+            ostatniParam.Add("sdruzeni", typSdruzeni);
+            System.Collections.ArrayList duplicityList = _IMR.KOpirovaniFA(dsTemp == null ? new DataSet() : dsTemp, kodyPrvkuAktualni, ostatniParam);
 
             // The returned list is shown line by line on the last page as the result of the copy
             // or move.

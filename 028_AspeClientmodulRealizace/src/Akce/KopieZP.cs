@@ -603,9 +603,17 @@ namespace AspeClient.modulRealizace.Akce
             {
                 // The result list from the server is shown line by line as the report on the last
                 // page.
-                ArrayList Prokopirujme = _IMR.KOpirovaniZP(dsFlex, dsTemp, kodyPrvkuAktualni, cerp_dod_akt,
-                kod_Strom_Odkud, ((IEtapa)kam_prvek).KodRStrom, kam_varianta.KodVety, tbZnacka.Text.Trim(),
-                    Cerp_zapocitatelne_kam, Cerp_zapocitatelne_akt, akt_var.KodVety,typSdruzeni==0?-1:Convert.ToInt32(dsSdruzeni.Tables[0].Rows[cbSdruzeni.SelectedIndex]["kod"]));
+                Hashtable ostParam = new Hashtable();
+                ostParam.Add("cerpani_akt_dod", cerp_dod_akt);
+                ostParam.Add("odkudRStrom", kod_Strom_Odkud);
+                ostParam.Add("kamRStrom", ((IEtapa)kam_prvek).KodRStrom);
+                ostParam.Add("k_varianta_kam", kam_varianta.KodVety);
+                ostParam.Add("NovaZnackaZP", tbZnacka.Text.Trim());
+                ostParam.Add("Cerp_ZApocitatelne_kam", Cerp_zapocitatelne_kam);
+                ostParam.Add("Cerp_Zapocitatelne_ZP", Cerp_zapocitatelne_akt);
+                ostParam.Add("k_varianta_odkud", akt_var.KodVety);
+                ostParam.Add("dodavatel", typSdruzeni==0?-1:Convert.ToInt32(dsSdruzeni.Tables[0].Rows[cbSdruzeni.SelectedIndex]["kod"]));
+                ArrayList Prokopirujme = _IMR.KOpirovaniZP(dsFlex, dsTemp, kodyPrvkuAktualni, ostParam);
                 richTextBox2.Clear();
                 foreach (object TextToShow in Prokopirujme)
                 {

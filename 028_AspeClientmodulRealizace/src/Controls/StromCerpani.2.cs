@@ -415,7 +415,7 @@ namespace AspeClient.modulRealizace.Controls
                         polvect = new string[] { "znacka", "mesic", "rok", "k_vyr_fak", "k_dodatek", "k_etapa", 
                                                  "isnull(zapocitatelne,1) as zapocitatelne, vystaveni", "isnull(k_faktura,0) as k_faktura","isnull(k_ZP_sdruzeni,0) as k_ZP_sdruzeni"};
 
-                    DataSet cv = zp.VratVlastnosti(polvect);
+                    DataSet cv = ((IPrvek)zp).VratVlastnosti(polvect);
                     DataRow row_zp = cv.Tables[0].Rows[0];
 
                     rowCache["znacka"] = GlobalObj.VratJakoTextIDBnull(row_zp["znacka"]);

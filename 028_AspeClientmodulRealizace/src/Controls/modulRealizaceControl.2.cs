@@ -497,7 +497,7 @@ namespace AspeClient.modulRealizace.Controls
 				// type and saved.
 				DataSet _ds = new DataSet();
 
-				if(ucDod._DataZmenena( ref _ds ))
+				if(ucDod._DataZmenena( out _ds ))
 				{
 					if( !_pravoZapisu )
 					{

@@ -191,7 +191,7 @@ namespace AspeClient.modulRealizace.Controls
 		/// With a value, every menu button of the current tab is forced to it. With null, each
 		/// button is computed from its action through VratEnableMenuButtonu.
 		/// </summary>
-		public void NastavMenuButtony(bool? enable)
+		public void NastavMenuButtony(bool? enable = null)
 		{
 			if (enable != null)
 			{

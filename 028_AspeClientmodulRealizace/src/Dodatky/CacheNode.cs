@@ -58,7 +58,7 @@ namespace AspeClient.modulRealizace.Dodatky
                             // The lookup is keyed by type, code and this instance's amendment
                             // code. When it finds nothing, the node keeps its color and is left
                             // out.
-                            DataRow data = StromDodatky.VyhledejDataVCache((int)znacka._Typ, znacka._Kod, kodDod);
+                            DataRow data = StromDodatky.VyhledejDataVCache((int)znacka._Typ, znacka._Kod, new object[] { kodDod });
 
                             // nastaveni barvy
                             if (data != null)

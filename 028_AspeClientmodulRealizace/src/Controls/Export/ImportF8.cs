@@ -217,7 +217,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
         private void registruj()
         {
-            ((System.Windows.Forms.Panel)ucAutoLookSoubor.AspeTextBox).TextChanged += new EventHandler(textBox1_TextChanged);
+            ucAutoLookSoubor.AspeTextBox.TextChanged += new EventHandler(textBox1_TextChanged);
             // Both ends of the date range share one handler, so changing either bound re-runs the
             // same date-interval logic.
             doubleCalendarPanel1.dateTimeOd.ValueChanged += new EventHandler(dtp_ValueChanged);

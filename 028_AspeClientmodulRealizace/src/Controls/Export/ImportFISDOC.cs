@@ -204,7 +204,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
         private void registruj()
         {
-            ((Panel)ucAutoLookSoubor.AspeTextBox).TextChanged += new EventHandler(textBox1_TextChanged);            
+            ucAutoLookSoubor.AspeTextBox.TextChanged += new EventHandler(textBox1_TextChanged);            
         }
     
 
@@ -228,7 +228,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             this.sdruzeni = Convert.ToBoolean(((IZakazka)this.varianta.Parent).VratVlastnost("isnull(sdruzeni,0) as sdruzeni"));
             ImportSeSdruzenymyFA = false;
             
-            SpolecneFunkce.SpolecneFunkceImportFaZPParam(false, false, false, false);
+            SpolecneFunkce.SpolecneFunkceImportFaZPParam(false, false, false);
            
         }
 
@@ -2367,7 +2367,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                 // Transformation 0 and prepisDPH 0 are passed as fixed values for this import.
                 byte Transformace = 0;
                 this.prepisDPH = 0;
-                string[] hlaseniUlozeni = Fakturace.UlozFakturaciPoImportu(dsFaktury, Transformace, _hlavni.kodVarianty, prepisDPH, ImportSeSdruzenymyFA, false);
+                System.Collections.ArrayList hlaseniUlozeni = Fakturace.UlozFakturaciPoImportu(dsFaktury, Transformace, _hlavni.kodVarianty, prepisDPH, ImportSeSdruzenymyFA, false);
                 foreach (string h in hlaseniUlozeni)
                 {
                     this.richTextBox1.AppendText(h);

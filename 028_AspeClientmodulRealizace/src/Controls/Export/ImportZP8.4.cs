@@ -371,7 +371,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             // Passed to the import as 1 or 0.
             prepisDPH = chBOdpocitatDane.Checked ? 1 : 0;
 
-            ChybyCteni = _hlavni.modulRealizace.ImportZPV8(ds, _hlavni.varianta, typTP,  this.ImportSubd, generovatUc, prepisDPH, this.ImportSeSdruzenymyZP, out bylyZmeny);
+            ChybyCteni = _hlavni.modulRealizace.ImportZPV8(ds, _hlavni.varianta, typTP,  this.ImportSubd, generovatUc, prepisDPH, this.ImportSeSdruzenymyZP, false, out bylyZmeny);
 
             // bylyZmeny false means nothing was written, so the user is warned instead of the
             // import appearing successful.

@@ -120,11 +120,11 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 				// DateOd..DateDo range.
 				if(stromFakturace.hlavni.NastavTypObdobiCerpani == 0)
 				{				
-					zjistProt = modFakturace.VratVsechnyZjistovaky(Month, Year, varianta, kObjednatel, chBZapocitatelna.Checked, prenes_DPH, TELDAREL_EU_Fondy, k_ExtFaze, modFakturace.Kod);				
+					zjistProt = modFakturace.VratVsechnyZjistovaky(Month, Year, varianta, kObjednatel, chBZapocitatelna.Checked, prenes_DPH, TELDAREL_EU_Fondy, k_ExtFaze, modFakturace.Kod, typSdruzeni);				
 				}
 				else
 				{
-					zjistProt = modFakturace.VratVsechnyZjistovaky(Month, Year, varianta, kObjednatel, DateOd, DateDo, stromFakturace.hlavni.NastavTypObdobiCerpani, chBZapocitatelna.Checked, prenes_DPH, TELDAREL_EU_Fondy, k_ExtFaze, modFakturace.Kod);				
+					zjistProt = modFakturace.VratVsechnyZjistovaky(Month, Year, varianta, kObjednatel, DateOd, DateDo, stromFakturace.hlavni.NastavTypObdobiCerpani, chBZapocitatelna.Checked, prenes_DPH, TELDAREL_EU_Fondy, k_ExtFaze, modFakturace.Kod, typSdruzeni);				
 				}
 
 				if (zjistProt.Length > 0)

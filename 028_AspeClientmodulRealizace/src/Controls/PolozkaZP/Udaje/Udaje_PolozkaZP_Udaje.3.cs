@@ -650,7 +650,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
         /// </summary>
         public void nastavEnabledZP(bool povol)
         {
-            RichTextBox rb = dropDownPopis.txtBox;
+            TextBox rb = dropDownPopis.txtBox;
             AspeDescriptionExpander panel = dropDownPopisJazyk;
             dropDown.Enabled = ucRozpisDodavatele.Enabled = panel.Enabled = rb.Enabled = povol;
 

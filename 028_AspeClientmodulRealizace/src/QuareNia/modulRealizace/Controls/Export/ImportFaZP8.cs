@@ -711,7 +711,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                 byte varianta = 0;
                 this.prepisDPH = chBOdpocitatDane.Checked ? (byte)1 : (byte)0;
                 ArrayList list = imod.UlozFakturaciPoImportu(dsFaktury,(int)varianta /*0 -novy utvar*/,
-                     this._hlavni.kodVarianty,this.prepisDPH, ImportSeSdruzenymyZP);
+                     this._hlavni.kodVarianty,this.prepisDPH, ImportSeSdruzenymyZP, false);
                 foreach (string s in list)
                 {
                     richTextBox1.AppendText(s);
