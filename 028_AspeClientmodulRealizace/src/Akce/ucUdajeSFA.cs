@@ -292,14 +292,14 @@ namespace AspeClient.modulRealizace.Akce
                     break;
                 case "tb_k_dodavatel":
                     {
-                        (con as AspeSdilene.TextBoxs.AspeTextBox).Text = "";
+                        (con as AspeClient.SdileneCtrls.TextBoxs.AspeTextBox).Text = "";
                         if (kod != null && kod != DBNull.Value)
                         {
                             AspeServer.Interface.ImodulCiselnik o = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.VratModulCiselnikPartneri();
                             DataSet d = o.VratVlastnosti(new string[] { "nazev", "znacka" }, string.Format("kod={0}", kod));
                             if (d != null && d.Tables.Count > 0 && d.Tables[0].Rows.Count > 0)
                             {
-                                (con as AspeSdilene.TextBoxs.AspeTextBox).Text = string.Format("{0}-{1}", d.Tables[0].Rows[0]["znacka"], d.Tables[0].Rows[0]["nazev"]);
+                                (con as AspeClient.SdileneCtrls.TextBoxs.AspeTextBox).Text = string.Format("{0}-{1}", d.Tables[0].Rows[0]["znacka"], d.Tables[0].Rows[0]["nazev"]);
                             }
                         }
                     }

@@ -14,14 +14,12 @@ using AspeServer.Interface;
 using AspeClient;
 
 using AspeClient.Tools;
-using AspeClient.Tools.SdileneObjekty.PrenosDatAgregaci;
 using AspeClient.modulRealizace.Akce;
 using AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani;
 using AspeClient.modulRealizace.Controls.ZjistovaciProtokoly;
 using AspeClient.modulAspe;
 
 
-using IDtoADE = AspeSdilene.TypyProImport_Export.ImportDatProADE.IDtoADE;
 using System.Text;
 using Aldemex.Dms.Shared;
 using C1.Win.C1TrueDBGrid;

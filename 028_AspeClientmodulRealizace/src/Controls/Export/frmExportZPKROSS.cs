@@ -32,7 +32,7 @@ namespace AspeClient.modulRealizace.Controls.Export {
 
 		private System.Collections.ArrayList alInv;
 
-		private BackThread bThread;
+		private AspeClient.modulAspe.BackOperationThread bThread;
 
 		#endregion
 
