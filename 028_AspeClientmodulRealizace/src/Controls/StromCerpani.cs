@@ -260,7 +260,7 @@ namespace AspeClient.modulRealizace.Controls  {
 
                 // The icon is read from the resources of StromDodatky, not of this control. The
                 // resource name has to match that class's resource file.
-                System.Resources.ResourceManager manAplikace = new System.Resources.ResourceManager(typeof(AspeClient.modulRealizace.Controls.Strom.StromDodatky));
+                System.Resources.ResourceManager manAplikace = new System.Resources.ResourceManager(typeof(AspeClient.modulRealizace.Controls.StromDodatky));
                 icoZBV = ( System.Drawing.Image )manAplikace.GetObject("ikona-dodatky-strom");
             }
 

@@ -52,6 +52,10 @@ namespace AspeClient.modulRealizace.Controls
     {
         #region delegate
         public delegate void NastavButtonPanelyEventHandler(object sender);
+        /// <summary>
+        /// Změna filtru stromu čerpání (událost FiltChange)
+        /// </summary>
+        public delegate void FiltValueChangeEventHandler();
         #endregion
 
         /// <summary>

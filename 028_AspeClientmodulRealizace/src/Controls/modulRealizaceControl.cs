@@ -232,7 +232,7 @@ namespace AspeClient.modulRealizace.Controls
 			{
 				this.stromCerpani1._var = this.varianta;
 				if(varianta!=null)
-					if(modulAspe.GlobalObj.VratJakoIntIDBnull(this.varianta.VratVlastnost("typ_varianty"))==(int)AspeSdilene.Enums.MR.TypVar.Rezijni)				
+					if(modulAspe.GlobalObj.VratJakoIntIDBnull(this.varianta.VratVlastnost("typ_varianty"))==(int)AspeSdilene.Enums.Typ_Varianty.Rezijni)				
 					{
 						this.Harmonogram = true;
 					}				
@@ -310,7 +310,7 @@ namespace AspeClient.modulRealizace.Controls
 			modulAspe.GlobalObj.PravoHlaska = StringResource.GetString("strNemateOpravneniKZapisu");
 
 			// zjistit jaky je typ varianty
-			if(modulAspe.GlobalObj.VratJakoIntIDBnull(varianta.VratVlastnost("typ_varianty"))==(int)AspeSdilene.Enums.MR.TypVar.Rezijni)
+			if(modulAspe.GlobalObj.VratJakoIntIDBnull(varianta.VratVlastnost("typ_varianty"))==(int)AspeSdilene.Enums.Typ_Varianty.Rezijni)
 			{
 				Harmonogram = true;
 			}
@@ -432,7 +432,7 @@ namespace AspeClient.modulRealizace.Controls
 			// Overhead variants do not show SD data. The raw property is compared against the enum
 			// boxed as byte, so a value boxed as any other type never counts as equal and leaves
 			// SD shown.
-			this._zobrazovaSD = ! object.Equals(this.varianta.VratVlastnost("typ_varianty"),(byte)AspeSdilene.Enums.MR.TypVar.Rezijni);
+			this._zobrazovaSD = ! object.Equals(this.varianta.VratVlastnost("typ_varianty"),(byte)AspeSdilene.Enums.Typ_Varianty.Rezijni);
 
 			if(!AspeClient.modulAspe.GlobalObj.PravoZapisu)
 			{
