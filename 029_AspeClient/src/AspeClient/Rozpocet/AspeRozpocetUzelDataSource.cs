@@ -3,10 +3,7 @@ namespace AspeClient.Rozpocet
 	using System;
 	using AspeShared;
 
-	using AspeSdilene.SDO;
-	using AspeSdilene.Const;
 	using AspeSdilene.Enums;
-	using AspeSdilene.Reporty;
 	using modulCiselniky;
 
 	using Ksi = AspeSdilene.SDO.Ksi;

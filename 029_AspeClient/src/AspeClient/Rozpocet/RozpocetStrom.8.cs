@@ -16,7 +16,6 @@ using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.modulAspe;
-using AspeRozpocet;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;

@@ -24,7 +24,7 @@ using AspeClient.SdileneCtrls.Harmonogramy;
 using AspeClient.Harmonogram.Definice;
 using AspeSdilene.Enums;
 using AspeServer;
-using AspeSDBShared;
+using AspeClient.SdileneCtrls.Dokumenty;
 
 namespace AspeClient.Rozpocet
 {

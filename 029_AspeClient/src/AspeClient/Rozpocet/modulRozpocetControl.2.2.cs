@@ -18,6 +18,7 @@ using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.SdileneCtrls.MR.xgrid;
 using AspeServer.Interface;
+using AspeClient.SdileneCtrls.Dokumenty;
 
 namespace AspeClient.Rozpocet
 {

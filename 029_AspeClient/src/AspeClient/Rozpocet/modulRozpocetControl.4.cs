@@ -11,8 +11,6 @@ using AspeClient.SdileneCtrls;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;
-using SdileneControls;
-using SdileneControls.Events;
 using Excel = Microsoft.Office.Interop.Excel;
 using AspeClient.Rozpocet.PS;
 using AspeClient.Rozpocet.ucUdaje.PR;

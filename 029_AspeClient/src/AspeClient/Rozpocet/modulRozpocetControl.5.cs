@@ -9,6 +9,7 @@ namespace AspeClient.Rozpocet {
 	using AspeClient.modulAspe.HromadneAkce;
 	using AspeClient.modulAspe.ImportRozpoctu;
 	using AspeClient.Rozpocet.HromadneAkce;
+	using frmExp_v8 = AspeClient.Rozpocet.HromadneAkce.frmExp_v8; // fuller copy of the export dialog (019 holds another)
 	using AspeClient.modulAspe.HromadneAkce.Rozpusteni;
 	using AspeClient.Rozpocet.Oceneni;
 	using AspeClient.Rozpocet.SPR;

@@ -30,6 +30,7 @@ using AspeServer.Interface;
 using RC = AspeClient.SdileneCtrls.RC;
 using MagicLibrary.Strings;
 using AspeClient.modulRealizace;
+using AspeClient.SdileneCtrls.Dokumenty;
 
 namespace AspeClient.Rozpocet
 {

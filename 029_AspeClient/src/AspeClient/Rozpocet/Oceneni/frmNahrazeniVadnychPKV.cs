@@ -13,6 +13,8 @@ using AspeClient.Tools;
 using AspeServer.Interface;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1TrueDBGrid;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
+using CancelEventHandler = System.ComponentModel.CancelEventHandler;
 using System.Windows.Forms;
 using AspeClient.Rozpocet.Oceneni;
 using C1.Win.C1Input;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using C1.Win.C1TrueDBGrid;
 using Excel = Microsoft.Office.Interop.Excel;
 using C1.Win.C1FlexGrid;
-using AspeClientControls.C1FlexGrid_Shared;
 using UtilityLibrary;
 
 

@@ -9,6 +9,8 @@ using System.Xml;
 
 using C1.Win.C1Command;
 using C1.Win.C1TrueDBGrid;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
+using CancelEventHandler = System.ComponentModel.CancelEventHandler;
 using C1.Win.C1Input;
 
 using AspeClient.Tools;

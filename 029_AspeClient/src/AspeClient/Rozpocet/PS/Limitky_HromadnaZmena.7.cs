@@ -1,20 +1,13 @@
 namespace AspeClient.Rozpocet.PS
 {
-    using AspeClient.Mag;
     using AspeClient.modulCiselniky;
-    using AspeClient.modulCiselniky.CP_SPH;
     using AspeClient.modulCiselniky.pgs;
     using AspeClient.DatoveZakladny;
-    using AspeClient.Rozpocet.RozpocetPS;
-    using AspeClient.SdileneCtrls.CombaCisS;
-    using AspeClient.SdileneCtrls.CombaPKV;
     using AspeClient.SdileneCtrls.CombaPKVaSR;
-    using AspeClient.SdileneCtrls.CombaSR;
-    using AspeClient.SdileneCtrls.CombaSZTP2;
-    using AspeClient.SdileneCtrls.CombaTPRSR;
-    using AspeClient.Ekonomika;
     using AspeClient.Tools;
     using C1.Win.C1TrueDBGrid;
+    using CancelEventArgs = System.ComponentModel.CancelEventArgs;
+    using CancelEventHandler = System.ComponentModel.CancelEventHandler;
     using System;
     using System.Collections;
     using System.Collections.Generic;

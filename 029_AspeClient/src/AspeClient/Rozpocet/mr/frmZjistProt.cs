@@ -11,6 +11,7 @@ using AspeSdilene.Enums;
 using AspeClient.modulRealizace.Controls;
 
 using AspeClient.modulAspe;
+using NODEDATA = AspeClient.modulRealizace.Controls.NODEDATA; // uzly předává ucZjistovaciProkol (028)
 
 namespace AspeClient.Rozpocet.mr
 {

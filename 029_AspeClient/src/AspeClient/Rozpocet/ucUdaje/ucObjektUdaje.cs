@@ -1,8 +1,6 @@
 using System.Data.OleDb;
 namespace AspeClient.Rozpocet.ucUdaje
 {
-    using config;
-    using Globalni;
     using AspeClient.MR;
     using System;
     using System.ComponentModel;
@@ -10,15 +8,9 @@ namespace AspeClient.Rozpocet.ucUdaje
     using System.Collections.Generic;    
     using System.Drawing;
     using System.Windows.Forms;
-    using AspeClient.CisloSchvaleni;
-    using AspeClient.Komunikace;
     using AspeClient.modulAspe;
-    using AspeClient.Rozpocet.frmVyberExc;
-    using AspeClient.Rozpocet.ucUdaje.Dns;
     using AspeClient.SdileneCtrls.TextBoxs;
-    using AspeSdilene.Pkv;
     using AspeShared;
-    using AspeShared.Indexace;
     using AspeServer;
     using AspeServer.Interface;
     using AspeClient.modulCiselniky;
@@ -28,15 +20,9 @@ namespace AspeClient.Rozpocet.ucUdaje
     using reports = AspeClient.Rozpocet.Properties.Settings;
     using AspeSdilene.Enums;
     using AspeClient.SdileneCtrls.Expander;
-    using AspeSdilene.Pkv.DataDodRZ;
-    using AspeClient.Nabidky.frmRegPolRZ_;
     using AspeSdilene;
-    using ucObj;
-    using UrovnePrava;
     using CRL.LibDB.LicenceAspe;
     using System.Text;
-    using AspeClient.modulZatrideni.kovyStrom.frm;
-    using AspeSdilene.VBModel;
     using DataDodRZ = AspeSdilene.Pkv.DataDodRZ;
     using System.Drawing.Drawing2D;
     using AspeClient.MR.dodatky;

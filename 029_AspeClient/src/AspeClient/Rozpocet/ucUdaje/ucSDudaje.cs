@@ -14,12 +14,8 @@ namespace AspeClient.Rozpocet.ucUdaje
     using AspeClient.SdileneCtrls.CombaPKVaSR;
     using AspeClient.SdileneCtrls.Expander;
     using AspeClient.SdileneCtrls.TextBoxs;
-    using AspeClient.Tools.DotNETvektory;
-    using AspeClient.Tools.XLarge;
-    using AspeClient.modulAspe.Rozpocty;
     using AspeClient.modulAspe;
     using AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele;
-    using AspeClient.modulAspe.Rozpocty.XLarge;
     using AspeClient.SdileneCtrls.TabControls;
     using AspeClient.Rozpocet.ucUdaje.SD;
     using AspeClient.Tools;
@@ -27,13 +23,10 @@ namespace AspeClient.Rozpocet.ucUdaje
     using AspeSdilene;
     using AspeSdilene.Enums;
     using AspeClient;
-    using AspeClient.Tools.DotNETvektory.ExportExcel;
-    using AspeClient.Tools.Enumerace;
  
     using AspeServer.Interface;
     using AspeShared;
     using AspeShared.Vypocet_KVSR;
-    using AspeShared.VytvoreneRozpocty;
 
 
 using StringResource = AspeSdilene.StringResource;

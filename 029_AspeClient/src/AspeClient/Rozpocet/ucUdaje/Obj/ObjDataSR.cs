@@ -18,6 +18,7 @@ using AspeClient.Rozpocet.ucUdaje;
 using AspeSdilene.Enums;
 
 using AspeServer.Interface;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 
 namespace AspeClient.Rozpocet.ucUdaje.Obj

@@ -16,6 +16,7 @@ using System.Collections;
 
 using AspeShared.Vypocet_KVSR.KV;
 using AspeClient.modulAspe.UzitecneTridy.Subdodavky;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 
 

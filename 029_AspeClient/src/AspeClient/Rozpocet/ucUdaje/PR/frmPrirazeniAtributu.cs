@@ -11,11 +11,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
     using System.Data.OleDb;
 
     using AspeClient.Tools;
-    using AspeClient.Shared;
-    using AspeClient.Shared.Old;
 
     using AspeClient.SdileneCtrls.Buttons;
-    using AspeClient.SdileneCtrls.Dialogs;
     using AspeClient.SdileneCtrls.TextBoxs;
 
     using C1.Win.C1FlexGrid;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using AspeClient;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeDBHelper;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TabControls;

@@ -13,7 +13,6 @@ using AspeClient.Tools;
 using AspeClient.modulAspe;
 using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.MR;
-using AspeCtrls.Pickers;
 using static AspeSdilene.Tools;
 using AspeClient.SdileneCtrls.TabControls;
 using AspeSdilene.Tools.Delegates;

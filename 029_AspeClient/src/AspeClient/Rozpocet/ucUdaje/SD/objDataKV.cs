@@ -12,7 +12,6 @@ using C1.Win.C1FlexGrid.Util;
 
 using AspeClient.modulAspe;
 using AspeClient.modulAspe.UzitecneTridy.KVSR;
-using modulOkna;
 using AspeServer;
 
 using AspeClient.SdileneCtrls;
@@ -23,6 +22,7 @@ using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet;
 using AspeShared;
 using AspeShared.Vypocet_KVSR.KV;
+using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 #endregion
 

@@ -16,7 +16,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using UtilityLibrary;
-using modulAspeDialogs;
 using TextBox = System.Windows.Forms.TextBox;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad

@@ -8,9 +8,7 @@ using AspeClient.Tools;
 using AspeClient.modulCiselniky;
 using AspeClient.modulRealizace;
 
-using AspeClientTool;
 
-using IAspeServer;
 
 using AspeShared;
 using AspeSdilene;
