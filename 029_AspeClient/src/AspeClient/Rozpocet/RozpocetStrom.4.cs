@@ -485,7 +485,7 @@ namespace AspeClient.Rozpocet
 				this.OnExportNabidky8( sender, jako_teldarel, jako_xdc, transf );
 			}
 		}
-		private void _mnCmdExportNab8_Click( object sender, System.EventArgs e, bool jako_teldarel, bool jako_xdc ) //compatibility cos0140: metodu hromadne volaji menu radky 'export' v gridu a toh rozpocetu
+		private void _mnCmdExportNab8_Click( object sender, System.EventArgs e, bool jako_teldarel, bool jako_xdc = false ) //compatibility cos0140: metodu hromadne volaji menu radky 'export' v gridu a toh rozpocetu
 		{
 			this._mnCmdExportNab8_Click( sender, e, jako_teldarel, jako_xdc, AspeSdilene.Enums.Transformace.Nedefinovana );
 		}
@@ -505,11 +505,11 @@ namespace AspeClient.Rozpocet
 			}
 		}
 
-		private void _mnCmdExportRozp8_Click( object sender, System.EventArgs e, bool jako_xc4, bool jako_teldarel, bool jako_xdc, bool bez_cen )
+		private void _mnCmdExportRozp8_Click( object sender, System.EventArgs e, bool jako_xc4, bool jako_teldarel, bool jako_xdc = false, bool bez_cen = false )
 		{
 			this._mnCmdExportRozp8_Click( sender, e, jako_xc4, jako_teldarel, jako_xdc, AspeSdilene.Enums.Transformace.Nedefinovana, bez_cen ); //compatibility cos0154: metodu hromadne volaji v jine variante SELDARO
 		}
-		private void _mnCmdExportRozp8_Click( object sender, System.EventArgs e, bool jako_xc4, bool jako_teldarel, bool jako_xdc, AspeSdilene.Enums.Transformace transf, bool bez_cen )
+		private void _mnCmdExportRozp8_Click( object sender, System.EventArgs e, bool jako_xc4, bool jako_teldarel, bool jako_xdc, AspeSdilene.Enums.Transformace transf, bool bez_cen = false )
 		{
 			if (this.OnExportRozpoctu8 != null) {
 				this.OnExportRozpoctu8( sender, jako_xc4, jako_teldarel, jako_xdc, transf, bez_cen );

@@ -1148,10 +1148,10 @@ namespace AspeClient.Rozpocet.PS
             // OtevriDZ_Click; otherwise it comes from the row picked for ucPKVp.
             if (radioButton5.Checked)
             {
-                tmpS = AspeClient.Tools.DBHelper.VratString(drZdz, "znacka", "");
+                tmpS = AspeClient.Rozpocet.DBHelper.VratString(drZdz, "znacka", "");
                 NastaveVzhledTextu(tmpS.Trim() + " - ", Color.Black, FontStyle.Regular);
 
-                tmpS = AspeClient.Tools.DBHelper.VratString(drZdz, "nazev", "");
+                tmpS = AspeClient.Rozpocet.DBHelper.VratString(drZdz, "nazev", "");
                 NastaveVzhledTextu(tmpS.Trim() + "\n\n", Color.Black, FontStyle.Regular);
             }
             else
@@ -2263,7 +2263,7 @@ namespace AspeClient.Rozpocet.PS
                     {
                         drZdz = ds.Tables[0].Rows[0];
 
-                        ucAutoLookUpTextBoxDZ.likeTextBox.Text = AspeClient.Tools.DBHelper.VratString(drZdz, "znacka", "");
+                        ucAutoLookUpTextBoxDZ.likeTextBox.Text = AspeClient.Rozpocet.DBHelper.VratString(drZdz, "znacka", "");
                     }
                     PovolPokracovani();
 

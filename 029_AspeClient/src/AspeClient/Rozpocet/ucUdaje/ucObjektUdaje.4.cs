@@ -21,7 +21,7 @@ private void c1Drop2_DropDownClosed(object sender,System.EventArgs e){if(((C1Tex
 if(((C1TextBox)(c1Drop2)).Value!=null){var drop=c1Drop2.DropDownForm as DropDownKV_SubdVV;
 if(drop.GetActuallySelectedRow!=null){ulozTypPkv=(byte)drop.GetActuallySelectedRow["typ_pkv"];
 switch(ulozTypPkv){case(byte)AspeSdilene.Enums.TypPKV_C_KV_TYPY.TypPKV_INTERN_VEREJ_VV:ucAutoLookUpFirma.typCiselniku=TypCiselnika.TypPKV_Dodavatel;
-lookPKV.likeTextBox.Text=AspeClient.Rozpocet.ucUdaje.StringResource.GetString("strCe");
+lookPKV.likeTextBox.Text=AspeClient.Rozpocet.StringResource.GetString("strCe");
 ucAutoLookUpFirma.buttonVyber.Enabled=true;
 ucAutoLookUpFirma.likeTextBox.KodX=VetaDT.Rows[0]["k_dodavatel"];
 break;
@@ -53,7 +53,7 @@ return;
 ucAutoLookUpFirma.typCiselniku=TypCiselnika.Firma;
 ucAutoLookUpFirma.likeTextBox.KodX=((IZakazka)AktVarianta.Parent).VratVlastnost("k_provadi");
 ucAutoLookUpFirma.buttonVyber.Enabled=false;
-lookPKV.likeTextBox.Text=AspeClient.Rozpocet.ucUdaje.StringResource.GetString("strVV");
+lookPKV.likeTextBox.Text=AspeClient.Rozpocet.StringResource.GetString("strVV");
 VetaDT.Rows[0]["k_typ_pkv"]=DBNull.Value;
 ((C1TextBox)(c1Drop2)).Value=null;
 }
@@ -367,7 +367,7 @@ ZmenaDod=false;
 // Only the KV price type asks about unsaved formula changes when leaving its tab; Cancel returns
 // to the tab, No reloads bindings and drops the change, Yes saves.
 if(AktVarianta.TypCeny==AspeSdilene.Enums.TypCeny_Varianta.TypCeny_KV){// jen v tomhle režimu se musí osetřovat.
-if(_bylaPageKV){if(pageVybrana!=tpKV){if(_boolJeZmena){if(ucKalkVzorec1.AllDataKV._boolZmenaKV){var resultDialog=MessageBox.Show(AspeClient.Rozpocet.ucUdaje.StringResource.VratString("strDotazKV"),AspeClient.Rozpocet.ucUdaje.StringResource.VratString("strHlava"),MessageBoxButtons.YesNoCancel);
+if(_bylaPageKV){if(pageVybrana!=tpKV){if(_boolJeZmena){if(ucKalkVzorec1.AllDataKV._boolZmenaKV){var resultDialog=MessageBox.Show(AspeClient.Rozpocet.StringResource.VratString("strDotazKV"),AspeClient.Rozpocet.StringResource.VratString("strHlava"),MessageBoxButtons.YesNoCancel);
 if(resultDialog==DialogResult.Cancel){tcUdajeObjektu.SelectedTab=tpKV;
 _bylaPageKV=true;
 return;

@@ -13,6 +13,7 @@ using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TabControls;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.PS;
+using AspeClient.SdileneCtrls.PS.RuzneDefinice;
 using AspeClient.SdileneCtrls.MR;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR

@@ -5,6 +5,7 @@ using Crownwood.Magic.Menus;
 
 using AspeSdilene;
 using Enums = AspeSdilene.Enums;
+using TYP_UZLU = AspeSdilene.Enums.TYP_UZLU;
 using AspeClient;
 using AspeShared;
 using AspeClient.Tools;

@@ -48,7 +48,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
             object k_ETAPA_PRED = null; 
                         
             //nejprve vždy najít i etapu vrcholu stromu k_etapa  !!!!!
-            IEtapa etapa = (IEtapa)AktualniV.Varianta.IVar.ParentSpecif((AspeSdilene.Enums.TYP_UZLU)AspeShared.TypUzlu.Etapa, hlavni.uzelPredchVybrane.KodRStrom, hlavni.uzelPredchVybrane.KodPredchudceRStrom);
+            IEtapa etapa = (IEtapa)AktualniV.Varianta.IVar.ParentSpecif(AspeSdilene.Enums.TYP_UZLU.Etapa, hlavni.uzelPredchVybrane.KodRStrom, hlavni.uzelPredchVybrane.KodPredchudceRStrom);
 
             k_ETAPA_PRED = etapa.KodPredchudceRStrom;
             k_ETAPA = etapa.KodRStrom;
@@ -134,12 +134,12 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
                 // Walks from the starting node up to the variant. A coefficient is added only if
                 // none with the same formula and mark exists yet, so a value from a lower stage
                 // wins over the same mark from a parent stage.
-                while (akt_prvek.TypPrvku != (AspeSdilene.Enums.TYP_UZLU)AspeShared.TypUzlu.Varianta)
+                while (akt_prvek.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Varianta)
                 {
                     //filtr pro konkretního potomka
                     foreach (DataRow dr2 in _datasetVzorceAKoef.Tables["r_kv_koef"].Rows)
                     {
-                        if (akt_prvek.TypPrvku == (AspeSdilene.Enums.TYP_UZLU)(AspeShared.TypUzlu.Etapa))
+                        if (akt_prvek.TypPrvku == AspeSdilene.Enums.TYP_UZLU.Etapa)
                         {
                            if (dr2["k_etapa"] != System.DBNull.Value)
                             {
