@@ -434,6 +434,9 @@ namespace AspeClient.Rozpocet
         [DllImport("gdi32.dll")]
         public static extern long BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
 
+        /// <summary>Rastrová operace BitBlt: zdroj se zkopíruje beze změny (tisk stromu s osou).</summary>
+        private const int SRCCOPY = 0x00CC0020;
+
         public modulRozpocetControl()
         {
             //

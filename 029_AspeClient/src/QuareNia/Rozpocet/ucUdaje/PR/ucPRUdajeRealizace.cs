@@ -235,7 +235,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         {
             // The splitter position is stored by InnerControlStop under the same keys and restored
             // here when present.
-            object obj = AldemexAppSettings.VratHodnotu("MODULROZPOCET", "splitContainer1.SplitterDistance");
+            object obj = SdileneObjekty.AspeAppSettings.VratHodnotu("MODULROZPOCET", "splitContainer1.SplitterDistance");
             if (obj != null)
             {
                 splitContainer1.SplitterDistance =(int) obj;
@@ -244,7 +244,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         
         public override void InnerControlStop()
         {
-            AldemexAppSettings.NastavHodnotu("MODULROZPOCET", "splitContainer1.SplitterDistance", splitContainer1.SplitterDistance);
+            SdileneObjekty.AspeAppSettings.NastavHodnotu("MODULROZPOCET", "splitContainer1.SplitterDistance", splitContainer1.SplitterDistance);
         }
 
 
