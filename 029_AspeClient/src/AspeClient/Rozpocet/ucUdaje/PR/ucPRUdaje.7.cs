@@ -8,12 +8,12 @@ using System.Windows.Forms;
 using AspeClient;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeDBHelper;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TabControls;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.PS;
+using AspeClient.SdileneCtrls.PS.RuzneDefinice;
 using AspeClient.SdileneCtrls.MR;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR
