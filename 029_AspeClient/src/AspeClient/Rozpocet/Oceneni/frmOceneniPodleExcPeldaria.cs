@@ -11,6 +11,7 @@ using AspeClient.Tools;
 using AspeServer.Interface;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 using AspeClient.modulAspe;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.Forms;

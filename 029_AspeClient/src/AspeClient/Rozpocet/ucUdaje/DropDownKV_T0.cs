@@ -30,7 +30,16 @@ namespace AspeClient.Rozpocet.ucUdaje
         {
             typ_vypoctu_0,
             typ_vypoctu_0_a_subd,
-            vsechno
+            vsechno,
+            // režimy, které volají limitky, nahrazení PKV a kopie rozpadu; procedura usp_VratStrukturuKeKVTypum0,
+            // která je čte, ve stromu není: nové hodnoty za dosavadními
+            Typ,
+            PodleId,
+            Jen_Dodavky,
+            Jen_Dodavky_A_Primo,
+            Jen_Subdodavky_Dodavky_Nepridatelne_PKV,
+            Razeni_Prip,
+            KV_Typy_seskupene_s_podrizenymi_KVTypy_P_SR_DLE_CISELNIKU
         }
         #endregion
 

@@ -15,6 +15,7 @@ using System.Linq;
 
 using QuareNia.Tools;
 using AspeClient.Tools;
+using Konfigurace = AspeClient.Tools.Konfigurace;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Progress;
 

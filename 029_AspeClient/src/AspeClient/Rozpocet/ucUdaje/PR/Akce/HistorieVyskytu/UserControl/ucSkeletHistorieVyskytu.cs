@@ -20,6 +20,7 @@ using AspeClient.Tools;
 using AspeClient.SdileneCtrls.Progress;
 using AspeShared.Dodatky;
 using AspeClient.SdileneCtrls.MR;
+using Znacky = AspeShared.Dodatky.Znacky;
 using System.Runtime.Remoting.Messaging;
 
 #endregion
