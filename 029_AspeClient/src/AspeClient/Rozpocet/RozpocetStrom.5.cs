@@ -16,6 +16,7 @@ using AspeClient.SdileneCtrls.Progress;
 using static AspeClient.SdileneCtrls.VyberObjektu;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
+using PrechodnaData = QuareNia.SdileneCtrls.Harmonogramy.PrechodnaData;
 
 namespace AspeClient.Rozpocet
 {

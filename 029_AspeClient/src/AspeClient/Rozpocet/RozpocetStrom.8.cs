@@ -19,8 +19,6 @@ using AspeClient.modulAspe;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using ServerSDE.AspeServer.ADKAdapter.Models;
-using FileResult = Aldemex.Dms.Shared.DataTransferObjects.FileResult;
 using KeyNotFoundException = System.Collections.Generic.KeyNotFoundException;
 
 namespace AspeClient.Rozpocet
@@ -230,13 +228,13 @@ namespace AspeClient.Rozpocet
 
                     case TYP_UZLU.StavebniObjekt:
 
-                        IDilciCast sd = AktualniV.Varianta.IVar.VratStavebniDil(u.KodRStrom, u.KodPredchudceRStrom);
+                        IStavebniDil sd = AktualniV.Varianta.IVar.VratStavebniDil(u.KodRStrom, u.KodPredchudceRStrom);
                         DataSet ds6 = ((IRstrom)sd).VratDSNasledniku();
                         bNabyto = KontrolujDataSetProtiStromu(ds6, donacitej, tn, TYP_UZLU.PolozkaRozpoctu);
                         break;
 
                     case TYP_UZLU.PolozkaRozpoctu:
-                        IPolozka iro = AktualniV.Varianta.IVar.VratPolozkuRozpoctu(u.KodRStrom, u.KodPredchudceRStrom);
+                        IPolozkaRozpoctu iro = AktualniV.Varianta.IVar.VratPolozkuRozpoctu(u.KodRStrom, u.KodPredchudceRStrom);
                         DataSet ds7 = ((IRstrom)iro).VratDSNasledniku(TYP_UZLU.PolozkaRozpoctu);
                         bNabyto = KontrolujDataSetProtiStromu(ds7, donacitej, tn, TYP_UZLU.PolozkaRozpoctu);
 

@@ -90,7 +90,7 @@ namespace AspeClient.Rozpocet
                                 if (_udajeZakazka != null && _udajeZakazka.ucVELNEVIOControl != null && _udajeZakazka.StojimNaVELNEVIO)
                                 {
                                     ///uložit změny v nastavení obalu
-                                    _udajeZakazka.ucVELNEVIOControl.Uloz();
+                                    _udajeZakazka.ucVELNEVIOControl.Uloz(false);
                                 }
 
                                 if (_udajeZakazka != null && _udajeZakazka.UdajeZakazka_ZmenaStavby != null && _udajeZakazka.tabControlZakazka.SelectedTab == _udajeZakazka.tabPageZmenaStavby)
@@ -106,7 +106,7 @@ namespace AspeClient.Rozpocet
                                         // the save changed.
                                         DateTime a = (DateTime)_udajeZakazka.udajeZakazka_Udaje1.c1dateTimePickerZahajeniVarianta.Value;
                                         DateTime b = (DateTime)_udajeZakazka.udajeZakazka_Udaje1.c1dateTimePickerDokonceniVarianta.Value;
-                                        dlgRes = _udajeZakazka.SaveUdaje();
+                                        dlgRes = _udajeZakazka.SaveUdaje(false);
                                         this.SelectedNode.Text = _udajeZakazka._var.VratPopisDoStromu();
                                         if (_udajeZakazka.ZmenaSetrideniRozpocty())
                                             RefresniStrom();
