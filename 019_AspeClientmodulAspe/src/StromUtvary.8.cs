@@ -284,7 +284,7 @@ namespace AspeClient.modulAspe
                 return;
             }
 
-            AspeClient.SdileneCtrls.Forms.MsgBackup frm = new SdileneCtrls.Forms.MsgBackup(cesta_soubor);
+            AspeClient.Spravce.MsgBackup frm = new AspeClient.Spravce.MsgBackup(cesta_soubor);
             frm.ShowDialog();
         }
 

@@ -17,9 +17,6 @@ using AspeSdilene.Enums;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1List;
 using AspeClient.modulAspe;
-using U=AspeClient.modulAspe.Utils;
-using Utils=AspeClient.modulCiselniky.Utils;
-using Uz=UtilityLibrary.Globals;
 
 namespace AspeClient.modulAspe
 {

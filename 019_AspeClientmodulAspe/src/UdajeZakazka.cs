@@ -15,6 +15,7 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.modulAspe.Komponenty;
 using System.Linq;
+using Vypocet_KVSR = AspeShared.Vypocet_KVSR;
 
 namespace AspeClient.modulAspe
 {

@@ -70,7 +70,7 @@ namespace AspeClient.modulAspe
         /// Dates and typCenyVar are not set here, so the dates stay DateTime.MinValue and
         /// typCenyVar keeps its default value until the caller sets them.
         /// </summary>
-        public NODEDATA(TYP_UZLU _TypDatUzlu, int _kod)
+        public NODEDATA(TYP_UZLU _TypDatUzlu, int _kod = -1)
         {
             TypDatUzlu = _TypDatUzlu;
             kod = _kod;

@@ -349,7 +349,7 @@ namespace AspeClient.modulAspe
             // The documents tab is refreshed even with no tree node selected only if a node
             // exists; a node code of zero or less clears the document list instead of loading
             // references for it.
-            if (this.tabPageDokumenty == (sender as Tools.AspeBaseTabControl).TabPages[(sender as Tools.AspeBaseTabControl).SelectedIndex]
+            if (this.tabPageDokumenty == (sender as AspeClient.Tools.AspeBaseTabControl).TabPages[(sender as AspeClient.Tools.AspeBaseTabControl).SelectedIndex]
                 && ((TreeView)stromUtvary1.treeUtvary).SelectedNode != null)
             {
                 NODEDATA nodeData = (NODEDATA)((TreeView)stromUtvary1.treeUtvary).SelectedNode.Tag;
@@ -372,7 +372,7 @@ namespace AspeClient.modulAspe
 
             // The bar chart button is enabled only on the selection-based list tab and only when a
             // variant is selected; every other path disables it.
-            if (this.tabPageSeznamDleVyberu == (sender as Tools.AspeBaseTabControl).TabPages[(sender as Tools.AspeBaseTabControl).SelectedIndex]
+            if (this.tabPageSeznamDleVyberu == (sender as AspeClient.Tools.AspeBaseTabControl).TabPages[(sender as AspeClient.Tools.AspeBaseTabControl).SelectedIndex]
                 && ((NODEDATA)((TreeView)stromUtvary1.treeUtvary).SelectedNode.Tag).TypDatUzlu == TYP_UZLU.VARIANTA)
             {
                 SdileneObjekty.AppToolBar.EnableToolBarButton(ToolBarButton.Tycky, true);
@@ -410,7 +410,7 @@ namespace AspeClient.modulAspe
 
             // The grid arguments depend on the node type; for any other type the previous
             // arguments are kept.
-            if (this.tabPageSeznamDleVyberu == (sender as Tools.AspeBaseTabControl).TabPages[(sender as Tools.AspeBaseTabControl).SelectedIndex])
+            if (this.tabPageSeznamDleVyberu == (sender as AspeClient.Tools.AspeBaseTabControl).TabPages[(sender as AspeClient.Tools.AspeBaseTabControl).SelectedIndex])
             {
                 TreeNode uzel = ((TreeView)stromUtvary1.treeUtvary).SelectedNode;
                 NODEDATA nodeData = (NODEDATA)uzel.Tag;

@@ -726,8 +726,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                 IVarianta varc = GlobalObj.modulAspeI.OtevriVariantu((this.cmbVyberZak.VybranaHodnota));
                 if (iA8.LzeProvestImport(varc.KodRStrom) == false)
                 {
-                    System.Windows.Forms.MessageBox.Show(Aspect.Sys.StringResource.GetString("strImportDuplPolozky"),
-                                                         Aspect.Sys.StringResource.GetString("strASPE"),
+                    System.Windows.Forms.MessageBox.Show(StringResource.GetString("strImportDuplPolozky"),
+                                                         StringResource.GetString("strASPE"),
                                                          System.Windows.Forms.MessageBoxButtons.OK,
                                                          System.Windows.Forms.MessageBoxIcon.Error);
                     this.wizardControl1.NextButton.Enabled = false;
@@ -753,8 +753,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                             {
                                 this.wizardControl1.NextButton.Enabled = false;
                                 this.asPanelImportovat.Enabled = false;
-                                MessageBox.Show(Aspect.Sys.StringResource.GetString("strNelzeImportVyssiAgr"),
-                                                         Aspect.Sys.StringResource.GetString("strASPE"),
+                                MessageBox.Show(StringResource.GetString("strNelzeImportVyssiAgr"),
+                                                         StringResource.GetString("strASPE"),
                                                          System.Windows.Forms.MessageBoxButtons.OK,
                                                          System.Windows.Forms.MessageBoxIcon.Error);
                             }
@@ -762,8 +762,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                             {
                                 this.wizardControl1.NextButton.Enabled = false;
                                 this.asPanelImportovat.Enabled = false;
-                                MessageBox.Show(Aspect.Sys.StringResource.GetString("strNelzeImportVyssiAgr"),
-                                                         Aspect.Sys.StringResource.GetString("strASPE"),
+                                MessageBox.Show(StringResource.GetString("strNelzeImportVyssiAgr"),
+                                                         StringResource.GetString("strASPE"),
                                                          System.Windows.Forms.MessageBoxButtons.OK,
                                                          System.Windows.Forms.MessageBoxIcon.Error);
                             }

@@ -23,8 +23,6 @@ using System.Xml;
 using System.Drawing;
 using UtilityLibrary;
 using AspeClient.Tools;
-using coo = Dms.Shared.DumpObject;
-using cre = Dms.Shared.DataObjects.CreatedDump;
 using AspeClient.modulAspe;
 using AspeSdilene;
 
@@ -392,7 +390,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         int nalezenSoubor = 0;
                         string nalezenbyDat = "";
 
-                        string databaseIDpathFolder = Path.GetTempPath() + "ASPEDATA";
+                        string databaseIDpathFolder = System.IO.Path.GetTempPath() + "ASPEDATA";
 
                         foreach (string s in vstupniExcely)
                         {
@@ -640,7 +638,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
         {
             // Promazani starych souboru v pameti
 
-            string databaseIDpathFolder = Path.GetTempPath() + "ASPEDATA";
+            string databaseIDpathFolder = System.IO.Path.GetTempPath() + "ASPEDATA";
             if (Directory.Exists(databaseIDpathFolder))
             {
                 FileInfo[] file = null;

@@ -14,6 +14,7 @@ using AspeSdilene.Enums;
 using AspeShared;
 using GlobalObj = AspeClient.modulAspe.GlobalObj;
 using Enums = AspeSdilene.Enums;
+using Vypocet_KVSR = AspeShared.Vypocet_KVSR;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 {

@@ -13,6 +13,7 @@ using AspeSdilene;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls;
+using QuareNia.SdileneCtrls;
 
 namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
 {

@@ -32,6 +32,11 @@ namespace AspeClient.SdileneCtrls.Expander
         public Bitmap ActionIcon { get; set; }
         public Bitmap ExpandIcon { get; set; }
 
+        /// <summary>Barva pod šipkou rozbalení, když je nad ní myš (Transparent = beze změny).</summary>
+        public Color ButtonMouseHoverColor { get; set; } = Color.Transparent;
+
+        private bool _mysNadTlacitkem;
+
         /// <summary>Panel je vložen do jiného rozbalovacího panelu.</summary>
         public bool InsideExpander { get; set; }
 
@@ -85,6 +90,9 @@ namespace AspeClient.SdileneCtrls.Expander
                 return;
             Bitmap ikona = _expanded ? ActionIcon : ExpandIcon;
             int y = zahlavi.Y + (zahlavi.Height - 8) / 2;
+            if (_mysNadTlacitkem && ButtonMouseHoverColor.A != 0)
+                using (SolidBrush pozadi = new SolidBrush(ButtonMouseHoverColor))
+                    g.FillRectangle(pozadi, 1, zahlavi.Y + 1, 14, zahlavi.Height - 2);
             if (ikona != null && ikona.Width > 1)
             {
                 g.DrawImage(ikona, 3, zahlavi.Y + (zahlavi.Height - ikona.Height) / 2);
@@ -95,6 +103,27 @@ namespace AspeClient.SdileneCtrls.Expander
                 : new Point[] { new Point(6, y), new Point(11, y + 4), new Point(6, y + 8) };
             using (SolidBrush b = new SolidBrush(HeaderTextColor))
                 g.FillPolygon(b, sipka);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            bool nad = _enableExpand && HeaderRectangle.Contains(e.Location) && e.X < 16;
+            if (nad != _mysNadTlacitkem)
+            {
+                _mysNadTlacitkem = nad;
+                Invalidate(HeaderRectangle);
+            }
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (_mysNadTlacitkem)
+            {
+                _mysNadTlacitkem = false;
+                Invalidate(HeaderRectangle);
+            }
         }
 
         protected override void OnMouseClick(MouseEventArgs e)

@@ -14,6 +14,8 @@ namespace AspeClient.SdileneCtrls.Progress
         void Begin();
         void SetRange(int minimum, int maximum);
         void SetText(string text);
+        /// <summary>Druhý řádek textu: podrobnost k textu SetText.</summary>
+        void SetText2(string text);
         void StepTo(int val);
         void Increment(int val);
         /// <summary>True, když uživatel práci přerušil (Storno).</summary>
@@ -134,7 +136,35 @@ namespace AspeClient.SdileneCtrls.Progress
 
         public void SetText(string text)
         {
-            VOkne(delegate { label.Text = text; });
+            text1 = text;
+            VOkne(delegate { label.Text = SpojText(); });
+        }
+
+        public void SetText2(string text)
+        {
+            text2 = text;
+            VOkne(delegate { label.Text = SpojText(); });
+        }
+
+        private string text1, text2;
+
+        private string SpojText()
+        {
+            return string.IsNullOrEmpty(text2) ? text1 : text1 + Environment.NewLine + text2;
+        }
+
+        /// <summary>Text okna (lze nastavit i před otevřením).</summary>
+        public string sttext
+        {
+            get { return label.Text; }
+            set { SetText(value); }
+        }
+
+        /// <summary>Okno nejde přerušit: bez tlačítka Storno.</summary>
+        public bool CantClose
+        {
+            get { return !cancelButton.Visible; }
+            set { cancelButton.Visible = !value; }
         }
 
         public void StepTo(int val)
