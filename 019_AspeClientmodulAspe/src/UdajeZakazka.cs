@@ -1572,7 +1572,7 @@ namespace AspeClient.modulAspe
                         }
                         GlobalObj.aspeTreeCache.VlozitNovyDoTree_Varianta(-1, -1, _var.KodVety, Zahajeni, Dokonceni);
                     }
-                    else if (_boolJeZmenaVar || _MultiSejvik != null)
+                    else
                     {
                         _var.SaveUdaje(_dsUdajeSaveVar, ref _MultiSejvik);
                     }
