@@ -165,4 +165,18 @@ namespace AspeClient.modulAspe
         vypocet_probiha = 1,
         vypocet_uspesne_dokoncen = 2
     }
+
+    /// <summary>
+    /// typ_pkv řádků stromu subdodávek (usp_VratUdajeStromSubd2), které rozlišuje Subdodavky: složka
+    /// pro nové dodavatele (obchod), vlastní typ a vlastní výkony. Hodnoty jsou typy c_kv_typy; tři
+    /// z nich nese i TypPKV_C_KV_TYPY (cikObh, cikOwnType, Vlastni_vykon), zbylé dva jsou nové.
+    /// </summary>
+    public enum TypPKV_C_KV_RESTYP
+    {
+        rsObh = AspeSdilene.Enums.TypPKV_C_KV_TYPY.cikObh,
+        rsOswTyp = AspeSdilene.Enums.TypPKV_C_KV_TYPY.cikOwnType,
+        rsOwnOut = AspeSdilene.Enums.TypPKV_C_KV_TYPY.Vlastni_vykon,
+        rsOwnIn = 58,
+        rsOwnInLog = 59
+    }
 }
