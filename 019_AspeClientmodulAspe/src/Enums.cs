@@ -179,4 +179,22 @@ namespace AspeClient.modulAspe
         rsOwnIn = 58,
         rsOwnInLog = 59
     }
+
+    /// <summary>Typ výběrového řízení VELNEVIO (r_zakazky_dopln_udaje.typ_vr); 6 je verze investora, jak ji ucVELNEVIO porovnává číslem.</summary>
+    public enum Zakazky_typ_vr
+    {
+        Verze_INVESTOR = 6
+    }
+
+    /// <summary>Typ podakce VELNEVIO (r_zakazky_dopln_udaje.typ_podakce); 2 (odstávka) zamyká zadání stavby, jak ucVELNEVIO porovnává číslem.</summary>
+    public enum Zakazky_typ_pod_akce
+    {
+        Odstavka = 2
+    }
+
+    /// <summary>Typ smluvního vztahu VELNEVIO (r_zakazky_smluvni_vztahy.typ_smlouvy); 5 jsou výzisky (objednávky odběratele), jak je čte server (vypoctyVELNEVIO) i ucVELNEVIO.</summary>
+    public enum Zakazky_VAR_velnevio_typ_smlouva
+    {
+        ObjednavkaOdberatele = 5
+    }
 }

@@ -13,7 +13,6 @@ using AspeSdilene;
 using AspeClient.Tools;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls;
-using QuareNia.SdileneCtrls;
 
 namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
 {
