@@ -15,6 +15,7 @@ using AspeSdilene.Enums;
 using AspeServer.Interface;
 using AspeClient.modulAspe.Komponenty;
 using System.Linq;
+using Vypocet_KVSR = AspeShared.Vypocet_KVSR;
 
 namespace AspeClient.modulAspe
 {
@@ -1571,7 +1572,7 @@ namespace AspeClient.modulAspe
                         }
                         GlobalObj.aspeTreeCache.VlozitNovyDoTree_Varianta(-1, -1, _var.KodVety, Zahajeni, Dokonceni);
                     }
-                    else if (_boolJeZmenaVar || _MultiSejvik != null)
+                    else
                     {
                         _var.SaveUdaje(_dsUdajeSaveVar, ref _MultiSejvik);
                     }
