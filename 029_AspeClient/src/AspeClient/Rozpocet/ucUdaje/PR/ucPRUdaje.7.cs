@@ -8,12 +8,12 @@ using System.Windows.Forms;
 using AspeClient;
 using AspeClient.Rozpocet.ucUdaje.PR.Rozpad;
 using AspeClient.SdileneCtrls.TextBoxs;
-using AspeDBHelper;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 using AspeClient.SdileneCtrls.TabControls;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.PS;
+using AspeClient.SdileneCtrls.PS.RuzneDefinice;
 using AspeClient.SdileneCtrls.MR;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR
@@ -330,7 +330,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 if (_kod_DZ > 0)
                 {
                      string _polozka = ucAutoLookUpTextBox1.likeTextBox .Text;
-                     TYP_UZLU _typ_dz_pol = Uzle_TypoveKonverze.typ_uzluZtyp_ciselniku((TypCiselniku_C_KV_TYPY)(byte)rVeta["typ_ciselniku"]);
+                     TYP_UZLU _typ_dz_pol = AspeShared.Uzle_TypoveKonverze.typ_uzluZtyp_ciselniku((TypCiselniku_C_KV_TYPY)(byte)rVeta["typ_ciselniku"]);
                     int kod_zdroj;
                     // Under a building part or an item, the source lookup is narrowed to the
                     // building part, but only when the variant treats building parts as price
