@@ -21,6 +21,9 @@ namespace C1.Win.C1FlexGrid
             set => editor = value;
         }
 
+        // edits the current cell (029 ucStromRozpadu3 on entering a cell)
+        public bool StartEditing() => StartEditing(this.row, this.col);
+
         public bool StartEditing(int row, int col)
         {
             if (row < rows.Fixed || col < cols.Fixed || row >= rows.Count || col >= cols.Count) return false;

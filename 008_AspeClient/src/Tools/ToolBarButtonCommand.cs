@@ -11,6 +11,11 @@ namespace AspeClient.Tools
     {
         private List<ToolBarButtonCommand> _sub = new List<ToolBarButtonCommand>();
 
+        /// <summary>Prázdná položka, kterou volající vzápětí nahradí (029: příkazy nabídky nástrojů podle režimu).</summary>
+        public ToolBarButtonCommand()
+            : this(string.Empty, null)
+        { }
+
         public ToolBarButtonCommand(string text)
             : this(text, null)
         { }

@@ -419,9 +419,9 @@ namespace AspeClient.Rozpocet
             object _context = CallContext.GetData("ASPE");
 
             hotovo = false;
-            MazaniThread ms = new MazaniThread(_context, prvek, uzel);
-            ms.OnOperace += new MazaniThread.OperaceCallBack(ProvedSmazani);
-            ms.OnOperaceHotova += new MazaniThread.OperaceHotovaCallBack(ts_OnOperaceHotova);
+            AspeClient.SdileneCtrls.PS.MazaniThread ms = new AspeClient.SdileneCtrls.PS.MazaniThread(_context, prvek, uzel); // mazání s obsluhou (kontext, stav, prvek, vcetneVzorcu) je 038; AspeClient.Rozpocet.MazaniThread má jinou
+            ms.OnOperace += new AspeClient.SdileneCtrls.PS.MazaniThread.OperaceCallBack(ProvedSmazani);
+            ms.OnOperaceHotova += new AspeClient.SdileneCtrls.PS.MazaniThread.OperaceHotovaCallBack(ts_OnOperaceHotova);
             Thread aThread = new Thread(new ThreadStart(ms.Starter));
             aThread.Start();
 

@@ -34,7 +34,7 @@ namespace AspeClient.Rozpocet
     /// rights and role. menuButtonHZPorCiselPR ignores the argument in both branches and depends
     /// only on variant state, write right and role.
     /// </summary>
-    private void NastavMenuButtony(bool? enable)
+    private void NastavMenuButtony(bool? enable = null)
     {
       if (enable.HasValue)
       {

@@ -75,7 +75,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         /// sheet
         /// </summary>
         /// <param name="tabPages">array of TabPage objects to remove</param>
-        public void RemoveTabPages(System.Windows.Forms.TabPage[] tabPages)
+        public void RemoveTabPages(params System.Windows.Forms.TabPage[] tabPages)
         {
             for (int i = 0; i < tabPages.Length; i++)
             {
@@ -90,7 +90,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         /// sheet
         /// </summary>
         /// <param name="tabPages">array of TabPage objects</param>
-        public void AddTabPages(System.Windows.Forms.TabPage[] tabPages)
+        public void AddTabPages(params System.Windows.Forms.TabPage[] tabPages)
         {
             // Pages are added without a duplicate check, unlike RemoveTabPages.
             for (int i = 0; i < tabPages.Length; i++)
