@@ -13,9 +13,6 @@ using AspeClient.Tools;
 #if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.Rozpocet;
 #endif
-#if MODUL_MONITORING // until module MONITORING is in the build
-using AspeClient.modulMonitoring.Controls;
-#endif
 
 namespace AspeClient
 {
@@ -389,7 +386,6 @@ namespace AspeClient
                                 StartModulu(TYP_MODULU.POSTAVENI);
                             }
 
-#if MODUL_TECHNOLOGICKYMODEL // until module TECHNOLOGICKYMODEL is in the build
                             if (m.TypModulu == TYP_MODULU.MODUL_TM)
                             {
                                 // OdeberPanelLevy is called twice here and in NABIDKA, removing
@@ -404,7 +400,6 @@ namespace AspeClient
 
 
                             }
-#endif
 #if MODUL_NABIDKY // until module NABIDKY is in the build
                             if (m.TypModulu == TYP_MODULU.NABIDKA)
                             {

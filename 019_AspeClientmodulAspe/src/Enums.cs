@@ -165,4 +165,36 @@ namespace AspeClient.modulAspe
         vypocet_probiha = 1,
         vypocet_uspesne_dokoncen = 2
     }
+
+    /// <summary>
+    /// typ_pkv řádků stromu subdodávek (usp_VratUdajeStromSubd2), které rozlišuje Subdodavky: složka
+    /// pro nové dodavatele (obchod), vlastní typ a vlastní výkony. Hodnoty jsou typy c_kv_typy; tři
+    /// z nich nese i TypPKV_C_KV_TYPY (cikObh, cikOwnType, Vlastni_vykon), zbylé dva jsou nové.
+    /// </summary>
+    public enum TypPKV_C_KV_RESTYP
+    {
+        rsObh = AspeSdilene.Enums.TypPKV_C_KV_TYPY.cikObh,
+        rsOswTyp = AspeSdilene.Enums.TypPKV_C_KV_TYPY.cikOwnType,
+        rsOwnOut = AspeSdilene.Enums.TypPKV_C_KV_TYPY.Vlastni_vykon,
+        rsOwnIn = 58,
+        rsOwnInLog = 59
+    }
+
+    /// <summary>Typ výběrového řízení VELNEVIO (r_zakazky_dopln_udaje.typ_vr); 6 je verze investora, jak ji ucVELNEVIO porovnává číslem.</summary>
+    public enum Zakazky_typ_vr
+    {
+        Verze_INVESTOR = 6
+    }
+
+    /// <summary>Typ podakce VELNEVIO (r_zakazky_dopln_udaje.typ_podakce); 2 (odstávka) zamyká zadání stavby, jak ucVELNEVIO porovnává číslem.</summary>
+    public enum Zakazky_typ_pod_akce
+    {
+        Odstavka = 2
+    }
+
+    /// <summary>Typ smluvního vztahu VELNEVIO (r_zakazky_smluvni_vztahy.typ_smlouvy); 5 jsou výzisky (objednávky odběratele), jak je čte server (vypoctyVELNEVIO) i ucVELNEVIO.</summary>
+    public enum Zakazky_VAR_velnevio_typ_smlouva
+    {
+        ObjednavkaOdberatele = 5
+    }
 }

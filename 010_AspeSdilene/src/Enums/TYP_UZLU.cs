@@ -731,8 +731,8 @@ namespace AspeSdilene.Enums
         POLOZKA_ZPRACOVATELSKEHO_PROTOKOLU_DOD = 505,
         KARTA_ZPRACOVATELSKEHO_PROTOKOLU = 506,
         KARTA_ZPRACOVATELSKEHO_PROTOKOLU_DOD = 507,
-        ROZPOCET_V_ZAKAZCE = 508,
-        PROVADENI = 509,
+        ROZPOCET_V_ZAKAZCE = Stavba, // 019 modulAspeControl: uzel zakázky (udajeZakazka) ve stromu útvarů (zakazky = Stavba)
+        PROVADENI = Utvar, // 019 modulAspeControl: uzel útvaru (udajeUtvar, _iKodUtvaru)
         RO = 510,
         FENMEREN_VZP = 511,
         DODATEK_ZP = 512,
@@ -756,7 +756,7 @@ namespace AspeSdilene.Enums
         t30_sdpol_zak = 529,
         REGION = 530,
         Struktura_stavby = 531,
-        UDAJE_ZAKAZKY = 532,
+        UDAJE_ZAKAZKY = Stavba, // 019 hledání ve stromu: výsledek typu 1 = zakázka
         Mnozstevni_Zapis = 533,
         PolozkaVP = 534,
         uzelMODRozp = 535,
@@ -794,7 +794,7 @@ namespace AspeSdilene.Enums
         ZBV_UVOD = 567,
         UzitaPolozka = 568,
         CislovaneUziti = 569,
-        KOREN = 570,
+        KOREN = Varianta, // 028 StromCerpani: kořen stromu čerpání je uzel varianty (NODEDATA(VARIANTA, _var.KodVety))
         PODVARIANTA = 571,
         R = 572,
         TORLADOR = 573,
@@ -829,7 +829,7 @@ namespace AspeSdilene.Enums
         ZJISTOVACI_PROTOKOL_SOUHRNNY = 602,
         ZJISTOVACI_PROTOKOL_DODATKU = 603,
         NEPOPISUJE = 604,
-        ROOT = 605,
+        ROOT = Varianta, // 028 StromCerpani.6: smyčka stoupá ke kořeni (variantě)
         Root = ROOT,
         TENDER = 606,
         RADEK_ASPE_PRICH = 607,
@@ -862,5 +862,7 @@ namespace AspeSdilene.Enums
         KmenVarianty = 634,
         ObalovaciObjekt = 635,
         e_var_dilc = 636,
+        // používá klient (024, harmonogram)
+        PKS = 638, // 024: uzel Ganttu, pod který se nepřidává činnost
     }
 }

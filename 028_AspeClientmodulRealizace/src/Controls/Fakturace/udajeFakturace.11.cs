@@ -5,16 +5,15 @@ using System.Windows.Forms;
 using AspeClient.modulCiselniky.pgs;
 using AspeClient.modulAspe;
 using C1.Win.C1FlexGrid;
-using Comm = AspeClient.modulRealizace.Komunikace.Commands;
 using System.Runtime.Remoting.Contexts;
 using AspeServer.Interface;
 using System.Security.Cryptography;
-using RC = AspeSdilene.Enums.ROLE_FIRMA;
 using C1.Win.C1Command;
 using AspeSdilene.Enums;
 using AspeServer;
 using AspeClient.SdileneCtrls;
 using AspeClient.modulCiselniky;
+using AspeClient.SdileneCtrls.Forms;
 
 
 namespace AspeClient.modulRealizace.Controls.Fakturace
