@@ -17,13 +17,21 @@ namespace AspeClient.SdileneCtrls.Expander
 
     /// <summary>
     /// Sbalitelný panel: klik na záhlaví přepíná mezi výškou záhlaví a ExpandedHeight
-    /// (pokud EnableExpand), změna se hlásí událostí StatusChanged.
+    /// (pokud EnableExpand), změna se hlásí událostí StatusChanged; s EnableAction spouští ikona záhlaví ActionClick.
     /// </summary>
     public class AspeExpander : AspePanel
     {
         public delegate void AspeExpanderEventHandler(object sender, AspeExpanderEventArgs e);
 
         public event AspeExpanderEventHandler StatusChanged;
+
+        /// <summary>
+        /// Klik na ikonu akce v záhlaví (jen při EnableAction), např. otevření okna k úpravě textu panelu
+        /// </summary>
+        public event AspeExpanderEventHandler ActionClick;
+
+        /// <summary>Ikona v záhlaví spouští akci (ActionClick) místo přepnutí rozbalení.</summary>
+        public bool EnableAction { get; set; }
 
         private bool _expanded = true;
         private int _expandedHeight = 100;
@@ -100,6 +108,12 @@ namespace AspeClient.SdileneCtrls.Expander
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            if (EnableAction && HeaderRectangle.Contains(e.Location) && e.X < 3 + (ActionIcon != null ? ActionIcon.Width : 14))
+            {
+                if (ActionClick != null)
+                    ActionClick(this, new AspeExpanderEventArgs(_expanded));
+                return;
+            }
             if (_enableExpand && HeaderRectangle.Contains(e.Location))
                 Expanded = !Expanded;
         }
