@@ -734,10 +734,10 @@ namespace AspeSdilene.Enums
         ROZPOCET_V_ZAKAZCE = Stavba, // 019 modulAspeControl: uzel zakázky (udajeZakazka) ve stromu útvarů (zakazky = Stavba)
         PROVADENI = Utvar, // 019 modulAspeControl: uzel útvaru (udajeUtvar, _iKodUtvaru)
         RO = 510,
-        FENMEREN_VZP = 511,
+        FENMEREN_VZP = ZjistovaciProtokol, // 037 AssociationUsageMonthly: přetypuje na IZjistovaciProtokol
         DODATEK_ZP = 512,
         soupis_praci = 513,
-        SOUPIS_PRACI = soupis_praci,
+        SOUPIS_PRACI = Varianta, // 037 ucRekapSD_SELDARO_f6: očekává IVarianta
         SKUPINA_POLOZEK_RO = 514,
         SKUPINA_POLOZEK = 515,
         Podzakl = 516,
@@ -754,14 +754,14 @@ namespace AspeSdilene.Enums
         VALORIZACE = 527,
         DilciPolozka = 528,
         t30_sdpol_zak = 529,
-        REGION = 530,
+        REGION = Varianta, // 037 InvoicePrint: jeho rodič je IZakazka
         Struktura_stavby = 531,
         UDAJE_ZAKAZKY = Stavba, // 019 hledání ve stromu: výsledek typu 1 = zakázka
         Mnozstevni_Zapis = 533,
         PolozkaVP = 534,
-        uzelMODRozp = 535,
+        uzelMODRozp = zakazka, // 037 CostRecap: přetypuje na IZakazka
         SDRUZENI = 536,
-        cisloStavbyObjekty = 537,
+        cisloStavbyObjekty = ETAPA, // 037 ucTypovaUroven: přetypuje na IEtapa (server: Etapa = ETAPA)
         cisloHlStrom = 538,
         bezDat = 539,
         HlavickaUtvaru = 540,
@@ -772,12 +772,12 @@ namespace AspeSdilene.Enums
         Objekt_SpecStav = 545,
         Rozl_Aktivni = 546,
         Oprava_ZBV = 547,
-        MTSBazeZP = 548,
+        MTSBazeZP = ETAPA, // 037 BillOfQuantities: přetypuje na IEtapa
         SOD = 549,
         SKUPINA_ZMEN = 550,
-        PDM = 551,
+        PDM = Varianta, // 037 ReportSetup: uzel PDM je IVarianta
         STR_DATA = 552,
-        SeznamZakazek = 553,
+        SeznamZakazek = Varianta, // 037 Reporty_ses010_13: přetypuje na IVarianta
         ZhotOd = 554,
         tuSD_SR = 555,
         ASPE = 556,
@@ -805,7 +805,7 @@ namespace AspeSdilene.Enums
         r_Variantni_cast = 578,
         SG = 579,
         VYROBA = 580,
-        PArovaZakazka = 581,
+        PArovaZakazka = Varianta, // 037 SupplierByObject: přetypuje na IVarianta
         Rozsah = 582,
         ZPRACOVATEL_PROTOKOLU = 583,
         ZPOdberatele = 584,
@@ -849,17 +849,17 @@ namespace AspeSdilene.Enums
         PoVPPolozka = 621,
         Prvek = 622,
         StrechaZakazky = 623,
-        FAZE_VAR = 624,
-        Cislo = 625,
+        FAZE_VAR = Varianta, // 037 OverheadSummary: přetypuje na IVarianta
+        Cislo = zakazka, // 037 Reporty_ses010_13: VratZakazku(kod prvku)
         TYM = 626,
         CD = 627,
-        PArovyRozpocet = 628,
-        NT_ZAKAZKA = 629,
+        PArovyRozpocet = Utvar, // 037 TenderExport: přetypuje na IUtvar
+        NT_ZAKAZKA = Varianta, // 037 WasteRecap: jeho rodič je IZakazka
         c_standard = 630,
         UCETNI_DOKLAD = 631,
         STAV_FAKTURY = 632,
         EXCELOVY_SOUBOR = 633,
-        KmenVarianty = 634,
+        KmenVarianty = Varianta, // 037 ucRozpocetSELDARO_f5: stoupá ke kořeni varianty
         ObalovaciObjekt = 635,
         e_var_dilc = 636,
         // používá klient (024, harmonogram)
