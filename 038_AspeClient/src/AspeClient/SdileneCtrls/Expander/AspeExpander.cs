@@ -126,9 +126,23 @@ namespace AspeClient.SdileneCtrls.Expander
             }
         }
 
+        /// <summary>
+        /// Záhlaví má vpravo akční tlačítko (029: popis položky a dodatku otevírá editor): klik na posledních
+        /// 16 bodech záhlaví hlásí ActionClick místo přepnutí rozbalení.
+        /// </summary>
+        public bool EnableAction { get; set; }
+
+        public event AspeExpanderEventHandler ActionClick;
+
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            if (EnableAction && HeaderRectangle.Contains(e.Location) && e.X >= HeaderRectangle.Right - 16)
+            {
+                if (ActionClick != null)
+                    ActionClick(this, new AspeExpanderEventArgs(_expanded));
+                return;
+            }
             if (_enableExpand && HeaderRectangle.Contains(e.Location))
                 Expanded = !Expanded;
         }
