@@ -11,6 +11,8 @@ using AspeServer.Interface;
 
 
 
+using AspeClient.zalozkaParametry.obecne;
+
 namespace AspeClient
 {
 	/// <summary>

@@ -6,6 +6,8 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 
 
+using AspeClient.zalozkaParametry.obecne;
+
 namespace AspeClient
 {
 	/// <summary>

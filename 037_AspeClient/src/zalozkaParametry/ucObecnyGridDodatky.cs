@@ -37,7 +37,7 @@ namespace AspeClient.zalozkaParametry
         private System.Windows.Forms.DataGrid dataGridDodatky;
         private GroupBox groupBox1;
 
-        private Container components;
+        private System.ComponentModel.Container components;
 
         /// <summary>
         /// Set only by oznacovaniRadku. While either flag is true, OznacitVse, OdznacitVse and

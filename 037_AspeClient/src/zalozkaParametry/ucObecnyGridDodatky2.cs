@@ -160,7 +160,7 @@ namespace AspeClient.zalozkaParametry
                     {
                         // The Convert.ToByte cast throws on a DBNull typ_dodatku, so every row
                         // must carry a type here.
-                        if (System.Convert.ToByte(dr["typ_dodatku"]) != (int)KontextKontrolniKalendare.Investicni)
+                        if (System.Convert.ToByte(dr["typ_dodatku"]) != (int)TYP_DODATKU.Investice)
                         {
                             // Delete only marks the row; removing it during enumeration would
                             // break the foreach, and AcceptChanges below drops the marked rows.
@@ -229,7 +229,7 @@ namespace AspeClient.zalozkaParametry
                             case 0:
                                 drNew["typ_dod"] = StringResource.GetString("strNavrh");
                                 break;
-                            case (int)KontextKontrolniKalendare.Investicni:
+                            case (int)TYP_DODATKU.Investice:
                                 drNew["typ_dod"] = StringResource.GetString("strInvest");
                                 break;
                             default:

@@ -1,5 +1,6 @@
 namespace AspeClient.zalozkaParametry
 {
+    using AspeClient.zalozkaParametry.obecne;
     using AspeClient.modulCiselniky;
     using AspeClient.modulCiselniky.pgs;
     using AspeClient.SdileneCtrls.Expander;

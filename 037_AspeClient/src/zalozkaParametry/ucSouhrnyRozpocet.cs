@@ -8,6 +8,8 @@ using AspeClient.ZalozkaVolitelne;
 using AspeServer.Interface;
 using AspeSdilene.Enums;
 
+using AspeClient.zalozkaParametry.obecne;
+
 namespace AspeClient.zalozkaParametry
 {
     public class ucSouhrnyRozpocet : UserControl, IParametrySestavy

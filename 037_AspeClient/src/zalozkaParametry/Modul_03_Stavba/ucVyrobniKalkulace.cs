@@ -14,6 +14,8 @@ using AspeClient.Tools;
 
 using AspeServer.Interface;
 
+using AspeClient.zalozkaParametry.obecne;
+
 namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {
 	/// <summary>

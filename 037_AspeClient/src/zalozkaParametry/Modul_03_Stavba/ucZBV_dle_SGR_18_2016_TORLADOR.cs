@@ -6,6 +6,7 @@ using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeServer.Interface;
 using AspeSdilene;
+using Enums = AspeSdilene.Enums;
 using System.Windows.Forms;
 
 namespace AspeClient.zalozkaParametry.Modul_03_Stavba

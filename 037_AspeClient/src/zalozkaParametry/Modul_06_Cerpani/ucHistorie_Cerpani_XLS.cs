@@ -19,6 +19,8 @@ using AspeClient.zalozkaParametry;
 /// VÝPIS HISTORIE ČERPÁNÍ
 /// </summary>
 
+using AspeClient.zalozkaParametry.obecne;
+
 namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
 {
     public class ucHistorie_Cerpani_XLS : AspeBaseControl, IParametrySestavy, IParamXLS

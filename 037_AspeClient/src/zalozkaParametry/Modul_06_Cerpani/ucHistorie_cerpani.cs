@@ -16,6 +16,8 @@ using AspeClient.ZalozkaVolitelne;
 using AspeClient.SdileneCtrls.Expander;
 using AspeClient.SdileneCtrls.TextBoxs;
 
+using AspeClient.zalozkaParametry.obecne;
+
 namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
 {
 	/// <b>Třída: <c>ucHistorie_cerpani</c></b>
