@@ -479,7 +479,7 @@ namespace AspeServer.Interface
         /// Tisk, Tisk2 and Tisk3 take the same arguments and differ only in how the report is
         /// returned: a DataSet, a DataSetSurrogate, or a byte array.
         /// </summary>
-        DataSet Tisk(TISK_TYP_SESTAVY jmenoSestavy, object[] parametry);
+        DataSet Tisk(TISK_TYP_SESTAVY jmenoSestavy, params object[] parametry);
         /// <summary>
         /// The parameters are an untyped object array, so their order and types must match the
         /// report named by jmenoSestavy.

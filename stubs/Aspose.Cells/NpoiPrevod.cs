@@ -86,6 +86,7 @@ namespace Aspose.Cells
             if (list.Zmrazeni != null)
                 sh.CreateFreezePane(list.Zmrazeni[3], list.Zmrazeni[2], list.Zmrazeni[1], list.Zmrazeni[0]);
             sh.DisplayGridlines = list.IsGridlinesVisible;
+            if (!string.IsNullOrEmpty(list.AutoFilter.Range)) sh.SetAutoFilter(CellRangeAddress.ValueOf(list.AutoFilter.Range));
             UlozStranku(sh, list.PageSetup);
             UlozObrazky(wb, sh, list);
             foreach (Hyperlink h in list.Hyperlinks)

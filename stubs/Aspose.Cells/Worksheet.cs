@@ -39,6 +39,8 @@ namespace Aspose.Cells
         public Protection Protection { get; } = new Protection();
         public Outline Outline { get; } = new Outline();
         public HyperlinkCollection Hyperlinks { get; }
+        /// <summary>Automatic filter of the sheet (its Range, e.g. "B8:H20"), written to the file.</summary>
+        public AutoFilter AutoFilter { get; } = new AutoFilter();
         public ShapeCollection Shapes { get; } = new ShapeCollection();
 
         /// <summary>Manual page breaks before the named cells.</summary>
@@ -134,6 +136,12 @@ namespace Aspose.Cells
         }
 
         public IEnumerator GetEnumerator() => pole.GetEnumerator();
+    }
+
+    /// <summary>Automatic filter: the range (A1 notation) whose header row gets the filter buttons.</summary>
+    public class AutoFilter
+    {
+        public string Range { get; set; }
     }
 
     public class PageSetup

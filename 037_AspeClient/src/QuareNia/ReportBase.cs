@@ -56,7 +56,7 @@ namespace AspeClient
         }
 
         private CrystalReportViewer crvAlt;
-        private string _cisloSestavy = "";
+        protected string _cisloSestavy = "";
         private string _jmenoDataSetu = "";
 
         /// <summary>

@@ -22,7 +22,7 @@ using static AspeClient.Tools.Resource;
 
 namespace AspeClient.TiskyExcel
 {
-    public class ExportExcel
+    public partial class ExportExcel
     {
         /// <summary>
         /// Writes the completed-work statement from ds into a two-sheet workbook, then saves it to

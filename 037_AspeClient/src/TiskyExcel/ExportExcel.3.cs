@@ -24,7 +24,7 @@ namespace AspeClient.TiskyExcel
                 // Index 2 matches the XLSX branch of the save switch below, so XLSX is preselected
                 // in the dialog.
                 Dialog.FilterIndex = 2;
-                if (((Form)Dialog).ShowDialog() == DialogResult.OK)
+                if (Dialog.ShowDialog() == DialogResult.OK)
                 {
                     fileName = Dialog.Path;
                     int bfilterindex = Dialog.FilterIndex;

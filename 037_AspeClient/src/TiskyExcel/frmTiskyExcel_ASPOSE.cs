@@ -20,6 +20,9 @@ namespace AspeClient.TiskyExcel
         /// <summary>Zvolená cesta k souboru.</summary>
         public string Path { get; set; } = "";
 
+        /// <summary>Výsledek posledního ShowDialog (volající ho čtou po zavření okna).</summary>
+        public DialogResult DialogResult { get; private set; } = DialogResult.None;
+
         /// <summary>Filtr s formátem xlsx na prvním místě.</summary>
         public void NastavFiltrExcel10()
         {
@@ -41,6 +44,7 @@ namespace AspeClient.TiskyExcel
                     Path = dialog.FileName;
                     FilterIndex = dialog.FilterIndex;
                 }
+                DialogResult = vysledek;
                 return vysledek;
             }
         }

@@ -386,7 +386,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanelRekapitulace.Controls.Add(this.rb_PoRozpoctech);
             this.asPanelRekapitulace.Controls.Add(this.rb_PoObjektech);
             resources.ApplyResources(this.asPanelRekapitulace, "asPanelRekapitulace");
-            this.asPanelRekapitulace.HeaderHeight = 24F;
+            this.asPanelRekapitulace.HeaderHeight = 24;
             this.asPanelRekapitulace.HomeLocation = new System.Drawing.Point(16, 16);
             this.asPanelRekapitulace.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Standard;
             this.asPanelRekapitulace.Name = "asPanelRekapitulace";
@@ -434,7 +434,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanelCeny.Controls.Add(this.rb_OdbytovaCena);
             this.asPanelCeny.Controls.Add(this.rb_NakladovaCena);
             resources.ApplyResources(this.asPanelCeny, "asPanelCeny");
-            this.asPanelCeny.HeaderHeight = 24F;
+            this.asPanelCeny.HeaderHeight = 24;
             this.asPanelCeny.HomeLocation = new System.Drawing.Point(265, 16);
             this.asPanelCeny.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Standard;
             this.asPanelCeny.Name = "asPanelCeny";
@@ -509,7 +509,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanel_OBJ_Skladba.BackColor = System.Drawing.Color.White;
             this.asPanel_OBJ_Skladba.Controls.Add(this.CB_OBJ);
             resources.ApplyResources(this.asPanel_OBJ_Skladba, "asPanel_OBJ_Skladba");
-            this.asPanel_OBJ_Skladba.HeaderHeight = 24F;
+            this.asPanel_OBJ_Skladba.HeaderHeight = 24;
             this.asPanel_OBJ_Skladba.HomeLocation = new System.Drawing.Point(468, 16);
             this.asPanel_OBJ_Skladba.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Standard;
             this.asPanel_OBJ_Skladba.Name = "asPanel_OBJ_Skladba";
@@ -552,7 +552,7 @@ namespace AspeClient.zalozkaParametry
             this.asPanel_Zhotovitel_v_zahlavi.Controls.Add(this.rBZKoreneZ);
             this.asPanel_Zhotovitel_v_zahlavi.Controls.Add(this.rbNetiknoutZ);
             resources.ApplyResources(this.asPanel_Zhotovitel_v_zahlavi, "asPanel_Zhotovitel_v_zahlavi");
-            this.asPanel_Zhotovitel_v_zahlavi.HeaderHeight = 24F;
+            this.asPanel_Zhotovitel_v_zahlavi.HeaderHeight = 24;
             this.asPanel_Zhotovitel_v_zahlavi.HomeLocation = new System.Drawing.Point(0, 0);
             this.asPanel_Zhotovitel_v_zahlavi.HotTrackStyle = AspeClient.SdileneCtrls.Expander.HotTrackStyle.Standard;
             this.asPanel_Zhotovitel_v_zahlavi.Name = "asPanel_Zhotovitel_v_zahlavi";

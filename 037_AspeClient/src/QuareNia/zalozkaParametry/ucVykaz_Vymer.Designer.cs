@@ -95,8 +95,8 @@ namespace AspeClient.zalozkaParametry {
             this.rbVykazVymerMericiProtokol = new AspeRadioButton();
             this.rbVykazVymer = new AspeRadioButton();
             this.asPanelVlastnostiTisku = new AspePanel();
-            this.dtpDatumObjednatele = new AldemexDateTimePicker();
-            this.dtpDatumZhotovitele = new AldemexDateTimePicker();
+            this.dtpDatumObjednatele = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
+            this.dtpDatumZhotovitele = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker();
             this.chBDatumObjednatele = new AldemexCheckBox();
             this.chBDatumZhotovitele = new AldemexCheckBox();
             this.chBBezMnozstvi = new AldemexCheckBox();
@@ -486,8 +486,8 @@ namespace AspeClient.zalozkaParametry {
         private bool menimJazyk = true;
         private bool Nacitam = true;
         private bool CerpaniDodatku = false;
-        private AldemexDateTimePicker dtpDatumObjednatele;
-        private AldemexDateTimePicker dtpDatumZhotovitele;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker dtpDatumObjednatele;
+        private AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker dtpDatumZhotovitele;
         private AldemexCheckBox chBDatumObjednatele;
         private AldemexCheckBox chBDatumZhotovitele;
         private AldemexCheckBox chBBezMnozstvi;

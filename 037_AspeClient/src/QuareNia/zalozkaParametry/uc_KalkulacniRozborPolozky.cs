@@ -5,8 +5,8 @@ using System.Data;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using QuareNia.modulCiselniky;
-using QuareNia.modulCiselniky.pgs;
+using AspeClient.modulCiselniky;
+using AspeClient.modulCiselniky.pgs;
 using AspeClient.SdileneCtrls.Expander;
 using QuareNia.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.TextBoxs;
@@ -382,10 +382,10 @@ namespace AspeClient.zalozkaParametry
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(uc_KalkulacniRozborPolozky));
             this.panelSO = new System.Windows.Forms.Panel();
             this.asPanelParovaniPolKV = new SdileneCtrls.Expander.AspePanel();
-            this.ucAutoLookZisk = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookRezieSprav = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookRezieVyr = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
-            this.ucAutoLookOdvody = new QuareNia.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookZisk = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookRezieSprav = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookRezieVyr = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
+            this.ucAutoLookOdvody = new AspeClient.modulCiselniky.ucAutoLookUpTextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
@@ -439,8 +439,8 @@ namespace AspeClient.zalozkaParametry
             this.ucAutoLookZisk.SecondTextBoxVisible = true;
             this.ucAutoLookZisk.SecondTextExpression = "nazev";
             this.ucAutoLookZisk.Tag = "X";
-            this.ucAutoLookZisk.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
-            this.ucAutoLookZisk.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookZisk_OnThreeDotButtonClick);
+            this.ucAutoLookZisk.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
+            this.ucAutoLookZisk.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookZisk_OnThreeDotButtonClick);
             // 
             // ucAutoLookRezieSprav
             // 
@@ -453,8 +453,8 @@ namespace AspeClient.zalozkaParametry
             this.ucAutoLookRezieSprav.SecondTextBoxVisible = true;
             this.ucAutoLookRezieSprav.SecondTextExpression = "nazev";
             this.ucAutoLookRezieSprav.Tag = "X";
-            this.ucAutoLookRezieSprav.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
-            this.ucAutoLookRezieSprav.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookRezieSprav_OnThreeDotButtonClick);
+            this.ucAutoLookRezieSprav.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
+            this.ucAutoLookRezieSprav.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookRezieSprav_OnThreeDotButtonClick);
             // 
             // ucAutoLookRezieVyr
             // 
@@ -467,8 +467,8 @@ namespace AspeClient.zalozkaParametry
             this.ucAutoLookRezieVyr.SecondTextBoxVisible = true;
             this.ucAutoLookRezieVyr.SecondTextExpression = "nazev";
             this.ucAutoLookRezieVyr.Tag = "X";
-            this.ucAutoLookRezieVyr.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
-            this.ucAutoLookRezieVyr.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookRezieVyr_OnThreeDotButtonClick);
+            this.ucAutoLookRezieVyr.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
+            this.ucAutoLookRezieVyr.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookRezieVyr_OnThreeDotButtonClick);
             // 
             // ucAutoLookOdvody
             // 
@@ -481,8 +481,8 @@ namespace AspeClient.zalozkaParametry
             this.ucAutoLookOdvody.SecondTextBoxVisible = true;
             this.ucAutoLookOdvody.SecondTextExpression = "nazev";
             this.ucAutoLookOdvody.Tag = "X";
-            this.ucAutoLookOdvody.typCiselniku = QuareNia.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
-            this.ucAutoLookOdvody.OnThreeDotButtonClick += new QuareNia.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookOdvody_OnThreeDotButtonClick);
+            this.ucAutoLookOdvody.typCiselniku = AspeClient.modulCiselniky.TypCiselnika.CisloKalkKProcVety;
+            this.ucAutoLookOdvody.OnThreeDotButtonClick += new AspeClient.modulCiselniky.ucAutoLookUpTextBox.ThreeDotButtonClick(this.ucAutoLookOdvody_OnThreeDotButtonClick);
             // 
             // label4
             // 

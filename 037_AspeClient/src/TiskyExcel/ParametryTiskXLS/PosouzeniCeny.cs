@@ -409,7 +409,7 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
 
                 Workbook workbook = new Workbook(); //создаём	новый	документ	Aspose
-                Worksheet worksheet = workbook.Worksheets[0]; //получили первый лист
+                Aspose.Cells.Worksheet worksheet = workbook.Worksheets[0]; //получили первый лист
                 worksheet.Cells.Rows[0].Height = 20;
                 worksheet.Name = StringResource.GetString("strPosouzeniCenyTabPosouzeni");
 
@@ -420,7 +420,7 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
                 worksheet.Cells.Merge(0, 1, 1, 2);
 
-                Style style = null;
+                Aspose.Cells.Style style = null;
                 style = worksheet.Cells[0, 1].GetStyle();
                 style.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Center;
                 style.Font.IsBold = true;
@@ -1282,7 +1282,7 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
                 ((Aspose.Cells.Drawing.Shape)workbook.Worksheets[0].Pictures[0]).Height = 16;
                 ((Aspose.Cells.Drawing.Shape)workbook.Worksheets[0].Pictures[0]).Width = 16;
                 workbook.Worksheets[0].Cells[0, 0].PutValue("    Aspe");
-                Style tt = workbook.Worksheets[0].Cells[0, 0].GetStyle();
+                Aspose.Cells.Style tt = workbook.Worksheets[0].Cells[0, 0].GetStyle();
                 tt.Font.IsBold = true;
                 workbook.Worksheets[0].Cells[0, 0].SetStyle(tt);
 

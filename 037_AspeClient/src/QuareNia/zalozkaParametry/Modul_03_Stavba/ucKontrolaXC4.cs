@@ -79,7 +79,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             this.asPanelTypSestavy = new AspePanel();
             this.rb_PodleXDC = new AspeRadioButton();
             this.cislo_sestavy = new Label();
-            this.errorProvider.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.asPanelTypSestavy.SuspendLayout();
             base.SuspendLayout();
             manager.ApplyResources(this.rb_podleXC4, "rb_podleXC4");
@@ -115,7 +115,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             base.Controls.Add(this.asPanelTypSestavy);
             base.Name = "ucKontrolaXC4";
             this.toolTip.SetToolTipTitle(this, manager.GetString("$this.ToolTipTitle"));
-            this.errorProvider.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.asPanelTypSestavy.ResumeLayout(false);
             this.asPanelTypSestavy.PerformLayout();
             base.ResumeLayout(false);

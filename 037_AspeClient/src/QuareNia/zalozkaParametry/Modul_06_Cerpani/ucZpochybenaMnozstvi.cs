@@ -102,7 +102,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.radioButton2 = new AspeRadioButton();
             this.radioButton1 = new AspeRadioButton();
             this.cislo_sestavy = new Label();
-            this.errorProvider.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.groupBox1.SuspendLayout();
             base.SuspendLayout();
             manager.ApplyResources(this.errorProvider, "errorProvider");
@@ -179,7 +179,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
             this.helpProvider.SetShowHelp(this, (bool) manager.GetObject("$this.ShowHelp"));
             this.toolTip.SetToolTip(this, manager.GetString("$this.ToolTip"));
             this.toolTip.SetToolTipTitle(this, manager.GetString("$this.ToolTipTitle"));
-            this.errorProvider.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             base.ResumeLayout(false);
