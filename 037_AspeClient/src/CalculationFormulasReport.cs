@@ -3,6 +3,7 @@ namespace AspeClient {
 	using System.Windows.Forms;
 	using System.Data;
 	using AspeSdilene.Enums;
+	using AspeSdilene.Utils;
 	using System.Data.SqlClient;
 	using AspeServer.Interface;
 	using Tools;

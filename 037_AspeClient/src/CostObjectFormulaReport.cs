@@ -7,6 +7,7 @@ using System.Data;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeSdilene.Enums;
+using AspeSdilene.Utils;
 
 using AspeServer.Interface;
 

@@ -1,4 +1,5 @@
 namespace AspeClient.zalozkaParametry.Modul_03_Stavba {
+	using dodavatel = AspeSdilene.Enums.Zhotovitel;
     using System;
     using System.ComponentModel;
     using System.Collections;
