@@ -14,6 +14,10 @@ namespace AspeClient.SdileneCtrls
         private decimal hodnota = 0m;
         private int scaleOnFocus = 2;
         private int scaleOnLostFocus = 2;
+        private bool zobrazuji;
+
+        /// <summary>Hodnota NumericValue se změnila (psaním do pole nebo nastavením); 029 frmPrepocetPodleKoef.</summary>
+        public event EventHandler NumericValueChanged;
 
         public bool AllowNegative { get; set; }
         /// <summary>Nejvýše tolik platných číslic; delší hodnota se nepřijme.</summary>
@@ -45,9 +49,23 @@ namespace AspeClient.SdileneCtrls
             }
             set
             {
+                decimal pred = hodnota;
                 hodnota = (value == null || value == DBNull.Value) ? 0m : Convert.ToDecimal(value);
                 Zobraz();
+                if (hodnota != pred && NumericValueChanged != null)
+                    NumericValueChanged(this, EventArgs.Empty);
             }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (zobrazuji)
+                return;
+            decimal pred = hodnota;
+            Precti();
+            if (hodnota != pred && NumericValueChanged != null)
+                NumericValueChanged(this, EventArgs.Empty);
         }
 
         protected override void OnEnter(EventArgs e)
@@ -86,7 +104,15 @@ namespace AspeClient.SdileneCtrls
         private void Zobraz()
         {
             int mist = Focused ? scaleOnFocus : scaleOnLostFocus;
-            Text = Math.Round(hodnota, Math.Max(0, mist)).ToString("N" + Math.Max(0, mist), CultureInfo.CurrentCulture);
+            zobrazuji = true;
+            try
+            {
+                Text = Math.Round(hodnota, Math.Max(0, mist)).ToString("N" + Math.Max(0, mist), CultureInfo.CurrentCulture);
+            }
+            finally
+            {
+                zobrazuji = false;
+            }
         }
     }
 }

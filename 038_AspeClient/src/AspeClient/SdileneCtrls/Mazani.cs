@@ -29,6 +29,12 @@ namespace AspeClient.SdileneCtrls
         {
         }
 
+        /// <summary>Mazání ze záložky údajů (dodatky 029).</summary>
+        public Mazani(string popis, bool lzeMnoho)
+            : this(popis, null, lzeMnoho, true)
+        {
+        }
+
         public Mazani(string popis, string[] znacky, bool lzeMnoho, bool zUdaju)
         {
             Text = "Smazat";

@@ -542,5 +542,114 @@ namespace AspeClient.MR.dodatky
 
 			this.DataBindings.Clear();
 		}
+
+		/// <summary>
+		/// Stav dodatku, jak ho _UdajePrepni odvozuje z VratDataStavDod (kodStavuDod): 2 = schváleno.
+		/// Napsáno podle volajícího (bZmenaStavuD_Click).
+		/// </summary>
+		private enum ZAKAZKA_STAV_DOD
+		{
+			SCHVALENO = 2
+		}
+
+		/// <summary>
+		/// Kódy stavu dodatku (KodStavuDod), jak je porovnává strom ZBV (035 stromZBV.5) i strom dodatků (028):
+		/// 0 rozpracováno, 1 ke schválení (uzavřen), 2 schváleno, 3 neschváleno.
+		/// </summary>
+		public enum KodyRegistrovanychStaviDodatkovaTB
+		{
+			CekNzMyticka = 0,
+			CekErrNrMyticka = 1,
+			CekNrMyticka = 2,
+			CekZveckaMyticka = 3
+		}
+
+		/// <summary>Jméno pracovníka vybraného v číselníku pracovníků: titul před, jméno, příjmení, titul za (jako 019 ZmenaStavbyUdaje).</summary>
+		private string SestavJmeno(AspeClient.modulCiselniky.frmCisPracovnici f)
+		{
+			return (f.pgsCisPrac1.Veta["titul_pred"].ToString().TrimEnd() + " "
+				+ f.pgsCisPrac1.Veta["jmeno"].ToString().TrimEnd()
+				+ " " + f.pgsCisPrac1.Veta["prijmeni"].ToString().TrimEnd()
+				+ " " + f.pgsCisPrac1.Veta["titul_za"].ToString().TrimEnd()).Trim();
+		}
+
+		/// <summary>Povolí editaci údajů dodatku (na začátku _UdajePrepni); zámky podle stavu a práv nastaví _UdajePrepni potom.</summary>
+		private void ZapniKomponenty()
+		{
+			NastavKomponenty(true);
+		}
+
+		/// <summary>Zakáže editaci údajů (v seznamu není žádný dodatek).</summary>
+		private void VypniKomponenty()
+		{
+			NastavKomponenty(false);
+		}
+
+		private void NastavKomponenty(bool en)
+		{
+			komponentyVypnuty = !en;
+			textBoxZnacka.Enabled = textBoxNazev.Enabled = textJazyk.Enabled = textBoxPopis.Enabled = checkBoxUzavren.Enabled =
+				ucAutoLookUp_Vypracoval.likeTextBox.Enabled = ucAutoLookUp_Vypracoval.buttonVyber.Enabled =
+				dateTimePickerDatumVypracovani.Enabled = dtPDatumSChvaleni.Enabled = comboBoxTyp.Enabled =
+				chbCerpanoZRezervy.Enabled = chBZaverecneZBV.Enabled = en;
+			aspeDescriptionDDP1.ReadOnly = aspeDescriptionDDP2.ReadOnly = !en;
+		}
+
+		/// <summary>Vyprázdní údaje dodatku (žádný dodatek v seznamu; strom ZBV při mazání a založení).</summary>
+		public void VycistiKomponenty()
+		{
+			VypniDataBinding();
+			textBoxZnacka.Clear();
+			textBoxNazev.Clear();
+			textJazyk.Clear();
+			textBoxPopis.Clear();
+			aspeDescriptionDDP1.txtBox.Clear();
+			aspeDescriptionDDP2.txtBox.Clear();
+			ucAutoLookUp_Vypracoval.likeTextBox.Clear();
+			tbStavD.Clear();
+			tbStavDatumD.Clear();
+			checkBoxUzavren.Checked = chbCerpanoZRezervy.Checked = chBZaverecneZBV.Checked = false;
+			dtPDatumSChvaleni.Value = null;
+			c1ExTextBox1.Value = c1ExTextBox2.Value = 0;
+			if (ceny != null)
+				ceny.Clear();
+		}
+
+		/// <summary>
+		/// Naváže ovládací prvky na řádek r_dodatky v data (sloupce, které _UdajePrepni načítá přes VratVlastnosti);
+		/// cm je CurrencyManager tabulky, jímž _DataZmenena ukončí rozpracovanou editaci.
+		/// </summary>
+		private void ZapniDataBinding()
+		{
+			if (data == null || !data.Tables.Contains("r_dodatky") || data.Tables["r_dodatky"].Rows.Count == 0)
+				return;
+			cm = (CurrencyManager)this.BindingContext[data, "r_dodatky"];
+			BindControl(textBoxZnacka, "Text", data, "r_dodatky.znacka");
+			BindControl(textBoxNazev, "Text", data, "r_dodatky.nazev");
+			BindControl(textJazyk, "Text", data, "r_dodatky.nazev_jazyk");
+			BindControl(textBoxPopis, "Text", data, "r_dodatky.popis");
+			BindControl(aspeDescriptionDDP1.txtBox, "Text", data, "r_dodatky.zduvodneni");
+			BindControl(aspeDescriptionDDP2.txtBox, "Text", data, "r_dodatky.popis_zmen");
+			BindControl(ucAutoLookUp_Vypracoval.likeTextBox, "Text", data, "r_dodatky.vypracoval");
+			BindControl(checkBoxUzavren, "Checked", data, "r_dodatky.uzavren");
+			BindControl(chbCerpanoZRezervy, "Checked", data, "r_dodatky.cerpani_rezervy");
+			BindControl(chBZaverecneZBV, "Checked", data, "r_dodatky.zaverecne_zbv");
+			BindControl(comboBoxTyp, "SelectedIndex", data, "r_dodatky.typ_dodatku");
+			BindControl(dateTimePickerDatumVypracovani, "Value", data, "r_dodatky.dat_vyprac");
+			BindControl(dtPDatumSChvaleni, "Value", data, "r_dodatky.schvaleno");
+			BindControl(tbDodavatel, "Text", data, "r_dodatky.za_dodavatele");
+			BindControl(tbProjektant, "Text", data, "r_dodatky.za_projektanta");
+			BindControl(tbDozor, "Text", data, "r_dodatky.za_dozor");
+			BindControl(tbSpravce, "Text", data, "r_dodatky.za_spravce");
+			BindControl(tbYamestnanecTorlador, "Text", data, "r_dodatky.za_zamestnance_torlador");
+			BindControl(tbInzenyr, "Text", data, "r_dodatky.za_inzenyra");
+			BindControl(aTBFunkceZamest, "Text", data, "r_dodatky.za_inzenyra_funkce");
+			BindControl(tbSupervize, "Text", data, "r_dodatky.za_supervizi");
+			BindControl(tbZampar12, "Text", data, "r_dodatky.za_zamestnance_12");
+			BindControl(tbZhotovitelPriloha7, "Text", data, "r_dodatky.zhotovitel_priloha_7");
+			BindControl(atbIniciatorZmeny, "Text", data, "r_dodatky.SZ_iniciator_zmeny");
+			BindControl(atbPredbeznySouhlas, "Text", data, "r_dodatky.SZ_predbezny_souhlas");
+			BindControl(dtpPredbeznySouhlas, "Value", data, "r_dodatky.SZ_datum_predbezny_souhlas");
+		}
 	}
 }

@@ -312,7 +312,7 @@ namespace AspeClient.MR.dodatky
                 }
             }
             // Message only: with tracking on, the conversion itself happens elsewhere.
-            if (Sledovat_Stav_Sodatku && pomSledovaniTypu == (int)DODATKY_TYP.NAVRHOVY && this.kodStavuDod == (int)ZAKAZKA_STAV_DOD.SCHVALENO)
+            if (Sledovat_Stav_Sodatku && pomSledovaniTypu == (int)TYP_DODATKU.NAVRH && this.kodStavuDod == (int)ZAKAZKA_STAV_DOD.SCHVALENO)
             {
                 MessageBox.Show("Typ ZBV byl po schválení převeden z návrhového na investorský", "Aspe", MessageBoxButtons.OK);
             }

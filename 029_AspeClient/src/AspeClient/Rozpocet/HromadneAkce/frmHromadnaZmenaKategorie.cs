@@ -520,8 +520,8 @@ namespace AspeClient.Rozpocet.HromadneAkce
             this.search.Name = "search";
             this.search.pocty = "";
             this.toolTip.SetToolTipTitle(this.search, resources.GetString("search.ToolTipTitle"));
-            this.search.ZmenenoPlus += new AspeClient.SdileneCtrls.MR.xgrid.Hledani.onValueChangePlus(this.search_ZmenenoPlus);
-            this.search.ZmenenoMinus += new AspeClient.SdileneCtrls.MR.xgrid.Hledani.onValueChangeMinus(this.search_ZmenenoMinus);
+            this.search.ZmenenoPlus += new System.EventHandler(this.search_ZmenenoPlus);
+            this.search.ZmenenoMinus += new System.EventHandler(this.search_ZmenenoMinus);
             // 
             // znackaTextBox
             // 

@@ -22,7 +22,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
     private WizardPage wizardPage2;
     private WizardPage wizardPage3;
     private VyberObjektu vyberObjektu1;
-    private TextBoxs.AspeTextBox textBox1;
+    private AspeClient.SdileneCtrls.TextBoxs.AspeTextBox textBox1;
     private System.ComponentModel.IContainer components;
     private ASPEdbCombo cbVybranaDZ;
     private System.Windows.Forms.Label label1;

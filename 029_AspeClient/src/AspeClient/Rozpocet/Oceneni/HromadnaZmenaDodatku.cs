@@ -1622,7 +1622,7 @@ namespace AspeClient.Rozpocet.Oceneni
             this.grid.ZobrazitCheckboxy = true;
             this.grid.AfterSort += new SdileneCtrls.MR.XGrid.AfterSortHandler(this.grid_AfterSort);
             this.grid.AfterFilter += new SdileneCtrls.MR.XGrid.AfterFilterHandler(this.grid_AfterFilter);
-            this.grid.BeforeColEdit += new SdileneCtrls.MR.XGrid.BeforeColEdithandler(this.grid_BeforeColEdit);
+            this.grid.BeforeColEdit += new SdileneCtrls.MR.XGrid.ColEditHandler(this.grid_BeforeColEdit);
             // 
             // cbObjekt
             // 

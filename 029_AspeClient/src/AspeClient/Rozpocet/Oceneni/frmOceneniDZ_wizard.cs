@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Controls;
 using AspeClient.Tools;
 using AspeSdilene.Enums;

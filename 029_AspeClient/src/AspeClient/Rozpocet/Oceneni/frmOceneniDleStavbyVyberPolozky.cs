@@ -13,7 +13,6 @@ using Microsoft.Win32;
 
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;
-using Utility;
 
 namespace AspeClient.Rozpocet.Oceneni
 {

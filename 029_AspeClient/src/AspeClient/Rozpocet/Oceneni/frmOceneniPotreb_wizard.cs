@@ -1047,8 +1047,8 @@ namespace AspeClient.Rozpocet.Oceneni
 
         private void frmOceneniDZ_wizard_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (ModulASPESpravce.ModulASPESpravceArchiv != null)
-                ModulASPESpravce.ModulASPESpravceArchiv = null;
+            if (SdileneObjekty.ModulASPESpravceArchiv != null)
+                SdileneObjekty.ModulASPESpravceArchiv = null;
         }
 
         private void chbOcenitPotreby_CheckedChanged(object sender, EventArgs e)

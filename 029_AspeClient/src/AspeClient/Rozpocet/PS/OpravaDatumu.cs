@@ -256,7 +256,7 @@ namespace AspeClient.Rozpocet.PS
             else
             {
                 // stanovení typu
-                IVarianta IVar = AspeClient.Tools.modulAspeClient.AktualniV.Varianta.IVar;
+                IVarianta IVar = AspeClient.Rozpocet.AktualniV.Varianta.IVar;
                 TYP_UZLU TypPrvku = _akt_prvek.TypPrvku;
                 if (TypPrvku == TYP_UZLU.SIT || TypPrvku == TYP_UZLU.KOLEJ) // jde o SIT/KOLEJ - vic vybranych uzlu
                 {

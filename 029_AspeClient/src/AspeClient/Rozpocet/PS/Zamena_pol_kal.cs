@@ -7,7 +7,6 @@ using System.Collections;
 using Crownwood.Magic.Controls;
 
 using Crownwood.Magic.Menus;
-using MagicLibrary.MagicDataBase;
 
 using C1.Win.C1FlexGrid;
 
@@ -89,7 +88,7 @@ namespace AspeClient.Rozpocet.PS
         private System.Windows.Forms.Timer timer1;
         private ComboBox comboBox1;
         private ComboBox comboBox2;
-        private AspeClient.SdileneCtrls.fTreeListPKV _fPkv = new AspeClient.SdileneCtrls.fTreeListPKV();
+        private AspeClient.DatoveZakladny.fTreeListPKV _fPkv = new AspeClient.DatoveZakladny.fTreeListPKV();
         private AspeClient.SdileneCtrls.GALVOTO.comboTreeView cbVarianta;
         private AspeClient.modulCiselniky.ucAutoLookUpTextBox ucPKVl;
         private AspeClient.modulCiselniky.ucAutoLookUpTextBox ucPKVp;

@@ -13,8 +13,6 @@ using AspeClient.Tools;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
-using GALVOTO.MagicLibrary;
-using GALVOTO.UtilityLibrary;
 using AspeClient.modulAspe;
 using AspeClient.DatoveZakladny;
 using AspeClient.SdileneCtrls.GALVOTO;

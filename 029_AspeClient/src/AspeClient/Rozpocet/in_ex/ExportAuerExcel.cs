@@ -10,7 +10,6 @@ using AspeServer.Interface;
 using System.Data;
 using System.Drawing;
 using AspeClient.SdileneCtrls.TextBoxs;
-using dtl = AspeDataLayer.Tools;
 using System.Xml.Serialization;
 using System.IO;
 

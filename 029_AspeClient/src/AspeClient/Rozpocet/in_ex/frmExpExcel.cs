@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 
 using AspeClient.Tools;
-using UtilityLibrary.DataTypeExtension;
 using AspeServer.Interface;
 
 using AspeClient.SdileneCtrls.MT;
@@ -16,8 +15,6 @@ using C1.Win.C1FlexGrid;
 using Aspose.Cells;
 using Aspose.Cells.GridDesktop;
 using GemBox.Spreadsheet;
-using Common = AspeClient.Rozpocet.Common;
-using ColumnRowBase = Aspose.Cells.ColumnRowBase;
 
 
 

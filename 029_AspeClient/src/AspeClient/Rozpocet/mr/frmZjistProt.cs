@@ -40,7 +40,7 @@ namespace AspeClient.Rozpocet.mr
             // present, so the form can open in the designer without a live variant.
             if (this.GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
-                IVarianta var = AspeClient.Tools.AktualniV.Varianta.IVar;
+                IVarianta var = AspeClient.Rozpocet.AktualniV.Varianta.IVar;
                 this.ucZjistovaciProkol = new AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje_ZjistovaciProtokol();
 
 

@@ -111,8 +111,8 @@ namespace AspeClient.MR.dodatky
                     // A closed variant makes every field read-only and disabled regardless of
                     // rights; the approval-state block further down can only lock more, never
                     // unlock these.
-                    textBoxZnacka.ReadOnly = aldemexDescriptionDDP1.ReadOnly =
-                        textBoxNazev.ReadOnly = aldemexDescriptionDDP2.ReadOnly =
+                    textBoxZnacka.ReadOnly = aspeDescriptionDDP1.ReadOnly =
+                        textBoxNazev.ReadOnly = aspeDescriptionDDP2.ReadOnly =
                         textJazyk.ReadOnly = tbDodavatel.ReadOnly =
                         aEPopisSkupZBV.ReadOnly =
                         tbZhotovitelPriloha7.ReadOnly =
@@ -132,8 +132,8 @@ namespace AspeClient.MR.dodatky
                 {
                     // An open variant starts fully editable; the approval-state and rights checks
                     // below then lock fields again where needed.
-                    textBoxZnacka.ReadOnly = aldemexDescriptionDDP1.ReadOnly =
-                        textBoxNazev.ReadOnly = aldemexDescriptionDDP2.ReadOnly =
+                    textBoxZnacka.ReadOnly = aspeDescriptionDDP1.ReadOnly =
+                        textBoxNazev.ReadOnly = aspeDescriptionDDP2.ReadOnly =
                         textJazyk.ReadOnly = tbDodavatel.ReadOnly =
                         aEPopisSkupZBV.ReadOnly =
                         tbZhotovitelPriloha7.ReadOnly =
@@ -403,7 +403,7 @@ namespace AspeClient.MR.dodatky
                 // These three description fields are reopened for every real amendment even if the
                 // closed-variant branch locked them; the state checks that follow lock them again
                 // only when rights are missing.
-                this.aEPopisSkupZBV.ReadOnly = this.aldemexDescriptionDDP2.ReadOnly = this.aldemexDescriptionDDP1.ReadOnly = false;
+                this.aEPopisSkupZBV.ReadOnly = this.aspeDescriptionDDP2.ReadOnly = this.aspeDescriptionDDP1.ReadOnly = false;
 
                 panel7.Enabled = cBPopisSkupZBV.Enabled = true;
 
@@ -432,7 +432,7 @@ namespace AspeClient.MR.dodatky
                                     this.textBoxNazev.ReadOnly = this.textJazyk.ReadOnly = this.textBoxZnacka.ReadOnly =  true;
                                     this.ucAutoLookUp_Vypracoval.ReadOnly = true;
 
-                                    this.aEPopisSkupZBV.ReadOnly = this.aldemexDescriptionDDP2.ReadOnly = this.aldemexDescriptionDDP1.ReadOnly = true;
+                                    this.aEPopisSkupZBV.ReadOnly = this.aspeDescriptionDDP2.ReadOnly = this.aspeDescriptionDDP1.ReadOnly = true;
 
                                     c1TextBox1.Enabled = c1TextBox2.Enabled 
                                         = c1TextBox3.Enabled  = false;
@@ -454,7 +454,7 @@ namespace AspeClient.MR.dodatky
 
                                     this.textBoxNazev.ReadOnly = this.textJazyk.ReadOnly = this.textBoxZnacka.ReadOnly = true;
 
-                                    this.aEPopisSkupZBV.ReadOnly = this.aldemexDescriptionDDP2.ReadOnly = this.aldemexDescriptionDDP1.ReadOnly = true;
+                                    this.aEPopisSkupZBV.ReadOnly = this.aspeDescriptionDDP2.ReadOnly = this.aspeDescriptionDDP1.ReadOnly = true;
 
                                     c1TextBox1.Enabled = c1TextBox2.Enabled
                                         = c1TextBox3.Enabled = false;
@@ -487,7 +487,7 @@ namespace AspeClient.MR.dodatky
                                 this.textBoxZnacka.ReadOnly = this.textBoxNazev.ReadOnly = this.textJazyk.ReadOnly = true;
                                 this.ucAutoLookUp_Vypracoval.ReadOnly = true;
 
-                                this.aEPopisSkupZBV.ReadOnly = this.aldemexDescriptionDDP2.ReadOnly = this.aldemexDescriptionDDP1.ReadOnly = true;
+                                this.aEPopisSkupZBV.ReadOnly = this.aspeDescriptionDDP2.ReadOnly = this.aspeDescriptionDDP1.ReadOnly = true;
 
                                 c1TextBox1.Enabled = c1TextBox2.Enabled
                                     = c1TextBox3.Enabled = false;
@@ -518,7 +518,7 @@ namespace AspeClient.MR.dodatky
                             this.textBoxZnacka.ReadOnly = this.textBoxNazev.ReadOnly = this.textJazyk.ReadOnly = true;
                             this.ucAutoLookUp_Vypracoval.ReadOnly = true;
 
-                            this.aEPopisSkupZBV.ReadOnly = this.aldemexDescriptionDDP2.ReadOnly = this.aldemexDescriptionDDP1.ReadOnly = true;
+                            this.aEPopisSkupZBV.ReadOnly = this.aspeDescriptionDDP2.ReadOnly = this.aspeDescriptionDDP1.ReadOnly = true;
 
                             c1TextBox1.Enabled = c1TextBox2.Enabled
                                     = c1TextBox3.Enabled = false;

@@ -37,6 +37,8 @@ namespace AspeClient.SdileneCtrls.MR
 			public ColEditEventArgs(int col, int row) { this.col = col; this.row = row; }
 			public int col;
 			public int row;
+			/// <summary>BeforeColEdit: buňku neupravovat (029 HromadnaZmenaDodatku).</summary>
+			public bool Cancel;
 		}
 
 		public delegate void ColEditHandler(object sender, ColEditEventArgs e);
@@ -330,6 +332,33 @@ namespace AspeClient.SdileneCtrls.MR
 			return kody;
 		}
 
+		/// <summary>Zaškrtne všechny řádky (029 HromadnaZmenaDodatku, frmZjistProt).</summary>
+		public void vyberOznacVsechny()
+		{
+			vyberNastav(delegate(bool bylo) { return true; });
+		}
+
+		/// <summary>Odškrtne všechny řádky.</summary>
+		public void vyberOdOznacVsechny()
+		{
+			vyberNastav(delegate(bool bylo) { return false; });
+		}
+
+		/// <summary>Obrátí zaškrtnutí všech řádků.</summary>
+		public void vyberInvertuj()
+		{
+			vyberNastav(delegate(bool bylo) { return !bylo; });
+		}
+
+		private void vyberNastav(Func<bool, bool> nova)
+		{
+			if (tabulka == null || !tabulka.Columns.Contains(SloupecOznaceno)) return;
+			foreach (DataRow r in tabulka.Rows)
+				r[SloupecOznaceno] = nova(r[SloupecOznaceno] is bool && (bool)r[SloupecOznaceno]);
+			tabulka.AcceptChanges();
+			if (SelectionChanged != null) SelectionChanged(this, new SelectEventArgs(KodVybranehoRadku));
+		}
+
 		/// <summary>Hodnoty sloupce zaškrtnutých řádků (ve stejném pořadí jako vyberVratOznacene).</summary>
 		public ArrayList vyberVratOznaceneZnacky(string sloupec)
 		{
@@ -589,7 +618,10 @@ namespace AspeClient.SdileneCtrls.MR
 
 		private void grid_BeforeColEdit(object sender, BeforeColEditEventArgs e)
 		{
-			if (BeforeColEdit != null) BeforeColEdit(this, new ColEditEventArgs(e.ColIndex, grid.Row));
+			if (BeforeColEdit == null) return;
+			ColEditEventArgs a = new ColEditEventArgs(e.ColIndex, grid.Row);
+			BeforeColEdit(this, a);
+			if (a.Cancel) e.Cancel = true;
 		}
 
 		/// <summary>Po změně buňky: AfterColEdit, po zaškrtnutí řádku i SelectionChanged.</summary>

@@ -457,7 +457,7 @@ namespace AspeClient.Rozpocet.PS.Renvevo
                 " inner join r_dodatky rd on rd.kod = rs.k_vety AND rd.typ_dodatku = 2" +
             " inner join r_strom rs1 on rs1.kod = rs.k_predch " +
             " inner join r_etapy_var re on re.kod = rs1.k_vety " +
-            " where rs.kod = any (select kod from uf_nasledniky (" + _var.KodRStrom.ToString() + "," + ((int)AspeServer.Interface.TypPrvku.Dodatek).ToString() + "))";
+            " where rs.kod = any (select kod from uf_nasledniky (" + _var.KodRStrom.ToString() + "," + ((int)AspeSdilene.Enums.TYP_UZLU.Dodatek).ToString() + "))";
             _dsDod = _var.ProvedPrikazVracejiciData(sSql);
             c1FlexGrid1.DataSource = _dsDod.Tables[0];
             foreach (C1.Win.C1FlexGrid.Column col in c1FlexGrid1.Cols)
