@@ -19,5 +19,7 @@ namespace AspeSdilene.Enums
         aktivni = 7,
         // používá klient (019)
         VyrobniVarianta = 8, // 019 frmKarat
+        // používá klient (028)
+        Rezijni = 9, // režijní varianta (028 modulRealizaceControl skrývá její úroveň SD)
     }
 }
