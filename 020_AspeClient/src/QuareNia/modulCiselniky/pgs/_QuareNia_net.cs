@@ -414,8 +414,8 @@ namespace AspeClient.modulCiselniky
         Zadny = 32, // žádný číselník
         None = Zadny,
         Zadne = Zadny,
-        typtcSubdOdberatele = 33,
-        typtcSubdVsechny = 34,
+        typtcSubdOdberatele = CisPartneri, // 019 Subdodavky: odběratelé subdodávky (rsObh) z partnerů
+        typtcSubdVsechny = CisPartneri, // 019 Subdodavky: všichni dodavatelé
         PKVZemniStroje = 35,
         PKVZemniPracConstr = 36,
         Smlouva = 37,
