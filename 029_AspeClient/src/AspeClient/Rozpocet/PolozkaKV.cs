@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using AspeClient.Tools;
 using AspeClient.modulCiselniky;
+using AspeSdilene.Utils;
 using AspeSdilene.Enums;
 
 namespace AspeClient.Rozpocet
