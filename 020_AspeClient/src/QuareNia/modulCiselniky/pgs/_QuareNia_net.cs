@@ -377,6 +377,7 @@ namespace AspeClient.modulCiselniky
         TypMernaJednotka = CisMJ,
         Kod_MJ = CisMJ,
         JednotkaMnozstviD = CisMJ,
+        MJ_Zaznamy = CisMJ, // 023 UdajeCinnosti: měrná jednotka činnosti
         KalkulacniVzorce = CisKVMatrice,
         KalkulacniVzorec = CisKVMatrice,
         Kalkulace = CisKVMatrice,
