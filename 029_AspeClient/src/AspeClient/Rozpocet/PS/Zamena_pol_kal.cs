@@ -7,7 +7,6 @@ using System.Collections;
 using Crownwood.Magic.Controls;
 
 using Crownwood.Magic.Menus;
-using MagicLibrary.MagicDataBase;
 
 using C1.Win.C1FlexGrid;
 
@@ -89,7 +88,7 @@ namespace AspeClient.Rozpocet.PS
         private System.Windows.Forms.Timer timer1;
         private ComboBox comboBox1;
         private ComboBox comboBox2;
-        private AspeClient.SdileneCtrls.fTreeListPKV _fPkv = new AspeClient.SdileneCtrls.fTreeListPKV();
+        private AspeClient.DatoveZakladny.fTreeListPKV _fPkv = new AspeClient.DatoveZakladny.fTreeListPKV();
         private AspeClient.SdileneCtrls.GALVOTO.comboTreeView cbVarianta;
         private AspeClient.modulCiselniky.ucAutoLookUpTextBox ucPKVl;
         private AspeClient.modulCiselniky.ucAutoLookUpTextBox ucPKVp;
@@ -1148,10 +1147,10 @@ namespace AspeClient.Rozpocet.PS
             // OtevriDZ_Click; otherwise it comes from the row picked for ucPKVp.
             if (radioButton5.Checked)
             {
-                tmpS = AspeClient.Tools.DBHelper.VratString(drZdz, "znacka", "");
+                tmpS = AspeClient.Rozpocet.DBHelper.VratString(drZdz, "znacka", "");
                 NastaveVzhledTextu(tmpS.Trim() + " - ", Color.Black, FontStyle.Regular);
 
-                tmpS = AspeClient.Tools.DBHelper.VratString(drZdz, "nazev", "");
+                tmpS = AspeClient.Rozpocet.DBHelper.VratString(drZdz, "nazev", "");
                 NastaveVzhledTextu(tmpS.Trim() + "\n\n", Color.Black, FontStyle.Regular);
             }
             else
@@ -2263,7 +2262,7 @@ namespace AspeClient.Rozpocet.PS
                     {
                         drZdz = ds.Tables[0].Rows[0];
 
-                        ucAutoLookUpTextBoxDZ.likeTextBox.Text = AspeClient.Tools.DBHelper.VratString(drZdz, "znacka", "");
+                        ucAutoLookUpTextBoxDZ.likeTextBox.Text = AspeClient.Rozpocet.DBHelper.VratString(drZdz, "znacka", "");
                     }
                     PovolPokracovani();
 

@@ -11,6 +11,7 @@ using AspeSdilene.Enums;
 using AspeClient.modulRealizace.Controls;
 
 using AspeClient.modulAspe;
+using NODEDATA = AspeClient.modulRealizace.Controls.NODEDATA; // uzly předává ucZjistovaciProkol (028)
 
 namespace AspeClient.Rozpocet.mr
 {
@@ -39,7 +40,7 @@ namespace AspeClient.Rozpocet.mr
             // present, so the form can open in the designer without a live variant.
             if (this.GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
-                IVarianta var = AspeClient.Tools.AktualniV.Varianta.IVar;
+                IVarianta var = AspeClient.Rozpocet.AktualniV.Varianta.IVar;
                 this.ucZjistovaciProkol = new AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje_ZjistovaciProtokol();
 
 

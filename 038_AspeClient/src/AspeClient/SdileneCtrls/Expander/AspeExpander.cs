@@ -17,7 +17,7 @@ namespace AspeClient.SdileneCtrls.Expander
 
     /// <summary>
     /// Sbalitelný panel: klik na záhlaví přepíná mezi výškou záhlaví a ExpandedHeight
-    /// (pokud EnableExpand), změna se hlásí událostí StatusChanged.
+    /// (pokud EnableExpand), změna se hlásí událostí StatusChanged; s EnableAction spouští ikona záhlaví ActionClick.
     /// </summary>
     public class AspeExpander : AspePanel
     {
@@ -25,12 +25,25 @@ namespace AspeClient.SdileneCtrls.Expander
 
         public event AspeExpanderEventHandler StatusChanged;
 
+        /// <summary>
+        /// Klik na ikonu akce v záhlaví (jen při EnableAction), např. otevření okna k úpravě textu panelu
+        /// </summary>
+        public event AspeExpanderEventHandler ActionClick;
+
+        /// <summary>Ikona v záhlaví spouští akci (ActionClick) místo přepnutí rozbalení.</summary>
+        public bool EnableAction { get; set; }
+
         private bool _expanded = true;
         private int _expandedHeight = 100;
         private bool _enableExpand = true;
 
         public Bitmap ActionIcon { get; set; }
         public Bitmap ExpandIcon { get; set; }
+
+        /// <summary>Barva pod šipkou rozbalení, když je nad ní myš (Transparent = beze změny).</summary>
+        public Color ButtonMouseHoverColor { get; set; } = Color.Transparent;
+
+        private bool _mysNadTlacitkem;
 
         /// <summary>Panel je vložen do jiného rozbalovacího panelu.</summary>
         public bool InsideExpander { get; set; }
@@ -85,6 +98,9 @@ namespace AspeClient.SdileneCtrls.Expander
                 return;
             Bitmap ikona = _expanded ? ActionIcon : ExpandIcon;
             int y = zahlavi.Y + (zahlavi.Height - 8) / 2;
+            if (_mysNadTlacitkem && ButtonMouseHoverColor.A != 0)
+                using (SolidBrush pozadi = new SolidBrush(ButtonMouseHoverColor))
+                    g.FillRectangle(pozadi, 1, zahlavi.Y + 1, 14, zahlavi.Height - 2);
             if (ikona != null && ikona.Width > 1)
             {
                 g.DrawImage(ikona, 3, zahlavi.Y + (zahlavi.Height - ikona.Height) / 2);
@@ -97,9 +113,36 @@ namespace AspeClient.SdileneCtrls.Expander
                 g.FillPolygon(b, sipka);
         }
 
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            bool nad = _enableExpand && HeaderRectangle.Contains(e.Location) && e.X < 16;
+            if (nad != _mysNadTlacitkem)
+            {
+                _mysNadTlacitkem = nad;
+                Invalidate(HeaderRectangle);
+            }
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (_mysNadTlacitkem)
+            {
+                _mysNadTlacitkem = false;
+                Invalidate(HeaderRectangle);
+            }
+        }
+
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            if (EnableAction && HeaderRectangle.Contains(e.Location) && e.X < 3 + (ActionIcon != null ? ActionIcon.Width : 14))
+            {
+                if (ActionClick != null)
+                    ActionClick(this, new AspeExpanderEventArgs(_expanded));
+                return;
+            }
             if (_enableExpand && HeaderRectangle.Contains(e.Location))
                 Expanded = !Expanded;
         }

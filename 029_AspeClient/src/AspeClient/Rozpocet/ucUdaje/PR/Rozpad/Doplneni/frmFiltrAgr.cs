@@ -5,14 +5,10 @@ using System.Data;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
-using Aspe.DMS.Shared.Constraints;
 using AspeClient.modulCiselniky;
-using Aspe.DMS.Shared;
 using AspeClient.modulRealizace;
 
-using AspeClientTool;
 
-using IAspeServer;
 
 using AspeShared;
 using AspeSdilene;
