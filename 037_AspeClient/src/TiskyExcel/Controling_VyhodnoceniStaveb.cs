@@ -26,7 +26,7 @@ namespace AspeClient.TiskyExcel
         public Controling_VyhodnoceniStaveb(AspeServer.Interface.IPrvek prvek)
         {
            
-            int kod = prvek.KodVety;
+            int kod = ((AspeServer.Interface.IRstrom)prvek).KodVety;
 
             object[] parametry = new object[3];
 
@@ -63,7 +63,7 @@ namespace AspeClient.TiskyExcel
                     obdobi_od = (DateTime)parametry[1];
                     obdobi_do = (DateTime)parametry[2];
 
-                    Controling skp = ModulASPESpravce.VratModulControling();
+                    AspeServer.Interface.ImodulControling skp = ModulASPESpravce.VratModulControling();
 
                     // The server returns the cost items for the chosen month. Their first table is
                     // the hierarchy that has k_predch and kod.
@@ -115,7 +115,7 @@ namespace AspeClient.TiskyExcel
                 ZobrazExcel(ref ds);
             }
             Cursor.Current = System.Windows.Forms.Cursors.Default;
-            Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
         }
 
 

@@ -1312,7 +1312,7 @@ namespace AspeClient.zalozkaParametry
 			row["cerpat_dodatky"] = cerpat_dodatky;
 			// When the option is disabled, the report is sent without paging after each company.
 			row["NestrankovatPoSD"] = chbNestrankovatPoSD.Enabled ? chbNestrankovatPoSD.Checked : true;
-			row["Datum"] = dtpDatum.Value.ToShortDateString();
+			row["Datum"] = ((DateTime)dtpDatum.Value).ToShortDateString();
 			// These flags are true only with the Dortevio module present and the box enabled, so a
 			// stale check from another report type is ignored.
 			row["Dortevio"] = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.DORTEVIO && chBDortevio.Checked && chBDortevio.Enabled;

@@ -143,8 +143,8 @@ namespace AspeClient.zalozkaParametry
                 // Only types used by this matrix with typ_vypoctu = 2 are loaded into dsSR.
                 // fillTextBox searches within that set alone.
                 var querry = $"select * from c_sr_typy where kod = any(select k_typ_sr from c_sr_pol where k_sr = {kodsr} and typ_vypoctu = 2)";
-                var ds = this.varianta.ProvedPrikazVracejiciData(querry);
-                this.dsSR = ds;
+                var dsTypy = this.varianta.ProvedPrikazVracejiciData(querry);
+                this.dsSR = dsTypy;
                 // Each button's Tag tells the shared click handlers which set it belongs to: 0 for
                 // building objects, 1 for technology. The handlers cast Tag to int, so it has to
                 // be set before any click.

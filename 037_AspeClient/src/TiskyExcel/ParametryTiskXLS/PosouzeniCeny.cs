@@ -1261,7 +1261,7 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
                 // gives 5.5.year.
                 worksheet.Cells[runningIndex, 0].PutValue(String.Format(StringResource.GetString("strPosouzeniCenyMisto"),
                     this.textBoxMisto.Text.Trim(),
-                    this.aspeDateTimePicker1.Value.Day.ToString().Trim() + "." + this.aspeDateTimePicker1.Value.Month.ToString().Trim() + "." + this.aspeDateTimePicker1.Value.Year.ToString().Trim()));
+                    ((DateTime)this.aspeDateTimePicker1.Value).Day.ToString().Trim() + "." + ((DateTime)this.aspeDateTimePicker1.Value).Month.ToString().Trim() + "." + ((DateTime)this.aspeDateTimePicker1.Value).Year.ToString().Trim()));
                 runningIndex += 3;
 
                 worksheet.Cells[runningIndex, 0].PutValue(StringResource.GetString("strPosouzeniCenyVypracoval") + this.ucAutoLookVypracoval.likeTextBox.Text);

@@ -60,7 +60,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
         /// </summary>
         public Control GetOptionalTab()
         {
-            return new QuareNia.ZalozkaVolitelne.Volitelne();
+            return new AspeClient.ZalozkaVolitelne.Volitelne();
         }
 
         protected override void Dispose(bool disposing)

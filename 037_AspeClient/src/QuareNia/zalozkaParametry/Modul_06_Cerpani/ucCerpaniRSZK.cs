@@ -33,7 +33,7 @@ namespace AspeClient.zalozkaParametry.Modul_06_Cerpani
         private SdileneCtrls.TextBoxs.AspeRadioButton rBZKoreneZ;
         private SdileneCtrls.TextBoxs.AspeRadioButton rbNetiknoutZ;
         private SdileneCtrls.TextBoxs.AspeRadioButton rBExportXLS;
-        private SdileneCtrls.TextBoxs.AldemexTextBox tBSoupis;
+        private QuareNia.SdileneCtrls.TextBoxs.AldemexTextBox tBSoupis;
         private System.Windows.Forms.Label cislo_sestavy;
         private IPrvek prvek;
 
