@@ -569,7 +569,7 @@ namespace AspeClient.modulAspe
             // Only a variant in the OTEVRENA or REALIZED_TENDER state may become the executed
             // variant. typ_stav is compared as a boxed byte, so a value of any other type never
             // matches.
-            if (_var == null || (!object.Equals(vTyp_stav, (byte)Typ_stavu_varianty.OTEVRENA) && !object.Equals(vTyp_stav, (byte)Typ_stavu_varianty.REALIZED_TENDER)))
+            if (_var == null || (!object.Equals(vTyp_stav, (byte)Zakazky_VAR_typ_stav.OTEVRENA) && !object.Equals(vTyp_stav, (byte)Zakazky_VAR_typ_stav.REALIZED_TENDER)))
             {
                 MessageBox.Show(StringResource.GetString("strSelectedOptionNotInOfferState"),
                     StringResource.GetString("strTrasformationOfPossibleOption"));

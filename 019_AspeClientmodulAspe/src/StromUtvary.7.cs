@@ -471,7 +471,7 @@ namespace AspeClient.modulAspe
                         // The import is refused for Arzenal variants, for offer and catalogue
                         // price types, and for any phase other than DostavaZTK or VDokonceni. The
                         // next check on the price type can therefore never be reached.
-                        if (Equals(var.VratVlastnost("typ_varianty"), (byte) TypVarianty_Varianta.Arzenal) ||
+                        if (Equals(var.VratVlastnost("typ_varianty"), (byte) Typ_Varianty.Arzenal) ||
                             var.TypCeny == TypCeny_Varianta.Nabidkova || var.TypCeny == TypCeny_Varianta.Ciselnikova ||
                             (var.TypStav != Zakazky_VAR_typ_stav.DostavaZTK && var.TypStav != Zakazky_VAR_typ_stav.VDokonceni))
                         {

@@ -267,7 +267,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
                         ceny = GlobalObj.modulAspeI.VratSoucetCenJRBUkateg(kodJRBU);
 
                         DataSet r_jrbu = GlobalObj.modulAspeI.VratVlastnostiZTabulky("r_jrbu", kodJRBU, new String[] { "k_varianta" });
-                        Varianta var = GlobalObj.modulAspeI.OtevriVariantu(Convert.ToInt32(r_jrbu.Tables[0].Rows[0]["k_varianta"]));
+                        AspeServer.Interface.IVarianta var = GlobalObj.modulAspeI.OtevriVariantu(Convert.ToInt32(r_jrbu.Tables[0].Rows[0]["k_varianta"]));
                         // A category whose variant is closed is shown read-only.
                         if (var.TypStav == Zakazky_VAR_typ_stav.Uzavreno)
                         {

@@ -112,7 +112,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 
             // Fixed price types also switch off the drop-down form, so the hidden panel cannot
             // reopen it.
-            if (System.Convert.ToByte(oTypCeny) == (Byte)TypCenyZakazky.ReferencniCena || System.Convert.ToByte(oTypCeny) == (Byte)TypCenyZakazky.VstupniCena)
+            if (System.Convert.ToByte(oTypCeny) == (Byte)TypCeny_Varianta.ReferencniCena || System.Convert.ToByte(oTypCeny) == (Byte)TypCeny_Varianta.VstupniCena)
             {
                 MasterControl.ucKoefProDod_KV1.kV_Control1.boolPovolitDropDownForm = false;
                 MasterControl.ucKoefProDod_KV1.Visible = false;
