@@ -23,7 +23,7 @@ namespace AspeServer.Interface
         DataSet VratVetu(string podminka);
 
         // vrací data do Win formů
-        DataSet VratVetu(int kod_vety, string[] pole);
+        DataSet VratVetu(int kod_vety, params string[] pole);
 
         DataSet VratVlastnosti(string[] pole);
 

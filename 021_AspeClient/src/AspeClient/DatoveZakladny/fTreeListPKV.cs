@@ -120,6 +120,11 @@ namespace AspeClient.DatoveZakladny
 
 		}
 		#endregion
+		/// <summary>Bez _subdodavky_bezN (false), jako ho volající jinde předávají (029 Zamena_pol_kal).</summary>
+		public void _Nastav(DataTable dtTypy, DataTable dtPkv,object k_kv, object kodPkv, object typCiselniku, int X,int Y, string text, bool subdodavky)
+		{
+			_Nastav(dtTypy,dtPkv,k_kv,kodPkv,typCiselniku,X,Y,text,subdodavky,false);
+		}
 		public void _Nastav(DataTable dtTypy, DataTable dtPkv,object k_kv, object kodPkv, object typCiselniku, int X,int Y, string text, bool subdodavky, bool _subdodavky_bezN)
 		{	
 			_Nastav(dtTypy,dtPkv,k_kv,kodPkv,typCiselniku,X,Y,text,subdodavky,_subdodavky_bezN,true);	

@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Aspose.Cells;
 using AspeServer.Interface;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AspeClient.Rozpocet.in_ex
 {

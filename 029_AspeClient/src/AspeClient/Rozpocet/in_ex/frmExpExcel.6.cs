@@ -1091,7 +1091,7 @@ namespace AspeClient.Rozpocet.in_ex
             }
             catch (Exception ex)
             {
-                AspeClient.AspeSdilene.Tools.Publish(ex, "AspeClient.log");
+                AspeSdilene.Tools.Publish(ex, "AspeClient.log");
                 error = true;
             }
         }
