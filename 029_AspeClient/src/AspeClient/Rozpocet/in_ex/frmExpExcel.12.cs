@@ -34,7 +34,7 @@ namespace AspeClient.Rozpocet.in_ex
 			// The sheet is added by name, but all later writes go through Worksheets[xx]. Callers
 			// must pass a cisloListu that matches the index the new sheet ends up at.
 			this.AsposeBook.Worksheets.Add(wsName);
-			object typStruktury = this.varianta.Parent.VratVlastnost("typ_struktury_obj");
+			object typStruktury = ((AspeServer.Interface.IZakazka)this.varianta.Parent).VratVlastnost("typ_struktury_obj");
 			if (typStruktury is int)
 			{
 				Convert.ToInt32(typStruktury);
