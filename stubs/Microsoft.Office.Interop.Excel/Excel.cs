@@ -33,6 +33,8 @@ namespace Microsoft.Office.Interop.Excel
 
         public Workbooks Workbooks => sesity;
         public bool Visible { get; set; }
+        /// <summary>Language settings of Office (office.dll stand-in: those of this process).</summary>
+        public Microsoft.Office.Core.LanguageSettings LanguageSettings { get; } = new Microsoft.Office.Core.LanguageSettings();
         public bool ScreenUpdating { get; set; } = true;
         public bool DisplayAlerts { get; set; } = true;
         public bool Interactive { get; set; } = true;
@@ -139,6 +141,9 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly A.Workbook Kniha;
         private readonly _Application app;
         private string soubor;
+
+        /// <summary>The workbook's VBA project (Microsoft.Vbe.Interop stand-in: keeps added modules; nothing runs them).</summary>
+        public Microsoft.Vbe.Interop.VBProject VBProject { get; } = new Microsoft.Vbe.Interop.VBProject();
 
         internal _Workbook(_Application app, A.Workbook kniha, string soubor)
         {
