@@ -1278,5 +1278,9 @@ namespace AspeServer.Interface
         void UlozObjektySdruzeni(ArrayList techObj, ArrayList procObj);
         DataSet VratStrukturuStrom();
         string VratZnackaNazevPartnera(int kod);
+        /// <summary>Značku nemá žádná jiná varianta (kromě kod) téže zakázky; false = značka už je použita.</summary>
+        bool contain_znackaInput(string znacka, int kod);
+        /// <summary>Název nemá žádná jiná varianta (kromě kod) téže zakázky; false = název už je použit.</summary>
+        bool contain_nazevInput(string nazev, int kod);
     }
 }
