@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using AspeClient.Tools;
+using AspeClient.modulCiselniky.ucCis;
 using AspeServer.Interface;
 using AspeShared.Fakturace;
 using AspeSdilene;

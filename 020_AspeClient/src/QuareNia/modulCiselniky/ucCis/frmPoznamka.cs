@@ -11,6 +11,25 @@ namespace AspeClient.modulCiselniky.ucCis
 	{
 		public RichTextBox textBox1;
 
+		/// <summary>
+		/// Text poznámky (028 udajeFakturace: zapíše se zpět, když dialog vrátí OK).
+		/// </summary>
+		public string Text2
+		{
+			get { return textBox1.Text; }
+			set { textBox1.Text = value; }
+		}
+
+		/// <summary>
+		/// Dialog nemá tlačítka: zavření uživatelem potvrzuje upravitelnou poznámku (jak ji berou volající), vrací OK.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (Modal && e.CloseReason == CloseReason.UserClosing && !textBox1.ReadOnly)
+				DialogResult = DialogResult.OK;
+			base.OnFormClosing(e);
+		}
+
 		public string NazevFormu
 		{
 			set
