@@ -133,5 +133,27 @@ namespace AspeTests.Client
             Assert.Equal(11m, (decimal)r["dph1"]);      // 10,50 na celé koruny od nuly
             Assert.Equal(61m, (decimal)r["celkem"]);
         }
-    }
+
+        /// <summary>
+        /// Poznámka faktury (udajeFakturace.btnPoznamka_Click): dialog poznámky vrátí po zavření OK a upravený
+        /// text v Text2, faktura si ho tak zapíše; jen ke čtení (technická specifikace položky ZP) OK nevrací.
+        /// </summary>
+        [Fact]
+        public void PoznamkaFaktury_ZavreniPotvrdiUpravenyText()
+        {
+            using (AspeClient.modulCiselniky.ucCis.frmPoznamka frmP = new AspeClient.modulCiselniky.ucCis.frmPoznamka())
+            {
+                frmP.Text2 = "stará";
+                frmP.Shown += delegate { frmP.textBox1.Text = "nová poznámka"; frmP.Close(); };
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, frmP.ShowDialog());
+                Assert.Equal("nová poznámka", frmP.Text2);
+            }
+            using (AspeClient.modulCiselniky.ucCis.frmPoznamka frmP = new AspeClient.modulCiselniky.ucCis.frmPoznamka())
+            {
+                frmP.textBox1.ReadOnly = true;
+                frmP.Shown += delegate { frmP.Close(); };
+                Assert.NotEqual(System.Windows.Forms.DialogResult.OK, frmP.ShowDialog());
+            }
+        }
+}
 }
