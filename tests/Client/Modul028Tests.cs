@@ -155,5 +155,5 @@ namespace AspeTests.Client
                 Assert.NotEqual(System.Windows.Forms.DialogResult.OK, frmP.ShowDialog());
             }
         }
-}
+    }
 }
