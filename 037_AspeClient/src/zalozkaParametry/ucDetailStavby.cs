@@ -11,6 +11,7 @@ using static AspeClient.Tools.SdileneObjekty;
 using AspeClient.Tools;
 using AspeSdilene;
 using AspeClient.SdileneCtrls.DoubleCalendar;
+using AspeClient.zalozkaParametry.obecne;
 
 namespace AspeClient.zalozkaParametry
 {
