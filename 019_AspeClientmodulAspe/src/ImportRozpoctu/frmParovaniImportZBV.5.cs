@@ -14,6 +14,7 @@ using Aldemex.Dms.Shared;
 using System.Xml.Serialization;
 using Crownwood.Magic.Controls;
 using C1.Win.C1List;
+using AspeClient.modulRealizace.Controls.Export;
 
 namespace AspeClient.modulAspe.ImportRozpoctu
 {

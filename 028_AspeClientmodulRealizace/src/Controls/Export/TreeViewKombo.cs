@@ -95,6 +95,52 @@ namespace AspeClient.modulRealizace.Controls.Export
 
 		}
 
+		/// <summary>
+		/// Konstruktor pro párování importu (019, frmParovaniImportZBV): strom objektů varianty
+		/// (VratObjStrukturu). zalozit: vybírá se uzel, pod kterým se objekt založí. S jenProZobrazeni
+		/// strom jen ukáže řádky dtZobraz (znacka, nazev): první je kořen, ostatní jeho větve.
+		/// </summary>
+		public TreeViewKombo( IVarianta var, bool zalozit, bool jenProZobrazeni, DataTable dtZobraz)
+		{
+			InitializeComponent();
+
+			if( jenProZobrazeni )
+			{
+				TreeNode koren = null ;
+				foreach (DataRow r in dtZobraz.Rows)
+				{
+					TreeNode tn = new TreeNode(r["znacka"].ToString().Trim() + "-" + r["nazev"].ToString().Trim());
+					if( koren == null )
+					{
+						koren = tn ;
+						treeView1.Nodes.Add(koren);
+					}
+					else
+						koren.Nodes.Add(tn);
+				}
+			}
+			else
+			{
+				ds = var.VratObjStrukturu();
+				TreeNode root = new TreeNode(var.VratVlastnost("znacka").ToString().Trim());
+				root.ForeColor = Color.Gray ;
+				treeView1.Nodes.Add(root);
+				// Kořeny struktury jsou řádky, jejichž k_predch není k_kod žádného řádku.
+				foreach (DataRow term in ds.Tables[0].Rows)
+					if( ds.Tables[0].Select("k_kod = " + term["k_predch"]).Length == 0 )
+					{
+						TreeNode tnNew = new TreeNode(term["znacka"].ToString().Trim()+ "-" + term["nazev"].ToString().Trim());
+						tnNew.Tag = term ;
+						root.Nodes.Add(tnNew);
+						VytvorPodvetve(tnNew,(int)term["k_kod"]);
+					}
+			}
+			treeView1.ExpandAll();
+		}
+
+		/// <summary>Typ uzlu (k_typ_uzlu) vybraného objektu; -1 když není vybrán nebo ho struktura nemá.</summary>
+		public int TypUzlu = -1 ;
+
 		private void NactiVelikost()
 			{
 				
@@ -327,6 +373,9 @@ namespace AspeClient.modulRealizace.Controls.Export
 					kod_objektu = Convert.ToInt32(((DataRow)treeView1.SelectedNode.Tag)["kod"].ToString().Trim());
 					popisobjektu = ((DataRow)treeView1.SelectedNode.Tag)["znacka"].ToString().Trim();
 					nazevobjektu = ((DataRow)treeView1.SelectedNode.Tag)["nazev"].ToString().Trim();
+					if( ((DataRow)treeView1.SelectedNode.Tag).Table.Columns.Contains("k_typ_uzlu") )
+						TypUzlu = Convert.ToInt32(((DataRow)treeView1.SelectedNode.Tag)["k_typ_uzlu"]);
+					this.DialogResult = DialogResult.OK;
 					this.Close();
 				}
 			}
