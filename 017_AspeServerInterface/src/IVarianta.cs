@@ -683,6 +683,9 @@ namespace AspeServer.Interface
 
         ITvoricNaklVariant VratTvoricNaklVariant { get; }
 
+        /// <summary>Nákladové objekty varianty (v_nakl_objekty: kod, znacka, nazev), z nichž se tvoří nákladové varianty.</summary>
+        DataSet VratNaklObjektyVarianty();
+
         IZakazka PrislusnaZakazka { get; }
 
         void SmazPrvkyVSeznamu(ArrayList al_vybrano, TYP_UZLU tu);

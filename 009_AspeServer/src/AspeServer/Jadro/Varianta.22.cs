@@ -582,6 +582,12 @@ namespace AspeServer.Jadro
 			get { return new TvoricNaklVariant();}
 		}
 
+		public System.Data.DataSet VratNaklObjektyVarianty()
+		{
+			return AspeTabulky.ProvedPrikazVracejiciData("select kod, znacka, nazev from v_nakl_objekty where k_varianta = @k_varianta order by znacka",
+				new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@k_varianta", _kod) });
+		}
+
 		public byte VratPoctyDesMistMnozstviZeZakazky()
 		{
 			byte des_mist	= 3;
