@@ -208,7 +208,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 			{
 				return;
 			}
-			DataSet datasetVzorceAKoefProVariantu = GlobalObj.modulAspeI.xxxVratVzorceAKoefProVariantu3(_iKod_do_C_KV_SEZNAM, KodVarianty, KodObjektu, KodPartnera, KodDodavatele, hlavni.VratKodStrom(), hlavni.VratKodPredchudceStrom(), jeToZakladani: false, _vypocetDataSetKV, allKoef);
+			DataSet datasetVzorceAKoefProVariantu = GlobalObj.modulAspeI.xxxVratVzorceAKoefProVariantu3(_iKod_do_C_KV_SEZNAM, KodVarianty, KodObjektu, KodPartnera, KodDodavatele, hlavni.VratKodStrom(), hlavni.VratKodPredchudceStrom(), JeToZakladani: false, _vypocetDataSetKV, allKoef);
 			DataRow[] drsKoef = null;
 			IDictionaryEnumerator enumerator = tableKoef.GetEnumerator();
 			while (enumerator.MoveNext())
@@ -478,7 +478,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 			CisteJenPrepocitej();
 			VratKodyRStromu(out var kod_strom, out var k_predch_strom);
 			DataSet dsAllKoef = hlavni.VratAllKoef();
-			DataSet datasetVzorceAKoefProVariantu = GlobalObj.modulAspeI.xxxVratVzorceAKoefProVariantu3(_iKod_do_C_KV_SEZNAM, KodVarianty, KodObjektu, KodPartnera, KodDodavatele, kod_strom, k_predch_strom, jeToZakladani: false, _vypocetDataSetKV, dsAllKoef);
+			DataSet datasetVzorceAKoefProVariantu = GlobalObj.modulAspeI.xxxVratVzorceAKoefProVariantu3(_iKod_do_C_KV_SEZNAM, KodVarianty, KodObjektu, KodPartnera, KodDodavatele, kod_strom, k_predch_strom, JeToZakladani: false, _vypocetDataSetKV, dsAllKoef);
 			ucKV.ucKoefProDod_KV1.kV_Control1.UpdateOnlyKoef(datasetVzorceAKoefProVariantu);
 			if (typ_uzlu_kde_stojim == TYP_UZLU.Podzakl)
 			{
