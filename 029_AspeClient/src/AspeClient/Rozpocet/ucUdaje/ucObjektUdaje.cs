@@ -17,13 +17,10 @@ namespace AspeClient.Rozpocet.ucUdaje
     using AspeClient.Tools;
     using AspeShared.Vypocet_KVSR;
     using Aldemex.Dms.Shared;
-    using reports = AspeClient.Rozpocet.Properties.Settings;
     using AspeSdilene.Enums;
     using AspeClient.SdileneCtrls.Expander;
     using AspeSdilene;
-    using CRL.LibDB.LicenceAspe;
     using System.Text;
-    using DataDodRZ = AspeSdilene.Pkv.DataDodRZ;
     using System.Drawing.Drawing2D;
     using AspeClient.MR.dodatky;
 

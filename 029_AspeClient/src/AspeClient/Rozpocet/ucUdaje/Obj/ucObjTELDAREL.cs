@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using ConstantsAndEnums.Const;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Rozpocet.Properties;
 using AspeClient.SdileneCtrls;

@@ -25,8 +25,6 @@ using AspeSdilene.Enums;
 
 using C1.Win.C1Command;
 
-using MagicLibrary.MagicControls;
-using MagicLibrary.MagicControls.DataGrid;
 
 using UtilityLibrary;
 
@@ -526,7 +524,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 							table = ParovaniPKVzDZ(ds);
 						}
 
-						st = AspeClient.Rozpocet.
+						st = AspeClient.Rozpocet.ucUdaje.PR.
 							Aktualni.PolRozp.IPR.PrevezmiPrislusneUdajeZDZ(ref VetaDS, vybranaPolozka,
 							vybranaDZ, vybranyTypPolozky, kodCU,
 							_DotahnoutRozpad, _DotahnoutRozpad, _DotahnoutDZ, false, out ret, table, zArchivu);

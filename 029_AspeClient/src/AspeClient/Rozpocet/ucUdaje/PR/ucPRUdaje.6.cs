@@ -246,9 +246,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                         {
                             Row0["dokonceni"] = (DateTime)datumDoRozp;
                             //zjistit pocet dni, spocitej zpet i pomery
-                            int poctPracDni = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datumZrozp, (DateTime)datumDoRozp);
+                            int poctPracDniRozp = AspeSdilene.Kalendar.Instance.PocetPracovnichDni(datumZrozp, (DateTime)datumDoRozp);
                             vysl = true;
-                            AktualizujMnVykonZpet(poctPracDni, sender);
+                            AktualizujMnVykonZpet(poctPracDniRozp, sender);
                         }
                         return vysl;
                     }

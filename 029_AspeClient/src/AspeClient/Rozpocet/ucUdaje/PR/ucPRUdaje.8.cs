@@ -15,7 +15,6 @@ using AspeClient.modulCiselniky;
 using AspeClient.SdileneCtrls.MR;
 using static AspeSdilene.Tools;
 using AspeClient.SdileneCtrls.TabControls;
-using AspeSdilene.Tools.Delegates;
 
 namespace AspeClient.Rozpocet.ucUdaje.PR
 {

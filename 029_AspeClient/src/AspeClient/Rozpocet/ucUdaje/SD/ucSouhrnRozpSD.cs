@@ -633,7 +633,7 @@ _datasetVzorceAKoef.Tables["r_sr_koef"].AcceptChanges();
 
         }
 
-        public void InicializujDropDownForm(int iKodRadku, int iIndexSloupce, DropDownFormInKV.DropDownFormInKV dropik, int iKodVzorce)
+        public void InicializujDropDownForm(int iKodRadku, int iIndexSloupce, modulAspe.UzitecneTridy.DropDownFormInKV.DropDownFormInKV dropik, int iKodVzorce)
         {
         }
 

@@ -515,7 +515,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpis
 
 			// Coefficients are taken from the calculation set, not the loaded source, so only the
 			// ones selected along the tree path are shown.
-			foreach ( VypocetniDataset_KV.r_kv_koefRow row2 in _vypocetDataSetKV.r_kv_koef.Rows )
+			foreach ( AspeShared.Vypocet_KVSR.KoeficientyRow row2 in _vypocetDataSetKV.r_kv_koef.Rows )
 			{
 				DataRow forKV3 = null;
 				forKV3 = result.Koeficienty.NewRow();
@@ -561,7 +561,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpis
 			return false;
 		}
 
-		public void InicializujDropDownForm( int iKodRadku, int iIndexSloupce, DropDownFormInKV.DropDownFormInKV dropik, int iKodVzorce )
+		public void InicializujDropDownForm( int iKodRadku, int iIndexSloupce, modulAspe.UzitecneTridy.DropDownFormInKV.DropDownFormInKV dropik, int iKodVzorce )
 		{
 		}
 
