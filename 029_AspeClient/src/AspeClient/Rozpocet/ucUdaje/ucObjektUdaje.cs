@@ -266,7 +266,7 @@ using StringResource = AspeSdilene.StringResource;
         private bool dateZahajeniEnableValidate;
         private bool dateDokoncenEnableValidate;
 
-        public object _KodVarPrvko => AktVarianta.Varianta.IVar.KodVarianty;
+        public object _KodVarPrvko => ((AspeServer.Interface.IRstrom)AktVarianta).KodVety;
 
         #endregion
 

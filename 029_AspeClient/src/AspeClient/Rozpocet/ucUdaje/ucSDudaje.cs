@@ -1241,7 +1241,7 @@ using StringResource = AspeSdilene.StringResource;
             //V případě, že jsme v dodatku ke stavbě a zároveň je vybraný střední uzel pak k dynamickýmu omezení filtru
             //  musíme hledat nejbližšího etapu, ale musí se jednat o etapu z dodatku.
             //  Kromě toho v původní zakázce nelze vybrat uzel týkající se dodatku.
-            if (ModulASPESpravce.BeziciModul == TYP_MODULU.DODATKY_STAVEB)
+            if (SdileneObjekty.BeziciModul == TYP_MODULU.DODATKY_STAVEB)
             {
                 if (uzelPredchVybrane.TypUzlu == TYP_UZLU.ObjektyDodatku)
                 {
@@ -1584,7 +1584,7 @@ using StringResource = AspeSdilene.StringResource;
                     //V případě, že jsme v dodatku ke stavbě a zároveň je vybraný střední uzel pak k dynamickýmu omezení filtru
                     //  musíme hledat nejbližšího etapu, ale musí se jednat o etapu z dodatku.
                     //  Kromě toho v původní zakázce nelze vybrat uzel týkající se dodatku.
-                    if (ModulASPESpravce.BeziciModul == TYP_MODULU.DODATKY_STAVEB)
+                    if (SdileneObjekty.BeziciModul == TYP_MODULU.DODATKY_STAVEB)
                     {
                         if (uzelPredchVybrane.TypUzlu == TYP_UZLU.ObjektyDodatku)
                         {

@@ -101,7 +101,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 }
                 else if (!varianta.Equals("D"))
                 {
-                    if (MessageBox.Show(this.StringResource.GetString("strProzatimniCenaOtazka"), "Aspe", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(AspeSdilene.StringResource.GetString("strProzatimniCenaOtazka"), "Aspe", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         this.VetaDT.Rows[0]["varianta"] = "D";
                     }

@@ -21,7 +21,6 @@ using AspeClient.SdileneCtrls.MR;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using AspeClient.Tools.SdileneObjekty.DataSety;
 using AspeServer.Interface;
 using AspeSdilene;
 using AspeSdilene.Enums;

@@ -41,5 +41,11 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
 			get { return vykazVymer1.PocetDesetinnychMist; }
 			set { vykazVymer1.PocetDesetinnychMist = value; }
 		}
+
+		/// <summary>Editor zapomene původní Xml výkazu (před výpočtem dalšího řádku rozpadu).</summary>
+		public void MyReload()
+		{
+			vykazVymer1.MyReload();
+		}
 	}
 }
