@@ -16,8 +16,8 @@ namespace C1.Win.C1FlexGrid
         public event RangeEventHandler BeforeRowColChange, AfterRowColChange, AfterSelChange, BeforeScroll, AfterScroll;
         public event EventHandler RowColChange, SelChange, EnterCell, ChangeEdit;
         public event RowColEventHandler BeforeEdit, StartEdit, SetupEditor, AfterEdit, CellChanged, CellButtonClick,
-            ComboCloseUp, ComboDropDown, BeforeCollapse, AfterResizeColumn, AfterResizeRow;
-        public event DragRowColEventHandler AfterDragColumn;
+            ComboCloseUp, ComboDropDown, BeforeCollapse, AfterCollapse, AfterResizeColumn, AfterResizeRow;
+        public event DragRowColEventHandler BeforeDragColumn, AfterDragColumn;
         public event SortColEventHandler BeforeSort, AfterSort;
         public event ValidateEditEventHandler ValidateEdit;
         public event KeyEditEventHandler KeyDownEdit, KeyUpEdit;
@@ -257,7 +257,7 @@ namespace C1.Win.C1FlexGrid
         // ---- outline
         internal bool OnCollapse(int row, bool before, bool collapse)
         {
-            if (!before) return true;
+            if (!before) { AfterCollapse?.Invoke(this, new RowColEventArgs(row, -1)); return true; }
             var e = new RowColEventArgs(row, -1);
             BeforeCollapse?.Invoke(this, e);
             return !e.Cancel;

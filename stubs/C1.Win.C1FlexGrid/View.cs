@@ -439,6 +439,9 @@ namespace C1.Win.C1FlexGrid
                 int from = dragCol; dragCol = -1; downHeader = -1;
                 if (hi.Column >= cols.Fixed && hi.Column != from && cols[from].AllowDragging)
                 {
+                    var before = new DragRowColEventArgs(from, hi.Column);
+                    BeforeDragColumn?.Invoke(this, before);
+                    if (before.Cancel) return;
                     cols.Move(from, hi.Column);
                     AfterDragColumn?.Invoke(this, new DragRowColEventArgs(from, hi.Column));
                 }
