@@ -8,7 +8,7 @@ namespace C1.Win.C1FlexGrid
 {
     public class RowColEventArgs : EventArgs
     {
-        internal RowColEventArgs(int row, int col) { Row = row; Col = col; }
+        public RowColEventArgs(int row, int col) { Row = row; Col = col; }
         public int Row { get; }
         public int Col { get; }
         public bool Cancel { get; set; }

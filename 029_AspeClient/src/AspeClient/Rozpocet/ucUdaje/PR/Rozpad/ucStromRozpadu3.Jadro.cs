@@ -11,7 +11,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
     /// <summary>
     /// Stav stromu rozpadu (kalkulace položky), který žádný jiný díl třídy nenese: napsáno z volajících v dílech
     /// ucStromRozpadu3 a v ucPRUdaje. Tabulka rozpadu je r_polozky_kalk položky (dt_Rozpad), sloupce flexu popisují
-    /// SloupecGridu (UserData sloupce), tlačítka 1–4 lišty rozbalují úrovně (tbb_array).
+    /// SloupecGridu (UserData sloupce; ZrusStrom ukládá jejich pořadí a šířky), tlačítka 1–4 lišty rozbalují úrovně (tbb_array).
     /// </summary>
     public partial class ucStromRozpadu3
     {
@@ -84,6 +84,77 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     return -1;
                 return Convert.ToInt32(flex1[flex1.Row, "kod"]);
             }
+        }
+
+        /// <summary>
+        /// Uloží šířky a pořadí sloupců flexu (konfigurace config); prázdný flex uloženou konfiguraci nepřepíše.
+        /// </summary>
+        public void ZrusStrom()
+        {
+            ArrayList konfigurace = ZjistiAktualniKonfiguraciSloupcuFlexGridu();
+            if (konfigurace.Count > 0)
+                Konfigurace.ZapisKonfiguraci(config, konfigurace, true);
+        }
+
+        /// <summary>
+        /// Popisy sloupců flexu (SloupecGridu z UserData sloupce) v jejich nynějším pořadí a s nynější šířkou.
+        /// </summary>
+        private ArrayList ZjistiAktualniKonfiguraciSloupcuFlexGridu()
+        {
+            ArrayList arr = new ArrayList();
+            foreach (C1.Win.C1FlexGrid.Column sloupec in flex1.Cols)
+            {
+                if (!(sloupec.UserData is SloupecGridu))
+                    continue;
+                SloupecGridu sl = (SloupecGridu)sloupec.UserData;
+                sl.width = sloupec.Width;
+                arr.Add(sl);
+            }
+            return arr;
+        }
+
+        /// <summary>
+        /// Tlačítko v buňce flexu: podle sloupce otevře výkaz výměr normy či faktoru, číselník MJ, výběr kategorie,
+        /// seznam datových základen nebo výběr dodavatele (metody Vyvolani…). Rozpad jen ke čtení se nemění.
+        /// </summary>
+        private void _flex_CellButtonClick(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
+        {
+            if (ReadOnly || e.Row < flex1.Rows.Fixed || e.Col < 0)
+                return;
+            switch (flex1.Cols[e.Col].Name)
+            {
+                case "norma":
+                    VyvolaniVykazuVymer(e);
+                    break;
+                case "faktor":
+                    VyvolaniVykazuVymerNaFaktor(e);
+                    break;
+                case "k_mj-c_mj-znacka":
+                    VyvolaniMJ(e);
+                    break;
+                case "k_kategorie-c_kategorie-znacka":
+                    VyvolaniKategorii(e);
+                    break;
+                case "k_pol_dz":
+                    VyvolaniSeznamuDZ(e);
+                    break;
+                case "k_dodavatel-c_utvary-znacka":
+                    VyvolaniDod(e.Row, e);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Akce kalkulace (ucPRUdaje) jako klik na tlačítko buňky: vybere buňku sloupce sloupec v řádku radek
+        /// a obslouží ji jako _flex_CellButtonClick. Sloupec, který flex nemá, se přejde.
+        /// </summary>
+        private void ClickNaButtonVeFlexu(object sender, AkceKalkulaciArg ak, int radek, string sloupec)
+        {
+            if (!flex1.Cols.Contains(sloupec))
+                return;
+            int col = flex1.Cols[sloupec].Index;
+            flex1.Select(radek, col);
+            _flex_CellButtonClick(sender, new C1.Win.C1FlexGrid.RowColEventArgs(radek, col));
         }
 
         /// <summary>
