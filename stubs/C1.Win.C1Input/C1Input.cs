@@ -619,6 +619,14 @@ namespace C1.Win.C1Input
     public class DateEditMonthCalendar : MonthCalendar
     {
         public bool ShowClearButton { get; set; }
+
+        public UIStrings UIStrings { get; } = new UIStrings();
+    }
+
+    // Holds the designer's localised calendar strings (kept, not shown).
+    public class UIStrings
+    {
+        public string[] Content { get; set; } = new string[0];
     }
 
     public class C1DateEdit : C1DropDownControl
