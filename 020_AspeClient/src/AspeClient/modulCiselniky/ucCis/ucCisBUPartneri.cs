@@ -72,17 +72,6 @@ namespace AspeClient.modulCiselniky.ucCis
         }
 
         /// <summary>
-        /// Sloupec, který věta tohoto číselníku nemá, pole nechá bez vazby.
-        /// </summary>
-        private void BindSloupec(Control c, DataTable dt, string sloupec)
-        {
-            if (dt.Columns.Contains(sloupec))
-                this.BindFixedCharAsTextBox(c, "Text", dt, sloupec);
-            else
-                c.DataBindings.Clear();
-        }
-
-        /// <summary>
         /// Partner, jehož účty stránka ukazuje; nová věta dostane jeho kód do k_partner.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -184,6 +184,16 @@ namespace AspeClient.modulCiselniky.ucCis
 
             c.DataBindings.Add(myBinding);
         }
+        /// <summary>
+        /// Jako BindFixedCharAsTextBox na vlastnost Text; sloupec, který věta číselníku nemá, nechá pole bez vazby.
+        /// </summary>
+        protected void BindSloupec(Control c, DataTable dt, string sloupec)
+        {
+            if (dt.Columns.Contains(sloupec))
+                this.BindFixedCharAsTextBox(c, "Text", dt, sloupec);
+            else
+                c.DataBindings.Clear();
+        }
         protected void BindThisAsDecimalTextBox(Control c, string propertyName, DataTable dt, string dataMember)
         {
             c.DataBindings.Clear();

@@ -94,17 +94,6 @@ namespace AspeClient.modulCiselniky.ucCis
         }
 
         /// <summary>
-        /// Sloupec, který věta tohoto číselníku nemá, pole nechá bez vazby.
-        /// </summary>
-        private void BindSloupec(Control c, DataTable dt, string sloupec)
-        {
-            if (dt.Columns.Contains(sloupec))
-                this.BindFixedCharAsTextBox(c, "Text", dt, sloupec);
-            else
-                c.DataBindings.Clear();
-        }
-
-        /// <summary>
         /// Naplní seznam syntetických skupin (kod, "značka  (popis)") z modulu číselníku SPP.
         /// </summary>
         public void NactiGRP()

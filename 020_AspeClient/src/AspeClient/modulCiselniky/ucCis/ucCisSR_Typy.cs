@@ -90,17 +90,6 @@ namespace AspeClient.modulCiselniky.ucCis
         }
 
         /// <summary>
-        /// Sloupec, který věta tohoto číselníku nemá, pole nechá bez vazby.
-        /// </summary>
-        private void BindSloupec(Control c, DataTable dt, string sloupec)
-        {
-            if (dt.Columns.Contains(sloupec))
-                this.BindFixedCharAsTextBox(c, "Text", dt, sloupec);
-            else
-                c.DataBindings.Clear();
-        }
-
-        /// <summary>
         /// Kód ikony věty (k_ikona); -1, když věta žádnou nemá. Nastavení zapíše kód do věty.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

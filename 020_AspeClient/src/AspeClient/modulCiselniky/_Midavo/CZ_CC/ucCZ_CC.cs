@@ -69,16 +69,5 @@ namespace AspeClient.modulCiselniky._Midavo.CZ_CC
             base.DoDatabindings(dt);
         }
 
-        /// <summary>
-        /// Sloupec, který věta tohoto číselníku nemá, pole nechá bez vazby.
-        /// </summary>
-        private void BindSloupec(Control c, DataTable dt, string sloupec)
-        {
-            if (dt.Columns.Contains(sloupec))
-                this.BindFixedCharAsTextBox(c, "Text", dt, sloupec);
-            else
-                c.DataBindings.Clear();
-        }
-
     }
 }
