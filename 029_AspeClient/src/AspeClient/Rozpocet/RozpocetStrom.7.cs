@@ -586,15 +586,15 @@ namespace AspeClient.Rozpocet
                 // addendum draws (pocetDM not 0), then an ordinary item.
                 if (Equals(dr["pol_dod"], true))
                 {
-                    uzelProdat.ForeColor = Barvy.PRZalozenaDodatkem;
+                    uzelProdat.ForeColor = QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem;
                 }
                 else if (!Equals(dr["pocetDM"], 0))
                 {
-                    uzelProdat.ForeColor = Barvy.PRCerpanaDodatkovana;
+                    uzelProdat.ForeColor = QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
                 }
                 else
                 {
-                    uzelProdat.ForeColor = Barvy.PRObycejna;
+                    uzelProdat.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                 }
             }
             if (typ == TYP_UZLU.Polozka && SdileneObjekty.BeziciModul == TYP_MODULU.ASPE_LITE)

@@ -724,7 +724,7 @@ namespace AspeClient.Rozpocet
                                                         TreeNode PRnode = new TreeNode((ucBaseStrongRef as ucPRUdaje).VratPopisPolozkyDoStromu());
                                                         PRnode.Tag = new Uzel(newPr.KodVety, newPr.KodRStrom, newPr.KodPredchudceRStrom, TYP_UZLU.r_ps);
                                                         if (Object.Equals((ucBaseStrongRef as ucPRUdaje).VetaDS.Tables[0].Rows[0]["pol_dod"], true))
-                                                            PRnode.ForeColor = Barvy.PRZalozenaDodatkem;
+                                                            PRnode.ForeColor = QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem;
                                                         PriradIkonu(PRnode, TYP_UZLU.r_ps);
                                                         int inserPosition = 0;
                                                         if (!_ZobrazeniBezSD)
@@ -958,15 +958,15 @@ namespace AspeClient.Rozpocet
 
                                             Kalkulace.Instance.UlozRozpocitaneMnozstvi();
                                             //změním barvu posledně vybraného uzlu
-                                            if (selNode.ForeColor != Barvy.PRZalozenaDodatkem)
+                                            if (selNode.ForeColor != QuareNia.SdileneCtrls.Barvy.PRZalozenaDodatkem)
                                             {
                                                 if (aktualniPR.VratPocetPolozekDodatku() > 0)
                                                 {
-                                                    selNode.ForeColor = Barvy.PRCerpanaDodatkovana;
+                                                    selNode.ForeColor = QuareNia.SdileneCtrls.Barvy.PRCerpanaDodatkovana;
                                                 }
                                                 else
                                                 {
-                                                    selNode.ForeColor = Barvy.PRObycejna;
+                                                    selNode.ForeColor = QuareNia.SdileneCtrls.Barvy.PRObycejna;
                                                 }
                                             }
                                         }

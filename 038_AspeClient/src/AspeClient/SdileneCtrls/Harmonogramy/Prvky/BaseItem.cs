@@ -13,7 +13,6 @@ using AspeClient.Harmonogram.Definice;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {
-    using Barvy = QuareNia.SdileneCtrls.Harmonogramy.Barvy; // ne AspeClient.SdileneCtrls.Barvy (barvy položek)
     /// <summary>
     /// Base for all nodes of the schedule. It reads an item's row data from dsData and caches each
     /// derived value lazily, using a sentinel that means "not loaded". It computes monthly planned

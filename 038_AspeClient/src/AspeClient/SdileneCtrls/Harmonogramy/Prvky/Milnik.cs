@@ -6,7 +6,6 @@ using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {
-    using Barvy = QuareNia.SdileneCtrls.Harmonogramy.Barvy; // ne AspeClient.SdileneCtrls.Barvy (barvy položek)
     /// <summary>
     /// Schedule element for a milestone identified by its server code; colours and frame width are
     /// shared with budget items through the _PR settings.

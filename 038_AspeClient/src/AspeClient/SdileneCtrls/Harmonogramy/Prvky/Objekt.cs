@@ -6,7 +6,6 @@ using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {
-    using Barvy = QuareNia.SdileneCtrls.Harmonogramy.Barvy; // ne AspeClient.SdileneCtrls.Barvy (barvy položek)
     /// <summary>
     /// Schedule element for a building object; the server opens it as a stage (IEtapa) and it uses
     /// the _Objekt colour settings.

@@ -6,7 +6,6 @@ using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {
-    using Barvy = QuareNia.SdileneCtrls.Harmonogramy.Barvy; // ne AspeClient.SdileneCtrls.Barvy (barvy položek)
     /// <summary>
     /// Schedule element for a budget item, drawn with the _PR colour and frame settings, which it
     /// shares with milestones.

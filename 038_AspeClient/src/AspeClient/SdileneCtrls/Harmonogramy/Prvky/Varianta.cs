@@ -7,7 +7,6 @@ using QuareNia.SdileneCtrls.Harmonogramy;
 
 namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
 {
-    using Barvy = QuareNia.SdileneCtrls.Harmonogramy.Barvy; // ne AspeClient.SdileneCtrls.Barvy (barvy položek)
     /// <summary>
     /// Schedule element for a budget variant; it also gives the VAT rates of its parent order and
     /// the exchange rate.
