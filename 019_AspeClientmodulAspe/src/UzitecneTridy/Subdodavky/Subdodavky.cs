@@ -23,7 +23,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
         #region PROMENNE
 
         public IUdajeHlavni           hlavni;                 //instance
-        public C1FlexGrid_RememberSupport FlexGrid1;
+        public QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport FlexGrid1;
         public flexCiselnik           _myEditor;              //Autolookup pouzity v bunce
         internal IContainer          components;
 		public	bool				 _boolCenyBratZMezisouctu;	//zda se v cenach ma pracovat s neocenenou/ocenenou hodnootu z mezisouctu vyplynoucich z vkladani polozek

@@ -54,7 +54,7 @@ namespace AspeClient.MR.dodatky
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.aspeExpander1 = new AspeClient.SdileneCtrls.Expander.AspeExpander();
             this.panel21 = new System.Windows.Forms.Panel();
-            this.c1FGRMS_Realizace = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.c1FGRMS_Realizace = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panelJazyk = new System.Windows.Forms.Panel();
             this.labelJazyk = new System.Windows.Forms.Label();
             this.panel17 = new System.Windows.Forms.Panel();

@@ -188,7 +188,7 @@ namespace AspeClient.MR.dodatky
         private ComboBox cBPopisSkupZBV;
         private AspeClient.SdileneCtrls.Expander.AspeExpander aspeExpander1;
         private Panel panel21;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_Realizace;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FGRMS_Realizace;
         private Label lDatumPredbeznehoSouhlasu;
         private AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker dtpPredbeznySouhlas;
         private Label lIniciatorZmeny;

@@ -42,7 +42,7 @@ namespace AspeClient.Rozpocet.PS
             this.bNahradaVybrPotreb = new System.Windows.Forms.Button();
             this.bInverze = new System.Windows.Forms.Button();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.c1FlexGrid1 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.c1FlexGrid1 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panel2 = new System.Windows.Forms.Panel();
             this.bOznaceneFlex = new System.Windows.Forms.Button();
             this.bSmazatPotrebu = new System.Windows.Forms.Button();

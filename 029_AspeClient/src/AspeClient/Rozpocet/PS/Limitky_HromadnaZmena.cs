@@ -30,7 +30,7 @@ namespace AspeClient.Rozpocet.PS
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Panel panel3;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid1;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid1;
         private System.Windows.Forms.Button bVse;
         private System.Windows.Forms.Button bNic;
         private System.Windows.Forms.Button bInverze;

@@ -25,7 +25,7 @@ namespace AspeClient.Rozpocet.PS.Renvevo
         private System.Windows.Forms.Button button2;
         private System.Windows.Forms.Button button3;
         private Crownwood.Magic.Controls.WizardControl wc;
-        private AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport fg;
+        private QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport fg;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private Crownwood.Magic.Controls.WizardPage wizardPage1;
         private Crownwood.Magic.Controls.WizardPage wizardPage2;
@@ -93,7 +93,7 @@ namespace AspeClient.Rozpocet.PS.Renvevo
             this.label3 = new System.Windows.Forms.Label();
             this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
             this.wizardPage1 = new Crownwood.Magic.Controls.WizardPage();
-            this.fg = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.fg = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             this.panel1 = new System.Windows.Forms.Panel();
             this.button3 = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();
@@ -1042,7 +1042,7 @@ namespace AspeClient.Rozpocet.PS.Renvevo
 
         private void fg_OwnerDrawCell(object sender, C1.Win.C1FlexGrid.OwnerDrawCellEventArgs e)
         {
-            AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport fg = sender as AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport;
+            QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport fg = sender as QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport;
             if ((e.Row % 2) == 0)
             {
                 e.Style = fg.Styles["lichy"];

@@ -56,7 +56,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
         private System.Windows.Forms.Panel panel1;
 		public ucFiltrSettings ucFiltrSettings1;
 		private System.Windows.Forms.Panel panelFlex;
-		public SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid2;
+		public QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport c1FlexGrid2;
         #endregion
         #region Vlastnosti
         public IdataProSkeletHistorieVyskytu _data;
@@ -207,7 +207,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
             this.bInverze2 = new System.Windows.Forms.Button();
             this.bNic2 = new System.Windows.Forms.Button();
             this.bVse2 = new System.Windows.Forms.Button();
-            this.c1FlexGrid2 = new AspeClient.SdileneCtrls.C1FlexGrid_RememberSupport();
+            this.c1FlexGrid2 = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
             this.panel1.SuspendLayout();
             this.panelFlex.SuspendLayout();
