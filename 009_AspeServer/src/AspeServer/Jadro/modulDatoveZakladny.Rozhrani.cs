@@ -16,8 +16,9 @@ using AspeServer.Interface.SharedDTO;
 namespace AspeServer.Jadro
 {
     /// <summary>
-    /// Členy rozhraní, které žádný díl třídy nenese a jejichž logiku (tabulky, procedury) strom
-    /// nikde neukazuje: hlásí NotSupportedException se jménem členu.
+    /// Členy rozhraní, které žádný díl třídy nenese: ProvedZmenuObsahuStromuPodleFiltru žádný soubor stromu
+    /// nevolá (ani díly klienta mimo build) a jeho logiku (tabulky, procedury) strom nikde neukazuje, proto
+    /// hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class modulDatoveZakladny
     {

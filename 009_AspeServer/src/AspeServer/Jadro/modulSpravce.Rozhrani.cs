@@ -19,9 +19,9 @@ namespace AspeServer.Jadro
     /// Členy rozhraní, které v dílech třídy chyběly (role uživatele, g_param, databáze firmy).
     /// Další doplněné členy nesou modulSpravce.Ucty.cs, .Tisk.cs, .Stavba.cs, .KategDod.cs
     /// a .Kontroly.cs; MazaniDatabaze promaže databázi firmy, SmazZapocitatelne vrátí příznak započitatelnosti položek
-    /// varianty do výchozího stavu. Členy, jejichž logiku (tabulky, procedury) strom nikde neukazuje
-    /// (KontrolaMatric, NastavArchivaci, TiskRozpoctu,
-    /// TiskRekapitulaceVarianty, VlastniIkonyRozliseni), hlásí NotSupportedException se jménem členu.
+    /// varianty do výchozího stavu. Členy KontrolaMatric, NastavArchivaci, TiskRozpoctu, TiskRekapitulaceVarianty
+    /// a VlastniIkonyRozliseni žádný soubor stromu nevolá (ani díly klienta mimo build) a jejich logiku (tabulky,
+    /// procedury) strom nikde neukazuje, proto hlásí NotSupportedException se jménem členu.
     /// </summary>
     public partial class modulSpravce
     {
