@@ -162,10 +162,17 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP
             DataTable dtPol = iPol.VratVlastnostiProUdaje().Tables[0].Copy();
             if (!dtPol.Columns.Contains("mn_akt"))
                 dtPol.Columns.Add("mn_akt", typeof(decimal));
+            // sloupce, které panel údajů čte; chybí-li ve větě položky, zůstanou prázdné
+            foreach (string sloupec in new string[] { "znacka", "nazev", "nazev_jazyk", "popis", "popis_jazyk", "varianta", "mnozstvi_puv" })
+                if (!dtPol.Columns.Contains(sloupec))
+                    dtPol.Columns.Add(sloupec, sloupec == "mnozstvi_puv" ? typeof(decimal) : typeof(string));
+            foreach (string sloupec in new string[] { "por_cislo", "k_mj" })
+                if (!dtPol.Columns.Contains(sloupec))
+                    dtPol.Columns.Add(sloupec, typeof(int));
             _drPolozka = dtPol.Rows[0];
             _drPolozka["mn_akt"] = GlobalObj.VratJakoDecimalIDBnull(_drPolozka["mnozstvi"]);
             object cerpaniDodatku = ((IZakazka)((IPrvek)_var).Parent).VratVlastnost("cerpani_dodatku");
-            if (cerpaniDodatku is bool && (bool)cerpaniDodatku && dtPol.Columns.Contains("mnozstvi_puv") && _drPolozka["mnozstvi_puv"] is decimal)
+            if (cerpaniDodatku is bool && (bool)cerpaniDodatku && _drPolozka["mnozstvi_puv"] is decimal)
                 _drPolozka["mnozstvi"] = _drPolozka["mnozstvi_puv"];
             foreach (string sloupec in new string[] { "mnozstvi", "joc", "jnc" })
                 if (!(_drPolozka[sloupec] is decimal))
@@ -209,7 +216,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP
             {
                 DataRow nr = dtSubd.NewRow();
                 nr["kod"] = kod--;
-                nr["k_z_polozka"] = dr["kod"] is int ? dr["kod"] : (object)kod;
+                nr["k_z_polozka"] = -1;
                 nr["k_typ_pkv"] = drPR["k_typ_pkv"];
                 nr["k_dodavatel"] = drPR["k_dodavatel"];
                 nr["procento"] = drPR["procento"];
