@@ -6,8 +6,6 @@ namespace AspeClient.Rozpocet
 	using AspeSdilene.Enums;
 	using modulCiselniky;
 
-	using Ksi = AspeSdilene.SDO.Ksi;
-	using Structs = AspeSdilene.Structs;
 
 	using DMS = Aldemex.Dms.Shared;
 

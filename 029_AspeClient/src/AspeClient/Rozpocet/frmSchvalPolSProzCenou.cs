@@ -1092,7 +1092,7 @@ namespace AspeClient.Rozpocet
       dsSestava.Tables.Add(dt1);
       dsSestava.Tables.Add(dsVybrane.Tables[0].Copy());
       dsSestava.Tables[1].TableName = "polozky";
-      Tisk.Tiskni(TISK_TYP_SESTAVY.POL_SPROZ_CENOU, new object[1] { dsSestava });
+      Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.POL_SPROZ_CENOU, new object[1] { dsSestava });
     }
 
     /// <summary>

@@ -13,7 +13,6 @@ using AspeSdilene;
 using AspeServer.Interface;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
-using Ortp;
 using Aldemex.Dms.Shared;
 using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.SdileneCtrls;
@@ -491,7 +490,7 @@ namespace AspeClient.Rozpocet
             // to build imagePrint, and only then is imagePrint handed to the report.
             SnimnutiObrazovky();
             SpojeniObrazku();
-            Tisk.Tiskni(TISK_TYP_SESTAVY.RozpHarmEmf, new object[] { AktualniV.Varianta.IVar, imagePrint });
+            Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.RozpHarmEmf, new object[] { AktualniV.Varianta.IVar, imagePrint });
         }
         /// <summary>
         /// Snimnuti obrazovky, v pripade ze je aktivni harmonogram

@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
 using C1.Win.C1Command;
-using UtilityLibrary.XmlSerialization;
 using AspeClient.Tools;
 
-using UI = AspeClient.UserInterface;
 using ENUMS = AspeSdilene.Enums;
 using SdileneObjekty = AspeClient.Tools.SdileneObjekty;
-using Doklady = AspeClient.Docvyroba;
 using Aldemex.Dms.Shared;
-using DMS = AspeClient.Dms;
 
 namespace AspeClient.Rozpocet
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using System.Data;
 
-using OKO;
 
 using System.Data.Sql;
 using Excel = Microsoft.Office.Interop.Excel;

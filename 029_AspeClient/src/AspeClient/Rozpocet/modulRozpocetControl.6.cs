@@ -9,7 +9,6 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Threading;
 using System.Runtime.Remoting.Messaging;
-using OKO;
 using System.Data.Sql;
 using Excel = Microsoft.Office.Interop.Excel;
 using Crownwood.Magic.Menus;
@@ -20,15 +19,12 @@ using AspeClient.DatoveZakladny;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Progress;
 
-using MagicLibrary.ExcelTools;
 using AspeClient.SdileneCtrls.MR;
 using AspeClient.Rozpocet.ucUdaje;
 using AspeClient.Rozpocet.ucUdaje.PR;
 using AspeClient.SdileneCtrls.PS;
 using AspeClient.SdileneCtrls.MR.xgrid;
 using AspeServer.Interface;
-using RC = AspeClient.SdileneCtrls.RC;
-using MagicLibrary.Strings;
 using AspeClient.modulRealizace;
 using AspeClient.SdileneCtrls.Dokumenty;
 

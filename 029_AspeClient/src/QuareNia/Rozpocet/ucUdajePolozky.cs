@@ -42,7 +42,7 @@ namespace AspeClient.Rozpocet
       private System.Windows.Forms.Label label20;
       private AspeTextBox tbPolozka;
       private AspeTextBox tbPolozkaVar;
-      private AldemexTextBox2 tbNazev;
+      private AspeTextBox2 tbNazev;
       private C1ExTextBox c1tbMnozstvi;
       private System.Windows.Forms.CheckBox cbVykon;
       private AspeDateTimePicker dtDokonceni;
@@ -64,7 +64,7 @@ namespace AspeClient.Rozpocet
       private C1ExTextBox c1tbDoba;
       private System.Windows.Forms.Label label25;
       private ucAutoLookUpTextBox ucAutoLookUptbMJ;
-      private AldemexCalcButtonTextBox calcVykon;
+      private AspeCalcButtonTextBox calcVykon;
       private AspeExpander aldemexExpander1;
       private System.Windows.Forms.Label label21;
       private System.Windows.Forms.Label label24;
@@ -152,11 +152,11 @@ namespace AspeClient.Rozpocet
          this.label20 = new System.Windows.Forms.Label();
          this.label25 = new System.Windows.Forms.Label();
          this.ucAutoLookUptbMJ = new ucAutoLookUpTextBox();
-         this.calcVykon = new AldemexCalcButtonTextBox();
+         this.calcVykon = new AspeCalcButtonTextBox();
          this.c1tbDoba = new C1ExTextBox();
          this.tbPolozka = new AspeTextBox();
          this.tbPolozkaVar = new AspeTextBox();
-         this.tbNazev = new AldemexTextBox2();
+         this.tbNazev = new AspeTextBox2();
          this.c1tbMnozstvi = new C1ExTextBox();
          this.dtZahajeni = new AspeDateTimePicker();
          this.dtDokonceni = new AspeDateTimePicker();

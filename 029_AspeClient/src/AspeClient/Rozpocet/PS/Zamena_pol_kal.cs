@@ -169,10 +169,10 @@ namespace AspeClient.Rozpocet.PS
             img = AspeClient.Tools.SdileneObjekty.VratImage("ok");
             if (img != null) cbVarianta.ImageList.Images.Add(img);
 
-            img = AspeClient.Tools.SdileneObjekty.VratImage(AspeSdilene.Enums.TYP_UZLU.cenovaLista);
+            img = AspeClient.Tools.SdileneObjekty.VratImage((int)AspeSdilene.Enums.TYP_UZLU.cenovaLista);
             if (img != null) cbVarianta.ImageList.Images.Add(img);
 
-            img = AspeClient.Tools.SdileneObjekty.VratImage(AspeSdilene.Enums.TYP_UZLU.pricelistLibrary);
+            img = AspeClient.Tools.SdileneObjekty.VratImage((int)AspeSdilene.Enums.TYP_UZLU.pricelistLibrary);
             if (img != null) cbVarianta.ImageList.Images.Add(img);
 
 

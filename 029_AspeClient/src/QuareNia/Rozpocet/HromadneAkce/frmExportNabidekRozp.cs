@@ -521,7 +521,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
             DialogResult vysl = openFileDialog1.ShowDialog();
             // Only when this flag is set, a file taken from a fixed local drive is rejected and
             // the dialog reopens until the user cancels.
-            if (ModulASPESpravce.PELDARIATS == true)
+            if (SdileneObjekty.ModulASPESpravce.PELDARIATS == true)
             {
                 bool ok = false;
                 while (!ok && vysl == DialogResult.OK)
