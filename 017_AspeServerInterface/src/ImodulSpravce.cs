@@ -630,6 +630,7 @@ namespace AspeServer.Interface
         bool PELDARIATS { get; }
         bool KATEGORIZACE { get; }
         bool MIROTRA { get; }
+        bool LORRATIX { get; }
         bool SELDARO { get; }
         bool FENMEREN { get; }
         bool PVL { get; }

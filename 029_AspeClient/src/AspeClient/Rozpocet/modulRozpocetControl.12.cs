@@ -55,6 +55,20 @@ namespace AspeClient.Rozpocet
                 }
             }
 
+            private bool? _LORRATIX;
+
+            public bool LORRATIX
+            {
+                get
+                {
+                    if (_LORRATIX == null)
+                    {
+                        _LORRATIX = SdileneObjekty.ModulASPESpravce.LORRATIX;
+                    }
+                    return (bool)_LORRATIX;
+                }
+            }
+
             public bool GARROLIX
             {
                 get

@@ -235,7 +235,7 @@ namespace AspeClient.Rozpocet
                 NactiKonfiguraciHarm();
 
                 // The realisation tab is kept only while the variant state is Realizace.
-                if (!Equals(AktualniV.Varianta.IVar.VratVlastnost("typ_stav"), (byte)StavVarianty.Realizace))
+                if (!Equals(AktualniV.Varianta.IVar.VratVlastnost("typ_stav"), (byte)Zakazky_VAR_typ_stav.Realizace))
                 {
                     if (ucPR != null)
                         ucPR.RemoveTabPages(ucPR.tpRealizace);

@@ -578,7 +578,7 @@ namespace AspeClient.Rozpocet.in_ex
                 callback.Begin(0, 100);
                 callback.SetText("Probíhá načítání dat.");
                 // The data set is loaded here, so ExportASPOSE must not run before this call.
-                this.ds = this.Ivar.VratDSExportPORR();
+                this.ds = this.Ivar.VratDSExportMIROTRA();
 
                 callback.SetText("Probíhá export do MS Excel");
                 callback.Begin(0, this.ds.Tables[1].Rows.Count);
