@@ -1239,6 +1239,9 @@ namespace AspeServer.Interface
         DataSet KontrolaID_TELDAREL(DataTable dt);
         DataSet KontrolaZnacky_ImportFA();
         DataSet VratDataExportExcelLORRATIX(DataTable dt);
+
+        /// <summary>Data exportu do Excelu pro OHL za vybrané objekty (řádky dt s vyber = true, k_vety).</summary>
+        DataSet VratDataExportExcelOHL(DataTable dt);
         DataSet VratDodatky3151();
         DataSet NeOcenovatOdpady();
         DataSet VratData_DoplneniRozpadu_strom(object k_typ_pkv);

@@ -480,5 +480,63 @@ namespace AspeClient.Rozpocet
             progress.ShowDialog(this);
         }
         #endregion
+
+        #region Přenosy dat (menu Přenos dat)
+        /// <summary>Export rozpočtu do SAP (průvodce frmExportSap nad aktuální variantou).</summary>
+        private void ExportDoSAPu()
+        {
+            using (sap.frmExportSap frm = new sap.frmExportSap())
+            {
+                frm.Init(AktualniV.Varianta.IVar);
+                frm.ShowDialog();
+            }
+        }
+
+        /// <summary>Export rozpočtu do AUER (Excel, ExportAuerExcel).</summary>
+        private void ExportDoAUER()
+        {
+            using (in_ex.ExportAuerExcel frm = new in_ex.ExportAuerExcel(AktualniV.Varianta.IVar))
+            {
+                frm.ShowDialog();
+            }
+        }
+
+        /// <summary>Nákladové objekty varianty a jejich vazby na technologické objekty a položky (frmVazbyNO_SAP).</summary>
+        private void nakladoveObjekty()
+        {
+            using (sap.frmVazbyNO_SAP frm = new sap.frmVazbyNO_SAP())
+            {
+                frm.MyInit(AktualniV.Varianta.IVar, ((IRstrom)AktualniV.Varianta.IVar).KodRStrom);
+                frm.ShowDialog();
+            }
+            RefresniStrom();
+        }
+
+        /// <summary>Import ZBV z Excelu do aktuální varianty (univerzální import v režimu ZBV).</summary>
+        private void ImportExcelZBV()
+        {
+            string[] zakazka = AktualniV.Varianta.IVar.znackaNazevZakazky(AktualniV.Varianta.IVar.KodVety);
+            using (AspeClient.modulAspe.ImportRozpoctu.frmUniversalImportExcel frm = new AspeClient.modulAspe.ImportRozpoctu.frmUniversalImportExcel())
+            {
+                frm.ImportZBV = true;
+                frm.KodVarianty = AktualniV.Varianta.IVar.KodVety;
+                frm.ZnackaStavby = zakazka[0];
+                frm.NazevStavby = zakazka[1];
+                if (frm.ObecnyImportZrusen)
+                    return;
+                frm.ShowDialog();
+            }
+            RefresniStrom();
+        }
+
+        /// <summary>Import materiálů a subdodávek SAP (v_hmoty_sap, v_subdodavky_sap) z textového souboru (InsertData).</summary>
+        private void ImportSAPMaterialu()
+        {
+            using (SAP.InsertData frm = new SAP.InsertData())
+            {
+                frm.ShowDialog();
+            }
+        }
+        #endregion
     }
 }

@@ -316,6 +316,14 @@ namespace AspeClient.Rozpocet {
             formik2.ShowDialog();
 		}
 
+		/// <summary>Export do Excelu pro OHL: týž výběr objektů jako export LORRATIX, data dává VratDataExportExcelOHL.</summary>
+		private void OnExportOHL(object sender) {
+			using (frmExpExcelLORRATIX formik = new frmExpExcelLORRATIX(AktualniV.Varianta.IVar, tvRozpocet.ImageList, AktualniV.Varianta.IVar.VratDataExportExcelOHL)) {
+				formik.Text = StringResource.GetString("strExportOHL");
+				formik.ShowDialog();
+			}
+		}
+
 
 
 		[AspeSdilene.ModifyAttribute("HO","15.3.2005")]

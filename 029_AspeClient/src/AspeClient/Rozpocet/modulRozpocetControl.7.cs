@@ -315,7 +315,7 @@ namespace AspeClient.Rozpocet
         if (ucBaseStrongRef is ucPRUdaje && ((ucPRUdaje)ucBaseStrongRef).Poznamka != null)
         {
           ((ucPRUdaje)ucBaseStrongRef).ProgShut = true;
-          ((ufrm_popup_poznamka)((ucPRUdaje)ucBaseStrongRef).Poznamka).Close();
+          ((AspeClient.modulCiselniky.ucCis.frmPoznamka)((ucPRUdaje)ucBaseStrongRef).Poznamka).Close();
           ((ucPRUdaje)ucBaseStrongRef).ProgShut = false;
         }
         // Tree reading and select blocking stay on only while the grid refreshes, so the refresh
@@ -343,7 +343,7 @@ namespace AspeClient.Rozpocet
         if (ucBaseStrongRef is ucPRUdaje && ((ucPRUdaje)ucBaseStrongRef).Poznamka != null)
         {
           ((ucPRUdaje)ucBaseStrongRef).ProgShut = true;
-          ((ufrm_popup_poznamka)((ucPRUdaje)ucBaseStrongRef).Poznamka).Close();
+          ((AspeClient.modulCiselniky.ucCis.frmPoznamka)((ucPRUdaje)ucBaseStrongRef).Poznamka).Close();
           ((ucPRUdaje)ucBaseStrongRef).ProgShut = false;
         }
         dgRozpocet.InitSNovymiParametry(this);

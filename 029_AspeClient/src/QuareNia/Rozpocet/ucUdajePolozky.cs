@@ -85,8 +85,8 @@ namespace AspeClient.Rozpocet
 
          //TextBoxy prebirani enterem
 
-         calcVykon.AldemexNumericTextBox.KeyPress += new KeyPressEventHandler(textboxy_KeyPress);
-         calcVykon.AldemexNumericTextBox.Validated += new EventHandler(c1tbVykon_Validated);
+         calcVykon.AspeNumericTextBox.KeyPress += new KeyPressEventHandler(textboxy_KeyPress);
+         calcVykon.AspeNumericTextBox.Validated += new EventHandler(c1tbVykon_Validated);
          calcVykon.ButtonClick += new EventHandler(btnFaktor_Click);
 
          // Formats come from the calculation settings at run time. In the designer they keep the
@@ -1238,7 +1238,7 @@ namespace AspeClient.Rozpocet
             SetBindingToControl(this.tbPolozkaVar, "Text", p, "Varianta");
             SetBindingToControl(this.tbNazev, "Text", p, "Nazev");
             SetBindingToControl(this.c1tbMnozstvi, "Value", p, "MnozstviBezSubd");
-            SetBindingToControl(this.calcVykon.AldemexNumericTextBox, "Value", p, "NormaVykon");
+            SetBindingToControl(this.calcVykon.AspeNumericTextBox, "Value", p, "NormaVykon");
             SetBindingToControl(this.cbVykon, "Checked", p, "PrebiratVykon");
             SetBindingToControl(this.cbFix, "Checked", p, "FixCena");
             // The unit is bound to the inner text box of the lookup through KodX, not to the
@@ -1305,8 +1305,8 @@ namespace AspeClient.Rozpocet
          FireProperty(this.AkceHandler, arg);
 
          //výkon
-         calcVykon.AldemexNumericTextBox.TabStop = arg.ENproduktivity;
-         calcVykon.AldemexNumericTextBox.ReadOnly = !arg.ENproduktivity;
+         calcVykon.AspeNumericTextBox.TabStop = arg.ENproduktivity;
+         calcVykon.AspeNumericTextBox.ReadOnly = !arg.ENproduktivity;
 
          //doba
          c1tbDoba.TabStop = arg.ENdoby;
