@@ -118,7 +118,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 			}
 			catch (Exception e)
 			{
-				MessageBox.Show(this, e.Message, StringResource.GetString("strError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(this, e.Message, "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return null;
 			}
 		}

@@ -32,6 +32,7 @@ namespace AspeClient.Rozpocet
 		/// <summary>Součty za celý strom (KompletSouctyRstrom), dokud je SmazDopocitane nezahodí.</summary>
 		private DataTable soucty;
 		private bool plnim;
+		private Font tucne;
 
 		/// <summary>Sloupec, v němž se při synchronizaci se stromem vybírá buňka.</summary>
 		public int col;
@@ -241,7 +242,8 @@ namespace AspeClient.Rozpocet
 			{
 				TreeNode tn = radek.Tag as TreeNode;
 				bool jeVybrany = tn != null && tn == vybrany;
-				radek.DefaultCellStyle.Font = jeVybrany ? new Font(Font, FontStyle.Bold) : null;
+				if (jeVybrany && tucne == null) tucne = new Font(Font, FontStyle.Bold);
+				radek.DefaultCellStyle.Font = jeVybrany ? tucne : null;
 				radek.DefaultCellStyle.BackColor = tn != null && tn.Parent == null ? SystemColors.Control : Color.Empty;
 			}
 			if (prekreslit)

@@ -26,7 +26,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
 			cbTyp.Items.Add(StringResource.GetString("strRozpad1"));
 			cbTyp.SelectedIndex = 0;
 			PridejRadek(StringResource.GetString("strTypCeny2"), cbTyp, 20);
-			Obsah.Controls.Add(new Label { AutoSize = true, Location = new System.Drawing.Point(10, 60), Text = string.Format("{0}: {1}", StringResource.GetString("strPocetPolozek"), this.kody.Count) });
+			Obsah.Controls.Add(new Label { AutoSize = true, Location = new System.Drawing.Point(10, 60), Text = string.Format("Počet položek: {0}", this.kody.Count) });
 		}
 
 		protected override bool Proved()

@@ -15,7 +15,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
 
 		public frmPrecislovaniPoradovaCisla()
 		{
-			Text = StringResource.GetString("strUdrbaPorCisel");
+			Text = "Údržba pořadových čísel";
 			rbPodleParam.Text = "Podle parametrů varianty";
 			rbPodleParam.AutoSize = true;
 			rbPodleParam.Location = new Point(20, 20);
