@@ -42,7 +42,7 @@ namespace AspeClient.Rozpocet
       private System.Windows.Forms.Label label20;
       private AspeTextBox tbPolozka;
       private AspeTextBox tbPolozkaVar;
-      private AldemexTextBox2 tbNazev;
+      private AspeTextBox2 tbNazev;
       private C1ExTextBox c1tbMnozstvi;
       private System.Windows.Forms.CheckBox cbVykon;
       private AspeDateTimePicker dtDokonceni;
@@ -64,7 +64,7 @@ namespace AspeClient.Rozpocet
       private C1ExTextBox c1tbDoba;
       private System.Windows.Forms.Label label25;
       private ucAutoLookUpTextBox ucAutoLookUptbMJ;
-      private AldemexCalcButtonTextBox calcVykon;
+      private AspeCalcButtonTextBox calcVykon;
       private AspeExpander aldemexExpander1;
       private System.Windows.Forms.Label label21;
       private System.Windows.Forms.Label label24;
@@ -85,8 +85,8 @@ namespace AspeClient.Rozpocet
 
          //TextBoxy prebirani enterem
 
-         calcVykon.AldemexNumericTextBox.KeyPress += new KeyPressEventHandler(textboxy_KeyPress);
-         calcVykon.AldemexNumericTextBox.Validated += new EventHandler(c1tbVykon_Validated);
+         calcVykon.AspeNumericTextBox.KeyPress += new KeyPressEventHandler(textboxy_KeyPress);
+         calcVykon.AspeNumericTextBox.Validated += new EventHandler(c1tbVykon_Validated);
          calcVykon.ButtonClick += new EventHandler(btnFaktor_Click);
 
          // Formats come from the calculation settings at run time. In the designer they keep the
@@ -152,11 +152,11 @@ namespace AspeClient.Rozpocet
          this.label20 = new System.Windows.Forms.Label();
          this.label25 = new System.Windows.Forms.Label();
          this.ucAutoLookUptbMJ = new ucAutoLookUpTextBox();
-         this.calcVykon = new AldemexCalcButtonTextBox();
+         this.calcVykon = new AspeCalcButtonTextBox();
          this.c1tbDoba = new C1ExTextBox();
          this.tbPolozka = new AspeTextBox();
          this.tbPolozkaVar = new AspeTextBox();
-         this.tbNazev = new AldemexTextBox2();
+         this.tbNazev = new AspeTextBox2();
          this.c1tbMnozstvi = new C1ExTextBox();
          this.dtZahajeni = new AspeDateTimePicker();
          this.dtDokonceni = new AspeDateTimePicker();
@@ -1238,7 +1238,7 @@ namespace AspeClient.Rozpocet
             SetBindingToControl(this.tbPolozkaVar, "Text", p, "Varianta");
             SetBindingToControl(this.tbNazev, "Text", p, "Nazev");
             SetBindingToControl(this.c1tbMnozstvi, "Value", p, "MnozstviBezSubd");
-            SetBindingToControl(this.calcVykon.AldemexNumericTextBox, "Value", p, "NormaVykon");
+            SetBindingToControl(this.calcVykon.AspeNumericTextBox, "Value", p, "NormaVykon");
             SetBindingToControl(this.cbVykon, "Checked", p, "PrebiratVykon");
             SetBindingToControl(this.cbFix, "Checked", p, "FixCena");
             // The unit is bound to the inner text box of the lookup through KodX, not to the
@@ -1305,8 +1305,8 @@ namespace AspeClient.Rozpocet
          FireProperty(this.AkceHandler, arg);
 
          //výkon
-         calcVykon.AldemexNumericTextBox.TabStop = arg.ENproduktivity;
-         calcVykon.AldemexNumericTextBox.ReadOnly = !arg.ENproduktivity;
+         calcVykon.AspeNumericTextBox.TabStop = arg.ENproduktivity;
+         calcVykon.AspeNumericTextBox.ReadOnly = !arg.ENproduktivity;
 
          //doba
          c1tbDoba.TabStop = arg.ENdoby;
