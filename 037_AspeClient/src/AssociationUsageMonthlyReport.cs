@@ -218,7 +218,7 @@ namespace AspeClient
                 //sdružení zakáz  
                 if (prvekVlastnost.TypPrvku == TYP_UZLU.FENMEREN_VZP)
                 {
-                    DataSet vratData = ((IZjistovaciProtokol)prvekVlastnost).VratVlastnosti(new string[] { "k_zp_sdruzeni", "vystaveni" });
+                    DataSet vratData = prvekVlastnost.VratVlastnosti(new string[] { "k_zp_sdruzeni", "vystaveni" });
                     // A protocol linked to a joint-venture protocol is printed as a bulk report
                     // for the month it was issued.
                     if (vratData.Tables[0].Rows[0]["k_zp_sdruzeni"] != DBNull.Value)

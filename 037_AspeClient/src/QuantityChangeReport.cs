@@ -258,7 +258,7 @@ namespace AspeClient
                         DataSet varData = prDorrivo.VratVlastnosti(new string[] { "kod" });
                         int kodVarianty = (int)varData.Tables[0].Rows[0]["kod"];
 
-                        AspeCommon.Objekty.ViewZakazka zakazka = SdileneObjekty.ModulASPESpravce.VratZakazku(kodVarianty);
+                        IZakazka zakazka = SdileneObjekty.ModulASPESpravce.VratZakazku(kodVarianty);
                         string znackaZakazkyProTisk = zakazka.DorrivoVratCisloZakazkyProTisk();
                         ds.Tables["Zakazka"].Rows[0]["znacka"] = znackaZakazkyProTisk;
                     }

@@ -21,7 +21,7 @@ namespace AspeClient
       /// Builds a report object for the chosen type, then drops it, so neither vystup nor data is
       /// ever read here.
       /// </summary>
-      public static void Tiskni(Interface.TISK_TYP_SESTAVY sestava, TISK_TYP_VYSTUPU vystup, DataSet data)
+      public static void Tiskni(Interface.TISK_TYP_SESTAVY sestava, AspeClient.SdileneCtrls.PrintForm.SmerTisku vystup, DataSet data)
       {
 
           switch (sestava)

@@ -145,7 +145,7 @@ namespace AspeClient.TiskyExcel
                 // the investor text stays empty.
                 if (dsStaveb.Tables[0].Rows[0]["k_investor"] != DBNull.Value)
                 {
-                    dsSet = prvek.ProvedPrikazVracejiciData(String.Format("select * from c_partneri where kod = {0}", (int)dsStaveb.Tables[0].Rows[0]["k_investor"]));
+                    dsSet = ((AspeServer.Interface.IVarianta)prvek).ProvedPrikazVracejiciData(String.Format("select * from c_partneri where kod = {0}", (int)dsStaveb.Tables[0].Rows[0]["k_investor"]));
                     if (dsSet != null)
                     {
                         dsSet.Tables[0].TableName = "investor";

@@ -10,9 +10,7 @@ using System.ComponentModel;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.ZalozkaVolitelne;
 
-using DTO = AspeSdilene.DTO;
 using Enums = AspeSdilene.Enums;
-using parametry = AspeSdilene.DTO.Parametry;
 using AspeClient.SdileneCtrls;
 using AspeSdilene.Enums;
 

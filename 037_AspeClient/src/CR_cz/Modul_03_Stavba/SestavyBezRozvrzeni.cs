@@ -616,4 +616,10 @@ namespace AspeClient.CR_cz.Modul_03_Stavba
     {
         public override string ResourceName { get { return "CR_seznam_pol_ke_schval.rpt"; } set { } }
     }
+
+    /// <summary>Sestava PolozkyMimoNO (rozvržení PolozkyMimoNO.rpt): položky varianty mimo nákladové objekty.</summary>
+    public class PolozkyMimoNO : ReportClass
+    {
+        public override string ResourceName { get { return "PolozkyMimoNO.rpt"; } set { } }
+    }
 }

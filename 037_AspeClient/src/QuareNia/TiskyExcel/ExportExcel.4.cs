@@ -40,7 +40,7 @@ namespace AspeClient.TiskyExcel
                     StrFileURL = Formular.Path;
                     int FilterIndex = Formular.FilterIndex;
 
-                    SdileneSpravce sp = ModulASPESpravce.developer;
+                    bool sp = ModulASPESpravce.developer;
 
                     //** definice objektu workbook a worksheet **//
                     Aspose.Cells.Workbook wbExport = new Aspose.Cells.Workbook();

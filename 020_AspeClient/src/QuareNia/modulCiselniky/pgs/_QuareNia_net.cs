@@ -386,6 +386,7 @@ namespace AspeClient.modulCiselniky
         C_KV_typy = CisKVTypy,
         TypPKV = CisKVTypy,
         PlanKalkCeny = CisKVTypy,
+        CisloKalkKProcVety = CisKVTypy, // 037 uc_KalkulacniRozborPolozky: kalkulační procenta vybírá z typů PKV (frmCisKVTypy)
         SystemoveRizeni = CisSRMatrice, // vedle ucCiselnikKV (matice SR)
         ZaklCenSR = CisSRMatrice, // ucAutoLookUp_MatriceSR
         CZCPA = CisCZCPA,
