@@ -38,6 +38,36 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 
 
         /// <summary>
+        /// Soupis a rekapitulace kategorií prací (3.17.1/3.17.2): strom objektů varianty, nad jejímž prvkem
+        /// se tiskne; uzel prvku je předem zaškrtnut (i s podřízenými).
+        /// </summary>
+        public ucSoupisKategoriiPraci(AspeServer.Interface.IPrvek _prvek)
+        {
+            InitializeComponent();
+            prvek = _prvek;
+            if (_prvek is IRstrom)
+                kodRStrom = ((IRstrom)_prvek).KodRStrom;
+            IPrvek prv = _prvek;
+            while (prv != null && !(prv is IVarianta))
+                prv = prv.Parent;
+            @var = prv as IVarianta;
+            NAstavCisloSestavy();
+            if (@var != null)
+            {
+                NaplnImageList();
+                treeViewCheck1.ImageList = ImageList;
+                dsObj = @var.VratObjStrukturu();
+                vytvorStrom(null, @var.KodRStrom);
+                if (SelectTN != null)
+                {
+                    treeViewCheck1.SelectedNode = SelectTN;
+                    SelectTN.Checked = true;
+                }
+            }
+        }
+
+
+        /// <summary>
         /// Funkce rekurzivně projde veškerá data v tabulce RStrom a vloží je do stromu
         /// </summary>
         /// <param name="nodeParent">Aktuálně zpracovávaný uzel. Než zavoláme funkci, kterou je kód kořene stromu nastavíme jako null</param>

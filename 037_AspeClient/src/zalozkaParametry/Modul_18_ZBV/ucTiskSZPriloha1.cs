@@ -30,6 +30,32 @@ namespace AspeClient.zalozkaParametry.Modul_18_ZBV
         public IPrvek VratPrvek { get { return null; } }
         #endregion
 
+        #region KONSTRUKTOR
+        /// <summary>
+        /// Záložka tisku souhrnu změn (přílohy 1 a 3): strom změn varianty, nad jejímž prvkem se tiskne
+        /// (uzly 11 varianta, 100 změny z VratZmenyVarianty); změna kodZmeny je předem označena (-1 = žádná).
+        /// </summary>
+        public ucTiskSZPriloha1(IPrvek prvek, int kodZmeny)
+        {
+            InitializeComponent();
+            this.kodZmeny = kodZmeny;
+            IPrvek prv = prvek;
+            while (prv != null && !(prv is IVarianta))
+                prv = prv.Parent;
+            var = prv as IVarianta;
+            if (var != null)
+            {
+                kodRprvku = var.KodRStrom;
+                dsZmeny = var.VratZmenyVarianty();
+            }
+            if (dsZmeny != null && dsZmeny.Tables.Count > 0)
+            {
+                vytvorStrom();
+                pocetUzlu = flexStrom.Rows.Count - 1;
+            }
+        }
+        #endregion
+
         #region METODY
 
 
