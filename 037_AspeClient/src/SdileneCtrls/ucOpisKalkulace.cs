@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AspeClient.Tools;
 using AspeServer.Interface;
 using P = AspeClient.zalozkaParametry.ParametryOvladace;
 
@@ -10,8 +9,7 @@ namespace AspeClient.SdileneCtrls
     /// <summary>
     /// Parametry opisu kalkulace (CalculationDescriptionReport): Pocet_urovni, Dodavatel (tisk dodavatele),
     /// U_agr_NC (1 nákladová cena po položkách, 2 agregovaná z množství na jednotku), Kalkulace_des_mista (desetinná
-    /// místa agregovaného množství) a vyssi_agregace (slučování stavebních dílů pod krycí list; výchozí podle
-    /// g_param). V žádném souboru nebyl; napsáno z volajícího.
+    /// místa agregovaného množství); vyssi_agregace přidává MenuTisk.Tiskni. V žádném souboru nebyl; napsáno z volajícího.
     /// </summary>
     public class ucOpisKalkulace : UserControl, IParametrySestavy
     {
@@ -19,7 +17,6 @@ namespace AspeClient.SdileneCtrls
         private readonly NumericUpDown nudDesMista;
         private readonly RadioButton[] rbNC;
         private readonly CheckBox chBDodavatel;
-        private readonly CheckBox chBVyssiAgregace;
 
         public ucOpisKalkulace()
         {
@@ -30,20 +27,14 @@ namespace AspeClient.SdileneCtrls
             rbNC = P.TypySestavy(this, "Nákladová cena", new string[] { "Po položkách", "Agregovaná" }, 8, 8 + 2 * P.Radek + 6);
             int y = 8 + 2 * P.Radek + 6 + 24 + 2 * P.Radek + 6;
             chBDodavatel = P.Volba(this, "Tisknout dodavatele", 8, y, false);
-            bool vyssi = false;
-            DataSet gParam = SdileneObjekty.ModulASPESpravce.VratGParam();
-            if (gParam != null && gParam.Tables.Count > 0 && gParam.Tables[0].Rows.Count > 0
-                && gParam.Tables[0].Columns.Contains("vyssi_agregace") && gParam.Tables[0].Rows[0]["vyssi_agregace"] is bool)
-                vyssi = (bool)gParam.Tables[0].Rows[0]["vyssi_agregace"];
-            chBVyssiAgregace = P.Volba(this, "Vyšší agregace", 8, y + P.Radek, vyssi);
         }
 
         public DataTable DejParametry()
         {
             return P.Tabulka(
                 new object[] { "Pocet_urovni", typeof(int), "Dodavatel", typeof(bool), "U_agr_NC", typeof(int),
-                    "Kalkulace_des_mista", typeof(int), "vyssi_agregace", typeof(bool) },
-                new object[] { (int)nudUrovne.Value, chBDodavatel.Checked, P.Zvoleny(rbNC) + 1, (int)nudDesMista.Value, chBVyssiAgregace.Checked });
+                    "Kalkulace_des_mista", typeof(int) },
+                new object[] { (int)nudUrovne.Value, chBDodavatel.Checked, P.Zvoleny(rbNC) + 1, (int)nudDesMista.Value });
         }
 
         public bool PovolTisk()

@@ -10,8 +10,9 @@ namespace AspeClient.zalozkaParametry
     /// <summary>
     /// Parametry rekapitulace čerpání SELDARO (DrawdownSummaryReport): Typ_sestavy (1 rekapitulace čerpání,
     /// 2 soupis ZP 652, 3 čerpání 653/763, 4 rekapitulace aktivit CEF, 5 rekapitulace rozpočtu), TiskPozastavka,
-    /// verzeASPE, období od–do (Obdobi_rokOD/mesicOD, Obdobi_rokDO/mesicDO a jejich texty), členění po dodavatelích
-    /// a objednatelích a volby tisku, jak je sestava předává serveru. V žádném souboru nebyl; napsáno z volajícího.
+    /// období od–do (Obdobi_rokOD/mesicOD, Obdobi_rokDO/mesicDO a jejich texty), členění po dodavatelích
+    /// a objednatelích a volby tisku, jak je sestava předává serveru
+    /// (verzeASPE přidává MenuTisk.Tiskni). V žádném souboru nebyl; napsáno z volajícího.
     /// </summary>
     public class ucRekapitulaceCerpaniSELDARO : UserControl, SdileneCtrls.IParametrySestavy
     {
@@ -64,14 +65,14 @@ namespace AspeClient.zalozkaParametry
         {
             DateTimeFormatInfo f = CultureInfo.CurrentCulture.DateTimeFormat;
             return P.Tabulka(
-                new object[] { "Typ_sestavy", typeof(int), "TiskPozastavka", typeof(bool), "verzeASPE", typeof(string),
+                new object[] { "Typ_sestavy", typeof(int), "TiskPozastavka", typeof(bool),
                     "po_dodavatelich", typeof(bool), "po_objednatelich", typeof(bool),
                     "Obdobi_rokOD", typeof(int), "Obdobi_mesicOD", typeof(int), "Obdobi_rokDO", typeof(int), "Obdobi_mesicDO", typeof(int),
                     "Obdobi_mesic_textOD", typeof(string), "Obdobi_mesic_textDO", typeof(string),
                     "jen_cerpane", typeof(bool), "zapati", typeof(bool), "treti_podpisy", typeof(bool), "datum_cas", typeof(bool),
                     "pocitatzvlast", typeof(bool), "ObjektSkladba", typeof(int), "Excel", typeof(bool), "Investor", typeof(int),
                     "Zapocitatelny", typeof(bool), "vyberPol", typeof(int), "tisk_dodatky_zvlast", typeof(bool) },
-                new object[] { P.Zvoleny(rbTyp) + 1, chBPozastavka.Checked, Application.ProductVersion,
+                new object[] { P.Zvoleny(rbTyp) + 1, chBPozastavka.Checked,
                     chBPoDodavatelich.Checked, chBPoObjednatelich.Checked,
                     dtpOd.Value.Year, dtpOd.Value.Month, dtpDo.Value.Year, dtpDo.Value.Month,
                     f.GetMonthName(dtpOd.Value.Month) + " " + dtpOd.Value.Year, f.GetMonthName(dtpDo.Value.Month) + " " + dtpDo.Value.Year,
