@@ -9,7 +9,8 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
 {
     /// <summary>
     /// Parametry sestav ZBV 2017 (krycí list 3.13.5, změnové listy 3.13.6/3.13.7, záznam o projednání): vybrané dodatky
-    /// (Dodatky, chci_dodatky), aktuální dodatek (akt_dod) a typ sestavy, který určí volající.
+    /// (Dodatky, chci_dodatky), aktuální dodatek (akt_dod), typ sestavy, který určí volající, jen změněné položky
+    /// (Jen_zmenene "true"/"false", krycí a změnové listy) a zařazení neschválených změn (zarad_neschvalene, záznam o projednání).
     /// Dodatky dává volající (IVarianta.VratDodatky3151: kod, znacka). V žádném souboru nebyl; napsáno z volajících
     /// (ChangeSheetP100Report, ChangeSheetP222Report, CoverSheetZbvReport, ProcurementRecordReport).
     /// </summary>
@@ -20,6 +21,8 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
         private readonly DataTable dodatky;
         private CheckedListBox clbDodatky;
         private ComboBox cbAktualni;
+        private CheckBox chBJenZmenene;
+        private CheckBox chBNeschvalene;
 
         public ucZBV_2017(IPrvek prvek, DataSet dsDodatky, int typSestavy)
         {
@@ -42,7 +45,13 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
                 cbAktualni.Items.Add(znacka);
             }
             if (cbAktualni.Items.Count > 0) cbAktualni.SelectedIndex = cbAktualni.Items.Count - 1;
-            Controls.AddRange(new Control[] { lAkt, cbAktualni, clbDodatky });
+            chBJenZmenene = new CheckBox();
+            chBJenZmenene.Text = "Jen změněné položky";
+            chBJenZmenene.SetBounds(8, 242, 312, 20);
+            chBNeschvalene = new CheckBox();
+            chBNeschvalene.Text = "Zařadit neschválené změny";
+            chBNeschvalene.SetBounds(8, 266, 312, 20);
+            Controls.AddRange(new Control[] { lAkt, cbAktualni, clbDodatky, chBJenZmenene, chBNeschvalene });
         }
 
         public DataTable DejParametry()
@@ -52,6 +61,8 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             dt.Columns.Add("Dodatky", typeof(object));
             dt.Columns.Add("chci_dodatky", typeof(int[]));
             dt.Columns.Add("akt_dod", typeof(int));
+            dt.Columns.Add("Jen_zmenene", typeof(string));
+            dt.Columns.Add("zarad_neschvalene", typeof(bool));
             ArrayList vybrane = new ArrayList();
             foreach (int i in clbDodatky.CheckedIndices) vybrane.Add(Convert.ToInt32(dodatky.Rows[i]["kod"]));
             DataRow r = dt.NewRow();
@@ -59,6 +70,8 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             r["Dodatky"] = vybrane;
             r["chci_dodatky"] = (int[])vybrane.ToArray(typeof(int));
             if (cbAktualni.SelectedIndex >= 0) r["akt_dod"] = Convert.ToInt32(dodatky.Rows[cbAktualni.SelectedIndex]["kod"]);
+            r["Jen_zmenene"] = chBJenZmenene.Checked ? "true" : "false";
+            r["zarad_neschvalene"] = chBNeschvalene.Checked;
             dt.Rows.Add(r);
             return dt;
         }
