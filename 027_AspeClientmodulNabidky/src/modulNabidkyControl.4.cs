@@ -540,9 +540,11 @@ namespace AspeClient.modulNabidky
       workbook.Worksheets[0].AutoFitColumns();
       try
       {
-        // Only a path ending in "xlsx" is written.
+        // A path ending in "xlsx" is written as xlsx, any other as xls.
         if (this.path.Substring(this.path.Length - 4) == "xlsx")
           workbook.Save(this.path, (SaveOptions) new XlsSaveOptions(SaveFormat.Xlsx));
+        else
+          workbook.Save(this.path, (SaveOptions) new XlsSaveOptions(SaveFormat.Excel97To2003));
         this.exportExcelOK = true;
       }
       catch
