@@ -240,7 +240,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
                 // Holds the bracketed segment length of each open nesting level, so the end of
                 // jmenoObjektu can be cut back when the level drops; for code "SO01" the stored
                 // length is 6, that of "[SO01]".
-                Queue<int> uroven = new Queue<int>();
+                Stack<int> uroven = new Stack<int>();
 
                 String jmenoObjektu = "";
                 String kodAZnacka = "";
@@ -355,7 +355,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
                     ws = wb1.Worksheets[i];
                     
                     uroven.Clear();
-                    uroven_akt = 0;
+                    cisloVety = 0;
 
                     // Row 4 from column C holds the object code (first cell) and name (third
                     // cell); the code, in brackets, starts the path matched against the object
@@ -394,24 +394,24 @@ namespace AspeClient.modulNabidky.ImportNabidek
                                 if (uroven_akt == cisloVety)
                                 {
 
-                                    int poslUroven = uroven.Dequeue();
+                                    int poslUroven = uroven.Pop();
 
                                     jmenoObjektu = jmenoObjektu.Substring(0, jmenoObjektu.Length - poslUroven) + "[" + kodAZnacka + "]";
 
-                                    uroven.Enqueue(kodAZnacka.Length + 2);
+                                    uroven.Push(kodAZnacka.Length + 2);
 
                                 }
                                 else if (uroven_akt > cisloVety)
                                 {
                                     jmenoObjektu = jmenoObjektu + "[" + kodAZnacka + "]";
 
-                                    uroven.Enqueue(kodAZnacka.Length + 2);
+                                    uroven.Push(kodAZnacka.Length + 2);
                                 }
                                 else
                                 {
                                     for (int p = 0; p <= cisloVety - uroven_akt; p++)
                                     {
-                                        int poslUroven = uroven.Dequeue();
+                                        int poslUroven = uroven.Pop();
 
                                         jmenoObjektu = jmenoObjektu.Substring(0, jmenoObjektu.Length - poslUroven);
 
@@ -419,7 +419,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 
                                     jmenoObjektu = jmenoObjektu + "[" + kodAZnacka + "]";
 
-                                    uroven.Enqueue(kodAZnacka.Length + 2);
+                                    uroven.Push(kodAZnacka.Length + 2);
                                 }
 
                                 cisloVety = uroven_akt;
