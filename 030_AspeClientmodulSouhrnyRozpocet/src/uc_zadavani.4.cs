@@ -193,7 +193,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                     C1.Win.C1FlexGrid.CellRange range;
                     // Rows 0 to 2 are kept, so header and fixed rows survive a reload. Clearing
                     // only content leaves the cell styles set per row in place.
-                    range = c1FlexGrid2.GetCellRange(3, c1FlexGrid2.Cols["oc_stavob"].Index, c1FlexGrid2.Rows.Count - 1, c1FlexGrid2.Cols.Count - 1);
+                    range = c1FlexGrid2.GetCellRange(3, c1FlexGrid2.Cols["oc_stavobj"].Index, c1FlexGrid2.Rows.Count - 1, c1FlexGrid2.Cols.Count - 1);
                     range.Clear(C1.Win.C1FlexGrid.ClearFlags.Content);
                 }
                 catch { }
