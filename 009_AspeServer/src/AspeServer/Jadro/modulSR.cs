@@ -701,7 +701,7 @@ namespace AspeServer.Jadro
             }
             // The cast throws if the variant has no template stored (DBNull) or no row.
             int inv_rozpocet = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_sr_inv", "r_zakazky_var", "kod=" + k_varianta);
-            return this.VratDataRozpoctu(k_varianta, inv_rozpocet, investori, arrObd, 0);
+            return this.VratDataRozpoctu(k_varianta, inv_rozpocet, arrInv, arrObd, 0);
         }
 
         public DataSet VratDataRozpoctuProNovuTabulku(int k_varianta, int inv_rozpocet, ArrayList investori, ArrayList years, int objekty, bool zadani)
