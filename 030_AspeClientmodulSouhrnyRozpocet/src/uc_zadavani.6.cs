@@ -22,7 +22,7 @@ namespace AspeClient.modulSouhrnyRozpocet
         {
           if (MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aspe", MessageBoxButtons.YesNo) == DialogResult.Yes)
           {
-            SaveAktual(_hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.OBJEKT);
+            SaveAktual(_hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.OBJEKT);
           }
         }
       }

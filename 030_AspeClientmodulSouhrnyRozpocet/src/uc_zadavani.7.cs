@@ -139,7 +139,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 {
                     if (System.Windows.Forms.MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aspe", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        SaveAktual(_hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.OBJEKT);
+                        SaveAktual(_hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.OBJEKT);
                     }
                 }
             }
@@ -202,7 +202,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 {
                     if (System.Windows.Forms.MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aspe", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        SaveAktual(_hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.OBJEKT);
+                        SaveAktual(_hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.OBJEKT);
                     }
                 }
             }
@@ -256,7 +256,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 {
                     if (System.Windows.Forms.MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aspe", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        SaveAktual(_hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.OBJEKT);
+                        SaveAktual(_hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.OBJEKT);
                     }
                 }
             }
@@ -273,7 +273,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 {
                     if (System.Windows.Forms.MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aspe", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        SaveAktual(_hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.OBJEKT);
+                        SaveAktual(_hlavni.ucStromIR1.ROK, _hlavni.ucStromIR1.INVESTOR, _hlavni.ucStromIR1.OBJEKT);
                     }
                 }
             }

@@ -725,7 +725,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             {
                 if (MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aldemex", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    ucZadavani.SaveAktual(this.ucStromIR1.INVESTOR, this.ucStromIR1.ROK, this.ucStromIR1.OBJEKT);
+                    ucZadavani.SaveAktual(this.ucStromIR1.ROK, this.ucStromIR1.INVESTOR, this.ucStromIR1.OBJEKT);
 
                     if (ucZadavani.AKTUALIZACE_FZ)
                     {
@@ -995,7 +995,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                                 {
                                     if (MessageBox.Show(this,StringResource.GetString("strMBSave"), "Aldemex", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                     {
-                                        ucZadavani.SaveAktual((int)ucStromIR1.treeView1.SelectedNode.Tag, Convert.ToInt32(ucStromIR1.treeView2.SelectedNode.Text), Convert.ToInt32(ucStromIR1.treeView3.Tag));
+                                        ucZadavani.SaveAktual(Convert.ToInt32(ucStromIR1.treeView2.SelectedNode.Text), (int)ucStromIR1.treeView1.SelectedNode.Tag, Convert.ToInt32(ucStromIR1.treeView3.Tag));
                                         
                                         if (ucZadavani.AKTUALIZACE_FZ)
                                         {
@@ -1115,7 +1115,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 {
                     if (MessageBox.Show(this, StringResource.GetString("strMBSave"), "Aldemex", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        ucZadavani.SaveAktual((int)ucStromIR1.treeView1.SelectedNode.Tag, Convert.ToInt32(ucStromIR1.treeView2.SelectedNode.Text), Convert.ToInt32(ucStromIR1.treeView3.Tag));
+                        ucZadavani.SaveAktual(Convert.ToInt32(ucStromIR1.treeView2.SelectedNode.Text), (int)ucStromIR1.treeView1.SelectedNode.Tag, Convert.ToInt32(ucStromIR1.treeView3.Tag));
 
                         if (ucZadavani.AKTUALIZACE_FZ)
                         {
