@@ -163,7 +163,7 @@ namespace AspeServer.Jadro
                     TransformaceXML(xslt_name, arg, true);
                 }      
             }
-            else if (transformace == Transformace.XCN)
+            else if (transformace == Transformace.MMR)
             {
                 // transformaceXC4
                 arg = new XsltArgumentList();
@@ -1239,7 +1239,7 @@ namespace AspeServer.Jadro
             row = log_dt.NewRow();
             row["kontrola_typ"] = "1. " + StringResource.LoadStringCLI(TELDAREL
                 ? "strKontrolaStrTELDAREL"
-                : (transformace == Transformace.XCN ? "strKontrolaStrMMR"
+                : (transformace == Transformace.MMR ? "strKontrolaStrMMR"
                     : (transformace == Transformace.XDC ? "strKontrolaStrXDC"
                     : "strKontrolaStrCX4")));
 
@@ -1267,7 +1267,7 @@ namespace AspeServer.Jadro
                 {
                     if (TELDAREL)
                         row["kontrola_typ"] = StringResource.LoadStringCLI("strISneodpovidaTELDAREL");
-                    else if (transformace == Transformace.XCN)
+                    else if (transformace == Transformace.MMR)
                         row["kontrola_typ"] = StringResource.LoadStringCLI("strISneodpovidaMMR");
                     else if (transformace == Transformace.XDC)
                         row["kontrola_typ"] = StringResource.LoadStringCLI("strISneodpovidaXDC");
@@ -1278,7 +1278,7 @@ namespace AspeServer.Jadro
                 {
                     if (TELDAREL)
                         row["kontrola_typ"] = StringResource.LoadStringCLI("strISneodpovidaTELDARELExp");
-                    else if (transformace == Transformace.XCN)
+                    else if (transformace == Transformace.MMR)
                         row["kontrola_typ"] = StringResource.LoadStringCLI("strISneodpovidaMMRExp");
                     else if (transformace == Transformace.XDC)
                         row["kontrola_typ"] = StringResource.LoadStringCLI("strISneodpovidaXDCExp");
@@ -1940,7 +1940,7 @@ namespace AspeServer.Jadro
             // Zapnu zpetne prejmenovani
             if (dsKL.Tables[0].Rows[0]["znacka"].ToString().TrimStart().TrimEnd() != "CELKEM")
             {
-                if (TELDAREL || (transformace == Transformace.XCN))
+                if (TELDAREL || (transformace == Transformace.MMR))
                 {
                     znackaCelkem = dsKL.Tables[0].Rows[0]["znacka"].ToString();
                     dsKL.Tables[0].Rows[0]["znacka"] = "CELKEM";
@@ -1981,7 +1981,7 @@ namespace AspeServer.Jadro
                         }
                     }
                 }
-                else if (transformace == Transformace.XCN)
+                else if (transformace == Transformace.MMR)
                 {
                     nabidkyOstatniNesparovane(pomRow1, dr);
                     // Unmatched MMR items are collected by position and deleted after the loop.
@@ -1992,7 +1992,7 @@ namespace AspeServer.Jadro
                 
                 // The type and location of an item are only compared outside TELDAREL and MMR. There an
                 // unmatched item is an error.
-                if (!TELDAREL && transformace != Transformace.XCN)
+                if (!TELDAREL && transformace != Transformace.MMR)
                 {
                     if (dr.Length == 1)
                     {
@@ -2037,12 +2037,12 @@ namespace AspeServer.Jadro
             }
             //Vracime zpet celkem na puvodni
             if (uprava)
-                if (TELDAREL || (transformace == Transformace.XCN))
+                if (TELDAREL || (transformace == Transformace.MMR))
                 {
                     dsKL.Tables[0].Rows[0]["znacka"] = znackaCelkem;
                 }
             //V pripade importu MMR se nesparovane polozky nepouzivaji
-            if (transformace == Transformace.XCN)
+            if (transformace == Transformace.MMR)
                 foreach (int pomIndex in listOfIndexesToDelete)
                 {
                     // Delete on an Added row removes it at once and shifts later indexes. Only the
