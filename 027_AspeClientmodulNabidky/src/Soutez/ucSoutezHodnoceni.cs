@@ -64,6 +64,7 @@ namespace AspeClient.modulNabidky.Soutez
             resources.ApplyResources(this.c1FlexGrid1, "c1FlexGrid1");
             this.c1FlexGrid1.Name = "c1FlexGrid1";
             this.c1FlexGrid1.Styles = new C1.Win.C1FlexGrid.CellStyleCollection(resources.GetString("c1FlexGrid1.Styles"));
+            this.c1FlexGrid1.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.c1FlexGrid1_AfterEdit);
             // 
             // ucSoutezHodnoceni
             // 
