@@ -387,6 +387,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             this.Name = "WizardExport";
             this.helpProvider.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this, resources.GetString("$this.ToolTipTitle"));
+            this.Load += new System.EventHandler(this.frmExp_v8_Load);
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
             this.wizardPage1.ResumeLayout(false);
             this.wizardPage1.PerformLayout();
