@@ -21,29 +21,15 @@ using RemoteClient;
 using AspeServer.Interface;
 using AspeSdilene.Kodovani;
 
-#if MODUL_ASPE // until module ASPE is in the build
 using AspeClient.modulAspe;
-#endif
-#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
 using AspeClient.modulVyrobniPlan;
-#endif
-#if MODUL_NABIDKY // until module NABIDKY is in the build
 using AspeClient.modulNabidky;
-#endif
-#if MODUL_REALIZACE // until module REALIZACE is in the build
 using AspeClient.modulRealizace;
-#endif
 using AspeClient.modulCiselniky;
 using AspeClient.modulWorkflow;
-#if MODUL_HGM // until module HGM is in the build
 using AspeClient.modulHGM;
-#endif
-#if MODUL_ZBV // until module ZBV is in the build
 using AspeClient.modulZBV;
-#endif
-#if MODUL_SOUHRNYROZPOCET // until module SOUHRNYROZPOCET is in the build
 using AspeClient.modulSouhrnyRozpocet;
-#endif
 using AspeClient.modulMonitoring;
 using System.Security.Permissions;
 using AspeClient.modulDMS;

@@ -15,9 +15,7 @@ using AspeSdilene;
 using AspeSdilene.Enums;
 using System.Runtime.Remoting.Lifetime;
 using AspeSdilene.Struct;
-#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
 using AspeClient.DatoveZakladny;
-#endif
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
@@ -345,9 +343,7 @@ namespace AspeClient
 
                                 SdileneObjekty.AspeAppSettings.Load();
 
-#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
                                 SharedObjectsDZ.ResetModulyDatoveZakladny();
-#endif
                                 InicializujOknoAplikace();
                                 exitLic = true;  // korektni prihlaseni
                                                  // save "zero" count of failed logins once auth has been successful
@@ -552,7 +548,6 @@ namespace AspeClient
             {
                 MessageBox.Show(StringResourceSA.LoadString("strYouAreNotAllowedToEnterToDBmodule"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
-#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
             else
             {
                 if (dzForm1 == null)
@@ -577,7 +572,6 @@ namespace AspeClient
                     dzForm1.Select();
                 }
             }
-#endif
         }
 
         /// <summary>
@@ -588,9 +582,7 @@ namespace AspeClient
         /// <param name="e">Argumenty</param>
         private void dzForm1_Closed(object sender, EventArgs e)
         {
-#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
             dzForm1 = null;
-#endif
             SdileneObjekty.ModulASPESpravce.UvolniModulDZ();
         }
 

@@ -6,13 +6,9 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using System.Windows.Threading;
-#if MODUL_ASPE // until module ASPE is in the build
 using AspeClient.modulAspe;
-#endif
 using AspeClient.Tools;
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.Rozpocet;
-#endif
 using AspeServer;
 using AspeServer.Interface;
 using AspeSdilene;
@@ -22,9 +18,7 @@ using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using AspeClient.SdileneCtrls.TextBoxs;
 using AspeClient.SdileneCtrls.MenuControl;
-#if MODUL_NABIDKY // until module NABIDKY is in the build
 using AspeClient.modulNabidky;
-#endif
 
 namespace AspeClient
 {
@@ -33,7 +27,6 @@ namespace AspeClient
     /// </summary>
     public partial class AppForm : AspeBaseForm
     {
-#if MODUL_ASPE // until module ASPE is in the build
         void ac_ObsluhaVyberuAspe(object zdroj, ArgumentyEventuVyberuAspe e)
         {
             if (e._utvarUzivatele)
@@ -144,7 +137,6 @@ namespace AspeClient
                 PovolovaniZalozek(false);
             }
         }
-#endif
 
         private void PovolovaniZalozek(bool povol)
         {
@@ -489,18 +481,14 @@ namespace AspeClient
                     case TYP_MODULU.VyrobniPlan:
                         // Event handlers are detached before stopping so that a stopped module no
                         // longer drives tab enabling or module switching in this form.
-#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                         modulVyrobniPlan.modulVPControl vp = modul as modulVyrobniPlan.modulVPControl;
                         if (vp != null)
                             vp.ObsluhaVyberuAspe -= new AspeClient.modulVyrobniPlan.modulVPControl.ObsluhaUdalostiVyberAspe(ac_ObsluhaVyberuAspe);
-#endif
                         break;
                     case TYP_MODULU.Rozpocet:
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                         AspeClient.Rozpocet.modulRozpocetControl mrc = (AspeClient.Rozpocet.modulRozpocetControl)modul;
                         if (mrc != null)
                             mrc.OnPrepniModul -= new AspeClient.Rozpocet.modulRozpocetControl.PrepniModul(mrc_OnPrepniModul);
-#endif
                         break;
                     default:
                         break;

@@ -10,9 +10,7 @@ using C1.Win.C1Command;
 using AspeServer;
 using AspeServer.Interface;
 using AspeClient.Tools;
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.Rozpocet;
-#endif
 
 namespace AspeClient
 {
@@ -30,16 +28,13 @@ namespace AspeClient
         {
             bool jeLicence = true;
             string textChyby = string.Empty;
-#if MODUL_ASPE // until module ASPE is in the build
             AspeClient.modulAspe.modulAspeControl ac = null;
-#endif
             try
             {
                 // A running MODUL_HGM module gets the chance to save first; Cancel aborts the
                 // whole switch and leaves the current module running.
                 if (_bezici_modul != null)
                 {
-#if MODUL_HGM // until module HGM is in the build
                     if (_bezici_modul.TypModulu == TYP_MODULU.MODUL_HGM)
                     {
                         modulHGM.modulHGMControl hgcSave = _bezici_modul as modulHGM.modulHGMControl;
@@ -48,7 +43,6 @@ namespace AspeClient
                             return;
                         }
                     }
-#endif
                 }
 
 
@@ -269,12 +263,10 @@ namespace AspeClient
                 {
                     int fa = Convert.ToInt32(cmdLine["Faktura"]);
                     IPrvek faktura = SdileneObjekty.ModulASPESpravce.VratModulRealizace().OtevriExistujiciFakturaci(fa);
-#if MODUL_REPORTY // until module REPORTY is in the build
                     if (faktura != null)
                         MenuTisk.Tiskni(TISK_TYP_SESTAVY.FAKTURA, -1, faktura);
                     else
                         MessageBox.Show(String.Format(StringResourceSA.LoadString("strFaNeexistuje"), fa),StringResourceSA.LoadString("strWarning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-#endif
 
                     
                     this.mcKonec_Click(null, null);
@@ -293,9 +285,7 @@ namespace AspeClient
                     
                     if (m.TypModulu == typ ||
                         (typ == TYP_MODULU.HGM && m.TypModulu == TYP_MODULU.ROZPOCET)  ||
-#if MODUL_ZBV // until module ZBV is in the build
                         (typ == TYP_MODULU.ZBV && m is AspeClient.modulZBV.modulZBVControl) ||
-#endif
                          (typ == TYP_MODULU.FAKTURACE && m.TypModulu == TYP_MODULU.REALIZACE)
                         )
                     {
@@ -303,11 +293,7 @@ namespace AspeClient
                         // realization control is also restarted when it already runs but under a
                         // different runAs, so switching between REALIZACE and FAKTURACE rebuilds
                         // it.
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                         if (m != _bezici_modul || (_bezici_modul.TypModulu == TYP_MODULU.REALIZACE && (_bezici_modul as modulRealizace.Controls.modulRealizaceControl).runAs != typ))
-#else
-                        if (m != _bezici_modul)
-#endif
                         {
                             
                             SdileneObjekty.BeziciModul = typ;
@@ -344,7 +330,6 @@ namespace AspeClient
                             VytvorZalozkuVlevo(m);
                             VytvorZalozkyPrave(m);
 
-#if MODUL_ASPE // until module ASPE is in the build
                             if (m.TypModulu == TYP_MODULU.POSTAVENI)
                             {
                                 ac = (AspeClient.modulAspe.modulAspeControl)m;
@@ -365,14 +350,11 @@ namespace AspeClient
                                 this.hled.ZmenenoMinus += ac.Vyhledano_AspeDolu;
                                 this.odstranSynchoZalozku(); //skryjky záložku "synchronizace dat nacteni seznam firem dovednosti"
                             }
-#endif
 
-#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                             if (m.TypModulu == TYP_MODULU.VPRoZ)
                             {
                                 ((modulVyrobniPlan.modulVPControl)m).ObsluhaVyberuAspe += ac_ObsluhaVyberuAspe;
                             }
-#endif
 
                             // If the module fails to start, it falls back to POSTAVENI through a
                             // recursive call. The layout code below still runs for m, and
@@ -400,7 +382,6 @@ namespace AspeClient
 
 
                             }
-#if MODUL_NABIDKY // until module NABIDKY is in the build
                             if (m.TypModulu == TYP_MODULU.NABIDKA)
                             {
                                 aspeControl1.OdeberPanelLevy();
@@ -412,8 +393,6 @@ namespace AspeClient
                                 nm.TextBoxNazevZakazky = this.textBoxNazevZakazky;
 
                             }
-#endif
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                             if (m.TypModulu == TYP_MODULU.ROZPOCET)
                             {
 
@@ -435,10 +414,8 @@ namespace AspeClient
                                 this.hled.ZmenenoPlus += rzpc.Vyhledano_StavbaNahoru;
                                 this.hled.ZmenenoMinus += rzpc.Vyhledano_StavbaDolu;
                             }
-#endif
 
 
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                             if (m.TypModulu == TYP_MODULU.REALIZACE)
                             {
                                 modulRealizace.Controls.modulRealizaceControl mrc = (modulRealizace.Controls.modulRealizaceControl)m;
@@ -454,7 +431,6 @@ namespace AspeClient
                                 if (typ == TYP_MODULU.FAKTURACE)
                                     this.odstranSynchoZalozku();
                             }
-#endif
                             if (m.TypModulu == TYP_MODULU.MODUL_HGM)
                             {
                                 //odstraníme vlevo moduly
@@ -495,7 +471,6 @@ namespace AspeClient
                 {
                     // A budget control running as HGM highlights the HGM tab. A realization
                     // control highlights the tab for its runAs.
-#if MODUL_ROZPOCET && MODUL_REALIZACE // until modules ROZPOCET and REALIZACE are in the build
                     if (_bezici_modul.TypModulu == TYP_MODULU.ROZPOCET && (_bezici_modul as modulRozpocetControl).RunningAsHGM)
                     {
                         ZvyrazniZalozkuModulu(TYP_MODULU.HGM);
@@ -506,7 +481,6 @@ namespace AspeClient
                         ZvyrazniZalozkuModulu(mrc.runAs);
                     }
                     else
-#endif
                     {
                         ZvyrazniZalozkuModulu(_bezici_modul.TypModulu);
                     }
@@ -542,7 +516,6 @@ namespace AspeClient
                     {
                         toolTip.SetToolTip(menuButtonRozvazani, "Umožňuje v seznamu zobrazit všechny ZBV v rámci celé stavby");
                     }
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                     else if (_bezici_modul.TypModulu == TYP_MODULU.REALIZACE)
                     {
                         modulRealizace.Controls.modulRealizaceControl mrc = (modulRealizace.Controls.modulRealizaceControl)_bezici_modul;
@@ -555,7 +528,6 @@ namespace AspeClient
 
                         toolTip.SetToolTip(menuButtonRozvazani, "Umožňuje v seznamu zobrazit všechny ZP v rámci celé stavby");
                     }
-#endif
                 }
             }
         }

@@ -30,18 +30,14 @@ namespace AspeClient
             // own panel order.
             if(this._bezici_modul.TypModulu == TYP_MODULU.Rozpocet)
             {
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                 if ((this._bezici_modul as Rozpocet.modulRozpocetControl).RunningAsHGM)
                 {
                     menuName += "HGM";
                 }
-#endif
             }
             else if (_bezici_modul.TypModulu == TYP_MODULU.Realizace)
             {
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                 menuName += (this._bezici_modul as modulRealizace.Controls.modulRealizaceControl).tcLevy.SelectedIndex;
-#endif
             }
 
             Dictionary<string, int> buttonIndices = null;
@@ -451,16 +447,12 @@ namespace AspeClient
                     {
                         
                         case VycetModulu.modulAspe:
-#if MODUL_ASPE // until module ASPE is in the build
                             _moduly.Add(new modulAspe.modulAspeControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strAspe"), TYP_MODULU.Aspe, 0);
                             break;
                         
                         case VycetModulu.modulRozp:
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                             this._moduly.Add(new Rozpocet.modulRozpocetControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strBuiding"), TYP_MODULU.Rozpocet, 1);
                             PovolZalozkuModulu(TYP_MODULU.Rozpocet, false);
                             break;
@@ -468,38 +460,28 @@ namespace AspeClient
                         case VycetModulu.modulHgm:
                             // The schedule tab reuses the budget control; the module type passed
                             // with the tab is what tells the two apart.
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                             this._moduly.Add(new Rozpocet.modulRozpocetControl());  //HarmonogramSA - HGM
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strShedule"), TYP_MODULU.HarmonogramSA, 2);
-#endif
                             PovolZalozkuModulu(TYP_MODULU.HarmonogramSA, false);
                             break;
 
                         case VycetModulu.modulReal:
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                             this._moduly.Add(new modulRealizace.Controls.modulRealizaceControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strRealisation"), TYP_MODULU.Realizace, 3);
                             PovolZalozkuModulu(TYP_MODULU.Realizace, true);
                             break;
                         case VycetModulu.modulDod:
-#if MODUL_ZBV // until module ZBV is in the build
                             this._moduly.Add(new modulZBV.modulZBVControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strDodatky"), TYP_MODULU.ZBV, 3);
                             PovolZalozkuModulu(TYP_MODULU.ZBV, true);
                             break;
                         case VycetModulu.modulFak:
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                             this._moduly.Add(new modulRealizace.Controls.modulRealizaceControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strFaktury"), TYP_MODULU.Faktury, 3);
                             PovolZalozkuModulu(TYP_MODULU.Faktury, true);
                             break;
                         case VycetModulu.modulSR:
-#if MODUL_SOUHRNYROZPOCET // until module SOUHRNYROZPOCET is in the build
                             this._moduly.Add(new modulSouhrnyRozpocet.modulSRControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strGroupBudget"), TYP_MODULU.SouhrnyRozpocet, 6);
                             PovolZalozkuModulu(TYP_MODULU.SouhrnyRozpocet, false);
                             break;
@@ -509,9 +491,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.InvesticniZamer, false);
                             break;
                         case VycetModulu.modulNab:
-#if MODUL_NABIDKY // until module NABIDKY is in the build
                             this._moduly.Add(new modulNabidky.modulNabidkyControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strOffers"), TYP_MODULU.Nabidky, 5);
                             PovolZalozkuModulu(TYP_MODULU.Nabidky, false);
                             break;
@@ -520,9 +500,7 @@ namespace AspeClient
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strMon"), TYP_MODULU.Monitoring, 7);
                             break;
                         case VycetModulu.modulVP:
-#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                             this._moduly.Add(new modulVyrobniPlan.modulVPControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strVP"), TYP_MODULU.VyrobniPlan, 8);
                             PovolZalozkuModulu(TYP_MODULU.VyrobniPlan, true);
                             break;
@@ -532,9 +510,7 @@ namespace AspeClient
                             PovolZalozkuModulu(TYP_MODULU.TM, true);
                             break;
                         case VycetModulu.modulHarmonogram:
-#if MODUL_HGM // until module HGM is in the build
                             this._moduly.Add(new modulHGM.modulHGMControl());
-#endif
                             this.PridejZalozkuModulu(StringResourceSA.LoadString("strHGM"), TYP_MODULU.HarmonogramSP, 2);
                             PovolZalozkuModulu(TYP_MODULU.HarmonogramSP, true);
                             break;
@@ -583,7 +559,6 @@ namespace AspeClient
                         return;
                     }
 
-#if MODUL_REPORTY // until module REPORTY is in the build
                     IPrvek akt_prvek = null;
 
                     if (_bezici_modul.TypModulu == TYP_MODULU.Realizace)
@@ -643,11 +618,9 @@ namespace AspeClient
                     }
 
                     MenuTisk.Tiskni((TISK_TYP_SESTAVY)tbbc.Tag, -1, akt_prvek);
-#endif
 
                     break;
                 case ToolBarButton.ReportParameters:
-#if MODUL_REPORTY // until module REPORTY is in the build
                     IPrvek akt_prvek2 = null;
 
                     if (_bezici_modul.TypModulu == TYP_MODULU.Realizace)
@@ -688,7 +661,6 @@ namespace AspeClient
                             oblibeneKod,
                             akt_prvek2);
                     }
-#endif
 
                     break;
                 default:
@@ -700,16 +672,12 @@ namespace AspeClient
 
         public static void Tiskni(TISK_TYP_SESTAVY sestava, int oblibeneKod, params object[] vstup)
         {
-#if MODUL_REPORTY // until module REPORTY is in the build
             MenuTisk.Tiskni(sestava, oblibeneKod, vstup);
-#endif
         }
 
         public static void Tiskni(TISK_TYP_SESTAVY sestava, int oblibeneKod, IPrvek akt_prvek)
         {
-#if MODUL_REPORTY // until module REPORTY is in the build
             MenuTisk.Tiskni(sestava, oblibeneKod, akt_prvek);
-#endif
         }
 
         #region Zprava hlavního okna
@@ -785,7 +753,6 @@ namespace AspeClient
                 case ToolBarButton.ReportParameters:
                     // With no Gantt node selected, the technological model builds its menu from
                     // the current element like the other modules.
-#if MODUL_REPORTY // until module REPORTY is in the build
                     if(this._bezici_modul.TypModulu == TYP_MODULU.TM)
                     {
                         WpfAspeControls.GanttChart.Node uzelPrvek = (this._bezici_modul as modulTechnologickyModel.modulTechModelControl).vratAktUzel();
@@ -802,7 +769,6 @@ namespace AspeClient
                     {                        
                         MenuTisk.GenerujMenu(tbbc, this._bezici_modul.Aktualni_IPrvek(), this._bezici_modul.TypModulu);
                     }
-#endif
                     break;
                 default:
                     break;
@@ -826,7 +792,6 @@ namespace AspeClient
         {
             // Without parameters the event's element is printed; otherwise the parameter array is
             // passed as the print input.
-#if MODUL_REPORTY // until module REPORTY is in the build
             if ((Object[])e.Parametry == null)
             {
                 MenuTisk.Tiskni(e.TypSestavy, -1, e.Prvek);
@@ -834,7 +799,6 @@ namespace AspeClient
             }
 
             MenuTisk.Tiskni(e.TypSestavy, -1, (Object[])e.Parametry);
-#endif
         }
 
         private void NastavTexty()
@@ -855,7 +819,6 @@ namespace AspeClient
 
 
 
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
         void modulAspeControl_OnPrebirat(AspeClient.SdileneCtrls.PS.RuzneDefinice.PrebiraniArg e)
         {
             if (this._bezici_modul is Rozpocet.modulRozpocetControl)
@@ -870,7 +833,6 @@ namespace AspeClient
                 e.Chyba = StringResourceSA.LoadString("strSpatnyModul");
             }
         }
-#endif
 
         #region Online napoveda
         private void mcOnlineHelp_Click(object sender, EventArgs e)
@@ -907,24 +869,18 @@ namespace AspeClient
             // switch is allowed.
             if (this._bezici_modul != null)
             {
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
                 if (this._bezici_modul.TypModulu == TYP_MODULU.Rozpocet)
                 {
                     return ((Rozpocet.modulRozpocetControl)this._bezici_modul).tcPravy_PovolSelectZalozky(tp);
                 }
-#endif
-#if MODUL_VYROBNIPLAN // until module VYROBNIPLAN is in the build
                 if (this._bezici_modul.TypModulu == TYP_MODULU.VyrobniPlan)
                 {
                     return ((modulVyrobniPlan.modulVPControl)_bezici_modul).LzePrepnoutNaZalozku(tp);
                 }
-#endif
-#if MODUL_REALIZACE // until module REALIZACE is in the build
                 if (this._bezici_modul.TypModulu == TYP_MODULU.Realizace)
                 {
                     return ((modulRealizace.Controls.modulRealizaceControl)this._bezici_modul).tcPravy_OnPovolSelectZalozky(tp);
                 }
-#endif
             }
 
             return true;

@@ -9,9 +9,7 @@ using System.Runtime.InteropServices;
 using AspeClient.Tools;
 using WpfAspeControls;
 using System.Xml.Serialization;
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
 using AspeClient.SdileneCtrls.PS.Vzorce;
-#endif
 using AspeClient.modulDMS;
 using AspeClient.modulWorkflow;
 
@@ -143,10 +141,8 @@ namespace AspeClient
                 // Open DZ, DMS and Workflow windows are closed before the module licences are
                 // released and the server is disconnected, so no window is left running without a
                 // licence or connection.
-#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
                 if (this.dzForm1 != null && this.dzForm1.Visible)
                     this.dzForm1.Close();
-#endif
 
                 // The Closed handlers set these fields back to null, so a later login opens fresh
                 // windows.
@@ -451,12 +447,10 @@ namespace AspeClient
 
         private void vzorceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-#if MODUL_ROZPOCET // until module ROZPOCET is in the build
             using (frmVzorce ff = new frmVzorce())
             {
                 ff.ShowDialog();
             }
-#endif
         }
 
         private void odpadyToolStripMenuItem_Click(object sender, EventArgs e)

@@ -239,9 +239,7 @@ namespace AspeClient
     private Button butWF;
     private ToolStripMenuItem financniZdrojeToolStripMenuItem;
 
-#if MODUL_DATOVEZAKLADNY // until module DATOVEZAKLADNY is in the build
     private DatoveZakladny.FormDZ dzForm1;
-#endif
     private SdileneCtrls.MR.xgrid.Hledani hled;
     private Label labelNazevZakazky;
     private SdileneCtrls.TextBoxs.AspeTextBox2 textBoxNazevZakazky;
