@@ -143,7 +143,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 						ds.Tables[0].Rows[0]["mesic"] = zjistProt[0].VratVlastnost("mesic");
 						ds.Tables[0].Rows[0]["rok"] = zjistProt[0].VratVlastnost("rok");
 
-                        int PocetFaktur = modFakturace.PocetFaktur(((IRstrom)varianta).KodVety, Month, Year);
+                        int PocetFaktur = modFakturace.PocetFaktur(((IRstrom)varianta).KodVety, Year, Month);
 						int PocetMesicu = Month;	
 						ds.Tables[0].Rows[0]["por_cislo"] = PocetFaktur + i;
 
