@@ -16,5 +16,9 @@ namespace AspeSdilene.Enums
         hgm = SHarmonogramem,
         Zadny = BezHarmonogramu,
         HGM_dynamicke_nekripl = 6,
+        // používá klient (029, ucStromRozpadu3: odstup nové položky rozpadu): varianta bez typu harmonogramu se plánuje ručně,
+        // u typu Anotace se zahájení počítá od data uzávěrky varianty (anotace)
+        Rucne = BezHarmonogramu,
+        Anotace = 7,
     }
 }

@@ -94,7 +94,7 @@ namespace AspeClient.Rozpocet.ucUdaje
 		{
 			try
 			{
-                this.treeView1.VytvorStrom(AktualniV.Varianta.IVar.VratUdajeStromKVSubd(), (byte)AspeSdilene.Enums.TYP_PKV.SUBD);
+                this.treeView1.VytvorStrom(AktualniV.Varianta.IVar.VratUdajeStromKVSubd(), (byte)AspeSdilene.Enums.TypPKV.Subdodavka);
                 // Zobraz_VV must be set before Load. The inserted node has no Tag, which
                 // PostChanges maps to DBNull.
                 if (m_Zobraz_VV) // pokud se ma zobrazit v zrovna aktivni VV

@@ -452,7 +452,7 @@ public int VratKodDoC_KV_Seznam(){return ucKalkVzorec1._iKod_do_C_KV_SEZNAM;
 /// An object counts as lowest level only for orders in preparation; a new object always does, an
 /// existing one only if it has no stage children.
 /// </summary>
-public bool VratJeObjektNejnizsiUrovne(){if(System.Convert.ToInt32((m_AktVarianta.Parent as IZakazka).VratVlastnost("typ_stav"))==(int)AspeSdilene.Enums.TYP_STAV_ZAKAZKY.stPripravovane_it){if(isNew()){_objektNejnizsiUrovne=true;
+public bool VratJeObjektNejnizsiUrovne(){if(System.Convert.ToInt32((m_AktVarianta.Parent as IZakazka).VratVlastnost("typ_stav"))==(int)AspeSdilene.Enums.Zakazky_typ_stav.PRIPRAVOVANA){if(isNew()){_objektNejnizsiUrovne=true;
 return _objektNejnizsiUrovne;
 }
 else{// onačili jsme, že objekt je nejnižší úrovně a píše se do něj a jsou v něm přiřazeny etapy 
@@ -470,7 +470,7 @@ else{return false;
 /// <summary>
 /// Same rule as above, applied to completed orders.
 /// </summary>
-public bool VratJeObjektNejnizsiUrovneDokoncenaStavba(){if(System.Convert.ToInt32((m_AktVarianta.Parent as IZakazka).VratVlastnost("typ_stav"))==(int)AspeSdilene.Enums.TYP_STAV_ZAKAZKY.stDokoncenaZakazka){if(isNew()){_objektNejnizsiUrovne=true;
+public bool VratJeObjektNejnizsiUrovneDokoncenaStavba(){if(System.Convert.ToInt32((m_AktVarianta.Parent as IZakazka).VratVlastnost("typ_stav"))==(int)AspeSdilene.Enums.Zakazky_typ_stav.Dokoncena){if(isNew()){_objektNejnizsiUrovne=true;
 return _objektNejnizsiUrovne;
 }
 else{// onačili jsme, že objekt je nejnižší úrovně a píše se do něj a jsou v něm přiřazeny etapy 

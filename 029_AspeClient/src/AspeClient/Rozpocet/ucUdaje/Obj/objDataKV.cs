@@ -320,13 +320,13 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
                 dr["infocislo"] = Convert.ToInt32(row["poradi_vypoctu"]);
                 dr["k_ikona"] = (int)drKV["k_ikona"];
                 returnDataSet.PolozkyStromu.Rows.Add(dr);
-                if (Convert.ToInt32(drKV["typ_pkv"]) == (int)TypPD.Obchodni_Cena)
+                if (Convert.ToInt32(drKV["typ_pkv"]) == (int)TypPKV_C_KV_TYPY.Oc)
                 {
                     znackaOC = "[" + dr["znacka"].ToString().Trim() + "] - " + dr["popis"].ToString().Trim();
                 }
                 else
                 {
-                    if (Convert.ToInt32(drKV["typ_pkv"]) == (int)TypPD.Normova_Cena)
+                    if (Convert.ToInt32(drKV["typ_pkv"]) == (int)TypPKV_C_KV_TYPY.Nc)
                     {
                         znackaNC = "[" + dr["znacka"].ToString().Trim() + "] - " + dr["popis"].ToString().Trim();
                     }
@@ -461,7 +461,7 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
                 drs = _dsKV.Tables["c_kv_pkv"].Select(string.Format("kod = {0}", iKodRadku));
                 if (drs.Length > 0)
                 {
-                    if (Convert.ToInt32(drs[0]["typ_vypoctu"]) == (int)modulKatalogy.Konstanty.TypCM.Vzorec)
+                    if (Convert.ToInt32(drs[0]["typ_vypoctu"]) == (int)TypVypoctuKV.Vzorec)
                         return true;
                 }
             }

@@ -525,7 +525,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             // The order number becomes read-only when it is numbered by hand from a code list, or
             // during pricing. Later rules can only add further locks and never unlock it.
             this.textBoxPorCislo.ReadOnly =
-                (typ_udrpc != DBNull.Value && typ_udrpc is byte && (byte)typ_udrpc == (byte)DRUH_PC.RUCNE_CISELNIKEM || AktualniV.Varianta.TypStav == Enums.Zakazky_VAR_typ_stav.STAV_KALKULACE_PRVERIFIKACE);
+                (typ_udrpc != DBNull.Value && typ_udrpc is byte && (byte)typ_udrpc == (byte)Enums.PR_typ_udrpc.Manual || AktualniV.Varianta.TypStav == Enums.Zakazky_VAR_typ_stav.STAV_KALKULACE_PRVERIFIKACE);
 
             if (uzelPredchVybrane.TypUzlu == TYP_UZLU.PS && (bool)dsInit.Tables["varianta"].Rows[0]["dedit_por_cis"])
                 textBoxPorCislo.ReadOnly = true;
@@ -548,7 +548,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             {
                 // Here the handler is added with +=. Repeated bindings of a C2 item can therefore
                 // attach it more than once.
-                ucPRDodRezim1.dataGrid.OnMnozstviChanged += new DB.PR.Dodatky.dgPRSubDod.MnozstviChangedEventHandler(dataGrid_OnMnozstviChanged);
+                ucPRDodRezim1.dataGrid.OnMnozstviChanged += new dgPRSubDod.MnozstviChangedEventHandler(dataGrid_OnMnozstviChanged);
             }
 
             this.spoctiMnozstvi();

@@ -321,7 +321,7 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
                         if (iRozpr.TypPrvku == TYP_UZLU.Objekt)
                         {
                             //objekt
-                            if (Convert.ToInt32(rowPomTab["typ_vety"]) == (int)ETypRadkuVetyVR.Objektovy && (int)rowPomTab["k_vety"] == ((IEtapa)iRozpr).KodVety)
+                            if (Convert.ToInt32(rowPomTab["typ_vety"]) == (int)TypVety_R_SR_KOEF.Etapa_r_etapy_var && (int)rowPomTab["k_vety"] == ((IEtapa)iRozpr).KodVety)
                             {
                                 //Tady řeším to, že ne v každém objektu může být nadefinován stejný koeficient, ale mohou v nich být rozdílne koeficienty
                                 if (_vypocetDataSetSR.r_sr_koef.Select(string.Format("k_vzorec = {0} AND TRIM(znacka) = '{1}'",
@@ -337,11 +337,11 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
                         }
                         else
                         {
-                            if (Convert.ToInt32(rowPomTab["typ_vety"]) == (int)ETypRadkuVetyVR.Globalni)
+                            if (Convert.ToInt32(rowPomTab["typ_vety"]) == (int)TypVety_R_SR_KOEF.Zakazka_r_zakazky)
                             {
                                 //globální
                                 if (_datasetVzorceAKoef.Tables["r_sr_koef"].Select(string.Format("k_vzorec = {0} AND typ_vety = {1} AND znacka = '{2}'",
-                                   (int)rowPomTab["k_vzorec"], (int)ETypRadkuVetyVR.Objektovy, (string)rowPomTab["znacka"])).Length <= 0)
+                                   (int)rowPomTab["k_vzorec"], (int)TypVety_R_SR_KOEF.Etapa_r_etapy_var, (string)rowPomTab["znacka"])).Length <= 0)
                                 {
                                     row = _vypocetDataSetSR.r_sr_koef.Newr_sr_koefRow();
                                     row["k_vzorec"] = (int)rowPomTab["k_vzorec"];
@@ -380,16 +380,16 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
                 rowModifikovany = this._vypocetDataSetSR.Tables["POL"].Rows[inkreRowPom];
 
                 // A line keeps stored prices when the variant price type is RezijniCena or
-                // CenaPridana, or when the line itself is computed as Uplny; every other case
+                // CenaPridana, or when the line itself is computed as ProjektovaSR; every other case
                 // falls through to removal below.
-                if ((hlavni._typCenyVar == TypCeny_Varianta.RezijniCena) || (hlavni._typCenyVar == TypCeny_Varianta.CenaPridana) || ((int)rowModifikovany["typ_vypoctu"] == (int)ETypVypoctuVR.Uplny))
+                if ((hlavni._typCenyVar == TypCeny_Varianta.RezijniCena) || (hlavni._typCenyVar == TypCeny_Varianta.CenaPridana) || ((int)rowModifikovany["typ_vypoctu"] == (int)TypVypoctuSR.ProjektovaSR))
                 {
-                    if ((int)rowModifikovany["typ_vypoctu"] != (int)ETypVypoctuVR.Zadny)
+                    if ((int)rowModifikovany["typ_vypoctu"] != (int)TypVypoctuSR.SeZadaniDilKalkul)
                     {
-                        // JenVlastni lines are stored only when they have no k_predch, that is
+                        // TaktovanaPrace lines are stored only when they have no k_predch, that is
                         // only at the top of the tree.
-                        if (((int)rowModifikovany["typ_vypoctu"] != (int)ETypVypoctuVR.JenVlastni) ||
-                            ((int)rowModifikovany["typ_vypoctu"] == (int)ETypVypoctuVR.JenVlastni && rowModifikovany["k_predch"] == System.DBNull.Value))
+                        if (((int)rowModifikovany["typ_vypoctu"] != (int)TypVypoctuSR.TaktovanaPrace) ||
+                            ((int)rowModifikovany["typ_vypoctu"] == (int)TypVypoctuSR.TaktovanaPrace && rowModifikovany["k_predch"] == System.DBNull.Value))
                         {
                             //Kontrola, jestli nové hodnoty už nějaké existují. 
                             if ((int)dv1.Count > 0)

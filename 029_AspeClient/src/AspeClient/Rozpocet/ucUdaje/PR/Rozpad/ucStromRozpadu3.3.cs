@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using AspeSdilene;
+using AspeSdilene.Enums;
 using AspeClient.Tools;
 using System.Collections.Generic;
 using System.Collections;
@@ -526,13 +527,13 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                 if (dts2.Tables[0].Rows[0]["typ_hgm"] != DBNull.Value)
                     typ_hgm = (byte)dts2.Tables[0].Rows[0]["typ_hgm"];
                 else
-                    typ_hgm = (int)eTypHerminuGemeontogo.Rucne;
+                    typ_hgm = (int)Typ_Hgm.Rucne;
 
                 // A missing closing date becomes 1 January of year 1, which makes the difference
                 // negative, so the offset stays 0 unless the parent's offset is larger.
                 DateTime dt_uz = dts2.Tables[0].Rows[0]["dat_uzaverky"] == DBNull.Value ? new System.DateTime(1, 1, 1) : (DateTime)dts2.Tables[0].Rows[0]["dat_uzaverky"];
 
-                if (typ_hgm == (int)eTypHerminuGemeontogo.Anotace)
+                if (typ_hgm == (int)Typ_Hgm.Anotace)
                 {
                     // Jestli jde o anotaci varianty tak tam se zavolam                  
                     DateTime datPredpZTeto = ucPRUdaje_hlavni.VratZahajeni();

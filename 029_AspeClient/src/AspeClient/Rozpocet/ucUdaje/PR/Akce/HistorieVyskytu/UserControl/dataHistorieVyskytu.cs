@@ -234,7 +234,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 							// check within the building part.
 							if ((drKonfigurace["kontrola_duplicit_PR_vSD"] != DBNull.Value) && (bool)drKonfigurace["kontrola_duplicit_PR_vSD"] == true)
 							{
-								if (System.Convert.ToByte(drKonfigurace["typ_varianty"]) == (int)AspeSdilene.Enums.Zakazky_VAR_typ.ROP_ostatni_rozpocty)
+								if (System.Convert.ToByte(drKonfigurace["typ_varianty"]) == (int)AspeSdilene.Enums.Typ_Varianty.ROP_ostatni_rozpocty)
 								{
 									KodRSTR_NV = KodRSTR_E;
 								}
