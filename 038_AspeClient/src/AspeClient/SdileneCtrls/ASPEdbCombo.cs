@@ -53,6 +53,15 @@ namespace AspeClient.SdileneCtrls
             Napln(tabulka, SLOUPEC_ZN_NAZEV);
         }
 
+        /// <summary>Vyprázdní pole: bez zdroje dat, bez položek a bez výběru.</summary>
+        public void CleanCombo()
+        {
+            DataSource = null;
+            Items.Clear();
+            SelectedIndex = -1;
+            Text = string.Empty;
+        }
+
         private void Napln(DataTable tabulka, string text)
         {
             DataSource = null;

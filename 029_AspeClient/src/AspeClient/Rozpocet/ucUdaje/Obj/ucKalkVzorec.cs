@@ -27,7 +27,7 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
 
         public int _iKodVarianty;
 
-        private EditKoefInVzorec tempWorkEditKoefInVzorec = new EditKoefInVzorec();
+        private EditKoefInVzorec2 tempWorkEditKoefInVzorec = new EditKoefInVzorec2();
 
         public objDataKV AllDataKV;
 

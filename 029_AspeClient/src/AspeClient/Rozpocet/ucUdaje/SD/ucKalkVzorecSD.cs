@@ -29,7 +29,7 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
         public objDataKV AllDataKV;
         public KV_Control kV_Control1;
 
-        EditKoefInVzorec tempWorkEditKoefInVzorec = new EditKoefInVzorec();
+        EditKoefInVzorec2 tempWorkEditKoefInVzorec = new EditKoefInVzorec2();
 
         public bool _boolJizNacteno;
 
