@@ -16,7 +16,6 @@ using AspeSdilene.Enums;
 using AspeClient.modulCiselniky;
 
 using C1.Win.C1FlexGrid;
-using Report;
 using C1.Win.C1FlexGrid.Util;
 
 using UtilityLibrary;
