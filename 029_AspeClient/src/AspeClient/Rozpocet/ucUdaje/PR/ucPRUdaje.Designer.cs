@@ -36,7 +36,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 			this.tabPageRozpis2 = new System.Windows.Forms.TabPage();
 			this.ucStromRozpisu21 = new AspeClient.Rozpocet.ucUdaje.PR.Rozpis.ucStromRozpisu2();
 			this.tabPageDodRezim = new System.Windows.Forms.TabPage();
-			this.ucPRDodRezim1 = new AspeClient.Rozpocet.ucUdaje.PR.panely.ucPRDodRezim();
+			this.ucPRDodRezim1 = new AspeClient.Rozpocet.ucUdaje.PR.ucPRDodRezim();
 			this.button1 = new System.Windows.Forms.Button();
 			this.tabPageRozpad = new System.Windows.Forms.TabPage();
 			this.ucStromRozpadu1 = new AspeClient.Rozpocet.ucUdaje.PR.Rozpad.ucStromRozpadu3();
@@ -44,7 +44,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 			this.ucStromRekapitulace1 = new AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace.ucStromRekapitulace();
 			this.tabPageZatrideni = new System.Windows.Forms.TabPage();
 			this.tabPageAttr = new System.Windows.Forms.TabPage();
-			this.ucPRAttr1 = new AspeClient.Rozpocet.ucUdaje.PR.panely.ucPRAttr();
+			this.ucPRAttr1 = new AspeClient.Rozpocet.ucUdaje.PR.ucPRAttr();
 			this.tabPageRealizace = new System.Windows.Forms.TabPage();
 			this.ucRealizacePR = new AspeClient.Rozpocet.ucUdaje.PR.Realizace.ucPRRealizace();
 			this.tabPagePoznamka = new System.Windows.Forms.TabPage();
@@ -103,7 +103,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 			this.panelCenaVDZ = new System.Windows.Forms.Panel();
 			this.button2 = new System.Windows.Forms.Button();
 			this.panelUcPrTabCenX = new System.Windows.Forms.Panel();
-			this.ucPRTabCen = new AspeClient.Rozpocet.ucUdaje.PR.panely.ucPRTabCenX();
+			this.ucPRTabCen = new AspeClient.Rozpocet.ucUdaje.PR.ucPRTabCenX();
 			this.tpRealizace = new System.Windows.Forms.TabPage();
 			this.tpKalkulace = new System.Windows.Forms.TabPage();
 			this.tpRC = new System.Windows.Forms.TabPage();
@@ -962,7 +962,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 			this.helpProvider.SetShowHelp(this.ucPRTabCen, ((bool)(resources.GetObject("ucPRTabCen.ShowHelp"))));
 			this.toolTip.SetToolTipTitle(this.ucPRTabCen, resources.GetString("ucPRTabCen.ToolTipTitle"));
 			this.ucPRTabCen.ZakazatZmenuMnozstvi = false;
-			this.ucPRTabCen._ZmenaPuvMnozstvi += new AspeClient.Rozpocet.ucUdaje.PR.panely.ucPRTabCenX.ZmenaPuvMnozstvi(this.UpravaCenPriZmene);
+			this.ucPRTabCen._ZmenaPuvMnozstvi += new AspeClient.Rozpocet.ucUdaje.PR.ucPRTabCenX.ZmenaPuvMnozstvi(this.UpravaCenPriZmene);
 			this.ucPRTabCen.Click += new System.EventHandler(this.ucPRTabCen_Click);
 			// 
 			// tpRealizace

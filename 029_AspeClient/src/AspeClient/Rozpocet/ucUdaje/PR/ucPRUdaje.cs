@@ -63,7 +63,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         private TextBox textBoxCeskiPopis;
         private TabPage tabPageRozpis2;
         private TabPage tabPageOdpady;
-        private ucodpady ucOdpady1;
+        private odpady.ucodpady ucOdpady1;
         private ucPRRealizace ucRealizacePR;
         public ucKalkulace ucKalkulace1;
         public ucRozpisCinnosti ucRozpisCinnosti1;
