@@ -31,9 +31,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         #region Controls
         private System.ComponentModel.IContainer components;
         public System.Windows.Forms.SplitContainer splitContainer1;
-        private QuareNia.SdileneCtrls.Expander.AldemexPanel asPanelRealizaceCinnosti;
+        private AspeClient.SdileneCtrls.Expander.AspePanel asPanelRealizaceCinnosti;
         private System.Windows.Forms.Label labelMJ;
-        public QuareNia.modulCiselniky.ucAutoLookUpTextBox ucAutoLookMJ;
+        public AspeClient.modulCiselniky.ucAutoLookUpTextBox ucAutoLookMJ;
         private System.Windows.Forms.Label labelMnozstvi;
         public c1TextBoxMyExt c1BoxMnozstvi;
         private System.Windows.Forms.Label labelProvedeno;
@@ -66,7 +66,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Panel groupBox2;
         public System.Windows.Forms.PictureBox pbError;
-        private QuareNia.SdileneCtrls.Expander.AldemexPanel asPanelCenovaKalkulace;
+        private AspeClient.SdileneCtrls.Expander.AspePanel asPanelCenovaKalkulace;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.Label label10;
