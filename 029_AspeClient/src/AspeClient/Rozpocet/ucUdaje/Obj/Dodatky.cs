@@ -13,7 +13,7 @@ namespace AspeClient.MR.dodatky
     /// VratSouvisejiciDodatky: značka, název, uzavřen), vpravo údaje vybraného dodatku (DodatkyTabsUdaje); lišta zakládá
     /// dodatek zvoleného typu, ukládá a odstraňuje vybraný a otevírá zatřídění do skupin ZBV (frmSkupinyZBV), používá-li
     /// je varianta. Založení, uložení a odstranění hlásí clickZmenaDodatky (0 uložení, jinak výsledek odstranění), tak
-    /// jako JRBU (019). Napsáno podle volajících v ucObjektUdaje.
+    /// jako JRBU (019); AfterSave a AfterDelete slouží modulu ZBV (035 stromZBV). Napsáno podle volajících v ucObjektUdaje a stromZBV.
     /// </summary>
     public class Dodatky : AspeBaseControl
     {
@@ -23,6 +23,10 @@ namespace AspeClient.MR.dodatky
         public event ClickZmenaDodatky clickZmenaDodatky;
         /// <summary>Schválení položek s prozatímní cenou v údajích dodatku.</summary>
         public event EventHandler AfterSchvaleniPolozekSProzatimniCenou;
+        /// <summary>Dodatek byl uložen (modul ZBV pak obnoví svůj pohled).</summary>
+        public event EventHandler AfterSave;
+        /// <summary>Dodatek byl odstraněn.</summary>
+        public event EventHandler AfterDelete;
 
         /// <summary>Varianta, v níž objekt je.</summary>
         public IVarianta aktVarianta;
@@ -231,6 +235,8 @@ namespace AspeClient.MR.dodatky
             if (kod <= 0)
                 return false;
             NactiSeznam(kod);
+            if (AfterSave != null)
+                AfterSave(this, EventArgs.Empty);
             return true;
         }
 
@@ -240,6 +246,8 @@ namespace AspeClient.MR.dodatky
             {
                 NactiSeznam(-1);
                 OnClickZmenaDodatky(1);
+                if (AfterDelete != null)
+                    AfterDelete(this, EventArgs.Empty);
             }
         }
 
