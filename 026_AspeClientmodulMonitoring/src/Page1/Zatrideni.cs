@@ -322,7 +322,7 @@ namespace AspeClient.modulMonitoring.Page1
 			fg.DataSource = null;
 			if(modulMonitoringControl.dsPracovni != null && modulMonitoringControl.dsPracovni.Tables.Count > 0 && modulMonitoringControl.dsPracovni.Tables[0].Columns.Count > 0)
 			{
-				fg.DataSource = modulMonitoringControl.dsPracovni.Tables[0];
+				fg.DataSource = modulMonitoringControl.dsPracovni;
 				fg.DataMember = modulMonitoringControl.dsPracovni.Tables[0].TableName;
 				nastavGridSplit();
 				modulMonitoringControl.dsPracovni.Tables[0].ColumnChanged += new DataColumnChangeEventHandler(this.table_ColumnChanged);

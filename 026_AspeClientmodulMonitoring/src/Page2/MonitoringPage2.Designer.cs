@@ -619,7 +619,7 @@ namespace AspeClient.modulMonitoring.Page2
 
         private void smazGrid()
         {
-            fg.DataSource = dsTisk.Tables[0];
+            fg.DataSource = dsTisk;
             fg.DataMember= dsTisk.Tables[0].TableName;
 
             for (int i = fg.Rows.Count - 1; i > 0; i--)

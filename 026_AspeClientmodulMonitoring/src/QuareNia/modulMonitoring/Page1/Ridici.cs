@@ -257,7 +257,7 @@ namespace QuareNia.modulMonitoring.Page1
 			
 			if(modulMonitoringControl.dsPracovni1 != null && modulMonitoringControl.dsPracovni1.Tables.Count > 0 && modulMonitoringControl.dsPracovni1.Tables[0].Columns.Count>0)
 			{
-				fg.DataSource = modulMonitoringControl.dsPracovni1.Tables[0];
+				fg.DataSource = modulMonitoringControl.dsPracovni1;
 				fg.DataMember = modulMonitoringControl.dsPracovni1.Tables[0].TableName;  
                 
 				nastavGridSplit();               
