@@ -62,6 +62,9 @@ namespace AspeClient.modulMonitoring.Page1
             this.zatrideni1.Name = "zatrideni1";
             this.ridici1.Dock = DockStyle.Fill;
             this.ridici1.Name = "ridici1";
+            // Strom monitoringu (MonitoringStrom) obnoví po výběru kategorie tu část, ve které uživatel pracuje.
+            this.zatrideni1.Enter += delegate { modulMonitoringPromene.VybranaStranka = 0; };
+            this.ridici1.Enter += delegate { modulMonitoringPromene.VybranaStranka = 1; };
             // 
             // MonitoringPage1
             // 
