@@ -71,12 +71,18 @@ namespace AspeTests.Client
                 "c_mj:kod = 5" => Radky("znacka", new object[] { "m3 " }),
                 _ => null
             };
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodRStrom"] = a => 77;
+            varianta.Odpovedi["VratDSNasledniku"] = a => Radky("kod k_predch znacka nazev");
+            mon.Odpovedi["VratVariantu"] = a => (int)a[0] == 3 ? varianta.Rozhrani : null;
+            mon.Odpovedi["VratPolozkyMonitoring"] = a => new DataSet();
+            mon.Odpovedi["VratMonitoring"] = a => (int)a[0] != 77 ? null : Radky("k_pr k_monitoring_polozka pr var_polozky pr_nazev mnozstvi joc oc monitoring_ridici mj_pr moni moni_nazev mj_moni sd o1 o2 o3 o4 o5 o6 o7 o8 o9 por_cislo monitoring_ridici_mnozstvi",
+                new object[] { 1, 11, "5 ", "1", "Beton", 4m, 12.5m, 50m, true, "m3", "A1", "Základy", "m3", "SO01", "O1", "E2" },
+                new object[] { 2, null, "6", "1", "Bednění", 2m, 15m, 30m, null, "m2" });
             modulMonitoringControl.dsZakazka = new MonitoringDSZakazka();
             modulMonitoringControl.dsZakazka.NaplnDSZakazka(mon.Rozhrani, modulMonitoringControl.dsZakazka, 3);
             modulMonitoringControl.dsPolozky = new MonitoringDSPolozky();
-            modulMonitoringControl.dsPolozky.NaplnDSMP(mon.Rozhrani, Radky("k_pr k_monitoring_polozka pr var_polozky pr_nazev mnozstvi joc oc monitoring_ridici mj_pr moni moni_nazev mj_moni sd o1 o2 o3 o4 o5 o6 o7 o8 o9 por_cislo monitoring_ridici_mnozstvi",
-                new object[] { 1, 11, "5 ", "1", "Beton", 4m, 12.5m, 50m, true, "m3", "A1", "Základy", "m3", "SO01", "O1", "E2" },
-                new object[] { 2, null, "6", "1", "Bednění", 2m, 15m, 30m, null, "m2" }));
+            modulMonitoringControl.dsPolozky.NaplnDSMP(mon.Rozhrani, mon.Rozhrani.VratMonitoring(77));
             modulMonitoringControl.dsMonitoring = new MonitoringDSMonitoring();
             modulMonitoringControl.dsPracovni = modulMonitoringControl.dsPolozky.Copy();
             modulMonitoringControl.dsPracovni1 = modulMonitoringControl.dsPolozky.Clone();
@@ -88,12 +94,24 @@ namespace AspeTests.Client
         }
 
         [Fact]
-        public void Nacteni_ZakazkaVariantyAJejiPolozky()
+        public void Otevreni_NacteZakazkuVariantyJejiPolozkyAStromKategorii()
         {
-            NactenyMonitoring();
-            DataRow z = modulMonitoringControl.dsZakazka.Tables[0].Rows[0], p = Polozky.Rows[0];
-            Assert.Equal(new object[] { 7, 3, 12, "Z01", "M1" }, new[] { z["kod"], z["k_varianta"], z["k_monitoring"], z["znacka"], z["m_znacka"] });
-            Assert.Equal(new object[] { 1, 11, "5", 50m, "A1", "m3", "[O1][E2]" }, new[] { p["kod"], p["k_monitoring_polozka"], p["znacka"], p["cena"], p["zatrideni"], p["zatrid_mj"], p["etapa"] });
+            Server<ImodulMonitoring> mon = NactenyMonitoring();
+            modulMonitoringControl.dsZakazka = null; modulMonitoringControl.dsPolozky = null;
+            Spravce(mon, () =>
+            {
+                using (modulMonitoringControl modul = new modulMonitoringControl())
+                {
+                    Zavolej(modul, "zrusPromene");
+                    try { modul.StartModul(3); } finally { modul.UdalostiUnRegister(); }
+                    DataRow z = modulMonitoringControl.dsZakazka.Tables[0].Rows[0], p = Polozky.Rows[0];
+                    Assert.Equal(new object[] { 7, 3, 12, "Z01", "M1" }, new[] { z["kod"], z["k_varianta"], z["k_monitoring"], z["znacka"], z["m_znacka"] });
+                    Assert.Equal(new object[] { 1, 11, "5", 50m, "A1", "m3", "[O1][E2]" }, new[] { p["kod"], p["k_monitoring_polozka"], p["znacka"], p["cena"], p["zatrideni"], p["zatrid_mj"], p["etapa"] });
+                    Assert.Equal("M1 - Mon", Pole<MonitoringStrom>(modul, "monitoringStrom1").treeView.Nodes[0].Text);
+                    // Without the write right (MON_edit) the scheme actions stay off.
+                    Assert.False(modulMonitoringPromene.PravoZapisu);
+                }
+            });
         }
 
         [Fact]
@@ -107,7 +125,6 @@ namespace AspeTests.Client
                 okno.Controls.AddRange(new Control[] { stranka, strom });
                 okno.Show();
                 strom.InitStrom(mon.Rozhrani, 3);
-                Assert.Equal("M1 - Mon", strom.treeView.Nodes[0].Text);
                 // The user works in the driving items (Ridici) of page 1, then picks the leaf A1.
                 typeof(Control).GetMethod("OnEnter", Vse).Invoke(Pole<Ridici>(stranka, "ridici1"), new object[] { EventArgs.Empty });
                 strom.treeView.SelectedNode = strom.treeView.Nodes[0].Nodes[0].Nodes[0];
@@ -222,9 +239,6 @@ namespace AspeTests.Client
         public void KontrolaIntegrity_ProtokolServeruProStromVariantyAMonitoring()
         {
             Server<ImodulMonitoring> mon = NactenyMonitoring();
-            Server<IVarianta> varianta = new Server<IVarianta>();
-            varianta.Odpovedi["get_KodRStrom"] = a => 77;
-            mon.Odpovedi["VratVariantu"] = a => (int)a[0] == 3 ? varianta.Rozhrani : null;
             mon.Odpovedi["MonKontrolaIntegrity"] = a => { ((StringBuilder)a[2]).Append("kontrola " + a[0] + "/" + a[1]); return null; };
             Spravce(mon, () =>
             {
