@@ -18,11 +18,7 @@ using Xunit;
 
 namespace AspeTests.Client
 {
-    /// <summary>
-    /// Monitoring (026): načtení zakázky a položek, strom kategorií, zatřídění a řídicí položky, uložení,
-    /// výkaz podle kategorií, kopie monitoringu jako matrice a kontrola integrity. Server zastupuje proxy,
-    /// která odpovídá podle jména metody (přetypuje se i na další rozhraní, varianta na IRstrom).
-    /// </summary>
+    /// <summary>Monitoring (026) úlohu po úloze; server zastupuje proxy, která odpovídá podle jména metody a zapisuje volání.</summary>
     public class Modul026Tests
     {
         private class Server<T> : RealProxy, IRemotingTypeInfo
@@ -93,25 +89,43 @@ namespace AspeTests.Client
             return mon;
         }
 
+        /// <summary>Otevře modul varianty 3 (StartModul) se správcem, který vydá modul monitoringu; po akci odhlásí události panelu.</summary>
+        private static Server<ImodulSpravce> Otevri(Server<ImodulMonitoring> mon, Action<modulMonitoringControl> akce) => Spravce(mon, () =>
+        {
+            using (modulMonitoringControl modul = new modulMonitoringControl())
+            {
+                Zavolej(modul, "zrusPromene");
+                try { modul.StartModul(3); akce(modul); } finally { modul.UdalostiUnRegister(); }
+            }
+        });
+
         [Fact]
         public void Otevreni_NacteZakazkuVariantyJejiPolozkyAStromKategorii()
         {
             Server<ImodulMonitoring> mon = NactenyMonitoring();
             modulMonitoringControl.dsZakazka = null; modulMonitoringControl.dsPolozky = null;
-            Spravce(mon, () =>
+            Otevri(mon, modul =>
             {
-                using (modulMonitoringControl modul = new modulMonitoringControl())
-                {
-                    Zavolej(modul, "zrusPromene");
-                    try { modul.StartModul(3); } finally { modul.UdalostiUnRegister(); }
-                    DataRow z = modulMonitoringControl.dsZakazka.Tables[0].Rows[0], p = Polozky.Rows[0];
-                    Assert.Equal(new object[] { 7, 3, 12, "Z01", "M1" }, new[] { z["kod"], z["k_varianta"], z["k_monitoring"], z["znacka"], z["m_znacka"] });
-                    Assert.Equal(new object[] { 1, 11, "5", 50m, "A1", "m3", "[O1][E2]" }, new[] { p["kod"], p["k_monitoring_polozka"], p["znacka"], p["cena"], p["zatrideni"], p["zatrid_mj"], p["etapa"] });
-                    Assert.Equal("M1 - Mon", Pole<MonitoringStrom>(modul, "monitoringStrom1").treeView.Nodes[0].Text);
-                    // Without the write right (MON_edit) the scheme actions stay off.
-                    Assert.False(modulMonitoringPromene.PravoZapisu);
-                }
+                DataRow z = modulMonitoringControl.dsZakazka.Tables[0].Rows[0], p = Polozky.Rows[0];
+                Assert.Equal(new object[] { 7, 3, 12, "Z01", "M1" }, new[] { z["kod"], z["k_varianta"], z["k_monitoring"], z["znacka"], z["m_znacka"] });
+                Assert.Equal(new object[] { 1, 11, "5", 50m, "A1", "m3", "[O1][E2]" }, new[] { p["kod"], p["k_monitoring_polozka"], p["znacka"], p["cena"], p["zatrideni"], p["zatrid_mj"], p["etapa"] });
+                Assert.Equal("M1 - Mon", Pole<MonitoringStrom>(modul, "monitoringStrom1").treeView.Nodes[0].Text);
+                // Without the write right (MON_edit) the scheme actions stay off.
+                Assert.False(modulMonitoringPromene.PravoZapisu);
             });
+        }
+
+        [Fact]
+        public void ZmenaMonitoringu_ServerNahradiMonitoringZakazkyAModulSeNacteZnovu()
+        {
+            Server<ImodulSpravce> spravce = Otevri(NactenyMonitoring(), modul =>
+            {
+                modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["m_znacka"] = "stary";
+                // "Nezachovat" in frmMonitoringZmena: scheme 20 replaces the contract's, its classification dropped.
+                Zavolej(modul, "ulozNovyKod", 20, false);
+            });
+            Assert.Contains("NahradMonitoringVeStavbe(7,20,False)", spravce.Volani);
+            Assert.Equal("M1", modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["m_znacka"]);
         }
 
         [Fact]
@@ -165,23 +179,22 @@ namespace AspeTests.Client
         }
 
         [Fact]
-        public void Ulozeni_ZatrideniJdeServeru_NulaJakoNezatridena()
+        public void Ulozeni_TlacitkoUlozitPosleZatrideniServeru_NulaJakoNezatridena()
         {
             Server<ImodulMonitoring> mon = NactenyMonitoring();
-            Polozky.Rows[0]["monitoring_ridici_mnozstvi"] = 3m;
             DataSet ulozeno = null;
+            mon.Odpovedi["VratPolozkyMonitoring"] = a => Radky("kod k_monitoring_polozka monitoring_ridici monitoring_ridici_mnozstvi", new object[] { 1, null, 0, 0m }, new object[] { 2, 9, 1, 1m });
             mon.Odpovedi["AktualizujVetyPolozkyMonitoring"] = a => { ulozeno = (DataSet)a[0]; return true; };
-            DataSet nacteno = Radky("kod k_monitoring_polozka monitoring_ridici monitoring_ridici_mnozstvi", new object[] { 1, null, 0, 0m }, new object[] { 2, 9, 1, 1m });
-            using (modulMonitoringControl modul = new modulMonitoringControl())
+            Otevri(mon, modul =>
             {
-                foreach (var p in new Dictionary<string, object> { { "monitoring", mon.Rozhrani }, { "dsNacteno", nacteno }, { "kodVarianty", 3 } })
-                    typeof(modulMonitoringControl).GetField(p.Key, Vse).SetValue(modul, p.Value);
+                Polozky.Rows[0]["monitoring_ridici_mnozstvi"] = 3m;
                 modulMonitoringPromene.JeTrebaUlozit = true;
-                Zavolej(modul, "SaveMonitoring", false);
-            }
+                SdileneObjekty.AppToolBar.FireToolBarButtonClickEvent(AspeClient.Tools.ToolBarButton.Save, null, null);
+            });
             DataTable t = ulozeno.Tables[0];
             Assert.Equal(new object[] { 11, 1, 3m, DBNull.Value, 0 }, new[] { t.Rows[0]["k_monitoring_polozka"], t.Rows[0]["monitoring_ridici"], t.Rows[0]["monitoring_ridici_mnozstvi"], t.Rows[1]["k_monitoring_polozka"], t.Rows[1]["monitoring_ridici"] });
-            Assert.Contains("VratPolozkyMonitoring(3)", mon.Volani);
+            // After saving, the module reads the items again and has nothing left to save.
+            Assert.Equal(2, mon.Volani.FindAll(v => v == "VratPolozkyMonitoring(3)").Count);
             Assert.False(modulMonitoringPromene.JeTrebaUlozit);
         }
 
@@ -203,13 +216,14 @@ namespace AspeTests.Client
             }
         }
 
-        private static void Spravce(Server<ImodulMonitoring> mon, Action akce)
+        private static Server<ImodulSpravce> Spravce(Server<ImodulMonitoring> mon, Action akce)
         {
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             spravce.Odpovedi["VratModulMonitoring"] = a => mon.Rozhrani;
             ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
             SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
             try { akce(); } finally { SdileneObjekty.ModulASPESpravce = puvodni; }
+            return spravce;
         }
 
         [Fact]
