@@ -14,7 +14,6 @@ using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.Enums;
 using Aspose.Cells;
 using AspeSdilene.Enums;
-using SearchFileInformationDto = Aldemex.Dms.Shared.DataTransferObjects.SearchFileInformationDto;
 
 namespace AspeClient.modulAspe
 {

@@ -11,7 +11,6 @@ using C1.Win.C1List;
 using AspeC1List = C1.Win.C1List;
 using SdileneCtrls = AspeClient.SdileneCtrls;
 using Tools = AspeClient.Tools;
-using AspeShared = AspeClient.AspeShared;
 using System.Data.OleDb;
 using System.Text.RegularExpressions;
 using Excel = Microsoft.Office.Interop.Excel;

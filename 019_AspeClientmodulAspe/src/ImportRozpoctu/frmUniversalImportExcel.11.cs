@@ -16,7 +16,6 @@ using AspeShared;
 using C1.Win.C1Command;
 using C1.Win.C1TrueDBGrid;
 using UtilityLibrary;
-using FileItem = AspeClient.Tools.FileItem;
 using System.Windows.Forms;
 using System.Data.SqlTypes;
 

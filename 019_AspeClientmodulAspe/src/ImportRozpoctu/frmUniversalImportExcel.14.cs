@@ -9,7 +9,6 @@ using System.Drawing.Printing;
 using Aldemex.Dms.Shared;
 using C1.Win.C1TrueDBGrid;
 using C1.Win.C1FlexGrid;
-using FormatStringObject = AspeClient.Dialogy.FormatStringObject;
 using Excel = Microsoft.Office.Interop.Excel;
 using GemBox.Spreadsheet;
 using System.Security.Cryptography;

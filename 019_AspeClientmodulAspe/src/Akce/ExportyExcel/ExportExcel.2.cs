@@ -12,7 +12,6 @@ using Crownwood.Magic.Menus;
 using UtilityLibrary;
 using Excel = Microsoft.Office.Interop.Excel;
 using XlHAlign = Microsoft.Office.Interop.Excel.XlHAlign;
-using AspePocetRec = AspeServer.AspePocetRec;
 using Workbooks = Microsoft.Office.Interop.Excel.Workbooks;
 using AspeShared;
 using GemBox.Spreadsheet;

@@ -491,7 +491,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
         protected override void VyvolaniEditoru(int r, string znacka)
         {
             znacka = VratZnacku(znacka);
-            using (modulAspe.Dialogy.frmSR_Vzorec _vzorecEditor = new modulAspe.Dialogy.frmSR_Vzorec(_kvsrDataset, znacka, imageListMhd))
+            using (frmSR_Vzorec _vzorecEditor = new frmSR_Vzorec(_kvsrDataset, znacka, imageListMhd))
             {
                 // Column 2 holds the formula. It is written back after the dialog closes, whatever
                 // the dialog returns.
