@@ -162,7 +162,7 @@ namespace AspeClient.modulAspe.Akce
 
             // The production-plan variant panel can be enabled only when at least one licence of
             // the VyrobniPlan module exists.
-            vyrPlanPovolen = (SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ILicence).NactiPocetLicenciModulu(modulDMSSdileneTypy.Globalni.ModulASPE.VyrobniPlan, "") > 0;
+            vyrPlanPovolen = (SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ILicence).NactiPocetLicenciModulu((int)AspeSdilene.Enums.ModulyHWKlice.VyrobniPlan, "") > 0;
 
             // The combos are filled before the switch. Preselecting both stored variants fires the
             // SelectedIndexChanged handlers, which can turn button2 back on after the line above

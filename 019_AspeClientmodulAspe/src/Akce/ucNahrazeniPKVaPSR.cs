@@ -301,7 +301,7 @@ namespace AspeClient.modulAspe.Akce
                 }
 
                 // The fallback choice is always 1 here.
-                _Init(_var.KalkVzorec.Vrat_k_typ_pkv_neurceno(), 1);
+                _Init(_var.KalkVzorec.Vrat_k_typ_pkv_neurceno() is int kodNeurceno ? kodNeurceno : -1, 1);
             }
             catch (AspeException e)
             {
@@ -392,7 +392,7 @@ namespace AspeClient.modulAspe.Akce
                     dsSR = null;
                 }
                 // The fallback choice is always 1 here too.
-                _Init(var.KalkVzorec.Vrat_k_typ_pkv_neurceno(), 1);
+                _Init(var.KalkVzorec.Vrat_k_typ_pkv_neurceno() is int kodNeurceno ? kodNeurceno : -1, 1);
             }
             catch (AspeException e)
             {

@@ -332,7 +332,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                 if (var != null)
                 {//načtení polí z vlastnostíi na variantě pomocí kterých je budeme dále ovlivňovat přidávací obrazovku
                     DataSet _vlastnostSKateg = var.VratVlastnosti(new string[] { "typ_stav", "pouzivat_kateg_dod", "cerp_zapocitatelne", "pouzivat_skupiny_dod", "financovani_cef", "pocet_aktivit" });//načtení prvků kde je ZBV kategDod
-                    _realizace = Object.Equals(_vlastnostSKateg.Tables[0].Rows[0]["typ_stav"], (byte)TYP_STAV_VAR.REALIZACE);//je nebo není ve stavu realizace
+                    _realizace = Object.Equals(_vlastnostSKateg.Tables[0].Rows[0]["typ_stav"], (byte)Zakazky_VAR_typ_stav.REALIZACE);//je nebo není ve stavu realizace
                     // Each property is used only when it has the expected type, so a missing or
                     // DBNull value counts as false, or as 0 for pocet_aktivit.
                     _KamPouzivaKateg = (_vlastnostSKateg.Tables[0].Rows[0]["pouzivat_kateg_dod"] is bool) ? Convert.ToBoolean(_vlastnostSKateg.Tables[0].Rows[0]["pouzivat_kateg_dod"]) : false;

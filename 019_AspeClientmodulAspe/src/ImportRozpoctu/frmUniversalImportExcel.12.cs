@@ -468,7 +468,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             int im = -1;
             // The selection is read once, before the loop, so all target sheets get the same row
             // ranges even if the active sheet's selection changes later.
-            ArrayList ar = this.gridDesktop1.Worksheets[this.gridDesktop1.ActiveSheetIndex].GetAllSelectedRanges();
+            ArrayList ar = new ArrayList(this.gridDesktop1.Worksheets[this.gridDesktop1.ActiveSheetIndex].GetAllSelectedRanges());
             foreach (DataRow dr in ((DataTable)this.dataGridViewSesity.DataSource).Rows)
             {
                 im++;

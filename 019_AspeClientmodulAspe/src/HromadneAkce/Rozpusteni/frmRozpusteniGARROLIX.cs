@@ -424,7 +424,7 @@ namespace AspeClient.modulAspe.HromadneAkce.Rozpusteni
             // excluded.
             dw.RowFilter = string.Format("kod={0} and hodnota <> {1}", kod_zak, var.KodVety);
 
-            cmbVyberZak.FillCombo(dw);
+            cmbVyberZak.FillCombo(dw.ToTable());
 
             // With nothing selectable, Next stays disabled so step 0 never runs without a source
             // variant.

@@ -15,7 +15,7 @@ using AspeClient.modulAspe.UzitecneTridy.DropDownFormInKV;
 
 namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
 {
-    public class dataSR : ISR_Control_Data, IKVSR_Control_Data
+    public class dataSR : ISR_Control_Data, IKVSR_Control_Data, AspeClient.SdileneCtrls.IDalsiFceFlexu
     {
         #region ProzatimVerejne
 
@@ -71,10 +71,10 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
                 #region OBOHACENI_DATASETU_NA_VYPOCTY
                 DataRow drZmena = null;
                 DataRow[] drs = null;
-                string[] properties;
+                string[] propertiesTypy;
 
                 //POL------
-                properties = new string[] { "znacka" };
+                propertiesTypy = new string[] { "znacka" };
                 DataRow drP1 = null;
                 DataView dv = new DataView(_datasetVzorceAKoef.Tables["r_sr_hodnoty"]);
                 try
@@ -106,7 +106,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
                         drZmena["k_typ_sr"] = (int)dr["k_typ_sr"];
                         // Reads the mark of the item type, one lookup per item; an unknown type
                         // has no row and makes Rows[0] throw.
-                        drP1 = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_sr_typy", (int)dr["k_typ_sr"], properties).Tables[0].Rows[0];
+                        drP1 = GlobalObj.modulAspeI.VratVlastnostiZTabulky("c_sr_typy", (int)dr["k_typ_sr"], propertiesTypy).Tables[0].Rows[0];
                         drZmena["znacka"] = (string)drP1["znacka"];
 
                         _vypocetDataSetSR.Tables["POL"].Rows.Add(drZmena);
@@ -632,6 +632,26 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
         public void InicializujDropDownForm(int iKodRadku, int iIndexSloupce, DropDownFormInKV dropik, int iKodVzorce)
         { }
 
+        #region IDalsiFceFlexu
+        // Mřížka SR nemá nad rámec dat žádné zvýrazněné buňky (rozdíl cen OC/NC hlídá jen mřížka KV):
+        // žádná buňka se nezvýrazní, kurzor zůstává výchozí a klik nic dalšího nespouští.
+
+        public bool ZvyraznitCell(int row, int col)
+        {
+            return false;
+        }
+
+        public Cursor VybratCursorNadCellem(int row, int col, out string TextBalon)
+        {
+            TextBalon = "";
+            return null;
+        }
+
+        public void ProvedAkciProStiskMouse(int row, int col)
+        {
+        }
+
+        #endregion
     }
 
 }

@@ -48,6 +48,9 @@ namespace AspeClient.SdileneCtrls.Expander
         /// <summary>Panel je vložen do jiného rozbalovacího panelu.</summary>
         public bool InsideExpander { get; set; }
 
+        /// <summary>Nastavení z návrháře (019 frmUniversalImportExcel: false); vzhled panelu nemění.</summary>
+        public bool UsingIS { get; set; }
+
         public bool EnableExpand
         {
             get { return _enableExpand; }
