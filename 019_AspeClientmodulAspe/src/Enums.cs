@@ -180,6 +180,15 @@ namespace AspeClient.modulAspe
         rsOwnInLog = 59
     }
 
+    /// <summary>
+    /// Typ PKV nadřazený uzlu dodavatele na záložce subdodávek: u partnerské (externí) subdodávky
+    /// se kód řádku předává jako dodavatel, jinak jako partner (UdajeZakazka_Subdodavky).
+    /// </summary>
+    public enum typPartnerKalkul
+    {
+        Partner = AspeSdilene.Enums.TypPKV_C_KV_TYPY.SubdodavkaExterni
+    }
+
     /// <summary>Typ výběrového řízení VELNEVIO (r_zakazky_dopln_udaje.typ_vr); 6 je verze investora, jak ji ucVELNEVIO porovnává číslem.</summary>
     public enum Zakazky_typ_vr
     {

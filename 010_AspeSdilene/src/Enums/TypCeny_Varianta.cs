@@ -160,5 +160,8 @@ namespace AspeSdilene.Enums
         // používá klient (019, 029)
         NabidkaCena = Nabidkova,
         C3 = 136,
+        // používá klient (019, UdajeZakazka_Subdodavky: typy ceny, při nichž se skryje panel koeficientů dodavatele)
+        ReferencniCena = 137,
+        VstupniCena = 138,
     }
 }

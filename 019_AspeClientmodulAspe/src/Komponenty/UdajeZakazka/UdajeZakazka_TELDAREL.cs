@@ -615,7 +615,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                 if (tb.Text.Length == 8)
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    if ((tb.Text.Trim() != String.Empty) && (AspeServer.NajdiUIDvAD(tb.Text.Trim()) == false))
+                    if ((tb.Text.Trim() != String.Empty) && (AspeClient.Tools.SdileneObjekty.AspeServer.NajdiUIDvAD(tb.Text.Trim()) == false))
                     {
                         // The cursor is reset before the question so the wait cursor is not shown
                         // during the dialog.

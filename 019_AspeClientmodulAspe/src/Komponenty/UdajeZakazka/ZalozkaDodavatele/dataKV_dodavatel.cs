@@ -291,7 +291,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 			ucDodavateleSplit ucDods = hlavni.VratUcDodavatele();
 			// In the lower-level mode, coefficients stored below this node for the same formula,
 			// partner and supplier are removed from the set after the edit.
-			if (ucDods.ucKoefProDod_KV1.koefEditSettings1._PraceSKoeficienty == KoefEditSettings.TypPracovaniSKoeficienty.NizsiUroven)
+			if (ucDods.ucKoefProDod_KV1.koefEditSettings1._PraceSKoeficienty == KoefEditSettings.enumPraceSKoeficienty.MazatKoeficientyVNizsichUrovnich)
 			{
 				Seriovky.OdstranKoefNizsichUrovniZDatasetu(hlavni.VratTabulkuStruktury(), ref allKoef, (int)hlavni.VratKodStrom(), hlavni.VratKodObjektu(), KodPartnera, KodDodavatele, iKodVzorce, "");
 			}
@@ -429,7 +429,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 
 		public void ReinitAfterSaveInDropDown()
 		{
-			hlavni.VratUcDodavatele().ucKoefProDod_KV1.AktualizujProVybranyKodKVZeSeznamu(_iKod_do_C_KV_SEZNAM, boolTlacitkem: false);
+			hlavni.VratUcDodavatele().ucKoefProDod_KV1.AktualizujProVybranyKodKVZeSeznamu(_iKod_do_C_KV_SEZNAM, boolJeZakladan: false);
 		}
 
 		/// <summary>

@@ -199,7 +199,7 @@ namespace AspeClient.modulAspe.HromadneAkce
             // 
             resources.ApplyResources(this.wizardControl1, "wizardControl1");
             this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.Picture = global::QuareNia.modulAldemex.Properties.Resources.aldemex_logo_66x66_1;
+            this.wizardControl1.Picture = global::AspeClient.modulRealizace.Properties.Resources.aspe_logo_66x66_1;
             this.wizardControl1.SelectedIndex = 0;
             this.wizardControl1.ShowCloseButton = Crownwood.Magic.Controls.WizardControl.Status.No;
             this.wizardControl1.ShowFinishButton = Crownwood.Magic.Controls.WizardControl.Status.No;

@@ -53,7 +53,7 @@ namespace QuareNia.modulAldemex.HromadneAkce
             {
                 if (_impHelper == null)
                 {
-                    ImodulRozpocet imr = SdileneObjekty.ModulALDEMEXSpravce.VratModulRozpocet();
+                    ImodulRozpocet imr = SdileneObjekty.ModulASPESpravce.VratModulRozpocet();
                     _impHelper = imr.VratImportHelper;
                 }
                 return _impHelper; 

@@ -463,6 +463,62 @@ namespace AspeClient.SdileneCtrls.MR
 			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
+		/// <summary>Změny vybraného řádku se nehlásí (RowChanged, RowColChanged), dokud je nastaveno (019 modulAspeControl).</summary>
+		public bool SuppresRowColChanged
+		{
+			get { return potlacUdalost; }
+			set { potlacUdalost = value; }
+		}
+
+		/// <summary>Načte data znovu podle NastaveniGridu (třídění, filtry), jak je volající upravil.</summary>
+		public void ObnovNastaveni()
+		{
+			Obnov();
+		}
+
+		/// <summary>Texty filtrů sloupců, které jsou zadány: sloupec (uniJmeno) → text.</summary>
+		public System.Collections.Generic.Dictionary<string, string> getFilters()
+		{
+			System.Collections.Generic.Dictionary<string, string> filtry = new System.Collections.Generic.Dictionary<string, string>();
+			foreach (C1DataColumn c in grid.Columns)
+				if (!string.IsNullOrEmpty(c.FilterText)) filtry[c.DataField] = c.FilterText;
+			return filtry;
+		}
+
+		/// <summary>Nastaví text filtru sloupce podle jména datového sloupce; platí po PouzijFiltry.</summary>
+		public void SetFilterByColumnDataName(string sloupec, string text)
+		{
+			NastavFiltr(sloupec, text);
+		}
+
+		/// <summary>Zahodí filtry sloupců i v nastavení pro server, bez načtení dat (volající načte znovu sám).</summary>
+		public void OdstranFiltryZKonfigurace()
+		{
+			nastavujiFiltr = true;
+			try
+			{
+				foreach (C1DataColumn c in grid.Columns)
+					c.FilterText = "";
+			}
+			finally { nastavujiFiltr = false; }
+			if (nastaveni != null) nastaveni.NastaveniFiltrovani.Clear();
+		}
+
+		/// <summary>
+		/// Není-li nastaveno žádné třídění, seřadí data vzestupně podle sloupce (uniJmeno) a načte je znovu.
+		/// </summary>
+		public void SetridDataSetPodleSloupcePokudNeni(string sloupec)
+		{
+			if (nastaveni == null || vzhled == null || nastaveni.NastaveniTrideni.Rows.Count > 0) return;
+			DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", sloupec.Replace("'", "''")));
+			if (v.Length == 0) return;
+			NastaveniGridu.NastaveniTrideniRow t = nastaveni.NastaveniTrideni.NewNastaveniTrideniRow();
+			t.kod = ((VzhledGridu.NastaveniVzhleduRow)v[0]).kod;
+			t.stav = 1;
+			nastaveni.NastaveniTrideni.Rows.Add(t);
+			Obnov();
+		}
+
 		/// <summary>Dočte všechny zbývající řádky (hledání v celém seznamu).</summary>
 		public void doplnDataSetVsechny()
 		{
