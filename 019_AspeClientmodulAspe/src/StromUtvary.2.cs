@@ -434,7 +434,7 @@ namespace AspeClient.modulAspe
                                         if (isMaFinalniVarianta && typstav != Zakazky_VAR_typ_stav.NaCekaniNaRealizaci && typstav != Zakazky_VAR_typ_stav.Rozpracovana && typstav != Zakazky_VAR_typ_stav.PredavaciProtokol && varianta != kodFinalniVarianty && !ZobrazovatNerealizovaneStavby)
 										{
                                             object teldarel = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.TELDAREL;
-											if (!((teldarel is bool && (bool) teldarel) && GlobalObj.modulAspeI.KontrolaJaldenorVarsMatrici((int) row["kod_var"])))
+											if (!((teldarel is bool && (bool) teldarel) && GlobalObj.modulAspeI.KontrolaHgmVarsMatrici((int) row["kod_var"])))
 											{
 												continue;
 											}

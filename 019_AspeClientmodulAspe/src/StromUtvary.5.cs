@@ -566,10 +566,10 @@ namespace AspeClient.modulAspe
             }
 
             object vTyp_stav = _var.VratVlastnost("typ_stav");
-            // Only a variant in the OTEVRENA or REALIZED_TENDER state may become the executed
+            // Only a variant in the offer (Nabidka) or won-offer (ViteznaNabidka) state may become the executed
             // variant. typ_stav is compared as a boxed byte, so a value of any other type never
             // matches.
-            if (_var == null || (!object.Equals(vTyp_stav, (byte)Zakazky_VAR_typ_stav.OTEVRENA) && !object.Equals(vTyp_stav, (byte)Zakazky_VAR_typ_stav.REALIZED_TENDER)))
+            if (_var == null || (!object.Equals(vTyp_stav, (byte)Zakazky_VAR_typ_stav.Nabidka) && !object.Equals(vTyp_stav, (byte)Zakazky_VAR_typ_stav.ViteznaNabidka)))
             {
                 MessageBox.Show(StringResource.GetString("strSelectedOptionNotInOfferState"),
                     StringResource.GetString("strTrasformationOfPossibleOption"));

@@ -121,7 +121,7 @@ namespace AspeClient.modulAspe
                     frmZmenaTypuStavby frmZmenaTypuStavby = new frmZmenaTypuStavby(zakazkaSeZmenouFaze, OznaceneVGridu);
                     if (frmZmenaTypuStavby.ShowDialog() == DialogResult.OK)
                     {
-                        Zakazky_VAR_typ_stav zt = frmZmenaTypuStavby.Typ_Stav;
+                        Zakazky_VAR_typ_stav zt = (Zakazky_VAR_typ_stav)frmZmenaTypuStavby.Typ_Stav;
                         // When the dialog's list mode is on, its sorted codes replace the grid
                         // selection and each project is processed in turn. HromadnaZmena stays
                         // true until the last item, so only the final change is handled as the end

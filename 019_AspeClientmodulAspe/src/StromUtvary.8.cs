@@ -649,7 +649,7 @@ namespace AspeClient.modulAspe
         public void AktualizujGrid()
         {
             // aktualizuje se pouze, pokud je ve značce ASPE vybrán strom
-            if (GlobalObj._AktivniZalozkaVpravo != modulAspePrava.Zalozky.Strom && !AkceXGrid)
+            if (GlobalObj._AktivniZalozkaVpravo != EnumZalozkyVpravo.AspeGrid && !AkceXGrid)
                 return;
 
             Cursor oldCurs = Cursor.Current;
@@ -895,7 +895,7 @@ namespace AspeClient.modulAspe
 
         public void AktualizujPoSkonceniSkrolu()
         {
-            if (GlobalObj._AktivniZalozkaVpravo == modulAspePrava.Zalozky.Strom)
+            if (GlobalObj._AktivniZalozkaVpravo == EnumZalozkyVpravo.AspeGrid)
                 AktualizujGrid();
         }
 

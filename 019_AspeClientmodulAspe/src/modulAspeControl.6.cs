@@ -336,7 +336,7 @@ namespace AspeClient.modulAspe
             /// </summary>
             private bool provedKontroluUrovneUtvaru(int kodUtvaru)
             {
-                byte aktualniUrovenUtvaru = GlobalObj.modulAspeI.OtevriUtvar(kodUtvaru).VratUroven();
+                int aktualniUrovenUtvaru = GlobalObj.modulAspeI.OtevriUtvar(kodUtvaru).VratUroven();
                 byte maxUrovenUtvaru = (byte)GlobalObj.modulAspeI.VratHodnotu("max(uroven)", "c_typy_utvaru", "kod>0");
 
                 return (aktualniUrovenUtvaru == maxUrovenUtvaru);
@@ -433,7 +433,7 @@ namespace AspeClient.modulAspe
                                  && _mac.Pravo_Zapis
                                  && GlobalObj.PravoZapisu)
                         {
-                            if ((int)Zakazky_VAR_typ_ceny.HGM != System.Convert.ToInt32(this._udajeZakazka._dsUdajeSaveVar.Tables["r_zakazky_var"].Rows[0]["typ_ceny"]) ||
+                            if ((int)TypCeny_Varianta.HGM != System.Convert.ToInt32(this._udajeZakazka._dsUdajeSaveVar.Tables["r_zakazky_var"].Rows[0]["typ_ceny"]) ||
                                   2 != System.Convert.ToInt32(this._udajeZakazka._dsUdajeSaveVar.Tables["r_zakazky_var"].Rows[0]["typ_ceny"]) //byl problem s disablenim, pokud nebyly ceny vubec prepocitane
                                   )
                             {
@@ -888,7 +888,7 @@ namespace AspeClient.modulAspe
                 toolTip.SetToolTipTitle(menuButtonImpXC4, StringResource.GetString("strXDC"));
                 toolTip.SetToolTip(menuButtonImpXC4, StringResource.GetString("strXDCToolTip"));
                 menuButtonImpXC4.Tag = 45;
-                menuButtonImpXC4.ToolBarButtonAkce = GlobalObj.SeznamAkci.HromadneAkce_ImportXDC.ToString();
+                menuButtonImpXC4.ToolBarButtonAkce = SeznamAkci.HromadneAkce_ImportXDC.ToString();
             }
         }
 

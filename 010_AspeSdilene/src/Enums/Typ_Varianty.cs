@@ -21,5 +21,7 @@ namespace AspeSdilene.Enums
         VyrobniVarianta = 8, // 019 frmKarat
         // používá klient (028)
         Rezijni = 9, // režijní varianta (028 modulRealizaceControl skrývá její úroveň SD)
+        // používá klient (019 StromUtvary: import do varianty typu Arzenal se odmítá)
+        Arzenal = 10,
     }
 }
