@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.MR.xgrid;
 using static AspeClient.SdileneCtrls.MR.XGrid;
+using AspeClient.SdileneCtrls.Komponenty;
 using AspeClient.Tools;
 using static AspeClient.Tools.SdileneObjekty;
 using AspeServer.Interface;

@@ -52,11 +52,11 @@ namespace AspeClient.SdileneCtrls.Komponenty
             xGrid1.MouseUp += new MouseEventHandler(xGrid1_MouseUp);
             Controls.Add(xGrid1);
 
-            miZalozit = new ToolStripMenuItem(StringResource.GetString("strZalozit"), null, delegate { if (strom != null) strom.ZalozitNovyStejnehoTypu(); });
-            miKopirovat = new ToolStripMenuItem(StringResource.GetString("strKopirovat"), null, new EventHandler(kopiruj));
-            miVyjmout = new ToolStripMenuItem(StringResource.GetString("strVyjmout"), null, new EventHandler(vyjmout));
-            miVlozit = new ToolStripMenuItem(StringResource.GetString("strVlozit"), null, new EventHandler(vlozit));
-            miSmazat = new ToolStripMenuItem(StringResource.GetString("strSmazat"), null, delegate { if (strom != null) strom.MazaniAktUzlu(); });
+            miZalozit = new ToolStripMenuItem(AspeClient.modulAspe.StringResource.GetString("strZalozit"), null, delegate { if (strom != null) strom.ZalozitNovyStejnehoTypu(); });
+            miKopirovat = new ToolStripMenuItem(AspeClient.modulAspe.StringResource.GetString("strKopirovat"), null, new EventHandler(kopiruj));
+            miVyjmout = new ToolStripMenuItem(AspeClient.modulAspe.StringResource.GetString("strVyjmout"), null, new EventHandler(vyjmout));
+            miVlozit = new ToolStripMenuItem(AspeClient.modulAspe.StringResource.GetString("strVlozit"), null, new EventHandler(vlozit));
+            miSmazat = new ToolStripMenuItem(AspeClient.modulAspe.StringResource.GetString("strSmazat"), null, delegate { if (strom != null) strom.MazaniAktUzlu(); });
             menu.Items.AddRange(new ToolStripItem[] { miZalozit, new ToolStripSeparator(), miKopirovat, miVyjmout, miVlozit, new ToolStripSeparator(), miSmazat });
         }
 
@@ -156,7 +156,7 @@ namespace AspeClient.SdileneCtrls.Komponenty
             kopirovat = true;
 
             if (hlasky.Length > 0)
-                MessageBox.Show(hlasky.ToString(), StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(hlasky.ToString(), AspeClient.modulAspe.StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Information);
             if (GlobalObj.hlavniAspeControl != null)
                 GlobalObj.hlavniAspeControl.RefreshStromuAspe();
         }

@@ -54,7 +54,7 @@ namespace AspeClient.modulAspe.Komponenty.AspeGrid_Seznam
 
         private static string XGridPopisek(string sloupec)
         {
-            string s = StringResource.LoadXGridString(sloupec);
+            string s = AspeClient.SdileneCtrls.StringResource.LoadXGridString(sloupec);
             return string.IsNullOrEmpty(s) ? sloupec : s;
         }
 
