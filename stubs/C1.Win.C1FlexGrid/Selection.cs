@@ -14,7 +14,7 @@ namespace C1.Win.C1FlexGrid
     {
         // ---- events
         public event RangeEventHandler BeforeRowColChange, AfterRowColChange, AfterSelChange, BeforeScroll, AfterScroll;
-        public event EventHandler RowColChange, SelChange, EnterCell, ChangeEdit;
+        public event EventHandler RowColChange, SelChange, EnterCell, LeaveCell, ChangeEdit;
         public event RowColEventHandler BeforeEdit, StartEdit, SetupEditor, AfterEdit, CellChanged, CellButtonClick,
             ComboCloseUp, ComboDropDown, BeforeCollapse, AfterCollapse, AfterResizeColumn, AfterResizeRow;
         public event DragRowColEventHandler BeforeDragColumn, AfterDragColumn;
@@ -69,6 +69,7 @@ namespace C1.Win.C1FlexGrid
                 var e = new RangeEventArgs(oldCur, newCur);
                 OnBeforeRowColChange(e);
                 if (e.Cancel) return;
+                LeaveCell?.Invoke(this, EventArgs.Empty);
             }
             row = row1; col = col1; rowSel = row2; colSel = col2;
             if (show && row >= 0 && col >= 0) ShowCell(row, col);

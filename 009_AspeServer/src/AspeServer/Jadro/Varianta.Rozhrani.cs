@@ -472,7 +472,19 @@ namespace AspeServer.Jadro
                 new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
             return o != null && o != DBNull.Value && Convert.ToInt32(o) == TYP_VR_IN_HOUSE;
         }
-        public DataSet VelnevioInvoicesData() { throw NeniNaServeru("VelnevioInvoicesData"); }
+        /// <summary>
+        /// Faktury varianty (f_faktury) pro záložku faktur VELNEVIO (ucVelnevioInvoices); tabulka nese jméno
+        /// f_faktury, takže ji UpdateInvoicesData / CreateInvoicesData / DeleteInvoicesData zapíší zpět.
+        /// </summary>
+        public DataSet VelnevioInvoicesData()
+        {
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(
+                "select * from f_faktury where k_varianta = @k_varianta order by dat_platby, kod",
+                new SqlParameter[] { new SqlParameter("@k_varianta", KodVety) });
+            if (ds != null && ds.Tables.Count > 0)
+                ds.Tables[0].TableName = "f_faktury";
+            return ds;
+        }
         public DataSet VratDataExportExcelLORRATIX(DataTable dt) { throw NeniNaServeru("VratDataExportExcelLORRATIX"); }
         /// <summary>Grid položek dodatku na zjišťovacím protokolu; konfigurace podle g_param.velnevio (klient volí stejně).</summary>
         public Ixgrid VratIXGridDodatekPolozkyZP(int kodZP)
