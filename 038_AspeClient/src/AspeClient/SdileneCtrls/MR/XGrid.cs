@@ -69,6 +69,11 @@ namespace AspeClient.SdileneCtrls.MR
 			return StringResource.LoadXGridString(nazev);
 		}
 
+		/// <summary>Stisk tlačítka myši nad mřížkou (souřadnice v mřížce).</summary>
+		public delegate void MouseDownHandler(object sender, MouseEventArgs e);
+
+		public new event MouseDownHandler MouseDown;
+
 		public delegate void AfterSortHandler(object sender, EventArgs e);
 		/// <summary>Mřížka se seřadila podle sloupce (klepnutí na záhlaví, je-li grid.AllowSort).</summary>
 		public event AfterSortHandler AfterSort;
@@ -107,6 +112,7 @@ namespace AspeClient.SdileneCtrls.MR
 			grid.HeadClick += new ColEventHandler(grid_HeadClick);
 			grid.BeforeColEdit += new BeforeColEditEventHandler(grid_BeforeColEdit);
 			grid.AfterColEdit += new ColEventHandler(grid_AfterColEdit);
+			grid.MouseDown += delegate(object sender, MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); };
 			Controls.Add(grid);
 		}
 
@@ -128,6 +134,9 @@ namespace AspeClient.SdileneCtrls.MR
 		}
 
 		public bool AutoSearch { get; set; }
+
+		/// <summary>Po dobu nastavení true se změna řádku (RowChanged, RowColChanged) neohlašuje.</summary>
+		public bool SuppresRowColChanged { get; set; }
 
 		public Color BackgroundColor
 		{
@@ -447,6 +456,39 @@ namespace AspeClient.SdileneCtrls.MR
 			PouzijFiltry();
 		}
 
+		/// <summary>
+		/// Odstraní filtry z nastavení gridu (NastaveniFiltrovani) i texty filtrovacího řádku; data se načtou
+		/// až voláním Obnov.
+		/// </summary>
+		public void OdstranFiltryZKonfigurace()
+		{
+			if (nastaveni != null) nastaveni.NastaveniFiltrovani.Clear();
+			nastavujiFiltr = true;
+			try
+			{
+				foreach (C1DataColumn c in grid.Columns)
+					c.FilterText = "";
+			}
+			finally { nastavujiFiltr = false; }
+		}
+
+		/// <summary>Kód sloupce konfigurace podle jeho výrazu (tabulka.sloupec), -1 = sloupec v konfiguraci není.</summary>
+		public int KodSloupce(string sloupec)
+		{
+			if (vzhled == null) return -1;
+			foreach (VzhledGridu.NastaveniVzhleduRow v in vzhled.NastaveniVzhledu.Rows)
+			{
+				if (v["sloupec"] != DBNull.Value && v.sloupec == sloupec) return v.kod;
+			}
+			return -1;
+		}
+
+		/// <summary>Načte data znovu podle změněného nastavení gridu (třídění, filtry).</summary>
+		public void ObnovNastaveni()
+		{
+			Obnov();
+		}
+
 		/// <summary>Byly filtry od posledního dotazu smazány (SmazFiltry); dotaz příznak shodí.</summary>
 		public bool ButtonFilterRemoveBylStisknut()
 		{
@@ -463,19 +505,6 @@ namespace AspeClient.SdileneCtrls.MR
 			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
-		/// <summary>Změny vybraného řádku se nehlásí (RowChanged, RowColChanged), dokud je nastaveno (019 modulAspeControl).</summary>
-		public bool SuppresRowColChanged
-		{
-			get { return potlacUdalost; }
-			set { potlacUdalost = value; }
-		}
-
-		/// <summary>Načte data znovu podle NastaveniGridu (třídění, filtry), jak je volající upravil.</summary>
-		public void ObnovNastaveni()
-		{
-			Obnov();
-		}
-
 		/// <summary>Texty filtrů sloupců, které jsou zadány: sloupec (uniJmeno) → text.</summary>
 		public System.Collections.Generic.Dictionary<string, string> getFilters()
 		{
@@ -489,19 +518,6 @@ namespace AspeClient.SdileneCtrls.MR
 		public void SetFilterByColumnDataName(string sloupec, string text)
 		{
 			NastavFiltr(sloupec, text);
-		}
-
-		/// <summary>Zahodí filtry sloupců i v nastavení pro server, bez načtení dat (volající načte znovu sám).</summary>
-		public void OdstranFiltryZKonfigurace()
-		{
-			nastavujiFiltr = true;
-			try
-			{
-				foreach (C1DataColumn c in grid.Columns)
-					c.FilterText = "";
-			}
-			finally { nastavujiFiltr = false; }
-			if (nastaveni != null) nastaveni.NastaveniFiltrovani.Clear();
 		}
 
 		/// <summary>
@@ -660,6 +676,11 @@ namespace AspeClient.SdileneCtrls.MR
 		private void grid_RowColChange(object sender, RowColChangeEventArgs e)
 		{
 			int radek = IndexVybranehoRadku;
+			if (SuppresRowColChanged)
+			{
+				posledniRadek = radek;
+				return;
+			}
 			if (potlacUdalost || radek == posledniRadek) return;
 			IndexPredchoziho = posledniRadek;
 			posledniRadek = radek;
