@@ -49,7 +49,7 @@ namespace AspeClient.SdileneCtrls.Komponenty
             xGrid1 = new XGrid();
             xGrid1.Dock = DockStyle.Fill;
             xGrid1.RowChanged += new XGrid.RowChangedHandler(xGrid1_RowChanged);
-            xGrid1.MouseUp += new MouseEventHandler(xGrid1_MouseUp);
+            xGrid1.MouseDown += new XGrid.MouseDownHandler(xGrid1_MouseDown);
             Controls.Add(xGrid1);
 
             miZalozit = new ToolStripMenuItem(AspeClient.modulAspe.StringResource.GetString("strZalozit"), null, delegate { if (strom != null) strom.ZalozitNovyStejnehoTypu(); });
@@ -66,12 +66,12 @@ namespace AspeClient.SdileneCtrls.Komponenty
                 OnRowChanged(this, e);
         }
 
-        private void xGrid1_MouseUp(object sender, MouseEventArgs e)
+        private void xGrid1_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
             {
                 zeStromu = false;
-                xGrid1_ContextGridu(xGrid1, e);
+                xGrid1_ContextGridu(xGrid1.grid, e);
             }
         }
 
@@ -100,7 +100,8 @@ namespace AspeClient.SdileneCtrls.Komponenty
             miVlozit.Enabled = !neniKopirovano && !kopirovat && nd != null && nd.TypDatUzlu == TYP_UZLU.TYP_TREE_UTVAR && zapis;
             miSmazat.Enabled = nd != null && zapis;
 
-            Control kde = sender as Control ?? (Control)xGrid1;
+            // Souřadnice myši jsou vůči stromu (zeStromu), jinak vůči mřížce, na kterou se klepnulo.
+            Control kde = zeStromu && strom != null ? (Control)strom.treeUtvary : (sender as Control ?? (Control)xGrid1);
             menu.Show(kde, e.Location);
             zeStromu = false;
         }
