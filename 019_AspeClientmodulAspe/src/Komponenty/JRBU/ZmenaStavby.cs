@@ -72,7 +72,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
         /// <summary>
         /// Uloží změněné údaje změny stavby (volá i ukládání zakázky); sDotazem se nejdřív zeptá.
         /// </summary>
-        public void vyvolejSaveZmenaStavby(bool sDotazem)
+        public void vyvolejSaveZmenaStavby(bool sDotazem = false)
         {
             zmenaStavbyTabs._DejSanciUlozit(sDotazem);
         }
