@@ -207,3 +207,17 @@ namespace AspeClient.modulAspe
         ObjednavkaOdberatele = 5
     }
 }
+
+namespace AspeClient.modulAspe.Komponenty
+{
+    /// <summary>
+    /// Druhy výběrového řízení, u nichž ucVELNEVIO hlídá nejméně pět oslovených dodavatelů (typ_vr doplňujících údajů
+    /// VELNEVIO, pořadí v comboTypVR). Jejich čísla jsou řádky databázového číselníku s__vyctove_typy (r_zakazky_dopln_udaje,
+    /// typ_vr), který strom neobsahuje; dokud nejsou známa, nesou hodnoty, které žádný řádek nemá, a pravidlo se neuplatní.
+    /// </summary>
+    public enum eFormVerejnaZakazka
+    {
+        e_VRDvouObalka = -1,
+        e_VRTrechObalka = -2
+    }
+}
