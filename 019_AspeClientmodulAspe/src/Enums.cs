@@ -180,6 +180,15 @@ namespace AspeClient.modulAspe
         rsOwnInLog = 59
     }
 
+    /// <summary>
+    /// Typ PKV nadřazený uzlu dodavatele na záložce subdodávek: u partnerské (externí) subdodávky
+    /// se kód řádku předává jako dodavatel, jinak jako partner (UdajeZakazka_Subdodavky).
+    /// </summary>
+    public enum typPartnerKalkul
+    {
+        Partner = AspeSdilene.Enums.TypPKV_C_KV_TYPY.SubdodavkaExterni
+    }
+
     /// <summary>Typ výběrového řízení VELNEVIO (r_zakazky_dopln_udaje.typ_vr); 6 je verze investora, jak ji ucVELNEVIO porovnává číslem.</summary>
     public enum Zakazky_typ_vr
     {
@@ -196,5 +205,19 @@ namespace AspeClient.modulAspe
     public enum Zakazky_VAR_velnevio_typ_smlouva
     {
         ObjednavkaOdberatele = 5
+    }
+}
+
+namespace AspeClient.modulAspe.Komponenty
+{
+    /// <summary>
+    /// Druhy výběrového řízení, u nichž ucVELNEVIO hlídá nejméně pět oslovených dodavatelů (typ_vr doplňujících údajů
+    /// VELNEVIO, pořadí v comboTypVR). Jejich čísla jsou řádky databázového číselníku s__vyctove_typy (r_zakazky_dopln_udaje,
+    /// typ_vr), který strom neobsahuje; dokud nejsou známa, nesou hodnoty, které žádný řádek nemá, a pravidlo se neuplatní.
+    /// </summary>
+    public enum eFormVerejnaZakazka
+    {
+        e_VRDvouObalka = -1,
+        e_VRTrechObalka = -2
     }
 }

@@ -505,6 +505,36 @@ namespace AspeClient.SdileneCtrls.MR
 			if (RowColChanged != null) RowColChanged(this, new SelectEventArgs(KodVybranehoRadku));
 		}
 
+		/// <summary>Texty filtrů sloupců, které jsou zadány: sloupec (uniJmeno) → text.</summary>
+		public System.Collections.Generic.Dictionary<string, string> getFilters()
+		{
+			System.Collections.Generic.Dictionary<string, string> filtry = new System.Collections.Generic.Dictionary<string, string>();
+			foreach (C1DataColumn c in grid.Columns)
+				if (!string.IsNullOrEmpty(c.FilterText)) filtry[c.DataField] = c.FilterText;
+			return filtry;
+		}
+
+		/// <summary>Nastaví text filtru sloupce podle jména datového sloupce; platí po PouzijFiltry.</summary>
+		public void SetFilterByColumnDataName(string sloupec, string text)
+		{
+			NastavFiltr(sloupec, text);
+		}
+
+		/// <summary>
+		/// Není-li nastaveno žádné třídění, seřadí data vzestupně podle sloupce (uniJmeno) a načte je znovu.
+		/// </summary>
+		public void SetridDataSetPodleSloupcePokudNeni(string sloupec)
+		{
+			if (nastaveni == null || vzhled == null || nastaveni.NastaveniTrideni.Rows.Count > 0) return;
+			DataRow[] v = vzhled.NastaveniVzhledu.Select(string.Format("uniJmeno = '{0}'", sloupec.Replace("'", "''")));
+			if (v.Length == 0) return;
+			NastaveniGridu.NastaveniTrideniRow t = nastaveni.NastaveniTrideni.NewNastaveniTrideniRow();
+			t.kod = ((VzhledGridu.NastaveniVzhleduRow)v[0]).kod;
+			t.stav = 1;
+			nastaveni.NastaveniTrideni.Rows.Add(t);
+			Obnov();
+		}
+
 		/// <summary>Dočte všechny zbývající řádky (hledání v celém seznamu).</summary>
 		public void doplnDataSetVsechny()
 		{
