@@ -8,7 +8,8 @@ namespace AspeClient.SdileneCtrls.MenuControl
 {
     /// <summary>
     /// Tlačítko panelu nástrojů (ButtonPanel): obrázek nad textem; stisk vyvolá přiřazený
-    /// C1Command, u rozbalovacího tlačítka (DropDown nad C1CommandMenu) ukáže jeho nabídku.
+    /// C1Command, u rozbalovacího tlačítka (DropDown nad C1CommandMenu) ukáže jeho nabídku; tlačítko bez příkazu
+    /// předá svou akci (ToolBarButton, ToolBarButtonAkce) panelu nástrojů jako jeho vlastní tlačítka.
     /// MyEnabled je povolení tlačítka nastavované hlavním oknem.
     /// </summary>
     public class MenuButton : Button
@@ -81,8 +82,15 @@ namespace AspeClient.SdileneCtrls.MenuControl
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            if (!_myEnabled || _command == null)
+            if (!_myEnabled)
                 return;
+            if (_command == null)
+            {
+                // tlačítko bez příkazu nese akci panelu nástrojů modulu (ToolBarButton, ToolBarButtonAkce)
+                if (ToolBarButton != AspeClient.Tools.ToolBarButton.Nedefinovano && AspeClient.Tools.SdileneObjekty.AppToolBar != null)
+                    AspeClient.Tools.SdileneObjekty.AppToolBar.FireToolBarButtonClickEvent(ToolBarButton, ToolBarButtonAkce, this);
+                return;
+            }
             C1CommandMenu menu = _command as C1CommandMenu;
             if ((DropDown || IsSplited) && menu != null)
                 UkazNabidku(menu);
