@@ -245,9 +245,13 @@ namespace C1.Win.C1Input
     }
 
     // Base of the C1 text editors: the typed value and its formatting.
-    public class C1TextBoxBase : TextBox
+    public class C1TextBoxBase : TextBox, System.ComponentModel.ISupportInitialize
     {
         private object current = DBNull.Value;
+
+        // Designers bracket their setup with BeginInit/EndInit; nothing is deferred here.
+        public void BeginInit() { }
+        public void EndInit() { }
         private Type dataType = typeof(string);
         private CultureInfo cultureInfo;
         private int culture = CultureInfo.CurrentCulture.LCID;
@@ -346,7 +350,8 @@ namespace C1.Win.C1Input
             {
                 if (cultureInfo == null)
                 {
-                    var ci = (CultureInfo)new CultureInfo(culture, UserCultureOverride).Clone();
+                    // 0 (what the forms' designers set) is the user's current culture
+                    var ci = (CultureInfo)(culture == 0 ? CultureInfo.CurrentCulture : new CultureInfo(culture, UserCultureOverride)).Clone();
                     cultureInfo = ci;
                     CultureInfoSetup?.Invoke(this, new CultureInfoSetupEventArgs(ci));
                 }

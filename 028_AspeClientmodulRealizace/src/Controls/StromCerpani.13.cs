@@ -252,8 +252,8 @@ namespace AspeClient.modulRealizace.Controls {
         /// </summary>
         private void beforePripojDokument() {
             NODEDATA node = _VratAktualniUzel.Tag as NODEDATA;
-            if (lbiDokument.DataContext is DocumentRowDto) {
-                DocumentRowDto dokRowDto = lbiDokument.DataContext as DocumentRowDto;
+            if (((System.Windows.Controls.ListBoxItem)lbiDokument).DataContext is DocumentRowDto) {
+                DocumentRowDto dokRowDto = ((System.Windows.Controls.ListBoxItem)lbiDokument).DataContext as DocumentRowDto;
                 int kodDok = dokRowDto.Code;
                 string nameDok = dokRowDto.Name;
                 string nameUzel = _VratAktualniUzel.Text;
@@ -344,7 +344,7 @@ namespace AspeClient.modulRealizace.Controls {
         
         private void setZdrojeProDragDropDokumentu() {
             lbDokumenty = DragDropDokumentDto.getSources();
-            lbiDokument = lbDokumenty.Tag as System.Windows.Controls.ListBoxItem;
+            lbiDokument = ((System.Windows.Controls.ListBox)lbDokumenty).Tag as System.Windows.Controls.ListBoxItem;
         }
         #endregion
         //------------------------------------------------------------------------------------

@@ -196,8 +196,9 @@ namespace AspeClient.modulRealizace.Controls  {
         }
 
         
-        private System.Windows.Controls.ListBox lbDokumenty;
-        private System.Windows.Controls.ListBoxItem lbiDokument;
+        // WPF ListBox / ListBoxItem, held as object so the class loads under Mono (no WPF)
+        private object lbDokumenty;
+        private object lbiDokument;
 
         #endregion
 

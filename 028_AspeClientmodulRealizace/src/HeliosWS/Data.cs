@@ -7,6 +7,7 @@ namespace AspeClient.modulRealizace.HeliosWS
     /// Url, Credentials, UseDefaultCredentials nastavuje návrhář). Napsáno podle volajících; žádnou operaci služby
     /// kód nevolá, proto klient nemá žádnou vlastní metodu.
     /// </summary>
+    [System.Web.Services.WebServiceBinding(Name = "DataSoap", Namespace = "http://tempuri.org/")]
     public class Data : SoapHttpClientProtocol
     {
     }
