@@ -1,5 +1,18 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using AspeClient.modulRealizace.Akce.Cerpani;
+using AspeClient.modulRealizace.Controls;
+using AspeClient.modulRealizace.Controls.Export;
+using AspeClient.modulRealizace.Controls.Fakturace;
+using AspeClient.Tools;
+using AspeServer.Interface;
 using AspeShared.Fakturace;
 using Xunit;
 
@@ -154,6 +167,169 @@ namespace AspeTests.Client
                 frmP.Shown += delegate { frmP.Close(); };
                 Assert.NotEqual(System.Windows.Forms.DialogResult.OK, frmP.ShowDialog());
             }
+        }
+
+        /// <summary>Server zastupuje proxy, která odpovídá podle jména metody a zapisuje volání.</summary>
+        private class Server<T> : RealProxy, IRemotingTypeInfo
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<string> Volani = new List<string>();
+            public Server() : base(typeof(T)) { }
+            public T Rozhrani => (T)GetTransparentProxy();
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(v.Args, a => a is ArrayList l ? "[" + string.Join(" ", l.ToArray()) + "]" : Convert.ToString(a))) + ")");
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, v.Args, v.Args.Length, v.LogicalCallContext, v);
+            }
+        }
+
+        private static DataSet Radky(string sloupce, params object[][] radky)
+        {
+            DataTable t = new DataSet().Tables.Add();
+            foreach (string s in sloupce.Split(' ')) t.Columns.Add(s, typeof(object));
+            foreach (object[] r in radky) t.Rows.Add(r);
+            return t.DataSet;
+        }
+
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Instance;
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+        private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
+
+        /// <summary>
+        /// Uzávěrka provedených prací (akce stromu čerpání ProvedenePrace): navrhne uzavřít období k termínu
+        /// čerpání a příští termín na konec dalšího měsíce; OK pošle obě data serveru, který vytvoří výrobní fakturu.
+        /// Termín za dokončením se zkrátí na dokončení.
+        /// </summary>
+        [Fact]
+        public void UzaverkaObdobi_NavrhneTerminyAServerVytvoriVyrobniFakturu()
+        {
+            foreach (var (termin, dokonceni, uzaverka, pristi) in new[]
+            {
+                (new DateTime(2024, 3, 31), new DateTime(2024, 12, 31), new DateTime(2024, 3, 31), new DateTime(2024, 4, 30)),
+                (new DateTime(2024, 5, 31), new DateTime(2024, 4, 15), new DateTime(2024, 4, 15), new DateTime(2024, 4, 15)),
+            })
+            {
+                Server<IVarianta> varianta = new Server<IVarianta>();
+                DataSet ulozeno = null;
+                varianta.Odpovedi["VratVlastnosti"] = a => Radky("dat_uzaverky termin_cerpani dokonceni", new object[] { new DateTime(2024, 2, 29), termin, dokonceni });
+                varianta.Odpovedi["VytvorVyrobniFakturu"] = a => { ulozeno = (DataSet)a[0]; return null; };
+                using (frmAkceProvedenePrace frm = new frmAkceProvedenePrace(varianta.Rozhrani))
+                {
+                    frm.Shown += delegate { ((Button)frm.AcceptButton).PerformClick(); };
+                    Assert.Equal(DialogResult.OK, frm.ShowDialog());
+                    Assert.True(frm.BylSave);
+                }
+                DataRow r = ulozeno.Tables[0].Rows[0];
+                Assert.Equal(new object[] { uzaverka, pristi }, new[] { r["dat_uzaverky"], r["termin_cerpani"] });
+            }
+        }
+
+        /// <summary>
+        /// Tvorba faktur (frmTvorbaFaktur): vybrané návrhy faktur dostanou po změně období čísla F{rok}-{MM}/{NNN}
+        /// navazující na faktury období v databázi (IFakturace.PocetFaktur) a pořadové číslo po posledním;
+        /// nevybraný návrh číslo nemá.
+        /// </summary>
+        [Fact]
+        public void TvorbaFaktur_VybraneNavrhyCislujeZaFakturamiObdobi()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            Server<IFakturace> fakturace = new Server<IFakturace>();
+            fakturace.Odpovedi["PocetFaktur"] = a => 5;
+            fakturace.Odpovedi["PosledniCisloFaktury"] = a => 8;
+            DataSet ds = Radky("vyber por_cislo cislo_faktury", new object[] { true }, new object[] { false }, new object[] { true });
+            ds.Tables[0].TableName = "faktury_navrh";
+            using (frmTvorbaFaktur frm = new frmTvorbaFaktur())
+            {
+                Nastav(frm, "varianta", varianta.Rozhrani);
+                Nastav(frm, "fakturace", fakturace.Rozhrani);
+                Nastav(frm, "ds", ds);
+                Pole<AspeClient.SdileneCtrls.C1Ex.C1ExTextBox>(frm, "tbRok").Value = 2024;
+                Pole<AspeClient.SdileneCtrls.C1Ex.C1ExTextBox>(frm, "tbMesic").Value = 3;
+            }
+            DataTable t = ds.Tables[0];
+            Assert.Equal(new object[] { "F2024-03/005", "", "F2024-03/006" }, new[] { t.Rows[0]["cislo_faktury"], t.Rows[1]["cislo_faktury"], t.Rows[2]["cislo_faktury"] });
+            Assert.Equal(new object[] { 8, 9 }, new[] { t.Rows[0]["por_cislo"], t.Rows[2]["por_cislo"] });
+            Assert.Contains("PocetFaktur(3,2024,3)", fakturace.Volani);
+            Assert.Contains("PosledniCisloFaktury(3,2024,3,-1)", fakturace.Volani);
+        }
+
+        /// <summary>
+        /// Export ZP do XML verze 8 (ExportZP8): výběr obdobím zaškrtne protokoly s měsícem v intervalu, server dá
+        /// jejich data a soubor má stavbu, objekt s protokolem a období čerpání; u zakázky sdružení se vybírají
+        /// společné protokoly a jejich členové jdou s nimi.
+        /// </summary>
+        private const string SloupceZP = "k_vyr_fak etapa_dod kod_etapy dodavatel objednatel id_ing_st k_dodatek k_provadi rdod.nazev rdod.znacka vystaveni datum_neschvaleno datum_schvaleno ing_funkce ing_popis_f ing_stavby k_faktura kde komentar kurz mesic_dan_obdobi misto_stavby okres pozastavka pozastavka_p prenes_DPH rok_dan_obdobi smlouva smlouva_objednatel storno teldarel_schvaleno typ_teldarel_faze_ZP typ_zp valorizace_p za_obje_f za_obje_f2 za_objedn2 za_objednatele za_zhot_f za_zhot_f2 za_zhotov2 za_zhotovitele zadrzne zadrzne_p zapocitatelne";
+
+        [Fact]
+        public void ExportZP8_VyberObdobimZapiseProtokolyDoXml_SdruzeniPosleCleny()
+        {
+            string soubor = System.IO.Path.GetTempFileName();
+            foreach (int typSdruzeni in new[] { 0, 1 })
+            {
+                Server<IZakazka> zakazka = new Server<IZakazka>();
+                zakazka.Odpovedi["VratVlastnost"] = a => typSdruzeni;
+                zakazka.Odpovedi["VratVlastnosti"] = a => Radky("znacka nazev typ_obdobi_cerpani typ_sdruzeni cerpani_dodatku typ_valorizace typ_obdobi_valorizace teldarel_EUfondy typ_pozastavka pocet_des_mnoz_pr_cerp", new object[] { "Z01 ", "Hala", 0, 0 });
+                Server<IVarianta> varianta = new Server<IVarianta>();
+                varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+                varianta.Odpovedi["VratVlastnosti"] = a => Radky("znacka nazev termin_cerpani vyssi_agregace k_zeme cerp_zapocitatelne sleva_bez_valor povolit_precerpani_fakt povolit_precerpani_prov", new object[] { "V1", "Var", new DateTime(2024, 3, 31) });
+                varianta.Odpovedi["ProvedPrikazVracejiciData"] = a => Radky("kod znacka nazev");
+                varianta.Odpovedi["VratZPExport"] = a => Radky("kod znacka mesic rok zp_sdruzeni k_zp_sdruzeni",
+                    new object[] { 1, "ZP1", "2", "2024", 1, null }, new object[] { 2, "ZP2", "3", "2024", 0, 1 },
+                    new object[] { 3, "ZP3", "4", "2024", 0, 9 }, new object[] { 4, "ZP4", "5", "2024", 1, null });
+                Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+                realizace.Odpovedi["VratDataProEzportZPDo8"] = a =>
+                {
+                    DataSet ds = Radky("kod znacka k_etapa mesic rok " + SloupceZP, new object[] { 2, "ZP2", 10, "3", "2024" });
+                    ds.Tables[0].TableName = "z_zjist_prot";
+                    foreach (var (jmeno, t) in new[] { ("objektova_struktura", Radky("kod k_kod k_predch k_typ_uzlu znacka nazev", new object[] { 10, 11, 0, 12, "SO01", "Objekt" })),
+                        ("z_obj_valor", Radky("k_objekt k_zjist_protokol procento")), ("z_zjist_prot_sdruzeni", Radky("k_etapa")) })
+                    {
+                        DataTable k = t.Tables[0].Copy();
+                        k.TableName = jmeno;
+                        ds.Tables.Add(k);
+                    }
+                    return ds;
+                };
+                ImodulAspe aspe = AspeClient.modulAspe.GlobalObj.modulAspeI;
+                AspeClient.modulAspe.GlobalObj.modulAspeI = new Server<ImodulAspe>().Rozhrani;
+                ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+                SdileneObjekty.ModulASPESpravce = new Server<ImodulSpravce>().Rozhrani;
+                try
+                {
+                    using (modulRealizaceControl hlavni = new modulRealizaceControl { varianta = varianta.Rozhrani, modulRealizace = realizace.Rozhrani })
+                    using (ExportZP8 frm = new ExportZP8(hlavni))
+                    {
+                        frm.Show();
+                        Pole<TextBox>(frm, "tBNazevSouboru").Text = soubor;
+                        Pole<DateTimePicker>(frm, "dtpOd").Value = new DateTime(2024, 2, 1);
+                        Pole<DateTimePicker>(frm, "dtpDo").Value = new DateTime(2024, 4, 30);
+                        Pole<CheckBox>(frm, "cbInterval").Checked = true;
+                        Assert.True((bool)typeof(ExportZP8).GetMethod("Export", Vse).Invoke(frm, null));
+                    }
+                }
+                finally
+                {
+                    AspeClient.modulAspe.GlobalObj.modulAspeI = aspe;
+                    SdileneObjekty.ModulASPESpravce = spravce;
+                }
+                Assert.Contains(typSdruzeni == 0 ? "VratDataProEzportZPDo8(,[1 2 3],[])" : "VratDataProEzportZPDo8(,[2],[1])", realizace.Volani);
+                {
+                    System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+                    xml.Load(soubor);
+                    Assert.Equal("True", xml.SelectSingleNode("/Stavdata/obsah/zjistovaci_protokoly").InnerText);
+                    Assert.Equal("Z01", xml.SelectSingleNode("/Stavdata/Stavba/id_Stavba").InnerText);
+                    Assert.Equal("ZP2", xml.SelectSingleNode("//Objekt[id_objekt='SO01']/ZjistovaciProtokoly/ZjistovaciProtokol/id_ZP")?.InnerText);
+                    Assert.Equal(new[] { "2024", "03" }, new[] { xml.SelectSingleNode("//Realizace/Obdobi/rok").InnerText, xml.SelectSingleNode("//Realizace/Obdobi/mesic").InnerText });
+                }
+            }
+            System.IO.File.Delete(soubor);
         }
     }
 }
