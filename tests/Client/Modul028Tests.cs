@@ -260,13 +260,13 @@ namespace AspeTests.Client
             Assert.Contains("PosledniCisloFaktury(3,2024,3,-1)", fakturace.Volani);
         }
 
+        private const string SloupceZP = "k_vyr_fak etapa_dod kod_etapy dodavatel objednatel id_ing_st k_dodatek k_provadi rdod.nazev rdod.znacka vystaveni datum_neschvaleno datum_schvaleno ing_funkce ing_popis_f ing_stavby k_faktura kde komentar kurz mesic_dan_obdobi misto_stavby okres pozastavka pozastavka_p prenes_DPH rok_dan_obdobi smlouva smlouva_objednatel storno teldarel_schvaleno typ_teldarel_faze_ZP typ_zp valorizace_p za_obje_f za_obje_f2 za_objedn2 za_objednatele za_zhot_f za_zhot_f2 za_zhotov2 za_zhotovitele zadrzne zadrzne_p zapocitatelne";
+
         /// <summary>
         /// Export ZP do XML verze 8 (ExportZP8): výběr obdobím zaškrtne protokoly s měsícem v intervalu, server dá
         /// jejich data a soubor má stavbu, objekt s protokolem a období čerpání; u zakázky sdružení se vybírají
         /// společné protokoly a jejich členové jdou s nimi.
         /// </summary>
-        private const string SloupceZP = "k_vyr_fak etapa_dod kod_etapy dodavatel objednatel id_ing_st k_dodatek k_provadi rdod.nazev rdod.znacka vystaveni datum_neschvaleno datum_schvaleno ing_funkce ing_popis_f ing_stavby k_faktura kde komentar kurz mesic_dan_obdobi misto_stavby okres pozastavka pozastavka_p prenes_DPH rok_dan_obdobi smlouva smlouva_objednatel storno teldarel_schvaleno typ_teldarel_faze_ZP typ_zp valorizace_p za_obje_f za_obje_f2 za_objedn2 za_objednatele za_zhot_f za_zhot_f2 za_zhotov2 za_zhotovitele zadrzne zadrzne_p zapocitatelne";
-
         [Fact]
         public void ExportZP8_VyberObdobimZapiseProtokolyDoXml_SdruzeniPosleCleny()
         {
@@ -288,13 +288,10 @@ namespace AspeTests.Client
                 {
                     DataSet ds = Radky("kod znacka k_etapa mesic rok " + SloupceZP, new object[] { 2, "ZP2", 10, "3", "2024" });
                     ds.Tables[0].TableName = "z_zjist_prot";
+                    // object SO01 (k_typ_uzlu 12) right under the variant's tree root, no valorisation nor joint protocols
                     foreach (var (jmeno, t) in new[] { ("objektova_struktura", Radky("kod k_kod k_predch k_typ_uzlu znacka nazev", new object[] { 10, 11, 0, 12, "SO01", "Objekt" })),
                         ("z_obj_valor", Radky("k_objekt k_zjist_protokol procento")), ("z_zjist_prot_sdruzeni", Radky("k_etapa")) })
-                    {
-                        DataTable k = t.Tables[0].Copy();
-                        k.TableName = jmeno;
-                        ds.Tables.Add(k);
-                    }
+                    { t.Tables[0].TableName = jmeno; ds.Tables.Add(t.Tables[0].Copy()); }
                     return ds;
                 };
                 ImodulAspe aspe = AspeClient.modulAspe.GlobalObj.modulAspeI;
@@ -320,14 +317,11 @@ namespace AspeTests.Client
                     SdileneObjekty.ModulASPESpravce = spravce;
                 }
                 Assert.Contains(typSdruzeni == 0 ? "VratDataProEzportZPDo8(,[1 2 3],[])" : "VratDataProEzportZPDo8(,[2],[1])", realizace.Volani);
-                {
-                    System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
-                    xml.Load(soubor);
-                    Assert.Equal("True", xml.SelectSingleNode("/Stavdata/obsah/zjistovaci_protokoly").InnerText);
-                    Assert.Equal("Z01", xml.SelectSingleNode("/Stavdata/Stavba/id_Stavba").InnerText);
-                    Assert.Equal("ZP2", xml.SelectSingleNode("//Objekt[id_objekt='SO01']/ZjistovaciProtokoly/ZjistovaciProtokol/id_ZP")?.InnerText);
-                    Assert.Equal(new[] { "2024", "03" }, new[] { xml.SelectSingleNode("//Realizace/Obdobi/rok").InnerText, xml.SelectSingleNode("//Realizace/Obdobi/mesic").InnerText });
-                }
+                System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+                xml.Load(soubor);
+                Func<string, string> text = cesta => xml.SelectSingleNode(cesta)?.InnerText;
+                Assert.Equal(new[] { "True", "Z01", "ZP2", "2024", "03" }, new[] { text("/Stavdata/obsah/zjistovaci_protokoly"), text("/Stavdata/Stavba/id_Stavba"),
+                    text("//Objekt[id_objekt='SO01']/ZjistovaciProtokoly/ZjistovaciProtokol/id_ZP"), text("//Realizace/Obdobi/rok"), text("//Realizace/Obdobi/mesic") });
             }
             System.IO.File.Delete(soubor);
         }
