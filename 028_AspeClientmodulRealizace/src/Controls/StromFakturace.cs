@@ -68,6 +68,26 @@ namespace AspeClient.modulRealizace.Controls
 			hlavni = ctrl;
 			this.vyber = vyber;
 			this.modulRealizace = modulRealizace;
+			SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= AppToolBar_OnToolBarButtonClickedEvent;
+			SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += AppToolBar_OnToolBarButtonClickedEvent;
+		}
+
+		/// <summary>
+		/// Akce "tvorba_faktur" tlačítka panelu (menuButtonTvorbaFaktur; povoluje ji VratEnableMenuButtonu) na záložce faktur
+		/// otevře tvorbu faktur nad variantou; nové faktury do stromu načte a vybere sám formulář.
+		/// </summary>
+		private void AppToolBar_OnToolBarButtonClickedEvent(object sender, ToolBarButtonEventArgs tbbc)
+		{
+			if (hlavni == null || hlavni.varianta == null || hlavni.tcLevy.SelectedTab == null || !hlavni.tcLevy.SelectedTab.Contains(this))
+				return;
+			if (tbbc.Tag is string && (string)tbbc.Tag == "tvorba_faktur")
+			{
+				using (frmTvorbaFaktur frm = new frmTvorbaFaktur())
+				{
+					frm.Init(hlavni.varianta, modulRealizace, this);
+					frm.ShowDialog(this);
+				}
+			}
 		}
 
 		/// <summary>
@@ -100,6 +120,7 @@ namespace AspeClient.modulRealizace.Controls
 		/// </summary>
 		public void UdalostiUnRegister()
 		{
+			SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= AppToolBar_OnToolBarButtonClickedEvent;
 			NabidniUlozeni();
 			udaje = null;
 		}
