@@ -51,14 +51,43 @@ namespace AspeClient.Rozpocet
             public int[] rgstate;
         }
 
-        [DllImport("user32.dll")]
-        public static extern int GetScrollPos(IntPtr hWnd, int nBar);
-        [DllImport("user32.dll")]
-        public static extern int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw);
-        [DllImport("user32.dll")]
-        public static extern bool EnableScrollBar(IntPtr hWnd, int wSBflags, int wArrows);
-        [DllImport("user32.dll")]
-        public static extern bool ShowScrollBar(IntPtr hWnd, int wBar, bool bShow);
+        [DllImport("user32.dll", EntryPoint = "GetScrollPos")]
+        private static extern int GetScrollPosUser32(IntPtr hWnd, int nBar);
+        [DllImport("user32.dll", EntryPoint = "SetScrollPos")]
+        private static extern int SetScrollPosUser32(IntPtr hWnd, int nBar, int nPos, bool bRedraw);
+        [DllImport("user32.dll", EntryPoint = "EnableScrollBar")]
+        private static extern bool EnableScrollBarUser32(IntPtr hWnd, int wSBflags, int wArrows);
+        [DllImport("user32.dll", EntryPoint = "ShowScrollBar")]
+        private static extern bool ShowScrollBarUser32(IntPtr hWnd, int wBar, bool bShow);
+
+        /// <summary>Where user32 has no scroll bar calls (Mono on Linux) the bar is left as it is.</summary>
+        public static int GetScrollPos(IntPtr hWnd, int nBar)
+        {
+            try { return GetScrollPosUser32(hWnd, nBar); }
+            catch (EntryPointNotFoundException) { return 0; }
+            catch (DllNotFoundException) { return 0; }
+        }
+
+        public static int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw)
+        {
+            try { return SetScrollPosUser32(hWnd, nBar, nPos, bRedraw); }
+            catch (EntryPointNotFoundException) { return 0; }
+            catch (DllNotFoundException) { return 0; }
+        }
+
+        public static bool EnableScrollBar(IntPtr hWnd, int wSBflags, int wArrows)
+        {
+            try { return EnableScrollBarUser32(hWnd, wSBflags, wArrows); }
+            catch (EntryPointNotFoundException) { return false; }
+            catch (DllNotFoundException) { return false; }
+        }
+
+        public static bool ShowScrollBar(IntPtr hWnd, int wBar, bool bShow)
+        {
+            try { return ShowScrollBarUser32(hWnd, wBar, bShow); }
+            catch (EntryPointNotFoundException) { return false; }
+            catch (DllNotFoundException) { return false; }
+        }
         [DllImport("user32.dll")]
         public static extern bool PostMessageA(IntPtr hWnd, int Msg, int wParam, int lParam);
         [DllImport("user32.dll", SetLastError = true)]
