@@ -547,7 +547,7 @@ namespace AspeSdilene.Enums
         PR_UROVEN = 452,
         PS = 453,
         Plan = 454,
-        Polevka = 455,
+        Polevka = Stavebni_dil,
         PoliObjektu = 456,
         PrefKalkulace = 457,
         Prubezny_milnik = 458,
