@@ -1,5 +1,17 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using AspeClient.Rozpocet;
+using AspeClient.Tools;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using AspeServer.Jadro;
 using StaticFce = AspeClient.Rozpocet.StaticFce;
 using Xunit;
@@ -8,6 +20,138 @@ namespace AspeTests.Client
 {
     public class Modul029Tests
     {
+        /// <summary>Server module (interface T): a method in Odpovedi answers by its function, another gives the default; calls are logged.</summary>
+        private class Server<T> : RealProxy, IRemotingTypeInfo
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<string> Volani = new List<string>();
+            public Server() : base(typeof(T)) { }
+            public T Rozhrani => (T)GetTransparentProxy();
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                object[] args = v.Args;
+                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(args, a => a is ICollection c ? "[" + string.Join(",", new ArrayList(c).ToArray()) + "]" : Convert.ToString(a))) + ")");
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
+            }
+        }
+
+        private static DataSet Radky(string sloupce, params object[][] radky)
+        {
+            DataTable t = new DataSet().Tables.Add();
+            foreach (string s in sloupce.Split(' ')) t.Columns.Add(s, s == "kod" || s.StartsWith("k_") ? typeof(int) : typeof(object));
+            foreach (object[] r in radky) t.Rows.Add(r);
+            return t.DataSet;
+        }
+
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Instance;
+        private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
+
+        /// <summary>The budget of variant 3 (r_strom 100) on the stand-in server; the manager stand-in is set for the action.</summary>
+        private static Server<IVarianta> NaVariante(Action<Server<IVarianta>> akce)
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            varianta.Odpovedi["get_KodRStrom"] = a => 100;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            AktualniV puvodniV = AktualniV.Varianta;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AktualniV.Varianta = new AktualniV(varianta.Rozhrani);
+            try { akce(varianta); } finally { SdileneObjekty.ModulASPESpravce = puvodni; AktualniV.Varianta = puvodniV; }
+            return varianta;
+        }
+
+        /// <summary>The budget tree with the variant's root node (not yet loaded), selected.</summary>
+        private static RozpocetStrom Strom(Form okno)
+        {
+            RozpocetStrom strom = new RozpocetStrom { Dock = DockStyle.Fill };
+            okno.Controls.Add(strom);
+            TreeNode koren = strom.Nodes.Add("Varianta");
+            koren.Tag = new Uzel(3, 100, -1, TYP_UZLU.Zakazka);
+            koren.Nodes.Add("×");
+            return strom;
+        }
+
+        [Fact]
+        public void OtevreniRozpoctu_RozbaleniNactePodVariantouObjektyAPodObjektemStavebniDily()
+        {
+            // Opening a budget: expanding a branch (TreeViewBeforeExpand → NactiDataDoStromu) puts the
+            // server's successors in its place: objects under the variant (milestones 26 left out),
+            // building parts (k_typ_uzlu 14) under an object without sub-objects, each with its own "×".
+            NaVariante(varianta =>
+            {
+                Server<IEtapa> objekt = new Server<IEtapa>();
+                objekt.Odpovedi["VratDSNasledniku"] = a => a.Length == 1 && (TYP_UZLU)a[0] == TYP_UZLU.StavebniObjekt
+                    ? Radky("kod k_vety k_predch k_typ_uzlu znacka nazev", new object[] { 102, 8, 101, 14, "D1", "Zemní práce" })
+                    : Radky("kod k_vety k_predch k_typ_uzlu znacka nazev");
+                varianta.Odpovedi["VratDSNasledniku"] = a => Radky("kod k_vety k_predch k_typ_uzlu znacka nazev k_teldarel_spp_v",
+                    new object[] { 101, 5, 100, 12, "SO01 ", "Hala ", null }, new object[] { 109, 9, 100, 26, "M1", "Milník", null });
+                varianta.Odpovedi["VratEtapu"] = a => (int)a[0] == 101 && (int)a[1] == 100 ? objekt.Rozhrani : null;
+                using (Form okno = new Form())
+                {
+                    RozpocetStrom strom = Strom(okno);
+                    strom.CreateControl();
+                    strom.Nodes[0].Expand();
+                    TreeNode so = strom.Nodes[0].Nodes[0];
+                    Assert.Equal(new[] { "SO01 - Hala      " }, new[] { so.Text }, StringComparer.Ordinal);
+                    Assert.Single(strom.Nodes[0].Nodes);
+                    Assert.Equal(new object[] { 5, 101, 100, TYP_UZLU.Objekt }, new object[] { ((Uzel)so.Tag).Kod, ((Uzel)so.Tag).KodRStrom, ((Uzel)so.Tag).KodPredchudceRStrom, ((Uzel)so.Tag).TypUzlu });
+                    so.Expand();
+                    Assert.Equal("D1 - Zemní práce", so.Nodes[0].Text.TrimEnd());
+                    Assert.Equal(102, ((Uzel)so.Nodes[0].Tag).KodRStrom);
+                    Assert.Equal("×", so.Nodes[0].Nodes[0].Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void HromadnaZmena_TypCenyPolozekPodOznacenymiObjektyJednouKazdou()
+        {
+            // Bulk change of items (HromadnaZmenaPR, OK → Proved): the items under each marked object
+            // (VratNaslednikyObecne) go to the server once each with the column and the picked price kind.
+            Server<IVarianta> varianta = NaVariante(v =>
+            {
+                v.Odpovedi["VratVlastnostiZTabulky"] = a => Radky("kod znacka nazev", new object[] { 4, "T4", "Subdodávka" });
+                v.Odpovedi["VratNaslednikyObecne"] = a => (int)a[0] == 5 ? Radky("kod", new object[] { 1 }, new object[] { 2 }) : Radky("kod", new object[] { 2 }, new object[] { 3 });
+                using (HromadnaZmenaPR dialog = new HromadnaZmenaPR(TYP_UZLU.OBJ, new ArrayList { 5, 6 }))
+                {
+                    Assert.True((bool)Zavolej(dialog, "Proved"));
+                }
+            });
+            Assert.Contains("VratNaslednikyObecne(6," + TYP_UZLU.OBJ + ")", varianta.Volani);
+            Assert.Contains("HromadnaZmenaPR(" + SdileneObjekty.ClientGuid + ",[1,2,3],typ_ceny,0)", varianta.Volani);
+        }
+
+        [Fact]
+        public void ParovaniKategorii_JednaPodVybranymUzlemPetVCeleVariante()
+        {
+            // Category pairing 1 pairs under the selected node (its r_strom code); pairing 5 runs on the
+            // whole variant and keeps the server's list of items left unpaired for the message.
+            DataSet nedoparovane = Radky("znacka varianta joc znacka_mj suma", new object[] { "A1", "2", 10m, "m3", 1.5m });
+            Server<IVarianta> varianta = NaVariante(v =>
+            {
+                v.Odpovedi["ParovaniKategoriePet"] = a => nedoparovane;
+                using (Form okno = new Form())
+                {
+                    RozpocetStrom strom = Strom(okno);
+                    TreeNode polozka = strom.Nodes[0].Nodes.Add("P1");
+                    polozka.Tag = new Uzel(40, 140, 100, TYP_UZLU.Polozka);
+                    strom.SelectedNode = polozka;
+                    Zavolej(strom, "ParovaniKategorJedna");
+                    Zavolej(strom, "ParovaniKategorPet");
+                    Assert.Same(nedoparovane, typeof(RozpocetStrom).GetField("parovaniKategPet", Vse).GetValue(strom));
+                    Assert.True((bool)typeof(RozpocetStrom).GetField("povedlo_se_ParKaregJedna", Vse).GetValue(strom));
+                }
+            });
+            Assert.Contains("ParovaniKategorieJedna(140)", varianta.Volani);
+            Assert.Contains("ParovaniKategoriePet()", varianta.Volani);
+        }
         private static DataTable Limitka()
         {
             // the columns of usp_limitka_sap as frmExportSap shows them
