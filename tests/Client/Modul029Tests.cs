@@ -198,6 +198,38 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void ExportRozpoctu_VolbyDialoguJdouServeruAJehoBalikSeRozbaliDoSouboru()
+        {
+            // Export of the budget (frmExp_v8 → ExportVratZabalenaData): the dialog's choices make the
+            // server's export settings; the package the server returns is unpacked into the chosen file.
+            NaVariante(varianta =>
+            {
+                varianta.Odpovedi["ProvedPrikazVracejiciData"] = a => Radky("kod k_predch znacka nazev", new object[] { 101, 100, "SO01", "Hala" });
+                using (var dialog = new AspeClient.Rozpocet.HromadneAkce.frmExp_v8())
+                {
+                    dialog.Init(varianta.Rozhrani, new ImageList(), false, false, false, Transformace.Nedefinovana, false);
+                    T Prvek<T>(string jmeno) => (T)dialog.GetType().GetField(jmeno, Vse).GetValue(dialog);
+                    Prvek<RadioButton>("radioButton3").Checked = true;
+                    Prvek<CheckBox>("checkBox2").Checked = true;
+                    var volby = (global::AspeSdilene.Struct.KONFIGURACE_EXPORTU8)Zavolej(dialog, "SestavNastaveniVoleb");
+                    Assert.Equal(new object[] { global::AspeSdilene.Struct.VOLBY_EXPORTU8.VE_SDMH_STANDARDNI, false, true, false }, new object[] { volby.ve, volby.bez_rozpadu, volby.bez_koeficientu, volby.zafixovat_OC });
+
+                    MemoryStream balik = new MemoryStream();
+                    using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(balik) { IsStreamOwner = false })
+                    {
+                        zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("rozpocet.xml"));
+                        byte[] data = System.Text.Encoding.UTF8.GetBytes(new string('x', 5000) + "<rozpocet/>");
+                        zip.Write(data, 0, data.Length);
+                    }
+                    MemoryStream soubor = new MemoryStream();
+                    Assert.True((bool)Zavolej(dialog, "odzipuj", new MemoryStream(balik.ToArray()), soubor));
+                    Assert.EndsWith("x<rozpocet/>", System.Text.Encoding.UTF8.GetString(soubor.ToArray()));
+                    Assert.Equal(5011, soubor.Length);
+                }
+            });
+        }
+
+        [Fact]
         public void CenaPolozky_ZaokrouhleniNaMistaJOCJakoServer()
         {
             // Editing an item (ucPRUdaje, ucPRTabCenX): the unit price in the variant's currency is
