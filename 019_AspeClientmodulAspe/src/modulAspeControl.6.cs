@@ -769,9 +769,9 @@ namespace AspeClient.modulAspe
         {
             NODEDATA selectedNODEDATA = this.stromUtvary1.treeUtvary.SelectedNode.Tag as NODEDATA;
 
-            if (lbiDokument.DataContext is DocumentRowDto)
+            if (((System.Windows.Controls.ListBoxItem)lbiDokument).DataContext is DocumentRowDto)
             {
-                DocumentRowDto doc = lbiDokument.DataContext as DocumentRowDto;
+                DocumentRowDto doc = ((System.Windows.Controls.ListBoxItem)lbiDokument).DataContext as DocumentRowDto;
 
                 int kodDokumentu = doc.Code;
                 string docName = doc.Name;
@@ -868,7 +868,7 @@ namespace AspeClient.modulAspe
             // Takes the dragged source list from the shared DTO; its Tag is the dragged WPF list
             // item, or null when it is not one.
             this.lbDokumenty = DragDropDokumentDto.getSources();
-            this.lbiDokument = lbDokumenty.Tag as System.Windows.Controls.ListBoxItem;
+            this.lbiDokument = ((System.Windows.Controls.ListBox)lbDokumenty).Tag as System.Windows.Controls.ListBoxItem;
         }
         #endregion
 

@@ -92,8 +92,9 @@ namespace AspeClient.modulAspe
         private bool _Pravo_Cteni;
         private int i;
         private bool block;
-        private System.Windows.Controls.ListBox lbDokumenty;
-        private System.Windows.Controls.ListBoxItem lbiDokument;
+        // WPF ListBox and its dragged ListBoxItem (DMS); held as object so the control loads without WPF.
+        private object lbDokumenty;
+        private object lbiDokument;
 
         
         #region 13.9.2006 c1ToolBar
