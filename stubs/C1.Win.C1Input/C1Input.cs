@@ -245,8 +245,12 @@ namespace C1.Win.C1Input
     }
 
     // Base of the C1 text editors: the typed value and its formatting.
-    public class C1TextBoxBase : TextBox
+    public class C1TextBoxBase : TextBox, ISupportInitialize
     {
+        // The designer brackets its settings with BeginInit/EndInit; nothing is deferred here.
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private object current = DBNull.Value;
         private Type dataType = typeof(string);
         private CultureInfo cultureInfo;
@@ -346,7 +350,7 @@ namespace C1.Win.C1Input
             {
                 if (cultureInfo == null)
                 {
-                    var ci = (CultureInfo)new CultureInfo(culture, UserCultureOverride).Clone();
+                    var ci = (CultureInfo)new CultureInfo(culture != 0 ? culture : CultureInfo.CurrentCulture.LCID, UserCultureOverride).Clone(); // 0: not set by the designer, the current culture
                     cultureInfo = ci;
                     CultureInfoSetup?.Invoke(this, new CultureInfoSetupEventArgs(ci));
                 }

@@ -287,8 +287,12 @@ namespace C1.Win.C1List
         public Style Style { get; set; } = new Style();
     }
 
-    public class C1Combo : ComboBox, IListOwner
+    public class C1Combo : ComboBox, IListOwner, ISupportInitialize
     {
+        // The designer brackets its settings with BeginInit/EndInit; nothing is deferred here.
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly ColumnSet columns = new ColumnSet();
         private object dataSource;
 

@@ -425,7 +425,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 if (a.Cancel) { e.Cancel = true; view.CancelEdit(); }
             };
             view.CellValueChanged += (s, e) => { if (e.RowIndex >= 0) dataChanged = true; };
-            view.ColumnWidthChanged += (s, e) => { if (!building) ColResize?.Invoke(this, new ColResizeEventArgs(e.Column.Index)); PlaceFilterBoxes(); };
+            view.ColumnWidthChanged += (s, e) => { if (!building && Control.MouseButtons != MouseButtons.None) ColResize?.Invoke(this, new ColResizeEventArgs(e.Column.Index)); PlaceFilterBoxes(); };
             view.ColumnDisplayIndexChanged += (s, e) => { if (!building) ColMove?.Invoke(this, new ColMoveEventArgs(e.Column.Index, e.Column.DisplayIndex)); };
             view.Scroll += (s, e) => { PlaceFilterBoxes(); Scroll?.Invoke(this, new CancelEventArgs()); };
             view.ColumnHeaderMouseClick += (s, e) =>
