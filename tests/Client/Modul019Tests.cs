@@ -1,21 +1,200 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using AspeClient.modulAspe;
+using AspeClient.modulAspe.Akce;
+using AspeClient.modulAspe.HromadneAkce;
+using AspeClient.modulAspe.Komponenty.UdajeZakazka;
+using AspeClient.Tools;
 using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using AspeServer.Jadro;
 using Xunit;
 
 namespace AspeTests.Client
 {
     /// <summary>
-    /// Modul 019 (záložka Aspe). Jeho soubory ještě nejsou v AspeClient (čeká na 029 a 037), proto se tu
-    /// zkouší členy serveru, které jeho formuláře volají: data formuláře VELNEVIO (ucVELNEVIO) a smazání
-    /// započitatelnosti (UdajeZakazka_Cerpani). SQL Server tu neběží: firma, jejíž databáze neodpovídá
-    /// (port 1 tohoto počítače), ukazuje, že člen jde do databáze a hlásí její chybu, ne NotSupportedException.
+    /// Modul 019 (záložka Aspe) úlohu po úloze: import rozpočtu, hromadná akce, údaje zakázky. Server
+    /// zastupuje proxy, která odpovídá podle jména metody a zapisuje volání, nebo jeho třída v procesu.
+    /// SQL Server tu neběží: firma, jejíž databáze neodpovídá (port 1), ukazuje, že člen jde do databáze.
     /// </summary>
     public class Modul019Tests
     {
+        private class Server<T> : RealProxy, IRemotingTypeInfo
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<string> Volani = new List<string>();
+            public Server() : base(typeof(T)) { }
+            public T Rozhrani => (T)GetTransparentProxy();
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                object[] args = v.Args;
+                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(args, a => a is ICollection c ? string.Join("|", new ArrayList(c).ToArray()) : Convert.ToString(a))) + ")");
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
+            }
+        }
+
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+        private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
+        private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
+
+        /// <summary>Spustí akci se správcem a modulem Aspe zastoupenými proxy.</summary>
+        private static void SeServerem(Server<ImodulSpravce> spravce, Server<ImodulAspe> aspe, Action akce)
+        {
+            ImodulSpravce puvodniSpravce = SdileneObjekty.ModulASPESpravce;
+            ImodulAspe puvodniAspe = GlobalObj.modulAspeI;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            GlobalObj.modulAspeI = aspe.Rozhrani;
+            try { akce(); }
+            finally { SdileneObjekty.ModulASPESpravce = puvodniSpravce; GlobalObj.modulAspeI = puvodniAspe; }
+        }
+
+        [Fact]
+        public void ModulAspe_VytvoriSeSeStromemASeznamem()
+        {
+            SeServerem(new Server<ImodulSpravce>(), new Server<ImodulAspe>(), () =>
+            {
+                using (modulAspeControl modul = new modulAspeControl())
+                {
+                    Assert.Same(modul, GlobalObj.hlavniAspeControl);
+                    Assert.Same(modul.stromUtvary1, modul.ucXGrid1.strom);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Import rozpočtu v8 (frmImp_v8): čistý XML soubor klient zabalí do ZIPu a serverový importér
+        /// (ImportovacRozpA8) z něj přečte verzi a zkontroluje, že soubor nese všechny oddíly stavby.
+        /// </summary>
+        [Fact]
+        public void ImportV8_SouborJdeNaServerAServerZkontrolujeOddily()
+        {
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["get_VratImportovacRozpA8"] = a => new ImportovacRozpA8();
+            string soubor = Path.GetTempFileName();
+            try
+            {
+                SeServerem(new Server<ImodulSpravce>(), aspe, () =>
+                {
+                    using (frmImp_v8 okno = new frmImp_v8())
+                    {
+                        Pole<OpenFileDialog>(okno, "openFileDialogImpv8").FileName = soubor;
+                        string[] oddily = { "KV", "SR", "SuperSR", "Partneri", "MerneJednotky", "Utvary", "Stavba" };
+                        File.WriteAllText(soubor, "<?xml version=\"1.0\"?><!--export ASPE--><StavData><verze>8.4</verze>" + string.Concat(Array.ConvertAll(oddily, o => "<" + o + "><x/></" + o + ">")) + "</StavData>");
+                        Assert.True((bool)Zavolej(okno, "InicImportovacRozpA8"));
+                        object[] args = new object[6];
+                        IImportovacRozpA8 iA8 = Pole<IImportovacRozpA8>(okno, "iA8");
+                        Assert.True((bool)typeof(IImportovacRozpA8).GetMethod("KontrolaZakladnichElemementuXMLSouboru").Invoke(iA8, args));
+                        Assert.Equal(new object[] { "8.4", "export ASPE", false, false }, new[] { args[0], args[1], args[2], args[3] });
+
+                        // Without the units section (Utvary) the file is not a budget export.
+                        File.WriteAllText(soubor, File.ReadAllText(soubor).Replace("<Utvary><x/></Utvary>", ""));
+                        Assert.True((bool)Zavolej(okno, "InicImportovacRozpA8"));
+                        Assert.False(Pole<IImportovacRozpA8>(okno, "iA8").KontrolaZakladnichElemementuXMLSouboru(out _, out _, out _, out _, out _, out _));
+
+                        // A file of 100 bytes or less is not sent at all.
+                        File.WriteAllText(soubor, "<StavData/>");
+                        Assert.False((bool)Zavolej(okno, "InicImportovacRozpA8"));
+                        Assert.Equal(2, aspe.Volani.FindAll(v => v == "get_VratImportovacRozpA8()").Count);
+                    }
+                });
+            }
+            finally { File.Delete(soubor); }
+        }
+
+        /// <summary>
+        /// Hromadná akce sloučení duplicitních měrných jednotek (frmSlouceniMJ): volba duplicit zúží seznam a zruší výběr;
+        /// výkonné vlákno pošle serveru vybrané kódy a cílovou jednotku pod identitou klienta (slot ASPE).
+        /// </summary>
+        [Fact]
+        public void SlouceniMJ_VlaknoPosleVybraneJednotkyACilovouPodIdentitouKlienta()
+        {
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            DataTable mj = new DataTable();
+            mj.Columns.Add("vybrano", typeof(bool)); mj.Columns.Add("kod", typeof(int)); mj.Columns.Add("znacka"); mj.Columns.Add("nazev"); mj.Columns.Add("dupl", typeof(int));
+            mj.Rows.Add(false, 1, "m3", "metr krychlový", 2); mj.Rows.Add(false, 2, "m3", "krychlový metr", 2); mj.Rows.Add(false, 3, "ks", "kus", 1);
+            aspe.Odpovedi["VratDataTabMJSDupl"] = a => mj.DataSet ?? new DataSet { Tables = { mj } };
+            AspeStorage klient = new AspeStorage { ClientGuid = Guid.NewGuid().ToString() };
+            object identita = null;
+            aspe.Odpovedi["ZamenDuplZaznamyVMJ"] = a => { identita = CallContext.GetData("ASPE"); return ""; };
+            SeServerem(new Server<ImodulSpravce>(), aspe, () =>
+            {
+                using (frmSlouceniMJ okno = new frmSlouceniMJ())
+                {
+                    okno.Init();
+                    DataView dv = Pole<DataView>(okno, "dv");
+                    Assert.Equal(3, dv.Count);
+                    // "Duplicates only" leaves the duplicate units and clears every tick, hidden rows' too.
+                    mj.Rows[2]["vybrano"] = true;
+                    Pole<CheckBox>(okno, "chBZobrDupl").Checked = true;
+                    Assert.Equal(2, dv.Count);
+                    Assert.Equal(new object[] { 1, 2 }, new[] { dv[0]["kod"], dv[1]["kod"] });
+                    Assert.False((bool)mj.Rows[2]["vybrano"]);
+                    Nastav(okno, "kodyProZAm", new ArrayList { 1, 2 });
+                    Nastav(Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(okno, "ucAutoLookUpMJ").likeTextBox, "kodX", 3);
+                    Thread vlakno = new Thread(() => Zavolej(okno, "ProvedZmen", klient, null));
+                    vlakno.Start(); vlakno.Join();
+                }
+            });
+            Assert.Contains("ZamenDuplZaznamyVMJ(1|2,3)", aspe.Volani);
+            Assert.Same(klient, identita);
+        }
+
+        /// <summary>
+        /// Údaje zakázky, záložka čerpání (UdajeZakazka_Cerpani): zaškrtnutí započitatelných položek smaže
+        /// staré započitatelnosti i aktivity varianty a zamkne výběr čerpání; odškrtnutí u vysoutěžené varianty je
+        /// smaže s nulou a výběr povolí, když pod variantou nejsou zjišťovací protokoly.
+        /// </summary>
+        [Fact]
+        public void Cerpani_ZapocitatelnePolozkySmazouZapocitatelnostVarianty()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["get_KodVety"] = a => 12;
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            SeServerem(spravce, aspe, () =>
+            {
+                UdajeZakazka udaje = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                udaje._boolProbihaInicializace = true;
+                udaje._iKodVarianty = 12;
+                udaje._var = var.Rozhrani;
+                DataTable rv = new DataTable("r_zakazky_var");
+                rv.Columns.Add("typ_stav", typeof(byte)); rv.Columns.Add("cerp_zapocitatelne", typeof(bool));
+                rv.Rows.Add((byte)Zakazky_VAR_typ_stav.Vysouteze, false);
+                udaje._dsUdajeVar = new DataSet { Tables = { rv } };
+                using (UdajeZakazka_Cerpani cerpani = new UdajeZakazka_Cerpani { hlavni = udaje })
+                {
+                    ComboBox vyber = Pole<ComboBox>(cerpani, "comboBox1");
+                    CheckBox zapocitatelne = Pole<CheckBox>(cerpani, "chBZapocitatelnePolozky");
+                    vyber.SelectedIndex = 1;
+                    zapocitatelne.Checked = true;
+                    Assert.False(vyber.Enabled);
+                    zapocitatelne.Checked = false;
+                    Assert.True(vyber.Enabled);
+                }
+            });
+            Assert.Equal(new[] { "SmazZapocitatelne(12,1)", "SmazVsechnyAktivityNaPolozkach(12)", "SmazZapocitatelne(12,0)", "SmazVsechnyAktivityNaPolozkach(12)" },
+                spravce.Volani.FindAll(v => v.StartsWith("Smaz")));
+            Assert.Contains("ZjistiZdaExistujiZPPodVariantou(12)", aspe.Volani);
+        }
+
         [Fact]
         public void DataVELNEVIO_CteDatabaziVarianty()
         {

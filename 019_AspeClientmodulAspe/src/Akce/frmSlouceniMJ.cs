@@ -515,7 +515,7 @@ namespace AspeClient.modulAspe.Akce
         private void ProvedZmen(object context, object status)
         {
             this.hotovo = false;
-            System.Runtime.Remoting.Messaging.CallContext.SetData("Aspe", context);
+            System.Runtime.Remoting.Messaging.CallContext.SetData(CallContextValue.Aspe, context);
             // Runs on the worker thread. KodX is cast straight to int; buttonAdd_Click has already
             // checked it is not null.
             MessageChyby = GlobalObj.modulAspeI.ZamenDuplZaznamyVMJ(kodyProZAm, (int)ucAutoLookUpMJ.likeTextBox.KodX);
