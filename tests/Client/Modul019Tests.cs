@@ -66,17 +66,36 @@ namespace AspeTests.Client
             finally { SdileneObjekty.ModulASPESpravce = puvodniSpravce; GlobalObj.modulAspeI = puvodniAspe; }
         }
 
+        /// <summary>
+        /// Seznam staveb (modulAspeControl, záložka seznamu dle výběru): stavba ve stromu útvaru nechá server
+        /// filtrovat seznam stavbami útvaru, zaškrtnutými stavy a uživatelem; vypnutý filtr "možné" jde jako 0.
+        /// </summary>
         [Fact]
-        public void ModulAspe_VytvoriSeSeStromemASeznamem()
+        public void SeznamStaveb_ServerDostaneUtvarStavyAUzivatele()
         {
-            SeServerem(new Server<ImodulSpravce>(), new Server<ImodulAspe>(), () =>
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["get_KodAktualnihoUzivatele"] = a => 4;
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            Server<Ixgrid> seznam = new Server<Ixgrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            aspe.Odpovedi["VratIModifiedXGridModulAspe"] = a => seznam.Rozhrani;
+            SeServerem(spravce, aspe, () =>
             {
                 using (modulAspeControl modul = new modulAspeControl())
                 {
-                    Assert.Same(modul, GlobalObj.hlavniAspeControl);
-                    Assert.Same(modul.stromUtvary1, modul.ucXGrid1.strom);
+                    TreeNode utvar = new TreeNode("U") { Tag = new NODEDATA(TYP_UZLU.PROVADENI, 5) };
+                    TreeNode stavba = new TreeNode("S");
+                    stavba.Tag = new NODEDATA(TYP_UZLU.ROZPOCET_V_ZAKAZCE, 7) { uzel = stavba };
+                    utvar.Nodes.Add(stavba);
+                    modul.udajeZakazka = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                    modul.udajeZakazka._iKodZakazky = 7;
+                    Nastav(modul, "oldNode", stavba);
+                    Pole<C1.Win.C1Command.C1Command>(modul, "c1Command1_mozne").Checked = false;
+                    Zavolej(modul, "RefreshXGridStavba", stavba.Tag);
                 }
             });
+            Assert.Contains("NastavProFiltrovani(" + TYP_UZLU.ROZPOCET_V_ZAKAZCE + ",5|0|1|1|1|4,)", aspe.Volani);
         }
 
         /// <summary>
