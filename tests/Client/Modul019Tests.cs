@@ -99,6 +99,50 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Kopie varianty (KopirovaniVarianty, akce Kopírovat uzel): tlačítko Kopírovat pošle modulu rozpočtu
+        /// značku kopie, zaškrtnuté části a variantu stromu do její stavby; kopie se dělá ve vlákně.
+        /// </summary>
+        [Fact]
+        public void KopieVarianty_ServerZkopirujeVariantuDoJejiStavby()
+        {
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_KodVety"] = a => 5;
+            utvar.Odpovedi["VratVlastnosti"] = a => { DataSet ds = new DataSet(); DataTable t = ds.Tables.Add(); foreach (string c in (string[])a[0]) t.Columns.Add(c); return ds; };
+            Server<IZakazka> zak = new Server<IZakazka>();
+            zak.Odpovedi["get_KodVety"] = a => 7;
+            zak.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.VARIANTA;
+            var.Odpovedi["get_Parent"] = a => zak.Rozhrani;
+            var.Odpovedi["get_KodRStrom"] = a => 77;
+            var.Odpovedi["VratVlastnost"] = a => "V1";
+            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            Server<ImodulRozpocet> rozpocet = new Server<ImodulRozpocet>();
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRozpocet"] = a => rozpocet.Rozhrani;
+            spravce.Odpovedi["VratVychoziKonfiguraci"] = a => "<AspeModulSettings/>";
+            spravce.Odpovedi["VratGParam"] = a => { DataTable t = new DataTable(); t.Columns.Add("velnevio", typeof(bool)); t.Rows.Add(false); return new DataSet { Tables = { t } }; };
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["VratRootUtvar"] = a => utvar.Rozhrani;
+            GlobalObj.BarvaUtvaruDleUrovne = new ArrayList();
+            SeServerem(spravce, aspe, () =>
+            {
+                // The dialog is opened from the Aspe tab (its list grid gives the marked contracts).
+                using (new modulAspeControl())
+                using (AspeClient.modulAspe.Komponenty.KopirovaniVarianty okno = new AspeClient.modulAspe.Komponenty.KopirovaniVarianty(var.Rozhrani, new NODEDATA(TYP_UZLU.VARIANTA, 3)))
+                {
+                    okno.Show();
+                    Pole<Control>(okno, "textBox2").Text = "V2 ";
+                    Pole<CheckBox>(okno, "chBKopieJakoAktZakazky").Checked = true;
+                    Zavolej(okno, "button2_Click", null, EventArgs.Empty);
+                }
+            });
+            string kopie = rozpocet.Volani.Find(v => v.StartsWith("Kopiruj("));
+            Assert.StartsWith("Kopiruj(V2," + KOPIE_CEHO.objekty + "|" + KOPIE_CEHO.rozpocty + "|", kopie);
+            Assert.Contains(",77," + TYP_UZLU.VARIANTA + ",7," + TYP_UZLU.ZAKAZKA + "," + KOPIE_S_DODATKY.BEZ_DODATKU + ",", kopie);
+        }
+
+        /// <summary>
         /// Import rozpočtu v8 (frmImp_v8): čistý XML soubor klient zabalí do ZIPu a serverový importér
         /// (ImportovacRozpA8) z něj přečte verzi a zkontroluje, že soubor nese všechny oddíly stavby.
         /// </summary>
