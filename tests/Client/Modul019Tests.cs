@@ -1,21 +1,263 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using AspeClient.modulAspe;
+using AspeClient.modulAspe.Akce;
+using AspeClient.modulAspe.HromadneAkce;
+using AspeClient.modulAspe.Komponenty.UdajeZakazka;
+using AspeClient.Tools;
 using AspeSdilene;
+using AspeSdilene.Enums;
+using AspeServer.Interface;
 using AspeServer.Jadro;
 using Xunit;
 
 namespace AspeTests.Client
 {
     /// <summary>
-    /// Modul 019 (záložka Aspe). Jeho soubory ještě nejsou v AspeClient (čeká na 029 a 037), proto se tu
-    /// zkouší členy serveru, které jeho formuláře volají: data formuláře VELNEVIO (ucVELNEVIO) a smazání
-    /// započitatelnosti (UdajeZakazka_Cerpani). SQL Server tu neběží: firma, jejíž databáze neodpovídá
-    /// (port 1 tohoto počítače), ukazuje, že člen jde do databáze a hlásí její chybu, ne NotSupportedException.
+    /// Modul 019 (záložka Aspe) úlohu po úloze: import rozpočtu, hromadná akce, údaje zakázky. Server
+    /// zastupuje proxy, která odpovídá podle jména metody a zapisuje volání, nebo jeho třída v procesu.
+    /// SQL Server tu neběží: firma, jejíž databáze neodpovídá (port 1), ukazuje, že člen jde do databáze.
     /// </summary>
     public class Modul019Tests
     {
+        private class Server<T> : RealProxy, IRemotingTypeInfo
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<string> Volani = new List<string>();
+            public Server() : base(typeof(T)) { }
+            public T Rozhrani => (T)GetTransparentProxy();
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                object[] args = v.Args;
+                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(args, a => a is ICollection c ? string.Join("|", new ArrayList(c).ToArray()) : Convert.ToString(a))) + ")");
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
+            }
+        }
+
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+        private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
+        private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
+
+        /// <summary>Spustí akci se správcem a modulem Aspe zastoupenými proxy.</summary>
+        private static void SeServerem(Server<ImodulSpravce> spravce, Server<ImodulAspe> aspe, Action akce)
+        {
+            ImodulSpravce puvodniSpravce = SdileneObjekty.ModulASPESpravce;
+            ImodulAspe puvodniAspe = GlobalObj.modulAspeI;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            GlobalObj.modulAspeI = aspe.Rozhrani;
+            try { akce(); }
+            finally { SdileneObjekty.ModulASPESpravce = puvodniSpravce; GlobalObj.modulAspeI = puvodniAspe; }
+        }
+
+        /// <summary>
+        /// Seznam staveb (modulAspeControl, záložka seznamu dle výběru): stavba ve stromu útvaru nechá server
+        /// filtrovat seznam stavbami útvaru, zaškrtnutými stavy a uživatelem; vypnutý filtr "možné" jde jako 0.
+        /// </summary>
+        [Fact]
+        public void SeznamStaveb_ServerDostaneUtvarStavyAUzivatele()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["get_KodAktualnihoUzivatele"] = a => 4;
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            Server<Ixgrid> seznam = new Server<Ixgrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            aspe.Odpovedi["VratIModifiedXGridModulAspe"] = a => seznam.Rozhrani;
+            SeServerem(spravce, aspe, () =>
+            {
+                using (modulAspeControl modul = new modulAspeControl())
+                {
+                    TreeNode utvar = new TreeNode("U") { Tag = new NODEDATA(TYP_UZLU.PROVADENI, 5) };
+                    TreeNode stavba = new TreeNode("S");
+                    stavba.Tag = new NODEDATA(TYP_UZLU.ROZPOCET_V_ZAKAZCE, 7) { uzel = stavba };
+                    utvar.Nodes.Add(stavba);
+                    modul.udajeZakazka = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                    modul.udajeZakazka._iKodZakazky = 7;
+                    Nastav(modul, "oldNode", stavba);
+                    Pole<C1.Win.C1Command.C1Command>(modul, "c1Command1_mozne").Checked = false;
+                    Zavolej(modul, "RefreshXGridStavba", stavba.Tag);
+                }
+            });
+            Assert.Contains("NastavProFiltrovani(" + TYP_UZLU.ROZPOCET_V_ZAKAZCE + ",5|0|1|1|1|4,)", aspe.Volani);
+        }
+
+        /// <summary>
+        /// Kopie varianty (KopirovaniVarianty, akce Kopírovat uzel): tlačítko Kopírovat pošle modulu rozpočtu
+        /// značku kopie, zaškrtnuté části a variantu stromu do její stavby; kopie se dělá ve vlákně.
+        /// </summary>
+        [Fact]
+        public void KopieVarianty_ServerZkopirujeVariantuDoJejiStavby()
+        {
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_KodVety"] = a => 5;
+            utvar.Odpovedi["VratVlastnosti"] = a => { DataSet ds = new DataSet(); DataTable t = ds.Tables.Add(); foreach (string c in (string[])a[0]) t.Columns.Add(c); return ds; };
+            Server<IZakazka> zak = new Server<IZakazka>();
+            zak.Odpovedi["get_KodVety"] = a => 7;
+            zak.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.VARIANTA;
+            var.Odpovedi["get_Parent"] = a => zak.Rozhrani;
+            var.Odpovedi["get_KodRStrom"] = a => 77;
+            var.Odpovedi["VratVlastnost"] = a => "V1";
+            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            Server<ImodulRozpocet> rozpocet = new Server<ImodulRozpocet>();
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRozpocet"] = a => rozpocet.Rozhrani;
+            spravce.Odpovedi["VratVychoziKonfiguraci"] = a => "<AspeModulSettings/>";
+            spravce.Odpovedi["VratGParam"] = a => { DataTable t = new DataTable(); t.Columns.Add("velnevio", typeof(bool)); t.Rows.Add(false); return new DataSet { Tables = { t } }; };
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["VratRootUtvar"] = a => utvar.Rozhrani;
+            GlobalObj.BarvaUtvaruDleUrovne = new ArrayList();
+            SeServerem(spravce, aspe, () =>
+            {
+                // The dialog is opened from the Aspe tab (its list grid gives the marked contracts).
+                using (new modulAspeControl())
+                using (AspeClient.modulAspe.Komponenty.KopirovaniVarianty okno = new AspeClient.modulAspe.Komponenty.KopirovaniVarianty(var.Rozhrani, new NODEDATA(TYP_UZLU.VARIANTA, 3)))
+                {
+                    okno.Show();
+                    Pole<Control>(okno, "textBox2").Text = "V2 ";
+                    Pole<CheckBox>(okno, "chBKopieJakoAktZakazky").Checked = true;
+                    Zavolej(okno, "button2_Click", null, EventArgs.Empty);
+                }
+            });
+            string kopie = rozpocet.Volani.Find(v => v.StartsWith("Kopiruj("));
+            Assert.StartsWith("Kopiruj(V2," + KOPIE_CEHO.objekty + "|" + KOPIE_CEHO.rozpocty + "|", kopie);
+            Assert.Contains(",77," + TYP_UZLU.VARIANTA + ",7," + TYP_UZLU.ZAKAZKA + "," + KOPIE_S_DODATKY.BEZ_DODATKU + ",", kopie);
+        }
+
+        /// <summary>
+        /// Import rozpočtu v8 (frmImp_v8): čistý XML soubor klient zabalí do ZIPu a serverový importér
+        /// (ImportovacRozpA8) z něj přečte verzi a zkontroluje, že soubor nese všechny oddíly stavby.
+        /// </summary>
+        [Fact]
+        public void ImportV8_SouborJdeNaServerAServerZkontrolujeOddily()
+        {
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["get_VratImportovacRozpA8"] = a => new ImportovacRozpA8();
+            string soubor = Path.GetTempFileName();
+            try
+            {
+                SeServerem(new Server<ImodulSpravce>(), aspe, () =>
+                {
+                    using (frmImp_v8 okno = new frmImp_v8())
+                    {
+                        Pole<OpenFileDialog>(okno, "openFileDialogImpv8").FileName = soubor;
+                        string[] oddily = { "KV", "SR", "SuperSR", "Partneri", "MerneJednotky", "Utvary", "Stavba" };
+                        File.WriteAllText(soubor, "<?xml version=\"1.0\"?><!--export ASPE--><StavData><verze>8.4</verze>" + string.Concat(Array.ConvertAll(oddily, o => "<" + o + "><x/></" + o + ">")) + "</StavData>");
+                        Assert.True((bool)Zavolej(okno, "InicImportovacRozpA8"));
+                        object[] args = new object[6];
+                        IImportovacRozpA8 iA8 = Pole<IImportovacRozpA8>(okno, "iA8");
+                        Assert.True((bool)typeof(IImportovacRozpA8).GetMethod("KontrolaZakladnichElemementuXMLSouboru").Invoke(iA8, args));
+                        Assert.Equal(new object[] { "8.4", "export ASPE", false, false }, new[] { args[0], args[1], args[2], args[3] });
+
+                        // Without the units section (Utvary) the file is not a budget export.
+                        File.WriteAllText(soubor, File.ReadAllText(soubor).Replace("<Utvary><x/></Utvary>", ""));
+                        Assert.True((bool)Zavolej(okno, "InicImportovacRozpA8"));
+                        Assert.False(Pole<IImportovacRozpA8>(okno, "iA8").KontrolaZakladnichElemementuXMLSouboru(out _, out _, out _, out _, out _, out _));
+
+                        // A file of 100 bytes or less is not sent at all.
+                        File.WriteAllText(soubor, "<StavData/>");
+                        Assert.False((bool)Zavolej(okno, "InicImportovacRozpA8"));
+                        Assert.Equal(2, aspe.Volani.FindAll(v => v == "get_VratImportovacRozpA8()").Count);
+                    }
+                });
+            }
+            finally { File.Delete(soubor); }
+        }
+
+        /// <summary>
+        /// Hromadná akce sloučení duplicitních měrných jednotek (frmSlouceniMJ): volba duplicit zúží seznam a zruší výběr;
+        /// výkonné vlákno pošle serveru vybrané kódy a cílovou jednotku pod identitou klienta (slot ASPE).
+        /// </summary>
+        [Fact]
+        public void SlouceniMJ_VlaknoPosleVybraneJednotkyACilovouPodIdentitouKlienta()
+        {
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            DataTable mj = new DataTable();
+            mj.Columns.Add("vybrano", typeof(bool)); mj.Columns.Add("kod", typeof(int)); mj.Columns.Add("znacka"); mj.Columns.Add("nazev"); mj.Columns.Add("dupl", typeof(int));
+            mj.Rows.Add(false, 1, "m3", "metr krychlový", 2); mj.Rows.Add(false, 2, "m3", "krychlový metr", 2); mj.Rows.Add(false, 3, "ks", "kus", 1);
+            aspe.Odpovedi["VratDataTabMJSDupl"] = a => mj.DataSet ?? new DataSet { Tables = { mj } };
+            AspeStorage klient = new AspeStorage { ClientGuid = Guid.NewGuid().ToString() };
+            object identita = null;
+            aspe.Odpovedi["ZamenDuplZaznamyVMJ"] = a => { identita = CallContext.GetData("ASPE"); return ""; };
+            SeServerem(new Server<ImodulSpravce>(), aspe, () =>
+            {
+                using (frmSlouceniMJ okno = new frmSlouceniMJ())
+                {
+                    okno.Init();
+                    DataView dv = Pole<DataView>(okno, "dv");
+                    Assert.Equal(3, dv.Count);
+                    // "Duplicates only" leaves the duplicate units and clears every tick, hidden rows' too.
+                    mj.Rows[2]["vybrano"] = true;
+                    Pole<CheckBox>(okno, "chBZobrDupl").Checked = true;
+                    Assert.Equal(2, dv.Count);
+                    Assert.Equal(new object[] { 1, 2 }, new[] { dv[0]["kod"], dv[1]["kod"] });
+                    Assert.False((bool)mj.Rows[2]["vybrano"]);
+                    Nastav(okno, "kodyProZAm", new ArrayList { 1, 2 });
+                    Nastav(Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(okno, "ucAutoLookUpMJ").likeTextBox, "kodX", 3);
+                    Thread vlakno = new Thread(() => Zavolej(okno, "ProvedZmen", klient, null));
+                    vlakno.Start(); vlakno.Join();
+                }
+            });
+            Assert.Contains("ZamenDuplZaznamyVMJ(1|2,3)", aspe.Volani);
+            Assert.Same(klient, identita);
+        }
+
+        /// <summary>
+        /// Údaje zakázky, záložka čerpání (UdajeZakazka_Cerpani): zaškrtnutí započitatelných položek smaže
+        /// staré započitatelnosti i aktivity varianty a zamkne výběr čerpání; odškrtnutí u vysoutěžené varianty je
+        /// smaže s nulou a výběr povolí, když pod variantou nejsou zjišťovací protokoly.
+        /// </summary>
+        [Fact]
+        public void Cerpani_ZapocitatelnePolozkySmazouZapocitatelnostVarianty()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["get_KodVety"] = a => 12;
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            SeServerem(spravce, aspe, () =>
+            {
+                UdajeZakazka udaje = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                udaje._boolProbihaInicializace = true;
+                udaje._iKodVarianty = 12;
+                udaje._var = var.Rozhrani;
+                DataTable rv = new DataTable("r_zakazky_var");
+                rv.Columns.Add("typ_stav", typeof(byte)); rv.Columns.Add("cerp_zapocitatelne", typeof(bool));
+                rv.Rows.Add((byte)Zakazky_VAR_typ_stav.Vysouteze, false);
+                udaje._dsUdajeVar = new DataSet { Tables = { rv } };
+                using (UdajeZakazka_Cerpani cerpani = new UdajeZakazka_Cerpani { hlavni = udaje })
+                {
+                    ComboBox vyber = Pole<ComboBox>(cerpani, "comboBox1");
+                    CheckBox zapocitatelne = Pole<CheckBox>(cerpani, "chBZapocitatelnePolozky");
+                    vyber.SelectedIndex = 1;
+                    zapocitatelne.Checked = true;
+                    Assert.False(vyber.Enabled);
+                    zapocitatelne.Checked = false;
+                    Assert.True(vyber.Enabled);
+                }
+            });
+            Assert.Equal(new[] { "SmazZapocitatelne(12,1)", "SmazVsechnyAktivityNaPolozkach(12)", "SmazZapocitatelne(12,0)", "SmazVsechnyAktivityNaPolozkach(12)" },
+                spravce.Volani.FindAll(v => v.StartsWith("Smaz")));
+            Assert.Contains("ZjistiZdaExistujiZPPodVariantou(12)", aspe.Volani);
+        }
+
         [Fact]
         public void DataVELNEVIO_CteDatabaziVarianty()
         {
