@@ -135,6 +135,53 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Záměna PKV v okně datových základen (FormDZ, c1ZamenaPKV): vybraná základna načte své položky
+        /// spárované samy se sebou; OK pošle serveru dvojice starý/nový kód pro tuto základnu.
+        /// </summary>
+        [Fact]
+        public void ZamenaPKV_ZakladnaNactePolozkyAOKZapiseDvojice()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            DataTable koreny = new DataTable();
+            koreny.Columns.Add("kod", typeof(int));
+            koreny.Columns.Add("znackanazev", typeof(string));
+            koreny.Rows.Add(3, "URS - Ceník");
+            koreny.Rows.Add(4, "VL - Vlastní");
+            dz.Odpovedi["VratKorenoveZakladny"] = a => Tabulky(koreny);
+            string podminka = null;
+            dz.Odpovedi["VratVlastnostiZTabulky"] = a =>
+            {
+                podminka = (string)a[2];
+                DataTable t = new DataTable();
+                t.Columns.Add("k_kv", typeof(int));
+                t.Rows.Add(5);
+                return Tabulky(t);
+            };
+            DataSet polozky = Neparovane();
+            dz.Odpovedi["PKVVratPolozky"] = a => (int)a[0] == 4 ? polozky : null;
+            dz.Odpovedi["SpustPrikaz"] = a => PkvVzorce();
+            object[] zapsano = null;
+            dz.Odpovedi["PKVVyparujPKV"] = a => { zapsano = a; return null; };
+            using (AspeClient.DatoveZakladny.frmParovaniPKV okno = new AspeClient.DatoveZakladny.frmParovaniPKV())
+            {
+                okno.Init(dz.Rozhrani, 4, true);
+
+                Assert.Equal("kod = 4", podminka);
+                DataTable t = polozky.Tables[0];
+                Assert.Equal(11, t.Rows[0]["nove"]);
+                t.Rows[0]["nove"] = 7;
+                t.Rows[1]["nove"] = 8;
+                typeof(AspeClient.DatoveZakladny.frmParovaniPKV).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(okno, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(4, zapsano[0]);
+                DataTable dvojice = ((DataSet)zapsano[1]).Tables[0];
+                Assert.Equal(new object[] { 11, 7 }, dvojice.Rows[0].ItemArray);
+                Assert.Equal(new object[] { 12, 8 }, dvojice.Rows[1].ItemArray);
+            }
+        }
+
         [Fact]
         public void AktualizaceDZ_NabidneZakladnySPravemUpravy()
         {

@@ -1,4 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Dokumenty;
 using AspeSdilene.Enums;
@@ -7,8 +14,8 @@ using Xunit;
 namespace AspeTests.Client
 {
     /// <summary>
-    /// Dodatky ZBV (035). Modul sám čeká mimo build (výčty, 019 a 029); zkouší se, na čem jeho úlohy stojí:
-    /// dokumenty uzlu stromu dodatků a potvrzení mazání dodatku.
+    /// Dodatky ZBV (035): založení dodatku k objektům, dokumenty uzlu stromu dodatků a potvrzení mazání dodatku.
+    /// Strom dodatků (stromZBV) drží pole typu WPF, takže modulZBVControl pod Mono vytvořit nejde.
     /// </summary>
     public class Modul035Tests
     {
@@ -69,5 +76,81 @@ namespace AspeTests.Client
                 Assert.False(mz.smazatMnoho);
             }
         }
+
+        /// <summary>Varianta serveru: metoda ze slovníku odpoví svou funkcí, jiná vrátí výchozí hodnotu; volání se zapisují.</summary>
+        private class Varianta : RealProxy
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public Varianta() : base(typeof(IVarianta)) { }
+            public IVarianta Rozhrani => (IVarianta)GetTransparentProxy();
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args)
+                    : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, null, 0, v.LogicalCallContext, v);
+            }
+        }
+
+        /// <summary>Strom objektů k dodatku (vratStromExportZBV): varianta, SO01 s O1 a O2, závěrečné ZBV, které se nenabízí.</summary>
+        private static DataSet StromObjektu()
+        {
+            DataTable t = new DataSet().Tables.Add();
+            foreach (string s in new[] { "kod", "k_predch", "k_typ_uzlu", "k_vety", "uroven", "id", "znacka", "nazev" }) t.Columns.Add(s, s == "znacka" || s == "nazev" ? typeof(string) : typeof(int));
+            t.Rows.Add(1, null, (int)TYP_UZLU.ZAKAZZBV, 1, 0, 1, "Z1", "Hala");
+            t.Rows.Add(2, 1, (int)TYP_UZLU.STAVEB_OBJEKT, 2, 1, 2, "SO01", "Hala");
+            t.Rows.Add(3, 2, (int)TYP_UZLU.OBJEKT, 3, 2, 3, "O1", "Základy");
+            t.Rows.Add(4, 2, (int)TYP_UZLU.OBJEKT, 4, 2, 4, "O2", "Střecha");
+            t.Rows.Add(5, 1, (int)TYP_UZLU.zavereczbv, 5, 1, 5, "ZZ", "Závěrečné");
+            return t.DataSet;
+        }
+
+        [Fact]
+        public void Domerka_ZalozeniDodatkuKObjektumSeSchvalenim()
+        {
+            // Supplement for the final ZBV (frmDomerkaZBV): every object of the tree is ticked; OK sends the ticked
+            // leaves with their paths, the entered mark, name and approval date, the type "Investorský" and, the
+            // variant not being a final ZBV, the supplement as closed.
+            Varianta varianta = new Varianta();
+            varianta.Odpovedi["VratVlastnost"] = a => false;
+            varianta.Odpovedi["vratStromExportZBV"] = a => StromObjektu();
+            object[] zalozeno = null;
+            varianta.Odpovedi["ZalozDomerkaZBV"] = a => { zalozeno = a; return new System.Collections.ArrayList(); };
+            using (AspeClient.modulZBV.Akce.frmDomerkaZBV okno = new AspeClient.modulZBV.Akce.frmDomerkaZBV(varianta.Rozhrani))
+            {
+                okno.Show();
+                Pole<Control>(okno, "textBoxZnacka").Text = "D1";
+                Pole<Control>(okno, "textBoxNazev").Text = "Vícepráce";
+                Timer zavri = new Timer { Interval = 200 };
+                zavri.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f != okno && f.Modal && !(f is AspeClient.SdileneCtrls.Progress.ProgressWindow)) { f.Close(); break; }
+                };
+                zavri.Start();
+                try
+                {
+                    typeof(AspeClient.modulZBV.Akce.frmDomerkaZBV).GetMethod("bZmenit_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(okno, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    zavri.Dispose();
+                }
+
+                System.Collections.Hashtable objekty = (System.Collections.Hashtable)zalozeno[0];
+                Assert.Equal(2, objekty.Count);
+                Assert.Equal("[SO01]/[O1]", objekty[3]);
+                Assert.Equal("[SO01]/[O2]", objekty[4]);
+                Assert.Equal(new object[] { "D1", "Vícepráce" }, new[] { zalozeno[1], zalozeno[2] });
+                Assert.Equal(DateTime.Today, ((DateTime)zalozeno[4]).Date);
+                Assert.Equal(2, zalozeno[5]);
+                Assert.Equal(true, zalozeno[6]);
+            }
+        }
+
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
     }
 }
