@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -133,6 +134,87 @@ namespace AspeTests.Client
                 // Okno samo do databáze nic nezapíše: dvojice použije volající (AktualizaceDZ, přecenění rozpočtu).
                 Assert.DoesNotContain("PKVVyparujPKV", dz.Volani);
             }
+        }
+
+        /// <summary>
+        /// Otevření okna datových základen (FormDZ): strom nabídne základny, ke kterým má uživatel právo
+        /// přidávat nebo mazat, s názvem v hlavním jazyce a s větvemi, které má základna zobrazovat; větev hmot
+        /// se rozbalí do uzlů stromu hmot, uzel s podřízenými dostane zástupce "*".
+        /// </summary>
+        [Fact]
+        public void OknoDZ_StromZakladenAProchazeniHmot()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            DataTable zakladny = new DataTable();
+            foreach (string s in new[] { "kod", "znacka", "nazev", "index_pozice", "typ_dz", "lock_ssel", "vazba", "stavdata_syn", "lock_ss" })
+                zakladny.Columns.Add(s, s == "znacka" || s == "nazev" || s == "index_pozice" ? typeof(string) : typeof(int));
+            zakladny.Rows.Add(4, "VL", "Vlastní", "1", 0, null, null, null, null);
+            zakladny.Rows.Add(3, "URS ", "Ceník", "2", 0, null, null, null, null);
+            DataTable nazvy = new DataTable();
+            nazvy.Columns.Add("k_str_dz", typeof(int));
+            nazvy.Columns.Add("k_jazyk", typeof(int));
+            nazvy.Columns.Add("nazev", typeof(string));
+            nazvy.Rows.Add(3, 1, "Ceník stavebních prací ");
+            dz.Odpovedi["VratKorenoveZakladny"] = a => Tabulky(zakladny, nazvy);
+            dz.Odpovedi["TestZobrazeniUzluVeStromu"] = a =>
+            {
+                DataTable t = new DataTable();
+                foreach (string s in new[] { "Agregace", "Hmoty", "Ostatni", "Stroje", "Profese" }) t.Columns.Add(s, typeof(bool));
+                t.Rows.Add(false, true, false, false, false);
+                return Tabulky(t);
+            };
+            dz.Odpovedi["VratVlastnostiZTabulky"] = a => Tabulky(Radek("kod", 1));
+            dz.Odpovedi["VratUzlyStromuHmot"] = a =>
+            {
+                DataTable t = new DataTable();
+                foreach (string s in new[] { "kod", "k_predch", "znacka", "nazev", "index_pozice" }) t.Columns.Add(s);
+                t.Columns["kod"].DataType = typeof(int);
+                t.Rows.Add(21, null, "H1  ", "Cement", "1");
+                t.Rows.Add(22, null, "H2", "Písek", "2");
+                return (int)a[0] == 3 ? Tabulky(t) : null;
+            };
+            dz.Odpovedi["VratPocetPodUzluStromuHmot"] = a => Tabulky(Radek("pocet", (int)a[1] == 21 ? 2 : 0));
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulDatoveZakladny"] = a => dz.Rozhrani;
+            spravce.Odpovedi["VratPravaPracovnika"] = a => (int)a[0] == 3
+                ? new[] { PRAVA_VARIANTY.Read, PRAVA_VARIANTY.Add } : new[] { PRAVA_VARIANTY.Read };
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            try
+            {
+                using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
+                {
+                    okno._hashDZ = new System.Collections.Hashtable();
+                    typeof(AspeClient.DatoveZakladny.FormDZ).GetMethod("nactiVrcholAgregaci", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, null);
+
+                    TreeView strom = (TreeView)typeof(AspeClient.DatoveZakladny.FormDZ).GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                    TreeNode zakladna = Assert.Single(strom.Nodes.Cast<TreeNode>());
+                    Assert.Equal("URS - Ceník stavebních prací", zakladna.Text);
+                    TreeNode hmoty = Assert.Single(zakladna.Nodes.Cast<TreeNode>());
+                    Assert.Equal(AspeClient.DatoveZakladny._typUzlu.Hmoty, ((AspeClient.DatoveZakladny.stNodAgr)hmoty.Tag).typ);
+
+                    typeof(AspeClient.DatoveZakladny.FormDZ).GetMethod("treeView1_BeforeExpand", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(okno, new object[] { strom, new TreeViewCancelEventArgs(hmoty, false, TreeViewAction.Expand) });
+
+                    Assert.Equal(new[] { "H1 - Cement", "H2 - Písek" }, hmoty.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                    Assert.Equal(new[] { 1, 0 }, hmoty.Nodes.Cast<TreeNode>().Select(n => n.Nodes.Count).ToArray());
+                    Assert.Equal(3, ((AspeClient.DatoveZakladny.stNodAgr)hmoty.Nodes[0].Tag).kodDz);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            }
+        }
+
+        private static DataTable Radek(string sloupec, int hodnota)
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add(sloupec, typeof(int));
+            t.Rows.Add(hodnota);
+            return t;
         }
 
         /// <summary>
