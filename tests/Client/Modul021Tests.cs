@@ -209,6 +209,80 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Historie výskytu položky (FormDZ, frmHistorieVyskytu): okno načte výskyty položky; OK na výskytu
+        /// v jiné základně s pevnou cenou smaže položce kalkulaci a hodnoty PKV a převezme data výskytu.
+        /// </summary>
+        [Fact]
+        public void HistorieVyskytu_OKPrevezmeDataVybranehoVyskytu()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            DataTable zakladny = new DataTable("d_str_dz");
+            zakladny.Columns.Add("kod", typeof(int));
+            zakladny.Columns.Add("znacka", typeof(string));
+            zakladny.Rows.Add(3, "URS");
+            dz.Odpovedi["VratKorenoveZakladny"] = a => Tabulky(zakladny);
+            object[] hledano = null;
+            dz.Odpovedi["HistorieVyskytu"] = a =>
+            {
+                hledano = a;
+                DataTable t = new DataTable();
+                t.Columns.Add("kod", typeof(int));
+                t.Columns.Add("znacka", typeof(string));
+                t.Rows.Add(5, "H5");
+                t.Rows.Add(9, "H5");
+                return Tabulky(t);
+            };
+            dz.Odpovedi["VratVlastnostiZTabulky"] = a =>
+            {
+                DataTable t = new DataTable();
+                t.Columns.Add("typ_ceny", typeof(byte));
+                t.Columns.Add("k_typ_pkv", typeof(int));
+                t.Rows.Add((byte)0, 7);
+                return Tabulky(t);
+            };
+            string smazano = null;
+            dz.Odpovedi["SpustPrikaz"] = a => { smazano = (string)a[0]; return null; };
+            object[] prevzato = null;
+            dz.Odpovedi["KopirujP_DoJinych"] = a => { prevzato = a; return true; };
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulDatoveZakladny"] = a => dz.Rozhrani;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            try
+            {
+                using (AspeClient.DatoveZakladny.HistorieVyskytu.frmHistorieVyskytu okno = new AspeClient.DatoveZakladny.HistorieVyskytu.frmHistorieVyskytu())
+                {
+                    Exception chyba = null;
+                    okno.Shown += delegate
+                    {
+                        // A failure here would end in the dialog's message box: it is kept for the test instead.
+                        try
+                        {
+                            okno.kontrol.c1TrueDBGrid1.Row = 1;
+                            ((AspeClient.DatoveZakladny.HistorieVyskytu.UserControl.dataHistorieVyskytu)okno.kontrol._data).OnOk();
+                        }
+                        catch (Exception e) { chyba = e; okno.Close(); }
+                    };
+
+                    bool zmeneno = okno.ShowDialog(5, "H5", 3, 7);
+
+                    Assert.Null(chyba);
+                    Assert.True(zmeneno);
+
+                    Assert.Equal(new object[] { 5, "H5", 3, 7 }, new[] { hledano[0], hledano[1], hledano[2], hledano[3] });
+                    Assert.Contains("delete from d_kv_hodnoty where k_agregace = 5", smazano);
+                    Assert.Equal(new object[] { 9, 5 }, new[] { prevzato[0], prevzato[1] });
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            }
+        }
+
         private static DataTable Radek(string sloupec, int hodnota)
         {
             DataTable t = new DataTable();
