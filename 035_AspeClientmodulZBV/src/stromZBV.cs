@@ -114,9 +114,10 @@ namespace AspeClient.modulZBV
         /// </summary>
         private IZakazka _zak;
 
-        private System.Windows.Controls.ListBoxItem lbiDokument;
+        // WPF ListBox and its dragged ListBoxItem (DMS); held as object so the control loads without WPF.
+        private object lbiDokument;
 
-        private System.Windows.Controls.ListBox lbDokumenty;
+        private object lbDokumenty;
 
         private TreeNode selectovy;
 
@@ -215,9 +216,9 @@ namespace AspeClient.modulZBV
 
             // Only document rows can be attached. Other data contexts are ignored without a
             // message.
-            if (this.lbiDokument.DataContext is DocumentRowDto)
+            if (((System.Windows.Controls.ListBoxItem)this.lbiDokument).DataContext is DocumentRowDto)
             {
-                var currRow = (this.lbiDokument.DataContext as DocumentRowDto);
+                var currRow = (((System.Windows.Controls.ListBoxItem)this.lbiDokument).DataContext as DocumentRowDto);
                 int kodDokumentu = currRow.Code;
                 string nazevDokumentu = currRow.Name;
 
@@ -365,7 +366,7 @@ namespace AspeClient.modulZBV
 
             // The document list keeps the dragged item in its Tag, so a missing item gives null,
             // and drag enter and drop then refuse the document.
-            this.lbiDokument = this.lbDokumenty.Tag as System.Windows.Controls.ListBoxItem;
+            this.lbiDokument = ((System.Windows.Controls.ListBox)this.lbDokumenty).Tag as System.Windows.Controls.ListBoxItem;
         }
 
         #endregion
