@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using AspeServer.Jadro;
 using WpfAspeControls.FinPlan.FinancniPlan;
@@ -9,7 +11,10 @@ using Xunit;
 
 namespace AspeTests.Client
 {
-    /// <summary>Harmonogram (024) a technologický model (032): kalendář, finanční plán a jeho načtení na serveru.</summary>
+    /// <summary>
+    /// Harmonogram (024) a technologický model (032): kalendář, finanční plán, jeho načtení na serveru a export do Excelu.
+    /// Záložky modulu (modulHGMControl: Gantt a finanční plán) i import z MS Project jsou WPF, pod Mono je vytvořit nejde.
+    /// </summary>
     public class Modul024Tests
     {
         public Modul024Tests()
@@ -102,6 +107,38 @@ namespace AspeTests.Client
             Assert.Equal(1000m, Zaokrouhlovani.GetFaktor(FaktorZaokrouhleni.Tisice));
             Assert.Equal(0m, Zaokrouhlovani.GetFaktor(FaktorZaokrouhleni.bez));
             Assert.Equal(FaktorZaokrouhleni.Jednotky, Zaokrouhlovani.GetTyp(Zaokrouhlovani.GetFaktor(FaktorZaokrouhleni.Cele)));
+        }
+
+        [Fact]
+        public void FinPlan_ExportDoExceluZapiseFirmuStavbuACastky()
+        {
+            // The plan's Excel export (modulHGMControl.exportToExcel -> ExportExcelFP): the header row, then a row per
+            // activity; the workbook names the company and the building (first activity's mark and name) and holds the amounts.
+            var zahlavi = new ObservableCollection<FinPlanCellDto>(new[] { "WBS", "Značka", "Název", "Cena" }.Select(t => new FinPlanCellDto { Text = t, Text2 = "" }));
+            var uzel = new GridTreeRow { Zahajeni = new DateTime(2024, 1, 1), Dokonceni = new DateTime(2024, 3, 31) };
+            var cinnost = new ObservableCollection<FinPlanCellDto>
+            {
+                new FinPlanCellDto { Text = "1", Text2 = "", Node = uzel },
+                new FinPlanCellDto { Text = "SO01", Text2 = "", Node = uzel },
+                new FinPlanCellDto { Text = "Hala", Text2 = "", Node = uzel },
+                new FinPlanCellDto { Cislo = 1500m, Node = uzel },
+            };
+            var nastaveni = new NastaveniTiskuFP
+            {
+                data = new ObservableCollection<ObservableCollection<FinPlanCellDto>> { zahlavi, cinnost },
+                Firma = "Stavby a.s. ",
+                IsZaokrouhleno = true,
+            };
+            object export = Activator.CreateInstance(typeof(AspeClient.modulHGM.frmExportExcelFP).Assembly.GetType("modulJALDENOR.ExportExcel.ExportExcelFP", true));
+
+            var vysledek = (ResultBinData)export.GetType().GetMethod("Export").Invoke(export, new object[] { nastaveni });
+
+            Assert.Equal(ResultBinDataErr.NONE, vysledek.Error);
+            var list = new Aspose.Cells.Workbook(new MemoryStream(vysledek.Data)).Worksheets[0];
+            Assert.Equal("Firma: Stavby a.s.", list.Cells["C1"].StringValue);
+            Assert.Equal("SO01 - Hala", list.Cells["C3"].StringValue);
+            Assert.Equal(1500d, Convert.ToDouble(list.Cells[5, 3].Value));
+            Assert.Equal(ResultBinDataErr.InvalidData, ((ResultBinData)export.GetType().GetMethod("Export").Invoke(export, new object[] { new NastaveniTiskuFP { data = new ObservableCollection<ObservableCollection<FinPlanCellDto>>() } })).Error);
         }
 
         [Fact]
