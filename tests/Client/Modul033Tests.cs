@@ -15,7 +15,7 @@ using Xunit;
 
 namespace AspeTests.Client
 {
-    // The 033 dialog compiled into the tests brings a global namespace modulVyrobniPlan: the server class is meant here.
+    // 033's dialogs (AspeClient) bring a global namespace modulVyrobniPlan: the server class is meant here.
     using modulVyrobniPlan = AspeServer.Jadro.modulVyrobniPlan;
 
     /// <summary>Výrobní plán (033) a dodatky ZBV (035).</summary>
