@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -132,6 +133,208 @@ namespace AspeTests.Client
                 Assert.Equal(new object[] { 12, 8 }, dvojice.Rows[1].ItemArray);
                 // Okno samo do databáze nic nezapíše: dvojice použije volající (AktualizaceDZ, přecenění rozpočtu).
                 Assert.DoesNotContain("PKVVyparujPKV", dz.Volani);
+            }
+        }
+
+        /// <summary>
+        /// Otevření okna datových základen (FormDZ): strom nabídne základny, ke kterým má uživatel právo
+        /// přidávat nebo mazat, s názvem v hlavním jazyce a s větvemi, které má základna zobrazovat; větev hmot
+        /// se rozbalí do uzlů stromu hmot, uzel s podřízenými dostane zástupce "*".
+        /// </summary>
+        [Fact]
+        public void OknoDZ_StromZakladenAProchazeniHmot()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            DataTable zakladny = new DataTable();
+            foreach (string s in new[] { "kod", "znacka", "nazev", "index_pozice", "typ_dz", "lock_ssel", "vazba", "stavdata_syn", "lock_ss" })
+                zakladny.Columns.Add(s, s == "znacka" || s == "nazev" || s == "index_pozice" ? typeof(string) : typeof(int));
+            zakladny.Rows.Add(4, "VL", "Vlastní", "1", 0, null, null, null, null);
+            zakladny.Rows.Add(3, "URS ", "Ceník", "2", 0, null, null, null, null);
+            DataTable nazvy = new DataTable();
+            nazvy.Columns.Add("k_str_dz", typeof(int));
+            nazvy.Columns.Add("k_jazyk", typeof(int));
+            nazvy.Columns.Add("nazev", typeof(string));
+            nazvy.Rows.Add(3, 1, "Ceník stavebních prací ");
+            dz.Odpovedi["VratKorenoveZakladny"] = a => Tabulky(zakladny, nazvy);
+            dz.Odpovedi["TestZobrazeniUzluVeStromu"] = a =>
+            {
+                DataTable t = new DataTable();
+                foreach (string s in new[] { "Agregace", "Hmoty", "Ostatni", "Stroje", "Profese" }) t.Columns.Add(s, typeof(bool));
+                t.Rows.Add(false, true, false, false, false);
+                return Tabulky(t);
+            };
+            dz.Odpovedi["VratVlastnostiZTabulky"] = a => Tabulky(Radek("kod", 1));
+            dz.Odpovedi["VratUzlyStromuHmot"] = a =>
+            {
+                DataTable t = new DataTable();
+                foreach (string s in new[] { "kod", "k_predch", "znacka", "nazev", "index_pozice" }) t.Columns.Add(s);
+                t.Columns["kod"].DataType = typeof(int);
+                t.Rows.Add(21, null, "H1  ", "Cement", "1");
+                t.Rows.Add(22, null, "H2", "Písek", "2");
+                return (int)a[0] == 3 ? Tabulky(t) : null;
+            };
+            dz.Odpovedi["VratPocetPodUzluStromuHmot"] = a => Tabulky(Radek("pocet", (int)a[1] == 21 ? 2 : 0));
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulDatoveZakladny"] = a => dz.Rozhrani;
+            spravce.Odpovedi["VratPravaPracovnika"] = a => (int)a[0] == 3
+                ? new[] { PRAVA_VARIANTY.Read, PRAVA_VARIANTY.Add } : new[] { PRAVA_VARIANTY.Read };
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            try
+            {
+                using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
+                {
+                    okno._hashDZ = new System.Collections.Hashtable();
+                    typeof(AspeClient.DatoveZakladny.FormDZ).GetMethod("nactiVrcholAgregaci", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, null);
+
+                    TreeView strom = (TreeView)typeof(AspeClient.DatoveZakladny.FormDZ).GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                    TreeNode zakladna = Assert.Single(strom.Nodes.Cast<TreeNode>());
+                    Assert.Equal("URS - Ceník stavebních prací", zakladna.Text);
+                    TreeNode hmoty = Assert.Single(zakladna.Nodes.Cast<TreeNode>());
+                    Assert.Equal(AspeClient.DatoveZakladny._typUzlu.Hmoty, ((AspeClient.DatoveZakladny.stNodAgr)hmoty.Tag).typ);
+
+                    typeof(AspeClient.DatoveZakladny.FormDZ).GetMethod("treeView1_BeforeExpand", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(okno, new object[] { strom, new TreeViewCancelEventArgs(hmoty, false, TreeViewAction.Expand) });
+
+                    Assert.Equal(new[] { "H1 - Cement", "H2 - Písek" }, hmoty.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                    Assert.Equal(new[] { 1, 0 }, hmoty.Nodes.Cast<TreeNode>().Select(n => n.Nodes.Count).ToArray());
+                    Assert.Equal(3, ((AspeClient.DatoveZakladny.stNodAgr)hmoty.Nodes[0].Tag).kodDz);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            }
+        }
+
+        /// <summary>
+        /// Historie výskytu položky (FormDZ, frmHistorieVyskytu): okno načte výskyty položky; OK na výskytu
+        /// v jiné základně s pevnou cenou smaže položce kalkulaci a hodnoty PKV a převezme data výskytu.
+        /// </summary>
+        [Fact]
+        public void HistorieVyskytu_OKPrevezmeDataVybranehoVyskytu()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            DataTable zakladny = new DataTable("d_str_dz");
+            zakladny.Columns.Add("kod", typeof(int));
+            zakladny.Columns.Add("znacka", typeof(string));
+            zakladny.Rows.Add(3, "URS");
+            dz.Odpovedi["VratKorenoveZakladny"] = a => Tabulky(zakladny);
+            object[] hledano = null;
+            dz.Odpovedi["HistorieVyskytu"] = a =>
+            {
+                hledano = a;
+                DataTable t = new DataTable();
+                t.Columns.Add("kod", typeof(int));
+                t.Columns.Add("znacka", typeof(string));
+                t.Rows.Add(5, "H5");
+                t.Rows.Add(9, "H5");
+                return Tabulky(t);
+            };
+            dz.Odpovedi["VratVlastnostiZTabulky"] = a =>
+            {
+                DataTable t = new DataTable();
+                t.Columns.Add("typ_ceny", typeof(byte));
+                t.Columns.Add("k_typ_pkv", typeof(int));
+                t.Rows.Add((byte)0, 7);
+                return Tabulky(t);
+            };
+            string smazano = null;
+            dz.Odpovedi["SpustPrikaz"] = a => { smazano = (string)a[0]; return null; };
+            object[] prevzato = null;
+            dz.Odpovedi["KopirujP_DoJinych"] = a => { prevzato = a; return true; };
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulDatoveZakladny"] = a => dz.Rozhrani;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            try
+            {
+                using (AspeClient.DatoveZakladny.HistorieVyskytu.frmHistorieVyskytu okno = new AspeClient.DatoveZakladny.HistorieVyskytu.frmHistorieVyskytu())
+                {
+                    Exception chyba = null;
+                    okno.Shown += delegate
+                    {
+                        // A failure here would end in the dialog's message box: it is kept for the test instead.
+                        try
+                        {
+                            okno.kontrol.c1TrueDBGrid1.Row = 1;
+                            ((AspeClient.DatoveZakladny.HistorieVyskytu.UserControl.dataHistorieVyskytu)okno.kontrol._data).OnOk();
+                        }
+                        catch (Exception e) { chyba = e; okno.Close(); }
+                    };
+
+                    bool zmeneno = okno.ShowDialog(5, "H5", 3, 7);
+
+                    Assert.Null(chyba);
+                    Assert.True(zmeneno);
+
+                    Assert.Equal(new object[] { 5, "H5", 3, 7 }, new[] { hledano[0], hledano[1], hledano[2], hledano[3] });
+                    Assert.Contains("delete from d_kv_hodnoty where k_agregace = 5", smazano);
+                    Assert.Equal(new object[] { 9, 5 }, new[] { prevzato[0], prevzato[1] });
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            }
+        }
+
+        private static DataTable Radek(string sloupec, int hodnota)
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add(sloupec, typeof(int));
+            t.Rows.Add(hodnota);
+            return t;
+        }
+
+        /// <summary>
+        /// Záměna PKV v okně datových základen (FormDZ, c1ZamenaPKV): vybraná základna načte své položky
+        /// spárované samy se sebou; OK pošle serveru dvojice starý/nový kód pro tuto základnu.
+        /// </summary>
+        [Fact]
+        public void ZamenaPKV_ZakladnaNactePolozkyAOKZapiseDvojice()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            DataTable koreny = new DataTable();
+            koreny.Columns.Add("kod", typeof(int));
+            koreny.Columns.Add("znackanazev", typeof(string));
+            koreny.Rows.Add(3, "URS - Ceník");
+            koreny.Rows.Add(4, "VL - Vlastní");
+            dz.Odpovedi["VratKorenoveZakladny"] = a => Tabulky(koreny);
+            string podminka = null;
+            dz.Odpovedi["VratVlastnostiZTabulky"] = a =>
+            {
+                podminka = (string)a[2];
+                DataTable t = new DataTable();
+                t.Columns.Add("k_kv", typeof(int));
+                t.Rows.Add(5);
+                return Tabulky(t);
+            };
+            DataSet polozky = Neparovane();
+            dz.Odpovedi["PKVVratPolozky"] = a => (int)a[0] == 4 ? polozky : null;
+            dz.Odpovedi["SpustPrikaz"] = a => PkvVzorce();
+            object[] zapsano = null;
+            dz.Odpovedi["PKVVyparujPKV"] = a => { zapsano = a; return null; };
+            using (AspeClient.DatoveZakladny.frmParovaniPKV okno = new AspeClient.DatoveZakladny.frmParovaniPKV())
+            {
+                okno.Init(dz.Rozhrani, 4, true);
+
+                Assert.Equal("kod = 4", podminka);
+                DataTable t = polozky.Tables[0];
+                Assert.Equal(11, t.Rows[0]["nove"]);
+                t.Rows[0]["nove"] = 7;
+                t.Rows[1]["nove"] = 8;
+                typeof(AspeClient.DatoveZakladny.frmParovaniPKV).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(okno, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(4, zapsano[0]);
+                DataTable dvojice = ((DataSet)zapsano[1]).Tables[0];
+                Assert.Equal(new object[] { 11, 7 }, dvojice.Rows[0].ItemArray);
+                Assert.Equal(new object[] { 12, 8 }, dvojice.Rows[1].ItemArray);
             }
         }
 
