@@ -40,9 +40,10 @@ namespace AspeClient.modulNabidky
 			// before the dialog is shown.
 			var pred = xGrid1.grid[rowIndex, "Q3_nazev_uchazec"].ToString();
 			var kod = int.Parse(xGrid1.grid[rowIndex, "kod"].ToString());
-			if (lbiDokument.DataContext is DocumentRowDto)
+			System.Windows.Controls.ListBoxItem dokument = (System.Windows.Controls.ListBoxItem)lbiDokument;
+			if (dokument.DataContext is DocumentRowDto)
 			{
-				DocumentRowDto doc = (lbiDokument.DataContext as DocumentRowDto);
+				DocumentRowDto doc = (dokument.DataContext as DocumentRowDto);
 				var kod_dokumentu = doc.Code;
 				var nazevdok = doc.Name;
 
@@ -127,7 +128,7 @@ namespace AspeClient.modulNabidky
 		private void setZdrojeProDragDropDokumentu()
 		{
 			lbDokumenty = DragDropDokumentDto.getSources();
-			lbiDokument = lbDokumenty.Tag as System.Windows.Controls.ListBoxItem;
+			lbiDokument = ((System.Windows.Controls.ListBox)lbDokumenty).Tag as System.Windows.Controls.ListBoxItem;
 		}
 		#endregion DragDrop
 

@@ -325,8 +325,8 @@ namespace AspeClient.modulNabidky
 
         #region Drag & Drop
 
-        private System.Windows.Controls.ListBox lbDokumenty;
-        private System.Windows.Controls.ListBoxItem lbiDokument;
+        private object lbDokumenty;
+        private object lbiDokument;
 
         //Pro možnost zavolat ze systému WinAPI jako injekci do requestu metodu SendMessage. Viz http://msdn.microsoft.com/en-us/library/system.runtime.interopservices.dllimportattribute.aspx
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
