@@ -203,8 +203,9 @@ namespace Aspose.Cells
                 var radek = t.NewRow();
                 for (int c = 0; c < totalColumns; c++)
                 {
-                    var bunka = this[firstRow + r, firstColumn + c];
-                    radek[c] = jakoText ? (object)bunka.StringValue : bunka.Value ?? DBNull.Value;
+                    // reading does not create the cell: Rows.Count stays that of the cells written
+                    Bunky.TryGetValue(Klic(firstRow + r, firstColumn + c), out var bunka);
+                    radek[c] = jakoText ? (object)(bunka?.StringValue ?? "") : bunka?.Value ?? DBNull.Value;
                 }
                 t.Rows.Add(radek);
             }

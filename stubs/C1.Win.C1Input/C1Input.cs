@@ -346,7 +346,7 @@ namespace C1.Win.C1Input
             {
                 if (cultureInfo == null)
                 {
-                    var ci = (CultureInfo)new CultureInfo(culture, UserCultureOverride).Clone();
+                    var ci = (CultureInfo)new CultureInfo(culture == 0 ? CultureInfo.CurrentCulture.LCID : culture, UserCultureOverride).Clone();
                     cultureInfo = ci;
                     CultureInfoSetup?.Invoke(this, new CultureInfoSetupEventArgs(ci));
                 }
