@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using AspeClient.modulNabidky;
+using AspeClient.modulNabidky.ImportNabidek;
+using AspeServer.Interface;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>
+    /// Nabídky (027): vyhodnocení soutěže nabídek podle kritérií, sehrání a porovnání nabídek
+    /// (xgridy serveru) a import souboru nabídky (XC4/XML a SELDARO z Excelu). Server zastupuje
+    /// proxy, která odpovídá podle jména metody a zapisuje volání.
+    /// </summary>
+    public class Modul027Tests
+    {
+        private class Server<T> : RealProxy
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<object[]> Argumenty = new List<object[]>();
+            public Server() : base(typeof(T)) { }
+            public T Rozhrani => (T)GetTransparentProxy();
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                Argumenty.Add(new object[] { v.MethodName }.Concat(v.Args).ToArray());
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, v.Args, v.ArgCount, v.LogicalCallContext, v);
+            }
+        }
+
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+
+        /// <summary>Nabídky 1–3 v soutěži, 4 mimo ni, 5 bez příznaku; kritéria 10 (CENA) a 11 (LHUTA).</summary>
+        private static DataSet Soutez()
+        {
+            DataSet ds = new DataSet();
+            DataTable n = ds.Tables.Add("n_zakazky_var");
+            foreach (string s in "kod soutez znacka_var varianta znacka_dod dodavatel".Split(' ')) n.Columns.Add(s, s == "kod" ? typeof(int) : s == "soutez" ? typeof(bool) : typeof(string));
+            n.Rows.Add(1, true, "N1 ", "A", "D1", "Alfa");
+            n.Rows.Add(2, true, "N2", "B", "D2", "Beta");
+            n.Rows.Add(3, true, "N3", "C", "D3", "Gama");
+            n.Rows.Add(4, false, "N4", "D", "D4", "Delta");
+            n.Rows.Add(5, null, "N5", "E", "D5", "Epsilon");
+            DataTable c = ds.Tables.Add("c_kriteria");
+            c.Columns.Add("kod", typeof(int)); c.Columns.Add("znacka", typeof(string));
+            c.Rows.Add(100, "CENA"); c.Rows.Add(101, "LHUTA");
+            DataTable s_ = ds.Tables.Add("s_kriteria");
+            s_.Columns.Add("kod", typeof(int)); s_.Columns.Add("k_kriterium", typeof(int));
+            s_.Rows.Add(10, 100); s_.Rows.Add(11, 101);
+            ds.Relations.Add("ckrit_skrit", c.Columns["kod"], s_.Columns["k_kriterium"]);
+            DataTable b = ds.Tables.Add("s_kriteria_body");
+            b.Columns.Add("k_s_kriterium", typeof(int)); b.Columns.Add("k_n_varianta", typeof(int)); b.Columns.Add("body", typeof(decimal));
+            foreach (object[] r in new[] { new object[] { 10, 1, 6m }, new object[] { 10, 2, 6.4m }, new object[] { 10, 3, 8m }, new object[] { 11, 1, 4m }, new object[] { 11, 2, 4m }, new object[] { 10, 4, 20m }, new object[] { 10, 5, 20m } })
+                b.Rows.Add(r);
+            return ds;
+        }
+
+        private static string[] Radky(DataTable t, params string[] sloupce) =>
+            t.Rows.Cast<DataRow>().Select(r => string.Join("|", sloupce.Select(s => Convert.ToString(r[s])))).OrderBy(x => x).ToArray();
+
+        [Fact]
+        public void VyhodnoceniSouteze_KonecnePoradiSectenychBoduACeleBody_RemizaSdiliPoradi()
+        {
+            // Without data at hand the module reads the tender of its variant (3) from the server and hands it back.
+            Server<ImodulNabidky> server = new Server<ImodulNabidky>();
+            server.Odpovedi["VratDataSoutez"] = a => (int)a[0] == 3 ? Soutez() : null;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            modulNabidkyControl modul = (modulNabidkyControl)FormatterServices.GetUninitializedObject(typeof(modulNabidkyControl));
+            modul._var = varianta.Rozhrani;
+            ImodulNabidky puvodni = modulNabidkyControl.modulNabidky;
+            modulNabidkyControl.modulNabidky = server.Rozhrani;
+            DataSet ds = null;
+            DataTable konecne;
+            try { modul.VratDataSoutezeAVyhodnoceni(ref ds, out konecne, true); }
+            finally { modulNabidkyControl.modulNabidky = puvodni; }
+            Assert.NotNull(ds);
+            // 6 + 4 = 10 and 6.4 + 4 = 10.4 → 10 tie for 1st; the next takes 3rd. Offers 4 and 5 are not in the tender.
+            Assert.Equal(new[] { "1|10|1", "2|10|1", "3|8|3" }, Radky(konecne, "kod", "body", "poradi"));
+            Assert.Equal("N1 - A - D1 - Alfa", konecne.Select("kod = 1")[0]["nabidka"]);
+        }
+
+        [Fact]
+        public void VyhodnoceniSouteze_PoradiPodleKriterii_HusteAKazdeKriteriumOdJedne()
+        {
+            modulNabidkyControl modul = (modulNabidkyControl)FormatterServices.GetUninitializedObject(typeof(modulNabidkyControl));
+            DataSet ds = Soutez();
+            modul.VratDataSoutezeAVyhodnoceni(ref ds, out DataTable podleKriterii, false);
+            Assert.Equal(new[] {
+                "CENA|N1 - A - D1 - Alfa|6|2", "CENA|N2 - B - D2 - Beta|6|2", "CENA|N3 - C - D3 - Gama|8|1",
+                "LHUTA|N1 - A - D1 - Alfa|4|1", "LHUTA|N2 - B - D2 - Beta|4|1", "LHUTA|N3 - C - D3 - Gama|0|2" }, Radky(podleKriterii, "kriterium", "nabidka", "body", "poradi"));
+        }
+
+        [Fact]
+        public void SehraniAPorovnaniNabidek_ServerVydaGridyVariantySKonfiguraci()
+        {
+            AspeServer.Jadro.modulNabidky server = (AspeServer.Jadro.modulNabidky)FormatterServices.GetUninitializedObject(typeof(AspeServer.Jadro.modulNabidky));
+            var sehrani = server.VratIXGridSehraniNabidek(7, true);
+            var porovnani = server.VratIXGridSehraniNabidek(7, false);
+            Assert.Equal(new[] { "XGrid_ModulNabidky_Sehrani", "XGrid_ModulNabidky_Porovnani" }, new[] { Pole<string>(sehrani, "configName"), Pole<string>(porovnani, "configName") });
+            // The grid's configuration text gets the variant's code in place of {0}.
+            Assert.Equal("k_varianta = 7", Zavolej(porovnani, "DoplnXMLKonfiguraciParametry", "k_varianta = {0}"));
+        }
+            /// <summary>Zkusí kód a každé hlášení (MessageBox), které přitom otevře, zapíše a zavře.</summary>
+        private static List<string> Hlaseni(Action akce)
+        {
+            List<string> hlaseni = new List<string>();
+            using (Timer zavirac = new Timer { Interval = 100 })
+            {
+                zavirac.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        hlaseni.Add(Convert.ToString(f.GetType().GetField("msgbox_text", Vse)?.GetValue(f)));
+                        f.Close();
+                    }
+                };
+                zavirac.Start();
+                akce();
+            }
+            return hlaseni;
+        }
+
+        [Fact]
+        public void ImportNabidkyXC4_SouborXmlJdeNaServerZabalenyZipJakJe()
+        {
+            Server<IImportovacNabA8> importovac = new Server<IImportovacNabA8>();
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["get_VratImportovacNabA8"] = a => importovac.Rozhrani;
+            ImodulAspe puvodni = AspeClient.modulAspe.GlobalObj.modulAspeI;
+            AspeClient.modulAspe.GlobalObj.modulAspeI = aspe.Rozhrani;
+            string soubor = Path.GetTempFileName();
+            byte[] xml = System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><nabidka>" + new string('x', 200) + "</nabidka>");
+            try
+            {
+                using (frmImportNabidek8 okno = new frmImportNabidek8(null, true, global::AspeSdilene.Enums.Transformace.TELDAREL))
+                {
+                    okno.GetType().GetField("XC4File", Vse).SetValue(okno, soubor);
+                    object dodavatel = Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(okno, "ucAutoLookUp_Dodavatel").likeTextBox;
+                    dodavatel.GetType().GetField("kodX", Vse).SetValue(dodavatel, 5);
+                    Func<byte[]> importuj = () =>
+                    {
+                        importovac.Argumenty.Clear();
+                        Assert.True((bool)Zavolej(okno, "inicImportovac"));
+                        object[] init = importovac.Argumenty.Single(a => (string)a[0] == "Init");
+                        Assert.Equal(new object[] { true, global::AspeSdilene.Enums.Transformace.TELDAREL }, init.Skip(2));
+                        Assert.Contains(importovac.Argumenty, a => (string)a[0] == "set_KodDodavatele" && (int)a[1] == 5);
+                        return (byte[])init[1];
+                    };
+
+                    File.WriteAllBytes(soubor, xml);
+                    byte[] zip = importuj();
+                    using (var z = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(new MemoryStream(zip)))
+                    {
+                        Assert.Equal("tmpXML.xml", z.GetNextEntry().Name);
+                        MemoryStream obsah = new MemoryStream();
+                        z.CopyTo(obsah);
+                        Assert.Equal(xml, obsah.ToArray());
+                        Assert.Null(z.GetNextEntry());
+                    }
+                    // A file that already is a zip archive (PK 03 04, version 2.0) goes to the server as it is.
+                    MemoryStream archiv = new MemoryStream();
+                    using (var z = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(archiv) { UseZip64 = ICSharpCode.SharpZipLib.Zip.UseZip64.Off })
+                    {
+                        z.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("nabidka.xml"));
+                        z.Write(xml, 0, xml.Length);
+                    }
+                    File.WriteAllBytes(soubor, archiv.ToArray());
+                    Assert.Equal(archiv.ToArray(), importuj());
+                    // A file of 100 bytes or less is no offer: nothing is imported.
+                    File.WriteAllBytes(soubor, new byte[100]);
+                    Assert.False((bool)Zavolej(okno, "inicImportovac"));
+                }
+            }
+            finally
+            {
+                AspeClient.modulAspe.GlobalObj.modulAspeI = puvodni;
+                File.Delete(soubor);
+            }
+        }
+
+        /// <summary>Řádek listu nabídky SELDARO: typ v A, pak sloupce od C (značka, -, název).</summary>
+        private static void Radek(Aspose.Cells.Worksheet list, int radek, params string[] bunky)
+        {
+            for (int i = 0; i < bunky.Length; i++)
+                if (bunky[i] != null) list.Cells[radek, i].PutValue(bunky[i]);
+        }
+
+        [Fact]
+        public void ImportNabidkySELDARO_CestaObjektuPodleUrovniNaKazdemListuZnova()
+        {
+            Aspose.Cells.Workbook sesit = new Aspose.Cells.Workbook();
+            Radek(sesit.Worksheets[0], 4, "N1", "Nabídka stavby");
+            Aspose.Cells.Worksheet so01 = sesit.Worksheets[sesit.Worksheets.Add()], so02 = sesit.Worksheets[sesit.Worksheets.Add()];
+            foreach (var list in new[] { so01, so02 }) Radek(list, 0, "SŽDC05");
+            Radek(so01, 3, null, null, "SO01", null, "Most");
+            // Sub-objects A1 (level 1), B (2), then CC at level 2 again: CC replaces B, the path is [SO01][A1][CC].
+            Radek(so01, 7, "O1", null, "A1", null, "Opěra");
+            Radek(so01, 8, "O2", null, "B", null, "Dřík");
+            Radek(so01, 9, "O2", null, "CC", null, "Římsa");
+            Radek(so01, 10, "SD", null, "1", null, "Zemní práce");
+            Radek(so01, 11, "P", "1", "111", "", "Výkop", "m3", "10", "5", "", "", "", "100", "", "", "", "1");
+            Radek(so01, 12, "", "", "", "", "popis");
+            Radek(so01, 13, "", "", "", "", "výměra");
+            Radek(so01, 14, "", "", "", "", "specifikace");
+            // The next sheet's levels start again: O1 under SO02.
+            Radek(so02, 3, null, null, "SO02", null, "Propustek");
+            Radek(so02, 7, "O1", null, "D", null, "Čelo");
+            Radek(so02, 8, "SD", null, "2", null, "Beton");
+            string soubor = Path.Combine(Path.GetTempPath(), "t027_seldaro_" + Guid.NewGuid() + ".xlsx");
+            sesit.Save(soubor);
+
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            DataSet struktura = new DataSet();
+            DataTable t = struktura.Tables.Add();
+            t.Columns.Add("id", typeof(string)); t.Columns.Add("k_etapa", typeof(int));
+            t.Rows.Add("[SO01][A1]", 31); t.Rows.Add("[SO01][A1][B]", 32); t.Rows.Add("[SO01][A1][CC]", 33); t.Rows.Add("[SO02][D]", 41);
+            varianta.Odpovedi["VratStrukturuObjektuVar"] = a => struktura;
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            DataSet poslano = null;
+            varianta.Odpovedi["ImportujNabidkuSELDARO"] = a => { poslano = (DataSet)a[0]; return null; };
+            try
+            {
+                using (ImportNabidekSELDARO okno = new ImportNabidekSELDARO(varianta.Rozhrani, false))
+                {
+                    okno.ucAutoLookSoubor.likeTextBox.Text = soubor;
+                    object dodavatel = Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(okno, "ucAutoLookUp_Dodavatel").likeTextBox;
+                    dodavatel.GetType().GetField("kodX", Vse).SetValue(dodavatel, 5);
+                    Assert.Empty(Hlaseni(() => Zavolej(okno, "Importuj")));
+                }
+            }
+            finally { File.Delete(soubor); }
+            Assert.Equal(new[] { "3|5|N1|Nabídka stavby" }, Radky(poslano.Tables["n_zakazky_var"], "k_varianta", "k_dodavatel", "znacka", "nazev"));
+            Assert.Equal(new[] { "4|33|CC|Římsa", "6|41|D|Čelo" }, Radky(poslano.Tables["n_kr_listy"], "kod", "k_etapa", "znacka", "nazev"));
+            Assert.Equal(new[] { "1|4|1|Zemní práce", "2|6|2|Beton" }, Radky(poslano.Tables["n_stav_dily"], "kod", "k_kr_listy", "znacka", "nazev"));
+            Assert.Equal(new[] { "1|111|Výkop|m3|10|100|5|1|popis|výměra|specifikace" }, Radky(poslano.Tables["n_polozky"], "k_n_stav_dil", "znacka", "nazev", "mj", "mnozstvi", "joc", "jhm1", "typ_sazby", "popis", "vymera", "specifikace"));
+        }
+    }
+}
