@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using AspeClient.modulNabidky;
 using AspeClient.modulNabidky.ImportNabidek;
 using AspeServer.Interface;
+using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
 namespace AspeTests.Client
@@ -49,11 +50,8 @@ namespace AspeTests.Client
             DataSet ds = new DataSet();
             DataTable n = ds.Tables.Add("n_zakazky_var");
             foreach (string s in "kod soutez znacka_var varianta znacka_dod dodavatel".Split(' ')) n.Columns.Add(s, s == "kod" ? typeof(int) : s == "soutez" ? typeof(bool) : typeof(string));
-            n.Rows.Add(1, true, "N1 ", "A", "D1", "Alfa");
-            n.Rows.Add(2, true, "N2", "B", "D2", "Beta");
-            n.Rows.Add(3, true, "N3", "C", "D3", "Gama");
-            n.Rows.Add(4, false, "N4", "D", "D4", "Delta");
-            n.Rows.Add(5, null, "N5", "E", "D5", "Epsilon");
+            n.Rows.Add(1, true, "N1 ", "A", "D1", "Alfa"); n.Rows.Add(2, true, "N2", "B", "D2", "Beta"); n.Rows.Add(3, true, "N3", "C", "D3", "Gama");
+            n.Rows.Add(4, false, "N4", "D", "D4", "Delta"); n.Rows.Add(5, null, "N5", "E", "D5", "Epsilon");
             DataTable c = ds.Tables.Add("c_kriteria");
             c.Columns.Add("kod", typeof(int)); c.Columns.Add("znacka", typeof(string));
             c.Rows.Add(100, "CENA"); c.Rows.Add(101, "LHUTA");
@@ -72,7 +70,7 @@ namespace AspeTests.Client
             t.Rows.Cast<DataRow>().Select(r => string.Join("|", sloupce.Select(s => Convert.ToString(r[s])))).OrderBy(x => x).ToArray();
 
         [Fact]
-        public void VyhodnoceniSouteze_KonecnePoradiSectenychBoduACeleBody_RemizaSdiliPoradi()
+        public void VyhodnoceniSouteze_KonecnePoradiACeleBody_RemizaSdiliPoradi_PodleKriteriiHuste()
         {
             // Without data at hand the module reads the tender of its variant (3) from the server and hands it back.
             Server<ImodulNabidky> server = new Server<ImodulNabidky>();
@@ -91,13 +89,7 @@ namespace AspeTests.Client
             // 6 + 4 = 10 and 6.4 + 4 = 10.4 → 10 tie for 1st; the next takes 3rd. Offers 4 and 5 are not in the tender.
             Assert.Equal(new[] { "1|10|1", "2|10|1", "3|8|3" }, Radky(konecne, "kod", "body", "poradi"));
             Assert.Equal("N1 - A - D1 - Alfa", konecne.Select("kod = 1")[0]["nabidka"]);
-        }
-
-        [Fact]
-        public void VyhodnoceniSouteze_PoradiPodleKriterii_HusteAKazdeKriteriumOdJedne()
-        {
-            modulNabidkyControl modul = (modulNabidkyControl)FormatterServices.GetUninitializedObject(typeof(modulNabidkyControl));
-            DataSet ds = Soutez();
+            // Per criterion (label from c_kriteria) the ranking is dense: 8, 6, 6 → 1, 2, 2; each criterion starts at 1.
             modul.VratDataSoutezeAVyhodnoceni(ref ds, out DataTable podleKriterii, false);
             Assert.Equal(new[] {
                 "CENA|N1 - A - D1 - Alfa|6|2", "CENA|N2 - B - D2 - Beta|6|2", "CENA|N3 - C - D3 - Gama|8|1",
@@ -163,7 +155,7 @@ namespace AspeTests.Client
 
                     File.WriteAllBytes(soubor, xml);
                     byte[] zip = importuj();
-                    using (var z = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(new MemoryStream(zip)))
+                    using (var z = new ZipInputStream(new MemoryStream(zip)))
                     {
                         Assert.Equal("tmpXML.xml", z.GetNextEntry().Name);
                         MemoryStream obsah = new MemoryStream();
@@ -173,9 +165,9 @@ namespace AspeTests.Client
                     }
                     // A file that already is a zip archive (PK 03 04, version 2.0) goes to the server as it is.
                     MemoryStream archiv = new MemoryStream();
-                    using (var z = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(archiv) { UseZip64 = ICSharpCode.SharpZipLib.Zip.UseZip64.Off })
+                    using (var z = new ZipOutputStream(archiv) { UseZip64 = UseZip64.Off })
                     {
-                        z.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("nabidka.xml"));
+                        z.PutNextEntry(new ZipEntry("nabidka.xml"));
                         z.Write(xml, 0, xml.Length);
                     }
                     File.WriteAllBytes(soubor, archiv.ToArray());
