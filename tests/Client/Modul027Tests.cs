@@ -89,8 +89,14 @@ namespace AspeTests.Client
             // 6 + 4 = 10 and 6.4 + 4 = 10.4 → 10 tie for 1st; the next takes 3rd. Offers 4 and 5 are not in the tender.
             Assert.Equal(new[] { "1|10|1", "2|10|1", "3|8|3" }, Radky(konecne, "kod", "body", "poradi"));
             Assert.Equal("N1 - A - D1 - Alfa", konecne.Select("kod = 1")[0]["nabidka"]);
-            // Per criterion (label from c_kriteria) the ranking is dense: 8, 6, 6 → 1, 2, 2; each criterion starts at 1.
-            modul.VratDataSoutezeAVyhodnoceni(ref ds, out DataTable podleKriterii, false);
+            // The overview's second choice ranks per criterion (label from c_kriteria), densely: 8, 6, 6 → 1, 2, 2; each criterion starts at 1.
+            DataTable podleKriterii;
+            using (AspeClient.modulNabidky.Soutez.ucSoutezPrehled prehled = new AspeClient.modulNabidky.Soutez.ucSoutezPrehled { _hlavni = modul })
+            {
+                prehled.GetType().GetField("_complete", Vse).SetValue(prehled, ds);
+                Pole<ComboBox>(prehled, "comboBox1").SelectedIndex = 1;
+                podleKriterii = (DataTable)Pole<C1.Win.C1FlexGrid.C1FlexGrid>(prehled, "c1FlexGrid2").DataSource;
+            }
             Assert.Equal(new[] {
                 "CENA|N1 - A - D1 - Alfa|6|2", "CENA|N2 - B - D2 - Beta|6|2", "CENA|N3 - C - D3 - Gama|8|1",
                 "LHUTA|N1 - A - D1 - Alfa|4|1", "LHUTA|N2 - B - D2 - Beta|4|1", "LHUTA|N3 - C - D3 - Gama|0|2" }, Radky(podleKriterii, "kriterium", "nabidka", "body", "poradi"));
