@@ -12,7 +12,7 @@ namespace AspeClient.Tools
     /// </summary>
     public class AspeBaseForm : Form, ContextHelp.IContextHelp
     {
-        protected System.Windows.Forms.ErrorProvider errorProvider;
+        protected AspeErrorProvider errorProvider;
         public AspeToolTip toolTip;
         private IContainer components;
 
@@ -61,7 +61,7 @@ namespace AspeClient.Tools
         {
             this.components = new System.ComponentModel.Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(AspeBaseForm));
-            this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorProvider = new AspeErrorProvider(this.components);
             this.helpProvider = new System.Windows.Forms.HelpProvider();
             this.toolTip = new AspeToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();

@@ -2636,7 +2636,7 @@ namespace AspeClient
         /// </summary>
         protected virtual void UpdateReportObjectsLocalization()
         {
-            string assemblyName = "QuareNiaResource";
+            string assemblyName = "AspeClientResource";
 
             // The resource manager is created once per instance and then reused. The resource
             // assembly is loaded by name and must be resolvable at run time.

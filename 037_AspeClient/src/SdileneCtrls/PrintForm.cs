@@ -71,7 +71,7 @@ namespace AspeClient.SdileneCtrls
         private System.Windows.Forms.NumericUpDown numericUpDown1;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.ErrorProvider errorProvider1;
+        private AspeClient.Tools.AspeErrorProvider errorProvider1;
         private TabPage tbParamety;
         private AspeRadioButton radioButton3;
         private AspeRadioButton radioButton4;
@@ -287,7 +287,7 @@ namespace AspeClient.SdileneCtrls
             this.button2 = new System.Windows.Forms.Button();
             this.button1 = new System.Windows.Forms.Button();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorProvider1 = new AspeClient.Tools.AspeErrorProvider(this.components);
             this.tabControl1 = new AspeClient.SdileneCtrls.TabControls.AspeTabControl2();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.button3 = new System.Windows.Forms.Button();

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using AspeClient;
+using AspeClient.SdileneCtrls;
+using AspeClient.Tools;
+using AspeServer.Interface;
+using AspeSdilene.Enums;
+using CrystalDecisions.CrystalReports.Engine;
+using Xunit;
+
+namespace AspeTests.Client
+{
+    /// <summary>
+    /// Sestavy a tisk (037): tisk z menu (MenuTisk.Tiskni) vytvoří tiskový objekt sestavy, jeho záložka
+    /// parametrů (IParametrySestavy) v okně PrintForm sebere parametry, sestava s nimi požádá server
+    /// (ImodulSpravce.Tisk → tiskový objekt serveru) o data a data dostane náhled sestavy. Server
+    /// zastupuje proxy, která odpovídá podle jména metody a zapisuje volání.
+    /// </summary>
+    public class Modul037Tests
+    {
+        private class Server<T> : RealProxy, IRemotingTypeInfo
+        {
+            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
+            public readonly List<string> Volani = new List<string>();
+            public Server() : base(typeof(T)) { }
+            public T Rozhrani => (T)GetTransparentProxy();
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage v = (IMethodCallMessage)msg;
+                object[] args = v.Args;
+                lock (Volani) Volani.Add(v.MethodName);
+                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
+                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
+                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
+            }
+        }
+
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+
+        /// <summary>Správce serveru s g_param (typ firmy) a odpovědí na Tisk; AspeServer dává menu.</summary>
+        private static void SeServerem(Server<ImodulSpravce> spravce, Action akce)
+        {
+            DataTable g = new DataSet().Tables.Add();
+            g.Columns.Add("typ_firmy", typeof(byte));
+            g.Rows.Add((byte)0);
+            spravce.Odpovedi["VratGParam"] = a => g.DataSet;
+            Server<IAspeServer> aspe = new Server<IAspeServer>();
+            aspe.Odpovedi["VratMenu"] = a => "CZK";
+            DataTable jazyky = new DataSet().Tables.Add();
+            jazyky.Columns.Add("id");
+            jazyky.Columns.Add("nazev");
+            jazyky.Columns.Add("pouzivat", typeof(bool));
+            jazyky.Rows.Add("cs-CZ", "Čeština", true);
+            aspe.Odpovedi["SeznamJazyku"] = a => jazyky.DataSet;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            IAspeServer puvodniServer = SdileneObjekty.AspeServer;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            SdileneObjekty.AspeServer = aspe.Rozhrani;
+            try { akce(); }
+            finally { SdileneObjekty.ModulASPESpravce = puvodni; SdileneObjekty.AspeServer = puvodniServer; }
+        }
+
+        [Fact]
+        public void TiskZMenu_ParametryZalozkyJdouServeruADataDoNahledu()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.r_Varianta;
+            varianta.Odpovedi["get_KodRStrom"] = a => 77;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            TISK_TYP_SESTAVY? jmeno = null;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                jmeno = (TISK_TYP_SESTAVY)a[0];
+                poslano = (object[])a[1];
+                DataTable pol = new DataSet().Tables.Add("PolozkyZP");
+                pol.Columns.Add("znacka");
+                pol.Rows.Add("P1");
+                return pol.DataSet;
+            };
+            ReportDocument nahled = null;
+            SeServerem(spravce, () =>
+            {
+                Timer t = new Timer { Interval = 50 };
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f is PrintForm p && p.Visible && p.Tag == null)
+                        {
+                            p.Tag = "hotovo";
+                            // Uživatel chce i nečerpané položky.
+                            foreach (Control c in AspeTests.Client.Modul037Tests.Vsechny(p))
+                                if (c.Name == "chBTiskJenCerpane") ((CheckBox)c).Checked = false;
+                            p.Nahled.PerformClick();
+                            return;
+                        }
+                        if (f is frmTiskPreview n && n.Visible)
+                        {
+                            nahled = (ReportDocument)Pole<CrystalDecisions.Windows.Forms.CrystalReportViewer>(n, "crystalReportViewer1").ReportSource;
+                            n.Close();
+                            return;
+                        }
+                    }
+                };
+                t.Start();
+                Application.ThreadException += (o, e) => System.IO.File.AppendAllText("/tmp/t037/exc.txt", e.Exception + "\n");
+                AppDomain.CurrentDomain.UnhandledException += (o, e) => System.IO.File.AppendAllText("/tmp/t037/exc.txt", e.ExceptionObject + "\n");
+                try { MenuTisk.Tiskni(TISK_TYP_SESTAVY.STAVEB_PRIKAZ_ALT, -1, (object)varianta.Rozhrani); }
+                finally { t.Stop(); t.Dispose(); }
+            });
+
+            Assert.Equal(TISK_TYP_SESTAVY.SESTAVA_6C_OZASADNI_CELK_CERP_POL, jmeno);
+            Assert.Equal(new object[] { 77, false }, new[] { poslano[0], poslano[1] });
+            Assert.NotNull(nahled);
+            DataSet data = (DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled);
+            Assert.Equal("P1", data.Tables["PolozkyZP"].Rows[0]["znacka"]);
+            DataRow par = data.Tables["Parametry"].Rows[0];
+            Assert.Equal(false, par["Pouze_cerpane"]);
+        }
+
+        internal static IEnumerable<Control> Vsechny(Control c)
+        {
+            foreach (Control d in c.Controls)
+            {
+                yield return d;
+                foreach (Control e in Vsechny(d)) yield return e;
+            }
+        }
+    }
+}
