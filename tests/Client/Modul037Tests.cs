@@ -70,6 +70,46 @@ namespace AspeTests.Client
             finally { SdileneObjekty.ModulASPESpravce = puvodni; SdileneObjekty.AspeServer = puvodniServer; }
         }
 
+        /// <summary>
+        /// Vytiskne sestavu z menu jako AppForm: v okně tisku provede krok uživatele a stiskne Náhled;
+        /// náhled zavře a vrátí jeho sestavu, jiné okno (hlášení) zavře a vrátí jeho text v hlaseni.
+        /// </summary>
+        private static ReportDocument Tiskni(TISK_TYP_SESTAVY sestava, object prvek, Action<PrintForm> krok, List<string> hlaseni)
+        {
+            ReportDocument nahled = null;
+            using (Timer t = new Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (!f.Visible) continue;
+                        if (f is PrintForm p)
+                        {
+                            if (p.Tag != null) continue;
+                            p.Tag = "hotovo";
+                            krok(p);
+                            p.Nahled.PerformClick();
+                        }
+                        else if (f is frmTiskPreview n)
+                        {
+                            nahled = (ReportDocument)Pole<CrystalDecisions.Windows.Forms.CrystalReportViewer>(n, "crystalReportViewer1").ReportSource;
+                            n.Close();
+                        }
+                        else if (!(f is AspeClient.SdileneCtrls.Progress.ProgressWindow))
+                        {
+                            hlaseni.Add(f.Text);
+                            f.Close();
+                        }
+                        return;
+                    }
+                };
+                t.Start();
+                MenuTisk.Tiskni(sestava, -1, prvek);
+            }
+            return nahled;
+        }
+
         [Fact]
         public void TiskZMenu_ParametryZalozkyJdouServeruADataDoNahledu()
         {
@@ -89,44 +129,34 @@ namespace AspeTests.Client
                 return pol.DataSet;
             };
             ReportDocument nahled = null;
-            SeServerem(spravce, () =>
-            {
-                Timer t = new Timer { Interval = 50 };
-                t.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        if (f is PrintForm p && p.Visible && p.Tag == null)
-                        {
-                            p.Tag = "hotovo";
-                            // Uživatel chce i nečerpané položky.
-                            foreach (Control c in AspeTests.Client.Modul037Tests.Vsechny(p))
-                                if (c.Name == "chBTiskJenCerpane") ((CheckBox)c).Checked = false;
-                            p.Nahled.PerformClick();
-                            return;
-                        }
-                        if (f is frmTiskPreview n && n.Visible)
-                        {
-                            nahled = (ReportDocument)Pole<CrystalDecisions.Windows.Forms.CrystalReportViewer>(n, "crystalReportViewer1").ReportSource;
-                            n.Close();
-                            return;
-                        }
-                    }
-                };
-                t.Start();
-                Application.ThreadException += (o, e) => System.IO.File.AppendAllText("/tmp/t037/exc.txt", e.Exception + "\n");
-                AppDomain.CurrentDomain.UnhandledException += (o, e) => System.IO.File.AppendAllText("/tmp/t037/exc.txt", e.ExceptionObject + "\n");
-                try { MenuTisk.Tiskni(TISK_TYP_SESTAVY.STAVEB_PRIKAZ_ALT, -1, (object)varianta.Rozhrani); }
-                finally { t.Stop(); t.Dispose(); }
-            });
+            List<string> hlaseni = new List<string>();
+            // Uživatel chce i nečerpané položky.
+            SeServerem(spravce, () => nahled = Tiskni(TISK_TYP_SESTAVY.STAVEB_PRIKAZ_ALT, varianta.Rozhrani,
+                p => { foreach (Control c in Vsechny(p)) if (c.Name == "chBTiskJenCerpane") ((CheckBox)c).Checked = false; }, hlaseni));
 
+            Assert.Empty(hlaseni);
             Assert.Equal(TISK_TYP_SESTAVY.SESTAVA_6C_OZASADNI_CELK_CERP_POL, jmeno);
             Assert.Equal(new object[] { 77, false }, new[] { poslano[0], poslano[1] });
-            Assert.NotNull(nahled);
             DataSet data = (DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled);
             Assert.Equal("P1", data.Tables["PolozkyZP"].Rows[0]["znacka"]);
             DataRow par = data.Tables["Parametry"].Rows[0];
             Assert.Equal(false, par["Pouze_cerpane"]);
+            // Třídu sestavy čtou exporty do Excelu pod jménem třídy.
+            Assert.Equal("AspeClient.GroupTotalExpenditureReport", par["Trida_sestavy"]);
+        }
+
+        [Fact]
+        public void SestavaBezParametru_BezDatOznamiPrazdnouSestavu()
+        {
+            // Dodávky objektů mají prázdnou záložku (ucPrazdne: žádná tabulka parametrů); server data nemá.
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            SeServerem(spravce, () => nahled = Tiskni(TISK_TYP_SESTAVY.TISK_DODAVKY_OBJEKTU, new Server<IPrvek>().Rozhrani, p => { }, hlaseni));
+
+            Assert.Null(nahled);
+            Assert.Equal(new[] { "Info" }, hlaseni);
+            Assert.Contains("Tisk", spravce.Volani);
         }
 
         internal static IEnumerable<Control> Vsechny(Control c)

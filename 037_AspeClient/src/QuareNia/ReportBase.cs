@@ -1622,7 +1622,7 @@ namespace AspeClient
 
                 //Pokud je zobrazena ses024 (Dokončené práce (FA)), pak jen pokud je zadán parametr "Zápis nezpůsobilé položky do RDV"
                 if (
-                    (TabulkaNastaveni.Rows[0]["Trida_sestavy"].ToString().Trim() == "AspeClient.ses024") &&
+                    TabulkaNastaveni != null && (TabulkaNastaveni.Rows[0]["Trida_sestavy"].ToString().Trim() == "AspeClient.ses024") &&
                     ((int)(TabulkaNastaveni.Rows[0]["Typ_sestavy"]) == 5) &&
                     !((bool)(TabulkaNastaveni.Rows[0]["cerpat_zapocitatelne"])))
                 {
