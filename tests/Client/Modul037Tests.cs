@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
@@ -157,6 +158,42 @@ namespace AspeTests.Client
             Assert.Null(nahled);
             Assert.Equal(new[] { "Info" }, hlaseni);
             Assert.Contains("Tisk", spravce.Volani);
+        }
+
+        [Fact]
+        public void ZalozkaDodatku_TiskPovoliAzVybranyDodatekVybranehoRozpoctu()
+        {
+            // Etapa se dvěma rozpočty (5, 6); rozpočet 6 má dodatky 60 a 61.
+            DataSet dodatky = new DataSet();
+            DataTable rozpocty = dodatky.Tables.Add();
+            rozpocty.Columns.Add("kod", typeof(int)); rozpocty.Columns.Add("znacka"); rozpocty.Columns.Add("nazev");
+            rozpocty.Rows.Add(5, "R5", "Hala"); rozpocty.Rows.Add(6, "R6", "Most");
+            DataTable dod = dodatky.Tables.Add();
+            dod.Columns.Add("kod", typeof(int)); dod.Columns.Add("k_objektu", typeof(int)); dod.Columns.Add("znacka"); dod.Columns.Add("nazev");
+            dod.Columns.Add("typ_dodatku", typeof(byte)); dod.Columns.Add("dat_vyprac", typeof(DateTime)); dod.Columns.Add("schvaleno", typeof(DateTime));
+            dod.Rows.Add(50, 5, "D1", "Základy", (byte)1, DateTime.Today, DateTime.Today);
+            dod.Rows.Add(60, 6, "D1", "Pilíře", (byte)1, DateTime.Today, DateTime.Today);
+            dod.Rows.Add(61, 6, "D2", "Mostovka", (byte)2, DateTime.Today, DateTime.Today);
+            Server<IEtapa> etapa = new Server<IEtapa>();
+            etapa.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ETAPA;
+            etapa.Odpovedi["VratDodatky"] = a => dodatky;
+            SeServerem(new Server<ImodulSpravce>(), () =>
+            {
+                using (ucDodatek zalozka = new ucDodatek(etapa.Rozhrani))
+                {
+                    ComboBox rozpocet = Pole<ComboBox>(zalozka, "comboBox2"), dodatek = Pole<ComboBox>(zalozka, "comboBox1");
+                    Assert.False(zalozka.PovolTisk());
+                    rozpocet.SelectedIndex = 1;
+                    Assert.Equal(new object[] { "D1 - Pilíře", "D2 - Mostovka" }, new List<object>(dodatek.Items.Cast<object>()));
+                    Assert.False(zalozka.PovolTisk());
+                    dodatek.SelectedIndex = 1;
+                    Assert.True(zalozka.PovolTisk());
+                    Assert.Equal(61, zalozka.DejParametry().Rows[0]["KodVybrany"]);
+                    // Jiný rozpočet výběr dodatku zruší.
+                    rozpocet.SelectedIndex = 0;
+                    Assert.False(zalozka.PovolTisk());
+                }
+            });
         }
 
         internal static IEnumerable<Control> Vsechny(Control c)
