@@ -35,19 +35,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
         {
             tabSeznam.Text = StringResource.GetString("strSeznam");
             tabUdaje.Text = StringResource.GetString("strUdaje");
-            gridSeznam.Dock = DockStyle.Fill;
-            gridSeznam.ReadOnly = true;
-            gridSeznam.AllowUserToAddRows = false;
-            gridSeznam.AllowUserToDeleteRows = false;
-            gridSeznam.MultiSelect = false;
-            gridSeznam.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            gridSeznam.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            gridSeznam.SelectionChanged += new EventHandler(gridSeznam_SelectionChanged);
-            gridSeznam.DataBindingComplete += delegate
-            {
-                if (gridSeznam.Columns.Contains("kod")) gridSeznam.Columns["kod"].Visible = false;
-                if (gridSeznam.Columns.Contains("vyber")) gridSeznam.Columns["vyber"].Visible = false;
-            };
+            ZmenaStavbyTabs.NastavSeznam(gridSeznam, new EventHandler(gridSeznam_SelectionChanged), "kod", "vyber");
             tabSeznam.Controls.Add(gridSeznam);
 
             udaje.Dock = DockStyle.Fill;

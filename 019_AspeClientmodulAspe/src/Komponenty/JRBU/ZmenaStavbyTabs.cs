@@ -27,15 +27,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
         {
             tabSeznam.Text = StringResource.GetString("strSeznam");
             tabUdaje.Text = StringResource.GetString("strUdaje");
-            gridSeznam.Dock = DockStyle.Fill;
-            gridSeznam.ReadOnly = true;
-            gridSeznam.AllowUserToAddRows = false;
-            gridSeznam.AllowUserToDeleteRows = false;
-            gridSeznam.MultiSelect = false;
-            gridSeznam.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            gridSeznam.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            gridSeznam.SelectionChanged += new EventHandler(gridSeznam_SelectionChanged);
-            gridSeznam.DataBindingComplete += delegate { if (gridSeznam.Columns.Contains("kod")) gridSeznam.Columns["kod"].Visible = false; };
+            NastavSeznam(gridSeznam, new EventHandler(gridSeznam_SelectionChanged), "kod");
             tabSeznam.Controls.Add(gridSeznam);
             udaje.Dock = DockStyle.Fill;
             udaje._ITabsNadr = this;
@@ -44,6 +36,24 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
             tabControl.TabPages.Add(tabUdaje);
             tabControl.Dock = DockStyle.Fill;
             Controls.Add(tabControl);
+        }
+
+        /// <summary>Seznam vlevo nahoře (změny stavby, JRBU, kategorie JRBU): jen ke čtení, výběr celého řádku, skryté sloupce.</summary>
+        internal static void NastavSeznam(DataGridView grid, EventHandler vyber, params string[] skryteSloupce)
+        {
+            grid.Dock = DockStyle.Fill;
+            grid.ReadOnly = true;
+            grid.AllowUserToAddRows = false;
+            grid.AllowUserToDeleteRows = false;
+            grid.MultiSelect = false;
+            grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            grid.SelectionChanged += vyber;
+            grid.DataBindingComplete += delegate
+            {
+                foreach (string sloupec in skryteSloupce)
+                    if (grid.Columns.Contains(sloupec)) grid.Columns[sloupec].Visible = false;
+            };
         }
 
         public modulAspe.UdajeZakazka NastavHlavni { set { hlavni = value; } }
