@@ -30,25 +30,8 @@ namespace AspeTests.Client
     /// </summary>
     public class Modul019Tests
     {
-        private class Server<T> : RealProxy, IRemotingTypeInfo
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-            public string TypeName { get; set; }
-            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                object[] args = v.Args;
-                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(args, a => a is ICollection c ? string.Join("|", new ArrayList(c).ToArray()) : Convert.ToString(a))) + ")");
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
-            }
-        }
+        /// <summary>Kolekce v zapsaných voláních jako "a|b".</summary>
+        private class Server<T> : global::AspeTests.Client.Server<T> { public Server() { OddelovacKolekce = "|"; ZavorkyKolekce = false; } }
 
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);

@@ -21,26 +21,6 @@ namespace AspeTests.Client
     /// <summary>Monitoring (026) úlohu po úloze; server zastupuje proxy, která odpovídá podle jména metody a zapisuje volání.</summary>
     public class Modul026Tests
     {
-        private class Server<T> : RealProxy, IRemotingTypeInfo
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-            public string TypeName { get; set; }
-            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                object[] args = v.Args;
-                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
-            }
-        }
-
         private static DataSet Radky(string sloupce, params object[][] radky)
         {
             DataTable t = new DataSet().Tables.Add();

@@ -23,23 +23,6 @@ namespace AspeTests.Client
     /// </summary>
     public class Modul027Tests
     {
-        private class Server<T> : RealProxy
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<object[]> Argumenty = new List<object[]>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                Argumenty.Add(new object[] { v.MethodName }.Concat(v.Args).ToArray());
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, v.Args, v.ArgCount, v.LogicalCallContext, v);
-            }
-        }
-
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);

@@ -169,25 +169,8 @@ namespace AspeTests.Client
             }
         }
 
-        /// <summary>Server zastupuje proxy, která odpovídá podle jména metody a zapisuje volání.</summary>
-        private class Server<T> : RealProxy, IRemotingTypeInfo
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-            public string TypeName { get; set; }
-            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(v.Args, a => a is ArrayList l ? "[" + string.Join(" ", l.ToArray()) + "]" : Convert.ToString(a))) + ")");
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, v.Args, v.Args.Length, v.LogicalCallContext, v);
-            }
-        }
+        /// <summary>Kolekce v zapsaných voláních jako "[a b]".</summary>
+        private class Server<T> : global::AspeTests.Client.Server<T> { public Server() { OddelovacKolekce = " "; } }
 
         private static DataSet Radky(string sloupce, params object[][] radky)
         {

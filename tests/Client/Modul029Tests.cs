@@ -20,27 +20,6 @@ namespace AspeTests.Client
 {
     public class Modul029Tests
     {
-        /// <summary>Server module (interface T): a method in Odpovedi answers by its function, another gives the default; calls are logged.</summary>
-        private class Server<T> : RealProxy, IRemotingTypeInfo
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-            public string TypeName { get; set; }
-            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                object[] args = v.Args;
-                Volani.Add(v.MethodName + "(" + string.Join(",", Array.ConvertAll(args, a => a is ICollection c ? "[" + string.Join(",", new ArrayList(c).ToArray()) + "]" : Convert.ToString(a))) + ")");
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
-            }
-        }
-
         private static DataSet Radky(string sloupce, params object[][] radky)
         {
             DataTable t = new DataSet().Tables.Add();

@@ -20,22 +20,8 @@ namespace AspeTests.Client
     /// </summary>
     public class Modul030Tests
     {
-        private class Server<T> : RealProxy
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                Volani.Add(v.MethodName);
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, v.Args, v.ArgCount, v.LogicalCallContext, v);
-            }
-        }
+        /// <summary>Zapisuje jen jména volaných metod.</summary>
+        private class Server<T> : global::AspeTests.Client.Server<T> { public Server() { JenJmena = true; } }
 
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private static void Nastav(object o, string pole, object hodnota) => o.GetType().GetField(pole, Vse).SetValue(o, hodnota);

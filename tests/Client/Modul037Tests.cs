@@ -25,25 +25,8 @@ namespace AspeTests.Client
     /// </summary>
     public class Modul037Tests
     {
-        private class Server<T> : RealProxy, IRemotingTypeInfo
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-            public Server() : base(typeof(T)) { }
-            public T Rozhrani => (T)GetTransparentProxy();
-            public string TypeName { get; set; }
-            public bool CanCastTo(Type typ, object o) => typ.IsInterface;
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                object[] args = v.Args;
-                lock (Volani) Volani.Add(v.MethodName);
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(args) : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, args, args.Length, v.LogicalCallContext, v);
-            }
-        }
+        /// <summary>Zapisuje jen jména volaných metod.</summary>
+        private class Server<T> : global::AspeTests.Client.Server<T> { public Server() { JenJmena = true; } }
 
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
