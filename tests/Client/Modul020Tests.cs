@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky;
 using AspeClient.modulCiselniky.ucCis;
@@ -95,33 +93,8 @@ namespace AspeTests.Client
             }
         }
 
-        /// <summary>Modul serveru (rozhraní T): metoda ze slovníku odpoví svou funkcí, jiná vrátí výchozí hodnotu.</summary>
-        private class Modul<T> : RealProxy
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-
-            public Modul() : base(typeof(T)) { }
-
-            public T Rozhrani { get { return (T)GetTransparentProxy(); } }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage volani = (IMethodCallMessage)msg;
-                Volani.Add(volani.MethodName);
-                Func<object[], object> odpoved;
-                object vysledek = null;
-                if (Odpovedi.TryGetValue(volani.MethodName, out odpoved))
-                    vysledek = odpoved(volani.Args);
-                else
-                {
-                    Type typ = ((MethodInfo)volani.MethodBase).ReturnType;
-                    if (typ.IsValueType && typ != typeof(void))
-                        vysledek = Activator.CreateInstance(typ);
-                }
-                return new ReturnMessage(vysledek, null, 0, volani.LogicalCallContext, volani);
-            }
-        }
+        /// <summary>Server, který zapisuje jen jména volaných metod.</summary>
+        private class Modul<T> : Server<T> { public Modul() { JenJmena = true; } }
 
         /// <summary>Věta číselníku, jak ji vrací VratVetu: tabulka se sloupci a jedním řádkem.</summary>
         private static DataSet Veta(string tabulka, params object[] sloupceAHodnoty)

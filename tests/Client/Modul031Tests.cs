@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using AspeClient.Spravce;
 using AspeClient.Spravce.DirectoryTreeHost;
@@ -20,37 +18,10 @@ namespace AspeTests.Client
     /// </summary>
     public class Modul031Tests
     {
-        private class Modul<T> : RealProxy
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Volani = new List<string>();
-
-            public Modul() : base(typeof(T)) { }
-
-            public T Rozhrani { get { return (T)GetTransparentProxy(); } }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage volani = (IMethodCallMessage)msg;
-                Volani.Add(volani.MethodName + "(" + string.Join(",", Array.ConvertAll(volani.Args, a => Convert.ToString(a))) + ")");
-                Func<object[], object> odpoved;
-                object vysledek = null;
-                if (Odpovedi.TryGetValue(volani.MethodName, out odpoved))
-                    vysledek = odpoved(volani.Args);
-                else
-                {
-                    Type typ = ((MethodInfo)volani.MethodBase).ReturnType;
-                    if (typ.IsValueType && typ != typeof(void))
-                        vysledek = Activator.CreateInstance(typ);
-                }
-                return new ReturnMessage(vysledek, null, 0, volani.LogicalCallContext, volani);
-            }
-        }
-
         /// <summary>Disk C: serveru s adresářem Zalohy, v něm soubor zálohy a.bak.</summary>
-        private static Modul<ISecurity> ServerSeZalohou()
+        private static Server<ISecurity> ServerSeZalohou()
         {
-            Modul<ISecurity> server = new Modul<ISecurity>();
+            Server<ISecurity> server = new Server<ISecurity>();
             server.Odpovedi["GetSQLDrives"] = a => new ArrayList { "C:\\" };
             server.Odpovedi["GetSQLDirectories"] = a => (string)a[1] == "C:\\" ? new ArrayList { "Zalohy" } : new ArrayList();
             server.Odpovedi["GetSQLBackupFiles"] = a => (string)a[1] == "C:\\Zalohy" ? new ArrayList { "a.bak" } : new ArrayList();
@@ -60,7 +31,7 @@ namespace AspeTests.Client
         [Fact]
         public void ZalohaSouboru_StromAdresaruServeruVybereSoubor()
         {
-            Modul<ISecurity> server = ServerSeZalohou();
+            Server<ISecurity> server = ServerSeZalohou();
             using (frmServerDirectories okno = new frmServerDirectories(server.Rozhrani, "SQL1", "spojeni", "Záloha", "Soubor zálohy", true))
             {
                 okno.Show();

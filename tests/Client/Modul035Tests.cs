@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using AspeServer.Interface;
 using AspeClient.SdileneCtrls;
@@ -77,23 +75,6 @@ namespace AspeTests.Client
             }
         }
 
-        /// <summary>Varianta serveru: metoda ze slovníku odpoví svou funkcí, jiná vrátí výchozí hodnotu; volání se zapisují.</summary>
-        private class Varianta : RealProxy
-        {
-            public readonly Dictionary<string, Func<object[], object>> Odpovedi = new Dictionary<string, Func<object[], object>>();
-            public Varianta() : base(typeof(IVarianta)) { }
-            public IVarianta Rozhrani => (IVarianta)GetTransparentProxy();
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage v = (IMethodCallMessage)msg;
-                Type typ = ((MethodInfo)v.MethodBase).ReturnType;
-                object vysledek = Odpovedi.TryGetValue(v.MethodName, out var odpoved) ? odpoved(v.Args)
-                    : typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-                return new ReturnMessage(vysledek, null, 0, v.LogicalCallContext, v);
-            }
-        }
-
         /// <summary>Strom objektů k dodatku (vratStromExportZBV): varianta, SO01 s O1 a O2, závěrečné ZBV, které se nenabízí.</summary>
         private static DataSet StromObjektu()
         {
@@ -113,7 +94,7 @@ namespace AspeTests.Client
             // Supplement for the final ZBV (frmDomerkaZBV): every object of the tree is ticked; OK sends the ticked
             // leaves with their paths, the entered mark, name and approval date, the type "Investorský" and, the
             // variant not being a final ZBV, the supplement as closed.
-            Varianta varianta = new Varianta();
+            Server<IVarianta> varianta = new Server<IVarianta>();
             varianta.Odpovedi["VratVlastnost"] = a => false;
             varianta.Odpovedi["vratStromExportZBV"] = a => StromObjektu();
             object[] zalozeno = null;

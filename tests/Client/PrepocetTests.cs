@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using AspeSdilene.Enums;
 using AspeServer.Interface;
@@ -19,24 +17,21 @@ namespace AspeTests.Client
         /// <summary>
         /// Modul datové základny, který zapisuje podmínky dotazů na d_agregace_kalk a vrací prázdnou tabulku.
         /// </summary>
-        private class ModulDZ : RealProxy
+        private class ModulDZ : Server<ImodulDatoveZakladny>
         {
             public readonly List<string> Podminky = new List<string>();
 
-            public ModulDZ() : base(typeof(ImodulDatoveZakladny)) { }
-
-            public override IMessage Invoke(IMessage msg)
+            public ModulDZ()
             {
-                IMethodCallMessage volani = (IMethodCallMessage)msg;
-                object vysledek = null;
-                if (volani.MethodName == "VratVlastnostiZTabulky" && (string)volani.Args[0] == "d_agregace_kalk")
+                Odpovedi["VratVlastnostiZTabulky"] = a =>
                 {
-                    Podminky.Add((string)volani.Args[2]);
+                    if ((string)a[0] != "d_agregace_kalk")
+                        return null;
+                    Podminky.Add((string)a[2]);
                     DataSet ds = new DataSet();
                     ds.Tables.Add().Columns.Add("k_agregace", typeof(int));
-                    vysledek = ds;
-                }
-                return new ReturnMessage(vysledek, null, 0, volani.LogicalCallContext, volani);
+                    return ds;
+                };
             }
         }
 
