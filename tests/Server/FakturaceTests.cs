@@ -6,6 +6,7 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Serialization;
 using AspeSdilene;
 using AspeServer.Jadro;
+using AspeServer.Interface;
 using AspeServer.Jadro.HO;
 using Xunit;
 
@@ -78,6 +79,32 @@ namespace AspeTests.Server
         [Fact]
         public void CisloACenaFaktury_CtouDatabazi()
         {
+            BezSqlServeru(fa =>
+            {
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.PosledniCisloFaktury(3, 2024, 3, -1)).ID);
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.VratCenuFaktury()).ID);
+            });
+        }
+
+        [Fact]
+        public void NavrhyRozpisValorizaceAKontrolniDB_JdouDoDatabaze()
+        {
+            // frmTvorbaFaktur (Připravit, OK s rozpisem), import z valorizačního ZP a výběr faktury při kontrolní
+            // databázi: procedury a dotaz databáze, ne NotSupportedException.
+            IVarianta varianta = new Client.Server<IVarianta>().Rozhrani;
+            DateTime od = new DateTime(2024, 3, 1), @do = new DateTime(2024, 3, 31);
+            BezSqlServeru(fa =>
+            {
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.VratZjistovakyProVariantu(varianta, true, od, @do, 2024, 3, false, false)).ID);
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.NahrajRozpisFaktury(5)).ID);
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.VratValorizacniZjistovaky(varianta, od, od, 12)).ID);
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.ExistujeFakturaVKontrolniDB()).ID);
+            });
+        }
+
+        /// <summary>Faktura 5 u správce, jehož SQL Server (port 1 tohoto počítače) neodpovídá.</summary>
+        private static void BezSqlServeru(Action<Fakturace> test)
+        {
             FieldInfo spravceServeru = typeof(modulAspeServer).GetField("_modulAspeSpravce_thread", BindingFlags.NonPublic | BindingFlags.Static);
             object puvodni = spravceServeru.GetValue(null);
             modulSpravce spravce = (modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce));
@@ -87,9 +114,7 @@ namespace AspeTests.Server
             CallContext.SetData("ASPE", new AspeStorage { ClientGuid = Guid.NewGuid().ToString() });
             try
             {
-                Fakturace fa = new Fakturace(5);
-                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.PosledniCisloFaktury(3, 2024, 3, -1)).ID);
-                Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => fa.VratCenuFaktury()).ID);
+                test(new Fakturace(5));
             }
             finally
             {

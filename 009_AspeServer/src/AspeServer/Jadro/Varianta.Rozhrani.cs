@@ -17,12 +17,12 @@ namespace AspeServer.Jadro
 {
     /// <summary>
     /// Členy rozhraní, které žádný jiný díl třídy nenese. Ty, jejichž tabulky ukazují volající a sousední
-    /// členy, tu mají tělo. Sedm členů žádný soubor stromu nevolá (ani díly klienta mimo build), proto hlásí
-    /// NotSupportedException se jménem členu: faktury VELNEVIO (VelnevioInvoicesData, CancellationInvoiceResourcesData,
-    /// zdrojeFAaROKForVelnevioInvoices; jejich volající ucVelnevioInvoices, pole ucVELNEVIO, strom nemá), chybné MJ pro SAP
-    /// (SAPCybneMjLim, SAPCybneMjPr; průvodce exportem SAP kontroluje MJ přes KontrolaMJSap), data činností TM
-    /// (vratDataCinnosti) a export LORRATIX (VratDataExportExcelLORRATIX; formulář frmExpExcelLORRATIX, který
-    /// modulRozpocetControl otevírá, strom nemá). Jejich tabulky a procedury strom také neukazuje.
+    /// členy, tu mají tělo (faktury VELNEVIO varianty VelnevioInvoicesData pro ucVelnevioInvoices). Pět členů žádný
+    /// soubor stromu nevolá (ani díly klienta mimo build), proto hlásí NotSupportedException se jménem členu: storno
+    /// a zdroje faktur VELNEVIO (CancellationInvoiceResourcesData, zdrojeFAaROKForVelnevioInvoices), chybné MJ pro SAP
+    /// (SAPCybneMjLim, SAPCybneMjPr; průvodce exportem SAP kontroluje MJ přes KontrolaMJSap) a data činností TM
+    /// (vratDataCinnosti). Totéž hlásí export LORRATIX (VratDataExportExcelLORRATIX), který volá frmExpExcelLORRATIX
+    /// z modulRozpocetControl. Jejich tabulky a procedury strom neukazuje.
     /// Data formuláře VELNEVIO (dataVELNEVIO) skládá tento díl z tabulek, které čtou a píší sousední členy VELNEVIO.
     /// Převody potřeb na kódy SAP (SapNastavPrevod…) drží tabulky v_prevod_hmoty_sap a v_prevod_subdodavky_sap
     /// (znacka, znacka_sap, k_typ_pkv, mj): strom jejich jméno nikde neuvádí, dává ho tento díl podle v_hmoty_sap a v_subdodavky_sap.

@@ -7,15 +7,14 @@ using AspeServer.Interface;
 namespace AspeServer.Jadro.HO
 {
     /// <summary>
-    /// Splátky a rozpis faktury (ucRozpis, frmZdrojePotreby), investoři, sdružená faktura (tisk) a členy IFakturace,
+    /// Splátky a rozpis faktury (ucRozpis, frmZdrojePotreby), investoři, sdružená faktura (tisk), návrhy faktur
+    /// ze zjišťovacích protokolů, rozpis podle položek a valorizační protokoly (procedury databáze, jako
+    /// modulRealizace.VratTabulkuHromadneVytvSpolecnychZP), faktura v kontrolní databázi a členy IFakturace,
     /// které na serveru nejsou. NotSupportedException se jménem členu hlásí:
     /// členy, které nic nevolá (NahrajDoRozpisuFakturyRucneZadanePolozky, VratVsechnyDodatkyZeZjistovaku, VratPSRProSplatku,
     /// SchvalenoTELDAREL, SchvaleniFA, VraCenuFaAMenuPodleJirky, KontrolaID_TELDAREL – importy ji volají na variantě,
-    /// ExistujeNaFaktureStornoNeboPozastavka), a členy, jejichž data ani pravidlo strom neukazuje:
-    /// návrhy faktur ze zjišťovacích protokolů (VratZjistovakyProVariantu: tabulky faktury_navrh, polozky_navrh,
-    /// subdodavky_navrh), rozpis faktury podle položek souhrnného rozpočtu (NahrajRozpisFaktury), položky valorizačního
-    /// protokolu po objektech (VratValorizacniZjistovaky), úroveň zatřídění pro sestavu 763 (VratUrovenPro763),
-    /// kontrolní databáze (ExistujeFakturaVKontrolniDB) a založení faktur z importu (UlozFakturaciPoImportu).
+    /// ExistujeNaFaktureStornoNeboPozastavka), a členy, jejichž data ani pravidlo strom neukazuje: úroveň zatřídění
+    /// pro sestavu 763 (VratUrovenPro763) a založení faktur z importu (UlozFakturaciPoImportu).
     /// </summary>
     public partial class Fakturace
     {
@@ -240,13 +239,80 @@ namespace AspeServer.Jadro.HO
 
         #endregion
 
-        #region na serveru nejsou
+        #region návrhy faktur, rozpis a kontrolní databáze
 
+        /// <summary>
+        /// Návrhy faktur ze zjišťovacích protokolů varianty (frmTvorbaFaktur, Připravit): procedura
+        /// usp_VratZjistovakyProVariantu s argumenty v pořadí rozhraní; tabulky, jak je volající čte.
+        /// </summary>
         public DataSet VratZjistovakyProVariantu(IVarianta varianta, bool podleDatumu, DateTime datum1, DateTime datum2, int rok, int mesic, bool proEtapy, bool rozlisDodOdPuv)
-        { throw NeniNaServeru("VratZjistovakyProVariantu"); }
+        {
+            SqlParameter[] par = Tabulky.VratStoredParams("usp_VratZjistovakyProVariantu");
+            par[0].Value = ((IRstrom)varianta).KodVety;
+            par[1].Value = podleDatumu;
+            par[2].Value = datum1;
+            par[3].Value = datum2;
+            par[4].Value = rok;
+            par[5].Value = mesic;
+            par[6].Value = proEtapy;
+            par[7].Value = rozlisDodOdPuv;
+            return PojmenujTabulky(Tabulky.ProvedProceduruVracejiciData("usp_VratZjistovakyProVariantu", par),
+                "faktury_navrh", "polozky_navrh", "z_zjist_prot", "subdodavky_navrh", "c_partneri");
+        }
 
+        /// <summary>
+        /// Valorizační zjišťovací protokoly varianty vystavené v období (kodZP -1), nebo protokol kodZP
+        /// (import z valorizačního ZP): procedura usp_VratValorizacniZjistovaky; faktury_navrh
+        /// (k_investor), polozky_navrh (věta na objekt k_objekt).
+        /// </summary>
+        public DataSet VratValorizacniZjistovaky(IVarianta varianta, DateTime datum1, DateTime datum2, int kodZP)
+        {
+            SqlParameter[] par = Tabulky.VratStoredParams("usp_VratValorizacniZjistovaky");
+            par[0].Value = ((IRstrom)varianta).KodVety;
+            par[1].Value = datum1;
+            par[2].Value = datum2;
+            par[3].Value = kodZP;
+            return PojmenujTabulky(Tabulky.ProvedProceduruVracejiciData("usp_VratValorizacniZjistovaky", par),
+                "faktury_navrh", "polozky_navrh");
+        }
+
+        private static DataSet PojmenujTabulky(DataSet ds, params string[] jmena)
+        {
+            for (int i = 0; i < jmena.Length; i++)
+                ds.Tables[i].TableName = jmena[i];
+            return ds;
+        }
+
+        /// <summary>Rozpis faktury k_faktury podle jejích položek (procedura usp_NahrajRozpisFaktury).</summary>
         public void NahrajRozpisFaktury(int k_faktury)
-        { throw NeniNaServeru("NahrajRozpisFaktury"); }
+        {
+            SqlParameter[] par = Tabulky.VratStoredParams("usp_NahrajRozpisFaktury");
+            par[0].Value = k_faktury;
+            Tabulky.ProvedProceduru("usp_NahrajRozpisFaktury", par);
+        }
+
+        /// <summary>
+        /// Je faktura i v kontrolní databázi? Tu najde jako KopirujDoKontrolniDB (g_param.kontrolni_db, na témže
+        /// SQL Serveru jako databáze firmy, jinak do ní kopie nejde); kopie VELNEVIO nese stavby pod jejich kódem
+        /// (usp_VratStavbySeStejnymIDVJineDB), faktura se tam proto hledá pod svým kódem.
+        /// </summary>
+        public bool ExistujeFakturaVKontrolniDB()
+        {
+            DataSet gp = modulAspeServer.modulAspeSpravce.VratHodnotyZGparam(new string[] { "kontrolni_db" });
+            if (!(gp.Tables[0].Rows[0][0] is int))
+                return false;
+            int kontrolni = (int)gp.Tables[0].Rows[0][0];
+            string kontrolniDB = modulAspeServer.Database(kontrolni);
+            if (kontrolniDB.Length == 0 || modulAspeServer.SQLServer(kontrolni).Trim().ToUpper()
+                != modulAspeServer.SQLServer(modulAspeServer.modulAspeSpravce.idFirmy).Trim().ToUpper())
+                return false;
+            return Convert.ToInt32(Tabulky.ProvedPrikazVracejiciHodnotu("select count(*) from [" + kontrolniDB + "].dbo.f_faktury where kod = @kod",
+                new SqlParameter[] { Par("@kod", KodVety) })) > 0;
+        }
+
+        #endregion
+
+        #region na serveru nejsou
 
         public void NahrajDoRozpisuFakturyRucneZadanePolozky(int k_faktury)
         { throw NeniNaServeru("NahrajDoRozpisuFakturyRucneZadanePolozky"); }
@@ -278,14 +344,8 @@ namespace AspeServer.Jadro.HO
         public DataSet KontrolaID_TELDAREL(DataTable dt)
         { throw NeniNaServeru("KontrolaID_TELDAREL"); }
 
-        public DataSet VratValorizacniZjistovaky(IVarianta varianta, DateTime datum1, DateTime datum2, int kodZP)
-        { throw NeniNaServeru("VratValorizacniZjistovaky"); }
-
         public int VratUrovenPro763(int kodFA)
         { throw NeniNaServeru("VratUrovenPro763"); }
-
-        public bool ExistujeFakturaVKontrolniDB()
-        { throw NeniNaServeru("ExistujeFakturaVKontrolniDB"); }
 
         public bool ExistujeNaFaktureStornoNeboPozastavka(int kod_varianty)
         { throw NeniNaServeru("ExistujeNaFaktureStornoNeboPozastavka"); }
