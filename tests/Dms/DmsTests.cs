@@ -1,12 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.ServiceModel;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.DataLayer;
 using Aldemex.Dms.Shared;
 using Aldemex.Dms.Shared.DataTransferObjects;
 using Aldemex.Dms.Shared.DataTransferObjects.RestApi;
 using Aldemex.Dms.Shared.Enums;
+using Aldemex.Dms.Shared.FileTransfer;
+using Aldemex.Dms.Shared.FileTransfer.Enums;
+using AspeServer.Jadro.StorageServiceReference;
+using AspeServer.Jadro.WF;
+using DmsStorageService;
 using Xunit;
 
 namespace AspeTests.Dms
@@ -99,6 +108,75 @@ namespace AspeTests.Dms
             Assert.Equal(ObjectState.Deleted, ulozeny.State);
             Assert.Empty(dokument.LinksList);
             Assert.True(dokument.GetIsChanged());
+        }
+
+        [Fact]
+        public void SouborNahranyDoUlozisteSeStahneBajtZaBajtem()
+        {
+            // Upload, finalising and download as modulDMS (FileUpload, DokumentSave, FileDownload) run them: each call
+            // through the client that getDmsStorageServiceClient() builds from AspeServer.exe.config, whose endpoint
+            // the storage stand-in listens at; 11 chunks of up to 512000 bytes.
+            byte[] soubor = new byte[5300000];
+            new Random(32).NextBytes(soubor);
+            string adresar = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain server = AppDomain.CreateDomain("AspeServerDms", null,
+                new AppDomainSetup { ApplicationBase = adresar, ConfigurationFile = Path.Combine(adresar, "AspeServer.exe.config") });
+            try
+            {
+                server.SetData("soubor", soubor);
+                server.SetData("slozka", Path.Combine(Path.GetTempPath(), "t32dms" + Guid.NewGuid().ToString("N")));
+                server.DoCallBack(NahrajAStahni);
+                Assert.Equal(UploadResult.Success, server.GetData("nahrani"));
+                Assert.Equal(FinalizeResult.Success, server.GetData("ulozeni"));
+                Assert.Equal(soubor, (byte[])server.GetData("stazeno"));
+            }
+            finally
+            {
+                AppDomain.Unload(server);
+            }
+        }
+
+        private static void NahrajAStahni()
+        {
+            AppDomain d = AppDomain.CurrentDomain;
+            byte[] soubor = (byte[])d.GetData("soubor");
+            byte[] hash = SHA256.Create().ComputeHash(soubor);
+            MethodInfo klient = typeof(modulWorkflow).GetMethod("getDmsStorageServiceClient", BindingFlags.NonPublic | BindingFlags.Static);
+            Func<StorageServiceClient> novyKlient = () => (StorageServiceClient)klient.Invoke(null, null);
+            string slozka = (string)d.GetData("slozka");
+            ServiceHost uloziste;
+            using (StorageServiceClient c = novyKlient())
+                uloziste = StorageService.Start(c.Endpoint.Address.Uri.ToString(), slozka);
+            try
+            {
+                UploadResult nahrani = UploadResult.Success;
+                FileUploadProvider dily = new FileUploadProvider(new MemoryStream(soubor), hash);
+                for (FileUploadRequest r = dily.GetNext(); r != null && nahrani == UploadResult.Success; r = dily.GetNext())
+                    using (StorageServiceClient c = novyKlient())
+                        nahrani = c.UploadFile(r, 7, "aspe_firma").Result;
+                FinalizeFileResult ulozeni;
+                using (StorageServiceClient c = novyKlient())
+                    ulozeni = c.FinalizeFile(new FinalizeFileRequest { FileHash = hash, UserCode = 7, DocumentCode = 3, VersionCode = 4 }, "aspe_firma");
+                d.SetData("nahrani", nahrani);
+                d.SetData("ulozeni", ulozeni.Result);
+
+                MemoryStream stazeno = new MemoryStream();
+                FileDownloadProvider stahovani = new FileDownloadProvider(ulozeni.FileName, ulozeni.VirtualPath, soubor.Length, hash, stazeno);
+                FileDownloadResult dil = null;
+                do
+                {
+                    FileDownloadRequest r = stahovani.SetNext(dil);
+                    using (StorageServiceClient c = novyKlient())
+                        dil = c.DownloadFile(r, "aspe_firma");
+                } while (dil.Result == DownloadResult.Success && !dil.LastChunk);
+                stahovani.SetNext(dil);
+                d.SetData("stazeno", stazeno.ToArray());
+            }
+            finally
+            {
+                uloziste.Close();
+                Directory.Delete(slozka, true);
+            }
         }
     }
 }

@@ -5,34 +5,31 @@ using Aldemex.Dms.Shared.FileTransfer;
 namespace AspeServer.Jadro.StorageServiceReference
 {
     /// <summary>
-    /// Kontrakt služby úložiště souborů DMS, kterou volá StorageServiceClient (WCF).
+    /// Kontrakt služby úložiště souborů DMS, kterou volá StorageServiceClient (WCF). Podoby …Async (Task) jsou
+    /// tytéž operace volané asynchronně a nic je nevolá: nenesou vlastní OperationContract, aby měl kontrakt
+    /// každou operaci jednou (WCF Mona dvojici synchronní a Task operace téhož jména odmítne).
     /// </summary>
     [ServiceContract(ConfigurationName = "StorageServiceReference.IStorageService")]
     public interface IStorageService
     {
         [OperationContract]
         FileDownloadResult DownloadFile(FileDownloadRequest request, string dbName);
-        [OperationContract(Name = "DownloadFile")]
         System.Threading.Tasks.Task<FileDownloadResult> DownloadFileAsync(FileDownloadRequest request, string dbName);
 
         [OperationContract]
         FileUploadResult UploadFile(FileUploadRequest request, int userCode, string dbName);
-        [OperationContract(Name = "UploadFile")]
         System.Threading.Tasks.Task<FileUploadResult> UploadFileAsync(FileUploadRequest request, int userCode, string dbName);
 
         [OperationContract]
         FinalizeFileResult FinalizeFile(FinalizeFileRequest request, string dbName);
-        [OperationContract(Name = "FinalizeFile")]
         System.Threading.Tasks.Task<FinalizeFileResult> FinalizeFileAsync(FinalizeFileRequest request, string dbName);
 
         [OperationContract]
         void DeleteFile(string virtualPath);
-        [OperationContract(Name = "DeleteFile")]
         System.Threading.Tasks.Task DeleteFileAsync(string virtualPath);
 
         [OperationContract]
         StorageFileInfo[] List(string virtualPath);
-        [OperationContract(Name = "List")]
         System.Threading.Tasks.Task<StorageFileInfo[]> ListAsync(string virtualPath);
     }
 
