@@ -1,18 +1,21 @@
 using System;
 using System.Collections;
+using System.Data;
+using System.Drawing;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using AspeClient.InvesticniZamer;
 using AspeSdilene.Enums;
+using AspeServer.Interface;
 using Xunit;
 
 namespace AspeTests.Client
 {
     /// <summary>
     /// Moduly 025 (investiční záměr s grafem), 026 (monitoring), 027 (nabídky), 030 (souhrnný rozpočet).
-    /// Ovládací prvky záměru se tu nevytvářejí (graf drží graf .NET Frameworku, který Mono nemá):
-    /// jejich pravidla se volají na objektu bez konstruktoru.
+    /// Graf záměru se plní svou metodou a čte se z panelu ZedGraphu; jednotlivá pravidla grafu se volají
+    /// na objektu bez konstruktoru.
     /// </summary>
     public class Modul025Tests
     {
@@ -39,6 +42,54 @@ namespace AspeTests.Client
         private static double Cena(object bod) { return (double)bod.GetType().GetField("cena").GetValue(bod); }
 
         private static DateTime Datum(object bod) { return (DateTime)bod.GetType().GetField("date").GetValue(bod); }
+
+        /// <summary>Tabulka <paramref name="nazev"/> o jednom řádku; sloupce mají typ svých hodnot.</summary>
+        private static DataSet Radek(string nazev, string sloupce, params object[] hodnoty)
+        {
+            DataTable t = new DataSet().Tables.Add(nazev);
+            string[] jmena = sloupce.Split(' ');
+            for (int i = 0; i < jmena.Length; i++) t.Columns.Add(jmena[i], hodnoty[i]?.GetType() ?? typeof(object));
+            t.Rows.Add(hodnoty);
+            return t.DataSet;
+        }
+
+        [Fact]
+        public void GrafZameru_NaplneniZeZameruVykresliVydajePrijmySoucetABodZvratu()
+        {
+            // Záměr 5 na roky 2020–2021: dlouhodobý výdaj 120 000 během roku 2020, měsíční splátky příjmu
+            // 20 000 během roku 2021 (11 celých měsíců), bez inflace. Graf ukazuje příjmy minus výdaje.
+            DateTime zahajeni = new DateTime(2020, 1, 1), dokonceni = new DateTime(2021, 12, 31);
+            Server<IInvZamer> zamer = new Server<IInvZamer>();
+            zamer.Odpovedi["VratGraf"] = a => Radek("i_inv_zamer", "kod zahajeni dokonceni stred", 5, zahajeni, dokonceni, new DateTime(2020, 6, 1));
+            zamer.Odpovedi["VratInflaci"] = a => new DataSet();
+            Server<ImodulInvesticniZamer> modul = new Server<ImodulInvesticniZamer>();
+            modul.Odpovedi["VratDataTabulky"] = a => (string)a[0] == "i_vydaje"
+                ? Radek("i_vydaje", "kod zahajeni dokonceni typ_vydaj cena razitko typ_interval skupina", 1, zahajeni, new DateTime(2020, 12, 31), 1, 120000.0, null, 5, 0)
+                : Radek("i_prijmy", "kod zahajeni dokonceni typ_prijem cena razitko typ_interval skupina", 2, new DateTime(2021, 1, 1), dokonceni, 2, 20000.0, null, 2, 0);
+            using (Form okno = new Form { Size = new Size(900, 600) })
+            {
+                graf g = new graf { Dock = DockStyle.Fill };
+                okno.Controls.Add(g);
+                okno.Show();
+                graf.prekresliGraf = true;
+
+                g.NastavArgumenty(5, zamer.Rozhrani, modul.Rozhrani, zahajeni, dokonceni);
+
+                ZedGraph.GraphPane panel = ((ZedGraph.ZedGraphControl)g.GetType().GetField("chart", Soukrome).GetValue(g)).GraphPane;
+                // ZedGraph draws its curve list from the end: the first series is the last curve.
+                ZedGraph.CurveItem[] krivky = panel.CurveList.ToArray();
+                Array.Reverse(krivky);
+                Assert.Equal(4, krivky.Length);
+                Func<int, double> posledni = i => Math.Round(krivky[i].Points[krivky[i].NPts - 1].Y, 6);
+                Assert.Equal(new[] { 120000.0, 220000.0, 100000.0 }, new[] { posledni(0), posledni(1), posledni(2) });
+                Assert.Equal(ZedGraph.AxisType.Date, panel.XAxis.Type);
+                Assert.Equal(new[] { zahajeni.ToOADate(), dokonceni.ToOADate() }, new[] { panel.XAxis.Scale.Min, panel.XAxis.Scale.Max });
+                // Body: zahájení, dokončení, referenční bod a bod zvratu během roku 2021.
+                ZedGraph.IPointList body = krivky[3].Points;
+                Assert.Equal(4, body.Count);
+                Assert.InRange(body[3].X, new DateTime(2021, 1, 1).ToOADate(), dokonceni.ToOADate());
+            }
+        }
 
         [Fact]
         public void GrafZameru_BodZvratuLeziMeziBodySOpacnymZnamenkem()
