@@ -71,20 +71,20 @@ namespace AspeClient.Tools
 									BTN_ZAPIS = 19,
 									Copy_Polozka = 20,
 									Create = 21,
-									DalsiParent = 22,
+									DalsiParent = Posledni, // 029's tree: last sibling (RozpocetStrom PohybPoStromu, enabled when it is not the last)
 									Edit_NewPolozka = 24,
-									Edit_Remove = 25,
+									Edit_Remove = Smazat, // 029's tree: deletes the item (the main toolbar's delete)
 									Edit_Save = 26,
 									File_Print = 27,
 									HarmonogramRozvazeni = 28,
 									History = 29,
-									NasledujiciUroven = 30,
+									NasledujiciUroven = Dalsi, // 029's tree: next visible node
 									NovaCena = 31,
 									Ocenovani = 32,
-									PredchoziUroven = 33,
+									PredchoziUroven = Predchozi, // 029's tree: previous visible node
 									Seskupeni = 34,
 									Slouceni = 35,
-									StejnyParent = 36,
+									StejnyParent = Prvni, // 029's tree: first sibling
 									Tools = 37,
 									View = 38,
 									VolbaStavu = 39,
@@ -107,18 +107,21 @@ namespace AspeClient.Tools
 									Tl_Excel_ZiskejNabidku = 45,
 									Tl_Excel_OdesliVyzvuKUprave = 46,
 									Tl_Excel_OdesliVysledek = 47,
-									// the undo and redo menus of the schedule (024) and the technological model (032): their commands carry this
-									// button and the modules build the lists of steps when it expands
-									KrokZpet = 48,
-									BackUp = KrokZpet,
-									Undo = KrokZpet,
-									UndoRedo = KrokZpet,
-									Vzdy = KrokZpet,
-									// other names under which 024 and 032 use the buttons: the print menu's commands (Tisk), the insert menu (Novy),
-									// refresh, save; Nikdy marks a panel button whose clicks go only through its own command
-									VolbaTisku = Tisk,
+									// the actions button as the schedule (024) and the technological model (032) name it: their panel buttons and
+									// undo/redo menus carry it (BackUp, Vzdy), their menu handlers fill the undo/redo lists and the main actions
+									// menu (c1comAkce) under it (Undo, UndoRedo), 024's click handler runs them all under VolbaTisku
+									KrokZpet = Akce,
+									BackUp = Akce,
+									Undo = Akce,
+									UndoRedo = Akce,
+									Vzdy = Akce,
+									VolbaTisku = Akce,
+									// other names under which 024 and 032 use the buttons: the print menu (024 fills it under Print and runs its
+									// commands under VolbaTiskRTF), the insert menu (Novy; 032's DepartmentContextBar), refresh, save;
+									// Nikdy marks a panel button whose clicks go only through its own command
 									ExportExcel = Tisk,
-									VolbaTiskRTF = 49,
+									VolbaTiskRTF = Tisk,
+									DepartmentContextBar = Novy,
 									Properties = Novy,
 									Pridat = Novy,
 									Obnov = Aktualizovat,
@@ -166,51 +169,52 @@ namespace AspeClient.Tools
 									BtnPredchozi = Predchozi,
 									stromcerpani_predchozi = Predchozi,
 									JednaNahoruClicked = Predchozi,
-									Uroven_Vyse = PredchoziUroven,
-									Uroven_Hlouběji = NasledujiciUroven,
+									Uroven_Vyse = Prvni, // 019's tree (StromUtvary PohybPoStromu): first sibling
+									Uroven_Hlouběji = Posledni, // last sibling
+									JednaVlevoClicked = Prvni,
+									JednaVpravoClicked = Posledni,
 									BtnReload = Aktualizovat,
 									RefreshData = Aktualizovat,
 									Obnovit = Aktualizovat,
 									F8PrefreshVar = Aktualizovat,
-									BtnNahledTisku = Tisk,
+									BtnNahledTisku = Akce, // 028's amendments tree: the module's action buttons and menus (below)
 									Ostatni = Akce, // menu tlačítka importů a exportů (019)
 									importOstatni = Akce,
 									Filtr = Akce, // menu tlačítka filtrů zakázek (019)
 									PrevzitPolozkyZRozpoctu = Akce, // menu tlačítka (028)
 									AplikovatFiltr = Akce, // menu importů a exportů ostatních (028)
+									Sep = Akce, // 028's drop-down menus (their UserData)
+									Export = Akce, // 028's drawdown tree: the module's action buttons and menus
 									Menu = Akce,
-									MenuItem = 89,
+									MenuItem = Rozvazovani, // 019: the unbinding menu (copied from c1CmdMenu)
 									MenuAkci = Akce,
-									Sep = 50,
 									Hit = 51,
 									Find = 52,
 									FindADocument = 53,
-									JednaVlevoClicked = 54,
-									JednaVpravoClicked = 55,
 									Tycky = 56,
 									List = 57,
 									Load = 58,
 									Blokovani = 59,
 									VELNEVIO = 60,
 									Zprovoznit = 61,
-									Zalohovat = 62,
+									Zalohovat = Rozvazovani, // 019: runs the unbinding command (c1CmdRozvazovani_Click)
 									Existuje_zmena = 63,
 									ZbvRealizacePredat = 64,
 									Toolbar_Odstran_Komponentu = 65,
 									AddMultiplyPolozkaZP = 66,
 									BtMinusneRadek = 67,
-									GenerujVZP = 68,
-									ModulStromCerpaniMenu = 69,
-									Export = 70,
+									// 028's drawdown tree (StromCerpani) under its own names for the main toolbar's buttons
+									GenerujVZP = Novy, // new (valorisation) protocol
+									ModulStromCerpaniMenu = Rozvazovani, // the unbinding menu (c1CmdMenu)
 									Treenode_imort_Data = 71,
-									validiratReport = 72,
-									OverenaKniha = 73,
-									ViewProtocol = 74,
-									ViewGraf = 75,
-									GenerujDokument = 76,
-									ORP2 = 77,
-									Sync_Database = 78,
-									RozpusteniPrecerpanychPolozekZP = 79,
+									validiratReport = Aktualizovat, // RefreshAktual
+									OverenaKniha = Ulozit, // SaveAktual
+									ViewProtocol = Prvni, // these four: PohybPoStromu (stromcerpani_*)
+									ViewGraf = Predchozi,
+									GenerujDokument = Dalsi,
+									ORP2 = Posledni,
+									Sync_Database = Kopie, // OnKopirujPrvky
+									RozpusteniPrecerpanychPolozekZP = Smazat, // SmazatAktUzel
 									BtnZmenaTypuDodatku = 80,
 									ZmenaTypuDod = BtnZmenaTypuDodatku,
 									BtnShowEvents = 81,
@@ -219,7 +223,6 @@ namespace AspeClient.Tools
 									realizace_ImportSoubor = 84,
 									ExportSoubor = 85,
 									POVOLENI_OVERENI = 86,
-									DepartmentContextBar = 87,
 									Preferences = 88,
 									// used by 019 (ucVELNEVIO)
 									ZpetNaVARForm = 90,};
