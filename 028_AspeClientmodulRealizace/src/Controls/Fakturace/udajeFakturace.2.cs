@@ -176,9 +176,9 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                     ds.Tables[0].Rows[0]["doplnujici_popis"] = aspeDescriptionDDP1.txtBox.Text.Trim();
                 }
 
-                if (tabControl1.TabPages["CDS"] != null)
+                if (tabControl1.TabPages["tabTORLADOR_CDS"] != null)
                 {
-                    if (tabControl1.TabPages.Contains(tabControl1.TabPages["CDS"]))
+                    if (tabControl1.TabPages.Contains(tabControl1.TabPages["tabTORLADOR_CDS"]))
                     {
                         // Invoking the CDS box's Leave handler copies its pending value into the
                         // data before the row is finished.

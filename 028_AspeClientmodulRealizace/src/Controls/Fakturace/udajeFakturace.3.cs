@@ -533,7 +533,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 this.PridejZalozku_Rozpis();
                 // The breakdown tab needs an investor classification on the variant. Without one,
                 // the user is warned and sent back to the first tab.
-                if (this.tabControl1.SelectedTab == this.tabControl1.TabPages["Rozpis"])
+                if (this.tabControl1.SelectedTab == this.tabControl1.TabPages["tabPage4"])
                 {
                     DataSet tabZatrideni = varianta.ProvedPrikazVracejiciData("select top 1 1 from c_zatrideni where k_veta1=" + ((IRstrom)varianta).KodVety + " and k_typ_zatrideni in (select kod from c_typy_zatrideni where typ_zatrideni=1)");
                     if ((tabZatrideni != null) && (tabZatrideni.Tables.Count > 0) && (tabZatrideni.Tables[0].Rows.Count > 0))
@@ -547,11 +547,11 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                         tabControl1.SelectedIndex = 0;
                     }
                 }
-                if ((tabControl1.TabPages["CDS"] != null) && (!btbCDS_Nastaveno))
+                if ((tabControl1.TabPages["tabTORLADOR_CDS"] != null) && (!btbCDS_Nastaveno))
                 {
-                    tabControl1.TabPages["CDS"].Select();
+                    tabControl1.TabPages["tabTORLADOR_CDS"].Select();
                 }
-                if ((this.tabControl1.TabPages["CDS"] != null) && (btbCDS_Nastaveno))
+                if ((this.tabControl1.TabPages["tabTORLADOR_CDS"] != null) && (btbCDS_Nastaveno))
                 {
                     this.ucUdajeTORLADOR_CDS.strZnacka = tb_znacka.Text;
                     this.ucUdajeTORLADOR_CDS.strMesic = (string)cb_mesic.SelectedItem;

@@ -45,9 +45,9 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                       importPolozekZValZjistovaku(kod_ZP);
 
                       // aktualizuj rozpis
-                      if (tabControl1.TabPages["Rozpis"] != null)
+                      if (tabControl1.TabPages["tabPage4"] != null)
                       {
-                         if(tabControl1.TabPages.Contains(tabControl1.TabPages["Rozpis"]))
+                         if(tabControl1.TabPages.Contains(tabControl1.TabPages["tabPage4"]))
                          {
                              modFakturace.NahrajRozpisFaktury(modFakturace.Kod);
                              ucRozpis.NactiSplatky();
@@ -159,9 +159,9 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                                                         chBNEzaokrouhlovatDPH.Checked);
 
                       // aktualizuj rozpis
-                      if (tabControl1.TabPages["Rozpis"] != null)
+                      if (tabControl1.TabPages["tabPage4"] != null)
                       {
-                          if (tabControl1.TabPages.Contains(tabControl1.TabPages["Rozpis"]))
+                          if (tabControl1.TabPages.Contains(tabControl1.TabPages["tabPage4"]))
                           {
                               modFakturace.NahrajRozpisFaktury(modFakturace.Kod);
                               ucRozpis.NactiSplatky();
@@ -311,7 +311,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 			{
 				tabControl1.SelectedTab = tabPage1; 
 			}
-			else if (tabControl1.SelectedTab == tabControl1.TabPages["Rozpis"])
+			else if (tabControl1.SelectedTab == tabControl1.TabPages["tabPage4"])
             {
                 rozpis_aktual = true;
                 #region uloz faktura pred zobrazenim rozpisu
