@@ -6,7 +6,7 @@ namespace System.Windows.Forms
     /// <summary>
     /// Přeloží popisky tlačítek systémového MessageBoxu: Register() zavěsí pro vlákno hák, který
     /// při otevření dialogu (#32770) přepíše texty tlačítek podle nastavených vlastností,
-    /// Unregister() hák zruší.
+    /// Unregister() hák zruší. Kde volání háků nejsou (Mono), Register() nic neudělá.
     /// </summary>
     public static class MessageBoxManager
     {
@@ -55,7 +55,13 @@ namespace System.Windows.Forms
         {
             if (hHook != IntPtr.Zero)
                 throw new NotSupportedException("One hook per thread allowed.");
-            hHook = SetWindowsHookEx(WH_CALLWNDPROCRET, hookProc, IntPtr.Zero, GetCurrentThreadId());
+            try
+            {
+                hHook = SetWindowsHookEx(WH_CALLWNDPROCRET, hookProc, IntPtr.Zero, GetCurrentThreadId());
+            }
+            // Bez háků Windows (Mono): dialogy zůstanou s výchozími texty tlačítek.
+            catch (EntryPointNotFoundException) { }
+            catch (DllNotFoundException) { }
         }
 
         public static void Unregister()
