@@ -861,9 +861,17 @@ namespace AspeClient.modulCiselniky.pgs
         {
         }
 
-        /// <summary>Aktualizace údajů věty z registru ARES; píše potomek.</summary>
+        /// <summary>
+        /// Aktualizace údajů zobrazené věty z registru ARES podle jejího IČ (frmAktualizaceARES jako v ucCisUtvary): nové
+        /// hodnoty zapíše do věty editačního panelu, uloží je uživatel. Věta bez IČ se přeskočí.
+        /// </summary>
         protected virtual void AktualizaceARES()
         {
+            DataRow r = Veta;
+            if (_ucBase == null || r == null || !r.Table.Columns.Contains("ico") || Convert.ToString(r["ico"]).Trim() == "")
+                return;
+            using (frmAktualizaceARES frmARES = new frmAktualizaceARES(_ucBase.VetaDS, new System.Collections.ArrayList(), modulCiselnik, Convert.ToString(r["ico"])))
+                frmARES.ShowDialog(this);
         }
 
         private void mnItemNovy_Click(object sender, EventArgs e)
