@@ -36,6 +36,9 @@ namespace modulTechnologickyModel
                 ObservableCollection<Node> uzly = NactiData(setting);
                 ganttChart.SetData(uzly, ganttChart.CiselnikPreruseni);
                 ganttChart.ZobrazKritickouCestu = menuButtonKritCesta.Checked;
+                ganttChart.TiskniCeny = menuButtonZobrazOC.Checked || menuButtonZobrazNC.Checked;
+                ganttChart.ZobrazDelayLine = menuButtonUkazatelPrubehu.Checked;
+                ganttChart.ZobrazSlack = menuButtonCasRezerva.Checked;
                 if (uzly.Count > 0)
                     ganttChart.SetSelectedRowIfExist(uzly[0].KodRStrom);
             }
@@ -207,7 +210,9 @@ namespace modulTechnologickyModel
         /// <summary>
         /// Tlačítka a nabídky lišty (Tag položky nabídky z AppToolBar_OnToolBarButtonMenuExpandingEvent): obnovení a uložení
         /// záložky grafu nebo finančního plánu, krok zpět a vpřed, typ zobrazení finančního plánu (ocnc, roc, rnc), import
-        /// z MS Project a technologická pauza vybraného uzlu. Ostatní položky modul zatím neobsluhuje.
+        /// z MS Project a technologická pauza vybraného uzlu; přepínače panelu grafu jako stejná tlačítka harmonogramu (024):
+        /// měřítko, ceny (OC, NC), kritická cesta, ukazatel průběhu (čára zpoždění) a časová rezerva. Ostatní položky
+        /// (kopie_verze, porovnani_verzi, precislovat, newProtokol, newZPfromProtokol) cíl v programu nemají.
         /// </summary>
         private void AppToolBar_OnToolBarButtonClickedEvent(object sender, ToolBarButtonEventArgs tbbc)
         {
@@ -270,6 +275,39 @@ namespace modulTechnologickyModel
                         if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             global::modulTechnologickyModel.ImportMSProject.ImportMSProject.Run(this, dlg.FileName, ganttChart, ref zmeneneUzlyCinnosti, ref zmeneneUzlyVazby);
                     }
+                    break;
+                case "HGMZobrazeni":
+                    if (sender == menuButtonDen) ganttChart.SetTimeUnit(TimeUnits.Day);
+                    else if (sender == menuButtonTyden) ganttChart.SetTimeUnit(TimeUnits.Week);
+                    else if (sender == menuButtonMesic) ganttChart.SetTimeUnit(TimeUnits.Month);
+                    else if (sender == menuButtonKvartal) ganttChart.SetTimeUnit(TimeUnits.Quarter);
+                    else if (sender == menuButtonRok) ganttChart.SetTimeUnit(TimeUnits.Year);
+                    break;
+                case "TM_zobrazOC":
+                    if (sender == menuButtonZobrazOC || sender == menuButtonZobrazNC)
+                    {
+                        AspeClient.SdileneCtrls.MenuControl.MenuButton cena = (AspeClient.SdileneCtrls.MenuControl.MenuButton)sender;
+                        cena.Checked = !cena.Checked;
+                        ganttChart.TiskniCeny = menuButtonZobrazOC.Checked || menuButtonZobrazNC.Checked;
+                        ganttChart.GanttControl.GanttCanvasControl.InvalidateVisual();
+                    }
+                    break;
+                case "TM_kritCesta":
+                    menuButtonKritCesta.Checked = !menuButtonKritCesta.Checked;
+                    ganttChart.ZobrazKritickouCestu = menuButtonKritCesta.Checked;
+                    ganttChart.GridDefdata.OznacitKritickouCestu = menuButtonKritCesta.Checked;
+                    ganttChart.GridDefdata.OznacKritickouCestu();
+                    ganttChart.GanttControl.GanttCanvasControl.InvalidateVisual();
+                    break;
+                case "TM_ukazPrubeh":
+                    menuButtonUkazatelPrubehu.Checked = !menuButtonUkazatelPrubehu.Checked;
+                    ganttChart.ZobrazDelayLine = menuButtonUkazatelPrubehu.Checked;
+                    ganttChart.GanttDelayLine.InvalidateVisual();
+                    break;
+                case "TM_casRezerva":
+                    menuButtonCasRezerva.Checked = !menuButtonCasRezerva.Checked;
+                    ganttChart.ZobrazSlack = menuButtonCasRezerva.Checked;
+                    ganttChart.GanttSlack.InvalidateVisual();
                     break;
                 case "newTechPau":
                     Node vybrany = ganttChart.GanttGridControl.SelectedItem as Node;
