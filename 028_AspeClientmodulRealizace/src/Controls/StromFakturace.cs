@@ -6,11 +6,13 @@ namespace AspeClient.modulRealizace.Controls
 	using System.Drawing;
 	using System.Windows.Forms;
 	using AspeClient.Tools;
+	using AspeClient.modulRealizace.Controls.Export;
 	using AspeClient.modulRealizace.Controls.Fakturace;
 	using AspeClient.modulRealizace.Misc;
 	using AspeServer.Interface;
 	using AspeShared.Fakturace;
 	using TYP_UZLU = AspeSdilene.Enums.TYP_UZLU;
+	using Transformace = AspeSdilene.Enums.Transformace;
 
 	/// <summary>
 	/// Strom faktur varianty (záložka Fakturace modulu realizace), napsaný podle volajících: modulRealizaceControl
@@ -70,23 +72,80 @@ namespace AspeClient.modulRealizace.Controls
 			this.modulRealizace = modulRealizace;
 			SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= AppToolBar_OnToolBarButtonClickedEvent;
 			SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += AppToolBar_OnToolBarButtonClickedEvent;
+			SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= AppToolBar_OnToolBarButtonMenuExpandingEvent;
+			SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += AppToolBar_OnToolBarButtonMenuExpandingEvent;
 		}
 
 		/// <summary>
-		/// Akce "tvorba_faktur" tlačítka panelu (menuButtonTvorbaFaktur; povoluje ji VratEnableMenuButtonu) na záložce faktur
-		/// otevře tvorbu faktur nad variantou; nové faktury do stromu načte a vybere sám formulář.
+		/// Akce tlačítek panelu a nabídek záložky faktur (povoluje je VratEnableMenuButtonu): "tvorba_faktur" otevře tvorbu
+		/// faktur nad variantou (nové faktury do stromu načte a vybere sám formulář); exporty faktur (tlačítko XC4/XDC a
+		/// nabídka ostatních formátů) průvodce exportF8aZP, jehož konstruktor rozliší formát podle akce; importy průvodce
+		/// ImportFaZP8 (formát XC4, XDC, TELDAREL, bez formátu podle souboru) a ImportFISDOC, po nich se strom načte znovu.
 		/// </summary>
 		private void AppToolBar_OnToolBarButtonClickedEvent(object sender, ToolBarButtonEventArgs tbbc)
 		{
 			if (hlavni == null || hlavni.varianta == null || hlavni.tcLevy.SelectedTab == null || !hlavni.tcLevy.SelectedTab.Contains(this))
 				return;
-			if (tbbc.Tag is string && (string)tbbc.Tag == "tvorba_faktur")
+			string akce = tbbc.Tag as string;
+			switch (akce)
 			{
-				using (frmTvorbaFaktur frm = new frmTvorbaFaktur())
-				{
-					frm.Init(hlavni.varianta, modulRealizace, this);
-					frm.ShowDialog(this);
-				}
+				case "tvorba_faktur":
+					using (frmTvorbaFaktur frm = new frmTvorbaFaktur())
+					{
+						frm.Init(hlavni.varianta, modulRealizace, this);
+						frm.ShowDialog(this);
+					}
+					break;
+				case "export_xc4":
+				case "export_faktur8XDC":
+				case "export_faktur8TELDAREL":
+				case "export_helios":
+				case "export_excel":
+					using (exportF8aZP frm = new exportF8aZP(hlavni.varianta, modulRealizace, akce))
+						frm.ShowDialog(this);
+					break;
+				case "import_xc4":
+				case "import_faktur8XDC":
+				case "import_faktur8TELDAREL":
+				case "import_faktur8":
+					Transformace transformace = akce == "import_xc4" ? Transformace.XC4 : akce == "import_faktur8XDC" ? Transformace.XDC
+						: akce == "import_faktur8TELDAREL" ? Transformace.TransformaceTELDAREL : Transformace.TransformaceNespecifikovana;
+					using (ImportFaZP8 frm = new ImportFaZP8(hlavni.varianta, modulRealizace, transformace) { _hlavni = hlavni })
+						frm.ShowDialog(this);
+					Reload();
+					break;
+				case "import_fisdoc":
+					using (ImportFISDOC frm = new ImportFISDOC(hlavni.varianta, modulRealizace) { _hlavni = hlavni })
+						frm.ShowDialog(this);
+					Reload();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Nabídky ostatních formátů záložky faktur (c1CommandMenuExpFaOst, c1CommandMenuImpFaOst): formáty, které
+		/// rozlišují průvodci exportF8aZP a ImportFaZP8/ImportFISDOC (akce jako u tlačítek XC4/XDC).
+		/// </summary>
+		private void AppToolBar_OnToolBarButtonMenuExpandingEvent(object sender, ToolBarButtonMenuEventArgs tbbc)
+		{
+			if (hlavni == null || hlavni.varianta == null || hlavni.tcLevy.SelectedTab == null || !hlavni.tcLevy.SelectedTab.Contains(this))
+				return;
+			ToolBarButtonCommand prikaz;
+			switch (sender is C1.Win.C1Command.C1CommandMenu ? ((C1.Win.C1Command.C1CommandMenu)sender).Name : null)
+			{
+				case "c1CommandMenuExpFaOst":
+					tbbc.AddCommand(new ToolBarButtonCommand(StringResource.GetString("strExportTELDAREL"), "export_faktur8TELDAREL"));
+					tbbc.AddCommand(new ToolBarButtonCommand("HELIOS", "export_helios"));
+					tbbc.AddCommand(new ToolBarButtonCommand("Excel", "export_excel"));
+					break;
+				case "c1CommandMenuImpFaOst":
+					tbbc.AddCommand(prikaz = new ToolBarButtonCommand(StringResource.GetString("strImportTELDAREL"), "import_faktur8TELDAREL"));
+					prikaz.Enabled = hlavni.VratEnableMenuButtonu("import_faktur8TELDAREL");
+					tbbc.AddCommand(prikaz = new ToolBarButtonCommand("Faktury 8", "import_faktur8"));
+					prikaz.Enabled = hlavni.VratEnableMenuButtonu("import_faktur8");
+					tbbc.AddCommand(prikaz = new ToolBarButtonCommand("ISDOC", "import_fisdoc"));
+					prikaz.Enabled = hlavni.VratEnableMenuButtonu("import_faktur");
+					break;
 			}
 		}
 
@@ -121,6 +180,7 @@ namespace AspeClient.modulRealizace.Controls
 		public void UdalostiUnRegister()
 		{
 			SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= AppToolBar_OnToolBarButtonClickedEvent;
+			SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= AppToolBar_OnToolBarButtonMenuExpandingEvent;
 			NabidniUlozeni();
 			udaje = null;
 		}
