@@ -77,7 +77,7 @@ namespace AspeClient.Tools
 									Edit_Save = 26,
 									File_Print = 27,
 									HarmonogramRozvazeni = 28,
-									History = 29,
+									History = Rozvazovani, // 029: the unbinding menu (copied from c1CmdMenu)
 									NasledujiciUroven = Dalsi, // 029's tree: next visible node
 									NovaCena = 31,
 									Ocenovani = 32,
@@ -85,8 +85,8 @@ namespace AspeClient.Tools
 									Seskupeni = 34,
 									Slouceni = 35,
 									StejnyParent = Prvni, // 029's tree: first sibling
-									Tools = 37,
-									View = 38,
+									Tools = Akce, // 029: the actions and pricing menus
+									View = Novy, // 029: the New menu (SestaveniGlobalnihoMenuNovy)
 									VolbaStavu = 39,
 									akce_rozvazani = 40,
 									// names under which the offers (027) use them: its menu buttons and drop-down menus report
