@@ -22,6 +22,18 @@ namespace AspeTests.Client
             GanttCalendar.FreeDayDate.Clear();
         }
 
+        /// <summary>
+        /// Tlačítka panelu harmonogramu (kritická cesta, měřítko, ceny, …) nesou v návrháři BackUp a jejich obsluha
+        /// (ZobrazKritickouCestu aj.) je v modulHGMControl pod VolbaTisku; povely nabídky tisku (plní ji pod Print) obslouží
+        /// pod VolbaTiskRTF. Modul je WPF, pod Mono ho vytvořit nejde: ověřuje se, že jména jsou jedno tlačítko.
+        /// </summary>
+        [Fact]
+        public void TlacitkaPaneluHarmonogramu_PatriKObsluzeKlikuModulu()
+        {
+            Assert.Equal(AspeClient.Tools.ToolBarButton.VolbaTisku, AspeClient.Tools.ToolBarButton.BackUp);
+            Assert.Equal(AspeClient.Tools.ToolBarButton.VolbaTiskRTF, AspeClient.Tools.ToolBarButton.Print);
+        }
+
         [Fact]
         public void Kalendar_DokonceniPreskociVikend()
         {

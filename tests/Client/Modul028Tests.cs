@@ -305,5 +305,120 @@ namespace AspeTests.Client
             }
             System.IO.File.Delete(soubor);
         }
-    }
+
+        /// <summary>
+        /// Modul s variantou a modulem realizace serveru v okně, na záložce stromu (jako po přepnutí záložky uživatelem);
+        /// strom se k modulu připojí, až je záložka vybraná (vstup na záložku by jinak strom načítal ze serveru).
+        /// </summary>
+        private static void NaZalozce(IVarianta varianta, ImodulRealizace realizace, string zalozka, Action<modulRealizaceControl> akce)
+        {
+            ImodulAspe aspe = AspeClient.modulAspe.GlobalObj.modulAspeI;
+            AspeClient.modulAspe.GlobalObj.modulAspeI = new Server<ImodulAspe>().Rozhrani;
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Server<ImodulSpravce>().Rozhrani;
+            try
+            {
+                using (Form okno = new Form())
+                using (modulRealizaceControl hlavni = new modulRealizaceControl { varianta = varianta, modulRealizace = realizace })
+                {
+                    hlavni.TabControlHlavni = hlavni.PravyTabControl;
+                    okno.Controls.Add(hlavni);
+                    okno.Show();
+                    hlavni.tcLevy.SelectedTab = (TabPage)typeof(modulRealizaceControl).GetField(zalozka, Vse | BindingFlags.Public).GetValue(hlavni);
+                    akce(hlavni);
+                }
+            }
+            finally
+            {
+                AspeClient.modulAspe.GlobalObj.modulAspeI = aspe;
+                SdileneObjekty.ModulASPESpravce = spravce;
+            }
+        }
+
+        /// <summary>Formulář typu T, který klik otevře modálně (otevřená modální okna se hned zavřou).</summary>
+        private static T Otevre<T>(Action klik) where T : Form
+        {
+            T otevreny = null;
+            using (Timer casovac = new Timer { Interval = 50 })
+            {
+                casovac.Tick += delegate
+                {
+                    foreach (Form f in new ArrayList(Application.OpenForms))
+                    {
+                        if (otevreny == null && f is T) otevreny = (T)f;
+                        if (f.Modal) f.Close();
+                    }
+                };
+                casovac.Start();
+                klik();
+            }
+            return otevreny;
+        }
+
+        /// <summary>
+        /// Tlačítko panelu "Převzetí položek z rozpočtu" (akce pol_z_rozp) na záložce čerpání: strom čerpání ho obslouží
+        /// (polozkyZRozp) a otevírá hromadné čerpání nad vybraným uzlem, které si nejdřív u zakázky čte zaokrouhlení.
+        /// </summary>
+        [Fact]
+        public void TlacitkoPrevzetiPolozek_StromCerpaniOtevreHromadneCerpani()
+        {
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["VratVlastnosti"] = a => throw new OperationCanceledException("hromadné čerpání");
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            NaZalozce(varianta.Rozhrani, new Server<ImodulRealizace>().Rozhrani, "tabPageCerpani", hlavni =>
+            {
+                StromCerpani strom = Pole<StromCerpani>(hlavni, "stromCerpani1");
+                strom._hlavni = hlavni;
+                // jako UdalostiRegister, které pod Mono nejde (přihlašuje i WPF přetahování dokumentů DMS)
+                ToolBarInterpret.ToolBarButtonClicked obsluha = (ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(
+                    typeof(ToolBarInterpret.ToolBarButtonClicked), strom, "AppToolBar_OnToolBarButtonClickedEvent");
+                SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += obsluha;
+                try
+                {
+                    Nastav(strom, "_blokujSelect", true); // výběr bez načtení údajů uzlu ze serveru
+                    strom.strom.SelectedNode = strom.strom.Nodes.Add("SO01");
+                    strom.strom.SelectedNode.Tag = new NODEDATA(global::AspeSdilene.Enums.TYP_UZLU.Objekt, 7);
+                    Nastav(strom, "_blokujSelect", false);
+                    Assert.Throws<OperationCanceledException>(() => Pole<Button>(hlavni, "menuButtonPrevzetiPol").PerformClick());
+                }
+                finally
+                {
+                    SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= obsluha;
+                }
+            });
+            Assert.Contains(zakazka.Volani, v => v.StartsWith("VratVlastnosti([pocet_des_celk_oc_pr_cerp"));
+        }
+
+        /// <summary>
+        /// Tlačítko exportu faktur na záložce fakturace (XC4, s XDC "export_faktur8XDC"): strom faktur otevře průvodce
+        /// exportF8aZP, který podle akce tlačítka exportuje bez převodu (XC4), resp. převodem FAKTUR8XDC.
+        /// </summary>
+        [Fact]
+        public void TlacitkoExportuFaktur_OtevrePruvodceExportuProSvujFormat()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_Parent"] = a => new Server<IZakazka>().Rozhrani;
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            NaZalozce(varianta.Rozhrani, realizace.Rozhrani, "tabPageFakturace", hlavni =>
+            {
+                StromFakturace strom = Pole<StromFakturace>(hlavni, "stromFakturace1");
+                strom._Init(hlavni, null, realizace.Rozhrani);
+                try
+                {
+                    Button export = Pole<Button>(hlavni, "menuButtonExpFaXC4");
+                    foreach (var (akce, transformace) in new[] { ("export_xc4", global::AspeSdilene.Enums.Transformace.NENI), ("export_faktur8XDC", global::AspeSdilene.Enums.Transformace.FAKTUR8XDC) })
+                    {
+                        ((AspeClient.SdileneCtrls.MenuControl.MenuButton)export).ToolBarButtonAkce = akce;
+                        exportF8aZP pruvodce = Otevre<exportF8aZP>(export.PerformClick);
+                        Assert.Equal(transformace, Pole<global::AspeSdilene.Enums.Transformace>(pruvodce, "transformace"));
+                    }
+                }
+                finally
+                {
+                    strom.UdalostiUnRegister();
+                }
+            });
+        }
+}
 }
