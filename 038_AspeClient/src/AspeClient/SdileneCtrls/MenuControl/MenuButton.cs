@@ -105,10 +105,22 @@ namespace AspeClient.SdileneCtrls.MenuControl
                 strip.Show(this, new Point(0, Height));
         }
 
-        /// <summary>Nabídka s položkami příkazů menu (oddělovače podle odkazů).</summary>
+        /// <summary>
+        /// Nabídka tlačítka: před zobrazením ji nechá moduly naplnit (rozbalení nabídky s tlačítkem z UserData menu,
+        /// jinak s ToolBarButton, odesílatelem je menu); co přidají, ukáže jako položky, jejichž výběr rozešle stisk
+        /// tlačítka s Tag položky. Nepřidají-li nic, ukáže příkazy menu (oddělovače podle odkazů).
+        /// </summary>
         public ContextMenuStrip GenerujPopUpMenu(C1CommandMenu menu)
         {
             ContextMenuStrip strip = new ContextMenuStrip();
+            AspeClient.Tools.ToolBarButton tlacitko = menu.UserData is AspeClient.Tools.ToolBarButton ? (AspeClient.Tools.ToolBarButton)menu.UserData : ToolBarButton;
+            AspeClient.Tools.ToolBarButtonMenuEventArgs tbbc = new AspeClient.Tools.ToolBarButtonMenuEventArgs(tlacitko, null, menu);
+            if (AspeClient.Tools.SdileneObjekty.AppToolBar != null)
+                AspeClient.Tools.SdileneObjekty.AppToolBar.FireToolBarButtonMenuExpandingEvent(tbbc, menu);
+            for (int i = 0; i < tbbc.Count; i++)
+                PridejPolozku(strip.Items, tbbc[i], tlacitko);
+            if (tbbc.Count > 0)
+                return strip;
             foreach (C1CommandLink link in menu.CommandLinks)
             {
                 C1Command cmd = link.Command;
@@ -123,6 +135,27 @@ namespace AspeClient.SdileneCtrls.MenuControl
                 strip.Items.Add(item);
             }
             return strip;
+        }
+
+        /// <summary>Položka za příkaz přidaný modulem: s podnabídkou jeho podpříkazů, jinak její výběr rozešle stisk tlačítka s Tag příkazu.</summary>
+        private void PridejPolozku(ToolStripItemCollection polozky, AspeClient.Tools.ToolBarButtonCommand prikaz, AspeClient.Tools.ToolBarButton tlacitko)
+        {
+            if (!prikaz.Visible)
+                return;
+            if (prikaz.Delimiter)
+            {
+                if (polozky.Count > 0 && !(polozky[polozky.Count - 1] is ToolStripSeparator))
+                    polozky.Add(new ToolStripSeparator());
+                return;
+            }
+            ToolStripMenuItem item = new ToolStripMenuItem(prikaz.Text, prikaz.Image);
+            item.Enabled = prikaz.Enabled;
+            item.Checked = prikaz.Checked;
+            for (int i = 0; i < prikaz.Count; i++)
+                PridejPolozku(item.DropDownItems, prikaz[i], tlacitko);
+            if (prikaz.Count == 0)
+                item.Click += (s, a) => AspeClient.Tools.SdileneObjekty.AppToolBar.FireToolBarButtonClickEvent(tlacitko, prikaz.Tag, this);
+            polozky.Add(item);
         }
     }
 }
