@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Serialization;
@@ -121,6 +122,59 @@ namespace AspeTests.Client
             string kopie = rozpocet.Volani.Find(v => v.StartsWith("Kopiruj("));
             Assert.StartsWith("Kopiruj(V2," + KOPIE_CEHO.objekty + "|" + KOPIE_CEHO.rozpocty + "|", kopie);
             Assert.Contains(",77," + TYP_UZLU.VARIANTA + ",7," + TYP_UZLU.ZAKAZKA + "," + KOPIE_S_DODATKY.BEZ_DODATKU + ",", kopie);
+        }
+
+        /// <summary>
+        /// Tlačítko Ostatní importy (menuButtonImpOstatni) na útvaru nejnižší úrovně s právem zápisu: nabídka při rozbalení
+        /// nese 14 importů modulu, povolených; volba XDC dojde do StromUtvary.ProvedAkci, který otevře průvodce importem
+        /// (frmImp_v8) jen pro stavby bez kalkulace: server vydá stavby útvaru bez kalkulace.
+        /// </summary>
+        [Fact]
+        public void OstatniImporty_NabidkaImportuAVolbaXDCOtevreImportStavebBezKalkulace()
+        {
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["VratUroven"] = a => 3;
+            utvar.Odpovedi["get_PravoAktualnihoUzivaka_Zapis"] = a => true;
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["OtevriUtvar"] = a => utvar.Rozhrani;
+            aspe.Odpovedi["VratHodnotu"] = a => (byte)3;
+            aspe.Odpovedi["VratStavbyProVariantuNekalkulovane"] = a => new DataTable();
+            SeServerem(new Server<ImodulSpravce>(), aspe, () =>
+            {
+                using (modulAspeControl modul = new modulAspeControl())
+                using (System.Windows.Forms.Timer zavri = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    TreeView strom = Pole<StromUtvary>(modul, "stromUtvary1").treeUtvary;
+                    strom.Nodes.Add(new TreeNode("U") { Tag = new NODEDATA(TYP_UZLU.Typ_Utvaru, 5) });
+                    strom.SelectedNode = strom.Nodes[0];
+                    modul.PravoAPoradek();
+                    modul.TabControlHlavni = new AspeBaseTabControl();
+                    // The module's toolbar handlers joined as UdalostiRegister joins them (its drag and drop part holds WPF types Mono cannot load).
+                    var rozbaleni = (ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(ToolBarInterpret.ToolBarButonMenuExpanding), modul, "AppToolBar_OnToolBarButtonMenuExpandingEvent");
+                    var stisk = (ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(ToolBarInterpret.ToolBarButtonClicked), modul, "AppToolBar_OnToolBarButtonClickedEvent");
+                    SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += rozbaleni;
+                    SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += stisk;
+                    try
+                    {
+                        AspeClient.SdileneCtrls.MenuControl.MenuButton tlacitko = Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonImpOstatni");
+                        ContextMenuStrip nabidka = tlacitko.GenerujPopUpMenu((C1.Win.C1Command.C1CommandMenu)tlacitko.C1Command);
+                        Assert.Equal(14, nabidka.Items.Count);
+                        Assert.All(nabidka.Items.Cast<ToolStripItem>(), i => Assert.True(i.Enabled));
+                        zavri.Tick += delegate
+                        {
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close();
+                        };
+                        zavri.Start();
+                        nabidka.Items.Cast<ToolStripItem>().Single(i => i.Text == AspeClient.modulAspe.StringResource.GetString("strXDC")).PerformClick();
+                    }
+                    finally
+                    {
+                        SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= rozbaleni;
+                        SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= stisk;
+                    }
+                }
+            });
+            Assert.Contains("VratStavbyProVariantuNekalkulovane(5," + TYP_UZLU.Typ_Utvaru + ")", aspe.Volani);
         }
 
         /// <summary>
