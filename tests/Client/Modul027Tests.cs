@@ -83,6 +83,45 @@ namespace AspeTests.Client
                 "LHUTA|N1 - A - D1 - Alfa|4|1", "LHUTA|N2 - B - D2 - Beta|4|1", "LHUTA|N3 - C - D3 - Gama|0|2" }, Radky(podleKriterii, "kriterium", "nabidka", "body", "poradi"));
         }
 
+        /// <summary>
+        /// Tlačítko filtru položek porovnání (menuButtonFiltrPol): nabídka při rozbalení nese rozdíly zaškrtnuté v nastavení
+        /// porovnání (chybějící v dodavatelské variantě a jiná varianta); volba chybějících dojde do ProvedAkci, který filtr zapne.
+        /// </summary>
+        [Fact]
+        public void FiltrPolozek_NabidkaZaskrtnutychRozdiluAVolbaZapneFiltr()
+        {
+            Server<AspeServer.Interface.ImodulSpravce> spravce = new Server<AspeServer.Interface.ImodulSpravce>();
+            AspeServer.Interface.ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (modulNabidkyControl modul = new modulNabidkyControl())
+                {
+                    Pole<CheckBox>(modul, "chybi").Checked = true;
+                    // The module's toolbar handlers joined as NastavPorovnani joins them.
+                    var rozbaleni = (AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding), modul, "AppToolBar_OnToolBarButtonMenuExpandingEvent");
+                    var stisk = (AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked), modul, "AppToolBar_OnToolBarButtonClickedEvent");
+                    AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += rozbaleni;
+                    AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += stisk;
+                    try
+                    {
+                        AspeClient.SdileneCtrls.MenuControl.MenuButton tlacitko = Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonFiltrPol");
+                        ContextMenuStrip nabidka = tlacitko.GenerujPopUpMenu((C1.Win.C1Command.C1CommandMenu)tlacitko.C1Command);
+                        Assert.Equal(new[] { "strModulNabMenuChybVDodVar", "strModulNabMenuSJinouVar" }.Select(AspeClient.modulNabidky.StringResource.GetString), nabidka.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                        nabidka.Items[0].PerformClick();
+                    }
+                    finally
+                    {
+                        AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= rozbaleni;
+                        AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= stisk;
+                    }
+                    Assert.True(Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonFiltrPol").Checked);
+                    Assert.Equal(new[] { false, true, false }, Pole<bool[]>(modul, "nastaveniFiltrPol").Take(3));
+                }
+            }
+            finally { AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni; }
+        }
+
         [Fact]
         public void SehraniAPorovnaniNabidek_ServerVydaGridyVariantySKonfiguraci()
         {
