@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AspeServer.Interface;
@@ -73,6 +74,53 @@ namespace AspeTests.Client
                 Assert.False(mz.smazat);
                 Assert.False(mz.smazatMnoho);
             }
+        }
+
+        /// <summary>
+        /// Tlačítko Akce hlavního okna (menuButtonAkce nad c1comAkce, tbbCommand) u otevřené varianty: nabídka při rozbalení
+        /// nese filtry stromu (platný zaškrtnutý), domeřku a tři exporty ZBV; volba Export ZBV otevře průvodce exportem.
+        /// </summary>
+        [Fact]
+        public void Akce_NabidkaAkciZBVAVolbaExportuOtevreExport()
+        {
+            // The module without its designer part (the supplement tree holds WPF types Mono cannot load): a user control
+            // with the variant opened and the tree filter.
+            AspeClient.modulZBV.modulZBVControl modul = (AspeClient.modulZBV.modulZBVControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AspeClient.modulZBV.modulZBVControl));
+            typeof(UserControl).GetConstructor(Type.EmptyTypes).Invoke(modul, null);
+            modul.Varianta = new Server<IVarianta>().Rozhrani;
+            typeof(AspeClient.modulZBV.modulZBVControl).GetField("_FiltrZBV").SetValue(modul, new AspeClient.modulZBV.FiltrZBV());
+            // The module's toolbar handlers joined as StartModul joins them.
+            var rozbaleni = (AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding), modul, "OnToolBarButtonMenuExpanding");
+            var stisk = (AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked), modul, "OnToolBarButtonClicked");
+            AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += rozbaleni;
+            AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += stisk;
+            List<string> okna = new List<string>();
+            try
+            {
+                // The main window's Actions drop-down as AppForm builds it (designer and InitializeToolBars).
+                using (C1.Win.C1Command.C1CommandMenu akce = new C1.Win.C1Command.C1CommandMenu { DropDown = true, UserData = AspeClient.Tools.ToolBarButton.tbbCommand })
+                using (AspeClient.SdileneCtrls.MenuControl.MenuButton tlacitko = new AspeClient.SdileneCtrls.MenuControl.MenuButton { C1Command = akce, DropDown = true, ToolBarButton = AspeClient.Tools.ToolBarButton.NEASIG })
+                using (Timer zavri = new Timer { Interval = 200 })
+                {
+                    ContextMenuStrip nabidka = tlacitko.GenerujPopUpMenu(akce);
+                    string[] texty = { "strFiltrZBVVse", "strFiltrZBVNove", "strFiltrZBVZmena", "strFiltrZBVZmenaANove", "strDomerkaZBV", "strExportZBV", "strXC4", "strXDCExp" };
+                    ToolStripMenuItem[] polozky = nabidka.Items.Cast<ToolStripMenuItem>().ToArray();
+                    Assert.Equal(texty.Select(t => AspeClient.modulZBV.StringResource.GetString(t) ?? t), polozky.Select(i => i.Text));
+                    Assert.Equal(new[] { true, false, false, false }, polozky.Take(4).Select(i => i.Checked));
+                    zavri.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { okna.Add(f.GetType().Name); f.Close(); }
+                    };
+                    zavri.Start();
+                    polozky[5].PerformClick();
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= rozbaleni;
+                AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= stisk;
+            }
+            Assert.Equal("frmExportZBV", okna[0]);
         }
 
         /// <summary>Strom objektů k dodatku (vratStromExportZBV): varianta, SO01 s O1 a O2, závěrečné ZBV, které se nenabízí.</summary>
