@@ -610,10 +610,7 @@ namespace AspeClient
                     // current variant instead of an element.
                     if (_bezici_modul.TypModulu == TYP_MODULU.TM)
                     {
-                        modulTechnologickyModel.modulTechModelControl modTMC = (modulTechnologickyModel.modulTechModelControl)_bezici_modul;
-                        WpfAspeControls.GanttChart.Node akt_uzel = modTMC.vratAktUzel();
-                        IVarianta akt_varianta = modTMC.AktualniVarianta;
-                        MenuTisk.Tiskni((TISK_TYP_SESTAVY)tbbc.Tag, -1, akt_uzel, akt_varianta);
+                        TiskniTM((TISK_TYP_SESTAVY)tbbc.Tag);
                         return;
                     }
 
@@ -755,15 +752,7 @@ namespace AspeClient
                     // the current element like the other modules.
                     if(this._bezici_modul.TypModulu == TYP_MODULU.TM)
                     {
-                        WpfAspeControls.GanttChart.Node uzelPrvek = (this._bezici_modul as modulTechnologickyModel.modulTechModelControl).vratAktUzel();
-                        if(uzelPrvek != null)
-                        {
-                            MenuTisk.GenerujMenu(tbbc, uzelPrvek.TypUzlu, uzelPrvek.Kod);
-                        }
-                        else
-                        {
-                            MenuTisk.GenerujMenu(tbbc, this._bezici_modul.Aktualni_IPrvek(), this._bezici_modul.TypModulu);
-                        }
+                        GenerujMenuTM(tbbc);
                     }
                     else
                     {                        
@@ -773,6 +762,29 @@ namespace AspeClient
                 default:
                     break;
             }
+        }
+
+        // Technologický model (032) drží pole typu WPF, které Mono nenačte: kód s jeho typem je ve vlastních metodách,
+        // aby obsluhy panelu nástrojů šly přeložit i bez něj.
+        private void GenerujMenuTM(ToolBarButtonMenuEventArgs tbbc)
+        {
+            WpfAspeControls.GanttChart.Node uzelPrvek = (this._bezici_modul as modulTechnologickyModel.modulTechModelControl).vratAktUzel();
+            if(uzelPrvek != null)
+            {
+                MenuTisk.GenerujMenu(tbbc, uzelPrvek.TypUzlu, uzelPrvek.Kod);
+            }
+            else
+            {
+                MenuTisk.GenerujMenu(tbbc, this._bezici_modul.Aktualni_IPrvek(), this._bezici_modul.TypModulu);
+            }
+        }
+
+        private void TiskniTM(TISK_TYP_SESTAVY sestava)
+        {
+            modulTechnologickyModel.modulTechModelControl modTMC = (modulTechnologickyModel.modulTechModelControl)_bezici_modul;
+            WpfAspeControls.GanttChart.Node akt_uzel = modTMC.vratAktUzel();
+            IVarianta akt_varianta = modTMC.AktualniVarianta;
+            MenuTisk.Tiskni(sestava, -1, akt_uzel, akt_varianta);
         }
 
         void MenuCommand_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
