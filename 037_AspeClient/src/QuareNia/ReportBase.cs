@@ -197,7 +197,7 @@ namespace AspeClient
 
             //ses099_Historie_cerpani Historie_cerpani_XLS_1 Historie_cerpani_XLS_2 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses099")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.HistoryCerpaniXlsReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 // A missing Typ_sestavy counts as type 1, and type 4 never reads the highlight
@@ -247,7 +247,7 @@ namespace AspeClient
 
             //ses098  
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses098" && (NastaveniSestavy.Columns.Contains("TiskNaPapir") && !(bool)NastaveniSestavy.Rows[0]["TiskNaPapir"]))
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.RecapTeldarelCerpaniReport" && (NastaveniSestavy.Columns.Contains("TiskNaPapir") && !(bool)NastaveniSestavy.Rows[0]["TiskNaPapir"]))
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -273,7 +273,7 @@ namespace AspeClient
 
             //ses097 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses097")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.BuildingTypeLevelReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -307,7 +307,7 @@ namespace AspeClient
 
             //ses096
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses096")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.TypeLevelReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -342,7 +342,7 @@ namespace AspeClient
 
             //ses107 fiPS_csv_Prehled_kategorizace_praci_ve_Zmenach
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses107")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ChangeOverviewReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -506,7 +506,7 @@ namespace AspeClient
             //ses057  
             //Rekap_cerp_polozek_menenych_ZBV
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses057")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ObjectItemsRecapReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -534,7 +534,7 @@ namespace AspeClient
 
             // ses025 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostRecapReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;
@@ -598,7 +598,7 @@ namespace AspeClient
 
             // ses094 
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses094")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.TeldarelSupplementOverviewReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 bool tiskonout_vsechny_OBJ;
@@ -617,7 +617,7 @@ namespace AspeClient
 
             // ses052        
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy != null &&
-                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses052" && (bool)NastaveniSestavy.Rows[0]["ExportXLS"])
+                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.SeldaroBudgetReport" && (bool)NastaveniSestavy.Rows[0]["ExportXLS"])
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 new TiskyExcel.ExportExcel().SELDARO_Formular5(VytvorDataSet_ve_Vlakne_s_ProgressBarem());
@@ -644,7 +644,7 @@ namespace AspeClient
 
             // ses106
             if (NastaveniSestavy != null && (NastaveniSestavy != null &&
-                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses106" && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 1))
+                NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Columns.Contains("Trida_sestavy") && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ObjectListReportSetup" && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 1))
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 new TiskyExcel.ExportExcel().ExportReport3(VytvorDataSet());
@@ -669,7 +669,7 @@ namespace AspeClient
 
             // ses109  
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses109")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CharacterByPhaseReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 new TiskyExcel.ExportExcel().Charakteristiky_podle_faze_projektu_TELDAREL(VytvorDataSet());
@@ -743,7 +743,7 @@ namespace AspeClient
             if (NastaveniSestavy != null && NastaveniSestavy.Columns.Contains("Trida_sestavy"))
             {
                 // ses025
-                if (NastaveniSestavy.Columns.Contains("Typ_sestavy") && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025"
+                if (NastaveniSestavy.Columns.Contains("Typ_sestavy") && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostRecapReport"
                     && (int)NastaveniSestavy.Rows[0]["Typ_sestavy"] == 11)
                 {
                     TabulkaNastaveni = NastaveniSestavy;
@@ -752,7 +752,7 @@ namespace AspeClient
                 }
 
                 // ses017         
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses017" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ItemOccurrencesReport" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
 
@@ -802,7 +802,7 @@ namespace AspeClient
                 }
 
                 // ses135       
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses135")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.WorkItemsReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
 
@@ -815,7 +815,7 @@ namespace AspeClient
                 }
 
                 // ses136       
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses136")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.WorkCategoryScheduleReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     
@@ -837,7 +837,7 @@ namespace AspeClient
 
                 // ses025
                 if (NastaveniSestavy.Rows.Count > 0 &&
-                    NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                    NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostRecapReport" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     var Ty = new TiskyExcel.ExportExcel();
@@ -891,7 +891,7 @@ namespace AspeClient
                 }
 
                 //ses110 PS_csv_Prehled_rozlouctenych_polozek_CT
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses110" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.InvoiceSeldaro763Report" && (bool)NastaveniSestavy.Rows[0]["exportXLS"])
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     new TiskyExcel.ExportExcel().ExportInvoiceSummaryToExcel(VytvorDataSet());
@@ -899,7 +899,7 @@ namespace AspeClient
                 }
 
                 //ses113  
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses113")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.UnconfirmedQuantityReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     new TiskyExcel.ExportExcel().ExportDisputedItems(VytvorDataSet());
@@ -1035,7 +1035,7 @@ namespace AspeClient
                 }
 
                 //ses144 FI_xls_FI_Rekap_rozdel_clen_mnozstvi
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses144")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostAllocationSummaryReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     new TiskyExcel.ExportExcel().Rekap_RozdelenychClenskychMnozstvi(VytvorDataSet());
@@ -1622,7 +1622,7 @@ namespace AspeClient
 
                 //Pokud je zobrazena ses024 (Dokončené práce (FA)), pak jen pokud je zadán parametr "Zápis nezpůsobilé položky do RDV"
                 if (
-                    TabulkaNastaveni != null && (TabulkaNastaveni.Rows[0]["Trida_sestavy"].ToString().Trim() == "AspeClient.ses024") &&
+                    TabulkaNastaveni != null && (TabulkaNastaveni.Rows[0]["Trida_sestavy"].ToString().Trim() == "AspeClient.MonthlyDrawdownReport") &&
                     ((int)(TabulkaNastaveni.Rows[0]["Typ_sestavy"]) == 5) &&
                     !((bool)(TabulkaNastaveni.Rows[0]["cerpat_zapocitatelne"])))
                 {

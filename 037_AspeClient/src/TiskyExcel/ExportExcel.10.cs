@@ -26,7 +26,7 @@ namespace AspeClient.TiskyExcel
             // the "Parametry" table names this report's class. Otherwise the "no data" message is
             // shown and nothing is written.
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 &&
-                ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses109")
+                ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CharacterByPhaseReport")
             {
                 String path = "";
 

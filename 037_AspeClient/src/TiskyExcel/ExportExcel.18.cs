@@ -28,7 +28,7 @@ namespace AspeClient.TiskyExcel
             // The export runs only for report class ses025 and only when table 1 has rows.
             // Otherwise the user gets a no-data message.
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0
-                && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025")
+                && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostRecapReport")
             {
         
                 string path = "";

@@ -18,7 +18,7 @@ namespace AspeClient.TiskyExcel
         {
             // The export runs only for data prepared for the ses099 report class. Any other data
             // set gets the "no data for report" message and nothing is written.
-            if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses099")
+            if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.HistoryCerpaniXlsReport")
             {
                 string path = "";
                 frmTiskyExcel_ASPOSE owner = new frmTiskyExcel_ASPOSE();

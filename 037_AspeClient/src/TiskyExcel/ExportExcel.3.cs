@@ -14,10 +14,10 @@ namespace AspeClient.TiskyExcel
         public void Rekap_cerp_polozek_TELDAREL(DataSet ds)
         {
 
-            // The export runs only for the report class "AspeClient.ses098" and only when the
+            // The export runs only for the report class "AspeClient.RecapTeldarelCerpaniReport" and only when the
             // table at index 1 has rows. Anything else shows the no-data message and returns
             // without opening the dialog.
-            if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses098")
+            if (ds != null && ds.Tables.Count > 0 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.RecapTeldarelCerpaniReport")
             {
                 string fileName = "";
                 TiskyExcel.frmTiskyExcel_ASPOSE Dialog = new TiskyExcel.frmTiskyExcel_ASPOSE();

@@ -23,7 +23,7 @@ namespace AspeClient.TiskyExcel
             // other input shows a "no data" message. Parametry is indexed without a null check, so
             // it must exist whenever Polozky has rows.
             if (ds != null && ds.Tables.Count > 0 && ds.Tables["Polozky"] != null && ds.Tables["Polozky"].Rows.Count > 0 &&
-                ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "SeldaroBudgetReport")
+                ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.SeldaroBudgetReport")
             {
                 string cesta = "";
                 frmTiskyExcel_ASPOSE frm = new frmTiskyExcel_ASPOSE();

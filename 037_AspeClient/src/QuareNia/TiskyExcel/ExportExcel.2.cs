@@ -146,7 +146,7 @@ namespace AspeClient.TiskyExcel
 
                     // The sheet body is written only for this report class and report code;
                     // otherwise the empty workbook is not saved either.
-                    if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses107" && (typ_sestavy == "3.6.16.6"))
+                    if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ChangeOverviewReport" && (typ_sestavy == "3.6.16.6"))
                     {
                         int list = 0;
                         int kalkul = 0;

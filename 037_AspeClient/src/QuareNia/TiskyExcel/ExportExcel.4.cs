@@ -27,9 +27,9 @@ namespace AspeClient.TiskyExcel
         {
         
             // The export runs only when that table has rows and the report class in "Parametry" is
-            // exactly "QuareNia.ObjectItemsRecapReport". In every other case the user gets the
+            // exactly "AspeClient.ObjectItemsRecapReport". In every other case the user gets the
             // no-data message.
-            if ((ds != null) && ((ds.Tables.Count > 0) && ((ds.Tables[1] != null) && ((ds.Tables[1].Rows.Count > 0) && ((ds.Tables["Parametry"].Rows[0]["Trida_sestavy"]).ToString() == "QuareNia.ObjectItemsRecapReport")))))
+            if ((ds != null) && ((ds.Tables.Count > 0) && ((ds.Tables[1] != null) && ((ds.Tables[1].Rows.Count > 0) && ((ds.Tables["Parametry"].Rows[0]["Trida_sestavy"]).ToString() == "AspeClient.ObjectItemsRecapReport")))))
             {
                 string StrFileURL = "";
                 frmTiskyExcel_ASPOSE Formular = new frmTiskyExcel_ASPOSE();

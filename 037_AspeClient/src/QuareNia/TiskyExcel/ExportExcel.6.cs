@@ -40,7 +40,7 @@ namespace AspeClient.TiskyExcel
                 && (ds.Tables.Count > 0)
                 && (ds.Tables["ZP_a_Objekty"] != null)
                 && (ds.Tables["ZP_a_Objekty"].Rows.Count > 0)
-                && (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses025")
+                && (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostRecapReport")
                 )
             {
                 string klic = "";

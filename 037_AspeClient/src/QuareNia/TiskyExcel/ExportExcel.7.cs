@@ -379,7 +379,7 @@ namespace AspeClient.TiskyExcel
             string soubor = "";
             if (ds != null && ds.Tables.Count > 0 && ds.Tables["ZpochybnenePolozky"] != null &&
                 ds.Tables["ZpochybnenePolozky"].Rows.Count > 0 &&
-                ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "QuareNia.UnconfirmedQuantityReport")
+                ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.UnconfirmedQuantityReport")
             {
                 frmTiskyExcel_ASPOSE dlg = new frmTiskyExcel_ASPOSE();
                 if (dlg.ShowDialog() == DialogResult.OK)

@@ -65,10 +65,10 @@ namespace AspeClient.TiskyExcel
         /// </summary>
         public void Historie_cerpani_XLS_1(DataSet ds, bool f_Zvyraz_zapor_cerp)
         {
-            // Export needs report rows in table 1 and a report class of "AspeClient.ses099". The
+            // Export needs report rows in table 1 and a report class of "AspeClient.HistoryCerpaniXlsReport". The
             // "Parametry" table and its first row are read without a check, so they must exist
             // once table 1 has rows.
-            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses099")
+            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0 && ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.HistoryCerpaniXlsReport")
             {
                 string s = "";
                 frmTiskyExcel_ASPOSE saveFileDialog = new frmTiskyExcel_ASPOSE();
