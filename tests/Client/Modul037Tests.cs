@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using AspeClient;
 using AspeClient.SdileneCtrls;
 using AspeClient.Tools;
 using AspeServer.Interface;
+using AspeServer.Jadro;
 using AspeSdilene.Enums;
 using CrystalDecisions.CrystalReports.Engine;
 using Xunit;
@@ -51,11 +54,31 @@ namespace AspeTests.Client
             finally { SdileneObjekty.ModulASPESpravce = puvodni; SdileneObjekty.AspeServer = puvodniServer; }
         }
 
+        /// <summary>Řádek menu tisku (MenuTisk.sestavy) s daným číslem sestavy.</summary>
+        private static Sestava Radek(string cislo) =>
+            ((Sestava[])typeof(MenuTisk).GetField("sestavy", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).First(s => s.Cislo == cislo);
+
+        /// <summary>
+        /// Tisk sestavy na serveru v procesu (modulSpravce.Tisk → TiskoveObjekty → ITisk.GenerujData). Data čte
+        /// z SQL Serveru, který tu není: vrací jméno třídy tiskového objektu, jehož GenerujData na tom skončilo.
+        /// </summary>
+        private static string TiskovyObjektServeru(TISK_TYP_SESTAVY jmeno, object[] parametry)
+        {
+            modulSpravce spravce = (modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce));
+            Exception chyba = Record.Exception(() => spravce.Tisk(jmeno, parametry));
+            return chyba == null ? null
+                : new StackTrace(chyba).GetFrames().Select(f => f.GetMethod()).FirstOrDefault(m => m.Name == "GenerujData")?.DeclaringType.Name;
+        }
+
+        /// <summary>Třída sestavy klienta, která se právě ptá serveru (volající z její metody).</summary>
+        private static string SestavaKlienta() =>
+            new StackTrace().GetFrames().Select(f => f.GetMethod().DeclaringType).First(t => t != null && typeof(ISestavy).IsAssignableFrom(t)).Name;
+
         /// <summary>
         /// Vytiskne sestavu z menu jako AppForm: v okně tisku provede krok uživatele a stiskne Náhled;
         /// náhled zavře a vrátí jeho sestavu, jiné okno (hlášení) zavře a vrátí jeho text v hlaseni.
         /// </summary>
-        private static ReportDocument Tiskni(TISK_TYP_SESTAVY sestava, object prvek, Action<PrintForm> krok, List<string> hlaseni)
+        private static ReportDocument Tiskni(TISK_TYP_SESTAVY sestava, IPrvek prvek, Action<PrintForm> krok, List<string> hlaseni)
         {
             ReportDocument nahled = null;
             using (Timer t = new Timer { Interval = 50 })
@@ -91,6 +114,28 @@ namespace AspeTests.Client
             return nahled;
         }
 
+        [Theory]
+        [InlineData("1.12", TYP_UZLU.Zakazka, "ProjectEnrollmentReport", "ses090S")]   // řádek (TISK_TYP_SESTAVY)143
+        [InlineData("3.7", TYP_UZLU.r_Varianta, "SupplierWorksReport", "ses050S")]     // řádek SUPPLIER_WORKS_SUMMARY
+        public void RadekMenu_VytvoriSvouSestavuAServerVyberesVujTiskovyObjekt(string cislo, TYP_UZLU uzel, string trida, string tiskovyObjekt)
+        {
+            Server<IVarianta> prvek = new Server<IVarianta>();
+            prvek.Odpovedi["get_TypPrvku"] = a => uzel;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            string sestava = null, objekt = null;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                sestava = SestavaKlienta();
+                objekt = TiskovyObjektServeru((TISK_TYP_SESTAVY)a[0], (object[])a[1]);
+                return new DataSet();
+            };
+            // Co sestava udělá s prázdnými daty (data serveru tu nejsou), tento test nesleduje.
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek(cislo).ID, prvek.Rozhrani, p => { }, new List<string>())));
+
+            Assert.Equal(trida, sestava);
+            Assert.Equal(tiskovyObjekt, objekt);
+        }
+
         [Fact]
         public void TiskZMenu_ParametryZalozkyJdouServeruADataDoNahledu()
         {
@@ -100,10 +145,12 @@ namespace AspeTests.Client
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             object[] poslano = null;
             TISK_TYP_SESTAVY? jmeno = null;
+            string objekt = null;
             spravce.Odpovedi["Tisk"] = a =>
             {
                 jmeno = (TISK_TYP_SESTAVY)a[0];
                 poslano = (object[])a[1];
+                objekt = TiskovyObjektServeru(jmeno.Value, poslano);
                 DataTable pol = new DataSet().Tables.Add("PolozkyZP");
                 pol.Columns.Add("znacka");
                 pol.Rows.Add("P1");
@@ -111,12 +158,13 @@ namespace AspeTests.Client
             };
             ReportDocument nahled = null;
             List<string> hlaseni = new List<string>();
-            // Uživatel chce i nečerpané položky.
-            SeServerem(spravce, () => nahled = Tiskni(TISK_TYP_SESTAVY.STAVEB_PRIKAZ_ALT, varianta.Rozhrani,
+            // Uživatel chce v 6.16.3 (Rekapitulace stavby ve sdružení po položkách) i nečerpané položky.
+            SeServerem(spravce, () => nahled = Tiskni(Radek("6.16.3").ID, varianta.Rozhrani,
                 p => { foreach (Control c in Vsechny(p)) if (c.Name == "chBTiskJenCerpane") ((CheckBox)c).Checked = false; }, hlaseni));
 
             Assert.Empty(hlaseni);
             Assert.Equal(TISK_TYP_SESTAVY.SESTAVA_6C_OZASADNI_CELK_CERP_POL, jmeno);
+            Assert.Equal("ses101S", objekt);
             Assert.Equal(new object[] { 77, false }, new[] { poslano[0], poslano[1] });
             DataSet data = (DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled);
             Assert.Equal("P1", data.Tables["PolozkyZP"].Rows[0]["znacka"]);
@@ -129,11 +177,15 @@ namespace AspeTests.Client
         [Fact]
         public void SestavaBezParametru_BezDatOznamiPrazdnouSestavu()
         {
-            // Dodávky objektů mají prázdnou záložku (ucPrazdne: žádná tabulka parametrů); server data nemá.
+            // 3.4 Dodávky objektů má prázdnou záložku (ucPrazdne: žádná tabulka parametrů); server pro ni
+            // tiskový objekt nemá a vrátí null.
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["Tisk"] = a => ((modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce))).Tisk((TISK_TYP_SESTAVY)a[0], (object[])a[1]);
+            Server<IPrvek> objekt = new Server<IPrvek>();
+            objekt.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_OBJEKT;
             List<string> hlaseni = new List<string>();
             ReportDocument nahled = null;
-            SeServerem(spravce, () => nahled = Tiskni(TISK_TYP_SESTAVY.TISK_DODAVKY_OBJEKTU, new Server<IPrvek>().Rozhrani, p => { }, hlaseni));
+            SeServerem(spravce, () => nahled = Tiskni(Radek("3.4").ID, objekt.Rozhrani, p => { }, hlaseni));
 
             Assert.Null(nahled);
             Assert.Equal(new[] { "Info" }, hlaseni);
