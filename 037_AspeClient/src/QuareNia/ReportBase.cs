@@ -369,7 +369,7 @@ namespace AspeClient
 
             //ses112  fiFi_Prehled_kategorizace_praci_ve_Zmenach  3.6.17.6
             if (NastaveniSestavy != null && NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Columns.Contains("Trida_sestavy")
-                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses112")
+                && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ChangeRecordsReport")
             {
                 TabulkaNastaveni = NastaveniSestavy;
                 int TypSestavy;

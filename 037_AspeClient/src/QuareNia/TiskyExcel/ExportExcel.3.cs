@@ -229,7 +229,7 @@ namespace AspeClient.TiskyExcel
 
                    // The sheet is built only for this report class and code. For any other
                    // combination the empty workbook is neither saved nor opened.
-                   if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses112" && typ_sestavy == "3.6.17.6")  
+                   if (ds.Tables["Parametry"].Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ChangeRecordsReport" && typ_sestavy == "3.6.17.6")  
                    {
                        // index jednotlivých worksheetů
                        int index_0 = 0;
