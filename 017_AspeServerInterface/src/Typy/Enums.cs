@@ -14,7 +14,7 @@ namespace AspeServer.Interface
         ASZ,
         A_SDRUZENI_FAKTURACE,
         Agregace,
-        BENIK = 109,
+        BENIK = 109, // radek menu tisku 3.6.14 (TISK_TYP_SESTAVY)109
         BONY = 8,
         CAS_NE,
         CB_Druh_Typ,
@@ -76,8 +76,8 @@ namespace AspeServer.Interface
         EVVANIX_ZENSALIO_112,
         EVVANIX_ZENSALIO_113,
         EVVANIX_ZENSALIO_114,
-        EVVANIX_ZENSALIO_171 = 134,
-        EVVANIX_ZENSALIO_181 = 135,
+        EVVANIX_ZENSALIO_171 = 134, // radek menu tisku 1.11 (TISK_TYP_SESTAVY)134
+        EVVANIX_ZENSALIO_181 = 135, // radek menu tisku 1.13 (TISK_TYP_SESTAVY)135
         EV_Nekolikalisty_tab_UMG = 71,
         EXPORT_KC,
         EvidNalistZmenStav,
@@ -103,7 +103,7 @@ namespace AspeServer.Interface
         FA_Faktura,
         FA_Faktura_seldaro_cd,
         FA_SDRUZENA,
-        FINANCNI_SOUHRN_STAVBY = 162,
+        FINANCNI_SOUHRN_STAVBY = 162, // radek menu tisku 1.14 (TISK_TYP_SESTAVY)162
         FIN_DISTRIBUCE_PP_PRIMA_ZAKAZKA = 97,
         FIN_DOKLAD_O_VYSTAVENI_PRIJ_PLATBY,
         FIN_DR_SD_DO_FIN_DOD,
@@ -116,8 +116,8 @@ namespace AspeServer.Interface
         FIN_SESTAVA_PAU,
         FIN_ZALOHOVA_FAKTURA,
         FIRMA,
-        FI_DOSLE_DOKLADY = 706,
-        FI_J_FINANCNI_PRUVODKA_DIFF_INV_SD,
+        FI_DOSLE_DOKLADY = 706, // uvolnil cislo radku menu tisku
+        FI_J_FINANCNI_PRUVODKA_DIFF_INV_SD, // uvolnil cislo radku menu tisku
         FI_J_FINANCNI_PRUVODKA_DIFF_INV_SD_KEY_SUMS = 111,
         FI_J_FINANCNI_PRUVODKA_INV_SD,
         FI_J_SOUPIS_CERP_PROL_FIN,
@@ -127,7 +127,7 @@ namespace AspeServer.Interface
         FORMIDENTS_PREHLED_ZMEN_S_ZBV_SEZNAM,
         FORMIDENTS_ZMENY_SM_OMI,
         FORMIDENTS_ZMENY_SM_OMI_3,
-        FORMIDENTS_ZMENY_SM_OMI_4 = 708,
+        FORMIDENTS_ZMENY_SM_OMI_4 = 708, // uvolnil cislo radku menu tisku
         FORMIDENTS_ZMENY_SM_OMI_5 = 121,
         FORMULAR_5 = TISK_PODKLADY_MERE,
         FORMULAR_6 = TISK_PROVADECIK,
@@ -138,11 +138,11 @@ namespace AspeServer.Interface
         F_X_3_13_5 = PrehledDodatku,
         F_X_3_13_6 = 129,
         F_X_3_13_8,
-        F_X_3_13_9 = 709,
+        F_X_3_13_9 = 709, // uvolnil cislo radku menu tisku
         F_X_9_1 = 132,
         Fa_subdodavky,
-        FakturaTORLADOR = 710,
-        Firma,
+        FakturaTORLADOR = 710, // uvolnil cislo radku menu tisku
+        Firma, // uvolnil cislo radku menu tisku
         FirmaNew = FIRMA,
         GATE_PODKLADY = 137,
         GRID_DATA_EXPORTS,
@@ -169,17 +169,17 @@ namespace AspeServer.Interface
         KALKULACE_ZDROJU = FA,
         KALKULACNI_ROZPAD = TISK_GEST_SLOZKA,
         KALKULACNI_ROZPAD_POLOZKY = 161,
-        KALKULACNI_ROZPAD_PO_CINNOSTECH_V_CASE = 712,
-        KALKULACNI_ROZPAD_V_CASE,
+        KALKULACNI_ROZPAD_PO_CINNOSTECH_V_CASE = 712, // uvolnil cislo radku menu tisku
+        KALKULACNI_ROZPAD_V_CASE, // uvolnil cislo radku menu tisku
         KALKULACNI_VZOREC_STANDARDNIHO_PROVEDENI_HODIN_PRACE = 164,
         KONTROLA_CHYBEJICI_POLOZKY,
         KONTROLA_KLICE = KONTROLA_XC4,
         KONTROLA_POLOZEK_PROTI_DZ = 167,
-        KONTROLA_POLOZEK_PROTI_SMLOUVAM = 714,
+        KONTROLA_POLOZEK_PROTI_SMLOUVAM = 714, // uvolnil cislo radku menu tisku
         KONTROLA_PR_PROTI_DZ = 169,
         KONTROLA_SKUPIN_ZBV = SKUPINY_PORUSENI_PRAVIDEL,
         KONTROLA_TORLADOR_FAKTUR = SESTAVAKC_HLAVNI_JEDNOTKY,
-        KONTROLA_XC4 = 715,
+        KONTROLA_XC4 = 715, // uvolnil cislo radku menu tisku
         KONTROLA_c2zatr = 173,
         KONTROLNI_SOUHRN,
         KONTROLNI_SREZOVY_TISK_BP_SPOLECNYCH_ZP,
@@ -199,7 +199,7 @@ namespace AspeServer.Interface
         LIMITY_DODAVATELE = 189,
         LIMITY_OBJEKTY = TISK_STAV_REGISTRU,
         LIMITY_POZADAVKY = 191,
-        LP_190047_SME_NVY_A = 154,
+        LP_190047_SME_NVY_A = 154, // radek menu tisku 3.6.19 (TISK_TYP_SESTAVY)154
         LP_190054_DOD_STAT_A = 193,
         LP_190058_STAT,
         LP_CE_191119,
@@ -234,7 +234,7 @@ namespace AspeServer.Interface
         NabidkyDodPOObjektech,
         NabidkyVarDod,
         NastaveniOblibenychSestav,
-        OBECNA_SESTAVA = 172,
+        OBECNA_SESTAVA = 172, // radek menu tisku 3.6.22 (TISK_TYP_SESTAVY)172
         ODDELENI = 228,
         OPIS_HMOT_NAK = TIS_POLOZKA,
         OPIS_KALKULACE_NAK = TISK_STAV_REGISTRU2,
@@ -278,7 +278,7 @@ namespace AspeServer.Interface
         PREHLED_ZBV = HARMONOGRAM_1,
         PRETOCENY_ROC_PLAN_ALT = 269,
         PRILOHA_ZMENY,
-        PRIPRAVA_ETAPY = 124,
+        PRIPRAVA_ETAPY = 124, // radek menu tisku 3.6.16 (TISK_TYP_SESTAVY)124
         PROFESE = 272,
         PROHLASENI_O_SHODE_TORLADOR_CDS = VYKAZ_ZASOBMNK_DETAILNI,
         PROLISTOVACI_VYKAZ_VYMERU = 274,
@@ -287,7 +287,7 @@ namespace AspeServer.Interface
         PROTOCOL,
         PROTOKOL_OBJEDNANA_ZMENA,
         PROTOKOL_PROTOKCE,
-        PROTOKOL_RO = 136,
+        PROTOKOL_RO = 136, // radek menu tisku 3.6.18 (TISK_TYP_SESTAVY)136
         PROTOKOL_SUSPEND = 281,
         PS_1_VYKLAD,
         PS_LIST_O_PRERUSENI,
@@ -313,7 +313,7 @@ namespace AspeServer.Interface
         REKAP_STAV_P_OBJ = VYKAZ_ZASOBMNK_SOUHRNNY,
         REK_PFA = 304,
         REQUEST,
-        REZIJNI_VYKAZ_UZNANI = 143,
+        REZIJNI_VYKAZ_UZNANI = 143, // radek menu tisku 1.12 (TISK_TYP_SESTAVY)143
         ROC_PLAN_ALT = 307,
         ROS_POL_ZAKAZKA,
         ROS_POL_ZAKAZKA_PREDPISEM,
@@ -338,7 +338,7 @@ namespace AspeServer.Interface
         SCHVALENI_ZMEN = EVVANIX_ZENSALIO_113,
         SDRUZENI_CERPANI_MESICNI_UCTOVANI = 329,
         SDRUZENI_CERPANI_REKAPITULACE_A_FAKTURACE_PO_OBJEKTECH,
-        SES001S_VZDALENOST = 16,
+        SES001S_VZDALENOST = 16, // SeldaroBudgetReport: Tisk((TISK_TYP_SESTAVY)(16), ...)
         SES001S_VZDALENOST_vymery = TS_ROZP,
         SES002S_ELEKTRO = TS_SOUPIS_OBJEKTU,
         SES003S_ELEKTRO_KOMPL = TS_VYPIS_HMOT,
@@ -498,7 +498,7 @@ namespace AspeServer.Interface
         SOUHRN_ROZPADU_NAKLADU,
         SOUHRN_ROZPOCTU_OBJEKT,
         SOUHRN_ROZPOCTU_VARIANTA,
-        SOUHRN_ZMEN = 163,
+        SOUHRN_ZMEN = 163, // radek menu tisku 3.6.20 (TISK_TYP_SESTAVY)163
         SOUHRRPR = 492,
         SOUHRRPRVAZBA,
         SOUPIS_JRBU,
@@ -535,7 +535,7 @@ namespace AspeServer.Interface
         StejnopisZmenZBV,
         StrukturaNakaladuObjektu,
         TAB_LIST_DOD,
-        TAB_LIST_KSP = 131,
+        TAB_LIST_KSP = 131, // radek menu tisku 3.6.17 (TISK_TYP_SESTAVY)131
         TERMINOVANE_KALKULACE = POST,
         TISC_1 = 530,
         TISC_2,
@@ -632,7 +632,7 @@ namespace AspeServer.Interface
         VOJ_NAKLADU_MARZE = 622,
         VV_OZBOZOVANI,
         VYBER_HLAV_JEDN,
-        VYKAZ_CINNOSTI = 110,
+        VYKAZ_CINNOSTI = 110, // radek menu tisku 1.8 (TISK_TYP_SESTAVY)110
         VYKAZ_KONSTRUKCI_TORLADOR = TISK_POZ_STAVEBNI,
         VYKAZ_KONSTRUKCI_TORLADOR_XLS = T_033,
         VYKAZ_VYMER = TISK_ISP_PRILOHA,
@@ -657,7 +657,7 @@ namespace AspeServer.Interface
         VykazyVyskytuPolozek,
         Vystup,
         VytySeznam,
-        ZABEZP_INFO_CINNOSTI = 120,
+        ZABEZP_INFO_CINNOSTI = 120, // radek menu tisku 1.10 (TISK_TYP_SESTAVY)120
         ZABEZP_INFO_DOPLNKY = 651,
         ZADANI_STAV_PODLE_DODAVATELU,
         ZADANI_STAV_PODLE_DOD_A_OBJEKTU,
@@ -676,7 +676,7 @@ namespace AspeServer.Interface
         ZBV_O_TISK_KONTROLY_PRAV = 666,
         ZDROJE_TORLADOR_FAKTUR = NVYKAZ_HUTNI_NAJEZD,
         ZMENA_SML = EVVANIX_ZENSALIO_111,
-        ZMENA_STAVBY = 168,
+        ZMENA_STAVBY = 168, // radek menu tisku 3.6.21 (TISK_TYP_SESTAVY)168
         ZMENOVY_LIST_S100 = PROTOKOL_OBJEDNANA_ZMENA,
         ZMENOVY_LIST_S222 = PREDAVACI_PROTOKOL_ALT,
         ZMENY_DODATKU_SP = PrehledDodatku,
