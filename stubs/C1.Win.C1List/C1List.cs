@@ -216,8 +216,12 @@ namespace C1.Win.C1List
         }
     }
 
-    public class C1List : ListBox, IListOwner
+    public class C1List : ListBox, IListOwner, ISupportInitialize
     {
+        // The designer brackets its settings with BeginInit/EndInit; nothing is deferred here.
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly ColumnSet columns = new ColumnSet();
         private object dataSource;
 

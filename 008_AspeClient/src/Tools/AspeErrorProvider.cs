@@ -6,8 +6,9 @@ namespace AspeClient.Tools
     /// <summary>
     /// Chybový poskytovatel ovládacích prvků klienta (AspeBaseControl.errorProvider). Pod Mono
     /// ErrorProvider kreslí ikonu chyby oknem, které přidá mezi prvky rodiče; rodičem stránky
-    /// záložek je TabControl, který jiné prvky než stránky nepřijme a vyhodí výjimku. Návrháře
-    /// stránkám záložek nastavují prázdnou chybu a umístění ikony: to se u stránky záložek vynechá
+    /// záložek je TabControl, který jiné prvky než stránky nepřijme a vyhodí výjimku (i když návrhář
+    /// stránku do TabControlu přidá až po nastavení chyby: okno se přidá, jakmile stránka rodiče dostane).
+    /// Návrháře stránkám záložek nastavují prázdnou chybu a umístění ikony: to se u stránky záložek vynechá
     /// (stránka nemá co ukázat), skutečná chyba (neprázdný text) i ostatní prvky jdou beze změny.
     /// </summary>
     public class AspeErrorProvider : ErrorProvider
@@ -39,7 +40,7 @@ namespace AspeClient.Tools
 
         private static bool JeStrankaZalozek(Control control)
         {
-            return control is TabPage && control.Parent is TabControl;
+            return control is TabPage;
         }
     }
 }
