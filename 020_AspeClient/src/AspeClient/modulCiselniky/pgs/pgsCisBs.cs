@@ -12,8 +12,10 @@ namespace AspeClient.modulCiselniky.pgs
 {
     /// <summary>
     /// Základ stránky číselníku: záložka "Údaje" s editačním panelem (_ucBase, potomek ucCisBase)
-    /// a záložka "Seznam" s gridem XGrid nad ICisXGrid modulu číselníku; nahoře panel11 s toolbarem
-    /// toolBarCisBs (navigace, nová věta, uložení, smazání, zpět, tisk, OK), dole statusBar1.
+    /// a záložka "Seznam" s gridem XGrid nad ICisXGrid modulu číselníku; nahoře toolbar toolBarCisBs
+    /// (navigace, nová věta, uložení, smazání, zpět, tisk, OK), dole statusBar1 a nad ním panel11
+    /// pro prvky potomka (pgsCisPKV2 do něj dává vzorce; jiné ho zmenší na nulu). Toolbar, panel11,
+    /// statusBar1 i tabControl1 leží přímo na stránce: návrháře potomků je přeřazují (SetChildIndex).
     /// Potomek v StartModul nastaví modulCiselnik, zavolá base.StartModul a PridejXGrid;
     /// SetXGridDS v něm připojí grid ke konfiguraci. Tlačítka toolbaru nesou v Tag příkaz,
     /// který zpracuje CommandMethod. Modul se spouští při Load stránky (za běhu) a zastavuje
@@ -149,7 +151,7 @@ namespace AspeClient.modulCiselniky.pgs
                 this.tlbDelete, this.tlbUndo, this.tlbImport, this.tlbExport, this.tlbMinUI, this.tlbARES,
                 this.tlbTisk, this.tlbOK });
             this.toolBarCisBs.Divider = false;
-            this.toolBarCisBs.Dock = DockStyle.Fill;
+            this.toolBarCisBs.Dock = DockStyle.Top;
             this.toolBarCisBs.DropDownArrows = true;
             this.toolBarCisBs.Name = "toolBarCisBs";
             this.toolBarCisBs.ShowToolTips = true;
@@ -158,8 +160,7 @@ namespace AspeClient.modulCiselniky.pgs
             // 
             // panel11
             // 
-            this.panel11.Controls.Add(this.toolBarCisBs);
-            this.panel11.Dock = DockStyle.Top;
+            this.panel11.Dock = DockStyle.Bottom;
             this.panel11.Height = 28;
             this.panel11.Name = "panel11";
             // 
@@ -189,8 +190,9 @@ namespace AspeClient.modulCiselniky.pgs
             // pgsCisBs
             // 
             this.Controls.Add(this.tabControl1);
-            this.Controls.Add(this.statusBar1);
             this.Controls.Add(this.panel11);
+            this.Controls.Add(this.statusBar1);
+            this.Controls.Add(this.toolBarCisBs);
             this.Name = "pgsCisBs";
             this.Size = new System.Drawing.Size(600, 400);
             this.Load += new EventHandler(this.pgsCisBs_Load);
