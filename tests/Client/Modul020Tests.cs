@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AspeClient.modulCiselniky;
@@ -90,6 +91,51 @@ namespace AspeTests.Client
                 Assert.Equal(new[] { "7=V2" }, ciselnik.Filtry);
                 Assert.Equal(11, grid.PocetRadku);
                 Assert.Equal(1, poFiltru);
+            }
+        }
+
+        [Fact]
+        public void CiselnikyZMenuHlavnihoOkna_VytvoriSeSeZdrojiSvehoNavrhu()
+        {
+            // Seznamy SR a PKV plní v konstruktoru typy z výčtů a vzorce čtou práva k číselníku vzorců
+            // od správce přihlášeného klienta; jeho místo drží proxy.
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulCiselnikVzorcu"] = a => new Server<ImodulCiselnik>().Rozhrani;
+            ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                // Jak je vytvoří obsluhy menu hlavního okna (AppForm: partnToolStripMenuItem_Click, SRmatrice,
+                // seznamMatricToolStripMenuItem_Click, ikonyToolStripMenuItem_Click, typyZatToolStripMenuItem_Click,
+                // vzorceToolStripMenuItem_Click) před ShowDialog; návrh čte seznamy položek a obrázků ze zdrojů.
+                using (frmCisPartneri partneri = new frmCisPartneri { CloseOnClick = false })
+                using (frmCisPracovnici pracovnici = new frmCisPracovnici())
+                using (frmCisSR sr = new frmCisSR { CloseOnClick = false })
+                using (frmCisPKV pkv = new frmCisPKV { CloseOnClick = false })
+                using (frmCisIkony ikony = new frmCisIkony())
+                using (frmCisTypyZatrideni typy = new frmCisTypyZatrideni { CloseOnClick = false })
+                using (AspeClient.SdileneCtrls.PS.Vzorce.frmVzorce vzorce = new AspeClient.SdileneCtrls.PS.Vzorce.frmVzorce())
+                {
+                    partneri.pgsCisPartneri1.SetCheckableGrid = true;
+                    sr.pgsCisSR1.SetCheckableGrid = true;
+                    pkv.pgsCisPKV1.SetCheckableGrid = true;
+                    typy.pgsCisTypyZatrideni1.SetCheckableGrid = true;
+
+                    // Tituly před a za jménem partnera a pracovníka (Text se váže na titul_pred, titul_za).
+                    foreach (Form okno in new Form[] { partneri, pracovnici })
+                    {
+                        Assert.Equal(19, ((ComboBox)okno.Controls.Find("cmbtitulpred", true)[0]).Items.Count);
+                        Assert.Equal(14, ((ComboBox)okno.Controls.Find("cmbtitulza", true)[0]).Items.Count);
+                    }
+                    // Vybraná položka je jméno tabulky, na kterou typ zatřídění odkazuje (tabulka2).
+                    ComboBox tabulky = (ComboBox)typy.Controls.Find("cmbTabulka2", true)[0];
+                    Assert.Equal(7, tabulky.Items.Count);
+                    Assert.Contains("c_partneri", tabulky.Items.Cast<string>());
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
             }
         }
 
