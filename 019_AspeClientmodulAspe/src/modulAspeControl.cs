@@ -550,7 +550,7 @@ namespace AspeClient.modulAspe
                         args[4] = 0;
                     // tedne blocks ucXGrid1_OnRowChanged until the refresh is done.
                     tedne = true;
-                    GlobalObj.modulAspeI.NastavProFiltrovani(TYP_UZLU.ROZPOCET_V_ZAKAZCE, args, _iXGridZakazka);
+                    GlobalObj.modulAspeI.NastavProFiltrovani(TYP_UZLU.RATING, args, _iXGridZakazka);
 
                     if (RefreshXgrid || ucXGrid1.xGrid1.DataSet == null)
                     {
@@ -619,7 +619,7 @@ namespace AspeClient.modulAspe
                     if (ucXGrid1.xGrid1.DataSet == null || info.TypDatUzlu != ((NODEDATA)this.oldNode.Tag).TypDatUzlu
                                     || ((NODEDATA)info.uzel.Parent.Tag).kod != ((NODEDATA)this.oldNode.Parent.Tag).kod || RefreshXgrid)
                     {
-                        GlobalObj.modulAspeI.NastavProFiltrovani(TYP_UZLU.ROZPOCET, arg, this._iXGridVarianta);
+                        GlobalObj.modulAspeI.NastavProFiltrovani(TYP_UZLU.ZAKAZKA, arg, this._iXGridVarianta);
                         ucXGrid1.xGrid1.NastavArgumenty(_iXGridVarianta, GlobalObj.modulAspeI.VratJmenoKonfigurace(TYP_UZLU.ROZPOCET));
                         bAktualizuj = true;
                         RefreshXgrid = false;

@@ -14,7 +14,7 @@ namespace AspeSdilene.Enums
         Dokument = 9,
         Varianta = 11,
         Objekt = 12,
-        ETAPA = 13,
+        ETAPA = Objekt, // objekt (r_etapy_var), r_strom.k_typ_uzlu = 12: 028 StromDodatky (uzly s typem z r_strom), frmHromadneCerpani, server modulRozpocet Id_Rozp_Etapy
         Stavebni_dil = 14,
         Polozka_rozpoctu = 15,
         Potreba = 16,
@@ -71,7 +71,7 @@ namespace AspeSdilene.Enums
         e_var = Varianta,
         VARIANTARYPOCTU = Varianta,
         r_Zakazky = zakazka,
-        ROZPOCET = Rozpocet,
+        ROZPOCET = Varianta, // 019 modulAspeControl: seznam variant zakázky (server modulAspe: Varianta)
         STAV = Stavba, // ReportBase walks up to the construction (Stavba) above the variant
         TYP_POZADAVEK = Potreba, // menu group 4.3 "Requirements" (str4_3_Requirements)
         TYP_FAZE = ETAPA,
@@ -130,8 +130,8 @@ namespace AspeSdilene.Enums
         FAKTURACE = Fakturace,
         FCE = 142,
         FIPS_klient = 143,
-        FS_Faktura = 144,
-        FS_Sdr_Faktura = 145,
+        FS_Faktura = FAKTURACE, // 028 StromFakturace: seznam faktur (server modulRealizace FAKTURACE, modifiedXGridRealizace FS_Faktura)
+        FS_Sdr_Faktura = SDRUZENI_FAKTURACE, // faktury sdružení (server modulRealizace SDRUZENI_FAKTURACE, modifiedXGridRealizace FS_Sdr_Faktura)
         FS_Seznam = 146,
         FS_ZaloznyFaktury = 147,
         Fakturace = 148,
@@ -204,7 +204,7 @@ namespace AspeSdilene.Enums
         OBJEKT = Objekt,
         OBJEKT_VARIANTA = 213,
         OBSAH_STAV = 214,
-        OPERATIVNI_PLAN = 215,
+        OPERATIVNI_PLAN = Utvar, // 019 modulAspeControl: seznam útvarů (filtr k_predch, modifiedXGridModulAspe)
         OSTATNI = 216,
         Ostatni = OSTATNI,
         POL = 218,
@@ -267,7 +267,7 @@ namespace AspeSdilene.Enums
         STROM = 272,
         STRUKT_HMOTY = 273,
         SVETLO_KONSTRUKCE = 274,
-        SeznamRBU = 275,
+        SeznamRBU = Utvar, // 019 modulAspeControl: seznam útvarů (server modulAspe XGrid_ModulAspe_Utvar…)
         SeznamZmenStavby = 276,
         Slozka = 277,
         SmDalsiPlneni = 278,
@@ -324,7 +324,7 @@ namespace AspeSdilene.Enums
         VoznikEU = 325,
         Vydaj = FinancniPohybVydaj,
         XT_VYKON = 327,
-        X_82 = 328,
+        X_82 = Objekt, // seznam objektů (server modulRealizace; 035 OBJEKT, 028 ETAPA se třemi hodnotami)
         ZAKAZKA = zakazka,
         ZAKAZKA_PROVADENA = 330,
         ZAKAZKA_VARIANTA = 331,
@@ -768,7 +768,7 @@ namespace AspeSdilene.Enums
         PODTRIDA = 541,
         TYP_DIL = 542,
         UCV_ktere_ma_prava_na_vetve = 543,
-        PODKAPITOLA = 544,
+        PODKAPITOLA = Varianta, // 035 stromZBV: kořen (ZAKAZZBV = Varianta), server modulRealizace VARIANTA
         Objekt_SpecStav = 545,
         Rozl_Aktivni = 546,
         Oprava_ZBV = 547,
@@ -841,7 +841,7 @@ namespace AspeSdilene.Enums
         Rozpisova_polozka = 613,
         SOUHRN_VAZEB = 614,
         zavereczbv = 615,
-        POLOZKAGRID = 616,
+        POLOZKAGRID = POLOZKA_ROZPOCTU, // 035 stromZBV: položky (server modulRealizace POLOZKA_ROZPOCTU čte [1] = r_polozky.kod)
         x = 617,
         TYP_UZLU_RODINA_ZBV = 618,
         TYP_UZLU_ZBV = 619,

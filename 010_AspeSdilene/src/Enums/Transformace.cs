@@ -17,10 +17,10 @@ namespace AspeSdilene.Enums
         ASPE41NDA = 11,
         Doprava = 12,
         EC4 = 13,
-        Hell = 14,
+        Hell = Helios, // server ExportVratZabalenaData: ExportFaHell.xslt (028 exportF8aZP "export_helios")
         IS_offline_extension = 15,
         NDSXC4 = 16,
-        Opemio = 17,
+        Opemio = TELDAREL, // server ExportVratZabalenaData: ExportTELDAREL.xslt
         Pln = 18,
         Teldarel = TELDAREL,
         XCN = 19,
@@ -63,8 +63,8 @@ namespace AspeSdilene.Enums
         RCSorter_v_6_2_zip = 37,
         C4WebServiceTransformace = 38,
         ZP = 39,
-        FAKTUR86 = 40,
-        FAKTUR8XDC = 41,
+        FAKTUR86 = TELDAREL, // 028 exportF8aZP "export_faktur8TELDAREL"
+        FAKTUR8XDC = XDC, // 028 exportF8aZP "export_faktur8XDC"
         EXCEL = 42,
         Aspe = 43,
         // používá klient (028, export faktur)

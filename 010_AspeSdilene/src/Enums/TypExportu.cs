@@ -11,7 +11,7 @@ namespace AspeSdilene.Enums
         // používá server (009, 012)
         AspeXML = 6,
         Bilance = 7,
-        FA = 8,
+        FA = Faktura, // server ExportVratZabalenaData: oblast "FA" (028 exportF8aZP posílá FAKTURY)
         PohybovyPrikaz = 9,
         SR = 10,
         SkladovyRizeni = 11,

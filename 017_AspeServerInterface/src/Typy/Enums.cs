@@ -721,7 +721,7 @@ namespace AspeServer.Interface
         AZADNY,
         DATUMY,
         DOK,
-        DOKONCENI,
+        DOKONCENI = DOK, // 029 Polozka.Dokonceni: posunuto dokončení (server Trida.8 PrepoctiDatumyNastavAkceAposuny)
         NIC,
         NaslednikDDvuciPredchudci_dok,
         NaslednikDDvuciPredchudci_zahj,
@@ -748,7 +748,7 @@ namespace AspeServer.Interface
         ZADANI_ODSTUPU_OD,
         ZADNA_ZMENA,
         ZAH,
-        ZAHAJENI,
+        ZAHAJENI = ZAH, // 029 Polozka.Zahajeni: posunuto zahájení
         ZAH_DOK,
         ZAH_I_DOK,
         ZKRAT_POLOZKU,
@@ -785,9 +785,9 @@ namespace AspeServer.Interface
         Z_ZAHAJENI = 0,
         Z_DOKONCENI = 1,
         NEDEFINOVANA = 2,
-        ZZ = 3,
-        KK = 4,
-        VazbaKZ = 5,
+        ZZ = Z_ZAHAJENI, // r_vazby.typ_vazby: 0 od začátku do začátku (server modulRozpocet UpravPrvekPodleVazbyAOdstupu: typ == 0)
+        KK = Z_DOKONCENI, // 1 od konce (Trida.8 počítá jako Trida.6 Z_DOKONCENI)
+        VazbaKZ = Z_DOKONCENI,
         VazbaZZ = ZZ,
         OdZacatkuDoZacatku = ZZ,
         ZACATEK = Z_ZAHAJENI,

@@ -765,7 +765,7 @@ namespace AspeClient.modulRealizace.Controls
                     break;
 
 
-                case TYP_UZLU.OBJEKT:
+                case TYP_UZLU.SD:
                     if (_hlavni.ucSD != null)
                     {
                         IStavebniDil sd = _var.VratStavebniDil(nd.KodRStrom, nd.KodRStromPredchudce);

@@ -608,7 +608,7 @@ namespace AspeClient.modulRealizace.Controls
                          }
 
                          parametry = new object[3] { ndNadrazeny.KodRStrom, ndNadrazeny.KodRStromPredchudce, ndPolozkaZP.kod };
-                         this._hlavni.ZajistiAlokaciDatovehoInterfaceProXGrid(nd.TypDatUzlu, parametry, nd.kod);
+                         this._hlavni.ZajistiAlokaciDatovehoInterfaceProXGrid(TYP_UZLU.Z_POLOZKA, parametry, nd.kod);
                          break;
                      case TYP_UZLU.SO:
                          this._hlavni.xGrid1.ZobrazitCheckboxy = false;

@@ -392,7 +392,7 @@ namespace AspeClient.modulRealizace.Controls {
                     break;
                 case TYP_UZLU.ZAKAZKA:
                     break;
-                case TYP_UZLU.OBJEKT:
+                case TYP_UZLU.SD:
                     break;
             }
         }

@@ -6,9 +6,9 @@ namespace AspeClient.SdileneCtrls.PS.RuzneDefinice
     /// </summary>
     public enum PrebiraniAkce
     {
-        Prebrat,
-        PrebratRozpad,
-        ZkopirovatPolozky,
+        Prebrat = prevzitPR, // FormDZ.11: převzetí jedné položky = menu "převzít položku rozpočtu"
+        PrebratRozpad = prevzitRozpad, // FormDZ.11: převzetí rozpadu = menu "převzít rozpad"
+        ZkopirovatPolozky = 2,
         prevzitPR,
         prevzitRozpad,
         pridavatRozpad,
@@ -16,14 +16,15 @@ namespace AspeClient.SdileneCtrls.PS.RuzneDefinice
         zalozitNavPR,
         NovaPrace,
         PretahnoutPRZDZ,
-        DoplnitRozpad,
-        NovaRozpad,
-        NovaPrPol,
-        NovaObjektPrPol,
-        UdajeRozpad,
-        JenRozpad,
-        JenUdaje,
-        HarmonogramNewStavax,
+        // jména téhož v rozpočtu (029 modulRozpocetControl.11 PrebiraniZDZ, ucPRUdaje.PretahovaniZDZ)
+        DoplnitRozpad = pridavatRozpad,
+        NovaRozpad = prevzitRozpad,
+        NovaPrPol = zalozitPR,
+        NovaObjektPrPol = zalozitNavPR,
+        UdajeRozpad = prevzitPR,
+        JenRozpad = 15,
+        JenUdaje = 16,
+        HarmonogramNewStavax = 17,
         // jména téhož ve formuláři datových základen (FormDZ.9)
         prevzit_PR = prevzitPR,
         prevzit_rozpad = prevzitRozpad,
