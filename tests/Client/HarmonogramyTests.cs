@@ -68,6 +68,42 @@ namespace AspeTests.Client
                                         new PointF(34, 40), new PointF(34, 50), new PointF(40, 50) }, vazba.Body);
         }
 
+        /// <summary>
+        /// Úprava vazby, kterou tažení na časové ose založilo od začátku předchůdce (CasovaOsa: TYP_VAZBY.ZACATEK):
+        /// VazbyRozpocet.ZmenVazbu pošle řádek vazby serveru (ImodulRozpocet.UpravVazbu), který typ z řádku čte
+        /// a vazbu od začátku do začátku (TYP_VAZBY.OdZacatkuDoZacatku) kontroluje zvlášť.
+        /// </summary>
+        [Fact]
+        public void UpravaVazbyOdZacatku_ServerJiCteJakoVazbuOdZacatkuDoZacatku()
+        {
+            DataSet ds = Data(new DateTime(2024, 1, 10), new DateTime(2024, 1, 19));
+            DataTable vazby = ds.Tables.Add("vazby");
+            vazby.Columns.Add("kod", typeof(int));
+            vazby.Columns.Add("typ_vazby", typeof(byte));
+            vazby.Columns.Add("odstup", typeof(int));
+            vazby.Rows.Add(5, (byte)1, 0);
+            VazbyRozpocet vazba = new VazbyRozpocet { Od = new Objekt(ds), Kod = 5, Typ = (byte)AspeServer.Interface.TYP_VAZBY.ZACATEK, Odstup = 2 };
+            AspeTests.Client.Server<AspeServer.Interface.ImodulRozpocet> rozpocet = new AspeTests.Client.Server<AspeServer.Interface.ImodulRozpocet>();
+            DataSet poslano = null;
+            rozpocet.Odpovedi["UpravVazbu"] = a => { poslano = (DataSet)a[0]; return AspeServer.Interface.TYP_VAZBY_CHYBY.Uspech; };
+            AspeTests.Client.Server<AspeServer.Interface.ImodulSpravce> spravce = new AspeTests.Client.Server<AspeServer.Interface.ImodulSpravce>();
+            spravce.Odpovedi["VratModulRozpocet"] = a => rozpocet.Rozhrani;
+            AspeServer.Interface.ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                Assert.Equal(AspeServer.Interface.TYP_VAZBY_CHYBY.NIC, vazba.ZmenVazbu());
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+            // as the server's UpravVazbu reads the row
+            AspeServer.Interface.TYP_VAZBY typVazby = (AspeServer.Interface.TYP_VAZBY)poslano.Tables[0].Rows[0]["typ_vazby"];
+            Assert.Equal(AspeServer.Interface.TYP_VAZBY.OdZacatkuDoZacatku, typVazby);
+            Assert.Equal(2, poslano.Tables[0].Rows[0]["odstup"]);
+        }
+
         private static DataSet Data(DateTime zahajeni, DateTime dokonceni)
         {
             DataSet ds = new DataSet();

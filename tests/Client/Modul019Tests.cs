@@ -76,7 +76,68 @@ namespace AspeTests.Client
                     Zavolej(modul, "RefreshXGridStavba", stavba.Tag);
                 }
             });
-            Assert.Contains("NastavProFiltrovani(" + TYP_UZLU.ROZPOCET_V_ZAKAZCE + ",5|0|1|1|1|4,)", aspe.Volani);
+            Assert.Contains("NastavProFiltrovani(" + TYP_UZLU.RATING + ",5|0|1|1|1|4,)", aspe.Volani);
+        }
+
+        /// <summary>
+        /// Seznamy podle uzlu stromu útvarů (RefreshXGridDleVyberu): útvar a varianta dostanou od serverového
+        /// modulu Aspe (VratJmenoKonfigurace) svůj vzhled a od jeho gridu (modifiedXGridModulAspe) svůj filtr:
+        /// útvary pod nadřízeným útvarem s uživatelem ve vzhledu, varianty zakázky.
+        /// </summary>
+        [Fact]
+        public void SeznamyUtvaruAVariant_ServerDaVzhledAFiltr()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["get_KodAktualnihoUzivatele"] = a => 4;
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            Server<Ixgrid> seznam = new Server<Ixgrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            aspe.Odpovedi["VratIModifiedXGridModulAspe"] = a => seznam.Rozhrani;
+            global::AspeServer.Jadro.modulAspe server = (global::AspeServer.Jadro.modulAspe)FormatterServices.GetUninitializedObject(typeof(global::AspeServer.Jadro.modulAspe));
+            List<string> vzhledy = new List<string>(), filtry = new List<string>();
+            aspe.Odpovedi["VratJmenoKonfigurace"] = a => { string v = server.VratJmenoKonfigurace((TYP_UZLU)a[0]); vzhledy.Add(v); return v; };
+            aspe.Odpovedi["NastavProFiltrovani"] = a =>
+            {
+                modifiedXGridModulAspe grid = new modifiedXGridModulAspe(null);
+                grid.NastavProFiltrovani((TYP_UZLU)a[0], (object[])a[1]);
+                filtry.Add(Zavolej(grid, "SestavRetezecFiltrovacichSloupcu", (NastaveniGridu)null) + ";" + Zavolej(grid, "DoplnXMLKonfiguraciParametry", "{0}"));
+                return null;
+            };
+            using (new FirmaBezDatabaze())
+            SeServerem(spravce, aspe, () =>
+            {
+                using (modulAspeControl modul = new modulAspeControl())
+                {
+                    TreeNode koren = new TreeNode("U0") { Tag = new NODEDATA(TYP_UZLU.utvary, 2) };
+                    TreeNode utvar = new TreeNode("U1");
+                    utvar.Tag = new NODEDATA(TYP_UZLU.utvary, 5) { uzel = utvar };
+                    TreeNode zakazka = new TreeNode("Z");
+                    zakazka.Tag = new NODEDATA(TYP_UZLU.zakazky, 7) { uzel = zakazka };
+                    TreeNode varianta = new TreeNode("V");
+                    varianta.Tag = new NODEDATA(TYP_UZLU.varianty, 9) { uzel = varianta };
+                    koren.Nodes.Add(utvar);
+                    utvar.Nodes.Add(zakazka);
+                    zakazka.Nodes.Add(varianta);
+                    AspeClient.modulAspe.Komponenty.TreeViewScroll strom = modul.stromUtvary1.treeUtvary;
+                    strom.Nodes.Add(koren);
+                    modul.udajeUtvar = (UdajeUtvar)FormatterServices.GetUninitializedObject(typeof(UdajeUtvar));
+                    modul.udajeUtvar._iKodUtvaru = 5;
+                    modul.udajeZakazka = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                    modul.udajeZakazka._iKodZakazky = 7;
+                    Nastav(modul, "block", true); // the refresh thread after the variant list stays out
+                    foreach (TreeNode uzel in new[] { utvar, varianta })
+                    {
+                        Nastav(modul, "oldNode", zakazka);
+                        strom._blokAfterSelectu = true;
+                        strom.SelectedNode = uzel;
+                        strom._blokAfterSelectu = false;
+                        modul.RefreshXGridDleVyberu();
+                    }
+                }
+            });
+            Assert.Equal(new[] { "XGrid_ModulAspe_Utvar19082019", "XGrid_ModulAspe_Varianta2" }, vzhledy);
+            Assert.Equal(new[] { "k_predch = 2;4", ".k_zakazka = 7;{0}" }, filtry);
         }
 
         /// <summary>
@@ -261,7 +322,7 @@ namespace AspeTests.Client
         }
 
         /// <summary>Správce firmy bez databáze jako správce, kterého server pro volajícího najde.</summary>
-        private sealed class FirmaBezDatabaze : IDisposable
+        internal sealed class FirmaBezDatabaze : IDisposable
         {
             private static readonly FieldInfo SpravceServeru =
                 typeof(modulAspeServer).GetField("_modulAspeSpravce_thread", BindingFlags.NonPublic | BindingFlags.Static);

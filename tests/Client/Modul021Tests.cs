@@ -254,6 +254,53 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Převzetí položky do rozpočtu (FormDZ, místní nabídka gridu "převzít položku rozpočtu"): okno předá modulu Aspe
+        /// (OnPrebirat, obslouží ho rozpočet PrebiraniZDZ) vybranou položku s cenovou úrovní jako převzetí jedné položky,
+        /// pod akcí, kterou údaje položky rozpočtu (ucPRUdaje.PretahovaniZDZ) přebírají do položky.
+        /// </summary>
+        [Fact]
+        public void PrevzetiPolozky_NabidkaPredaVybranouPolozkuKPrevzetiDoPolozky()
+        {
+            AspeClient.SdileneCtrls.PS.RuzneDefinice.PrebiraniArg predano = null;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            ImodulAspe puvodniAspe = AspeClient.modulAspe.GlobalObj.modulAspeI;
+            SdileneObjekty.ModulASPESpravce = new Modul<ImodulSpravce>().Rozhrani;
+            AspeClient.modulAspe.GlobalObj.modulAspeI = new Modul<ImodulAspe>().Rozhrani;
+            try
+            {
+                using (AspeClient.modulAspe.modulAspeControl aspe = new AspeClient.modulAspe.modulAspeControl())
+                using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
+                {
+                    aspe.OnPrebirat += e => predano = e;
+                    okno._ModulAspeControl = aspe;
+                    // the user stands on the second material of base 3 (price level 2)
+                    Action<string, object> nastav = (pole, hodnota) => typeof(AspeClient.DatoveZakladny.FormDZ).GetField(pole, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, hodnota);
+                    XGrid seznam = (XGrid)typeof(AspeClient.DatoveZakladny.FormDZ).GetField("xGrid1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                    seznam.NastavArgumenty(new SeznamPolozek(2), "dz_hmoty23032011");
+                    seznam.IndexVybranehoRadku = 1;
+                    TreeView strom = (TreeView)typeof(AspeClient.DatoveZakladny.FormDZ).GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                    TreeNode zakladna = strom.Nodes.Add("URS");
+                    zakladna.Tag = new AspeClient.DatoveZakladny.stNodAgr(3, 0, "URS", "", "1", AspeClient.DatoveZakladny._typUzlu.DatoveZakladny);
+                    TreeNode hmoty = zakladna.Nodes.Add("Hmoty");
+                    hmoty.Tag = new AspeClient.DatoveZakladny.stNodAgr(3, 3, "Hmoty", "", "1", AspeClient.DatoveZakladny._typUzlu.Hmoty);
+                    nastav("reloading", true);
+                    strom.SelectedNode = hmoty;
+                    nastav("reloading", false);
+                    nastav("_cenovaUroven", 2);
+                    typeof(AspeClient.DatoveZakladny.FormDZ).GetMethod("cn_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(okno, new object[] { new ContextMenuStrip(), new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Tag = "c1CommandPrevzitPR" }) });
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.modulAspe.GlobalObj.modulAspeI = puvodniAspe;
+            }
+            Assert.Equal(new object[] { 3, new[] { 2 }, TYP_UZLU.Hmoty_polozka, 2 }, new object[] { predano.KodDZ, predano.Kod, predano.Typ, predano.CenovaUroven });
+            Assert.Equal(AspeClient.SdileneCtrls.PS.RuzneDefinice.PrebiraniAkce.UdajeRozpad, predano.Akce);
+        }
+
         private static DataTable Radek(string sloupec, int hodnota)
         {
             DataTable t = new DataTable();

@@ -240,6 +240,95 @@ namespace AspeTests.Client
             Assert.Contains("PosledniCisloFaktury(3,2024,3,-1)", fakturace.Volani);
         }
 
+        /// <summary>
+        /// Seznam faktur (StromFakturace, záložka faktur se seznamem vpravo): výběr uzlu pošle serverovému modulu realizace
+        /// klíč seznamu faktur; jeho VratJmenoKonfigurace u něj vybírá vzhled seznamu faktur podle typu firmy (g_param
+        /// v databázi) a grid (modifiedXGridRealizace) filtruje faktury varianty.
+        /// </summary>
+        [Fact]
+        public void SeznamFaktur_ServerVybiraVzhledFakturAFiltrujeVariantu()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            Server<Ixgrid> seznam = new Server<Ixgrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a => Radky("kod");
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            realizace.Odpovedi["VratIModifiedXGridRealizace"] = a => seznam.Rozhrani;
+            global::AspeServer.Jadro.modulRealizace server = (global::AspeServer.Jadro.modulRealizace)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(global::AspeServer.Jadro.modulRealizace));
+            string filtr = null;
+            global::AspeSdilene.ErrorID? vzhled = null;
+            realizace.Odpovedi["NastavProFiltrovani"] = a =>
+            {
+                global::AspeServer.Jadro.modifiedXGridRealizace grid = new global::AspeServer.Jadro.modifiedXGridRealizace(null);
+                server.NastavProFiltrovani((global::AspeSdilene.Enums.TYP_UZLU)a[0], (object[])a[1], grid);
+                filtr = (string)typeof(global::AspeServer.Jadro.modifiedXGridRealizace).GetMethod("SestavRetezecFiltrovacichSloupcu", Vse).Invoke(grid, new object[] { null });
+                return null;
+            };
+            realizace.Odpovedi["VratJmenoKonfigurace"] = a =>
+            {
+                try { return server.VratJmenoKonfigurace((global::AspeSdilene.Enums.TYP_UZLU)a[0], (object[])a[1]); }
+                catch (global::AspeSdilene.AspeException e) { vzhled = e.ID; return null; }
+            };
+            ImodulAspe aspe = AspeClient.modulAspe.GlobalObj.modulAspeI;
+            AspeClient.modulAspe.GlobalObj.modulAspeI = new Server<ImodulAspe>().Rozhrani;
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Server<ImodulSpravce>().Rozhrani;
+            try
+            {
+                using (new Modul019Tests.FirmaBezDatabaze())
+                using (modulRealizaceControl hlavni = new modulRealizaceControl { varianta = varianta.Rozhrani, modulRealizace = realizace.Rozhrani })
+                using (StromFakturace strom = new StromFakturace { hlavni = hlavni })
+                {
+                    // the right-hand tabs as the main window gives them to a module (AppForm.VytvorZalozkyPrave)
+                    hlavni.TabControlHlavni = new AspeBaseTabControl();
+                    hlavni.TabControlHlavni.TabPages.AddRange(((IAspeModul)hlavni).ZalozkyVpravo);
+                    hlavni.TabControlHlavni.SelectedTab = hlavni.tabPageVpravo_Seznam;
+                    strom.CreateControl();
+                    strom.treeView1.SelectedNode = strom.treeView1.Nodes.Add("Faktury");
+                }
+            }
+            finally
+            {
+                AspeClient.modulAspe.GlobalObj.modulAspeI = aspe;
+                SdileneObjekty.ModulASPESpravce = spravce;
+            }
+            Assert.Equal(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, vzhled);
+            Assert.Equal("f_faktury.k_varianta = 3", filtr);
+        }
+
+        /// <summary>
+        /// Export faktur do XDC (exportF8aZP pro položku "export_faktur8XDC"): převod souboru jde serveru
+        /// (ExportVratZabalenaData) jako faktury pod převodem XDC, tedy do větve, která stylu předá oblast "FA" a formát XDC.
+        /// </summary>
+        [Fact]
+        public void ExportFakturXDC_ServerDostaneOblastFAAPrevodXDC()
+        {
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["VratVlastnost"] = a => 0;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            object[] export = null;
+            // the stylesheets are not in the tree: the stand-in server refuses the transformation
+            varianta.Odpovedi["ExportVratZabalenaData"] = a => { export = a; throw new InvalidOperationException(); };
+            string soubor = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(soubor, "<Stavdata/>");
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Server<ImodulSpravce>().Rozhrani;
+            try
+            {
+                using (exportF8aZP okno = new exportF8aZP(varianta.Rozhrani, new Server<ImodulRealizace>().Rozhrani, "export_faktur8XDC"))
+                    Assert.False((bool)typeof(exportF8aZP).GetMethod("TransformujSoubor", Vse).Invoke(okno, new object[] { soubor }));
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = spravce;
+                System.IO.File.Delete(soubor);
+            }
+            Assert.Equal(global::AspeSdilene.Enums.TypExportu.FA, (global::AspeSdilene.Enums.TypExportu)export[2]);
+            Assert.Equal(global::AspeSdilene.Enums.Transformace.XDC, (global::AspeSdilene.Enums.Transformace)export[3]);
+        }
+
         private const string SloupceZP = "k_vyr_fak etapa_dod kod_etapy dodavatel objednatel id_ing_st k_dodatek k_provadi rdod.nazev rdod.znacka vystaveni datum_neschvaleno datum_schvaleno ing_funkce ing_popis_f ing_stavby k_faktura kde komentar kurz mesic_dan_obdobi misto_stavby okres pozastavka pozastavka_p prenes_DPH rok_dan_obdobi smlouva smlouva_objednatel storno teldarel_schvaleno typ_teldarel_faze_ZP typ_zp valorizace_p za_obje_f za_obje_f2 za_objedn2 za_objednatele za_zhot_f za_zhot_f2 za_zhotov2 za_zhotovitele zadrzne zadrzne_p zapocitatelne";
 
         /// <summary>
