@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using AspeServer.Interface;
+using AspeClient.modulRealizace.Dodatky;
 using AspeClient.SdileneCtrls;
 using AspeClient.SdileneCtrls.Dokumenty;
 using AspeSdilene.Enums;
@@ -130,6 +132,42 @@ namespace AspeTests.Client
                 Assert.Equal(2, zalozeno[5]);
                 Assert.Equal(true, zalozeno[6]);
             }
+        }
+
+        /// <summary>
+        /// Seznam vpravo od stromu ZBV (stromZBV.NastavXGrid): kořen varianty a objekt pošlou modulu realizace klíč,
+        /// pod kterým jeho VratJmenoKonfigurace najde seznam varianty a seznam objektů (tři filtrační hodnoty).
+        /// Strom i modul se vytvořit nedají (WPF pole), jdou jako neinicializované objekty s tím, co metoda čte.
+        /// </summary>
+        [Fact]
+        public void SeznamZBV_KorenAObjektDostanouVzhledSeznamu()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            Server<Ixgrid> seznam = new Server<Ixgrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            global::AspeServer.Jadro.modulRealizace server = (global::AspeServer.Jadro.modulRealizace)FormatterServices.GetUninitializedObject(typeof(global::AspeServer.Jadro.modulRealizace));
+            List<string> vzhledy = new List<string>();
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            realizace.Odpovedi["VratIModifiedXGridRealizace"] = a => seznam.Rozhrani;
+            realizace.Odpovedi["VratJmenoKonfigurace"] = a => { string v = server.VratJmenoKonfigurace((TYP_UZLU)a[0], (object[])a[1]); vzhledy.Add(v); return v; };
+            AspeClient.modulZBV.modulZBVControl hlavni = (AspeClient.modulZBV.modulZBVControl)FormatterServices.GetUninitializedObject(typeof(AspeClient.modulZBV.modulZBVControl));
+            hlavni.Varianta = varianta.Rozhrani;
+            typeof(AspeClient.modulZBV.modulZBVControl).GetField("modulRealizace", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hlavni, realizace.Rozhrani);
+            AspeClient.modulZBV.stromZBV strom = (AspeClient.modulZBV.stromZBV)FormatterServices.GetUninitializedObject(typeof(AspeClient.modulZBV.stromZBV));
+            strom.ParentControl = hlavni;
+            // the root as modulZBVControl makes it, an object node with the type of its r_strom row (12)
+            TreeNode koren = new TreeNode("Varianta") { Tag = new Znacka(3, 100, -1, TYP_UZLU.ZAKAZZBV) };
+            TreeNode objekt = new TreeNode("SO01") { Tag = new Znacka(5, 101, 100, (TYP_UZLU)12) };
+            koren.Nodes.Add(objekt);
+            using (new Modul019Tests.FirmaBezDatabaze())
+            using (hlavni.xGrid1 = new AspeClient.SdileneCtrls.MR.XGrid())
+            {
+                strom.NastavXGrid(koren);
+                strom.NastavXGrid(objekt);
+            }
+            Assert.Equal(new[] { "XGrid_RealizaceCerpani_Varianta", "Rozpocet-SeznamObjektuX-82ZPFiltr2" }, vzhledy);
         }
 
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
