@@ -788,7 +788,7 @@ namespace AspeServer.Interface
         ZZ = Z_ZAHAJENI, // r_vazby.typ_vazby: 0 od začátku do začátku (server modulRozpocet UpravPrvekPodleVazbyAOdstupu: typ == 0)
         KK = Z_DOKONCENI, // 1 od konce (Trida.8 počítá jako Trida.6 Z_DOKONCENI)
         VazbaKZ = Z_DOKONCENI,
-        VazbaZZ = ZZ,
+        VazbaZZ = 3, // jen Trida.7 ZkontrolujVuciPredchudci: jeho větev zz počítá od konce předchůdce (jako typ 1), s 0 by vazbu od začátku kontroloval od konce; nechána stranou
         OdZacatkuDoZacatku = ZZ,
         ZACATEK = Z_ZAHAJENI,
         KONEC = Z_DOKONCENI
