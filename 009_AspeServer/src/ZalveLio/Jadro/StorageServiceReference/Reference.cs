@@ -7,9 +7,11 @@ namespace AspeServer.Jadro.StorageServiceReference
     /// <summary>
     /// Kontrakt služby úložiště souborů DMS, kterou volá StorageServiceClient (WCF). Podoby …Async (Task) jsou
     /// tytéž operace volané asynchronně a nic je nevolá: nenesou vlastní OperationContract, aby měl kontrakt
-    /// každou operaci jednou (WCF Mona dvojici synchronní a Task operace téhož jména odmítne).
+    /// každou operaci jednou (WCF Mona dvojici synchronní a Task operace téhož jména odmítne). Jméno v konfiguraci je
+    /// úplné jméno typu se sestavou: WCF Mona podle něj typ najde hned, jinak prohledá typy všech načtených sestav
+    /// a skončí chybou na sestavě s typy WPF, které Mono nemá.
     /// </summary>
-    [ServiceContract(ConfigurationName = "StorageServiceReference.IStorageService")]
+    [ServiceContract(ConfigurationName = "AspeServer.Jadro.StorageServiceReference.IStorageService, AspeServer")]
     public interface IStorageService
     {
         [OperationContract]
