@@ -210,11 +210,7 @@ namespace AspeTests.Client
                     strom.SelectedNode = strom.Nodes[0];
                     modul.PravoAPoradek();
                     modul.TabControlHlavni = new AspeBaseTabControl();
-                    // The module's toolbar handlers joined as UdalostiRegister joins them (its drag and drop part holds WPF types Mono cannot load).
-                    var rozbaleni = (ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(ToolBarInterpret.ToolBarButonMenuExpanding), modul, "AppToolBar_OnToolBarButtonMenuExpandingEvent");
-                    var stisk = (ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(ToolBarInterpret.ToolBarButtonClicked), modul, "AppToolBar_OnToolBarButtonClickedEvent");
-                    SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += rozbaleni;
-                    SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += stisk;
+                    modul.UdalostiRegister();
                     try
                     {
                         AspeClient.SdileneCtrls.MenuControl.MenuButton tlacitko = Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonImpOstatni");
@@ -230,8 +226,7 @@ namespace AspeTests.Client
                     }
                     finally
                     {
-                        SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= rozbaleni;
-                        SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= stisk;
+                        modul.UdalostiUnRegister();
                     }
                 }
             });

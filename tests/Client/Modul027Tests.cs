@@ -93,16 +93,18 @@ namespace AspeTests.Client
             Server<AspeServer.Interface.ImodulSpravce> spravce = new Server<AspeServer.Interface.ImodulSpravce>();
             AspeServer.Interface.ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
             AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            ImodulNabidky puvodniNabidky = modulNabidkyControl.modulNabidky;
             try
             {
                 using (modulNabidkyControl modul = new modulNabidkyControl())
                 {
                     Pole<CheckBox>(modul, "chybi").Checked = true;
-                    // The module's toolbar handlers joined as NastavPorovnani joins them.
-                    var rozbaleni = (AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding), modul, "AppToolBar_OnToolBarButtonMenuExpandingEvent");
-                    var stisk = (AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked), modul, "AppToolBar_OnToolBarButtonClickedEvent");
-                    AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += rozbaleni;
-                    AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += stisk;
+                    // The comparison set up as StartModul sets it (no offers played yet, no objects), joining the toolbar handlers.
+                    Server<ImodulNabidky> server = new Server<ImodulNabidky>();
+                    server.Odpovedi["VratDataSehrani"] = a => { DataSet ds = new DataSet(); ds.Tables.Add("objekty"); return ds; };
+                    modulNabidkyControl.modulNabidky = server.Rozhrani;
+                    modul.GetType().GetField("dataSehranychNabidek", Vse).SetValue(modul, new DataTable());
+                    Zavolej(modul, "NastavPorovnani");
                     try
                     {
                         AspeClient.SdileneCtrls.MenuControl.MenuButton tlacitko = Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonFiltrPol");
@@ -112,14 +114,15 @@ namespace AspeTests.Client
                     }
                     finally
                     {
-                        AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= rozbaleni;
-                        AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= stisk;
+                        // as StopModul unjoins them (its saving of the grids' layout needs grids StartModul set up)
+                        AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= Pole<AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding>(modul, "eventToolBarButtonMenuExpandingEvent");
+                        AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= Pole<AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked>(modul, "eventProToolBarButtonClicked");
                     }
                     Assert.True(Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonFiltrPol").Checked);
                     Assert.Equal(new[] { false, true, false }, Pole<bool[]>(modul, "nastaveniFiltrPol").Take(3));
                 }
             }
-            finally { AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni; }
+            finally { AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni; modulNabidkyControl.modulNabidky = puvodniNabidky; }
         }
 
         [Fact]

@@ -459,10 +459,7 @@ namespace AspeTests.Client
             {
                 StromCerpani strom = Pole<StromCerpani>(hlavni, "stromCerpani1");
                 strom._hlavni = hlavni;
-                // jako UdalostiRegister, které pod Mono nejde (přihlašuje i WPF přetahování dokumentů DMS)
-                ToolBarInterpret.ToolBarButtonClicked obsluha = (ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(
-                    typeof(ToolBarInterpret.ToolBarButtonClicked), strom, "AppToolBar_OnToolBarButtonClickedEvent");
-                SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += obsluha;
+                strom.UdalostiRegister();
                 try
                 {
                     Nastav(strom, "_blokujSelect", true); // výběr bez načtení údajů uzlu ze serveru
@@ -473,7 +470,8 @@ namespace AspeTests.Client
                 }
                 finally
                 {
-                    SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= obsluha;
+                    strom.strom.Nodes.Clear(); // nic neukládá: uzel testu nemá nad sebou variantu
+                    strom.UdalostiUnRegister();
                 }
             });
             Assert.Contains(zakazka.Volani, v => v.StartsWith("VratVlastnosti([pocet_des_celk_oc_pr_cerp"));

@@ -16,7 +16,6 @@ namespace AspeTests.Client
 {
     /// <summary>
     /// Dodatky ZBV (035): založení dodatku k objektům, dokumenty uzlu stromu dodatků a potvrzení mazání dodatku.
-    /// Strom dodatků (stromZBV) drží pole typu WPF, takže modulZBVControl pod Mono vytvořit nejde.
     /// </summary>
     public class Modul035Tests
     {
@@ -85,12 +84,9 @@ namespace AspeTests.Client
         [Fact]
         public void Akce_NabidkaAkciZBVAVolbaExportuOtevreExport()
         {
-            // The module without its designer part (the supplement tree holds WPF types Mono cannot load): a user control
-            // with the variant opened and the tree filter.
-            AspeClient.modulZBV.modulZBVControl modul = (AspeClient.modulZBV.modulZBVControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AspeClient.modulZBV.modulZBVControl));
-            typeof(UserControl).GetConstructor(Type.EmptyTypes).Invoke(modul, null);
+            // The module as AppForm creates it, with the variant opened.
+            AspeClient.modulZBV.modulZBVControl modul = new AspeClient.modulZBV.modulZBVControl();
             modul.Varianta = new Server<IVarianta>().Rozhrani;
-            typeof(AspeClient.modulZBV.modulZBVControl).GetField("_FiltrZBV").SetValue(modul, new AspeClient.modulZBV.FiltrZBV());
             // The module's toolbar handlers joined as StartModul joins them.
             var rozbaleni = (AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding), modul, "OnToolBarButtonMenuExpanding");
             var stisk = (AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked), modul, "OnToolBarButtonClicked");

@@ -23,7 +23,7 @@ namespace AspeClient.modulDMS
         /// <summary>
         /// Prohlížeè, který pøesouvám
         /// </summary>
-        private static ListBox source;
+        private static object source; // WPF ListBox, held as object so the class loads without WPF
 
         /// <summary>
         /// Metoda nastavující zdroj pøesouvaného dokumentu
@@ -35,7 +35,7 @@ namespace AspeClient.modulDMS
             // The dragged item is stored in the Tag of the source list, so any earlier Tag value
             // of that ListBox is overwritten.
             source = _source;
-            source.Tag = _lbiSource;
+            _source.Tag = _lbiSource;
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace AspeClient.modulDMS
         /// <returns>Vrací zdroj pøesouvaného dokumentu</returns>
         public static ListBox getSources() 
         {            
-            return source;
+            return (ListBox)source;
         }
 
         /// <summary>
