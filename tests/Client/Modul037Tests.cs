@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -226,6 +227,44 @@ namespace AspeTests.Client
                     Assert.False(zalozka.PovolTisk());
                 }
             });
+        }
+
+        /// <summary>
+        /// Okno tisku řádku 6.16.3 má rozložení ze svého prostředku (ApplyResources): viditelné ovládací prvky
+        /// leží v klientské ploše rodiče a nepřekrývají se, popisky a tlačítka mají text, záložka parametrů
+        /// ukazuje panel sestavy celý.
+        /// </summary>
+        [Fact]
+        public void OknoTisku_OvladaceMajiSvaMistaATexty()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.r_Varianta;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                DataTable pol = new DataSet().Tables.Add("PolozkyZP");
+                pol.Columns.Add("znacka");
+                return pol.DataSet;
+            };
+            List<string> chyby = new List<string>();
+            Size okno = Size.Empty;
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("6.16.3").ID, varianta.Rozhrani, p =>
+            {
+                okno = p.ClientSize;
+                foreach (Control c in Vsechny(p).Where(c => c.Visible && c.Parent.Visible && !(c is TabPage) && c.Parent.GetType().Name != "SplitterPanel" && c.Name != ""))
+                {
+                    Control r = c.Parent;
+                    if (!(r is ScrollableControl sc && sc.AutoScroll) && !r.ClientRectangle.Contains(c.Bounds))
+                        chyby.Add(c.Name + " mimo " + r.Name);
+                    foreach (Control d in r.Controls.Cast<Control>().Where(d => d != c && d.Visible && d.Name != "" && d.Dock != DockStyle.Fill && c.Dock != DockStyle.Fill))
+                        if (c.Bounds.IntersectsWith(d.Bounds)) chyby.Add(c.Name + " přes " + d.Name);
+                    if ((c is Label || c is ButtonBase || c is GroupBox) && c.Text == "" && !(c is ButtonBase b && b.Image != null))
+                        chyby.Add(c.Name + " bez textu");
+                }
+            }, new List<string>())));
+
+            Assert.True(okno.Width > 300 && okno.Height > 300, okno.ToString());
+            Assert.Empty(chyby);
         }
 
         internal static IEnumerable<Control> Vsechny(Control c)
