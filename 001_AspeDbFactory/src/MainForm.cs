@@ -900,7 +900,7 @@ namespace AspeDbFactory
                         , strDbName
                         , strUsr
                         , strPwd
-                        , String.Compare(strFile.Substring(strFile.Length - 8, 8), "_eqi.sql", true) == 0
+                        , strFile.Length >= 8 && String.Compare(strFile.Substring(strFile.Length - 8, 8), "_eqi.sql", true) == 0
                         , false);
                 }
                 else if(strFile.Length > 4)
@@ -1030,6 +1030,7 @@ namespace AspeDbFactory
             }
 
             da = new SqlDataAdapter("SELECT * FROM sysdatabases WHERE name = 'aspe'", connection);
+            ds = new DataSet();
 
             da.Fill(ds);
 
@@ -1546,7 +1547,7 @@ namespace AspeDbFactory
         /// <summary>
         /// With -DF, copies -F to that path, creating the folder, and attaches the copy. File.Copy
         /// does not overwrite, so an existing target file throws. Without -DF, -F is attached in
-        /// place. Attach errors are only logged.
+        /// place. Attach errors are logged and rethrown.
         /// </summary>
         private static void AttachDatabase(string strDbName, string strDbFileName, string strFileName, string strServer, bool bWinAuth, string strUserName, string strPassword)
         {
@@ -1633,6 +1634,7 @@ namespace AspeDbFactory
                 catch(SqlException ex)
                 {
                     Console_WriteLine (ex.Message);
+                    throw;
                 }
 
                 win_con.Close();
@@ -3182,7 +3184,14 @@ namespace AspeDbFactory
         private void timer1_Tick(object sender, System.EventArgs e)
         {
             if(LineQueue == null)
+            {
+                if(workThread.ThreadState == System.Threading.ThreadState.Stopped
+                    && (m_bCloseOnDone || bCanceling) && !m_bException)
+                {
+                    Close();
+                }
                 return;
+            }
             // redirect lines to log file if specified
             if(LogFileLines == null)
             {
