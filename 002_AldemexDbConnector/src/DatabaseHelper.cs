@@ -25,8 +25,8 @@ namespace Aldemex.DbConnector
 			// command at a time until Parameters.Clear detaches it.
 			foreach (DbParameter p in commandParameters)
 			{
-				//check for derived output value with no value assigned
-				if ((p.Direction == ParameterDirection.InputOutput) && (p.Value == null))
+				//check for derived input or output value with no value assigned
+				if ((p.Direction == ParameterDirection.InputOutput || p.Direction == ParameterDirection.Input) && (p.Value == null))
 					p.Value = DBNull.Value;
 
 				command.Parameters.Add(p);
