@@ -212,12 +212,8 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
         {
             rightsList = new EventList<DirectoryRightsBo, DirectoryRightsDto>();
 
-            // A new directory keeps its initial creator rights only in the DTO, so the list stays
-            // empty and gets no handlers. Adds and removes made on it are then not copied back to
-            // the DTO.
-            if (State == ObjectState.New)
-                return;
-
+            // A new directory is filled from its DTO like a saved one, so its initial creator rights
+            // are listed and adds and removes made on it are copied back to the DTO.
             DirectoryRightsBo rightsBo;
 
             // all rights
@@ -307,7 +303,9 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
 
         private void rightsList_OnClear(object sender, EventArgs e)
         {
-            Dto.Rights.RemoveAll(r => r.User != null && Code != 0);
+            Dto.Rights.RemoveAll(r => r.User != null && r.Code != 0 && r.State == ObjectState.New);
+            foreach (DirectoryRightsDto savedRights in Dto.Rights.Where(d => d.User != null && d.Code != 0))
+                savedRights.State = ObjectState.Deleted;
         }
         #endregion
 
