@@ -18,15 +18,20 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
         public ObservableCollection<AdressBookItemDto> Recipients
         {
             get { return _recipients; }
-            // Assigning a new collection drops the sync handler, so later changes no longer reach
-            // Dto.Recipients.
+            // Assigning a new collection moves the sync handler to it and copies its items
+            // into Dto.Recipients.
             set 
             {
                 if (_recipients == value) 
                     return;
                 else
                 {
+                    if (_recipients != null)
+                        _recipients.CollectionChanged -= _recipients_CollectionChanged;
                     _recipients = value;
+                    if (_recipients != null)
+                        _recipients.CollectionChanged += _recipients_CollectionChanged;
+                    syncRecipients();
                     OnPropertyChanged("Recipients");
                 }
             }
@@ -105,8 +110,8 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
 
         void _recipients_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Only single-item adds and removes are copied across. Reset, for example from
-            // Clear(), and Replace are ignored, so the two lists can drift apart.
+            // Single-item adds and removes are copied across. Reset, for example from
+            // Clear(), and Replace copy the whole collection again.
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
@@ -115,7 +120,19 @@ namespace Aldemex.Dms.BusinessLayer.BusinessObjects
                 case NotifyCollectionChangedAction.Remove:
                     Dto.Recipients.Remove(e.OldItems[0] as AdressBookItemDto);
                     break;
+                case NotifyCollectionChangedAction.Reset:
+                case NotifyCollectionChangedAction.Replace:
+                    syncRecipients();
+                    break;
             }
+        }
+
+        private void syncRecipients()
+        {
+            Dto.Recipients.Clear();
+            if (_recipients != null)
+                foreach (AdressBookItemDto item in _recipients)
+                    Dto.Recipients.Add(item);
         }
 
         // Like PropertyValueBoBase: changed unless Unchanged, no cloning, identity by Code.
