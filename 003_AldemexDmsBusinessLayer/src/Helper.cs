@@ -123,7 +123,7 @@ namespace Aldemex.Dms.BusinessLayer
             if (path == null)
                 return null;
             int index = findFileExtension(path);
-            if (index > -1 && index < path.Length - 1)
+            if (index > -1 && index < path.Length)
                 return path.Substring(index);
             return String.Empty;
         }
