@@ -168,24 +168,24 @@ namespace Aldemex.Dms.DataLayer
         }
 
         /// <summary>
-        /// Convierte un int? en un valor
+        /// Convierte un double? en un valor
         /// </summary>
-        /// <param name="d">int? a convertir</param>
-        /// <returns>si el int? es null retorna DBNull.Value, en caso contrario el int? convertido en valor</returns>
-        public static object DoubleToValue(int? d)
+        /// <param name="d">double? a convertir</param>
+        /// <returns>si el double? es null retorna DBNull.Value, en caso contrario el double? convertido en valor</returns>
+        public static object DoubleToValue(double? d)
         {
-            // The parameter type is int?, so the value sent is a boxed int.
+            // The parameter type is double?, so the value sent is a boxed double.
             return (d != null) ? (object)d.GetValueOrDefault() : DBNull.Value;
         }
 
         /// <summary>
-        /// Convierte un int? en un valor
+        /// Convierte un decimal? en un valor
         /// </summary>
-        /// <param name="d">int? a convertir</param>
-        /// <returns>si el int? es null retorna DBNull.Value, en caso contrario el int? convertido en valor</returns>
-        public static object DecimalToValue(int? d)
+        /// <param name="d">decimal? a convertir</param>
+        /// <returns>si el decimal? es null retorna DBNull.Value, en caso contrario el decimal? convertido en valor</returns>
+        public static object DecimalToValue(decimal? d)
         {
-            // The parameter type is int?, so the value sent is a boxed int.
+            // The parameter type is decimal?, so the value sent is a boxed decimal.
             return (d != null) ? (object)d.GetValueOrDefault() : DBNull.Value;
         }
 

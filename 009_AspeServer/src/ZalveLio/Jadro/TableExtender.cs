@@ -191,18 +191,18 @@ namespace AspeServer.Jadro {
             }
         }
         //---------------------------------------------------------------------
-        public static Object DoubleToValue(Int32? d) {
+        public static Object DoubleToValue(Double? d) {
             Object retVal = DBNull.Value;
             if (d != null) {
-                retVal = (int)d;
+                retVal = (double)d;
             }
             return retVal;
         }
         //---------------------------------------------------------------------
-        public static Object DecimalToValue(Int32? d) {
+        public static Object DecimalToValue(Decimal? d) {
             Object retVal = DBNull.Value;
             if (d != null) {
-                retVal = (int)d;
+                retVal = (decimal)d;
             }
             return retVal;
         }
