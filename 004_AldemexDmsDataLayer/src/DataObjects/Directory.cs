@@ -17,6 +17,9 @@ namespace Aldemex.Dms.DataLayer.DataObjects
     {
         #region -- Properties --
 
+        // Rights copied from the parent are added to the DTO once per object.
+        private bool inheritedRightsAdded;
+
         /// <summary>
 		/// Identifikační kód uživatele.
 		/// </summary>
@@ -63,7 +66,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
             DataSet ds = da.DirectoryGet(userCode, code);
 
             DirectoryDto dto = DtoHelper.CreateDirectoryDto(ds);
-            Directory directory = new Directory(dto);
+            Directory directory = new Directory(dto) { UserCode = userCode };
             return directory;
         }
 
@@ -74,8 +77,8 @@ namespace Aldemex.Dms.DataLayer.DataObjects
         /// <returns></returns>
         public static Directory CreateFromDto(int userCode, DirectoryDto dto)
         {
-            // UserCode is set only here; a Directory built with the public constructor keeps
-            // UserCode at zero.
+            // UserCode is set here and in GetByCode; a Directory built with the public constructor
+            // keeps UserCode at zero.
             Directory directory = new Directory(dto) { UserCode = userCode };
             return directory;
         }
@@ -184,7 +187,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
 
                 // pokud vytváříme nyní nový adresář, zjistím si práva na něm od jeho předka a nakopíruju je do 
                 // seznamu práv nově tvořeného adresáře (ze seznamu musím dát pryč vlastní práva jejichž owner je tvůrce adresáře)
-                if (Dto.State == ObjectState.Created)
+                if (Dto.State == ObjectState.Created && !inheritedRightsAdded)
                 {
                     // Rights are copied from the parent only for new directories; the creator's
                     // own rights are left out so they are not added twice.
@@ -197,6 +200,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
                         // directory.
                         inheritedRights.ForEach(X => X.State = ObjectState.Created);
                         this.Dto.Rights.AddRange(inheritedRights);
+                        inheritedRightsAdded = true;
                     }
                 }
 
@@ -234,9 +238,9 @@ namespace Aldemex.Dms.DataLayer.DataObjects
                 #region Celkové uložení / commit, transakce
                 if (da.IsInTransaction)
                 {
-                    // Commits only with a non-negative code; a new directory whose insert was
-                    // skipped as a duplicate keeps -1 and is rolled back.
-                    if (response.Code >= 0)
+                    // Commits only with a non-negative code and a successful result; a duplicate
+                    // name rolls back all changes of this save.
+                    if (response.Code >= 0 && response.Result == SaveResult.Success)
                         da.CommitTransaction();
                     else
                         da.RollbackTransaction();
