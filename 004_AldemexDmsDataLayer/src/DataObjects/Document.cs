@@ -217,7 +217,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
                 {
                     // For a new document the code stays -1 unless it was found in the insert
                     // result. A failed new insert therefore rolls back.
-                    if (result.Code > 0)
+                    if (result.Code > 0 && result.Result == SaveResult.Ok)
                         da.CommitTransaction();
                     else
                         da.RollbackTransaction();
@@ -266,7 +266,9 @@ namespace Aldemex.Dms.DataLayer.DataObjects
 
             version.State = ObjectState.Modified;
             Document savedDoc = CreateFromDto(UserCode, doc);
-            savedDoc.SaveInternal(da);
+            SaveResultDto nestedResult = savedDoc.SaveInternal(da);
+            if (nestedResult.Result != SaveResult.Ok || nestedResult.UnderlyingRecordsSaveResults.Any(u => u.Result != SaveResult.Ok))
+                throw new ApplicationException(nestedResult.InternalError ?? "Error saving storage file info.");
         }
 
         // doplní přípomnou koncovku dokumentu v letu tak, aby se mohla uložit
