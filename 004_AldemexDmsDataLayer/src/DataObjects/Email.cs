@@ -37,8 +37,8 @@ namespace Aldemex.Dms.DataLayer.DataObjects
         }
 
         /// <summary>
-        /// Errors are caught and rolled back, and nothing is reported, so the caller cannot tell if
-        /// the send failed. A transaction opened by the caller is committed or rolled back here.
+        /// Errors are caught, rolled back and then thrown again to the caller.
+        /// A transaction opened by the caller is committed or rolled back here.
         /// </summary>
         internal void sendMessageInternal(DmsDataAccess da)
         {
@@ -74,7 +74,9 @@ namespace Aldemex.Dms.DataLayer.DataObjects
                 // This throws if CreatedBy or its Code is null. The exception is caught below and
                 // rolls back the messages already queued.
                 Message msg = Message.CreateFromDto((int)dmsMessage.CreatedBy.Code, dmsMessage);
-                msg.SaveInternal(da);
+                SaveResultDto msgResult = msg.SaveInternal(da);
+                if (msgResult.Result != SaveResult.Success)
+                    throw new ApplicationException(msgResult.InternalError);
 
                 if (da.IsInTransaction)
                     da.CommitTransaction();
@@ -83,6 +85,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
             {
                 if (da.IsInTransaction)
                     da.RollbackTransaction();
+                throw;
             }
         }
 
