@@ -53,6 +53,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
             if (Dto.State != ObjectState.New) throw new NotImplementedException();
             // Code starts at -1, so if no XML is produced the save does not commit.
             var result = new SaveResultDto { Result = SaveResult.Success, Code = -1};
+            var ownsTransaction = !da.IsInTransaction;
 
                 var xDoc = UniDataHelper.CreateXmlFromDto(Dto, ObjectState.New);
                 if (xDoc != null)
@@ -71,10 +72,10 @@ namespace Aldemex.Dms.DataLayer.DataObjects
                     result.Code = (int)row["kod"];
                 }
 
-                if (da.IsInTransaction)
+                if (ownsTransaction && da.IsInTransaction)
                 {
-                    // A positive new code commits; anything else rolls back, including a caller's
-                    // transaction.
+                    // A positive new code commits; anything else rolls back. A caller's
+                    // transaction is left to the caller.
                     if (result.Code > 0) { da.CommitTransaction(); }
                     else { da.RollbackTransaction(); }
                 }
