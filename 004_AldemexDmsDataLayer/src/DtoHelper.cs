@@ -1768,7 +1768,7 @@ namespace Aldemex.Dms.DataLayer
 			dto.CanRead = (bool)row["cteni"];
 			dto.CanWrite = (bool)row["zapis"];
 			dto.CanDelete = (bool)row["mazani"];
-			dto.CanLock = (bool)row["mazani"];
+			dto.CanLock = (bool)row["zamek"];
 			dto.IsAdmin = (bool)row["admin"];
 			dto.Path = row["hierarchy"].ToString();
 			return dto;
@@ -2100,7 +2100,7 @@ namespace Aldemex.Dms.DataLayer
 			dto.CanRead = (bool)row["cteni"];
 			dto.CanWrite = (bool)row["zapis"];
 			dto.CanDelete = (bool)row["mazani"];
-			dto.CanLock = (bool)row["mazani"];
+			dto.CanLock = (bool)row["zamek"];
 			dto.IsAdmin = (bool)row["admin"];
 			dto.IsFavorite = (bool)row["favorite"];
 			// Both icon columns must be non-null byte arrays.
