@@ -549,11 +549,11 @@ namespace Aldemex.Dms.DataLayer
 				return formatDoubleValue((double)fieldValue);
 			if (fieldValue is bool)
 				return formatBoolValue((bool)fieldValue);
-			// Strings go in CDATA so markup characters in them do not break the XML; a value
-			// containing "]]>" still would.
+			// Strings go in CDATA so markup characters in them do not break the XML; a "]]>"
+			// inside a value is split across two adjacent CDATA sections.
 			if (fieldValue is string)
 				return string.Format(quotatedString ? "<![CDATA['{0}']]>" : "<![CDATA[{0}]]>",
-					quotatedString ? ((string)fieldValue).Replace("'", "''") : fieldValue);
+					quotatedString ? ((string)fieldValue).Replace("]]>", "]]]]><![CDATA[>").Replace("'", "''") : ((string)fieldValue).Replace("]]>", "]]]]><![CDATA[>"));
 			return fieldValue.ToString();
 		}
 
