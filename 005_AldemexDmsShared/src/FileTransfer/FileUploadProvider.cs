@@ -42,6 +42,11 @@ namespace Aldemex.Dms.Shared.FileTransfer {
 
                 // Chunks are read sequentially, so the stream must not be moved between calls.
                 var readChunkSize = fs.Read(chunkData, 0, chunkData.Length);
+                int read;
+                while (readChunkSize > 0 && readChunkSize < chunkData.Length &&
+                       (read = fs.Read(chunkData, readChunkSize, chunkData.Length - readChunkSize)) > 0) {
+                    readChunkSize += read;
+                }
                 if (readChunkSize > 0) {
                     sendData += readChunkSize;
 
