@@ -116,17 +116,22 @@ namespace AspeClient
                                 WindowStyle = ProcessWindowStyle.Normal
                             });
                             Application.Exit();
+                            return;
                         }
                         else
                         {
                             if (SdileneObjekty.AspeServer.NutnyStejnyCS)
+                            {
                                 Application.Exit();
+                                return;
+                            }
                         }
                     }
                     else if (clientVersion > serverVersion)
                     {
                         MessageBox.Show(StringResourceSA.LoadString("strVerzeOld"), "Aspe");
                         Application.Exit();
+                        return;
                     }
 
                     //kontrola stavu licencnich souboru
@@ -364,6 +369,7 @@ namespace AspeClient
                             {
                                 OdpojitServer();
                                 exitLic = true;
+                                loginfo = null;
                                 Application.Exit();
                             }
                         }
