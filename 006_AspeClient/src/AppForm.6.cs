@@ -278,9 +278,8 @@ namespace AspeClient
                 foreach (IAspeModul m in _moduly)
                 {
                         
-                    // Called with no argument, so it removes both search controls on every pass.
-                    // Later calls with false rebuild the WinForms one for modules that use it.
-                    pridejVyhledavac();
+                    // The search controls are removed only when a module is restarted below, so a
+                    // module that keeps running keeps its search box.
 
                     
                     if (m.TypModulu == typ ||
@@ -296,6 +295,9 @@ namespace AspeClient
                         if (m != _bezici_modul || (_bezici_modul.TypModulu == TYP_MODULU.REALIZACE && (_bezici_modul as modulRealizace.Controls.modulRealizaceControl).runAs != typ))
                         {
                             
+                            // Called with no argument, so it removes both search controls before the
+                            // restart. Later calls with false rebuild the WinForms one for modules that use it.
+                            pridejVyhledavac();
                             SdileneObjekty.BeziciModul = typ;
                             IAspeModul   lastRunningModul = _bezici_modul;
                             // Returning to POSTAVENI from another module without a parameter skips
@@ -397,6 +399,7 @@ namespace AspeClient
                             {
 
                                 modulRozpocetControl rzpc = (modulRozpocetControl)m;
+                                rzpc.OnPrepniModul -= mrc_OnPrepniModul;
                                 rzpc.OnPrepniModul += mrc_OnPrepniModul;
 
                                 // For a variant with typ_varianty == 1, the budget opens on the
