@@ -42,6 +42,7 @@ namespace AspeClient
 			set
             {
                 this.text = value;
+                this.width = -1;
                 this.parent.Invalidate();
             }
 		}
@@ -103,7 +104,7 @@ namespace AspeClient
 			get
 			{
 				// A negative width means the value is not cached yet. It is measured once and then
-				// reused, so a caption or font change alone does not resize the button.
+				// reused until the caption or margin changes, so a font change alone does not resize the button.
 				if (this.width < 0)
 				{
 					System.Drawing.SizeF sz = System.Drawing.Graphics.FromHwnd(this.parent.Handle).MeasureString(this.text, this.parent.Font);
@@ -157,11 +158,11 @@ namespace AspeClient
 			{
 				// One pixel is taken off the width so the right edge of the outline lands inside
 				// the button's area.
-				graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.SystemColors.ControlDark), x, y, this.Width - 1, this.Height);
+				graphics.DrawRectangle(System.Drawing.SystemPens.ControlDark, x, y, this.Width - 1, this.Height);
 			}
 			else
 			{
-				graphics.DrawLine(new System.Drawing.Pen(System.Drawing.SystemColors.ControlDark), x, y + this.Height - 1, x + width, y + this.Height - 1);
+				graphics.DrawLine(System.Drawing.SystemPens.ControlDark, x, y + this.Height - 1, x + width, y + this.Height - 1);
 			}
 
 			brush.Dispose();
@@ -169,7 +170,7 @@ namespace AspeClient
 			if (this.text.Length > 0)
 			{
 				// The caption is inset by the margin and centred vertically on the bar height.
-				graphics.DrawString( this.Text, parent.Font, this.enabled ? (Brush)(new SolidBrush(System.Drawing.SystemColors.ControlText)) : (Brush)(new SolidBrush(System.Drawing.SystemColors.GrayText)), x + this.textMargin, y + this.Height / 2 - parent.Font.Height / 2);
+				graphics.DrawString( this.Text, parent.Font, this.enabled ? System.Drawing.SystemBrushes.ControlText : System.Drawing.SystemBrushes.GrayText, x + this.textMargin, y + this.Height / 2 - parent.Font.Height / 2);
 			}
 		}
 	}
