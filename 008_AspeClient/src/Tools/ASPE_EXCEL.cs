@@ -29,10 +29,10 @@ namespace AspeClient.Tools
             if (_excel != null)
             {
                 _excel.DisplayAlerts = false;
-                _excel.Quit();
-
-                for (int i = 0; i < _excel.Worksheets.Count; i++)
+                for (int i = 1; i <= _excel.Worksheets.Count; i++)
                 { Excel.Worksheet workSheet = (Excel.Worksheet)_excel.Worksheets.get_Item(i); }
+
+                _excel.Quit();
                 // Dropping the reference lets the COM object be released by the garbage collector.
                 _excel = null;
             }
