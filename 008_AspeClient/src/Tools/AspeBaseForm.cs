@@ -165,9 +165,18 @@ namespace AspeClient.Tools
             {
                 if (AutoSavePos)
                 {
-                    formSaveStruct.location = this.Location;
-                    formSaveStruct.size = this.Size;
-                    formSaveStruct.windowstate = this.WindowState;
+                    if (this.WindowState == FormWindowState.Minimized)
+                    {
+                        formSaveStruct.location = this.RestoreBounds.Location;
+                        formSaveStruct.size = this.RestoreBounds.Size;
+                        formSaveStruct.windowstate = FormWindowState.Normal;
+                    }
+                    else
+                    {
+                        formSaveStruct.location = this.Location;
+                        formSaveStruct.size = this.Size;
+                        formSaveStruct.windowstate = this.WindowState;
+                    }
                     // The key depends only on Name, so forms sharing a Name share one saved
                     // layout.
                     Konfigurace.ZapisKonfiguraci("FSS_" + this.Name, formSaveStruct, false);
