@@ -210,6 +210,7 @@ namespace AspeClient.Tools
                 formatter.Serialize(isoFile, hodnota);
                 isoFile.Position = 0;
             }
+            isoFile.Close();
         }
 
         /// <summary>
