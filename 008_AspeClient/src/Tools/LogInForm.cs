@@ -579,7 +579,7 @@ namespace AspeClient.Tools
 			// An ID not in the list leaves the current selection unchanged. -1 means no saved
 			// company, and the first one is picked instead.
 			cb_Firma.SelectedValue=_log_info.IDVybraneFirmy;
-			if(_log_info.IDVybraneFirmy==-1)
+			if(_log_info.IDVybraneFirmy==-1 && cb_Firma.Items.Count>0)
 			{
 				cb_Firma.SelectedIndex=0;
 			}
