@@ -89,9 +89,9 @@ namespace AspeClient.Tools
         /// <returns></returns>
         private static bool JdeOCislo( Type typ )
         {
-            // Every type other than object, char, string and bool counts as numeric, including
-            // DateTime and enums.
-            if( typ != typeof( object ) && typ != typeof( char ) && typ != typeof( string ) && typ != typeof( bool ) )
+            // Every type other than object, char, string, bool and DateTime counts as numeric,
+            // including enums.
+            if( typ != typeof( object ) && typ != typeof( char ) && typ != typeof( string ) && typ != typeof( bool ) && typ != typeof( DateTime ) )
             {
                 return true;
             }
@@ -123,6 +123,10 @@ namespace AspeClient.Tools
                 if( typ == typeof( bool ) )
                 {
                     vstup = false;
+                }
+                else if( typ == typeof( DateTime ) )
+                {
+                    vstup = DateTime.MinValue;
                 }
                 else
                 {
