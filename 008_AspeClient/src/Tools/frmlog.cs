@@ -139,16 +139,17 @@ namespace AspeClient.Tools
             // its message, and finally closes the file in either case.
             if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                StreamWriter sw = new StreamWriter(saveFileDialog1.FileName);
+                StreamWriter sw = null;
                 try
                 {
+                    sw = new StreamWriter(saveFileDialog1.FileName);
                     sw.Write(this.log);
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(string.Format(Resource.VratString("resource_MF", "strNepodariloSeUlozitLog"), ex.Message));
                 }
-                finally { sw.Close(); }
+                finally { if (sw != null) sw.Close(); }
             }
         }
 
