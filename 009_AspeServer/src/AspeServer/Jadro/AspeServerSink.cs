@@ -118,6 +118,9 @@ namespace AspeServer.Jadro
 
 				//jestlize jsou uzivateli nastaveny reference na komunikacni datovou obalku...
 
+				//nastaveni security contextu na principal vytvoreny na webovsych sluzbach
+				Thread.CurrentPrincipal = userPrincipal;
+
                 //dispatch na _next sink, na tom se provede deserializace zasilaneho AspeStorage!!! 
                 ServerProcessing ret =
 					_next.ProcessMessage(sinkStack, requestMsg, 
