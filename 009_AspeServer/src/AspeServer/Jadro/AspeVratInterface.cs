@@ -100,8 +100,11 @@ namespace AspeServer.Jadro
             Klic klic = IDPrvku(kod_vety, typ_uzlu);
             if(prvek == null) throw new AspeException(ErrorID.InternalFunctionalityError, SdileneObjekty.ChyboveHlaseni(ErrorID.InternalFunctionalityError));
             
-            if (!_vytvorenePrvky.ContainsKey(klic))
-                _vytvorenePrvky.Add(klic, prvek);
+            lock (_vytvorenePrvky.SyncRoot) //toto neni uplne korektni lock, ale postacuje to
+            {
+                if (!_vytvorenePrvky.ContainsKey(klic))
+                    _vytvorenePrvky.Add(klic, prvek);
+            }
         }
 
         //--------------------------------volani z AspeZastupce.File-------------------------------------------
