@@ -143,7 +143,7 @@ namespace AspeServer.Jadro
 				modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dataSet1);
 
 				//nastavit aktivni variantu v zakazce
-				zakazka.NastavAktualniVariantu(((IRstrom)var_puv).KodVety, true);
+				zakazka.NastavAktualniVariantu(kZakazkaVety, true);
 			}
 			catch (AspeException)
 			{
@@ -650,13 +650,14 @@ namespace AspeServer.Jadro
                                         }
                                     }
 
-                                    //vynulovat jednotkove ceny pro dalsi pruchod
-                                    foreach (DataRow dr in dstKV.Tables["POL"].Rows)
-                                    {
-                                        // Unit prices are cleared so that the next group starts
-                                        // from zero before its own sums.
-                                        dr["CENA"] = 0m;
-                                    }
+                                }
+
+                                //vynulovat jednotkove ceny pro dalsi pruchod
+                                foreach (DataRow dr in dstKV.Tables["POL"].Rows)
+                                {
+                                    // Unit prices are cleared so that the next group starts
+                                    // from zero before its own sums.
+                                    dr["CENA"] = 0m;
                                 }
                             }
 
