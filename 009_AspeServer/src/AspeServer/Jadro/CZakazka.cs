@@ -756,7 +756,7 @@ namespace AspeServer.Jadro
                     {
                         // Projedu všechny varinaty a projdu jejich vykazy výměry..
                         IVarianta[] ivarianty = this.VratVsechnyVarianty();
-                        foreach (IVarianta iv in ivarianty)
+                        foreach (IVarianta iv in ivarianty ?? new IVarianta[0])
                         {
                             // Quantities derived from measurements are recalculated per variant
                             // with the new precision, before the stored procedure rounds the
@@ -942,7 +942,7 @@ namespace AspeServer.Jadro
                     {
                         // Projedu všechny varinaty a projdu jejich vykazy výměry..
                         IVarianta[] ivarianty = this.VratVsechnyVarianty();
-                        foreach (IVarianta iv in ivarianty)
+                        foreach (IVarianta iv in ivarianty ?? new IVarianta[0])
                         {
                             NoveMnozstviZVykazuVymer(iv.KodRStrom, (byte)dsSave.Tables["r_zakazky"].Rows[0]["pocet_des_mnoz_pr"]);
                         }
@@ -1214,11 +1214,12 @@ namespace AspeServer.Jadro
 
                 int kod_zako_var = -1;
                 DataSet dsZakVar = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(String.Format("select kod from r_zakazky_var where k_zakazka = {0}", KodVety));
-                if (dsZakVar.Tables[0].Rows.Count > 0)
+                DataRow[] drZakVar = dsZakVar.Tables[0].Select("kod = " + ivf.KodVety);
+                if (drZakVar.Length > 0)
                 {
-                    // Only the first variant of the contract is taken as the one whose invoices
+                    // Only the final variant of the contract is taken as the one whose invoices
                     // are removed.
-                    kod_zako_var = Convert.ToInt32(dsZakVar.Tables[0].Rows[0][0]);
+                    kod_zako_var = Convert.ToInt32(drZakVar[0][0]);
                 }
 
                 //Varianty mají v sobě položky na fakturách, tak je potřeba takové položky ze zakázky odmazat
