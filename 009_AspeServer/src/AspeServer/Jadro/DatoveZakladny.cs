@@ -629,7 +629,7 @@ namespace AspeServer.Jadro
                     // A DBNull first column marks a row without a database key; such a row would
                     // fail the update, so a default row is created and its kod and razitko copied
                     // back.
-                    if (dr[0] == DBNull.Value)
+                    if (dr.RowState != DataRowState.Deleted && dr[0] == DBNull.Value)
                     {
                         //dataset nove vzniklych dat do CU
                         DataSet newData = null;
@@ -688,7 +688,8 @@ namespace AspeServer.Jadro
                             // Accepting changes here makes the copied key and stamp the row's
                             // original values, so the final update sees them as the current
                             // database state.
-                            hodnoty.AcceptChanges();
+                            dr.AcceptChanges();
+                            dr.SetModified();
                         }
                     }
                 }
@@ -700,7 +701,7 @@ namespace AspeServer.Jadro
                 {
                     // Same handling as the price level rows, applied to the language rows of table
                     // 2 with each type's own link column.
-                    if (dr[0] == DBNull.Value)
+                    if (dr.RowState != DataRowState.Deleted && dr[0] == DBNull.Value)
                     {
                         //dataset nove vzniklych dat do CU
                         DataSet newData = null;
@@ -750,7 +751,8 @@ namespace AspeServer.Jadro
                             dr["razitko"] = newData.Tables[0].Rows[0]["razitko"];
                             dr[parent] = this.kodUzlu;
 
-                            hodnoty.AcceptChanges();
+                            dr.AcceptChanges();
+                            dr.SetModified();
                         }
                     }
                 }
