@@ -118,7 +118,7 @@ namespace AspeServer.Jadro
 			sqlExe = "select max(abs_fakturovano) from {0} where abs_fakturovano is not null and ";
 			sqlExe += where_condition;
 			object ofaktMax = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlExe, nazevTabulky, kodVazba));
-			decimal factMax = ((ofaktMax is decimal) ? (decimal)ofaktMax : 0) / cena * 100;
+			decimal factMax = (cena != 0) ? ((ofaktMax is decimal) ? (decimal)ofaktMax : 0) / cena * 100 : 0;
 
 			DataSet newVP = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu(nazevTabulky);
 			newVP.Tables[0].Rows.Clear();
