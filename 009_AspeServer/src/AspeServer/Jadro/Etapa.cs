@@ -449,6 +449,10 @@ namespace AspeServer.Jadro
         /// </summary>
         private void PridejUdajeZeZakazky(DataSet ds, int kod_r_strom, int k_predch_r_strom, bool k_investor_kopie)
         {
+            if (ds.Tables.Count < 3)
+            {
+                ds.Tables.Add(new DataTable());
+            }
             ds.Tables[2].Columns.Add("nonDB_provadi", typeof(string));
             ds.Tables[2].Columns.Add("sdruzeni", typeof(bool));
             ds.Tables[2].Columns.Add("pocetZP", typeof(int));
@@ -750,6 +754,7 @@ namespace AspeServer.Jadro
                     DataSet set = etapa.VratVlastnostiProUdaje();
                     set.Tables[0].Rows[0]["typ_objektu"] = typ_obj;
                     this.JenSouvisejiciSloupce(set.Tables[0]);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
                     modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(set, false);
                     modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                     etapa.UpdateTypObjRekurzivne(typ_obj);
@@ -1385,7 +1390,7 @@ namespace AspeServer.Jadro
                 // A missing value counts as true, so items may be assigned to construction parts
                 // unless this is explicitly turned off.
                 object objIN = this.VratVlastnost("priraz_pr_sd");
-                if (objIN == null || (Boolean)objIN == true)
+                if (objIN == null || objIN == DBNull.Value || (Boolean)objIN == true)
                     return true;
                 return false;
             }
