@@ -317,7 +317,7 @@ namespace AspeServer.Jadro
                     }
                     else
                     {
-                        if (ds.Tables["c_zatrideni_Ex1"].Select("znackaZatrideni = '" + r["znacka"].ToString().Trim().Replace("'", "''") + "'").Length > 0)
+                        if (ds.Tables.Contains("c_zatrideni_Ex1") && ds.Tables["c_zatrideni_Ex1"].Select("znackaZatrideni = '" + r["znacka"].ToString().Trim().Replace("'", "''") + "'").Length > 0)
                         {
                             r["exportovat"] = 1;
                         }
@@ -435,7 +435,7 @@ namespace AspeServer.Jadro
         private void OznacKExportuCelouKategorii(DataSet ds)
         {
             DataView dv = new DataView(ds.Tables["c_kategorie"]);
-            dv.RowFilter = "exportovat = 1 and k_predch is null";
+            dv.RowFilter = "exportovat = 1 and IsNull(k_predch, 0) = 0";
 
             ArrayList korenoveKodyKategorii = new ArrayList();
 
