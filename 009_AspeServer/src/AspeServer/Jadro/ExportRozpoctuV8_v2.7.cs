@@ -223,13 +223,15 @@ namespace AspeServer.Jadro
 										// For each link this runs one database query to resolve
 										// the reduced-work group into its item and construction
 										// part codes through the r_strom tree (node type 15 under
-										// type 14). Rows[0] is read without a check, so the query
-										// has to return a row.
+										// type 14). When the query returns no row, both ids are
+										// written as empty elements.
 										DataSet ds_5 = varianta.ProvedPrikazVracejiciData("SELECT rp.znacka as znacka_pol, torlador.znacka as znacka_sd FROM r_polozky_dod_skupiny_dod rpdsd INNER JOIN r_polozky_dod rpd ON rpd.kod = rpdsd.k_polozka_dod INNER JOIN r_polozky rp ON rp.kod = rpd.k_polozka INNER JOIN r_strom rs1 ON rs1.k_vety = rp.kod AND rs1.k_typ_uzlu = 15 INNER JOIN r_strom rs2 ON rs2.kod = rs1.k_predch AND rs2.k_typ_uzlu = 14 INNER JOIN R_STAV_DILY torlador ON torlador.KOD = rs2.k_vety WHERE rpdsd.kod = " + d2["k_polozka_dod_skupiny_dod_meneprace"]);
 
-										xWrite.WriteElementString("id_stavdil", ds_5.Tables[0].Rows[0]["znacka_sd"].ToString().Trim());
+										DataRow dr_5 = ds_5.Tables[0].Rows.Count > 0 ? ds_5.Tables[0].Rows[0] : null;
 
-										xWrite.WriteElementString("id_polozka", ds_5.Tables[0].Rows[0]["znacka_pol"].ToString().Trim());
+										xWrite.WriteElementString("id_stavdil", dr_5 != null ? dr_5["znacka_sd"].ToString().Trim() : "");
+
+										xWrite.WriteElementString("id_polozka", dr_5 != null ? dr_5["znacka_pol"].ToString().Trim() : "");
 
 										xWrite.WriteElementString("hodnota_sk_pd_vazba_mene", kDecimal(d2["mnozstvi_meneprace"]));
 
@@ -569,7 +571,7 @@ namespace AspeServer.Jadro
 			if (kod is int)
 				drs = ds.Tables["c_kategorie"].Select(String.Format("exportovat = 1 and k_predch = {0}", kod));
 			else
-				drs = ds.Tables["c_kategorie"].Select("exportovat = 1 and k_predch is null");
+				drs = ds.Tables["c_kategorie"].Select("exportovat = 1 and IsNull(k_predch, 0) = 0");
 
 			foreach (DataRow dr in drs)
 			{
