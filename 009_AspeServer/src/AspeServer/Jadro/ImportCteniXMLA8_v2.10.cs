@@ -471,6 +471,7 @@ namespace AspeServer.Jadro
         private object _importCinnosti(XmlTextReader xRead, string typ, int k_ref, int rs_k_predch)
         {
             int depth = xRead.Depth;
+            int k_predch_cin = rs_kod_predch_cin;
             object ret = null;
 
             while (_nactiDalsi(xRead, depth))
@@ -501,6 +502,7 @@ namespace AspeServer.Jadro
                                 // activity node, so links and notes are given the pair (activity
                                 // node, parent).
                                 rs_kod_predch_cin = rs_k_predch;
+                                k_predch_cin = rs_k_predch;
                                 rs_k_predch = _pridej_odkaz_r_strom(TYP_UZLU.un_R_CINNOST, rs_k_predch, k_hgm_cinnosti, str4, "");
                                 continue;
 
@@ -555,14 +557,14 @@ namespace AspeServer.Jadro
                             case "VazbyHGM":
                                 if (!xRead.IsEmptyElement)
                                 {
-                                    _importVazbyHGM(xRead, xRead.Name, rs_k_predch, rs_kod_predch_cin);
+                                    _importVazbyHGM(xRead, xRead.Name, rs_k_predch, k_predch_cin);
                                 }
                                 continue;
 
                             case "PopisHGM":
                                 if (!xRead.IsEmptyElement)
                                 {
-                                    _importPopisy(xRead, xRead.Name, k_ref, rs_k_predch, rs_kod_predch_cin);
+                                    _importPopisy(xRead, xRead.Name, k_ref, rs_k_predch, k_predch_cin);
                                 }
                                 continue;
 
