@@ -758,6 +758,8 @@ namespace AspeServer.Jadro
                                                 else
                                                     xRead.Skip();
                                             }
+                                            else if (!xRead.IsEmptyElement)
+                                                xRead.Skip();
                                         }
                                         else
                                         {
