@@ -499,9 +499,10 @@ namespace AspeServer.Jadro
             druharPol = A8_ds.Tables["z_polozky"].Select("k_zjist_protokol =" + druharT[0]["kod"]);
           }
 
-          // When k_ZP_sdruzeni is not an Int32, code 1 is used as the group.
-          int kd = druharT[0]["k_ZP_sdruzeni"] is Int32 ? Convert.ToInt32(druharT[0]["k_ZP_sdruzeni"]) : 1;
-          System.Data.DataRow[] zps = A8_ds.Tables["z_zjist_prot"].Select("k_ZP_sdruzeni =" + kd);
+          // When k_ZP_sdruzeni is not an Int32, the protocol belongs to no group and no group rows are touched.
+          bool maSdruzeni = druharT[0]["k_ZP_sdruzeni"] is Int32;
+          int kd = maSdruzeni ? Convert.ToInt32(druharT[0]["k_ZP_sdruzeni"]) : 1;
+          System.Data.DataRow[] zps = maSdruzeni ? A8_ds.Tables["z_zjist_prot"].Select("k_ZP_sdruzeni =" + kd) : new System.Data.DataRow[0];
 
           // Every protocol in the group is unlinked before the group row itself is deleted.
           foreach (System.Data.DataRow don in zps)
@@ -509,7 +510,7 @@ namespace AspeServer.Jadro
             don["k_ZP_sdruzeni"] = DBNull.Value;
           }
 
-          zps = A8_ds.Tables["z_zjist_prot_sdruzeni"].Select("kod =" + kd);
+          zps = maSdruzeni ? A8_ds.Tables["z_zjist_prot_sdruzeni"].Select("kod =" + kd) : new System.Data.DataRow[0];
           if (zps.Length != 0)
           {
             zps[0].Delete();
@@ -550,10 +551,11 @@ namespace AspeServer.Jadro
             druharPol = A8_ds.Tables["f_inv_splatky"].Select("k_faktura =" + druharT[0]["kod"]);
           }
 
-          // An empty k_fa_sdruzeni falls back to group code 1.
-          int kd = druharT[0]["k_fa_sdruzeni"].ToString().Trim() != string.Empty ? Convert.ToInt32(druharT[0]["k_fa_sdruzeni"]) : 1;
-          System.Data.DataRow[] fas = A8_ds.Tables["f_faktury_sdruzeni"].Select("kod =" + kd);
-          System.Data.DataRow[] drk = A8_ds.Tables["f_faktury"].Select("k_fa_sdruzeni =" + kd);
+          // An empty k_fa_sdruzeni means the invoice belongs to no group and no group rows are touched.
+          bool maSdruzeni = druharT[0]["k_fa_sdruzeni"].ToString().Trim() != string.Empty;
+          int kd = maSdruzeni ? Convert.ToInt32(druharT[0]["k_fa_sdruzeni"]) : 1;
+          System.Data.DataRow[] fas = maSdruzeni ? A8_ds.Tables["f_faktury_sdruzeni"].Select("kod =" + kd) : new System.Data.DataRow[0];
+          System.Data.DataRow[] drk = maSdruzeni ? A8_ds.Tables["f_faktury"].Select("k_fa_sdruzeni =" + kd) : new System.Data.DataRow[0];
           foreach (System.Data.DataRow drD in drk)
           {
             drD["k_fa_sdruzeni"] = DBNull.Value;
