@@ -161,6 +161,7 @@ namespace AspeServer.Jadro
 						r["znacka"] = value;
 						r["zapocitatelne"] = true;
 						r["prenes_DPH"] = 0;
+						BylDPH = false;
 						r["sleva_bez_valor"] = false;
 
 						// Both maps link protocol codes to the invoice reference with trailing

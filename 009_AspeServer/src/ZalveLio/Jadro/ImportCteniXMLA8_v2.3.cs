@@ -496,6 +496,7 @@ namespace AspeServer.Jadro
                         dr_b["kod_novy"] = 0 - (A8_ds.Tables["z_zjist_prot"].Rows.Count + 1);
                         dr_b["k_etapa"] = k_ref;
                         A8_ds.Tables["z_zjist_prot"].Rows.Add(dr_b);
+                        BylDPH = false;
                         break;
 
                     case "prenes_DPH":
