@@ -168,7 +168,7 @@ namespace AspeServer.Jadro
                         {
                             kod = xRead.ReadString();
                             mesicFak = kod;
-                            if (idv_fak != "")
+                            if (idv_fak != null && idv_fak != "")
                             {
                                 // Finds protocol rows that point at this period through the
                                 // negated id. For example, id 5 gives the filter "k_vyr_fak = -5".
@@ -214,7 +214,7 @@ namespace AspeServer.Jadro
                             kod = xRead.ReadString();
                             rokFak = kod;
 
-                            if (idv_fak != "")
+                            if (idv_fak != null && idv_fak != "")
                             {
                                 // Matches on k_vyr_fak. Rows whose link an earlier mesic element
                                 // already cleared are no longer found here, so the year reaches
