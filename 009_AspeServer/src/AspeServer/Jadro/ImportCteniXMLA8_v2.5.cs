@@ -817,17 +817,21 @@ namespace AspeServer.Jadro
         /// <param name="kodSdruzeneFa"></param>
         private void NactiVazbyFa(XmlReader reader, int kodSdruzeneFa)
         {
-            // The loop runs until the reader leaves the starting element's subtree. Each Read
+            // The loop runs until the reader reaches the starting element's end tag. Each Read
             // moves one node forward, so the loop also ends at the end of the document, when the
             // depth drops to 0.
             int _depth = reader.Depth;
+            if (reader.IsEmptyElement)
+                return;
 
             while (reader.Depth >= _depth)
             {
                 reader.Read();
+                if (reader.Depth <= _depth)
+                    break;
 
                 #region Vazby faktur
-                switch (reader.LocalName)
+                switch (reader.NodeType == XmlNodeType.Element ? reader.LocalName : string.Empty)
                 {
                     case "id_FA":
                         string id_FA = string.Empty;
@@ -862,13 +866,17 @@ namespace AspeServer.Jadro
             // This works like NactiVazbyFa, but also requires the protocol's stage to match, so
             // equal marks in other stages are not linked.
             int _depth = reader.Depth;
+            if (reader.IsEmptyElement)
+                return;
 
             while (reader.Depth >= _depth)
             {
                 reader.Read();
+                if (reader.Depth <= _depth)
+                    break;
 
                 #region Vazby faktur
-                switch (reader.LocalName)
+                switch (reader.NodeType == XmlNodeType.Element ? reader.LocalName : string.Empty)
                 {
                     case "id_ZP":
                         string id_ZP = string.Empty;
@@ -977,7 +985,7 @@ namespace AspeServer.Jadro
                         // A date that fails to parse is taken as a sign that day and month are the
                         // other way round. The format is switched and this date is parsed again
                         // with the fields swapped.
-                        if (NewDrSplatky["datum"] == DBNull.Value)
+                        if (!JinyFormatDatumu && NewDrSplatky["datum"] == DBNull.Value)
                         {
                             JinyFormatDatumu = true;
                             hod_split = PrehodMesicDenvDatumu(hod_split);
@@ -989,7 +997,7 @@ namespace AspeServer.Jadro
                             // follows the current culture's date format.
                             foreach (DataRow dr in A8_ds.Tables["f_inv_splatky"].Rows)
                             {
-                                if (dr != NewDrSplatky)
+                                if (dr != NewDrSplatky && dr["datum"] != DBNull.Value)
                                 {
                                     hod_split = dr["datum"].ToString();
                                     hod_split = PrehodMesicDenvDatumu(hod_split);
