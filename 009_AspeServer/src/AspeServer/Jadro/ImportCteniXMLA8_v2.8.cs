@@ -464,10 +464,9 @@ namespace AspeServer.Jadro
                                             // This recomputes days as quantity divided by
                                             // productivity, so produktivita must already have been
                                             // read. For example, mnozstvi 120 with produktivita 8
-                                            // gives 15 days. The check compares with 0.0M as a
-                                            // boxed decimal, so a DBNull productivity does not
-                                            // match it and would fail the cast.
-                                            if (object.Equals(dr_r_polozky["produktivita"], 0.0M))
+                                            // gives 15 days. A missing (DBNull) or zero
+                                            // productivity gives 0 days.
+                                            if (dr_r_polozky["produktivita"] == DBNull.Value || object.Equals(dr_r_polozky["produktivita"], 0.0M))
                                             {
                                                 dr_r_polozky["pocet_dnu"] = 0.0M;
                                             }
@@ -852,12 +851,12 @@ namespace AspeServer.Jadro
         private List<VykazVymer> VratVVzXMLMMR(XmlTextReader xRead)
         {
             var returnseznam = new List<VykazVymer>();
-            // The loop stops at the first node that is not a non-empty start element. That node is
-            // the end of the vymera element, or an empty VYMERA element, which ends the loop
-            // early. Each VYMERA carries its data in attributes only.
-            while (xRead.Read() && !xRead.IsEmptyElement && xRead.IsStartElement())
+            // The loop runs until the end of the vymera element. Each VYMERA carries its data in
+            // attributes only.
+            int depth = xRead.Depth;
+            while (xRead.Read() && xRead.Depth > depth)
             {
-                if (xRead.Name == "VYMERA")
+                if (xRead.NodeType == XmlNodeType.Element && xRead.Name == "VYMERA")
                 {
                     VykazVymer vv = new VykazVymer();
                     for (int i = 0; i < xRead.AttributeCount; i++)
