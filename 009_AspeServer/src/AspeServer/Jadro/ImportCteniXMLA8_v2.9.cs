@@ -892,6 +892,8 @@ namespace AspeServer.Jadro
                                 
                                 
                                 _importOdkazZatrideni(xRead);
+                                if (drs_typy.Length == 0)
+                                    break;
                                 if(_typ_vazby==0)//vazaba na kategorii
                                 {
                                     dr_c_zatrideni["k_veta2"] = _nullSafe(sls.sl_kategorie_cesty[cestaZatrideni]);
