@@ -675,8 +675,7 @@ namespace AspeServer.Jadro
                 {
                     object oK_predch = drPKV["k_predch"];
                     // Missing ancestors are pulled in so every selected item keeps its full parent
-                    // chain. If a parent code is not found in c_kv_pkv, oK_predch is not advanced
-                    // and this loop never ends.
+                    // chain. If a parent code is not found in c_kv_pkv, the chain stops there.
                     while (oK_predch != DBNull.Value && dtTmp.Select(string.Format("kod = {0}", oK_predch)).Length == 0)
                     {
                         DataRow[] dr_ms_P = kv_ds.Tables["c_kv_pkv"].Select(string.Format("kod = {0}", oK_predch));
@@ -684,6 +683,10 @@ namespace AspeServer.Jadro
                         {
                             dtTmp.LoadDataRow(dr_ms_P[0].ItemArray, false);
                             oK_predch = dr_ms_P[0]["k_predch"];
+                        }
+                        else
+                        {
+                            break;
                         }
                     }
                 }
