@@ -296,7 +296,7 @@ namespace AspeServer.Jadro
                     sql = "select r_zakazky.kod,r_zakazky.znacka,r_zakazky.nazev,r_zakazky_var.kod as hodnota,r_zakazky_var.znacka,r_zakazky_var.nazev,"
                         + "'[' + RTRIM(ISNULL(r_zakazky.znacka,''))+ ']'+ ISNULL(r_zakazky.nazev,'') + ' : '+ RTRIM(ISNULL(r_zakazky_var.znacka,'')) as popis"
                         + " from   r_zakazky_var INNER JOIN r_zakazky ON  r_zakazky_var.k_zakazka = r_zakazky.kod"
-                        + " where r_zakazky_var.kod in (select k_vety from r_strom where k_typ_uzlu = 11) and r_zakazky.typ_stav =0 or r_zakazky.kod in (select kod from r_zakazky where kod not in (select k_zakazka from r_zakazky_var where typ_stav = 1) and typ_stav = 1) and ( (r_zakazky_var.typ_ceny = 2) OR (r_zakazky_var.typ_ceny = 3)) " +
+                        + " where r_zakazky_var.kod in (select k_vety from r_strom where k_typ_uzlu = 11) and (r_zakazky.typ_stav =0 or r_zakazky.kod in (select kod from r_zakazky where kod not in (select k_zakazka from r_zakazky_var where typ_stav = 1) and typ_stav = 1)) and ( (r_zakazky_var.typ_ceny = 2) OR (r_zakazky_var.typ_ceny = 3)) " +
                         " order by r_zakazky.znacka ";
                 }
 
