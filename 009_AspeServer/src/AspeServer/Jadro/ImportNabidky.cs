@@ -1791,10 +1791,10 @@ namespace AspeServer.Jadro
             foreach (DataRow row in dsData.Tables["n_kr_listy"].Rows)
             {
                 int kod = (int)row["kod"];
-                // Hashtable.Add throws on an equal path. Duplicate objects are already checked in
+                // An equal path keeps the last kod. Duplicate objects are already checked in
                 // step 3, but this method is still called when that check fails.
-                hashCest.Add(vratUmisteniVTabulce(dsData.Tables["n_kr_listy"],
-                    kod, "k_predch", "kod"), kod);
+                hashCest[vratUmisteniVTabulce(dsData.Tables["n_kr_listy"],
+                    kod, "k_predch", "kod")] = kod;
             }
 
             return hashCest;
@@ -2060,6 +2060,8 @@ namespace AspeServer.Jadro
             {
                 row["id_aspe"] = pomRow[0]["k_typ_pkv"];
                 dr = dsKL.Tables[0].Select(string.Format("k_typ_pkv = {0}", pomRow[0]["k_typ_pkv"]));
+                DataRow[] klRow = dsData.Tables["kl"].Select(string.Format("znacka = '{0}'", pomRow[0]["znacka"]));
+                object id_pkl_novy = klRow.Length != 0 ? klRow[0]["id"] : pomRow[0]["znacka"];
 
                 string[] tables = new string[] { "n_stav_dily", "n_polozky" };
                 for (int i = 0; i < tables.Length; i++)
@@ -2068,7 +2070,7 @@ namespace AspeServer.Jadro
                     {
                         if (polRow["id_PKL"].ToString().Equals(id_pkl_puvodni))
                         {
-                            polRow["id_PKL"] = id_pkl_puvodni;
+                            polRow["id_PKL"] = id_pkl_novy;
                         }
                     }
                 }
