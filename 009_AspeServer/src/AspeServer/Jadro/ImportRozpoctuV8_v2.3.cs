@@ -241,7 +241,7 @@ namespace AspeServer.Jadro
             //polozky nesmi zustat, nebot by nekomu po importu obsah variant neodpovidal
             //prvniy uzel se importit nebude (je nezbytny pro prenos dat pro kalkulaci etc)ale zadne statistiky
             //uzlu v aplikaci tam nevzniknou
-            DataRow[] arrDr = dsXML.Tables["r_polozky"].Select("pol_dod = 1 and k_dodatek is null");
+            DataRow[] arrDr = dsXML.Tables["r_polozky"].Select("pol_dod = 'True' and k_dodatek is null");
             if (arrDr.Length != 0)
             {
                 foreach (DataRow dr in arrDr)
