@@ -31,6 +31,7 @@ namespace AspeServer.Jadro
             {
                 dr = dsXML.Tables["r_strom"].Select("kod=" + dr[0]["k_predch"]);
             }
+            if (dr.Length > 0) novyZaznam = dr[0];
             return novyZaznam;
         }
 
@@ -351,19 +352,24 @@ namespace AspeServer.Jadro
                                         // data instead of creating a new addendum item.
                                         categ["k_polozka_dod"] = dsIPSExistujicichDodatku.Tables[0].Rows[0]["kod"];
                                         categ["k_dodatek"] = row["k_dodatek"];
-                                        categ["importit"] = 1;
+                                        if (!this.NeimportovanyDodatek.Contains(dr4[0]["kod"]))
+                                            categ["importit"] = 1;
                                     }
                                     else//ofl !! celkova cena a cena za jednotku == to je rozdilte !!
                                     {
-                                        // On a mismatch, every imported item of the same addendum
-                                        // loses its import flag, but only the items that have
-                                        // category links. The addendum is treated as
+                                        // On a mismatch, every category link of the same addendum
+                                        // loses its import flag. The addendum is treated as
                                         // all-or-nothing.
                                         foreach (DataRow row2 in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + row["k_dodatek"].ToString()))
                                         {
                                             foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
                                             {                                                   
-                                                row2["importit"] = DBNull.Value;
+                                                row3["importit"] = DBNull.Value;
+                                            }
+
+                                            foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
+                                            {
+                                                row3["importit"] = DBNull.Value;
                                             }
                                         }
 
@@ -400,7 +406,12 @@ namespace AspeServer.Jadro
                                     {
                                         foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
                                         {                                               
-                                            row2["importit"] = DBNull.Value;
+                                            row3["importit"] = DBNull.Value;
+                                        }
+
+                                        foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
+                                        {
+                                            row3["importit"] = DBNull.Value;
                                         }
                                     }
 
@@ -459,7 +470,12 @@ namespace AspeServer.Jadro
                                 {
                                     foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
                                     {                                            
-                                        row2["importit"] = DBNull.Value;
+                                        row3["importit"] = DBNull.Value;
+                                    }
+
+                                    foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
+                                    {
+                                        row3["importit"] = DBNull.Value;
                                     }
                                 }
 
@@ -543,7 +559,12 @@ namespace AspeServer.Jadro
                            
                             foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
                             {                                
-                                row2["importit"] = DBNull.Value;
+                                row3["importit"] = DBNull.Value;
+                            }
+
+                            foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
+                            {
+                                row3["importit"] = DBNull.Value;
                             }
                         }
                  
