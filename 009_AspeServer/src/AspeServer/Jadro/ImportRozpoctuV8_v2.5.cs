@@ -139,7 +139,7 @@ namespace AspeServer.Jadro
                             if (pozice == 0)
                             {
                                 // pouze jednou
-                                NeimportovanePOlozky.Add(err_skupiny);
+                                NeimportovanePOlozky.Add(err);
                             }
                             pozice = pozice + 1;
                         }
@@ -300,19 +300,20 @@ namespace AspeServer.Jadro
                                         // the file's amendment key, then marked for import.
                                         rDodSkupina["k_polozka_dod"] = ds_pol_dod.Tables[0].Rows[0]["kod"];
                                         rDodSkupina["k_dodatek"] = pol_dod["k_dodatek"];
-                                        rDodSkupina["importit"] = 1;
+                                        if (!NeimportovanyDodatek.Contains(rDodatek[0]["kod"]))
+                                            rDodSkupina["importit"] = 1;
                                     }
                                     else
                                     {
 
-                                        // This clears the mark on the amendment's supply rows.
-                                        // Group rows already marked by an earlier match stay
-                                        // marked.
+                                        // This clears the mark on the amendment's group rows,
+                                        // including those already marked by an earlier
+                                        // match.
                                         foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
                                         {
-                                            foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"]))
+                                            foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
                                             {
-                                                rwDod["importit"] = DBNull.Value;
+                                                rw["importit"] = DBNull.Value;
                                             }
                                         }
 
@@ -353,9 +354,9 @@ namespace AspeServer.Jadro
 
                                     foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
                                     {
-                                        foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"]))
+                                        foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
                                         {
-                                            rwDod["importit"] = DBNull.Value;
+                                            rw["importit"] = DBNull.Value;
                                         }
                                     }
 
@@ -415,9 +416,9 @@ namespace AspeServer.Jadro
                                 // mismatch for the item gets logged.
                                 foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
                                 {
-                                    foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"]))
+                                    foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
                                     {
-                                        rwDod["importit"] = DBNull.Value;
+                                        rw["importit"] = DBNull.Value;
                                     }
                                 }
 
@@ -490,9 +491,9 @@ namespace AspeServer.Jadro
                         // varianta nove dodavky se NEMUZE parovat
                         foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
                         {
-                            foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"]))
+                            foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
                             {
-                                rwDod["importit"] = DBNull.Value;
+                                rw["importit"] = DBNull.Value;
                             }
                         }
 
