@@ -18,7 +18,7 @@ namespace AspeServer.Jadro
   {
     /// <summary>
     /// Cuts the imported dataset down to the supplement items that belong in the existing variant
-    /// _var. Rows keep a DBNull "importit" mark while they are to be imported, and SmazZaznamy
+    /// _var. Rows to be imported get a non-null "importit" mark, and SmazZaznamy
     /// deletes every row whose mark is still DBNull.
     /// </summary>
     private void DatasetPouzeProKategorieDodN(DataSet dsXML)
@@ -121,7 +121,7 @@ namespace AspeServer.Jadro
             while (row3 != null)
             {
               if (row3["kod_old"] == DBNull.Value)
-                row3["importit"] = DBNull.Value;
+                row3["importit"] = (object) 1;
               if ((int) row3["k_predch"] != 0)
                 row3 = dsXML.Tables["r_strom"].Rows.Find((object) (int) row3["k_predch"]);
               else
@@ -194,7 +194,7 @@ namespace AspeServer.Jadro
       }
       dsXML.Tables["r_polozky_dod"].Columns.Remove("k_polozka_old");
       // SmazZaznamy deletes every row still carrying DBNull in "importit", which at this point
-      // means the rows that were matched for import.
+      // means the rows that were not marked for import.
       SmazZaznamy(dsXML.Tables["r_strom"]);
       SmazZaznamy(dsXML.Tables["r_polozky_subd"]);
       SmazZaznamy(dsXML.Tables["r_polozky_kalk"]);
