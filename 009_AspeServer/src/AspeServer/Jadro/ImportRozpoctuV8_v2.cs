@@ -138,6 +138,7 @@ namespace AspeServer.Jadro
                 // The keys of the sought layout are kept here, because dt_Temp is reused for each
                 // candidate below.
                 DataTable dt_hledana = dt_Temp.Copy();
+                dt_polozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select * from " + p_2).Tables[0];
 
                 foreach (DataRow drMatric in dsMatrice.Tables[0].Rows)
                 {
@@ -170,8 +171,7 @@ namespace AspeServer.Jadro
                             {
                                 case AspeShared.Common_enum.Typy_Matric.AJDKV:
                                     // Candidate items are resolved against the type table from the
-                                    // imported data, not the database one. Matching therefore
-                                    // depends on type codes being the same in both.
+                                    // database, because type codes differ from the imported data.
                                     drAllTyps = dt_polozky.Select("kod=" + dr["k_typ_pkv"])[0];
                                     break;
                                 case AspeShared.Common_enum.Typy_Matric.AJDSR:
@@ -435,9 +435,7 @@ namespace AspeServer.Jadro
             Int32[] OS;
             this.ImportVarianty = ImportVarianty;
             ImportPOlDodOK = new ArrayList();
-            // The zeStavby argument is not passed on. The ImportVarianty value is passed in its
-            // position instead.
-            return Importuj(odkud, KodUzlu, ImportVarianty, dsVoleb, out buffLog, out OS, false, out ImportPOlDodOK);
+            return Importuj(odkud, KodUzlu, zeStavby, dsVoleb, out buffLog, out OS, false, out ImportPOlDodOK);
         }
     }
 }
