@@ -53,14 +53,14 @@ namespace AspeServer.Jadro
 				prvek = this._iteratorUtvaru.Reset();
 			}
 			else
-				prvek = this._iteratorUtvaru[0];
+				prvek = this._iteratorUtvaru.Count > 0 ? this._iteratorUtvaru[0] : null;
 			if(_iteratorZakazekNaUtvaru==null)
 			{
 				this._iteratorZakazekNaUtvaru = new CIteratorUtvarZakazka(this._utvar);
 				prvekUtvaru = this._iteratorZakazekNaUtvaru.Reset();
 			}
 			else
-				prvekUtvaru = this._iteratorZakazekNaUtvaru[0];
+				prvekUtvaru = this._iteratorZakazekNaUtvaru.Count > 0 ? this._iteratorZakazekNaUtvaru[0] : null;
 			// Falls back to the first contract when there are no sub-units.
 			if(prvek == null)
 				prvek  = prvekUtvaru;
