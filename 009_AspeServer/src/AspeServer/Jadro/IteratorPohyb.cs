@@ -51,7 +51,7 @@ namespace AspeServer.Jadro
 		public IPrvek Next()
 		{
 			if(pozice != -1 && (pozice+1 < dt.Rows.Count))
-				return AspeVratInterface.VratIPrvek(pohyb.typPrvku, Convert.ToInt32(dt.Rows[pozice++]["kod"]),kodPredchudce);
+				return AspeVratInterface.VratIPrvek(pohyb.typPrvku, Convert.ToInt32(dt.Rows[++pozice]["kod"]),kodPredchudce);
 			else
 			{
 				pozice = -1;
