@@ -89,7 +89,8 @@ namespace AspeServer.Jadro
             // The date the client sent is kept aside and the stored date is put back into the row,
             // so the update leaves the date as it is in the database; the new date reaches the
             // milestone only through the move call below, which also shifts linked milestones.
-            DateTime puvodniDatum = (DateTime)hodnoty.Tables[0].Rows[0]["datum"];
+            // An empty date leaves the stored date as it is, so nothing is moved.
+            object noveDatum = hodnoty.Tables[0].Rows[0]["datum"];
             hodnoty.Tables[0].Rows[0]["datum"] = AspeTabulky.VratHodnotu("datum", MILNIKTAB, "kod  = " + Convert.ToInt32(hodnoty.Tables[0].Rows[0]["kod"]));
 
             try
@@ -99,8 +100,11 @@ namespace AspeServer.Jadro
                 AspeTabulky.PotvrdTransakci();
                 // The move runs after the commit, but any failure still ends in the rollback call
                 // and is rethrown as a system error carrying only the message.
-                if (VratHgmJakoObalKrovka()) PresunMilnik2(KodVety, puvodniDatum);
-                else PresunMilnik(KodVety, puvodniDatum);
+                if (noveDatum is DateTime)
+                {
+                    if (VratHgmJakoObalKrovka()) PresunMilnik2(KodVety, (DateTime)noveDatum);
+                    else PresunMilnik(KodVety, (DateTime)noveDatum);
+                }
             }
             catch (Exception e)
             {
