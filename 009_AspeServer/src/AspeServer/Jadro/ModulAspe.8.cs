@@ -403,8 +403,10 @@ namespace AspeServer.Jadro
                     }
                 }
                 // dtKoef is always added second, so the names set below rely on formulas being
-                // table 0. If the lookup returned nothing, dtKoef becomes table 0 and the indexer
-                // on table 1 throws.
+                // table 0. If the lookup returned nothing, the formulas of the variant are read
+                // from r_kv_vzorce first.
+                if (VzorecKalk.Tables.Count == 0)
+                    VzorecKalk.Tables.Add(VratVlastnostiZTabulky("r_kv_vzorce", slVzorec, strPodminka).Tables[0].Copy());
                 VzorecKalk.Tables.Add(dtKoef);
 
                 VzorecKalk.Tables[0].TableName = "r_kv_vzorce";
@@ -433,6 +435,7 @@ namespace AspeServer.Jadro
                 }
                 else
                 {
+                    VzorecKalk = new DataSet();
                     DataSet dsNew = null;
                     DataTable dtVzorce = new DataTable("r_kv_vzorce");
                     DataTable dtKoeficienty = new DataTable("r_kv_koef");
