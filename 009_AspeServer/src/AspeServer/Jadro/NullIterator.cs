@@ -17,9 +17,9 @@ namespace AspeServer.Jadro
 		}
 		public bool IsDone()
 		{
-			// Reports not done even though there are no items, so a loop that waits only for
-			// IsDone would never end; callers should stop on Count or a null from Next.
-			return false;//nikdy není u konce
+			// Reports done at once because there are no items, so a loop that waits for
+			// IsDone ends straight away; Count and a null from Next agree with it.
+			return true;//vždy je u konce
 		}
 
 		public IPrvek this[int index]
