@@ -48,8 +48,8 @@ namespace AspeServer.Jadro.Planovac
             if (spustitPlan(dsPlanovac.Tables[0], actD))
             {
                 string datumInsert = actD.Month.ToString() + "." + actD.Day.ToString() + "." + actD.Year.ToString() + " " + actD.Hour.ToString() + ":" + actD.Minute.ToString() + ":" + actD.Second.ToString();
-                // The UPDATE has no WHERE clause, so it sets cas in every row of g_planovac.
-                AspeServer.AspeSettings.AspeConfigTabulky.ProvedObecnyPrikaz("UPDATE g_planovac SET cas = CAST('" + datumInsert + "' as smalldatetime)", "g_planovac");
+                // The UPDATE sets cas only in the row with typ_akce 0.
+                AspeServer.AspeSettings.AspeConfigTabulky.ProvedObecnyPrikaz("UPDATE g_planovac SET cas = CAST('" + datumInsert + "' as smalldatetime) WHERE typ_akce = 0", "g_planovac");
 
                 new modulManazerskeVystupy(this._ASPEserver);
                 return;
@@ -85,11 +85,11 @@ namespace AspeServer.Jadro.Planovac
             }
 
             // Both times are cut to whole hours. With a last run at 10.1. 14:20 and daily
-            // frequency, the plan is due anywhere from 11.1. 14:00 to 14:59.
+            // frequency, the plan is due from 11.1. 14:00 on.
             DateTime planDatum = new DateTime(dPlanov.Year, dPlanov.Month, dPlanov.Day, dPlanov.Hour, 0, 0);
             DateTime actDato = new DateTime(aktDatum.Year, aktDatum.Month, aktDatum.Day, aktDatum.Hour, 0, 0);
 
-            if (planDatum == actDato)
+            if (planDatum <= actDato)
             {
                 return true;
             }
