@@ -42,7 +42,7 @@ namespace AspeServer.Jadro
 		}
 
 		/// <summary>
-		/// Loads only the columns still uncached, then overwrites all three fields from the row.
+		/// Loads only the columns still uncached and fills just those fields from the row.
 		/// </summary>
 		private void propInit()
 		{
@@ -54,12 +54,15 @@ namespace AspeServer.Jadro
 				poleJmenPolozek[pocetPolozek++] = "nazev";
 			if (_skupina == -1)
 				poleJmenPolozek[pocetPolozek++] = "skupina";
-			// If all three are already cached the array holds three nulls, and reading a column
-			// that was not requested throws.
+			// Only the requested column names are passed, and only those columns are read back.
+			Array.Resize(ref poleJmenPolozek, pocetPolozek);
 			DataSet result = VratVlastnosti(poleJmenPolozek);
-			_znacka =  result.Tables[0].Rows[0]["znacka"].ToString().TrimEnd();
-			_nazev =  result.Tables[0].Rows[0]["nazev"].ToString().TrimEnd();
-			_skupina = System.Convert.ToInt32(result.Tables[0].Rows[0]["skupina"]);
+			if (_znacka == null)
+				_znacka =  result.Tables[0].Rows[0]["znacka"].ToString().TrimEnd();
+			if (_nazev == null)
+				_nazev =  result.Tables[0].Rows[0]["nazev"].ToString().TrimEnd();
+			if (_skupina == -1)
+				_skupina = System.Convert.ToInt32(result.Tables[0].Rows[0]["skupina"]);
 		}
 
 		#region IFinancniPohyb Members
