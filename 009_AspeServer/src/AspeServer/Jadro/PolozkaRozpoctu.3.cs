@@ -490,7 +490,7 @@ namespace AspeServer.Jadro {
             DataSet dsMain = VratVlastnostiProUdaje();
             try {
                 // Daily output is quantity over days: 120 units over 4 days gives 30. A zero day
-                // count throws, and the empty catch below also swallows it, so nothing is saved.
+                // count throws, the exception is passed on to the caller, and nothing is saved.
                 decimal ovl_denni_prac = (decimal)dsMain.Tables["r_polozky"].Rows[0]["mnozstvi"] / NovyPocetDnu;
                 if (object.Equals(dsMain.Tables["r_polozky"].Rows[0]["prebirat_vykon"], true)) {
                     ZmenNormuNaTypechVykonRozpadech(dsMain.Tables["r_polozky_kalk"], ovl_denni_prac);
@@ -510,7 +510,7 @@ namespace AspeServer.Jadro {
                 }
                 UlozVlastnosti( dsMain );
             } catch {
-
+                throw;
             }
         }
         public decimal ZmenNaklCenuPRNaklad( decimal jnc_kc, decimal mnozstvi ) {
