@@ -629,15 +629,14 @@ namespace AspeServer.Jadro
 				{
 					dsL.Tables[3].TableName = "atributi";
 
-					// A null result is tolerated by the merge, but the next line dereferences it
-					// anyway.
+					// A null result is tolerated by the merge and skips the expansion.
 					var dsDruhAGR = modulAspeServer.modulAspeSpravce.AspeDatoveZakladny.VratKalkAgregace(vybranaPolozkaDZ,vybranaDZ,NegativeTonull(kodCU));
 					if(dsDruhAGR != null)
 					{
 						dsL.Merge(dsDruhAGR);	
 					}
 
-					DataTable allPotrebyAgr = DotahniPotrebyAgregace(dsDruhAGR.Tables["d_agregace_kalk"],vybranaDZ,kodCU);
+					DataTable allPotrebyAgr = dsDruhAGR != null ? DotahniPotrebyAgregace(dsDruhAGR.Tables["d_agregace_kalk"],vybranaDZ,kodCU) : null;
 					// pokud je nekde rekurze tak se prida dalsi radek a vyhodi se if
 					if(allPotrebyAgr != null && allPotrebyAgr.Rows.Count > dsL.Tables["d_agregace_kalk"].Rows.Count)
 					{
@@ -662,9 +661,9 @@ namespace AspeServer.Jadro
 			foreach(DataRow drow in drows)
 			{
 				var dsDruhAGR = modulAspeServer.modulAspeSpravce.AspeDatoveZakladny.VratKalkAgregace((int)drow["k_pol_dz"],vybranaDZ,NegativeTonull(kodCU));
-				// Reaching an aggregate with no composition ends the whole expansion and returns
-				// the table gathered so far.
-				if(dsDruhAGR.Tables["d_agregace_kalk"].Rows.Count == 0 ){return dtAgr;}
+				// An aggregate with no composition is skipped and the expansion goes on with the
+				// next row.
+				if(dsDruhAGR == null || dsDruhAGR.Tables["d_agregace_kalk"].Rows.Count == 0 ){continue;}
 
 				// The instance field holds the last aggregate code loaded. Meeting the same code
 				// again is treated as recursion: the field is reset and null is returned.
