@@ -214,7 +214,7 @@ namespace AspeServer.Jadro
                                         SdileneObjekty.IsArchiv = false;
                                         object obj_kv =
                                             modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
-                                           string.Format("select k_varianta from r_polozky where kod = {0}", KodVety));
+                                           string.Format("select k_varianta from r_polozky where kod = {0}", poleKoduCilovychPR[0]));
                                         object obj_pkv = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
                                             string.Format("select min(pkv.k_typ_pkv) k_typ_pkv" +
                                                                 " from c_kv_pkv pkv" +
@@ -378,10 +378,18 @@ namespace AspeServer.Jadro
             ds_akt_zakaz.Tables[poleTabulek[2]].PrimaryKey = null;
             ds_puvodni.Tables[poleTabulek[2]].PrimaryKey = null;
 
+            bool boolPuvodneArchiv = SdileneObjekty.IsArchiv;
+            bool boolMnozstviChranene = ht.Contains("mnozstvi");
             if (SdileneObjekty.IsArchiv) SdileneObjekty.IsArchiv = false;
 
             foreach (int i in poleKoduCilovychPR)
             {
+                if (!boolMnozstviChranene)
+                {
+                    ht.Remove("mnozstvi_puv");
+                    ht.Remove("mnozstvi");
+                    ht.Remove("mnozstvi_prov");
+                }
                 dsPolozkaPouzita = VratVlastnostiZTabulky("r_polozky", arrTables, "kod=" + i);
 
                 //test jestli na ni nenavazuji podrizene nebo je v dodatku v ter pripade se nastavuji mnozstvi samostatne 
@@ -732,6 +740,8 @@ namespace AspeServer.Jadro
             // breakdown are recalculated from them. A full copy skips this.
             if (!boolKopirovatAll)
                 PrepoctiSubAKalkZMnozstviPR(poleKoduCilovychPR);
+
+            SdileneObjekty.IsArchiv = boolPuvodneArchiv;
         }
 
         /// <summary>
