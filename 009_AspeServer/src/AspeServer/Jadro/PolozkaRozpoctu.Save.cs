@@ -109,7 +109,11 @@ namespace AspeServer.Jadro
                             case PR_typ_pcis.svetlo_konstrukce: pocatekSortu = (this.ParentSpecif(TYP_UZLU.SVETLO_KONSTRUKCE, KodRStrom, KodPredchudceRStrom) as IRstrom).KodRStrom; break;
                             default: break;
                         }
-                        int vyNPovodni = (int)ds.Tables["r_polozky"].Rows[0]["por_cislo", DataRowVersion.Original]; /* por_cislo stavby, pod kterou je polozka zarazena v r_polozky pred update*/
+                        int? vyNPovodni = null; /* por_cislo stavby, pod kterou je polozka zarazena v r_polozky pred update*/
+                        if (ds.Tables["r_polozky"].Rows[0].HasVersion(DataRowVersion.Original) && ds.Tables["r_polozky"].Rows[0]["por_cislo", DataRowVersion.Original] != DBNull.Value)
+                        {
+                            vyNPovodni = (int)ds.Tables["r_polozky"].Rows[0]["por_cislo", DataRowVersion.Original];
+                        }
                         int vyORakt = 0;        /* por_cislo stavby, pod kterou je polozka zarazena v r_polozky po update*/
                         bool vyrovnavatPoradi = false;
                         if (ds.Tables["r_polozky"].Rows[0]["por_cislo"] != DBNull.Value)
