@@ -284,7 +284,7 @@ namespace AspeServer.Jadro
             dtCenyRekapitulace = TabulkaCenyProRekapitulaciPKV();
 
             DataSet dataSet = new DataSet();
-            dataSet.Tables.Add(dtVysl);
+            if (dtVysl.DataSet == null) dataSet.Tables.Add(dtVysl);
 
         }//func
 
@@ -387,7 +387,7 @@ namespace AspeServer.Jadro
             DataTable dtVyslJCAgrPol = tableVyslJCAgrPol;
 
             DataSet dataSet = new DataSet();
-            dataSet.Tables.Add(dtVyslJCAgrPol);
+            if (dtVyslJCAgrPol.DataSet == null) dataSet.Tables.Add(dtVyslJCAgrPol);
 
             foreach (DataRow dr in dsMain.Tables["r_polozky_kalk"].Rows)
             {
@@ -425,7 +425,7 @@ namespace AspeServer.Jadro
 		private void VratVypocteneHodnotyDoDS_PC()
 		{
 			DataSet dataSet = new DataSet();
-			dataSet.Tables.Add(tableVysl);
+			if (tableVysl.DataSet == null) dataSet.Tables.Add(tableVysl);
 
 			// This relies on the order of tableVysl: row 0 is the summary and the following rows
 			// follow the live r_polozky_subd rows in the same order as Kalkulace_PC added them.
@@ -452,7 +452,7 @@ namespace AspeServer.Jadro
 		private void VratVypocteneHodnotyDoDS_KC()
 		{
 			DataSet dataSet = new DataSet();
-			dataSet.Tables.Add(tableVysl);
+			if (tableVysl.DataSet == null) dataSet.Tables.Add(tableVysl);
 
 
 			// Calculated variant: row 0 carries the share-scaled NC, and row 1 is the first
@@ -1297,6 +1297,7 @@ namespace AspeServer.Jadro
 			foreach (VypocetniDataset_KV.POLRow dr in dataSetKV.Tables["POL"].Rows)
 			{
 				dr.CENA = Roundy.RoundNorm(poleVysl_KV[i]);
+				poleVysl_KV[i] = new decimal(0, 0, 0, false, 1);
 				i++;
 			}
 
