@@ -320,8 +320,8 @@ namespace AspeServer.Jadro.Rozpocty.VerzeTM
                         foreach (DataRow row in dsVersion.Tables["tm_cinnosti"].Rows)
                         {
                             // Activities from the version move to the original variant code
-                            // (KVariantaOrigin). Their break links further down are still set to
-                            // k_nova_varianta, not to the origin.
+                            // (KVariantaOrigin). Their break links further down follow them to the
+                            // origin.
                             row["k_varianta"] = dtoVerze.KVariantaOrigin;
                         }
                     }
@@ -330,7 +330,7 @@ namespace AspeServer.Jadro.Rozpocty.VerzeTM
                         foreach (DataRow row in dsVersion.Tables["p_preruseni_vazby"].Rows)
                         {
                             if (!string.IsNullOrWhiteSpace(row["k_varianta"].ToString()))
-                                row["k_varianta"] = k_nova_varianta;
+                                row["k_varianta"] = dtoVerze.KVariantaOrigin;
                         }
                     }
 
@@ -513,9 +513,11 @@ namespace AspeServer.Jadro.Rozpocty.VerzeTM
             DataSet ds = vratDataProKopiiVerze(dto);
             var dtm_puvodni = (DateTime)AspeTabulky.ProvedPrikazVracejiciHodnotu("select zahajeni from r_zakazky_var where kod = " + dto.KVarOdkud);
             var dtm_nove = (DateTime)AspeTabulky.ProvedPrikazVracejiciHodnotu("select zahajeni from r_zakazky_var where kod = " + dto.KVarKam);
-            // This transaction is begun but never committed or rolled back in this method.
+            // This transaction covers the read of the anchor start and is closed right after it.
             AspeTabulky.ZacniTransakci();
             DateTime zacatekCinnosti;
+            try
+            {
             // A KSelectedCinnost of 0 anchors the copy at the target variant's start. A null value
             // skips this branch and throws at .Value, so callers must pass 0, not null, for "no
             // activity".
@@ -523,6 +525,13 @@ namespace AspeServer.Jadro.Rozpocty.VerzeTM
                 zacatekCinnosti = dtm_nove;
             else
                 zacatekCinnosti = (DateTime)AspeTabulky.ProvedPrikazVracejiciHodnotu("select zahajeni from tm_cinnosti where kod = " + dto.KSelectedCinnost.Value);
+                AspeTabulky.PotvrdTransakci();
+            }
+            catch (Exception ex)
+            {
+                AspeTabulky.ZrusTransakci();
+                throw ex;
+            }
 
             if (ds.Tables["tm_cinnosti"].Rows.Count > 0)
             {
