@@ -1393,6 +1393,7 @@ namespace AspeServer.Jadro
                 set
                 {
                     _role = value;
+                    this.aspePrincipal = new GenericPrincipal(aspeIdentity, value);
                 }
                 get
                 {
