@@ -490,9 +490,9 @@ namespace AspeServer.Jadro
 					{
 						foreach (DataRow dr in dt.Rows)
 						{
-							// Both names must differ to skip a row: a row with the same code in
+							// Only the node's own row is skipped: a row with the same code in
 							// another table still gets its needed dates copied.
-							if (dt.TableName != jmenoTabulky && (int)dr["kod"] != kodVety)
+							if (dt.TableName != jmenoTabulky || (int)dr["kod"] != kodVety)
 							{
 								if (dr["zahajeni"] is DateTime)
 									dr["zah_nutne"] = (DateTime)dr["zahajeni"];
@@ -843,6 +843,7 @@ namespace AspeServer.Jadro
 			string selekce = "";
 			foreach (DataRow dr in (dsHarm.Tables["r_strom"].Select("k_predch = " + (int)drrs["kod"])))
 			{
+				DateTime zahD = zah, dokD = dok;
 				// CINN children are not clamped, but their subtree is still visited.
 				if ((int)dr["k_typ_uzlu"] != (int)TYP_UZLU.TU_CINN)
 				{
@@ -866,10 +867,9 @@ namespace AspeServer.Jadro
 						{
 							drr["zahajeni"] = r_zah; drr["zah_nutne"] = r_zah;
 							drr["dokonceni"] = r_dok; drr["dok_nutne"] = r_dok;
-							// Once a child is clamped, zah and dok narrow to its range, and the
-							// range of every later sibling is checked against the narrowed dates,
-							// not the parent's.
-							zah = r_zah; dok = r_dok;
+							// Once a child is clamped, its own events and subtree use its range,
+							// while later siblings are still checked against the parent's dates.
+							zahD = r_zah; dokD = r_dok;
 							#region provest validace prvku v adresari
 							selekce = " k_strom_od = " + (int)dr["kod"] + " OR k_strom_do = " + (int)dr["kod"];
 							drR_Strom = dsHarm.Tables["r_vazby"].Select(selekce);
@@ -883,8 +883,8 @@ namespace AspeServer.Jadro
 							{
 								DateTime datum = (DateTime)dry["datum"];
 								// Event dates are clamped into the element's corrected range.
-								if (datum < zah) dry["datum"] = zah;
-								if (datum > dok) dry["datum"] = dok;
+								if (datum < zahD) dry["datum"] = zahD;
+								if (datum > dokD) dry["datum"] = dokD;
 							}
 							#endregion
 							if ((int)drrs["k_typ_uzlu"] == (int)TYP_UZLU.TU_POLOZKA_ROZPOCTU)
@@ -913,7 +913,7 @@ namespace AspeServer.Jadro
 				}
 				// Recursion goes into every child except CINN, including children that were not
 				// corrected, so grandchildren are always checked.
-				PrekontrolujAOpravDatumy(dr, pocet_dnu, zah, dok);
+				PrekontrolujAOpravDatumy(dr, pocet_dnu, zahD, dokD);
 			}
 		}
 
