@@ -128,6 +128,8 @@ namespace AspeServer.Jadro
 
             foreach (DataRow item in this.dsHarm.Tables["r_strom"].Select("k_predch = " + (int)drrs["kod"]))
             {
+				_zah = zah;
+				_dok = dok;
 				// Nodes of type HARMONOGRAM_SUBE have no dates of their own, but the recursion
 				// still descends through them with the current limits.
 				if ((int)item["k_typ_uzlu"] != (int)TYP_UZLU.HARMONOGRAM_SUBE)
@@ -157,8 +159,7 @@ namespace AspeServer.Jadro
                                 zahaj_I = zah;
                             }
                             // Rows without date columns, or with missing dates, keep the limits of
-                            // the previous sibling in _zah/_dok, since these variables are not
-                            // reset per item.
+                            // the parent in _zah/_dok, since these variables are reset per item.
                             _zah = zahaj_I;
                             _dok = dokonc_I; 
                         }
