@@ -358,7 +358,7 @@ namespace AspeServer.Jadro
                                     {
                                         int prSrpen = this.VratRozdilVeDnech(zaN, zahM);
                                         int prSrpen2 = this.VratRozdilVeDnech(dokN, dokMPuv);
-                                        if (prSrpen != 0)
+                                        if (prSrpen2 != 0)
                                         {
                                             k3 -= prSrpen2;
                                         }
