@@ -819,8 +819,12 @@ namespace AspeServer.Jadro
                 odstupVip = true;
                 // Working days from the close date to the new item end, minus one because the
                 // close date itself is counted. Example: 11 working days gives 10 open days for
-                // the rest of the quantity. A value of 0 makes the division below fail.
+                // the rest of the quantity. At least one day is kept so the division below works.
                 int poc = AspeSpravce.Kalendar.PocetPracovnichDni(dat_uzaverky, dokPR.AddDays(dB)) - 1;
+                if (poc <= 0)
+                {
+                    poc = 1;
+                }
                 decimal novyDenniRozpis = ((materVyse - materDen) / poc);
                 /*  poèítá se poslední den uzávìrky + zbytek rozpoètované polozky
                  *  takže to jakoby zužuje interval, jako bý uzávìrka trvala déle
@@ -868,9 +872,9 @@ namespace AspeServer.Jadro
                         //opravit rozpis
                         if (datum <= dat_uzaverky)
                         {
-                            // Closed days copy their old quantities one by one; iter is never
-                            // advanced here, so each closed day copies row 0.
+                            // Closed days copy their old quantities one by one.
                             pkvRozpis.Add((decimal)drOldPKVRozpis[iter]["mnozstvi"]);
+                            iter++;
                         }
                         else if (AspeSpravce.Kalendar.JeVolnyDen(datum))
                         {
