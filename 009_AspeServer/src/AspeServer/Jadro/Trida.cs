@@ -335,6 +335,7 @@ namespace AspeServer.Jadro
 
 				_kod = kod_vety;
 				_kod_r_strom = kod_r_strom;
+				_k_predch_r_strom = k_predch;
 				
 				return rzas;
 			}
