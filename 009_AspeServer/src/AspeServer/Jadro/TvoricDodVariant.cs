@@ -377,7 +377,7 @@ namespace AspeServer.Jadro
 						// sub_kod may be DBNull, which does not match any code.
 						if ( dr["sub_kod"] is int )
 						{
-							if ( (int)dr["sub_kod"] == subKod )
+							if ( (int)dr["sub_kod"] == subKod && dsNew.Tables["r_polozky"].Select("k_r_strom = " + dr["k_r_strom"].ToString()).Length != 0 )
 							{
 								bNotInRStrom = false;
 								break;
