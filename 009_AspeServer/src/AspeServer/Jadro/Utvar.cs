@@ -409,7 +409,7 @@ namespace AspeServer.Jadro
 					// is found; -1 again means nothing was found.
 					if(modulAspeServer.modulAspeSpravce.TALTANOR)
 					{
-						System.Data.DataSet dsHGMAKtualizace = novVar.ProvedPrikazVracejiciData(string.Format("select isnull(strv.kod,-1) kod from r_zakazky_var v inner join r_zakazky z on z.kod = v.k_zakazka inner join r_strom strv on strv.k_vety = v.kod and strv.k_typ_uzlu = 11 where z.znacka = 'Matrica' or z.znacka = 'Matrice'    and v.typ_stav = 7"));
+						System.Data.DataSet dsHGMAKtualizace = novVar.ProvedPrikazVracejiciData(string.Format("select isnull(strv.kod,-1) kod from r_zakazky_var v inner join r_zakazky z on z.kod = v.k_zakazka inner join r_strom strv on strv.k_vety = v.kod and strv.k_typ_uzlu = 11 where (z.znacka = 'Matrica' or z.znacka = 'Matrice')    and v.typ_stav = 7"));
 						if((dsHGMAKtualizace.Tables.Count > 0) && (dsHGMAKtualizace.Tables[0].Rows.Count > 0) && (Convert.ToInt32(dsHGMAKtualizace.Tables[0].Rows[0]["kod"]) != -1))
 						{
 				            AspeServer.Interface.KOPIE_CEHO[] KTMKopiruj = new AspeServer.Interface.KOPIE_CEHO[0];
@@ -425,9 +425,14 @@ namespace AspeServer.Jadro
 			{
 				Zakazka = null;
 				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
-				// Only AspeException triggers the rollback; other exception types propagate
-				// without ZrusTransakci being called.
+				// AspeException is rethrown after the rollback.
 				throw err;
+			}
+			catch (Exception)
+			{
+				Zakazka = null;
+				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+				throw;
 			}
 			return Zakazka;
 		}
