@@ -96,10 +96,9 @@ namespace AspeServer.Jadro
                                     }
                                     else
                                     {
-                                        // A quantity that is not stored as int is treated as 0
-                                        // here, so an earlier decimal total is replaced by this
-                                        // requirement's NC_Plan rather than added to it.
-                                        temp["mnozstvi"] = (decimal)( temp["mnozstvi"] is int ? (int)temp["mnozstvi"] : 0 ) + pot.NC_Plan; ;
+                                        // The earlier total is added to this requirement's
+                                        // NC_Plan.
+                                        temp["mnozstvi"] = Convert.ToDecimal( temp["mnozstvi"] ) + pot.NC_Plan; ;
                                     }
                                     temp["nc_plan"] = temp["mnozstvi"];
                                 }
@@ -219,11 +218,11 @@ namespace AspeServer.Jadro
                                 {
                                     col.Add( (int)temp3[0] );
                                     // Later requirements in an already used group are added onto
-                                    // every row of this activity that has that K_typ_pkv and the
-                                    // 'KČ' unit. Decimal commas are replaced with dots so the
-                                    // value is valid as an SQL literal.
+                                    // the cumulative row of this activity that has that K_typ_pkv
+                                    // and the 'KČ' unit. Decimal commas are replaced with dots so
+                                    // the value is valid as an SQL literal.
                                     if ( temp3[1] is decimal )
-                                        AspeTabulky.ProvedObecnyPrikaz( "UPDATE pot SET pot.NC_plan = pot.NC_plan + " + ((decimal)temp3[1]).ToString().Replace( ",", "." ) + ", pot.mnozstvi = pot.mnozstvi + " + ((decimal)temp3[1]).ToString().Replace( ",", "." ) + " FROM tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaPKV + " AND pot.k_mj = " + id_kc, "tm_potreby" );
+                                        AspeTabulky.ProvedObecnyPrikaz( "UPDATE pot SET pot.NC_plan = pot.NC_plan + " + ((decimal)temp3[1]).ToString().Replace( ",", "." ) + ", pot.mnozstvi = pot.mnozstvi + " + ((decimal)temp3[1]).ToString().Replace( ",", "." ) + " FROM tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaPKV + " AND pot.k_mj = " + id_kc + " AND pot.kod IN (" + string.Join( ",", col_new ) + ")", "tm_potreby" );
                                 }
                                 continue;
                             }
@@ -246,11 +245,11 @@ namespace AspeServer.Jadro
                                     usedK_typ_pkv.Add( null );
                                 }
                                 temp["k_mj"] = id_kc;
-                                // The sum leaves out the unit condition, so planned costs in every
-                                // unit with this mark and K_typ_pkv are added together. A NULL sum
+                                // The sum covers only planned costs in this unit with this mark and
+                                // K_typ_pkv. A NULL sum
                                 // would fail the decimal cast.
-                                temp["mnozstvi"] = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + "  AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" );
-                                temp["NC_plan"] = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + "  AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" );
+                                temp["mnozstvi"] = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" );
+                                temp["NC_plan"] = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" );
                                 temp["zahajeni"] = tempC.Zahajeni;
                                 temp["delka"] = (tempC.Dokonceni - tempC.Zahajeni).Days + 1;
                                 temp["JNC"] = 1;
