@@ -204,10 +204,13 @@ namespace AspeServer.Jadro
                             rx["mnozstvi"] = item.MnozstviProvedeno;
                             rx["k_tm_cerp_protokol"] = KodProtokol;
                             rx["cena"] = item.CenaProvedeno;
-                            // Dictionary.Add throws on a repeated activity code among the new
-                            // activities. By that point every earlier activity row has already
-                            // been inserted.
-                            ChDICT.Add(item.Kod, (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2)[0][0]);
+                            // Only the first occurrence of an activity code among the new
+                            // activities is inserted. Later duplicates are skipped, so their
+                            // quantity and price are not saved.
+                            if (!ChDICT.ContainsKey(item.Kod))
+                            {
+                                ChDICT.Add(item.Kod, (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2)[0][0]);
+                            }
                             ds2.Tables["tm_cerp_cinnost"].Rows.Clear();
                         }
                     }
