@@ -375,6 +375,13 @@ namespace AspeServer.Jadro
         /// </summary>
         private void delPot(int kod, Object razitko)
         {
+            DataSet dsVarAgr = this.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_potreby WHERE kod = " + kod);
+            dsVarAgr.Tables[0].TableName = "tm_potreby";
+            // Optimistic concurrency check: StructuralEqualityComparer compares the byte-array
+            // stamps by content. If they differ, nothing is removed.
+            if (dsVarAgr.Tables[0].Rows.Count > 0 && !StructuralComparisons.StructuralEqualityComparer.Equals(razitko, dsVarAgr.Tables[0].Rows[0]["razitko"]))
+                return;
+
             //vazby tm_cinnosti_vazby smazat
             DataSet dsVazby = this.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_cinnosti_vazby WHERE k_tm_potreba_A = " + kod + " OR k_tm_potreba_B = " + kod);
             dsVazby.Tables[0].TableName = "tm_cinnosti_vazby";
@@ -387,14 +394,6 @@ namespace AspeServer.Jadro
 
             modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsZjistProtMater, false);
 
-
-            DataSet dsVarAgr = this.ProvedPrikazVracejiciData("SELECT kod, razitko FROM tm_potreby WHERE kod = " + kod);
-            dsVarAgr.Tables[0].TableName = "tm_potreby";
-            // Optimistic concurrency check: StructuralEqualityComparer compares the byte-array
-            // stamps by content. If they differ, the resource is left in place, but its links and
-            // interruptions have already been removed at this point.
-            if (dsVarAgr.Tables[0].Rows.Count > 0 && !StructuralComparisons.StructuralEqualityComparer.Equals(razitko, dsVarAgr.Tables[0].Rows[0]["razitko"]))
-                return;
 
             // A missing resource row is not an error here, and nothing more is deleted.
             if (dsVarAgr.Tables[0].Rows.Count == 1)
