@@ -124,8 +124,8 @@ namespace AspeServer.Jadro
                     result.Protokoly.Add(new CerpaniTM_Protokol()
                     {
                         Kod = (int)drProtokol["kod"],
-                        Od = (DateTime?)drProtokol["od"],
-                        Do = (DateTime?)drProtokol["do"],
+                        Od = drProtokol["od"] != DBNull.Value ? (DateTime?)drProtokol["od"] : null,
+                        Do = drProtokol["do"] != DBNull.Value ? (DateTime?)drProtokol["do"] : null,
                         Nazev = (string)drProtokol["nazev"],
                         KodZP = drProtokol["k_tm_cerp_ZP"] != DBNull.Value ? (int?)drProtokol["k_tm_cerp_ZP"] : null
                     });
@@ -137,7 +137,7 @@ namespace AspeServer.Jadro
                     {
                         Kod = (int)drZP["kod"],
                         Nazev = (string)drZP["nazev"],
-                        Vystaveni = (DateTime?)drZP["vystaveni"]
+                        Vystaveni = drZP["vystaveni"] != DBNull.Value ? (DateTime?)drZP["vystaveni"] : null
                     });
                 }
             }
@@ -256,6 +256,7 @@ namespace AspeServer.Jadro
         {
             int[][] oldNew = null;
             int oldSupId = 0;
+            Dictionary<int, int> noveKody = new Dictionary<int, int>();
             // These columns are removed before saving, so the DataTable holds only the columns
             // that are written back.
             if (ds.Tables[0].Columns.Contains("typ_smlouvy_popis"))
@@ -299,12 +300,12 @@ namespace AspeServer.Jadro
                 if (row["kod"] == DBNull.Value || (int)row["kod"] == 0)
                 {
                     // The remapping only works when the new parent comes before its children in
-                    // the rows. oldNew holds just the most recently inserted parent, so only
-                    // children of that parent are redirected.
+                    // the rows. Every inserted parent's new key is kept under its temporary key,
+                    // so children of any of those parents are redirected.
                     if (ds.Tables[0].TableName == "r_zakazky_smluvni_vztahy" && ds2.Tables[0].Rows[0]["k_predch"] != null && ds2.Tables[0].Rows[0]["k_predch"] != DBNull.Value &&
-                        (int)ds2.Tables[0].Rows[0]["k_predch"] == oldSupId)
+                        noveKody.ContainsKey((int)ds2.Tables[0].Rows[0]["k_predch"]))
                     {
-                        ds2.Tables[0].Rows[0]["k_predch"] =  oldNew[0][0];
+                        ds2.Tables[0].Rows[0]["k_predch"] =  noveKody[(int)ds2.Tables[0].Rows[0]["k_predch"]];
                     }
                     modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2, true);
                 }
@@ -312,6 +313,7 @@ namespace AspeServer.Jadro
                 {
                     oldSupId = (int)ds2.Tables[0].Rows[0]["kod"];
                     oldNew = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2, true);
+                    noveKody[oldSupId] = oldNew[0][0];
                 }
                 else
                 {
