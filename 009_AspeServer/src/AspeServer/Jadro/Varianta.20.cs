@@ -108,10 +108,11 @@ namespace AspeServer.Jadro
                     dsPolozkyStromu = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(s);
                 }
 
-                // This query only decides whether to go on. Creation below still iterates
-                // dsNaslednici, which is not filtered by countability.
+                // This query decides whether to go on, and its filtered items are the ones
+                // created below.
                 if (dsPolozkyStromu == null || dsPolozkyStromu.Tables[0].Rows.Count == 0)
                     return;
+                dsNaslednici = dsPolozkyStromu;
             }
             #endregion
 
