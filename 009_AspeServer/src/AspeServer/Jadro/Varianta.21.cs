@@ -201,6 +201,7 @@ namespace AspeServer.Jadro
                         #region Varianta new DOD
                         else if ((bool)r["Zalozit"] && (int)r["KodStavba"] != -1)
                         {
+                            cerpaniZRezervy = false;
                             DataSet dsObj = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
                             dsObj.Tables[0].Rows[0]["znacka"] = r["ZnackaImp"];
                             dsObj.Tables[0].Rows[0]["nazev"] = r["NazevImp"];
