@@ -670,8 +670,8 @@ namespace AspeServer.Jadro
 			try
 			{
 				// Every PKV and PSR change, together with the sentinel delete, commits or rolls
-				// back as one unit. Only AspeException triggers the rollback here, and any other
-				// exception leaves the catch without calling ZrusTransakci.
+				// back as one unit. Any exception triggers the rollback here before it is
+				// rethrown.
 				AspeTabulky.ZacniTransakci();
 
 				#region pkv
@@ -782,9 +782,9 @@ namespace AspeServer.Jadro
 
 				#region psr
 
-				if (dsOpraveneZameny.Tables[1].Rows.Count > 0)
+				DataSet dsPSR = dsOpraveneZameny.Tables[1].Rows.Count > 0 ? VratVadnaPSRPrvkuExSDaty(Start_IPrvek, k_sr) : null;
+				if (dsPSR != null)
 				{
-					DataSet dsPSR = VratVadnaPSRPrvkuExSDaty(Start_IPrvek, k_sr);
 					dsPSR.Tables[0].TableName = "r_stav_dily";
 					dsPSR.Tables[1].TableName = "r_polozky";
 
@@ -875,6 +875,11 @@ namespace AspeServer.Jadro
 			{
 				AspeTabulky.ZrusTransakci();
 				throw ae;
+			}
+			catch
+			{
+				AspeTabulky.ZrusTransakci();
+				throw;
 			}
 		}
 
