@@ -198,9 +198,10 @@ namespace AspeServer.Jadro
                             }
                         }
                     }
-                    // With split PS/SO and no stages, the merged set is never created, so this
-                    // line needs at least one stage.
-                    Ret_dsVadnePSR_Kopie.Tables[0].TableName = "tab_zameny_psr";
+                    // With split PS/SO and no stages, the merged set is never created, and null
+                    // is returned.
+                    if (Ret_dsVadnePSR_Kopie != null)
+                        Ret_dsVadnePSR_Kopie.Tables[0].TableName = "tab_zameny_psr";
 
                     return Ret_dsVadnePSR_Kopie;
                 }
@@ -418,7 +419,8 @@ namespace AspeServer.Jadro
                 }
                 // Only the third table is renamed, because it carries the replacements. The first
                 // two keep their names from the procedure.
-                Ret_dsVadnePSR_Kopie.Tables[2].TableName = "tab_zameny_psr";
+                if (Ret_dsVadnePSR_Kopie != null)
+                    Ret_dsVadnePSR_Kopie.Tables[2].TableName = "tab_zameny_psr";
 
                 return Ret_dsVadnePSR_Kopie;
             }
