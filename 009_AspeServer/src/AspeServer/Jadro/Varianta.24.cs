@@ -123,7 +123,7 @@ namespace AspeServer.Jadro
 
                 sbInfo.Append(StringResource.LoadStringCLI("strAlternativniNazvy") + ":\r\n");
 
-                if (returned_data.Tables.Count > 0)
+                if (returned_data != null && returned_data.Tables.Count > 0)
                 {
                     foreach (DataRow row in returned_data.Tables[0].Rows)
                     {
@@ -249,7 +249,7 @@ namespace AspeServer.Jadro
                 int pocet_vystupu = returned_data_orig.Tables.Count > 0 ? returned_data_orig.Tables[0].Rows.Count : 0;
                 sbInfo.Append(StringResource.LoadStringCLI("strSpecifikace") + ":\r\n");
 
-                if (returned_data.Tables.Count > 0)
+                if (returned_data != null && returned_data.Tables.Count > 0)
                 {
                     foreach (DataRow row in returned_data.Tables[0].Rows)
                     {
@@ -361,7 +361,7 @@ namespace AspeServer.Jadro
                 int pocet_vystupu = returned_data_orig.Tables.Count > 0 ? returned_data_orig.Tables[0].Rows.Count : 0;
                 sbInfo.Append(StringResource.LoadStringCLI("strNazvy") + ":\r\n");
 
-                if (returned_data.Tables.Count > 0)
+                if (returned_data != null && returned_data.Tables.Count > 0)
                 {
                     foreach (DataRow row in returned_data.Tables[0].Rows)
                     {
@@ -490,7 +490,7 @@ namespace AspeServer.Jadro
                 int pocet_vystupu = returned_data_orig.Tables.Count > 0 ? returned_data_orig.Tables[0].Rows.Count : 0;
                 sbInfo.Append(StringResource.LoadStringCLI("strNazvy") + ":\r\n");
 
-                if (returned_data.Tables.Count > 0)
+                if (returned_data != null && returned_data.Tables.Count > 0)
                 {
                     foreach (DataRow row in returned_data.Tables[0].Rows)
                     {
@@ -839,6 +839,7 @@ namespace AspeServer.Jadro
             catch
             {
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                throw;
             }
             modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 
