@@ -56,6 +56,7 @@ namespace AspeServer.Jadro
 			catch
 			{
 				modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+				throw;
 			}
 			modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
 		}
@@ -634,8 +635,8 @@ namespace AspeServer.Jadro
 		{
 			bool ret = true;
 			object nalezeno = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
-				@"select count(nasl.kod) from dbo.uf__kVAR_obj_naslednici(101,11) nasl
-																inner join r_vazby v1 on v1.k_strom_od = nasl.kod or v1.k_strom_do = nasl.kod");
+				String.Format(@"select count(nasl.kod) from dbo.uf__kVAR_obj_naslednici({0},{1}) nasl
+																inner join r_vazby v1 on v1.k_strom_od = nasl.kod or v1.k_strom_do = nasl.kod", KodVety, (int)TYP_UZLU.Varianta));
 			if (nalezeno is Int32 && (int)nalezeno > 0)
 				ret = false;
 			return ret;
