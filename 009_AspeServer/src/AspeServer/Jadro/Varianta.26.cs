@@ -171,7 +171,10 @@ namespace AspeServer.Jadro
                                             dr["koef"] = mujRow[0]["koef"];
                                         }
                                     }
-                                    if (boolDataMissing) { continue; }
+                                    if (boolDataMissing) {
+                                        foreach (DataRow dr in ds_KV.Tables["POL"].Rows) { dr["CENA"] = 0m; }
+                                        continue;
+                                    }
                                     vypocet.Prepocet_KVSR(ds_KV, (VypocetniDataset_SR)null, zpVypKV, ZpusobVypoctu.ProPKV);
 
                                     //ulozeni pkv do db, strukturu lze vzit z ds_KV
@@ -361,7 +364,7 @@ namespace AspeServer.Jadro
 
         public void KVSR_VytvorVypocetniDataset(out VypocetniDataset_KV datasetKV, out VypocetniDataset_SR datasetSR, int iKodMatriceKV, int iKodMatriceSR, int iKodVarianty, int flags, int KodObjektuNO) {
             if (KodObjektuNO > 0) {
-                KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty, flags, KodObjektuNO);
+                KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty, flags);
             } else {
                 KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty, flags);
             }
