@@ -563,13 +563,13 @@ namespace AspeServer.Jadro
                         // For items, the text after the last dot is the variant and the text
                         // before it is the mark. For example, "A.12.3" gives znacka "A.12" and
                         // varianta "3". "A.12." gives an empty variant, so only znacka is updated.
-                        // With no dot at all, Substring(0, -1) throws.
+                        // With no dot at all, the whole text is the mark and only znacka is updated.
                         String vstupniZnacka = dr["nova_znacka"].ToString().Trim();
 
                         Int32 posledniTecka = vstupniZnacka.LastIndexOf('.');
 
-                        String varianta = vstupniZnacka.Substring(posledniTecka + 1);
-                        String znacka = vstupniZnacka.Substring(0, posledniTecka);
+                        String varianta = posledniTecka < 0 ? String.Empty : vstupniZnacka.Substring(posledniTecka + 1);
+                        String znacka = posledniTecka < 0 ? vstupniZnacka : vstupniZnacka.Substring(0, posledniTecka);
 
                         if (varianta.Length == 0)
                         {
