@@ -315,8 +315,6 @@ namespace AspeServer.Jadro
                             spars[3].Value = row["k_polozka"];
                             spars[4].Value = row["k_kategorie"];
 
-                            modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_ZalozPolozkuJRBU", spars);
-
                             object result = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciHodnotu("usp_ZalozPolozkuJRBU", spars);
                             pocitadlo += (result is int) ? Convert.ToInt32(result) : 0;
                         }
