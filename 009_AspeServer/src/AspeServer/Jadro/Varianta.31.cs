@@ -551,6 +551,7 @@ namespace AspeServer.Jadro
                                         AspeServer.SdileneObjekty.IsArchiv = false;
                                         object MJ = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
                                             string.Format("select kod from c_mj where znacka = '{0}'", System.Convert.ToString(mjZnacka).Replace("'", "''")));
+                                        AspeServer.SdileneObjekty.IsArchiv = true;
                                         if (MJ == null || MJ == DBNull.Value || !(MJ is int))
                                             holder[4].Value = DBNull.Value;
                                         else
@@ -612,6 +613,7 @@ namespace AspeServer.Jadro
                                     AspeServer.SdileneObjekty.IsArchiv = false;
                                     object MJ = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(
                                         string.Format("select kod from c_mj where znacka = '{0}'", System.Convert.ToString(mjZnacka).Replace("'", "''")));
+                                    AspeServer.SdileneObjekty.IsArchiv = true;
                                     if (MJ == null || MJ == DBNull.Value || !(MJ is int))
                                         holder[4].Value = DBNull.Value;
                                     else
