@@ -194,6 +194,10 @@ namespace AspeServer.Jadro
 				catch
 				{
 					sbLog.Append("\r\n");
+					if (pouzivatArchiv == true)
+					{
+						AspeServer.SdileneObjekty.IsArchiv = false;
+					}
 					sbLog.Append("\r\n " + StringResource.LoadStringCLI("strNezvolenaVzorovaPolozka"));
 					sbLog.Append("\r\n " + StringResource.LoadStringCLI("strOcenovaniUkonceno"));
 					log = sbLog.ToString();
@@ -1123,7 +1127,7 @@ namespace AspeServer.Jadro
 											modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("update r_polozky_subd " +
 																												" set k_typ_pkv = null " +
 																												" where k_polozka = " + drsp["k_vety"] + " and (k_typ_pkv = " +
-																												objPkvBotne + " or k_typ_pkv = " + objPkvCislo + ") ",
+																												objPkvBotne + " or k_typ_pkv = " + (objPkvCislo ?? "null") + ") ",
 																												"r_polozky_subd");
 										}
 										else
@@ -1133,7 +1137,7 @@ namespace AspeServer.Jadro
 																									   "  k_typ_pkv = null, " +
 																									   "  jc = " + dsCena_norPol_Otez.Tables[0].Rows[0]["jnc"].ToString().Replace(',', '.') + " " +
 																									   " where k_polozka = " + drsp["k_vety"] + " and (k_typ_pkv = " +
-																									   objPkvBotne + " or k_typ_pkv = " + objPkvCislo + " or k_typ_pkv is null) ",
+																									   objPkvBotne + " or k_typ_pkv = " + (objPkvCislo ?? "null") + " or k_typ_pkv is null) ",
 																									   "r_polozky_subd");
 										}
 									}
@@ -1235,7 +1239,7 @@ namespace AspeServer.Jadro
 									modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz("update r_polozky_subd " +
 																											" set k_typ_pkv = " + objPkvBotne +
 																											" where k_polozka = " + drsp["k_vety"] + " and (k_typ_pkv = " +
-																											objPkvCislo + " or k_typ_pkv is null) ",
+																											(objPkvCislo ?? "null") + " or k_typ_pkv is null) ",
 																											"r_polozky_subd");
 								}
 							}
