@@ -326,7 +326,7 @@ namespace AspeServer.Jadro
                             if (ds.Tables[0].Columns.Contains("pol_prvni_urovne")) ds.Tables[0].Columns.Remove("pol_prvni_urovne");
                             AspeSpravce.AspeTabulky.AktualizujVety(ds);
                         }
-                        catch (Exception) { }
+                        catch (Exception) { throw; }
                     }
 
                     #region Zmena skupiny
