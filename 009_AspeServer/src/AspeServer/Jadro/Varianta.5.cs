@@ -44,7 +44,7 @@ namespace AspeServer.Jadro
 					where k_polozka = any(select kod from @SoucTab)
 					and rtrim(znacka) = '{1}'
 					and k_typ_pkv = any(select kod from c_kv_typy where typ_pkv <> 3 and typ_pkv <> 4) ",
-                kodNO, (znacka ?? string.Empty).Replace("'", "''"), novaKategorie);
+                kodNO, (znacka ?? string.Empty).Replace("'", "''"), sqlKategorie(novaKategorie));
 
             // Only a boxed int filters by unit. Any other value, including DBNull, a long or a
             // numeric string, is treated as "no unit" and selects rows where k_mj is null.
@@ -71,6 +71,13 @@ namespace AspeServer.Jadro
             // The whole batch, meaning the cursor walk and the update, goes to the server as one
             // command.
             ProvedPrikazVracejiciData(sqlCmd);
+        }
+
+        private static string sqlKategorie(object hodnota)
+        {
+            if (hodnota == null || hodnota is DBNull)
+                return "null";
+            return Convert.ToInt32(hodnota, System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -132,7 +139,7 @@ namespace AspeServer.Jadro
 					{3}
 					{4}
 					and k_typ_pkv = any(select kod from c_kv_typy where typ_pkv = 3 or typ_pkv = 4) ",
-                kodNO, (znacka ?? string.Empty).Replace("'", "''"), novaKategorie, mjEx, kategorieEx);
+                kodNO, (znacka ?? string.Empty).Replace("'", "''"), sqlKategorie(novaKategorie), mjEx, kategorieEx);
             ProvedPrikazVracejiciData(sqlCmd);
         }
 
