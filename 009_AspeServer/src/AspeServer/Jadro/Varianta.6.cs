@@ -83,7 +83,10 @@ namespace AspeServer.Jadro
                         }
 
                         string hlp = "(" + mj + " AND " + znacka + " AND " + pkv + " AND " + dod_puv + ")";
-                        hledano += (hledano == "" ? hlp : " OR " + hlp);
+                        string mj_novy = zmena_mj ? (row["k_mj"] == System.DBNull.Value ? " k_mj is null " : " k_mj = " + row["k_mj"].ToString()) : mj;
+                        string dod_novy = zmena_dod ? (row["k_dod_novy"] == System.DBNull.Value ? " k_dodavatel is null " : " k_dodavatel = " + row["k_dod_novy"].ToString()) : dod_puv;
+                        string hlp_novy = "(" + mj_novy + " AND " + znacka + " AND " + pkv + " AND " + dod_novy + ")";
+                        hledano += (hledano == "" ? hlp_novy : " OR " + hlp_novy);
 
                         hledano2 = "" +
                             " declare @kod int  select @kod = kod from r_strom " +
@@ -139,10 +142,13 @@ namespace AspeServer.Jadro
                                         }
                                         else
                                         {
-                                            hledano5 = "select * from r_kv_hodnoty where k_polozka = " + row_pol1["kod"].ToString();
+                                            hledano5 = "select * from r_kv_hodnoty where k_polozka = " + row_pol1["kod"].ToString() + " and k_typ_pkv = " + row_subd["k_typ_pkv"].ToString();
                                             DataSet kv = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(hledano5);
                                             kv.Tables[0].TableName = "r_kv_hodnoty";
-                                            kv.Tables[0].Rows[0]["jc"] = row["zmena_joc"];
+                                            foreach (DataRow row_kv in kv.Tables[0].Rows)
+                                            {
+                                                row_kv["jc"] = row["zmena_joc"];
+                                            }
                                             modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(kv);
                                         }
                                     }
@@ -229,7 +235,9 @@ namespace AspeServer.Jadro
                         }
 
                         string hlp = "(" + znacka + " AND " + pkv + ")";
-                        hledano += (hledano == "" ? hlp : " OR " + hlp);
+                        string pkv_novy = row["k_typ_pkv_nova"] == System.DBNull.Value ? " k_typ_pkv is null " : " k_typ_pkv = " + row["k_typ_pkv_nova"].ToString();
+                        string hlp_novy = "(" + znacka + " AND " + pkv_novy + ")";
+                        hledano += (hledano == "" ? hlp_novy : " OR " + hlp_novy);
 
                         hledano2 = "" +
                             " declare @kod int  select @kod = kod from r_strom " +
@@ -271,10 +279,14 @@ namespace AspeServer.Jadro
                                         if (!nedyc.Contains((Int32)row_subd["k_typ_pkv"]))
                                         {
                                             hledano5 = "select * from r_kv_hodnoty "
-                                                + "where k_polozka = " + row_pol1["kod"].ToString();
+                                                + "where k_polozka = " + row_pol1["kod"].ToString()
+                                                + " and k_typ_pkv = " + row_subd["k_typ_pkv"].ToString();
                                             DataSet kv = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(hledano5);
                                             kv.Tables[0].TableName = "r_kv_hodnoty";
-                                            kv.Tables[0].Rows[0]["k_typ_pkv"] = row["k_typ_pkv_nova"];
+                                            foreach (DataRow row_kv in kv.Tables[0].Rows)
+                                            {
+                                                row_kv["k_typ_pkv"] = row["k_typ_pkv_nova"];
+                                            }
                                             modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(kv);
                                         }
                                         row_subd["k_typ_pkv"] = row["k_typ_pkv_nova"];
@@ -661,7 +673,13 @@ namespace AspeServer.Jadro
                         data_change.Tables["r_polozky"].Rows.Add(dr);
 
                         dr = data_change.Tables["r_polozky_subd"].NewRow();
-                        data.Tables["r_polozky_subd"].Rows[0].ItemArray.CopyTo(dr.ItemArray, 0);
+                        Object[] hodnoty_subd = data.Tables["r_polozky_subd"].Rows[0].ItemArray;
+                        int idx_kod_subd = data_change.Tables["r_polozky_subd"].Columns.IndexOf("kod");
+                        if (idx_kod_subd >= 0)
+                        {
+                            hodnoty_subd[idx_kod_subd] = null;
+                        }
+                        dr.ItemArray = hodnoty_subd;
                         dr["procento"] = 100;
                         dr["mnozstvi"] = row["mnozstvi"];
                         dr["k_typ_pkv"] = row["k_typ_pkv"];
