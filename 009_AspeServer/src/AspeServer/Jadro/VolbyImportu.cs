@@ -119,6 +119,7 @@ namespace AspeServer.Jadro
 			{
 				logWriter.WriteLine(StringResource.LoadString("strError"));
 				logWriter.WriteLine(string.Format(StringResource.LoadString("strVolbyImportuError"), ex.Message));
+				throw;
 			}
 		}
 
