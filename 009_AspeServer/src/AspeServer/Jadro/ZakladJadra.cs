@@ -190,6 +190,11 @@ public partial class PolozkaZP: ZaklTrida, AspeServer.Interface.IPolozkaZP, Aspe
 			modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
 			throw(ex);
 		}
+		catch (Exception)
+		{
+			if (boolZahajitVlastniTransakci) modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+			throw;
+		}
 
 		return b_smazano;
 	}//Delete
