@@ -250,6 +250,7 @@ namespace AspeServer.Jadro
 		protected override string SestavRetezecTridicichSloupcu(NastaveniGridu nastaveni)
 		{
 			string trideni = "";
+			bool klicTriden = false;
 
 			string primaryKey = this.PrimaryKey;
 			VzhledGridu vzhled = this.vzhled;
@@ -269,11 +270,13 @@ namespace AspeServer.Jadro
 
 					if(sloupec.Length > 1)
 					{
+						if(trideni.Length > 0)
+							trideni += ", ";
 						trideni += string.Format(
 							"{0} {1}"
 							,sloupec[1] == primaryKey ? primaryKey : uniJmeno,pomTrideni);
-						if((nastaveni.NastaveniTrideni.Rows.Count - 1) != i)
-							trideni += ", ";
+						if(sloupec[1] == primaryKey)
+							klicTriden = true;
 					}
 				}
 			}
@@ -347,7 +350,7 @@ namespace AspeServer.Jadro
 				}
 			}
 			
-			if((defKlic != null) && (defKlic != ""))
+			if((defKlic != null) && (defKlic != "") && !klicTriden)
 			{
 				if(trideni.Length == 0)
 				{

@@ -155,11 +155,11 @@ namespace AspeServer.Jadro {
                     string[] parts=v["sloupec"].ToString().Split(".".ToCharArray());
 
 
+                    if(ret.Length>0) ret+=", ";
                     ret+=string.Format("{0} {1}",(parts[1]==primaryKey)?primaryKey:uniJmeno,stav);
                     if(primaryKey==((parts[1]==primaryKey)?primaryKey:uniJmeno))
                         prk_pridan=true;
 
-                    if(nastaveni.NastaveniTrideni.Rows.Count-1!=i) ret+=", ";
                 }
             }
             if(!prk_pridan && primaryKey!=null && primaryKey!="") // Pokud neni prk specifikovan v razeni, pridej ho na konec
