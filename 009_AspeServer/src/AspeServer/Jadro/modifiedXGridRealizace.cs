@@ -63,7 +63,7 @@ namespace AspeServer.Jadro
 			// These node types either return early or build no clause of their own, so no AND
 			// joiner is added for them.
 			if(tmp != null)
-				if((tmp.Length > 0) && (_typ_uzlu != TYP_UZLU.ZpHarmonogram) && (_typ_uzlu != TYP_UZLU.FS_ZaloznyFaktury) && (_typ_uzlu != TYP_UZLU.ZpNakupSdruzeni) && (_typ_uzlu != TYP_UZLU.ZpValorizaceUhrn) && (_typ_uzlu != TYP_UZLU.FS_Seznam) )
+				if((tmp.Length > 0) && (_typ_uzlu != TYP_UZLU.ZpHarmonogram) && (_typ_uzlu != TYP_UZLU.SmDalsiPlneni) && (_typ_uzlu != TYP_UZLU.VoznikEU) && (_typ_uzlu != TYP_UZLU.FS_ZaloznyFaktury) && (_typ_uzlu != TYP_UZLU.ZpNakupSdruzeni) && (_typ_uzlu != TYP_UZLU.ZpValorizaceUhrn) && (_typ_uzlu != TYP_UZLU.FS_Seznam) )
 					tmp += " AND ";	
 			switch (_typ_uzlu)
 			{
