@@ -432,6 +432,10 @@ namespace AspeServer.Jadro
                             {
                                 dr3 = NajdiRekurznePrniTypVypoctu(datasetSR.POL, (int)ZpusobVypoctu.kVypoctuKoef, datasetSR.POL.Rows[0]);
                             }
+                            if (dr3 == null)
+                            {
+                                continue;
+                            }
 
                             nKodTypSRkPop = Convert.ToInt32(dr3["k_typ_sr"]);
                         }
@@ -547,9 +551,8 @@ namespace AspeServer.Jadro
                 DataRow drSubdTypPracePres = null; // prace pres = 5
                 DataRow drSubdTypPraceOstat = null; // prace ostat = 6
 
-                // The typed rows are looked up only when a sum exists for this leaf. If several
-                // POL rows share a type, the last one wins.
-                if (drNajdene2.Length != 0)
+                // The typed rows are looked up for every leaf. If several POL rows share a type,
+                // the last one wins.
                 {
                     foreach (DataRow drPol in datasetKV.POL.Rows)
                     {
@@ -570,10 +573,13 @@ namespace AspeServer.Jadro
                             drSubdTypPraceOstat = drPol;
                         }
                     }
-                    // The material-pres row takes the stored cena_kc before the recalculation.
-                    drSubdTypMatPres["cena"] = (decimal)drNajdene2[0]["cena_kc"];
+                    if (drNajdene2.Length != 0)
+                    {
+                        // The material-pres row takes the stored cena_kc before the recalculation.
+                        drSubdTypMatPres["cena"] = (decimal)drNajdene2[0]["cena_kc"];
 
-                    nc = (decimal)drNajdene2[0]["nc"];
+                        nc = (decimal)drNajdene2[0]["nc"];
+                    }
                 }
 
                 // SP pro hodnoty subdodavky
