@@ -172,8 +172,8 @@ namespace AspeServer.Jadro {
                         // POL_TYPY_NEMAT_R == 4
                         // POL_TYPY_DPH_NEMAT == 5
                         korekceMateriálu = (decimal)datasetKV.POL.Rows[indexCastkaKorekce]["cena"] -
-                                        (indexCastkaKorekceNemat > -1 ? (decimal)datasetKV.POL.Rows[indexCastkaKorekceNemat]["cena"] :
-                                        decimal.Zero +
+                                        ((indexCastkaKorekceNemat > -1 ? (decimal)datasetKV.POL.Rows[indexCastkaKorekceNemat]["cena"] :
+                                        decimal.Zero) +
                                         (indexTypPkvTridaNemat > -1 ? (decimal)datasetKV.POL.Rows[indexTypPkvTridaNemat]["cena"] : decimal.Zero));
                         // The material correction is added to two rows and subtracted from two
                         // rows, so the overall balance is unchanged. For example, a correction of
