@@ -232,19 +232,21 @@ namespace AspeServer.Jadro {
 							tableFixZaObjekt.Clear();
 							q_row_kSO = q_row_kSO_Prev;
 						}
+						q_row_kSO = q_row_kSO_Prev;
 					}
 					if ((tdRow["fix_cena"] == System.DBNull.Value))
 					{
 						isFixPrvek = false;
 						cena_fix = decimal.Zero;
+						fixCenaSoucet = 0m;
 					}
 					else
 					{
 						isFixPrvek = true;
 						cena_fix = ((decimal)(tdRow["fix_cena"]));
-						// dec_mnoz_subd still holds the value from the previous data row at this
-						// point, because it is read later in the loop.
-						fixCenaSoucet = (dec_mnoz_subd * cena_fix);
+						// The subsupplier quantity is read from the current data row here, because
+						// dec_mnoz_subd is set later in the loop.
+						fixCenaSoucet = (((decimal)(tdRow["mnozstvi_subd"])) * cena_fix);
 					}
 					q_polozka_kod_prev = ((int)(tdRow["k_vety"]));
 				}
