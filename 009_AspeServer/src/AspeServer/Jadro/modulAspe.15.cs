@@ -32,7 +32,7 @@ namespace AspeServer.Jadro
 
                         // From here on the code reads ds.Tables[0], so the caller must keep
                         // r_zmeny_stavby as the first table of the set.
-                        if (ds.Tables[0].Rows[0]["dat_vyprac"] != null)
+                        if (ds.Tables[0].Rows[0]["dat_vyprac"] != null && ds.Tables[0].Rows[0]["dat_vyprac"] != DBNull.Value)
                         {
                             DateTime vypr = (DateTime)(ds.Tables[0].Rows[0]["dat_vyprac"]);
                             // Builds year.month.day hour:minute:second with no zero padding, so
@@ -57,8 +57,8 @@ namespace AspeServer.Jadro
                             + "', nazev = '" + ds.Tables[0].Rows[0]["nazev"].ToString().Trim().Replace("'", "''")
                             + "', popis = '" + ds.Tables[0].Rows[0]["popis"].ToString().Trim().Replace("'", "''")
                             + "', vypracoval = '" + ds.Tables[0].Rows[0]["vypracoval"].ToString().Trim().Replace("'", "''")
-                            + "', dat_vyprac = '" + datum_vypr
-                            + "', zduvodneni = '" + ds.Tables[0].Rows[0]["zduvodneni"].ToString().Replace("'", "''")
+                            + "', dat_vyprac = " + (datum_vypr != null ? "'" + datum_vypr + "'" : "null")
+                            + ", zduvodneni = '" + ds.Tables[0].Rows[0]["zduvodneni"].ToString().Replace("'", "''")
                             + "', uzavren = '" + ((bool)ds.Tables[0].Rows[0]["uzavren"]).ToString()
                             + (datum_sch != null ? "', schvaleno = '" + datum_sch + "' WHERE kod = " + (int)(ds.Tables[0].Rows[0]["kod"]) : "', schvaleno = null WHERE kod = " + (int)(ds.Tables[0].Rows[0]["kod"])) 
                             , "r_jrbu");
@@ -341,6 +341,8 @@ namespace AspeServer.Jadro
             catch (Exception exc)
             {
                String S = exc.ToString();
+               if (pouzivatArchiv)
+                   SdileneObjekty.IsArchiv = false;
                // Any failure while running or packing the result returns null instead of bytes, so
                // callers must handle null.
                return null;
