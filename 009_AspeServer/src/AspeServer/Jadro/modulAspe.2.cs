@@ -555,10 +555,9 @@ namespace AspeServer.Jadro
                 }
                 #endregion
                 #region O
-                else if (typ_radku.Substring(0, 1) == "O")
+                else if (typ_radku.StartsWith("O", StringComparison.Ordinal))
                 {
-                    // This assumes typ_radku is not empty, because Substring(0, 1) on an empty
-                    // type throws before this branch.
+                    // typ_radku is not empty here, because it starts with "O".
                     string radek_PKO = ds.Tables["import"].Rows[nacteni]["typ_radku"].ToString().Substring(1);
                     int hloubka_radku;
                     if (radek_PKO != "") hloubka_radku = Convert.ToInt32(radek_PKO);
@@ -803,7 +802,7 @@ namespace AspeServer.Jadro
                         // When the same item appears again in the amendment, its quantity is added
                         // to the first record instead of creating a second one. Example: 2 and 3
                         // give one record with 5. mnozstvi_prov keeps the first value.
-                        DataRow[] drn = ds.Tables["r_polozky_dod"].Select(string.Format("kod_polozky =  '{0}'", dr["kod_polozky"].ToString()));
+                        DataRow[] drn = ds.Tables["r_polozky_dod"].Select(string.Format("kod_polozky =  '{0}' and kod_last_dodatky = '{1}'", dr["kod_polozky"].ToString(), dr["kod_last_dodatky"].ToString()));
                         if (drn.Length != 0)
                         {
                             decimal mnozstvi_old = Convert.ToDecimal(drn[0]["mnozstvi"]);

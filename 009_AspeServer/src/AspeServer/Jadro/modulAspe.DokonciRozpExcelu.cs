@@ -804,7 +804,8 @@ namespace AspeServer.Jadro
                                 if (mnos.Length != 0)
                                 {
                                     plati = true;
-                                    decimal mnozDod = Convert.ToDecimal(mnos[0]["mnozstvi"]);
+                                    decimal mnozDod = 0;
+                                    foreach (DataRow mn in mnos) mnozDod += Convert.ToDecimal(mn["mnozstvi"]);
                                     decimal mnozPuv = Convert.ToDecimal(ds_var.Tables[0].Rows[0]["mnozstvi_puv"]);
                                     //vypočítám
                                     mnoz = mnozDod + mnozPuv;
