@@ -513,9 +513,9 @@ namespace AspeServer.Jadro
                         for (int i_update_polozka = 0; i_update_polozka < dsImp.Tables["r_polozky_kalk"].Rows.Count; i_update_polozka = ((int)checked(i_update_polozka + 1)))
                         {
                             dsNova2 = (AspeTabulky.VytvorDefaultniVetu("r_polozky_kalk"));
-                            // Matched on k_vety alone, so this takes the first r_strom row with
-                            // the item's import code.
-                            DataRow rrr = (dsImp.Tables["r_strom"].Select("k_vety = " + (int)(dsImp.Tables["r_polozky_kalk"].Rows[i_update_polozka]["k_polozka"])))[0];
+                            // Matched on k_vety and the item node type, so this takes the item's
+                            // r_strom row.
+                            DataRow rrr = (dsImp.Tables["r_strom"].Select("k_vety = " + (int)(dsImp.Tables["r_polozky_kalk"].Rows[i_update_polozka]["k_polozka"]) + " and k_typ_uzlu = " + (int)AspeSdilene.Enums.TYP_UZLU.Polozkavarianty))[0];
                             DataRow rr2 = (dsImp.Tables["r_polozky"].Select("kod = " + (int)(dsImp.Tables["r_polozky_kalk"].Rows[i_update_polozka]["k_polozka"])))[0];
                             DataRow rr3 = (dsImp.Tables["r_polozky_kalk"].Rows[i_update_polozka]);
                             dsNova2.Tables[0].Rows[0]["k_polozka"] = (int)(rrr["kod_real"]);

@@ -1124,10 +1124,9 @@ namespace AspeServer.Jadro
             {
                 DataRow row = ds.Tables["r_polozky_dod"].Rows[i];
                 int kod_pol = Convert.ToInt32(row["kod_polozky"]);
-                // This looks up only by k_vety with no node type. It relies on the first r_strom
-                // row with this k_vety being the item node. Any earlier node of another type with
-                // the same source code would be used instead.
-                int kod_real_pol = Convert.ToInt32(ds.Tables["r_strom"].Select(string.Format("k_vety = '{0}'", kod_pol.ToString()))[0]["kod_real"]);
+                // This looks up by k_vety and the item node type, so a node of another type with
+                // the same source code is not used instead.
+                int kod_real_pol = Convert.ToInt32(ds.Tables["r_strom"].Select(string.Format("k_vety = '{0}' and k_typ_uzlu = 15", kod_pol.ToString()))[0]["kod_real"]);
                 int kod_real_last_dodatky = Convert.ToInt32(ds.Tables["r_strom"].Select(string.Format("k_vety  = '{0}' and k_typ_uzlu = 17", ds.Tables["r_polozky_dod"].Rows[i]["kod_last_dodatky"].ToString()))[0]["kod_real"]);
                 // kod_real_pol is an r_strom key, so the item's real r_polozky code is read back
                 // from the database row. No space comes before "and", so the SQL relies on the
