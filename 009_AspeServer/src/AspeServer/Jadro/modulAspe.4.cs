@@ -427,7 +427,7 @@ namespace AspeServer.Jadro
 
             for (int i = 0; i < dsXLSRozpad.Tables["import"].Rows.Count; i++)
             {
-                if (dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "K" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "P" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "S" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "M" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "T")
+                if (dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "K" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "P" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "S" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "M" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "T" || dsXLSRozpad.Tables["import"].Rows[i]["tv"].ToString() == "N")
                 {
                     if (dsXLSRozpad.Tables["import"].Rows[i]["mj"] != null && dsXLSRozpad.Tables["import"].Rows[i]["mj"] != DBNull.Value)
                     {
