@@ -43,13 +43,13 @@ namespace AspeServer.Jadro
                     // joined below. Add throws if two drZP4 rows share the same cesta.
                     SortedDictionary<string, string> dicStrPodpolKontInfo = new SortedDictionary<string, string>();
                     // A row is written to z_polozky here only when at least one quantity fits
-                    // entirely in what remains and at least one DoZP quantity is positive; every
+                    // entirely in what remains and at least one DoZP quantity is positive; a row
+                    // where one fits but no DoZP quantity is positive is skipped, and every
                     // other row falls through to the check below.
                     if ((Convert.ToDecimal(dr["fakt_zbyva"]) >= Convert.ToDecimal(dr["faktDoZP"])) || (Convert.ToDecimal(dr["prov_zbyva"]) >= Convert.ToDecimal(dr["provDoZP"])))
                     {
-                        // When both faktDoZP and provDoZP are zero or less, nothing is inserted in
-                        // this branch and the continue is skipped, so the row reaches the
-                        // fully-drawn check or the second insert block.
+                        // When both faktDoZP and provDoZP are zero or less, nothing was requested,
+                        // so the row is skipped without an insert.
                         if (Convert.ToDecimal(dr["faktDoZP"]) > 0 || Convert.ToDecimal(dr["provDoZP"]) > 0)
                         {
                             param = new SqlParameter[7];
@@ -215,6 +215,10 @@ namespace AspeServer.Jadro
 
                             // The continue keeps a row that was already inserted here from
                             // reaching the second block below and being inserted a second time.
+                            continue;
+                        }
+                        else
+                        {
                             continue;
                         }
                     }
