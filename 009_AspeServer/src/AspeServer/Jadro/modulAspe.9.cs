@@ -288,22 +288,29 @@ namespace AspeServer.Jadro {
             DataSet dsKoef;
             DataSet dsHodnoty = this.VratVlastnostiZTabulky("r_sr_hodnoty", polozky_jednoho_vzorce, podminka);
 
-            // When ZahajitTransakci is true, the transaction is begun and committed here. There is
-            // no rollback on failure, so an exception leaves that transaction open.
+            // When ZahajitTransakci is true, the transaction is begun and committed here, and it
+            // is rolled back if the delete fails.
             if (ZahajitTransakci) {
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
             }
 
-            foreach (DataRow dr in dsVzorce.Tables[0].Rows) {
-                podminka = string.Format("k_vzorec = {0}", (int)dr["kod"]);
-                dsKoef = this.VratVlastnostiZTabulky("r_sr_koef", polozky_jednoho_vzorce, podminka);
-                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsKoef, false);
-            }
-            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsVzorce, false);
-            modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsHodnoty, false);
+            try {
+                foreach (DataRow dr in dsVzorce.Tables[0].Rows) {
+                    podminka = string.Format("k_vzorec = {0}", (int)dr["kod"]);
+                    dsKoef = this.VratVlastnostiZTabulky("r_sr_koef", polozky_jednoho_vzorce, podminka);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsKoef, false);
+                }
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsVzorce, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(dsHodnoty, false);
 
-            if (ZahajitTransakci) {
-                modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
+                if (ZahajitTransakci) {
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
+                }
+            } catch (Exception) {
+                if (ZahajitTransakci) {
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                }
+                throw;
             }
         }
         #endregion DeleteOldCopyOfSRVzorec
@@ -462,6 +469,11 @@ namespace AspeServer.Jadro {
                     modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 }
                 throw avEx;
+            } catch (Exception) {
+                if (boolZahajitTransakci) {
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                }
+                throw;
             }
         }
         #endregion SaveMulti
