@@ -337,7 +337,7 @@ namespace AspeShared.Vypocet_KVSR
                         bool bOK = true;
                         // Every coefficient row outside types 7, 3 and 4 must have exactly the
                         // formula "{K1}*[KC znacka]". Any other text fails the formula check.
-                        DataRow[] rows = datasetKVneboSR.Tables["POL"].Select("(typ_pkv<>7 and typ_pkv<>3 and typ_pkv<>4) and typ_vypoctu=1 and k_vzorec<>null");
+                        DataRow[] rows = datasetKVneboSR.Tables["POL"].Select("(typ_pkv<>7 and typ_pkv<>3 and typ_pkv<>4) and typ_vypoctu=1 and k_vzorec is not null");
                         // Throws if the set has no row of type 2. The check assumes one exists.
                         DataRow rowKC = datasetKVneboSR.Tables["POL"].Select("typ_pkv=2")[0];
                         foreach (DataRow row in rows)

@@ -495,7 +495,7 @@ namespace AspeServer.Jadro
                 rows = datasetKV.Tables["POL"].Select("(typ_pkv<>" + 7.ToString() + " and "      // MES
                                                     + "typ_pkv<>" + 3.ToString() + " and "       // PHS
                                                     + "typ_pkv<>" + 4.ToString() + ") and "      // VRN
-                                                    + "typ_vypoctu=1 and k_vzorec<>null");       // výpočet cen
+                                                    + "typ_vypoctu=1 and k_vzorec is not null");       // výpočet cen
 
                 // soucet nakladove ceny
                 DataRow materialRow = datasetKV.Tables["POL"].Select("typ_pkv=" + 2.ToString())[0];
@@ -530,7 +530,7 @@ namespace AspeServer.Jadro
                     }
                 }
 
-                rows = datasetKV.Tables["POL"].Select("typ_pkv=" + 7.ToString() + " and k_vzorec<>null");
+                rows = datasetKV.Tables["POL"].Select("typ_pkv=" + 7.ToString() + " and k_vzorec is not null");
                 if (rows.Length != 0)
                 {
                     // Only the first typ_pkv 7 row with a formula receives the assembled
