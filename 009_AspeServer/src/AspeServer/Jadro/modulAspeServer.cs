@@ -32,7 +32,7 @@ namespace AspeServer.Jadro
     {
         public System.IO.MemoryStream StahniAspeUpdateExe(string jmenoSouboru)
         {
-            string plnaCesta = Application.StartupPath + "\\clientupdate\\" + jmenoSouboru;
+            string plnaCesta = Application.StartupPath + "\\clientupdate\\" + Path.GetFileName(jmenoSouboru);
             if (File.Exists(plnaCesta))
             {
                 using (FileStream fs = new FileStream(plnaCesta, FileMode.Open, FileAccess.Read))
@@ -128,6 +128,7 @@ namespace AspeServer.Jadro
         private static System.Net.Sockets.Socket listener;
         private static System.Net.Sockets.Socket accepted;
         private static System.Threading.Thread ClientUpdateDiscreteThread;
+        private static AutoResetEvent AcceptedPrevzat = new AutoResetEvent(false);
         private static int ConnectedClientCount;
         private static bool TerminateThread;
         private struct THREADSTRUCT
@@ -775,7 +776,8 @@ namespace AspeServer.Jadro
                     return;
 
             TerminateThread = true;
-            listener.Close();
+            if (listener != null)
+                listener.Close();
             if (ClientUpdateMainThread != null)
             {
                 ClientUpdateMainThread.Abort();
@@ -821,13 +823,16 @@ namespace AspeServer.Jadro
                 UpdateThreads.Add(tmp);
 
                 ClientUpdateDiscreteThread.Start();
+                AcceptedPrevzat.WaitOne();
             }
             listener.Close();
         }
 
         static void ClientUpdateDiscreteThreadProc()
         {
-            NetworkStream stream = new NetworkStream(accepted, true);
+            Socket acceptedSocket = accepted;
+            AcceptedPrevzat.Set();
+            NetworkStream stream = new NetworkStream(acceptedSocket, true);
 
             ConnectedClientCount++;
             
@@ -1041,6 +1046,11 @@ namespace AspeServer.Jadro
             }
             return s;
         }
+        private static string EscapeLdapFilter(string s)
+        {
+            if (s == null) return s;
+            return s.Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
+        }
         /// <summary>
         /// Ověří existenci jména v AD dle požadovaného kritéria
         /// </summary>
@@ -1065,13 +1075,13 @@ namespace AspeServer.Jadro
                 if (uid_str.Trim() == string.Empty)
                 {
                     dsearch.Filter =
-                        string.Format("(&(objectClass=user)(|(cn={0})(sAMAccountName={0})))", STRFind);
+                        string.Format("(&(objectClass=user)(|(cn={0})(sAMAccountName={0})))", EscapeLdapFilter(STRFind));
                 }
                 else
                 {
                     dsearch.Filter =
                         string.Format("(&(objectClass=user)(|(" +
-                                      uid_str.ToString().Trim() + "={0})))", STRFind);
+                                      uid_str.ToString().Trim() + "={0})))", EscapeLdapFilter(STRFind));
                 }
                 result = dsearch.FindOne();
             }
@@ -1118,7 +1128,7 @@ namespace AspeServer.Jadro
                     DirectorySearcher dsearch = new DirectorySearcher
                                 (new DirectoryEntry(LDAPPath));
                     dsearch.Filter =
-                        string.Format("(&(objectClass=user)(|(cn={0})(sAMAccountName={0})))", userName);
+                        string.Format("(&(objectClass=user)(|(cn={0})(sAMAccountName={0})))", EscapeLdapFilter(userName));
                     result = dsearch.FindOne();
                 }
                 catch
@@ -1532,6 +1542,8 @@ namespace AspeServer.Jadro
                 bool ownsMutex;
                 using (Mutex mutexPrihlasovani = new Mutex(true, "MutexPrihlasovani", out ownsMutex))
                 {
+                    if (!ownsMutex)
+                        ownsMutex = mutexPrihlasovani.WaitOne(1000, false);
                     if (ownsMutex)
                     {
                         try
@@ -1558,8 +1570,6 @@ namespace AspeServer.Jadro
                             locked = true;
                         }
                     }
-                    else
-                        mutexPrihlasovani.WaitOne(1000, false);
                 }
             }
 
@@ -1742,6 +1752,7 @@ namespace AspeServer.Jadro
             foreach (string clientGuid in Bezici_spravci.Keys)
             {
                 modulSpravce spravce = (modulSpravce)Bezici_spravci[clientGuid];
+                uzivateleKOdpojeni.Clear();
                 SortedList seznamPrihlasenychUzivatelu = spravce.VratKodyPrihlasenychUzivatelu;
                 if (seznamPrihlasenychUzivatelu.Count > 0)
                 {
@@ -1755,7 +1766,8 @@ namespace AspeServer.Jadro
                                 if (!(neodpojujProcesServeru ? uz.PID == -99099 : false))
                                 {
                                     uzivateleKOdpojeni.Add(kod, uz);
-                                    aktivniFirmy.Add(clientGuid);
+                                    if (!aktivniFirmy.Contains(clientGuid))
+                                        aktivniFirmy.Add(clientGuid);
                                 }
                             }
                         }
