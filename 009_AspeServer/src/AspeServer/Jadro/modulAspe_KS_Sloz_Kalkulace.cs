@@ -43,9 +43,9 @@ namespace AspeServer.Jadro
                 }
                 catch (AspeException ex)
                 {
-                    // A failing procedure is treated like an empty result, so the leaf still gets
-                    // its coefficients and recalculation below.
-                    dsPR_azaklady = null;
+                    // A failing procedure is passed on to the caller, so no totals are computed
+                    // without the leaf's direct prices.
+                    throw;
                 }
                 DataRow radek_TypPrirazeni_defNaStromu = null;
 
