@@ -37,6 +37,13 @@ namespace AspeServer.Jadro
                     new string[]{"kod", "razitko"}, sel_kriterium);
             ds.Tables.Add(ds_bu.Tables[0].Copy());
 
+            if (_razitko != null)
+            {
+                foreach (DataRow radek in ds.Tables[0].Rows)
+                    radek["razitko"] = _razitko;
+                ds.Tables[0].AcceptChanges();
+            }
+
             modulAspeServer.modulAspeSpravce.AspeTabulky.SmazVety(ds);
 
         }
