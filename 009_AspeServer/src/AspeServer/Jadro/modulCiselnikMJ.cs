@@ -141,7 +141,8 @@ namespace AspeServer.Jadro
             DataSet mj_jzk = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_mj_jazyk", sl_polozky, where_cl);
             // The copy detaches the table from its source DataSet so it can join ds; the language
             // rows sit ahead of the parent row in ds.
-            ds.Tables.Add(mj_jzk.Tables[0].Copy());
+            if (mj_jzk != null)
+                ds.Tables.Add(mj_jzk.Tables[0].Copy());
 
             ds.Tables.Add(dt_mj);
 
@@ -238,7 +239,7 @@ namespace AspeServer.Jadro
                 return -1;
             // do jazykového datasetu doplním novou hodnotu klíče
 
-            foreach (DataRow dr_jazyk in ds_hodnoty.Tables[1].Rows)
+            foreach (DataRow dr_jazyk in ds_hodnoty.Tables[1].Select())
             {
                 // A row counts as empty only when all three text fields are null; empty strings
                 // still count as filled.
@@ -327,6 +328,7 @@ namespace AspeServer.Jadro
 
         public override void UpdateVety(System.Data.DataSet ds_hodnoty)
         {
+            OverUzivatele();
             foreach (DataTable dt in ds_hodnoty.Tables)
             {
                 JenSouvisejiciSloupce(dt);
