@@ -341,12 +341,12 @@ namespace AspeServer.Jadro
 		/// </summary>
 		public Object Vrat_k_typ_SRVeShode(Object obj_k_typ_sr,int KodSR,bool inv_so,bool inv_ps)
 		{
-			// When inv_so and inv_ps are both true, the query ends up with two WHERE clauses.
+			// When inv_so and inv_ps are both true, both conditions are joined with AND.
 			string prikaz=string.Format(@"select  k_typ_sr from c_sr_pol inner join c_sr_typy on c_sr_pol.k_typ_sr = c_sr_typy.kod and c_sr_pol.k_sr = {0} and c_sr_pol.typ_vypoctu = 2",KodSR);
 			if (inv_so)
 				prikaz += " where inv_so = 1";
 			if(inv_ps)
-				prikaz+=" where inv_ps = 1";
+				prikaz+=(inv_so ? " and" : " where")+" inv_ps = 1";
             DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(prikaz);
 
             ArrayList k_typ_sr_ar=new ArrayList();
@@ -619,8 +619,8 @@ where k_sr = {0} OR k_sr_inv = {0}",k_sr);
 
 		public int VratKodPolozky (string tabulka, string znacka)
 		{
-			// Only kod and the table name are passed to VratHodnotu.
-			return System.Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod",tabulka));
+			// kod, the table name and a filter on znacka are passed to VratHodnotu.
+			return System.Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod",tabulka,string.Format("znacka = '{0}'",(znacka ?? "").Replace("'", "''"))));
 		}
 	}
 }
