@@ -667,12 +667,11 @@ namespace AspeServer.Jadro
                                 decimal cenaNUz = 0;
                                 sql = @"set dateformat mdy;
 										
-										select p.kod, p.mnozstvi, sum(isnull(z.mnozstvi,0)) as mn_cerp, p.jnc
+										select p.kod, p.mnozstvi, sum(case when zp.vystaveni <= '{1}' then isnull(z.mnozstvi,0) else 0 end) as mn_cerp, p.jnc
 										from uf_nasledniky({0}, 15) n
 										join r_polozky p on p.kod = n.k_vety
 										left outer join z_polozky z on z.k_polozka = p.kod
 										left outer join z_zjist_prot zp on zp.kod = z.k_zjist_protokol
-										where (zp.vystaveni <= '{1}' or z.kod is null)
 										group by p.kod, p.mnozstvi, p.jnc";
                                 ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(sql, (int)rowObj["kod_objektu"], dtPosledOdDo.ToString("d", System.Globalization.DateTimeFormatInfo.InvariantInfo)));
                                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
