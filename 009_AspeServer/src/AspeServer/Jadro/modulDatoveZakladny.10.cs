@@ -312,7 +312,7 @@ namespace AspeServer.Jadro
                 // CISLO
                 int res = ranPS.Next(0, 9);
 
-                vys = t.ToString()[0];
+                vys = res.ToString()[0];
             }
             return vys;
         }
@@ -679,7 +679,7 @@ namespace AspeServer.Jadro
                         if (!ds.Tables.Contains("cu"))
                             ds.Tables[3].TableName = "cu";
 
-                        if (!dsVys.Tables.Contains("ne"))
+                        if (!dsVys.Tables.Contains(tabulka))
                             dsVys.Tables.Add(ds.Tables["ne"].Clone());
                         dsVys.Tables[0].TableName = tabulka;
 
@@ -730,7 +730,8 @@ namespace AspeServer.Jadro
                             if (dsVys.Tables[tabulka].Select(string.Format("kod ={0}", dr[atrCU])).Length > 0)
                                 dsVys.Tables["cu"].ImportRow(dr);
 
-                        dsVys.Tables[tabulka].Columns.Remove("puv_kod");
+                        if (dsVys.Tables[tabulka].Columns.Contains("puv_kod"))
+                            dsVys.Tables[tabulka].Columns.Remove("puv_kod");
                     }
                 }
             }
