@@ -180,7 +180,7 @@ namespace AspeServer.Jadro
                                         //provedu vyhledání kamene v datasetu (typ, znacka)
                                         if (pr.uroven > 0)
                                         {
-                                            string quer = "typ = '" + tp + "' AND znacka = '" + pr.znacka + "'";
+                                            string quer = "typ = '" + tp + "' AND znacka = '" + EscapujFiltr(pr.znacka) + "'";
                                             if (pr.mj != "") quer = quer + " AND mj = '" + pr.mj + "'";
                                             else quer = quer + " AND (mj is null OR mj = '')";
                                             if (pr.typ_pkv != "") quer = quer + " AND typ_pkv = '" + pr.typ_pkv + "'";
@@ -188,11 +188,11 @@ namespace AspeServer.Jadro
                                             if (pr.typ_dodavatele != DBNull.Value && pr.typ_dodavatele != null && pr.typ_dodavatele.ToString().Trim() != "")
                                                 quer = quer + " AND dodavatel_typ = '" + pr.typ_dodavatele + "'";
                                             else quer = quer + " AND dodavatel_typ is null";
-                                            if (pr.dodavatel_znacka != "") quer = quer + " AND dodavatel_znacka = '" + pr.dodavatel_znacka + "'";
+                                            if (pr.dodavatel_znacka != "") quer = quer + " AND dodavatel_znacka = '" + EscapujFiltr(pr.dodavatel_znacka) + "'";
                                             else quer = quer + " AND (dodavatel_znacka is null OR dodavatel_znacka = '')";
-                                            if (pr.dodavatel_nazev != "") quer = quer + " AND dodavatel_nazev = '" + pr.dodavatel_nazev + "'";
+                                            if (pr.dodavatel_nazev != "") quer = quer + " AND dodavatel_nazev = '" + EscapujFiltr(pr.dodavatel_nazev) + "'";
                                             else quer = quer + " AND (dodavatel_nazev is null OR dodavatel_nazev = '')";
-                                            if (pr.dodavatel_ico != "") quer = quer + " AND dodavatel_ico = '" + pr.dodavatel_ico + "'";
+                                            if (pr.dodavatel_ico != "") quer = quer + " AND dodavatel_ico = '" + EscapujFiltr(pr.dodavatel_ico) + "'";
                                             else quer = quer + " AND (dodavatel_ico is null OR dodavatel_ico = '')";
                                             
                                             DataRow[] drs = dsXLS.Tables[0].Select(quer + " AND (uroven = 0 OR pozice < " + poz + ")", "uroven");
@@ -327,16 +327,16 @@ namespace AspeServer.Jadro
                                 else
                                     kodUzlu = stk._kod;
 
-                                string quer = "kod is not null AND znacka = '" + pr.znacka + "'";
+                                string quer = "kod is not null AND znacka = '" + EscapujFiltr(pr.znacka) + "'";
                                 
                                 if (pr.varianta != "") 
-                                    quer = quer + " AND varianta = '" + pr.varianta + "'";
+                                    quer = quer + " AND varianta = '" + EscapujFiltr(pr.varianta) + "'";
                                 else quer = quer + " AND (varianta is null OR varianta = '')";
                                 if (pr.nazev != "") 
                                     quer = quer + " AND nazev = '" + pr.nazev.Replace("'","''") + "'";    // u kap. 821 je jméno v uvozovkách
                                 else quer = quer + " AND (nazev is null OR nazev = '')";
                                 if (pr.mj != "") 
-                                    quer = quer + " AND mj = '" + pr.mj + "'";
+                                    quer = quer + " AND mj = '" + EscapujFiltr(pr.mj) + "'";
                                 else quer = quer + " AND (mj is null OR mj = '')";
                                 if (pr.typ_pkv != "") 
                                     quer = quer + " AND typ_pkv = '" + pr.typ_pkv + "'";
@@ -345,13 +345,13 @@ namespace AspeServer.Jadro
                                     quer = quer + " AND dodavatel_typ = '" + pr.typ_dodavatele + "'";
                                 else quer = quer + " AND dodavatel_typ is null";
                                 if (pr.dodavatel_znacka != "") 
-                                    quer = quer + " AND dodavatel_znacka = '" + pr.dodavatel_znacka + "'";
+                                    quer = quer + " AND dodavatel_znacka = '" + EscapujFiltr(pr.dodavatel_znacka) + "'";
                                 else quer = quer + " AND (dodavatel_znacka is null OR dodavatel_znacka = '')";
                                 if (pr.dodavatel_nazev != "") 
-                                    quer = quer + " AND dodavatel_nazev = '" + pr.dodavatel_nazev + "'";
+                                    quer = quer + " AND dodavatel_nazev = '" + EscapujFiltr(pr.dodavatel_nazev) + "'";
                                 else quer = quer + " AND (dodavatel_nazev is null OR dodavatel_nazev = '')";
                                 if (pr.dodavatel_ico != "") 
-                                    quer = quer + " AND dodavatel_ico = '" + pr.dodavatel_ico + "'";
+                                    quer = quer + " AND dodavatel_ico = '" + EscapujFiltr(pr.dodavatel_ico) + "'";
                                 else quer = quer + " AND (dodavatel_ico is null OR dodavatel_ico = '')";
 
                                 DataRow[] drs = dsXLS.Tables[0].Select(quer);
@@ -618,6 +618,14 @@ namespace AspeServer.Jadro
                 co = co.Substring(0, i - 1);
 
             return co;
+        }
+
+        /// <summary>
+        /// Zdvojí apostrofy v hodnotě pro výraz filtru DataTable
+        /// </summary>
+        private static string EscapujFiltr(object hodnota)
+        {
+            return Convert.ToString(hodnota).Replace("'", "''");
         }
 
         /// <summary>
