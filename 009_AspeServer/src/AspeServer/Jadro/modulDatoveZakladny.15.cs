@@ -208,7 +208,8 @@ namespace AspeServer.Jadro
                 }
 
                 // volani rekurze
-                pocetZmen += aktualizujStromRozpadu(kodDZ, (int)dsAgrKalk.Tables[0].Rows[0]["k_pol_dz"],
+                if (dsAgrKalk.Tables[0].Rows[0]["k_pol_dz"] is int)
+                    pocetZmen += aktualizujStromRozpadu(kodDZ, (int)dsAgrKalk.Tables[0].Rows[0]["k_pol_dz"],
                     (int)drPol["kod"], aktualizovat, rowPolozky, fields, langCode);
             }
             return pocetZmen;
