@@ -282,6 +282,8 @@ namespace AspeServer.Jadro
             foreach (int _kod in kodyAgregace)
             {
                 DataSet ret = this.VratKalkAgregace(_kod, kodDZ, kodCU);
+                if (ret == null)
+                    continue;
                 DataSet agregace = this.VratVlastnostiZTabulky("d_agregace", new string[] { "*" }, "kod = " + _kod);
                 ret.Tables.Add(agregace.Tables[0].Copy());
                 ret.Tables["d_agregace"].Columns.Add("mj", typeof(string));
@@ -305,6 +307,8 @@ namespace AspeServer.Jadro
 
                     if ((_dr["typ_ciselniku"] is byte) && ((byte)_dr["typ_ciselniku"] <= 1) && (_dr["k_pol_dz"] is int))
                     {
+                        if (uroven > 50)
+                            throw new Exception(string.Format(StringResource.LoadStringCLI("strCyklickaVazba2"), _kod));
                         ArrayList arr = new ArrayList(1);
                         arr.Add(_dr["k_pol_dz"]);
 
@@ -585,7 +589,7 @@ namespace AspeServer.Jadro
                                 _jc = _jc * (decimal)dr["faktor"] * (decimal)dr["norma"];
                             }
                             else
-                                _jc = _jc / ((decimal)dr["faktor"] * (decimal)dr["norma"]);
+                                _jc = ((decimal)dr["norma"] == 0) ? 0 : _jc * (decimal)dr["faktor"] / (decimal)dr["norma"];
                         }
                         dr["cena"] = _jc;
                     }
