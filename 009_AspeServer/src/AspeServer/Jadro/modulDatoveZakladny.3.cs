@@ -466,6 +466,8 @@ update d_agregace_kalk set k_typ_pkv = {1} where k_typ_pkv = {0} and k_agregace 
                     {
                         logWriter.WriteLine(StringResource.LoadString("strError"));
                         logWriter.WriteLine(String.Format(StringResource.LoadString("strXMLreadError"), ee.Message));
+                        importExportTextChyby[threadSpravce.ID] = ee.Message + "\n" + ee.StackTrace;
+                        this.threadBezi = false;
                     }
                 }
                 logWriter.Write(StringResource.LoadString("strXMLSuccess"));
