@@ -349,7 +349,7 @@ namespace AspeServer.Jadro
             {
                 // The random number tags this batch. The same value is passed as prm[9] so the
                 // stored procedure picks up exactly the rows that were just saved.
-                Random rnd = new Random();
+                Random rnd = new Random(Guid.NewGuid().GetHashCode());
 
                 //!!!!!!!!!Pridani nahodneho cisla na ktere se pote save hleda novou verzi poctu polozek v davce!!!!!!!!!!!
                 int kod_nov = rnd.Next(1999999999);

@@ -306,7 +306,7 @@ namespace AspeServer.Jadro
                     importCteni.provadena_cinnost = StringResource.LoadStringCLI("strPresunDatnaSQL");
                     // The random number identifies this import's batch in both the bulk insert and
                     // the procedure.
-                    int cise = new Random().Next(1999999999);
+                    int cise = new Random(Guid.NewGuid().GetHashCode()).Next(1999999999);
 
                     bool vcetneVar = false;
                     if (ImportVarianty)

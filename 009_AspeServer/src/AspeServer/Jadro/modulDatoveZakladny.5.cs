@@ -49,7 +49,7 @@ namespace AspeServer.Jadro
                 Spusti_ProgressThread();
                 // The random batch number ties the rows staged below to this one procedure call,
                 // so concurrent imports write separate batches; it is always below 1999999999.
-                int davkaKod = new System.Random().Next(1999999999);
+                int davkaKod = new System.Random(Guid.NewGuid().GetHashCode()).Next(1999999999);
 
                 DataSet dsVse = new DataSet();
                 dsVse.Tables.Add(UpravDTproParovani(dsDZ.Tables["d_hmoty"]));
@@ -183,7 +183,7 @@ namespace AspeServer.Jadro
             Spusti_ProgressThread();
 
             DataSet dsTmp = new DataSet(); // docasna tabulka pro zapsani do davky
-            int davkaKod = new System.Random().Next(1999999999);
+            int davkaKod = new System.Random(Guid.NewGuid().GetHashCode()).Next(1999999999);
 
             dsTmp.Tables.Add(ds.Tables["d_str_dz"].Copy());
             if (!aktualizace)
