@@ -162,9 +162,9 @@ namespace AspeServer.Jadro
                                         row["k_mj"] = DBNull.Value;
                                         break;
                                 }
-                                // This tests the row's current k_pol_dz, not newCode. A row that
-                                // is still empty takes kod_puv in preference to the mapped code.
-                                if ((row["k_pol_dz"] == DBNull.Value || row["k_pol_dz"] == null) && foundByZnacka[0]["kod_puv"] != DBNull.Value)
+                                // When the new-code map yields nothing, the original code kod_puv
+                                // is used instead, as in the first attempt.
+                                if ((newCode == DBNull.Value || newCode == null) && foundByZnacka[0]["kod_puv"] != DBNull.Value)
                                     row["k_pol_dz"] = foundByZnacka[0]["kod_puv"];
                                 else if (newCode != null)
                                     row["k_pol_dz"] = newCode;
@@ -298,7 +298,7 @@ namespace AspeServer.Jadro
                             // same znacka is looked for. Only arguments {1} and {4} are used.
                             string cmdTxtAgregace = string.Format("select kod, joc from d_agregace where znacka = '{1}' and {4}", table, row["znacka"].ToString().Trim().Replace("'", "''"), row["jc"].ToString().Replace(",", "."), filterExpression, filterAgregace);
                             result = threadSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxtAgregace);
-                            if (result.Tables[0].Rows.Count > 0)
+                            if (result.Tables[0].Rows.Count > 0 && row["jc"] != DBNull.Value)
                             {
                                 DataRow[] byPrice = result.Tables[0].Select("joc = " + row["jc"].ToString().Replace(",", "."));
                                 if (byPrice.Length > 0)
@@ -321,6 +321,7 @@ namespace AspeServer.Jadro
                             {
                                 row["k_pol_dz"] = result.Tables[0].Rows[0]["kod"];
                                 row["k_mj"] = DBNull.Value;
+                                row["typ_ciselniku"] = (byte)1;
                             }
                             else
                             {
@@ -338,6 +339,7 @@ namespace AspeServer.Jadro
                 // A cancellation during the loop above is honoured here before anything is saved.
                 if (!threadBezi)
                 {
+                    threadSpravce.AspeTabulky.ZrusTransakci();
                     this.ImportSmazDZ(kodySt);
                     this.ImportBezi = false;
                 }
