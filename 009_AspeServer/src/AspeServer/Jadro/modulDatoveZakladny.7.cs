@@ -943,11 +943,8 @@ namespace AspeServer.Jadro
 				        int kv=dsDZ.Tables["c_kv_typy"].Rows.Count-1;
 				        dsDZ.Tables["c_kv_typy"].Rows[kv]["znacka"]=znacka;
 				        // The cloned template row may already carry a byte typ_ciselniku from row
-				        // 0; in that case the template value stays and typCisl is not applied.
-				        if (!(dsDZ.Tables["c_kv_typy"].Rows[kv]["typ_ciselniku"] is byte))
-				        {
-					        if (typCisl!=0) dsDZ.Tables["c_kv_typy"].Rows[kv]["typ_ciselniku"]=typCisl;
-				        }
+				        // 0; it is replaced by the element's own type, when the element has one.
+				        if (typCisl!=0) dsDZ.Tables["c_kv_typy"].Rows[kv]["typ_ciselniku"]=typCisl;
 						return kv;
 			        }
 			        else
