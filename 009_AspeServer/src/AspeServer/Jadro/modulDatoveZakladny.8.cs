@@ -797,13 +797,12 @@ namespace AspeServer.Jadro
 				exportStruktura(xWrite, (int)rd["kod"]);
 
 				#region doplnkove jazyky
-                // The inner loop reads translations only while k_str_dz equals the current node's
-                // kod. It stops at the first row that does not match, so it relies on the matching
-                // rows coming first in the procedure's result.
+                // The inner loop reads all translation rows returned for kodPar and writes only
+                // those whose k_str_dz equals the current node's kod.
                 DZSqlDataReader rdLoc = vratReaderProExport(kodPar,"d_str_dz_jazyk");
-                while (!rdLoc.EOF && (int)rdLoc["k_str_dz"] == (int)rd["kod"])
+                while (!rdLoc.EOF)
                 {
-                    if(rdLoc["k_jazyk"] is int)
+                    if((int)rdLoc["k_str_dz"] == (int)rd["kod"] && rdLoc["k_jazyk"] is int)
                     {
                         if((int)rdLoc["k_jazyk"] != kodJazyku)
                         {
