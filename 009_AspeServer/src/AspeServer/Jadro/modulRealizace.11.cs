@@ -187,9 +187,8 @@ namespace AspeServer.Jadro
                                 }
                                 drNew["mnozstvi"] = dsTmp.Tables[0].Rows[0]["mnozstvi"];
                                 drNew["mnozstvi_prov"] = dsTmp.Tables[0].Rows[0]["mnozstvi_prov"];
-                                // The first report adds its "mnozstvi" to cerpano, while a repeat
-                                // below adds the report's "cerpano" column, so the two paths sum
-                                // different columns.
+                                // The first report adds its "mnozstvi" to cerpano, and a repeat
+                                // below adds the report's "mnozstvi" column as well.
                                 drNew["cerpano"] = Convert.ToDecimal(dsTmp.Tables[0].Rows[0]["cerpano"]) + Convert.ToDecimal(dr["mnozstvi"]);
                                 drNew["provedeno"] = Convert.ToDecimal(dsTmp.Tables[0].Rows[0]["provedeno"]) + Convert.ToDecimal(dr["provedeno"]);
                                 ds.Tables[0].Rows.Add(drNew);
@@ -198,7 +197,7 @@ namespace AspeServer.Jadro
                             {
                                 // Accumulates onto the row found by kod and addendum mark, so
                                 // totals grow across every report copied in this call.
-                                drTmp[0]["cerpano"] = Convert.ToDecimal(drTmp[0]["cerpano"]) + Convert.ToDecimal(dr["cerpano"]);
+                                drTmp[0]["cerpano"] = Convert.ToDecimal(drTmp[0]["cerpano"]) + Convert.ToDecimal(dr["mnozstvi"]);
                                 drTmp[0]["provedeno"] = Convert.ToDecimal(drTmp[0]["provedeno"]) + Convert.ToDecimal(dr["provedeno"]);
                             }
                         }
@@ -275,7 +274,7 @@ namespace AspeServer.Jadro
                         }
                         else
                         {
-                            drTmp[0]["cerpano"] = Convert.ToDecimal(drTmp[0]["cerpano"]) + Convert.ToDecimal(dr["cerpano"]);
+                            drTmp[0]["cerpano"] = Convert.ToDecimal(drTmp[0]["cerpano"]) + Convert.ToDecimal(dr["mnozstvi"]);
                             drTmp[0]["provedeno"] = Convert.ToDecimal(drTmp[0]["provedeno"]) + Convert.ToDecimal(dr["provedeno"]);
                         }
                         // This message is added for every counted item without an addendum, though
