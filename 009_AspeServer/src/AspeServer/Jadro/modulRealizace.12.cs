@@ -155,12 +155,12 @@ namespace AspeServer.Jadro
 
                             // This condition reduces to !cerpaniZapocitatelne. When that flag is
                             // off, the new protocol is always marked creditable. When it is on,
-                            // the source protocol's flag is copied as it stands.
+                            // the source protocol's flag is copied when it is set.
                             if ((Zapocitatelne && !cerpaniZapocitatelne) || (!Zapocitatelne && !cerpaniZapocitatelne))
                             {
                                 drInvestCZPNew["zapocitatelne"] = true;
                             }
-                            else
+                            else if (drInvestCZP["zapocitatelne"] != System.DBNull.Value)
                             {
                                 drInvestCZPNew["zapocitatelne"] = drInvestCZP["zapocitatelne"];
                             }
@@ -460,7 +460,7 @@ namespace AspeServer.Jadro
                                 // The item's creditable flag must equal the new protocol's flag,
                                 // but only when both creditable options are on. An item that
                                 // differs is logged and not copied.
-                                if (cerpaniZapocitatelne && Zapocitatelne && Convert.ToBoolean(drPolInvCinnosti[0]["zapocitatelne"]) != Convert.ToBoolean(drZPAdd["zapocitatelne"]))
+                                if (cerpaniZapocitatelne && Zapocitatelne && Convert.ToBoolean(drPolInvCinnosti[0]["zapocitatelne"]) != (drZPAdd["zapocitatelne"] == System.DBNull.Value || Convert.ToBoolean(drZPAdd["zapocitatelne"])))
                                 {
                                     if (jednotlivaKopiraceZp)
                                     {
