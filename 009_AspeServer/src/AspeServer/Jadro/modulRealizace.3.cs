@@ -329,8 +329,8 @@ where s.k_faktura_polozka = {0}";
             try
             {
                 // A probe on the category table, which does not exist in every database; if the
-                // table exists but is empty the value is not an int and the cast fails.
-                tabExists = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 1 from MIP_cerpani_po_kategoriich_TORLADOR");
+                // table exists but is empty the value is not an int and counts as 0.
+                tabExists = (modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 1 from MIP_cerpani_po_kategoriich_TORLADOR") as int?) ?? 0;
             }
             catch(AspeSdilene.AspeException ex)
             {
