@@ -124,7 +124,7 @@ public partial class modulRealizace : Modul, AspeServer.Interface.ImodulRealizac
                         {
                             if (cerpZapocitatelne)
                             {
-                                if (varianta.ProvedPrikazVracejiciData("select * from r_polozky_dod where k_polozka = " + p["k_polozka"] + " and k_dodatek = " + dodatky[0]["kod"] + " and isnull(zapocitatelne,1) =" + p["zapocitatelne"]).Tables[0].Rows.Count != 1)
+                                if (varianta.ProvedPrikazVracejiciData("select * from r_polozky_dod where k_polozka = " + p["k_polozka"] + " and k_dodatek = " + dodatky[0]["kod"] + " and isnull(zapocitatelne,1) =" + (p["zapocitatelne"] == DBNull.Value ? 1 : Convert.ToInt32(p["zapocitatelne"]))).Tables[0].Rows.Count != 1)
                                 {
                                     hlaseni.Add(StringResource.LoadStringCLI("strPolozka") + p["ID_Polozka"] + " " + StringResource.LoadStringCLI("strImportZP8H1") + "-" + dr["znacka"].ToString().Trim() + ". " + StringResource.LoadStringCLI("strImportZP8H2") + ".\n");
                                     p["k_zjist_protokol"] = 0;
@@ -168,7 +168,7 @@ public partial class modulRealizace : Modul, AspeServer.Interface.ImodulRealizac
                 {
                     if (p["k_polozka"] != DBNull.Value && p["k_polozka"] != null)
                     {
-                        if (varianta.ProvedPrikazVracejiciData("select * from r_polozky where kod = " + p["k_polozka"] + " and isnull(zapocitatelne,1) =" + p["zapocitatelne"]).Tables[0].Rows.Count != 1)
+                        if (varianta.ProvedPrikazVracejiciData("select * from r_polozky where kod = " + p["k_polozka"] + " and isnull(zapocitatelne,1) =" + (p["zapocitatelne"] == DBNull.Value ? 1 : Convert.ToInt32(p["zapocitatelne"]))).Tables[0].Rows.Count != 1)
                         {
                             hlaseni.Add(StringResource.LoadStringCLI("strPolozka") + p["ID_Polozka"] + " " + StringResource.LoadStringCLI("strImportZP8H1") + "-" + dr["znacka"].ToString().Trim() + ". " + StringResource.LoadStringCLI("strImportZP8H2") + ".\n");
                             p["k_zjist_protokol"] = 0;
