@@ -327,10 +327,9 @@ namespace AspeServer.Jadro
                             {
                                 if (prepsat)
                                 {
-                                    // Sub-rows with a nonzero quantity are removed before their
-                                    // parent item; the item is then inserted again below as a new
-                                    // row.
-                                    sql = "delete from z_polozky_subd where k_z_polozka = " + dsNP.Tables[0].Rows[0]["kod"] + " and mnozstvi is not null and mnozstvi != 0";
+                                    // Sub-rows are removed before their parent item; the item is
+                                    // then inserted again below as a new row.
+                                    sql = "delete from z_polozky_subd where k_z_polozka = " + dsNP.Tables[0].Rows[0]["kod"];
                                     AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
                                     sql = "delete from z_polozky where kod = " + dsNP.Tables[0].Rows[0]["kod"];
                                     AspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
