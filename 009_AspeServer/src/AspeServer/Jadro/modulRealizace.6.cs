@@ -226,45 +226,45 @@ namespace AspeServer.Jadro
                             {
                                 try
                                 {
-                                    fak.Tables[0].Rows[0]["pozastavka_p"] = Convert.ToDecimal(dr["pozastavka"]) /
+                                    polozkaFaktury.Tables[0].Rows[0]["pozastavka_p"] = Convert.ToDecimal(drPolozky["pozastavka"]) /
                                         (
-                                        PrevodDecimal(fak.Tables[0].Rows[0]["zaklad1"]) +
-                                        PrevodDecimal(fak.Tables[0].Rows[0]["zaklad2"]) +
-                                        PrevodDecimal(fak.Tables[0].Rows[0]["zaklad3"]) +
-                                        PrevodDecimal(fak.Tables[0].Rows[0]["dph1"]) +
-                                        PrevodDecimal(fak.Tables[0].Rows[0]["dph2"]) +
-                                        PrevodDecimal(fak.Tables[0].Rows[0]["dph3"])
+                                        PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["zaklad1"]) +
+                                        PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["zaklad2"]) +
+                                        PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["zaklad3"]) +
+                                        PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["dph1"]) +
+                                        PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["dph2"]) +
+                                        PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["dph3"])
                                         ) *
                                         100;
                                 }
                                 catch
                                 {
-                                    fak.Tables[0].Rows[0]["pozastavka_p"] = 0;
-                                    fak.Tables[0].Rows[0]["pozastavka"] = 0;
+                                    polozkaFaktury.Tables[0].Rows[0]["pozastavka_p"] = 0;
+                                    polozkaFaktury.Tables[0].Rows[0]["pozastavka"] = 0;
                                 }
                             }
                             else
                             {
                                 try
                                 {
-                                    fak.Tables[0].Rows[0]["pozastavka_p"] = Convert.ToDecimal(dr["pozastavka"]) /
+                                    polozkaFaktury.Tables[0].Rows[0]["pozastavka_p"] = Convert.ToDecimal(drPolozky["pozastavka"]) /
                                            (
-                                           PrevodDecimal(fak.Tables[0].Rows[0]["zaklad1"]) +
-                                           PrevodDecimal(fak.Tables[0].Rows[0]["zaklad2"]) +
-                                           PrevodDecimal(fak.Tables[0].Rows[0]["zaklad3"])
+                                           PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["zaklad1"]) +
+                                           PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["zaklad2"]) +
+                                           PrevodDecimal(polozkaFaktury.Tables[0].Rows[0]["zaklad3"])
                                            ) *
                                            100;
                                 }
                                 catch
                                 {
-                                    fak.Tables[0].Rows[0]["pozastavka_p"] = 0;
-                                    fak.Tables[0].Rows[0]["pozastavka"] = 0;
+                                    polozkaFaktury.Tables[0].Rows[0]["pozastavka_p"] = 0;
+                                    polozkaFaktury.Tables[0].Rows[0]["pozastavka"] = 0;
                                 }
                             }
                         }
                         else
                         {
-                            fak.Tables[0].Rows[0]["pozastavka_p"] = dr["pozastavka_p"];
+                            polozkaFaktury.Tables[0].Rows[0]["pozastavka_p"] = dr["pozastavka_p"];
                         }
                         polozkaFaktury.Tables[0].Rows[0]["celkem"] = drPolozky["cena"];
                         polozkaFaktury.Tables[0].Rows[0]["subd_ext"] = drPolozky["subd_ext"];
