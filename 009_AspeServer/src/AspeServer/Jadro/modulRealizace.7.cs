@@ -266,6 +266,7 @@ namespace AspeServer.Jadro
                 }
                 else
                 {
+                    modulAspeSpravce.AspeTabulky.ZrusTransakci();
                     retVal[0] = false;
                     retVal[3] = "ZP nebyly založený z důvodu nulového čerpání";
                 }
@@ -350,6 +351,7 @@ namespace AspeServer.Jadro
             // The returned keys follow the row order of ds2. Index i below pairs each new item
             // with its key.
             int[][] kody = modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2);
+            modulAspeSpravce.AspeTabulky.AktualizujVety(dsZpolS);
             // zalozeni prislusnych podrizenych polozek
             if (prebiratSubdodavky)
             {
@@ -373,8 +375,8 @@ namespace AspeServer.Jadro
                         dsZpolSub.Tables[0].Rows[0]["k_dodavatel"] = rSubd["k_dodavatel"];
                         dsZpolSub.Tables[0].Rows[0]["procento"] = rSubd["procento"];
                         // Share of the item quantity, e.g. quantity 40 at 25 % gives 10.
-                        dsZpolSub.Tables[0].Rows[0]["mnozstvi"] = (decimal)rPZp["mnozstvi"] * procento / 100;
-                        dsZpolSub.Tables[0].Rows[0]["provedeno"] = (decimal)rPZp["provedeno"] * procento / 100;
+                        dsZpolSub.Tables[0].Rows[0]["mnozstvi"] = (rPZp["mnozstvi"] is decimal ? (decimal)rPZp["mnozstvi"] : 0) * procento / 100;
+                        dsZpolSub.Tables[0].Rows[0]["provedeno"] = (rPZp["provedeno"] is decimal ? (decimal)rPZp["provedeno"] : 0) * procento / 100;
                         dsZpolSub.Tables[0].Rows[0]["jc"] = rSubd["jc"];
                         modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZpolSub);
                     }
@@ -537,6 +539,7 @@ namespace AspeServer.Jadro
             catch (Exception)
             {
                 modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                throw;
             }
         }
 
@@ -552,6 +555,8 @@ namespace AspeServer.Jadro
         {
             try
             {
+                modulAspeSpravce.AspeTabulky.ZacniTransakci();
+
                 if (vcPodrizenych)
                 {
                     DataSet ds;
@@ -562,13 +567,16 @@ namespace AspeServer.Jadro
 
                     foreach (DataRow r in ds.Tables[0].Rows)
                     {
-                        ((IPrvek)OtevriFakturaci((int)r["kod"])).SmazPrvek();
+                        ((Trida)OtevriFakturaci((int)r["kod"])).SmazPrvek(false, false);
                     }
                 }
                 SmazSpolecnuFA(kodFA);
+                modulAspeSpravce.AspeTabulky.PotvrdTransakci();
             }
             catch (Exception)
             {
+                modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                throw;
             }
         }
 
