@@ -195,9 +195,9 @@ namespace AspeServer.Jadro
 		{
 			// Zjištìní zda ve skupinách existuje 0
 			int kodTORLADORKategDod = 0;
-			// Returns -1 when no group with znacka '0' exists in c_kateg_dod, before anything is
+			// Returns -1 when no group with znacka '0' exists in c_torlador_kateg_dod, before anything is
 			// changed.
-			if (modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_kateg_dod WHERE znacka = '0'").Tables[0].Rows.Count == 0)
+			if (modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_torlador_kateg_dod WHERE znacka = '0'").Tables[0].Rows.Count == 0)
 			{
 				return -1;
 			}
@@ -227,7 +227,7 @@ namespace AspeServer.Jadro
 		{
 			// Zjištìní zda ve skupinách existuje 0
 			int kodTORLADORKategDod = 0;
-			if (modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_kateg_dod WHERE znacka = '0'").Tables[0].Rows.Count == 0)
+			if (modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("SELECT kod FROM c_torlador_kateg_dod WHERE znacka = '0'").Tables[0].Rows.Count == 0)
 			{
 				return -1;
 			}
