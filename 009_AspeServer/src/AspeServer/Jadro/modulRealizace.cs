@@ -545,9 +545,9 @@ namespace AspeServer.Jadro
             // Same appending and escaping of the comment as ZmenStavZP. The row must exist.
             komentar = "'" + (komentData.Tables[0].Rows[0]["komentar"].ToString() + komentar).Replace("'", "''") + "'";
 
-            // A null typ_dodatku would make Convert.ToInt32 return 0, so that addendum is treated
+            // A null typ_dodatku is read as 0, so that addendum is treated
             // as type 0.
-            int typDod = Convert.ToInt32(komentData.Tables[0].Rows[0]["typ_dodatku"]);
+            int typDod = komentData.Tables[0].Rows[0]["typ_dodatku"] == DBNull.Value ? 0 : Convert.ToInt32(komentData.Tables[0].Rows[0]["typ_dodatku"]);
 
             string datum = date.Year.ToString() + "." + date.Month.ToString() + "." + date.Day.ToString() + " " +
                                date.Hour.ToString() + ":" + date.Minute.ToString() + ":" + date.Second.ToString();
