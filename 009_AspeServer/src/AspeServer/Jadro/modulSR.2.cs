@@ -476,9 +476,9 @@ namespace AspeServer.Jadro
 			dr_posledni_radek["kod"]=-1;
 			ds_pom.Tables["PosledniRadek"].Rows.Add(dr_posledni_radek);
 			dr_posledni_radek["nazev"]= StringResource.LoadStringCLI("strNekryteFinancniPotreby");
-			if(dr_nef.Length!=0)
+			if(dr_nef.Length!=0 && ds.Tables[0].Select("kod = "+dr_nef[0]["kod"]).Length!=0)
 			{
-				// This indexes dr1[0] directly, so a 601s item with no row in ds throws here.
+				// A 601s item with no row in ds adds nothing to the last row.
 				DataRow[] dr1=ds.Tables[0].Select("kod = "+dr_nef[0]["kod"]);
 
 				dr_posledni_radek["skut_do"]= this.KOnvertDecimal(dr_posledni_radek["skut_do"]) + this.KOnvertDecimal(dr1[0]["skut_do"]);
@@ -495,7 +495,7 @@ namespace AspeServer.Jadro
 				dr_posledni_radek["rozdil"]=this.KOnvertDecimal(dr_posledni_radek["rozdil"]) + this.KOnvertDecimal(dr1[0]["rozdil"]);
 				dr_posledni_radek["SUM"]=this.KOnvertDecimal(dr_posledni_radek["SUM"]) + this.KOnvertDecimal(dr1[0]["SUM"]);
 			}
-			if(dr_ms.Length!=0)
+			if(dr_ms.Length!=0 && ds.Tables[0].Select("kod = "+dr_ms[0]["kod"]).Length!=0)
 			{
 				DataRow[] dr1=ds.Tables[0].Select("kod = "+dr_ms[0]["kod"]);
 
