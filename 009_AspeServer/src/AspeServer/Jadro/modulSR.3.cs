@@ -109,7 +109,7 @@ namespace AspeServer.Jadro
                     // ds_sr. A missing kod throws IndexOutOfRangeException.
                     System.Data.DataRow row_ds_sr = ds_sr.Tables[0].Select("kod=" + row["k_psr"].ToString().Trim())[0];
 
-                    if (row["oc"] != System.DBNull.Value)
+                    if (row["oc_skutecnost"] != System.DBNull.Value)
                     {
                         row_ds_sr["oc"] = (decimal)row["oc_skutecnost"];
                         row_ds_sr["zaklad1"] = (decimal)row["oc_skutecnost"];
@@ -172,7 +172,7 @@ namespace AspeServer.Jadro
 
                             foreach (System.Data.DataRow trow in ds_vys_local.Tables[0].Rows)
                             {
-                                for (int j = 0; j < koeficienty_ch.Count; j++)
+                                for (int j = 0; trow["oc"] != System.DBNull.Value && j < koeficienty_ch.Count; j++)
                                 {
                                     // Inflation percentages compound, one factor per coefficient.
                                     // For example, oc 100 with coefficients [3, 2] gives 100 ×
@@ -272,7 +272,7 @@ namespace AspeServer.Jadro
 
                         foreach (System.Data.DataRow trow in ds_vys_local.Tables[0].Rows)
                         {
-                            for (int j = 0; j < koeficienty_rok.Count; j++)
+                            for (int j = 0; trow["oc"] != System.DBNull.Value && j < koeficienty_rok.Count; j++)
                             {
                                 trow["oc"] = (decimal)trow["oc"] * (100 + (decimal)koeficienty_rok[j]) / 100;
                             }
@@ -559,7 +559,7 @@ namespace AspeServer.Jadro
                             {
                                 // A mark that exists but appears among the predecessors returned
                                 // for this item's mark is rejected with a separate message.
-                                if (dsPredchudci.Tables[0].Rows.Find(znacky_ve_vzorci[i]) != null)
+                                if (dsPredchudci.Tables[0].PrimaryKey.Length > 0 && dsPredchudci.Tables[0].Rows.Find(znacky_ve_vzorci[i].Trim()) != null)
                                 {
                                     chyba = StringResource.LoadStringCLI("strSRChybaVzorce2") + znacky_ve_vzorci[i].ToString().Trim() + StringResource.LoadStringCLI("strSRVzorec") + vzorec + StringResource.LoadStringCLI("strSRPolozka") + znacka_polozky;
                                     return chyba;
@@ -798,6 +798,7 @@ namespace AspeServer.Jadro
                 // The formula is also written into the catalogue item, but only for items with
                 // typ_vypoctu 0. From here on, k_vzorce holds the item kod, which c_sr_koef uses
                 // as k_psr.
+                k_vzorce = -1;
                 myString = string.Format("kod = {0} AND typ_vypoctu = {1}", System.Convert.ToInt32(ide.Key), 0);
                 ds_temp = modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_sr_pol", new string[] { "kod,vzorec,razitko" }, myString);
                 if (ds_temp.Tables.Count > 0 && ds_temp.Tables[0].Rows.Count > 0)
