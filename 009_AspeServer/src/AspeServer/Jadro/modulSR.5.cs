@@ -775,7 +775,11 @@ namespace AspeServer.Jadro
             // caller expects.
             foreach (DataRow cmp in polozky_hodnoty.Tables[0].Rows)
             {
-                cmp["k_partner"] = polozky_hodnoty.Tables[1].Select("znacka = '" + cmp["partner_znacka"] + "'")[0]["kod"];
+                DataRow[] partner = polozky_hodnoty.Tables[1].Select("znacka = '" + cmp["partner_znacka"] + "'");
+                if (partner.Length > 0)
+                {
+                    cmp["k_partner"] = partner[0]["kod"];
+                }
             }
             if (polozky_hodnoty.Tables[0].Columns.Contains("partner_znacka"))
             {
