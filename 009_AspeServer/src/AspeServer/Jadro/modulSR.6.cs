@@ -428,7 +428,7 @@ namespace AspeServer.Jadro
             prvky_sr.Add("A.5.3.1.2");
             prvky_sr.Add("A.5.3.1.3");
 
-            prvky_sr.Add("A.5.1.1");
+            prvky_sr.Add("A.5.3.2");
 
             prvky_sr.Add("A.5.3.3");
             prvky_sr.Add("A.5.3.4");
