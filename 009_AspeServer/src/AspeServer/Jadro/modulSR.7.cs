@@ -155,14 +155,16 @@ namespace AspeServer.Jadro {
                         + " and k_vety=" + objekt.ToString().Trim();
 
                         // This object-filtered query only checks whether a result set exists. The
-                        // rows that are actually imported come from the unfiltered query below,
-                        // which returns every coefficient for the formula.
+                        // rows that are actually imported come from the query below, which returns
+                        // the coefficients of the formula for the given object.
                         dsKoef = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
                             polePoli, whereP);
 
                         if (dsKoef.Tables.Count > 0)
                         {
-                            whereP = "k_vzorec = " + k_psr.ToString().Trim();
+                            whereP = "k_vzorec = " + k_psr.ToString().Trim()
+                            + " and typ_vety=" + "1"
+                            + " and k_vety=" + objekt.ToString().Trim();
                             dsKoef = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
                                polePoli, whereP);
 
@@ -482,18 +484,17 @@ namespace AspeServer.Jadro {
                                 }
                                 else
                                 {
-                                    // A null planned value resets the sums for that row, which
-                                    // also throws away any amounts already added from earlier
-                                    // years.
-                                    drData["oc"] = 0;
-                                    drData["zaklad1"] = 0;
+                                    // A null planned value adds nothing; a sum that is still
+                                    // empty is set to zero.
+                                    if (drData["oc"] == DBNull.Value) drData["oc"] = 0;
+                                    if (drData["zaklad1"] == DBNull.Value) drData["zaklad1"] = 0;
                                 }
                             }
                         }
                     }
                 }
                 catch (Exception)
-                { }
+                { throw; }
             }
 
             return datasetSR;
@@ -583,15 +584,15 @@ namespace AspeServer.Jadro {
                                 }
                                 else
                                 {
-                                    drData["oc"] = 0;
-                                    drData["zaklad1"] = 0;
+                                    if (drData["oc"] == DBNull.Value) drData["oc"] = 0;
+                                    if (drData["zaklad1"] == DBNull.Value) drData["zaklad1"] = 0;
                                 }
                             }
                         }
                     }
                 }
                 catch (Exception)
-                { }
+                { throw; }
             }
 
             return datasetSR;
@@ -886,9 +887,9 @@ namespace AspeServer.Jadro {
             { }
             finally
             {
-                // The finally block always returns a copy of the procedure result. This includes
-                // after a failure, when it holds what was loaded before the failure.
-                ds = ds1.Copy();                
+                // When no result was prepared, the finally block returns a copy of the procedure
+                // result, which after a failure holds what was loaded before the failure.
+                if (ds.Tables.Count == 0) ds = ds1.Copy();
             }
 
             return ds;
