@@ -274,6 +274,64 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Import rozpočtu v8 bez zjišťovacích protokolů stavby 5 a bez faktury 20 (ImportCteniXMLA8_v2):
+        /// ani jeden nepatří do sdružení, takže sdružení 1 a jeho ostatní členové zůstanou, jak jsou.
+        /// </summary>
+        [Fact]
+        public void ImportV8_ProtokolAFakturaBezSdruzeniNechajiCiziSdruzeni()
+        {
+            ImportCteniXMLA8_v2 import = (ImportCteniXMLA8_v2)FormatterServices.GetUninitializedObject(typeof(ImportCteniXMLA8_v2));
+            DataSet a8 = new DataSet();
+            foreach (string[] t in new[] {
+                new[] { "z_zjist_prot", "kod", "k_etapa", "k_ZP_sdruzeni" }, new[] { "z_polozky", "kod", "k_zjist_protokol" },
+                new[] { "z_polozky_subd", "kod", "k_z_polozka" }, new[] { "z_zjist_prot_sdruzeni", "kod" },
+                new[] { "f_faktury", "kod", "k_fa_sdruzeni" }, new[] { "f_faktury_polozky", "kod", "k_faktura" },
+                new[] { "f_faktury_subd", "kod", "k_faktura_polozka" }, new[] { "f_inv_splatky", "kod", "k_faktura" },
+                new[] { "f_faktury_sdruzeni", "kod" } })
+            {
+                DataTable tab = a8.Tables.Add(t[0]);
+                for (int i = 1; i < t.Length; i++) tab.Columns.Add(t[i], typeof(int));
+            }
+            a8.Tables["z_zjist_prot"].Rows.Add(10, 5, null);
+            a8.Tables["z_zjist_prot"].Rows.Add(11, 6, 1);
+            a8.Tables["z_polozky"].Rows.Add(100, 10);
+            a8.Tables["z_zjist_prot_sdruzeni"].Rows.Add(1);
+            a8.Tables["f_faktury"].Rows.Add(20, null);
+            a8.Tables["f_faktury"].Rows.Add(21, 1);
+            a8.Tables["f_faktury_sdruzeni"].Rows.Add(1);
+            a8.AcceptChanges();
+            DataSet volby = new DataSet();
+            volby.Tables.Add("bezZP").Columns.Add("k_vety", typeof(int));
+            volby.Tables["bezZP"].Rows.Add(5);
+            volby.Tables.Add("bezFA").Columns.Add("kod_fa", typeof(int));
+            volby.Tables["bezFA"].Rows.Add(20);
+            import.A8_ds = a8;
+            import.dsVoleb = volby;
+
+            Zavolej(import, "mazaniCastecnichZPaFA");
+
+            Assert.Single(a8.Tables["z_zjist_prot"].Rows);
+            Assert.Equal(new object[] { 11, 6, 1 }, a8.Tables["z_zjist_prot"].Rows[0].ItemArray);
+            Assert.Empty(a8.Tables["z_polozky"].Rows);
+            Assert.Single(a8.Tables["z_zjist_prot_sdruzeni"].Rows);
+            Assert.Single(a8.Tables["f_faktury"].Rows);
+            Assert.Equal(new object[] { 21, 1 }, a8.Tables["f_faktury"].Rows[0].ItemArray);
+            Assert.Single(a8.Tables["f_faktury_sdruzeni"].Rows);
+        }
+
+        /// <summary>
+        /// Import z Excelu (frmImpExcel): buňka se převádí na typ sloupce importní tabulky přes
+        /// Matika.ConvertujAUprav; datum do sloupce DateTime projde beze změny, prázdná hodnota dá výchozí datum.
+        /// </summary>
+        [Fact]
+        public void ImportZExcelu_DatumDoSloupceDatumProjde()
+        {
+            DateTime datum = new DateTime(2024, 3, 15);
+            Assert.Equal(datum, Matika.ConvertujAUprav(datum, typeof(DateTime)));
+            Assert.Equal(DateTime.MinValue, Matika.ConvertujAUprav(DBNull.Value, typeof(DateTime)));
+        }
+
+        /// <summary>
         /// Hromadná akce sloučení duplicitních měrných jednotek (frmSlouceniMJ): volba duplicit zúží seznam a zruší výběr;
         /// výkonné vlákno pošle serveru vybrané kódy a cílovou jednotku pod identitou klienta (slot ASPE).
         /// </summary>

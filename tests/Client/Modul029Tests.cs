@@ -206,6 +206,37 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void ExportRozpoctu_KorenKategoriiSPredchudcem0JdeDoSouboruIsPodkategorii()
+        {
+            // Export of the budget (ExportRozpoctuV8_v2): the numbering pass counts a category with
+            // k_predch 0 as a root; when such a root is marked for export, the file carries it and
+            // its whole subtree.
+            DataSet ds = new DataSet();
+            DataTable kategorie = ds.Tables.Add("c_kategorie");
+            kategorie.Columns.Add("kod", typeof(int));
+            kategorie.Columns.Add("k_predch", typeof(int));
+            kategorie.Columns.Add("exportovat", typeof(int));
+            kategorie.Columns.Add("kod_root", typeof(int));
+            kategorie.Columns.Add("znacka", typeof(string));
+            kategorie.Columns.Add("nazev", typeof(string));
+            kategorie.Rows.Add(1, 0, 1, null, "K1", "Stavby");
+            kategorie.Rows.Add(2, 1, 0, null, "K11", "Mosty");
+
+            var export = (ExportRozpoctuV8_v2)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ExportRozpoctuV8_v2));
+            Zavolej(export, "VytvorPodvetveKategorii", ds, 0);
+            Zavolej(export, "OznacKExportuCelouKategorii", ds);
+            StringWriter text = new StringWriter();
+            var xml = new System.Xml.XmlTextWriter(text);
+            xml.WriteStartElement("Kategorie");
+            Zavolej(export, "ExportKategorie", xml, ds, null);
+            xml.WriteEndElement();
+            xml.Flush();
+
+            Assert.Contains("<id_kategorie>K1</id_kategorie>", text.ToString());
+            Assert.Contains("<id_kategorie>K11</id_kategorie>", text.ToString());
+        }
+
+        [Fact]
         public void CenaPolozky_ZaokrouhleniNaMistaJOCJakoServer()
         {
             // Editing an item (ucPRUdaje, ucPRTabCenX): the unit price in the variant's currency is

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.ServiceModel;
+using System.Xml;
 using Aldemex.Dms.BusinessLayer.BusinessObjects;
 using Aldemex.Dms.DataLayer;
 using Aldemex.Dms.Shared;
@@ -47,6 +48,38 @@ namespace AspeTests.Dms
             // The rights are marked SaveZeroAsNull: a directory with code 0 links them with null.
             adresar.Code = 0;
             Assert.Contains("<dms_DirRights><INS><k_Directory/>", UniDataHelper.CreateXmlFromDto(adresar, ObjectState.New));
+        }
+
+        [Fact]
+        public void NazevSeZnakyKonceCdataProjdeDoVkladacihoXmlBezeZmeny()
+        {
+            // Strings go into CDATA sections; a name the user typed with "]]>" in it must stay text.
+            const string nazev = "Výkresy ]]> 2020";
+            var adresar = new DirectoryDto(-1, ObjectState.Created, "")
+            {
+                Name = nazev,
+                CreatedBy = uzivatel,
+                Created = new DateTime(2020, 1, 2, 3, 4, 5),
+                Rights = new List<DirectoryRightsDto> { new DirectoryRightsDto(-2, ObjectState.New, "") { User = uzivatel, CanRead = true } }
+            };
+
+            var xml = new XmlDocument();
+            xml.LoadXml(UniDataHelper.CreateXmlFromDto(adresar, ObjectState.New));
+
+            Assert.Equal(nazev, xml.SelectSingleNode("/UNIDATA/INSERT/dms_Directories/INS/nazev").InnerText);
+        }
+
+        [Fact]
+        public void PravaPridanaNovemuAdresariPrejdouDoDto()
+        {
+            // The properties dialog (VlastnostiAdresare) adds rights to a directory that is not saved yet.
+            var kolega = new UserDto(9, ObjectState.Unchanged, "") { Name = "Dvořák" };
+            var adresar = DirectoryBo.CreateNew(null, uzivatel);
+
+            adresar.AddRights(kolega);
+
+            Assert.Equal(new[] { 7, 9 }, adresar.GetDto().Rights.Select(r => r.User.Code).OrderBy(c => c));
+            Assert.Equal(2, adresar.RightsList.Count);
         }
 
         [Fact]
@@ -133,6 +166,37 @@ namespace AspeTests.Dms
             finally
             {
                 AppDomain.Unload(server);
+            }
+        }
+
+        [Fact]
+        public void SouborCtenyPoMensichKusechSeNahrajeCely()
+        {
+            // A network or buffered stream may return fewer bytes than asked for in one Read.
+            byte[] soubor = new byte[1000000];
+            new Random(5).NextBytes(soubor);
+            var dily = new FileUploadProvider(new PomalyStream(soubor, 4096), new byte[32]);
+
+            var nahrano = new List<byte>();
+            for (FileUploadRequest r = dily.GetNext(); r != null; r = dily.GetNext())
+                nahrano.AddRange(r.ChunkData);
+
+            Assert.Equal(soubor, nahrano.ToArray());
+        }
+
+        /// <summary>A MemoryStream that gives at most a given number of bytes per Read.</summary>
+        private class PomalyStream : MemoryStream
+        {
+            private readonly int naJednoCteni;
+
+            public PomalyStream(byte[] data, int naJednoCteni) : base(data)
+            {
+                this.naJednoCteni = naJednoCteni;
+            }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                return base.Read(buffer, offset, Math.Min(count, naJednoCteni));
             }
         }
 

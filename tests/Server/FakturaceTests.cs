@@ -102,6 +102,21 @@ namespace AspeTests.Server
             });
         }
 
+        [Fact]
+        public void Potomci_PruchodDoIsDoneKonciHned()
+        {
+            // An invoice has no children in the tree: a walk that waits for IsDone ends at once.
+            IIterator it = new Fakturace(5).CreateChildIterator();
+            int kroku = 0;
+            while (!it.IsDone() && kroku < 3)
+            {
+                kroku++;
+                it.Next();
+            }
+            Assert.Equal(0, it.Count);
+            Assert.Equal(0, kroku);
+        }
+
         /// <summary>Faktura 5 u správce, jehož SQL Server (port 1 tohoto počítače) neodpovídá.</summary>
         private static void BezSqlServeru(Action<Fakturace> test)
         {

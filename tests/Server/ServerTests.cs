@@ -1,9 +1,17 @@
 using System;
+using System.Data;
+using System.Collections;
 using System.Data.SqlClient;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Remoting.Messaging;
+using System.IO;
+using System.Xml;
 using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer;
 using AspeServer.Jadro;
+using AspeServer.Jadro.Planovac;
 using Xunit;
 
 namespace AspeTests.Server
@@ -31,6 +39,22 @@ namespace AspeTests.Server
         }
 
         [Fact]
+        public void VolbyImportuDZ_CenovaUrovenBezTabulkyCu_Selze()
+        {
+            // The price-level import (co = 2) comes with its "cu" table; options without it are
+            // refused instead of going on with a default new price level.
+            DataSet volby = new DataSet();
+            DataTable dz = volby.Tables.Add("dz");
+            dz.Columns.Add("co", typeof(int));
+            dz.Columns.Add("kod", typeof(int));
+            dz.Rows.Add(2, 5);
+            using (StreamWriter log = new StreamWriter(new MemoryStream()))
+            {
+                Assert.ThrowsAny<Exception>(() => new VolbyImportu(volby, log));
+            }
+        }
+
+        [Fact]
         public void SeznamKoduProSql_TypovyBajtHodnotyANull()
         {
             SQLIntListCreator list = new SQLIntListCreator(1);
@@ -45,6 +69,39 @@ namespace AspeTests.Server
         public void SeznamKoduProSql_HodnotuRovnouZnackeNullOdmitne()
         {
             Assert.Throws<BadLuckArgumentException>(() => new SQLIntListCreator().AddValue(int.MinValue));
+        }
+
+        [Fact]
+        public void ImportDZ_NovyDruhNakladuPolozkyDostaneTypPodlePrvku()
+        {
+            // Import of a price database: the <pkv> of a material item names a cost type that the
+            // package does not hold yet, so a c_kv_typy row is cloned from template row 0, which
+            // already carries a type.
+            CallContext.SetData("ASPE", new AspeStorage { ClientGuid = Guid.NewGuid().ToString() });
+            modulDatoveZakladny dz = null;
+            try
+            {
+                dz = new modulDatoveZakladny();
+                DataSet dsDZ = new DataSet();
+                DataTable typy = dsDZ.Tables.Add("c_kv_typy");
+                typy.Columns.Add("kod", typeof(int));
+                typy.Columns.Add("znacka", typeof(string));
+                typy.Columns.Add("typ_ciselniku", typeof(byte));
+                typy.Rows.Add(0, DBNull.Value, (byte)3);
+                typeof(modulDatoveZakladny).GetField("dsDZ", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dz, dsDZ);
+                MethodInfo import = typeof(modulDatoveZakladny).GetMethod("_importDZ", BindingFlags.NonPublic | BindingFlags.Instance,
+                    null, new[] { typeof(string), typeof(string), typeof(int) }, null);
+
+                Assert.Equal(1, import.Invoke(dz, new object[] { "HMOTY", "c_pkv_hmota", 0 }));
+                Assert.Equal("HMOTY", typy.Rows[1]["znacka"]);
+                Assert.Equal((byte)2, typy.Rows[1]["typ_ciselniku"]);
+            }
+            finally
+            {
+                if (dz != null)
+                    dz.ImportBezi = false;
+                CallContext.FreeNamedDataSlot("ASPE");
+            }
         }
 
         [Fact]
@@ -66,6 +123,117 @@ namespace AspeTests.Server
             Assert.Equal(ZMENA_PRVKU.ZMENEN, licence.REF_JeZmena(10, TYP_UZLU.Varianta, 1, 3));
             Assert.Equal(ZMENA_PRVKU.NIC, licence.REF_JeZmena(10, TYP_UZLU.Varianta, 1, 3));
             Assert.Equal(ZMENA_PRVKU.NIC, licence.REF_JeZmena(10, TYP_UZLU.Varianta, 2, 3));
+        }
+
+        [Fact]
+        public void ImportXml_VymeraMMR_CteVsechnyRadkyBezMezer()
+        {
+            // MMR "vymera" whose attribute-only VYMERA rows follow each other without whitespace.
+            XmlTextReader xRead = CteckaNaPrvnimPrvku("<vymera><VYMERA Typ=\"N\" Popis=\"zaklad\" Vyraz=\"2*3\"/><VYMERA Typ=\"N\" Popis=\"rozsireni\" Vyraz=\"4\"/></vymera>");
+            string vv = (string)VolejImport(new ImportCteniXMLA8_v2(true, 0), "VratVVMMR", xRead);
+
+            Assert.Equal("<vv><r><t>zaklad </t><v>2*3</v><vy></vy></r><r><t>rozsireni </t><v>4</v><vy></vy></r></vv>", vv);
+        }
+
+        [Fact]
+        public void ImportXml_SdruzenaFaktura_PrvkyZaSeznamemFASeNactou()
+        {
+            // A combined invoice whose list of member invoices is followed by a note.
+            ImportCteniXMLA8_v2 import = new ImportCteniXMLA8_v2(true, 0);
+            DataTable sdruzene = import.A8_ds.Tables.Add("f_faktury_sdruzeni");
+            foreach (string sloupec in new[] { "kod", "kod_novy", "k_varianta", "zaloha", "prenes_DPH" })
+                sdruzene.Columns.Add(sloupec, typeof(int));
+            sdruzene.Columns.Add("znacka", typeof(string));
+            sdruzene.Columns.Add("poznamka", typeof(string));
+            sdruzene.Columns.Add("zapocitatelne", typeof(bool));
+            sdruzene.Columns.Add("sleva_bez_valor", typeof(bool));
+            DataTable faktury = import.A8_ds.Tables.Add("f_faktury");
+            faktury.Columns.Add("znacka", typeof(string));
+            faktury.Columns.Add("k_FA_sdruzeni", typeof(int));
+            faktury.Rows.Add("FA1", DBNull.Value);
+
+            XmlTextReader xRead = CteckaNaPrvnimPrvku("<SdruzenaFaktura><id_faktura>SF1</id_faktura><SeznamFA><id_FA>FA1</id_FA></SeznamFA><poznamka>sdruzeno za brezen</poznamka></SdruzenaFaktura>");
+            VolejImport(import, "NactiSdruzeneFaktury", xRead);
+
+            Assert.Equal(-1, faktury.Rows[0]["k_FA_sdruzeni"]);
+            Assert.Equal("sdruzeno za brezen", sdruzene.Rows[0]["poznamka"]);
+        }
+
+        [Fact]
+        public void ImportXml_Realizace_PreneseniDPHKazdeFaktury()
+        {
+            // Two invoices, each with its own reverse-charge code.
+            ImportCteniXMLA8_v2 import = new ImportCteniXMLA8_v2(true, 0);
+            DataTable faktury = import.A8_ds.Tables.Add("f_faktury");
+            foreach (string sloupec in new[] { "kod", "kod_novy", "k_varianta", "zaloha", "prenes_DPH" })
+                faktury.Columns.Add(sloupec, typeof(int));
+            faktury.Columns.Add("znacka", typeof(string));
+            faktury.Columns.Add("zapocitatelne", typeof(bool));
+            faktury.Columns.Add("sleva_bez_valor", typeof(bool));
+
+            XmlTextReader xRead = CteckaNaPrvnimPrvku("<Realizace><Faktura><id_faktura>FA1</id_faktura><prenes_DPH>1</prenes_DPH></Faktura><Faktura><id_faktura>FA2</id_faktura><prenes_DPH>2</prenes_DPH></Faktura></Realizace>");
+            VolejImport(import, "_importRealizaciPreread", xRead);
+
+            Assert.Equal(2, faktury.Rows.Count);
+            Assert.Equal(1, faktury.Rows[0]["prenes_DPH"]);
+            Assert.Equal(2, faktury.Rows[1]["prenes_DPH"]);
+        }
+
+        private static XmlTextReader CteckaNaPrvnimPrvku(string xml)
+        {
+            XmlTextReader xRead = new XmlTextReader(new StringReader(xml));
+            xRead.MoveToContent();
+            return xRead;
+        }
+
+        private static object VolejImport(ImportCteniXMLA8_v2 import, string metoda, XmlTextReader xRead)
+        {
+            return typeof(ImportCteniXMLA8_v2).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(import, new object[] { xRead });
+        }
+
+        [Fact]
+        public void PlanovacVystupu_ZmeskanouHodinuSpustiPozdeji()
+        {
+            // Last run 10.1. 14:20, daily: the server was down at 11.1. 14:00-14:59, so the
+            // management reports run at the next hourly check, not never again.
+            aspeServerPlanovac planovac = (aspeServerPlanovac)FormatterServices.GetUninitializedObject(typeof(aspeServerPlanovac));
+            MethodInfo spustitPlan = typeof(aspeServerPlanovac).GetMethod("spustitPlan", BindingFlags.NonPublic | BindingFlags.Instance);
+            DataTable planovac_g = new DataTable("g_planovac");
+            planovac_g.Columns.Add("frekvence", typeof(byte));
+            planovac_g.Columns.Add("cas", typeof(DateTime));
+            planovac_g.Rows.Add((byte)0, new DateTime(2024, 1, 10, 14, 20, 0));
+
+            Assert.False((bool)spustitPlan.Invoke(planovac, new object[] { planovac_g, new DateTime(2024, 1, 11, 13, 59, 0) }));
+            Assert.True((bool)spustitPlan.Invoke(planovac, new object[] { planovac_g, new DateTime(2024, 1, 11, 14, 5, 0) }));
+            Assert.True((bool)spustitPlan.Invoke(planovac, new object[] { planovac_g, new DateTime(2024, 1, 11, 16, 5, 0) }));
+        }
+
+        [Fact]
+        public void UzivatelObnoveneRole_PlatiIProPrincipal()
+        {
+            // RefreshRoleUzivatele sets Role of the logged-in user; AspeServerSink checks the
+            // calls through AspePrincipal, which must carry the new roles.
+            SpravceUzivatelu.Uzivatel uzivatel = new SpravceUzivatelu.Uzivatel(3, 4, 5, "jan", null, new[] { "ctenar" });
+            Assert.True(uzivatel.AspePrincipal.IsInRole("ctenar"));
+
+            uzivatel.Role = new[] { "spravce" };
+
+            Assert.True(uzivatel.AspePrincipal.IsInRole("spravce"));
+            Assert.False(uzivatel.AspePrincipal.IsInRole("ctenar"));
+        }
+
+        [Fact]
+        public void FormularCastiA_KazdaZnackaJednouAA532PoA5313()
+        {
+            // Form type 1 (part A of the building budget) lists every mark once; A.5.3.2 sits
+            // between A.5.3.1.3 and A.5.3.3.
+            modulSR sr = (modulSR)FormatterServices.GetUninitializedObject(typeof(modulSR));
+            typeof(modulSR).GetMethod("vytvor_Array_List", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sr, new object[] { 1 });
+            ArrayList znacky = (ArrayList)typeof(modulSR).GetField("prvky_sr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sr);
+            Assert.Equal(znacky.IndexOf("A.5.1.1"), znacky.LastIndexOf("A.5.1.1"));
+            Assert.Equal(znacky.IndexOf("A.5.3.1.3") + 1, znacky.IndexOf("A.5.3.2"));
+            Assert.Equal(znacky.IndexOf("A.5.3.2") + 1, znacky.IndexOf("A.5.3.3"));
         }
     }
 }

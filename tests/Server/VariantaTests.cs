@@ -1,4 +1,5 @@
 using System.Data;
+using AspeSdilene;
 using AspeSdilene.Enums;
 using AspeServer.Jadro;
 using AspeShared;
@@ -32,6 +33,24 @@ namespace AspeTests.Server
             Assert.False(vynutZmenuTypu);
             Assert.Null(ds.GetChanges());
             Assert.Equal(125.5m, ds.Tables["r_polozky"].Rows[0]["joc"]);
+        }
+
+        [Fact]
+        public void UlozNoveZnackyDuplicitnichPrvku_ZnackaPolozkyBezTeckySeUkladaCela()
+        {
+            // frmKontrolaDuplicitPrvku sends the grid table; an item mark without a dot is the whole
+            // mark, so the save goes on to the database instead of failing on the mark.
+            DataTable dt = new DataTable();
+            dt.Columns.Add("k_typ_uzlu", typeof(int));
+            dt.Columns.Add("k_vety", typeof(int));
+            dt.Columns.Add("nova_znacka", typeof(string));
+            dt.Rows.Add((int)TYP_UZLU.Polozka, 42, "A12");
+            using (new AspeTests.Client.Modul019Tests.FirmaBezDatabaze())
+            {
+                Varianta varianta = (Varianta)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Varianta));
+                AspeException e = Assert.Throws<AspeException>(() => varianta.UlozNoveZnackyDuplicitnichPrvku(dt));
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, e.ID);
+            }
         }
     }
 }
