@@ -552,8 +552,11 @@ namespace Aldemex.Dms.DataLayer
 			// Strings go in CDATA so markup characters in them do not break the XML; a "]]>"
 			// inside a value is split across two adjacent CDATA sections.
 			if (fieldValue is string)
+			{
+				string text = ((string)fieldValue).Replace("]]>", "]]]]><![CDATA[>");
 				return string.Format(quotatedString ? "<![CDATA['{0}']]>" : "<![CDATA[{0}]]>",
-					quotatedString ? ((string)fieldValue).Replace("]]>", "]]]]><![CDATA[>").Replace("'", "''") : ((string)fieldValue).Replace("]]>", "]]]]><![CDATA[>"));
+					quotatedString ? text.Replace("'", "''") : text);
+			}
 			return fieldValue.ToString();
 		}
 

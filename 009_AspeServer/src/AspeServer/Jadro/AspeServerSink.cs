@@ -193,9 +193,6 @@ namespace AspeServer.Jadro
                 }//if
                 SdileneObjekty.IsArchiv = false;
 
-				//nastaveni security contextu na principal vytvoreny na webovsych sluzbach
-				Thread.CurrentPrincipal = userPrincipal;
-
 				if(responseStream != null && ret == ServerProcessing.Complete)
 				{
 					//delka vraceneho streamu
