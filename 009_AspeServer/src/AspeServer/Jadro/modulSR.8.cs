@@ -201,6 +201,20 @@ namespace AspeServer.Jadro
         public bool ExportSR(System.Xml.XmlTextWriter xml_Writer, int var, DataTable Objekty)
         {
             DataSet ds;
+            dsObj = VratObjektyVarianty(var);
+            foreach (DataRow r in Objekty.Rows)
+            {
+                if (!(Convert.ToBoolean(r["exportovat"])))
+                {
+                    // The excluded objects are removed together with all their descendants, so
+                    // neither ZapisObject nor the upward walks below can reach them.
+                    OdeberObjekt(dsObj.Tables[0], r["kodobjektu"]);
+                }
+            }
+            // AcceptChanges commits the removals, so later Select calls and the recursive walks
+            // see only the remaining objects.
+            dsObj.Tables[0].AcceptChanges();
+
             // SuperSR holds the budget code at [0], its identifier at [1] and its name at [2].
             // When nothing is found the method returns false and the SuperSR element stays empty.
             ArrayList SuperSR = VratInvRozpocet(var);
@@ -231,23 +245,6 @@ namespace AspeServer.Jadro
             ds.Tables["hodnoty"].Columns.Add("oc_skutecnost", typeof(decimal));
             ds.Tables["hodnoty"].Columns.Add("k_varianta", typeof(int));
             ds.Tables["hodnoty"].Columns.Add("k_etapa", typeof(int));
-
-
-            dsObj = VratObjektyVarianty(var);
-            foreach (DataRow r in Objekty.Rows)
-            {
-                if (!(Convert.ToBoolean(r["exportovat"])))
-                {
-                    // Only the rows of the excluded objects themselves are removed. Their
-                    // descendants stay in the table but become unreachable from the root, both in
-                    // ZapisObject and in the upward walks below.
-                    foreach (DataRow r1 in dsObj.Tables[0].Select("k_kod=" + r["kodobjektu"]))
-                        dsObj.Tables[0].Rows.Remove(r1);
-                }
-            }
-            // AcceptChanges commits the removals, so later Select calls and the recursive walks
-            // see only the remaining objects.
-            dsObj.Tables[0].AcceptChanges();
 
             if (hodnoty.Tables.Count != 0)
             {
@@ -608,6 +605,16 @@ namespace AspeServer.Jadro
                 }
                 if (kPredch != null)
                     xml_Writer.WriteEndElement();
+            }
+        }
+
+        private void OdeberObjekt(DataTable t, object kKod)
+        {
+            foreach (DataRow r1 in t.Select("k_kod=" + kKod))
+            {
+                foreach (DataRow r2 in t.Select("k_predch=" + r1["k_kod"]))
+                    OdeberObjekt(t, r2["k_kod"]);
+                t.Rows.Remove(r1);
             }
         }
 
