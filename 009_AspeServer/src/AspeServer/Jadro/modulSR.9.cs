@@ -814,7 +814,7 @@ namespace AspeServer.Jadro
                 ret_rozp_db = (int)ret;
             }
             else
-                ret_kod_db = -1000;
+                ret_rozp_db = -1000;
 
             return (ret);
         }
@@ -902,12 +902,13 @@ namespace AspeServer.Jadro
                         + " and rok=" + System.Convert.ToInt32(dr["rok"]));
                 }
 
-                // Exceptions from the deletes and the insert are swallowed, so the caller is not
-                // told of a failure. Deletes already done are not restored.
+                // Exceptions from the deletes and the insert are passed on to the caller.
+                // Deletes already done are not restored.
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZaloz);
             }
             catch
             {
+                throw;
             }
         }
 
