@@ -140,7 +140,7 @@ namespace AspeServer.Jadro
                             jeCteni = true;
                             temp.Add(PRAVA_VARIANTY.cteni);
                         }
-                        if ((Object.Equals(dr["zapis"], true) && (!jeZapis)) || ((stav_zakazky == 2) || (stav_zakazky == 3)))
+                        if (Object.Equals(dr["zapis"], true) && (!jeZapis))
                         {
                             jeZapis = true;
                             temp.Add(PRAVA_VARIANTY.zapis);
