@@ -647,6 +647,7 @@ namespace AspeServer.Jadro
             catch (System.Data.SqlClient.SqlException)
             {
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
+                throw;
             }
         }
 
