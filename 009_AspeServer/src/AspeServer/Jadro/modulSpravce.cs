@@ -248,12 +248,12 @@ namespace AspeServer.Jadro
                             // Single quotes are doubled because znacka is inserted into a SQL
                             // string literal below.
                             string znacka = mer["znacka"].ToString().Replace("'", "''");
-                            string k_mj = mer["k_mj"].ToString();
+                            string k_mj = mer["k_mj"] == DBNull.Value ? "k_mj is null" : "k_mj = " + mer["k_mj"].ToString();
                             // A new item matches an old one on the same znacka and the same k_mj
                             // among the leaf items of the copy (res). If several match, the first
                             // row returned is used. If none match, the old item's quantity records
                             // are not moved.
-                            strSQL = string.Format(@"select kod from m_monitoring_polozky m where k_monitoring = {0} and znacka = '{1}' and k_mj = {2} and not exists(select * from m_monitoring_polozky where k_monitoring = {0} and k_predch = m.kod)", res, znacka, k_mj);
+                            strSQL = string.Format(@"select kod from m_monitoring_polozky m where k_monitoring = {0} and znacka = '{1}' and {2} and not exists(select * from m_monitoring_polozky where k_monitoring = {0} and k_predch = m.kod)", res, znacka, k_mj);
                             System.Data.DataSet dsMerZaznamyNove = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(strSQL);
                             if (dsMerZaznamyNove != null && dsMerZaznamyNove.Tables.Count > 0 && dsMerZaznamyNove.Tables[0].Rows.Count > 0)
                             {
