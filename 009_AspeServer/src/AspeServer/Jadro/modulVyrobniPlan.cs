@@ -915,6 +915,7 @@ namespace AspeServer.Jadro
 							break;
 
                         default:
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                             return;
 					}
 
@@ -933,6 +934,7 @@ namespace AspeServer.Jadro
 				{
                     if (zaklStavba)
                     {
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                         return;
                     }
 					// přeskočit, pokud neexistuje žádná etapa
@@ -964,6 +966,7 @@ namespace AspeServer.Jadro
 									break;
 
                                 default:
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                                     return;
 							}
 
@@ -977,11 +980,13 @@ namespace AspeServer.Jadro
 						}
 						else
                         { //etapa se nenasla
+                            modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                             return;
                         }
 					}
 					else
                     { //nebyla nacitana zadna etapa v pripade posunu stavby
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                         return;
                     }
 				}
@@ -1021,6 +1026,7 @@ namespace AspeServer.Jadro
 									break;
 
                                 default:
+                                    modulAspeServer.modulAspeSpravce.AspeTabulky.ZrusTransakci();
                                     return;
 							}
 
@@ -1334,14 +1340,22 @@ namespace AspeServer.Jadro
 			DataSet dsDelete = new DataSet();
 			if (DTdelete != null) { 
 				dsDelete.Tables.Add(DTdelete);
-				dsDelete.Tables.Add(DTdelete2);
+				if (DTdelete2 != null) dsDelete.Tables.Add(DTdelete2);
 				// Rejecting changes restores the deleted rows, so their "kod" values can be read
 				// for the delete statements.
 				dsDelete.RejectChanges();
+				if (DTdelete2 != null)
+				{
+					foreach (DataRow drD in DTdelete2.Rows)
+					{
+						string sqlD = "delete from vp_soucty_dod_detail where kod = " + drD["kod"];
+						modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(sqlD, "vp_soucty_dod_detail");
+					}
+				}
 				foreach (DataRow dr in DTdelete.Rows)
 				{
 					// Period rows are deleted one statement per row. Detail rows in this branch
-					// are not deleted separately.
+					// are deleted above, before the periods.
 					string sql = "delete from vp_soucty_dod_obdobi where kod = " + dr["kod"];
 					modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(sql, "vp_soucty_dod_obdobi");
 				}
