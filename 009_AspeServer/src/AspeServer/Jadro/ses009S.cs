@@ -162,28 +162,28 @@ namespace AspeServer.Jadro
                                         DataSet tmpDs =
                                             modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Concat(
                                                 "select kod, k_predch from r_strom where k_typ_uzlu = ", (int)TYP_UZLU.tuPOLOZKAROZPOCTU,
-                                                " and k_vety=", (int)param[0]));
+                                                " and k_vety=", i));
                                         dsVarIPrvek = AspeVratInterface.VratIPrvek(TYP_UZLU.tuPOLOZKAROZPOCTU,
                                             (int)tmpDs.Tables[0].Rows[0]["kod"], (int)tmpDs.Tables[0].Rows[0]["k_predch"]);
                                         break;
                                     case (int)TYP_UZLU.tuITERACE:
                                         tmpDs = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Concat(
                                                 "select kod, k_predch from r_strom where k_typ_uzlu = ", (int)TYP_UZLU.tuITERACE,
-                                                " and k_vety=", (int)param[0]));
+                                                " and k_vety=", i));
                                         dsVarIPrvek = AspeVratInterface.VratIPrvek(TYP_UZLU.tuITERACE,
                                             (int)tmpDs.Tables[0].Rows[0]["kod"], (int)tmpDs.Tables[0].Rows[0]["k_predch"]);
                                         break;                                    
                                     case (int)TYP_UZLU.tuOBJEKTY:
                                         tmpDs = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Concat(
                                             "select kod, k_predch from r_strom where k_typ_uzlu = ", (int)TYP_UZLU.tuOBJEKTY,
-                                            " and k_vety=", (int)param[0]));
+                                            " and k_vety=", i));
                                         dsVarIPrvek = AspeVratInterface.VratIPrvek(TYP_UZLU.tuOBJEKTY,
                                             (int)tmpDs.Tables[0].Rows[0]["kod"], (int)tmpDs.Tables[0].Rows[0]["k_predch"]);
                                         break;
                                     case (int)TYP_UZLU.tuETAPA:
                                         tmpDs = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Concat(
                                             "select kod, k_predch from r_strom where k_typ_uzlu = ", (int)TYP_UZLU.tuETAPA,
-                                            " and k_vety=", (int)param[0]));
+                                            " and k_vety=", i));
                                         dsVarIPrvek = AspeVratInterface.VratIPrvek(TYP_UZLU.tuETAPA,
                                             (int)tmpDs.Tables[0].Rows[0]["kod"], (int)tmpDs.Tables[0].Rows[0]["k_predch"]);
                                         break;
@@ -460,7 +460,7 @@ namespace AspeServer.Jadro
                     iprvkek = iprvkek.Parent;
 
                     //naplneni KL - srazi se to vcetne ostatnich PKV
-                    if (ds.Tables["KryciListy"].Rows.Count > 0)
+                    if (konecKrycListy == false && ds.Tables["KryciListy"].Rows.Count > 0)
                     {
                         if (ds.Tables["KryciListy"].Select("kod=" + ((IEtapa)iprvkek).KodVety.ToString()).Length != 0)
                         {
@@ -484,7 +484,7 @@ namespace AspeServer.Jadro
                             }
                         }
                     }
-                    else
+                    else if (konecKrycListy == false)
                     {
                         konecKrycListy = true;
                         DataRow dr2 = ds.Tables["KryciListy"].NewRow();
