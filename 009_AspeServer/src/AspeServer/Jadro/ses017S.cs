@@ -72,8 +72,8 @@ namespace AspeServer.Jadro
                     {
                         // The casts below throw if an entry has an unexpected type. Many of the
                         // read values never reach the query; they are unpacked only to keep the
-                        // positional layout. param[22] and param[23] are read too, so this branch
-                        // needs at least 24 entries.
+                        // positional layout. param[18], param[22] and param[23] are read only when present
+                        // and count as false otherwise.
                         int iFirma = (int)param[1];
                         int iMesic = (int)param[2];
                         int iRok = (int)param[3];
@@ -94,9 +94,9 @@ namespace AspeServer.Jadro
                         bool dphZaloha = (bool)param[16];
                         bool fakZbyvajici = (bool)param[17];
 
-                        int iSlevZbyvajici = (Int32)param[18];
-                        bool fakPostup = (bool)param[22];
-                        bool jeVarianta = (bool)param[23];
+                        int iSlevZbyvajici = param.Length > 18 ? (Int32)param[18] : 0;
+                        bool fakPostup = param.Length > 22 && (bool)param[22];
+                        bool jeVarianta = param.Length > 23 && (bool)param[23];
 
                         if (iFirma == 12)
                         {
