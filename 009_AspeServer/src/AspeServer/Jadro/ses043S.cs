@@ -170,7 +170,7 @@ namespace AspeServer.Jadro
                                 // Rows come sorted by object and subobject number, so the first
                                 // row of each joint group becomes the row that carries the group
                                 // totals and the joined name.
-                                if (!seznamJRBU.Contains((int)row["JRBU"]))
+                                if ((int)row["JRBU"] > 0 && !seznamJRBU.Contains((int)row["JRBU"]))
                                 {
                                     seznamJRBU.Add((int)row["JRBU"]);
 
