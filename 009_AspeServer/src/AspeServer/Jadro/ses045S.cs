@@ -95,7 +95,7 @@ namespace AspeServer.Jadro
             DataSet zbyva = vratAktualniCenyZbyva((int)param[0]);
 
 			// The column is added before filling so every row has it. If no remaining prices come
-			// back, it stays DBNull and the later (decimal) casts would throw.
+			// back, every row gets 0.
 			data.Tables[0].Columns.Add(new DataColumn("cena_zbyva", typeof(decimal)));
 			if (zbyva != null && zbyva.Tables.Count > 0)
 			{
@@ -110,6 +110,9 @@ namespace AspeServer.Jadro
                         row["cena_zbyva"] = 0;
                 }
             }
+            else
+                foreach (DataRow row in data.Tables[0].Rows)
+                    row["cena_zbyva"] = 0m;
 			//------------VYNOS-----
 			sql = @"select z.k_varianta_vynos from r_zakazky z
                     join r_zakazky_var v on v.k_zakazka = z.kod
@@ -271,7 +274,7 @@ namespace AspeServer.Jadro
                         {
                             soucet_p = soucet_p + (decimal)row["cena_puv"];
                             r["cena_puv"] = ((decimal)row["cena_puv"]).ToString("N2");
-                            soucet_k = soucet_k + (decimal)row["cena_puv"];
+                            soucet_k = soucet_k + (decimal)row["cena_ucto"] + (decimal)row["cena_zbyva"];
                             r["cena_kon"] = ((decimal)row["cena_ucto"] + (decimal)row["cena_zbyva"]).ToString("N2");
                         }
 
@@ -526,6 +529,9 @@ namespace AspeServer.Jadro
                                     foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
                                         r["CENA"] = 0;
                                 }
+                                else
+                                    foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
+                                        r["CENA"] = 0;
                             }
                         }
                     }
@@ -737,6 +743,9 @@ namespace AspeServer.Jadro
                                     foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
                                         r["CENA"] = 0;
                                 }
+                                else
+                                    foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
+                                        r["CENA"] = 0;
                             }
                         }
                     }

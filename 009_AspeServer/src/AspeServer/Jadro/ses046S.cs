@@ -387,6 +387,8 @@ namespace AspeServer.Jadro
                                     // otherwise its sums would build on this one's.
                                     foreach (DataRow row in vstupni_KV.Tables["POL"].Rows) row["CENA"] = decimal.Zero;
                                 }
+                                else
+                                    foreach (DataRow row in vstupni_KV.Tables["POL"].Rows) row["CENA"] = decimal.Zero;
                             }
                         }
                     }
