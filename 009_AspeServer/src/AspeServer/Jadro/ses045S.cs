@@ -86,10 +86,10 @@ namespace AspeServer.Jadro
                             left join @UCTO u on u.k_typ_pkv = r.k_typ_pkv
                             left join @VF v on v.k_typ_pkv = r.k_typ_pkv";
 
-			// The cutoff is formatted as yyyy.MM.dd inside a quoted literal. Only booking and
+			// The cutoff is formatted as yyyyMMdd inside a quoted literal. Only booking and
 			// invoice records with "do" on or before that date are summed into cena_ucto and
 			// cena_vf.
-			data = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(sql, (int)param[0], ((DateTime)param[1]).ToString("yyyy.MM.dd")));
+			data = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(sql, (int)param[0], ((DateTime)param[1]).ToString("yyyyMMdd")));
 
 			//-------------ceny zbyva----
             DataSet zbyva = vratAktualniCenyZbyva((int)param[0]);

@@ -91,9 +91,9 @@ namespace AspeServer.Jadro
                         from dbo.uf_nasledniky ({0},12) n
                         join dbo.uv__z_zjist_prot v on v.k_etapa = n.k_vety
                         where do <= '{1}'";
-                // The date goes in as yyyy.MM.dd text, and only records whose end date is on or
+                // The date goes in as yyyyMMdd text, and only records whose end date is on or
                 // before it are counted.
-                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyy.MM.dd")));
+                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyyMMdd")));
                 one["cena_fakt"] = o is decimal ? o : DBNull.Value;
             }
             foreach (DataRow one in dsKalkulace.Tables[0].Rows)
@@ -106,7 +106,7 @@ namespace AspeServer.Jadro
                         join r_vyr_fak f on f.kod = p.k_vyr_fak
                         join c_kv_typy k on k.kod = p.k_typ_pkv
                         where k.typ_pkv = 2 and f.do <= '{1}'";
-                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyy.MM.dd")));
+                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyyMMdd")));
                 one["cena_provedeno"] = o is decimal ? o : DBNull.Value;
 
                 // Booked cost counts actual-cost corrections of class 1, with the correction
@@ -117,7 +117,7 @@ namespace AspeServer.Jadro
                         join v_skutecnost f on f.kod = p.k_skutecnost
                         join c_kv_typy k on k.kod = p.k_typ_pkv
                         where k.typ_pkv = 1 and f.do <= '{1}'";
-                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyy.MM.dd")));
+                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyyMMdd")));
                 one["cena_ucto"] = o is decimal ? o : DBNull.Value;
 
                 sqlDotaz = @"select sum(round((isnull(p.cena, 0) * isnull(p.mnozstvi, 0)), 2))
@@ -126,7 +126,7 @@ namespace AspeServer.Jadro
                         join r_vyr_fak f on f.kod = p.k_vyr_fak
                         join c_kv_typy k on k.kod = p.k_typ_pkv
                         where k.typ_pkv = 1 and f.do <= '{1}'";
-                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyy.MM.dd")));
+                o = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu(string.Format(sqlDotaz, (int)one["k_strom"], ((DateTime)param[1]).ToString("yyyyMMdd")));
                 one["cena_vf"] = o is decimal ? o : DBNull.Value;
 
                 // Remaining cost defaults to 0 rather than DBNull, so a stage for which no

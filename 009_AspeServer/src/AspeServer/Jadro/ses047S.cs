@@ -24,7 +24,7 @@ namespace AspeServer.Jadro
             // The goto loop walks the tree depth first, taking children in setrid order and then
             // by the lowest key. It records each node's depth, so the output keeps the tree order
             // and indentation.
-            string sqlDotaz = @"declare @KV table (k_kv_pkv int, k_predch int, level int) 
+            string sqlDotaz = @"declare @KV table (poradi int identity(1,1), k_kv_pkv int, k_predch int, level int) 
                             declare @level int, @k_predch int, @k_kv_pkv int, @k_next int 
                             select @level = 0, @k_next = kod 
                             from c_kv_pkv where k_kv = (select k_kv from r_zakazky_var where kod = {0}) and k_predch is null 
@@ -59,7 +59,8 @@ namespace AspeServer.Jadro
                             from c_kv_pkv 
                             join @KV kv on kv.k_kv_pkv = c_kv_pkv.kod 
                             join c_kv_typy on c_kv_typy.kod = c_kv_pkv.k_typ_pkv 
-                            where k_kv = (select k_kv from r_zakazky_var where kod = {0})";
+                            where k_kv = (select k_kv from r_zakazky_var where kod = {0})
+                            order by kv.poradi";
             data = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(sqlDotaz, (int)param[0]));
             data.Tables[0].TableName = "PKV";
 
@@ -70,7 +71,7 @@ namespace AspeServer.Jadro
                     join v_korekce k on k.k_skutecnost = s.kod
                     where s.k_varianta = {0} and s.do <= '{1}'
                     group by s.od, s.do, k.k_typ_pkv";
-            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(sqlDotaz, (int)param[0], ((DateTime)param[1]).ToString("yyyy.MM.dd")));
+            DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(string.Format(sqlDotaz, (int)param[0], ((DateTime)param[1]).ToString("yyyyMMdd")));
 
             // The table is copied because a DataTable can belong to only one DataSet.
             data.Tables.Add(ds.Tables[0].Copy());
