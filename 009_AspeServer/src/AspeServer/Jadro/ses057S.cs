@@ -149,7 +149,9 @@ namespace AspeServer.Jadro
                 }
 
                 // These tables exist only once at least one item has been merged. With an empty
-                // item list the renames find no table.
+                // item list the renames and the steps below are skipped.
+                if (ds.Tables.Contains("r_polozky"))
+                {
                 ds.Tables["r_polozky"].TableName = "Polozky";
                 ds.Tables["r_polozky_kalk"].TableName = "Kalkulace";
                 // UpravPoleTrid returns a copy with nonDB_setrid set. Clearing the original and
@@ -158,6 +160,7 @@ namespace AspeServer.Jadro
                 PridejKodStavDilu(ds.Tables["Polozky"]);
                 ds.Tables["Kalkulace"].Clear();
                 ds.Merge(dtP.Copy());
+                }
 
 
                 ds = this.pridejFirmu(ds);
