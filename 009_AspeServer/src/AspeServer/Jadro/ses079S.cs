@@ -369,7 +369,8 @@ namespace AspeServer.Jadro
 
                                                     dodatkyPolozky = fs;
 
-                                                        dodatek = ds.Tables["Dodatky"].Select("kod=" + dodatkyPolozky[0]["k_dodatek"])[0];
+                                                        if (dodatkyPolozky.Length != 0)
+                                                            dodatek = ds.Tables["Dodatky"].Select("kod=" + dodatkyPolozky[0]["k_dodatek"])[0];
 
                                                         dalsiEtapa = true;
 
@@ -406,7 +407,7 @@ namespace AspeServer.Jadro
 
                         nd["znacka"] = uaj["znacka"];
 
-                        if (dodatek != null)
+                        if (uaj["Dodatek"] != DBNull.Value)
 
                         {
 
