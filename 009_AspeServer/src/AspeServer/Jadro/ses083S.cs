@@ -247,7 +247,7 @@ namespace AspeServer.Jadro
                                 ds.Tables["Varianta"].Rows[0]["CenaJRBU"] = CenaDodatkyVcetneJRBU;
                                 ds.Tables["Varianta"].Rows[0]["CenaJRBURezerva"] = CenaDodatkyRezervy;
                             }
-                            break;
+                            return ds;
                         case 8://tisk navrhu rozpoctu
                         case 9://tisk do excelu
                         case 15://tisk do excelu schvalene dodatky
