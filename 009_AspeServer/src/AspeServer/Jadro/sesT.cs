@@ -267,7 +267,8 @@ namespace AspeServer.Jadro
 						int kod;
 						// The tree node of type 11 for the given record supplies the code passed
 						// to the procedures; the cast fails if no such node exists.
-						kod=(int)modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 kod from r_strom where k_typ_uzlu=11 and k_vety = " + (int)param[1]);
+						DataSet dsPrvek=prvek.VratVlastnosti(new string[]{"kod"});
+						kod=(int)modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select top 1 kod from r_strom where k_typ_uzlu=11 and k_vety = " + (int)dsPrvek.Tables[0].Rows[0]["kod"]);
 
 						int param_3=(int)param[3];
 
