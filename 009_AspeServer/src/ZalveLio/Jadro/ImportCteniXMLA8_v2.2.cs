@@ -969,15 +969,18 @@ namespace AspeServer.Jadro
           foreach (DataRowView drv in dv)
           {
             // A category whose full path already exists in the existing tree is marked and not
-            // imported. Any other category of the imported tree is moved under the existing root,
-            // and its path is added so later rows see it as taken.
+            // imported. Any other category of the imported tree is moved under the category with
+            // its parent path, or under the existing root if there is none, and its path is added
+            // so later rows see it as taken.
             if (sl_PuvodniDodatky.ContainsKey(drv["cesta"]))
             {
               drv["neimportovat"] = true;
             }
             else
             {
-              drv["k_predch"] = kod_puvodni;
+              string cesta = drv["cesta"].ToString();
+              int idx = cesta.LastIndexOf('×');
+              drv["k_predch"] = idx >= 0 && sl_PuvodniDodatky.ContainsKey(cesta.Substring(0, idx)) ? sl_PuvodniDodatky[cesta.Substring(0, idx)] : kod_puvodni;
               sl_PuvodniDodatky[drv["cesta"]] = drv["kod"];
             }
           }
