@@ -162,6 +162,12 @@ namespace AspeServer.Jadro
                 {
                     // rekurze do podpolozek
                     case "STRUKTURA_PSR_investor":
+                        // 2016-F Zmena logiky negenerovani investorskeho rozpoctu, B1F-4
+                        if (TELDAREL_Priprava == false && dr_c_sr_pol_Inv != null && dr_c_sr_pol_Inv["k_typ_sr"] == System.DBNull.Value)
+                        {
+                            DohledaniZnackyNeniTELDAREL_Priprava(xRead, nazevPolozky, cislo_polozky, inv_ps, inv_so, teldarel_priprava, znacka_sr_typy);
+                        }
+
                         // The child call overwrites the shared current-item field, so after it
                         // returns the parent's item row is no longer the current one.
                         NactiStrukturuPolozekSRINV(xRead, dr_c_sr_pol_Inv["kod"]);
