@@ -158,10 +158,9 @@ namespace AspeServer.Jadro {
                             var bigAkt = aktVerze.Substring(0, aktVerze.IndexOf('.'));
                             var smallAkt = aktVerze.Substring(aktVerze.IndexOf('.') + 1, aktVerze.Length - (aktVerze.IndexOf('.') + 1));
                             string bigDalsi, smallDalsi = "0";
-                            // Reaching here needs vrze to be set, since an XC4 root without VERZE
-                            // cannot produce this branch only via the early-exit rule. It can
-                            // still arrive null if the file ends before VERZE is read.
-                            if(vrze.IndexOf('.') > 0) {
+                            // vrze can arrive null here when the XC4 root has no VERZE or the file
+                            // ends before VERZE is read; its parts then count as 0.
+                            if(vrze != null && vrze.IndexOf('.') > 0) {
                                 bigDalsi = vrze.Substring(0, vrze.IndexOf('.'));
                                 smallDalsi = vrze.Substring(vrze.IndexOf('.') + 1, vrze.Length - (vrze.IndexOf('.') + 1));
                             } else bigDalsi = vrze;
@@ -305,6 +304,7 @@ namespace AspeServer.Jadro {
                             break;
                         default:
                             xRead.Skip();
+                            skipFirstRead = true;
                             break;
                     }
                 }
