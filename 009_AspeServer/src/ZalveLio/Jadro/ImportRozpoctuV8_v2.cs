@@ -52,6 +52,8 @@ namespace AspeServer.Jadro
 							kZapsani.Rows.Remove(r2);
 						}
 						poz2 = strMaska.LastIndexOf('×');
+						if (poz2 == -1)
+							break;
 					}
 				}
 				strMaska = sSeq;
@@ -122,9 +124,9 @@ namespace AspeServer.Jadro
 			}
 			foreach (string seq in alChybneObjekty)
 			{
-				// Marks every descendant: LIKE 'seq*' matches the seq itself and all longer seqs
-				// starting with it.
-				string sD = string.Format("seq LIKE '{0}*'", seq.Replace("'", "''"));
+				// Marks every descendant: matches the seq itself and all seqs starting with it
+				// followed by the '×' separator.
+				string sD = string.Format("seq = '{0}' OR seq LIKE '{0}×*'", seq.Replace("'", "''"));
 				foreach (DataRow r in dsXML.Tables["r_strom"].Select(sD))
 				{
 					r["nezparovatelne_prvky"] = true;
