@@ -1151,7 +1151,7 @@ namespace AspeServer.Jadro
             Modul m = _dms;
             UvolniModul(ref m);
             if (m == null)
-                _rozpocet = null;
+                _dms = null;
         }
 
         public void UvolniModulWF()
@@ -1159,7 +1159,7 @@ namespace AspeServer.Jadro
             Modul m = _wf;
             UvolniModul(ref m);
             if (m == null)
-                _rozpocet = null;
+                _wf = null;
         }
 
         #endregion
