@@ -65,11 +65,11 @@ namespace AspeServer.Jadro
             ds.Tables["r_polozky_subd"].Rows[0]["k_typ_pkv"] = pTypKv_NeurceBezKv;
             ds.Tables["r_polozky"].Rows[0]["typ_ceny"] = TypCeny_PR.En_0;
             // After the clearing above, this is the only live cost-category row: the undetermined
-            // type with a fixed unit price.
+            // type with the item's captured unit price.
             drK = ds.Tables["r_kv_hodnoty"].NewRow();
             drK["k_polozka"] = ds.Tables["r_polozky"].Rows[0]["kod"];
             drK["k_typ_pkv"] = pTypKv_NeurceBezKv;
-            drK["jc"] = 100000.0M;
+            drK["jc"] = __JOC;
             ds.Tables["r_kv_hodnoty"].Rows.Add(drK);
 
             // Without a net unit price there is nothing to recalculate from, so the item is left
