@@ -26,6 +26,7 @@ namespace AspeServer.Jadro {
                 dt.Columns.Add(NewColName, NewColType);
             }
             foreach (DataRow row in dt.Rows ) {
+                if (row.RowState == DataRowState.Deleted) continue;
                 if (row[ColName] != DBNull.Value) {
                     // The code is formatted into the filter as it stands, e.g. kod=42, so it only
                     // matches when the code is written directly into the filter text, without
