@@ -135,7 +135,7 @@ namespace AspeServer.Jadro.UniData {
 				Dictionary<string, string> dicColum = new Dictionary<string, string>();
 				foreach (DataRow row in dsc.Tables[0].Rows) {
 					// Keys are lower-cased, so later lookups must use lower-case column names.
-					dicColum.Add(row["colname"].ToString().ToLower(), row["definition"].ToString());
+					dicColum[row["colname"].ToString().ToLower()] = row["definition"].ToString();
 				}
 
 				//s timto limitujes jen na existujici pole
@@ -255,6 +255,9 @@ namespace AspeServer.Jadro.UniData {
 					sb2.Clear();
 					bUnion = false;
 				}
+			}
+			if (tables.Length == 0) {
+				return new DataSet();
 			}
 			tables = tables.Substring(1);
 
