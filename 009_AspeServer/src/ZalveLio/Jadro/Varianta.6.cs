@@ -366,9 +366,8 @@ namespace AspeServer.Jadro
 
                 }
 
-                // A null lookup result passes this check, and the byte unbox then throws
-                // NullReferenceException, which the catch does not handle.
-                if (obj != DBNull.Value)
+                // A null lookup result, like DBNull, leaves the default.
+                if (obj != null && obj != DBNull.Value)
                 {
                     try
                     {
