@@ -732,8 +732,8 @@ namespace AspeServer.Jadro
 		public DataSet SAPVratPrevodHmot(int kodNO)
 		{
 			DataSet ds = null;
-			// A timeout of 0 is set because usp_limitka_sap can run long. The reset happens only
-			// on the success path, so returning null skips it and leaves the timeout at 0.
+			// A timeout of 0 is set because usp_limitka_sap can run long. It is reset before
+			// the method returns.
 			modulAspeServer.modulAspeSpravce.TimeOutNastav(0);
 			SqlParameter[] sqlParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_DZVratData");
 			sqlParams[0].Value = "usp_limitka_sap " + kodNO;
@@ -744,7 +744,10 @@ namespace AspeServer.Jadro
 			}
 			catch { }
 			if (ds == null || ds.Tables.Count < 1)
+			{
+				modulAspeServer.modulAspeSpravce.TimeOutReset();
 				return null;
+			}
 			DataSet dsVystup = new DataSet();
 			dsVystup.Tables.Add(ds.Tables[0].Clone());
 
@@ -777,7 +780,10 @@ namespace AspeServer.Jadro
 			catch { }
 
 			if (ds == null || ds.Tables.Count < 1)
+			{
+				modulAspeServer.modulAspeSpravce.TimeOutReset();
 				return null;
+			}
 
 			DataSet dsVystup = new DataSet();
 			dsVystup.Tables.Add(ds.Tables[0].Clone());
