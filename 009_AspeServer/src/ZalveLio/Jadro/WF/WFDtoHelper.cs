@@ -145,10 +145,10 @@ namespace AspeServer.Jadro.WF
                 task.OdpovedneOsobyUlohy = new ObservableCollection<TaskOdpOsoby_dto>(osoby.Where(X => X.KTask == task.Kod));
                 task.OdpovedneOsobyUlohy.Where(X => X.OdpSkupina != null).ToList().ForEach(Y =>
                     {
-                        // Throws KeyNotFoundException if a group-responsible row names a group
-                        // with no members in "seznamOsobOdpSkup", because that dictionary only
+                        // A group-responsible row that names a group with no members in
+                        // "seznamOsobOdpSkup" gets an empty list, because that dictionary only
                         // gets keys for groups that have at least one member row.
-                        Y.OdpSkupina.SeznamOsobSkupiny = osobySkup[Y.OdpSkupina.Kod];
+                        Y.OdpSkupina.SeznamOsobSkupiny = osobySkup.ContainsKey(Y.OdpSkupina.Kod) ? osobySkup[Y.OdpSkupina.Kod] : new ObservableCollection<Uzivatel_dto>();
                     });
 
                 seznam.Add(task);
@@ -277,10 +277,10 @@ namespace AspeServer.Jadro.WF
                     nixTaskGantt.Nazev = taskRow[columnTitle] != null && taskRow[columnTitle] != System.DBNull.Value ? taskRow[columnTitle].ToString() : string.Empty;
                     nixTaskGantt.Zahajeni = taskRow["zahajeni"] != null && taskRow["zahajeni"] != System.DBNull.Value ? (DateTime)taskRow["zahajeni"] : DateTime.Now.Date;
                     nixTaskGantt.Dokonceni = taskRow["dokonceni"] != null && taskRow["dokonceni"] != System.DBNull.Value ? (DateTime)taskRow["dokonceni"] : DateTime.Now.Date;
-                    // A plain (DateTime?) cast of DBNull throws InvalidCastException, so unlike
-                    // the other columns the planned dates must not be null here.
-                    nixTaskGantt.ZahajeniPlan = (DateTime?)taskRow["zahajeni_plan"];
-                    nixTaskGantt.DokonceniPlan = (DateTime?)taskRow["dokonceni_plan"];
+                    // Unlike the other columns, null planned dates stay null here instead of
+                    // falling back to today's date.
+                    nixTaskGantt.ZahajeniPlan = DataHelper.ValueToDateTime(taskRow["zahajeni_plan"]);
+                    nixTaskGantt.DokonceniPlan = DataHelper.ValueToDateTime(taskRow["dokonceni_plan"]);
                     nixTaskGantt.OdpovednaOsoba = taskRow["odp_osoba"] != null && taskRow["odp_osoba"] != System.DBNull.Value ? taskRow["odp_osoba"].ToString() : string.Empty;
                     // A missing progress value is stored as -1, the same value the workflow bar
                     // uses.
@@ -1140,10 +1140,9 @@ namespace AspeServer.Jadro.WF
                         // 42". It is built from an int, so it needs no quoting.
                         string filter = "k_instance = " + nova.KodInstance.Value;
 
-                        // This checks that the table as a whole has rows, not that a row matches
-                        // this instance. Select(filter)[0] throws IndexOutOfRangeException when
-                        // there is error data only for other instances.
-                        if (ds.Tables["errorTasks"].Rows.Count > 0)
+                        // This checks that a row matches this instance, so error data only for
+                        // other instances leaves ErrorTask unset.
+                        if (ds.Tables["errorTasks"].Select(filter).Length > 0)
                         {
                             // Only the first error-task row for the instance is used.
                             nova.ErrorTask = NastavDataProError(ds.Tables["errorTasks"].Select(filter)[0]);
