@@ -370,8 +370,10 @@ namespace AspeServer.Jadro.WF
                         // ends in a digit, that digit plus one is used; otherwise 2. So
                         // "Schvaleni" becomes "Schvaleni_2", and "Schvaleni_2" becomes
                         // "Schvaleni_2_3". Only the last character is read, so a trailing "12"
-                        // gives 3.
+                        // gives 3. The number is raised while that code already exists locally.
                         var newIndex = Char.IsDigit(taskType.Znacka.Last()) ? int.Parse(taskType.Znacka.Last().ToString()) + 1 : 2;
+                        while (uzivTaskTypes.Any(X => X.Znacka.Equals(taskType.Znacka + "_" + newIndex)))
+                            newIndex++;
                         taskType.Znacka = taskType.Znacka + "_" + newIndex;
 
                         taskType.SeznamVystupu.ToList().ForEach(X => X.Stav = Enums.StavObjektu.NOVY);
