@@ -1478,10 +1478,10 @@ namespace AspeServer.Jadro
                             drC_MJ["nazev"] = name;
 							break;
 						case "symbol": drC_MJ["symbol"] = xRead.ReadString().PadRight(5).Substring(0, 5).Trim(); break;
-                        // Note that this typ string has no case in either switch, so the nested
-                        // element is not read and the loop moves on.
-                        case "jazyk":  _importDZ(xRead, "c_mj-jazyk", kod); break;
-                        case "k_jazyk":  _importDZ(xRead, "c_mj-jazyk", kod); break;
+                        // The nested language element is read as a language row of this
+                        // unit.
+                        case "jazyk":  _importDZ(xRead, "mj-jazyk", kod); break;
+                        case "k_jazyk":  _importDZ(xRead, "mj-jazyk", kod); break;
 							
 						default: xReadSkip(xRead); break;
                     }
