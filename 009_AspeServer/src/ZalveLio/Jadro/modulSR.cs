@@ -387,13 +387,14 @@ namespace AspeServer.Jadro
                         {
                             DataRow vypocitej =
                                 vypocet_dataset.Tables[0].Select("kod=" + nh["k_psr"].ToString().Trim())[0];
+                            DataRow vystup = dsOut.Tables[0].Select("k_psr=" + nh["k_psr"].ToString().Trim())[0];
                             if (nh[dc.ColumnName] != DBNull.Value)
                             {
-                                nh[dc.ColumnName] = vypocitej["oc"];
+                                vystup[dc.ColumnName] = vypocitej["oc"];
                             }
                             else
                             {
-                                nh[dc.ColumnName] = 0;
+                                vystup[dc.ColumnName] = 0;
                             }
                         }
                     }
