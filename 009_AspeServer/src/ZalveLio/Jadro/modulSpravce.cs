@@ -599,7 +599,7 @@ namespace AspeServer.Jadro
           sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@nazev", (object) this.m_nazev);
           sqlDataAdapter.Fill(dataSet);
           // Assumes the external tool registered the company in c_firmy under the same name; with
-          // no matching row this throws and the message is rethrown at the end.
+          // no matching row this throws and the message is logged at the end.
           int iKod = (int) dataSet.Tables[0].Rows[0]["kod"];
           string strVersion = dataSet.Tables[0].Rows[0]["version"].ToString();
           sqlConnection.Close();
@@ -612,11 +612,11 @@ namespace AspeServer.Jadro
           str1 = ex.Message;
         }
       }
-      // The flag is set before the exception is thrown so a poller never waits forever when
+      // The flag is set whether or not creation succeeded so a poller never waits forever when
       // creation fails.
       this.m_bCreateFirmThreadExited = true;
       if (str1 != "")
-        throw new Exception(str1);
+        modulSpravceLogger.ErrorException("CreateFirmThreadStart", new Exception(str1));
     }
 
     public int CreateFirm(string nazev, string popis, string server, string db_dir, bool win_overeni, string usr, string pwd)
@@ -629,7 +629,7 @@ namespace AspeServer.Jadro
       this.m_usr = usr;
       this.m_pwd = pwd;
       // The worker sets this flag whether or not creation succeeded; callers poll CreateFirmDone
-      // and only then learn of failure through the exception the thread raises, so completion
+      // and a failure is only logged by the thread, so completion
       // means finished, not succeeded.
       this.m_bCreateFirmThreadExited = false;
       new Thread(new ThreadStart(this.CreateFirmThreadStart)) { Priority = ThreadPriority.Normal }.Start();
@@ -763,6 +763,8 @@ namespace AspeServer.Jadro
 
     public void UpdateFirmThreadStart()
     {
+      try
+      {
       SqlConnection connection = modulSpravce.CreateConfigConnection();
       connection.Open();
       SqlDataAdapter selectCommand = new SqlDataAdapter("SELECT nazev, server FROM c_firmy WHERE kod = " + this.m_kod.ToString(), connection);
@@ -783,10 +785,15 @@ namespace AspeServer.Jadro
       }
       catch
       {
-        // A failed start of the tool leaves the done flag false, so UpdateFirmDone never reports
+        // A failed start of the tool still sets the done flag, so UpdateFirmDone reports
         // completion in that case; an exit with any code counts as done.
-        this.m_bUpdateFirmThreadExited = false;
+        this.m_bUpdateFirmThreadExited = true;
         return;
+      }
+      }
+      catch (Exception ex)
+      {
+        modulSpravceLogger.ErrorException("UpdateFirmThreadStart", ex);
       }
       this.m_bUpdateFirmThreadExited = true;
     }
