@@ -48,8 +48,8 @@ namespace AspeServer.Jadro
 					if((roznaseni != null) && (roznaseni.Tables.Count == 1) &&
 						(roznaseni.Tables[0].Rows.Count != 0))
 					{
-						// Later steps read "all_pkv" by name and do not check that it exists, so
-						// an empty procedure result makes the subcontract selection below throw.
+						// Later steps read "all_pkv" by name; the subcontract selection below runs
+						// only when the table exists.
 						roznaseni.Tables[0].TableName = "all_pkv";
 						data.Merge(roznaseni.Tables[0]);
 					}
@@ -77,24 +77,27 @@ namespace AspeServer.Jadro
 								}
 							}
 						}
-						// The rename only happens when exactly the "all_pkv" table and the merged
-						// item rows exist; later steps assume "polozky" is present.
-						if(data.Tables.Count == 2)
+						// The rename only happens when the merged item rows form exactly one table
+						// besides "all_pkv"; later steps assume "polozky" is present.
+						if(data.Tables.Count == (data.Tables.Contains("all_pkv") ? 2 : 1))
 						{
-							data.Tables[1].TableName = "polozky";
+							data.Tables[data.Tables.Count - 1].TableName = "polozky";
 						}
 					}
 					// Only rows with subcontract type 3 or 4 go to the subcontract table; Clone
 					// keeps the schema without rows.
-					DataRow[] rows = data.Tables["all_pkv"].Select("typ_subd in (3,4)");
-					DataTable subd = data.Tables["all_pkv"].Clone();
-    
-					foreach(DataRow r in rows)
+					if(data.Tables.Contains("all_pkv"))
 					{
-						subd.ImportRow(r);
+						DataRow[] rows = data.Tables["all_pkv"].Select("typ_subd in (3,4)");
+						DataTable subd = data.Tables["all_pkv"].Clone();
+    
+						foreach(DataRow r in rows)
+						{
+							subd.ImportRow(r);
+						}
+						subd.TableName = "subdodavky";
+						data.Merge(subd);
 					}
-					subd.TableName = "subdodavky";
-					data.Merge(subd);
 
 					if(data.Tables.Contains("subdodavky") &&
 						(data.Tables["subdodavky"].Rows.Count != 0))
@@ -143,6 +146,10 @@ namespace AspeServer.Jadro
 						data.AcceptChanges();
 						data.Merge(roznaseni);
 					}
+					if(!data.Tables.Contains("polozky"))
+					{
+						data.Tables.Add("polozky");
+					}
 					data.Tables["polozky"].Columns.Add("k_stav_dil", typeof(int));
 					data.Tables["polozky"].Columns.Add("kod_dodavatele", typeof(int));
 					// A default partner row supplies the schema of the supplier table; the row
@@ -157,8 +164,12 @@ namespace AspeServer.Jadro
 					if(data.Tables.Contains("subdodavky") &&
 						(data.Tables["subdodavky"].Rows.Count != 0))
 					{
-						foreach(DataRow r in data.Tables["subdodavky"].Rows)
+						foreach(DataRow r in data.Tables["subdodavky"].Select())
 						{
+							if((r.RowState == DataRowState.Deleted) || (r.RowState == DataRowState.Detached))
+							{
+								continue;
+							}
 							// When the whole item quantity is subcontracted, the item itself gets
 							// the supplier and its prices, and the subcontract row is dropped.
 							if(Convert.ToDouble(r["mnozstvi_subd"]) == Convert.ToDouble(r["mnozstvi"]))
@@ -196,9 +207,8 @@ namespace AspeServer.Jadro
 										newPolozka["kod"] = pol[0]["kod"];
 										newPolozka["znacka"] = pol[0]["znacka"];
 										newPolozka["nazev"] = pol[0]["nazev"];
-										// The new row takes "mnozstvi_puv" from the item, not the
-										// subcontract quantity.
-										newPolozka["mnozstvi"] = pol[0]["mnozstvi_puv"];
+										// The new row takes the subcontract quantity of the part.
+										newPolozka["mnozstvi"] = polozka["mnozstvi_subd"];
 										newPolozka["typ_ceny"] = pol[0]["typ_ceny"];
 										newPolozka["fix_cena"] = false;
 										newPolozka["jnc"] = polozka["NC"];
