@@ -1123,7 +1123,7 @@ namespace AspeServer
                         }
                         else if ((typHodnoty == typeof(double)) || (typHodnoty == typeof(float)))
                         {
-                            Vysledek = ((double)hodnota).ToString("N", _nfi).TrimEnd('0').TrimEnd('.');
+                            Vysledek = Convert.ToDouble(hodnota).ToString("N", _nfi).TrimEnd('0').TrimEnd('.');
                         }
                         else if ((typHodnoty == typeof(string)) || (typHodnoty == typeof(char)))
                         {
@@ -1143,7 +1143,7 @@ namespace AspeServer
                         else if (typHodnoty == typeof(DateTime))
                         {
                             DateTime datum = (DateTime)hodnota;
-                            Vysledek = string.Format("'{0}-{1}-{2} {3}:{4}:{5}.{6}'", datum.Year, datum.Month, datum.Day, datum.Hour, datum.Minute, datum.Second, datum.Millisecond);
+                            Vysledek = string.Format("'{0}-{1}-{2} {3}:{4}:{5}.{6:000}'", datum.Year, datum.Month, datum.Day, datum.Hour, datum.Minute, datum.Second, datum.Millisecond);
                         }
                     }
                     else
@@ -1472,7 +1472,7 @@ namespace AspeServer
                     }
                 }
 
-                sw.Write("set @prikaz = \"INSERT INTO #{0} ({1}) VALUES ({2})\";", Nazev, polesample.ToString(), polehodnot.ToString());
+                sw.Write("set @prikaz = \"INSERT INTO #{0} ({1}) VALUES ({2})\";", Nazev, polesample.ToString(), polehodnot.ToString().Replace("\"", "\"\""));
                 sw.WriteLine("INSERT INTO s__davk_prikazy (prikaz,id_davky) VALUES (@prikaz,{0});", id_davky);
             }
 
