@@ -337,7 +337,9 @@ namespace AspeShared.Fakturace
                             obj = sectiObjekty(obj, rowy["cerpano_zaklad3"]);
                             // obj2 is the running base without valorisation. obj holds the same
                             // total with valorisation added.
-                            obj2 = obj;
+                            obj2 = sectiObjekty(obj2, rowy["cerpano_zaklad1"]);
+                            obj2 = sectiObjekty(obj2, rowy["cerpano_zaklad2"]);
+                            obj2 = sectiObjekty(obj2, rowy["cerpano_zaklad3"]);
                             obj = sectiObjekty(obj, rowy["valorizace"]);
                         }
                     }
@@ -348,16 +350,15 @@ namespace AspeShared.Fakturace
 
                     if (nazev == "c1Sleva")
                     {
-                        // The zero check only tests the total with valorisation. When
-                        // SlevaBezValorizace is set and the plain base is zero but valorisation is
-                        // not, the division below still runs.
+                        // The zero check tests the total with valorisation. When
+                        // SlevaBezValorizace is set, the plain base is checked as well.
                         if (dphNaPoloz == decimal.Zero)
                         {
                             procSleva = decimal.Zero;
                         }
                         else if (SlevaBezValorizace)
                         {
-                            procSleva = sleva / cenaPoloz * 100;
+                            procSleva = cenaPoloz != decimal.Zero ? sleva / cenaPoloz * 100 : decimal.Zero;
                         }
                         else
                         {
@@ -385,7 +386,9 @@ namespace AspeShared.Fakturace
                     // This is the ratio of the discount to the base. For example, a discount of 50
                     // on a base of 200 gives 0.25, so an item with a base of 80 gets a discount of
                     // 20.
-                    decimal base_nastav = dphNaPoloz != decimal.Zero ? slevaDoPolozek / dphNaPoloz : decimal.Zero;
+                    decimal base_nastav = SlevaBezValorizace
+                        ? (cenaPoloz != decimal.Zero ? slevaDoPolozek / cenaPoloz : decimal.Zero)
+                        : (dphNaPoloz != decimal.Zero ? slevaDoPolozek / dphNaPoloz : decimal.Zero);
 
                     object slevaCelkem = decimal.Zero;
                     foreach (DataRow rowy in ds.Tables[1].Rows)
