@@ -261,7 +261,7 @@ namespace AspeShared.Fakturace
                 if (textbox4 == 0)
                     this.sleva_p = 0;
                 else if (this.SlevaBezValorizace)
-                    this.sleva_p = this.sleva / this.cerpano * 100;
+                    this.sleva_p = this.cerpano == 0 ? 0 : this.sleva / this.cerpano * 100;
                 else
                     this.sleva_p = this.sleva / this.textbox4 * 100;
             }
