@@ -141,7 +141,7 @@ namespace AspeUpdate
 			string strUpdatePath = null;
 			RegistryKey hklm = Registry.LocalMachine;
 
-			RegistryKey regMivelioAppKey = hklm.OpenSubKey("Software\\Meldevio\\Aspe 9 Client", true);
+			RegistryKey regMivelioAppKey = hklm.OpenSubKey("Software\\Meldevio\\Aspe 9 Client", false);
 			if (regMivelioAppKey != null)
 			{
 				string[] subkeyNames = regMivelioAppKey.GetSubKeyNames();
@@ -331,6 +331,8 @@ namespace AspeUpdate
 					// zjistime velikost souboru
 					byte[] sizebuf = new byte[4];
 					stream.Read(sizebuf,0,4);
+					int filesize = (int)sizebuf[0] | ((int)sizebuf[1] << 8) | ((int)sizebuf[2] << 16) | ((int)sizebuf[3] << 24) ;
+					int received = 0;
                     
 					// sestavime novej nazev souboru
 
@@ -340,7 +342,7 @@ namespace AspeUpdate
 					using (FileStream newfile = new FileStream(path,FileMode.Create))
 					{
 						// nacitame
-						// velikost jeste nevime tak to nacitame naslepo
+						// nacitame do konce a pak porovname s ohlasenou velikosti
 						int count = 2048;
 						byte[] bf = new byte[2048];
 						while(true)
@@ -351,6 +353,7 @@ namespace AspeUpdate
 							{
 								// kdyz je vse ok zapiseme prectene bytu
 								newfile.Write(bf,0,count);
+								received += count;
 							}
 							else
 							{
@@ -359,6 +362,14 @@ namespace AspeUpdate
 						}
 						// zavrit
 						newfile.Close();
+					}
+					if (received != filesize)
+					{
+						clientSocket.Close();
+						File.Delete(path);
+						MessageBox.Show("Stahování aktualizačního souboru selhalo.","ASPE 9 Update");
+						Application.Exit();
+						return;
 					}
 					iAction = 4 ;
 
