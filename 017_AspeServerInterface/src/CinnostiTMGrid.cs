@@ -10,6 +10,7 @@ namespace AspeServer.Interface
     [Serializable]
     public class CinnostiTMGrid: INotifyPropertyChanged
     {
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         public void notifyPropertyChanged(String info)
