@@ -236,6 +236,7 @@ namespace InstallLib
             resources.ApplyResources(this.textBoxDirectory, "textBoxDirectory");
             this.textBoxDirectory.Name = "textBoxDirectory";
             this.textBoxDirectory.ReadOnly = true;
+            this.textBoxDirectory.TextChanged += new System.EventHandler(this.textBoxDirectory_TextChanged);
             // 
             // buttonDirSelect
             // 
@@ -259,6 +260,7 @@ namespace InstallLib
             this.SQLServerTextCombo.Name = "SQLServerTextCombo";
             this.SQLServerTextCombo.DropDown += new System.EventHandler(this.SQLServerTextCombo_DropDown);
             this.SQLServerTextCombo.SelectedIndexChanged += new System.EventHandler(this.SQLServerTextCombo_SelectedIndexChanged);
+            this.SQLServerTextCombo.TextChanged += new System.EventHandler(this.SQLServerTextCombo_TextChanged);
             // 
             // groupBox2
             // 
