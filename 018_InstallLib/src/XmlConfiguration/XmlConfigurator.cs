@@ -95,9 +95,8 @@ namespace XmlConfiguration
 		/// <returns>hodnota klice</returns>
 		public string GetValue(string strNodeName)
 		{
-			// Assumes the root element is the second top-level node, preceded by exactly one node
-			// such as the XML declaration.
-			return GetValue(XMLdoc.ChildNodes[1],strNodeName);			
+			// Searches below the root element of the document.
+			return GetValue(XMLdoc.DocumentElement,strNodeName);			
 		}
 
 
@@ -154,7 +153,7 @@ namespace XmlConfiguration
 		/// <returns>true - pokud se klic najde</returns>
 		public bool SetValue(string strNodeName, string strNodeValue)
 		{
-			return SetValue(XMLdoc.ChildNodes[1],strNodeName,strNodeValue);
+			return SetValue(XMLdoc.DocumentElement,strNodeName,strNodeValue);
 		}
 
 		/// <summary>
