@@ -41,8 +41,6 @@ namespace AspeClient.modulAspe
                 {
                     if (_KopieDoArchivu == null)
                     {
-                        _KopieDoArchivu = true;
-
                         var sec = SdileneObjekty.ModulASPESpravce as ISecurity;
                         // Short-circuit order matters: a missing archiv_db value denies the action
                         // before the role is checked, and gParam must already hold at least one
@@ -50,6 +48,10 @@ namespace AspeClient.modulAspe
                         if (gParam.Tables[0].Rows[0]["archiv_db"] == DBNull.Value || !sec.RoleAktualnihoUzivateleObsahuje("ZAK_kopie_archiv", SdileneObjekty.GetAppConfigSettings("rezim")))
                         {
                             _KopieDoArchivu = false;
+                        }
+                        else
+                        {
+                            _KopieDoArchivu = true;
                         }
                     }
                     // Comparing with true turns the nullable field into a plain bool; after the
@@ -64,8 +66,6 @@ namespace AspeClient.modulAspe
                 {
                     if (_OdeslaniKeKontrole == null)
                     {
-                        _OdeslaniKeKontrole = true;
-
                         var sec = SdileneObjekty.ModulASPESpravce as ISecurity;
                         // As with the archive copy, a missing kontrolni_db value denies the action
                         // without asking the role check.
@@ -73,6 +73,10 @@ namespace AspeClient.modulAspe
                         {
                             _OdeslaniKeKontrole = false;
 
+                        }
+                        else
+                        {
+                            _OdeslaniKeKontrole = true;
                         }
                     }
                     return _OdeslaniKeKontrole == true;
