@@ -283,7 +283,7 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                         tah_smer = dsdlPlan.Tables[1].Rows[i]["tah"].ToString();
                     }
 
-                    // The two-space placeholder is long enough for Substring(1, 1) below and never
+                    // The two-space placeholder is long enough for Substring(0, 2) below and never
                     // matches a real first character.
                     tah_smer_ref = "  ";
                 }
@@ -301,10 +301,10 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                     }
                 }
 
-                // A road subtotal is written when the second character of tah changes between
-                // consecutive projects, or on the last pass. Substring(1, 1) needs at least two
+                // A road subtotal is written when the first two characters of tah change between
+                // consecutive projects, or on the last pass. Substring(0, 2) needs at least two
                 // characters; a one-character tah would throw here.
-                if (i == pocet_staveb || tah_smer.Length > 0 && tah_smer_ref.Length > 0 && tah_smer.Substring(1, 1) != tah_smer_ref.Substring(1, 1))
+                if (i == pocet_staveb || tah_smer.Length > 0 && tah_smer_ref.Length > 0 && tah_smer.Substring(0, 2) != tah_smer_ref.Substring(0, 2))
                 {
                     // Nothing has been listed yet before the first project, so no subtotal is
                     // written.
@@ -541,11 +541,10 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                 }
 
                 // A group header is written on the first project and whenever the first character
-                // changes. It is skipped when that project is the last one, so a single-project
-                // plan gets no header.
+                // changes. It is skipped on the extra last pass, which lists no project.
                 if (i == 0 || tah_smer.Length > 0 && tah_smer_ref.Length > 0 && tah_smer.Substring(0, 1) != tah_smer_ref.Substring(0, 1))
                 {
-                    if (i != pocet_staveb - 1)
+                    if (i != pocet_staveb)
                     {
                         ws.Cells[rezX, 0].SetStyle(style_spolu);
                         // The header cell is merged across the full table width.
@@ -635,6 +634,7 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
 
                     style_stredni_radek.HorizontalAlignment = TextAlignmentType.Center;
 
+                    rezY = 0;
                     ws.Cells[rezX, rezY].SetStyle(style_stredni_radek);
                     // Sequence number, 1-based.
                     ws.Cells[rezX, rezY].PutValue(i + 1);
