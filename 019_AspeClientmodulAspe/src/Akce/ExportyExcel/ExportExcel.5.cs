@@ -233,11 +233,12 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
 
                                 }
 
-                                // A route subtotal is closed when the second character of the code
-                                // changes, or at the extra final step. Substring(1, 1) needs codes
-                                // of at least two characters. The initial "  " satisfies this, but
-                                // a one-character code would throw ArgumentOutOfRangeException.
-                                if ((i == celkemZaznamu) || (znackaString.Length > 0 && znackaStringPrevious.Length > 0 && (znackaString.Substring(1, 1) != znackaStringPrevious.Substring(1, 1))))
+                                // A route subtotal is closed when the first two characters of the
+                                // code change, or at the extra final step. Substring(0, 2) needs
+                                // codes of at least two characters. The initial "  " satisfies
+                                // this, but a one-character code would throw
+                                // ArgumentOutOfRangeException.
+                                if ((i == celkemZaznamu) || (znackaString.Length > 0 && znackaStringPrevious.Length > 0 && (znackaString.Substring(0, 2) != znackaStringPrevious.Substring(0, 2))))
                                 {
                                     {
                                         if (i != 0)
@@ -318,15 +319,13 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                                     znackaStringPrevious.Length > 0 &&
                                     (znackaString.Substring(0, 1) != znackaStringPrevious.Substring(0, 1)))))
                                 {
-                                    // Except on the second record, the start of the next route
-                                    // range moves down by three rows. These are the road-type
-                                    // subtotal row, the blank row after it and the next road-type
-                                    // heading row, so the next route SUM begins at the first
-                                    // project row.
+                                    // The start of the next route range moves down by three rows.
+                                    // These are the road-type subtotal row, the blank row after it
+                                    // and the next road-type heading row, so the next route SUM
+                                    // begins at the first project row.
                                     switch (i)
                                     {
                                         case 1:
-                                            break;
                                         default:
                                             lastIndexMedzisoucty++;
                                             lastIndexMedzisoucty++;
