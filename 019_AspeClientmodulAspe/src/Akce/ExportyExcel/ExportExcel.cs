@@ -456,7 +456,7 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                                 startWrite += 2;
                                 string strKlic;
 
-                                // Two-character placeholders. The Substring(1,1) and
+                                // Two-character placeholders. The Substring(0,2) and
                                 // Substring(0,1) checks below need at least two characters before
                                 // any real route number has been seen.
                                 string referenced_tah_č = "  ";
@@ -494,11 +494,11 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                                     #endregion
 
                                     #region Podsúčty - pokiaľ EXIT - posledný záznam
-                                    // A change in the second character of the route number closes
-                                    // a route group. On the extra final pass the last group is
-                                    // always closed. aktualni_tah_c holds the previous record's
+                                    // A change in the first two characters of the route number
+                                    // closes a route group. On the extra final pass the last group
+                                    // is always closed. aktualni_tah_c holds the previous record's
                                     // route number at this point.
-                                    if ((pocaD == int_pocetZaznamu) || (((referenced_tah_č.Length > 0) && (aktualni_tah_c.Length > 0) && (referenced_tah_č.Substring(1, 1) != aktualni_tah_c.Substring(1, 1)))))
+                                    if ((pocaD == int_pocetZaznamu) || (((referenced_tah_č.Length > 0) && (aktualni_tah_c.Length > 0) && (referenced_tah_č.Substring(0, 2) != aktualni_tah_c.Substring(0, 2)))))
                                     {
                                         if (pocaD != 0)
                                         {
