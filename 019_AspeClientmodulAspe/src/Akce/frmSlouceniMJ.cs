@@ -451,7 +451,7 @@ namespace AspeClient.modulAspe.Akce
             }
             // Proceeds only with at least one ticked unit and a chosen target that was not
             // rejected as one of the ticked units.
-            if (kodyProZAm.Count > 0 && ucAutoLookUpMJ.likeTextBox.KodX != null && !this.SpatnyVyber)
+            if (kodyProZAm.Count > 0 && ucAutoLookUpMJ.likeTextBox.KodX != null && !(ucAutoLookUpMJ.likeTextBox.KodX is DBNull) && !this.SpatnyVyber)
             {
                 
                 if (MessageBox.Show(string.Format(StringResource.GetString("strVybraniMJBudouNahrazeniMJ"),tXTzMJ,ucAutoLookUpMJ.likeTextBox.Text.Trim()), StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes)

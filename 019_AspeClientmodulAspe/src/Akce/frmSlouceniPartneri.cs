@@ -545,7 +545,7 @@ namespace AspeClient.modulAspe.Akce
                 }
 			}
 
-			if ((kodyProZAm.Count != 0) && (this.ucAutoLookUpMJ.likeTextBox.KodX != null) && !SpatnyVyber)
+			if ((kodyProZAm.Count != 0) && (this.ucAutoLookUpMJ.likeTextBox.KodX != null) && !(this.ucAutoLookUpMJ.likeTextBox.KodX is DBNull) && !SpatnyVyber)
 			{
 				DataSet dsDuplicity = GlobalObj.modulAspeI.KontrolaDuplicitPartneruSdruzenaStavba(kodyProZAm, (int)this.ucAutoLookUpMJ.likeTextBox.KodX);
 				// Any row returned means the merge would create duplicates, so nothing is changed.
@@ -692,10 +692,10 @@ namespace AspeClient.modulAspe.Akce
 				return;
 
 			// When the code changed on leaving the box, the last accepted code is put back.
-			// kodVybran of 0 means none was accepted, so the box is cleared.
+			// kodVybran of 0 or -1 means none was accepted, so the box is cleared.
 			if (this.ucAutoLookUpMJ.likeTextBox.ZmenaKoduProvedenaVLeave)
 			{
-				if (kodVybran == 0)
+				if (kodVybran == 0 || kodVybran == -1)
 					this.ucAutoLookUpMJ.likeTextBox.KodX = DBNull.Value;
 				else
 					this.ucAutoLookUpMJ.likeTextBox.KodX = kodVybran;
