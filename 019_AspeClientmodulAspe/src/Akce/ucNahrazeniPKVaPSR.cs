@@ -268,7 +268,7 @@ namespace AspeClient.modulAspe.Akce
             {
                 if (novy_k_kv > 0)
                 {
-                    dsKV = _var.VratVadnaPKVPrvkuEx(_var, novy_k_kv, 3);                    
+                    dsKV = _var.VratVadnaPKVPrvkuEx(_var, novy_k_kv, rezim_VratVadnaPKVPrvkuEx);                    
                 }
                 else
                 {
@@ -850,7 +850,7 @@ namespace AspeClient.modulAspe.Akce
                     string.Format("select p.k_typ_pkv, t.znacka from c_kv_pkv p " +
                                   "left join c_kv_typy t on p.k_typ_pkv = t.kod " +
                                   "where p.typ_vypoctu = 0 and p.k_kv = {0}",
-                                    var.KalkVzorec.k_kv)
+                                    novy_k_kv)
                                 );
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
