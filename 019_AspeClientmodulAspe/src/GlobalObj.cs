@@ -131,13 +131,13 @@ namespace AspeClient.modulAspe
             
             string str = dCislo.ToString("N", nfi);
 
-            // Zeros are trimmed only when a separator is present, so "100" keeps its zeros. With
-            // two places, 12.5 gives "12,50" and then "12,5", and 3 gives "3,00" and then "3".
-            if (str.IndexOf(',') != -1 || str.IndexOf('.') != -1)
+            // Zeros are trimmed only when the decimal separator is present, so "100", and "1,000"
+            // with a comma group separator, keep their zeros. With two places, 12.5 gives "12,50" and then "12,5", and 3 gives
+            // "3,00" and then "3".
+            if (str.IndexOf(nfi.NumberDecimalSeparator) != -1)
             {
                 str = str.TrimEnd('0');
-                str = str.TrimEnd('.');
-                str = str.TrimEnd(',');
+                str = str.TrimEnd(nfi.NumberDecimalSeparator.ToCharArray());
             }
 
             return str;
