@@ -188,7 +188,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                 {
                     // The Aspose licence is set again before each workbook is opened.
                     Nastav_licenci_ASPOSE();
-                    stream = new FileStream(souboryS, FileMode.Open);
+                    stream = new FileStream(souboryS, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook(stream);
                     System.Data.DataTable _dt = null;
                     // A workbook with more than one sheet is identified only by the marker in cell

@@ -677,7 +677,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                     };
                                     System.Text.StringBuilder result = new System.Text.StringBuilder();
                                     System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
-                                    using (FileStream fs = File.OpenRead(ucAutoLookSR_Dodavatel.likeTextBox.Text.Substring(0, ucAutoLookSR_Dodavatel.likeTextBox.Text.Length - 2)))
+                                    using (FileStream fs = new FileStream(ucAutoLookSR_Dodavatel.likeTextBox.Text.Substring(0, ucAutoLookSR_Dodavatel.likeTextBox.Text.Length - 2), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                                     {
                                         byte[] hash = md5.ComputeHash(fs);
                                         foreach (byte hashByte in hash)
@@ -705,7 +705,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                     dsDoc.Tables[0].TableName = "c_doc";
                                     if (Convert.ToInt32(cbTypDok.SelectedIndex) == 1)
                                     {
-										using (FileStream data_stream = new FileStream(ucAutoLookSR_Dodavatel.likeTextBox.Text.Substring(0, ucAutoLookSR_Dodavatel.likeTextBox.Text.Length - 2), FileMode.Open, FileAccess.Read))
+										using (FileStream data_stream = new FileStream(ucAutoLookSR_Dodavatel.likeTextBox.Text.Substring(0, ucAutoLookSR_Dodavatel.likeTextBox.Text.Length - 2), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 										{
 											Byte[] cteni_dat = new byte[data_stream.Length];
 											data_stream.Read(cteni_dat, 0, Convert.ToInt32(data_stream.Length));

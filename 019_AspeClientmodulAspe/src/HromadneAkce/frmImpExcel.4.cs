@@ -901,7 +901,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // Each file is opened for reading only, and the stream from the previous
                         // file is closed before the next one opens. The finally block closes the
                         // last stream.
-                        stream = new FileStream(excel, FileMode.Open, FileAccess.Read);
+                        stream = new FileStream(excel, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         Aspose.Cells.Workbook excelAs = new Aspose.Cells.Workbook(stream);
 
                         Aspose.Cells.Worksheet excelList = null;
@@ -1106,7 +1106,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                         }
 
                         soubor = excel;
-                        stream = new FileStream(excel, FileMode.Open, FileAccess.Read);
+                        stream = new FileStream(excel, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         Aspose.Cells.Workbook excelAs = new Aspose.Cells.Workbook(stream);
 
                         Aspose.Cells.Worksheet excelList = null;
@@ -1327,7 +1327,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                         }
 
                         soubor = excel;
-                        stream = new FileStream(excel, FileMode.Open, FileAccess.Read);
+                        stream = new FileStream(excel, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         Aspose.Cells.Workbook excelAs = new Aspose.Cells.Workbook(stream);
                         Aspose.Cells.Worksheet excelList = null;
                         System.Data.DataTable radekTabulky = null;
