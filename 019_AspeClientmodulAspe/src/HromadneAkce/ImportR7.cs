@@ -459,7 +459,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                 {
                     object obj4;
                     object obj5;
-                    DataSet set3;
+                    DataSet set3 = null;
                     DataRow row6;
                     if (this._impR7Common.Interupt)
                     {
@@ -632,6 +632,11 @@ namespace AspeClient.modulAspe.HromadneAkce
                             sZal = this._impR7Common.NovyKodRS(1);
                             num5 = this._impR7Common.impHelper.ZalozNovouVetu(set, false)[0][0];
                             dsExist.Tables[0].Rows.Add(new object[] { sZal, k_predch, num2, num5, DBNull.Value });
+                            if ((set3 != null) && !this._impR7Common.KonfigIv7.bezZatrideni)
+                            {
+                                set3.Tables[0].Rows[0]["k_veta1"] = num5;
+                                this._impR7Common.impHelper.ZalozNovouVetu(set3, false);
+                            }
                             if (ds_zatrideni_objektu != null)
                             {
                                 ds_zatrideni_objektu.Tables[0].Rows[0]["k_veta1"] = num5;
@@ -809,14 +814,14 @@ namespace AspeClient.modulAspe.HromadneAkce
                     datachList.Add(new AL_Member("k_predch", kodPredch));
                     datachList.Add(new AL_Member("nazev", nazev));
                     object kodUrovne = this._impR7Common.impHelper.VratHodnotu("kod", "c_typy_utvaru", "uroven = " + uroven.ToString());
-                    if (kodUrovne != null)
+                    if ((kodUrovne != null) && (kodUrovne != DBNull.Value))
                     {
                         datachList.Add(new AL_Member("k_uroven", (int) kodUrovne));
                     }
                     else
                     {
                         this._impR7Common.TraceOut(string.Format(StringResource.GetString("strChybiKodSUrovniUtv") + " ", uroven));
-                        this.DoplnZaznamSUrovni((byte) uroven);
+                        datachList.Add(new AL_Member("k_uroven", this.DoplnZaznamSUrovni((byte) uroven)));
                         this._impR7Common.TraceOut(string.Format(StringResource.GetString("strChybejiciKodUrovneDoplnen"), uroven));
                     }
                     kodPredch = this._impR7Common.VytvorNeboVratNavazujici("c_utvary", "znacka", znacka, datachList);
