@@ -312,7 +312,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 		{
 			// The pole argument is ignored; the lookup always matches on znacka. A DBNull source
 			// counts as not existing.
-			object hodnota_target = DBNull.Value;
+			object hodnota_target = null;
 
 			if (hodnota_source!=System.DBNull.Value)
 			{
