@@ -230,7 +230,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 
                     // A partner matches only when both code and name are equal after trimming the
                     // import values.
-                    DataRow[] dd = ds.Tables[0].Select(string.Format("znacka='{0}' and nazev='{1}'", r["znacka"].ToString().Trim(),r["nazev"].ToString().Trim()));
+                    DataRow[] dd = ds.Tables[0].Select(string.Format("znacka='{0}' and nazev='{1}'", r["znacka"].ToString().Trim().Replace("'", "''"), r["nazev"].ToString().Trim().Replace("'", "''")));
 
                     if (dd.Length > 0)
                     {
@@ -611,8 +611,8 @@ namespace AspeClient.modulAspe.HromadneAkce
         /// <returns></returns>
         private Hashtable SeznamSubdProUtvary()
         {
-            // The result becomes the DataMap of subd_pkv_kod, keyed by kod. Hashtable.Add throws
-            // on a duplicate kod.
+            // The result becomes the DataMap of subd_pkv_kod, keyed by kod. Import types that
+            // fall back to the same kod share one entry.
             Hashtable dd = new Hashtable();
 
             if (c1FlexKVTypy.DataSource == null)
@@ -631,7 +631,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                     foreach(DataRowView r in view1){
                         if (r["kod_nova"] != DBNull.Value && r["znacka"] != DBNull.Value)
                         {
-                            dd.Add((int)r["kod_nova"], r["znacka"]);
+                            dd[(int)r["kod_nova"]] = r["znacka"];
 
                         }
                     }
@@ -1528,7 +1528,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                             //Partner Vytvořit
 
 
-                            if (object.Equals(c1FlexPartneri[e.Row, "kod_nova"], "-1"))
+                            if (object.Equals(c1FlexPartneri[e.Row, "kod_nova"], -1))
                             {
                                 c1FlexPartneri[e.Row, "vytvorit"] = true;
                             }
