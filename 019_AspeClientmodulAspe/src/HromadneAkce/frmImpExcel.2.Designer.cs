@@ -609,7 +609,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                             if (dataExcelDoc != "")
                             {
                                 int index = 0;
-                                string[] kodyPol = kodyPolozek.Split(';');
+                                string[] kodyPol = (kodyPolozek ?? "").Split(';');
                                 string[] dataExcWord = dataExcelDoc.Split('?');
 
                                 dataExcelDoc = dataExcWord[0].ToString().Trim() + "?";
@@ -621,7 +621,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                         string[] polx = polSpp.Split(';');
                                         if (polx[2].ToString().Trim() == "P" || polx[2].ToString().Trim() == "PN")
                                         {
-                                            dataExcelDoc = dataExcelDoc + polSpp + ";" + kodyPol[index].Trim() + "|";
+                                            dataExcelDoc = dataExcelDoc + polSpp + ";" + (index < kodyPol.Length ? kodyPol[index].Trim() : "") + "|";
                                             index = index + 1;
                                         }
                                         else
