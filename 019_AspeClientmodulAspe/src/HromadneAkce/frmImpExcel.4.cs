@@ -913,10 +913,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // end, and that row is dropped by the type check.
                         for (int i = 1; i <= excelList.Cells.MaxDataRow + 1; i++)
                         {
-                            // Only 21 columns, A to U, are exported. In the check on the
-                            // Columns.Count of this table, 19 and 20 pass but 21 never does, so
-                            // "Typ objektu" stays unset.
-                            radekTabulky = excelList.Cells.ExportDataTableAsString(i, 0, 1, 21, false);
+                            // All 22 columns, A to V, are exported. The checks on the
+                            // Columns.Count of this table pass for 19, 20 and 21, so
+                            // "Typ objektu" is read as well.
+                            radekTabulky = excelList.Cells.ExportDataTableAsString(i, 0, 1, 22, false);
 
                             if (radekTabulky.Rows[0][0] != null && radekTabulky.Rows[0][0] != DBNull.Value && radekTabulky.Rows[0][0].ToString().Trim() != "")
                             {
