@@ -557,7 +557,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // In layout 6 a row with no type stops validation and is reported,
                         // typically an empty row at the end of the sheet. The other layouts treat
                         // an empty type as an unknown type instead.
-                        if (ds.Tables["import"].Rows[i]["typ_radku"] != System.DBNull.Value)
+                        if (ds.Tables["import"].Rows[i]["typ_radku"] != System.DBNull.Value && ds.Tables["import"].Rows[i]["typ_radku"].ToString().Trim() != "")
                             typ_radku = ds.Tables["import"].Rows[i]["typ_radku"].ToString().ToUpper().Trim();
                         else
                         {
@@ -575,7 +575,6 @@ namespace AspeClient.modulAspe.HromadneAkce
                             // musi byt : jedn_cena, nebo nakl_cena, a kdyz je prnvi polozka, tak cislo 
                             //kontroluje se pouze jedn_cena, proto prekopirovani do jedn_cena z nakl_cena
                             if (ds.Tables["import"].Rows[i]["jedn_cena"] == System.DBNull.Value) ds.Tables["import"].Rows[i]["jedn_cena"] = 0;
-                            if (ds.Tables["import"].Rows[i]["nakl_cena"] == System.DBNull.Value) ds.Tables["import"].Rows[i]["nakl_cena"] = 0;
                             if (ds.Tables["import"].Rows[i]["celkem"] == System.DBNull.Value) ds.Tables["import"].Rows[i]["celkem"] = 0;
 
                             // Under an SD row whose polozka is "0", item codes shorter than 6
@@ -586,11 +585,11 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 if (ds.Tables["import"].Rows[i]["polozka"].ToString().Length<6) ds.Tables["import"].Rows[i]["polozka"] = ds.Tables["import"].Rows[i]["polozka"].ToString().PadLeft(6, '0');
                             }
 
-                            // Only jedn_cena is checked later, so nakl_cena is always copied over
-                            // it. The null defaults above set nakl_cena to 0 when it is empty, so
-                            // a missing nakl_cena turns jedn_cena into 0 as well.
+                            // Only jedn_cena is checked later, so a filled nakl_cena is copied over
+                            // it. An empty nakl_cena leaves jedn_cena as it is and is then set to 0.
                             if (ds.Tables["import"].Rows[i]["nakl_cena"] != System.DBNull.Value)
                                 ds.Tables["import"].Rows[i]["jedn_cena"] = ds.Tables["import"].Rows[i]["nakl_cena"];
+                            if (ds.Tables["import"].Rows[i]["nakl_cena"] == System.DBNull.Value) ds.Tables["import"].Rows[i]["nakl_cena"] = 0;
                             
 
                             if (ds.Tables["import"].Rows[i]["polozka"] == System.DBNull.Value || ds.Tables["import"].Rows[i]["popis"] == System.DBNull.Value)
@@ -631,15 +630,19 @@ namespace AspeClient.modulAspe.HromadneAkce
                             MatchCollection matchesList = Regex.Matches(cast1, regex);
                             // Only "O" or "O" followed by a whole token of digits or non-word
                             // characters is accepted. The first match has to cover all of cast1,
-                            // so "O1A" is rejected. Convert.ToInt32 below throws if that token is
-                            // not purely digits, for example "O-".
+                            // so "O1A" is rejected. A token that is not a whole number is reported
+                            // as a bad row.
                             if (cast1.Length == 0 || (matchesList.Count > 0 && matchesList[0].Value.Length==cast1.Length))
                             {
                                 // radek 0... udela se z typ_radku "O0"
                                 if (cast1 == "")
                                     arrayNumber = 0;
-                                else
-                                    arrayNumber = Convert.ToInt32(matchesList[0].Value);
+                                else if (!int.TryParse(matchesList[0].Value, out arrayNumber))
+                                {
+                                    jeVporadku = false;
+                                    radek_imp = (int)ds.Tables["import"].Rows[i]["radek_excel"];
+                                    break;
+                                }
                                 if (ds.Tables["import"].Rows[i]["polozka"] == System.DBNull.Value || ds.Tables["import"].Rows[i]["popis"] == System.DBNull.Value)
                                 {
                                     //tato polozka neni vyplnena v povinnych polozkach, neimportuju cely excel
@@ -769,7 +772,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                             if (row_polozky_index["nakl_cena"] != System.DBNull.Value && Convert.ToDecimal(row_polozky_index["nakl_cena"]) != 0 && row_polozky_index["celkem"] != System.DBNull.Value)
                                 row_polozky_index["mnozstvi"] = Tools.Matika.Round(Convert.ToDecimal(row_polozky_index["celkem"]) / Convert.ToDecimal(row_polozky_index["nakl_cena"]), 6);
                             //vypocet celkove hodnoty z rozepasu ceny a mnozstvi
-                            soucet += Tools.Matika.Round(Convert.ToDecimal(row_polozky_index["nakl_cena"]) * Convert.ToDecimal(row_polozky_index["mnozstvi"]), 2);
+                            if (row_polozky_index["mnozstvi"] != System.DBNull.Value)
+                                soucet += Tools.Matika.Round(Convert.ToDecimal(row_polozky_index["nakl_cena"]) * Convert.ToDecimal(row_polozky_index["mnozstvi"]), 2);
 
                         }
                         //rozdil v cene mezi rozpadu cen
@@ -812,7 +816,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                                     // The sum is taken over all the object's items again, not just
                                     // the changed one, so each pass compares the full object
                                     // against _celkem.
-                                    soucet += Tools.Matika.Round(Convert.ToDecimal(row_polozky_index["mnozstvi"]) * Convert.ToDecimal(row_polozky_index["nakl_cena"]), 2);
+                                    if (row_polozky_index["mnozstvi"] != System.DBNull.Value)
+                                        soucet += Tools.Matika.Round(Convert.ToDecimal(row_polozky_index["mnozstvi"]) * Convert.ToDecimal(row_polozky_index["nakl_cena"]), 2);
                                 }
                                 if ((soucet != 0))
                                 {
