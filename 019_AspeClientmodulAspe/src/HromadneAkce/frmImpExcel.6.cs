@@ -427,7 +427,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 					}
 					
 				}
-				else if(ds.Tables["import"].Rows[i]["typ_radku"].ToString().Trim().Substring(0,1)=="O")//sit. objekt
+				else if(ds.Tables["import"].Rows[i]["typ_radku"].ToString().Trim().StartsWith("O",StringComparison.Ordinal))//sit. objekt
 				{
 					if(ds.Tables["import"].Rows[i]["polozka"].ToString().Length>15)
 					{
