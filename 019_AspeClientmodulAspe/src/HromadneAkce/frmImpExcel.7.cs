@@ -255,7 +255,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                     {
                         // The license is set before each workbook is opened.
                         Nastav_licenci_ASPOSE();                        
-                        fs = new FileStream(soubor, FileMode.Open);           
+                        fs = new FileStream(soubor, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);           
                                                                         
 
                         Aspose.Cells.Workbook book = new Aspose.Cells.Workbook(fs);
