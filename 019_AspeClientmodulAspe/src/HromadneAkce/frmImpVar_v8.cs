@@ -1246,7 +1246,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 						StavbaSeZmenouStavby = false;
 					}
 
-					if (rbZakPridat.Checked == true)
+					if ((rbZakPridat.Checked == true) && (cmbVyberZak.SelectedIndex > -1))
 					{
 						if ((ImportClenskychMn) && (MessageBox.Show(StringResource.GetString("strImportClenskyMnDoStavbyHlaska"), StringResource.GetString("strASPE"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No))
 						{
@@ -1937,14 +1937,22 @@ namespace AspeClient.modulAspe.HromadneAkce
 			{
 				// An ApplicationException whose message starts with "ABC" marks the data error
 				// that the caller reports with "StrChybaDat". Other ApplicationExceptions are
-				// ignored here.
+				// reported and end the import.
 				if (ap.Message.Length >= 3 && ap.Message.Substring(0, 3) == "ABC")
 					bylaChybaEtapaSD = true;
+				else
+				{
+					AspeSdilene.Tools.Publish(ap, "AspeClient.log");
+					MessageBox.Show(ap.Message, StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					UkoncitImport = true;
+				}
 			}
 			catch (Exception ex)
 			{
 				//Log it. 
 				AspeSdilene.Tools.Publish(ex, "AspeClient.log");
+				MessageBox.Show(ex.Message, StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				UkoncitImport = true;
 			}
 			finally
 			{
@@ -2795,10 +2803,12 @@ namespace AspeClient.modulAspe.HromadneAkce
 				if (_flex.GetCellCheck(itNode.Row.SafeIndex, 0) == CheckEnum.Checked)
 				{
 					_flex.SetCellCheck(itNode.Row.SafeIndex, 0, CheckEnum.Unchecked);
+					(itNode.Row.UserData as DataRow)["vyber"] = false;
 				}
 				else
 				{
 					_flex.SetCellCheck(itNode.Row.SafeIndex, 0, CheckEnum.Checked);
+					(itNode.Row.UserData as DataRow)["vyber"] = true;
 					runOnNext = true;
 				}
 				// Recursive call
@@ -2809,6 +2819,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 			if (willRun)
 			{
 				_flex.SetCellCheck(rootNode.Row.SafeIndex, 0, (runOnNext) ? CheckEnum.Checked : CheckEnum.Unchecked);
+				(rootNode.Row.UserData as DataRow)["vyber"] = runOnNext;
 			}
 			return runOnNext;
 		}
@@ -3397,7 +3408,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 
 						// Files with counted drawing force the classification option on. Nacitase
 						// prevents this forced value from being saved as the user's preference.
-						if (System.Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]))
+						if ((ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is bool) && System.Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]))
 						{
 							Nacitase = true;
 							rbSeZatridenim.Checked = true;

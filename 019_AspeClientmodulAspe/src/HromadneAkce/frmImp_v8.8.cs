@@ -198,9 +198,9 @@ namespace AspeClient.modulAspe.HromadneAkce
                     else
                         PanelSkupiny.Enabled = false;
 
-                    // Convert.ToBoolean(DBNull) throws, so this column must not be null. NAcitase
+                    // A DBNull cerp_zapocitatelne counts as false. NAcitase
                     // stops the option change from being written to the stored configuration.
-                    if (System.Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) && ((!pouzeStavbyBezKalkulace) || boolXDC == true))
+                    if ((ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is bool) && System.Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) && ((!pouzeStavbyBezKalkulace) || boolXDC == true))
                     {
                         NAcitase = true;
                         rbSeZatridenim.Checked = true;
