@@ -55,7 +55,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                     // When adding to an existing project, the flags are narrowed by that project's
                     // base variant. JRBU stays on only if both sides have it. The change-order
                     // flag is taken from the target alone.
-                    if (((RadioButton)rbZakPridat).Checked)
+                    if (((RadioButton)rbZakPridat).Checked && ((ListControl)cmbVyberZak).SelectedIndex > -1)
                     {
                         DataSet KopieTabStavby = new DataSet();
                         // The combo's source table is copied before the row is read. The row is
@@ -146,7 +146,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                     // category and group settings with the target project's base variant.
                     if (((RadioButton)radioButtonJenDodatky).Checked || ((RadioButton)radioButtonZRVcetneDod).Checked)
                     {
-                        if (((RadioButton)rbZakPridat).Checked)
+                        if (((RadioButton)rbZakPridat).Checked && ((ListControl)cmbVyberZak).SelectedIndex > -1)
                         {
                             DataSet KopieTabStavby = new DataSet();
                             KopieTabStavby.Tables.Add(((DataTable)((ComboBox)cmbVyberZak).DataSource).Copy());
@@ -281,10 +281,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                             }
                         }
 
-                        // Convert.ToBoolean on cerp_zapocitatelne throws if the column is DBNull.
+                        // A DBNull or non-Boolean cerp_zapocitatelne counts as false.
                         // If the user confirms a mismatch here, both eligible-cost data and
                         // activities are left out of the import.
-                        if (_KamRozlisovatZapocitatelne == false && Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) != _KamRozlisovatZapocitatelne)
+                        if (_KamRozlisovatZapocitatelne == false && (ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is Boolean ? Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) : false) != _KamRozlisovatZapocitatelne)
                         {
                             if (MessageBox.Show(StringResource.GetString("strUznatelnostHlaskaImportStavby"), StringResource.GetString("strASPE"), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                             {
@@ -297,7 +297,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 break;
                             }
                         }
-                        if (_KamRozlisovatZapocitatelne == true && Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) != _KamRozlisovatZapocitatelne)
+                        if (_KamRozlisovatZapocitatelne == true && (ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is Boolean ? Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) : false) != _KamRozlisovatZapocitatelne)
                         {
                             if (MessageBox.Show(StringResource.GetString("strUznatelnostHlaskaImportStavby2"), StringResource.GetString("strASPE"), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                             {
