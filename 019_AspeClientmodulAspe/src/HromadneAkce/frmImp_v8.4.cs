@@ -29,6 +29,7 @@ namespace AspeClient.modulAspe.HromadneAkce
     public partial class frmImp_v8 : AspeClient.Tools.AspeBaseForm
     {
         private bool stisknutoHotovo;
+        private Exception chybaPrereadXML;
 
         private void NahrazeniKV()
         {
@@ -312,9 +313,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                         hlaska_progressu = StringResource.GetString("strProgressKontrolaShodneMJ");
                         pw.InfiniteMode = true;
                         ThreadPool.QueueUserWorkItem(new WaitCallback(DoSomeWorkKontrolujDupl), pw);
-                        // ShowDialog blocks until DoSomeWorkKontrolujDupl sees th_end. After that,
-                        // dt holds the worker's result.
+                        // ShowDialog blocks until DoSomeWorkKontrolujDupl sees th_end or the user
+                        // aborts. Join then waits for the worker, so dt holds its result.
                         pw.ShowDialog(this);
+                        pb.Join();
 
 
                         //pokud je zakazka/hl. prac.zakazka ve stavu 'K nacenění' (soupis pozadavku) a osvou ucast nastavenou '15'(=SD_SR), tak tyto pozice odmazat, protoze se nemohou dale s timto druhem
@@ -583,6 +585,13 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // PrereadXML blocks in a modal progress window until the background parse
                         // finishes, so ucZamUtvaru1.A8ds is filled before the steps below read it.
                         PrereadXML();
+                        if (chybaPrereadXML != null)
+                        {
+                            AspeClient.SdileneCtrls.Forms.MsgBoxError frmPrereadError = new AspeClient.SdileneCtrls.Forms.MsgBoxError(StringResource.GetString("strASPE"), StringResource.GetString("strSouborNeniValidni"), chybaPrereadXML.Message, false);
+                            frmPrereadError.ShowDialog(this);
+                            ucAutoLookSoubor.likeTextBox.Text = "";
+                            return;
+                        }
                         ZmenaVarianty();
                         if (odkud == AspeSdilene.Enums.TYP_UZLU.tuZA)
                         {
@@ -716,10 +725,6 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             try
             {
-
-                // The flag is cleared before parsing, so an error from an earlier file does not
-                // stop the progress loop at once.
-                bylaChybaEtapaSD = false;
                 DataSet dsU1 = iA8.ImportUtvaruZXML8_v2();
                 ucZamUtvaru1.A8ds = dsU1;
             }
@@ -732,9 +737,14 @@ namespace AspeClient.modulAspe.HromadneAkce
                     bylaChybaEtapaSD = true;
                     vypisSDChyba = ex.Message.Substring(3, ex.Message.Length - 3);
                 }
+                else
+                {
+                    chybaPrereadXML = ex;
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                chybaPrereadXML = ex;
             }
             finally
             {
@@ -754,6 +764,10 @@ namespace AspeClient.modulAspe.HromadneAkce
             wizardControl1.NextButton.Enabled = false;
 
             hotovo = false;
+            // The error flags are cleared before the worker starts, so an error from an earlier
+            // file does not stop the progress loop at once.
+            bylaChybaEtapaSD = false;
+            chybaPrereadXML = null;
 
 
             hlaska_progresu = StringResource.GetString("strAnalizuji");

@@ -25,12 +25,12 @@ namespace AspeClient.modulAspe.HromadneAkce
         /// <summary>
         /// Runs after the preparatory background step. Setting hotovo first stops the progress loop
         /// even when that step failed. The panels below are shown and filled only when
-        /// bylaChybaEtapaSD is false.
+        /// bylaChybaEtapaSD is false and the parse raised no other error.
         /// </summary>
         private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.hotovo = true;
-            if (!bylaChybaEtapaSD)
+            if (!bylaChybaEtapaSD && chybaPrereadXML == null)
             {
                 ucZamUtvaru1.Init(odkud, KodUzlu);
                 this.wizardControl1.NextButton.Enabled = true;

@@ -129,6 +129,13 @@ namespace AspeClient.modulAspe.HromadneAkce
                         
                         return;
                     }
+                    if (chybaPrereadXML != null)
+                    {
+                        AspeClient.SdileneCtrls.Forms.MsgBoxError frmPrereadError = new AspeClient.SdileneCtrls.Forms.MsgBoxError(StringResource.GetString("strASPE"), StringResource.GetString("strSouborNeniValidni"), chybaPrereadXML.Message, false);
+                        frmPrereadError.ShowDialog(this);
+                        ucAutoLookSoubor.likeTextBox.Text = "";
+                        return;
+                    }
                     ZmenaVarianty();
                     if (odkud == AspeSdilene.Enums.TYP_UZLU.ASPE_RZ)
                     {
