@@ -288,8 +288,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 					}
 					// Amendment rows with k_dodatek_jrbu < 0 are never added to the grid, so their
 					// prepis and vyber are set here directly; this inner loop runs again for every
-					// grid row, and _flex.Rows[i] refers to the current outer grid row, not to
-					// rowDoda.
+					// grid row.
 					foreach (DataRow rowDoda in this.ucZamUtvaru1.A8ds.Tables["r_dodatky"].Select("k_dodatek_jrbu<0"))
 					{
 					// row is reassigned, so nothing after this loop in the outer iteration may
@@ -307,7 +306,8 @@ namespace AspeClient.modulAspe.HromadneAkce
 					row["kod_r_strom_old"] = rowsDod[0]["kod"];
 					
 					//Objekt
-					if ((int)rowsDod[0]["pocet_sd"] > 0 || (((int)rowsDod[0]["pocet_sd"] == 0 && (int)rowsDod[0]["pocet_objektu"] == 0) || (_flex.Rows[i].Node.Children == 0 && (int)rowsDod[0]["pocet_objektu"] > 0)))
+					// A JRBU amendment has no child nodes of its own.
+					if ((int)rowsDod[0]["pocet_sd"] > 0 || (((int)rowsDod[0]["pocet_sd"] == 0 && (int)rowsDod[0]["pocet_objektu"] == 0) || ((int)rowsDod[0]["pocet_objektu"] > 0)))
 					{
 					if (!_realizace && !row["prepis"].Equals(true))
 					{
@@ -326,9 +326,9 @@ namespace AspeClient.modulAspe.HromadneAkce
 					}
 					else
 					{
-					if (_flex.Rows[i].Node.GetNode(NodeTypeEnum.Parent) != null)
+					int parentRow = _NajdiRadekObjektu(row["k_predch_r_strom"]);
+					if (parentRow > 0)
 					{
-					int parentRow = _flex.Rows[i].Node.GetNode(NodeTypeEnum.Parent).Row.SafeIndex;
 					if (_flex.GetCellCheck(parentRow, 0) == CheckEnum.Checked)
 					{
 					row["vyber"] = true;
@@ -479,6 +479,19 @@ namespace AspeClient.modulAspe.HromadneAkce
 			// UserData links the grid row to its DataRow; the rest of the form casts it back to
 			// DataRow.
 			row.UserData = data;
+		}
+		
+		private int _NajdiRadekObjektu(object kodStrom)
+		{
+			if (kodStrom == null || kodStrom is DBNull)
+				return -1;
+			for (int r = 1; r < _flex.Rows.Count; r++)
+			{
+				DataRow data = _flex.Rows[r].UserData as DataRow;
+				if (data != null && data.Table.TableName == "r_etapy_var" && !(data["k_r_strom"] is DBNull) && Convert.ToInt32(data["k_r_strom"]) == Convert.ToInt32(kodStrom))
+					return r;
+			}
+			return -1;
 		}
 		
 		private void VytvorPodvetve(int iParent, Node pNode, string seq_predch)
