@@ -81,7 +81,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 {
                                     // In category mode only rows whose prepis flag is true can be
                                     // selected, and any other row is left as it is.
-                                    if (Convert.ToBoolean(irow["prepis"]) == true)
+                                    if (irow["prepis"] is bool ? Convert.ToBoolean(irow["prepis"]) : false)
                                     {
                                         _flex.SetCellCheck(i, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
                                         irow["vyber"] = true;
@@ -99,7 +99,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 // so the children get true rather than the refused value.
                                 if (rBkategPolozek.Checked == true)
                                 {
-                                    if (Convert.ToBoolean(irow["prepis"]) == true)
+                                    if (irow["prepis"] is bool ? Convert.ToBoolean(irow["prepis"]) : false)
                                     {
                                         _flex.SetCellCheck(i, 0, chk == true ? C1.Win.C1FlexGrid.CheckEnum.Checked : C1.Win.C1FlexGrid.CheckEnum.Unchecked);
                                         irow["vyber"] = chk;
@@ -745,8 +745,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                 {
                     if (ModulASPESpravce.povolVyssiAgregace(this.cmbVyberZak.VybranaHodnota))
                     {
-                        // A message appears for every row that is DBNull or false. The final
-                        // enabled state comes from the last row in the table.
+                        // A message appears for the first row that is DBNull or false, and that
+                        // row leaves Next and the import panel disabled.
                         foreach (System.Data.DataRow dr in ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows)
                         {
                             if (dr["vyssi_agregace"] == System.DBNull.Value)
@@ -757,6 +757,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                                          StringResource.GetString("strASPE"),
                                                          System.Windows.Forms.MessageBoxButtons.OK,
                                                          System.Windows.Forms.MessageBoxIcon.Error);
+                                break;
                             }
                             else if (!(bool)dr["vyssi_agregace"])
                             {
@@ -766,6 +767,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                                          StringResource.GetString("strASPE"),
                                                          System.Windows.Forms.MessageBoxButtons.OK,
                                                          System.Windows.Forms.MessageBoxIcon.Error);
+                                break;
                             }
                             else
                             {
