@@ -186,7 +186,11 @@ namespace AspeClient.modulAspe.HromadneAkce
 				dsKV = var.VratVadnaPKVPrvkuEx((AspeServer.Interface.IPrvek)var, novy_k_kv,1);
 				dsSR = var.VratVadnaPSRPrvkuEx((AspeServer.Interface.IPrvek)var, novy_k_sr);
 			}
-			catch (AspeSdilene.AspeException) { }
+			catch (AspeSdilene.AspeException ex)
+			{
+				MessageBox.Show(ex.Message);
+				return System.Windows.Forms.DialogResult.Cancel;
+			}
 			Init((int)var.KalkVzorec.Vrat_k_typ_pkv_neurceno(), 1);
 			return this.ShowDialog();
 		}
