@@ -276,7 +276,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 					retVal = null;
 				}
 				// An empty saved list counts as not read, so the default layout is used.
-				if (this.sloupce.Count > 0)
+				if (retVal != null && this.sloupce.Count > 0)
 				{
 					layoutReaded = true;
 				}
@@ -443,7 +443,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 			// the coefficient panel matches that row.
 			if (this.flex1.Rows.Count > 1)
 			{
-				this.flex1.RowSel = 1;
+				this.flex1.Row = 1;
 				this.flex1_RowColChange(null,null);
 			}
 
@@ -720,7 +720,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 			int ctrlPosition;
 			DataGridColumnStyle columnStyle;
 
-			ctrlPosition = ((CurrencyManager)this.BindingContext[this.VetaDS.Tables["c_kv_koef"]]).Position;
+			ctrlPosition = this.dataGridKoef.CurrentRowIndex;
 			// This relies on the table style from VytvorStylVGriduKoef, so UkazDetaily must have
 			// run first.
 			columnStyle = this.dataGridKoef.TableStyles[0].GridColumnStyles[0];

@@ -1214,7 +1214,7 @@ namespace AspeClient.modulCiselniky.pgs
 						(this.flex1.Editor as ComboBox).SelectedIndex = 1;//zpet na vypocet
 						// Writing the stored value back into the cell makes the grid show the
 						// reverted type before the edit is cancelled.
-						flex1[e.Row, e.Col] = ts[e.Col];//aby to promitlo a zobrazilo vyse uvedeny typ vypoctu
+						flex1[e.Row, e.Col] = ts[flex1.Cols[e.Col].Name];//aby to promitlo a zobrazilo vyse uvedeny typ vypoctu
 						e.Cancel = true;// a pak zrusit
 					}
 				}
