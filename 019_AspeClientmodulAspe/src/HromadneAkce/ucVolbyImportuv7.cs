@@ -631,8 +631,11 @@ namespace AspeClient.modulAspe.HromadneAkce
                 ki.KodExUtvaru = null;
                 // This reads ki.varianta before the create-new branch below sets it to null. Keep
                 // this order, because moving that branch above this one would make this line
-                // dereference null.
-                ki.KodExVarianty = ki.varianta.KodVety;
+                // always see null.
+                if (ki.varianta != null)
+                    ki.KodExVarianty = ki.varianta.KodVety;
+                else
+                    ki.KodExVarianty = null;
             }
             if (this.radioButtonNCCenouPKV.Checked == true)
             {
