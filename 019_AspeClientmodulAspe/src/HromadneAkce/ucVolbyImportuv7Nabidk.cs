@@ -512,10 +512,10 @@ namespace AspeClient.modulAspe.HromadneAkce
             //Odsud se přidává ke konkrétní zakázce - nelze jí založit
             if (kodUtvaru == null)
             {
-                // This choice is provisional: the step on the call source below checks one of the
-                // two radio buttons again.
+                // Without a unit code only adding to an existing job is possible; the step on the
+                // call source below keeps this choice.
                 rbZakZalozit.Enabled = false;
-                rbZakZalozit.Checked = true;
+                rbZakPridat.Checked = true;
             }
             // v případě že ji chceme založit a už je obsazena předpokládáme že pouze přidáváme a ne zakládáme - nelze zmanipulovat s názvem !!!
             else if (volanoOdkud == TYP_UZLU.ASPE)
@@ -542,10 +542,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                 cmbVyberZak.ZvolPodlePoleVTab("hodnota", (Int32)kodVolano); //Výbec předpřipravené
             
             }
-            else
+            else if (kodUtvaru != null)
             {
-                // Any other call source starts in "create new job" mode, even when the combo is
-                // enabled.
+                // Any other call source with a unit code starts in "create new job" mode, even
+                // when the combo is enabled.
                 rbZakZalozit.Checked = true;
             }
         }
