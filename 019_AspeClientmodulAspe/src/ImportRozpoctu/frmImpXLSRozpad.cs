@@ -644,7 +644,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                         }
                                         if (obExArr[i + 1, 2].ToString().Trim() == "P" || obExArr[i + 1, 2].ToString().Trim() == "S" ||
                                             obExArr[i + 1, 2].ToString().Trim() == "T" || obExArr[i + 1, 2].ToString().Trim() == "M")
-                                            if (obExArr[i, 8] != null && obExArr[i, 9] != null)
+                                            if (obExArr[i + 1, 8] != null && obExArr[i + 1, 9] != null)
                                             {
                                                 row = ds_imp.Tables["import"].NewRow();
                                                 row["tv"] = "D";
@@ -825,7 +825,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                         // Unit wage cost equals the wage total in column 13
                                         // divided by the item quantity. For example, 1200 over 4
                                         // gives 300.00.
-                                        row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
+                                        if (qty_mzdy != 0)
+                                            row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
                                         row["radek_excel"] = i + 8;
                                         ds_imp.Tables["import"].Rows.Add(row);
 
@@ -926,7 +927,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                         // Standalone machine items take their cost from column 14.
                                         // Otherwise this follows the same layout as the P branch.
                                         Decimal.TryParse(Matika.ConvertujAUprav(obExArr[i, 14], typeof(decimal)).ToString(), out hodn_mzdy);
-                                        row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
+                                        if (qty_mzdy != 0)
+                                            row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
                                         row["radek_excel"] = i + 8;
                                         ds_imp.Tables["import"].Rows.Add(row);
                                     }
@@ -1019,7 +1021,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                         Decimal.TryParse(obExArr[i, 7].ToString(), out qty_mzdy);
                                         // Standalone tariff items take their cost from column 15.
                                         Decimal.TryParse(Matika.ConvertujAUprav(obExArr[i, 15], typeof(decimal)).ToString(), out hodn_mzdy);
-                                        row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
+                                        if (qty_mzdy != 0)
+                                            row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
                                         row["radek_excel"] = i + 8;
                                         ds_imp.Tables["import"].Rows.Add(row);
                                     }
@@ -1115,7 +1118,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                         // Standalone material items take their cost from column
                                         // 12.
                                         Decimal.TryParse(Matika.ConvertujAUprav(obExArr[i, 12], typeof(decimal)).ToString(), out hodn_mzdy);
-                                        row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
+                                        if (qty_mzdy != 0)
+                                            row["cena"] = Matika.Round(hodn_mzdy / qty_mzdy, 2);
                                         row["radek_excel"] = i + 8;
                                         ds_imp.Tables["import"].Rows.Add(row);
                                     }
@@ -1150,8 +1154,10 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                 }
                 catch (FormatException)
                 {
-                // On a format error Excel is closed and the rows read so far stay in ds_imp. The
-                // caller goes on to check their order.
+                // On a format error Excel is closed, the error is shown and ds_imp is cleared, so
+                // the caller sends nothing to the server.
+                ds_imp = null;
+                MessageBox.Show(StringResource.GetString("strImportExcelError"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 if (exl != null)
                     {
 					exl.DisplayAlerts = false;
@@ -1364,7 +1370,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             //Sdileni parametru ASPE
             CallContext.SetData("ASPE", context);
 
-            this.NacteniXLS();
+            this.Invoke(new MethodInvoker(this.NacteniXLS));
             
         }
 
@@ -1374,7 +1380,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
             // On a bad order the wizard returns to the first page and nothing is sent to the
             // server.
-            if (!ZkontrolujExcelPosloupnost())
+            if (ds_imp == null || !ZkontrolujExcelPosloupnost())
             {
                 wizardControl1.SelectedIndex = 0;
                 return;
@@ -1446,9 +1452,9 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
             switch (wizardControl1.SelectedIndex)
             {
-                // Entering page 2 reads the workbooks and sends them to the server on a separate
-                // thread. ShowDialog blocks here until that work sets th_end, so the page shows
-                // its result only afterwards.
+                // Entering page 2 reads the workbooks and sends them to the server; a separate
+                // thread hands this work to the UI thread. ShowDialog blocks here until that work
+                // sets th_end, so the page shows its result only afterwards.
                 case 1:
                     c1FlexGrid1.Visible = false;
 
