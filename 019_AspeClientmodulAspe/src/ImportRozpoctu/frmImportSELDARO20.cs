@@ -256,6 +256,10 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 					
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 					zavritImport = true;
+					if (this.initZFrmImp)
+					{
+						this.Close();
+					}
 					return;
 				}
 				finally
@@ -703,7 +707,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 							// Budget rows start at zero-based index 12, which is Excel row 13.
 							// Eleven cells, A to K, are read per row, and the marker in column A
 							// selects the row type. Rows with any other marker are ignored.
-							for(int i = 12; i < ws1.Cells.Rows.Count; i++)
+							for(int i = 12; i <= ws1.Cells.MaxDataRow; i++)
 							{
 								// i_excel is the one-based Excel row number reported in the
 								// format-error log.
@@ -1461,12 +1465,24 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 		private void rbImportujDoStavby_CheckedChanged(object sender, System.EventArgs e)
 		{
             // Updating an existing building is allowed only for direct-price variants. Otherwise
-            // the choice falls back to a new building, and the backup box keeps its previous
-            // visibility.
+            // the choice falls back to the first other enabled option, and the backup box keeps
+            // its previous visibility.
             if (rbImportujDoStavby.Checked && !varPrimeCeny)
             {
                 MessageBox.Show(StringResource.GetString("strImpExcel20NeniStavbaPrimeCeny"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                rbZalozStavbu.Checked = true;
+                if (rbZalozStavbu.Enabled)
+                {
+                    rbZalozStavbu.Checked = true;
+                }
+                else if (rbZalozVariantuStavby.Enabled)
+                {
+                    rbZalozVariantuStavby.Checked = true;
+                }
+                else
+                {
+                    rbImportujDoStavby.Checked = false;
+                    this.wizardControl1.NextButton.Enabled = false;
+                }
                 return;
             }
             cbZaloha.Visible = rbImportujDoStavby.Checked;
