@@ -150,6 +150,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                     // ****** od tohoto mista se pou pouv na souasn ovldn threadu otevenm frmProgressBar
 
+                    saveFileDialog1.FileName = ucAutoLookUpTextBox2.likeTextBox.Text;
+
                     object context = System.Runtime.Remoting.Messaging.CallContext.GetData("ASPE");
 
                     // Cleared before the worker starts, so the progress loop cannot see a finished
