@@ -49,12 +49,13 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                     }
                 case 1:
                     {
-                        // Duplicate amendment names send the user back one page, but the
-                        // construction parts below are still loaded.
+                        // Duplicate amendment names send the user back one page, and the
+                        // construction parts below are not loaded.
                         if (existujeDuplDod)
                         {
                             MessageBox.Show(StringResource.GetString("strParovaniZBVPrejmenujteDuplDod"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             wizardControl1.SelectedIndex--;
+                            break;
                         }
 
                         //načti stavební díly
