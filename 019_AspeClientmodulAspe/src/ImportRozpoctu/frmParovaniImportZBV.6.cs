@@ -86,10 +86,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
       {
         byte[] buff = null;
         //aby se do tabulky nedostal filtr meny
-        string filter = (c1FlexMJ.DataSource as DataView).RowFilter;
-        (c1FlexMJ.DataSource as DataView).RowFilter = String.Empty;
-        DataTable dt = ((DataView)c1FlexMJ.DataSource).ToTable();
-        (c1FlexMJ.DataSource as DataView).RowFilter = filter;
+        DataView dvMJ = c1FlexMJ.DataSource as DataView;
+        DataTable dt = new DataView(dvMJ.Table, String.Empty, dvMJ.Sort, dvMJ.RowStateFilter).ToTable();
         
         // buff receives the server log as a zip archive.
         dsKody = var.ZalozZBVImportExcel(znackaDodatek, nazevDodatek, (DataTable)c1FlexObjekty.DataSource, (DataTable)c1FlexGridSD.DataSource, (DataTable)c1FlexPolozky.DataSource, 
