@@ -468,9 +468,10 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                     }
                                     else
                                     {
-                                        // This branch calls ToString on the column 8 cell without
-                                        // a null check, so an empty cell there throws.
-                                        pridatPlnou = gridDesktop1.Worksheets[_list].Cells[pametPol[8].Trim() + (excelRadek + 1)].Value.ToString().Trim() != "";
+                                        // This branch needs column 8 set and its cell holding a
+                                        // non-blank value.
+                                        pridatPlnou = pametPol[8].ToString() != "" && gridDesktop1.Worksheets[_list].Cells[pametPol[8].Trim() + (excelRadek + 1)].Value != null &&
+                                            gridDesktop1.Worksheets[_list].Cells[pametPol[8].Trim() + (excelRadek + 1)].Value.ToString().Trim() != "";
                                     }
 
                                     if (pridatPlnou)
@@ -633,7 +634,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                                     }
                                     else
                                     {
-                                        pridatPlnou = gridDesktop1.Worksheets[_list].Cells[pametPol[8].Trim() + (excelRadek + 1)].Value.ToString().Trim() != "";
+                                        pridatPlnou = pametPol[8].ToString() != "" && gridDesktop1.Worksheets[_list].Cells[pametPol[8].Trim() + (excelRadek + 1)].Value != null &&
+                                            gridDesktop1.Worksheets[_list].Cells[pametPol[8].Trim() + (excelRadek + 1)].Value.ToString().Trim() != "";
                                     }
 
                                     if (pridatPlnou)
@@ -949,8 +951,9 @@ namespace AspeClient.modulAspe.ImportRozpoctu
         }
 
         /// <summary>
-        /// Copies the priced columns to gridDesktop3 on a worker thread, shows the progress window
-        /// modally meanwhile, then recalculates and exports gridDesktop3 to the chosen file.
+        /// Has a worker thread run the copy of the priced columns to gridDesktop3 on the UI thread,
+        /// shows the progress window modally meanwhile, then recalculates and exports gridDesktop3
+        /// to the chosen file.
         /// </summary>
         private void buttonUlozit_Click(object sender, EventArgs e)
         {
@@ -1011,7 +1014,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             th_end = false;
             CallContext.SetData("ASPE", context);
 
-            PrenescenyDoVystupnihoGridu();
+            this.Invoke(new MethodInvoker(PrenescenyDoVystupnihoGridu));
         }
 
         /// <summary>
