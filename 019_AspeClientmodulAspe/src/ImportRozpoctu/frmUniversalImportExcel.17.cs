@@ -328,8 +328,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
         }
         writer.WriteEndElement();
         //soubory
-        writer.WriteElementString("ZNACKA", this.aspeTextBoxZnackaZak.Text);
-        writer.WriteElementString("NAZEV", this.aspeTextBoxNazevZak.Text);
+        writer.WriteElementString("ZNACKA", (string)this.Invoke((Func<string>)(() => this.aspeTextBoxZnackaZak.Text)));
+        writer.WriteElementString("NAZEV", (string)this.Invoke((Func<string>)(() => this.aspeTextBoxNazevZak.Text)));
         writer.WriteElementString("DATA", this.dataExcelPamet);
 
         writer.WriteEndElement();
@@ -338,8 +338,11 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
       // After the first successful save a restore becomes possible, so the restore button is
       // enabled.
-      if(!this.bAktualizovat.Enabled)
-        this.bAktualizovat.Enabled = true;
+      this.Invoke((MethodInvoker)delegate
+      {
+        if(!this.bAktualizovat.Enabled)
+          this.bAktualizovat.Enabled = true;
+      });
     }
     #endregion
 
@@ -432,7 +435,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                       if (reader.Read())
                       {
-                        this.aspeTextBoxZnackaZak.Text = reader.Value.Trim();
+                        this.Invoke((MethodInvoker)delegate { this.aspeTextBoxZnackaZak.Text = reader.Value.Trim(); });
                       }
                       break;
                     }
@@ -444,7 +447,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
                       if (reader.Read())
                       {
-                        this.aspeTextBoxNazevZak.Text = reader.Value.Trim();
+                        this.Invoke((MethodInvoker)delegate { this.aspeTextBoxNazevZak.Text = reader.Value.Trim(); });
                       }
                       break;
                     }
@@ -468,7 +471,10 @@ namespace AspeClient.modulAspe.ImportRozpoctu
       }
 
       //ulozbDataExcelPameti
-      if (found == 1)
+      if (found != 1)
+        return;
+
+      this.Invoke((MethodInvoker)delegate
       {
         if (this.dataExcelPamet != null && this.dataExcelPamet != "")
         {
@@ -576,7 +582,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
           this.NastavSloupceSesitu();
           this.dataGridViewSesity.Refresh();
         }
-      }
+      });
 
     }
     #endregion
