@@ -99,6 +99,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         gridDesktop1.ImportExcelFile(fs);
                         if (rezimOceneni)
                         {
+                            fs.Position = 0;
                             gridDesktop3.ImportExcelFile(fs);
                         }
                     }
