@@ -669,6 +669,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         // The close goes ahead after a save only if the save cleared Ulozit.
                         if (!Ulozit)
                             e.Cancel = false;
+                        else
+                            e.Cancel = true;
                     }
                     else if (result == DialogResult.No)
                     {
