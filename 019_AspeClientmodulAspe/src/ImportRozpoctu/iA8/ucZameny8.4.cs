@@ -268,7 +268,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
                 if (temp_obj != System.DBNull.Value && temp_obj != null) kod_predch = (int)temp_obj;
             }
             // This loop relies on the lookup returning DBNull at the top of the chain; a null
-            // result would pass the test and then fail the int cast on the next pass.
+            // result would pass the test and then fail the int cast.
             while (temp_obj != System.DBNull.Value)
             {
                 dataRow["znacka_nova"] = impHelper.VratHodnotu("znacka", "c_utvary", "kod = " + kod_predch.ToString());
@@ -282,8 +282,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
 
                 // vyber hodnoty k_predchudce v aktualni urovni
 
-                kod_predch = (int)temp_obj;
                 temp_obj = impHelper.VratHodnotu("k_predch", "c_utvary", "kod = " + kod_predch.ToString());
+                if (temp_obj != System.DBNull.Value) kod_predch = (int)temp_obj;
 
             }
         }
