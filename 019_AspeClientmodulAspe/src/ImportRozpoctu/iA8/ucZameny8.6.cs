@@ -65,9 +65,11 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
         {
             using (modulCiselniky.frmCisMJ frm = new modulCiselniky.frmCisMJ())
             { 
-                // The grid cell must hold a boxed int here, because the cast throws on text, null
-                // or DBNull. After OK, the cell takes the unit mark (Veta[0]) rather than a key.
-                frm.pgsCisMJ1.KodVety=((int)this.c1FlexMJ[e.Row, e.Col]);
+                // A unit is preselected only when the grid cell holds a boxed int; text, null or
+                // DBNull leave the dialog at its default. After OK, the cell takes the unit mark
+                // (Veta[0]) rather than a key.
+                if (this.c1FlexMJ[e.Row, e.Col] is int)
+                    frm.pgsCisMJ1.KodVety=((int)this.c1FlexMJ[e.Row, e.Col]);
                             
                 DialogResult objResult = frm.ShowDialog(this);
                 if (objResult == DialogResult.OK)
@@ -151,7 +153,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
         private void c1FlexKategorie_BeforeEdit(object sender, RowColEventArgs e)
         {
             // sloupec 'vytvorit' je editovatelny pouze pokud 'kod_nova' je -1
-            if (c1FlexKategorie.Cols[e.Col].Name == "vytvorit" && c1FlexKategorie[e.Row, "kod_nova"] != null)
+            if (c1FlexKategorie.Cols[e.Col].Name == "vytvorit" && c1FlexKategorie[e.Row, "kod_nova"] != null && c1FlexKategorie[e.Row, "kod_nova"] != DBNull.Value)
                 if ((int)c1FlexKategorie[e.Row, "kod_nova"] == -1)
                     e.Cancel = false;
                 else
@@ -181,7 +183,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
         private void c1FlexSkupiny_BeforeEdit(object sender, RowColEventArgs e)
         {
             // sloupec 'vytvorit' je editovatelny pouze pokud 'kod_nova' je -1
-            if (c1FlexSkupiny.Cols[e.Col].Name == "vytvorit" && c1FlexSkupiny[e.Row, "kod_nova"] != null)
+            if (c1FlexSkupiny.Cols[e.Col].Name == "vytvorit" && c1FlexSkupiny[e.Row, "kod_nova"] != null && c1FlexSkupiny[e.Row, "kod_nova"] != DBNull.Value)
                 if ((int)c1FlexSkupiny[e.Row, "kod_nova"] == -1)
                     e.Cancel = false;
                 else
