@@ -443,7 +443,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
 			else
 				if (this.rbVzZvoleny.Checked)
 				{
-                    // Casting KodX to int throws if no template is chosen and KodX is DBNull.
+                    // If no template is chosen and KodX is null or DBNull, the map stays empty.
+                    if (this.ucAutoLookUp_MatriceKV.likeTextBox.KodX == null || this.ucAutoLookUp_MatriceKV.likeTextBox.KodX == DBNull.Value) return Retvalue;
                     dv = new DataView(this.VySkytyPKV((int)this.ucAutoLookUp_MatriceKV.likeTextBox.KodX).Tables[0]);
                     dv.RowFilter = "typ_pkv = 4";
                     foreach (DataRowView p in dv)
@@ -488,8 +489,8 @@ namespace AspeClient.modulAspe.ImportRozpoctu.iA8
 		private DropDownKV_Subd dropDownKV_Subd;
 		private void VyvolaniTypuPKV(RowColEventArgs e)
 		{
-            // A missing KV template becomes 0 here, unlike SeznamSubdProUtvary, which casts
-            // without this check.
+            // A missing KV template becomes 0 here, unlike SeznamSubdProUtvary, which returns
+            // an empty map instead.
             int k_kv = this.ucAutoLookUp_MatriceKV.likeTextBox.KodX != DBNull.Value ? (int)this.ucAutoLookUp_MatriceKV.likeTextBox.KodX : 0;
             DataRow dr = (this.c1FlexKVTypy.DataSource as DataView)[this.c1FlexKVTypy.Rows[e.Row].DataIndex].Row;
             int typ_pkv = (int)dr["typ_pkv"];
