@@ -50,7 +50,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
             }
             else
             {
-                this.c1CommandOdstranit.Enabled = true;
+                this.c1CommandOdstranit.Enabled = this.c1CommandZalozit.Enabled;
             }
         }
 
@@ -134,15 +134,15 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
                     // Re-running _Prepni resets Create and Delete from the variant state; the
                     // lines below then override Delete from the new record's closed state.
                     _Prepni(hlavni._var.KodVety, f._KodzalozenehoJRBU);
-                }
-                jrbUkategTabs1._ZalozJRBU();
-                if (this.jrbUkategTabs1._JeUzavrenJRBU())
-                {
-                    this.c1CommandOdstranit.Enabled = false;
-                }
-                else
-                {
-                    this.c1CommandOdstranit.Enabled = true;
+                    jrbUkategTabs1._ZalozJRBU();
+                    if (this.jrbUkategTabs1._JeUzavrenJRBU())
+                    {
+                        this.c1CommandOdstranit.Enabled = false;
+                    }
+                    else
+                    {
+                        this.c1CommandOdstranit.Enabled = true;
+                    }
                 }
             }
 
@@ -160,7 +160,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
             }
             else
             {
-                this.c1CommandOdstranit.Enabled = true;
+                this.c1CommandOdstranit.Enabled = this.c1CommandZalozit.Enabled;
             }
         }
 
