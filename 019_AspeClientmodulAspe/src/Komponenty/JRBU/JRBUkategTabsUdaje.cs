@@ -446,7 +446,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
         /// <param name="e"></param>
         private void chbUzavren_CheckedChanged(object sender, EventArgs e)
         {
-            if (chbUzavren.Checked == false)
+            if (chbUzavren.Checked == false && !komponentyVypnuty)
             {
                 this.hlavni.NastavEnablePolozek(true);
                 EnabledUzavreneJRBU();
