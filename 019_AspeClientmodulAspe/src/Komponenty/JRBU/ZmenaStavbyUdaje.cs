@@ -102,7 +102,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
 			lCelkSDPH.Text       = StringResource.GetString("strJRBUKategCelkDPH");
             lDatumschvaleni.Text = StringResource.GetString("strJRBUKategDatSchval");
             aspeDescriptionDDP1.HeaderText = StringResource.GetString("strJRBUKategZduvodneni");
-            if (this.DesignMode)
+            if (!this.DesignMode)
             {
                 string Mena = pomDS.Tables[0].Rows[0]["Mena"].ToString();
                 labelkc.Text = Mena;
