@@ -292,6 +292,7 @@ namespace AspeClient.modulAspe.Komponenty
             //проверяем совпадения названия или ио
             if (ds.Tables["Partneri"].Select("ico = '" + r2["ico"].ToString().Trim().Replace("'", "''") + "'").Length != 0)
             {
+              HodnotyIco.Clear();
               foreach (DataRow r4 in ds.Tables["Partneri"].Select("ico = '" + r2["ico"].ToString().Trim().Replace("'", "''") + "'"))
               {
 
