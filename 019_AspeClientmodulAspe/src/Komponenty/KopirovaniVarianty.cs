@@ -111,8 +111,8 @@ namespace AspeClient.modulAspe.Komponenty
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-			// Worker-thread callbacks (ProvedKopirovani, ts_OnOperaceHotova) read and write this
-			// form's controls directly, and this switch lets them do so without an exception.
+			// The worker-thread callback ProvedKopirovani reads and writes this form's controls
+			// directly, and this switch lets it do so without an exception.
 			System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 
 			if (info.TypDatUzlu == TYP_UZLU.VARIANTA)
@@ -173,6 +173,11 @@ namespace AspeClient.modulAspe.Komponenty
 				{
 					zak = (IZakazka)prvek;
 					var = ((IZakazka)prvek).VratAktualniVariantu();
+					if (var != null)
+					{
+						o = var.VratVlastnost("znacka");
+						zn_var = o == DBNull.Value || o == null ? "" : o.ToString().Trim();
+					}
 					rbKopirovatVariantu.Checked = true;
 				}
 				else
@@ -1207,6 +1212,11 @@ namespace AspeClient.modulAspe.Komponenty
 		private void ts_OnOperaceHotova( object status, bool povedlo_se)
 		{
 			hotovo = true;
+			if (InvokeRequired)
+			{
+				Invoke(new KopirovaniThread.OperaceHotovaCallBack(ts_OnOperaceHotova), status, povedlo_se);
+				return;
+			}
 			if (povedlo_se)
 			{
 				DialogResult res = MessageBox.Show(this, strCopyGood, StringResource.GetString("strASPE"), MessageBoxButtons.YesNo, MessageBoxIcon.Information);
@@ -1693,7 +1703,7 @@ namespace AspeClient.modulAspe.Komponenty
 
 
 		bool povedlo_se = false;
-		bool hotovo = false;
+		volatile bool hotovo = false;
 
 		private void chBKopirovaniVCZatrideni_CheckedChanged(object sender, EventArgs e)
 		{
