@@ -102,9 +102,9 @@ namespace AspeClient.modulAspe.Komponenty
                 {
                     if ( this.ObsluhaKonecSkrolu != null )
                     {
-                        // Swallows the message without base handling, so the bar does not move
-                        // when subscribers exist but the main form is not set.
-                        if ( this.hlavni == null ) return;
+                        // Skips the scroll-end events when the main form is not set; the message
+                        // still gets its default handling.
+                        if ( this.hlavni == null ) break;
 
                         // Scroll code 8 is SB_ENDSCROLL; only then is data refresh requested, and
                         // other scroll codes pass false.
