@@ -294,7 +294,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
                 DataRow newCoefRow = null;
                 newCoefRow = resTable.Koeficienty.NewRow();
                 newCoefRow["k_vzorec"] = (int)dr["k_vzorec"];
-                newCoefRow["koef"] = (decimal)dr["koef"];
+                newCoefRow["koef"] = (object)dr["koef"] is decimal ? (decimal)dr["koef"] : 0;
                 newCoefRow["znacka"] = (string)dr["znacka"];
 
                 resTable.Koeficienty.Rows.Add(newCoefRow);
@@ -494,8 +494,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.SR
                         || indexSloupce == SloupceSR_Ext.Zaklad1 || indexSloupce == SloupceSR_Ext.Zaklad2 || indexSloupce == SloupceSR_Ext.Zaklad3)
                     {
                         // Looks for siblings under the same parent; for a top-level item k_predch
-                        // is null and gives an empty text, so the filter expression is not valid.
-                        DataRow[] drsSourozenci = _dsSR.Tables[0].Select(string.Format("k_predch = {0}", drs[0]["k_predch"].ToString()));
+                        // is null, so the siblings are the other items with no parent.
+                        DataRow[] drsSourozenci = _dsSR.Tables[0].Select(drs[0]["k_predch"] == DBNull.Value ? "k_predch IS NULL" : string.Format("k_predch = {0}", drs[0]["k_predch"].ToString()));
                         if (drsSourozenci == null || drsSourozenci.Length == 0)
                             return false;
                         // Only the first formula sibling in sorted order decides: the item is
