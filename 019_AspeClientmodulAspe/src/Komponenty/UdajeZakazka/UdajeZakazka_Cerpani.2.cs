@@ -240,14 +240,14 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             }
             // The addendum drawdown mode is also locked when the variant uses creditable items, or
             // when a realised creditable variant exists for it.
-            if (chBZapocitatelnePolozky.Checked || GlobalObj.modulAspeI.ZjistiZdaExistujeRealizovanaVarZapocitatelna(hlavni._var.KodVety))
+            if (chBZapocitatelnePolozky.Checked || (hlavni._var != null && GlobalObj.modulAspeI.ZjistiZdaExistujeRealizovanaVarZapocitatelna(hlavni._var.KodVety)))
             {
                 comboBox1.Enabled = false;
             }
             // The && binds tighter than ||, so the checkbox is locked either for an acknowledged
             // variant on the first addendum mode that has certificates, or whenever the user lacks
             // the ZAK_ROZP_UZNAT_edit role.
-            if (hlavni._var.TypStav == Zakazky_VAR_typ_stav.Uznana && comboBox1.SelectedIndex == 0 && GlobalObj.modulAspeI.ZjistiZdaExistujiZPPodVariantou(hlavni._var.KodVety) || !(SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ISecurity).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_UZNAT_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
+            if (hlavni._var != null && hlavni._var.TypStav == Zakazky_VAR_typ_stav.Uznana && comboBox1.SelectedIndex == 0 && GlobalObj.modulAspeI.ZjistiZdaExistujiZPPodVariantou(hlavni._var.KodVety) || !(SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ISecurity).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_UZNAT_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
             {
                 chBZapocitatelnePolozky.Enabled = false;
             }
