@@ -132,8 +132,10 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka {
 
         private void comboBox1_TextChanged(object sender, EventArgs e)
         {
-            // The combo shows the selected item's text. This throws if nothing is selected when
-            // the text changes.
+            // The combo shows the selected item's text. Nothing is done if no item is selected
+            // when the text changes.
+            if (comboBox1.SelectedItem == null)
+                return;
             comboBox1.Text = comboBox1.SelectedItem.ToString();
         }
 
