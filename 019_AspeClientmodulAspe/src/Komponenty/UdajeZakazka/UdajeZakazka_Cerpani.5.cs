@@ -175,7 +175,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 
                 // Finds the other member already holding the new order so the two can swap places;
                 // the current partner is excluded by key so the edited row never matches itself.
-                var rows=DataTableExtensions.AsDataView(DV.Table.AsEnumerable().Where(o => (o.Field<int>("k_partner") != aktKP && o.Field<int>("poradi") == novePoradi)));
+                var rows=DataTableExtensions.AsDataView(DV.Table.AsEnumerable().Where(o => (o.RowState != DataRowState.Deleted && o.Field<int>("k_partner") != aktKP && o.Field<int>("poradi") == novePoradi)));
 
                 if (rows.Count > 0)
                 {
@@ -467,7 +467,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
         private void chBSdruzeni_CheckedChanged(object sender, EventArgs e)
         {
             // Toggling during load does not count as a user change.
-            if (NacitamData == false)
+            if (NacitamData == false && hlavni != null)
             { hlavni.AktivujJeZmena(true); }
             NastavFormSdruzeni();
         }
