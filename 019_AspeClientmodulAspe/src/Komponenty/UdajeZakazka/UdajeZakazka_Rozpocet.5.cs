@@ -370,14 +370,17 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 
                 // With conflicts found, the option is switched back off and nothing is written to
                 // the variant data set.
-                checkBoxShodna_mj_na_stavbe.Checked = false;                
+                this.Invoke((MethodInvoker)delegate { checkBoxShodna_mj_na_stavbe.Checked = false; });
                 return;
             }
 
             // Reached only when the check found no conflicting units, so the checked state is
             // stored.
-            hlavni._dsUdajeSaveVar.Tables[0].Rows[0]["shodna_mj_na_stavbe"] = checkBoxShodna_mj_na_stavbe.Checked;
-            hlavni.AktivujJeZmenaVar(true);
+            this.Invoke((MethodInvoker)delegate
+            {
+                hlavni._dsUdajeSaveVar.Tables[0].Rows[0]["shodna_mj_na_stavbe"] = checkBoxShodna_mj_na_stavbe.Checked;
+                hlavni.AktivujJeZmenaVar(true);
+            });
         }
 
         private void cbKontrola_duplicit_PR_vSD_Click(object sender, EventArgs e)
@@ -765,7 +768,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 
         private void chbSledovatStavDod_CheckedChanged(object sender, EventArgs e)
         {
-            hlavni._dsUdajeSaveVar.Tables[0].Rows[0]["sledovat_stav_dodatku"] = cbBezUpozorneni.Checked;
+            hlavni._dsUdajeSaveVar.Tables[0].Rows[0]["sledovat_stav_dodatku"] = ((CheckBox)sender).Checked;
             hlavni.AktivujJeZmenaVar(true);
         }
 
