@@ -333,7 +333,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             this.dtpZahajeni.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dtpZahajeni.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dtpZahajeni.Checked = true;
-            this.dtpZahajeni.CustomFormat = "d.m.yyyy";
+            this.dtpZahajeni.CustomFormat = "d.M.yyyy";
             this.dtpZahajeni.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpZahajeni.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
             this.dtpZahajeni.MinDate = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
@@ -349,7 +349,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             this.dtpDokonceni.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dtpDokonceni.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
             this.dtpDokonceni.Checked = true;
-            this.dtpDokonceni.CustomFormat = "d.m.yyyy";
+            this.dtpDokonceni.CustomFormat = "d.M.yyyy";
             this.dtpDokonceni.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpDokonceni.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
             this.dtpDokonceni.MinDate = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
