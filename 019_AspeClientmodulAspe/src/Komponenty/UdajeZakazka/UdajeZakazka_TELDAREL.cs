@@ -683,7 +683,6 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             if (hlavni._boolProbihaInicializace) { return; }
             if (!(dtpZahajeni.ValueIsDbNull))
             {
-                dtpDokonceni.MinDate = (DateTime)dtpDokonceni.Value;
                 if (System.DateTime.Compare((DateTime)dtpZahajeni.Value, (DateTime)dtpDokonceni.Value) > 0)
                 {
                     // For a variant flagged by _boolJeFiktivniVar the end date follows the start
@@ -710,6 +709,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                         MessageBox.Show(strMessage, strCaption, msgButtons, MessageBoxIcon.Error);
                     }
                 }
+                dtpDokonceni.MinDate = (DateTime)dtpZahajeni.Value;
                 if (!inicializace)
                 {
                     hlavni.AktivujJeZmenaVar(true);
