@@ -266,12 +266,12 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             tmp = DRZ["predani"];
             c1dateTimeDatumPredani.Value = tmp;
 
-            // A missing handover date falls back to the variant completion picker. That picker is
-            // only filled further down, so here it still holds its earlier value.
+            // A missing handover date falls back to the completion date stored in the selected
+            // variant row.
             if (DRZ["predani"] != DBNull.Value)
                 c1dateTimeDatumPredani.Value = (DateTime)DRZ["predani"];
             else
-                c1dateTimeDatumPredani.Value = c1dateTimePickerDokonceniVarianta.Value;
+                c1dateTimeDatumPredani.Value = hlavni._dsUdajeVar.Tables[0].Rows[0]["dokonceni"];
 
             if (DRZ["doba_zaruky"] != DBNull.Value)
                 aspeTextBox1.Text = System.Convert.ToInt32(DRZ["doba_zaruky"]).ToString();
