@@ -30,11 +30,11 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             row["k_provadi"] = hlavni._iKodDodavatele;
 
             row["nazev_jazyk"] = textBoxAnglickyNazev.Text;
-            // DBNull.Value.ToString() is an empty string, so an empty box stores DBNull; any other
-            // non-numeric text makes Convert.ToDecimal throw.
-            if(aspeTextBox1.Text != DBNull.Value.ToString())
+            // An empty box or text that is not a number stores DBNull.
+            decimal dobaZaruky;
+            if(decimal.TryParse(aspeTextBox1.Text, out dobaZaruky))
             {
-                row["doba_zaruky"] = Convert.ToDecimal(aspeTextBox1.Text);
+                row["doba_zaruky"] = dobaZaruky;
             }else
             {
                 row["doba_zaruky"] = DBNull.Value;
