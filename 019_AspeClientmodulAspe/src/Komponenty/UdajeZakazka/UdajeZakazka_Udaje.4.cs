@@ -113,6 +113,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 			string sText;
 			object oPomHodnota = null;
 
+			ucAutoLookUpTextBox2.likeTextBox.Text = "";
+
 			if (iKodRadku != -1)
 			{
 				foreach (DataRow drZast in GlobalObj.modulAspeI.VratVlastnostiZTabulky(ModulKonst.TABLE_c_kont_osoby, iKodRadku, sSloupce).Tables[0].Rows)
@@ -759,7 +761,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 				// The stored rate is per unit of currency: the rate entered is divided by the
 				// quantity. Example: 25.5 entered for a quantity of 100 gives 0.255.
 				hlavni._decKurz = (decimal)c1NumericEditKurz.Value / hlavni._decMnozstviMena;
-				hlavni._dsUdajeSaveVar.Tables[0].Rows[0][ModulKonst.COLUMN_rzv_kurz] = (decimal)c1NumericEditKurz.Value;
+				hlavni._dsUdajeSaveVar.Tables[0].Rows[0][ModulKonst.COLUMN_rzv_kurz] = hlavni._decKurz;
 
 				// The dirty flag and the recalculation flag are kept so they can be restored
 				// exactly if the save is declined.
@@ -831,7 +833,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 		/// </summary>
 		private void c1dateTimePickerDokonceniVarianta_ValueChanged(object sender, EventArgs e)
 		{
-			if (!c1dateTimeDatumPredani.ValueIsDbNull)     //minimum pro pedání je datum dokonèení
+			if (!c1dateTimeDatumPredani.ValueIsDbNull && !c1dateTimePickerDokonceniVarianta.ValueIsDbNull)     //minimum pro pedání je datum dokonèení
 			{
 			    DateTime dt = (DateTime) c1dateTimePickerDokonceniVarianta.Value;
 			    c1dateTimeDatumPredani.MinDate = dt.Date;
