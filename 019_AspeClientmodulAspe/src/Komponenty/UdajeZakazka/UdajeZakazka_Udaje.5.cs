@@ -497,7 +497,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
         }
         else
         {
-          c1dateTimeZarukaDo.MinDate = (DateTime)c1dateTimeDatumPredani.Value;
+          c1dateTimeZarukaDo.MinDate = DateTimePicker.MinimumDateTime;
           c1dateTimeZarukaDo.Value = null;
           this.aspeTextBox1.Text = "";
         }
@@ -733,7 +733,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
       {
         (sender as LinkLabel).LinkVisited = true;
         // Navigate to a URL.
-        System.Diagnostics.Process.Start(e.Link.LinkData.ToString());
+        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(e.Link.LinkData.ToString()) { UseShellExecute = true });
       }
     }
 
