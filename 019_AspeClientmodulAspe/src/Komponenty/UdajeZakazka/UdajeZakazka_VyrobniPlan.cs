@@ -265,9 +265,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                 int var = (int) row["k_varianta_vynos"];
                 for (int j = 0; j < this.dsVar.Tables[0].Rows.Count; j++)
                 {
-                    // Only open variants are left in dsVar. A saved variant that is now closed
-                    // finds no match, so the combo box stays unselected and the next
-                    // UpdateUdajeDoDataSetu writes DBNull.
+                    // Open variants are left in dsVar, plus a closed variant the job still refers
+                    // to, so a saved selection always finds its match.
                     if ((int) this.dsVar.Tables[0].Rows[j]["kod"] == var)
                     {
                         this.cbVynos.SelectedIndex = j;
@@ -340,10 +339,13 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             if (this.hlavni._var != null)
             {
                 this.dsVar = this.hlavni._var.ProvedPrikazVracejiciData(string.Format("select kod, znacka, nazev, typ_stav from r_zakazky_var where k_zakazka = {0}", (int) this.hlavni._dsUdajeSave.Tables["r_zakazky"].Rows[0]["kod"]));
+                System.Data.DataRow zakRow = this.hlavni._dsUdajeSave.Tables["r_zakazky"].Rows[0];
                 foreach (System.Data.DataRow row in this.dsVar.Tables[0].Select())
                 {
                     // typ_stav is read as a byte, so the enum is cast to byte for the comparison.
-                    if (((byte)row["typ_stav"]) != (byte) Zakazky_typ_stav.e_uzavrena)
+                    if (((byte)row["typ_stav"]) != (byte) Zakazky_typ_stav.e_uzavrena
+                        || row["kod"].Equals(zakRow["k_varianta_vynos"])
+                        || row["kod"].Equals(zakRow["k_varianta_naklad"]))
                     {
                         string text = row["znacka"].ToString().Trim() + " - " + row["nazev"].ToString().Trim();
                         this.cbVynos.Items.Add(text);
