@@ -110,14 +110,12 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                     catch (AspeException ex)
                     {
                         // Only an external-component error with DoplnujiciKod 1 is shown to the
-                        // user and falls back to the local build. Any other AspeException is
-                        // swallowed, which leaves jdiNa_BUJAKASHIT false and skips the local build
-                        // entirely.
+                        // user. Every AspeException falls back to the local build.
                         if (ex.ID == ErrorID.NaExterniKomponente && ex.DoplnujiciKod == 1)
                         {
                             MessageBox.Show(ex.Message);
-                            jdiNa_BUJAKASHIT = true;
                         }
+                        jdiNa_BUJAKASHIT = true;
                     }
                 }
                 else if (hlavni._typCenyVar == TypCeny_Varianta.OS_A_VZ_CENY_KSR)
@@ -139,8 +137,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                         if (ex.ID == ErrorID.NaExterniKomponente && ex.DoplnujiciKod == 1)
                         {
                             MessageBox.Show(ex.Message);
-                            jdiNa_BUJAKASHIT = true;
                         }
+                        jdiNa_BUJAKASHIT = true;
                     }
                 }
                 else
@@ -298,7 +296,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 
             foreach (DataRow dr in _datasetVzorceAKoef.Tables["r_kv_vzorce"].Rows)
             {
-                ds.Vzorce.AddVzorceRow((int) dr["kod"], (string) dr["vzorec"]);
+                ds.Vzorce.AddVzorceRow((int) dr["kod"], dr["vzorec"] == DBNull.Value ? "" : (string) dr["vzorec"]);
             } 
 
             foreach(DataRow dr in _datasetVzorceAKoef.Tables["r_kv_koef"].Rows)
@@ -548,8 +546,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                     PrvekKonkretni = MultiSejvik.NovyPrvek("r_kv_koef");
 
                     // Blank or null marks are deleted before the comparison that follows. Rows
-                    // that were Added become Detached, and the rest become Deleted, so the loop
-                    // over Rows below no longer sees them.
+                    // that were Added become Detached, and the rest become Deleted, which the loop
+                    // over Rows below skips.
                     for (int i = 0; i < _datasetVzorceAKoef.Tables["r_kv_koef"].Rows.Count; i++)
                     {
                         DataRow row = _datasetVzorceAKoef.Tables["r_kv_koef"].Rows[i];
@@ -582,6 +580,10 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 
                              foreach (DataRow dr in _datasetVzorceAKoef.Tables["r_kv_koef"].Rows)
                              {
+                                 if (dr.RowState == DataRowState.Deleted)
+                                 {
+                                     continue;
+                                 }
                                  // The mark is put in quotes inside a DataTable.Select filter, so
                                  // any apostrophe is doubled to keep the filter expression valid.
                                  DataRow[] rows = _OLD_datasetVzorceAKoef.Tables["r_kv_koef"].Select(
