@@ -308,20 +308,19 @@ namespace AspeClient.modulAspe.Komponenty
 
             // Each group of four images is ordered: project main, project non-main, variant main,
             // variant non-main. With three unit types, navrh starts at 4 (dots image plus three
-            // type icons), so a non-main variant in design gets 4 + 0 + 1 = 5 and a main one gets
-            // 4 + 2 + 1 = 7.
-            if (typ_varianty == Typ_Varianty.Hlavni)
+            // type icons), so a non-main variant in design gets 4 + 2 + 1 = 7 and a main one gets
+            // 4 + 2 = 6.
+            if (typ == TYP_UZLU.Varianta)
             {
                 ind += 2;
             }
-            if (typ != TYP_UZLU.Varianta)
+            if (typ_varianty != Typ_Varianty.Hlavni)
             {
                 ind += 1;
             }
 
-            // The final +1 is applied in every case, so the result is never the first slot of its
-            // group.
-            return ind + 1;
+            // The index points at the matching slot of its group.
+            return ind;
         }
         #endregion
 
@@ -658,10 +657,14 @@ namespace AspeClient.modulAspe.Komponenty
                 // in the shared field var.
                 var = GlobalObj.modulAspeI.OtevriVariantu(infoUzel.kod);
                 zakazkaZdrojVar = var.ProvedPrikazVracejiciData("select kod from r_zakazky where k_var_zakl = " + infoUzel.kod);
+                if (zakazkaZdrojVar.Tables[0].Rows.Count == 0)
+                {
+                    return;
+                }
                 typyZatrideni = var.ProvedPrikazVracejiciData("select kod from c_typy_zatrideni where typ_zatrideni = " + 21);
 
-                // Reads Rows[0] of both earlier results, so a variant with no project row, or no
-                // classification type, throws here.
+                // Reads Rows[0] of both earlier results; a variant with no project row is left
+                // unticked above, and a missing classification type throws here.
                 DataSet zakazkaZdrojVarNova = var.ProvedPrikazVracejiciData("select kod from c_zatrideni where k_veta1 = " + (Int32)zakazkaZdrojVar.Tables[0].Rows[0]["kod"] + "and k_veta2 = " + ModulASPESpravce.KodAktualnihoUzivatele + "and k_typ_zatrideni = " + (Int32)typyZatrideni.Tables[0].Rows[0]["kod"]);
 
                 // A node is ticked when a classification row already exists for this project, this
@@ -717,6 +720,10 @@ namespace AspeClient.modulAspe.Komponenty
 
                 var = GlobalObj.modulAspeI.OtevriVariantu(infoUzel.kod);
                 zakazkaZdrojVar = var.ProvedPrikazVracejiciData("select kod from r_zakazky where k_var_zakl = " + infoUzel.kod);
+                if (zakazkaZdrojVar.Tables[0].Rows.Count == 0)
+                {
+                    return;
+                }
                 typyZatrideni = var.ProvedPrikazVracejiciData("select kod from c_typy_zatrideni where typ_zatrideni = " + 21);
 
                 // A ticked node is added on every save, whether or not the classification already
