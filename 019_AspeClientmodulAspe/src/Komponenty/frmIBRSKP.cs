@@ -701,8 +701,8 @@ namespace AspeClient.modulAspe.Komponenty
         }
 
         /// <summary>
-        /// Walks down the tree. Only the first child found for each node is followed, so a code on
-        /// a later sibling's branch is not reported.
+        /// Walks down the tree. Every child of each node is followed, so a code on any branch below
+        /// the node is reported.
         /// </summary>
         private bool ExistSKPNaNasledkovi(int kod_strom)
         {
@@ -714,7 +714,10 @@ namespace AspeClient.modulAspe.Komponenty
                 }
                 else if ((int)flexObjekty[i, "k_predch"] == kod_strom)
                 {
-                    return this.ExistSKPNaNasledkovi((int)flexObjekty[i, "kod_strom"]);
+                    if (this.ExistSKPNaNasledkovi((int)flexObjekty[i, "kod_strom"]))
+                    {
+                        return true;
+                    }
                 }
             }
 
@@ -1025,7 +1028,7 @@ namespace AspeClient.modulAspe.Komponenty
             }
             else
             {
-                ds_grid1.Tables["casti"].Clear();
+                ds_grid1.Tables["casti"]?.Clear();
             }
         }
 
