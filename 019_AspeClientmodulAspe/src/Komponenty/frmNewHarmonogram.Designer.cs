@@ -530,14 +530,14 @@ namespace AspeClient.modulAspe.Komponenty
 			th_end = false;
 			CallContext.SetData("ASPE", context);
 
-			ZalozHarm();
+			this.Invoke(new MethodInvoker(ZalozHarm));
 
 		}
 
 		private void ZalozeniHotovo(object status)
 		{
 			th_end = true;
-			this.Close();
+			this.BeginInvoke(new MethodInvoker(this.Close));
 		}
 
 		void DoSomeWorkZalozHarm(object status)
@@ -569,6 +569,7 @@ namespace AspeClient.modulAspe.Komponenty
 			if (_var != null && !_var.PravoAktualnihoUzivaka_Zapis)
 			{
 				MessageBox.Show(StringResource.GetString("strYouHaventWriteAccess"), StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				return;
 			}
 				
 			
@@ -594,11 +595,11 @@ namespace AspeClient.modulAspe.Komponenty
 			}
 			else
 			{
+				ZalozVariantudoDS();
 				System.Data.DataRow radek = GlobalObj.hlavniAspeControl.udajeZakazka._dsUdajeSaveVar.Tables[0].Rows[0];
 				if ((int)radek["k_kv"] == -1) radek["k_kv"] = DBNull.Value;
 				if ((int)radek["k_sr"] == -1) radek["k_sr"] = DBNull.Value;
 				if (object.Equals(radek["k_sr_inv"], -1)) radek["k_sr_inv"] = DBNull.Value;
-				ZalozVariantudoDS();
 
 				_MultiSejvik = NaplnMultiSave();
 				_var = _zak.NovaVarianta(_dsUdajeNovaVar, ref _MultiSejvik, true);
