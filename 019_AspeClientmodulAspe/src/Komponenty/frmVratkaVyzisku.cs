@@ -325,7 +325,7 @@ namespace AspeClient.modulAspe.Komponenty
             decimal kapitalovyVydaj = kapitalovyVydajHodnota is decimal ? (decimal)kapitalovyVydajHodnota : 0;
             decimal neinvesticniVydaj = neinvesticniVydajHodnota is decimal ? (decimal)neinvesticniVydajHodnota : 0;
             decimal soucetZdroju = soucetZdrojuHodnota is decimal ? (decimal)soucetZdrojuHodnota : 0;
-            decimal cenaMazaneho = dr["cena"] is decimal ? (decimal)dr["cena"] : 0;
+            decimal cenaMazaneho = dr["cena"] is decimal && dr["velnevio"] is bool && (bool)dr["velnevio"] ? (decimal)dr["cena"] : 0;
 
             // When the project's typ_ceny is a nonzero Int32, the limit is the first value of
             // table 0 and the check runs only if that value is decimal. Otherwise the limit comes
@@ -453,9 +453,9 @@ namespace AspeClient.modulAspe.Komponenty
             }
 
             // Checks run in order, and only the first failing one is reported. The total may not
-            // exceed the profit price, then the VELNEVIO total may not exceed the contract value with
-            // amendments. The cell goes back to the value saved in BeforeEdit.
-            if (soucetVratekVyzisku is decimal && (decimal)soucetVratekVyzisku > cenaVyzisk)
+            // exceed the profit price in magnitude, then the VELNEVIO total may not exceed the
+            // contract value with amendments. The cell goes back to the value saved in BeforeEdit.
+            if (soucetVratekVyzisku is decimal && (_negative ? (decimal)soucetVratekVyzisku < cenaVyzisk : (decimal)soucetVratekVyzisku > cenaVyzisk))
             {
                 (sender as C1.Win.C1FlexGrid.C1FlexGrid)[e.Row, e.Col] = cenaPamet;
                 MessageBox.Show("Vratka do vybraných zdrojů nesmí být vyšší než cena výzisku.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
