@@ -207,6 +207,8 @@ namespace AspeClient.modulAspe.Komponenty
             cislo = 0;
             foreach (DataRow vyzisk in ds.Tables["f_faktury_inv_vydane"].Rows)
             {
+                if (vyzisk.RowState == DataRowState.Deleted)
+                    continue;
                 //databázové null převést na prázdný string, nebudeme s tím počítat jak existenci, tak velikostí
                 var znackaVs = vyzisk["znacka"] == null || vyzisk["znacka"] == DBNull.Value ? "" : vyzisk["znacka"].ToString();
                 // Only markers shaped like "V2024-05/007" count: 12 characters with '/' at
