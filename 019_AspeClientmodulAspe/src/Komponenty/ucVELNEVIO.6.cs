@@ -24,8 +24,9 @@ namespace AspeClient.modulAspe.Komponenty
                 return;
             // Detached or deleted rows cannot be read by column, so editing is left alone for
             // them.
-            if (this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows[e.Row - 1].RowState == System.Data.DataRowState.Detached ||
-                this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows[e.Row - 1].RowState == System.Data.DataRowState.Deleted)
+            if (this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows.Count > e.Row - 1 &&
+                (this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows[e.Row - 1].RowState == System.Data.DataRowState.Detached ||
+                this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows[e.Row - 1].RowState == System.Data.DataRowState.Deleted))
                 return;
 
             // For contract type 5 the net price is not typed in. AfterEdit copies it from the
@@ -143,7 +144,7 @@ namespace AspeClient.modulAspe.Komponenty
                 // Only the last row, which is the newly added one, gets an automatic ID. It is one
                 // more than the highest numeric ID among the other "Smlouva" rows. For example,
                 // IDs "3", "7" and "A" give 8, because "A" parses as 0.
-                if (this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows.Count == e.Row)
+                if (this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows.Count == e.Row && this.ds.Tables["r_zakazky_smluvni_vztahy"].Rows[e.Row - 1]["ID"].ToString().Trim() == "")
                 {
                     int maxId = 0;
                     int maxIdTmp = 0;
