@@ -38,7 +38,7 @@ namespace AspeClient.modulAspe.Komponenty
             // Grid row 1 is the first data row, so grid row r maps to table row r - 1. The bounds
             // check skips the empty new-row line below the data.
             int i = c1FGRMS_SmluvniVztahy.Row - 1;
-            if (i < ds.Tables["r_zakazky_smluvni_vztahy"].Rows.Count &&
+            if (i >= 0 && i < ds.Tables["r_zakazky_smluvni_vztahy"].Rows.Count &&
                 ds.Tables["r_zakazky_smluvni_vztahy"].Rows[i]["typ_smlouvy"] is Int32 &&
                 (int)ds.Tables["r_zakazky_smluvni_vztahy"].Rows[i]["typ_smlouvy"] == 5)
             {
@@ -90,7 +90,7 @@ namespace AspeClient.modulAspe.Komponenty
                 needitujiSmluvniVztahyPrimo = true;
             }
 
-            if (combo != null)
+            if (combo != null && combo.SelectedIndex >= 0)
             {
                 if (c1FGRMS_SmluvniVztahy.Row > 1)
                 {
@@ -670,7 +670,7 @@ namespace AspeClient.modulAspe.Komponenty
                 // The amendment menu is offered only on rows whose typ_smlouva text is "Smlouva".
                 if (hti.Row >= 0 &&
                     hti.Row < c1FGRMS_SmluvniVztahy.Rows.Count &&
-                    (c1FGRMS_SmluvniVztahy[hti.Row, c1FGRMS_SmluvniVztahy.Cols["typ_smlouva"].Index]).ToString().Trim() == "Smlouva")
+                    Convert.ToString(c1FGRMS_SmluvniVztahy[hti.Row, c1FGRMS_SmluvniVztahy.Cols["typ_smlouva"].Index]).Trim() == "Smlouva")
                 {
 
                     //radek aktivace
