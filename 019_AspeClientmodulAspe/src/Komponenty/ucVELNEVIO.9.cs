@@ -421,7 +421,7 @@ namespace AspeClient.modulAspe.Komponenty
             }
             // The new row goes right after the group's existing amendments, which keeps each group
             // together.
-            ds.Tables["r_zakazky_smluvni_vztahy"].Rows.InsertAt(PridavanaPodrizenaSmlouva, this.c1FGRMS_SmluvniVztahy.Row + poradi_dodatku);
+            ds.Tables["r_zakazky_smluvni_vztahy"].Rows.InsertAt(PridavanaPodrizenaSmlouva, IndexURadkuOriginalniSmlouvy + poradi_dodatku + 1);
         }
 
         private void c1PredpokladVyseNakladuDPH_Enter(object sender, EventArgs e) {
