@@ -2066,7 +2066,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 		{
 			if (ucZameny1.rbVzZImportu.Checked)
 			{
-				if (ivz != null)
+				if (ivz != null && !kf_iv7.k_kv_vytvoren)
 				{
 					kf_iv7.k_kv = ivz.UlozVzorec();
 					kf_iv7.k_sr = ivz.Kod_SR;
