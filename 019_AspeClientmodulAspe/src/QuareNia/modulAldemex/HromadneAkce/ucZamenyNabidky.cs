@@ -98,7 +98,8 @@ namespace QuareNia.modulAldemex.HromadneAkce
                 {
                     znacka = (string) r["znacka"];
                     var kod_fk = VytvorNeboVratNavazujici("c_mj", "znacka", znacka, true);
-                    sl.Add(r["znacka"].ToString().Trim().ToUpper(), kod_fk);
+                    try { sl.Add(r["znacka"].ToString().Trim().ToUpper(), kod_fk); }
+                    catch { }
                 }
                 // A code that is already in the list makes SortedList.Add throw, and the empty
                 // catch skips it. Rows created just above already stored the new code under their
@@ -200,10 +201,10 @@ namespace QuareNia.modulAldemex.HromadneAkce
                 DataRow r = drw.Row;
                 if (r["znacka"] != null && r["znacka"] != DBNull.Value)
                 {
-                    // The unit is trimmed but quotes are not doubled, so a unit containing an
-                    // apostrophe breaks this DataTable filter expression. Matching follows the
-                    // DataTable's case-sensitivity setting.
-                    var rows = dsc_mj.Tables[0].Select(string.Format("znacka='{0}'", r["znacka"].ToString().Trim()));
+                    // The unit is trimmed and quotes are doubled so it can sit inside the
+                    // DataTable filter expression. Matching follows the DataTable's
+                    // case-sensitivity setting.
+                    var rows = dsc_mj.Tables[0].Select(string.Format("znacka='{0}'", r["znacka"].ToString().Trim().Replace("'", "''")));
                     if (rows.Length > 0)
                     {
                         r["znacka_nova"] = rows[0]["znacka"];
