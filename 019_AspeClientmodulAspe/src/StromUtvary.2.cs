@@ -759,13 +759,11 @@ namespace AspeClient.modulAspe
 			if (keyData == (Keys.C | Keys.Control) && GlobalObj.hlavniAspeControl.Pravo_Cteni)
 			{
 				GlobalObj.hlavniAspeControl.ucXGrid1.kopiruj(null, null);
+				return true;
 			}
 			
-			// The result of the base call is ignored and true is always returned, so every key
-			// counts as handled here.
-			base.ProcessCmdKey(ref msg, keyData);
-			
-			return true;
+			// The result of the base call decides whether the key counts as handled here.
+			return base.ProcessCmdKey(ref msg, keyData);
 			
 		}
 		
