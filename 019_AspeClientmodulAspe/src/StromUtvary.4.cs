@@ -339,11 +339,14 @@ namespace AspeClient.modulAspe
 
                             if (frm.smazat && frm.smazatMnoho == false)
                             {
-                                nData = (NODEDATA)node.Tag;
-                                // Only the variant behind the node is checked for a lock here, not
-                                // every variant of the project.
-                                if (!(bool)variantaTemp.KontrolaLzeMazatVarianty(new[] { nData.kod },
-                                    SdileneObjekty.ModulASPESpravce.KodAktualnihoUzivatele).Rows[0]["povoleno"])
+                                // Every variant of the project is checked for a lock here.
+                                DataTable dtZamky = variantaTemp.KontrolaLzeMazatVarianty(Array.ConvertAll(vars, v => v.KodVety),
+                                    SdileneObjekty.ModulASPESpravce.KodAktualnihoUzivatele);
+                                bool zamceno = false;
+                                foreach (DataRow drZamek in dtZamky.Rows)
+                                    if (!(bool)drZamek["povoleno"])
+                                        zamceno = true;
+                                if (zamceno)
                                 {
                                     MessageBox.Show(StringResource.GetString("strNoRightsOnSomeVar"),
                                         StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
