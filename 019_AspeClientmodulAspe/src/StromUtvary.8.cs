@@ -171,8 +171,8 @@ namespace AspeClient.modulAspe
             }
             else
             {
-                // Phase 2 needs both deadline dates; the dialog opens only when neither of them is
-                // a DateTime yet, which is a looser condition than the one used for design.
+                // Phase 2 needs both deadline dates; the dialog opens when either of them is not
+                // a DateTime yet, which is a stricter condition than the one used for design.
                 if (frmZm.Typ_Stav == 2) //VELNEVIO -- administrativa
                 {
                     DataSet gParams = ModulASPESpravce.VratGParam();
@@ -185,7 +185,7 @@ namespace AspeClient.modulAspe
                         DataSet velnevioPodklady = varAct.VratVELNEVIOSkTermin();
                         if (velnevioPodklady != null && velnevioPodklady.Tables.Count != 0 && velnevioPodklady.Tables[0].Rows.Count != 0)
                         {
-                            if (!(velnevioPodklady.Tables[0].Rows[0]["termin_sk_real_od"] is DateTime || velnevioPodklady.Tables[0].Rows[0]["termin_sk_real_do"] is DateTime))
+                            if (!(velnevioPodklady.Tables[0].Rows[0]["termin_sk_real_od"] is DateTime && velnevioPodklady.Tables[0].Rows[0]["termin_sk_real_do"] is DateTime))
                             {
                                 modulAspe.Akce.frmZmenaStavbySkTermin frm = new AspeClient.modulAspe.Akce.frmZmenaStavbySkTermin(velnevioPodklady.Tables[0].Rows[0]["termin_sk_real_od"],
                                                                                                        velnevioPodklady.Tables[0].Rows[0]["termin_sk_real_do"],
