@@ -2024,9 +2024,6 @@ namespace AspeClient.modulAspe
         {
             if (this._menenaPage == this.tabPageUdajeZakazky)
             {
-                // Selecting the Subdodavky tab with pending or unsaved data asks to save first.
-                // SaveUdaje(true) is called up to twice here: once for the Yes test and again for
-                // the Cancel test, so a No answer on the first call leads to a second prompt.
                 udajeZakazka_Udaje1.ZobrazAktualniData();
             }
             if (tabControlZakazka.SelectedTab == tabPageSubdodavky && !blokLeaveSub)
@@ -2035,12 +2032,15 @@ namespace AspeClient.modulAspe
                 if (this._boolJeFiktivni || this._boolJeFiktivniVar ||
                     this._boolJeZmena || this._boolJeZmenaVar)
                 {
-                    if (this.SaveUdaje(true) == DialogResult.Yes)
+                    // Selecting the Subdodavky tab with pending or unsaved data asks to save first.
+                    // SaveUdaje(true) is called once and its answer is tested for Yes and Cancel.
+                    DialogResult dlgUlozit = this.SaveUdaje(true);
+                    if (dlgUlozit == DialogResult.Yes)
                     {
                         this.AktivujJeZmena(false);
                         this.AktivujJeZmenaVar(false);
                     }
-                    else if (this.SaveUdaje(true) == DialogResult.Cancel)
+                    else if (dlgUlozit == DialogResult.Cancel)
                     {
                         this.AktivujJeZmena(false);
                         this.AktivujJeZmenaVar(false);
@@ -2817,7 +2817,12 @@ namespace AspeClient.modulAspe
 
         void InitJRBU()
         {
-            // Every call creates a new tender control and adds it to the tab again.
+            // Every call replaces the tender control on the tab with a new one.
+            if (this.UdajeZakazka_JRBU != null)
+            {
+                this.tabPageJRBU.Controls.Remove(this.UdajeZakazka_JRBU);
+                this.UdajeZakazka_JRBU.Dispose();
+            }
             this.UdajeZakazka_JRBU = new modulAspe.Komponenty.JRBU.JRBU();
             UdajeZakazka_JRBU.Name = "UdajeZakazka_JRBU";
             UdajeZakazka_JRBU.Dock = DockStyle.Fill;
