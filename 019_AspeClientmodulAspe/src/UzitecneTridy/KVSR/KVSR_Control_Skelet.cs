@@ -1093,9 +1093,11 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                         {
                             // Each [mark] in the formula is replaced with the CENA of the POL row
                             // that has that mark. The first match is used, and a mark with no
-                            // match throws, which the catch below swallows, so no back-calculation
+                            // match ends the handler, so no back-calculation
                             // happens.
-                            string newCena = ((dataKV)this._allData)._vypocetDataSetKV.Tables["POL"].Select("znacka = '" + znacka.Replace("'", "''") + "'")[0]["CENA"].ToString();
+                            DataRow[] radkyCeny = ((dataKV)this._allData)._vypocetDataSetKV.Tables["POL"].Select("znacka = '" + znacka.Replace("'", "''") + "'");
+                            if (radkyCeny.Length == 0) return;
+                            string newCena = radkyCeny[0]["CENA"].ToString();
                             noveVykreslovanyText += newCena;
                             flag = false;
                         }
@@ -1184,7 +1186,9 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                         double newCena = 0;
                         double.TryParse(FlexGrid1[e.Row, e.Col].ToString(), out newCena);
                         MathExpr.Node expr = parser.Parse(noveVykreslovanyText);
-                        double newVal = Math.Round(newCena / evaluator.Evaluate(expr), 6);
+                        double hodnotaVzorce = evaluator.Evaluate(expr);
+                        if (hodnotaVzorce == 0) return;
+                        double newVal = Math.Round(newCena / hodnotaVzorce, 6);
                         // The formula cell is rewritten as {coefficient}*rest-of-formula, so the
                         // next back-calculation again strips the part up to '*'.
                         FlexGrid1[e.Row, e.Col - 1] = "{" + newVal.ToString() + "}*" + vzorec;
