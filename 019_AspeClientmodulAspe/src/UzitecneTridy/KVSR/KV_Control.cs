@@ -278,9 +278,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
 							{
                                 System.Windows.Forms.MessageBox.Show(StringResource.GetString("strInsertingProhibited") + ((string) drarrKoef[j]["znacka"]).Trim() + StringResource.GetString("strIsAlreadyInUse") + ((string) drarrKoef[j]["znacka"]).Trim());
 								drarrKoef[j].Delete();
-								j--;
 								
-								iPocet--;
 								_kvsrDataset.Koeficienty.AcceptChanges();
 							}
 						}
@@ -525,9 +523,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
 					{
 						//		- POKUD POVOLIM NACITANI TAK NECHAM ZAPNUTY OHR
 						e.Cancel = false;
-						// GetData must not be null here, because ToString is called on it
-						// directly.
-						puvodniString = FlexGrid1.GetData(e.Row, e.Col).ToString();
+						// An empty cell gives an empty original string.
+						puvodniString = Convert.ToString(FlexGrid1.GetData(e.Row, e.Col));
 						
 				
 						//rutina pro editor 
