@@ -283,8 +283,6 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                             {
                                 MessageBox.Show(StringResource.GetString("strInsertingProhibited") + ((string)rowKoef_Cen[j]["znacka"]).Trim() + StringResource.GetString("strInsertingProhibited"));
                                 rowKoef_Cen[j].Delete();
-                                j--;
-                                iRadkuFlexu--;
                                 _kvsrDataset.Koeficienty.AcceptChanges();
 
                             }
@@ -325,16 +323,18 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                 rowKoef = this.FlexGrid1.Rows[i].UserData as DataRow;
                 sFiltr = string.Format("kod = {0}", (int)rowKoef["kod"]);
                 dr_cenyNove = _newDatasetCENY.Tables[0].Select(sFiltr); 
-                // Both lookups expect a price row for this item's kod, because row [0] is read
-                // without a length check.
+                // Items without a new price row are skipped; a missing snapshot row counts as a
+                // changed price.
                 dr_cenyAktu = _datasetCENY.Tables[0].Select(sFiltr); 
+                if (dr_cenyNove.Length == 0)
+                    continue;
 
                 // Dataset column j (1 to _iPocetPridanychSloupcu) maps to grid column 2 + j. With
                 // 2 added columns, j = 1 goes to column 3 and j = 2 to column 4.
                 for (int j = 1; j < 1 + this._iPocetPridanychSloupcu; j++)
                 {
                     iCenaAktu = (decimal)dr_cenyNove[0][j];
-                    if (iCenaAktu != (decimal)dr_cenyAktu[0][j]) //došlo kezměně ceny
+                    if (dr_cenyAktu.Length == 0 || iCenaAktu != (decimal)dr_cenyAktu[0][j]) //došlo kezměně ceny
                     {
                         //flex
                         FlexGrid1[i, 3 + j - 1] = GlobalObj.FormatujCisloNaText(iCenaAktu, 2, true); //j je pro tucne jen 1 2
