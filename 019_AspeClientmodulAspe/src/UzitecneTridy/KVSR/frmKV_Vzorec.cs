@@ -455,7 +455,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
             int aa = 1;
             try
             {
-                if (koef.Text.Trim() != "" && dt.Rows.Count != 0)
+                if (koef.Text.Trim() != "")
                 {
                     // Finds the next free coefficient number, one above the highest existing K
                     // number of this formula. For example, K1 and K3 give K4, and no K rows give
@@ -580,14 +580,15 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                     this.radio = 1;
                 object help = cdr["kod"];
                 // Holds the codes of the current item and all its ancestors. The chain is followed
-                // through k_predch until DBNull, so the item cannot pick itself or any item above
-                // it. The array has a fixed size of 20, so the chain must not be longer than that.
+                // through k_predch until DBNull or a code with no row, so the item cannot pick
+                // itself or any item above it. The array has a fixed size of 20, so the chain must
+                // not be longer than that.
                 // Slots that are not filled stay 0.
                 this.table = new int[20];
 
                 int pocitadlo = 0;
 
-                while (help != System.DBNull.Value)
+                while (help != System.DBNull.Value && help != null)
                 {
                     table[pocitadlo] = (int)help;
 
@@ -620,6 +621,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
         {
 
             DataRow SouborOznaceni = dt.NewRow();
+            SouborOznaceni["k_vzorec"] = cdr["k_vzorec"];
             SouborOznaceni["znacka"] = "K1";
             SouborOznaceni["koef"] = koef.Text;
             dt.Rows.Add(SouborOznaceni);
