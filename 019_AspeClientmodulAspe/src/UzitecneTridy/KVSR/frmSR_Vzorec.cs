@@ -731,8 +731,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                 hodnota = cdr["kod"];
 
                 // table lists the kod values the user may not insert into this item's formula. It
-                // has room for 20 entries, and unused slots stay 0.
-                table = new int[20];
+                // has room for two entries per data row, and unused slots stay 0.
+                table = new int[2 * ds.Tables[0].Rows.Count];
                 int pocitadlo=0;
 
                 try
@@ -770,7 +770,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                     // root. Starting from cdr["kod"] means the item can never refer to itself.
                     if ((inv_dod == 0 && typs_tv == 0) || inv_dod == 1)
                     {
-                        while(hodnota != System.DBNull.Value)
+                        while(hodnota != null && hodnota != System.DBNull.Value && Convert.ToInt32(hodnota) != 0)
                         {
                             
                             table[pocitadlo] = (int)hodnota;
@@ -784,7 +784,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                     {
                         foreach (DataRow row in ds.Tables[0].Rows)
                         {
-                            if(row["k_predch"]!=System.DBNull.Value)
+                            if(row["k_predch"]!=System.DBNull.Value && Convert.ToInt32(row["k_predch"])!=0)
                             {
                                 table[pocitadlo] = (int)row["kod"];
                                 pocitadlo = pocitadlo + 1;
