@@ -703,7 +703,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
             // still shows it at the top level.
             foreach (DataRow dr in tablePkvSubd.Rows)
             {
-                if (tablePkvSubd.Select(String.Format("kod = {0}", (int)dr["k_predch"])).Length == 0)
+                if (dr["k_predch"] != DBNull.Value && tablePkvSubd.Select(String.Format("kod = {0}", (int)dr["k_predch"])).Length == 0)
                     dr["k_predch"] = DBNull.Value; //udelat kontrolu predchu: odmazat nexistujici predky
             }
 
@@ -838,7 +838,7 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
                         e.Cancel = false;
                         FlexGridInfo info2 = (FlexGridInfo)((RowCol) aktRadek.Node.GetNode(NodeTypeEnum.Parent).Row).UserData;
 
-                        if (infoAkt._dataRow["k_predch"] != DBNull.Value || Convert.ToInt32(info2._dataRow["typ_pkv"]) != ((int)TypPKV_C_KV_RESTYP.rsObh))//prvky jen pod pouziti 
+                        if ((infoAkt._dataRow.Table.Columns.Contains("k_predch") && infoAkt._dataRow["k_predch"] != DBNull.Value) || Convert.ToInt32(info2._dataRow["typ_pkv"]) != ((int)TypPKV_C_KV_RESTYP.rsObh))//prvky jen pod pouziti 
                         {
                             if (_myEditor.typCiselniku != modulCiselniky.TypCiselnika.typtcSubdVsechny)
                                 _myEditor.typCiselniku = modulCiselniky.TypCiselnika.typtcSubdVsechny;
@@ -932,6 +932,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
                 HitTestInfo hit = FlexGrid1.HitTest(e.X, e.Y);
                 // Saves the clicked row for the menu handlers, which read it later instead of the
                 // current selection.
+                if (hit.Row < 1)
+                    return;
                 iIndexRowAktualMenu = hit.Row;
                 FlexGrid1.Select(iIndexRowAktualMenu, 0); // select this item
 
@@ -1099,7 +1101,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
         protected void SmazatSubdodavkyPodRow(FlexGridInfo info)
         {
             SmazatPodUzlyTypuSubdodavka(iIndexRowAktualMenu);
-            dsSubdodavkySave.AcceptChanges();
+            if (dsSubdodavkySave != null)
+                dsSubdodavkySave.AcceptChanges();
             PrepocetCenStromu();
             hlavni.OsetriZmenuV_KV_SR_Udaje();
             hlavni.AktivujJeZmenaProSave(true);
@@ -1125,7 +1128,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
             //odstranit se smi jen odparzovatele subdodavek
             if (actInfo._typUzlu == typUzluSubd.tsKonkretDod)
             {
-                actInfo._dataRow.Delete();
+                if (actInfo._dataRow.RowState != DataRowState.Detached)
+                    actInfo._dataRow.Delete();
                 FlexGrid1.Rows.Remove(indexRowParent);
             }
         }
@@ -1615,6 +1619,8 @@ namespace AspeClient.modulAspe.UzitecneTridy.Subdodavky
             FlexGridInfo info = (FlexGridInfo)FlexGrid1.Rows[iIndexRowAktualMenu].UserData;//vsemobecnej radek
             FlexGridInfo info1 = new FlexGridInfo(typUzluSubd.tsKonkretDod, null); //novy radek v gridu - konkretni dodavatel - dat navzdy & jeste jeden pro datasetSave
 
+            if (dsSubdodavkySave == null)
+                return;
             DataRow dr = dsSubdodavkySave.Tables[0].NewRow();
             dr["jc"] = 0;
             dr["zahajeni"] = hlavni.Zahajeni;
