@@ -113,10 +113,13 @@ namespace AspeClient.modulAspe.UzitecneTridy
             // gain focus and select the whole text
             this.Visible = true;
             this.Select();
-            // Selecting the whole text overrides the caret placed at the end, so the first typed
-            // character replaces the loaded text.
-            this.SelectionStart = 0;
-            this.SelectionLength = this.Text.Length;
+            // When the cell value was loaded, selecting the whole text overrides the caret placed
+            // at the end, so the first typed character replaces the loaded text.
+            if (_pendingKey <= ' ')
+            {
+                this.SelectionStart = 0;
+                this.SelectionLength = this.Text.Length;
+            }
         }
         #endregion
         private void InitializeComponent() { }
@@ -268,12 +271,12 @@ namespace AspeClient.modulAspe.UzitecneTridy
             base.OnLeave(e);
 
             string cislo = this.Text;
-            if (_skelet != null)
+            if (_skelet != null && !_cancel)
             {
                 string cena;
                 // The callback's return value decides whether the cell is written, and its out
-                // value replaces the typed text. When a callback is set, its result replaces the
-                // flag that Escape set.
+                // value replaces the typed text. When Escape set the flag, the callback is not
+                // called and the cell is not written.
                 _cancel=_skelet.AfterEdit(_row, _col, this.Text, out cena);
                 cislo = cena;
             }
@@ -334,10 +337,13 @@ namespace AspeClient.modulAspe.UzitecneTridy
                     {
                         string decsep = GlobalObj.nfi.CurrencyDecimalSeparator;
                         string thousep = GlobalObj.nfi.CurrencyGroupSeparator;
-                        cislo.Replace(".", decsep);
-                        cislo.Replace(" ", thousep);
+                        cislo = cislo.Replace(".", decsep);
+                        cislo = cislo.Replace(" ", thousep);
                         if(cislo.Trim()!="-")
                             Convert.ToDecimal(cislo,GlobalObj.nfi);
+                        // A typed dot goes into the text as the culture's decimal separator.
+                        if (e.KeyChar == '.')
+                            e.KeyChar = decsep[0];
 
                         base.OnKeyPress(e);
                     }
