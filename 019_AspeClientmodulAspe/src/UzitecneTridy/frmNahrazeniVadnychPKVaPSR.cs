@@ -234,12 +234,11 @@ namespace AspeClient.modulAspe.UzitecneTridy
 
             try
             {
-                // If either call throws, its DataSet stays null. The row check below then throws
-                // inside its own try, and the dialog is never shown.
+                // If either call throws, the dialog is never shown and None is returned.
                 dsKV = var.VratVadnaPKVPrvkuEx(var, novy_k_kv, 3);
                 dsSR = var.VratVadnaPSRPrvkuEx(var, novy_k_sr);
             }
-            catch (Exception) { }
+            catch (Exception) { return vysledek; }
 
             try
             {
