@@ -950,7 +950,7 @@ values ('" + consporadi + "', '" + consporadi + "') select cast(SCOPE_IDENTITY( 
 						sqlQuery = @"declare @iKod int select top 1 @iKod=kod from c_kategorie where znacka = 'Účty Helios'; if @iKod is null begin insert into c_kategorie (znacka, nazev) values('Účty Helios', 'Účty z Heliosu'); select @iKod=max(kod) from c_kategorie; end; select @iKod";
 						int tKat = (int)(modulDZ.SpustPrikaz(sqlQuery).Tables[0].Rows[0][0]);
 
-						sqlQuery = string.Format(@"declare @iKod int select top 1 @iKod=kod from c_typy_zatrideni where typ_zatrideni=6; if @iKod is null begin insert into c_typy_zatrideni (znacka, tabulka1, tabulka2, typ_zatrideni, k_kategorie, multivyber) values('PKV - Účet', 'c_kv_typy', 'c_kategorie', 1, 6, {0}); select @iKod=max(kod) from c_typy_zatrideni; end; select * from c_typy_zatrideni where kod = @iKod", tKat);
+						sqlQuery = string.Format(@"declare @iKod int select top 1 @iKod=kod from c_typy_zatrideni where typ_zatrideni=6; if @iKod is null begin insert into c_typy_zatrideni (znacka, tabulka1, tabulka2, typ_zatrideni, k_kategorie, multivyber) values('PKV - Účet', 'c_kv_typy', 'c_kategorie', 6, {0}, 1); select @iKod=max(kod) from c_typy_zatrideni; end; select * from c_typy_zatrideni where kod = @iKod", tKat);
 						modulDZ.SpustPrikaz(sqlQuery);
 
 						foreach(DataRow dri1 in ir001.Rows)
@@ -1880,6 +1880,9 @@ values ('" + consporadi + "', '" + consporadi + "') select cast(SCOPE_IDENTITY( 
 								drv["uroven"] = 0;
 								this.strLogFile.WriteLine(StringResource.GetString("strStredisko") + "  -  [" + drv["stredisko"].ToString().Trim() + "]: " + StringResource.GetString("strNeslucitelneSTypyUtvaru")+ " [" + uroven.ToString().Trim() + "]");
 								MessageBox.Show(StringResource.GetString("strStredisko") + "  -  [" + drv["stredisko"].ToString().Trim() + "]: " + StringResource.GetString("strNeslucitelneSTypyUtvaru") +" [" + uroven.ToString().Trim() + "].\n" + StringResource.GetString("strPridatUrovneUtvaru"));
+								this.Cursor = crr;
+								try{sqlConn.Close();} catch{}
+								try{this.strLogFile.Close();} catch{}
 								return;
 							}
 							else
