@@ -767,6 +767,8 @@ namespace AspeClient.modulAspe
         /// </summary>
         private void beforePripojDokument()
         {
+            if (this.stromUtvary1.treeUtvary.SelectedNode == null || lbiDokument == null)
+                return;
             NODEDATA selectedNODEDATA = this.stromUtvary1.treeUtvary.SelectedNode.Tag as NODEDATA;
 
             if (((System.Windows.Controls.ListBoxItem)lbiDokument).DataContext is DocumentRowDto)
