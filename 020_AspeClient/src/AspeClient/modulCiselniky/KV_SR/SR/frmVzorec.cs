@@ -678,11 +678,11 @@ namespace AspeClient.modulCiselniky.KV_SR.SR
 
 			if (wizardControl1.SelectedIndex == 0)
 			{
-				// radio ends up as the highest checked control index from 1 upward. Index 0 is
-				// never tested, and radio keeps its earlier value if nothing from index 1 on is
-				// checked. Finish treats radio 0 as a new formula and any other value as adding a
+				// radio ends up as the highest checked control index, or 0 if none is checked.
+				// Finish treats radio 0 as a new formula and any other value as adding a
 				// part.
-				for (i = 1; i < asPanelZpusPridVzor.Controls.Count; i++)
+				radio = 0;
+				for (i = 0; i < asPanelZpusPridVzor.Controls.Count; i++)
 				{
 					if (((RadioButton)asPanelZpusPridVzor.Controls[i]).Checked)
 					{
