@@ -1039,8 +1039,12 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 			}
 
 
-			// No null check is done on the config here. Width, visible and index are written back
-			// for every matching column, so each stored element needs all three attributes.
+			// Without a stored config nothing is written. Width, visible and index are written
+			// back for every matching column, and a missing attribute is added.
+			if (obConfigMesta == null)
+			{
+				return;
+			}
 			xmlDocConfig.LoadXml(obConfigMesta.ToString());
 			XmlNodeList nl = xmlDocConfig.DocumentElement.GetElementsByTagName("grid");
 			if (nl != null && nl.Count > 0)
@@ -1052,9 +1056,9 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 					{
 						if (item.Attributes["name"].Value == col.Name)
 						{
-							item.Attributes["width"].Value = col.Width.ToString();
-							item.Attributes["visible"].Value = col.Visible.ToString();
-							item.Attributes["index"].Value = col.Index.ToString();
+							item.SetAttribute("width", col.Width.ToString());
+							item.SetAttribute("visible", col.Visible.ToString());
+							item.SetAttribute("index", col.Index.ToString());
 							break;
 						}
 					}
@@ -1193,10 +1197,9 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
                     {
 						foreach(DataRow dr in this.xGrid.DataSet.Tables[0].Rows)
                         {
-                            // The ID is joined into the filter unquoted. This compares numerically
-                            // and assumes Q3_evid_cis is a number. Any ID that occurs more than
+                            // The IDs are compared as trimmed text. Any ID that occurs more than
                             // once blocks the send.
-                            if (this.xGrid.DataSet.Tables[0].Select("Q3_evid_cis = " + dr["Q3_evid_cis"].ToString()).Length > 1)
+                            if (this.xGrid.DataSet.Tables[0].AsEnumerable().Count(r => r["Q3_evid_cis"].ToString().Trim() == dr["Q3_evid_cis"].ToString().Trim()) > 1)
                             {
 								MessageBox.Show("Plán nelze odeslat do kontrolní databáze, ve výběru jsou stavby s duplicitním ID", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
 								return;
@@ -1726,17 +1729,19 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 
 			if (c1FlexGrid_RememberSupport1.Cols[e.Col].Name == "cena_DPH")
             {
-				// The copy keeps each row's original version. The uncommitted edit then shows up
-				// as the one row that differs between the current table and the copy, and it is
-				// found as Rows[0] of the difference.
+				// The copy has its changes rejected, so it holds the values as loaded. Only the
+				// edited row is compared with it, and an edit of it is found as Rows[0] of the
+				// difference.
 				DataSet dsCopy = this.castkyCelkem.Copy();
-				DataTable dtDiffrentRowsPlan = getTablesDiff(this.castkyCelkem.Tables[0], dsCopy.Tables[0]);
+				dsCopy.RejectChanges();
+				DataTable dtDiffrentRowsPlan = getTablesDiff(new[] { this.castkyCelkem.Tables[0].Rows[i] }.CopyToDataTable(), dsCopy.Tables[0]);
 				// No difference means the value typed equals the stored one. The cell is only
-				// rounded to two decimals and the totals are left untouched.
+				// rounded to two decimals; the totals are recomputed only after earlier edits.
 				if(dtDiffrentRowsPlan.Rows.Count == 0)
                 {
 					castkyCelkem.Tables[0].Rows[i]["cena_DPH"] = Math.Round(castkyCelkem.Tables[0].Rows[i]["cena_DPH"] is decimal ? (decimal)castkyCelkem.Tables[0].Rows[i]["cena_DPH"] : 0, 2);
-					return;
+					if (!zdrojeGridChanged)
+						return;
 				}
 				else
                 {
@@ -1748,7 +1753,8 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 						MessageBox.Show("Částka uvolněno nesmí být nižší, než čerpáno.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						DataRow dr = dsCopy.Tables[0].Rows[i];
 						castkyCelkem.Tables[0].Rows[i]["cena_DPH"] = Math.Round(dr["cena_DPH"] is decimal ? (decimal)dr["cena_DPH"] : 0, 2);
-						return;
+						if (!zdrojeGridChanged)
+							return;
 					}
                     else
                     {
@@ -1759,7 +1765,8 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 							MessageBox.Show("Částka uvolněno nesmí být vyšší, než částka zesmluvněno.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							DataRow dr = dsCopy.Tables[0].Rows[i];
 							castkyCelkem.Tables[0].Rows[i]["cena_DPH"] = Math.Round(dr["cena_DPH"] is decimal ? (decimal)dr["cena_DPH"] : 0, 2);
-							return;
+							if (!zdrojeGridChanged)
+								return;
 						}
                         else
                         {
@@ -1776,11 +1783,13 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 			if (c1FlexGrid_RememberSupport1.Cols[e.Col].Name == "zesmluvneno")
 			{
 				DataSet dsCopy = this.castkyCelkem.Copy();
-				DataTable dtDiffrentRowsPlan = getTablesDiff(this.castkyCelkem.Tables[0], dsCopy.Tables[0]);
+				dsCopy.RejectChanges();
+				DataTable dtDiffrentRowsPlan = getTablesDiff(new[] { this.castkyCelkem.Tables[0].Rows[i] }.CopyToDataTable(), dsCopy.Tables[0]);
 				if (dtDiffrentRowsPlan.Rows.Count == 0)
 				{
 					castkyCelkem.Tables[0].Rows[i]["zesmluvneno"] = Math.Round(castkyCelkem.Tables[0].Rows[i]["zesmluvneno"] is decimal ? (decimal)castkyCelkem.Tables[0].Rows[i]["zesmluvneno"] : 0, 2);
-					return;
+					if (!zdrojeGridChanged)
+						return;
 				}
 				else
 				{
@@ -1791,7 +1800,8 @@ namespace AspeClient.modulCiselniky.Utvary.VELNEVIO {
 						MessageBox.Show("Částka uvolněno nesmí být vyšší, než částka zesmluvněno.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						DataRow dr = dsCopy.Tables[0].Rows[i];
 						castkyCelkem.Tables[0].Rows[i]["zesmluvneno"] = Math.Round(dr["zesmluvneno"] is decimal ? (decimal)dr["zesmluvneno"] : 0, 2);
-						return;
+						if (!zdrojeGridChanged)
+							return;
 					}
                     else
                     {
