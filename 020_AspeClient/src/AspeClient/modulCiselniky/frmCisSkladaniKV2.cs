@@ -114,9 +114,9 @@ namespace AspeClient.modulCiselniky
 
         this.tVPolozkyVybrane.OnAfterRemove += new ucCis.KV_SRStrom.AfterRemoveCallBack(this.tVPolozkyVybrane_OnAfterRemove);
 
-        // The calculation type is taken from the k_kv of the first root row. This requires the
-        // tree to have at least one node when the form loads.
-        object res = (int)((DataRow)tVPolozkyVybrane.Nodes[0].Tag)["k_kv"];
+        // The calculation type is taken from the k_kv of the first root row, or from k_kv while
+        // the tree is still empty.
+        object res = (tVPolozkyVybrane.Nodes.Count > 0) ? (int)((DataRow)tVPolozkyVybrane.Nodes[0].Tag)["k_kv"] : k_kv;
         Typ_kv = Convert.ToInt32(modulCiselnikKVSeznam.VratHodnotuPodleKodu((int)res, "c_kv_seznam", "typ_kv").ToString().Trim());
       }
     }
@@ -249,10 +249,10 @@ namespace AspeClient.modulCiselniky
         TreeNode sourceNode;
         Point movePos = tVPolozkyMozne.PointToClient(new Point(e.X, e.Y));
 
-        TreeNode destNode = tVPolozkyVybrane.GetNodeAt(movePos);
+        TreeNode destNode = tVPolozkyMozne.GetNodeAt(movePos);
         sourceNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
 
-        if (!destNode.Equals(sourceNode))
+        if (destNode != null && !destNode.Equals(sourceNode))
         {
           destNode.Nodes.Add((TreeNode)sourceNode.Clone());
           destNode.Expand();
@@ -496,7 +496,10 @@ namespace AspeClient.modulCiselniky
       if (e != null)
       {
         if (dde == DragDropEffects.Move && tblTarget == false)
-          e = null;
+        {
+          dde = DragDropEffects.None;
+          return;
+        }
         m_tnSource = (TreeNode)e.Item;
         dde = DoDragDrop(e.Item, DragDropEffects.Move);
       }
@@ -516,6 +519,7 @@ namespace AspeClient.modulCiselniky
     {
       // The parent is read before removal because SelectedNode no longer refers to the removed
       // item afterwards.
+      if (this.tVPolozkyVybrane.SelectedNode == null) return;
       TreeNode old = this.tVPolozkyVybrane.SelectedNode.Parent;
 
       if (tVPolozkyVybrane.RemoveSelectedDotaz())
@@ -658,7 +662,7 @@ namespace AspeClient.modulCiselniky
         // under it must have children, and type 7 must have none. At least one type 3 and one type
         // 4 subtree must also be present.
         tl = tVPolozkyVybrane.FindByColumnValue("k_typ_pkv-c_kv_typy-typ_pkv", (byte)TypPKV_C_KV_TYPY.NC);
-        tl = tl.Nodes[0];
+        tl = tl.FirstNode;
         bool b7 = false, unes = false, subd = false;
 
         while (tl != null)
