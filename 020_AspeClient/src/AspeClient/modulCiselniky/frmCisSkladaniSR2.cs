@@ -366,9 +366,12 @@ namespace AspeClient.modulCiselniky
             {
                 ModulASPESpravce.UvolniModulCiselnikSRTypy();
             }
-            // Nodes[0] throws when no types are returned.
+            // The first type is selected only when some types are returned.
             this.NastavStrikeOutPolozek();
-            this.tVPolozkyMozne.SelectedNode = this.tVPolozkyMozne.Nodes[0];
+            if (this.tVPolozkyMozne.Nodes.Count > 0)
+            {
+                this.tVPolozkyMozne.SelectedNode = this.tVPolozkyMozne.Nodes[0];
+            }
         }
 
         /// <summary>
@@ -565,6 +568,10 @@ namespace AspeClient.modulCiselniky
         /// </summary>
         private void PridaniPolozky()
         {
+            if (this.tVPolozkyMozne.SelectedNode == null)
+            {
+                return;
+            }
             TreeNode dest;
             TreeNode node2 = new TreeNode(this.tVPolozkyMozne.SelectedNode.Text, this.tVPolozkyMozne.SelectedNode.ImageIndex, this.tVPolozkyMozne.SelectedNode.SelectedImageIndex);
             DataRow row = this.ds.Tables["c_sr_pol"].NewRow();
