@@ -715,6 +715,8 @@ namespace AspeClient.modulCiselniky.pgs
 								}
 							}
 						}		
+					}
+					{
 						//vložíme další èástku ke stávající
 						DataRow dr2;
 						dr2 = dt.NewRow();
@@ -809,7 +811,8 @@ namespace AspeClient.modulCiselniky.pgs
 			if(wizardControl1.SelectedIndex == 0)
 			{		
 				// The loop starts at control index 1, so radio becomes 1 only when that control is
-				// checked. Otherwise it keeps its previous value, 0 at first.
+				// checked. Otherwise it is 0.
+				radio = 0;
 				for(int i=1; i< asPanelZpusobPridVz.Controls.Count; i++)
 				{
 					AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton Pom = (AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton)asPanelZpusobPridVz.Controls[i];
