@@ -311,7 +311,11 @@ namespace AspeClient.modulCiselniky.pgs
 				tlbUndo.Enabled = true;
 				NavigationBtnEnabled = true;
 
-				asNew = true;
+				asNew = false;
+				MyTreeNode oldSelectedNode = (MyTreeNode) treeView1.SelectedNode.Parent;
+				treeView1.IgnoreSelectEventsFlag = true;
+				treeView1.Nodes.Remove(treeView1.SelectedNode);
+				if (oldSelectedNode != null) treeView1.SelectedNode = oldSelectedNode;
 			}
 			else
 			{
