@@ -188,9 +188,13 @@ namespace AspeClient.modulCiselniky.pgs
                 }
                 catch (AspeException ex)
                 {
-	                // Integrity errors on edit are swallowed with no message; database errors get
-	                // a save-failed box, anything else the general handler.
-	                if (ex.ID != ErrorID.DataSourceIntegrityError)
+	                // Integrity and database errors on edit get a save-failed box, anything else
+	                // the general handler.
+	                if (ex.ID == ErrorID.DataSourceIntegrityError)
+	                {// nelze ulozit - narusuje se referencni integrita databaze
+		                MessageBox.Show(ex.Message, StringResource.GetString("strErrorCannotSaveRecord"));
+	                }
+	                else
                     {
 		                if (ex.ID == ErrorID.GeneralDatabaseError)
 		                {// database query error
