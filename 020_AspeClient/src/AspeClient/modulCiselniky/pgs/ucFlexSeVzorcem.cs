@@ -389,7 +389,7 @@ namespace AspeClient.modulCiselniky.pgs
 
                 // A saved layout with no columns counts as absent, so the default XML is read
                 // instead.
-                if (sloupce.Count > 0) bFromConf = true;
+                if (oConfig != null && sloupce.Count > 0) bFromConf = true;
             }
             int fullWidth = Tools.SdileneObjekty.SirkaScrollBoxu() + 1;
             
@@ -669,6 +669,7 @@ namespace AspeClient.modulCiselniky.pgs
             // hidden.
             if (flex1.Rows.Count > 1)
             {
+                this.flex1.Row = 1;
                 this.flex1.RowSel = 1;
                 this.flex1_RowColChange(null, null);
                 this.Visible = true;
@@ -836,10 +837,10 @@ namespace AspeClient.modulCiselniky.pgs
         private void UkonciEditaciVGridu()
         {
             System.Windows.Forms.CurrencyManager cM = (System.Windows.Forms.CurrencyManager)this.BindingContext[VetaDS.Tables["c_kv_koef"]];
-            int pos = cM.Position;
-            cM.AddNew();
+            int pos = dataGridKoef.CurrentRowIndex;
             System.Windows.Forms.DataGridColumnStyle s = dataGridKoef.TableStyles[0].GridColumnStyles[0];
             dataGridKoef.EndEdit(s, pos, false);
+            cM.EndCurrentEdit();
         }
 
         #region Handlers
@@ -982,7 +983,7 @@ namespace AspeClient.modulCiselniky.pgs
                     if (Object.Equals(opt, 2))
                     {
                         ((ComboBox)(flex1.Editor)).SelectedIndex = 0;
-                        flex1[e.Row, e.Col] = dr[e.Col];
+                        flex1[e.Row, e.Col] = dr[flex1.Cols[e.Col].Name];
                         e.Cancel = true;
                     }
                     if (Object.Equals(opt, 1))

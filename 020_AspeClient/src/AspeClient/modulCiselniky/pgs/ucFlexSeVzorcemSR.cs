@@ -1030,7 +1030,7 @@ namespace AspeClient.modulCiselniky.pgs
 			//Pokud se prave edituje, provede se UkonciEditaci
 
 			CurrencyManager cm = (CurrencyManager)this.BindingContext[VetaDS.Tables["c_sr_koef"]];
-			int i = cm.Position;
+			int i = this.dataGridKoef.CurrentRowIndex;
 			//musime uplne ukoncit editaci pri zmene
 			cm.AddNew();
 			DataGridColumnStyle tss = this.dataGridKoef.TableStyles[0].GridColumnStyles[0];
