@@ -182,7 +182,7 @@ namespace AspeClient.modulCiselniky.pgs
 					objConf = null;
 				}
 				// An empty saved list falls through to the default XML layout below.
-				if (sloupce.Count > 0) readSuccess = true;
+				if (sloupce != null && sloupce.Count > 0) readSuccess = true;
 			}
 			int sirkaSloupce = Tools.SdileneObjekty.SirkaScrollBoxu() + 1;//+1, protože přeci jen zbyde pár pixelů párkrát vykreslování znova( 2 x se vykreslí ).
 
@@ -684,11 +684,9 @@ namespace AspeClient.modulCiselniky.pgs
 			}
 			finally
 			{
-				// This puts the column name back that was changed above. RejectChanges then undoes
-				// the edits the copy made to VetaDS, so the grid shows the template as it was
-				// loaded.
+				// This puts the column name back that was changed above. The user's edits in
+				// VetaDS are kept, and the grid is refreshed.
 				this.VetaDS.Tables["c_sr_pol"].Columns["typ_pkv"].ColumnName = "k_typ_psr-c_sr_typy-typ_pkv";
-				this.VetaDS.RejectChanges();
 				flex1.Refresh();
 			}
 		}
@@ -969,12 +967,12 @@ namespace AspeClient.modulCiselniky.pgs
 			if (((Byte)ts["typ_vypoctu"]) == (Byte)AspeSdilene.Enums.TypVypoctuSR.Vzorec)
 			{
 				groupBoxKoef.Text = StringResource.GetString("strKoeficientyVzorce") + ts["k_typ_psr-c_sr_typy-znacka"].ToString().Trim() + " - " + ts["k_typ_psr-c_sr_typy-nazev"].ToString();
+				this.dataGridKoef.ReadOnly = !U_Práva.Zapis;
 			}
 			else
 			{
 				groupBoxKoef.Text = "";
-				// Once this is set read-only, the coefficient grid stays read-only here even when
-				// a Vzorec row is selected later.
+				// The coefficient grid is read-only while a non-formula row is selected.
 				this.dataGridKoef.ReadOnly = true;
 			}
 
