@@ -887,7 +887,6 @@ namespace AspeClient.modulCiselniky
                         ret = frmVT.ShowDialog(this);
                         if (ret == DialogResult.OK)
                         {
-                            this.likeTextBox.KodX = frmVT.pgsCisKVTypy1.KodVety;
                             try
                             {
                                 this.likeTextBox.KodX = frmVT.pgsCisKVTypy1.KodVety;
