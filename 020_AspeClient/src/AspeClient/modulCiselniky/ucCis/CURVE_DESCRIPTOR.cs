@@ -84,6 +84,10 @@ namespace AspeClient.modulCiselniky.ucCis
 		}
 
 		public double m_dEndY;
+		~CURVE_DESCRIPTOR()
+		{
+			Dispose();
+		}
 		protected virtual void Dispose()
 		{
 			CurvesControl.DeleteObject(m_hPen);
