@@ -110,7 +110,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			{
 				// Pending binding edits are committed first so that they count as modified rows.
 				dsMgr.EndCurrentEdit();
-				return (dt.GetChanges(DataRowState.Modified) != null);
+				return (dt.GetChanges(DataRowState.Modified | DataRowState.Added | DataRowState.Deleted) != null);
 			}
 			else
 				return false;
@@ -196,6 +196,8 @@ namespace AspeClient.modulCiselniky.ucCis
 	    [Modify("XY", "21.01.2005", TypUpravy.Oprava, Popis = "nektere polozky nesly smazat, nyni dotaz s duraznym upozornenim")]
         public void RemoveSelected()
 		{
+			if (SelectedNode == null)
+				return;
 			TreeNode parentNode = SelectedNode.Parent;
             int previousIndex = 0;
             // Items that are not editable still can be deleted, but only after a warning whose
