@@ -523,7 +523,8 @@ namespace AspeClient.modulCiselniky.ucCis
 		public override void NovaVeta()
 		{
 			base.NovaVeta();
-			this.TypCiselnikuDefault = this.m_TypCiselnikuDefault;
+			if (this.m_TypCiselnikuDefault > 0)
+				this.Row0["typ_ciselniku"] = this.m_TypCiselnikuDefault;
 		}
 
 		#endregion
