@@ -1432,7 +1432,10 @@ namespace AspeClient.modulCiselniky.ucCis
             // because the box is read-only and is filled only from the register of accounts.
             if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
             {
-                KodBanky = -1;
+                Row0["k_def_bank_ucet"] = DBNull.Value;
+                editCisloUctu.Clear();
+                aspeTextBoxBanka.Clear();
+                ucAutoLookUpTextBoxKodBanky.likeTextBox.Clear();
                 old_editCisloUctu = string.Empty;
             }
         }
@@ -1530,6 +1533,7 @@ namespace AspeClient.modulCiselniky.ucCis
             {
                 frmPozn.NazevFormu =StringResource.GetString("strCisPartneriAdresa");
 
+                dorucovaciAdresa = m_VetaDS.Tables[0].Rows[0]["doruc_adresa"].ToString();
                 frmPozn.textBox1.Text = dorucovaciAdresa;
                 frmPozn.textBox1.Select(frmPozn.textBox1.Text.Length, 0);
                 frmPozn.ShowDialog(this);
