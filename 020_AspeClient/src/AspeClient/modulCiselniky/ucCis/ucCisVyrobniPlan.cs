@@ -294,6 +294,7 @@ namespace AspeClient.modulCiselniky.ucCis
             }
             catch
             {
+                throw;
             }
             // Points are replaced as a whole: all stored points for this curve are deleted and the
             // chart's current points are reinserted. An empty chart therefore leaves the curve
