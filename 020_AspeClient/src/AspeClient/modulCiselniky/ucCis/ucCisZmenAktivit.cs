@@ -131,7 +131,7 @@ namespace AspeClient.modulCiselniky.ucCis
             }
 
             // podle poslední změny aktivity (nastavení minimální hodnoty pro nastavení časového okna)
-            if (nejvetsi != DateTime.MinValue && nejvetsi <= (DateTime)dt.Rows[0]["datum_platnost_od"])
+            if (nejvetsi != DateTime.MinValue && nejvetsi < (DateTime)dt.Rows[0]["datum_platnost_od"])
             {
                 // MinDate is set before binding Value, so the bound date is checked against the
                 // new bound.
