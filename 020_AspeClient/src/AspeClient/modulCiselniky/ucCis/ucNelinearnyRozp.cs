@@ -421,15 +421,19 @@ namespace AspeClient.modulCiselniky.ucCis {
                 }
 
                 //kontrola ceny (if TestCeny == false) -> return -1;
-                if (!TestCeny())
+                if (!TestCeny()) {
+                    inicializace = false;
                     return -1;
+                }
             }
 
             int retVal = base.ZapisNovouVetu();
             // After a successful save the change flag is cleared, so the record is no longer
             // treated as edited.
-            this.m_VetaDS.AcceptChanges();
-            this.pgsNelinearniRozp.Zmena = false;
+            if (retVal != -1) {
+                this.m_VetaDS.AcceptChanges();
+                this.pgsNelinearniRozp.Zmena = false;
+            }
 
             inicializace = false;
             return retVal;
