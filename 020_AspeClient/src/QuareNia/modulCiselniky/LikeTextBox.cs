@@ -188,7 +188,7 @@ namespace AspeClient.modulCiselniky
             get
             {
                 // Only the first row of the bound table is read and written.
-                if (bindedDT.Rows[0][bindedFieldName] == null)
+                if (bindedDT.Rows[0][bindedFieldName] == null || bindedDT.Rows[0][bindedFieldName] == DBNull.Value)
                     return System.Data.SqlTypes.SqlInt32.Null;
                 return new SqlInt32((int)bindedDT.Rows[0][bindedFieldName]);
             }
