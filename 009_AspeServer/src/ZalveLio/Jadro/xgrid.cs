@@ -136,7 +136,7 @@ namespace AspeServer.Jadro {
 			{
 				if(tmpvzhled.NastaveniVzhledu.Rows.Count>0) 
 					retezec.Append(", ");
-				retezec.AppendFormat("{0} AS {1}", UpravJmenoSloupce(tableName+"."+primaryKey), uniPrimaryKey);
+				retezec.AppendFormat("{0} AS {1}", tableName+"."+primaryKey, uniPrimaryKey);
 			}
 			return retezec.ToString();
 		}
@@ -150,14 +150,14 @@ namespace AspeServer.Jadro {
             for(int i=0;i<nastaveni.NastaveniTrideni.Rows.Count;i++) {
                 string stav=StavTrideniSloupce2SQL((SortStatus)nastaveni.NastaveniTrideni.Rows[i]["stav"]);
                 if(stav.Length>0) {
-                    DataRow v = (VzhledGridu.NastaveniVzhleduRow)vzhled.NastaveniVzhledu.Rows.Find(nastaveni.NastaveniTrideni.Rows[i][primaryKey]);
+                    DataRow v = (VzhledGridu.NastaveniVzhleduRow)vzhled.NastaveniVzhledu.Rows.Find(nastaveni.NastaveniTrideni.Rows[i]["kod"]);
                     string uniJmeno=v["uniJmeno"].ToString();
                     string[] parts=v["sloupec"].ToString().Split(".".ToCharArray());
-
+                    bool jeKlic=parts.Length>1 && parts[1]==primaryKey;
 
                     if(ret.Length>0) ret+=", ";
-                    ret+=string.Format("{0} {1}",(parts[1]==primaryKey)?primaryKey:uniJmeno,stav);
-                    if(primaryKey==((parts[1]==primaryKey)?primaryKey:uniJmeno))
+                    ret+=string.Format("{0} {1}",jeKlic?primaryKey:uniJmeno,stav);
+                    if(primaryKey==(jeKlic?primaryKey:uniJmeno))
                         prk_pridan=true;
 
                 }
@@ -384,7 +384,7 @@ namespace AspeServer.Jadro {
 				else
 					r["funkce"]=DBNull.Value;
 
-				r["opkey"]=d.Tables["sloupec"].Columns.Contains("opkey");
+				r["opkey"]=d.Tables["sloupec"].Columns.Contains("opkey") && d.Tables["sloupec"].Rows[i]["opkey"].ToString().CompareTo("true")==0;
 				v.NastaveniVzhledu.Rows.Add(r);
 			}
             VygenerujJmenaSloupcu(v);
