@@ -331,6 +331,89 @@ namespace AspeTests.Client
             Assert.Equal(DateTime.MinValue, Matika.ConvertujAUprav(DBNull.Value, typeof(DateTime)));
         }
 
+        /// <summary>Import z Excelu (frmImpExcel) ve formátu 6: list stavby S, objektu O1, položek P a součtu C.</summary>
+        private static DataSet ImportRozpad6(params object[][] polozky)
+        {
+            DataTable t = new DataSet().Tables.Add("import");
+            foreach (string c in new[] { "typ_radku", "polozka", "popis" }) t.Columns.Add(c, typeof(string));
+            foreach (string c in new[] { "jedn_cena", "nakl_cena", "mnozstvi", "celkem" }) t.Columns.Add(c, typeof(decimal));
+            t.Columns.Add("radek_excel", typeof(int));
+            t.Rows.Add("S", "S1", "Stavba", null, null, null, null, 1);
+            t.Rows.Add("O1", "SO1", "Objekt", null, null, null, null, 2);
+            foreach (object[] p in polozky) t.Rows.Add("P", p[0], "Položka", p[1], p[2], p[3], null, t.Rows.Count + 1);
+            t.Rows.Add("C", null, null, null, null, null, 100m, t.Rows.Count + 1);
+            return t.DataSet;
+        }
+
+        private static bool ZkontrolujExcelRozpad6(DataSet ds)
+        {
+            frmImpExcel okno = (frmImpExcel)FormatterServices.GetUninitializedObject(typeof(frmImpExcel));
+            GC.SuppressFinalize(okno);
+            Nastav(okno, "typ_excelu", 6);
+            return (bool)Zavolej(okno, "ZkontrolujExcel", ds);
+        }
+
+        /// <summary>
+        /// Import z Excelu ve formátu 6 (frmImpExcel.ZkontrolujExcel): položka s jednotkovou cenou bez nákladové ceny
+        /// si jednotkovou cenu ponechá, prázdná nákladová cena dostane 0.
+        /// </summary>
+        [Fact]
+        public void ImportZExcelu_Format6_PolozkaBezNakladoveCenyPonechaJednotkovou()
+        {
+            DataSet ds = ImportRozpad6(new object[] { "1", 12.5m, null, 2m });
+            Assert.True(ZkontrolujExcelRozpad6(ds));
+            Assert.Equal(12.5m, ds.Tables["import"].Rows[2]["jedn_cena"]);
+            Assert.Equal(0m, ds.Tables["import"].Rows[2]["nakl_cena"]);
+        }
+
+        /// <summary>
+        /// Import z Excelu ve formátu 6: položka bez nákladové ceny i množství nezastaví dopočet součtu objektu
+        /// a její množství zůstane prázdné.
+        /// </summary>
+        [Fact]
+        public void ImportZExcelu_Format6_PolozkaBezCenyAMnozstviNezastaviDopocet()
+        {
+            DataSet ds = ImportRozpad6(new object[] { "1", 10m, null, null }, new object[] { "2", null, 20m, 5m });
+            Assert.True(ZkontrolujExcelRozpad6(ds));
+            Assert.Equal(DBNull.Value, ds.Tables["import"].Rows[2]["mnozstvi"]);
+        }
+
+        /// <summary>
+        /// Import varianty v8 (frmImpVar_v8), strana objektů a dodatků: obrácení výběru převrátí spolu se zaškrtnutím
+        /// i příznak vyber řádků, podle kterého import bere objekty.
+        /// </summary>
+        [Fact]
+        public void ImportVarianty_InverzeVyberuPrevratiPriznakVyber()
+        {
+            frmImpVar_v8 okno = (frmImpVar_v8)FormatterServices.GetUninitializedObject(typeof(frmImpVar_v8));
+            GC.SuppressFinalize(okno);
+            using (C1.Win.C1FlexGrid.C1FlexGrid flex = new C1.Win.C1FlexGrid.C1FlexGrid())
+            {
+                flex.Cols.Count = 1;
+                flex.Rows.Count = 1;
+                flex.Tree.Column = 0;
+                Nastav(okno, "_flex", flex);
+                DataTable t = new DataTable("r_etapy_var");
+                t.Columns.Add("vyber", typeof(bool));
+                C1.Win.C1FlexGrid.Row koren = flex.Rows.Add();
+                koren.IsNode = true;
+                koren.Node.Level = 0;
+                koren.UserData = t.Rows.Add(true);
+                flex.SetCellCheck(koren.Index, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                foreach (bool vyber in new[] { true, false })
+                {
+                    C1.Win.C1FlexGrid.Node n = koren.Node.AddNode(C1.Win.C1FlexGrid.NodeTypeEnum.LastChild, "");
+                    n.Row.UserData = t.Rows.Add(vyber);
+                    flex.SetCellCheck(n.Row.Index, 0, vyber ? C1.Win.C1FlexGrid.CheckEnum.Checked : C1.Win.C1FlexGrid.CheckEnum.Unchecked);
+                }
+
+                Zavolej(okno, "CheckByButton", "-1");
+
+                Assert.Equal(new object[] { true, false, true }, t.Rows.Cast<DataRow>().Select(r => r["vyber"]).ToArray());
+                Assert.Equal(C1.Win.C1FlexGrid.CheckEnum.Unchecked, flex.GetCellCheck(2, 0));
+            }
+        }
+
         /// <summary>
         /// Hromadná akce sloučení duplicitních měrných jednotek (frmSlouceniMJ): volba duplicit zúží seznam a zruší výběr;
         /// výkonné vlákno pošle serveru vybrané kódy a cílovou jednotku pod identitou klienta (slot ASPE).
@@ -407,6 +490,108 @@ namespace AspeTests.Client
             Assert.Contains("ZjistiZdaExistujiZPPodVariantou(12)", aspe.Volani);
         }
 
+        /// <summary>
+        /// Kopie stavby do archivu (KopieStavbyDoArchivuParovani): partner stavby se páruje jen se značkou partnera
+        /// archivu se stejným IČO; partner archivu s jiným IČO, sebraný u dřívějšího partnera, se nepřevezme.
+        /// </summary>
+        [Fact]
+        public void KopieStavbyDoArchivu_PartnerSeParujeJenSeStejnymIco()
+        {
+            DataSet archiv = new DataSet();
+            DataTable mj = archiv.Tables.Add("MJ");
+            mj.Columns.Add("kod", typeof(int)); mj.Columns.Add("znacka");
+            DataTable partneri = archiv.Tables.Add("Partneri");
+            partneri.Columns.Add("kod", typeof(int)); partneri.Columns.Add("znacka"); partneri.Columns.Add("nazev"); partneri.Columns.Add("ico");
+            partneri.Rows.Add(10, "Y", "Alfa", "111");
+            partneri.Rows.Add(20, "Z", "Beta", "222");
+            DataSet stavba = new DataSet { Tables = { mj.Clone(), partneri.Clone() } };
+            stavba.Tables["Partneri"].Rows.Add(1, "X", "A", "111");
+            stavba.Tables["Partneri"].Rows.Add(2, "Y", "B", "222");
+            Server<ImodulRozpocet> rozpocet = new Server<ImodulRozpocet>();
+            rozpocet.Odpovedi["VratDataMJaPartneriProArchivDB"] = a => archiv;
+            rozpocet.Odpovedi["VratKodyMJProKopirovaniSdoA"] = a => stavba;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRozpocet"] = a => rozpocet.Rozhrani;
+            SeServerem(spravce, new Server<ImodulAspe>(), () =>
+            {
+                using (AspeClient.modulAspe.Komponenty.KopieStavbyDoArchivuParovani okno = new AspeClient.modulAspe.Komponenty.KopieStavbyDoArchivuParovani(7))
+                {
+                    DataRow b = ((DataView)okno.c1FlexPartneri.DataSource).Table.Select("kod = 2")[0];
+                    Assert.True((bool)b["vytvorit"]);
+                    Assert.Equal(DBNull.Value, b["kod_nova"]);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Import v8, záměny útvarů (ucZameny8): útvar vybraný u podřízeného řádku předá své předchůdce
+        /// nadřízeným řádkům; kořen stromu dostane nejvyšší útvar řetězce číselníku.
+        /// </summary>
+        [Fact]
+        public void ZamenyUtvaru_KorenDostaneNejvyssiUtvarRetezce()
+        {
+            Server<IImportHelper> helper = new Server<IImportHelper>();
+            // The code list chain is 1 -> 2 -> 3; unit 3 has no predecessor.
+            helper.Odpovedi["VratHodnotu"] = a =>
+            {
+                int kod = int.Parse(((string)a[2]).Substring("kod = ".Length));
+                if ((string)a[0] == "k_predch") return kod < 3 ? (object)(kod + 1) : DBNull.Value;
+                return (string)a[0] == "kod" ? (object)kod : "U" + kod;
+            };
+            using (AspeClient.modulAspe.ImportRozpoctu.iA8.ucZameny8 zameny = new AspeClient.modulAspe.ImportRozpoctu.iA8.ucZameny8())
+            {
+                Nastav(zameny, "_impHelper", helper.Rozhrani);
+                Zavolej(zameny, "KonfGriduUtvary");
+                C1.Win.C1FlexGrid.C1FlexGrid grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(zameny, "c1FlexUtvary");
+                DataTable t = new DataTable();
+                t.Columns.Add("vytvorit", typeof(bool)); t.Columns.Add("znacka_nova"); t.Columns.Add("nazev_nova"); t.Columns.Add("kod_nova");
+                C1.Win.C1FlexGrid.Row koren = grid.Rows.Add(), radek = grid.Rows.Add();
+                koren.IsNode = radek.IsNode = true;
+                koren.Node.Level = 1; radek.Node.Level = 2;
+                koren.UserData = t.Rows.Add(true);
+                radek.UserData = t.Rows.Add(true);
+                Zavolej(zameny, "DejIDoPredchudcu2", radek, 1);
+                Assert.Equal("U3", grid[koren.Index, "znacka_nova"]);
+                Assert.Equal("3", ((DataRow)koren.UserData)["kod_nova"]);
+            }
+        }
+
+        /// <summary>
+        /// Kopie varianty otevřená nad stavbou (KopirovaniVarianty): kopie aktuální varianty nabídne značku varianty.
+        /// </summary>
+        [Fact]
+        public void KopieVarianty_ZeStavbyNabidneZnackuAktualniVarianty()
+        {
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_KodVety"] = a => 5;
+            utvar.Odpovedi["VratVlastnosti"] = a => { DataSet ds = new DataSet(); DataTable t = ds.Tables.Add(); foreach (string c in (string[])a[0]) t.Columns.Add(c); return ds; };
+            Server<IVarianta> var = new Server<IVarianta>();
+            Server<IZakazka> zak = new Server<IZakazka>();
+            zak.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ZAKAZKA;
+            zak.Odpovedi["get_KodVety"] = a => 7;
+            zak.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
+            zak.Odpovedi["VratVlastnost"] = a => "S1";
+            zak.Odpovedi["VratAktualniVariantu"] = a => var.Rozhrani;
+            var.Odpovedi["get_Parent"] = a => zak.Rozhrani;
+            var.Odpovedi["VratVlastnost"] = a => "V1";
+            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRozpocet"] = a => new Server<ImodulRozpocet>().Rozhrani;
+            spravce.Odpovedi["VratVychoziKonfiguraci"] = a => "<AspeModulSettings/>";
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["VratRootUtvar"] = a => utvar.Rozhrani;
+            GlobalObj.BarvaUtvaruDleUrovne = new ArrayList();
+            SeServerem(spravce, aspe, () =>
+            {
+                using (new modulAspeControl())
+                using (AspeClient.modulAspe.Komponenty.KopirovaniVarianty okno = new AspeClient.modulAspe.Komponenty.KopirovaniVarianty(zak.Rozhrani, new NODEDATA(TYP_UZLU.ZAKAZKA, 7)))
+                {
+                    Assert.True(Pole<RadioButton>(okno, "rbKopirovatVariantu").Checked);
+                    Assert.Equal("V1", Pole<Control>(okno, "textBox2").Text);
+                }
+            });
+        }
+
         [Fact]
         public void DataVELNEVIO_CteDatabaziVarianty()
         {
@@ -426,6 +611,167 @@ namespace AspeTests.Client
                 Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => firma.Spravce.SmazZapocitatelne(12, 1)).ID);
                 Assert.Equal(ErrorID.NepripojenoKSQLDB, Assert.Throws<AspeException>(() => firma.Spravce.SmazZapocitatelne(12, 0)).ID);
             }
+        }
+
+        /// <summary>
+        /// Údaje zakázky, výrobní plán (UdajeZakazka_VyrobniPlan): varianta výnosů, která je mezitím uzavřená, zůstane
+        /// po načtení vybraná, takže uložení vazbu zakázky na ni nesmaže.
+        /// </summary>
+        [Fact]
+        public void VyrobniPlan_UzavrenaVariantaZakazkyZustaneVybrana()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["NactiPocetLicenciModulu"] = a => 1;
+            DataTable varianty = new DataTable();
+            varianty.Columns.Add("kod", typeof(int)); varianty.Columns.Add("znacka"); varianty.Columns.Add("nazev"); varianty.Columns.Add("typ_stav", typeof(byte));
+            varianty.Rows.Add(5, "V1", "otevřená", (byte)Zakazky_typ_stav.Provadena);
+            varianty.Rows.Add(6, "V2", "uzavřená", (byte)Zakazky_typ_stav.e_uzavrena);
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["ProvedPrikazVracejiciData"] = a => new DataSet { Tables = { varianty.Copy() } };
+            DataTable zakazka = new DataTable("r_zakazky");
+            zakazka.Columns.Add("kod", typeof(int)); zakazka.Columns.Add("k_varianta_vynos", typeof(int)); zakazka.Columns.Add("k_varianta_naklad", typeof(int));
+            zakazka.Rows.Add(3, 6, 5);
+            SeServerem(spravce, new Server<ImodulAspe>(), () =>
+            {
+                UdajeZakazka udaje = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                udaje._boolProbihaInicializace = true;
+                udaje._var = var.Rozhrani;
+                udaje._dsUdajeSave = new DataSet { Tables = { zakazka } };
+                using (UdajeZakazka_VyrobniPlan plan = new UdajeZakazka_VyrobniPlan { hlavni = udaje })
+                {
+                    plan.ZobrazAktualniData();
+                    plan.UpdateUdajeDoDataSetu();
+                }
+            });
+            Assert.Equal(new object[] { 3, 6, 5 }, zakazka.Rows[0].ItemArray);
+        }
+
+        /// <summary>
+        /// Údaje zakázky (UdajeZakazka_Udaje): vyprázdněný konec záruky bez data předání zůstane při opuštění pole prázdný.
+        /// </summary>
+        [Fact]
+        public void Udaje_PrazdnyKonecZarukyBezPredaniZustanePrazdny()
+        {
+            UdajeZakazka_Udaje udaje = (UdajeZakazka_Udaje)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka_Udaje));
+            GC.SuppressFinalize(udaje);
+            AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker zaruka = new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker { Value = null };
+            Nastav(udaje, "c1dateTimeDatumPredani", new AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker { Value = null });
+            Nastav(udaje, "c1dateTimeZarukaDo", zaruka);
+            Nastav(udaje, "aspeTextBox1", new AspeClient.SdileneCtrls.TextBoxs.AspeIntegerTextBox());
+            Zavolej(udaje, "c1dateTimeZarukaDo_Leave", zaruka, EventArgs.Empty);
+            Assert.True(zaruka.ValueIsDbNull);
+        }
+
+        /// <summary>
+        /// Vratka výzisku (frmVratkaVyzisku) při záporné ceně výzisku -100: částečná vratka -50 projde bez hlášení a zůstane.
+        /// </summary>
+        [Fact]
+        public void VratkaVyzisku_CastecnaZapornaVratkaProjde()
+        {
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["VratDataRozpisNaFaktureKontrola"] = a => { DataSet ds = new DataSet(); for (int i = 0; i < 4; i++) ds.Tables.Add().Columns.Add("x", typeof(decimal)).Table.Rows.Add(0m); return ds; };
+            var.Odpovedi["VratHodnotuPredpokladaneVysiNakladu"] = a => 1000m;
+            DataTable zdroje = new DataTable();
+            zdroje.Columns.Add("k_f_faktury_inv_vydane", typeof(int)); zdroje.Columns.Add("cena", typeof(decimal)); zdroje.Columns.Add("velnevio", typeof(bool));
+            zdroje.Rows.Add(1, -30m, false);
+            List<string> hlaseni = new List<string>();
+            SeServerem(new Server<ImodulSpravce>(), new Server<ImodulAspe>(), () =>
+            {
+                using (AspeClient.modulAspe.Komponenty.frmVratkaVyzisku okno = new AspeClient.modulAspe.Komponenty.frmVratkaVyzisku(1, new DataTable(), zdroje, -100m, false, 2024, var.Rozhrani, 0m))
+                using (System.Windows.Forms.Timer zavri = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    zavri.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()) { hlaseni.Add(f.Text); f.Close(); }
+                    };
+                    zavri.Start();
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(okno, "c1FlexGrid3");
+                    int cena = grid.Cols["cena"].Index;
+                    Zavolej(okno, "c1FlexGrid3_BeforeEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, cena));
+                    grid[1, cena] = -50m;
+                    Zavolej(okno, "c1FlexGrid3_AfterEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, cena));
+                    Assert.Equal(-50m, grid[1, cena]);
+                }
+            });
+            Assert.Empty(hlaseni);
+        }
+
+        /// <summary>Skelet editoru čísla, který si počítá volání AfterEdit; vrací false jako úprava ceny.</summary>
+        private class SkeletPocitadlo : AspeClient.modulAspe.UzitecneTridy.ISkeletAfter
+        {
+            public int Volani;
+            public bool AfterEdit(int row, int col, string novyText, out string opravenyText) { Volani++; opravenyText = novyText; return false; }
+        }
+
+        /// <summary>Editor čísla v buňce (ceny KV/SR, subdodávky): Esc úpravu zruší, AfterEdit skeletu se nevolá a buňka zůstane.</summary>
+        [Fact]
+        public void EditorCisla_EscZrusiUpravuBezAfterEdit()
+        {
+            using (C1.Win.C1FlexGrid.C1FlexGrid grid = new C1.Win.C1FlexGrid.C1FlexGrid())
+            {
+                grid.Rows.Count = 2;
+                grid.Cols.Count = 2;
+                grid[1, 1] = "5";
+                SkeletPocitadlo skelet = new SkeletPocitadlo();
+                AspeClient.modulAspe.UzitecneTridy.TextBoxNewodCleanTextBox editor = new AspeClient.modulAspe.UzitecneTridy.TextBoxNewodCleanTextBox(grid, skelet);
+                editor.StartEditing(1, 1);
+                editor.Text = "7";
+                Zavolej(editor, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Zavolej(editor, "OnLeave", EventArgs.Empty);
+                Assert.Equal(0, skelet.Volani);
+                Assert.Equal("5", grid[1, 1]);
+            }
+        }
+
+        /// <summary>Editor čísla: tečka napsaná v české kultuře projde a do textu jde jako desetinná čárka.</summary>
+        [Fact]
+        public void EditorCisla_TeckaJdeDoTextuJakoDesetinnaCarka()
+        {
+            System.Globalization.NumberFormatInfo puvodni = GlobalObj.nfi;
+            GlobalObj.nfi = new System.Globalization.CultureInfo("cs-CZ", false).NumberFormat;
+            try
+            {
+                using (C1.Win.C1FlexGrid.C1FlexGrid grid = new C1.Win.C1FlexGrid.C1FlexGrid())
+                {
+                    AspeClient.modulAspe.UzitecneTridy.TextBoxNewodCleanTextBox editor = new AspeClient.modulAspe.UzitecneTridy.TextBoxNewodCleanTextBox(grid, null);
+                    editor.Text = "1";
+                    KeyPressEventArgs klavesa = new KeyPressEventArgs('.');
+                    Zavolej(editor, "OnKeyPress", klavesa);
+                    Assert.False(klavesa.Handled);
+                    Assert.Equal(',', klavesa.KeyChar);
+                }
+            }
+            finally { GlobalObj.nfi = puvodni; }
+        }
+
+        /// <summary>
+        /// Smluvní vztahy VELNEVIO: nový dodatek přidaný nad dodatkem smlouvy jde hned za dodatky té smlouvy,
+        /// ne mezi řádky další smlouvy.
+        /// </summary>
+        [Fact]
+        public void SmluvniVztahy_DodatekNadDodatkemJdeZaDodatkySveSmlouvy()
+        {
+            DataTable vztahy = new DataTable("r_zakazky_smluvni_vztahy");
+            foreach (string sloupec in new[] { "typ_smlouva", "ID", "typ_smlouvy_popis", "dodavatel", "predmet_smlouvy", "registr_smluv" })
+                vztahy.Columns.Add(sloupec, typeof(string));
+            foreach (string sloupec in new[] { "kod", "k_predch", "typ_smlouvy", "k_dodavatel" })
+                vztahy.Columns.Add(sloupec, typeof(int));
+            vztahy.Rows.Add("Smlouva", "1", null, null, null, null, 1, null, 1, null);
+            vztahy.Rows.Add("Dodatek ke smlouvě", "1.1", null, null, null, null, 2, 1, 1, null);
+            vztahy.Rows.Add("Smlouva", "2", null, null, null, null, 3, null, 1, null);
+            DataSet ds = new DataSet();
+            ds.Tables.Add(vztahy);
+            AspeClient.modulAspe.Komponenty.ucVELNEVIO velnevio = (AspeClient.modulAspe.Komponenty.ucVELNEVIO)FormatterServices.GetUninitializedObject(typeof(AspeClient.modulAspe.Komponenty.ucVELNEVIO));
+            GC.SuppressFinalize(velnevio);
+            using (QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport grid = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport())
+            {
+                grid.Rows.Count = 4;
+                grid.Row = 2;
+                Nastav(velnevio, "ds", ds);
+                Nastav(velnevio, "c1FGRMS_SmluvniVztahy", grid);
+                Zavolej(velnevio, "menuItemPodrizena_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { "1", "1.1", "1.2", "2" }, vztahy.Rows.Cast<DataRow>().Select(r => (string)r["ID"]).ToArray());
         }
 
         /// <summary>Správce firmy bez databáze jako správce, kterého server pro volajícího najde.</summary>

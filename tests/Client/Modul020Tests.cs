@@ -279,5 +279,38 @@ namespace AspeTests.Client
             chyba.Tables.Add("E").Columns.Add("ET");
             Assert.Null(frmAktualizaceARES.NactiUdaje(chyba));
         }
+
+        [Fact]
+        public void ZmenaAktivity_PosledniZmenaZeDneVetySeZobrazi()
+        {
+            // Poslední změna aktivity položky má datum platnosti stejné jako zobrazovaná věta.
+            DateTime den = new DateTime(2020, 3, 2);
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VratVetu"] = a => Veta("r_zmeny_aktivit", "kod", 5, "typ_zmena_z", 0, "typ_zmena_na", 1,
+                "datum_platnost_od", den, "datum_zmeny", den, "vypracoval", "Novák", "zduvodneni", "Posun");
+            modul.Odpovedi["VratNejvyssiDatumPlatnostiZmenyAktivityPol"] = a => den;
+            using (Form okno = new Form())
+            {
+                ucCisZmenAktivit panel = new ucCisZmenAktivit(8, 3) { modulCiselnik = modul.Rozhrani };
+                okno.Controls.Add(panel);
+                okno.Show();
+
+                panel.ZobrazVetu(5, false);
+                Assert.Equal(den, ((AspeClient.SdileneCtrls.TextBoxs.AspeDateTimePicker)panel.Controls.Find("dateTimePickerDatumVypracovani", true)[0]).Value);
+            }
+        }
+
+        [Fact]
+        public void StromKalkulace_DeleteVPrazdnemStromuNicNeudela()
+        {
+            using (Form okno = new Form())
+            {
+                PKVStrom strom = new PKVStrom();
+                okno.Controls.Add(strom);
+                okno.Show();
+                strom.RemoveSelected();
+                Assert.Empty(strom.Nodes);
+            }
+        }
     }
 }

@@ -145,6 +145,39 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Sleva bez valorizace zadaná částkou v hlavičce se rozpočítá do položek podle jejich základu bez valorizace,
+        /// takže slevy položek dají dohromady slevu hlavičky.
+        /// </summary>
+        [Fact]
+        public void SlevaBezValorizace_RozpocteSeDoPolozekCela()
+        {
+            DataSet ds = new DataSet();
+            DataRow hlavicka = Radek(ds.Tables.Add("faktura"), "sleva", 100m);
+            DataTable polozky = ds.Tables.Add("polozky");
+            Radek(polozky, "cerpano_zaklad1", 600m, "valorizace", 50m);
+            Radek(polozky, "cerpano_zaklad1", 400m, "valorizace", 50m);
+
+            new PrepocetFaktury().PrepocitejFakturu(new TextBox { Name = "c1Sleva" }, true, true, false, false, 2, 2, ds, new Hashtable(), Sazby, false, 0, true);
+
+            Assert.Equal(60m, (decimal)polozky.Rows[0]["sleva"]);
+            Assert.Equal(40m, (decimal)polozky.Rows[1]["sleva"]);
+            Assert.Equal(100m, (decimal)hlavicka["sleva"]);
+        }
+
+        /// <summary>
+        /// Sleva bez valorizace zadaná částkou na faktuře jen s valorizací (bez čerpání) dá nulové procento.
+        /// </summary>
+        [Fact]
+        public void SlevaBezValorizaceBezCerpani_ProcentoJeNula()
+        {
+            DataRow r = Radek(new DataTable(), "valorizace", 50m, "sleva", 10m);
+
+            new Vypocet("c1Sleva", Sazby, false, r, false, 2, 2, false, 0, true, 1).prepocti(1, 0, null);
+
+            Assert.Equal(0m, (decimal)r["sleva_p"]);
+        }
+
+        /// <summary>
         /// Poznámka faktury (udajeFakturace.btnPoznamka_Click): dialog poznámky vrátí po zavření OK a upravený
         /// text v Text2, faktura si ho tak zapíše; jen ke čtení (technická specifikace položky ZP) OK nevrací.
         /// </summary>

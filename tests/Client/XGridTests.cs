@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Data;
 using System.Windows.Forms;
 using AspeClient.SdileneCtrls.MR;
@@ -76,6 +77,28 @@ namespace AspeTests.Client
                 Assert.Equal(120, grid.DataSet.Tables[0].Rows.Count);
                 Assert.Equal(0, zmeny);
             }
+        }
+
+        [Fact]
+        public void KonfiguraceNaServeru_OpkeyMaJenSloupecSAtributem()
+        {
+            // Server side of the grid: in the XML configuration only the column marked
+            // opkey="true" is a key column (cast in the column list), not every column.
+            DataSet d = new DataSet();
+            d.Tables.Add("dataset").Columns.Add("maintable");
+            d.Tables["dataset"].Rows.Add("c_vzorce");
+            DataTable sloupce = d.Tables.Add("sloupec");
+            foreach (string c in new[] { "typ", "col", "nazev", "sirka", "pkey", "opkey" })
+                sloupce.Columns.Add(c);
+            sloupce.Rows.Add("int", "c_vzorce.kod", "Kód", "50", "true", "true");
+            sloupce.Rows.Add("varchar", "c_vzorce.znacka", "Značka", "100", null, null);
+
+            AspeServer.Jadro.xgrid server = new AspeServer.Jadro.xgrid("CiselnikVzorceXGrid");
+            VzhledGridu vzhled = (VzhledGridu)typeof(AspeServer.Jadro.xgrid)
+                .GetMethod("ZpracujKonfiguraci", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(server, new object[] { d });
+
+            Assert.True((bool)vzhled.NastaveniVzhledu.Rows[0]["opkey"]);
+            Assert.False((bool)vzhled.NastaveniVzhledu.Rows[1]["opkey"]);
         }
     }
 }

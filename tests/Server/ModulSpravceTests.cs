@@ -1,3 +1,5 @@
+using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using AspeServer.Interface;
 using AspeServer.Jadro;
@@ -17,6 +19,20 @@ namespace AspeTests.Server
             Assert.Null(spravce.Tisk(TISK_TYP_SESTAVY.DODATKY, new object[0]));
             Assert.Null(spravce.Tisk2(TISK_TYP_SESTAVY.DODATKY, new object[0]));
             Assert.Null(spravce.Tisk3(TISK_TYP_SESTAVY.DODATKY, new object[0]));
+        }
+
+        [Fact]
+        public void ZalozeniFirmy_BezNastrojeDbSeJenDokonci()
+        {
+            // Creating a company where the database tool (db_install/adbf.exe) is missing: the
+            // worker thread reports completion and does not throw, which would end the server.
+            modulSpravce spravce = (modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce));
+            typeof(modulSpravce).GetField("m_nazev", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spravce, "firma");
+            typeof(modulSpravce).GetField("m_db_dir", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spravce, Path.GetTempPath());
+            typeof(modulSpravce).GetField("m_server", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spravce, "server");
+
+            Assert.Null(Record.Exception(() => spravce.CreateFirmThreadStart()));
+            Assert.True(spravce.CreateFirmDone());
         }
     }
 }

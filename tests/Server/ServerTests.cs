@@ -66,6 +66,15 @@ namespace AspeTests.Server
         }
 
         [Fact]
+        public void HodnotaDoSql_FloatAMilisekundy()
+        {
+            // HodnotaNaString builds the SQL literals of the batch scripts (ZalozNovouVetuDoDavky2).
+            SpravceTabulek tabulky = new SpravceTabulek("127.0.0.1,1", "aspe_master", "", "", "SQL");
+            Assert.Equal("1.5", tabulky.HodnotaNaString(1.5f, typeof(float)));
+            Assert.Equal("'2024-3-15 10:20:30.005'", tabulky.HodnotaNaString(new DateTime(2024, 3, 15, 10, 20, 30, 5), typeof(DateTime)));
+        }
+
+        [Fact]
         public void SeznamKoduProSql_HodnotuRovnouZnackeNullOdmitne()
         {
             Assert.Throws<BadLuckArgumentException>(() => new SQLIntListCreator().AddValue(int.MinValue));
@@ -234,6 +243,33 @@ namespace AspeTests.Server
             Assert.Equal(znacky.IndexOf("A.5.1.1"), znacky.LastIndexOf("A.5.1.1"));
             Assert.Equal(znacky.IndexOf("A.5.3.1.3") + 1, znacky.IndexOf("A.5.3.2"));
             Assert.Equal(znacky.IndexOf("A.5.3.2") + 1, znacky.IndexOf("A.5.3.3"));
+        }
+
+        [Fact]
+        public void GanttWorkflow_UlohaBezPlanovanychTerminuJeNema()
+        {
+            // A task instance whose planned dates are NULL in the database keeps them empty in
+            // the Gantt data instead of failing the whole chart.
+            DataSet ds = new DataSet();
+            DataTable ulohy = ds.Tables.Add("ganttask");
+            ulohy.Columns.Add("k_taskinstance", typeof(int));
+            ulohy.Columns.Add("znacka", typeof(string));
+            ulohy.Columns.Add("nazev", typeof(string));
+            ulohy.Columns.Add("zahajeni", typeof(DateTime));
+            ulohy.Columns.Add("dokonceni", typeof(DateTime));
+            ulohy.Columns.Add("zahajeni_plan", typeof(DateTime));
+            ulohy.Columns.Add("dokonceni_plan", typeof(DateTime));
+            ulohy.Columns.Add("odp_osoba", typeof(string));
+            ulohy.Columns.Add("hotovo", typeof(int));
+            ulohy.Rows.Add(3, "U1", "Schválení", new DateTime(2020, 5, 10), new DateTime(2020, 5, 12), DBNull.Value, DBNull.Value, "jan", 50);
+
+            var gantt = (System.Collections.Generic.List<AspeServer.Interface.SharedDTO.WorkflowGantt_dto>)typeof(AspeServer.Jadro.WF.WFDtoHelper)
+                .GetMethod("VytvorWorkflowGanttDto", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { ds });
+
+            Assert.Single(gantt);
+            Assert.Equal(new DateTime(2020, 5, 10), gantt[0].Zahajeni);
+            Assert.Null(gantt[0].ZahajeniPlan);
+            Assert.Null(gantt[0].DokonceniPlan);
         }
     }
 }
