@@ -48,6 +48,33 @@ namespace AspeTests.Client
             finally { SdileneObjekty.ModulASPESpravce = puvodniSpravce; GlobalObj.modulAspeI = puvodniAspe; }
         }
 
+        /// <summary>Útvar 5, kořen stromu útvarů; jeho vlastnosti jsou prázdné tabulky se žádanými sloupci.</summary>
+        private static Server<IUtvar> KorenovyUtvar()
+        {
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_KodVety"] = a => 5;
+            utvar.Odpovedi["VratVlastnosti"] = a => { DataSet ds = new DataSet(); DataTable t = ds.Tables.Add(); foreach (string c in (string[])a[0]) t.Columns.Add(c); return ds; };
+            return utvar;
+        }
+
+        /// <summary>Okno kopie varianty (KopirovaniVarianty) nad prvkem, otevřené ze záložky Aspe se stromem od útvaru utvar.</summary>
+        private static void VOknuKopieVarianty(Server<IUtvar> utvar, Server<IVarianta> var, Server<ImodulSpravce> spravce, IPrvek prvek, NODEDATA uzel,
+            Action<AspeClient.modulAspe.Komponenty.KopirovaniVarianty> akce)
+        {
+            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
+            spravce.Odpovedi["VratVychoziKonfiguraci"] = a => "<AspeModulSettings/>";
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["VratRootUtvar"] = a => utvar.Rozhrani;
+            GlobalObj.BarvaUtvaruDleUrovne = new ArrayList();
+            SeServerem(spravce, aspe, () =>
+            {
+                // The dialog is opened from the Aspe tab (its list grid gives the marked contracts).
+                using (new modulAspeControl())
+                using (AspeClient.modulAspe.Komponenty.KopirovaniVarianty okno = new AspeClient.modulAspe.Komponenty.KopirovaniVarianty(prvek, uzel))
+                    akce(okno);
+            });
+        }
+
         /// <summary>
         /// Seznam staveb (modulAspeControl, záložka seznamu dle výběru): stavba ve stromu útvaru nechá server
         /// filtrovat seznam stavbami útvaru, zaškrtnutými stavy a uživatelem; vypnutý filtr "možné" jde jako 0.
@@ -148,9 +175,7 @@ namespace AspeTests.Client
         [Fact]
         public void KopieVarianty_ServerZkopirujeVariantuDoJejiStavby()
         {
-            Server<IUtvar> utvar = new Server<IUtvar>();
-            utvar.Odpovedi["get_KodVety"] = a => 5;
-            utvar.Odpovedi["VratVlastnosti"] = a => { DataSet ds = new DataSet(); DataTable t = ds.Tables.Add(); foreach (string c in (string[])a[0]) t.Columns.Add(c); return ds; };
+            Server<IUtvar> utvar = KorenovyUtvar();
             Server<IZakazka> zak = new Server<IZakazka>();
             zak.Odpovedi["get_KodVety"] = a => 7;
             zak.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
@@ -159,26 +184,16 @@ namespace AspeTests.Client
             var.Odpovedi["get_Parent"] = a => zak.Rozhrani;
             var.Odpovedi["get_KodRStrom"] = a => 77;
             var.Odpovedi["VratVlastnost"] = a => "V1";
-            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
             Server<ImodulRozpocet> rozpocet = new Server<ImodulRozpocet>();
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             spravce.Odpovedi["VratModulRozpocet"] = a => rozpocet.Rozhrani;
-            spravce.Odpovedi["VratVychoziKonfiguraci"] = a => "<AspeModulSettings/>";
             spravce.Odpovedi["VratGParam"] = a => { DataTable t = new DataTable(); t.Columns.Add("velnevio", typeof(bool)); t.Rows.Add(false); return new DataSet { Tables = { t } }; };
-            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
-            aspe.Odpovedi["VratRootUtvar"] = a => utvar.Rozhrani;
-            GlobalObj.BarvaUtvaruDleUrovne = new ArrayList();
-            SeServerem(spravce, aspe, () =>
+            VOknuKopieVarianty(utvar, var, spravce, var.Rozhrani, new NODEDATA(TYP_UZLU.VARIANTA, 3), okno =>
             {
-                // The dialog is opened from the Aspe tab (its list grid gives the marked contracts).
-                using (new modulAspeControl())
-                using (AspeClient.modulAspe.Komponenty.KopirovaniVarianty okno = new AspeClient.modulAspe.Komponenty.KopirovaniVarianty(var.Rozhrani, new NODEDATA(TYP_UZLU.VARIANTA, 3)))
-                {
-                    okno.Show();
-                    Pole<Control>(okno, "textBox2").Text = "V2 ";
-                    Pole<CheckBox>(okno, "chBKopieJakoAktZakazky").Checked = true;
-                    Zavolej(okno, "button2_Click", null, EventArgs.Empty);
-                }
+                okno.Show();
+                Pole<Control>(okno, "textBox2").Text = "V2 ";
+                Pole<CheckBox>(okno, "chBKopieJakoAktZakazky").Checked = true;
+                Zavolej(okno, "button2_Click", null, EventArgs.Empty);
             });
             string kopie = rozpocet.Volani.Find(v => v.StartsWith("Kopiruj("));
             Assert.StartsWith("Kopiruj(V2," + KOPIE_CEHO.objekty + "|" + KOPIE_CEHO.rozpocty + "|", kopie);
@@ -562,9 +577,7 @@ namespace AspeTests.Client
         [Fact]
         public void KopieVarianty_ZeStavbyNabidneZnackuAktualniVarianty()
         {
-            Server<IUtvar> utvar = new Server<IUtvar>();
-            utvar.Odpovedi["get_KodVety"] = a => 5;
-            utvar.Odpovedi["VratVlastnosti"] = a => { DataSet ds = new DataSet(); DataTable t = ds.Tables.Add(); foreach (string c in (string[])a[0]) t.Columns.Add(c); return ds; };
+            Server<IUtvar> utvar = KorenovyUtvar();
             Server<IVarianta> var = new Server<IVarianta>();
             Server<IZakazka> zak = new Server<IZakazka>();
             zak.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ZAKAZKA;
@@ -574,21 +587,12 @@ namespace AspeTests.Client
             zak.Odpovedi["VratAktualniVariantu"] = a => var.Rozhrani;
             var.Odpovedi["get_Parent"] = a => zak.Rozhrani;
             var.Odpovedi["VratVlastnost"] = a => "V1";
-            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("kod", typeof(int)); return ds; };
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             spravce.Odpovedi["VratModulRozpocet"] = a => new Server<ImodulRozpocet>().Rozhrani;
-            spravce.Odpovedi["VratVychoziKonfiguraci"] = a => "<AspeModulSettings/>";
-            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
-            aspe.Odpovedi["VratRootUtvar"] = a => utvar.Rozhrani;
-            GlobalObj.BarvaUtvaruDleUrovne = new ArrayList();
-            SeServerem(spravce, aspe, () =>
+            VOknuKopieVarianty(utvar, var, spravce, zak.Rozhrani, new NODEDATA(TYP_UZLU.ZAKAZKA, 7), okno =>
             {
-                using (new modulAspeControl())
-                using (AspeClient.modulAspe.Komponenty.KopirovaniVarianty okno = new AspeClient.modulAspe.Komponenty.KopirovaniVarianty(zak.Rozhrani, new NODEDATA(TYP_UZLU.ZAKAZKA, 7)))
-                {
-                    Assert.True(Pole<RadioButton>(okno, "rbKopirovatVariantu").Checked);
-                    Assert.Equal("V1", Pole<Control>(okno, "textBox2").Text);
-                }
+                Assert.True(Pole<RadioButton>(okno, "rbKopirovatVariantu").Checked);
+                Assert.Equal("V1", Pole<Control>(okno, "textBox2").Text);
             });
         }
 
@@ -674,26 +678,21 @@ namespace AspeTests.Client
             DataTable zdroje = new DataTable();
             zdroje.Columns.Add("k_f_faktury_inv_vydane", typeof(int)); zdroje.Columns.Add("cena", typeof(decimal)); zdroje.Columns.Add("velnevio", typeof(bool));
             zdroje.Rows.Add(1, -30m, false);
-            List<string> hlaseni = new List<string>();
             SeServerem(new Server<ImodulSpravce>(), new Server<ImodulAspe>(), () =>
             {
                 using (AspeClient.modulAspe.Komponenty.frmVratkaVyzisku okno = new AspeClient.modulAspe.Komponenty.frmVratkaVyzisku(1, new DataTable(), zdroje, -100m, false, 2024, var.Rozhrani, 0m))
-                using (System.Windows.Forms.Timer zavri = new System.Windows.Forms.Timer { Interval = 100 })
                 {
-                    zavri.Tick += delegate
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()) { hlaseni.Add(f.Text); f.Close(); }
-                    };
-                    zavri.Start();
                     C1.Win.C1FlexGrid.C1FlexGrid grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(okno, "c1FlexGrid3");
                     int cena = grid.Cols["cena"].Index;
-                    Zavolej(okno, "c1FlexGrid3_BeforeEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, cena));
-                    grid[1, cena] = -50m;
-                    Zavolej(okno, "c1FlexGrid3_AfterEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, cena));
+                    Assert.Empty(Modul027Tests.Hlaseni(() =>
+                    {
+                        Zavolej(okno, "c1FlexGrid3_BeforeEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, cena));
+                        grid[1, cena] = -50m;
+                        Zavolej(okno, "c1FlexGrid3_AfterEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, cena));
+                    }));
                     Assert.Equal(-50m, grid[1, cena]);
                 }
             });
-            Assert.Empty(hlaseni);
         }
 
         /// <summary>Skelet editoru čísla, který si počítá volání AfterEdit; vrací false jako úprava ceny.</summary>

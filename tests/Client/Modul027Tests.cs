@@ -136,7 +136,7 @@ namespace AspeTests.Client
             Assert.Equal("k_varianta = 7", Zavolej(porovnani, "DoplnXMLKonfiguraciParametry", "k_varianta = {0}"));
         }
             /// <summary>Zkusí kód a každé hlášení (MessageBox), které přitom otevře, zapíše a zavře.</summary>
-        private static List<string> Hlaseni(Action akce)
+        internal static List<string> Hlaseni(Action akce)
         {
             List<string> hlaseni = new List<string>();
             using (Timer zavirac = new Timer { Interval = 100 })

@@ -25,18 +25,21 @@ namespace AspeTests.Dms
     {
         private static readonly UserDto uzivatel = new UserDto(7, ObjectState.Unchanged, "") { Name = "Novák" };
 
+        /// <summary>Nový adresář (kód -1) Nováka s jeho právem čtení, jak ho ukládá Directory.SaveInternal.</summary>
+        private static DirectoryDto NovyAdresar(string nazev) => new DirectoryDto(-1, ObjectState.Created, "")
+        {
+            Name = nazev,
+            CreatedBy = uzivatel,
+            Created = new DateTime(2020, 1, 2, 3, 4, 5),
+            Rights = new List<DirectoryRightsDto> { new DirectoryRightsDto(-2, ObjectState.New, "") { User = uzivatel, CanRead = true } }
+        };
+
         [Fact]
         public void UlozeniNovehoAdresareSkladaVkladaciXml()
         {
             // Directory.SaveInternal sends this to usp UNIDATA insert: the rights go to their own
             // table, linked to the directory by k_Directory (SlaveTable).
-            var adresar = new DirectoryDto(-1, ObjectState.Created, "")
-            {
-                Name = "Výkresy",
-                CreatedBy = uzivatel,
-                Created = new DateTime(2020, 1, 2, 3, 4, 5),
-                Rights = new List<DirectoryRightsDto> { new DirectoryRightsDto(-2, ObjectState.New, "") { User = uzivatel, CanRead = true } }
-            };
+            var adresar = NovyAdresar("Výkresy");
 
             string xml = UniDataHelper.CreateXmlFromDto(adresar, ObjectState.New);
 
@@ -55,13 +58,7 @@ namespace AspeTests.Dms
         {
             // Strings go into CDATA sections; a name the user typed with "]]>" in it must stay text.
             const string nazev = "Výkresy ]]> 2020";
-            var adresar = new DirectoryDto(-1, ObjectState.Created, "")
-            {
-                Name = nazev,
-                CreatedBy = uzivatel,
-                Created = new DateTime(2020, 1, 2, 3, 4, 5),
-                Rights = new List<DirectoryRightsDto> { new DirectoryRightsDto(-2, ObjectState.New, "") { User = uzivatel, CanRead = true } }
-            };
+            var adresar = NovyAdresar(nazev);
 
             var xml = new XmlDocument();
             xml.LoadXml(UniDataHelper.CreateXmlFromDto(adresar, ObjectState.New));

@@ -149,13 +149,7 @@ namespace AspeTests.Server
         {
             // A combined invoice whose list of member invoices is followed by a note.
             ImportCteniXMLA8_v2 import = new ImportCteniXMLA8_v2(true, 0);
-            DataTable sdruzene = import.A8_ds.Tables.Add("f_faktury_sdruzeni");
-            foreach (string sloupec in new[] { "kod", "kod_novy", "k_varianta", "zaloha", "prenes_DPH" })
-                sdruzene.Columns.Add(sloupec, typeof(int));
-            sdruzene.Columns.Add("znacka", typeof(string));
-            sdruzene.Columns.Add("poznamka", typeof(string));
-            sdruzene.Columns.Add("zapocitatelne", typeof(bool));
-            sdruzene.Columns.Add("sleva_bez_valor", typeof(bool));
+            DataTable sdruzene = TabulkaFaktur(import, "f_faktury_sdruzeni", "znacka", "poznamka");
             DataTable faktury = import.A8_ds.Tables.Add("f_faktury");
             faktury.Columns.Add("znacka", typeof(string));
             faktury.Columns.Add("k_FA_sdruzeni", typeof(int));
@@ -173,12 +167,7 @@ namespace AspeTests.Server
         {
             // Two invoices, each with its own reverse-charge code.
             ImportCteniXMLA8_v2 import = new ImportCteniXMLA8_v2(true, 0);
-            DataTable faktury = import.A8_ds.Tables.Add("f_faktury");
-            foreach (string sloupec in new[] { "kod", "kod_novy", "k_varianta", "zaloha", "prenes_DPH" })
-                faktury.Columns.Add(sloupec, typeof(int));
-            faktury.Columns.Add("znacka", typeof(string));
-            faktury.Columns.Add("zapocitatelne", typeof(bool));
-            faktury.Columns.Add("sleva_bez_valor", typeof(bool));
+            DataTable faktury = TabulkaFaktur(import, "f_faktury", "znacka");
 
             XmlTextReader xRead = CteckaNaPrvnimPrvku("<Realizace><Faktura><id_faktura>FA1</id_faktura><prenes_DPH>1</prenes_DPH></Faktura><Faktura><id_faktura>FA2</id_faktura><prenes_DPH>2</prenes_DPH></Faktura></Realizace>");
             VolejImport(import, "_importRealizaciPreread", xRead);
@@ -199,6 +188,19 @@ namespace AspeTests.Server
         {
             return typeof(ImportCteniXMLA8_v2).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(import, new object[] { xRead });
+        }
+
+        /// <summary>Tabulka faktur importu (kódy a DPH číselně, zadané textové sloupce, příznaky).</summary>
+        private static DataTable TabulkaFaktur(ImportCteniXMLA8_v2 import, string jmeno, params string[] texty)
+        {
+            DataTable t = import.A8_ds.Tables.Add(jmeno);
+            foreach (string sloupec in new[] { "kod", "kod_novy", "k_varianta", "zaloha", "prenes_DPH" })
+                t.Columns.Add(sloupec, typeof(int));
+            foreach (string sloupec in texty)
+                t.Columns.Add(sloupec, typeof(string));
+            t.Columns.Add("zapocitatelne", typeof(bool));
+            t.Columns.Add("sleva_bez_valor", typeof(bool));
+            return t;
         }
 
         [Fact]
