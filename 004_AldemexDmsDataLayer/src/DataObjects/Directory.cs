@@ -66,8 +66,7 @@ namespace Aldemex.Dms.DataLayer.DataObjects
             DataSet ds = da.DirectoryGet(userCode, code);
 
             DirectoryDto dto = DtoHelper.CreateDirectoryDto(ds);
-            Directory directory = new Directory(dto) { UserCode = userCode };
-            return directory;
+            return CreateFromDto(userCode, dto);
         }
 
         /// <summary>
@@ -77,8 +76,8 @@ namespace Aldemex.Dms.DataLayer.DataObjects
         /// <returns></returns>
         public static Directory CreateFromDto(int userCode, DirectoryDto dto)
         {
-            // UserCode is set here and in GetByCode; a Directory built with the public constructor
-            // keeps UserCode at zero.
+            // UserCode is set only here; a Directory built with the public constructor keeps
+            // UserCode at zero.
             Directory directory = new Directory(dto) { UserCode = userCode };
             return directory;
         }

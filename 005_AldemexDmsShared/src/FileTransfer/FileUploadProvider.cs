@@ -41,12 +41,11 @@ namespace Aldemex.Dms.Shared.FileTransfer {
                 var chunkData = startIndex + chunkSize > fileSize ? new byte[fileSize - startIndex] : new byte[chunkSize];
 
                 // Chunks are read sequentially, so the stream must not be moved between calls.
-                var readChunkSize = fs.Read(chunkData, 0, chunkData.Length);
-                int read;
-                while (readChunkSize > 0 && readChunkSize < chunkData.Length &&
-                       (read = fs.Read(chunkData, readChunkSize, chunkData.Length - readChunkSize)) > 0) {
+                int readChunkSize = 0, read;
+                do {
+                    read = fs.Read(chunkData, readChunkSize, chunkData.Length - readChunkSize);
                     readChunkSize += read;
-                }
+                } while (read > 0 && readChunkSize < chunkData.Length);
                 if (readChunkSize > 0) {
                     sendData += readChunkSize;
 

@@ -345,6 +345,8 @@ namespace AspeShared.Fakturace
                     }
                     dphNaPoloz = obj is decimal ? (decimal)obj : decimal.Zero;
                     cenaPoloz = obj2 is decimal ? (decimal)obj2 : decimal.Zero;
+                    // The discount is spread over the plain base or over base plus valorisation.
+                    decimal zakladSlevy = SlevaBezValorizace ? cenaPoloz : dphNaPoloz;
 
                     decimal slevaDoPolozek = 0;
 
@@ -352,30 +354,19 @@ namespace AspeShared.Fakturace
                     {
                         // The zero check tests the total with valorisation. When
                         // SlevaBezValorizace is set, the plain base is checked as well.
-                        if (dphNaPoloz == decimal.Zero)
+                        if (dphNaPoloz == decimal.Zero || zakladSlevy == decimal.Zero)
                         {
                             procSleva = decimal.Zero;
                         }
-                        else if (SlevaBezValorizace)
-                        {
-                            procSleva = cenaPoloz != decimal.Zero ? sleva / cenaPoloz * 100 : decimal.Zero;
-                        }
                         else
                         {
-                            procSleva = (sleva) / dphNaPoloz * 100;
+                            procSleva = sleva / zakladSlevy * 100;
                         }
                         slevaDoPolozek = sleva;
                     }
                     else
                     {
-                        if (SlevaBezValorizace)
-                        {
-                            sleva = cenaPoloz * (procSleva / 100);
-                        }
-                        else
-                        {
-                            sleva = dphNaPoloz * (procSleva / 100);
-                        }
+                        sleva = zakladSlevy * (procSleva / 100);
                         slevaDoPolozek = sleva;
                     }
 
@@ -386,9 +377,7 @@ namespace AspeShared.Fakturace
                     // This is the ratio of the discount to the base. For example, a discount of 50
                     // on a base of 200 gives 0.25, so an item with a base of 80 gets a discount of
                     // 20.
-                    decimal base_nastav = SlevaBezValorizace
-                        ? (cenaPoloz != decimal.Zero ? slevaDoPolozek / cenaPoloz : decimal.Zero)
-                        : (dphNaPoloz != decimal.Zero ? slevaDoPolozek / dphNaPoloz : decimal.Zero);
+                    decimal base_nastav = zakladSlevy != decimal.Zero ? slevaDoPolozek / zakladSlevy : decimal.Zero;
 
                     object slevaCelkem = decimal.Zero;
                     foreach (DataRow rowy in ds.Tables[1].Rows)

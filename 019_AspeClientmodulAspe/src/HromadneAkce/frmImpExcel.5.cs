@@ -557,11 +557,9 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // In layout 6 a row with no type stops validation and is reported,
                         // typically an empty row at the end of the sheet. The other layouts treat
                         // an empty type as an unknown type instead.
-                        if (ds.Tables["import"].Rows[i]["typ_radku"] != System.DBNull.Value && ds.Tables["import"].Rows[i]["typ_radku"].ToString().Trim() != "")
-                            typ_radku = ds.Tables["import"].Rows[i]["typ_radku"].ToString().ToUpper().Trim();
-                        else
+                        typ_radku = ds.Tables["import"].Rows[i]["typ_radku"].ToString().ToUpper().Trim();
+                        if (typ_radku == "")
                         {
-                            typ_radku = "";
                             radek_imp = (int)ds.Tables["import"].Rows[i]["radek_excel"];
                             //prazdny radek - excel s prazdnym radku na konci
                             jeVporadku = false;
@@ -589,7 +587,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                             // it. An empty nakl_cena leaves jedn_cena as it is and is then set to 0.
                             if (ds.Tables["import"].Rows[i]["nakl_cena"] != System.DBNull.Value)
                                 ds.Tables["import"].Rows[i]["jedn_cena"] = ds.Tables["import"].Rows[i]["nakl_cena"];
-                            if (ds.Tables["import"].Rows[i]["nakl_cena"] == System.DBNull.Value) ds.Tables["import"].Rows[i]["nakl_cena"] = 0;
+                            else
+                                ds.Tables["import"].Rows[i]["nakl_cena"] = 0;
                             
 
                             if (ds.Tables["import"].Rows[i]["polozka"] == System.DBNull.Value || ds.Tables["import"].Rows[i]["popis"] == System.DBNull.Value)

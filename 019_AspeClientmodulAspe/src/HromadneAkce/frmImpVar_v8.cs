@@ -1933,26 +1933,19 @@ namespace AspeClient.modulAspe.HromadneAkce
 					UkoncitImport = true;
 				}
 			}
-			catch (ApplicationException ap)
+			catch (Exception ex)
 			{
 				// An ApplicationException whose message starts with "ABC" marks the data error
-				// that the caller reports with "StrChybaDat". Other ApplicationExceptions are
-				// reported and end the import.
-				if (ap.Message.Length >= 3 && ap.Message.Substring(0, 3) == "ABC")
+				// that the caller reports with "StrChybaDat". Any other error is logged, reported
+				// and ends the import.
+				if (ex is ApplicationException && ex.Message.Length >= 3 && ex.Message.Substring(0, 3) == "ABC")
 					bylaChybaEtapaSD = true;
 				else
 				{
-					AspeSdilene.Tools.Publish(ap, "AspeClient.log");
-					MessageBox.Show(ap.Message, StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					AspeSdilene.Tools.Publish(ex, "AspeClient.log");
+					MessageBox.Show(ex.Message, StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					UkoncitImport = true;
 				}
-			}
-			catch (Exception ex)
-			{
-				//Log it. 
-				AspeSdilene.Tools.Publish(ex, "AspeClient.log");
-				MessageBox.Show(ex.Message, StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-				UkoncitImport = true;
 			}
 			finally
 			{

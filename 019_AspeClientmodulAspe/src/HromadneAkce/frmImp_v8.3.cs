@@ -284,7 +284,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // A DBNull or non-Boolean cerp_zapocitatelne counts as false.
                         // If the user confirms a mismatch here, both eligible-cost data and
                         // activities are left out of the import.
-                        if (_KamRozlisovatZapocitatelne == false && (ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is Boolean ? Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) : false) != _KamRozlisovatZapocitatelne)
+                        Boolean cerpZapocitatelne = ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is Boolean ? Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) : false;
+                        if (_KamRozlisovatZapocitatelne == false && cerpZapocitatelne != _KamRozlisovatZapocitatelne)
                         {
                             if (MessageBox.Show(StringResource.GetString("strUznatelnostHlaskaImportStavby"), StringResource.GetString("strASPE"), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                             {
@@ -297,7 +298,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 break;
                             }
                         }
-                        if (_KamRozlisovatZapocitatelne == true && (ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"] is Boolean ? Convert.ToBoolean(ucZamUtvaru1.A8ds.Tables["r_zakazky_var"].Rows[0]["cerp_zapocitatelne"]) : false) != _KamRozlisovatZapocitatelne)
+                        if (_KamRozlisovatZapocitatelne == true && cerpZapocitatelne != _KamRozlisovatZapocitatelne)
                         {
                             if (MessageBox.Show(StringResource.GetString("strUznatelnostHlaskaImportStavby2"), StringResource.GetString("strASPE"), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                             {

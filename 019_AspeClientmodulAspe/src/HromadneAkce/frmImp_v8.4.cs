@@ -584,14 +584,8 @@ namespace AspeClient.modulAspe.HromadneAkce
 
                         // PrereadXML blocks in a modal progress window until the background parse
                         // finishes, so ucZamUtvaru1.A8ds is filled before the steps below read it.
-                        PrereadXML();
-                        if (chybaPrereadXML != null)
-                        {
-                            AspeClient.SdileneCtrls.Forms.MsgBoxError frmPrereadError = new AspeClient.SdileneCtrls.Forms.MsgBoxError(StringResource.GetString("strASPE"), StringResource.GetString("strSouborNeniValidni"), chybaPrereadXML.Message, false);
-                            frmPrereadError.ShowDialog(this);
-                            ucAutoLookSoubor.likeTextBox.Text = "";
+                        if (!PrereadXML())
                             return;
-                        }
                         ZmenaVarianty();
                         if (odkud == AspeSdilene.Enums.TYP_UZLU.tuZA)
                         {
@@ -728,11 +722,12 @@ namespace AspeClient.modulAspe.HromadneAkce
                 DataSet dsU1 = iA8.ImportUtvaruZXML8_v2();
                 ucZamUtvaru1.A8ds = dsU1;
             }
-            catch (ApplicationException ex)
+            catch (Exception ex)
             {
                 // ApplicationException messages that start with "ABC" mark a stage error. The rest
-                // of the message is kept for display. All other failures leave A8ds unassigned.
-                if (ex.Message.Length >= 3 && ex.Message.Substring(0, 3) == "ABC")
+                // of the message is kept for display. Any other error is kept in chybaPrereadXML.
+                // All failures leave A8ds unassigned.
+                if (ex is ApplicationException && ex.Message.Length >= 3 && ex.Message.Substring(0, 3) == "ABC")
                 {
                     bylaChybaEtapaSD = true;
                     vypisSDChyba = ex.Message.Substring(3, ex.Message.Length - 3);
@@ -741,10 +736,6 @@ namespace AspeClient.modulAspe.HromadneAkce
                 {
                     chybaPrereadXML = ex;
                 }
-            }
-            catch (Exception ex)
-            {
-                chybaPrereadXML = ex;
             }
             finally
             {
@@ -755,7 +746,9 @@ namespace AspeClient.modulAspe.HromadneAkce
         }
 
 
-        private void PrereadXML()
+        // Returns false when the parse failed with an error other than a stage error. That error
+        // has then been shown and the file box cleared.
+        private bool PrereadXML()
         {
 
             
@@ -781,6 +774,12 @@ namespace AspeClient.modulAspe.HromadneAkce
             pw.InfiniteMode = true;
             ThreadPool.QueueUserWorkItem(new WaitCallback(DoSomeWork_Preread), pw);
             pw.ShowDialog(this);
+            if (chybaPrereadXML == null)
+                return true;
+            AspeClient.SdileneCtrls.Forms.MsgBoxError frmPrereadError = new AspeClient.SdileneCtrls.Forms.MsgBoxError(StringResource.GetString("strASPE"), StringResource.GetString("strSouborNeniValidni"), chybaPrereadXML.Message, false);
+            frmPrereadError.ShowDialog(this);
+            ucAutoLookSoubor.likeTextBox.Text = "";
+            return false;
         }
 
         private void ts_OnOperacePreReadHotova(object status)

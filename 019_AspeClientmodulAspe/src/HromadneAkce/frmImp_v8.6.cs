@@ -315,14 +315,6 @@ namespace AspeClient.modulAspe.HromadneAkce
 					row["prepis"] = prepis;
 					}
 					}
-					else
-					{
-					//Polozka
-					if (!row["prepis"].Equals(true))
-					{
-					row["prepis"] = false;
-					}
-					}
 					}
 					else
 					{

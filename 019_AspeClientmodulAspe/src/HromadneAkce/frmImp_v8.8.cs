@@ -112,7 +112,8 @@ namespace AspeClient.modulAspe.HromadneAkce
                     // text box.
                     ucAutoLookSoubor.likeTextBox.Text = openFileDialogImpv8.FileName;
                     WaitingCursor(this, false);
-                    PrereadXML();
+                    if (!PrereadXML())
+                        return;
                     // On data errors the text is cleared and the file dialog opens again with the
                     // null sender, so the user must pick a new file.
                     if (bylaChybaEtapaSD == true)
@@ -127,13 +128,6 @@ namespace AspeClient.modulAspe.HromadneAkce
                         // stack.
                         ucAutoLookSR_Dodavatel_OnThreeDotButtonClick(null);
                         
-                        return;
-                    }
-                    if (chybaPrereadXML != null)
-                    {
-                        AspeClient.SdileneCtrls.Forms.MsgBoxError frmPrereadError = new AspeClient.SdileneCtrls.Forms.MsgBoxError(StringResource.GetString("strASPE"), StringResource.GetString("strSouborNeniValidni"), chybaPrereadXML.Message, false);
-                        frmPrereadError.ShowDialog(this);
-                        ucAutoLookSoubor.likeTextBox.Text = "";
                         return;
                     }
                     ZmenaVarianty();

@@ -667,10 +667,7 @@ namespace AspeClient.modulAspe.ImportRozpoctu
                         buttonUlozit_Click(null, null);
 
                         // The close goes ahead after a save only if the save cleared Ulozit.
-                        if (!Ulozit)
-                            e.Cancel = false;
-                        else
-                            e.Cancel = true;
+                        e.Cancel = Ulozit;
                     }
                     else if (result == DialogResult.No)
                     {

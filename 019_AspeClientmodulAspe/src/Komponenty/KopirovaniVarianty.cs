@@ -208,8 +208,12 @@ namespace AspeClient.modulAspe.Komponenty
 				// Copying a whole project out of a non-realised variant forces "as possible" (see
 				// radioButton2_CheckedChanged).
 				var_realizovana = var.TypStav == Zakazky_VAR_typ_stav.STAV_REALIZACE;
-				o = var.VratVlastnost("znacka");
-				zn_var = o == DBNull.Value || o == null ? "" : o.ToString().Trim();
+				// A project node has already read the mark above, before its radio handler ran.
+				if (zn_var == null)
+				{
+					o = var.VratVlastnost("znacka");
+					zn_var = o == DBNull.Value || o == null ? "" : o.ToString().Trim();
+				}
 			}
 
 			if (zak == null)

@@ -746,26 +746,18 @@ namespace AspeServer.Jadro
                                     }
                                 case "SdruzeneZjistovaciProtokoly":
                                     {
-                                        if (ImportStavby && zvolObjekt)
-                                        {
-                                            if (!preRead)
-                                            {
-                                                if (!xRead.IsEmptyElement)
-                                                {
-                                                    ObjektNadZP = k_r_etapy_var;
-                                                    res = _importZPSdruzeni(xRead, k_r_etapy_var);
-                                                }
-                                                else
-                                                    xRead.Skip();
-                                            }
-                                            else if (!xRead.IsEmptyElement)
-                                                xRead.Skip();
-                                        }
-                                        else
+                                        if (ImportStavby && zvolObjekt && !preRead)
                                         {
                                             if (!xRead.IsEmptyElement)
+                                            {
+                                                ObjektNadZP = k_r_etapy_var;
+                                                res = _importZPSdruzeni(xRead, k_r_etapy_var);
+                                            }
+                                            else
                                                 xRead.Skip();
                                         }
+                                        else if (!xRead.IsEmptyElement)
+                                            xRead.Skip();
                                         break;
                                     }
                                 case "ValorizaceObjektu":

@@ -500,21 +500,22 @@ namespace AspeServer.Jadro
           }
 
           // When k_ZP_sdruzeni is not an Int32, the protocol belongs to no group and no group rows are touched.
-          bool maSdruzeni = druharT[0]["k_ZP_sdruzeni"] is Int32;
-          int kd = maSdruzeni ? Convert.ToInt32(druharT[0]["k_ZP_sdruzeni"]) : 1;
-          System.Data.DataRow[] zps = maSdruzeni ? A8_ds.Tables["z_zjist_prot"].Select("k_ZP_sdruzeni =" + kd) : new System.Data.DataRow[0];
-
-          // Every protocol in the group is unlinked before the group row itself is deleted.
-          foreach (System.Data.DataRow don in zps)
+          if (druharT[0]["k_ZP_sdruzeni"] is Int32)
           {
-            don["k_ZP_sdruzeni"] = DBNull.Value;
-          }
+            int kd = Convert.ToInt32(druharT[0]["k_ZP_sdruzeni"]);
 
-          zps = maSdruzeni ? A8_ds.Tables["z_zjist_prot_sdruzeni"].Select("kod =" + kd) : new System.Data.DataRow[0];
-          if (zps.Length != 0)
-          {
-            zps[0].Delete();
-            A8_ds.Tables["z_zjist_prot_sdruzeni"].AcceptChanges();
+            // Every protocol in the group is unlinked before the group row itself is deleted.
+            foreach (System.Data.DataRow don in A8_ds.Tables["z_zjist_prot"].Select("k_ZP_sdruzeni =" + kd))
+            {
+              don["k_ZP_sdruzeni"] = DBNull.Value;
+            }
+
+            System.Data.DataRow[] zps = A8_ds.Tables["z_zjist_prot_sdruzeni"].Select("kod =" + kd);
+            if (zps.Length != 0)
+            {
+              zps[0].Delete();
+              A8_ds.Tables["z_zjist_prot_sdruzeni"].AcceptChanges();
+            }
           }
           druharT[0].Delete();
           A8_ds.Tables["z_zjist_prot"].AcceptChanges();
@@ -552,13 +553,15 @@ namespace AspeServer.Jadro
           }
 
           // An empty k_fa_sdruzeni means the invoice belongs to no group and no group rows are touched.
-          bool maSdruzeni = druharT[0]["k_fa_sdruzeni"].ToString().Trim() != string.Empty;
-          int kd = maSdruzeni ? Convert.ToInt32(druharT[0]["k_fa_sdruzeni"]) : 1;
-          System.Data.DataRow[] fas = maSdruzeni ? A8_ds.Tables["f_faktury_sdruzeni"].Select("kod =" + kd) : new System.Data.DataRow[0];
-          System.Data.DataRow[] drk = maSdruzeni ? A8_ds.Tables["f_faktury"].Select("k_fa_sdruzeni =" + kd) : new System.Data.DataRow[0];
-          foreach (System.Data.DataRow drD in drk)
+          System.Data.DataRow[] fas = new System.Data.DataRow[0];
+          if (druharT[0]["k_fa_sdruzeni"].ToString().Trim() != string.Empty)
           {
-            drD["k_fa_sdruzeni"] = DBNull.Value;
+            int kd = Convert.ToInt32(druharT[0]["k_fa_sdruzeni"]);
+            fas = A8_ds.Tables["f_faktury_sdruzeni"].Select("kod =" + kd);
+            foreach (System.Data.DataRow drD in A8_ds.Tables["f_faktury"].Select("k_fa_sdruzeni =" + kd))
+            {
+              drD["k_fa_sdruzeni"] = DBNull.Value;
+            }
           }
           druharT[0].Delete();
           A8_ds.Tables["f_faktury"].AcceptChanges();

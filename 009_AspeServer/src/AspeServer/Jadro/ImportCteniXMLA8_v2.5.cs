@@ -818,18 +818,14 @@ namespace AspeServer.Jadro
         private void NactiVazbyFa(XmlReader reader, int kodSdruzeneFa)
         {
             // The loop runs until the reader reaches the starting element's end tag. Each Read
-            // moves one node forward, so the loop also ends at the end of the document, when the
-            // depth drops to 0.
+            // moves one node forward, so the loop also ends at the end of the document, when Read
+            // returns false.
             int _depth = reader.Depth;
             if (reader.IsEmptyElement)
                 return;
 
-            while (reader.Depth >= _depth)
+            while (reader.Read() && reader.Depth > _depth)
             {
-                reader.Read();
-                if (reader.Depth <= _depth)
-                    break;
-
                 #region Vazby faktur
                 switch (reader.NodeType == XmlNodeType.Element ? reader.LocalName : string.Empty)
                 {
@@ -869,12 +865,8 @@ namespace AspeServer.Jadro
             if (reader.IsEmptyElement)
                 return;
 
-            while (reader.Depth >= _depth)
+            while (reader.Read() && reader.Depth > _depth)
             {
-                reader.Read();
-                if (reader.Depth <= _depth)
-                    break;
-
                 #region Vazby faktur
                 switch (reader.NodeType == XmlNodeType.Element ? reader.LocalName : string.Empty)
                 {

@@ -36,6 +36,21 @@ namespace AspeServer.Jadro
         }
 
         /// <summary>
+        /// Clears the import mark on the link rows (linkTable) of every supply item of the addendum
+        /// and on the link rows that carry the addendum itself.
+        /// </summary>
+        private static void ZrusImportVazebDodatku(DataSet dsXML, string linkTable, object k_dodatek)
+        {
+            foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + k_dodatek))
+            {
+                foreach (DataRow rw in dsXML.Tables[linkTable].Select("k_polozka_dod = " + rwDod["kod"]))
+                    rw["importit"] = DBNull.Value;
+                foreach (DataRow rw in dsXML.Tables[linkTable].Select("k_dodatek = " + k_dodatek))
+                    rw["importit"] = DBNull.Value;
+            }
+        }
+
+        /// <summary>
         /// Dataset se bude importovat jen do important dodatku rozpoctu
         /// </summary>
         private void DatasetPouzeProKategorieDod(DataSet dsXML)
@@ -360,18 +375,7 @@ namespace AspeServer.Jadro
                                         // On a mismatch, every category link of the same addendum
                                         // loses its import flag. The addendum is treated as
                                         // all-or-nothing.
-                                        foreach (DataRow row2 in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + row["k_dodatek"].ToString()))
-                                        {
-                                            foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
-                                            {                                                   
-                                                row3["importit"] = DBNull.Value;
-                                            }
-
-                                            foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
-                                            {
-                                                row3["importit"] = DBNull.Value;
-                                            }
-                                        }
+                                        ZrusImportVazebDodatku(dsXML, "r_polozky_dod_kateg_dod", row["k_dodatek"]);
 
                                         //pokud rozsirujici dodatek je k jize importovanemu dodatku, tak mam co delat
                                         if (this.NeimportovanyDodatek.Contains(dr4[0]["kod"]) == false && vyskaStromuAsnysvstitieo.ContainsKey(dr4[0]["kod"]))
@@ -402,18 +406,7 @@ namespace AspeServer.Jadro
                                 }
                                 else
                                 {
-                                    foreach (DataRow row2 in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + row["k_dodatek"].ToString()))
-                                    {
-                                        foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
-                                        {                                               
-                                            row3["importit"] = DBNull.Value;
-                                        }
-
-                                        foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
-                                        {
-                                            row3["importit"] = DBNull.Value;
-                                        }
-                                    }
+                                    ZrusImportVazebDodatku(dsXML, "r_polozky_dod_kateg_dod", row["k_dodatek"]);
 
                                     //pokud rozsirujici dodatek je k jize importovanemu dodatku, tak mam co delat
                                     if (this.NeimportovanyDodatek.Contains(dr4[0]["kod"]) == false)
@@ -466,18 +459,7 @@ namespace AspeServer.Jadro
                             }
                             else
                             {
-                                foreach (DataRow row2 in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + row["k_dodatek"].ToString()))
-                                {
-                                    foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
-                                    {                                            
-                                        row3["importit"] = DBNull.Value;
-                                    }
-
-                                    foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
-                                    {
-                                        row3["importit"] = DBNull.Value;
-                                    }
-                                }
+                                ZrusImportVazebDodatku(dsXML, "r_polozky_dod_kateg_dod", row["k_dodatek"]);
 
                                 //pokud rozsirujici dodatek je k jize importovanemu dodatku, tak mam co delat
                                 if (this.NeimportovanyDodatek.Contains(dr4[0]["kod"]) == false)
@@ -554,19 +536,7 @@ namespace AspeServer.Jadro
                     }
                     else if(((row["k_polozka_old"] is int ? (int)row["k_polozka_old"] : -1) < 0))
                     {
-                        foreach (DataRow row2 in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + row["k_dodatek"].ToString()))
-                        {
-                           
-                            foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
-                            {                                
-                                row3["importit"] = DBNull.Value;
-                            }
-
-                            foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
-                            {
-                                row3["importit"] = DBNull.Value;
-                            }
-                        }
+                        ZrusImportVazebDodatku(dsXML, "r_polozky_dod_kateg_dod", row["k_dodatek"]);
                  
 
                         //zavreme
@@ -600,19 +570,7 @@ namespace AspeServer.Jadro
                 }
                 else if (((row["k_polozka_old"] is int ? (int)row["k_polozka_old"] : -1) < 0))
                 {
-                    foreach (DataRow row2 in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + row["k_dodatek"].ToString()))
-                    {
-
-                        foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row2["kod"]))
-                        {
-                            row3["importit"] = DBNull.Value;
-                        }
-
-                        foreach (DataRow row3 in dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_dodatek = " + row["k_dodatek"]))
-                        {
-                            row3["importit"] = DBNull.Value;
-                        }
-                    }
+                    ZrusImportVazebDodatku(dsXML, "r_polozky_dod_kateg_dod", row["k_dodatek"]);
 
 
                     //zavreme

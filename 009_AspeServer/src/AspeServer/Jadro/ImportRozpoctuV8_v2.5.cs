@@ -309,13 +309,7 @@ namespace AspeServer.Jadro
                                         // This clears the mark on the amendment's group rows,
                                         // including those already marked by an earlier
                                         // match.
-                                        foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
-                                        {
-                                            foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
-                                            {
-                                                rw["importit"] = DBNull.Value;
-                                            }
-                                        }
+                                        ZrusImportVazebDodatku(dsXML, "r_polozky_dod_skupiny_dod", pol_dod["k_dodatek"]);
 
                                         if (!NeimportovanyDodatek.Contains(rDodatek[0]["kod"]))
                                         {
@@ -352,13 +346,7 @@ namespace AspeServer.Jadro
                                 else
                                 {
 
-                                    foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
-                                    {
-                                        foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
-                                        {
-                                            rw["importit"] = DBNull.Value;
-                                        }
-                                    }
+                                    ZrusImportVazebDodatku(dsXML, "r_polozky_dod_skupiny_dod", pol_dod["k_dodatek"]);
 
                                     if (!NeimportovanyDodatek.Contains(rDodatek[0]["kod"]))
                                     {
@@ -414,13 +402,7 @@ namespace AspeServer.Jadro
                                 // The quantity differs. The whole amendment is rejected, and then
                                 // the unit price and the unit are checked as well, so that every
                                 // mismatch for the item gets logged.
-                                foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
-                                {
-                                    foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
-                                    {
-                                        rw["importit"] = DBNull.Value;
-                                    }
-                                }
+                                ZrusImportVazebDodatku(dsXML, "r_polozky_dod_skupiny_dod", pol_dod["k_dodatek"]);
 
                                 if (!NeimportovanyDodatek.Contains(rDodatek[0]["kod"]))
                                 {
@@ -489,13 +471,7 @@ namespace AspeServer.Jadro
                     else if (((pol_dod["k_polozka_old"] is int) ? (int)pol_dod["k_polozka_old"] : -1) < 0)
                     {
                         // varianta nove dodavky se NEMUZE parovat
-                        foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
-                        {
-                            foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"] + " or k_dodatek = " + pol_dod["k_dodatek"]))
-                            {
-                                rw["importit"] = DBNull.Value;
-                            }
-                        }
+                        ZrusImportVazebDodatku(dsXML, "r_polozky_dod_skupiny_dod", pol_dod["k_dodatek"]);
 
                         // This looks up the same amendment node as rDodatek[0], so the list and
                         // the table stay keyed alike.
@@ -528,18 +504,7 @@ namespace AspeServer.Jadro
                 else if (((pol_dod["k_polozka_old"] is int) ? (int)pol_dod["k_polozka_old"] : -1) < 0)
                 {
                     // varianta nove dodavky se NEMUZE parovat
-                    foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + pol_dod["k_dodatek"]))
-                    {
-                        foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_polozka_dod = " + rwDod["kod"]))
-                        {
-                            rw["importit"] = DBNull.Value;
-                        }
-
-                        foreach (DataRow rw in dsXML.Tables["r_polozky_dod_skupiny_dod"].Select("k_dodatek = " + pol_dod["k_dodatek"]))
-                        {
-                            rw["importit"] = DBNull.Value;
-                        }
-                    }
+                    ZrusImportVazebDodatku(dsXML, "r_polozky_dod_skupiny_dod", pol_dod["k_dodatek"]);
 
                     DataRow rDodatek2 = dsXML.Tables["r_strom"].Select("k_typ_uzlu = 17 and k_vety = " + pol_dod["k_dodatek"])[0];
                     if (!NeimportovanyDodatek.Contains(rDodatek2["kod"]))

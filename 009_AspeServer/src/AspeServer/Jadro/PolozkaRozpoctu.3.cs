@@ -488,30 +488,26 @@ namespace AspeServer.Jadro {
         }
         public void AktualizujDleZmenyDennihoVykonu( decimal NovyPocetDnu ) {
             DataSet dsMain = VratVlastnostiProUdaje();
-            try {
-                // Daily output is quantity over days: 120 units over 4 days gives 30. A zero day
-                // count throws, the exception is passed on to the caller, and nothing is saved.
-                decimal ovl_denni_prac = (decimal)dsMain.Tables["r_polozky"].Rows[0]["mnozstvi"] / NovyPocetDnu;
-                if (object.Equals(dsMain.Tables["r_polozky"].Rows[0]["prebirat_vykon"], true)) {
-                    ZmenNormuNaTypechVykonRozpadech(dsMain.Tables["r_polozky_kalk"], ovl_denni_prac);
-                }
-                dsMain.Tables["r_polozky"].Rows[0]["pocet_dnu"] = NovyPocetDnu;
-                if(object.Equals(PrislusnaVarianta.VratVlastnost("typ_stav"), (byte)0)) {
-                    dsMain.Tables["r_polozky"].Rows[0]["produktivita"] = ovl_denni_prac;
-                }
-                // The breakdown quantities and the recalculation are redone only for estimated
-                // price-list items.
-                if(TypCeny == TypCeny_PR.OdhadovanehoCeniku) {
-                    PrevzetiRozpadu rorad = new PrevzetiRozpadu( this, dsMain.Tables["r_polozky_kalk"],
-                    (decimal)dsMain.Tables["r_polozky_subd"].Rows[0]["mnozstvi"] );
-                    rorad.DopocitejHodnotyMnozstvi();
-
-                    PosliDataPolozkyKPrepoctu( dsMain );
-                }
-                UlozVlastnosti( dsMain );
-            } catch {
-                throw;
+            // Daily output is quantity over days: 120 units over 4 days gives 30. A zero day
+            // count throws, the exception is passed on to the caller, and nothing is saved.
+            decimal ovl_denni_prac = (decimal)dsMain.Tables["r_polozky"].Rows[0]["mnozstvi"] / NovyPocetDnu;
+            if (object.Equals(dsMain.Tables["r_polozky"].Rows[0]["prebirat_vykon"], true)) {
+                ZmenNormuNaTypechVykonRozpadech(dsMain.Tables["r_polozky_kalk"], ovl_denni_prac);
             }
+            dsMain.Tables["r_polozky"].Rows[0]["pocet_dnu"] = NovyPocetDnu;
+            if(object.Equals(PrislusnaVarianta.VratVlastnost("typ_stav"), (byte)0)) {
+                dsMain.Tables["r_polozky"].Rows[0]["produktivita"] = ovl_denni_prac;
+            }
+            // The breakdown quantities and the recalculation are redone only for estimated
+            // price-list items.
+            if(TypCeny == TypCeny_PR.OdhadovanehoCeniku) {
+                PrevzetiRozpadu rorad = new PrevzetiRozpadu( this, dsMain.Tables["r_polozky_kalk"],
+                (decimal)dsMain.Tables["r_polozky_subd"].Rows[0]["mnozstvi"] );
+                rorad.DopocitejHodnotyMnozstvi();
+
+                PosliDataPolozkyKPrepoctu( dsMain );
+            }
+            UlozVlastnosti( dsMain );
         }
         public decimal ZmenNaklCenuPRNaklad( decimal jnc_kc, decimal mnozstvi ) {
             decimal return_jnc_kc = jnc_kc;

@@ -634,14 +634,13 @@ namespace AspeServer.Jadro
 					if(dsDruhAGR != null)
 					{
 						dsL.Merge(dsDruhAGR);	
-					}
-
-					DataTable allPotrebyAgr = dsDruhAGR != null ? DotahniPotrebyAgregace(dsDruhAGR.Tables["d_agregace_kalk"],vybranaDZ,kodCU) : null;
-					// pokud je nekde rekurze tak se prida dalsi radek a vyhodi se if
-					if(allPotrebyAgr != null && allPotrebyAgr.Rows.Count > dsL.Tables["d_agregace_kalk"].Rows.Count)
-					{
-						dsL.Tables.Remove("d_agregace_kalk");
-						dsL.Tables.Add(allPotrebyAgr.Copy());
+						DataTable allPotrebyAgr = DotahniPotrebyAgregace(dsDruhAGR.Tables["d_agregace_kalk"],vybranaDZ,kodCU);
+						// pokud je nekde rekurze tak se prida dalsi radek a vyhodi se if
+						if(allPotrebyAgr != null && allPotrebyAgr.Rows.Count > dsL.Tables["d_agregace_kalk"].Rows.Count)
+						{
+							dsL.Tables.Remove("d_agregace_kalk");
+							dsL.Tables.Add(allPotrebyAgr.Copy());
+						}
 					}
 				}
 			}

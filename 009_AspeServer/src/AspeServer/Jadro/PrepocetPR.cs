@@ -282,10 +282,6 @@ namespace AspeServer.Jadro
             dtVyslJCAgrPol = tableVyslJCAgrPol;
 
             dtCenyRekapitulace = TabulkaCenyProRekapitulaciPKV();
-
-            DataSet dataSet = new DataSet();
-            if (dtVysl.DataSet == null) dataSet.Tables.Add(dtVysl);
-
         }//func
 
         // kompl kalkulaci pouzivam pri modifikaci, kdy je treba promitnout do dataset 'dsMain' vypocitane hodnoty
@@ -386,9 +382,6 @@ namespace AspeServer.Jadro
 
             DataTable dtVyslJCAgrPol = tableVyslJCAgrPol;
 
-            DataSet dataSet = new DataSet();
-            if (dtVyslJCAgrPol.DataSet == null) dataSet.Tables.Add(dtVyslJCAgrPol);
-
             foreach (DataRow dr in dsMain.Tables["r_polozky_kalk"].Rows)
             {
                 // Only rows without a type (aggregations) get prices from tableVyslJCAgrPol. The
@@ -424,9 +417,6 @@ namespace AspeServer.Jadro
 		// v tahle verzi z ignoruju naplneni tabulky s resultataty
 		private void VratVypocteneHodnotyDoDS_PC()
 		{
-			DataSet dataSet = new DataSet();
-			if (tableVysl.DataSet == null) dataSet.Tables.Add(tableVysl);
-
 			// This relies on the order of tableVysl: row 0 is the summary and the following rows
 			// follow the live r_polozky_subd rows in the same order as Kalkulace_PC added them.
 			dsMain.Tables["r_polozky"].Rows[0]["jnc"] = tableVysl.Rows[0]["nc"];
@@ -451,10 +441,6 @@ namespace AspeServer.Jadro
 		// v promenne tableVysl se ukladaji vysledky - jedna je z kalkulace=polozek, druha z kalkulace subdodavek
 		private void VratVypocteneHodnotyDoDS_KC()
 		{
-			DataSet dataSet = new DataSet();
-			if (tableVysl.DataSet == null) dataSet.Tables.Add(tableVysl);
-
-
 			// Calculated variant: row 0 carries the share-scaled NC, and row 1 is the first
 			// subcontract result, whose bare NC becomes the subcontract's jc. Only the first
 			// subcontract row is written back.

@@ -1020,9 +1020,7 @@ namespace AspeServer.Jadro
 
                 loginInfo = loginfo;
 
-                _role = role;
-
-                this.aspePrincipal = new GenericPrincipal(aspeIdentity, this.Role);
+                this.Role = role;
 
                 jmeno = jmeno.Trim();
                 if (jmeno.Length == 0)

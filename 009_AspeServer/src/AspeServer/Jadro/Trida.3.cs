@@ -123,13 +123,10 @@ namespace AspeServer.Jadro
 		{
 			DataRow	dr;
 
-			DateTime _zah = zah;
-			DateTime _dok = dok;
-
             foreach (DataRow item in this.dsHarm.Tables["r_strom"].Select("k_predch = " + (int)drrs["kod"]))
             {
-				_zah = zah;
-				_dok = dok;
+				DateTime _zah = zah;
+				DateTime _dok = dok;
 				// Nodes of type HARMONOGRAM_SUBE have no dates of their own, but the recursion
 				// still descends through them with the current limits.
 				if ((int)item["k_typ_uzlu"] != (int)TYP_UZLU.HARMONOGRAM_SUBE)
@@ -159,7 +156,7 @@ namespace AspeServer.Jadro
                                 zahaj_I = zah;
                             }
                             // Rows without date columns, or with missing dates, keep the limits of
-                            // the parent in _zah/_dok, since these variables are reset per item.
+                            // the parent in _zah/_dok, since each item starts them at zah/dok.
                             _zah = zahaj_I;
                             _dok = dokonc_I; 
                         }

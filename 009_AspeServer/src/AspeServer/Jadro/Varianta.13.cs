@@ -212,9 +212,10 @@ namespace AspeServer.Jadro
 
                             String podminkaMerneJednotky = temptemp.K_mj == null ? " pot.k_mj IS NULL " : " pot.k_mj = " + temptemp.K_mj;
                             String podminkaPKV = temptemp.K_typ_pkv == null ? " pot.k_typ_pkv IS NULL " : " pot.k_typ_pkv = " + temptemp.K_typ_pkv;
+                            String podminkaPotreby = "pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'";
                             if ( usedK_typ_pkv.Contains( temptemp.K_typ_pkv ) )
                             {
-                                foreach ( DataRow temp3 in AspeTabulky.ProvedPrikazVracejiciData( "SELECT kod, NC_plan from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" ).Tables[0].Rows )
+                                foreach ( DataRow temp3 in AspeTabulky.ProvedPrikazVracejiciData( "SELECT kod, NC_plan from tm_potreby pot WHERE " + podminkaPotreby ).Tables[0].Rows )
                                 {
                                     col.Add( (int)temp3[0] );
                                     // Later requirements in an already used group are added onto
@@ -229,7 +230,7 @@ namespace AspeServer.Jadro
 
                             // A cumulative row is created only when the activity really has a
                             // matching source requirement.
-                            if ( (int)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT count(*) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" ) > 0 )
+                            if ( (int)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT count(*) from tm_potreby pot WHERE " + podminkaPotreby ) > 0 )
                             {
                                 temp["k_tm_cinnost"] = tempC.Kod;
                                 temp["znacka"] = String.IsNullOrEmpty( temptemp.PKV ) ? "bez značky" : temptemp.PKV;
@@ -248,8 +249,9 @@ namespace AspeServer.Jadro
                                 // The sum covers only planned costs in this unit with this mark and
                                 // K_typ_pkv. A NULL sum
                                 // would fail the decimal cast.
-                                temp["mnozstvi"] = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" );
-                                temp["NC_plan"] = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" );
+                                decimal sumaNcPlan = (decimal)AspeTabulky.ProvedPrikazVracejiciHodnotu( "SELECT sum(NC_plan) from tm_potreby pot WHERE " + podminkaPotreby );
+                                temp["mnozstvi"] = sumaNcPlan;
+                                temp["NC_plan"] = sumaNcPlan;
                                 temp["zahajeni"] = tempC.Zahajeni;
                                 temp["delka"] = (tempC.Dokonceni - tempC.Zahajeni).Days + 1;
                                 temp["JNC"] = 1;
@@ -259,7 +261,7 @@ namespace AspeServer.Jadro
                                 // queries on this activity already see it.
                                 col_new.Add( AspeTabulky.ZalozNovouVetu( temppotrZaloz )[0][0] );
 
-                                foreach ( DataRow temp3 in AspeTabulky.ProvedPrikazVracejiciData( "SELECT kod from tm_potreby pot WHERE pot.k_tm_cinnost = " + tempC.Kod + " AND " + podminkaMerneJednotky + " AND " + podminkaPKV + " AND pot.znacka = '" + VratTextProSql( temptemp.Znacka ) + "'" ).Tables[0].Rows )
+                                foreach ( DataRow temp3 in AspeTabulky.ProvedPrikazVracejiciData( "SELECT kod from tm_potreby pot WHERE " + podminkaPotreby ).Tables[0].Rows )
                                 {
                                     col.Add( (int)temp3[0] );
                                 }

@@ -254,8 +254,6 @@ namespace AspeServer.Jadro
 
         public void zapisDataVELNEVIOSmluvniVztahy(DataSet ds)
         {
-            int[][] oldNew = null;
-            int oldSupId = 0;
             Dictionary<int, int> noveKody = new Dictionary<int, int>();
             // These columns are removed before saving, so the DataTable holds only the columns
             // that are written back.
@@ -311,9 +309,8 @@ namespace AspeServer.Jadro
                 }
                 else if (ds.Tables[0].TableName == "r_zakazky_smluvni_vztahy" && (int)row["kod"] < 0)
                 {
-                    oldSupId = (int)ds2.Tables[0].Rows[0]["kod"];
-                    oldNew = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2, true);
-                    noveKody[oldSupId] = oldNew[0][0];
+                    int docasnyKod = (int)ds2.Tables[0].Rows[0]["kod"];
+                    noveKody[docasnyKod] = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds2, true)[0][0];
                 }
                 else
                 {

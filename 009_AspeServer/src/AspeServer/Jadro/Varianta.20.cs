@@ -33,7 +33,7 @@ namespace AspeServer.Jadro
             if (dsPredchozi.Tables[0].Rows.Count == 0)
                 return;
 
-            var dsNaslednici = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select r_polozky.kod, r_polozky.mnozstvi from dbo.uf_Nasledniky(" + dsPredchozi.Tables[0].Rows[0][0].ToString() + ",15) as naslednici inner join r_polozky on r_polozky.kod = naslednici.k_vety");
+            DataSet dsNaslednici;
 
             // Returns when the protocol cannot be created.
             IZjistovaciProtokol zj = ZjistovaciProtokol.Create(kZjistovak);
@@ -113,6 +113,10 @@ namespace AspeServer.Jadro
                 if (dsPolozkyStromu == null || dsPolozkyStromu.Tables[0].Rows.Count == 0)
                     return;
                 dsNaslednici = dsPolozkyStromu;
+            }
+            else
+            {
+                dsNaslednici = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select r_polozky.kod, r_polozky.mnozstvi from dbo.uf_Nasledniky(" + dsPredchozi.Tables[0].Rows[0][0].ToString() + ",15) as naslednici inner join r_polozky on r_polozky.kod = naslednici.k_vety");
             }
             #endregion
 

@@ -132,6 +132,7 @@ namespace AspeServer.Jadro
                             foreach (DataRow rDetailPkv in dsVFpkv.Tables[0].Rows) {
                                 if (!alPkv.Contains((int)rDetailPkv["k_polozka"])) {
                                     alPkv.Add((int)rDetailPkv["k_polozka"]);
+                                    foreach (DataRow dr in ds_KV.Tables["POL"].Rows) { dr["CENA"] = 0m; }
 
                                     //Tady najdu PKV pro polozku. Jedne polozce muzou proslapnout klasicky vypocet
                                     //a vypocet nazviset delniky a stroje -> tudiz musim podmnozinu najit takto:
@@ -171,10 +172,7 @@ namespace AspeServer.Jadro
                                             dr["koef"] = mujRow[0]["koef"];
                                         }
                                     }
-                                    if (boolDataMissing) {
-                                        foreach (DataRow dr in ds_KV.Tables["POL"].Rows) { dr["CENA"] = 0m; }
-                                        continue;
-                                    }
+                                    if (boolDataMissing) { continue; }
                                     vypocet.Prepocet_KVSR(ds_KV, (VypocetniDataset_SR)null, zpVypKV, ZpusobVypoctu.ProPKV);
 
                                     //ulozeni pkv do db, strukturu lze vzit z ds_KV
@@ -197,10 +195,6 @@ namespace AspeServer.Jadro
                                     ds_r_vyr_fak_pkv.Tables[0].TableName = "r_vyr_fak_pkv";
                                     if (ds_r_vyr_fak_pkv.Tables[0].Rows.Count > 0) {
                                         modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(ds_r_vyr_fak_pkv);
-                                    }
-
-                                    foreach (DataRow dr in ds_KV.Tables["POL"].Rows) {
-                                        dr["CENA"] = 0m;
                                     }
                                 }
                             }
@@ -363,11 +357,7 @@ namespace AspeServer.Jadro
         }
 
         public void KVSR_VytvorVypocetniDataset(out VypocetniDataset_KV datasetKV, out VypocetniDataset_SR datasetSR, int iKodMatriceKV, int iKodMatriceSR, int iKodVarianty, int flags, int KodObjektuNO) {
-            if (KodObjektuNO > 0) {
-                KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty, flags);
-            } else {
-                KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty, flags);
-            }
+            KVSR_VytvorVypocetniDataset(out datasetKV, out datasetSR, iKodMatriceKV, iKodMatriceSR, iKodVarianty, flags);
         }
 
         public void KVSR_VytvorVypocetniDataset(out VypocetniDataset_KV datasetKV, out VypocetniDataset_SR datasetSR, int iKodMatriceKV, int iKodMatriceSR, int iKodVarianty) {

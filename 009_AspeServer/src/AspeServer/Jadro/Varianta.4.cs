@@ -321,12 +321,8 @@ namespace AspeServer.Jadro
                     nove_data = ds.Copy();//pokud ho nechci menit pred ulozenim tak ho neprepisuju  puvdnim ds  
                     if (col != "provadi")
                     {
-                        try
-                        {
-                            if (ds.Tables[0].Columns.Contains("pol_prvni_urovne")) ds.Tables[0].Columns.Remove("pol_prvni_urovne");
-                            AspeSpravce.AspeTabulky.AktualizujVety(ds);
-                        }
-                        catch (Exception) { throw; }
+                        if (ds.Tables[0].Columns.Contains("pol_prvni_urovne")) ds.Tables[0].Columns.Remove("pol_prvni_urovne");
+                        AspeSpravce.AspeTabulky.AktualizujVety(ds);
                     }
 
                     #region Zmena skupiny

@@ -230,7 +230,6 @@ namespace AspeServer.Jadro {
 								tableMezisoucty.ImportRow(tableFixZaObjekt.Rows[i]);
 							}
 							tableFixZaObjekt.Clear();
-							q_row_kSO = q_row_kSO_Prev;
 						}
 						q_row_kSO = q_row_kSO_Prev;
 					}

@@ -329,10 +329,15 @@ namespace AspeServer.Jadro
                     SdileneObjekty.IsArchiv = true;
 
                 DataSet dsUcitelPOL;
-                dsUcitelPOL = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_HistorieVyskytu", sp);
-                
-                if (pouzivatArchiv)
-                    SdileneObjekty.IsArchiv = false;
+                try
+                {
+                    dsUcitelPOL = modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_HistorieVyskytu", sp);
+                }
+                finally
+                {
+                    if (pouzivatArchiv)
+                        SdileneObjekty.IsArchiv = false;
+                }
 
                 // The result is returned packed into bytes by ExtraVelkyDataSet.
                 bajty = xDS.VratZabalenyDataSet(dsUcitelPOL);
@@ -341,8 +346,6 @@ namespace AspeServer.Jadro
             catch (Exception exc)
             {
                String S = exc.ToString();
-               if (pouzivatArchiv)
-                   SdileneObjekty.IsArchiv = false;
                // Any failure while running or packing the result returns null instead of bytes, so
                // callers must handle null.
                return null;

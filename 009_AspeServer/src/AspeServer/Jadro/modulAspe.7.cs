@@ -213,14 +213,10 @@ namespace AspeServer.Jadro
                                                                                                   "(k_zjist_protokol, k_polozka, k_typ_pkv, mnozstvi, provedeno, typ_sazby, odpady) " +
                                                             "VALUES (@k_zjist_protokol, @k_polozka, @k_typ_pkv, @mnozstvi, @provedeno, @typ_sazby, @odpady)", param);
 
-                            // The continue keeps a row that was already inserted here from
-                            // reaching the second block below and being inserted a second time.
-                            continue;
                         }
-                        else
-                        {
-                            continue;
-                        }
+                        // The continue keeps a row that was already inserted here from reaching the
+                        // second block below (a second insert), and skips a row with nothing requested.
+                        continue;
                     }
 
                     // Both remaining quantities are zero or negative, so the item is only reported

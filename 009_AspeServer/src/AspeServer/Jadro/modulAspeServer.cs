@@ -128,7 +128,6 @@ namespace AspeServer.Jadro
         private static System.Net.Sockets.Socket listener;
         private static System.Net.Sockets.Socket accepted;
         private static System.Threading.Thread ClientUpdateDiscreteThread;
-        private static AutoResetEvent AcceptedPrevzat = new AutoResetEvent(false);
         private static int ConnectedClientCount;
         private static bool TerminateThread;
         private struct THREADSTRUCT
@@ -822,16 +821,14 @@ namespace AspeServer.Jadro
                 tmp.thread = ClientUpdateMainThread;
                 UpdateThreads.Add(tmp);
 
-                ClientUpdateDiscreteThread.Start();
-                AcceptedPrevzat.WaitOne();
+                ClientUpdateDiscreteThread.Start(accepted);
             }
             listener.Close();
         }
 
-        static void ClientUpdateDiscreteThreadProc()
+        static void ClientUpdateDiscreteThreadProc(object stav)
         {
-            Socket acceptedSocket = accepted;
-            AcceptedPrevzat.Set();
+            Socket acceptedSocket = (Socket)stav;
             NetworkStream stream = new NetworkStream(acceptedSocket, true);
 
             ConnectedClientCount++;

@@ -298,9 +298,9 @@ namespace AspeServer.Jadro
                             // same znacka is looked for. Only arguments {1} and {4} are used.
                             string cmdTxtAgregace = string.Format("select kod, joc from d_agregace where znacka = '{1}' and {4}", table, row["znacka"].ToString().Trim().Replace("'", "''"), row["jc"].ToString().Replace(",", "."), filterExpression, filterAgregace);
                             result = threadSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxtAgregace);
-                            if (result.Tables[0].Rows.Count > 0 && row["jc"] != DBNull.Value)
+                            if (result.Tables[0].Rows.Count > 0)
                             {
-                                DataRow[] byPrice = result.Tables[0].Select("joc = " + row["jc"].ToString().Replace(",", "."));
+                                DataRow[] byPrice = row["jc"] != DBNull.Value ? result.Tables[0].Select("joc = " + row["jc"].ToString().Replace(",", ".")) : new DataRow[0];
                                 if (byPrice.Length > 0)
                                 {
                                     row["k_pol_dz"] = byPrice[0]["kod"];
@@ -316,12 +316,6 @@ namespace AspeServer.Jadro
                                     row["k_mj"] = DBNull.Value;
                                     row["typ_ciselniku"] = (byte)1;
                                 }
-                            }
-                            else if (result.Tables[0].Rows.Count > 0)
-                            {
-                                row["k_pol_dz"] = result.Tables[0].Rows[0]["kod"];
-                                row["k_mj"] = DBNull.Value;
-                                row["typ_ciselniku"] = (byte)1;
                             }
                             else
                             {

@@ -785,6 +785,8 @@ namespace AspeServer.Jadro
 			importExportInfo[threadSpravce.ID] = "Exportují se agregace";
 
 			DZSqlDataReader rd = vratReaderProExport(kodPar,"d_str_dz");
+			// Translations of all children of kodPar, read once for the whole sibling group.
+			DataTable jazyky = rd.EOF ? null : vratTabulkuProExport(kodPar, "d_str_dz_jazyk");
 
 			while(!rd.EOF)
 			{
@@ -797,30 +799,21 @@ namespace AspeServer.Jadro
 				exportStruktura(xWrite, (int)rd["kod"]);
 
 				#region doplnkove jazyky
-                // The inner loop reads all translation rows returned for kodPar and writes only
-                // those whose k_str_dz equals the current node's kod.
-                DZSqlDataReader rdLoc = vratReaderProExport(kodPar,"d_str_dz_jazyk");
-                while (!rdLoc.EOF)
+                // Of the translation rows read for kodPar, only those whose k_str_dz equals the
+                // current node's kod are written.
+                foreach (DataRow rLoc in jazyky.Rows)
                 {
-                    if((int)rdLoc["k_str_dz"] == (int)rd["kod"] && rdLoc["k_jazyk"] is int)
+                    if((int)rLoc["k_str_dz"] == (int)rd["kod"] && rLoc["k_jazyk"] is int)
                     {
-                        if((int)rdLoc["k_jazyk"] != kodJazyku)
+                        if((int)rLoc["k_jazyk"] != kodJazyku)
                         {
                             xWrite.WriteStartElement("jazyk");
-                            writeString(xWrite, "nazev", rdLoc["nazev"]);
-                            writeString(xWrite, "k_jazyk", exportJazyk(rdLoc["k_jazyk"]));
+                            writeString(xWrite, "nazev", rLoc["nazev"]);
+                            writeString(xWrite, "k_jazyk", exportJazyk(rLoc["k_jazyk"]));
                             xWrite.WriteEndElement();
                         }
                     }
-                    rdLoc.Read();
                 }
-                // A failure while closing the reader is ignored, so the export continues.
-                try
-                {
-                    rdLoc.Close();
-                }
-                catch
-                { }
 				#endregion
 					
 				xWrite.WriteEndElement();

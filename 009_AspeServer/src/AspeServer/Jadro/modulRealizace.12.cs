@@ -146,21 +146,14 @@ namespace AspeServer.Jadro
                             drInvestCZPNew["prenes_DPH"] = drInvestCZP["prenes_DPH"];
                             drInvestCZPNew["typ_pozastavka"] = drInvestCZP["typ_pozastavka"];
                             drInvestCZPNew["storno"] = drInvestCZP["storno"];
-                            // A source row with no creditable flag is treated as creditable.
-                            if (drInvestCZP["zapocitatelne"] == System.DBNull.Value)//chyba po doinstalaci pri passs 0 - dle dok. se zatim nepouziva false, v zp je true, proto radeji false predelam na true, takze veskere ostatni vazby todle vyresi
+                            // A source row with no creditable flag is treated as creditable, and so is
+                            // every new protocol when cerpaniZapocitatelne is off; otherwise the source
+                            // protocol's flag is copied.
+                            if (drInvestCZP["zapocitatelne"] == System.DBNull.Value || !cerpaniZapocitatelne)//chyba po doinstalaci pri passs 0 - dle dok. se zatim nepouziva false, v zp je true, proto radeji false predelam na true, takze veskere ostatni vazby todle vyresi
                             {
                                 drInvestCZPNew["zapocitatelne"] = true;
                             }
-
-
-                            // This condition reduces to !cerpaniZapocitatelne. When that flag is
-                            // off, the new protocol is always marked creditable. When it is on,
-                            // the source protocol's flag is copied when it is set.
-                            if ((Zapocitatelne && !cerpaniZapocitatelne) || (!Zapocitatelne && !cerpaniZapocitatelne))
-                            {
-                                drInvestCZPNew["zapocitatelne"] = true;
-                            }
-                            else if (drInvestCZP["zapocitatelne"] != System.DBNull.Value)
+                            else
                             {
                                 drInvestCZPNew["zapocitatelne"] = drInvestCZP["zapocitatelne"];
                             }

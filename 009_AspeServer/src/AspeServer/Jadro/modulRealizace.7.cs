@@ -375,8 +375,8 @@ namespace AspeServer.Jadro
                         dsZpolSub.Tables[0].Rows[0]["k_dodavatel"] = rSubd["k_dodavatel"];
                         dsZpolSub.Tables[0].Rows[0]["procento"] = rSubd["procento"];
                         // Share of the item quantity, e.g. quantity 40 at 25 % gives 10.
-                        dsZpolSub.Tables[0].Rows[0]["mnozstvi"] = (rPZp["mnozstvi"] is decimal ? (decimal)rPZp["mnozstvi"] : 0) * procento / 100;
-                        dsZpolSub.Tables[0].Rows[0]["provedeno"] = (rPZp["provedeno"] is decimal ? (decimal)rPZp["provedeno"] : 0) * procento / 100;
+                        dsZpolSub.Tables[0].Rows[0]["mnozstvi"] = PrevodDecimal(rPZp["mnozstvi"]) * procento / 100;
+                        dsZpolSub.Tables[0].Rows[0]["provedeno"] = PrevodDecimal(rPZp["provedeno"]) * procento / 100;
                         dsZpolSub.Tables[0].Rows[0]["jc"] = rSubd["jc"];
                         modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsZpolSub);
                     }

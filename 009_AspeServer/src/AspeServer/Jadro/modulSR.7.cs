@@ -154,20 +154,13 @@ namespace AspeServer.Jadro {
                         +  " and typ_vety=" + "1"
                         + " and k_vety=" + objekt.ToString().Trim();
 
-                        // This object-filtered query only checks whether a result set exists. The
-                        // rows that are actually imported come from the query below, which returns
-                        // the coefficients of the formula for the given object.
+                        // The object-filtered query returns the coefficients of the formula for the
+                        // given object; these rows are imported.
                         dsKoef = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
                             polePoli, whereP);
 
                         if (dsKoef.Tables.Count > 0)
                         {
-                            whereP = "k_vzorec = " + k_psr.ToString().Trim()
-                            + " and typ_vety=" + "1"
-                            + " and k_vety=" + objekt.ToString().Trim();
-                            dsKoef = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("r_sr_koef",
-                               polePoli, whereP);
-
                             if (dsKoef.Tables[0].Rows.Count > 0)
                             {
                                 foreach (DataRow drKoef in dsKoef.Tables[0].Rows)

@@ -814,12 +814,11 @@ namespace AspeServer.Jadro
                                 string proc_Rekap = "dbo.usp_SES_Cerpani_TORTENIX";
 
                                 spolecne2 = VratDataSet(proc_Rekap, parametry_Rekap, nazvy_Rekap, 1200);
+                                if (spolecne2 == null || spolecne2.Tables.Count == 0 || spolecne2.Tables[0].Rows.Count == 0)
+                                    return null;
 
                                 parametry_Rekap[0] = 0; //od ktere varianty (dodatek)
                                 DataSet ds_dod2 = VratDataSet(proc_Rekap, parametry_Rekap, nazvy_Rekap, 1200);
-
-                                if (spolecne2 == null || spolecne2.Tables.Count == 0 || spolecne2.Tables[0].Rows.Count == 0)
-                                    return null;
 
                                 spolecne2.Tables["Varianta"].Columns.Add("stav_prace_celkemAll", typeof(decimal));
                                 spolecne2.Tables["Varianta"].Columns.Add("DPH_celkemAll", typeof(decimal));
@@ -1230,18 +1229,16 @@ namespace AspeServer.Jadro
                         }
 
 
-                        decimal dd;
                         int rok;
                         int mesic;
                         DataSet dss;
 
-                        dd = 0;
                         if (ds != null && ds.Tables.Contains("ZP"))
                         {
                             ds.Tables["ZP"].Columns.Add("zadrzne_pred", typeof(decimal));
                             for (int i = 0; i < ds.Tables["ZP"].Rows.Count; i++)
                             {
-                                dd = 0;
+                                decimal dd = 0;
                                 rok = Convert.ToInt32(ds.Tables["ZP"].Rows[i]["rok"].ToString().Trim());
                                 mesic = Convert.ToInt32(ds.Tables["ZP"].Rows[i]["mesic"].ToString().Trim());
 

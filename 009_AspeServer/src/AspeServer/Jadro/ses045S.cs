@@ -523,15 +523,11 @@ namespace AspeServer.Jadro
                                                 r[0]["CENA"] = (decimal)r[0]["CENA"] + Znacky.Round5((decimal)rr["CENA"] * (decimal)row["mnozstvi"], 2);
                                         }
                                     }
-
-                                    // POL prices are reset so that the next group's unit price
-                                    // sums start at zero.
-                                    foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
-                                        r["CENA"] = 0;
                                 }
-                                else
-                                    foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
-                                        r["CENA"] = 0;
+                                // POL prices are reset, whether or not this group was calculated, so
+                                // that the next group's unit price sums start at zero.
+                                foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
+                                    r["CENA"] = 0;
                             }
                         }
                     }
@@ -737,15 +733,11 @@ namespace AspeServer.Jadro
                                                 r[0]["CENA"] = (decimal)r[0]["CENA"] + Znacky.Round5((decimal)rr["CENA"] * (decimal)row["mnozstvi"], 2);
                                         }
                                     }
-
-                                    // The POL prices are cleared before the next group adds its
-                                    // unit prices.
-                                    foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
-                                        r["CENA"] = 0;
                                 }
-                                else
-                                    foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
-                                        r["CENA"] = 0;
+                                // The POL prices are cleared, whether or not this group was calculated,
+                                // before the next group adds its unit prices.
+                                foreach (DataRow r in vypocetni_KV.Tables["POL"].Rows)
+                                    r["CENA"] = 0;
                             }
                         }
                     }

@@ -383,12 +383,10 @@ namespace AspeServer.Jadro
                                                 navr[0]["CENA"] = (decimal)navr[0]["CENA"] + AspeShared.Dodatky.Znacky.Round5((decimal)row["CENA"] * (decimal)item["mnozstvi"], 2);
                                         }
                                     }
-                                    // The prices are reset so the next item starts from zero;
-                                    // otherwise its sums would build on this one's.
-                                    foreach (DataRow row in vstupni_KV.Tables["POL"].Rows) row["CENA"] = decimal.Zero;
                                 }
-                                else
-                                    foreach (DataRow row in vstupni_KV.Tables["POL"].Rows) row["CENA"] = decimal.Zero;
+                                // The prices are reset, whether or not this item was calculated, so the
+                                // next item starts from zero; otherwise its sums would build on this one's.
+                                foreach (DataRow row in vstupni_KV.Tables["POL"].Rows) row["CENA"] = decimal.Zero;
                             }
                         }
                     }

@@ -76,10 +76,12 @@ namespace AspeServer.Jadro
         public DataSet VratDokumenty(int kodVety, int typUzlu, bool rozvazano, bool filtrovat, string filtrZdrojTxt, string filtrObsahuje, string filtrNazev, string filtrPopis, string filtrVelikost, int filtrCombo3, int filtrCombo4, DateTime filtrDatum)
         {
             string prikaz = "";
+            // Subtree view: documents of the whole tree under a variant (11) or job (21).
+            bool podstrom = rozvazano && kodVety != 0 && (typUzlu == 11 || typUzlu == 21);
             // Direct links only. A c_doc_vazby row matches on both the record key and the
             // s__uzivtab code of the table behind the node type. If either lookup finds no row,
             // kod stays 0.
-            if ((kodVety != 0)&&(typUzlu != 0)&&(!rozvazano || (typUzlu != 11 && typUzlu != 21)))
+            if ((kodVety != 0)&&(typUzlu != 0)&&!podstrom)
             {
                 int kod = 0;
                 DataSet uzvTab = new DataSet();
@@ -303,7 +305,7 @@ namespace AspeServer.Jadro
                 SqlParameter[] prms = new SqlParameter[6];
                 // A subtree view is a UNION ALL, so it is wrapped first and the clauses apply to
                 // every part of it.
-                if (rozvazano && kodVety != 0 && (typUzlu == 11 || typUzlu == 21))
+                if (podstrom)
                 {
                     cmt.CommandText = "select c_doc.kod, c_doc.soubor, c_doc.nazev, c_doc.datum, c_doc.velikost, c_doc.typ, c_doc.popis from c_doc inner join (select kod as k_podstrom from (" + prikaz + ") podstrom) u on u.k_podstrom = c_doc.kod where c_doc.kod > 0";
                 }

@@ -434,12 +434,13 @@ namespace AspeServer.Jadro
                             // found there by k_dz.
                             if (drVol["dz"] == System.DBNull.Value || (Int32)htImportDZ[8][(Int32)drVol["dz"]] == -1)
                             {
-                                String command = String.Format("znacka='{0}'", drVol["znacka"].ToString().Trim().Replace("'", "''"));
+                                String commandZnacka = String.Format("znacka='{0}'", drVol["znacka"].ToString().Trim().Replace("'", "''"));
+                                String command = commandZnacka;
                                 // The price is only part of the filter when jc is Decimal. The
                                 // comma is changed to a dot so the DataTable filter reads it as a
                                 // number.
                                 if (drVol["jc"] is Decimal)
-                                    command = String.Format("znacka='{0}' AND " + tabCamp + " = {1}", drVol["znacka"].ToString().Trim().Replace("'", "''"), drVol["jc"].ToString().Replace(",", "."));
+                                    command = commandZnacka + " AND " + tabCamp + " = " + drVol["jc"].ToString().Replace(",", ".");
                                 DataRow[] foundDRNewCisl = dsDZ.Tables[tabTemp].Select(command);
                                 // A continue inside these switches moves to the next breakdown row
                                 // and skips every later fallback. A match on mark and price also
@@ -457,7 +458,6 @@ namespace AspeServer.Jadro
                                 }
                                 // This second attempt matches on the mark alone and keeps jc,
                                 // because the price did not match.
-                                String commandZnacka = String.Format("znacka='{0}'", drVol["znacka"].ToString().Trim().Replace("'", "''"));
                                 foundDRNewCisl = dsDZ.Tables[tabTemp].Select(commandZnacka);
                                 if (foundDRNewCisl.Length > 0)
                                 {
@@ -488,7 +488,6 @@ namespace AspeServer.Jadro
                                             case 5: drVol["k_pol_dz"] = foundDRNewCisl[0]["kod"]; drVol["jc"] = System.DBNull.Value; drVol["k_mj"] = System.DBNull.Value; continue;
                                         }
                                     }
-                                    commandZnacka = String.Format("znacka='{0}'", drVol["znacka"].ToString().Trim().Replace("'", "''"));
                                     foundDRNewCisl = dsRozpadZalozeno.Tables[tabTemp].Select(commandZnacka);
                                     if (foundDRNewCisl.Length > 0)
                                     {

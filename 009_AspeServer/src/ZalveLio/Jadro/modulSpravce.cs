@@ -785,10 +785,8 @@ namespace AspeServer.Jadro
       }
       catch
       {
-        // A failed start of the tool still sets the done flag, so UpdateFirmDone reports
-        // completion in that case; an exit with any code counts as done.
-        this.m_bUpdateFirmThreadExited = true;
-        return;
+        // A failed start of the tool is ignored; the done flag is set below in every case, so
+        // UpdateFirmDone reports completion; an exit with any code counts as done.
       }
       }
       catch (Exception ex)

@@ -154,10 +154,11 @@ namespace AspeServer.Jadro {
                     string uniJmeno=v["uniJmeno"].ToString();
                     string[] parts=v["sloupec"].ToString().Split(".".ToCharArray());
                     bool jeKlic=parts.Length>1 && parts[1]==primaryKey;
+                    string jmeno=jeKlic?primaryKey:uniJmeno;
 
                     if(ret.Length>0) ret+=", ";
-                    ret+=string.Format("{0} {1}",jeKlic?primaryKey:uniJmeno,stav);
-                    if(primaryKey==(jeKlic?primaryKey:uniJmeno))
+                    ret+=string.Format("{0} {1}",jmeno,stav);
+                    if(primaryKey==jmeno)
                         prk_pridan=true;
 
                 }

@@ -323,16 +323,7 @@ namespace AspeClient.modulAspe.Akce.ExportyExcel
                                     // These are the road-type subtotal row, the blank row after it
                                     // and the next road-type heading row, so the next route SUM
                                     // begins at the first project row.
-                                    switch (i)
-                                    {
-                                        case 1:
-                                        default:
-                                            lastIndexMedzisoucty++;
-                                            lastIndexMedzisoucty++;
-                                            lastIndexMedzisoucty++;
-                                            break;
-
-                                    }
+                                    lastIndexMedzisoucty += 3;
                                     style7.ForegroundColor = backgroundColor4;
                                     style7.Font.Size = 12;
                                     style7.HorizontalAlignment = TextAlignmentType.Left;

@@ -154,14 +154,7 @@ namespace AspeClient.modulAspe.Komponenty.JRBU
             // re-evaluated afterwards.
             jrbUkategTabs1._DejSanciUlozit(true);
             jrbUkategTabs1._PrepniJRBUUdaje();
-            if (this.jrbUkategTabs1._JeUzavrenJRBU())
-            {
-                this.c1CommandOdstranit.Enabled = false;
-            }
-            else
-            {
-                this.c1CommandOdstranit.Enabled = this.c1CommandZalozit.Enabled;
-            }
+            JRBUkateg_OnZmenaRadkuGriduSeznam();
         }
 
         private void c1CommandOdstranit_Click(object sender, ClickEventArgs e)

@@ -224,7 +224,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             // type, the closing step and the panel are locked, because changing them would no
             // longer match the recorded drawdowns. The else branch does not re-enable the closing
             // step.
-            if (hlavni._var != null && GlobalObj.modulAspeI.ZjistiZdaExistujiZPPodVariantou(hlavni._var.KodVety))
+            bool existujiZP = hlavni._var != null && GlobalObj.modulAspeI.ZjistiZdaExistujiZPPodVariantou(hlavni._var.KodVety);
+            if (existujiZP)
             {
                 comboBox1.Enabled = false;
                 cbTypObdobiCerpani.Enabled = false;
@@ -247,7 +248,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             // The && binds tighter than ||, so the checkbox is locked either for an acknowledged
             // variant on the first addendum mode that has certificates, or whenever the user lacks
             // the ZAK_ROZP_UZNAT_edit role.
-            if (hlavni._var != null && hlavni._var.TypStav == Zakazky_VAR_typ_stav.Uznana && comboBox1.SelectedIndex == 0 && GlobalObj.modulAspeI.ZjistiZdaExistujiZPPodVariantou(hlavni._var.KodVety) || !(SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ISecurity).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_UZNAT_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
+            if (hlavni._var != null && hlavni._var.TypStav == Zakazky_VAR_typ_stav.Uznana && comboBox1.SelectedIndex == 0 && existujiZP || !(SdileneObjekty.ModulASPESpravce as AspeServer.Interface.ISecurity).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_UZNAT_edit", System.Configuration.ConfigurationSettings.AppSettings["rezim"]))
             {
                 chBZapocitatelnePolozky.Enabled = false;
             }

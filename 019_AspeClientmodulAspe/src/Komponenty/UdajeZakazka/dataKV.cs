@@ -24,7 +24,6 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
         private DataSet _dsKV;
         public AspeClient.modulAspe.UdajeZakazka hlavni;
         public VypocetniDataset_KV _vypocetDataSetKV;
-        private bool jdiNa_BUJAKASHIT;
 
         public bool bylaZmenaCeny;
 
@@ -115,7 +114,6 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                         {
                             MessageBox.Show(ex.Message);
                         }
-                        jdiNa_BUJAKASHIT = true;
                     }
                 }
                 else if (hlavni._typCenyVar == TypCeny_Varianta.OS_A_VZ_CENY_KSR)
@@ -138,7 +136,6 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                         {
                             MessageBox.Show(ex.Message);
                         }
-                        jdiNa_BUJAKASHIT = true;
                     }
                 }
                 else
@@ -155,17 +152,10 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
                     return;
                 }
             }
-            else
-            {
-                jdiNa_BUJAKASHIT = true;
-            }
 
             // Local build: each item gets a price of 0, and only the first formula matching k_pkv
             // is linked to it. An item without a formula keeps k_vzorec unset.
-            if (jdiNa_BUJAKASHIT)
             {
-                jdiNa_BUJAKASHIT = false;
-
                 _vypocetDataSetKV = new VypocetniDataset_KV();
 
                 DataRow NewRow = null;

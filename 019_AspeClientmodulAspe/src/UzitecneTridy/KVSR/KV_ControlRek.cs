@@ -325,9 +325,9 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                 dr_cenyNove = _newDatasetCENY.Tables[0].Select(sFiltr); 
                 // Items without a new price row are skipped; a missing snapshot row counts as a
                 // changed price.
-                dr_cenyAktu = _datasetCENY.Tables[0].Select(sFiltr); 
                 if (dr_cenyNove.Length == 0)
                     continue;
+                dr_cenyAktu = _datasetCENY.Tables[0].Select(sFiltr); 
 
                 // Dataset column j (1 to _iPocetPridanychSloupcu) maps to grid column 2 + j. With
                 // 2 added columns, j = 1 goes to column 3 and j = 2 to column 4.

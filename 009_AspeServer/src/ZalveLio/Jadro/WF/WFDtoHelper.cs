@@ -1142,10 +1142,11 @@ namespace AspeServer.Jadro.WF
 
                         // This checks that a row matches this instance, so error data only for
                         // other instances leaves ErrorTask unset.
-                        if (ds.Tables["errorTasks"].Select(filter).Length > 0)
+                        DataRow[] errorRows = ds.Tables["errorTasks"].Select(filter);
+                        if (errorRows.Length > 0)
                         {
                             // Only the first error-task row for the instance is used.
-                            nova.ErrorTask = NastavDataProError(ds.Tables["errorTasks"].Select(filter)[0]);
+                            nova.ErrorTask = NastavDataProError(errorRows[0]);
                         }
                     }
                 }

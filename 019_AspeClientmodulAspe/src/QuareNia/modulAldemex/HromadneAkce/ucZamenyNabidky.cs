@@ -92,22 +92,20 @@ namespace QuareNia.modulAldemex.HromadneAkce
             SortedList sl = new SortedList();
             foreach (DataRow r in dsZamen.Tables[0].Rows)
             {
+                object kod = r["kod_nova"];
                 // Rows marked -1 in MJ_Fill have no catalogue match; the unit is looked up again
                 // or created now, so the returned list never holds -1 for a row with a value.
                 if (Equals(r["kod_nova"], -1) && r["znacka"] != DBNull.Value)
                 {
                     znacka = (string) r["znacka"];
-                    var kod_fk = VytvorNeboVratNavazujici("c_mj", "znacka", znacka, true);
-                    try { sl.Add(r["znacka"].ToString().Trim().ToUpper(), kod_fk); }
-                    catch { }
+                    kod = VytvorNeboVratNavazujici("c_mj", "znacka", znacka, true);
                 }
-                // A code that is already in the list makes SortedList.Add throw, and the empty
-                // catch skips it. Rows created just above already stored the new code under their
-                // key, so this second Add fails for them and the new code stays, not -1. Distinct
-                // source values that differ only by case or trailing spaces collapse to the first
-                // one.
-                try { sl.Add(r["znacka"].ToString().ToUpper().Trim(), r["kod_nova"]); }
-                catch { }
+                // Only the first row of a key is stored; a key already in the list is skipped.
+                // Distinct source values that differ only by case or trailing spaces collapse to
+                // the first one.
+                string klic = r["znacka"].ToString().Trim().ToUpper();
+                if (!sl.ContainsKey(klic))
+                    sl.Add(klic, kod);
             }
             return sl;
         }

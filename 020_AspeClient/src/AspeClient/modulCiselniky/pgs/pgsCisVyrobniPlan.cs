@@ -194,17 +194,14 @@ namespace AspeClient.modulCiselniky.pgs
 	                {// nelze ulozit - narusuje se referencni integrita databaze
 		                MessageBox.Show(ex.Message, StringResource.GetString("strErrorCannotSaveRecord"));
 	                }
+	                else if (ex.ID == ErrorID.GeneralDatabaseError)
+	                {// database query error
+		                MessageBox.Show(ex.Message, StringResource.GetString("strErrorCannotSaveRecord"));
+	                }
 	                else
-                    {
-		                if (ex.ID == ErrorID.GeneralDatabaseError)
-		                {// database query error
-			                MessageBox.Show(ex.Message, StringResource.GetString("strErrorCannotSaveRecord"));
-		                }
-		                else
-		                {
-			                AspeZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
-		                }
-                    }
+	                {
+		                AspeZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
+	                }
                 }
             }
         }

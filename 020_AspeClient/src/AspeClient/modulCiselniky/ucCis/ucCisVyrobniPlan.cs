@@ -288,14 +288,7 @@ namespace AspeClient.modulCiselniky.ucCis
             this.m_VetaDS.Tables[0].Rows[0]["nazev"] = this.CurveNameTextBox.Text;
             // The row is marked unchanged before it is passed to UpdateVety.
             this.m_VetaDS.AcceptChanges();
-            try
-            {
-                this.modulCiselnik.UpdateVety(this.m_VetaDS);
-            }
-            catch
-            {
-                throw;
-            }
+            this.modulCiselnik.UpdateVety(this.m_VetaDS);
             // Points are replaced as a whole: all stored points for this curve are deleted and the
             // chart's current points are reinserted. An empty chart therefore leaves the curve
             // with no points.
