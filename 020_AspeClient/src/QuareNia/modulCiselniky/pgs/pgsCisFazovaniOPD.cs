@@ -148,8 +148,11 @@ namespace AspeClient.modulCiselniky.pgs
         {
             // The mark is trimmed, and single quotes are doubled so the DataTable.Select filter
             // stays valid. A duplicate is judged only against rows already loaded in the grid.
+            // A record that keeps its loaded mark is not judged against its own grid row.
+            bool puvodniZnacka = ucCisFazovaniOPD1.Row0.HasVersion(System.Data.DataRowVersion.Original) &&
+                (ucCisFazovaniOPD1.Row0["znacka", System.Data.DataRowVersion.Original].ToString().Trim() == ucCisFazovaniOPD1.Row0["znacka"].ToString().Trim());
             if ((ucCisFazovaniOPD1.Row0["znacka"].ToString().Trim() == string.Empty) ||
-                (xGrid.DataSet.Tables[0].Select("c_faze_opd_znacka = '" + ucCisFazovaniOPD1.Row0["znacka"].ToString().Trim().Replace("'", "''") + "'").Length > 0))
+                (!puvodniZnacka && xGrid.DataSet.Tables[0].Select("c_faze_opd_znacka = '" + ucCisFazovaniOPD1.Row0["znacka"].ToString().Trim().Replace("'", "''") + "'").Length > 0))
                 MessageBox.Show(StringResource.GetString("strNeniMozneZalozitFraziSPrazZnackou"));
             else
                 base.UpdateVety();
