@@ -57,7 +57,7 @@ namespace AspeClient.modulCiselniky.pgs
                 tlbNovy.Enabled = U_Práva.NovaVeta;
                 tlbUndo.Enabled = true;
                 NavigationBtnEnabled = true;
-                asNew = true;
+                asNew = false;
             }
             else
             {
