@@ -533,8 +533,10 @@ namespace AspeClient.modulCiselniky.pgs
 				}
 
 			}
-			catch
+			catch (Exception ex)
 			{
+				this.Cursor = Cursors.Default;
+				AspeClient.Tools.AspeZpracovaniChyby.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
 				
 			}
 		}
