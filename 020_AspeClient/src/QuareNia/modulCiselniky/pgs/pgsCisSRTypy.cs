@@ -154,9 +154,9 @@ namespace AspeClient.modulCiselniky.pgs {
             CisXGrid = modulCiselnik.VratICisXGrid(xgridname);
 
             // A caller filter is appended after the view's base filter. In the Inv view the base
-            // filter is empty, so the result starts with " AND " followed by the caller filter.
+            // filter is empty, so the caller filter is used alone.
             if (this.GridWhere != null && this.GridWhere != "") {
-                CisXGrid.GridWhere = defaultWhere + " AND " + this.GridWhere;
+                CisXGrid.GridWhere = defaultWhere == "" ? this.GridWhere : defaultWhere + " AND " + this.GridWhere;
             } else {
                 CisXGrid.GridWhere = defaultWhere;
             }
