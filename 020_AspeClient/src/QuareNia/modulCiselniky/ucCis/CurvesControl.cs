@@ -986,7 +986,7 @@ namespace AspeClient.modulCiselniky.ucCis
 						AngleArc(m_hBackDC, cd.m_IntAllPoints[k].X, cd.m_IntAllPoints[k].Y, 3, 0, 360);
 					}
 					// Je-li nejaky point catched (nelze zmenit v readonly curve), tak jej vymaluju cervene
-					if (m_iCatchedPoint >= 0 && m_iCatchedPoint < cd.m_IntAllPoints.Length && cd.m_bReadOnly == false)
+					if (i == m_iCurrentCurve && m_iCatchedPoint >= 0 && m_iCatchedPoint + 2 < cd.m_IntAllPoints.Length && cd.m_bReadOnly == false)
 					{
 						SelectObject(m_hBackDC, m_hRedPen);
                         // The held point's row index is offset by one to reach its position in
@@ -1067,8 +1067,9 @@ namespace AspeClient.modulCiselniky.ucCis
 
 				// Projdu vsechny podle podelnych car
 				double dPercent = 100.0 / m_iSectionCount;
+				int iSection = 1;
 
-                while (dPercent <= 100.0)
+                while (iSection <= m_iSectionCount)
 				{
 					double dValue = 0;
 					for (j = 0;j < aPercents.Length-1;j++)
@@ -1107,7 +1108,8 @@ namespace AspeClient.modulCiselniky.ucCis
 						// hover label.
 						iUKValue = (int)(0.01 * dValue * (double)(double)m_Price);
 					}
-					dPercent += 100.0 / m_iSectionCount;
+					iSection++;
+					dPercent = 100.0 * iSection / m_iSectionCount;
 				}
 			}
 
@@ -1350,10 +1352,20 @@ namespace AspeClient.modulCiselniky.ucCis
 					else if (m_iCatchedPoint >= 0)
 					{
 						// The dragged point takes the cursor's percent position. CheckPoints then
-						// clamps it and restores the order, so it cannot pass its neighbours.
+						// clamps it and restores the order, and the held index follows the point
+						// when it passes its neighbours.
+						DataRowCollection rows = cd.m_ds_points.Tables[0].Rows;
+						double dX = Math.Min(Math.Max(m_MousePosPercents.x, 0.0), 100.0);
+						double dY = Math.Min(Math.Max(m_MousePosPercents.y, 0.0), 100.0);
+						int iNewIndex = m_iCatchedPoint;
+						while (iNewIndex + 1 < rows.Count && (double)rows[iNewIndex + 1]["x"] < dX && (double)rows[iNewIndex + 1]["y"] < dY)
+							iNewIndex++;
+						while (iNewIndex > 0 && (double)rows[iNewIndex - 1]["x"] > dX && (double)rows[iNewIndex - 1]["y"] > dY)
+							iNewIndex--;
 						cd.m_ds_points.Tables[0].Rows[m_iCatchedPoint]["x"] = m_MousePosPercents.x;
 						cd.m_ds_points.Tables[0].Rows[m_iCatchedPoint]["y"] = m_MousePosPercents.y;
 						CheckPoints(cd.m_ds_points);
+						m_iCatchedPoint = iNewIndex;
 						FloatersPanel_Paint(null, null);
 						// Nastavim flag ze jsem zmenil krivku
 						cd.m_bChanged = true;
@@ -1395,6 +1407,8 @@ namespace AspeClient.modulCiselniky.ucCis
 			else if (e.Button == MouseButtons.Right)
 			{
 				// Right-click menus are shown only for an editable current curve.
+				if (m_Curves == null)
+					return;
 				if (m_iCurrentCurve < 0 || m_iCurrentCurve >= m_Curves.Count || 
 					((CURVE_DESCRIPTOR)m_Curves[m_iCurrentCurve]).m_bReadOnly == true)
 					return;
@@ -1653,7 +1667,8 @@ namespace AspeClient.modulCiselniky.ucCis
 					decimal iNewPrice = frm.NewPrice;
 					TimeSpan tsNewDate = frm.NewDate - m_Commencement;
 					// Percent of price. For example, 250 of a price of 1000 stores y = 25.
-					cd.m_ds_points.Tables[0].Rows[m_iCatchedPoint]["y"] = iNewPrice / m_Price * 100;
+					if (m_Price != 0)
+						cd.m_ds_points.Tables[0].Rows[m_iCatchedPoint]["y"] = iNewPrice / m_Price * 100;
 					// Percent of time is the new day offset over the whole span. For example, 15
 					// days into a 60-day action stores x = 25.
 					cd.m_ds_points.Tables[0].Rows[m_iCatchedPoint]["x"] = (tsNewDate.TotalDays / tsInterval.TotalDays) * 100;
@@ -1707,7 +1722,7 @@ namespace AspeClient.modulCiselniky.ucCis
 					TimeSpan tsNewDate = frm.NewDate - m_Commencement;
 
 					cd.m_ds_points.Tables[0].Rows.Add(
-						new object[] {(tsNewDate.TotalDays/tsInterval.TotalDays) * 100, iPointPrice/m_Price*100});
+						new object[] {(tsNewDate.TotalDays/tsInterval.TotalDays) * 100, m_Price == 0 ? Convert.ToDecimal(m_MousePosPercents.y) : iPointPrice/m_Price*100});
 					bPointAdded = true;
 				}
 			}
