@@ -787,7 +787,8 @@ namespace AspeClient.modulCiselniky
         {
             if (tVPouzite.Nodes.Count > 0)
             {
-                tVPouzite.SelectedNode = tVPouzite.Nodes[1];
+                if (tVPouzite.Nodes.Count > 1)
+                    tVPouzite.SelectedNode = tVPouzite.Nodes[1];
                 tVPouzite.SelectedNode = tVPouzite.Nodes[0];
             }
         }
@@ -1069,14 +1070,11 @@ namespace AspeClient.modulCiselniky
 				else
 				{
 					TreeNodePouzite tnPouzite = null;
-					if (x_tn.k_predch != null)
+					foreach (TreeNode tn1 in tNodeOfTypeZa3deni.Nodes)
 					{
-						foreach (TreeNode tn1 in tNodeOfTypeZa3deni.Nodes)
+						if (((TreeNodePouzite)tn1).kod == x_tn.kod)
 						{
-							if (((TreeNodePouzite)tn1).kod == x_tn.kod)
-							{
-								tnPouzite = (TreeNodePouzite)tn1;
-							}
+							tnPouzite = (TreeNodePouzite)tn1;
 						}
 					}
 
@@ -1536,7 +1534,7 @@ namespace AspeClient.modulCiselniky
                         {
                             int kV = (int)_Iza3dovac.KodVariantyPriZatrideniNaObjektu;
 
-                            if ((_Iza3dovac.JsouPartneriVRozpisuFa(tnx.kod, kV)))
+                            if (tnx.kod == (int)c1TrueDBGrid1[c1TrueDBGrid1.Row, "kod"] && (_Iza3dovac.JsouPartneriVRozpisuFa(tnx.kod, kV)))
                             {
 
                                 c1TrueDBGrid1_programcheck = true;
