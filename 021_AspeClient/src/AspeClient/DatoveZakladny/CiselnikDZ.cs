@@ -807,7 +807,7 @@ namespace AspeClient.DatoveZakladny
             if (xGrid1.ButtonFilterRemoveBylStisknut())
                 DZFiltrPKV = "";
             //aplikuje filtr pro PKV
-            if (!DZFiltrPKV.Equals("") || !DZFiltrPKV.Equals("N"))
+            if (!DZFiltrPKV.Equals("") && !DZFiltrPKV.Equals("N"))
             {
                 xGrid1.NastavFiltr("PKV", DZFiltrPKV);
                 xGrid1.PouzijFiltry();
