@@ -138,6 +138,7 @@ namespace AspeClient.DatoveZakladny
 
         public bool ImportODIS(string jmenoAdresare, DataSet dsVoleb,  Timer tim)
         {
+            string jmenoSouboru = jmenoAdresare;
             if (jmenoSouboru.Length > 4)
             {
                 modulDZ = SharedObjectsDZ.ModulDatoveZakladny;
