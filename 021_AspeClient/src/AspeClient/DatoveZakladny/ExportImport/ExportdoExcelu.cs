@@ -108,9 +108,12 @@ namespace AspeClient.DatoveZakladny.ExportImport
         {
             DataSet dsDDS_XLS = null;
             string sFilename = "";
-            sFilename = this.ucAutoLookUpTextBox2.likeTextBox.Text;
+            this.Invoke((MethodInvoker)delegate
+            {
+                sFilename = this.ucAutoLookUpTextBox2.likeTextBox.Text;
 
-            this.Cursor = Cursors.WaitCursor;
+                this.Cursor = Cursors.WaitCursor;
+            });
 
             dsDDS_XLS = modulDZ.ExportDZdoXLS(this.kodDZ, _agregace, _hmoty, _mzdy, _stroje, _ostatni);
 
@@ -174,15 +177,21 @@ namespace AspeClient.DatoveZakladny.ExportImport
                 // Any exception from saving is caught below; in both branches the form closes
                 // after the message, so a failed save does not leave the wizard open for a retry.
                 wbXLS.SaveXls(sFilename);
-                MessageBox.Show(StringResource.GetString("strexportUlozen") + sFilename, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                this.Close();
-                this.Cursor = Cursors.Default;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    MessageBox.Show(StringResource.GetString("strexportUlozen") + sFilename, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    this.Close();
+                    this.Cursor = Cursors.Default;
+                });
             }	//try
             catch
             {
-                MessageBox.Show(StringResource.GetString("strDataSeNepodariloUlozit"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.Close();
-                this.Cursor = Cursors.Default;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    MessageBox.Show(StringResource.GetString("strDataSeNepodariloUlozit"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.Close();
+                    this.Cursor = Cursors.Default;
+                });
             }	//catch
         }
 
@@ -580,6 +589,7 @@ namespace AspeClient.DatoveZakladny.ExportImport
 
         private void treeView1_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
+            MuzuDokoncit();
             // Changes made from code (Action Unknown) are ignored, which keeps the cascade below
             // from running on itself.
             if (e.Action == System.Windows.Forms.TreeViewAction.Unknown)
@@ -599,10 +609,11 @@ namespace AspeClient.DatoveZakladny.ExportImport
                 return;
             // Ticking a section under a different database clears every tick under the old one and
             // makes the new parent the selected database, so ticks always belong to one root.
-            if (selectedDZ != null && e.Node.Parent != selectedDZ && e.Node.Checked == false)
+            if (e.Node.Parent != selectedDZ && e.Node.Checked == false)
             {
-                foreach (TreeNode tn in this.selectedDZ.Nodes)
-                    tn.Checked = false;
+                if (selectedDZ != null)
+                    foreach (TreeNode tn in this.selectedDZ.Nodes)
+                        tn.Checked = false;
 
                 selectedDZ = e.Node.Parent;
             }
