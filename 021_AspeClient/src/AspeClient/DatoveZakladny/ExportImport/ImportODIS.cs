@@ -223,17 +223,20 @@ namespace AspeClient.DatoveZakladny.ExportImport
                 // folder would block a corrected one.
                 nalezenyChyby = false;
 
-                this.fgMJ.Visible = false;
+                this.Invoke((MethodInvoker)delegate { this.fgMJ.Visible = false; });
 
                 NactiData();
 
-                this.fgMJ.Visible = true;
-
-                if (nalezenyChyby)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    wizardControl1.SelectedIndex = 0;
-                    wizardControl1.FinishButton.Enabled = false;
-                }
+                    this.fgMJ.Visible = true;
+
+                    if (nalezenyChyby)
+                    {
+                        wizardControl1.SelectedIndex = 0;
+                        wizardControl1.FinishButton.Enabled = false;
+                    }
+                });
             }            
         }
 
@@ -243,6 +246,7 @@ namespace AspeClient.DatoveZakladny.ExportImport
             this.zprava.Clear();            
 
             this.dsData = new DataSet();
+            this.htMJ = null;
 
             DataTable dttMaterialy = new DataTable();
             dttMaterialy.TableName = "d_hmoty";
@@ -333,8 +337,9 @@ namespace AspeClient.DatoveZakladny.ExportImport
                             
                             // A materials line must have exactly 8 tab-separated fields. Field 5
                             // is not imported. Any other count is reported with its 1-based file
-                            // line number and the line is left out.
-                            if (items.Count() != 8)
+                            // line number and the line is left out. An empty pc or jc is reported
+                            // the same way.
+                            if (items.Count() != 8 || items[3].Trim() == "" || items[4].Trim() == "")
                             {
                                 this.zprava.Add("Chyba na řádku: " + (radek + 1));
                                 this.zprava.Add(String.Join("\t", items));
@@ -347,7 +352,7 @@ namespace AspeClient.DatoveZakladny.ExportImport
                                 newMj["nazev"] = items[1];
                                 newMj["mj"] = items[2];
                                 // The string is assigned to a decimal column, so DataTable
-                                // converts it. A non-numeric or empty value throws here and does
+                                // converts it. A non-numeric value, or an empty jhm1, throws here and does
                                 // not become a reported line error.
                                 newMj["pc"] = items[3];
                                 newMj["jc"] = items[4];
@@ -543,7 +548,7 @@ namespace AspeClient.DatoveZakladny.ExportImport
                             
                             // A work-item line must have exactly 25 fields. Only a subset is
                             // mapped, and the fields are taken out of order.
-                            if (items.Count() != 25)
+                            if (items.Count() != 25 || items[9].Trim() == "")
                             {
                                 this.zprava.Add("Chyba na řádku: " + (radek + 1));
                                 this.zprava.Add(String.Join("\t", items));
@@ -587,7 +592,7 @@ namespace AspeClient.DatoveZakladny.ExportImport
             // The unit mapping is built only when every file passed its field count check.
             // Otherwise the error list is shown and the wizard goes back to the first page.
             if(!nalezenyChyby)
-                NaplneniMJ();
+                this.Invoke(new MethodInvoker(NaplneniMJ));
         }
 
         /// <summary>
@@ -632,9 +637,8 @@ namespace AspeClient.DatoveZakladny.ExportImport
 
         private void NaplneniMJ()
         {
-            // The unit table is built only once per form. If the user goes back and reloads the
-            // folder, dtMJ and htMJ keep the units from the first load, and the grid is not
-            // rebuilt.
+            // htMJ is cleared at the start of each load in NactiData, so the unit table is
+            // rebuilt from the folder just loaded when the user goes back and reloads.
             if (htMJ == null)
             {
                 string strSQL = "select kod, znacka, nazev from c_mj where kod > 0 order by znacka";
@@ -844,21 +848,24 @@ namespace AspeClient.DatoveZakladny.ExportImport
             {
                 // th_end is set in finally so the progress loop ends even if the import throws.
                 th_end = true;
-                this.Cursor = Cursors.Default;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    this.Cursor = Cursors.Default;
 
-                // On success the results from the server are shown and the form closes. On failure
-                // the form stays open with the error so the user can try again.
-                if (chyba == string.Empty)
-                {
-                    wizardControl1.FinishButton.Enabled = false;
-                    this.msg = new MsgTextBox();
-                    this.msg.ShowDialog("Import ODIS", lsChyby.ToArray());
-                    this.Close();
-                }
-                else
-                {
-                    MessageBox.Show(this, StringResource.GetString("strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }                
+                    // On success the results from the server are shown and the form closes. On failure
+                    // the form stays open with the error so the user can try again.
+                    if (chyba == string.Empty)
+                    {
+                        wizardControl1.FinishButton.Enabled = false;
+                        this.msg = new MsgTextBox();
+                        this.msg.ShowDialog("Import ODIS", lsChyby.ToArray());
+                        this.Close();
+                    }
+                    else
+                    {
+                        MessageBox.Show(this, StringResource.GetString("strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                });
             }
         }
 
@@ -908,6 +915,9 @@ namespace AspeClient.DatoveZakladny.ExportImport
 
         private void chbPouzeChybDvojice_CheckedChanged(object sender, EventArgs e)
         {
+            if (!(fgMJ.DataSource is DataView))
+                return;
+
             if (this.chbPouzeChybDvojice.Checked)
                 (fgMJ.DataSource as DataView).RowFilter = "vytvorit = true";
             else
