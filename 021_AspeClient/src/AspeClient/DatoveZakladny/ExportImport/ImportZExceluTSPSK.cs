@@ -158,24 +158,33 @@ namespace AspeClient.DatoveZakladny.ExportImport
             DataTable dt = null;
             FileStream myStream = null;
             ArrayList mj_array = new ArrayList();
+            XmlTextWriter w = null;
+            // This runs on the worker thread, so the inputs are read on the UI thread.
+            string souborXls = "", souborXml = "", znacka = "";
+            Invoke((MethodInvoker)delegate
+            {
+                souborXls = ucAutoLookUpTextBox2.likeTextBox.Text;
+                souborXml = ucAutoLookUpTextBox1.likeTextBox.Text;
+                znacka = c1TextBox1.Text.Trim();
+            });
             try
             {
                 hlaska_progressu = StringResource.GetString("strReadFromExcel");
 
                 Nastav_licenci_ASPOSE();
                 if (myStream != null) myStream.Close();
-                myStream = new FileStream(ucAutoLookUpTextBox2.likeTextBox.Text, FileMode.Open);
+                myStream = new FileStream(souborXls, FileMode.Open);
                 Aspose.Cells.Workbook bb = new Aspose.Cells.Workbook(myStream);
                 Aspose.Cells.Worksheet ws = null;
                 // The output file is created at once. An exception later leaves the partial file
                 // in place.
-                XmlTextWriter w = new XmlTextWriter(ucAutoLookUpTextBox1.likeTextBox.Text, System.Text.Encoding.UTF8);
+                w = new XmlTextWriter(souborXml, System.Text.Encoding.UTF8);
                 //nastaveni XMLka
                 w.Formatting = System.Xml.Formatting.Indented;
                 w.WriteStartDocument(); //zahajení dokumentu XML
                 w.WriteStartElement("Datovky"); //root
                 w.WriteStartElement("DZ");
-                writeString(w, "znacka", c1TextBox1.Text.Trim());
+                writeString(w, "znacka", znacka);
                 writeString(w, "nazev", "");
                 // A fixed value written as the data base type.
                 writeString(w, "typ_DZ", "bPqooP5f6Vc=");
@@ -399,16 +408,20 @@ namespace AspeClient.DatoveZakladny.ExportImport
             finally
             {
                 if (myStream != null) myStream.Close();
+                if (w != null) w.Close();
             }
             // On success the dialog closes. On error it stays open so the user can change the
             // inputs.
-            if (chyba != "")
-                MessageBox.Show(this, StringResource.GetString("strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            else
+            Invoke((MethodInvoker)delegate
             {
-                MessageBox.Show(this, "Data ulozena v souboru: " + ucAutoLookUpTextBox1.likeTextBox.Text.Trim(), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                Close();
-            }
+                if (chyba != "")
+                    MessageBox.Show(this, StringResource.GetString("strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                {
+                    MessageBox.Show(this, "Data ulozena v souboru: " + ucAutoLookUpTextBox1.likeTextBox.Text.Trim(), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    Close();
+                }
+            });
         }
         /// <summary>
         /// Null or DBNull writes no element at all, so the field is missing instead of empty.
