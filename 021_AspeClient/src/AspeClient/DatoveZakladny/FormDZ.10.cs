@@ -149,8 +149,8 @@ namespace AspeClient.DatoveZakladny
         saveFileDialog.OverwritePrompt = true;
         saveFileDialog.AddExtension = true;
 
-        // If the user cancels the dialog, zipStream keeps whatever value it had before and is not
-        // cleared here.
+        // If the user cancels the dialog, zipStream stays null and no archive is written.
+        this.zipStream = null;
         if (saveFileDialog.ShowDialog() == DialogResult.OK)
         {
           FileStream fsZip;
@@ -210,11 +210,12 @@ namespace AspeClient.DatoveZakladny
         dsAktiv = null;
 
         // If the server keeps answering 100, the loop does not stop by itself. Past 100 passes the
-        // user is told and the error is logged, but stavdataSync is not cleared here.
+        // user is told, the error is logged and stavdataSync is cleared to end the loop.
         if (this.stavdataCount > 100)
         {//obrana proti cyklu
           MessageBox.Show(StringResource.GetString("strSTAVDATANeAktualizovanaChyba"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
           this.logFile.WriteLine("Error - cyklice volani");
+          this.stavdataSync = false;
         }
         this.logFile.WriteLine("**********  End iterace -> " + this.stavdataCount.ToString());
         this.stavdataCount++;
@@ -541,7 +542,7 @@ namespace AspeClient.DatoveZakladny
 
         //set url
         System.Uri sUrl = new Uri(url);
-        string sResultUrl = sUrl.Scheme + Uri.SchemeDelimiter + sUrl.Host;
+        string sResultUrl = sUrl.Scheme + Uri.SchemeDelimiter + sUrl.Authority;
         for (int i = 0; i < sUrl.Segments.Length - 1; i++)
         {
           sResultUrl += sUrl.Segments[i];
