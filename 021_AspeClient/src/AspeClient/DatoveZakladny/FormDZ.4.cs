@@ -827,10 +827,10 @@ namespace AspeClient.DatoveZakladny
                 this.treeView1.SelectedNode = this.treeView1.Nodes[0];
             }
             // The position and type are read before anything is saved or rebuilt, because the tree
-            // is cleared later. With an empty tree SelectedNode stays null and this dereference
-            // throws.
-            string nodePos = ((stNodAgr)this.treeView1.SelectedNode.Tag).indexPozice;
-            _typUzlu selT = ((stNodAgr)this.treeView1.SelectedNode.Tag).typ;
+            // is cleared later. With an empty tree SelectedNode stays null, so an empty position
+            // and the data base type are used.
+            string nodePos = this.treeView1.SelectedNode != null ? ((stNodAgr)this.treeView1.SelectedNode.Tag).indexPozice : "";
+            _typUzlu selT = this.treeView1.SelectedNode != null ? ((stNodAgr)this.treeView1.SelectedNode.Tag).typ : _typUzlu.DatovaZakladna;
             #region uloz
             // The edit controls are saved in this fixed order. If any one of them refuses to save,
             // the reload stops before the tree is touched.
