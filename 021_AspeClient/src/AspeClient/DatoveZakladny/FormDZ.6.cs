@@ -537,7 +537,7 @@ namespace AspeClient.DatoveZakladny
 				// nasl. sekvence filtru...
 				// jedná se o filtr: převým zadaný uživatelem filtr 'A' na selektovací filtr ve tvaru
 				// Náze_sloupce like/Nazev_sloupce_is_1 '%A%' nebo Nazev_sloupce_is_n like '%A%'
-				for (int i = 0; i < lstSloupce.Count - 1; i++)
+				for (int i = 0; i < lstSloupce.Count; i++)
 				{
 					// Each column gets its own DataTable.Select with a '%text%' pattern. The text
 					// is escaped so the user's input cannot change the filter expression.
