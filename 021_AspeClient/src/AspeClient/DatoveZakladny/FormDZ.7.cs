@@ -198,9 +198,10 @@ namespace AspeClient.DatoveZakladny
                 {
                     // Supplier and unit keys share one table. Units are stored under the negated
                     // code, so they cannot collide with suppliers, whose codes are above -1. Unit
-                    // code 0 would still collide with supplier 0, and Hashtable.Add throws on a
-                    // duplicate key.
-                    this._hashDodavatele.Add(0 - (int)dr["kod"], string.Format("{0}-{1}", dr["znacka"].ToString().Trim(), dr["nazev"]));
+                    // code 0 would still collide with supplier 0, so a key already present is
+                    // kept.
+                    if (!this._hashDodavatele.ContainsKey(0 - (int)dr["kod"]))
+                        this._hashDodavatele.Add(0 - (int)dr["kod"], string.Format("{0}-{1}", dr["znacka"].ToString().Trim(), dr["nazev"]));
                 }
             }
 
