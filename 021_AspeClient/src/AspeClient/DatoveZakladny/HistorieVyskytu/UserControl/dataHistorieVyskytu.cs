@@ -82,6 +82,7 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
             if (currRow < 0)
             {
                 OnCancel();
+                return;
             }
 
             if (_hlavni.c1TrueDBGrid1[currRow, "kod"].ToString() == "")
