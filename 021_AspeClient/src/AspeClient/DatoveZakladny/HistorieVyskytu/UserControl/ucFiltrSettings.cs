@@ -343,7 +343,7 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
 
         /// <summary>
         /// This fires while DataSource and SelectedValue are being set in Init. The cast further
-        /// down then needs SelectedValue to already be an int.
+        /// down runs only when SelectedValue is an int.
         /// </summary>
         private void cbDZ_SelectedIndexChanged(object sender, EventArgs ea)
         {
@@ -368,10 +368,10 @@ namespace AspeClient.DatoveZakladny.HistorieVyskytu.UserControl
                     DataRowView drv = (DataRowView)cbDZ.SelectedItem;
                     tbDZ.Text = drv["nazev"] != DBNull.Value ? tbDZ.Text = drv["nazev"].ToString() : "";
                 }
+                // The new database code is stored before the refresh, so RefreshFlex1 queries with it.
+                _hlavni._data.iSetDZ((int)cbDZ.SelectedValue);
+                _hlavni.RefreshFlex1();
             }
-            // The new database code is stored before the refresh, so RefreshFlex1 queries with it.
-            _hlavni._data.iSetDZ((int)cbDZ.SelectedValue);
-            _hlavni.RefreshFlex1();
         }
 
 
