@@ -660,6 +660,7 @@ namespace AspeClient.DatoveZakladny
 								System.Data.DataSet dsTemp = modulDZ.VratPrazdnouVetu(tabJazyky.TableName);
 								dsTemp.Tables[0].Rows[0]["k_jazyk"] = dr["k_jazyk"];
 								dsTemp.Tables[0].Rows[0]["k_str_dz"] = dr["k_str_dz"];
+								dsTemp.Tables[0].Rows[0]["nazev"] = dr["nazev"];
 								dsTemp = modulDZ.VytvorNovouVetu(dsTemp);
 							}
 							else
