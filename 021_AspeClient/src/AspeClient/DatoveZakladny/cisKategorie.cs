@@ -48,7 +48,7 @@ namespace AspeClient.DatoveZakladny
                             // First looks in the cached list; only on a miss does it reload from
                             // the server and search again, so codes added since the last load can
                             // still be shown.
-                            DataRow[] dr1 = ds.Tables[0].Select(string.Format("kod = {0}", _Kod));
+                            DataRow[] dr1 = (ds != null && ds.Tables.Count > 0) ? ds.Tables[0].Select(string.Format("kod = {0}", _Kod)) : null;
                             if (dr1 != null && dr1.Length > 0)
                             {
                                 // Display text is "znacka - nazev", both trimmed; for example "A1
@@ -58,7 +58,7 @@ namespace AspeClient.DatoveZakladny
                             else
                             {
                                 NactiDataset();
-                                dr1 = ds.Tables[0].Select(string.Format("kod = {0}", _Kod));
+                                dr1 = (ds != null && ds.Tables.Count > 0) ? ds.Tables[0].Select(string.Format("kod = {0}", _Kod)) : null;
                                 if (dr1 != null && dr1.Length > 0)
                                 {
                                     c1TextBox1.Value = dr1[0]["znacka"].ToString().Trim() + " - " + dr1[0]["nazev"].ToString().Trim();
