@@ -62,6 +62,7 @@ namespace AspeClient.DatoveZakladny
                         }
                         row["k_mj"] = mj;
                     }
+                    dtSpecifikace.PrimaryKey = new DataColumn[] { dtSpecifikace.Columns["kod"] };
                     this.modulDZ.UpdateSpecifikace(this.dtSpecifikace);
                 }
             }
@@ -79,7 +80,7 @@ namespace AspeClient.DatoveZakladny
             int kNew = -1; // nelze pou¾ít 0
             foreach (DataRow row in this.dtSpecifikace.Rows)
             {
-                int k = (int)row["kod"];
+                int k = (int)(row.RowState == DataRowState.Deleted ? row["kod", DataRowVersion.Original] : row["kod"]);
                 if (k <= kNew)
                 {
                     kNew = k - 1;
@@ -104,8 +105,8 @@ namespace AspeClient.DatoveZakladny
             if (this.c1FlexGrid1.Row > 0)
             {
                 // The grid row is mapped to the table by kod. Find needs the primary key set in
-                // ZobrazGridSpecifikaci; if UpdatujSpecifikace ran in between, that key was
-                // cleared.
+                // ZobrazGridSpecifikaci; UpdatujSpecifikace clears it only while rewriting rows
+                // and then sets it again.
                 int k_radek = (int)this.c1FlexGrid1[this.c1FlexGrid1.Row, "kod"];
                 DataRow row = this.dtSpecifikace.Rows.Find(k_radek);
                 if (row != null)
@@ -328,10 +329,9 @@ namespace AspeClient.DatoveZakladny
 
                         DataRow r = d.Tables["d_agregace_kalk"].Rows[0];
                         drNew = dsAds.Tables["d_agregace_kalk"].Rows.Add(r.ItemArray);
-                        // Writing the new kod back into the grid uses row i - 1 of the saved
-                        // table. This matches the added row only while each grid row from 1 onward
-                        // has added exactly one table row, with none skipped.
-                        this.cfgStrukt[i, "kod"] = dsAds.Tables["d_agregace_kalk"].Rows[i - 1]["kod"];
+                        // Writing the new kod back into the grid uses the row just added to the
+                        // saved table.
+                        this.cfgStrukt[i, "kod"] = drNew["kod"];
                     }
                     else
                     {
