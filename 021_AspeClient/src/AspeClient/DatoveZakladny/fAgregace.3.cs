@@ -241,9 +241,9 @@ namespace AspeClient.DatoveZakladny
 							dzCenaVyst1.tbPC.Value = cfgKV[nodeVykon.Row.Index,"cena"];
 						}
 
-						// This line reads nodeVykon even when it is null, so the fixed price
-						// branch needs a second child under the root to run without an exception.
-						decimal celk = (decimal)cfgKV[1,"cena"] - (decimal)cfgKV[nodeVykon.Row.Index,"cena"];
+						// When the root has no second child, nothing is subtracted from the
+						// fixed price.
+						decimal celk = (decimal)cfgKV[1,"cena"] - (nodeVykon!=null ? (decimal)cfgKV[nodeVykon.Row.Index,"cena"] : 0m);
 
 						cfgKV[nodeHl.Row.Index, "cena"] = celk;
 
