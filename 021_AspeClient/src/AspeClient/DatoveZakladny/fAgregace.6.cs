@@ -183,6 +183,7 @@ namespace AspeClient.DatoveZakladny
 			{
 				qr = ds.Tables["d_agregace_jazyk"].NewRow();
 				qr["k_jazyk"] = 1;
+				ds.Tables["d_agregace_jazyk"].Rows.Add(qr);
 			}
 			else
 			{
@@ -425,8 +426,8 @@ namespace AspeClient.DatoveZakladny
 			}
 			if (cfgStrukt.Cols[e.Col].Name == "faktor" || cfgStrukt.Cols[e.Col].Name == "norma" || cfgStrukt.Cols[e.Col].Name == "vymera" || cfgStrukt.Cols[e.Col].Name == "jc")
 			{
-				// Editing is cancelled only for cells whose displayed back colour is Color.Gray.
-				if (cfgStrukt.GetCellRange(e.Row, cfgStrukt.Cols[e.Col].Index).StyleDisplay.BackColor == Color.Gray)
+				// Editing is cancelled only for cells whose displayed back colour is Color.LightGray.
+				if (cfgStrukt.GetCellRange(e.Row, cfgStrukt.Cols[e.Col].Index).StyleDisplay.BackColor == Color.LightGray)
 					e.Cancel = true;
 			}
 			if (cfgStrukt.Cols[e.Col].Name == "dodavatel")
