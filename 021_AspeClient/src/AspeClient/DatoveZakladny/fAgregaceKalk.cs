@@ -104,6 +104,10 @@ namespace AspeClient.DatoveZakladny
         public fAgregaceKalk()
         {
             InitializeComponent();
+            uAuLoPFaktor.likeTextBox.Validated += new System.EventHandler(this.uAuLoPFaktorlikeTextBox_Validated);
+            uAuLoPFaktor.likeTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.uAuLoPFaktorlikeTextBox_KeyPress);
+            uAuLoPNorma.likeTextBox.Validated += new System.EventHandler(this.uAuLoPNormaLikeTextBox_Validated);
+            uAuLoPNorma.likeTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.uAuLoPNormaLikeTextBox_KeyPress);
         }
 
         /// <summary>
