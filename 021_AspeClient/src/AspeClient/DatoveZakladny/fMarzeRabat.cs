@@ -23,6 +23,7 @@ namespace AspeClient.DatoveZakladny
         private bool marze;
         private ArrayList seznam;
         private ImodulDatoveZakladny modulDZ;
+        private string rabatZKodu;
 
         private System.ComponentModel.IContainer components;
         private Panel gbRabat;
@@ -72,6 +73,7 @@ namespace AspeClient.DatoveZakladny
         /// </summary>
         private void txtRabat_Validated(object sender, EventArgs e)
         {
+            if (txtRabat.Text == rabatZKodu) return;
             uctbMJ.likeTextBox.Text = string.Empty;
             uctbMJ.likeTextBox.Tag = null;
         }
@@ -95,6 +97,7 @@ namespace AspeClient.DatoveZakladny
                 // The code is kept in Tag; the displayed description is not used on OK.
                 uctbMJ.likeTextBox.Tag = frm.pgsCisMarzeRabat1.KodVety;
                 txtRabat.Text = frm.pgsCisMarzeRabat1.Rabat.ToString();
+                rabatZKodu = txtRabat.Text;
             }
         }
 
