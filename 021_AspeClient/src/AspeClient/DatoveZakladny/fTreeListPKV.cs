@@ -204,6 +204,7 @@ namespace AspeClient.DatoveZakladny
 			}
 			Top = Y-this.Height; //top-height
 			Left = X;
+			_ouk=false;
 			textBox1.Height=0;
 			this.FormBorderStyle=System.Windows.Forms.FormBorderStyle.None;
 			treeView1.Focus();
