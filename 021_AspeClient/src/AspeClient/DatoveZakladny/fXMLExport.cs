@@ -573,14 +573,17 @@ namespace AspeClient.DatoveZakladny
 				// skipped or sorted.
 				object zaporne = DZDataSet.Tables[0].Rows[listBox1.SelectedIndex]["kod"]; //test jestli je zaporne
 
-				// A negative or non-integer code leaves kodDZ at its previous value, yet Next is
-				// still enabled.
+				// A negative or non-integer code resets kodDZ to -1 and keeps Next disabled.
 				if (zaporne is int && (int)zaporne >=0)
 				{
 					kodDZ = (int)zaporne;
+					wizardControl1.NextButton.Enabled = true;
 				}
-                
-				wizardControl1.NextButton.Enabled = true;
+				else
+				{
+					kodDZ = -1;
+					wizardControl1.NextButton.Enabled = false;
+				}
 			}
 		}
 
