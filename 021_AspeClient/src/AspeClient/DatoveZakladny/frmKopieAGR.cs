@@ -60,7 +60,7 @@ namespace AspeClient.DatoveZakladny
         private SdileneCtrls.Expander.DropDownPanel dropDownPanel1;
         private int kodAktUzivaka;
         private bool povedlo_se;
-        private bool hotovo;
+        private volatile bool hotovo;
 
         public frmKopieAGR(ImodulDatoveZakladny modulDZ, int kodAktStrom, int[] kodAktSeznam, _typUzlu tUzlu,int _kodAktUzivaka)
         {
@@ -400,9 +400,8 @@ namespace AspeClient.DatoveZakladny
             string operT2="strCopyUA";
             string operS1="strCopyAG";
             string operS2="strRemoveAG";
-            // hotovo is set first so the progress loop can stop. The summary text below is built
-            // only after a successful server call that returned a dataset.
-            hotovo = true;
+            // The summary text below is built only after a successful server call that returned
+            // a dataset. hotovo is set last so the progress loop stops once the text is ready.
             if (povedlo_se)
             {
                 if (dsLog != null)
@@ -503,6 +502,7 @@ namespace AspeClient.DatoveZakladny
                 // true.
                 konec = true;
             }
+            hotovo = true;
 
           
         }
