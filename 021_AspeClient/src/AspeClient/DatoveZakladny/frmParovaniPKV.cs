@@ -359,9 +359,10 @@ namespace AspeClient.DatoveZakladny
 			dsExist.Tables[0].Columns.Add("nove", typeof(int));
 			foreach (DataRow row in dsExist.Tables[0].Rows)
 			{
-				// Each row starts matched to its own code, so entries already present in the new
-				// classification need no manual matching.
-				row["nove"] = row["kod"];
+				// A row whose code is present in the new classification starts matched to it and
+				// needs no manual matching.
+				if (ht.ContainsKey(row["kod"]))
+					row["nove"] = row["kod"];
 			}
 			this.c1FlexGrid1.DataSource = dsExist.Tables[0];
 			this.c1FlexGrid1.Cols[0].Width = 23;
