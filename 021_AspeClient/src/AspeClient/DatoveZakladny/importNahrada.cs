@@ -2811,7 +2811,8 @@ namespace AspeClient.DatoveZakladny
         {
             // Checking cbSpecifikace turns both panels off. VolbySpec then returns null and the OK
             // check skips the page.
-            asPanelSpec1.Enabled = asPanelSpec2.Enabled = !cbSpecifikace.Checked;
+            asPanelSpec1.Enabled = !cbSpecifikace.Checked && dsSpec.Tables["d_vazby_spec"].Rows.Count != 0 && dsSpec.Tables["d_vazby_spec"].Rows[0]["znacka"] != DBNull.Value;
+            asPanelSpec2.Enabled = !cbSpecifikace.Checked && dsSpec.Tables["dz_specifikace"].Rows.Count == 0 && dsSpec.Tables["d_str_dz"].Rows.Count > 0;
         }
     }
 }
