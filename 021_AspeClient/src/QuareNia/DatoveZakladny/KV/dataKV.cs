@@ -245,7 +245,7 @@ namespace AspeClient.DatoveZakladny.KV
                                     existuje = true;
                                     x1 = (rows_vzorec[0]["vzorec"].ToString()).IndexOf("{", x1 + 1);
                                     x2 = (rows_vzorec[0]["vzorec"].ToString()).IndexOf("}", x2 + 1);
-                                    if ((x1 != -1) || (x2 != -1))
+                                    if (((x1 != -1) || (x2 != -1)) && (x2 > x1))
                                     {
                                         str = rows_vzorec[0]["vzorec"].ToString().Substring(x1 + 1, x2 - x1 - 1);
                                     }
@@ -540,7 +540,7 @@ namespace AspeClient.DatoveZakladny.KV
         /// deleted on the server. Coefficients that are new, or that belong to another node, are
         /// stored as new rows of this node and then removed from the set, so that the final
         /// UlozData does not save them a second time. Any exception from that final save is
-        /// swallowed.
+        /// passed on to the caller.
         /// </summary>
         public System.Data.DataSet SaveData()
         {
@@ -626,6 +626,7 @@ namespace AspeClient.DatoveZakladny.KV
                 }
                 catch
                 {
+                    throw;
                 }
             }
 
