@@ -158,12 +158,13 @@ namespace AspeClient.DatoveZakladny
 							}
 							// The column's DataMap shows a name for each offset code, so the entry
 							// is replaced to show the newly chosen item's name.
+							int typNovy = fAgregace.cisloTypuCiselniku(value, this.cfgStrukt[row, "typ_ciselniku"]);
 							if (this.cfgStrukt.Cols["k_pol_dz"].DataMap != null)
 							{
-								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Remove((int)this.formCis.DzKodX + fAgregace.multipl * Convert.ToInt32(this.cfgStrukt[row, "typ_ciselniku"]));
-								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Add((int)this.formCis.DzKodX + fAgregace.multipl * Convert.ToInt32(this.cfgStrukt[row, "typ_ciselniku"]), dataSet.Tables[0].Rows[0]["nazev"].ToString());
+								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Remove((int)this.formCis.DzKodX + fAgregace.multipl * typNovy);
+								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Add((int)this.formCis.DzKodX + fAgregace.multipl * typNovy, dataSet.Tables[0].Rows[0]["nazev"].ToString());
 							}
-							this.cfgStrukt[row, "k_pol_dz"] = (int)this.formCis.DzKodX + fAgregace.multipl * Convert.ToInt32(this.cfgStrukt[row, "typ_ciselniku"]);
+							this.cfgStrukt[row, "k_pol_dz"] = (int)this.formCis.DzKodX + fAgregace.multipl * typNovy;
 							// The bound DataRow keeps the raw catalogue code without the multipl
 							// offset, while the grid cell keeps the offset form.
 							if (this.cfgStrukt.Rows[row].Node.Key is DataRow)
@@ -267,6 +268,25 @@ namespace AspeClient.DatoveZakladny
 				MessageBox.Show(StringResource.GetString("strDataBaseNotSelected2"));
 			}
 			return result;
+		}
+
+		private static int cisloTypuCiselniku(TYP_UZLU typ, object puvodni)
+		{
+			switch (typ)
+			{
+			case TYP_UZLU.DATURA:
+				return 1;
+			case TYP_UZLU.DATURA_POLOZKA:
+				return 2;
+			case TYP_UZLU.MATERIAL:
+				return 3;
+			case TYP_UZLU.VYKON:
+				return 4;
+			case TYP_UZLU.SLUZBA:
+				return 5;
+			default:
+				return Convert.ToInt32(puvodni);
+			}
 		}
 
 		private void cfgStrukt_ValidateEdit(object sender, ValidateEditEventArgs e)
