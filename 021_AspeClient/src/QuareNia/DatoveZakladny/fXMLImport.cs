@@ -844,9 +844,9 @@ namespace AspeClient.DatoveZakladny {
 					xRead=new XmlTextReader(fs);
 				}
 				// For the archive path the reader holds the MemoryStream, so closing the file does
-				// not affect it. For a plain XML file the reader sits on this FileStream, so xRead
-				// cannot read past what was already consumed once the stream is closed.
-				fs.Close();
+				// not affect it. For a plain XML file the reader sits on this FileStream, so the
+				// stream stays open until the using block ends.
+				if(jmenoSouboru.Substring(jmenoSouboru.Length-3,3).ToLower()!="xml")fs.Close();
 
 				xRead.WhitespaceHandling=System.Xml.WhitespaceHandling.None;
 				// No external resources such as DTDs are fetched while the header is read.
