@@ -911,8 +911,7 @@ namespace AspeClient.modulDMS.Detail
         }
 
         /// <summary>
-        /// The DatePicker is bound to DatePart. For a TimePicker a TimePart binding is built but
-        /// never attached to the control.
+        /// The DatePicker is bound to DatePart. A TimePicker has its Value bound to TimePart.
         /// </summary>
         private static void bindDateTimeProperty(FrameworkElement element, PropertyValueBoBase propertyValue)
         {
@@ -939,6 +938,7 @@ namespace AspeClient.modulDMS.Detail
                     Source = value,
                     Mode = BindingMode.TwoWay,
                 };
+                ((TimePicker)element).SetBinding(TimePicker.ValueProperty, binding);
             }
             else
             {
