@@ -418,6 +418,7 @@ namespace AspeClient.modulDMS.Akce
                 {
                     docHelper.LoadDocument(selectedDocument.Code);
                 }
+                predchoziVybrannyTab = tabDetail.Name;
             }
 
             if (((TabControl)sender).SelectedItem == tabSeznam)
@@ -523,10 +524,10 @@ namespace AspeClient.modulDMS.Akce
         private void dgSeznam_OnDrop(object sender, DragEventArgs e)
         {
             // Nothing happens unless the drop carries files.
-            var files = e.Data.GetData(DataFormats.FileDrop) as FileInfo[];
+            var files = e.Data.GetData(DataFormats.FileDrop) as string[];
             if (files == null)
                 return;
-            var fileInfos = files.ToList();
+            var fileInfos = files.Select(f => new FileInfo(f)).ToList();
             if (fileInfos.Count == 0)
                 return;
             var document = getDocumentUnderMouse();
