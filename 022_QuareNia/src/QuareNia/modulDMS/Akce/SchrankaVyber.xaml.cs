@@ -269,12 +269,12 @@ namespace AspeClient.modulDMS.Akce
         }
 
         /// <summary>
-        /// Offsets are set after opening and use the mouse position relative to the window.
+        /// The menu opens at the mouse point, so the offsets from it stay zero.
         /// </summary>
         private static void showMenu(ContextMenu menu) {
             menu.IsOpen = true;
-            menu.VerticalOffset = Mouse.GetPosition(null).Y;
-            menu.HorizontalOffset = Mouse.GetPosition(null).X;
+            menu.VerticalOffset = 0;
+            menu.HorizontalOffset = 0;
         }
     }
 
