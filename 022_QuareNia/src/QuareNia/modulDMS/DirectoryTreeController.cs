@@ -75,15 +75,15 @@ namespace AspeClient.modulDMS
       List<TreeViewItem> items = new List<TreeViewItem>();
       this.getAllItemContainers(this.tvDirectories, items);
 
-      // A negative code is matched against an int Tag, any other code against a DirectoryRowDto
-      // Tag. The built-in entries carry DTOs with codes -3 and -2, so they are not found by this
-      // branch. SingleOrDefault throws if two items share the code.
+      // Every code is matched against a DirectoryRowDto Tag. The built-in entries carry DTOs with
+      // codes -3 and -2, so they are found by the negative branch.
+      // SingleOrDefault throws if two items share the code.
       TreeViewItem searchedItem =
         directoryCode < 0
         ?
           items.SingleOrDefault(
-            i => i.Tag is int
-              && (int)i.Tag == directoryCode
+            i => i.Tag is DirectoryRowDto
+              && (i.Tag as DirectoryRowDto).Code == directoryCode
             )
         :
           items.SingleOrDefault(
