@@ -1011,7 +1011,7 @@ namespace AspeClient.modulDMS
 		/// </summary>
 		private void tvDirectories_OnDrop(object sender, DragEventArgs e)
 		{
-			var fileInfos = e.Data.GetData(DataFormats.FileDrop) as FileInfo[];
+			var fileInfos = (e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0]).Select(p => new FileInfo(p)).ToArray();
 
 			if (fileInfos == null) 
             {
@@ -1078,7 +1078,7 @@ namespace AspeClient.modulDMS
 		/// </summary>
 		private void lbDirectoryContent_OnDrop(object sender, DragEventArgs e)
 		{
-			var fileInfos = e.Data.GetData(DataFormats.FileDrop) as FileInfo[];
+			var fileInfos = (e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0]).Select(p => new FileInfo(p)).ToArray();
 
 			if (fileInfos == null)
 			{
