@@ -241,11 +241,11 @@ namespace AspeClient.modulDMS
 
         public void showMenu(ContextMenu menu)
         {
+            menu.Placement = PlacementMode.MousePoint;
             menu.IsOpen = true;
-            // Offsets come from the mouse position relative to the window, set after the menu is
-            // opened.
-            menu.VerticalOffset = Mouse.GetPosition(null).Y;
-            menu.HorizontalOffset = Mouse.GetPosition(null).X;
+            // The menu is placed at the mouse point, so no extra offset is applied.
+            menu.VerticalOffset = 0;
+            menu.HorizontalOffset = 0;
         }
 
         /// <summary>
@@ -255,6 +255,7 @@ namespace AspeClient.modulDMS
         public ScrollBar getScrollBar(DependencyObject parent, Orientation ori)
         {
             if (parent == null) return null;
+            if (parent is ScrollBar) return (ScrollBar)parent;
 
             DependencyObject scrollBar = null;
 
@@ -449,7 +450,10 @@ namespace AspeClient.modulDMS
                     break;
                 case ToolBarButtonKeys.tbb_Delete:
                     {
-                        docHelper.DeleteDocument(Selections.SelectedDocument);
+                        if (RightsHelper.CanDeleteDirectory(Selections.SelectedDirectory))
+                            DirHelper.DeleteDirectory(Selections.SelectedDirectory);
+                        else
+                            docHelper.DeleteDocument(Selections.SelectedDocument);
                     }
                     break;
                 case ToolBarButtonKeys.tbb_NewData:
@@ -1243,7 +1247,7 @@ namespace AspeClient.modulDMS
                 // selection.
                 if (detail1.Document == null)
                     DocHelper.LoadDocument(Selections.SelectedDocument.Code);
-                else if (detail1.Document.Code != Selections.SelectedDocument.Code)
+                else if (Selections.SelectedDocument != null && detail1.Document.Code != Selections.SelectedDocument.Code)
                     DocHelper.LoadDocument(Selections.SelectedDocument.Code);
 
             }
