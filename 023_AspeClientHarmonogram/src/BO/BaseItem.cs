@@ -170,12 +170,12 @@ namespace AspeClient.Harmonogram.BO
 					{
 						DataRow r = data.Tables[0].Rows[0];
 
-						InsertCacheItem ("zahajeni", r["zahajeni"]);
-						InsertCacheItem ("dokonceni", r["dokonceni"]);
-						// String fields are trimmed at the end. A DBNull in znacka or nazev fails
-						// this cast.
-						InsertCacheItem ("znacka", ((string)(r["znacka"])).TrimEnd());
-						InsertCacheItem ("nazev", ((string)(r["nazev"])).TrimEnd());
+						InsertCacheItem ("zahajeni", r.IsNull ("zahajeni") ? null : r["zahajeni"]);
+						InsertCacheItem ("dokonceni", r.IsNull ("dokonceni") ? null : r["dokonceni"]);
+						// String fields are trimmed at the end. A DBNull in znacka or nazev is
+						// cached as null.
+						InsertCacheItem ("znacka", r.IsNull ("znacka") ? null : ((string)(r["znacka"])).TrimEnd());
+						InsertCacheItem ("nazev", r.IsNull ("nazev") ? null : ((string)(r["nazev"])).TrimEnd());
 					}
 				}
 			} 
