@@ -159,8 +159,11 @@ namespace AspeClient.Harmonogram.BO
 		{
 			get
 			{
-				// Throws when the cached or server value is null.
-				return (decimal)VratVlastnost ("mnozstvi", true);
+				// A null cached or server value counts as zero.
+				object obj = VratVlastnost ("mnozstvi", true);
+				if (obj == null)
+					return decimal.Zero;
+				return (decimal)obj;
 			}
 		}
 

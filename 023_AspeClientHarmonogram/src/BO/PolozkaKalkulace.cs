@@ -76,7 +76,11 @@ namespace AspeClient.Harmonogram.BO
 		{
 			get
 			{
-				return (decimal)VratVlastnost ("mnozstvi", true);
+				// A null cached or server value counts as zero.
+				object obj = VratVlastnost ("mnozstvi", true);
+				if (obj == null)
+					return decimal.Zero;
+				return (decimal)obj;
 			}
 			set
 			{
