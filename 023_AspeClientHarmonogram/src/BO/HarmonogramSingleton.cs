@@ -80,6 +80,7 @@ namespace AspeClient.Harmonogram.BO
     public void NastavAktualniVariantu (int k_varianta)
     {
       _kod_varianty = k_varianta;
+      _var = null;
     }
 
 		public void NastavAktualniCinnostKalkulace (int k_cinnost)
