@@ -86,6 +86,8 @@ namespace AspeClient.Harmonogram.BO
 			{
 				// The setter only writes to the cache and never sends the value to the server.
 				InsertCacheItem ("mnozstvi", value);
+				// The per-day split is rebuilt from the new quantity on the next MnozstviNaDen.
+				InsertCacheItem ("mnozstvi_dny", null);
 			}
 		}
 
