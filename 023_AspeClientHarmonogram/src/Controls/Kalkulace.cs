@@ -267,7 +267,9 @@ namespace AspeClient.Harmonogram.Controls
                     
 					for(DateTime dt = polozka.Zahajeni; dt <= polozka.Dokonceni; dt = dt.AddDays(1))
 					{
-						c1FlexGrid1.SetData(radekGridu, DatumNaSloupec(dt), polozka.MnozstviNaDen(dt));
+						int sloupec = DatumNaSloupec(dt);
+						if(sloupec >= 0)
+							c1FlexGrid1.SetData(radekGridu, sloupec, polozka.MnozstviNaDen(dt));
 					}
 				}
 					break;
@@ -277,7 +279,9 @@ namespace AspeClient.Harmonogram.Controls
 					Cinnost cinnost = prvekHarmo as Cinnost;
 					for(DateTime dt = cinnost.Zahajeni; dt <= cinnost.Dokonceni; dt = dt.AddDays(1))
 					{
-						c1FlexGrid1.SetData(radekGridu, DatumNaSloupec(dt), cinnost.MnozstviNaDen(dt));
+						int sloupec = DatumNaSloupec(dt);
+						if(sloupec >= 0)
+							c1FlexGrid1.SetData(radekGridu, sloupec, cinnost.MnozstviNaDen(dt));
 					}
 				}
 					break;
@@ -449,8 +453,8 @@ namespace AspeClient.Harmonogram.Controls
 				VybranyPrvekHarmonogramu vybrany = (VybranyPrvekHarmonogramu)c1FlexGrid1.Rows[e.Row].UserData;
 				IPrvekHarmonogramu prvek = HarmonogramSingleton.Instance.VratPrvek(vybrany);
 				DateTime datum = SloupecNaDatum(e.Col);
-				// The cast relies on the column DataType being decimal, which InitGrid sets.
-				Decimal mnozstvi = (Decimal) c1FlexGrid1.GetData(e.Row, e.Col);
+				// The conversion relies on the column DataType being decimal, which InitGrid sets. An empty cell gives 0.
+				Decimal mnozstvi = Convert.ToDecimal(c1FlexGrid1.GetData(e.Row, e.Col));
 				// Only resource needs (PolozkaKalkulace) store daily quantities. Edits to activity
 				// rows are left in the cell but are not saved.
 				if(prvek is PolozkaKalkulace) 
