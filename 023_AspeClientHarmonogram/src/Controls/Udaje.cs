@@ -92,7 +92,11 @@ namespace AspeClient.Harmonogram.Controls
 				TypUdaju = prvek.Typ;
 				// Only an activity creates a control. For the other kinds the panel stays empty
 				// and no binding happens.
+				Control[] stare = new Control[this.Controls.Count];
+				this.Controls.CopyTo(stare, 0);
 				this.Controls.Clear();
+				foreach (Control c in stare)
+					c.Dispose();
 				switch (prvek.Typ)
 				{
 					case TYP_UZLU.CINNOST:
