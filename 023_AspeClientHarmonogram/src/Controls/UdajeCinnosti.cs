@@ -790,13 +790,13 @@ namespace AspeClient.Harmonogram.Controls
                 SetControlBinding(c1tbTrvani, "Value", this.ZobrazovanaCinnost, "Trvani");
 
                 SetControlBinding(cenaCinnosti, "JNC", this.ZobrazovanaCinnost, "JNC");
-                SetControlBinding(cenaCinnosti, "JOC", this.ZobrazovanaCinnost, "JOC");
-                SetControlBinding(cenaCinnosti, "JOCMena", this.ZobrazovanaCinnost, "JOCMena");
-                SetControlBinding(cenaCinnosti, "Mnozstvi", this.ZobrazovanaCinnost, "Mnozstvi");
-                SetControlBinding(cenaCinnosti, "SazbaDPH", this.ZobrazovanaCinnost, "SazbaDPH");
+                cenaCinnosti.DataBindings.Add("JOC", this.ZobrazovanaCinnost, "JOC");
+                cenaCinnosti.DataBindings.Add("JOCMena", this.ZobrazovanaCinnost, "JOCMena");
+                cenaCinnosti.DataBindings.Add("Mnozstvi", this.ZobrazovanaCinnost, "Mnozstvi");
+                cenaCinnosti.DataBindings.Add("SazbaDPH", this.ZobrazovanaCinnost, "SazbaDPH");
                 // The exchange rate comes from the current variant, not from the activity, so
                 // every activity shows the same rate.
-                SetControlBinding(cenaCinnosti, "Kurz", HarmonogramSingleton.Instance.AktualniVarianta, "Kurz");
+                cenaCinnosti.DataBindings.Add("Kurz", HarmonogramSingleton.Instance.AktualniVarianta, "Kurz");
             }
         }
 
