@@ -894,6 +894,7 @@ namespace AspeClient.Harmonogram.Controls
 			casovaOsa.Trvani = AspeClient.Harmonogram.BO.HarmonogramSingleton.Instance.AktualniVarianta.Dokonceni 
 								- AspeClient.Harmonogram.BO.HarmonogramSingleton.Instance.AktualniVarianta.Zahajeni;
 			casovaOsa.PocetRadkuHlavickyChanged += new EventHandler(casovaOsa_PocetRadkuHlavickyChanged);
+			casovaOsa_PocetRadkuHlavickyChanged(casovaOsa, EventArgs.Empty);
 			casovaOsa.BeforePaintRaster += new PaintEventHandler(casovaOsa_BeforePaintRaster);
 			casovaOsa.BefforeDragging += new CasovaOsa.DraggingCancelEventHandler(casovaOsa_BefforeDragging);
 			casovaOsa.AfterDragging += new CasovaOsa.DraggingEventHandler(casovaOsa_AfterDragging);
