@@ -126,8 +126,8 @@ namespace AspeClient.modulHGM
                 if (ganttChart.GanttGridControl.Columns.Contains(ganttChart.GanttGridControl.ColumnZahajeni2)) { ganttChart.GanttGridControl.Columns.Remove(ganttChart.GanttGridControl.ColumnZahajeni2); }
 
                 ganttChart.NactiNastaveniSloupcuGridu(ganttColumnSettingFile);
-                // This subscription is added on every start and never removed in
-                // UnRegistraceHandleru. Each restart therefore adds one more handler.
+                // This subscription is added on every start and removed in
+                // UnRegistraceHandleru, so a restart leaves a single handler.
                 ganttChart.GanttChartKeyDown += GanttChart_KeyDown;
                 NactiDataProGantt();
 			}
@@ -405,6 +405,7 @@ namespace AspeClient.modulHGM
             TabControlHlavni.SelectedIndexChanged -= TabControlHlavni_SelectedIndexChanged;
             TabControlHlavni.Selecting -= TabControlHlavni_Selecting;
             DragDropDokumentDto.ClickAddDokToRefDok -= AddDokumentToRefDokDto_ClickAddDokToRefDok;
+            ganttChart.GanttChartKeyDown -= GanttChart_KeyDown;
         }
 
 
