@@ -148,6 +148,8 @@ namespace AspeClient.modulHGM
         {
             if (node != null && ganttChart.GridDefdata != null)
             {
+                if (node.Parent == null)
+                    return;
                 if (node.Childs == null)
                     node.Childs = new ObservableCollection<Node>();
                 node.RaisePropertyChanging("newNodeMil");
@@ -236,12 +238,14 @@ namespace AspeClient.modulHGM
 
                 // A node that has children keeps no interruptions of its own. Its dates are then
                 // recalculated from its children.
+                var puvodniTerminations = node.Terminations;
                 node.Terminations = new List<Termination>();
                 node.SetDateByChild();
 
                 if (!ZobrazDetail(newNode, 0))
                 {
                     node.Childs.Remove(newNode);
+                    node.Terminations = puvodniTerminations;
                     ganttChart.GridDefdata.Refresh();
                 }
                 else
@@ -330,6 +334,8 @@ namespace AspeClient.modulHGM
         {
             if (node != null && ganttChart.GridDefdata != null)
             {
+                if (node.Parent == null)
+                    return;
                 if (node.Childs == null)
                     node.Childs = new ObservableCollection<Node>();
                 node.RaisePropertyChanging("newNodeCin");
@@ -444,6 +450,8 @@ namespace AspeClient.modulHGM
         {
             if (node != null && ganttChart.GridDefdata != null)
             {
+                if (node.Parent == null)
+                    return;
                 if (node.Childs == null)
                     node.Childs = new ObservableCollection<Node>();
                 node.RaisePropertyChanging("newNodePre");
