@@ -101,6 +101,8 @@ namespace modulHGM.ImportMSProject
                 // name, or declining to continue after a failed save, ends here without importing.
                 if (importParams.SaveVersionChecked == true && !SaveGanttAndSaveVersion(importParams.Mark, importParams.Name))
                 {
+                    this._ganttChart.StartGantt();
+                    this._modulHgmControl.PripojEventWBS();
                     return;
                 }
                
@@ -224,13 +226,21 @@ namespace modulHGM.ImportMSProject
             RunWorkerCompletedEventArgs runWorkerCompletedEventArgs)
         {
             ImportBackgroundWorkerResultDataModel result = null;
-            if (runWorkerCompletedEventArgs.Result is ImportBackgroundWorkerResultDataModel)
+            if (runWorkerCompletedEventArgs.Error != null)
+            {
+                // A worker error is reported in the log like the import's own errors.
+                result = new ImportBackgroundWorkerResultDataModel();
+                result.ErrorList.Add(runWorkerCompletedEventArgs.Error.Message);
+            }
+            else if (runWorkerCompletedEventArgs.Result is ImportBackgroundWorkerResultDataModel)
             {
                 result = (ImportBackgroundWorkerResultDataModel) runWorkerCompletedEventArgs.Result;
             }
 
             if (result == null)
             {
+                this._ganttChart.StartGantt();
+                this._modulHgmControl.PripojEventWBS();
                 return;
             }
 
@@ -794,7 +804,7 @@ namespace modulHGM.ImportMSProject
             // root. A deeper task's parent is the task whose OutlineNumber equals its own minus
             // the last dot segment, so "2.3.1" goes under "2.3". A task whose parent number is not
             // found stays unattached and is left out of the tree.
-            for (var i = 1; i <= msProjectNodeList.Select(x => x.OutlineLevel).Max(); i++)
+            for (var i = 1; i <= msProjectNodeList.Select(x => x.OutlineLevel).DefaultIfEmpty(0).Max(); i++)
             {
                 var nodes = msProjectNodeList.Where(x => x.OutlineLevel == i).Select(x => x).ToList();
                 if (i == 1)
