@@ -1106,9 +1106,8 @@ namespace modulJALDENOR.ExportExcel
                 radky[k] = -1;
             }
 
-            // The row counting here has to match the first pass: i goes from 3 to 4 after the
-            // header, then one per row, while the first pass went to 5. Groups and formulas use
-            // their own indices.
+            // The row counting here has to match the first pass: i goes from 3 to 5 after the
+            // header, then one per row. Groups and formulas use their own indices.
             i = 3;
             foreach (ObservableCollection<FinPlanCellDto> row in data)
             {
@@ -1116,9 +1115,9 @@ namespace modulJALDENOR.ExportExcel
                 {
                     if (radky[k] != -1)
                     {
-                        // The group runs from the row stored when the group was opened (minus 1)
-                        // to the current row i.
-                        MyWorksheet.Cells.GroupRows(radky[k] - 1, i, true);
+                        // The group runs from the row stored when the group was opened (minus 2)
+                        // to the row just above the current row i.
+                        MyWorksheet.Cells.GroupRows(radky[k] - 2, i - 1, true);
                         radky[k] = -1;
                     }
                 }
@@ -1163,6 +1162,9 @@ namespace modulJALDENOR.ExportExcel
                     MyWorksheet.Cells[i, 6].Formula = vzorec1;
                 }
 
+                if (i == 3)
+                    i++;
+
                 i++;
             }
 
@@ -1171,7 +1173,7 @@ namespace modulJALDENOR.ExportExcel
             {
                 if (radky[k] != -1)
                 {
-                    MyWorksheet.Cells.GroupRows(radky[k] - 1, i, true);
+                    MyWorksheet.Cells.GroupRows(radky[k] - 2, i - 1, true);
                 }
             }
         }
