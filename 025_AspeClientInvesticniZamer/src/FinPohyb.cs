@@ -115,6 +115,7 @@ namespace AspeClient.InvesticniZamer
                 else if (typ == TYP_UZLU.TYP_UZLU_PRIJEM) 
                     jmenoTabulky = "i_prijmy";
 
+                this.kodZakazky = kodZakazky;
                 this.kodInvZameru = kodInvZameru;
 
                 // Jestlize jsou do organizacni jednotky (co projekt) vnoreny jine nebo se jedna o jiny typ uzlu
