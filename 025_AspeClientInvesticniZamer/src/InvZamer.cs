@@ -74,13 +74,13 @@ namespace AspeClient.InvesticniZamer {
       // Interfaces, data and bindings are rebuilt only when the job changes or a reload is forced;
       // the chart arguments below are refreshed on every call.
       if( ( this.kodZakazky != kodZakazky ) || temp ) {
+        if( !VratRozhrani( kodZakazky ) )
+          return;
+
         this.kodZakazky = kodZakazky;
         this.kodInvZameru = kodInvZameru;
 
-        VratRozhrani( kodZakazky );
-
-        // If the user declined to create a plan, invZamer is still null here on a first load, and
-        // this call depends on it being set.
+        // VratRozhrani returned true, so invZamer is set for this job, and this call depends on it.
         data = invZamer.VratInvZamer();
 
         // Nadefinuji Bindings
