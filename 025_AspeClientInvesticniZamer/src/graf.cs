@@ -1096,10 +1096,11 @@ namespace AspeClient.InvesticniZamer
 			if(force || Answer == DialogResult.Yes)
 			{
                	// A missing kod means the record was never stored. It is created, and the new key
-               	// is written both into the changes and into the selected tree node.
+               	// is written into the changes, the bound dataset and the selected tree node.
                	if(dschanges.Tables["i_inv_zamer"].Rows[0]["kod"] == System.DBNull.Value)
                	{
-					((TreeNode)modulIZControl.treeViewStrom.SelectedNode).Tag = dschanges.Tables["i_inv_zamer"].Rows[0]["kod"] = modulInvesticniZamer.UlozZalozenouVetu(dschanges);
+					((TreeNode)modulIZControl.treeViewStrom.SelectedNode).Tag = data.Tables["i_inv_zamer"].Rows[0]["kod"] = dschanges.Tables["i_inv_zamer"].Rows[0]["kod"] = modulInvesticniZamer.UlozZalozenouVetu(dschanges);
+					data.AcceptChanges();
                	}
 				else
 				{
