@@ -1159,13 +1159,14 @@ namespace AspeClient.InvesticniZamer
             if (n == null)
                 return;
 
-            if (OdstranFiktivniPrvek(n))
+            if (OdstranFiktivniPrvek(n) && Convert.ToInt32(n.Tag) != 0)
             {	
                 AspeSdilene.Enums.TYP_UZLU typ = TypUzluStromu(n, true);
 
-                // The roots (tags 0 or below) list the plan's top-level movements of that type.
-                // Other nodes list the children of their own movement.
-                AspeServer.Interface.IIterator iterator = Convert.ToInt32(n.Tag) <= 0
+                // The roots (negative tags) list the plan's top-level movements of that type.
+                // Other nodes list the children of their own movement. An unsaved node (tag 0)
+                // has no children yet.
+                AspeServer.Interface.IIterator iterator = Convert.ToInt32(n.Tag) < 0
                     ? invZamer.CreateChildIterator(typ)
                     : (typ == AspeSdilene.Enums.TYP_UZLU.TYP_VYDAJ
                         ? modulInvesticniZamer.VratIFinancniPohybVydaj(Convert.ToInt32(n.Tag), invZamer.kod())
@@ -1460,6 +1461,11 @@ namespace AspeClient.InvesticniZamer
             // Sorting puts the new node among its siblings, and the selection is kept.
             PretridObsahTreeNode(tn);
 
+            if (finPohybControl == null)
+            {
+                finPohybControl = new FinPohyb();
+                finPohybControl.Dock = System.Windows.Forms.DockStyle.Top;
+            }
             finPohybControl.data = modulInvesticniZamer.ZalozFinancniPohybVydaj(
                 kodZakazky,
                 kodyInvZameru[0],
@@ -1485,6 +1491,11 @@ namespace AspeClient.InvesticniZamer
 
             PretridObsahTreeNode(tn);
 
+            if (finPohybControl == null)
+            {
+                finPohybControl = new FinPohyb();
+                finPohybControl.Dock = System.Windows.Forms.DockStyle.Top;
+            }
             finPohybControl.data = modulInvesticniZamer.ZalozFinancniPohybPrijem(
                 kodZakazky,
                 kodyInvZameru[0],
@@ -1730,7 +1741,11 @@ catch
                 // its parent, because the old node is about to be deleted.
                 if (puvodni == node)
                     node = puvodni.Parent;
+                int kodUzlu = Convert.ToInt32(node.Tag);
                 SmazPohyb(puvodni, true);
+                // Deleting an expense rebuilds the tree, so the target node is looked up again.
+                System.Windows.Forms.TreeNode vydaje = HledejPrvekPodleKodu(-1);
+                node = kodUzlu == -1 ? vydaje : (HledejPrvekVPodstromu(vydaje, kodUzlu) ?? node);
                 AspeClient.InvesticniZamer.graf.prekresliGraf = true;
             }
 
