@@ -1063,13 +1063,13 @@ namespace AspeClient.modulMonitoring.Page2
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                string formatMnozstvi = "### ### ### ###0,";
+                string formatMnozstvi = pocetDesetinychMistMnozstvi > 0 ? "#,##0." : "#,##0";
                 for (int i = 0; i < pocetDesetinychMistMnozstvi; i++)
                 {
                     formatMnozstvi = formatMnozstvi + "0";
                 }
                 string formatCeny;
-                formatCeny = "### ### ### ###0,";
+                formatCeny = pocetDesetinychMistCeny > 0 ? "#,##0." : "#,##0";
                 for (int i = 0; i < pocetDesetinychMistCeny; i++)
                 {
                     formatCeny = formatCeny + "0";
@@ -1233,6 +1233,10 @@ namespace AspeClient.modulMonitoring.Page2
                 objSheet.PageSetup.LeftHeader = "Aspe";
                 objSheet.PageSetup.RightFooter = StringResource.LoadString("strStrana") + " &P / &N";
                 objApp.ScreenUpdating = true;
+                if (jmenoSouboru != null && jmenoSouboru.Trim() != "")
+                {
+                    objBook.SaveAs(jmenoSouboru.Trim(), Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                }
                 objApp.Visible = true;
 
             }
