@@ -836,9 +836,17 @@ namespace AspeClient.modulMonitoring.Page3
 
 				// dMnSum holds only this node's own items when it is passed down. The child call
 				// adds its children's items to its copy, because decimals are passed by value, and
-				// prints that copy as this node's subtotal. Amounts added in that call never flow
-				// back up here.
+				// prints that copy as this node's subtotal. Amounts added in that call are taken
+				// back up here from the change in the grand totals, except at the root level, whose
+				// total dataProTisk writes itself.
+				decimal dMnPred = dMnCelkem, dCePred = dCeCelkem, dCeRealPred = dCeRealCelkem;
 				dalsiDataProTisk((int)rowR["kod"], dt, rowR["znacka"].ToString(), dMnSum, dCeSum, dCeRealSum);
+				if (kodPredchudce != 0)
+				{
+					dMnNadriz += dMnCelkem - dMnPred;
+					dCeNadriz += dCeCelkem - dCePred;
+					dCeRealNadriz += dCeRealCelkem - dCeRealPred;
+				}
 			}
 
 			// The subtotal row is written only when its total price is non-zero, so a level whose
@@ -1045,17 +1053,17 @@ namespace AspeClient.modulMonitoring.Page3
 				string formatMn;
 				string formatCe;
 
-				// The sheet uses spaces to group digits and a comma before the decimals, followed
-				// by one zero per decimal place. For example, with 2 places this gives "### ###
-				// ### ###0,00".
-				formatMn = "### ### ### ###0,";
+				// The sheet groups digits by thousands and puts a decimal point before the
+				// decimals, followed by one zero per decimal place, in the invariant notation that
+				// NumberFormat expects. For example, with 2 places this gives "#,##0.00".
+				formatMn = pocetDesetinychMistMnozstvi > 0 ? "#,##0." : "#,##0";
 
 				for(int i = 0; i < (pocetDesetinychMistMnozstvi); i++)
 				{
 					formatMn = formatMn + "0";
 				}
 
-				formatCe = "### ### ### ###0,";
+				formatCe = pocetDesetinychMistCeny > 0 ? "#,##0." : "#,##0";
 
 				for(int i = 0; i < (pocetDesetinychMistCeny); i++)
 				{
