@@ -50,6 +50,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 		/// uchová list
 		/// </summary>
 		private Excel.Worksheet ws;
+		private Thread thImport;
 		bool akceProbehlaOK = false;
 
 		bool spatnyFormat = false;
@@ -404,28 +405,41 @@ namespace AspeClient.modulNabidky.ImportNabidek
 					// the progress loop.
 					UkoncovaniExcelu();
 
-					th_end = true;
-					this.Cursor = Cursors.Default;
+					// The result is stored before th_end releases the progress loop: wc_FinishClick
+					// reads it as soon as the progress window closes, which can happen while the
+					// Invoke below is still waiting for the UI thread.
 					if (chyba == "")
 					{
 						akceProbehlaOK = true;
 					}
-					else
+					th_end = true;
+					// A form closed meanwhile has no handle to marshal to.
+					if (this.IsHandleCreated)
+						this.Invoke((MethodInvoker)delegate { this.Cursor = Cursors.Default; });
+					if (chyba != "" && this.IsHandleCreated)
 					{
-						MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+						this.Invoke((MethodInvoker)delegate
+						{
+							MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+						});
 					}
 				}
 			}
 			else
 			{
-				MessageBox.Show(this, StringResource.GetString("strFileNotFound"), StringResource.GetString("strError"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
-				aspeButtonTextboxFilePath.Text = "";
+				this.Invoke((MethodInvoker)delegate
+				{
+					MessageBox.Show(this, StringResource.GetString("strFileNotFound"), StringResource.GetString("strError"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+					aspeButtonTextboxFilePath.Text = "";
+				});
 			}
 		}
 
 
 		private void ImportujToVThreadu()
 		{
+			if (thImport != null && thImport.IsAlive)
+				return;
 			object _GlobalContext = CallContext.GetData("ASPE");  //LOGON kontext
 			// th_end is cleared before the worker starts, so the progress loop cannot exit on a
 			// stale true left over from an earlier run.
@@ -434,6 +448,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 			th.OnOperaceProved += new ObecnyThread.OperaceProvedCallBack(ProvedImport);
 			th.OnOperaceHotova += new ObecnyThread.OperaceHotovaCallBack(OperaceHotova);
 			Thread thPozadi = new Thread(new ThreadStart(th.Starter));
+			thImport = thPozadi;
 			thPozadi.Start();
 
 			ProgressWindow wnd = new ProgressWindow();
