@@ -1154,11 +1154,9 @@ namespace AspeClient.modulNabidky.ImportNabidek
 									drKrListyNew[dc] = drPovodni[dc];
 								}
 							}
-							// The variant row is picked by position, not by mark: this assumes the
-							// selected variants were added to dtVariantaNew in the same order as
-							// their digit, so mark 2 sits at index 2. If an earlier variant is
-							// deselected, the index points at a different variant or past the end.
-							drKrListyNew["k_n_varianta"] = dtVariantaNew.Rows[aVarinaty[i]]["kod"];
+							// The variant row is picked by its mark, so deselected variants do not
+							// shift which row is used.
+							drKrListyNew["k_n_varianta"] = dtVariantaNew.Select(string.Format("znacka='{0}'", aVarinaty[i].ToString()))[0]["kod"];
 							intKod = (int)drKrListyNew["kod"];
 							dtKrListyNew.Rows.Add(drKrListyNew);
 						}
@@ -1166,7 +1164,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 						{
 							boolZkopirovano = true;
 							drKrListyNew = dtKrListyNew.NewRow();
-							drKrListyNew["k_n_varianta"] = dtVariantaNew.Rows[aVarinaty[i]]["kod"];
+							drKrListyNew["k_n_varianta"] = dtVariantaNew.Select(string.Format("znacka='{0}'", aVarinaty[i].ToString()))[0]["kod"];
 							oFind[0] = drDnr["cobjektu"];
 							// Top objects are looked up with level 1 and an empty parent mark to
 							// match the composite key.
@@ -1248,7 +1246,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 						foreach (var drDnv in dvFind)
 						{
 							string xCislo = ((string)drDnv["cis_sd"]).Trim();
-							filter = "znacka=" + xCislo;
+							filter = "znacka='" + xCislo.Replace("'", "''") + "'";
 							DataRow[] xDrCiselnik;
 							try
 							{
@@ -1426,7 +1424,16 @@ namespace AspeClient.modulNabidky.ImportNabidek
 		private void DoSomeWork(object status)
 		{
 			IProgressCallback callback = status as IProgressCallback;
-			ProvedImportNabidek(callback);
+			try
+			{
+				ProvedImportNabidek(callback);
+			}
+			catch (Exception)
+			{
+				_boolImportProbehl = false;
+				if (impNabidek7LogFile != null) impNabidek7LogFile.Close();
+				if (callback != null) callback.End();
+			}
 		}
 
 		private void ts_OnOperaceHotova(object status)
@@ -1566,8 +1573,17 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				listBox1.SetSelected(listBox1.Items.Count - 1, true);
 				Cursor oldCur = Cursor.Current;
 				Cursor.Current = Cursors.WaitCursor;
-				SaveImportu();
+				bool ulozeno = SaveImportu();
 				Cursor.Current = oldCur;
+				if (!ulozeno) {
+					listBox1.Items.Add(StringResource.GetString("strImportNezdaren")); // "Import se nezdařil"
+					listBox1.SetSelected(listBox1.Items.Count - 1, true);
+					wizardControl1.EnableNextButton = WizardControl.Status.No;
+					wizardControl1.EnableBackButton = WizardControl.Status.Yes;
+					wizardControl1.EnableCancelButton = WizardControl.Status.Yes;
+					wizardControl1.EnableFinishButton = WizardControl.Status.No;
+					return;
+				}
 
 				listBox1.Items.Add(StringResource.GetString("strUlozeniDatUspesneDokonceno")); // "Uložení dat proběhlo úspěšně");
 				listBox1.SetSelected(listBox1.Items.Count - 1, true);
@@ -2029,6 +2045,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				dr["vysledek"] = StringResource.GetString("strNepodariloNacist"); // "Nepodařilo se načíst soubor";
 				log_dt.Rows.Add(dr);
 				Kontrola7LogFile.WriteLine(StringResource.GetString("strNepodariloNacist")); // "Nepodařilo se načíst soubor"
+				NastavButtony();
 				return false;
 			}
 			_boolVstupniKontrolaOK = true;
@@ -2682,6 +2699,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				log_dt.Rows.Add(dr);
 
 				if (!_boolVstupniKontrolaOK) {
+					NastavButtony();
 					return false;
 				}
 			}
@@ -2692,6 +2710,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				dr["vysledek"] = ex.Message;
 				log_dt.Rows.Add(dr);
 				_boolVstupniKontrolaOK = false;
+				NastavButtony();
 				return false;
 			}
 			#endregion
