@@ -820,6 +820,8 @@ namespace AspeClient.modulNabidky.ImportNabidek
             byte[] soubor = null;
             bool konecNacitani = false;
             // FileShare.None keeps other writers out while the file is read.
+            try
+            {
             using (System.IO.FileStream fs = new System.IO.FileStream(XC4File, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None))
             {
                 System.IO.FileInfo adresar = new System.IO.FileInfo(XC4File);
@@ -851,6 +853,11 @@ namespace AspeClient.modulNabidky.ImportNabidek
                         }
                     }
                 }
+            }
+            }
+            catch (System.IO.IOException)
+            {
+                return false;
             }
 
             if (konecNacitani && soubor != null)
