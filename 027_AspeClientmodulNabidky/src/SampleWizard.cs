@@ -882,6 +882,18 @@ namespace AspeClient.modulNabidky
 						// The column was created as "vaha"; DataRow column lookup ignores case, so
 						// "Vaha" finds it. DefaultValue 0 means an untouched weight adds nothing
 						// to the sum.
+						if (Row["Vaha"] == DBNull.Value)
+						{
+							MessageBox.Show(this, StringResource.GetString("strVBuncePouzeKladnaCisla") , "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							e.Cancel = true;
+							try
+							{
+								this.dgKriteria.Select(cnt, 2);
+							}
+							catch
+							{}
+							return;
+						}
 						sumaHod+=(int)Row["Vaha"];
 					}
 					// Weights must add to exactly 100, e.g. 40 + 35 + 25. With 50 + 30 the total
