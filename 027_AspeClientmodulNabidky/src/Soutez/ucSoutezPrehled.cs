@@ -176,9 +176,12 @@ namespace AspeClient.modulNabidky.Soutez
                     DataRow pracantRow = dr.GetParentRow("hodn_prac");
                     if (pracantRow != null)
                     {
-                        // If an evaluator has no parent row, the name from the previous evaluator
-                        // is reused for this column.
+                        // If an evaluator has no parent row, the column gets a default name.
                         pracovniky = string.Concat(pracantRow["titul_pred"], pracantRow["jmeno"], " ", pracantRow["prijmeni"], "-", pracantRow["kod"]);
+                    }
+                    else
+                    {
+                        pracovniky = "";
                     }
 
                     try
@@ -212,12 +215,12 @@ namespace AspeClient.modulNabidky.Soutez
 
                         if (vybrane_radky.Length > 0)
                         {
-                            // Scores are written to consecutive columns only where a score exists,
-                            // so a gap moves the later scores one column to the left of their
-                            // evaluator.
-                            new_row[digit++] = vybrane_radky[0]["hodnoceni"];
+                            // Each score is written to its evaluator's column; a missing score
+                            // leaves that column empty.
+                            new_row[digit] = vybrane_radky[0]["hodnoceni"];
 
                         }
+                        digit++;
 
                         // key marks the column one past the current evaluator's score; it is the
                         // column shaded AliceBlue below.
