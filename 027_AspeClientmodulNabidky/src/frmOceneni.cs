@@ -340,7 +340,7 @@ namespace AspeClient.modulNabidky
 
         private void c1Combo1_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (this.c1Combo1.SelectedIndex > 0)
+            if (this.c1Combo1.SelectedIndex >= 0)
             {
                 int dstKODVety = (int) this.c1Combo1.SelectedValue;
                 DataRow[] rowArray = ((DataTable) this.c1Combo1.DataSource).Select("kod = " + dstKODVety);
