@@ -34,6 +34,7 @@ namespace AspeClient.modulNabidky
 		public kriteria()
 		{
 			InitializeComponent();
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.kriteria_FormClosing);
 		}
 		
 		/// <summary>
@@ -316,7 +317,7 @@ namespace AspeClient.modulNabidky
         if (new_click)
           {
             res = DialogResult.Yes;
-            new_click = false;
+            saved = new_click = false;
           }
         else
         {
@@ -455,6 +456,11 @@ namespace AspeClient.modulNabidky
 
     private void krit_fg_Click(object sender, System.EventArgs e)
       {
+      }
+
+    private void kriteria_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+      {
+        if (UlozData(true) == DialogResult.Cancel) e.Cancel = true;
       }
 
     private void kriteria_Closed(object sender, System.EventArgs e)
