@@ -72,7 +72,7 @@ namespace AspeClient.modulNabidky
                 break;
             }
           }
-          else if (columnIndex % 2 == 1)
+          else if (columnIndex % 2 == 0)
             dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
           else
             dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
@@ -362,7 +362,7 @@ namespace AspeClient.modulNabidky
             {
               // Within each block of difference columns, offsets 0 and 1 use num5 places, offset 4
               // is the percentage and the rest use num6 places.
-              switch ((index1 - this.colsCountZaklad) % 5)
+              switch ((index1 - this.colsCountZaklad) % (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && this.checkBoxZobrazCenSoustavu.Checked ? 6 : 5))
               {
                 case 0:
                 case 1:
