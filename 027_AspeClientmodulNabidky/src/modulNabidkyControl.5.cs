@@ -948,8 +948,8 @@ namespace AspeClient.modulNabidky {
 		if(this.xGrid1.grid.SelectedRows.Count == 1)
 		{
 			// The offer is located through the "vybrano" column, not through SelectedRows. Only
-			// the first row found checked among the visible rows is used.
-			for (int i = 0; i < xGrid1.grid.VisibleRows; i++)
+			// the first row found checked among all grid rows is used.
+			for (int i = 0; i < xGrid1.grid.Splits[0].Rows.Count; i++)
 			{
 				bool vybrano = false;
 				// TryParse leaves vybrano false for a value that does not parse, so such a row is
@@ -1064,9 +1064,8 @@ namespace AspeClient.modulNabidky {
       /// <summary>odškrtnutí v gridu všech nabídek.</summary>
       private void clearCheckXGrid()
       {
-          // Only visible rows are unchecked, which matches the range that referencovaneDokumenty
-          // scans.
-          for (int i = 0; i < xGrid1.grid.VisibleRows; i++)
+          // All grid rows are unchecked, the range that referencovaneDokumenty scans.
+          for (int i = 0; i < xGrid1.grid.Splits[0].Rows.Count; i++)
           {
               xGrid1.grid[i, "vybrano"] = false;
           }
