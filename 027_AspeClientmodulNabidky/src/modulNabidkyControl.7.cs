@@ -223,21 +223,22 @@ namespace AspeClient.modulNabidky
             // whole check, before any data is loaded.
             if (odlisnaCena.Checked && rBProcento.Checked)
             {
-                if (string.Compare(cena.Text, String.Empty) != 0)
+                string cenaText = (string)this.Invoke(new Func<string>(() => cena.Text));
+                if (string.Compare(cenaText, String.Empty) != 0)
                 {
                     try
                     {
-                        procenta = Convert.ToInt32(cena.Text);
+                        procenta = Convert.ToInt32(cenaText);
                     }
                     catch
                     {
-                        MessageBox.Show(this, StringResource.GetString("strCenaVProcentechKladna"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        ZobrazChybuCeny("strCenaVProcentechKladna");
                         return;
                     }
                 }
                 else
                 {
-                    MessageBox.Show(this, StringResource.GetString("strZaskrtnutoPolickoSOdlisnouCenou"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    ZobrazChybuCeny("strZaskrtnutoPolickoSOdlisnouCenou");
                     return;
                 }
             }
@@ -246,21 +247,22 @@ namespace AspeClient.modulNabidky
             // thread, which bPorovnejNab_Click set from SdileneObjekty.VratAktualniCulture.
             if (odlisnaCena.Checked && rBCastka.Checked)
             {
-                if (string.Compare(castka.Text, String.Empty) != 0)
+                string castkaText = (string)this.Invoke(new Func<string>(() => castka.Text));
+                if (string.Compare(castkaText, String.Empty) != 0)
                 {
                     try
                     {
-                        castkaProm = Convert.ToDecimal(castka.Text);
+                        castkaProm = Convert.ToDecimal(castkaText);
                     }
                     catch
                     {
-                        MessageBox.Show(this, StringResource.GetString("strCastkaKladna"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        ZobrazChybuCeny("strCastkaKladna");
                         return;
                     }
                 }
                 else
                 {
-                    MessageBox.Show(this, StringResource.GetString("strZaskrtnutoPolickoSOdlisnouCastkou"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    ZobrazChybuCeny("strZaskrtnutoPolickoSOdlisnouCastkou");
                     return;
                 }
             }
@@ -344,6 +346,15 @@ namespace AspeClient.modulNabidky
              */
             HledejChybyVlakno();
             filtracePolozky();
+        }
+
+        private void ZobrazChybuCeny(string klic)
+        {
+            this.nacitamData = false;
+            this.Invoke(new MethodInvoker(delegate
+            {
+                MessageBox.Show(this, StringResource.GetString(klic), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }));
         }
 
 				#endregion
