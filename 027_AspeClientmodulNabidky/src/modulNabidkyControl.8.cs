@@ -815,7 +815,7 @@ namespace AspeClient.modulNabidky
 					    {
 						if(rowSoucty[colsCountZaklad - element] is decimal)
 						{
-						    row[colsCountZaklad - element] = (decimal)rowSoucty[colsCountZaklad - element];
+						    row[colsCountZaklad - element] = (row[colsCountZaklad - element] is decimal ? (decimal)row[colsCountZaklad - element] : 0m) + (decimal)rowSoucty[colsCountZaklad - element];
 
 						    if(rowStavba[colsCountZaklad - element] is decimal)
 						    {
@@ -826,10 +826,9 @@ namespace AspeClient.modulNabidky
 						    }
 						} else
 						{
-						    // A missing sum becomes 0, so the object row always shows a number.
-						    // The construction row is set to 0 only if it is still empty, so an
-						    // earlier sum is kept.
-						    row[colsCountZaklad - element] = 0;
+						    // A missing sum adds nothing; the object and construction rows are set
+						    // to 0 only if still empty, so an earlier sum is kept.
+						    row[colsCountZaklad - element] = row[colsCountZaklad - element] is decimal ? (decimal)row[colsCountZaklad - element] : 0m;
 						    if(!(rowStavba[colsCountZaklad - element] is decimal))
 						    {
 							rowStavba[colsCountZaklad - element] = 0;
@@ -862,8 +861,8 @@ namespace AspeClient.modulNabidky
 					    }
 					}
 
-					// The same column offsets as in the branch above. Here the object cell is
-					// overwritten by this part's value, while the construction cell is added to.
+					// The same column offsets as in the branch above. The object and the
+					// construction cells are both added to.
 					int countNow = 0;
 					for(int i = 1; i < nabidkyKontrola.Tables.Count;i++)
 					{
@@ -876,7 +875,7 @@ namespace AspeClient.modulNabidky
 					    {
 						if(rowSoucty[colsCountZaklad + (i - 1)*2 + 1 + countNow] is decimal)
 						{
-						    row[colsCountZaklad + (i - 1)*2 + 1 + countNow] = (decimal)rowSoucty[colsCountZaklad + (i - 1)*2 + 1 + countNow];
+						    row[colsCountZaklad + (i - 1)*2 + 1 + countNow] = (row[colsCountZaklad + (i - 1)*2 + 1 + countNow] is decimal ? (decimal)row[colsCountZaklad + (i - 1)*2 + 1 + countNow] : 0m) + (decimal)rowSoucty[colsCountZaklad + (i - 1)*2 + 1 + countNow];
 						    
 						    if (rowStavba[colsCountZaklad + (i - 1) * 2 + 1 + countNow] is decimal)
 						    {
@@ -894,7 +893,7 @@ namespace AspeClient.modulNabidky
 						    }
 						} else
 						{
-						    row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] = decimal.Zero;
+						    row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] = row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] is decimal ? (decimal)row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] : decimal.Zero;
 						    if (!(rowStavba[colsCountZaklad + (i - 1) * 2 + 1 + countNow] is decimal))
 						    {
 							rowStavba[colsCountZaklad + (i - 1) * 2 + 1 + countNow] = decimal.Zero;
@@ -904,7 +903,7 @@ namespace AspeClient.modulNabidky
 					    {
 						if(rowSoucty[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal)
 						{
-						    row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = (decimal)rowSoucty[colsCountZaklad + (i - 1) * 5 + 2 + countNow];
+						    row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = (row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal ? (decimal)row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] : 0m) + (decimal)rowSoucty[colsCountZaklad + (i - 1) * 5 + 2 + countNow];
 
 
 						    if (rowStavba[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal)
@@ -923,7 +922,7 @@ namespace AspeClient.modulNabidky
 						    }
 						} else
 						{
-						    row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = decimal.Zero;
+						    row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal ? (decimal)row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] : decimal.Zero;
 						    if (!(rowStavba[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal))
 						    {
 							rowStavba[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = decimal.Zero;
@@ -1109,7 +1108,7 @@ namespace AspeClient.modulNabidky
 			    element++;
 
 			    // Records the row range of this part's items for the investor total and for each
-			    // bidder's total column. The column name is looked up with stride 2.
+			    // bidder's total column. The column name is looked up with the bidder group's stride.
 			    if (!VyssiAgregace)
 			    {
 				/* nejdrive vlozim vzorec do dataTable s hodnotou, kterou budu importovat do excelu  
@@ -1124,7 +1123,7 @@ namespace AspeClient.modulNabidky
 				    r = dtVzorceSDaOBJ.NewRow();
 				    r["row0"] = vlozeni;
 				    r["row1"] = colVal;
-				    r["col"] = vystup.Columns[colsCountZaklad + (order - 1)*2 + 1].ColumnName;
+				    r["col"] = vystup.Columns[colsCountZaklad + (order - 1)*(checkBoxZobrazitProcRozdilu.Checked ? 5 : 2) + (checkBoxZobrazitProcRozdilu.Checked ? 2 : 1) + (SdileneObjekty.ModulASPESpravce.SELDARO && checkBoxZobrazCenSoustavu.Checked ? order - 1 : 0)].ColumnName;
 				    dtVzorceSDaOBJ.Rows.Add(r);
 				}
 			    }
@@ -1585,9 +1584,9 @@ namespace AspeClient.modulNabidky
 			    }
 			    else
 			    {
-				// Position within the 5-column bidder group: 0 unit, 1 unit difference, 2 total, 3
-				// total difference, 4 percentage.
-				switch ((j - colsCountZaklad)%5)
+				// Position within the 5-column (6 with colCelkemRPol) bidder group: 0 unit, 1 unit
+				// difference, 2 total, 3 total difference, 4 percentage.
+				switch ((j - colsCountZaklad)%(SdileneObjekty.ModulASPESpravce.SELDARO && checkBoxZobrazCenSoustavu.Checked ? 6 : 5))
 				{
 				    //jednotkova cena a rozdil jednotkovych cen
 				    case 0:
