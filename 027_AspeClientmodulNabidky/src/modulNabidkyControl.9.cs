@@ -140,7 +140,7 @@ namespace AspeClient.modulNabidky
                             // only for items whose system price is zero or which are missing from
                             // the system price list. Items with a non-zero system price contribute
                             // 0.
-                            if (dtDZPolozky.Select("znacka = '" + CenaRow["pZnacka"].ToString().Trim() + "'").Length > 0)
+                            if (dtDZPolozky != null && dtDZPolozky.Select("znacka = '" + CenaRow["pZnacka"].ToString().Trim() + "'").Length > 0)
                             {
                                 if ((decimal) (dtDZPolozky.Select("znacka = '" +
                                                                   CenaRow["pZnacka"].ToString().Trim() + "'")[0][1]) ==
@@ -169,11 +169,10 @@ namespace AspeClient.modulNabidky
                     foreach (int prumVyber in checkedComboPrumCena.CheckedIndices)
                     {
                         // poradiNabidekCombo maps the combo index to a table name in
-                        // nabidkyKontrolaPrumCena. A bid row with a null pCena would fail the cast
-                        // here.
+                        // nabidkyKontrolaPrumCena. A bid row with a null pCena is skipped.
                         DataRow[] dr = nabidkyKontrolaPrumCena.Tables[poradiNabidekCombo[prumVyber].ToString()]
                             .Select(vyraz);
-                        if (dr.Length > 0)
+                        if (dr.Length > 0 && dr[0]["pCena"] != System.DBNull.Value)
                         {
                             cenaNabidek += (Decimal) dr[0]["pCena"];
                             pocNarusujici++;
@@ -213,7 +212,7 @@ namespace AspeClient.modulNabidky
                     {
                         DataRow[] dr = nabidkyKontrolaMinCena.Tables[poradiNabidekCombo[minVyber].ToString()]
                             .Select(vyraz);
-                        if (dr.Length > 0)
+                        if (dr.Length > 0 && dr[0]["pCena"] != System.DBNull.Value)
                             if ((decimal) dr[0]["pCena"] < cenaMinNab)
                                 cenaMinNab = (decimal) dr[0]["pCena"];
                     }
