@@ -416,7 +416,9 @@ namespace AspeClient.modulRealizace.Akce.Cerpani
         private void NastavZBVVeStromu(TreeNodeCollection nodes)
         {
             // iterace přes uzly TreeView
-            foreach (TreeNode node in nodes)
+            TreeNode[] kopieUzlu = new TreeNode[nodes.Count];
+            nodes.CopyTo(kopieUzlu, 0);
+            foreach (TreeNode node in kopieUzlu)
             {
                 if (node != null)
                 {
@@ -444,11 +446,11 @@ namespace AspeClient.modulRealizace.Akce.Cerpani
                     else
                     // nezobrazit ZBV - pokud se v uzlech vyskytuje Dodávka, smazat celou větev stromu
                     {
-                        // Turning the option off clears the whole collection that holds a VARIANTA
-                        // node, siblings included, and then moves on without descending into it.
+                        // Turning the option off removes each VARIANTA node, leaving its siblings,
+                        // and then moves on without descending into it.
                         if ((TYP_UZLU)((DataRow)node.Tag)["k_typ_uzlu"] == TYP_UZLU.VARIANTA)
                         {
-                            nodes.Clear();
+                            node.Remove();
                             continue;
                         }
                     }
