@@ -106,16 +106,16 @@ namespace AspeClient.modulRealizace.Akce
                     // Unless all items are drawn down (CerpatVsechny), the budgeted quantity is
                     // used only while it is below what remains of the current budget. For example,
                     // with mn_rozpocet = 50, mn_rozpocet_akt = 100 and mn_fakt_dosud_akt = 40, 50
-                    // < 60, so the base is 50. Note that in the other case this branch takes the
-                    // full mn_rozpocet_akt, not the remainder; the pr_fakt_obdobi branch further
-                    // down takes the remainder.
+                    // < 60, so the base is 50. In the other case the base is the remainder of the
+                    // current budget plus mn_fakt_dosud, so the billed caps below, which take off
+                    // mn_fakt_dosud, stop at that remainder.
                     if (Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet"]) < Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet_akt"]) - Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_fakt_dosud_akt"]))
                     {
                         dMnozstvi = Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet"]);
                     }
                     else
                     {
-                        dMnozstvi = Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet_akt"]);
+                        dMnozstvi = Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet_akt"]) - Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_fakt_dosud_akt"]) + Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_fakt_dosud"]);
                     }
                 }
                 else
@@ -747,9 +747,9 @@ namespace AspeClient.modulRealizace.Akce
                 flex.Col++; flex.Col--;
             }
 
-            // When the percentage column arrives here, nIndex is -1, so the dsPol lookups below
-            // index row -1.
-            if (((C1FlexGridBase)flex).Cols[e.Col].Name.ToString().Trim() == "pr_fakt_obdobi")
+            // When the percentage column arrives here, nIndex is -1, so there is no data row for
+            // the dsPol lookups below and the block is skipped.
+            if (((C1FlexGridBase)flex).Cols[e.Col].Name.ToString().Trim() == "pr_fakt_obdobi" && nIndex >= 0)
             {
                 decimal dMnozstvi = 0;
 
@@ -760,8 +760,7 @@ namespace AspeClient.modulRealizace.Akce
                         dMnozstvi = Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet"]);
                     }
                     else {
-                        // Here the base is the remaining current budget, not the full
-                        // mn_rozpocet_akt used in the block above.
+                        // Here the base is the remaining current budget alone.
                         dMnozstvi = Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_rozpocet_akt"]) - Convert.ToDecimal(dsPol.Tables[0].Rows[nIndex]["mn_fakt_dosud_akt"]);
                     }
                 }
