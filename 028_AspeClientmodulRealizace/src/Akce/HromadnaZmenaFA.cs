@@ -827,6 +827,7 @@ namespace AspeClient.modulRealizace.Akce
             AspeClient.SdileneCtrls.GALVOTO.ThreadAkce ts = new AspeClient.SdileneCtrls.GALVOTO.ThreadAkce(faktury);
             ts.OnOperace += new AspeClient.SdileneCtrls.GALVOTO.ThreadAkce.OperaceCallBack(ProvedHromadnouZmenuFA);
             ts.OnOperaceHotova += new AspeClient.SdileneCtrls.GALVOTO.ThreadAkce.OperaceHotovaCallBack(ts_OnOperaceHotova);
+            hotovo = false;
             threadZmena = new System.Threading.Thread(ts.Starter);
             threadZmena.Start();
             SdileneCtrls.Progress.ProgressWindow frm = new SdileneCtrls.Progress.ProgressWindow();
