@@ -1524,6 +1524,10 @@ namespace AspeClient.modulRealizace.Akce
             {
                 dsTemp = _IMR.ParovaniFAXOBJ(KodyFA, ((modulAspe.NODEDATA)treeUtvary.SelectedNode.Tag).kod);
             }
+            else
+            {
+                dsTemp = null;
+            }
             this.Nacitani = true;
             this.Nacitani = false;
             ZkontrolujPrirazeni();
