@@ -1877,9 +1877,9 @@ namespace AspeClient.modulRealizace.Akce
                 {
                     dr["d_U"] = 0;
                 }
-                // The source row is passed as the target parent too, so the next level looks for
-                // target children under the source k_kod and not under the paired target row.
-                NactiFlex(SoucastiZP[0], SoucastiZP[0], Uroven);
+                // The paired target row is passed as the target parent, so the next level looks
+                // for target children under its k_kod.
+                NactiFlex(SoucastiZP[0], SoucastiIn[0], Uroven);
 
 
             }
