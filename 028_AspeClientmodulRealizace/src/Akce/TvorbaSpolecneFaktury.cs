@@ -201,7 +201,10 @@ namespace AspeClient.modulRealizace.Akce
                     Zacatek = Convert.ToDateTime("01." + Zacatek.Month + "." + Zacatek.Year);
                 }
                 else
+                {
+                    dr2["datum"] = DateTime.DaysInMonth(Zacatek.Year + 1, 1) + ".1." + Convert.ToString(Zacatek.Year + 1);
                     Zacatek = Convert.ToDateTime("01.01." + Convert.ToString(Zacatek.Year + 1));
+                }
             }
 
             DataRow dr;
