@@ -890,6 +890,7 @@ namespace AspeClient.modulRealizace.Akce
                 if (nejsouPol)
                 {
                     NactiObjekty((int)DR["k_kod"], tnt, true, false, true);
+                    tnt.ForeColor = Color.Gray;
                 }
                 else
                 {
@@ -2155,7 +2156,7 @@ namespace AspeClient.modulRealizace.Akce
                     }
                 }
 
-                vyskapro = Znacky.Round5(VoleneCena / CenaPrepocet * 100, 3);
+                vyskapro = CenaPrepocet != 0 ? Znacky.Round5(VoleneCena / CenaPrepocet * 100, 3) : (decimal)c1TBProcento.Value;
                 c1TBProcento.Value = vyskapro;
                 // StareProcento is updated so that Validated on the percentage box does not apply
                 // the same value a second time.
@@ -2306,6 +2307,8 @@ namespace AspeClient.modulRealizace.Akce
             // that can differ between statements must be assigned inside the loop, or the previous
             // statement's value is kept.
             DataSet DSnovyZP = _IASPE.VytvorDefaultniVetu("z_zjist_prot");
+            object defPozastavkaP = DSnovyZP.Tables[0].Rows[0]["pozastavka_p"];
+            object defZadrzneP = DSnovyZP.Tables[0].Rows[0]["zadrzne_p"];
 
             for (int i = 1; i < flexPrehled.Rows.Count; i++)
             {
@@ -2390,6 +2393,8 @@ namespace AspeClient.modulRealizace.Akce
                     }
                     else
                     {
+                        DR["pozastavka_p"] = defPozastavkaP;
+                        DR["zadrzne_p"] = defZadrzneP;
                     }
 
                     DR["misto_stavby"] = DRzakazka["misto_stavby"];
