@@ -23,8 +23,8 @@ namespace AspeClient.modulRealizace.Akce
 			nactiPolozkyDoSeznamu();
 
 			kodObjektu = vyberObjektu1.KodObjektu;
-			// These reads happen before the SelectedIndex >= 0 check below, so with nothing
-			// selected the indexer throws here rather than the guard skipping the method.
+			// With nothing selected in cbZP the method stops here, before the row reads below.
+			if (cbZP.SelectedIndex < 0) return;
 			kodZP = (int)dsZP.Tables[0].Rows[cbZP.SelectedIndex]["kod"];
 			var k_etapa = (int)dsZP.Tables[0].Rows[cbZP.SelectedIndex]["k_etapa"];
 
@@ -141,10 +141,9 @@ namespace AspeClient.modulRealizace.Akce
 					if (dodatek is int)
 					{
 						typ_dodatku = Convert.ToInt32(varianta.ProvedPrikazVracejiciData("select typ_dodatku from r_dodatky where kod=" + dodatek.ToString().Trim()).Tables[0].Rows[0]["typ_dodatku"]);
-						// {1} here is vyberObjektu1.KodObjektu, while the query at the top used
-						// k_etapa in that slot; the two stage filters therefore compare against
-						// different values.
-						sel = string.Format(@"select k_dodatek,k_polozka,mnozstvi, mnozstvi_prov from r_polozky_dod where k_dodatek = {3};select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2} and k_dodatek=" + dodatek.ToString() + @")group by k_polozka; select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2} )group by k_polozka", k_vety, vyberObjektu1.KodObjektu, dsZP.Tables[0].Rows[cbZP.SelectedIndex]["kod"], dsZP.Tables[0].Rows[cbZP.SelectedIndex]["k_dodatek"]);
+						// {1} here is k_etapa, as in the query at the top, so both stage filters
+						// compare against the same value.
+						sel = string.Format(@"select k_dodatek,k_polozka,mnozstvi, mnozstvi_prov from r_polozky_dod where k_dodatek = {3};select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2} and k_dodatek=" + dodatek.ToString() + @")group by k_polozka; select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2} )group by k_polozka", k_vety, k_etapa, dsZP.Tables[0].Rows[cbZP.SelectedIndex]["kod"], dsZP.Tables[0].Rows[cbZP.SelectedIndex]["k_dodatek"]);
 						var dsSel = varianta.ProvedPrikazVracejiciData(sel);
 						foreach (DataRow dr in dsPol.Tables[0].Rows)
 						{
@@ -184,7 +183,7 @@ namespace AspeClient.modulRealizace.Akce
 						// No amendment: mn_rozpocet gets the sum over all amendments of the item
 						// (node type 15 descendants); "to date" counts only amendment-free
 						// protocols, _akt counts all.
-						sel = string.Format(@"select k_polozka,sum (mnozstvi) as mnozstvi, sum(mnozstvi_prov) as mnozstvi_prov from r_polozky_dod where k_dodatek is not null and k_polozka in (select k_vety from uf_nasledniky ({0},15)) group by k_polozka;select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2} and k_dodatek is null) group by k_polozka; select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2}) group by k_polozka", k_vety, vyberObjektu1.KodObjektu, dsZP.Tables[0].Rows[cbZP.SelectedIndex]["kod"], dsZP.Tables[0].Rows[cbZP.SelectedIndex]["k_dodatek"]);
+						sel = string.Format(@"select k_polozka,sum (mnozstvi) as mnozstvi, sum(mnozstvi_prov) as mnozstvi_prov from r_polozky_dod where k_dodatek is not null and k_polozka in (select k_vety from uf_nasledniky ({0},15)) group by k_polozka;select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2} and k_dodatek is null) group by k_polozka; select k_polozka, sum(mnozstvi) as fakt_dosud, sum(provedeno) as prov_dosud from z_polozky where k_zjist_protokol = any(select kod from z_zjist_prot where (k_etapa = any(select k_vety from uf_nasledniky({0},12)) or k_etapa = {1}) and k_zjist_protokol != {2}) group by k_polozka", k_vety, k_etapa, dsZP.Tables[0].Rows[cbZP.SelectedIndex]["kod"], dsZP.Tables[0].Rows[cbZP.SelectedIndex]["k_dodatek"]);
 						var dsSel = varianta.ProvedPrikazVracejiciData(sel);
 
 						foreach (DataRow dr in dsPol.Tables[0].Rows)
