@@ -368,7 +368,7 @@ namespace AspeClient.modulRealizace.Akce
                 if (dsPol != null && dsPol.Tables.Count > 0)
                     foreach (DataRow dsRow in dsPol.Tables[0].Rows)
                     {
-                        if (!(bool)dsRow["vybrano"])
+                        if (!(dsRow["vybrano"] is bool && (bool)dsRow["vybrano"]))
                         {
                             dsRow["mn_prov_obdobi"] = 0;
                             dsRow["mn_fakt_obdobi"] = 0;
