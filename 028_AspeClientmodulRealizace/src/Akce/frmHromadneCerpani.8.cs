@@ -30,9 +30,9 @@ namespace AspeClient.modulRealizace.Akce
 				decimal p_fakt = chBPrecerpFakt.Checked ? Convert.ToDecimal(c1TBProcPrecerpFakt.Value) : 0;
 				decimal p_prov = chBPrecerpProv.Checked ? Convert.ToDecimal(c1TBProcPrecerpProv.Value) : 0;
 
-                // Passing -1 as the percentage argument lets the quantity value drive the fill;
-                // the percentage path passes -1 for the quantity instead.
-                narviCenuDoPolozek(Convert.ToDecimal(c1TextBox1.Value), -1, p_fakt, p_prov, false);
+                // Passing -1 as the quantity argument lets the percentage value drive the fill;
+                // the quantity path passes -1 for the percentage instead.
+                narviCenuDoPolozek(-1, Convert.ToDecimal(c1TextBox2.Value), p_fakt, p_prov, false);
 
 				// The editable cell columns exist only in some grid layouts, so styling is skipped
 				// when the layout lacks them. Once amounts are filled automatically, they are
@@ -244,7 +244,7 @@ namespace AspeClient.modulRealizace.Akce
 					else
 					{
 						flex.Rows[i].Visible = true;
-						if (RozlisovatZapocitatelne && Convert.ToBoolean(flex[i, "zapocitatelne"]) != ZapocitatelnyZP)
+						if (RozlisovatZapocitatelne && (flex[i, "zapocitatelne"] is bool ? Convert.ToBoolean(flex[i, "zapocitatelne"]) : true) != ZapocitatelnyZP)
 						{
 							flex[i, "vybrano"] = false;
 							flex.Rows[i].Visible = false;
