@@ -1629,7 +1629,7 @@ namespace AspeClient.modulRealizace.Akce {
                             this.flexStrom[i, 15 + dsStrom.Tables["Sdruzeni"].Rows.Count + j] = (decimal)0;//clenska mnozstvi                            
                         }
                         this.flexStrom.SetCellCheck(i, 13, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
-                        kody.Add(this.flexStrom[i, "k_vety"]);//Kody k přepočítání členských mnozstvi
+                        dodKody.Add(this.flexStrom[i, "kod"]);//Kody k přepočítání členských mnozstvi
                         pocet++;
                     }
                     else
