@@ -324,10 +324,10 @@ namespace AspeClient.modulRealizace.Akce
 
                 for (int iRow = 1; iRow < flex.Rows.Count; iRow++)
                 {
-                    // Unlike the fill button, this compares with the budget times the checked
-                    // fraction, not with the overrun factor.
+                    // Like the fill button, this compares with the budget times the overrun
+                    // factor.
                     if (Convert.ToDecimal(flex[iRow, "mn_fakt_dosud"]) <
-                        Convert.ToDecimal(flex[iRow, "mn_rozpocet"]) * dMn_Provereno)
+                        Convert.ToDecimal(flex[iRow, "mn_rozpocet"]) * dMn_Faktura)
                     {
                         // Flips the tick. A cell that does not hold a bool, such as DBNull,
                         // becomes ticked.
