@@ -954,7 +954,7 @@ namespace AspeClient.modulRealizace.Akce
 				flex.Col = flex.Col - 1;
 			}
 
-			if (flex.Cols[e.Col].Name.ToString().Trim() == "pr_fakt_obdobi")
+			if (flex.Cols[e.Col].Name.ToString().Trim() == "pr_fakt_obdobi" && vrow >= 0)
 			{
 				//získání množství, podle kterého se dopocítava (když se čerpá podle zbývajícího množství vezme se mn. zbývající)
 				decimal mn_puvodni;
