@@ -29,7 +29,7 @@ namespace AspeClient.modulRealizace.Akce
                 // mode is on.
                 decimal ProcPrecerpFakt =  this.chBPrecerpFakt.Checked ? GlobalObj.VratJakoDecimalIDBnull(this.c1TBProcPrecerpFakt.Value) : decimal.Zero;
                 decimal ProcPrecerpProv = this.chBPrecerpProv.Checked ? GlobalObj.VratJakoDecimalIDBnull(this.c1TBProcPrecerpProv.Value) : decimal.Zero;
-                narviCenuDoPolozek(GlobalObj.VratJakoDecimalIDBnull(c1TextBox1.Value), -1, ProcPrecerpFakt, ProcPrecerpProv,false);
+                narviCenuDoPolozek(-1, GlobalObj.VratJakoDecimalIDBnull(c1TextBox2.Value), ProcPrecerpFakt, ProcPrecerpProv,false);
                 if(this.flex.Cols.Contains("mn_prov_obdobi"))
                 {
                     this.flex.Cols["mn_prov_obdobi"].AllowEditing = false;
