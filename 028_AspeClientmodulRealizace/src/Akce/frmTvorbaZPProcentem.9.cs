@@ -814,9 +814,9 @@ namespace AspeClient.modulRealizace.Akce
                     // Pouze v pripade, ze se nejedna o odcet / dodatek
                     if (typ_dodatku != 1)
                     {
-                        // The limit check reads the percentage from the dataset row found above,
-                        // while the capped result is written to the grid.
-                        if ((decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] * mnozstvi / 100 > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_fakt_dosud"]))
+                        // The limit check reads the percentage from the grid row, and the capped
+                        // result is written to the grid.
+                        if (Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * mnozstvi / 100 > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row, "mn_fakt_dosud"]))
                         {
                             // The cap is base × overdraw minus billed so far, e.g. 40 × 1.1 - 4 =
                             // 40.
@@ -834,7 +834,7 @@ namespace AspeClient.modulRealizace.Akce
                     {
                         // Type 1 reports change only the performed quantity, limited against
                         // mn_prov_dosud instead of billed totals.
-                        if ((decimal)dsPol.Tables[0].Rows[orand]["pr_fakt_obdobi"] * mnozstvi / 100 > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)dsPol.Tables[0].Rows[orand]["mn_prov_dosud"]))
+                        if (Convert.ToDecimal(flex[Row, "pr_fakt_obdobi"]) * mnozstvi / 100 > (mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row, "mn_prov_dosud"]))
                         {
                             flex[Row, "mn_prov_obdobi"] = AspeShared.Dodatky.Znacky.Round5(mnozstvi * zarovnaniPrecerpaniFakt - (decimal)flex[Row,"mn_prov_dosud"], desMnozstvi);
                         }
