@@ -263,6 +263,8 @@ namespace AspeClient.modulRealizace.Akce
                         ucAutoLookUpTextBox3.likeTextBox.Text = "";
                         textBox6.Text = "";
                         textBox7.Text = "";
+                        aspeTextBox13.Text = "";
+                        aspeTextBox12.Text = "";
                         if (kod != null && kod != DBNull.Value)
                         {
                             AspeServer.Interface.ImodulCiselnik o = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.VratModulCiselnikPartneri_BU();
