@@ -494,8 +494,17 @@ namespace AspeClient.modulRealizace.Akce
         public DataRow UpdateUdaje()
         {
             aktRadek["znacka"] = textBoxCisloProtokolu.Text;
-            aktRadek["smlouva_objednatel"] = textBoxSmlouva.Text;
-            aktRadek["smlouva"] = textBoxProtokolSmlouva.Text;
+            if (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.TypFirmy == AspeSdilene.Enums.TYP_FIRMY.Dodavatel
+               || AspeClient.Tools.SdileneObjekty.ModulASPESpravce.TypFirmy == AspeSdilene.Enums.TYP_FIRMY.Dodavatel_subdodavatel)
+            {
+                aktRadek["smlouva_objednatel"] = textBoxSmlouva.Text;
+                aktRadek["smlouva"] = textBoxProtokolSmlouva.Text;
+            }
+            else
+            {
+                aktRadek["smlouva"] = textBoxSmlouva.Text;
+                aktRadek["smlouva_objednatel"] = textBoxProtokolSmlouva.Text;
+            }
             aktRadek["okres"] = textBoxOkresStavby.Text;
             aktRadek["misto_stavby"] = textBoxMistoStavby.Text;
 
