@@ -719,7 +719,8 @@ namespace AspeClient.modulRealizace.Controls.Export
 				{
 					// The writer overwrites any existing file at the chosen path. Nothing disposes
 					// it if ExporTFA throws, so the file can stay open and incomplete.
-					xmlWriter = new XmlTextWriter(ucAutoLookSoubor.AspeTextBox.Text.Trim(), System.Text.Encoding.UTF8);
+					file = ucAutoLookSoubor.AspeTextBox.Text.Trim();
+					xmlWriter = new XmlTextWriter(file, System.Text.Encoding.UTF8);
 					xmlWriter.Formatting = Formatting.Indented;
 
 					xmlWriter.WriteStartDocument();
