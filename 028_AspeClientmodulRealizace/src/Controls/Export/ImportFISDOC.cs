@@ -935,7 +935,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                         if (!reader.IsEmptyElement)
                         {
                             reader.Read();
-                            newRowFaktury["Celkem"] = ((decimal)GlobalObj.VratJakoIntIDBnull(newRowFaktury["Celkem"]) + GlobalObj.VratJakoDecimalIDBnull(SpolecneFunkce.Str2Decimal(reader.Value)));
+                            newRowFaktury["Celkem"] = (GlobalObj.VratJakoDecimalIDBnull(newRowFaktury["Celkem"]) + GlobalObj.VratJakoDecimalIDBnull(SpolecneFunkce.Str2Decimal(reader.Value)));
                         }
                        break;
                     case "AlreadyClaimedTaxableAmount":
@@ -1011,6 +1011,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
         private void NactiDodavatele(XmlTextReader reader)
         {
+            newRowPartneriDOD = null;
             string Hodnota = string.Empty;
             int depth = reader.Depth; //hloubka vnoření
             while (_nactiDalsi(reader, depth)) //nacteni dalsího
@@ -1039,16 +1040,12 @@ namespace AspeClient.modulRealizace.Controls.Export
                         }//Nazev Firmy
                         break;
                     case "ID":
-                        // The row field lives on the form, so only a null check decides whether ID
-                        // starts a row. After one import the field is no longer null.
+                        // The row field is cleared when each party starts, so only a null check
+                        // decides whether ID starts a row.
                         if (newRowPartneriDOD == null)
                         {
                             newRowPartneriDOD = this.dtPartneri.NewRow();
-                            if (!reader.IsEmptyElement)
-                            {
-                                reader.Read(); newRowFaktury["dodavatel"] = newRowPartneriDOD["znacka"] = reader.Value;
-                            }
-                            else newRowFaktury["dodavatel"] = newRowPartneriDOD["znacka"] = String.Empty;
+                            newRowFaktury["dodavatel"] = newRowPartneriDOD["znacka"] = String.Empty;
                             newRowPartneriDOD["kod"] = -(dtPartneri.Rows.Count + 1);
                             newRowPartneriDOD["pl_dph"] = 0;
                             this.dtPartneri.Rows.Add(newRowPartneriDOD);
@@ -1282,6 +1279,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
         private void NactiInvestora(XmlTextReader reader)
         {
+            newRowPartneriOBJ = null;
             string Hodnota = string.Empty;
             int depth = reader.Depth; //hloubka vnoření
             while (_nactiDalsi(reader, depth)) //nacteni dalsího
@@ -1310,11 +1308,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                         if (newRowPartneriOBJ == null)
                         {
                             newRowPartneriOBJ = this.dtPartneri.NewRow();
-                            if (!reader.IsEmptyElement)
-                            {
-                                reader.Read(); newRowPartneriOBJ["znacka"] = reader.Value; newRowFaktury["investor"] = reader.Value;
-                            }
-                            else newRowPartneriOBJ["znacka"] = string.Empty;
+                            newRowPartneriOBJ["znacka"] = string.Empty; newRowFaktury["investor"] = string.Empty;
                             newRowPartneriOBJ["kod"] = -(this.dtPartneri.Rows.Count + 1);
                             newRowPartneriOBJ["pl_dph"] = 0;
                             this.dtPartneri.Rows.Add(newRowPartneriOBJ);
@@ -1473,6 +1467,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             uzavirat_cerpani = Convert.ToBoolean(dt_akt_Varianta.Rows[0]["uzavirat_cerpani"]);
  
             reader = new XmlTextReader(NazevSouboru);
+            reader.XmlResolver = null;
             string hodnota = string.Empty;
             string radek = string.Empty;
             try
