@@ -462,12 +462,12 @@ namespace AspeClient.modulRealizace.Controls.Export
 					drSmazaneUzaverka = dsFaktury.Tables["z_valor_zjist_prot"].Select("vystaveni<='" + dat_uzaverky + "'");
 					while (drSmazaneUzaverka.Length != 0)
 					{
-						DataRow[] drObjUzaverky = dsFaktury.Tables["z_obj_valor"].Select("k_zjist_protokol =" + drSmazaneUzaverka[0]["kod"]);
+						DataRow[] drObjUzaverky = dsFaktury.Tables["z_objekty_valor"].Select("k_zjist_prot =" + drSmazaneUzaverka[0]["kod"]);
 						while (drObjUzaverky.Length != 0)
 						{
 							drObjUzaverky[0].Delete();
-							dsFaktury.Tables["z_obj_valor"].AcceptChanges();
-							drObjUzaverky = dsFaktury.Tables["z_obj_valor"].Select("k_zjist_protokol =" + drSmazaneUzaverka[0]["kod"]);
+							dsFaktury.Tables["z_objekty_valor"].AcceptChanges();
+							drObjUzaverky = dsFaktury.Tables["z_objekty_valor"].Select("k_zjist_prot =" + drSmazaneUzaverka[0]["kod"]);
 						}
 						drSmazaneUzaverka[0].Delete();
 						dsFaktury.Tables["z_valor_zjist_prot"].AcceptChanges();
@@ -606,7 +606,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                     {
                         dvZP = new DataView(dsFaktury.Tables["z_zjist_prot"], "id_faktura ='"+ znackaF + "' ", "", DataViewRowState.CurrentRows);
                     }
-					c1FGZjistProt.Cols.RemoveRange(0,c1FlexGrid1.Cols.Count);
+					c1FGZjistProt.Cols.RemoveRange(0,c1FGZjistProt.Cols.Count);
                     if (ImportSeSdruzenymyZP)
                     {
                         foreach (DataRowView br in dvZP)
