@@ -623,6 +623,11 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     if (dsRW.Tables[0].Select("znacka ='" + zp + "' and k_uroven = " + Uroven).Length == 1)
                                     {
                                         drU = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0];
+                                        if (drU["k_predch"] != DBNull.Value)
+                                        {
+                                            zp = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["znacka"].ToString().Trim();
+                                            Uroven = Convert.ToInt32(dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["k_uroven"]);
+                                        }
                                     }
                                     else
                                     {
@@ -678,6 +683,11 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     if (dsRW.Tables[0].Select("znacka ='" + zp + "' and k_uroven = " + Uroven).Length == 1)
                                     {
                                         drU = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0];
+                                        if (drU["k_predch"] != DBNull.Value)
+                                        {
+                                            zp = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["znacka"].ToString().Trim();
+                                            Uroven = Convert.ToInt32(dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["k_uroven"]);
+                                        }
                                     }
                                     else
                                     {

@@ -107,10 +107,8 @@ namespace AspeClient.modulRealizace.Controls.Export
 						{
 							if (drPU["k_predch"] != DBNull.Value)
 							{
-								// The parent's code and level are read once before the loop and
-								// never refreshed as drPU moves up. So the same pair is tested on
-								// every step, and the walk only ends when a unit with a null
-								// k_predch is reached or that test fails.
+								// Each step tests the current parent's code and level, then moves
+								// drPU up and reads the next parent's pair.
 								string znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
 								int urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
 								while (drPU["k_predch"] != DBNull.Value && vhodnaUroven)
@@ -118,6 +116,11 @@ namespace AspeClient.modulRealizace.Controls.Export
 									if (dsU.Tables[0].Select("znacka ='" + znackaPredch + "' and k_uroven = " + urovenPredch).Length == 1)
 									{
 										drPU = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0];
+										if (drPU["k_predch"] != DBNull.Value)
+										{
+											znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
+											urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
+										}
 									}
 									else
 										vhodnaUroven = false;
@@ -162,6 +165,11 @@ namespace AspeClient.modulRealizace.Controls.Export
 									if (dsU.Tables[0].Select("znacka ='" + znackaPredch + "' and k_uroven = " + urovenPredch).Length == 1)
 									{
 										drPU = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0];
+										if (drPU["k_predch"] != DBNull.Value)
+										{
+											znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
+											urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
+										}
 									}
 									else
 										vhodnaUroven = false;
