@@ -440,10 +440,10 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     fg_polozky[e.Row, "k_etapa2"] = kombo.kod_objektu;
                                     for (int i = 1; i < this.c1FGPolVaorZP.Rows.Count; i++)
                                     {
-                                        if (this.c1FGPolVaorZP[i, "k_etapa"] == fg_polozky[e.Row, "k_etapa"])
+                                        if (object.Equals(this.c1FGPolVaorZP[i, "k_etapa"], fg_polozky[e.Row, "k_etapa"]))
                                         {
-                                            fg_polozky[i, "etapazn2"] = kombo.popisobjektu;
-                                            fg_polozky[i, "k_etapa2"] = kombo.kod_objektu;
+                                            this.c1FGPolVaorZP[i, "etapazn2"] = kombo.popisobjektu;
+                                            this.c1FGPolVaorZP[i, "k_etapa2"] = kombo.kod_objektu;
                                         }
                                     }
                                 }
