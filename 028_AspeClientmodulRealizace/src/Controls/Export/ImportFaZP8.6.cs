@@ -174,9 +174,10 @@ namespace AspeClient.modulRealizace.Controls.Export
 		{
 			//Vlozi radek s objektem jako 
 			dsPuvodniObjekty.Tables[0].ImportRow(drStavajici);
+			string oddelovac = string.Empty;
 			if (klic != string.Empty)
 			{
-				klic += "/";
+				oddelovac = "/";
 			}
 
 			//Ak sa jedna o dim 15 (Zdroj), berie aj varriantu 
@@ -184,17 +185,17 @@ namespace AspeClient.modulRealizace.Controls.Export
 			{
 				if (drStavajici["varianta"].ToString().Trim() == string.Empty)
 				{
-					klic = klic + "[" + drStavajici["znacka"].ToString().Trim() + "]";
+					klic = klic + oddelovac + "[" + drStavajici["znacka"].ToString().Trim() + "]";
 				}
 				else
 				{
-					klic = klic + "[" + drStavajici["znacka"].ToString().Trim() + "." + drStavajici["varianta"].ToString().Trim() + "]";
+					klic = klic + oddelovac + "[" + drStavajici["znacka"].ToString().Trim() + "." + drStavajici["varianta"].ToString().Trim() + "]";
 				}
 			}
 			else
 			{
 				if (!VyssiAgregace || VyssiAgregace && !(AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(drStavajici["k_typ_uzlu"]) == 14))
-					klic = klic + "[" + drStavajici["znacka"].ToString().Trim() + "]";
+					klic = klic + oddelovac + "[" + drStavajici["znacka"].ToString().Trim() + "]";
 			}
 
 			DataRow[] Podobjekty = dsVsechnyObjekty.Tables[0].Select("k_predch=" + drStavajici["k_kod"].ToString().Trim());
