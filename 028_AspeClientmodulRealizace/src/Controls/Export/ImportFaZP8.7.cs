@@ -615,18 +615,15 @@ namespace AspeClient.modulRealizace.Controls.Export
 
             {
 
-                // A ZIP local file header starts with the bytes 'P', 'K', 3, 4; the fifth byte is
-                // also checked, so a zip whose header does not carry this exact fifth byte is
-                // re-zipped as if it were plain XML.
+                // A ZIP local file header starts with the bytes 'P', 'K', 3, 4; the fifth byte
+                // (version needed) may hold any value.
                 if (signatura[0] == 0x50 &&
 
                   signatura[1] == 0x4B &&
 
                   signatura[2] == 0x03 &&
 
-                  signatura[3] == 0x04 &&
-
-                  signatura[4] == 0x14)
+                  signatura[3] == 0x04)
                 {
 
                     cistop = true;

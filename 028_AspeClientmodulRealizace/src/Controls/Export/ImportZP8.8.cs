@@ -262,11 +262,11 @@ namespace AspeClient.modulRealizace.Controls.Export
 			byte [] buff = new byte[5];
 
 			fs.Seek(0, SeekOrigin.Begin);
-			// The five bytes are the local-file-header signature plus a version-needed byte; a
-			// file shorter than five bytes, or any other start, is treated as not zipped. The
+			// The five bytes are the local-file-header signature plus a version-needed byte of
+			// any value; a file shorter than five bytes, or any other start, is not zipped. The
 			// stream is rewound both before and after so callers can read it again from the start.
 			if(5 == fs.Read(buff, 0, 5))
-				if( buff[0]==0x50 && buff[1]==0x4B && buff[2]==0x03 && buff[3]==0x04 && buff[4]==0x14)
+				if( buff[0]==0x50 && buff[1]==0x4B && buff[2]==0x03 && buff[3]==0x04)
 				{
 					zip = true;
 				}
