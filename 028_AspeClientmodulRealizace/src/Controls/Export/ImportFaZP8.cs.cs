@@ -124,7 +124,6 @@ namespace AspeClient.modulRealizace.Controls.Export {
             }
              
             c1FGZjistProt.DataSource = dvZP;
-            NastaveniZP();
         }
          
         void ucAutoLookSoubor_OnThreeDotButtonClick(object sender)
