@@ -485,12 +485,12 @@ namespace AspeClient.modulRealizace.Controls.Export
 
 						while (drsEbs.Length != 0)
 						{
-							DataRow[] drsEbsPol = ds.Tables["z_obj_valor"].Select("k_zjist_protokol =" + drsEbs[0]["kod"]);
+							DataRow[] drsEbsPol = ds.Tables["z_objekty_valor"].Select("k_zjist_prot =" + drsEbs[0]["kod"]);
 							while (drsEbsPol.Length != 0)
 							{
 								drsEbsPol[0].Delete();
-								ds.Tables["z_obj_valor"].AcceptChanges();
-								drsEbsPol = ds.Tables["z_obj_valor"].Select("k_zjist_protokol =" + drsEbs[0]["kod"]);
+								ds.Tables["z_objekty_valor"].AcceptChanges();
+								drsEbsPol = ds.Tables["z_objekty_valor"].Select("k_zjist_prot =" + drsEbs[0]["kod"]);
 							}
 							drsEbs[0].Delete();
 							ds.Tables["z_valor_zjist_prot"].AcceptChanges();
