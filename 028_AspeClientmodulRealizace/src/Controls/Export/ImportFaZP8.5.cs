@@ -78,14 +78,13 @@ namespace AspeClient.modulRealizace.Controls.Export
 
                     if (rw["ID_dodatek"] == DBNull.Value)
                     {
-                        // These sums cover every imported row of the same pair, whether selected
-                        // or not, so the check sees the whole quantity this import brings for that
-                        // item.
-                        rwszalohy = this.dsFaktury.Tables["z_polozky"].Select("k_polozky2 = " + rw["k_polozky2"] + " and ID_dodatek is null");
+                        // These sums cover every selected row of the same pair, so the check sees
+                        // the whole quantity this import brings for that item.
+                        rwszalohy = this.dsFaktury.Tables["z_polozky"].Select("k_polozky2 = " + rw["k_polozky2"] + " and ID_dodatek is null and vyber = true");
                     }
                     else
                     {
-                        rwszalohy = this.dsFaktury.Tables["z_polozky"].Select("k_polozky2 = " + rw["k_polozky2"] + " and ID_dodatek='" + rw["ID_dodatek"] + "'");
+                        rwszalohy = this.dsFaktury.Tables["z_polozky"].Select("k_polozky2 = " + rw["k_polozky2"] + " and ID_dodatek='" + rw["ID_dodatek"] + "' and vyber = true");
                     } 
                 
                     decimal mnozstvi_faktury = 0;

@@ -124,17 +124,17 @@ namespace AspeClient.modulRealizace.Controls.Export
                         }
                     }
                                        
-                    // All selected and unselected rows for the same item and addendum are summed,
+                    // All selected rows for the same item and addendum are summed,
                     // not just the current row. Rows from several protocols therefore add up into
                     // one total.
                     DataRow[] zaj;
                     if (zap["ID_dodatek"] == System.DBNull.Value)
                     {
-                        zaj = ds.Tables["z_polozky"].Select("k_polozky2 = " + zap["k_polozky2"] + " and ID_dodatek is null");
+                        zaj = ds.Tables["z_polozky"].Select("k_polozky2 = " + zap["k_polozky2"] + " and ID_dodatek is null and vyber = true");
                     }
                     else
                     {
-                        zaj = ds.Tables["z_polozky"].Select("k_polozky2 = " + zap["k_polozky2"] + " and ID_dodatek='" + zap["ID_dodatek"]  +"'");
+                        zaj = ds.Tables["z_polozky"].Select("k_polozky2 = " + zap["k_polozky2"] + " and ID_dodatek='" + zap["ID_dodatek"]  +"' and vyber = true");
                     }                                       
                     decimal mnoz = 0;
                     decimal prove = 0;
