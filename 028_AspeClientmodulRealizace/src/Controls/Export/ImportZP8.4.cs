@@ -18,6 +18,33 @@ namespace AspeClient.modulRealizace.Controls.Export
         }
 
         /// <summary>
+        /// Inserts the partner of the assignment row into c_partneri and stores its kod and VAT
+        /// flag in kod2 and pl_dph2.
+        /// </summary>
+        private void VlozPartnera(DataRow row)
+        {
+            if (novastruktura)
+            {
+                DataRow rowsP = ds.Tables["partneri"].Select("znacka='" + EscapeSql(row["znacka1"].ToString().Trim()) + "' and nazev='" + EscapeSql(row["nazev1"].ToString().Trim()) + "'")[0];
+                string prikaz = "insert into c_partneri (znacka, nazev,nazev_jazyk,ico,dic,ulice,mesto,psc,pobox,telefon,telefon_1,telefon_2,telefon_3,fax,fax_1,e_mail,fakt_misto,pracoviste,registr1,registr2,icdph, pl_dph, prohlaseni_DPH, doruc_adresa, adresa_banky) " +
+    "values ('" + EscapeSql(rowsP["znacka"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev_jazyk"].ToString().Trim()) + "','" + EscapeSql(rowsP["ico"].ToString().Trim()) + "','" + EscapeSql(rowsP["dic"].ToString().Trim()) + "','" + EscapeSql(rowsP["ulice"].ToString().Trim()) +
+          "','" + EscapeSql(rowsP["mesto"].ToString().Trim()) + "','" + EscapeSql(rowsP["psc"].ToString().Trim()) + "','" + EscapeSql(rowsP["pobox"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_1"].ToString().Trim()) +
+          "','" + EscapeSql(rowsP["telefon_2"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_3"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax_1"].ToString().Trim()) + "','" + EscapeSql(rowsP["e_mail"].ToString().Trim()) +
+          "','" + EscapeSql(rowsP["fakt_misto"].ToString().Trim()) + "','" + EscapeSql(rowsP["pracoviste"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr1"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr2"].ToString().Trim()) + "','" +
+          EscapeSql(rowsP["icdph"].ToString().Trim()) + "'," + Convert.ToInt32(rowsP["pl_dph"]).ToString().Trim() + ",'" + EscapeSql(rowsP["prohlaseni_DPH"].ToString().Trim()) + "','" + EscapeSql(rowsP["doruc_adresa"].ToString().Trim())
+          + "','" + EscapeSql(rowsP["adresa_banky"].ToString().Trim()) + "')";
+                _hlavni.varianta.ProvedPrikazVracejiciData(prikaz);
+            }
+            else
+            {
+                _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("insert into c_partneri (znacka, nazev) values ('{0}','{1}')", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
+            }
+            DataSet st = _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("select kod, pl_dph from c_partneri where znacka = '{0}' and nazev = '{1}'", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
+            row["kod2"] = Convert.ToInt32(st.Tables[0].Rows[0]["kod"]);
+            row["pl_dph2"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
+        }
+
+        /// <summary>
         /// Copies the user's mappings from the assignment grids onto the imported protocol rows
         /// before they are saved. Clients, supervisors, consortia, suppliers and departments are
         /// mapped first, then stages and items. Partners with no mapping are inserted into
@@ -78,10 +105,11 @@ namespace AspeClient.modulRealizace.Controls.Export
                     row2["k_investor"] = row["kod2"]; 
                     row2["inv_pl"] = row["pl_dph2"] is Boolean ? (Boolean)row["pl_dph2"] : false;                                     
                 }
-                // Supervisors are looked up in the client assignment list. No partner is created
-                // on this path, so kod2 may still be DBNull here if no protocol uses this partner
-                // as a client.
+                // Supervisors are looked up in the client assignment list. A partner not yet
+                // created as a client is created here when a protocol uses it as supervisor. The
+                // placeholder for an empty supervisor is not a partner, so its key stays null.
                 rows6 = ds.Tables["z_zjist_prot"].Select(String.Format("id_ing_st = '{0}'", EscapeSql(row["znacka1"].ToString())));
+                if (rows6.Length > 0 && row["kod2"] == DBNull.Value && row["znacka1"].ToString().Trim() != StringResource.GetString("strNEvypPartner")) VlozPartnera(row);
                 foreach (DataRow row2 in rows6)
                 {                    
                     row2["k_ing_st"] = row["kod2"];                    
@@ -120,9 +148,10 @@ namespace AspeClient.modulRealizace.Controls.Export
                     row2["k_investor"] = row["kod2"];
                     row2["inv_pl"] = row["pl_dph2"] is Boolean ? (Boolean)row["pl_dph2"] : false;
                 }
-                // As with progress protocols, the supervisor key may stay DBNull when the partner
-                // was never needed as a client.
+                // As with progress protocols, a partner not yet created is created here when a
+                // protocol uses it as supervisor; the empty-supervisor placeholder is skipped.
                 rows6 = ds.Tables["z_valor_zjist_prot"].Select(String.Format("id_ing_st = '{0}'", EscapeSql(row["znacka1"].ToString())));
+                if (rows6.Length > 0 && row["kod2"] == DBNull.Value && row["znacka1"].ToString().Trim() != StringResource.GetString("strNEvypPartner")) VlozPartnera(row);
                 foreach (DataRow row2 in rows6)
                 {
                     row2["k_ing_st"] = row["kod2"];
