@@ -387,7 +387,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 			dsTempStavajici.Tables[0].ImportRow(drStavajici);
 			// The separator is added only between segments, so a top-level key has no leading
 			// slash.
-			if (klic != string.Empty)
+			if (klic != string.Empty && (Convert.ToInt32(drStavajici["k_typ_uzlu"]) == (int)(TYP_UZLU.varianta) || !VyssiAgregace || IntZDBHodnoty(drStavajici["k_typ_uzlu"]) != (int)TYP_UZLU.soupis_praci))
 				klic = klic + "/";
             if (Convert.ToInt32(drStavajici["k_typ_uzlu"]) == (int)(TYP_UZLU.varianta))
             {
@@ -586,7 +586,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 								}
 								else
 								{
-									if (pocetiteraci > 0)
+									if (pocetiteraci > 1)
 									{
 										// Below the first level the existing and imported marks
 										// must match after trimming, otherwise the whole match is
