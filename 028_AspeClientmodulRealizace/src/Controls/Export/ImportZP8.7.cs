@@ -417,7 +417,7 @@ namespace AspeClient.modulRealizace.Controls.Export
         /// <summary>
         /// Nacitam marks that the combo is being filled programmatically. It selects the row of
         /// KodDodavatele if there is one, otherwise the first supplier, and stores its code. An
-        /// empty supplier table makes Rows[0] throw.
+        /// empty supplier table leaves nothing selected.
         /// </summary>
         private void NactiCombo2()
         {
@@ -438,7 +438,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                         j = i;
                 }
             }
-            if (j == -1)
+            if (j == -1 && dsDodavatele.Tables[0].Rows.Count > 0)
             {
                 comboBox2.SelectedIndex = 0;
                 KodDodavatele = Convert.ToInt32(dsDodavatele.Tables[0].Rows[0]["kod"]);
