@@ -561,8 +561,9 @@ namespace AspeClient.modulRealizace.Controls.Export
             // Next needs a file name, and for association types 1 and 2 it also needs a supplier
             // to be chosen.
             wizardControl1.NextButton.Enabled = ucAutoLookUpTextBox1.AspeTextBox.Text.Trim() != string.Empty && (typSdruzeni == 0 || ((typSdruzeni == 1 || typSdruzeni == 2) && comboBox2.SelectedIndex > -1));
-            // If nothing is selected the index is -1 and this lookup throws. The combo index is
+            // If nothing is selected the index is -1 and nothing more is done. The combo index is
             // used as a row index into dsDodavatele.
+            if (comboBox2.SelectedIndex < 0) return;
             KodDodavatele = Convert.ToInt32(dsDodavatele.Tables[0].Rows[comboBox2.SelectedIndex]["kod"]);
 
             // The chosen supplier and its VAT-payer flag are copied to every item row, skipping
