@@ -190,6 +190,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                         if (GlobalObj.VratJakoDecimalIDBnull(((C1FlexGrid)c1FGSdruzeni)[e.Row, "procento1"]) != GlobalObj.VratJakoDecimalIDBnull(rows[0]["procento"]))
                         {
                             e.Cancel = true;
+                            ((C1FlexGrid)c1FGSdruzeni)[e.Row, "n"] = ((C1FlexGrid)c1FGSdruzeni)[e.Row, "kod2"];
                             return;
                         }
 
