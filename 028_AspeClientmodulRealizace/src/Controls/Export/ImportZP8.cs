@@ -462,9 +462,9 @@ namespace AspeClient.modulRealizace.Controls.Export
                     }
                     // The format flags are passed on only in this branch.
                     SpolecneFunkce.SpolecneFunkceImportFaZPParam(XC4, TELDAREL, XDC);
-                    // Unlike the dialog branch, nejsouZP is not tested here, and ds is not checked
-                    // before grid setup.
-                    if (ChybyCteni.Count == 0)
+                    // As in the dialog branch, nejsouZP is tested here, and ds is checked before
+                    // grid setup.
+                    if (ChybyCteni.Count == 0 && !nejsouZP)
                     {
                         JinyFormatDatumu = false;
                         NactiData();
@@ -480,7 +480,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                 
                 // Grid setup in this branch skips the grouped-protocol reorder, the phase map and
                 // the grey-out of member rows.
-                if (ChybyCteni.Count == 0)
+                if (ChybyCteni.Count == 0 && ds != null && !nejsouZP)
                 {
                     // The name is kept only after a load without errors.
                     this.ucAutoLookDodavatel.Text = NazevSouboru;
