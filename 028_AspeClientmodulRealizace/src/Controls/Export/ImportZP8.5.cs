@@ -213,10 +213,10 @@ namespace AspeClient.modulRealizace.Controls.Export
 				dr["znacka1"] = drInvestora["znacka"].ToString().Trim();
 				dr["nazev1"] = drInvestora["nazev"].ToString().Trim();
 				dr["ico1"] = drInvestora["ico"].ToString().Trim();
-				// The row is added before the placeholder check, so the placeholder investor stays
-				// visible in the grid but is never matched.
+				// The row is added before the placeholder check, so the placeholder investor or
+				// supervisor stays visible in the grid but is never matched.
 				dsPrirazeniPartneri.Tables[0].Rows.Add(dr);
-				if(dr["znacka1"].ToString().Trim() == StringResource.GetString("strNevypInv"))
+				if(dr["znacka1"].ToString().Trim() == StringResource.GetString("strNevypInv") || dr["znacka1"].ToString().Trim() == StringResource.GetString("strNEvypPartner"))
 				{
 					continue;
 				}

@@ -248,14 +248,13 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 {
                                     NewRowZP["id_ing_st"] = StringResource.GetString("strNEvypPartner");
 
-                                    // The mark is set to strNEvypPartner, but the table is checked
-                                    // and filled with strNevypInv, so the partner actually created
-                                    // is the investor placeholder.
-                                    if (ds.Tables["partneri"].Select("znacka ='" + StringResource.GetString("strNevypInv") + "'").
+                                    // The mark is set to strNEvypPartner, and the matching
+                                    // placeholder partner is created once if it is missing.
+                                    if (ds.Tables["partneri"].Select("znacka ='" + StringResource.GetString("strNEvypPartner") + "'").
                                                 Length == 0)
                                     {
                                         DataRow newRow = ds.Tables["partneri"].NewRow();
-                                        newRow["znacka"] = StringResource.GetString("strNevypInv");
+                                        newRow["znacka"] = StringResource.GetString("strNEvypPartner");
                                         newRow["nazev"] = "";
                                         newRow["kod"] = -ds.Tables["partneri"].Rows.Count;
 
@@ -609,8 +608,9 @@ namespace AspeClient.modulRealizace.Controls.Export
             while (level <= reader.Depth)
             {
                 reader.Read();
-                // There is no NodeType check, so closing tags named id_ZP also reach this case.
-                // For a closing tag, IsEmptyElement is false and the following Read moves on.
+                // Only opening tags are handled, so closing tags named id_ZP are skipped.
+                if (reader.NodeType != XmlNodeType.Element)
+                    continue;
                 switch (reader.LocalName)
                 {
                     case "id_ZP":

@@ -270,16 +270,15 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 reader.Read();
                                 NewRowZP["id_ing_st"] = reader.Value.ToString().Trim();
                                 // An empty site-engineer mark is set to its own placeholder text,
-                                // but the partner that gets created or checked is the investor
-                                // placeholder. Both the mark and the placeholder are collected in
-                                // Investori.
+                                // and the matching placeholder partner is created once if it is
+                                // missing. The mark is collected in Investori.
                                 if (NewRowZP["id_ing_st"].ToString().Trim() == "" && !Investori.Contains(NewRowZP["id_ing_st"].ToString().Trim()))
                                 {
                                     NewRowZP["id_ing_st"] = StringResource.GetString("strNEvypPartner");
-                                    if (ds.Tables["partneri"].Select("znacka ='" + StringResource.GetString("strNevypInv") + "'").Length == 0)
+                                    if (ds.Tables["partneri"].Select("znacka ='" + StringResource.GetString("strNEvypPartner") + "'").Length == 0)
                                     {
                                         DataRow PartNadPart = ds.Tables["partneri"].NewRow();
-                                        PartNadPart["znacka"] = StringResource.GetString("strNevypInv");
+                                        PartNadPart["znacka"] = StringResource.GetString("strNEvypPartner");
                                         PartNadPart["nazev"] = "";
                                         PartNadPart["kod"] = -ds.Tables["partneri"].Rows.Count;
                                         ds.Tables["partneri"].Rows.Add(PartNadPart);
