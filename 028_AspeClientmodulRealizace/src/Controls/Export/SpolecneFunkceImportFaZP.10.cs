@@ -757,7 +757,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                     drR1["lidr"] = dr["lidr"];
                     dsPrirazeniSdruzeni.Tables[0].Rows.Add(drR1);
                     // The extended filter is not used after this point.
-                    if (Convert.ToInt32(dr["poradi"]) == 1)
+                    if (dr["poradi"] != DBNull.Value && Convert.ToInt32(dr["poradi"]) == 1)
                     {
                         filtr += " or poradi = 1";
                     }

@@ -52,14 +52,17 @@ namespace AspeClient.modulRealizace.Controls.Export
                             }
                             break;
                         case "poradi":
-                            // Here the text node is read even when the element is empty. In that
-                            // case the reader moves to whatever node comes next and converts that
-                            // node's value.
+                            // Here the text node is read only when the element is not empty.
+                            if (reader.IsEmptyElement)
+                                break;
                             reader.Read();
-                            drNewSdruzeni["poradi"] = modulAspe.GlobalObj.VratJakoIntIDBnull(reader.Value);
+                            // Text that is not a whole number leaves poradi unset.
+                            int poradi;
+                            if (int.TryParse(reader.Value, out poradi))
+                                drNewSdruzeni["poradi"] = poradi;
                             // The member in first position becomes the consortium leader. Any
                             // other order leaves lidr untouched, so its column default applies.
-                            if (Convert.ToInt32(drNewSdruzeni["poradi"]) == 1)
+                            if (drNewSdruzeni["poradi"] != System.DBNull.Value && Convert.ToInt32(drNewSdruzeni["poradi"]) == 1)
                             {
                                 drNewSdruzeni["lidr"] = 1;
                             }
@@ -334,10 +337,10 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 if (NewRowZP1["id_ing_st"].ToString().Trim() == "" && !Investori.Contains(NewRowZP["id_ing_st"].ToString().Trim()))
                                 {
                                     NewRowZP1["id_ing_st"] = StringResource.GetString("strNEvypPartner");
-                                    if (ds.Tables["partneri"].Select("znacka ='" + StringResource.GetString("strNevypInv") + "'").Length == 0)
+                                    if (ds.Tables["partneri"].Select("znacka ='" + StringResource.GetString("strNEvypPartner") + "'").Length == 0)
                                     {
                                         System.Data.DataRow NewPartneri = ds.Tables["partneri"].NewRow();
-                                        NewPartneri["znacka"] = StringResource.GetString("strNevypInv");
+                                        NewPartneri["znacka"] = StringResource.GetString("strNEvypPartner");
                                         NewPartneri["nazev"] = "";
                                         NewPartneri["kod"] = -ds.Tables["partneri"].Rows.Count;
                                         ds.Tables["partneri"].Rows.Add(NewPartneri);
@@ -518,13 +521,11 @@ namespace AspeClient.modulRealizace.Controls.Export
                             }
                             break;
                         case "vystaveni":
-                            // This Read moves to the text node before IsEmptyElement is tested, so
-                            // the test looks at the text node and not at the vystaveni element.
-                            reader.Read();
-
-
+                            // IsEmptyElement is tested on the vystaveni element before the reader
+                            // moves to its text node.
                             if (!reader.IsEmptyElement)
                             {
+                                reader.Read();
                                 string datum = reader.Value.ToString().Trim();
                                 if (!JinyFormatDatumu)
                                 {
@@ -545,10 +546,11 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 }
 
 
+                                // A date that could not be parsed leaves mesic and rok unset.
+                                if (NewRowZP1["vystaveni"] == System.DBNull.Value)
+                                    break;
                                 // výpočet rozpočtového období - tyto datum jsou jednou pro cely blok
                                 object mesicDPP = Convert.ToDateTime(NewRowZP1["vystaveni"]).Month;
-                                // If the date could not be parsed, Convert.ToDateTime on DBNull
-                                // throws here.
                                 if ((int)mesicDPP < 10 && mesicDPP.ToString().Trim().Length < 2)
                                 {
                                     mesicDPP = "0" + mesicDPP.ToString().Trim();
