@@ -159,11 +159,11 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     {
                                         // A fixed supplier is taken from the first row of
                                         // dodavateli, so that table must hold at least one row.
-                                        // Note that dod_pl here comes from partneri, while the
-                                        // empty-element branch takes it from dodavateli.
+                                        // As in the empty-element branch, dod_pl is taken
+                                        // from dodavateli.
                                         newRowFaktury["dodavatel_ico"] = ds.Tables["dodavateli"].Rows[0]["znacka"] + " - IČO " + ds.Tables["dodavateli"].Rows[0]["ico"].ToString().Trim();
                                         newRowFaktury["k_dodavatel"] = KodDodavatele;
-                                        newRowFaktury["dod_pl"] = ds.Tables["partneri"].Rows[0]["pl_dph"];
+                                        newRowFaktury["dod_pl"] = ds.Tables["dodavateli"].Rows[0]["pl_dph"];
                                     }
                                 }
                                 else
@@ -596,9 +596,9 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 // An invoice issued on or before the closing date dat_uzaverky is
                                 // deselected. For the others, DatumVystaveniMin is raised to the
                                 // latest issue date seen so far.
-                                if (Convert.ToDateTime(newRowFaktury["vystaveni"]).Date <= dat_uzaverky.Date)
+                                if (newRowFaktury["vystaveni"] is DateTime && Convert.ToDateTime(newRowFaktury["vystaveni"]).Date <= dat_uzaverky.Date)
                                     newRowFaktury["vyber"] = false;
-                                else
+                                else if (newRowFaktury["vystaveni"] is DateTime)
                                 {
                                     if (DatumVystaveniMin.Date < Convert.ToDateTime(newRowFaktury["vystaveni"]).Date)
                                         DatumVystaveniMin = Convert.ToDateTime(newRowFaktury["vystaveni"]).Date;
@@ -1119,9 +1119,10 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 {
                                     reader.Read();
                                     object publ = reader.Value;
-                                    // Only an Int32 value is taken over. Anything else falls back
-                                    // to 1.
-                                    if (publ is Int32) newRowFaktury["zapocitatelne"] = GlobalObj.VratJakoIntIDBnull(publ);
+                                    // Only text that parses as an Int32 is taken over. Anything
+                                    // else falls back to 1.
+                                    int publInt;
+                                    if (Int32.TryParse(publ.ToString().Trim(), out publInt)) newRowFaktury["zapocitatelne"] = publInt;
                                     else newRowFaktury["zapocitatelne"] = 1;
                                 }
                                 else newRowFaktury["zapocitatelne"] = 1;
