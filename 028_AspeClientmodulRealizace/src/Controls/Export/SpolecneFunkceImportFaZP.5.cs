@@ -716,7 +716,10 @@ namespace AspeClient.modulRealizace.Controls.Export
                         case "prenes_DPH":
                             // The reverse-charge flag is read as element text and then used as a
                             // byte. When it is 1 and the company pays VAT, tax deduction is
-                            // switched on. This case never switches it off.
+                            // switched on. This case never switches it off. An empty element
+                            // keeps the default 0.
+                            if (reader.IsEmptyElement)
+                                break;
                             reader.Read();
                             newRowFaktury["prenes_DPH"] = reader.Value;
 

@@ -689,15 +689,14 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     }
 
                                     #region 2.4.1
-                                    // This converts vystaveni without checking for DBNull. An
-                                    // issue date that fails to parse in both formats throws here.
-                                    // Invoices issued on or before the closing date are deselected
-                                    // for posting.
-                                    if (System.Convert.ToDateTime(newRowFaktury["vystaveni"]).Date <= this.dat_uzaverky.Date)
+                                    // An issue date that fails to parse in both formats is skipped
+                                    // here. Invoices issued on or before the closing date are
+                                    // deselected for posting.
+                                    if (newRowFaktury["vystaveni"] != System.DBNull.Value && System.Convert.ToDateTime(newRowFaktury["vystaveni"]).Date <= this.dat_uzaverky.Date)
                                     {
                                         newRowFaktury["vyber"] = false;
                                     }
-                                    else
+                                    else if (newRowFaktury["vystaveni"] != System.DBNull.Value)
                                     {
                                         // For invoices after the closing date this keeps the
                                         // latest issue date seen, even though the field name says
@@ -854,18 +853,21 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 }
                                 break;
                             }
-                        // This element is read without an empty check. The text is stored and then
-                        // cast to byte, so the column type must convert "0" or "1" to byte. An
-                        // empty element would make this Read land on the end tag.
+                        // The text is stored and then cast to byte, so the column type must
+                        // convert "0" or "1" to byte. An empty element keeps the default 0 set in
+                        // id_faktura.
                         case "prenes_DPH":
                             {
-                                reader.Read();
-                                newRowFaktury["prenes_DPH"] = reader.Value;
-                                // A reverse-charge invoice from a VAT payer turns on tax
-                                // deduction. The flag is never turned off here.
-                                if ((byte)newRowFaktury["prenes_DPH"] == 1 && this.Platce_DPH == true)
+                                if (!reader.IsEmptyElement)
                                 {
-                                    if (!chBOdpocitatDane) chBOdpocitatDane = true;
+                                    reader.Read();
+                                    newRowFaktury["prenes_DPH"] = reader.Value;
+                                    // A reverse-charge invoice from a VAT payer turns on tax
+                                    // deduction. The flag is never turned off here.
+                                    if ((byte)newRowFaktury["prenes_DPH"] == 1 && this.Platce_DPH == true)
+                                    {
+                                        if (!chBOdpocitatDane) chBOdpocitatDane = true;
+                                    }
                                 }
                                 break;
                             }
@@ -1346,12 +1348,13 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     if (!reader.IsEmptyElement)
                                     {
                                         reader.Read();
-                                        // reader.Value is always a string, so this type test never
-                                        // passes. Any non-empty text falls through to 1.
+                                        // The text is parsed as a whole number. Text that does not
+                                        // parse falls through to 1.
                                         object radio_button_value = reader.Value;
-                                        if (radio_button_value is int)
+                                        int zapocitatelne_hodnota;
+                                        if (int.TryParse(radio_button_value.ToString().Trim(), out zapocitatelne_hodnota))
                                         {
-                                            newRowFaktury["zapocitatelne"] = AspeClient.modulAspe.GlobalObj.VratJakoIntIDBnull(radio_button_value);
+                                            newRowFaktury["zapocitatelne"] = zapocitatelne_hodnota;
                                         }
                                         else
                                         {
