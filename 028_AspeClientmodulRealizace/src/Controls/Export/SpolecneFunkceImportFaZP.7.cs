@@ -165,23 +165,22 @@ namespace AspeClient.modulRealizace.Controls.Export
 
                             // With no instalment read yet, one instalment is made from this
                             // breakdown row and dated by dat_platby, or by vystaveni when
-                            // dat_platby is not a DateTime. It goes into f_inv_rozpis, not
-                            // f_inv_splatky, and takes its kod from the f_inv_rozpis count after
-                            // the breakdown row was added. For example, with the breakdown row at
-                            // kod -3, the instalment gets -4.
+                            // dat_platby is not a DateTime. It goes into f_inv_splatky and takes
+                            // its kod from the f_inv_splatky count. For example, with two
+                            // instalments already in that table, the instalment gets -3.
                             if (NewRowRozpisSplatek == null)
                             {
 
-                                NewRowRozpisSplatek = ds.Tables["f_inv_rozpis"].NewRow();
+                                NewRowRozpisSplatek = ds.Tables["f_inv_splatky"].NewRow();
                                 NewRowRozpisSplatek["k_faktura"] = GlobalObj.VratJakoIntIDBnull(newRowFaktury["kod"]);
-                                NewRowRozpisSplatek["kod"] = -(ds.Tables["f_inv_rozpis"].Rows.Count + 1);
+                                NewRowRozpisSplatek["kod"] = -(ds.Tables["f_inv_splatky"].Rows.Count + 1);
                                 NewRowRozpisSplatek["datum"] = newRowFaktury["dat_platby"] is DateTime
                                     ? Convert.ToDateTime(newRowFaktury["dat_platby"])
                                     : Convert.ToDateTime(newRowFaktury["vystaveni"]);
                                 NewRowRozpisSplatek["cena"] =
                                     GlobalObj.VratJakoDecimalIDBnull(newRowRozpisFa["cena"]);
 
-                                ds.Tables["f_inv_rozpis"].Rows.Add(NewRowRozpisSplatek);
+                                ds.Tables["f_inv_splatky"].Rows.Add(NewRowRozpisSplatek);
                             }
                             else
                             {
