@@ -73,12 +73,10 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     NewRowObjekty["znacka"] = string.Empty;
                                 }
 
-                                ds.Tables["objekty"].Rows.Add(NewRowObjekty);
-                                // In this branch the row is added before kod is computed, so the
-                                // first object gets -(1 + 1) = -2. In the branch below kod is
-                                // computed before the add, so the first object there gets -(0 + 1)
-                                // = -1.
+                                // kod is computed before the add, as in the branch below, so the
+                                // first object gets -(0 + 1) = -1.
                                 NewRowObjekty["kod"] = -(ds.Tables["objekty"].Rows.Count + 1);
+                                ds.Tables["objekty"].Rows.Add(NewRowObjekty);
 
                                 if (stStromObjektu.Count == 0) // jedna se o koren se jako ProTreeView
                                 {
@@ -499,7 +497,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                         case "Dodavatele_cerpani":
                             // Subcontractor rows are linked to NewRowPOloZP, so this element must
                             // come after its protocol ID.
-                            ds = NactiSubdodavkyZP(reader, ds);
+                            if (!reader.IsEmptyElement)
+                                ds = NactiSubdodavkyZP(reader, ds);
                             break;
                     }
                 }
