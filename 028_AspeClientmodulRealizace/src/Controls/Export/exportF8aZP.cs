@@ -1240,6 +1240,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                   // incomplete and locked.
                   xmlWriter.Flush();
                   xmlWriter.Close();
+                  this.file = this.ucAutoLookSoubor.AspeTextBox.Text.Trim();
+                  bZapsano = TransformujSoubor(this.file);
                 }
                 return bZapsano;
             }
