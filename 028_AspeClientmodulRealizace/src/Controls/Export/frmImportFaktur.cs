@@ -436,7 +436,7 @@ namespace AspeClient.modulRealizace.Controls.Export
             for (int i = 0; i < sl.Count; i++)
             {
                 if (varianta.KalkVzorec.VratTypPKV(sl.GetKey(i)) == TypPKV_C_KV_TYPY.KV_SUBD_EXT) kod_externi = Convert.ToInt32(sl.GetKey(i));
-                if (varianta.KalkVzorec.VratTypPKV(sl.GetKey(i)) == TypPKV_C_KV_TYPY.KV_SUBD_EXT) kod_interni = Convert.ToInt32(sl.GetKey(i));
+                if (varianta.KalkVzorec.VratTypPKV(sl.GetKey(i)) == TypPKV_C_KV_TYPY.SubdodavkaInterni) kod_interni = Convert.ToInt32(sl.GetKey(i));
             }
 
             dsFakNahled = new DataSet();
@@ -720,6 +720,14 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 break;
 	                }
                 }
+                else
+                {
+                    // Rows without a supplier get the same shift, so the later switches see one
+                    // numbering.
+                    int typSub = GlobalObj.VratJakoIntIDBnull(row["typ_dodavatele"]);
+                    if (typSub >= 2 && typSub <= 5)
+                        row["typ_dodavatele"] = typSub - 1;
+                }
             }
 
             // The key on item kod is what Rows.Find needs when the user reassigns a stage.
@@ -855,8 +863,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                 newrow["old_dodavatel"] = row2["subdodavatel"];
                 switch (GlobalObj.VratJakoIntIDBnull(row2["typ_dodavatele"]))
                 {
+                    case 1:
                     case 2:
-                    case 3:
                         if (row2["k_provadi"] != DBNull.Value)
                         {
                             // A unit match is read from k_provadi and a partner match from
@@ -865,8 +873,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                         }
 
                         break;
+                    case 3:
                     case 4:
-                    case 5:
                         if (row2["k_dodavatel"] != DBNull.Value)
                         {
                         newrow["k_dodavatel"] = row2["k_dodavatel"];
@@ -1073,8 +1081,8 @@ namespace AspeClient.modulRealizace.Controls.Export
             #region
             switch (fg_sub[e.Row, "typ_dodavatele"].ToString())
             {
+                case "1":
                 case "2":
-                case "3":
                     frmCisUtvary frmU = new frmCisUtvary();
                     // Only unit types at the deepest level (maximum uroven) are offered in the
                     // picker. An empty result makes the Rows[0] access throw.
@@ -1103,8 +1111,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                         rowU["subdodavatel"] = fg_sub[e.Row, "new_dodavatel"];
                     }
                     break;
+                case "3":
                 case "4":
-                case "5":
                     frmCisPartneri frmP = new frmCisPartneri();
                     if (frmP.ShowDialog() == DialogResult.OK)
                     {
