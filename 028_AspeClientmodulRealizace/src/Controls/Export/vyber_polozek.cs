@@ -113,7 +113,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 		private void fg_Click(object sender, System.EventArgs e)
 		{
 			// Row 0 is the header row, so clicks on it are ignored.
-			if( fg.Row != 0 )
+			if( fg.Row > 0 )
 			{
 				this.Kod = Convert.ToInt32(fg[fg.Row,"kod"]);
 				this.Znacka = fg[fg.Row,"znacka"].ToString().Trim();		
@@ -123,7 +123,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 		private void fg_DoubleClick(object sender, System.EventArgs e)
 		{
 			// If the form closes without a pick, Kod stays -1 and Znacka stays null.
-			if( fg.Row != 0 )
+			if( fg.Row > 0 )
 			{
 				this.Kod = Convert.ToInt32(fg[fg.Row,"kod"]);
 				this.Znacka = fg[fg.Row,"znacka"].ToString().Trim();	
