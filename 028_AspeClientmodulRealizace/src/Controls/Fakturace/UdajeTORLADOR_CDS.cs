@@ -402,9 +402,9 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
         /// </summary>
         public void c1TextBox12_Leave(object sender, System.EventArgs e)
         {
-            // The box has EmptyAsNull set, so clearing it gives a null Value. That case is skipped
-            // and the record keeps its previous price.
-            if (c1TextBox12.Value != null && _udaje.dcCena != (decimal)c1TextBox12.Value)
+            // The box has EmptyAsNull set, so clearing it gives a null or database-null Value.
+            // That case is skipped and the record keeps its previous price.
+            if (c1TextBox12.Value is decimal && _udaje.dcCena != (decimal)c1TextBox12.Value)
             {
                 _udaje.dcCena = (decimal)c1TextBox12.Value;
                 _udaje.Zmeneno = true;
