@@ -108,7 +108,7 @@
                sazbaDPH = GlobalObj.VratJakoDecimalIDBnull(row["sazba_dph_zaloha"]);
 
                ArrayList seznamDPH;
-               seznamDPH = (udaje == null) ? udaje.IRealizace.VratSeznamDPHZalohovychFaktur(varianta.KodVety, row["k_investor"]) : udaje.IRealizace.VratSeznamDPHZalohovychFaktur(varianta.KodVety, row["k_investor"]);
+               seznamDPH = (udaje == null) ? modulRealizace.VratSeznamDPHZalohovychFaktur(varianta.KodVety, row["k_investor"]) : udaje.IRealizace.VratSeznamDPHZalohovychFaktur(varianta.KodVety, row["k_investor"]);
                this.cb_typ_sazby_zaloha.Items.Clear();
                // Stays -1 when the stored rate is not in the list. Setting SelectedIndex to -1
                // leaves the combobox with no selection.
