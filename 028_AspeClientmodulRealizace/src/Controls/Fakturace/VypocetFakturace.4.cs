@@ -388,7 +388,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 {
                     MessageBox.Show("Cena faktury nesmí být nižší než hodnota rozepsaných zdrojů", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     zakladDane2.Value = _zakladDane2OldVal;
-                    c1TextBox11_Leave(sender, e);
+                    c1TextBox13_Leave(sender, e);
                 }
             }
         }
