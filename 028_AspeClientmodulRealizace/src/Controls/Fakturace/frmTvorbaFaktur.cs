@@ -829,7 +829,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
           // When drawing is closed, the issue date cannot fall on or before the closing date, so
           // the earliest allowed date is the following day.
           dtVystaveni.MinDate = Dat_uzaverky.AddDays(1);
-          if (Dat_uzaverky > termin)
+          if (dtVystaveni.MinDate > termin)
             dtVystaveni.Value = dtVystaveni.MinDate;
           else
             dtVystaveni.Value = termin;
@@ -2049,7 +2049,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
     private void fgSubdodavky_BeforeColEdit(object sender, C1.Win.C1TrueDBGrid.BeforeColEditEventArgs e)
     {
-      if (!Convert.ToBoolean(fgPolozkyFaktury[aktualniPol, "vyber"]))
+      aktualniPol = fgPolozkyFaktury.Row;
+      if (aktualniPol < 0 || !Convert.ToBoolean(fgPolozkyFaktury[aktualniPol, "vyber"]))
       {
         e.Cancel = true;
       }
