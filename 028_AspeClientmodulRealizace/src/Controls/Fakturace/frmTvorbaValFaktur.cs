@@ -626,12 +626,12 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             doubleCalendarPanel1.dateTimeDo.Value = casnaPeriodaCerp;
             // When drawing is closed, an invoice cannot be issued on or before the closing date.
             // The earliest issue date is the next day, so a closing date of 31 March gives 1
-            // April. If the closing date is later than the period date, the issue date moves to
+            // April. If the period date is earlier than that minimum, the issue date moves to
             // that minimum.
             if (Uzavirat_cerpani)
             {
                 dtVystaveni.MinDate = Dat_uzaverky.AddDays(1);
-                if (Dat_uzaverky > casnaPeriodaCerp)
+                if (dtVystaveni.MinDate > casnaPeriodaCerp)
                     dtVystaveni.Value = dtVystaveni.MinDate;
                 else
                     dtVystaveni.Value = casnaPeriodaCerp;
@@ -1147,7 +1147,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 // The difference goes to the last item row added, so the items add up exactly to
                 // the header value. Example: header 10.00 and items 3.33 + 3.33 + 3.33 means the
                 // last item becomes 3.34.
-                if (GlobalObj.VratJakoDecimalIDBnull(newFakturaRow["pozastavka"]) != sumaPozastavek)
+                if (GlobalObj.VratJakoDecimalIDBnull(newFakturaRow["pozastavka"]) != sumaPozastavek
+                    && novaFakturaceDataset.Tables["f_faktury_polozky"].Rows.Count > 0)
                 {
                     novaFakturaceDataset.Tables["f_faktury_polozky"]
                         .Rows[novaFakturaceDataset.Tables["f_faktury_polozky"].Rows.Count - 1]["pozastavka"] =
@@ -1159,7 +1160,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
                 // Same correction for the withheld amount: the rounding remainder goes to the last
                 // item row.
-                if (GlobalObj.VratJakoDecimalIDBnull(newFakturaRow["zadrzne"]) != sumaZadrznych)
+                if (GlobalObj.VratJakoDecimalIDBnull(newFakturaRow["zadrzne"]) != sumaZadrznych
+                    && novaFakturaceDataset.Tables["f_faktury_polozky"].Rows.Count > 0)
                 {
                     novaFakturaceDataset.Tables["f_faktury_polozky"]
                         .Rows[novaFakturaceDataset.Tables["f_faktury_polozky"].Rows.Count - 1]["zadrzne"] =
