@@ -351,7 +351,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                         smazR[0].Delete();
                         ds_polozky.AcceptChanges();
 
-                        smazR = ds_polozky.Tables[0].Select(sSmazFilter);
+                        smazR = ds_polozky.Tables[1].Select(sSmazFilter);
                     }
                 }
 
@@ -1874,10 +1874,11 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             zmena = true;
             sel_indx = c1FlexGrid1.Row;
             if (sel_indx >0){
-                if(MessageBox.Show(this, StringResource.GetString("strDotazPotreba")+" "+ds_polozky.Tables["potreby"].Rows[sel_indx-1]["oddil"].ToString().Trim()+"?", StringResource.GetString("strASPE"),MessageBoxButtons.YesNo)==DialogResult.Yes){
+                DataRow drPotreba = ((DataView)c1FlexGrid1.DataSource)[sel_indx - 1].Row;
+                if(MessageBox.Show(this, StringResource.GetString("strDotazPotreba")+" "+drPotreba["oddil"].ToString().Trim()+"?", StringResource.GetString("strASPE"),MessageBoxButtons.YesNo)==DialogResult.Yes){
                     // The row price is subtracted before the row is deleted.
                     cena -= System.Convert.ToDecimal(c1FlexGrid1[sel_indx, "cena"]);
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1].Delete();
+                    drPotreba.Delete();
                     ds_polozky.AcceptChanges();
                     rozpis_p_lbl.Text = cena.ToString(CisloFormat);
                     label5.Text = (cena_splatky - cena).ToString(CisloFormat);
@@ -1942,10 +1943,10 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
                 if (kod_cur_investor == DBNull.Value)
                 {
-                    for (int i = 0; i < c1FlexGrid1.Cols.Count; i++)
+                    for (int i = 0; i < c1FlexGrid2.Cols.Count; i++)
                         try
                         {
-                            Convert.ToInt32(c1FlexGrid1.Cols[i].Name);
+                            Convert.ToInt32(c1FlexGrid2.Cols[i].Name);
                             drnova[i] = drnova["cena"];
                             break;
                         }
@@ -2007,10 +2008,11 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             sel_indx2 = c1FlexGrid2.Row;
             if (sel_indx2 > 0)
             {
-                if (MessageBox.Show(this, StringResource.GetString("strZrusitZdroj")+" "+ds_polozky.Tables["zdroje"].Rows[sel_indx2-1]["oddil"].ToString().Trim()+"?", StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                DataRow drZdroj = ((DataView)c1FlexGrid2.DataSource)[sel_indx2 - 1].Row;
+                if (MessageBox.Show(this, StringResource.GetString("strZrusitZdroj")+" "+drZdroj["oddil"].ToString().Trim()+"?", StringResource.GetString("strASPE"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     cena2 -= System.Convert.ToDecimal(c1FlexGrid2[sel_indx2, "cena"]);
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1].Delete();
+                    drZdroj.Delete();
                     ds_polozky.AcceptChanges();
                     rozpis_zd_lbl.Text = cena2.ToString(CisloFormat);
                     label8.Text = (cena_splatky - cena2).ToString(CisloFormat);
@@ -2057,14 +2059,21 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 DataRow vybranyUkolyRadek = frmZdrojePotreby.VratVybranyRadek();
                 if (vybranyUkolyRadek != null)
                 {
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1]["kod"] = vybranyUkolyRadek["kod"];
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1]["cislo"] = vybranyUkolyRadek["cislo"];
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1]["oddil"] = vybranyUkolyRadek["znacka"];
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1]["popis"] = vybranyUkolyRadek["nazev"];
+                    DataRow drZmena = ((DataView)c1FlexGrid1.DataSource)[sel_indx - 1].Row;
+                    drZmena["kod"] = vybranyUkolyRadek["kod"];
+                    drZmena["cislo"] = vybranyUkolyRadek["cislo"];
+                    drZmena["oddil"] = vybranyUkolyRadek["znacka"];
+                    drZmena["popis"] = vybranyUkolyRadek["nazev"];
                     // The replaced item starts with a zero price and a zero amount for the current
-                    // investor. Totals are then summed again from the grid.
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1]["cena"] = 0;
-                    ds_polozky.Tables["potreby"].Rows[sel_indx-1][kod_cur_investor.ToString().Trim()] = 0;
+                    // investor, or for every investor when all are selected. Totals are then summed
+                    // again from the grid.
+                    drZmena["cena"] = 0;
+                    if (kod_cur_investor == DBNull.Value)
+                    {
+                        foreach (DataRow drInv in ds_investori.Tables[0].Rows)
+                            if (drInv["kod"] != DBNull.Value) drZmena[drInv["kod"].ToString().Trim()] = 0;
+                    }
+                    else drZmena[kod_cur_investor.ToString().Trim()] = 0;
                 }
                 for (int i = 5; i > ds_polozky.Tables["potreby"].Columns.Count; i++)
                     ds_polozky.Tables["potreby"].Rows[sel_indx-1][i] = 0;
@@ -2089,12 +2098,13 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 DataRow vybranyUkolyRadek = frmZdrojePotreby.VratVybranyRadek();
                 if (vybranyUkolyRadek != null)
                 {
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1]["kod"] = vybranyUkolyRadek["kod"];
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1]["cislo"] = vybranyUkolyRadek["cislo"];
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1]["oddil"] = vybranyUkolyRadek["znacka"];
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1]["popis"] = vybranyUkolyRadek["nazev"];
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1]["cena"] = 0;
-                    ds_polozky.Tables["zdroje"].Rows[sel_indx2-1][cur_investor] = 0;
+                    DataRow drZmena = ((DataView)c1FlexGrid2.DataSource)[sel_indx2 - 1].Row;
+                    drZmena["kod"] = vybranyUkolyRadek["kod"];
+                    drZmena["cislo"] = vybranyUkolyRadek["cislo"];
+                    drZmena["oddil"] = vybranyUkolyRadek["znacka"];
+                    drZmena["popis"] = vybranyUkolyRadek["nazev"];
+                    drZmena["cena"] = 0;
+                    drZmena[kod_cur_investor.ToString().Trim()] = 0;
                 }
                 for (int i = 5; i > ds_polozky.Tables["zdroje"].Columns.Count; i++)
                     ds_polozky.Tables["zdroje"].Rows[sel_indx2-1][i] = 0;
@@ -2434,7 +2444,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
             // This is assigned after the selection moves to the last row, so this value is the one
             // that remains.
-            cena_splatky = Convert.ToDecimal(c1FGRozpisSplatek[e.Row, e.Col]);
+            cena_splatky = GlobalObj.VratJakoDecimalIDBnull(c1FGRozpisSplatek[c1FGRozpisSplatek.Row, "cena"]);
             zmena = true;
 		}
 
@@ -2575,9 +2585,12 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 dr["cena"] = 0;
             }
 
-            // The temporary key is minus the row count before adding. With two rows present, the
-            // new row gets -2.
-            dr["kod"] = -dsSplatky.Tables[0].Rows.Count;
+            // The temporary key is one below the lowest existing key, and at most -1. With keys 5
+            // and -2 present, the new row gets -3.
+            int novyKod = -1;
+            foreach (DataRow d in dsSplatky.Tables[0].Rows)
+                if (Convert.ToInt32(d["kod"]) <= novyKod) novyKod = Convert.ToInt32(d["kod"]) - 1;
+            dr["kod"] = novyKod;
             zmena = true;
             dsSplatky.Tables[0].Rows.Add(dr);
 
@@ -2621,6 +2634,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             {
                 ds_polozky.Tables[1].Select("k_splatka=" + Kod_Splatky)[0].Delete();
             }
+            ds_polozky.AcceptChanges();
             // Grid row n is table row n - 1. Sorting is disabled in the designer, so the order
             // matches.
             dsSplatky.Tables[0].Rows[c1FGRozpisSplatek.Row - 1].Delete();
