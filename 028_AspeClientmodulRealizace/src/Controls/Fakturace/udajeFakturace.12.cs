@@ -193,8 +193,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
         private void button13_Click(object sender, EventArgs e)
         {
-            // Unlike the lookup button, this cast assumes the invoice already has a kod.
-            if (varianta.DoesInvoiceVELNEVIOResources((int)ds.Tables["f_faktury"].Rows[0]["kod"]))
+            // As with the lookup button, a new unsaved invoice skips this check because it has no kod.
+            if (ds.Tables["f_faktury"].Rows[0]["kod"] != DBNull.Value && ds.Tables["f_faktury"].Rows[0]["kod"] != null && varianta.DoesInvoiceVELNEVIOResources((int)ds.Tables["f_faktury"].Rows[0]["kod"]))
             {
                 MessageBox.Show("Smlouvu nelze měnit, faktura má vytvořený rozpis zdrojů.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;
