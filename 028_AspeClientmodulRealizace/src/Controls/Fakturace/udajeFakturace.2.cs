@@ -208,7 +208,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                         // same order for the index to match.
                         DataRow[] rowsTypTELDAREL = dtVyctoveTypy.Select("", "poradi");
 
-                        ds.Tables[0].Rows[0]["typ_teldarel_faze_ZP"] = rowsTypTELDAREL[cBFaze.SelectedIndex]["hodnota"];
+                        if (cBFaze.SelectedIndex >= 0)
+                            ds.Tables[0].Rows[0]["typ_teldarel_faze_ZP"] = rowsTypTELDAREL[cBFaze.SelectedIndex]["hodnota"];
                     }
 
                 }
