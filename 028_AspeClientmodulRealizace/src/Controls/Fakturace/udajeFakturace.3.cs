@@ -160,8 +160,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 ucAutoLookUpTextBox2.ExpressionFilter = "kod = -1";
             
             // This always uses the narrower filter, even when the lookup above was widened. It
-            // also runs when k_sr is not an int, which puts an empty value into the SQL text.
-            ds_pom = fak.hlavni.varianta.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka" }, String.Format("kod = ANY(SELECT k_typ_sr from c_sr_pol where k_sr = {0} and ((typ_vypoctu = 0) or (typ_vypoctu = 1))) AND pouzivat = 1", ob));
+            // also runs when k_sr is not an int, and then matches no types.
+            ds_pom = fak.hlavni.varianta.VratVlastnostiZTabulky("c_sr_typy", new string[] { "kod", "znacka" }, String.Format("kod = ANY(SELECT k_typ_sr from c_sr_pol where k_sr = {0} and ((typ_vypoctu = 0) or (typ_vypoctu = 1))) AND pouzivat = 1", ob is int ? ob : "NULL"));
             if (htTypySR == null)
                 htTypySR = new System.Collections.Hashtable(ds_pom.Tables[0].Rows.Count);
             else
@@ -345,7 +345,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                     dt_odeslani.Value = ds.Tables[0].Rows[0]["odeslani"];
                     dt_splatnost.Value = ds.Tables[0].Rows[0]["splatnost"];
                     dt_zaplaceno.Value = ds.Tables[0].Rows[0]["dat_platby"];
-                    if (ds.Tables[0].Rows[0]["kod"] is int && varianta.MaFakturaRozpisPodleZdrojuVELNEVIO((int)ds.Tables[0].Rows[0]["kod"]))
+                    if (ds.Tables[0].Rows[0]["kod"] is int && ds.Tables[0].Rows[0]["dat_platby"] is DateTime && varianta.MaFakturaRozpisPodleZdrojuVELNEVIO((int)ds.Tables[0].Rows[0]["kod"]))
                         this.RokRozpisuZdrojuVELNEVIO = DateTime.Parse(dt_zaplaceno.Value.ToString()).Year;
                     else
                         this.RokRozpisuZdrojuVELNEVIO = null;
@@ -449,7 +449,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
                     // When the project does not track offsettable drawdown, the box is forced
                     // checked and hidden. Otherwise it is read from "zapocitatelne" (not
-                    // "zapocitatelna" above), and that cast has no DBNull guard.
+                    // "zapocitatelna" above). A DBNull there keeps the value read above.
                     if (GlobalObj.VratJakoIntIDBnull(varianta.VratVlastnost("cerp_zapocitatelne")) == 0)
                     {
                         chBZapocitatelna.Checked = true;
@@ -458,7 +458,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                     else
                     {
                         chBZapocitatelna.Visible = true;
-                        chBZapocitatelna.Checked = (bool)ds.Tables[0].Rows[0]["zapocitatelne"];
+                        if (ds.Tables[0].Rows[0]["zapocitatelne"] is bool)
+                            chBZapocitatelna.Checked = (bool)ds.Tables[0].Rows[0]["zapocitatelne"];
                         if (GlobalObj.VratJakoIntIDBnull(ds.Tables[0].Rows[0]["typ_zadani"]) == 0)
                         {
                             chBZapocitatelna.Enabled = false;
