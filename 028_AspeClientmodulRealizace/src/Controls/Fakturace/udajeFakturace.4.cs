@@ -427,6 +427,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 					ucAutoLookUpTextBox3.likeTextBox.Text = "";
 					textBox6.Text = "";
 					textBox7.Text = "";
+					aspeTextBox13.Text = "";
+					aspeTextBox12.Text = "";
 					if (kod != null && kod != System.DBNull.Value)
 					{
 						AspeServer.Interface.ImodulCiselnik icisPartneri = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.VratModulCiselnikPartneri_BU();
