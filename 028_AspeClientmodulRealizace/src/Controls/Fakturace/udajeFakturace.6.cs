@@ -151,7 +151,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace {
             {
                 c1FlexGrid1.Cols["subd_ext"].Caption = StringResource.GetString("strSubSuppliesExternal");
                 c1FlexGrid1.Cols["subd_ext"].Format = formatCislo;
-                c1FlexGrid1.Cols[""].AllowEditing =false;
+                c1FlexGrid1.Cols["subd_ext"].AllowEditing =false;
             }
 
             // In TELDAREL mode the mix column has been moved into the front block, so one more column
