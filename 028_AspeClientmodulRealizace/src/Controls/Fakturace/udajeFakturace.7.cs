@@ -24,9 +24,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             if (e.NewRange.TopRow != e.OldRange.TopRow && e.NewRange.TopRow > 0 && e.NewRange.TopRow <= c1FlexGrid2.Rows.Count)
             {
                 System.Data.DataTable table = c1FlexGrid2.DataSource as System.Data.DataTable;
-                DataRowCollection drc;
                 if (e.OldRange.TopRow > 0 && e.OldRange.TopRow <= table.Rows.Count 
-                    && (drc = table.Rows)[e.OldRange.TopRow - 1].RowState != DataRowState.Deleted)
+                    && najdiRow(table, e.OldRange.TopRow - 1) != null)
                 {
                     // najdiRow counts only rows that are not deleted or detached, so the grid
                     // position matches the row the grid shows even after deletions.
@@ -40,8 +39,9 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                             rDetail["cena"] = c1TextBox12.box.Text;
                         if (comboBox3.SelectedIndex >= 0)
                         {
-                            DataRow r = najdiRow(ds.Tables[1], comboBox3.SelectedIndex);
-                            rDetail["k_faktura_polozka"] = r["kod"];
+                            DataRow r = najdiPolozkuComboBoxu(comboBox3.SelectedIndex);
+                            if (r != null)
+                                rDetail["k_faktura_polozka"] = r["kod"];
                         }
                     }
                 }
@@ -52,15 +52,15 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                     {
                         ucAutoLookUpTextBox1.likeTextBox.KodX = r["k_typ_pkv"];
                         nastavTag(textBox4, r["k_dodavatel"]);
-                        // The combo index counts only rows of Tables[1] that are not deleted, in
-                        // table order.
+                        // The combo index counts only rows of Tables[1] that are not deleted and
+                        // are listed in the combo, in table order.
                         if (r["k_faktura_polozka"] is int)
                         {
                             int i = 0;
                             for (int indexDrc = 0; indexDrc < ds.Tables[1].Rows.Count; indexDrc++)
                             {
                                 DataRow drVychozi = ds.Tables[1].Rows[indexDrc];
-                                if (drVychozi.RowState != DataRowState.Deleted)
+                                if (drVychozi.RowState != DataRowState.Deleted && jePolozkaVComboBoxu(drVychozi))
                                 {
                                     if (drVychozi["kod"] is int && (int)drVychozi["kod"] == (int)r["k_faktura_polozka"])
                                     {
@@ -390,7 +390,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                     zlomekPozastavky = (zaklad != decimal.Zero) ? pozastavka / zaklad : decimal.Zero;
                     
                     //cyklus prepocitani dalsich hodnot
-                    if (ds.Tables[1].Rows.Count == 1)
+                    if (ds.Tables[1].Rows.Count == 1 && ds.Tables[1].Rows[0].RowState != DataRowState.Deleted)
                     {
                         ds.Tables[1].Rows[0]["pozastavka"] = pozastavkaCislo;
                         ds.Tables[1].Rows[0]["pozastavka_p"] = pozastavkaP;
@@ -449,7 +449,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                                 if (indexRadky + 1 == ds.Tables[1].Rows.Count && pozastavkaCislo != vyslSoucet)
                                 {
                                     decimal diff = pozastavkaCislo - vyslSoucet;
-                                    r["pozastavka"] = (decimal)r["pozastavka"] + diff;
+                                    r["pozastavka"] = AspeClient.modulAspe.GlobalObj.VratJakoDecimalIDBnull(r["pozastavka"]) + diff;
                                 }
                             }
                         }
@@ -629,6 +629,36 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 comboBox3.SelectedIndex = index;
         }
 
+        private bool jePolozkaVComboBoxu(DataRow r1)
+        {
+            if (!(r1["k_etapa"] is int))
+                return true;
+            try
+            {
+                return Convert.ToInt32(r1["typ_polozky_fa"]) == 0;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        private DataRow najdiPolozkuComboBoxu(int index)
+        {
+            if (index < 0 || ds == null || ds.Tables.Count < 2)
+                return null;
+            foreach (DataRow r1 in ds.Tables[1].Rows)
+            {
+                if (r1.RowState != DataRowState.Deleted && jePolozkaVComboBoxu(r1))
+                {
+                    if (index == 0)
+                        return r1;
+                    index--;
+                }
+            }
+            return null;
+        }
+
         private void ucAutoLookUpTextBox1_OnKodXChanged(object zdroj)
         {
             if (ds != null && ds.Tables.Count > 2)
@@ -638,7 +668,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 {
                     // A change of the PKV type is written to the current row at once, not only
                     // when the selection leaves the row.
-                    r["k_typ_pkv"] = ucAutoLookUpTextBox1.likeTextBox.KodX;
+                    r["k_typ_pkv"] = ucAutoLookUpTextBox1.likeTextBox.KodX != null ? ucAutoLookUpTextBox1.likeTextBox.KodX : DBNull.Value;
                 }
             }
             

@@ -234,7 +234,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             // záznam tabulky položek faktury (k_faktura_polozka a odkaz 1:1)
             DataRow drFPol = najdiRow(ds.Tables[2], c1FlexGrid2.Row - 1);
             // záznam položky faktury (kod - pk)
-            DataRow drVybranaPolozka = najdiRow(ds.Tables[1], comboBox3.SelectedIndex);
+            DataRow drVybranaPolozka = najdiPolozkuComboBoxu(comboBox3.SelectedIndex);
 
             // The foreign key and the in-memory parent relation are set together, so the child
             // row's navigation matches its key.
