@@ -72,10 +72,10 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 					dr = ds.Tables[2].Select("k_faktura_polozka = "+k.ToString());
 					i=0;
 					// A row is deleted first and checked again on the next pass; the index moves
-					// on only once the row reports Deleted, so rows already marked are skipped.
+					// on only once the row reports Deleted or Detached, so rows already marked are skipped.
 					while (i<dr.Length)
 					{
-						if (dr[i].RowState!=DataRowState.Deleted)
+						if (dr[i].RowState!=DataRowState.Deleted && dr[i].RowState!=DataRowState.Detached)
 							dr[i].Delete();
 						else
 							i++;
@@ -97,7 +97,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 					i=0;
 					while (i<dr.Length)
 					{
-						if (dr[i].RowState!=DataRowState.Deleted)
+						if (dr[i].RowState!=DataRowState.Deleted && dr[i].RowState!=DataRowState.Detached)
 							dr[i].Delete();
 						else
 							i++;
@@ -521,7 +521,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 					i=0;
 					while (i<dr.Length)
 					{
-						if (dr[i].RowState!=DataRowState.Deleted)
+						if (dr[i].RowState!=DataRowState.Deleted && dr[i].RowState!=DataRowState.Detached)
 							dr[i].Delete();
 						else
 							i++;
@@ -541,7 +541,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 					i=0;
 					while (i<dr.Length)
 					{
-						if (dr[i].RowState!=DataRowState.Deleted)
+						if (dr[i].RowState!=DataRowState.Deleted && dr[i].RowState!=DataRowState.Detached)
 							dr[i].Delete();
 						else
 							i++;
