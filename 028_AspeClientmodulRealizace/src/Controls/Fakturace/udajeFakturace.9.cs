@@ -406,7 +406,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
                 
                 // This overrides the picker state set above. A type 0 item always gets an enabled
                 // object picker.
-                if (System.Convert.ToInt32(row["typ_polozky_fa"]) == 0)
+                if (row["typ_polozky_fa"] == DBNull.Value || System.Convert.ToInt32(row["typ_polozky_fa"]) == 0)
                 {
                     vyberObjektu1.Enabled = true;
                 }
