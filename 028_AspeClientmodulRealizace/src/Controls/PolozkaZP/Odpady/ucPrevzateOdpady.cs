@@ -13,10 +13,10 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Odpady
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// Starts as true (filled), so an empty box's first text change reports nothing, and
-		/// clearing a box that never held text after construction raises the event once with false.
+		/// Starts as false (empty), matching the empty box after construction, so the first
+		/// change from empty to filled raises the event with true.
 		/// </summary>
-		private bool _minule_prazdna_plna = true;
+		private bool _minule_prazdna_plna = false;
 
 		public ucPrevzateOdpady()
 		{
