@@ -29,7 +29,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
             // PosledniVysledek is a double in the other handlers, so this check decides whether
             // the sign rules below are applied at all. In every other case the sheet XML is stored
             // unchanged.
-            if (oP1 is decimal)
+            if (oP1 is double && !double.IsNaN((double)oP1))
             {
                 if (hlavni.RozlisovatStornoZP)
                 {
@@ -37,7 +37,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
                     // XML is cleared so the quantity stays editable by hand.
                     if (hlavni.StornoZP)
                     {
-                        decimal dVys = (decimal)oP1;
+                        decimal dVys = Convert.ToDecimal(oP1);
                         if (dVys > Decimal.Zero)
                         {
                             c1TextBoxFakturovanoMnozstviNaPolozce.ReadOnly = false;
@@ -50,7 +50,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
                     }
                     else
                     {
-                        decimal dVys = (decimal)oP1;
+                        decimal dVys = Convert.ToDecimal(oP1);
                         if (dVys < Decimal.Zero)
                         {
                             c1TextBoxFakturovanoMnozstviNaPolozce.ReadOnly = false;
@@ -238,6 +238,8 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
             if (drR["vymera"] == DBNull.Value || ((string)drR["vymera"]) == "")
             {
                 _vykazVymer.Xml = "";                
+                c1TextBoxFakturovanoMnozstviNaPolozce.Value = (decimal)drR["mnozstvi"];
+                StareMnozstvi = (decimal)drR["mnozstvi"];
             }
             else
             {
@@ -529,7 +531,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
                     if (!(!hlavni.PovolitPrecerpaniFakt && Precerpano))
                         dr["mnozstvi"] = dMnozstvi;
 
-                    if ((decimal)dr["provedeno"] == (decimal)0)
+                    if ((decimal)dr["provedeno"] == (decimal)0 && !(!hlavni.PovolitPrecerpaniFakt && Precerpano))
                     {
                         bool PrecerpanoPr = (((decimal)c1ExTextBox1.Value >= Decimal.Zero && (decimal)c1TextBoxProvedenoMnozstviZbyva.Value + StareProvedeno - dMnozstvi < Decimal.Zero) || ((decimal)c1ExTextBox1.Value < Decimal.Zero && (decimal)c1TextBoxProvedenoMnozstviZbyva.Value + StareProvedeno - dMnozstvi > Decimal.Zero));
                         if (!hlavni.PovolitPrecerpaniProv && PrecerpanoPr)
@@ -606,7 +608,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
                 // From here on the sheet result drives the quantity, so the manual field is
                 // locked. The overdraw check below can unlock it again.
                 c1TextBoxFakturovanoMnozstviNaPolozce.ReadOnly = true;
-                c1TextBoxProvedenoMnozstviNaPolozce.Value = Convert.ToDecimal(d);
+                c1TextBoxFakturovanoMnozstviNaPolozce.Value = Convert.ToDecimal(d);
                 drR["vymera"] = _vykazVymer.Xml;
 
                 // Overdraw test. Remaining plus the previously stored quantity minus the new one
@@ -631,7 +633,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
                 }
                 // Performed follows invoiced only while performed is still zero. A performed
                 // quantity that was already entered is never overwritten by the sheet.
-                if ((decimal)drR["provedeno"] == (decimal)0)
+                if ((decimal)drR["provedeno"] == (decimal)0 && !(!hlavni.PovolitPrecerpaniFakt && Precerpano))
                 {
                     bool PrecerpanoPr = (((decimal)c1ExTextBox1.Value >= Decimal.Zero && (decimal)c1TextBoxProvedenoMnozstviZbyva.Value + StareProvedeno - Convert.ToDecimal(d) < Decimal.Zero) || ((decimal)c1ExTextBox1.Value < Decimal.Zero && (decimal)c1TextBoxProvedenoMnozstviZbyva.Value + StareProvedeno - Convert.ToDecimal(d) > Decimal.Zero));
                     if (!hlavni.PovolitPrecerpaniProv && PrecerpanoPr)                    {
