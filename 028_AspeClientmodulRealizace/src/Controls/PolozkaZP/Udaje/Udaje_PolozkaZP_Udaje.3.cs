@@ -131,7 +131,7 @@ namespace AspeClient.modulRealizace.Controls.PolozkaZP.Udaje
                 // Both come from the same column.
                 cnZbyvaProvedenoZaCelkem = Znacky.Round5(jsOc * zbyvaProvedeno_mn, System.Convert.ToInt32(hlavni._var.destinnaMistaVsechna().Tables[0].Rows[0]["pocet_des_celk_oc_pr_cerp"]));
 
-                zakladProvedenoCELKEM = Convert.ToDecimal(MNDod.Tables["CerpMnJineZP"].Rows[0]["zaklad"]);
+                zakladProvedenoCELKEM = GlobalObj.VratJakoDecimalIDBnull(MNDod.Tables["CerpMnJineZP"].Rows[0]["zaklad"]);
 
                 zbyvaFakturovanoMn = mnozPolDod - fakturovanoMnZP_NEAKT;
 
