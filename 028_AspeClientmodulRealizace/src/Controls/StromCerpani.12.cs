@@ -286,7 +286,7 @@ namespace AspeClient.modulRealizace.Controls
                                         while (true)
                                         {
                                             bool volejZnovu = true;
-                                            foreach (System.Windows.Forms.TreeNode ptNode in nd1.Nodes)
+                                            foreach (System.Windows.Forms.TreeNode ptNode in nd1.Nodes.Cast<System.Windows.Forms.TreeNode>().ToList())
                                             {
                                                 ndat = (NODEDATA)ptNode.Tag;
                                                 if (ndat.TypDatUzlu == TYP_UZLU.ETAPA)
