@@ -173,7 +173,7 @@ namespace AspeClient.modulRealizace.Controls {
                         (uzelNadr.Tag as NODEDATA).TypDatUzlu = TYP_UZLU.utPOL_ROZ_PODROBNA;
                         (uzelNadr.Tag as NODEDATA).kod = iKodPolozkyZp;
                         // Mapovani na ZMenena polozka                       
-                        DataRow drPolozkyZP = dtCachePolozkyRozpoctu.Select("kod_polozkyZP =" + iKodPolozkyZp)[0];
+                        DataRow drPolozkyZP = dtCachePolozkyRozpoctu.Select("kod_polozkyZP =" + iKodPolozkyZp).FirstOrDefault();
                         if (drPolozkyZP == null) return;
                         drPolozkyZP["kod_polozkyZP"] = iKodPolozkyZp;
                         drPolozkyZP["nactenoDetailne"] = false;
@@ -554,10 +554,12 @@ namespace AspeClient.modulRealizace.Controls {
                     }
                 }
             }
-            // After expansion the old selection is found again by its kod and node type; this
-            // expects a node to have been selected before the refresh.
-            treeView1.SelectedNode = NAjdi_UzelPodleKOdu(((NODEDATA)uzVyberOld.Tag).kod, ((NODEDATA)uzVyberOld.Tag).TypDatUzlu);
-            ucZjistovaciProkol._uzelZP = treeView1.SelectedNode;
+            // After expansion the old selection is found again by its kod and node type, when a
+            // node was selected before the refresh.
+            if (uzVyberOld != null)
+                treeView1.SelectedNode = NAjdi_UzelPodleKOdu(((NODEDATA)uzVyberOld.Tag).kod, ((NODEDATA)uzVyberOld.Tag).TypDatUzlu);
+            if (ucZjistovaciProkol != null)
+                ucZjistovaciProkol._uzelZP = treeView1.SelectedNode;
         }
     }
 }
