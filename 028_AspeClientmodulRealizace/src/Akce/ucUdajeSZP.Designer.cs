@@ -4,7 +4,8 @@ namespace AspeClient.modulRealizace.Akce
 {
     // Návrhářská část ucUdajeSZP (údaje společného ZP) se nedochovala: ovládací prvky z deklarací třídy,
     // rozložené prostě (záložka údajů protokolu a záložka osob, popisek + prvek na řádek); obslužné metody
-    // třídy (textBoxCisloProtokolu_TextChanged, textBoxSmlouva_Validating) připojeny k prvkům, jejichž jména nesou.
+    // třídy (textBoxCisloProtokolu_TextChanged, textBoxSmlouva_Validating) připojeny k prvkům, jejichž jména nesou;
+    // pole částek a procent (C1ExTextBox) jsou decimal, jak s nimi NactiData počítá.
     public partial class ucUdajeSZP
     {
         private void InitializeComponent()
@@ -190,51 +191,66 @@ namespace AspeClient.modulRealizace.Akce
             this.tableLayoutPanel1.Controls.Add(this.tbRezimPrenosu, 1, 15);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Čerpáno", AutoSize = true }, 0, 16);
             this.c1TextBox_Cerpano.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBox_Cerpano.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBox_Cerpano, 1, 16);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Provedeno", AutoSize = true }, 0, 17);
             this.c1Prov.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1Prov.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1Prov, 1, 17);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Valorizace %", AutoSize = true }, 0, 18);
             this.c1TextBox_ValorizaceProcento.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBox_ValorizaceProcento.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBox_ValorizaceProcento, 1, 18);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Valorizace", AutoSize = true }, 0, 19);
             this.c1TextBoxValorizaceCena.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxValorizaceCena.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxValorizaceCena, 1, 19);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Po valorizaci", AutoSize = true }, 0, 20);
             this.c1TextBox_PoValorizaci.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBox_PoValorizaci.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBox_PoValorizaci, 1, 20);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Pozastávka %", AutoSize = true }, 0, 21);
             this.c1TextBoxProcentoPozastavka.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxProcentoPozastavka.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxProcentoPozastavka, 1, 21);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Pozastávka", AutoSize = true }, 0, 22);
             this.c1TextBoxCenaProcPozastavka.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxCenaProcPozastavka.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxCenaProcPozastavka, 1, 22);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Zádržné %", AutoSize = true }, 0, 23);
             this.tbZadrzProc.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tbZadrzProc.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.tbZadrzProc, 1, 23);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Zádržné", AutoSize = true }, 0, 24);
             this.tbZadrzne.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tbZadrzne.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.tbZadrzne, 1, 24);
             this.label29.AutoSize = true;
             this.tableLayoutPanel1.Controls.Add(this.label29, 0, 25);
             this.c1TextBoxCenaDph1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxCenaDph1.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxCenaDph1, 1, 25);
             this.label30.AutoSize = true;
             this.tableLayoutPanel1.Controls.Add(this.label30, 0, 26);
             this.c1TextBoxCenaDph2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxCenaDph2.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxCenaDph2, 1, 26);
             this.label31.AutoSize = true;
             this.tableLayoutPanel1.Controls.Add(this.label31, 0, 27);
             this.c1TextBoxCenaDph3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxCenaDph3.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxCenaDph3, 1, 27);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "DPH celkem", AutoSize = true }, 0, 28);
             this.c1ExTextBox3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1ExTextBox3.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1ExTextBox3, 1, 28);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Cena včetně DPH", AutoSize = true }, 0, 29);
             this.c1TextBoxCenaVcetneDph.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1TextBoxCenaVcetneDph.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1TextBoxCenaVcetneDph, 1, 29);
             this.tableLayoutPanel1.Controls.Add(new System.Windows.Forms.Label() { Text = "Celkem s DPH", AutoSize = true }, 0, 30);
             this.c1CelkemSDPH.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c1CelkemSDPH.DataType = typeof(decimal);
             this.tableLayoutPanel1.Controls.Add(this.c1CelkemSDPH, 1, 30);
             this.tabPage1.Controls.Add(this.tableLayoutPanel1);
             this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
