@@ -104,6 +104,53 @@ namespace AspeTests.Client
             Assert.Equal(2, poslano.Tables[0].Rows[0]["odstup"]);
         }
 
+        /// <summary>
+        /// Potřeba kalkulace (PolozkaKalkulace) rozpočítá množství rovnoměrně do dnů; po změně faktoru se množství
+        /// přepočte z činnosti (8 × 2 = 16) a denní hodnoty jdou z nového množství (16 / 4 dny = 4).
+        /// </summary>
+        [Fact]
+        public void PolozkaKalkulace_ZmenaFaktoruPrepocteMnozstviNaDen()
+        {
+            // The server answers VratVlastnosti with one row of the asked fields.
+            Func<object[], object> Vlastnosti(System.Collections.Generic.Dictionary<string, object> hodnoty) => a =>
+            {
+                DataSet ds = new DataSet();
+                DataTable t = ds.Tables.Add();
+                foreach (string pole in (string[])a[0]) t.Columns.Add(pole, hodnoty[pole] == DBNull.Value ? typeof(int) : hodnoty[pole].GetType());
+                t.Rows.Add(Array.ConvertAll((string[])a[0], pole => hodnoty[pole]));
+                return ds;
+            };
+            DateTime zahajeni = new DateTime(2024, 3, 1), dokonceni = new DateTime(2024, 3, 4);
+            AspeTests.Client.Server<AspeServer.Interface.ICinnost> cinnost = new AspeTests.Client.Server<AspeServer.Interface.ICinnost>();
+            cinnost.Odpovedi["VratVlastnosti"] = Vlastnosti(new System.Collections.Generic.Dictionary<string, object> {
+                { "zahajeni", zahajeni }, { "dokonceni", dokonceni }, { "znacka", "C1" }, { "nazev", "Výkop" }, { "mnozstvi", 8m } });
+            AspeTests.Client.Server<AspeServer.Interface.IPolozkaKalkulace> polozka = new AspeTests.Client.Server<AspeServer.Interface.IPolozkaKalkulace>();
+            polozka.Odpovedi["VratVlastnosti"] = Vlastnosti(new System.Collections.Generic.Dictionary<string, object> {
+                { "zahajeni", zahajeni }, { "dokonceni", dokonceni }, { "znacka", "P1" }, { "nazev", "Bagr" }, { "mnozstvi", 8m },
+                { "typ_vykon", (byte)0 }, { "faktor", 1m }, { "norma", 1m }, { "k_predch", DBNull.Value }, { "k_cinnost", 5 } });
+            AspeTests.Client.Server<AspeServer.Interface.IModulHarmonogram> hgm = new AspeTests.Client.Server<AspeServer.Interface.IModulHarmonogram>();
+            hgm.Odpovedi["VratCinnost"] = a => cinnost.Rozhrani;
+            hgm.Odpovedi["VratPolozku"] = a => polozka.Rozhrani;
+            AspeTests.Client.Server<AspeServer.Interface.ImodulSpravce> spravce = new AspeTests.Client.Server<AspeServer.Interface.ImodulSpravce>();
+            spravce.Odpovedi["VratModulHarmonogram"] = a => hgm.Rozhrani;
+            AspeServer.Interface.ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                AspeClient.Harmonogram.BO.HarmonogramSingleton.Instance.StartModul();
+                AspeClient.Harmonogram.BO.PolozkaKalkulace pk = new AspeClient.Harmonogram.BO.PolozkaKalkulace(7);
+                Assert.Equal(2m, pk.MnozstviNaDen(new DateTime(2024, 3, 2)));
+                pk.Faktor = 2m;
+                Assert.Equal(16m, pk.Mnozstvi);
+                Assert.Equal(4m, pk.MnozstviNaDen(new DateTime(2024, 3, 2)));
+            }
+            finally
+            {
+                AspeClient.Harmonogram.BO.HarmonogramSingleton.Instance.StopModul();
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+        }
+
         private static DataSet Data(DateTime zahajeni, DateTime dokonceni)
         {
             DataSet ds = new DataSet();

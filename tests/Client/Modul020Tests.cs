@@ -192,6 +192,51 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void FazovaniOPD_VetaSeSvouZnackouZeSeznamuSeUlozi()
+        {
+            // Seznam fází obsahuje i zobrazenou větu F1; její uložení beze změny značky jde na server bez hlášení.
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VratCisPrava"] = a => new global::AspeSdilene.Struct.CiselnikyUserPrava(true, true, true, true);
+            Server<ICisXGrid> seznam = new Server<ICisXGrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a =>
+            {
+                DataSet ds = new DataSet();
+                DataTable t = ds.Tables.Add();
+                t.Columns.Add("kod", typeof(int));
+                t.Columns.Add("c_faze_opd_znacka", typeof(string));
+                t.Rows.Add(1, "F1");
+                t.Rows.Add(2, "F2");
+                return ds;
+            };
+            modul.Odpovedi["VratICisXGrid"] = a => seznam.Rozhrani;
+            modul.Odpovedi["VratVetu"] = a => Veta("c_faze_opd", "kod", 1, "znacka", "F1", "nazev", "Příprava", "razitko", new byte[] { 1 });
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulCiselnikFazovaniOPD"] = a => modul.Rozhrani;
+            ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (frmCisFazovaniOPD okno = new frmCisFazovaniOPD { CloseOnClick = false })
+                {
+                    okno.Show();
+                    ToolBar lista = (ToolBar)okno.pgsCisFazovaniOPD1.Controls.Find("toolBarCisBs", true)[0];
+                    ToolBarButton uloz = lista.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == "uloz");
+
+                    List<string> hlaseni = Modul027Tests.Hlaseni(() => typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(lista, new object[] { new ToolBarButtonClickEventArgs(uloz) }));
+
+                    Assert.Empty(hlaseni);
+                    Assert.Contains("UpdateVety", modul.Volani);
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+        }
+
+        [Fact]
         public void Partneri_ZnackaZMezerNeniVyplnena()
         {
             Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();

@@ -310,8 +310,8 @@ namespace AspeTests.Client
         }
 
         /// <summary>
-        /// Záměna PKV v okně datových základen (FormDZ, c1ZamenaPKV): vybraná základna načte své položky
-        /// spárované samy se sebou; OK pošle serveru dvojice starý/nový kód pro tuto základnu.
+        /// Záměna PKV v okně datových základen (FormDZ, c1ZamenaPKV): vybraná základna načte své položky,
+        /// spárované samy se sebou jen ty, jejichž kód v KV základny je; OK pošle serveru dvojice starý/nový kód.
         /// </summary>
         [Fact]
         public void ZamenaPKV_ZakladnaNactePolozkyAOKZapiseDvojice()
@@ -343,7 +343,8 @@ namespace AspeTests.Client
 
                 Assert.Equal("kod = 4", podminka);
                 DataTable t = polozky.Tables[0];
-                Assert.Equal(11, t.Rows[0]["nove"]);
+                // Kód 11 v KV základny (7, 8) není: řádek zůstane nespárovaný, OK ho bez volby nepustí.
+                Assert.Equal(DBNull.Value, t.Rows[0]["nove"]);
                 t.Rows[0]["nove"] = 7;
                 t.Rows[1]["nove"] = 8;
                 typeof(AspeClient.DatoveZakladny.frmParovaniPKV).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -589,6 +590,128 @@ namespace AspeTests.Client
 
                     Assert.Equal(new object[] { 9, TYP_UZLU.SPOLECNADZ, 22 }, predano);
                     Assert.True(okno.NovySpravce);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+        }
+
+        /// <summary>
+        /// Import ODIS (ImportODIS, přechod na druhou stránku načte složku): řádek položek prací bez ceny
+        /// se ohlásí jako chyba řádku a načtení doběhne.
+        /// </summary>
+        [Fact]
+        public void ImportODIS_RadekPraciBezCenyJeChybouRadku()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            dz.Odpovedi["SpustPrikaz"] = a => Tabulky(new DataTable());
+            string slozka = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string soubor = slozka + @"\Polozky prací.csv";
+            string[] pole = Enumerable.Repeat("1", 25).ToArray();
+            pole[9] = "";
+            System.IO.Directory.CreateDirectory(slozka);
+            System.IO.File.WriteAllText(soubor, "hlavička\r\n" + string.Join("\t", pole) + "\r\n", System.Text.Encoding.GetEncoding(1250));
+            try
+            {
+                using (AspeClient.DatoveZakladny.ExportImport.ImportODIS okno = new AspeClient.DatoveZakladny.ExportImport.ImportODIS(dz.Rozhrani))
+                {
+                    Type typ = typeof(AspeClient.DatoveZakladny.ExportImport.ImportODIS);
+                    ((FolderBrowserDialog)typ.GetField("folderBrowserDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).SelectedPath = slozka;
+
+                    typ.GetMethod("NactiData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, null);
+
+                    Assert.True((bool)typ.GetField("nalezenyChyby", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
+                    Assert.Contains("Chyba na řádku: 2", (List<string>)typ.GetField("zprava", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(soubor);
+                System.IO.Directory.Delete(slozka, true);
+            }
+        }
+
+        /// <summary>
+        /// Nový uzel agregace (FormDZ, ZmenaAgregace.ZmenData bez dialogu): uložení založí uzel a jeho
+        /// jazykový řádek se zadaným názvem.
+        /// </summary>
+        [Fact]
+        public void ZmenaAgregace_NovyUzelZapiseZadanyNazev()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            Func<string, DataTable> radek = jmeno =>
+            {
+                DataTable t = new DataTable(jmeno);
+                foreach (string s in new[] { "kod", "k_predch", "k_jazyk", "k_str_dz", "znacka", "nazev", "k_kv" })
+                    t.Columns.Add(s, s == "znacka" || s == "nazev" ? typeof(string) : typeof(int));
+                t.Rows.Add(t.NewRow());
+                return t;
+            };
+            dz.Odpovedi["VratPrazdnouVetu"] = a => Tabulky(radek((string)a[0]));
+            dz.Odpovedi["ZalozAgregaci"] = a => 9;
+            Modul<AspeServer.Interface.IDatoveZakladny> uzel = new Modul<AspeServer.Interface.IDatoveZakladny>();
+            DataTable koren = radek("d_str_dz");
+            koren.Rows[0]["kod"] = 3;
+            uzel.Odpovedi["VratVlastnosti"] = a => a.Length == 0
+                ? Tabulky(radek("d_str_dz"), radek("d_str_dz_jazyk").Clone())
+                : Tabulky(koren.Copy());
+            dz.Odpovedi["VratDatovouZakladnu"] = a => uzel.Rozhrani;
+            object zapsano = null;
+            dz.Odpovedi["VytvorNovouVetu"] = a => { zapsano = ((DataSet)a[0]).Tables[0].Rows[0]["nazev"]; return a[0]; };
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulDatoveZakladny"] = a => dz.Rozhrani;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            try
+            {
+                using (AspeClient.DatoveZakladny.FormDZ formDZ = new AspeClient.DatoveZakladny.FormDZ())
+                using (AspeClient.DatoveZakladny.ZmenaAgregace okno = new AspeClient.DatoveZakladny.ZmenaAgregace())
+                {
+                    Type typ = typeof(AspeClient.DatoveZakladny.ZmenaAgregace);
+                    Action<string, object> nastav = (jmeno, hodnota) => typ.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, hodnota);
+                    // as ZmenData(-1, 3, 3, formDZ) does before it shows the dialog
+                    nastav("_formDZ", formDZ);
+                    nastav("kod", -1);
+                    nastav("_parent", 3);
+                    nastav("_kodDZ", 3);
+                    typ.GetMethod("nactiData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, null);
+                    ((AspeClient.SdileneCtrls.C1Ex.C1ExTextBox)typ.GetField("cbNazev", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).Value = "Zemní práce";
+
+                    Assert.True((bool)typ.GetMethod("ulozData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, new object[] { true }));
+
+                    Assert.Equal("Zemní práce", zapsano);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            }
+        }
+
+        /// <summary>
+        /// Hledání v seznamu okna datových základen (FormDZ, pole hledání nad gridem): text, který je jen
+        /// v posledním textovém sloupci (tady jediném, znacka), se najde.
+        /// </summary>
+        [Fact]
+        public void HledaniDZ_NajdeTextVPoslednimTextovemSloupci()
+        {
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Modul<ImodulSpravce>().Rozhrani;
+            try
+            {
+                using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
+                {
+                    Type typ = typeof(AspeClient.DatoveZakladny.FormDZ);
+                    ((XGrid)typ.GetField("xGrid1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).NastavArgumenty(new SeznamPolozek(30), "dz_hmoty23032011");
+                    ((AspeClient.SdileneCtrls.MR.xgrid.Hledani)typ.GetField("vyhl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).box.Text = "H7";
+
+                    Assert.Empty(Modul027Tests.Hlaseni(() => typ.GetMethod("vyhl_Vyhledano", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, new object[] { null, null })));
+
+                    Assert.Equal(new[] { 7 }, (List<int>)typ.GetField("indexyRadku", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
                 }
             }
             finally

@@ -154,6 +154,34 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void FinPlan_ExportBezSkutecnosti_VzorecRozdiluNaRadkuKazdeCinnosti()
+        {
+            // Without actual prices a plan row takes one sheet row from the 6th on (the header takes two); column H is F - G of
+            // that same row, the last activity included.
+            var uzel = new GridTreeRow { Zahajeni = new DateTime(2024, 1, 1), Dokonceni = new DateTime(2024, 3, 31) };
+            Func<string, string, string, ObservableCollection<FinPlanCellDto>> radek = (wbs, znacka, nazev) => new ObservableCollection<FinPlanCellDto>(
+                new[] { wbs, znacka, nazev }.Select(t => new FinPlanCellDto { Text = t, Text2 = "", Node = uzel })
+                .Concat(new[] { 100m, 200m, 300m, 40m, 260m }.Select(c => new FinPlanCellDto { Cislo = c, Node = uzel })));
+            var nastaveni = new NastaveniTiskuFP
+            {
+                data = new ObservableCollection<ObservableCollection<FinPlanCellDto>>
+                {
+                    new ObservableCollection<FinPlanCellDto>(new[] { "WBS", "Značka", "Název", "Cena", "A", "B", "C", "D" }.Select(t => new FinPlanCellDto { Text = t, Text2 = "" })),
+                    radek("1", "SO01", "Hala"), radek("2", "SO02", "Sklad"),
+                },
+                Firma = "Stavby a.s.",
+                PocetZmrzlychSoupcu = 8,
+            };
+            object export = Activator.CreateInstance(typeof(AspeClient.modulHGM.frmExportExcelFP).Assembly.GetType("modulJALDENOR.ExportExcel.ExportExcelFP", true));
+
+            var vysledek = (ResultBinData)export.GetType().GetMethod("Export").Invoke(export, new object[] { nastaveni });
+
+            var list = new Aspose.Cells.Workbook(new MemoryStream(vysledek.Data)).Worksheets[0];
+            Assert.Equal("=SUM(F6-G6)", list.Cells[5, 7].Formula.Replace(" ", ""));
+            Assert.Equal("=SUM(F7-G7)", list.Cells[6, 7].Formula?.Replace(" ", ""));
+        }
+
+        [Fact]
         public void Server_FinPlanTM_RadkyPodVariantouAPodPredchudcem()
         {
             var ds = new DataSet();

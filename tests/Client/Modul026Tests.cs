@@ -193,6 +193,49 @@ namespace AspeTests.Client
             }
         }
 
+        [Fact]
+        public void Vykaz_ExportDoExceluZapiseZvolenySoubor()
+        {
+            Server<ImodulMonitoring> mon = NactenyMonitoring();
+            modulMonitoringControl.dsMonitoring.Tables[0].Rows.Add(10, 0, 0, "A", "Stavba", "");
+            modulMonitoringControl.dsMonitoring.Tables[0].Rows.Add(11, 10, 5, "A1", "Základy", "m3");
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            try
+            {
+                using (MonitoringPage2 vykaz = new MonitoringPage2())
+                {
+                    vykaz.Init(new Server<IVarianta>().Rozhrani, mon.Rozhrani, 3);
+                    Zavolej(vykaz, "btPodklady_Click", null, EventArgs.Empty);
+                    // The file the user picked in the dialog (btSoubor_Click writes it here).
+                    Pole<TextBox>(vykaz, "textBox1").Text = soubor;
+                    Assert.Empty(Modul027Tests.Hlaseni(() => Zavolej(vykaz, "btExcel_Click", null, EventArgs.Empty)));
+                    Assert.True(System.IO.File.Exists(soubor));
+                }
+            }
+            finally { System.IO.File.Delete(soubor); }
+        }
+
+        [Fact]
+        public void VykazPodleZatrideni_MezisoucetKategorieZahrnujeVsechnyUrovne()
+        {
+            // A -> A1 (item 1, 50) -> A11 (item 2, 30); report by classification (mode 1) from the roots.
+            Server<ImodulMonitoring> mon = NactenyMonitoring();
+            Polozky.Rows[1]["k_monitoring_polozka"] = 12;
+            modulMonitoringControl.dsMonitoring.Tables[0].Rows.Add(10, 0, 0, "A", "Stavba", "");
+            modulMonitoringControl.dsMonitoring.Tables[0].Rows.Add(11, 10, 5, "A1", "Základy", "m3");
+            modulMonitoringControl.dsMonitoring.Tables[0].Rows.Add(12, 11, 5, "A11", "Patky", "m3");
+            modulMonitoringPromene.kodVybranZatrideni = 0;
+            using (AspeClient.modulMonitoring.Page3.MonitoringPage3 vykaz = new AspeClient.modulMonitoring.Page3.MonitoringPage3())
+            {
+                vykaz.Init(new Server<IVarianta>().Rozhrani, mon.Rozhrani, 3);
+                Pole<ComboBox>(vykaz, "comboBox1").SelectedIndex = 1;
+                Zavolej(vykaz, "btPodklady_Click", null, EventArgs.Empty);
+                DataTable t = Pole<DataSet>(vykaz, "dsTisk").Tables[0];
+                // Sum rows (no znacka) in order: A11, A1, A (with its grandchild), grand total.
+                Assert.Equal(new object[] { 30m, 80m, 80m, 80m }, Array.ConvertAll(t.Select("k_pr = 0 and znacka is null"), r => r["cena"]));
+            }
+        }
+
         private static Server<ImodulSpravce> Spravce(Server<ImodulMonitoring> mon, Action akce)
         {
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();

@@ -84,6 +84,39 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Přehled hodnocení nabídky (kritérium × hodnotitel): hodnotitel, který kritérium ještě nehodnotil, nechá svůj
+        /// sloupec prázdný a body dalšího hodnotitele zůstanou v jeho sloupci.
+        /// </summary>
+        [Fact]
+        public void PrehledHodnoceni_BodyKazdehoHodnotiteleVeJehoSloupci()
+        {
+            DataSet ds = Soutez();
+            DataTable p = ds.Tables.Add("c_pracovnici");
+            p.Columns.Add("kod", typeof(int));
+            foreach (string s in "titul_pred jmeno prijmeni".Split(' ')) p.Columns.Add(s, typeof(string));
+            p.Rows.Add(1, "", "Jan", "Novák"); p.Rows.Add(2, "Ing. ", "Eva", "Malá");
+            DataTable h = ds.Tables.Add("s_hodnotitele");
+            h.Columns.Add("kod", typeof(int)); h.Columns.Add("k_pracovnik", typeof(int));
+            h.Rows.Add(20, 1); h.Rows.Add(21, 2);
+            ds.Relations.Add("hodn_prac", p.Columns["kod"], h.Columns["k_pracovnik"]);
+            DataTable b = ds.Tables["s_kriteria_body"];
+            b.Columns.Add("k_hodnotitel", typeof(int)); b.Columns.Add("hodnoceni", typeof(int));
+            // Offer 1: evaluator 20 has scored only LHUTA, evaluator 21 both criteria.
+            b.Rows.Add(10, 1, 6m, 21, 7); b.Rows.Add(11, 1, 4m, 20, 3); b.Rows.Add(11, 1, 4m, 21, 5);
+            ds.AcceptChanges();
+            using (Form okno = new Form())
+            using (AspeClient.modulNabidky.Soutez.ucSoutezPrehled prehled = new AspeClient.modulNabidky.Soutez.ucSoutezPrehled())
+            {
+                okno.Controls.Add(prehled);
+                // Tag "1": the ranking grid is not rebuilt (it needs the module).
+                C1.Win.C1FlexGrid.C1FlexGrid grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(prehled, "c1FlexGrid1");
+                grid.Tag = "1";
+                prehled.NactiGridPrehled(21, ds, 1);
+                Assert.Equal(new[] { "CENA||7", "LHUTA|3|5" }, Radky((DataTable)grid.DataSource, "kriterium", "Jan Novák-1", "Ing. Eva Malá-2"));
+            }
+        }
+
+        /// <summary>
         /// Tlačítko filtru položek porovnání (menuButtonFiltrPol): nabídka při rozbalení nese rozdíly zaškrtnuté v nastavení
         /// porovnání (chybějící v dodavatelské variantě a jiná varianta); volba chybějících dojde do ProvedAkci, který filtr zapne.
         /// </summary>
@@ -120,6 +153,65 @@ namespace AspeTests.Client
                     }
                     Assert.True(Pole<AspeClient.SdileneCtrls.MenuControl.MenuButton>(modul, "menuButtonFiltrPol").Checked);
                     Assert.Equal(new[] { false, true, false }, Pole<bool[]>(modul, "nastaveniFiltrPol").Take(3));
+                }
+            }
+            finally { AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni; modulNabidkyControl.modulNabidky = puvodniNabidky; }
+        }
+
+        /// <summary>
+        /// Kontrola nabídek ve vyšší agregaci: řádek objektu nese součet všech jeho stavebních dílů, u investora
+        /// (20 + 5) i u uchazeče (24 + 6), ne jen poslední díl.
+        /// </summary>
+        [Fact]
+        public void KontrolaVyssiAgregace_RadekObjektuSecteVsechnyDily()
+        {
+            DataSet kontrola = new DataSet();
+            foreach (string nazev in new[] { "investor", "41" })
+            {
+                DataTable t = kontrola.Tables.Add(nazev);
+                foreach (string s in "oKod oZnacka oNazev oNazevPar sdKod sdZnacka sdNazev pZnacka pNazev pPorCislo pVarianta pMerna_jednotka pDoplnujiciPopis pTechSpecifikace pVykazVymer".Split(' '))
+                    t.Columns.Add(s, typeof(string));
+                t.Columns.Add("pMnozstvi", typeof(decimal)); t.Columns.Add("pCena", typeof(decimal)); t.Columns.Add("inv_pol", typeof(bool));
+                // Object SO01 with parts 1 (2 × 10, bid 12) and 2 (1 × 5, bid 6).
+                t.Rows.Add("1", "SO01", "Most", "", "11", "1", "Zemní práce", "111", "Výkop", "1", "", "m3", "", "", "", 2m, nazev == "41" ? 12m : 10m, true);
+                t.Rows.Add("1", "SO01", "Most", "", "12", "2", "Základy", "222", "Beton", "2", "", "m3", "", "", "", 1m, nazev == "41" ? 6m : 5m, true);
+            }
+            DataTable uchazeci = new DataTable();
+            foreach (string s in "kod znacka_uchazec nazev_uchazec".Split(' ')) uchazeci.Columns.Add(s, s == "kod" ? typeof(int) : typeof(string));
+            uchazeci.Rows.Add(41, "U1", "Alfa");
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["VratVlastnost"] = a => (string)a[0] == "vyssi_agregace" ? (object)true : null;
+            Server<ImodulNabidky> server = new Server<ImodulNabidky>();
+            server.Odpovedi["VratDataNaZaokrouhleni"] = a =>
+            {
+                DataSet ds = new DataSet();
+                DataTable t = ds.Tables.Add();
+                foreach (string s in "pocet_des_mnoz_pr pocet_des_jedn_oc_pr pocet_des_celk_oc_pr".Split(' ')) t.Columns.Add(s, typeof(int));
+                t.Rows.Add(2, 2, 2);
+                return ds;
+            };
+            Server<AspeServer.Interface.ImodulSpravce> spravce = new Server<AspeServer.Interface.ImodulSpravce>();
+            AspeServer.Interface.ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            ImodulNabidky puvodniNabidky = modulNabidkyControl.modulNabidky;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            modulNabidkyControl.modulNabidky = server.Rozhrani;
+            try
+            {
+                using (modulNabidkyControl modul = new modulNabidkyControl())
+                {
+                    modul._var = varianta.Rozhrani;
+                    modul.GetType().GetField("nabidkyKontrola", Vse).SetValue(modul, kontrola);
+                    modul.GetType().GetField("dataSehranychNabidek", Vse).SetValue(modul, uchazeci);
+                    // the output grid as NastavPorovnani creates it
+                    modul.GetType().GetField("ucKontrolaVystup1", Vse).SetValue(modul, new AspeClient.modulNabidky.Sehrani.ucKontrolaVystup());
+                    foreach (string s in "checkBoxZobrazCenSoustavu checkBoxZobrazPrumCenuNab checkBoxZobrazMinCenuNab checkBoxZobrazitProcRozdilu".Split(' '))
+                        Pole<CheckBox>(modul, s).Checked = false;
+                    Pole<CheckBox>(modul, "checkBoxZobrazInvCenu").Checked = true;
+                    Zavolej(modul, "HledejChybyVlakno");
+                    // Row 0 is the construction, row 1 the object; column 7 the investor total, 9 the bidder's total.
+                    DataTable vystup = Pole<DataTable>(modul, "vystup");
+                    Assert.Equal(new object[] { 25m, 30m }, new[] { vystup.Rows[1][7], vystup.Rows[1][9] });
+                    Assert.Equal(new object[] { 25m, 30m }, new[] { vystup.Rows[0][7], vystup.Rows[0][9] });
                 }
             }
             finally { AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni; modulNabidkyControl.modulNabidky = puvodniNabidky; }

@@ -540,5 +540,398 @@ namespace AspeTests.Client
                 }
             });
         }
+
+        /// <summary>
+        /// Hromadné čerpání s položkami v gridu, navázanými jako po výběru protokolu (nastavPolozkyDleZP: DataView nad dsPol).
+        /// Položka: kod, vybrano (null = prázdná buňka), pak dvojice sloupec, hodnota; ostatní množství a ceny jsou 0.
+        /// </summary>
+        private static AspeClient.modulRealizace.Akce.frmHromadneCerpani HromadneCerpaniSPolozkami(params object[][] polozky)
+        {
+            DataTable t = new DataSet().Tables.Add();
+            t.Columns.Add("kod", typeof(int));
+            t.Columns.Add("vybrano", typeof(bool));
+            foreach (string s in ("mn_rozpocet mn_rozpocet_akt mn_fakt_dosud mn_fakt_dosud_akt mn_prov_dosud mn_prov_dosud_akt mn_fakt_obdobi mn_prov_obdobi " +
+                "pr_fakt_obdobi mn_fakt_zbyva mn_prov_zbyva mn_fakt_zbyva_akt mn_prov_zbyva_akt joc cena_fakt_obdobi cena_fakt_zbyva pr_celkem").Split(' '))
+                t.Columns.Add(s, typeof(decimal)).DefaultValue = 0m;
+            foreach (object[] p in polozky)
+            {
+                DataRow r = t.NewRow();
+                r["kod"] = p[0];
+                r["vybrano"] = p[1] ?? DBNull.Value;
+                for (int i = 2; i < p.Length; i += 2) r[(string)p[i]] = p[i + 1];
+                t.Rows.Add(r);
+            }
+            var frm = new AspeClient.modulRealizace.Akce.frmHromadneCerpani();
+            foreach (string des in new[] { "desMnozstvi", "desMnozstviCerp" }) Nastav(frm, des, 6);
+            Nastav(frm, "desCena", 2);
+            Nastav(frm, "dsPol", t.DataSet);
+            var flex = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(frm, "flex");
+            flex.SetDataBinding(new DataView(t), "");
+            // sloupce období dostanou styl jako v nastavPolozkyDleZP
+            foreach (string s in new[] { "mn_prov_obdobi", "mn_fakt_obdobi", "pr_fakt_obdobi" }) flex.Cols[s].StyleNew.BackColor = System.Drawing.Color.FromArgb(255, 255, 153);
+            return frm;
+        }
+
+        /// <summary>
+        /// Zaškrtnutí položky v hromadném čerpání (flex_AfterEdit) ji vyplní tím, co zbývá: bez dodatků rozpočet 100, dosud 40 dá 60;
+        /// u položky dodatku (30 z celkových 130, dosud vyfakturováno 120 mimo dodatek) jen zbytek aktuálního rozpočtu 10, ne 130.
+        /// </summary>
+        [Fact]
+        public void HromadneCerpani_ZaskrtnutiVyplniZbytekAktualnihoRozpoctu()
+        {
+            using (var frm = HromadneCerpaniSPolozkami(
+                new object[] { 1, false, "mn_rozpocet", 100m, "mn_rozpocet_akt", 100m, "mn_fakt_dosud", 40m, "mn_fakt_dosud_akt", 40m, "mn_prov_dosud", 40m, "mn_prov_dosud_akt", 40m },
+                new object[] { 2, false, "mn_rozpocet", 30m, "mn_rozpocet_akt", 130m, "mn_fakt_dosud_akt", 120m, "mn_prov_dosud_akt", 120m }))
+            {
+                var flex = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(frm, "flex");
+                Assert.True(flex.StartEditing(1, flex.Cols["vybrano"].Index));
+                Assert.True(flex.StartEditing(2, flex.Cols["vybrano"].Index));
+                DataTable t = Pole<DataSet>(frm, "dsPol").Tables[0];
+                Assert.Equal(new object[] { 60m, 60m }, new[] { t.Rows[0]["mn_fakt_obdobi"], t.Rows[0]["mn_prov_obdobi"] });
+                Assert.Equal(new object[] { 10m, 10m }, new[] { t.Rows[1]["mn_fakt_obdobi"], t.Rows[1]["mn_prov_obdobi"] });
+            }
+        }
+
+        /// <summary>
+        /// Inverze výběru ve třetím režimu (položky se zbývajícím množstvím) po výběru protokolu, jehož položky mají prázdný výběr:
+        /// vyčerpaná položka se nepřepne a přepočet ji vynuluje, přepnutá se vyplní a sečte do ceny.
+        /// </summary>
+        [Fact]
+        public void HromadneCerpani_InverzeSPrazdnymVyberemPrepocteVse()
+        {
+            using (var frm = HromadneCerpaniSPolozkami(
+                new object[] { 1, null, "mn_rozpocet", 10m, "mn_rozpocet_akt", 10m, "joc", 5m },
+                new object[] { 2, null, "mn_rozpocet", 10m, "mn_rozpocet_akt", 10m, "mn_fakt_dosud", 10m, "mn_fakt_dosud_akt", 10m, "joc", 5m }))
+            {
+                Pole<RadioButton>(frm, "radioButton3").Checked = true;
+                DataTable t = Pole<DataSet>(frm, "dsPol").Tables[0];
+                foreach (DataRow r in t.Rows) r["vybrano"] = DBNull.Value; // jak přijdou s položkami protokolu
+                typeof(AspeClient.modulRealizace.Akce.frmHromadneCerpani).GetMethod("btnInverze_Click", Vse).Invoke(frm, new object[] { null, EventArgs.Empty });
+                Assert.Equal(new object[] { true, 10m, 50m }, new[] { t.Rows[0]["vybrano"], t.Rows[0]["mn_fakt_obdobi"], t.Rows[0]["cena_fakt_obdobi"] });
+                Assert.Equal(new object[] { DBNull.Value, 0m, 0m }, new[] { t.Rows[1]["vybrano"], t.Rows[1]["mn_fakt_obdobi"], t.Rows[1]["mn_fakt_zbyva"] });
+                Assert.Equal(50m, Convert.ToDecimal(Pole<AspeClient.SdileneCtrls.C1Ex.C1ExTextBox>(frm, "c1TextBox1").Value));
+            }
+        }
+
+        /// <summary>
+        /// Čerpání procentem (zaškrtnutí checkBox1) vyplní vybrané položky zadaným procentem (c1TextBox2), ne částkou ze zakázaného pole ceny.
+        /// </summary>
+        [Fact]
+        public void HromadneCerpani_CerpaniProcentemVyplniZadaneProcento()
+        {
+            using (var frm = HromadneCerpaniSPolozkami(new object[] { 1, true, "mn_rozpocet", 10m, "mn_rozpocet_akt", 10m, "joc", 100m }))
+            {
+                Pole<AspeClient.SdileneCtrls.C1Ex.C1ExTextBox>(frm, "c1TextBox2").Value = 50m;
+                Pole<CheckBox>(frm, "checkBox1").Checked = true;
+                DataRow r = Pole<DataSet>(frm, "dsPol").Tables[0].Rows[0];
+                Assert.Equal(new object[] { 5m, 5m, 50m }, new[] { r["mn_fakt_obdobi"], r["mn_prov_obdobi"], r["pr_fakt_obdobi"] });
+            }
+        }
+
+        /// <summary>
+        /// Údaje společného ZP (ucUdajeSZP): načtený protokol zapsaný zpět beze změny si nechá obě čísla smlouvy,
+        /// u dodavatele (pole smlouvy prohozená) i u investora.
+        /// </summary>
+        [Fact]
+        public void UdajeSpolecnehoZP_ZapisZpetNechaCislaSmluv()
+        {
+            DataSet zakazka = Radky("rozlisovat_stornoZP cerpani_dodatku cerp_zapocitatelne pocet_des_celk_oc_pr", new object[] { false, false, 0, 2 });
+            DataRow r = Radky("znacka k_provadi vystaveni rok_dan_obdobi mesic_dan_obdobi sazba1 sazba2 sazba3 storno k_dodavatel k_investor smlouva smlouva_objednatel okres misto_stavby k_dodatek dod_zn dod_nz zapocitatelne za_obje_f2 za_zhot_f2 za_objedn2 za_zhotov2 za_obje_f za_zhot_f kde za_objednatele za_zhotovitele k_ing_st ing_funkce ing_stavby ing_popis_f zaklad valorizace_p provedeno valorizace prenes_DPH dph1 dph2 dph3 pozastavka_p pozastavka zadrzne_p zadrzne",
+                new object[] { "ZP1", null, new DateTime(2024, 3, 31), null, null, 21m, 15m, 10m, false, null, null, "S-ZHOT", "S-OBJ" }).Tables[0].Rows[0];
+            foreach (string c in new[] { "valorizace_p", "valorizace", "dph1", "dph2", "dph3", "pozastavka", "zadrzne" }) r[c] = 0m;
+            r["prenes_DPH"] = (byte)0;
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            try
+            {
+                foreach (global::AspeSdilene.Enums.TYP_FIRMY typ in new[] { global::AspeSdilene.Enums.TYP_FIRMY.Dodavatel, global::AspeSdilene.Enums.TYP_FIRMY.Investor })
+                {
+                    Server<ImodulSpravce> s = new Server<ImodulSpravce>();
+                    s.Odpovedi["get_TypFirmy"] = a => typ;
+                    SdileneObjekty.ModulASPESpravce = s.Rozhrani;
+                    using (AspeClient.modulRealizace.Akce.ucUdajeSZP udaje = new AspeClient.modulRealizace.Akce.ucUdajeSZP(zakazka.Tables[0], null))
+                    {
+                        udaje.NactiData(r);
+                        udaje.UpdateUdaje();
+                    }
+                    Assert.Equal(new object[] { "S-ZHOT", "S-OBJ" }, new[] { r["smlouva"], r["smlouva_objednatel"] });
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = spravce;
+            }
+        }
+
+        /// <summary>
+        /// Import faktur ISDOC (ImportFISDOC): celková částka se sčítá z dílčích součtů i s haléři a dodavatel s prázdným
+        /// UserID dostane IČO z ID, i při dalším souboru načteném v témže průvodci.
+        /// </summary>
+        [Fact]
+        public void ImportISDOC_CelkemSHaleriAIcoDodavateleBezUserID()
+        {
+            const string isdoc = "<Invoice><AccountingSupplierParty><Party><PartyIdentification><UserID/><ID>12345678</ID></PartyIdentification>"
+                + "<PartyName><Name>Stavby</Name></PartyName></Party></AccountingSupplierParty><TaxTotal><TaxSubTotal><TaxInclusiveAmount>100.50</TaxInclusiveAmount>"
+                + "</TaxSubTotal><TaxSubTotal><TaxInclusiveAmount>200.25</TaxInclusiveAmount></TaxSubTotal></TaxTotal></Invoice>";
+            using (ImportFISDOC frm = new ImportFISDOC())
+            {
+                Nastav(frm, "SpolecneFunkce", Activator.CreateInstance(typeof(ImportFISDOC).GetField("SpolecneFunkce", Vse).FieldType, true));
+                for (int soubor = 0; soubor < 2; soubor++)
+                {
+                    DataSet ds = new DataSet();
+                    DataTable partneri = ds.Tables.Add("partneri");
+                    partneri.Columns.Add("kod", typeof(int));
+                    foreach (string c in new[] { "znacka", "nazev", "ico" }) partneri.Columns.Add(c, typeof(string));
+                    partneri.Columns.Add("pl_dph", typeof(int));
+                    DataTable faktury = ds.Tables.Add("f_faktury");
+                    foreach (string c in new[] { "dodavatel", "dodavatel_ico" }) faktury.Columns.Add(c, typeof(string));
+                    faktury.Columns.Add("k_dodavatel", typeof(int));
+                    faktury.Columns.Add("dod_pl", typeof(object));
+                    faktury.Columns.Add("celkem", typeof(decimal));
+                    DataRow fa = faktury.Rows.Add();
+                    Nastav(frm, "dsFaktury", ds);
+                    Nastav(frm, "dtPartneri", partneri);
+                    Nastav(frm, "newRowFaktury", fa);
+                    using (System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.StringReader(isdoc)))
+                    {
+                        reader.Read();
+                        reader.Read();
+                        typeof(ImportFISDOC).GetMethod("NactiDodavatele", Vse).Invoke(frm, new object[] { reader });
+                        while (reader.LocalName != "TaxTotal") reader.Read();
+                        typeof(ImportFISDOC).GetMethod("NacteniCastekFA", Vse).Invoke(frm, new object[] { reader });
+                    }
+                    Assert.Equal(300.75m, fa["celkem"]);
+                    DataRow dodavatel = Assert.Single(partneri.Select("ico = '12345678'"));
+                    Assert.Equal(new object[] { "Stavby", dodavatel["kod"] }, new[] { dodavatel["nazev"], fa["k_dodavatel"] });
+                }
+            }
+        }
+
+        // Import ZP a faktur z XML (SpolecneFunkceImportFaZP)
+
+        /// <summary>Pomocné funkce importu (internal SpolecneFunkceImportFaZP) a čtečka XML na elementu <paramref name="element"/>.</summary>
+        private static object ImportXml(string xml, string element, out System.Xml.XmlTextReader reader)
+        {
+            reader = new System.Xml.XmlTextReader(new System.IO.StringReader(xml));
+            while (reader.Read() && reader.LocalName != element) { }
+            return Activator.CreateInstance(typeof(exportF8aZP).Assembly.GetType("AspeClient.modulRealizace.Controls.Export.SpolecneFunkceImportFaZP"), true);
+        }
+
+        /// <summary>
+        /// Seznam členských protokolů společného ZP zapsaný bez mezer (SeznamZP/id_ZP za sebou): NactiVazbyZP připojí
+        /// ke společnému protokolu všechny členy, nejen každý druhý.
+        /// </summary>
+        [Fact]
+        public void ImportSpolecnehoZP_SeznamBezMezerPripojiVsechnyCleny()
+        {
+            DataTable zp = new DataSet().Tables.Add("z_zjist_prot");
+            foreach (var (s, t) in new[] { ("kod", typeof(int)), ("znacka", typeof(string)), ("typ_zp", typeof(int)), ("k_etapa", typeof(int)), ("k_zp_sdruzeni", typeof(int)), ("trid", typeof(string)) })
+                zp.Columns.Add(s, t);
+            foreach (string z in new[] { "A", "B", "C" }) zp.Rows.Add(zp.Rows.Count + 1, z, 0, 5);
+            DataRow spolecny = zp.Rows.Add(-9, "S", 2, 5);
+            object sf = ImportXml("<SdruzenyZjistovaciProtokol><id_ZP>S</id_ZP><SeznamZP><id_ZP>A</id_ZP><id_ZP>B</id_ZP><id_ZP>C</id_ZP></SeznamZP></SdruzenyZjistovaciProtokol>", "SeznamZP", out var reader);
+
+            sf.GetType().GetMethod("NactiVazbyZP", Vse).Invoke(sf, new object[] { spolecny, reader, zp.DataSet });
+
+            Assert.Equal(new object[] { -9, -9, -9 }, new[] { zp.Rows[0]["k_zp_sdruzeni"], zp.Rows[1]["k_zp_sdruzeni"], zp.Rows[2]["k_zp_sdruzeni"] });
+        }
+
+        /// <summary>
+        /// Členové sdružení (NactiSdruzeni): člen s prázdným pořadím (&lt;poradi/&gt;) import nezastaví, pořadí zůstane
+        /// prázdné a jeho podíl se přečte; člen s pořadím 1 je lídr.
+        /// </summary>
+        [Fact]
+        public void ImportSdruzeni_PrazdnePoradiClenaNezastaviImport()
+        {
+            DataTable clenove = new DataSet().Tables.Add("r_zakazky_clenove_sdruzeni");
+            foreach (var (s, t) in new[] { ("id_partner", typeof(string)), ("poradi", typeof(int)), ("lidr", typeof(bool)), ("procento", typeof(decimal)) })
+                clenove.Columns.Add(s, t);
+            object sf = ImportXml("<Stavba><Sdruzeni><id_partner>A</id_partner><poradi/><procento>40</procento>" +
+                "<id_partner>B</id_partner><poradi>1</poradi><procento>60</procento></Sdruzeni></Stavba>", "Sdruzeni", out var reader);
+
+            sf.GetType().GetMethod("NactiSdruzeni").Invoke(sf, new object[] { reader, clenove.DataSet });
+
+            Assert.Equal(2, clenove.Rows.Count);
+            Assert.Equal(new object[] { DBNull.Value, 40m, 1, true }, new[] { clenove.Rows[0]["poradi"], clenove.Rows[0]["procento"], clenove.Rows[1]["poradi"], clenove.Rows[1]["lidr"] });
+        }
+
+        /// <summary>
+        /// Faktura z XML (NactiFakturu) u varianty se sledovanou započitatelností: prázdná přenesená daňová povinnost
+        /// (&lt;prenes_DPH/&gt;) nechá 0 a započitatelnost 0 ze souboru se převezme.
+        /// </summary>
+        [Fact]
+        public void ImportFaktury_PrazdnePrenesDPHAZapocitatelnostZeSouboru()
+        {
+            DataTable faktury = new DataSet().Tables.Add("f_faktury");
+            foreach (var (s, t) in new[] { ("kod", typeof(int)), ("znacka", typeof(string)), ("vyber", typeof(bool)), ("prenes_DPH", typeof(byte)),
+                ("sleva_bez_valor", typeof(bool)), ("typ_pozastavka", typeof(int)), ("zapocitatelne", typeof(int)), ("dod_pl", typeof(bool)) })
+                faktury.Columns.Add(s, t);
+            object sf = ImportXml("<Realizace><Faktury><Faktura><id_faktura>F1</id_faktura><prenes_DPH/><zapocitatelne>0</zapocitatelne></Faktura></Faktury></Realizace>", "Faktury", out var reader);
+            Nastav(sf, "akt_zapocitat", 1);
+
+            sf.GetType().GetMethod("NactiFakturu", Vse).Invoke(sf, new object[] { reader, faktury.DataSet });
+
+            Assert.Equal(new object[] { "F1", (byte)0, 0 }, new[] { faktury.Rows[0]["znacka"], faktury.Rows[0]["prenes_DPH"], faktury.Rows[0]["zapocitatelne"] });
+        }
+
+        /// <summary>
+        /// Rozpis faktury (ucRozpis) se dvěma splátkami, vybraná je splátka 2: splátka 1 má potřebu A, splátka 2
+        /// potřeby B a C, vše u investora 10.
+        /// </summary>
+        private static void NadRozpisem(Action<ucRozpis, Server<IFakturace>> akce)
+        {
+            DataSet splatky = new DataSet();
+            DataTable s = splatky.Tables.Add("f_inv_splatky");
+            foreach (var (jmeno, typ) in new[] { ("kod", typeof(int)), ("nazev", typeof(string)), ("datum", typeof(DateTime)), ("cena", typeof(decimal)), ("k_faktura", typeof(int)), ("spravne", typeof(string)) })
+                s.Columns.Add(jmeno, typ);
+            s.Rows.Add(1, "S1", new DateTime(2024, 1, 31), 100m, 5, "");
+            s.Rows.Add(2, "S2", new DateTime(2024, 2, 29), 200m, 5, "");
+            Func<DataSet> polozky = () =>
+            {
+                DataSet ds = new DataSet();
+                foreach (string t in new[] { "potreby", "zdroje" })
+                    foreach (var (jmeno, typ) in new[] { ("kod", typeof(int)), ("cislo", typeof(string)), ("oddil", typeof(string)), ("popis", typeof(string)), ("mix", typeof(int)),
+                        ("k_splatka", typeof(int)), ("partner", typeof(int)), ("investor_cena", typeof(decimal)), ("cena", typeof(decimal)) })
+                        (ds.Tables[t] ?? ds.Tables.Add(t)).Columns.Add(jmeno, typ);
+                ds.Tables[0].Rows.Add(7, "1", "A", "potřeba A", 0, 1, 10, 100m, 100m);
+                ds.Tables[0].Rows.Add(8, "2", "B", "potřeba B", 0, 2, 10, 150m, 150m);
+                ds.Tables[0].Rows.Add(9, "3", "C", "potřeba C", 0, 2, 10, 50m, 50m);
+                return ds;
+            };
+            Server<IFakturace> server = new Server<IFakturace>();
+            server.Odpovedi["get_Kod"] = a => 5;
+            server.Odpovedi["VratCenuFaktury"] = a => 300m;
+            server.Odpovedi["VratSplatkyFaktury"] = a => splatky.Copy();
+            server.Odpovedi["VratPolozky_Faktury"] = a => polozky();
+            server.Odpovedi["VratInvestoryObjektuFa"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("kod", typeof(int)); t.Columns.Add("nazev", typeof(string)); t.Columns.Add("znacka", typeof(string));
+                t.Rows.Add(10, "Investor", "INV");
+                return t.DataSet;
+            };
+            // verze TELDAREL: combo investorů je bez položky "všichni" (tu Mono po přidání do zdroje combu odvybere)
+            Server<ImodulSpravce> teldarel = new Server<ImodulSpravce>();
+            teldarel.Odpovedi["get_TELDAREL"] = a => true;
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = teldarel.Rozhrani;
+            try
+            {
+                using (Form okno = new Form())
+                using (ucRozpis rozpis = new ucRozpis { PRavoZapisu = true })
+                {
+                    okno.Controls.Add(rozpis);
+                    okno.Show();
+                    rozpis.Init("F1", 3, server.Rozhrani, null);
+                    // splátka 2 vybraná v gridu splátek
+                    Pole<C1.Win.C1FlexGrid.C1FlexGrid>(rozpis, "c1FGRozpisSplatek").Select(2, 1);
+                    akce(rozpis, server);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = spravce;
+            }
+        }
+
+        /// <summary>Potřeby rozpisu jako "oddíl/splátka …".</summary>
+        private static string Potreby(ucRozpis rozpis)
+        {
+            string potreby = "";
+            foreach (DataRow r in rozpis.ds_polozky.Tables["potreby"].Rows) potreby += " " + r["oddil"] + "/" + r["k_splatka"];
+            return potreby.Trim();
+        }
+
+        /// <summary>Zrušení potřeby (button2) na řádku gridu potřeb splátky; dotaz se potvrdí.</summary>
+        private static void ZrusPotrebu(ucRozpis rozpis, int radek)
+        {
+            Pole<C1.Win.C1FlexGrid.C1FlexGrid>(rozpis, "c1FlexGrid1").Row = radek;
+            using (Timer ano = new Timer { Interval = 100 })
+            {
+                ano.Tick += delegate
+                {
+                    foreach (Form f in new ArrayList(Application.OpenForms))
+                        if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes;
+                };
+                ano.Start();
+                Pole<Button>(rozpis, "button2").PerformClick();
+            }
+        }
+
+        /// <summary>
+        /// Zrušení potřeby ve druhé splátce zruší potřebu vybranou v gridu splátky (B), ne větu celé tabulky se
+        /// stejným pořadím (A ze splátky 1).
+        /// </summary>
+        [Fact]
+        public void RozpisFaktury_ZruseniPotrebyVeDruheSplatceZrusiVybranou()
+        {
+            NadRozpisem((rozpis, server) =>
+            {
+                ZrusPotrebu(rozpis, 1);
+                Assert.Equal("A/1 C/2", Potreby(rozpis));
+            });
+        }
+
+        /// <summary>
+        /// Po zrušení potřeby C zrušení splátky 2 (button6) a uložení (UlozRozpis): server dostane rozpis jen
+        /// zbylé splátky 1.
+        /// </summary>
+        [Fact]
+        public void RozpisFaktury_ZruseniSplatkySRozpisemAUlozeniPosleZbylyRozpis()
+        {
+            NadRozpisem((rozpis, server) =>
+            {
+                ZrusPotrebu(rozpis, 2);
+                Pole<Button>(rozpis, "button6").PerformClick();
+                DataSet ulozeno = null;
+                server.Odpovedi["UlozSplatku"] = a => { ulozeno = (DataSet)a[1]; return null; };
+                rozpis.UlozRozpis(new TreeNode { Tag = server.Rozhrani });
+                Assert.Equal(1, ulozeno.Tables[0].Rows.Count);
+                DataRow r = ulozeno.Tables[0].Rows[0];
+                Assert.Equal(new object[] { 7, 1, 10, 100m }, new[] { r["k_typ_sr"], r["k_splatka"], r["k_partner"], r["cena"] });
+            });
+        }
+
+        /// <summary>
+        /// Subdodávka faktury (udajeFakturace, combo položek faktury comboBox3): combo nabízí jen položky typu 0
+        /// (VRN položka 1 v něm není), výběr etapy E300 přiřadí subdodávce položku 3.
+        /// </summary>
+        [Fact]
+        public void SubdodavkaFaktury_VyberPolozkyVComboPriradiVybranouPolozku()
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add("f_faktury");
+            DataTable polozky = ds.Tables.Add("f_faktury_polozky");
+            polozky.Columns.Add("kod", typeof(int)); polozky.Columns.Add("k_etapa", typeof(int)); polozky.Columns.Add("typ_polozky_fa", typeof(byte));
+            polozky.Rows.Add(1, 100, 1); polozky.Rows.Add(2, 200, 0); polozky.Rows.Add(3, 300, 0);
+            DataTable subd = ds.Tables.Add("f_faktury_subd");
+            foreach (string c in new[] { "kod", "k_faktura_polozka", "k_dodavatel", "k_typ_pkv", "cena" }) subd.Columns.Add(c, typeof(int));
+            subd.Rows.Add(1, 2);
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Server<ImodulSpravce>().Rozhrani;
+            try
+            {
+                using (Form okno = new Form())
+                using (udajeFakturace udaje = new udajeFakturace())
+                {
+                    okno.Controls.Add(udaje);
+                    okno.Show();
+                    Nastav(udaje, "ds", ds);
+                    Nastav(udaje, "htEtapy", new Hashtable { { 100, "E100" }, { 200, "E200" }, { 300, "E300" } });
+                    Nastav(udaje, "htPKVTyp", new Hashtable());
+                    typeof(udajeFakturace).GetMethod("nactiJmenaPolozekDoComboBoxu", Vse).Invoke(udaje, null);
+                    ComboBox combo = Pole<ComboBox>(udaje, "comboBox3");
+                    Assert.Equal(new object[] { "E200", "E300" }, new ArrayList(combo.Items).ToArray());
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(udaje, "c1FlexGrid2");
+                    grid.DataSource = subd;
+                    grid.Row = 1;
+                    combo.SelectedIndex = 1;
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = spravce;
+            }
+            Assert.Equal(3, subd.Rows[0]["k_faktura_polozka"]);
+        }
 }
 }
