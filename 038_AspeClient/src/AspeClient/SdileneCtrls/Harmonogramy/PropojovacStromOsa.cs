@@ -1300,7 +1300,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    MessageBox.Show(StringResource.LoadString("modulrozpocet", "strNekdoSmazal"), "Error");
+                                    MessageBox.Show(StringResource.LoadString("modulRozpocet", "strNekdoSmazal"), "Error");
                                     VymazObsahPameti();
 
                                     TreeNode item = ViditelnyUzelNaRadku(e.Line);
@@ -1423,7 +1423,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
                                     }
                                     catch (IndexOutOfRangeException)
                                     {
-                                        MessageBox.Show(StringResource.LoadString("modulrozpocet", "strNekdoSmazal"), "Error");
+                                        MessageBox.Show(StringResource.LoadString("modulRozpocet", "strNekdoSmazal"), "Error");
                                         VymazObsahPameti();
                                         TreeNode item = ViditelnyUzelNaRadku(e.Line);
                                         if (item != null)
