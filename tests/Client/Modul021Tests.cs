@@ -720,6 +720,48 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Specifikace agregace (fAgregace, záložka specifikací s tlačítky Nová a Smazat nad gridem): po smazání načtené
+        /// specifikace přidá Nová řádek s kódem pod nejnižším dosavadním, smazaný řádek zůstane k zápisu serveru.
+        /// </summary>
+        [Fact]
+        public void SpecifikaceAgregace_PoSmazaniNacteneSpecifikacePridaNovou()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            dz.Odpovedi["ParametrySpecifikace"] = a => { a[1] = 4; a[2] = 0; return null; };
+            DataTable spec = new DataTable("d_vazby_spec_predpis");
+            foreach (string s in new[] { "kod", "k_specifikace", "specifikace", "koeficient" })
+                spec.Columns.Add(s, s == "specifikace" ? typeof(string) : s == "koeficient" ? typeof(decimal) : typeof(int));
+            spec.Rows.Add(5, 4, "Beton C25", 1m);
+            using (AspeClient.DatoveZakladny.fAgregace okno = new AspeClient.DatoveZakladny.fAgregace())
+            {
+                Type typ = typeof(AspeClient.DatoveZakladny.fAgregace);
+                Func<string, object> pole = jmeno => typ.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                Action<string, object> nastav = (jmeno, hodnota) => typ.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, hodnota);
+                // as nactiData leaves the form for an item of base 3 whose record brings one specification
+                nastav("modulDZ", dz.Rozhrani);
+                nastav("kodDZ", 3);
+                nastav("ds", Tabulky(spec));
+                // the breakdown grid's designer columns are not in the form's resources; tbChanged (nastavVykon) reads these
+                foreach (string s in new[] { "typ_dodavatel", "dodavatel", "vymera-faktor", "faktor", "typ_ciselniku" })
+                    ((C1.Win.C1FlexGrid.C1FlexGrid)pole("cfgStrukt")).Cols.Add().Name = s;
+                typ.GetMethod("ZobrazGridSpecifikaci", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, new object[] { true });
+                C1.Win.C1FlexGrid.C1FlexGrid mrizka = (C1.Win.C1FlexGrid.C1FlexGrid)pole("c1FlexGrid1");
+                Assert.Equal("strSpecifikace", mrizka.Cols["specifikace"].Caption);
+                mrizka.Row = 1;
+                Action<string> klikni = tlacitko => typ.GetMethod("toolBar1_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(okno, new object[] { null, new ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)pole(tlacitko)) });
+
+                klikni("tbDelete");
+                klikni("tbNew");
+
+                DataTable t = (DataTable)pole("dtSpecifikace");
+                Assert.Equal(DataRowState.Deleted, t.Rows[0].RowState);
+                DataRow nova = Assert.Single(t.Select());
+                Assert.Equal(new object[] { -1, 2, 1m }, new[] { nova["kod"], nova["akce"], nova["koeficient"] });
+            }
+        }
+
         private static IEnumerable<object> ToArray(ComboBox.ObjectCollection polozky)
         {
             foreach (object o in polozky)
