@@ -25,6 +25,9 @@ namespace AspeClient.modulRealizace.Controls.Export
         {
             if (novastruktura)
             {
+                // The full partner card is copied, including the VAT-payer flag converted to 0 or
+                // 1. It needs a row with the same znacka and nazev in the imported partneri
+                // table; without one, the [0] index throws.
                 DataRow rowsP = ds.Tables["partneri"].Select("znacka='" + EscapeSql(row["znacka1"].ToString().Trim()) + "' and nazev='" + EscapeSql(row["nazev1"].ToString().Trim()) + "'")[0];
                 string prikaz = "insert into c_partneri (znacka, nazev,nazev_jazyk,ico,dic,ulice,mesto,psc,pobox,telefon,telefon_1,telefon_2,telefon_3,fax,fax_1,e_mail,fakt_misto,pracoviste,registr1,registr2,icdph, pl_dph, prohlaseni_DPH, doruc_adresa, adresa_banky) " +
     "values ('" + EscapeSql(rowsP["znacka"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev_jazyk"].ToString().Trim()) + "','" + EscapeSql(rowsP["ico"].ToString().Trim()) + "','" + EscapeSql(rowsP["dic"].ToString().Trim()) + "','" + EscapeSql(rowsP["ulice"].ToString().Trim()) +
@@ -37,8 +40,11 @@ namespace AspeClient.modulRealizace.Controls.Export
             }
             else
             {
+                // With the older data format only the code and name are known.
                 _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("insert into c_partneri (znacka, nazev) values ('{0}','{1}')", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
             }
+            // The generated kod is read back by code and name; if several partners share both,
+            // the first returned row is used. A pl_dph that is not Boolean counts as not a VAT payer.
             DataSet st = _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("select kod, pl_dph from c_partneri where znacka = '{0}' and nazev = '{1}'", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
             row["kod2"] = Convert.ToInt32(st.Tables[0].Rows[0]["kod"]);
             row["pl_dph2"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
@@ -61,47 +67,9 @@ namespace AspeClient.modulRealizace.Controls.Export
                     // when the first protocol row refers to it. Storing the new kod in kod2 makes
                     // later rows and later passes reuse that record, so each partner is inserted
                     // at most once.
-                    if (row["kod2"] == DBNull.Value)
-                    {
-                        DataSet st;
-
-                        if (novastruktura)
-                        {
-                            // Needs a row with the same znacka and nazev in the imported partneri
-                            // table. Without one, the [0] index throws. Both values are trimmed
-                            // here, but the ID_investor filter above compares the untrimmed
-                            // znacka1.
-                            DataRow rowsP = ds.Tables["partneri"].Select("znacka='" + EscapeSql(row["znacka1"].ToString().Trim()) + "' and nazev='" + EscapeSql(row["nazev1"].ToString().Trim()) + "'")[0];
-                            string prikaz = "insert into c_partneri (znacka, nazev,nazev_jazyk,ico,dic,ulice,mesto,psc,pobox,telefon,telefon_1,telefon_2,telefon_3,fax,fax_1,e_mail,fakt_misto,pracoviste,registr1,registr2,icdph, pl_dph, prohlaseni_DPH, doruc_adresa, adresa_banky) " +
-                "values ('" + EscapeSql(rowsP["znacka"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev_jazyk"].ToString().Trim()) + "','" + EscapeSql(rowsP["ico"].ToString().Trim()) + "','" + EscapeSql(rowsP["dic"].ToString().Trim()) + "','" + EscapeSql(rowsP["ulice"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["mesto"].ToString().Trim()) + "','" + EscapeSql(rowsP["psc"].ToString().Trim()) + "','" + EscapeSql(rowsP["pobox"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_1"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["telefon_2"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_3"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax_1"].ToString().Trim()) + "','" + EscapeSql(rowsP["e_mail"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["fakt_misto"].ToString().Trim()) + "','" + EscapeSql(rowsP["pracoviste"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr1"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr2"].ToString().Trim()) + "','" + 
-                      EscapeSql(rowsP["icdph"].ToString().Trim()) + "'," + Convert.ToInt32(rowsP["pl_dph"]).ToString().Trim() + ",'" + EscapeSql(rowsP["prohlaseni_DPH"].ToString().Trim())+ "','" + EscapeSql(rowsP["doruc_adresa"].ToString().Trim()) 
-                      + "','" + EscapeSql(rowsP["adresa_banky"].ToString().Trim()) + "')";
-                            // The full partner card is copied, including the VAT-payer flag
-                            // converted to 0 or 1.
-                            _hlavni.varianta.ProvedPrikazVracejiciData(prikaz);
-                        }
-                        else
-                        {
-                            // With the older data format only the code and name are known, so the
-                            // new partner gets just those two columns.
-                            _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("insert into c_partneri (znacka, nazev) values ('{0}','{1}')", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                        }
-
-                        // Reads back the generated kod by code and name. If several partners share
-                        // both values, the first returned row is used.
-                        st = _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("select kod, pl_dph from c_partneri where znacka = '{0}' and nazev = '{1}'", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                        row["kod2"] = Convert.ToInt32(st.Tables[0].Rows[0]["kod"]);
-                        // A pl_dph that is not Boolean, such as DBNull, is treated as not a VAT
-                        // payer.
-                        row["pl_dph2"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                        row2["inv_pl"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                    }
+                    if (row["kod2"] == DBNull.Value) VlozPartnera(row);
                     // Runs for every matched row, whether the partner already existed or was just
-                    // created. This also overwrites the inv_pl value set inside the block above
-                    // with the same flag.
+                    // created.
                     row2["k_investor"] = row["kod2"]; 
                     row2["inv_pl"] = row["pl_dph2"] is Boolean ? (Boolean)row["pl_dph2"] : false;                                     
                 }
@@ -120,31 +88,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                 rows6 = ds.Tables["z_valor_zjist_prot"].Select(String.Format("ID_investor = '{0}'", EscapeSql(row["znacka1"].ToString())));
                 foreach (DataRow row2 in rows6)
                 {
-                    if (row["kod2"] == DBNull.Value)
-                    {
-                        DataSet st;
-                        if (novastruktura)
-                        {
-                            DataRow rowsP = ds.Tables["partneri"].Select("znacka='" + EscapeSql(row["znacka1"].ToString().Trim()) + "' and nazev='" + EscapeSql(row["nazev1"].ToString().Trim()) + "'")[0];
-                            string prikaz = "insert into c_partneri (znacka, nazev,nazev_jazyk,ico,dic,ulice,mesto,psc,pobox,telefon,telefon_1,telefon_2,telefon_3,fax,fax_1,e_mail,fakt_misto,pracoviste,registr1,registr2,icdph, pl_dph, prohlaseni_DPH, doruc_adresa, adresa_banky) " +
-                "values ('" + EscapeSql(rowsP["znacka"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev_jazyk"].ToString().Trim()) + "','" + EscapeSql(rowsP["ico"].ToString().Trim()) + "','" + EscapeSql(rowsP["dic"].ToString().Trim()) + "','" + EscapeSql(rowsP["ulice"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["mesto"].ToString().Trim()) + "','" + EscapeSql(rowsP["psc"].ToString().Trim()) + "','" + EscapeSql(rowsP["pobox"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_1"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["telefon_2"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_3"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax_1"].ToString().Trim()) + "','" + EscapeSql(rowsP["e_mail"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["fakt_misto"].ToString().Trim()) + "','" + EscapeSql(rowsP["pracoviste"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr1"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr2"].ToString().Trim()) + "','" +
-                      EscapeSql(rowsP["icdph"].ToString().Trim()) + "'," + Convert.ToInt32(rowsP["pl_dph"]).ToString().Trim() + ",'" + EscapeSql(rowsP["prohlaseni_DPH"].ToString().Trim()) + "','" + EscapeSql(rowsP["doruc_adresa"].ToString().Trim())
-                      + "','" + EscapeSql(rowsP["adresa_banky"].ToString().Trim()) + "')";
-                            _hlavni.varianta.ProvedPrikazVracejiciData(prikaz);
-                        }
-                        else
-                        {
-                            _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("insert into c_partneri (znacka, nazev) values ('{0}','{1}')", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                        }
-
-                        st = _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("select kod, pl_dph from c_partneri where znacka = '{0}' and nazev = '{1}'", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                        row["kod2"] = Convert.ToInt32(st.Tables[0].Rows[0]["kod"]);
-                        row["pl_dph2"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                        row2["inv_pl"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                    }
+                    if (row["kod2"] == DBNull.Value) VlozPartnera(row);
                     row2["k_investor"] = row["kod2"];
                     row2["inv_pl"] = row["pl_dph2"] is Boolean ? (Boolean)row["pl_dph2"] : false;
                 }
@@ -207,32 +151,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                     {
                         foreach (DataRow row2 in rows6)
                         {
-                            if (row["kod2"] == DBNull.Value)
-                            {
-                                DataSet st;
-                                if (novastruktura)
-                                {
-                                    DataRow rowsP = ds.Tables["partneri"].Select("znacka='" + EscapeSql(row["znacka1"].ToString().Trim()) + "' and nazev='" + EscapeSql(row["nazev1"].ToString().Trim()) + "'")[0];
-                                    string prikaz = "insert into c_partneri (znacka, nazev,nazev_jazyk,ico,dic,ulice,mesto,psc,pobox,telefon,telefon_1,telefon_2,telefon_3,fax,fax_1,e_mail,fakt_misto,pracoviste,registr1,registr2,icdph,pl_dph, prohlaseni_DPH, doruc_adresa, adresa_banky) " +
-                "values ('" + EscapeSql(rowsP["znacka"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev_jazyk"].ToString().Trim()) + "','" + EscapeSql(rowsP["ico"].ToString().Trim()) + "','" + EscapeSql(rowsP["dic"].ToString().Trim()) + "','" + EscapeSql(rowsP["ulice"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["mesto"].ToString().Trim()) + "','" + EscapeSql(rowsP["psc"].ToString().Trim()) + "','" + EscapeSql(rowsP["pobox"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_1"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["telefon_2"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_3"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax_1"].ToString().Trim()) + "','" + EscapeSql(rowsP["e_mail"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["fakt_misto"].ToString().Trim()) + "','" + EscapeSql(rowsP["pracoviste"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr1"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr2"].ToString().Trim()) + "','" + 
-                      EscapeSql(rowsP["icdph"].ToString().Trim()) + "'," + Convert.ToInt32(rowsP["pl_dph"]).ToString().Trim() + ",'" + EscapeSql(rowsP["prohlaseni_DPH"].ToString().Trim()) + "','" + EscapeSql(rowsP["doruc_adresa"].ToString().Trim())
-                      + "','" + EscapeSql(rowsP["adresa_banky"].ToString().Trim()) + "')"; 
-                                    _hlavni.varianta.ProvedPrikazVracejiciData(prikaz);
-                                }
-                                else
-                                {
-                                    _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("insert into c_partneri (znacka, nazev) values ('{0}','{1}')", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                                }
-                                st = _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("select kod, pl_dph from c_partneri where znacka = '{0}' and nazev = '{1}'", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                                row["kod2"] = Convert.ToInt32(st.Tables[0].Rows[0]["kod"]);
-                                row["pl_dph2"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                                // Matches the next line, so the flag comes out the same whether
-                                // the partner is new or existing.
-                                if ((int)typ_F != 0) row2["dod_pl"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                            }
+                            if (row["kod2"] == DBNull.Value) VlozPartnera(row);
 
                             row2["k_dodavatel"] = row["kod2"];
                             if ((int)typ_F != 0) row2["dod_pl"] = row["pl_dph2"] is Boolean ? (Boolean)row["pl_dph2"] : false;                                                                                     
@@ -244,30 +163,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                     rows6 = ds.Tables["z_valor_zjist_prot"].Select(String.Format("ID_dodavatel = '{0}'", EscapeSql(row["znacka1"].ToString())));                    
                     foreach (DataRow row2 in rows6)
                     {
-                        if (row["kod2"] == DBNull.Value)
-                        {
-                            DataSet st;
-                            if (novastruktura)
-                            {
-                                DataRow rowsP = ds.Tables["partneri"].Select("znacka='" + EscapeSql(row["znacka1"].ToString().Trim()) + "' and nazev='" + EscapeSql(row["nazev1"].ToString().Trim()) + "'")[0];
-                                string prikaz = "insert into c_partneri (znacka, nazev,nazev_jazyk,ico,dic,ulice,mesto,psc,pobox,telefon,telefon_1,telefon_2,telefon_3,fax,fax_1,e_mail,fakt_misto,pracoviste,registr1,registr2,icdph, pl_dph, prohlaseni_DPH, doruc_adresa, adresa_banky) " +
-                "values ('" + EscapeSql(rowsP["znacka"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev"].ToString().Trim()) + "','" + EscapeSql(rowsP["nazev_jazyk"].ToString().Trim()) + "','" + EscapeSql(rowsP["ico"].ToString().Trim()) + "','" + EscapeSql(rowsP["dic"].ToString().Trim()) + "','" + EscapeSql(rowsP["ulice"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["mesto"].ToString().Trim()) + "','" + EscapeSql(rowsP["psc"].ToString().Trim()) + "','" + EscapeSql(rowsP["pobox"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_1"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["telefon_2"].ToString().Trim()) + "','" + EscapeSql(rowsP["telefon_3"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax"].ToString().Trim()) + "','" + EscapeSql(rowsP["fax_1"].ToString().Trim()) + "','" + EscapeSql(rowsP["e_mail"].ToString().Trim()) +
-                      "','" + EscapeSql(rowsP["fakt_misto"].ToString().Trim()) + "','" + EscapeSql(rowsP["pracoviste"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr1"].ToString().Trim()) + "','" + EscapeSql(rowsP["registr2"].ToString().Trim()) + "','" +
-                      EscapeSql(rowsP["icdph"].ToString().Trim()) + "'," + Convert.ToInt32(rowsP["pl_dph"]).ToString().Trim() + ",'" + EscapeSql(rowsP["prohlaseni_DPH"].ToString().Trim()) + "','" + EscapeSql(rowsP["doruc_adresa"].ToString().Trim())
-                      + "','" + EscapeSql(rowsP["adresa_banky"].ToString().Trim()) + "')";
-                                _hlavni.varianta.ProvedPrikazVracejiciData(prikaz);
-                            }
-                            else
-                            {
-                                _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("insert into c_partneri (znacka, nazev) values ('{0}','{1}')", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                            }
-                            st = _hlavni.varianta.ProvedPrikazVracejiciData(String.Format("select kod, pl_dph from c_partneri where znacka = '{0}' and nazev = '{1}'", EscapeSql(row["znacka1"].ToString().Trim()), EscapeSql(row["nazev1"].ToString().Trim())));
-                            row["kod2"] = Convert.ToInt32(st.Tables[0].Rows[0]["kod"]);
-                            row["pl_dph2"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                            if ((int)typ_F != 0) row2["dod_pl"] = st.Tables[0].Rows[0]["pl_dph"] is Boolean ? (Boolean)st.Tables[0].Rows[0]["pl_dph"] : false;
-                        }
+                        if (row["kod2"] == DBNull.Value) VlozPartnera(row);
 
                         row2["k_dodavatel"] = row["kod2"];
                         if ((int)typ_F != 0) row2["dod_pl"] = row["pl_dph2"] is Boolean ? (Boolean)row["pl_dph2"] : false;
