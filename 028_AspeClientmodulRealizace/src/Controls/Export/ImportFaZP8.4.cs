@@ -613,28 +613,7 @@ namespace AspeClient.modulRealizace.Controls.Export
                             // A unit with a parent is accepted only if the parent's znacka and
                             // level also have a unique counterpart in c_utvary. Any failed check
                             // clears MaUtvar.
-                            if (drU["k_predch"] != DBNull.Value)
-                            {
-                                string zp = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["znacka"].ToString().Trim();
-                                int Uroven = Convert.ToInt32(dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["k_uroven"]);
-
-                                while (drU["k_predch"] != DBNull.Value & MaUtvar)
-                                {
-                                    if (dsRW.Tables[0].Select("znacka ='" + zp + "' and k_uroven = " + Uroven).Length == 1)
-                                    {
-                                        drU = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0];
-                                        if (drU["k_predch"] != DBNull.Value)
-                                        {
-                                            zp = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["znacka"].ToString().Trim();
-                                            Uroven = Convert.ToInt32(dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["k_uroven"]);
-                                        }
-                                    }
-                                    else
-                                    {
-                                        MaUtvar = false;
-                                    }
-                                }
-                            }
+                            MaUtvar = SpolecneFunkceImportFaZP.PredchudciMajiProtejsek(drU, dsFaktury.Tables["utvary"], dsRW.Tables[0]);
                         }
                         else
                             MaUtvar = false;
@@ -673,28 +652,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
                         if (drU2.Length == 1)
                         {
-                            if (drU["k_predch"] != DBNull.Value)
-                            {
-                                string zp = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["znacka"].ToString().Trim();
-                                int Uroven = Convert.ToInt32(dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["k_uroven"]);
-
-                                while (drU["k_predch"] != DBNull.Value & MaUtvar)
-                                {
-                                    if (dsRW.Tables[0].Select("znacka ='" + zp + "' and k_uroven = " + Uroven).Length == 1)
-                                    {
-                                        drU = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0];
-                                        if (drU["k_predch"] != DBNull.Value)
-                                        {
-                                            zp = dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["znacka"].ToString().Trim();
-                                            Uroven = Convert.ToInt32(dsFaktury.Tables["utvary"].Select("kod = " + drU["k_predch"])[0]["k_uroven"]);
-                                        }
-                                    }
-                                    else
-                                    {
-                                        MaUtvar = false;
-                                    }
-                                }
-                            }
+                            MaUtvar = SpolecneFunkceImportFaZP.PredchudciMajiProtejsek(drU, dsFaktury.Tables["utvary"], dsRW.Tables[0]);
                         }
                         else
                             MaUtvar = false;

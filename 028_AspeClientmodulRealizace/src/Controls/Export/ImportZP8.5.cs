@@ -105,27 +105,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 						bool vhodnaUroven = true;
 						if (drsU.Length == 1)
 						{
-							if (drPU["k_predch"] != DBNull.Value)
-							{
-								// Each step tests the current parent's code and level, then moves
-								// drPU up and reads the next parent's pair.
-								string znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
-								int urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
-								while (drPU["k_predch"] != DBNull.Value && vhodnaUroven)
-								{
-									if (dsU.Tables[0].Select("znacka ='" + znackaPredch + "' and k_uroven = " + urovenPredch).Length == 1)
-									{
-										drPU = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0];
-										if (drPU["k_predch"] != DBNull.Value)
-										{
-											znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
-											urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
-										}
-									}
-									else
-										vhodnaUroven = false;
-								}
-							}
+							vhodnaUroven = SpolecneFunkceImportFaZP.PredchudciMajiProtejsek(drPU, ds.Tables["utvary"], dsU.Tables[0]);
 						}
 						else
 							vhodnaUroven = false;
@@ -156,25 +136,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 						bool vhodnaUroven = true;
 						if (drsU.Length == 1)
 						{
-							if (drPU["k_predch"] != DBNull.Value)
-							{
-								string znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
-								int urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
-								while (drPU["k_predch"] != DBNull.Value && vhodnaUroven)
-								{
-									if (dsU.Tables[0].Select("znacka ='" + znackaPredch + "' and k_uroven = " + urovenPredch).Length == 1)
-									{
-										drPU = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0];
-										if (drPU["k_predch"] != DBNull.Value)
-										{
-											znackaPredch = ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["znacka"].ToString().Trim();
-											urovenPredch = Convert.ToInt32(ds.Tables["utvary"].Select("kod = " + drPU["k_predch"])[0]["k_uroven"]);
-										}
-									}
-									else
-										vhodnaUroven = false;
-								}
-							}
+							vhodnaUroven = SpolecneFunkceImportFaZP.PredchudciMajiProtejsek(drPU, ds.Tables["utvary"], dsU.Tables[0]);
 						}
 						else
 							vhodnaUroven = false;

@@ -143,6 +143,22 @@ namespace AspeClient.modulRealizace.Controls.Export
         }        
 
         /// <summary>
+        /// Walks from an imported unit up through its parents in the imported utvary table. True
+        /// when every parent's znacka and level match exactly one unit in existujici, or when the
+        /// unit has no parent. Every k_predch must exist in utvary, otherwise the [0] index throws.
+        /// </summary>
+        public static bool PredchudciMajiProtejsek(DataRow drUtvar, DataTable utvary, DataTable existujici)
+        {
+            while (drUtvar["k_predch"] != DBNull.Value)
+            {
+                drUtvar = utvary.Select("kod = " + drUtvar["k_predch"])[0];
+                if (existujici.Select("znacka ='" + drUtvar["znacka"].ToString().Trim() + "' and k_uroven = " + Convert.ToInt32(drUtvar["k_uroven"])).Length != 1)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Adds three tables to ds and returns the same instance: akt_varianta with one filled row,
         /// an empty n_varianta, and a copy of the consortium members named sdruzeni_puv.
         /// </summary>
