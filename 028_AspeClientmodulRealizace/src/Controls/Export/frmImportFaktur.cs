@@ -675,18 +675,20 @@ namespace AspeClient.modulRealizace.Controls.Export
 
             foreach (DataRow row in dsSub.Tables[0].Rows)
             {
+                // Supplier types are shifted down by one: 2 and 3 become 1 and 2, and 4 and 5
+                // become 3 and 4. Rows without a supplier get the same shift, so the later
+                // switches see one numbering.
+                int typSub = GlobalObj.VratJakoIntIDBnull(row["typ_dodavatele"]);
+                if (typSub >= 2 && typSub <= 5)
+                    row["typ_dodavatele"] = typSub - 1;
                 if (row["subdodavatel"] != DBNull.Value)
                 {
-                    int typSub = GlobalObj.VratJakoIntIDBnull(row["typ_dodavatele"]);
                     switch (typSub)
 	                {
                         case 2:
                         case 3:
-                                // Supplier types are shifted down by one: 2 and 3 become 1 and 2,
-                                // and 4 and 5 become 3 and 4. Types 2 and 3 are looked up among
-                                // units and 4 and 5 among partners. Rows with any other type keep
-                                // their values.
-                                row["typ_dodavatele"] = typSub - 1;
+                                // Types 2 and 3 are looked up among units and 4 and 5 among
+                                // partners. Rows with any other type keep their values.
                                 row["k_typ_pkv"] = kod_interni;
 
                                 DataRow[] uNalzene = dsUtvary.Tables[0].Select("znacka = '" + row["subdodavatel"].ToString().Trim().Replace("'", "''") + "'");
@@ -703,7 +705,6 @@ namespace AspeClient.modulRealizace.Controls.Export
                         break;
                         case 4:
                         case 5:
-                            row["typ_dodavatele"] = typSub - 1;
                                 row["k_typ_pkv"] = kod_externi;
 
                                 DataRow[] pNalzene = dsPartneri.Tables[0].Select("znacka = '" + row["subdodavatel"].ToString().Trim().Replace("'", "''") + "'");
@@ -719,14 +720,6 @@ namespace AspeClient.modulRealizace.Controls.Export
                                 }
                                 break;
 	                }
-                }
-                else
-                {
-                    // Rows without a supplier get the same shift, so the later switches see one
-                    // numbering.
-                    int typSub = GlobalObj.VratJakoIntIDBnull(row["typ_dodavatele"]);
-                    if (typSub >= 2 && typSub <= 5)
-                        row["typ_dodavatele"] = typSub - 1;
                 }
             }
 
