@@ -545,11 +545,7 @@ namespace AspeClient.InvesticniZamer
 		        // Expense, income and the undetermined type all use the movement form.
 		        default:
                     {
-                        if (finPohybControl == null)
-                        {
-                            finPohybControl = new FinPohyb();
-                            finPohybControl.Dock = System.Windows.Forms.DockStyle.Top;
-                        }
+                        VytvorFinPohybControl();
                         finPohybControl.NastavArgumenty(typ, kodZakazky, kodyInvZameru[0], kodPohybu);
 
                         int controlHeight = 0;
@@ -1443,6 +1439,18 @@ namespace AspeClient.InvesticniZamer
         }
 
         /// <summary>
+        /// Creates the movement form, docked to the top, unless it already exists.
+        /// </summary>
+        private void VytvorFinPohybControl()
+        {
+            if (finPohybControl == null)
+            {
+                finPohybControl = new FinPohyb();
+                finPohybControl.Dock = System.Windows.Forms.DockStyle.Top;
+            }
+        }
+
+        /// <summary>
         /// skupina is 1 for a group and 0 for a plain expense. The node is added with tag 0 and
         /// selected without the handlers, so nothing is saved or loaded for it yet. The data for
         /// the new record is then put straight into the movement form, and force makes the list tab
@@ -1461,11 +1469,7 @@ namespace AspeClient.InvesticniZamer
             // Sorting puts the new node among its siblings, and the selection is kept.
             PretridObsahTreeNode(tn);
 
-            if (finPohybControl == null)
-            {
-                finPohybControl = new FinPohyb();
-                finPohybControl.Dock = System.Windows.Forms.DockStyle.Top;
-            }
+            VytvorFinPohybControl();
             finPohybControl.data = modulInvesticniZamer.ZalozFinancniPohybVydaj(
                 kodZakazky,
                 kodyInvZameru[0],
@@ -1491,11 +1495,7 @@ namespace AspeClient.InvesticniZamer
 
             PretridObsahTreeNode(tn);
 
-            if (finPohybControl == null)
-            {
-                finPohybControl = new FinPohyb();
-                finPohybControl.Dock = System.Windows.Forms.DockStyle.Top;
-            }
+            VytvorFinPohybControl();
             finPohybControl.data = modulInvesticniZamer.ZalozFinancniPohybPrijem(
                 kodZakazky,
                 kodyInvZameru[0],

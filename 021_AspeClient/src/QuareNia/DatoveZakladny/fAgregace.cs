@@ -158,13 +158,13 @@ namespace AspeClient.DatoveZakladny
 							}
 							// The column's DataMap shows a name for each offset code, so the entry
 							// is replaced to show the newly chosen item's name.
-							int typNovy = fAgregace.cisloTypuCiselniku(value, this.cfgStrukt[row, "typ_ciselniku"]);
+							int kodNovy = (int)this.formCis.DzKodX + fAgregace.multipl * fAgregace.cisloTypuCiselniku(value, this.cfgStrukt[row, "typ_ciselniku"]);
 							if (this.cfgStrukt.Cols["k_pol_dz"].DataMap != null)
 							{
-								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Remove((int)this.formCis.DzKodX + fAgregace.multipl * typNovy);
-								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Add((int)this.formCis.DzKodX + fAgregace.multipl * typNovy, dataSet.Tables[0].Rows[0]["nazev"].ToString());
+								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Remove(kodNovy);
+								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Add(kodNovy, dataSet.Tables[0].Rows[0]["nazev"].ToString());
 							}
-							this.cfgStrukt[row, "k_pol_dz"] = (int)this.formCis.DzKodX + fAgregace.multipl * typNovy;
+							this.cfgStrukt[row, "k_pol_dz"] = kodNovy;
 							// The bound DataRow keeps the raw catalogue code without the multipl
 							// offset, while the grid cell keeps the offset form.
 							if (this.cfgStrukt.Rows[row].Node.Key is DataRow)

@@ -839,14 +839,14 @@ namespace AspeClient.DatoveZakladny {
 					outStream.Seek(0,SeekOrigin.Begin);
 
 					xRead =new XmlTextReader(outStream);
+					// The reader holds the MemoryStream, so closing the file does not affect it.
+					fs.Close();
 				}else{
 					//NEZAZIPOVANY			
+					// The reader sits on this FileStream, so the stream stays open until the using
+					// block ends.
 					xRead=new XmlTextReader(fs);
 				}
-				// For the archive path the reader holds the MemoryStream, so closing the file does
-				// not affect it. For a plain XML file the reader sits on this FileStream, so the
-				// stream stays open until the using block ends.
-				if(jmenoSouboru.Substring(jmenoSouboru.Length-3,3).ToLower()!="xml")fs.Close();
 
 				xRead.WhitespaceHandling=System.Xml.WhitespaceHandling.None;
 				// No external resources such as DTDs are fetched while the header is read.

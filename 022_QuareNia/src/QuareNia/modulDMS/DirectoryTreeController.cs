@@ -76,16 +76,9 @@ namespace AspeClient.modulDMS
       this.getAllItemContainers(this.tvDirectories, items);
 
       // Every code is matched against a DirectoryRowDto Tag. The built-in entries carry DTOs with
-      // codes -3 and -2, so they are found by the negative branch.
+      // codes -3 and -2, so they are found as well.
       // SingleOrDefault throws if two items share the code.
       TreeViewItem searchedItem =
-        directoryCode < 0
-        ?
-          items.SingleOrDefault(
-            i => i.Tag is DirectoryRowDto
-              && (i.Tag as DirectoryRowDto).Code == directoryCode
-            )
-        :
           items.SingleOrDefault(
             i => i.Tag is DirectoryRowDto
                  && (i.Tag as DirectoryRowDto).Code == directoryCode

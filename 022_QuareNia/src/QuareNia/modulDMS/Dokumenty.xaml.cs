@@ -1011,14 +1011,14 @@ namespace AspeClient.modulDMS
 		/// </summary>
 		private void tvDirectories_OnDrop(object sender, DragEventArgs e)
 		{
-			var fileInfos = (e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0]).Select(p => new FileInfo(p)).ToArray();
+			var files = e.Data.GetData(DataFormats.FileDrop) as string[];
 
-			if (fileInfos == null) 
+			if (files == null) 
             {
                 return;
             }
 
-			var zdrojAdresar = fileInfos.ToList();
+			var zdrojAdresar = files.Select(p => new FileInfo(p)).ToList();
 
 			if (zdrojAdresar.Count == 0)
 			{
@@ -1078,14 +1078,14 @@ namespace AspeClient.modulDMS
 		/// </summary>
 		private void lbDirectoryContent_OnDrop(object sender, DragEventArgs e)
 		{
-			var fileInfos = (e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0]).Select(p => new FileInfo(p)).ToArray();
+			var files = e.Data.GetData(DataFormats.FileDrop) as string[];
 
-			if (fileInfos == null)
+			if (files == null)
 			{
 				return;
 			}
 
-			var zdrojAdresar = fileInfos.ToList();
+			var zdrojAdresar = files.Select(p => new FileInfo(p)).ToList();
 
 			if (zdrojAdresar.Count == 0)
 			{

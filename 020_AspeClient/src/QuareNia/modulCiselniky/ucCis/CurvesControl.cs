@@ -1066,11 +1066,9 @@ namespace AspeClient.modulCiselniky.ucCis
 				aPrices[aPrices.Length-1] = cd.m_dEndY;
 
 				// Projdu vsechny podle podelnych car
-				double dPercent = 100.0 / m_iSectionCount;
-				int iSection = 1;
-
-                while (iSection <= m_iSectionCount)
+                for (int iSection = 1; iSection <= m_iSectionCount; iSection++)
 				{
+					double dPercent = 100.0 * iSection / m_iSectionCount;
 					double dValue = 0;
 					for (j = 0;j < aPercents.Length-1;j++)
 						if (dPercent >= aPercents[j] && dPercent <= aPercents[j+1])
@@ -1108,8 +1106,6 @@ namespace AspeClient.modulCiselniky.ucCis
 						// hover label.
 						iUKValue = (int)(0.01 * dValue * (double)(double)m_Price);
 					}
-					iSection++;
-					dPercent = 100.0 * iSection / m_iSectionCount;
 				}
 			}
 
