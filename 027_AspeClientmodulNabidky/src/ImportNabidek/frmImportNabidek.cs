@@ -1577,11 +1577,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				Cursor.Current = oldCur;
 				if (!ulozeno) {
 					listBox1.Items.Add(StringResource.GetString("strImportNezdaren")); // "Import se nezdařil"
-					listBox1.SetSelected(listBox1.Items.Count - 1, true);
-					wizardControl1.EnableNextButton = WizardControl.Status.No;
-					wizardControl1.EnableBackButton = WizardControl.Status.Yes;
-					wizardControl1.EnableCancelButton = WizardControl.Status.Yes;
-					wizardControl1.EnableFinishButton = WizardControl.Status.No;
+					OznacNezdarenyImport();
 					return;
 				}
 
@@ -1597,13 +1593,20 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				listBox1.Items.Add(StringResource.GetString("strImportNezdaren")); // "Import se nezdařil"
 				listBox1.EndUpdate();
 				listBox1.Refresh();
-				listBox1.SetSelected(listBox1.Items.Count - 1, true);
-
-				wizardControl1.EnableNextButton = WizardControl.Status.No;
-				wizardControl1.EnableBackButton = WizardControl.Status.Yes;
-				wizardControl1.EnableCancelButton = WizardControl.Status.Yes;
-				wizardControl1.EnableFinishButton = WizardControl.Status.No;
+				OznacNezdarenyImport();
 			}
+		}
+
+		/// <summary>
+		/// Selects the last log line, the failure message, and leaves only Back and Cancel enabled.
+		/// </summary>
+		private void OznacNezdarenyImport()
+		{
+			listBox1.SetSelected(listBox1.Items.Count - 1, true);
+			wizardControl1.EnableNextButton = WizardControl.Status.No;
+			wizardControl1.EnableBackButton = WizardControl.Status.Yes;
+			wizardControl1.EnableCancelButton = WizardControl.Status.Yes;
+			wizardControl1.EnableFinishButton = WizardControl.Status.No;
 		}
 
 		/// <summary>

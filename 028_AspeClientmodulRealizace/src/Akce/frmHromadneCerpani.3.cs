@@ -32,7 +32,7 @@ namespace AspeClient.modulRealizace.Akce
 			// missing, and the cast throws if storno is DBNull.
 			JeStornoZP = (bool)varianta.ProvedPrikazVracejiciData("select storno from z_zjist_prot where kod =" + kodZP).Tables[0].Rows[0]["storno"];
 
-			if (cbZP.SelectedIndex >= 0 && dsPol != null && dsPol.Tables.Count > 0)
+			if (dsPol != null && dsPol.Tables.Count > 0)
 			{
 				if (!CerpatVsechny)
 				{

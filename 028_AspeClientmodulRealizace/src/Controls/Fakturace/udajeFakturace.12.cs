@@ -97,15 +97,24 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             }
         }
 
-        private void ucLookUpSmlouvaVELNEVIO_OnThreeDotButtonClick(object sender)
+        /// <summary>
+        /// Once a resource breakdown exists for the invoice, the contract is locked: the user is
+        /// told so and true is returned. A new unsaved invoice skips this check because it has no kod.
+        /// </summary>
+        private bool SmlouvaZamcenaRozpisemZdroju()
         {
-            // Once a resource breakdown exists for the invoice, the contract is locked; a new
-            // unsaved invoice skips this check because it has no kod.
             if (ds.Tables["f_faktury"].Rows[0]["kod"] != DBNull.Value && ds.Tables["f_faktury"].Rows[0]["kod"] != null && varianta.DoesInvoiceVELNEVIOResources((int)ds.Tables["f_faktury"].Rows[0]["kod"]))
             {
                 MessageBox.Show("Smlouvu nelze měnit, faktura má vytvořený rozpis zdrojů.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                return;
+                return true;
             }
+            return false;
+        }
+
+        private void ucLookUpSmlouvaVELNEVIO_OnThreeDotButtonClick(object sender)
+        {
+            if (SmlouvaZamcenaRozpisemZdroju())
+                return;
             DataSet lookDS;
             lookDS = new DataSet();
             // Works on a copy so rounding prices to two decimals for display does not alter the
@@ -193,12 +202,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
         private void button13_Click(object sender, EventArgs e)
         {
-            // As with the lookup button, a new unsaved invoice skips this check because it has no kod.
-            if (ds.Tables["f_faktury"].Rows[0]["kod"] != DBNull.Value && ds.Tables["f_faktury"].Rows[0]["kod"] != null && varianta.DoesInvoiceVELNEVIOResources((int)ds.Tables["f_faktury"].Rows[0]["kod"]))
-            {
-                MessageBox.Show("Smlouvu nelze měnit, faktura má vytvořený rozpis zdrojů.", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            if (SmlouvaZamcenaRozpisemZdroju())
                 return;
-            }
             // Clearing sets mazanoVELNEVIO so zapisSmlouvuVELNEVIO deletes the stored link at save time.
             if (ucLookUpSmlouvaVELNEVIO.Tag != null)
             {

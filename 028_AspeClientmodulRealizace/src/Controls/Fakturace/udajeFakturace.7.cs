@@ -24,8 +24,7 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
             if (e.NewRange.TopRow != e.OldRange.TopRow && e.NewRange.TopRow > 0 && e.NewRange.TopRow <= c1FlexGrid2.Rows.Count)
             {
                 System.Data.DataTable table = c1FlexGrid2.DataSource as System.Data.DataTable;
-                if (e.OldRange.TopRow > 0 && e.OldRange.TopRow <= table.Rows.Count 
-                    && najdiRow(table, e.OldRange.TopRow - 1) != null)
+                if (e.OldRange.TopRow > 0 && e.OldRange.TopRow <= table.Rows.Count)
                 {
                     // najdiRow counts only rows that are not deleted or detached, so the grid
                     // position matches the row the grid shows even after deletions.
