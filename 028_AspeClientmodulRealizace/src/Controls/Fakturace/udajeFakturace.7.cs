@@ -632,9 +632,11 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
         {
             if (!(r1["k_etapa"] is int))
                 return true;
+            // As in nactiJmenaPolozekDoComboBoxu, where a stage missing from htEtapy adds null,
+            // which the combo refuses, so the line is skipped.
             try
             {
-                return Convert.ToInt32(r1["typ_polozky_fa"]) == 0;
+                return Convert.ToInt32(r1["typ_polozky_fa"]) == 0 && htEtapy[r1["k_etapa"]] != null;
             }
             catch
             {
