@@ -77,8 +77,11 @@ namespace AspeClient.modulRealizace.Controls
                         // The first row of the first table holds the budget item's own values.
                         DataRow rowPolZakCache = ds.Tables[0].Rows[0];
 
-                        rowPolZakCache["k_faktura"] = rowZP["k_faktura"];
-                        rowPolZakCache["k_ZP_sdruzeni"] = rowZP["k_ZP_sdruzeni"];
+                        if (rowZP != null)
+                        {
+                            rowPolZakCache["k_faktura"] = rowZP["k_faktura"];
+                            rowPolZakCache["k_ZP_sdruzeni"] = rowZP["k_ZP_sdruzeni"];
+                        }
 
                         // An item that does not belong to this protocol keeps its unit and unit
                         // price. All of its quantities and prices are zeroed so it adds nothing to
@@ -180,7 +183,7 @@ namespace AspeClient.modulRealizace.Controls
                                 decimal[] cerpani = new decimal[3];
                                 cerpani = _ImodulAspe.VratCerpaniNaPolozceRozpoctu((int)rowCache["kod"], KodZakazky);
                                 rowCache["mn_provedeno_celkem"] = cerpani[1];
-                                rowCache["mn_provedeno_zbyva"] = (decimal)rowCache["mnozstvi_polozka"] - cerpani[1];
+                                rowCache["mn_provedeno_zbyva"] = (decimal)rowCache["provedeno_polozka"] - cerpani[1];
                                 rowCache["mn_fakturovano_celkem"] = cerpani[0];
                                 rowCache["mn_fakturovano_zbyva"] = (decimal)rowCache["mnozstvi_polozka"] - cerpani[0];
 
