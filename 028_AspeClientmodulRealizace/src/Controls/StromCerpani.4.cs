@@ -234,6 +234,7 @@ namespace AspeClient.modulRealizace.Controls
                         _boolBlokujSynchroGrid = false;
                     }
                 }
+                _boolBlokujSynchroGrid = false;
             }
             else
             {
@@ -357,8 +358,8 @@ namespace AspeClient.modulRealizace.Controls
 
             DataRow[] dr;
             int kodPolozky = ((NODEDATA)tn.Tag).kod;
-            // The budget cache row is found through kod_polozkyZP. dr[0] is used later, so at
-            // least one matching row is expected.
+            // The budget cache row is found through kod_polozkyZP. dr[0] is used later only
+            // when a row matches.
             dr = dtCachePolozkyRozpoctu.Select(string.Format("kod_polozkyZP = {0}", kodPolozky));
 
             if (SdileneObjekty.ModulASPESpravce.TELDAREL)
@@ -429,20 +430,23 @@ namespace AspeClient.modulRealizace.Controls
                 na1.TypDatUzlu = TYP_UZLU.ZaznamyRozpoctu;
                 na1.kod = kodPolKtera;
 
-                DataRow rowPolozkyRozpoctu = dr[0];
-
-                // A typ_skupina_nadr of 0 (also the result for DBNull, going by the helper's name)
-                // triggers a refresh of the whole top level and of the item control.
-                AktualizovatNadrizenuPolozku = GlobalObj.VratJakoIntIDBnull(rowPolozkyRozpoctu["typ_skupina_nadr"]);
-                // pokud mažu ze zp tak obnovim data (celá nejvyšší úroveň bez obnovy detailu) - vetší prasárna - (ale asi nejefektivnější cesta) 
-                if (AktualizovatNadrizenuPolozku == 0)
+                if (dr.Length > 0)
                 {
-                    RefresProNadrizenuPolozku(tn);
-                    ucPolozkaZP.RefreshVsechnaData();
-                }
+                    DataRow rowPolozkyRozpoctu = dr[0];
 
-                rowPolozkyRozpoctu["JePolZP"] = false;
-                rowPolozkyRozpoctu["kod_polozkyZP"] = -1;
+                    // A typ_skupina_nadr of 0 (also the result for DBNull, going by the helper's name)
+                    // triggers a refresh of the whole top level and of the item control.
+                    AktualizovatNadrizenuPolozku = GlobalObj.VratJakoIntIDBnull(rowPolozkyRozpoctu["typ_skupina_nadr"]);
+                    // pokud mažu ze zp tak obnovim data (celá nejvyšší úroveň bez obnovy detailu) - vetší prasárna - (ale asi nejefektivnější cesta) 
+                    if (AktualizovatNadrizenuPolozku == 0)
+                    {
+                        RefresProNadrizenuPolozku(tn);
+                        ucPolozkaZP.RefreshVsechnaData();
+                    }
+
+                    rowPolozkyRozpoctu["JePolZP"] = false;
+                    rowPolozkyRozpoctu["kod_polozkyZP"] = -1;
+                }
 
             }
             catch (AspeSdilene.AspeException ex)
@@ -555,9 +559,13 @@ namespace AspeClient.modulRealizace.Controls
                     if (rv != null && rv != DBNull.Value && rv is string)
                         throw new Exception((string)rv);
 
-                    tn.ForeColor = Color.Black;
-                    tn.ToolTipText = "";
-                    dtCacheZjistovaciProtokoly.Rows.Find(((NODEDATA)tn.Tag).kod)["teldarel_schvaleno"] = true;
+                    // The approved protocol's node, not a selected child of it, loses the red mark.
+                    TreeNode tnZP = tn;
+                    while (((NODEDATA)tnZP.Tag).TypDatUzlu != TYP_UZLU.Zjistak && ((NODEDATA)tnZP.Tag).TypDatUzlu != TYP_UZLU.VALORIZACNI_ZP)
+                        tnZP = tnZP.Parent;
+                    tnZP.ForeColor = Color.Black;
+                    tnZP.ToolTipText = "";
+                    dtCacheZjistovaciProtokoly.Rows.Find(ZPodkud)["teldarel_schvaleno"] = true;
 
                     // The grid is updated in place only when column 5 is the approval column,
                     // identified by its caption.
