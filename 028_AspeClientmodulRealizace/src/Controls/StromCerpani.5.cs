@@ -71,7 +71,7 @@ namespace AspeClient.modulRealizace.Controls
         private void RekurziZobrazPR(TreeNode uzel, bool bylUzZP)
         {
             NODEDATA uzelDat = uzel.Tag as NODEDATA;
-            if (uzelDat.boolNacteno)
+            if (uzelDat != null && uzelDat.boolNacteno)
             {
                 if (uzelDat.TypDatUzlu == TYP_UZLU.DODATEK_ZP) bylUzZP = true;
                 if ((_hlavni._ZobrazovatSD && uzelDat.TypDatUzlu == TYP_UZLU.POLOZKA_ROZP && !ZobrazeniBezSD)
@@ -370,6 +370,8 @@ namespace AspeClient.modulRealizace.Controls
                         aplikovat.Enabled = AspeClient.modulAspe.GlobalObj.PravoZapisu;
                         ToolStripMenuItem smazat = new ToolStripMenuItem(StringResource.VratString("strMayaniValorYP"), icons.Images[0], new System.EventHandler(this.OnEventSmazatProtokol));
                         smazat.Enabled = AspeClient.modulAspe.GlobalObj.PravoZapisu || ucZjistovaciProkol.uzavirat_cerpani && ucZjistovaciProkol.dat_uzaverky.Date >= Convert.ToDateTime(ucZjistovaciProkol._dsUdaje.Tables[0].Rows[0]["vystaveni"]).Date;
+                        contextMenu.Items.Add(aplikovat);
+                        contextMenu.Items.Add(smazat);
                     }
                     else break;
                     break;
@@ -677,7 +679,7 @@ namespace AspeClient.modulRealizace.Controls
                             // tooltip, and an approved one is reset to black.
                             if (SdileneObjekty.ModulASPESpravce.TELDAREL)
                             {
-                                if (!(bool)ZP_nd["teldarel_schvaleno"])
+                                if (ZP_nd["teldarel_schvaleno"] == DBNull.Value || !(bool)ZP_nd["teldarel_schvaleno"])
                                 {
                                     tn.ForeColor = System.Drawing.Color.Red;
                                     tn.ToolTipText = StringResource.GetString("strSPPneschvalenoZP");
