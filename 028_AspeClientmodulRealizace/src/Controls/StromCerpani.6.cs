@@ -197,7 +197,7 @@ namespace AspeClient.modulRealizace.Controls
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 // These columns are added to the returned table only; the rows copied into the
-                // item cache take k_polozka_parent from the stage code instead.
+                // item cache take k_stav_dil from the stage code and -1 as k_polozka_parent.
                 ds.Tables[0].Columns.Add("k_stav_dil", typeof(int));
                 ds.Tables[0].Columns.Add("k_polozka_parent",typeof(int));
                 ds.AcceptChanges();
@@ -227,10 +227,10 @@ namespace AspeClient.modulRealizace.Controls
                         drNew["varianta"] = string.Empty;
                     }
                     drNew["por_cislo"] = modulAspe.GlobalObj.VratJakoIntIDBnull(dr["por_cislo"]);
-                    // Cached stage rows get the stage code as parent. The Select below then looks
-                    // for k_polozka_parent = -1, so these new rows only match if -1 is stored
-                    // there.
-                    drNew["k_polozka_parent"] = etapa == null ? -1 : etapa.KodVety;
+                    // Cached stage rows are stored as top-level rows of the stage, so the Select
+                    // below (k_stav_dil = stage code, k_polozka_parent = -1) finds them.
+                    drNew["k_stav_dil"] = etapa.KodVety;
+                    drNew["k_polozka_parent"] = -1;
                     dtCachePolozkyRozpoctu.Rows.Add(drNew);
                 }
 
