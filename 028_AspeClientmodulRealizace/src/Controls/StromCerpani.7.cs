@@ -223,7 +223,7 @@ namespace AspeClient.modulRealizace.Controls
                                     }
                                     else
                                     {
-                                        SaveAktual(true);
+                                        tmpSave = ucPolozkaZP.SaveUdaje(true);
                                     }
                                     if (tmpSave == DialogResult.No)
                                     {
@@ -922,7 +922,7 @@ namespace AspeClient.modulRealizace.Controls
                                                 // quantity. Other items have the whole item panel
                                                 // disabled.
                                                 if (!Convert.ToBoolean(dtCachePolozkyRozpoctu.Select("kod=" + ((treeView1.SelectedNode.Tag as NODEDATA).kod + " and k_zjist_protokol=" +
-                             (NovyUzel.Tag as NODEDATA).kod.ToString()))[0]["patri_ZP"]))
+                             kodZPProAkualizaci.ToString()))[0]["patri_ZP"]))
                                                     ucPolozkaZP.udaje_PolozkaZP_Udaje1.nastavReadOnlyMnozstviNaPolozce(true);
                                                 else
                                                     ucPolozkaZP.udaje_PolozkaZP_Udaje1.nastavEnabledZP(false);
@@ -933,7 +933,7 @@ namespace AspeClient.modulRealizace.Controls
                                                 {
                                                     SdileneObjekty.AppToolBar.EnableToolBarButton(ToolBarButton.DeleteChild, false);
                                                     if (!Convert.ToBoolean(dtCachePolozkyRozpoctu.Select("kod=" + ((treeView1.SelectedNode.Tag as NODEDATA).kod + " and k_zjist_protokol=" +
-                                                    (NovyUzel.Tag as NODEDATA).kod.ToString()))[0]["patri_ZP"]))
+                                                    kodZPProAkualizaci.ToString()))[0]["patri_ZP"]))
                                                         ucPolozkaZP.udaje_PolozkaZP_Udaje1.nastavReadOnlyMnozstviNaPolozce(true);
                                                 }
                                                 else
@@ -948,7 +948,7 @@ namespace AspeClient.modulRealizace.Controls
                                                 {
                                                     SdileneObjekty.AppToolBar.EnableToolBarButton(ToolBarButton.DeleteChild, false);
                                                     if (!Convert.ToBoolean(dtCachePolozkyRozpoctu.Select("kod=" + ((treeView1.SelectedNode.Tag as NODEDATA).kod + " and k_zjist_protokol=" +
-                                                     (NovyUzel.Tag as NODEDATA).kod.ToString()))[0]["patri_ZP"]))
+                                                     kodZPProAkualizaci.ToString()))[0]["patri_ZP"]))
                                                         ucPolozkaZP.udaje_PolozkaZP_Udaje1.nastavReadOnlyMnozstviNaPolozce(true);
                                                 }
                                                 else
