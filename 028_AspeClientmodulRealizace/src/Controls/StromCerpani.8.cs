@@ -332,6 +332,11 @@ namespace AspeClient.modulRealizace.Controls
                             _boolBlokujSeznam = true;
 
                             DataRow[] drszp = this.dtCachePolozkyRozpoctu.Select("kod_polozkyZP=" + kod);
+                            if (drszp.Length == 0)
+                            {
+                                _boolBlokujSeznam = false;
+                                return;
+                            }
                             IPolozkaRozpoctu polozkaRozpoctu = _ImodulAspe.OtevriPolozkuRozpoctu((int)(drszp[0]["k_polozka"]));
                             DataRow[] dr = this.dtCachePolozkyRozpoctu.Select("kod=" + ((IRstrom)polozkaRozpoctu.Parent).KodVety + " and k_zjist_protokol = " + drszp[0]["k_zjist_protokol"]);
 
@@ -773,6 +778,7 @@ namespace AspeClient.modulRealizace.Controls
         {
             TreeNode uzel = null;
             ArrayList seznam = this.VytvorSeznamViditelnychUzlu();
+            if (radek == -1) return;
             uzel = (TreeNode)seznam[radek];
 
             if (nahoru)
