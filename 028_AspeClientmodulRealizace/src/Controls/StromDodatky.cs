@@ -2292,7 +2292,7 @@ namespace AspeClient.modulRealizace.Controls
 							IEtapa etapa=(IEtapa)prvek;
 							temp = etapa.VratDSNasledniku(typ);
 							if(temp == null) return;
-							temp.Tables[0].PrimaryKey = new DataColumn[]{ temp.Tables[0].Columns["kod"]};
+							temp.Tables[0].PrimaryKey = new DataColumn[]{ temp.Tables[0].Columns["k_vety"]};
 							DataRow drTemp = temp.Tables[0].Rows.Find(kod);
 							if(drTemp != null)
 							{
