@@ -272,7 +272,7 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                         // column.
                         if (bunka.ColumnIndex == iSloupecMnozstviFakturovanoVObdobi) vlozCerpaniNaPRiZP();
                         else if (bunka.ColumnIndex == iSloupecMnozstviProvedenoVObdobi) vlozProvedenoNaPRiPZ();
-                        dataGridView1.Rows[bunka.RowIndex + 1].Cells[bunka.ColumnIndex].Selected = true;
+                        dataGridView1.CurrentCell = dataGridView1.Rows[bunka.RowIndex + 1].Cells[bunka.ColumnIndex];
                         bunka = dataGridView1.CurrentCell;
                     }
                 }
@@ -1706,18 +1706,17 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                     hlavni.strom._blokAfterSelectu = true;
                     foreach (DataRow drow in Ds_grid.Tables[0].Rows)
                     {
-                        // This loop needs a current cell, because CurrentCell.RowIndex is
-                        // dereferenced on every pass.
-                        decimal vybratyCelkRozpocRaw = (Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"] is decimal) ?
-                                       (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"]
+                        // The overdraw test below uses the values of this row.
+                        decimal vybratyCelkRozpocRaw = (drow["mn_rozpocet"] is decimal) ?
+                                       (decimal)drow["mn_rozpocet"]
                                        : Decimal.Zero;
                         if (Ds_grid.Tables[0].Rows[row]["podil_procent_cerp_mn_na_celk"] != DBNull.Value) //nastaveni hodnoty do sloupce s progress barem z procenty na ZP
                         {
                             decimal zbyvajiciMnoziZavaznyRaw;
-                            if ((Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"] is decimal) && (Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_celkem"] is decimal) && (Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_obdobi"] is decimal))
+                            if ((drow["mn_rozpocet"] is decimal) && (drow["mn_fakturovano_celkem"] is decimal) && (drow["mn_fakturovano_obdobi"] is decimal))
                             {
-                                zbyvajiciMnoziZavaznyRaw = (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"]
-                                - (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_celkem"];
+                                zbyvajiciMnoziZavaznyRaw = (decimal)drow["mn_rozpocet"]
+                                - (decimal)drow["mn_fakturovano_celkem"];
                             }
                             else zbyvajiciMnoziZavaznyRaw = GlobalObj.VratJakoDecimalIDBnull(drow["mn_fakturovano_zbyva"]);
 
@@ -1742,10 +1741,10 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                         else //nastaveni prazdnych polozek pro progress bar
                         {
                             decimal zbyvajiciMnoziZavaznyRaw;
-                            if ((Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"] is decimal) && (Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_celkem"] is decimal) && (Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_obdobi"] is decimal))
+                            if ((drow["mn_rozpocet"] is decimal) && (drow["mn_fakturovano_celkem"] is decimal) && (drow["mn_fakturovano_obdobi"] is decimal))
                             {
-                                zbyvajiciMnoziZavaznyRaw = (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"]
-                                - (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_celkem"];
+                                zbyvajiciMnoziZavaznyRaw = (decimal)drow["mn_rozpocet"]
+                                - (decimal)drow["mn_fakturovano_celkem"];
                             }
                             else zbyvajiciMnoziZavaznyRaw = GlobalObj.VratJakoDecimalIDBnull(drow["mn_fakturovano_zbyva"]);
                             dataGridView1.Rows[row].Cells["progress"].Value = -1;
@@ -2364,7 +2363,7 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                 {
                     foreach (DataRow du in ds.Tables[1].Rows)
                     {
-                        du["provedno"] = (decProvedeno / 100) * Convert.ToDecimal(du["procento"]);
+                        du["provedeno"] = (decProvedeno / 100) * Convert.ToDecimal(du["procento"]);
                     }
                 }
             }
@@ -2656,8 +2655,8 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
             foreach (DataRow d in z)
             {
                 ZalozitPolozkuZP((int)d["k_polozka"], (int)d["k_zjist_protokol"],
-                        (decimal)d["mn_fakturovano_obdobi"],
-                        (decimal)d["mn_provedeno_obdobi"]);
+                        (decimal)d["mn_provedeno_obdobi"],
+                        (decimal)d["mn_fakturovano_obdobi"]);
             }
         }
 
@@ -3374,10 +3373,10 @@ namespace AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani
                             Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_obdobi"] = (decimal)dataGridView1.CurrentCell.Value;
                         // The performed quantity follows the invoiced one only when that does not
                         // overdraw the budget, or when overdraw of performed quantity is allowed.
-                        // Otherwise performed stays as it was. puvProv here is the value captured
-                        // the last time a performed cell was entered.
+                        // Otherwise performed stays as it was. The old performed value is read
+                        // from this row in Ds_grid.
                         pomMnFa = (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"] -
-                                           ((decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_provedeno_celkem"] - puvProv + (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_obdobi"]);
+                                           ((decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_provedeno_celkem"] - GlobalObj.VratJakoDecimalIDBnull(Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_provedeno_obdobi"]) + (decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_fakturovano_obdobi"]);
                         if (((decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"] >= decimal.Zero && pomMnFa < decimal.Zero) ||
                            ((decimal)Ds_grid.Tables[0].Rows[dataGridView1.CurrentCell.RowIndex]["mn_rozpocet"] < decimal.Zero && pomMnFa > decimal.Zero))
                         {
