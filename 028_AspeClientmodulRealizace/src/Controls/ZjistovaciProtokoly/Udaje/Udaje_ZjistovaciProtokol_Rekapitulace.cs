@@ -2246,9 +2246,10 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje
                 {
                     try
                     {
-                        // On Enter the divisor is the displayed amount including VAT. The leave
-                        // handler instead uses the after-valorization total plus VAT.
-                        c1TextBoxProcentoPozastavka.Value = (decimal)c1TextBoxCenaProcPozastavka.Value / (decimal)c1TextBoxCenaVcetneDph.Value * 100;
+                        // On Enter the divisor is the amount including VAT before the deduction and
+                        // holdback are subtracted, the same base PrepocetCen uses.
+                        decimal zakladPozastavky = hlavni._dsUdaje_Save.Tables[0].Rows[0]["k_etapa"] == DBNull.Value ? (decimal)c1TextBoxCenaVcetneDph.Value : (decimal)c1TextBox_PoValorizaci.Value + (decimal)c1TextBoxCenaDph1.Value + (decimal)c1TextBoxCenaDph2.Value + (decimal)c1TextBoxCenaDph3.Value;
+                        c1TextBoxProcentoPozastavka.Value = (decimal)c1TextBoxCenaProcPozastavka.Value / zakladPozastavky * 100;
                     }
                     catch
                     {
@@ -2365,9 +2366,10 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje
                 {
                     try
                     {
-                        // On Enter the divisor is the displayed amount including VAT, as in the
-                        // deduction key handler.
-                        tbZadrzProc.Value = (decimal)tbZadrzne.Value / (decimal)c1TextBoxCenaVcetneDph.Value * 100;
+                        // On Enter the divisor is the amount including VAT before the deduction and
+                        // holdback are subtracted, as in the deduction key handler.
+                        decimal zakladZadrzneho = hlavni._dsUdaje_Save.Tables[0].Rows[0]["k_etapa"] == DBNull.Value ? (decimal)c1TextBoxCenaVcetneDph.Value : (decimal)c1TextBox_PoValorizaci.Value + (decimal)c1TextBoxCenaDph1.Value + (decimal)c1TextBoxCenaDph2.Value + (decimal)c1TextBoxCenaDph3.Value;
+                        tbZadrzProc.Value = (decimal)tbZadrzne.Value / zakladZadrzneho * 100;
                     }
                     catch
                     {
