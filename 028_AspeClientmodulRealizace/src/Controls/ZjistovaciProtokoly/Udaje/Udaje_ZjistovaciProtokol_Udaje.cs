@@ -1365,7 +1365,7 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje {
 			}
 
 			//Aspe Developer Studio
-			if (ModulASPESpravce.TypFirmy != TYP_FIRMY.ASPEDEVELOPERSTUDIO && typSdruzeni == 0) {
+			if (ModulASPESpravce.TypFirmy != TYP_FIRMY.ASPEDEVELOPERSTUDIO && ModulASPESpravce.TypFirmy != TYP_FIRMY.SPRAVCE_INVESTORA && typSdruzeni == 0) {
 				ucALookUpInvestor1.Visible = false;
 				this.label13.Visible = false;
 			}
@@ -1830,7 +1830,7 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje {
 			// so browsing days does not mark the record dirty.
 			if (Otevreno) return;
 			if (hlavni.typ_obdobi_cerpani == 2) {
-				if (!Init) {
+				if (!Init && !hlavni.ValorizacniZP) {
 					// With period type 2, the issue date must lie within the od..do range of the
 					// double calendar. A date outside it shows a message and is reset to the saved
 					// vystaveni.
