@@ -280,7 +280,7 @@ namespace AspeClient.modulRealizace.Controls
                             // it throws MissingPrimaryKeyException.
                             rowP = stromCerpani1.dtCacheZjistovaciProtokoly.Rows.Find(nodeDt.kod);
                             if (rowP != null &&
-                                rowP["teldarel_schvaleno"] != null &&
+                                rowP["teldarel_schvaleno"] != null && rowP["teldarel_schvaleno"] != DBNull.Value &&
                                 (bool)rowP["teldarel_schvaleno"] == true)
                             {
                                 #region uzivatelova agenda                        
@@ -290,6 +290,7 @@ namespace AspeClient.modulRealizace.Controls
                                 if (isecu != null && !isecu.RoleAktualnihoUzivateleObsahuje("REAL_SCHVAL_ZP_edit", ConfigurationSettings.AppSettings["rezim"]))
                                 {
                                     this.menuButtonPrevzetiPol.MyEnabled = false;
+                                    retVal = false;
                                 }
                                 #endregion
 
@@ -350,7 +351,6 @@ namespace AspeClient.modulRealizace.Controls
             {
                 zobrazovatPolozkyRozpCheckedDod = checkBoxZobrazovatPolozkyRozpoctu.Checked;
             }
-            MessageBox.Show(this.checkBoxZobrazovatPolozkyRozpoctu.CheckState.ToString());
 		}
         #endregion
 
