@@ -555,9 +555,10 @@ namespace AspeClient.modulRealizace.Controls
 			if (sender is C1CommandMenu)
 			{
 				// Checking the whole menu only goes ahead when a stored split can be restored.
-				if (!this.c1CmdMenu.Checked && !ExistujeRozvazani())
-					return;
-
+				// A split that is found is checked by the lookup itself, so only unchecking toggles here.
+				if (!this.c1CmdMenu.Checked) { if (!(this.tcLevy.SelectedIndex == 0 ? ExistujeRozvazaniDod() : ExistujeRozvazani())) return; }
+				else
+				{
 				this.c1CmdMenu.Checked = !this.c1CmdMenu.Checked;
 				SdileneObjekty.AppToolBar.CheckedToolBarButton(ToolBarButton.btnRozvazani, this.c1CmdMenu.Checked);
 
@@ -575,6 +576,7 @@ namespace AspeClient.modulRealizace.Controls
 					{
 						this.uzel_rozvazaniDod = new UzelRozvazaniRealizace(-1);
 					}
+				}
 				}
 			}
 			else if (sender is C1Command)
