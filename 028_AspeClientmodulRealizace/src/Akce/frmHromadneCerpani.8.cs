@@ -327,7 +327,8 @@ namespace AspeClient.modulRealizace.Akce
                 // query is expected to return one row.
                 kodObjektu = (int)varianta.VratVlastnostiZTabulky("z_zjist_prot", new string[] { "k_etapa" }, ("kod = " + kod)).Tables[0].Rows[0][0];
             }
-            RozlisovatStornoZP = (bool)varianta.VratVlastnost("rozlisovat_stornoZP");
+            object rozlisovatStornoZP = varianta.VratVlastnost("rozlisovat_stornoZP");
+            RozlisovatStornoZP = rozlisovatStornoZP is bool && (bool)rozlisovatStornoZP;
             if (kodObjektu > 0)
                 vyberObjektu1.KodObjektu = kodObjektu;
             if (kodZPVybr > 0)

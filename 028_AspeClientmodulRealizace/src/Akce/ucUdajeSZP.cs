@@ -209,8 +209,8 @@ namespace AspeClient.modulRealizace.Akce
             // is display only.
             chBstornoZP.Enabled = true;
             // rozlisovat_stornoZP and the other job settings are read from Rows[0], so the table
-            // needs at least one row. The bool cast throws on DBNull.
-            if ((bool)dtUdajeZakazkaVar.Rows[0]["rozlisovat_stornoZP"])
+            // needs at least one row. DBNull counts as false.
+            if (dtUdajeZakazkaVar.Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && (bool)dtUdajeZakazkaVar.Rows[0]["rozlisovat_stornoZP"])
             {
                 chBstornoZP.Checked = (bool)radek["storno"];
             }

@@ -45,24 +45,25 @@ namespace AspeClient.modulRealizace.Controls
         /// </summary>
         public void NastavUdajeVar(DataSet ds)
         {
-            this.RozlisovatStornoZP = (bool)((IRstrom)_hlavni.ucVar._var).VratVlastnost("rozlisovat_stornoZP");
+            object rozlisovatStornoZP = ((IRstrom)_hlavni.ucVar._var).VratVlastnost("rozlisovat_stornoZP");
+            this.RozlisovatStornoZP = rozlisovatStornoZP is bool && (bool)rozlisovatStornoZP;
 
             this.PovolitPrecerpaniFakt = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_fakt"];
             this.PovolitPrecerpaniProv = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_prov"];
 
             if (this.ucPolozkaZP != null)
             {
-                this.ucPolozkaZP.RozlisovatStornoZP = Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+                this.ucPolozkaZP.RozlisovatStornoZP = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
             }
 
             if (this.ucSynchroSeznam != null)
             {
-                this.ucSynchroSeznam.RozlisovatStornoZP = Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+                this.ucSynchroSeznam.RozlisovatStornoZP = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
             }
 
             if (this._hlavni != null)
             {
-                _hlavni.RozlisovatStornoZP = Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+                _hlavni.RozlisovatStornoZP = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
                 _hlavni.PovolitPrecerpaniFakt = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_fakt"];
                 _hlavni.PovolitPrecerpaniProv = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_prov"];
                 _hlavni._Dat_uzaverky = ds.Tables[0].Rows[0]["dat_uzaverky"];

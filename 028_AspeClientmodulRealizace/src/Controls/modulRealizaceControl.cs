@@ -613,7 +613,7 @@ namespace AspeClient.modulRealizace.Controls
 			// default to true when the column is null, so the direct bool casts below do not hit
 			// DBNull. Only rozlisovat_stornoZP and dat_uzaverky may come back as DBNull.
 			DataSet data_s = ((IPrvek)varianta).VratVlastnosti(new string[]{"rozlisovat_stornoZP","dat_uzaverky","isnull(uzavirat_cerpani,0) as uzavirat_cerpani", "isnull(povolit_precerpani_fakt,1) as povolit_precerpani_fakt", "isnull(povolit_precerpani_prov,1) as povolit_precerpani_prov"});
-			this.stromCerpani1.RozlisovatStornoZP = this.RozlisovatStornoZP = Convert.ToBoolean(data_s.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+			this.stromCerpani1.RozlisovatStornoZP = this.RozlisovatStornoZP = data_s.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(data_s.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
 			this.stromCerpani1.PovolitPrecerpaniFakt = this.PovolitPrecerpaniFakt = (bool)data_s.Tables[0].Rows[0]["povolit_precerpani_fakt"];
 			this.stromCerpani1.PovolitPrecerpaniProv = this.PovolitPrecerpaniProv = (bool)data_s.Tables[0].Rows[0]["povolit_precerpani_prov"];
 			_Dat_uzaverky = data_s.Tables[0].Rows[0]["dat_uzaverky"];

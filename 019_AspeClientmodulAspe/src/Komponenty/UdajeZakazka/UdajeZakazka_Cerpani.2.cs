@@ -173,8 +173,8 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
 
 
             chBStornoZP.Enabled = true;
-            // Cast without a null check, so the column must always hold a value.
-            chBStornoZP.Checked = (bool)drVar["rozlisovat_stornoZP"];
+            // DBNull counts as false.
+            chBStornoZP.Checked = drVar["rozlisovat_stornoZP"] != DBNull.Value && (bool)drVar["rozlisovat_stornoZP"];
 
 
             cbTypObdobiCerpani.Enabled = true;

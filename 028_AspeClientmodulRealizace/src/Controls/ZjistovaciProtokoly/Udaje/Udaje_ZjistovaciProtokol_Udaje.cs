@@ -1148,7 +1148,7 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje {
 			this.chBstornoZP.Enabled = true;
 			// Storno is editable only when the order distinguishes cancelled reports. Even then,
 			// _zjiPr decides via AktivovatStornoZP whether this report may be cancelled.
-			if ((bool)dsKontrola.Tables[0].Rows[0]["rozlisovat_stornoZP"]) {
+			if (dsKontrola.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && (bool)dsKontrola.Tables[0].Rows[0]["rozlisovat_stornoZP"]) {
 				this.chBstornoZP.Checked = (bool)rwUdajeZProtokolu["storno"];
 
 				if (hlavni._zjiPr != null) {
