@@ -334,7 +334,7 @@ namespace AspeClient.modulRealizace.Akce
         if (!GlobalObj.PravoZapisu)
         {
           System.Windows.Forms.MessageBox.Show(GlobalObj.PravoHlaska, AspeClient.modulRealizace.Controls.StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
-
+          return;
         }
         Cursor ptrOld = Cursor.Current;
 
@@ -376,7 +376,7 @@ namespace AspeClient.modulRealizace.Akce
         if (!GlobalObj.PravoZapisu)
         {
           System.Windows.Forms.MessageBox.Show(GlobalObj.PravoHlaska, AspeClient.modulRealizace.Controls.StringResource.GetString("strASPE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
-
+          return DialogResult.No;
         }
         Cursor ptrOld = Cursor.Current;
 

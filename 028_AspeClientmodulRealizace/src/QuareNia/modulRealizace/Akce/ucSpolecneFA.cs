@@ -329,6 +329,11 @@ namespace AspeClient.modulRealizace.Akce
             this.BylSelect = true;
             if (ucUdaje._BylaZmena)
             {
+                if (!GlobalObj.PravoZapisu)
+                {
+                    MessageBox.Show(GlobalObj.PravoHlaska, StringResource.GetString("strALDEMEX"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
+                }
                 string text = "FA";
                 string tlacitko = StringResource.GetString("strInvoice") + " " + StringResource.GetString("strZR");
 
@@ -370,6 +375,7 @@ namespace AspeClient.modulRealizace.Akce
                 if (!GlobalObj.PravoZapisu)
                 {
                     MessageBox.Show(GlobalObj.PravoHlaska, StringResource.GetString("strALDEMEX"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return DialogResult.No;
                 }
                 Cursor aktKoureS = Cursor.Current;
                 string text = "FA";
