@@ -221,15 +221,13 @@ namespace AspeClient.modulRealizace.Controls.Export
                                     foreach (DataRow item in drsdr1)
                                     {
 
-                                        // drsdr1 is not reassigned inside this loop, so only its
-                                        // first row is ever added. The loop body repeats the same
-                                        // check for each member.
+                                        // Each member of the group is added once and deselected.
                                         if (drsdr1.Length > 0)
                                         { 
-                                            if (!Arr.Contains(drsdr1[0]["znacka"].ToString().TrimEnd()))
+                                            if (!Arr.Contains(item["znacka"].ToString().TrimEnd()))
                                             {
-                                                Arr.Add(drsdr1[0]["znacka"].ToString().TrimEnd());
-                                                drsdr1[0]["vyber"] = false;
+                                                Arr.Add(item["znacka"].ToString().TrimEnd());
+                                                item["vyber"] = false;
                                             }
                                         }
                                     }
@@ -373,8 +371,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                         drpol = ds.Tables["z_objekty_valor"].Select("k_zjist_prot =" + dr["kod"]);
                     }
                     // Arr mixes marks and kod values, but the loop below filters
-                    // z_valor_zjist_prot by kod. Only the kod entries, and only numeric strings
-                    // among the marks, can match.
+                    // z_valor_zjist_prot by kod. Only the kod entries are used there; the marks
+                    // are skipped.
                     Arr.Add(dr["kod"]);
                     ds.AcceptChanges();
 
@@ -404,6 +402,10 @@ namespace AspeClient.modulRealizace.Controls.Export
             // above must not change the collection it is iterating.
             foreach (var item in Arr)
             {
+                if (item is string)
+                {
+                    continue;
+                }
                 DataRow[] drpol = ds.Tables["z_valor_zjist_prot"].Select("kod=" + item);
                 while (drpol.Length > 0)
                 {
@@ -472,8 +474,8 @@ namespace AspeClient.modulRealizace.Controls.Export
                 }
             }
             // When no stored supplier matches, the first supplier is selected and stored. An empty
-            // supplier table throws at Rows[0].
-            if (d == -1)
+            // supplier table leaves nothing selected.
+            if (d == -1 && dsDodavatele.Tables[0].Rows.Count > 0)
             {
                 comboBox2.SelectedIndex = 0;
                 KodDodavatele = Convert.ToInt32(dsDodavatele.Tables[0].Rows[0]["kod"]);
