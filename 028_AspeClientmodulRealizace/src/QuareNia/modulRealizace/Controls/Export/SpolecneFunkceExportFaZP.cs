@@ -481,10 +481,15 @@ namespace AspeClient.modulRealizace.Controls.Export
             {
                 ExportujClenySdruzeni(xmlWriter, ds);
             }
-            // Valorisation protocols are written before Objekty rebuilds the period table. Their
-            // id_obdobi is therefore the k_vyr_fak value as it was before that step.
+            // For period types 0 and 1 the period table is built before the valorisation protocols
+            // are written, so their id_obdobi matches the renumbered periods. Objekty builds it
+            // again, which finds the same periods and keeps the same ids.
             if (ExportZP)
+            {
+                if (typ_obdobi_cerpani == 0 || typ_obdobi_cerpani == 1)
+                    dtObdobi = (ExportFA) ? VytvorTabulkuObdobi(ds.Tables["faktury"], dtObdobi) : VytvorTabulkuObdobi(ds.Tables["z_zjist_prot"], dtObdobi);
                 ExportujValorizacniZP(xmlWriter, ds);
+            }
             Objekty(((IRstrom)varianta).KodRStrom, xmlWriter, ds);
             xmlWriter.WriteEndElement();
         }
@@ -1465,7 +1470,7 @@ namespace AspeClient.modulRealizace.Controls.Export
 
                     foreach (DataRow rr in ds_ob.Tables[0].Rows)
                     {
-                        if (dtProhledam.Select("k_vyr_fak=" + rr["kod"]).Length != 0)
+                        if (dtProhledam.Select("k_vyr_fak=" + rr["kod"]).Length != 0 && dtObdobi.Select("id_obdobi = " + rr["kod"]).Length == 0)
                         {
                             DataRow nr = dtObdobi.NewRow();
                             nr["id_obdobi"] = rr["kod"];
@@ -1491,9 +1496,9 @@ namespace AspeClient.modulRealizace.Controls.Export
                     // Rows without a period get one extra period with a null id, running from the
                     // closing date to the drawing date. Both dates default to today when they are
                     // null.
-                    if (dtProhledam.Select("k_vyr_fak is null").Length != 0)
+                    if (dtProhledam.Select("k_vyr_fak is null").Length != 0 && dtObdobi.Select("id_obdobi is null").Length == 0)
                     {
-                        DataSet ds_ZP_Cerp = (varianta as IPrvek).VratVlastnosti(new string[] { "isnull(dat_uzaverky,GetDate())", "isnull(termin_cerpani,GetDate())" });
+                        DataSet ds_ZP_Cerp = (varianta as IPrvek).VratVlastnosti(new string[] { "isnull(dat_uzaverky,GetDate()) as dat_uzaverky", "isnull(termin_cerpani,GetDate()) as termin_cerpani" });
                         foreach (DataRow rr in ds_ZP_Cerp.Tables[0].Rows)
                         {
                             DateTime od = Convert.ToDateTime(rr["dat_uzaverky"]);
