@@ -82,9 +82,9 @@ namespace AspeClient.MR.dodatky
         {
 
 
-            // The shared variant is created only on the first call; later calls keep it and only
-            // update this control's own field.
-            if (AspeClient.Rozpocet.AktualniV.Varianta == null)
+            // The shared variant is created on the first call and again whenever a different
+            // variant is passed; this control's own field is always updated.
+            if (AspeClient.Rozpocet.AktualniV.Varianta == null || !object.ReferenceEquals(AspeClient.Rozpocet.AktualniV.Varianta.IVar, variant))
             {
                 AspeClient.Rozpocet.AktualniV.Varianta = new AspeClient.Rozpocet.AktualniV(variant);
             }

@@ -303,12 +303,12 @@ using StringResource = AspeSdilene.StringResource;
         }
 
         /// <summary>
-        /// The current variant is set only once. Later calls with a different variant are ignored
-        /// while one is already held.
+        /// The current variant is set on the first call and again whenever a different variant
+        /// is passed.
         /// </summary>
         public void nastavAktualniVariantu(IVarianta variant)
         {
-            if (AktualniV.Varianta == null)
+            if (AktualniV.Varianta == null || !object.ReferenceEquals(AktualniV.Varianta.IVar, variant))
             {
                 AktualniV.Varianta = new AktualniV(variant);
             }
