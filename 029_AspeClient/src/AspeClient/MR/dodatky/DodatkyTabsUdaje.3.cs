@@ -163,10 +163,10 @@ namespace AspeClient.MR.dodatky
                         if (node.Attributes["name"].Value == col.Name)
                         {
                             node.Attributes["width"].Value = col.Width.ToString();
-                            node.Attributes["visible"].Value = col.Visible.ToString();
+                            node.SetAttribute("visible", col.Visible.ToString());
                             // The saved index is the column's current position, which
                             // nactiKonfiguraci later passes to Cols.Move.
-                            node.Attributes["index"].Value = col.Index.ToString();
+                            node.SetAttribute("index", col.Index.ToString());
                            
                             break;
                         }
@@ -203,7 +203,7 @@ namespace AspeClient.MR.dodatky
 			// The editor is disabled when the components are switched off, the item is closed, the
 			// variant is approved, or, when states are shown, the state code is 1; the nested
 			// conditional reduces to 1 or 0 and is compared with zero.
-			bool enable = !((komponentyVypnuty || checkBoxUzavren.Checked || aktualniVAr.TypStav == Zakazky_VAR_typ_stav.Schvalena || povolZobrDod ? kodStavuDod == 1 ? 1 : 0 : 0) != 0);
+			bool enable = !(komponentyVypnuty || checkBoxUzavren.Checked || aktualniVAr.TypStav == Zakazky_VAR_typ_stav.Schvalena || (povolZobrDod ? kodStavuDod == 1 ? 1 : 0 : 0) != 0);
 			
 			comboBoxTyp.Enabled = enable;
 
@@ -389,7 +389,9 @@ namespace AspeClient.MR.dodatky
 			{
 				// KontrolaZnacky returns true when the label is already used, in which case
 				// nothing is saved.
-				if (!KontrolaZnacky(kodObjektRS))
+				if (KontrolaZnacky(kodObjektRS))
+					return -1;
+				else
 				{
 					iDodatek.UlozVlastnosti(data);
 
@@ -456,7 +458,7 @@ namespace AspeClient.MR.dodatky
                 }
 				
 			}
-			// Accepting here clears the change flags even when a save was refused, so the refused
+			// Accepting here clears the change flags once the data have been saved, so the saved
 			// edits are no longer reported as changes.
 			this.data.AcceptChanges();
             enableBtnSchvaleniPolozekSProzCenou();
