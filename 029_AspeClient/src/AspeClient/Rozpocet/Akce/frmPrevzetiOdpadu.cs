@@ -493,6 +493,9 @@ namespace AspeClient.Rozpocet.Akce
 
             // 1. řádek stromu ceníku: nutno přičíst nově zadanou hodnotu a odečíst hodnotu původní v poli.
             nCenaRadek = GlobalObj.VratJakoDecimalIDBnull(flexStrom[1, "cena_odpady"]);
+            // When the first row itself was edited, the grid already holds the new value there.
+            if (e.Row == 1)
+                nCenaRadek = pametCenaOdpadu;
 
             // Zkalkulovaná cena právě upraveného/aktuálního pole.
             nCenaKalkulovana = GlobalObj.VratJakoDecimalIDBnull(flexStrom[e.Row, "cena_odpady"]);
