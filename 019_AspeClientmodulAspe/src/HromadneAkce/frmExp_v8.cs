@@ -1191,7 +1191,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                 DialogResult DRes = saveFileDialogExportRozpoctu.ShowDialog();
                 if(SdileneObjekty.ModulASPESpravce.PELDARIATS)
                 {
-                    Boolean vybrano = false;
+                    Boolean vybrano = local.Count == 0;
                     // With PELDARIATS, targets on local fixed drives are refused. The dialog
                     // reopens until a path outside them is chosen or the user cancels.
                     while(!vybrano && DRes == DialogResult.OK)
@@ -1236,7 +1236,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                 DialogResult DRes = FolderBrowserSELDAROSlozka.ShowDialog();
                 if(SdileneObjekty.ModulASPESpravce.PELDARIATS)
                 {
-                    Boolean vybrano = false;
+                    Boolean vybrano = local.Count == 0;
                     while(!vybrano && DRes == DialogResult.OK)
                     {
                         foreach(Object x in local)

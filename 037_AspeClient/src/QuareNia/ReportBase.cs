@@ -1782,14 +1782,15 @@ namespace AspeClient
                         bool vlozit = false;
                         while (!vlozit && dr == System.Windows.Forms.DialogResult.OK)
                         {
+                            vlozit = true;
                             foreach (Object item in localDisks)
                             {
                                 if (saveFileDialog1.FileName.StartsWith(item.ToString()))
                                 {
                                     System.Windows.Forms.MessageBox.Show(StringResource.GetString("strTSServer"), StringResource.GetString("StrALDEMEX9"), System.Windows.Forms.MessageBoxButtons.OK);
+                                    vlozit = false;
                                     break;
                                 }
-                                vlozit = true;
                             }
                             if (!vlozit)
                             {
@@ -1993,14 +1994,15 @@ namespace AspeClient
                             bool vlozit = false;
                             while (!vlozit && dr.Equals(System.Windows.Forms.DialogResult.OK))
                             {
+                                vlozit = true;
                                 foreach (Object item in localDisks)
                                 {
                                     if (saveFileDialog1.FileName.StartsWith(item.ToString()))
                                     {
                                         System.Windows.Forms.MessageBox.Show(StringResource.GetString("strTSServer"), StringResource.GetString("StrALDEMEX9"), System.Windows.Forms.MessageBoxButtons.OK);
+                                        vlozit = false;
                                         break;
                                     }
-                                    vlozit = true;
                                 }
                                 if (!vlozit)
                                 {

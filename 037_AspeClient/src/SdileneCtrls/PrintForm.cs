@@ -1920,15 +1920,16 @@ namespace AspeClient.SdileneCtrls
 
                 while (check == false && result == DialogResult.OK)
                 {
+                    check = true;
                     foreach (Object o in AxisDrives)
                     {
 
                         if (saveFileDialog1.FileName.StartsWith(o.ToString()))
                         {
                             MessageBox.Show(AspeClient.StringResource.GetString("strTSServer"), AspeClient.StringResource.GetString("StrASPE9"), MessageBoxButtons.OK);
+                            check = false;
                             break;
                         }
-                        check = true;
                     }
 
                     if (!check)

@@ -1255,9 +1255,13 @@ namespace AspeClient.Rozpocet.HromadneAkce {
             //kontrola, zda je na vstupu zip
             byte[] buffer = null;
             bool kontrolaOK = false;
-            using (System.IO.FileStream fs = new System.IO.FileStream(this.ucAutoLookSoubor.AspeTextBox.Text, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None)) {
+            string soubor = this.ucAutoLookSoubor.AspeTextBox.Text;
+            if (this.saveFileDialogExportRozpoctu.FilterIndex == 2) {
+                soubor = System.IO.Path.GetDirectoryName(soubor) + "\\" + System.IO.Path.GetFileNameWithoutExtension(soubor) + ".8ip";
+            }
+            using (System.IO.FileStream fs = new System.IO.FileStream(soubor, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None)) {
 
-                System.IO.FileInfo fsinfo = new System.IO.FileInfo(this.ucAutoLookSoubor.AspeTextBox.Text);
+                System.IO.FileInfo fsinfo = new System.IO.FileInfo(soubor);
                 // Files of 100 bytes or less are never loaded. kontrolaOK stays false, the
                 // importer is not set up, and the caller shows strInitExpDatFailed.
                 if (fsinfo.Length > 100) {
@@ -1546,12 +1550,13 @@ namespace AspeClient.Rozpocet.HromadneAkce {
             if (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.PELDARIATS) {
                 bool bad = false;
                 while (!bad && d_rslt == DialogResult.OK) {
+                    bad = true;
                     foreach (object o in disk) {
                         if (this.saveFileDialogExportRozpoctu.FileName.StartsWith(((string)o))) {
                             MessageBox.Show(StringResource.GetString("strTSServer"), StringResource.GetString("strFromASPE9"), MessageBoxButtons.OK);
+                            bad = false;
                             break;
                         }
-                        bad = true;
                     }
                     if (!bad) {
                         d_rslt = saveFileDialogExportRozpoctu.ShowDialog();

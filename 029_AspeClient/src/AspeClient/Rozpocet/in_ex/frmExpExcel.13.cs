@@ -101,12 +101,10 @@ namespace AspeClient.Rozpocet.in_ex
                 // test na vyber ulozeni z disku serveru připojeného v (ASPE TS) 
                 if (ModulASPESpravce.PELDARIATS == true)
                 {
-                    bool bychoosecorrectFolder = false;
+                    bool bychoosecorrectFolder = disksNames.Count == 0;
 
                     // The save dialog reopens until the user picks a path that is not on a fixed
-                    // drive of this machine or cancels. If no fixed drive is listed, the inner
-                    // loop never runs, the flag stays false, and the dialog keeps reopening until
-                    // Cancel.
+                    // drive of this machine or cancels. With no fixed drive listed any path is taken.
                     while (!bychoosecorrectFolder && dr == System.Windows.Forms.DialogResult.OK)
                     {
                         // invalid folder conected to ASPE servre process
@@ -154,7 +152,7 @@ namespace AspeClient.Rozpocet.in_ex
                 // test na vyber ulozeni z disku serveru připojeného v (ASPE TS) 
                 if (ModulASPESpravce.PELDARIATS == true)
                 {
-                    bool bychoosecorrectFolder = false;
+                    bool bychoosecorrectFolder = disksNames.Count == 0;
 
                     // This is the same terminal-server rule as for files: on a server drive the
                     // user is warned and asked again, and Cancel ends the loop.
