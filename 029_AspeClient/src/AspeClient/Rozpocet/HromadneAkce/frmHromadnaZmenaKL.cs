@@ -76,9 +76,11 @@ namespace AspeClient.Rozpocet.HromadneAkce
 		{
 			if (keyData == System.Windows.Forms.Keys.Return)
 			{
-				// Return and Escape are routed to the two buttons, and the key still reaches the
-				// base form.
+				// Return and Escape are routed to the two buttons. Return is consumed here once it
+				// has applied the change, Escape still reaches the base form.
 				button1_Click(null, null);
+				if (treeView1.SelectedNode != null)
+					return true;
 			}
 			else if (keyData == System.Windows.Forms.Keys.Escape)
 			{
