@@ -161,6 +161,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
 		{
 			// -1 clears the category, both in the update and in kod_kategorie.
 			kKat = -1;
+			if (kody != null)
 			foreach (int kod in kody)
             {
                 if (_fromSeznam)
@@ -173,13 +174,12 @@ namespace AspeClient.Rozpocet.HromadneAkce
 
 		private void buttonOk_Click(object sender, System.EventArgs e)
 		{
-			foreach (int kod in kody)
 			{
 				object kKatObj = null;
 				try
 				{
-					// With no selected cell, SelectedCells[0] throws. The selection is the same
-					// for every item, so a failure happens on the first pass, before any update.
+					// With no selected cell, SelectedCells[0] throws. The selection is read
+					// once, before any update.
 					kKatObj = (gridKategorie.Rows[gridKategorie.SelectedCells[0].RowIndex].Tag as DataRow)["kod"];
 				}
 				catch (Exception)
@@ -192,8 +192,10 @@ namespace AspeClient.Rozpocet.HromadneAkce
 				
 				kKat = System.Convert.ToInt32(kKatObj);
 				
-				if (_fromSeznam)
-					AktualniV.Varianta.IVar.UpdatujKategoriiPolozky(kod, kKat);
+				if (kody != null)
+					foreach (int kod in kody)
+						if (_fromSeznam)
+							AktualniV.Varianta.IVar.UpdatujKategoriiPolozky(kod, kKat);
 			}
 
 			this.DialogResult = DialogResult.OK;
@@ -218,6 +220,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
 				{
 					kKat = AktualniV.Varianta.IVar.zalozKategorii(znackaTextBox.Text, nazevTextBox.Text, k_predchKat);
 					
+					if (kody != null)
 					foreach (int kod in kody)
 					{
 						if (_fromSeznam)
@@ -233,14 +236,17 @@ namespace AspeClient.Rozpocet.HromadneAkce
 		{
 			if (e.KeyCode == System.Windows.Forms.Keys.Return)
 			{
-				foreach (int kod in kody)
+				if (gridKategorie.RowCount < 1)
+					return;
 				{
 					object kKatObj = (gridKategorie.Rows[gridKategorie.SelectedCells[0].RowIndex].Tag as DataRow)["kod"];
 					kKat = System.Convert.ToInt32(kKatObj);
 
 				
-					if (_fromSeznam)
-						AktualniV.Varianta.IVar.UpdatujKategoriiPolozky(kod, kKat);
+					if (kody != null)
+						foreach (int kod in kody)
+							if (_fromSeznam)
+								AktualniV.Varianta.IVar.UpdatujKategoriiPolozky(kod, kKat);
 				}
 				this.DialogResult = DialogResult.OK;
 				this.Close();
