@@ -772,6 +772,7 @@ namespace AspeClient.Rozpocet.HromadneAkce
             // two handlers from re-entering each other.
             if (insideChanging) return;
             insideChanging = true;
+            if (c1BoxKoef1.Value is DBNull) c1BoxKoef1.Value = decimal.Zero;
             //editujících ceníkových položek není nikdy moc - přepočtu vše
             this.c1BoxNOC1.Value = (decimal)this.c1BoxOC1.Value * (decimal.One + (decimal)c1BoxKoef1.Value / 100);
             // The whole-scope total grows by the same absolute amount as the selection. For
@@ -1010,8 +1011,9 @@ namespace AspeClient.Rozpocet.HromadneAkce
                 MessageBox.Show(StringResource.GetString("strRevaluationOfBudgetItemsWasSuccessful") + pol_kod.Count.ToString());
 
             }
-            catch
+            catch (Exception ex)
             {         System.Windows.Forms.Cursor.Current=System.Windows.Forms.Cursors.Default;
+                MessageBox.Show(ex.Message, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
