@@ -834,8 +834,9 @@ namespace AspeClient.Rozpocet.HromadneAkce
         }
 
         /// <summary>
-        /// Back-calculates the coefficient from a typed new OC total. Example: old 200, new 250
-        /// gives 1.25. The NC total is then recomputed with that coefficient. A zero old total
+        /// Back-calculates the coefficient from a typed new OC total. Example: old 200 with no fixed
+        /// part, new 250 gives 1.25; a fixed OC part is kept out of the ratio. The NC total is then
+        /// recomputed with that coefficient. A zero old total
         /// would divide by zero, so the coefficient is set to 0 instead.
         /// </summary>
         private void c1BoxJOC_menaNew_ValueChanged(object sender, EventArgs e)
@@ -847,7 +848,10 @@ namespace AspeClient.Rozpocet.HromadneAkce
             {
                 if ((decimal)c1BoxOC1.NumericValue != 0)
                 {
-                    c1BoxKoef1.NumericValue = (decimal)c1BoxNOC1.NumericValue / (decimal)c1BoxOC1.NumericValue;
+                    if (AktualniV.Varianta.IVar.TypCeny != TypCeny_Varianta.ocena && OCneFix != 0)
+                        c1BoxKoef1.NumericValue = ((decimal)c1BoxNOC1.NumericValue - OCfix) / OCneFix;
+                    else
+                        c1BoxKoef1.NumericValue = (decimal)c1BoxNOC1.NumericValue / (decimal)c1BoxOC1.NumericValue;
                     if (AktualniV.Varianta.IVar.TypCeny == TypCeny_Varianta.ocena)
                     {
                         c1TBNCPoPrec.NumericValue = Convert.ToDecimal(c1TBNCPuvodni.NumericValue) * Convert.ToDecimal(c1BoxKoef1.NumericValue);
@@ -1359,8 +1363,8 @@ namespace AspeClient.Rozpocet.HromadneAkce
         /// <summary>
         /// Turning on the subcontract filter fills both combos under insideChanging so that their
         /// change events do not requery. It also hides the OC fields, because the subcontract
-        /// totals carry no OC. SelectedValue must be an int after FillPKVVar, otherwise the cast
-        /// throws.
+        /// totals carry no OC. When FillPKVVar leaves no int SelectedValue, the subcontractor list
+        /// is not reloaded.
         /// </summary>
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
@@ -1372,8 +1376,11 @@ namespace AspeClient.Rozpocet.HromadneAkce
 
                 insideChanging = true;
                 FillPKVVar();
-                int kod1 = (int)cbPKVvar.SelectedValue;
-                FillDodVar((vyberObjektu1.VybranyPrvek as AspeServer.Interface.IRstrom).KodRStrom, kod1);
+                if (cbPKVvar.SelectedValue is int)
+                {
+                    int kod1 = (int)cbPKVvar.SelectedValue;
+                    FillDodVar((vyberObjektu1.VybranyPrvek as AspeServer.Interface.IRstrom).KodRStrom, kod1);
+                }
                 insideChanging = false;
 
                 
