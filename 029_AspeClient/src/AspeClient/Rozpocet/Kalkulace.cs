@@ -325,7 +325,7 @@ namespace AspeClient.Rozpocet
 			{
 				// pokud je prisunuty IDisposable na stare objekty, je potreba ho kvuli grafu Model - View uvolnit
 				IDisposable disposable = this._vybranaPolozka as IDisposable;
-				if(disposable != null)
+				if(disposable != null && !object.ReferenceEquals(this._vybranaPolozka, value))
 					disposable.Dispose();
 				_vybranaPolozka = value;
 				if(VybranaPolozkaChanged != null)
