@@ -488,15 +488,15 @@ namespace AspeClient.Rozpocet.Oceneni
         }
 
         /// <summary>
-        /// Checks that at least one enabled field checkbox is ticked. If only the grouping is
-        /// ticked, a group must also be chosen. Only then does it write the changes and ask whether
+        /// Checks that at least one enabled field checkbox is ticked. If the grouping is ticked, a
+        /// group must also be chosen. Only then does it write the changes and ask whether
         /// to continue with another batch.
         /// </summary>
         private void wizardControl1_FinishClick(object sender, EventArgs e)
         {
             _neco_je_zvoleno_kezmene = false;
             KontrolaNecehoZvoleneho(wizardPage2.Controls);
-            if (_neco_je_zvoleno_kezmene == false || (ZmenaPouzeSkupiny() && cbSkupinyZBV.SelectedIndex == -1))
+            if (_neco_je_zvoleno_kezmene == false || (chbZatrideniPolSkup.Checked && cbSkupinyZBV.SelectedIndex == -1))
             {
                 MessageBox.Show(StringResource.GetString("strNebylaZvolenaAkceNeniCoMenit"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -1016,27 +1016,6 @@ namespace AspeClient.Rozpocet.Oceneni
                 }
                 KontrolaNecehoZvoleneho(c.Controls);
             }
-        }
-
-        /// <summary>
-        /// True when the item grouping is the only ticked option. FinishClick then also requires a
-        /// group to be selected in the combo.
-        /// </summary>
-        private bool ZmenaPouzeSkupiny()
-        {
-            if (cbTyp.Checked == false && cbUzavren.Checked == false
-                && cbVypracoval.Checked == false && cbDatumVys.Checked == false
-                && cbDatumSchval.Checked == false && cbZpusobilost.Checked == false
-                && cbZduvodneni.Checked == false && cbPopisZmeny.Checked == false
-                && cbDodavatel.Checked == false && cbZamestnanecTORLADOR.Checked == false
-                && cbProjektant.Checked == false && cbZamestnanecDlePar12.Checked == false
-                && cbStavebniDozor.Checked == false && cbFunkceZamest.Checked == false
-                && cbSpravceStavby.Checked == false && cbSupervizeN.Checked == false
-                && cbInzenyrStavby.Checked == false && this.chbZatrideniPolSkup.Checked == true)
-            {
-                return true;
-            }
-            return false;
         }
 
         private void cbTyp_CheckedChanged(object sender, EventArgs e)
