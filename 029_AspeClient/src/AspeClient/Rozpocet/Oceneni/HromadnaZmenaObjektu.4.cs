@@ -132,6 +132,7 @@ namespace AspeClient.Rozpocet.Oceneni
 			// zmena objektu
 			if (seznamObjektu != null)
 			{
+				hotovo = false;
                 ThreadAkce ta = new ThreadAkce(seznamObjektu);
 				ta.OnOperace += new ThreadAkce.OperaceCallBack(ProvedHromadnouZmenuObj);
 				ta.OnOperaceHotova += new ThreadAkce.OperaceHotovaCallBack(ts_OnOperaceHotova);
