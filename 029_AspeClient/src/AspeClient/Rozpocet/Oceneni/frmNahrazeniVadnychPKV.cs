@@ -659,8 +659,8 @@ namespace AspeClient.Rozpocet.Oceneni
             // These moves place the picker column at index 4. Column 0 is the fixed column and
             // column 1 holds kod_stara, and both are hidden at width 0. The captions and
             // OStylujSloupce rely on these indexes.
-            flex1.Cols.Move(4, 1);
-            flex1.Cols.Move(2, 4);
+            flex1.Cols.Move(3, 2);
+            flex1.Cols.Move(3, 4);
 
             // Sloupce
             flex1.Cols[0].Width = 0;
