@@ -367,7 +367,7 @@ namespace AspeClient.Rozpocet.Oceneni
                 if (_ret == ZnackaCela)
                     return string.Empty;
 
-                _ret1 = _ret.Replace(ZnackaCela + ".", string.Empty);
+                _ret = _ret.Replace(ZnackaCela + ".", string.Empty);
             }
 
             return _ret;
@@ -849,8 +849,8 @@ namespace AspeClient.Rozpocet.Oceneni
 
             // After the run, every broken calculation-formula reference that was replaced in the
             // pairing dialog is rewritten in the last table of the result log. Both the key and
-            // the mark are updated.
-            if (this.dsZAmeny.Tables.Count > 0)
+            // the mark are updated. A log without tables is left alone.
+            if (this.dsZAmeny.Tables.Count > 0 && dsVyslednyLog.Tables.Count > 0)
             {
                 foreach (DataRow rd in this.dsZAmeny.Tables[0].Rows)
                 {
@@ -918,11 +918,15 @@ namespace AspeClient.Rozpocet.Oceneni
             CallContext.SetData("ASPE", _context);
             ArrayList _curOT = new ArrayList();
             byte _kontrolovatVP = 0;
+            DataSet _dsNactenExcelPuvodni = this.dsNactenExcel;
 
             if (this.chBKontrolaVarianty.Checked)
                 _kontrolovatVP = 1;
             else
+            {
+                this.dsNactenExcel = _dsNactenExcelPuvodni.Copy();
                 MazatVariantuPolozkyVCeste();
+            }
 
             this.dsVyslednyLog = new DataSet();
 
@@ -975,6 +979,7 @@ namespace AspeClient.Rozpocet.Oceneni
             }
             finally
             {
+                this.dsNactenExcel = _dsNactenExcelPuvodni;
                 // hotovo is set even after an error, so the polling loop in DoSomeWork always
                 // ends.
                 hotovo = true;
