@@ -836,6 +836,7 @@ namespace AspeClient.Rozpocet.Oceneni
             PreceneniThread th = new PreceneniThread(context);
             th.OnOperace += new PreceneniThread.OperaceCallBack(this.UdelejPreceni);
             th.OnOperaceHotova +=new PreceneniThread.OperaceHotovaCallBack(ts_OnOperaceHotova);
+            this.hotovo = false;
             Thread t = new Thread(new ThreadStart(th.Starter));
             t.Start();
 

@@ -1135,6 +1135,7 @@ namespace AspeClient.Rozpocet.Oceneni
 			PreceneniThread ts = new PreceneniThread(_context);			
 			ts.OnOperace += new PreceneniThread.OperaceCallBack(this.UdelejPreceni);
 			ts.OnOperaceHotova += new PreceneniThread.OperaceHotovaCallBack(this.ts_OnOperaceHotova);
+			this.hotovo = false;
 			
 			
 			Thread th = new Thread(new ThreadStart(ts.Starter));

@@ -672,6 +672,7 @@ namespace AspeClient.Rozpocet.Oceneni
 			PreceneniThread th = new PreceneniThread(context);
 			th.OnOperace += new PreceneniThread.OperaceCallBack(UdelejPreceni);
 			th.OnOperaceHotova += new PreceneniThread.OperaceHotovaCallBack(ts_OnOperaceHotova);
+			hotovo = false;
 
 			
 			Thread t = new Thread(new ThreadStart(th.Starter));
