@@ -142,7 +142,7 @@ namespace AspeClient.Rozpocet.Oceneni
         {
             // Column 6 is the "..." button column added last in the constructor. The last grid row
             // is the empty new-row placeholder and is skipped, as in the pricing loop.
-            if (e.ColumnIndex == 6 && e.RowIndex + 1 != dgObjekty.Rows.Count)
+            if (e.ColumnIndex == 6 && e.RowIndex >= 0 && e.RowIndex + 1 != dgObjekty.Rows.Count)
             { // zmena parovani  
                 frmStromLastObjekt frm = new frmStromLastObjekt(Akt_Varianta.VratZnackaNazevAktStavby(), Akt_Varianta.VratHierarchiiObjektuPodVar(((AspeServer.Interface.IRstrom)Akt_Varianta).KodVety));
                 if (frm.ShowDialog() == DialogResult.OK)
@@ -203,6 +203,7 @@ namespace AspeClient.Rozpocet.Oceneni
             // until that loop ends, either by the worker finishing or by the user aborting.
             ThreadPool.QueueUserWorkItem(new WaitCallback(DoSomeWorkZalozHarm), win);
             win.ShowDialog(this);
+            t1.Join();
             // zprava is created when a workbook is picked, so pricing relies on a file having been
             // opened first.
             if (nesparPol == true)
@@ -363,8 +364,8 @@ namespace AspeClient.Rozpocet.Oceneni
 
                         //pokud technik vyplni nazev stavebniho dilu nebo nazev polozky
                         //ktery obsahuje ' doslo by k chybe, dal by je proto do 2 x ''                        
-                        stavebniDil = stavebniDil.Replace("'", "''");
-                        nazevSubd = nazevSubd.Replace("'", "''");
+                        String stavebniDilSql = stavebniDil.Replace("'", "''");
+                        String nazevSubdSql = nazevSubd.Replace("'", "''");
                         cisloPolozkyExcel = cisloPolozkyExcel.Replace("'", "''");                        
                         popisPol = popisPol.Replace("'", "''");
                         // Only the first line of a multi-line description goes into the error
@@ -379,7 +380,7 @@ namespace AspeClient.Rozpocet.Oceneni
                         // An item matches on section code, section name, item number, variant and
                         // unit together. A difference in any one of them leaves it unmatched.
                         DataRow[] vrat = dtPolozky.Select(String.Format("znackaSD = '{0}' and nazevSD = '{1}' and znackaP = '{2}' and variantaP = '{3}' and mjP = '{4}'",
-                            stavebniDil, nazevSubd, cisloPolozkyExcel, varintaExcel, mj));
+                            stavebniDilSql, nazevSubdSql, cisloPolozkyExcel, varintaExcel, mj));
                         if (vrat.Length != 0)
                         {
                             // When several items match, the code of the first one gets the price.
@@ -485,11 +486,12 @@ namespace AspeClient.Rozpocet.Oceneni
         {
             if (this.excel != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.excel);
                 if (this.wb != null)
                 {
                     ((Excel._Workbook)this.wb).Close(false, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
                 }
+                ((Excel._Application)this.excel).Quit();
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.excel);
                 this.wb = null;
                 this.excel = null;
                 GC.Collect();
