@@ -376,10 +376,10 @@ namespace AspeClient.Rozpocet.Oceneni
             Cursor = Cursors.WaitCursor;
             if (vyberObjektu1.Enabled)
             {
-                // Marked-only pricing applies only when the dialog was opened on objects and the
-                // list is not empty. With the box checked but no objects, the user gets a warning
-                // instead.
-                if (checkBox1.Checked && OznaceneList != null
+                // Marked-only pricing applies only when a variant was picked, the dialog was opened
+                // on objects and the list is not empty. With the box checked otherwise, the user
+                // gets a warning instead.
+                if (checkBox1.Checked && OznaceneList != null && vyberObjektu1.KodVarianty > -1
                     && OznaceneList.Count > 0 && typ_uzlu == TYP_UZLU.OBJEKT)
                 {
                     // Each entry is an object record key mapped to its r_strom row. Keys without a
@@ -399,7 +399,7 @@ namespace AspeClient.Rozpocet.Oceneni
                 }
                 else
                     if (checkBox1.Checked)
-                    MessageBox.Show(StringResource.GetString("strNebylyVybranyObjekty"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(StringResource.GetString(vyberObjektu1.KodVarianty > -1 ? "strNebylyVybranyObjekty" : "strNebylaVybranaVarianta"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // The whole estimate is priced only when a variant was picked, meaning KodVarianty
                 // is not -1.
                 if (!checkBox1.Checked && vyberObjektu1.KodVarianty > -1)
