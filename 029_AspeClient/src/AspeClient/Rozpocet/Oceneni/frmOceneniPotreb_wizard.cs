@@ -697,7 +697,7 @@ namespace AspeClient.Rozpocet.Oceneni
             // Rows of the last log table that still carry an old, re-paired reference code are
             // rewritten to the new code and its label. This keeps the log consistent with the
             // pairing the user confirmed.
-            if(dsZAmeny.Tables.Count > 0)
+            if(dsZAmeny.Tables.Count > 0 && dsVyslednyLog.Tables.Count > 0)
             foreach (DataRow dr in dsZAmeny.Tables[0].Rows)
             {
 
@@ -746,6 +746,7 @@ namespace AspeClient.Rozpocet.Oceneni
 			// Log rows are grouped by item. Each item is printed once, then its aggregations
 			// (agregace > 0) and its needs (agregace < 0), with duplicates skipped through the
 			// per-item lists.
+			if(dsVyslednyLog.Tables.Count > 0)
 			foreach(DataRow dr in dsVyslednyLog.Tables[dsVyslednyLog.Tables.Count-1].Rows)
 			{
                 if (!(zarazene_zakazky.Contains(dr["k_pol"])))
