@@ -557,6 +557,7 @@ namespace AspeClient.Rozpocet.PS
                     }
                 }
             }
+            vytvoritNovyRadek = false;
             if (jsouNevybrany && jsouVybrany)
             {
                 vytvoritNovyRadek = true;
