@@ -74,8 +74,8 @@ namespace AspeClient.Rozpocet.PS
 				// grid order and table order agree.
 				drRadek = ds_grid1.Tables[nazev1].Select("znacka = '" + ds_grid1.Tables[nazev1].Rows[radek]["znacka"].ToString().Replace("'", "''") + 
 					"' AND nazev = '" + ds_grid1.Tables[nazev1].Rows[radek]["nazev"].ToString().Replace("'", "''") + 
-					"' AND (nazev_novy " + (c1TrueDBGrid1[radek, "nazev_novy"] != DBNull.Value && c1TrueDBGrid1[radek, "nazev_novy"].ToString() != "" ? "= '" + c1TrueDBGrid1[radek, "nazev_novy"].ToString().Replace("'", "''") + "')" : "is null OR nazev_novy = '')") +
-					" AND (p_nazev " + (c1TrueDBGrid1[radek, "p_nazev"] != DBNull.Value && c1TrueDBGrid1[radek, "p_nazev"].ToString() != "" ? "= '" + c1TrueDBGrid1[radek, "p_nazev"].ToString().Replace("'", "''") + "')" : "is null OR p_nazev = '')") +
+					"' AND (nazev_novy " + (ds_grid1.Tables[nazev1].Rows[radek]["nazev_novy"] != DBNull.Value && ds_grid1.Tables[nazev1].Rows[radek]["nazev_novy"].ToString() != "" ? "= '" + ds_grid1.Tables[nazev1].Rows[radek]["nazev_novy"].ToString().Replace("'", "''") + "')" : "is null OR nazev_novy = '')") +
+					" AND (p_nazev " + (ds_grid1.Tables[nazev1].Rows[radek]["p_nazev"] != DBNull.Value && ds_grid1.Tables[nazev1].Rows[radek]["p_nazev"].ToString() != "" ? "= '" + ds_grid1.Tables[nazev1].Rows[radek]["p_nazev"].ToString().Replace("'", "''") + "')" : "is null OR p_nazev = '')") +
 					" AND joc = " + ((decimal)(ds_grid1.Tables[nazev1].Rows[radek]["joc"])).ToString(CultureInfo.InvariantCulture) + 
 					" AND zmena_joc = " + ((decimal)(ds_grid1.Tables[nazev1].Rows[radek]["zmena_joc"])).ToString(CultureInfo.InvariantCulture) +
 					" AND (p_mj = " + (ds_grid1.Tables[nazev1].Rows[radek]["p_mj"] != DBNull.Value && (int)(ds_grid1.Tables[nazev1].Rows[radek]["p_mj"]) != -2 ? ds_grid1.Tables[nazev1].Rows[radek]["p_mj"].ToString() + ")" : -2 + " OR p_mj is null)") +
@@ -105,10 +105,6 @@ namespace AspeClient.Rozpocet.PS
 					}
 					else
 					{
-						// Children are moved before the duplicate row is removed, so none are left
-						// without a parent rozlis.
-						foreach(System.Data.DataRow datRow in ds_grid1.Tables[nazev2].Select("rozlis = " + (int)(drRow["rozlis"])))
-							datRow["rozlis"] = i;
 						// In bulk mode the removed rozlis is queued in hromadnaSmazPKV. Otherwise
 						// it and its children's kod values are dropped from the selection sets.
 						if(hromadnaZmena)
@@ -119,6 +115,10 @@ namespace AspeClient.Rozpocet.PS
 							foreach(System.Data.DataRow datRow in ds_grid1.Tables[nazev2].Select("rozlis = " + (int)(drRow["rozlis"])))
 								vybranePRHromadne.Remove((int)datRow["kod"]);
 						}
+						// Children are moved before the duplicate row is removed, so none are left
+						// without a parent rozlis.
+						foreach(System.Data.DataRow datRow in ds_grid1.Tables[nazev2].Select("rozlis = " + (int)(drRow["rozlis"])))
+							datRow["rozlis"] = i;
 						ds_grid1.Tables[nazev1].Rows.Remove(drRow);
 					}
 				}
