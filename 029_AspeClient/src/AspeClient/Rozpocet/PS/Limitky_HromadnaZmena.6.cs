@@ -141,9 +141,10 @@ namespace AspeClient.Rozpocet.PS
                 drNahrazenePKV["joc"] = drPKV["jc"];
                 drNahrazenePKV["procento"] = 0;
                 drNahrazenePKV["zmena_joc"] = drPKV["jc"];
-                // Price is quantity × coefficient × unit price, using the quantity already set
-                // above. For example, 15 × 1.5 × 200 = 4500.
-                drNahrazenePKV["kalk_cena"] = ((decimal)drNahrazenePKV["mnozstvi"] * frm._Koeficient * (decimal)drPKV["jc"]);
+                // Price is quantity × unit price, using the quantity already set above; the
+                // coefficient is applied here only when it was not already applied to the
+                // quantity. For example, 15 × 200 = 3000.
+                drNahrazenePKV["kalk_cena"] = ((decimal)drNahrazenePKV["mnozstvi"] * (drPKV["mnozstvi"] != DBNull.Value ? 1m : frm._Koeficient) * (decimal)drPKV["jc"]);
                 drNahrazenePKV["mj"] = drPKV["mj"];
                 drNahrazenePKV["mj_novy"] = "";
                 drNahrazenePKV["procento_ceny"] = 0;
