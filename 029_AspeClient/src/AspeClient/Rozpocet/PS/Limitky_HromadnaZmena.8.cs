@@ -354,6 +354,7 @@ namespace AspeClient.Rozpocet.PS
             string DodavatelCizi = "";
             string DodavatelVlast = "";
             int koddodcizi = 0, koddodvlast = 0;
+            bool potvrzenVlast = false, potvrzenCizi = false;
             // The supplier picked for each group is read only when VyvolaniDod returns true.
             if (jeTuVlastni)
             {
@@ -361,6 +362,7 @@ namespace AspeClient.Rozpocet.PS
                 {
                     DodavatelVlast = fceRozpadPomocnik.Dodavatel_znacka;
                     koddodvlast = fceRozpadPomocnik.Dodavatel_kod;
+                    potvrzenVlast = true;
                 }
             }
             if (jeTuCiziPomocnik)
@@ -369,6 +371,7 @@ namespace AspeClient.Rozpocet.PS
                 {
                     DodavatelCizi = fceRozpad.Dodavatel_znacka;
                     koddodcizi = fceRozpad.Dodavatel_kod;
+                    potvrzenCizi = true;
                 }
             }
 
@@ -402,6 +405,9 @@ namespace AspeClient.Rozpocet.PS
                 PostavitNovyPKVPS = false;
                 kodyPRpamet.Clear();
                 DataRow rowPKV = ds_grid1.Tables[nazev1].Select("rozlis = " + kl)[0];
+                TypPKV_C_KV_TYPY typSkupiny = AktualniV.Varianta.IVar.KalkVzorec.VratTypPKV((rowPKV["p_pkv_novy"] == System.DBNull.Value ? (int)rowPKV["p_pkv"] : ((int)rowPKV["p_pkv_novy"] == -2 ? (int)rowPKV["p_pkv"] : (int)rowPKV["p_pkv_novy"])));
+                if (typSkupiny == TypPKV_C_KV_TYPY.NN ? !potvrzenVlast : !potvrzenCizi)
+                    continue;
                 foreach (DataRow rowHromPR in ds_grid1.Tables[nazev2].Select("rozlis = " + kl))
                 {
                     if (!vybranePRHromadne.Contains((int)rowHromPR["kod"]))
