@@ -49,9 +49,8 @@ namespace AspeClient.Rozpocet.PS
 							radekPKV["k_typ_pkv"] = (radek["p_pkv_novy"] == DBNull.Value)? (int)radek["p_pkv"] : (((int)radek["p_pkv_novy"] == -2)? (int)radek["p_pkv"] :  (int)radek["p_pkv_novy"]);
 						}
 						radekPKV["znacka_potreby"] = "";
-						// Because of the OR, a non-null nazev_novy is always used, even when it is
-						// blank.
-						radekPKV["nazev_potreby"] = ((radek["nazev_novy"] != DBNull.Value || radek["nazev_novy"].ToString().Trim() != "")? radek["nazev_novy"].ToString().Trim() : radek["nazev"].ToString().Trim());
+						// A non-null nazev_novy is used only when it is not blank.
+						radekPKV["nazev_potreby"] = ((radek["nazev_novy"] != DBNull.Value && radek["nazev_novy"].ToString().Trim() != "")? radek["nazev_novy"].ToString().Trim() : radek["nazev"].ToString().Trim());
 						// Same resolution as for the type: a new supplier unless null or -2,
 						// otherwise the original one. Nothing is written when both resolve to -2.
 						if (((radek["k_dod_novy"] == DBNull.Value)? ((radek["k_dodavatel"] == DBNull.Value)? -2 : (int)radek["k_dodavatel"]) : (((int)radek["k_dod_novy"] == -2)? ((radek["k_dodavatel"] == DBNull.Value)? -2 : (int)radek["k_dodavatel"]) :  (int)radek["k_dod_novy"])) != -2)
@@ -102,9 +101,8 @@ namespace AspeClient.Rozpocet.PS
 							radekPKV["k_typ_pkv"] = (radek["p_pkv_novy"] == DBNull.Value)? (int)radek["p_pkv"] : (((int)radek["p_pkv_novy"] == -2)? (int)radek["p_pkv"] :  (int)radek["p_pkv_novy"]);
 						}
 						radekPKV["znacka_potreby"] = "";
-						// Unlike the existing-item branch, a null nazev_novy that differs from
-						// nazev falls into this branch and writes an empty name.
-						radekPKV["nazev_potreby"] = ((radek["nazev_novy"] != DBNull.Value || radek["nazev_novy"].ToString().Trim() != radek["nazev"].ToString().Trim())? radek["nazev_novy"].ToString().Trim() : radek["nazev"].ToString().Trim());
+						// A non-null nazev_novy is used only when it differs from nazev.
+						radekPKV["nazev_potreby"] = ((radek["nazev_novy"] != DBNull.Value && radek["nazev_novy"].ToString().Trim() != radek["nazev"].ToString().Trim())? radek["nazev_novy"].ToString().Trim() : radek["nazev"].ToString().Trim());
 						// For a catalogue item, supplier and unit are always sent as -1, whatever
 						// was picked in the grid.
 						radekPKV["k_dodavatel"] = -1;
@@ -141,7 +139,7 @@ namespace AspeClient.Rozpocet.PS
 							radekPKV["k_typ_pkv"] = (radek["p_pkv_novy"] == DBNull.Value)? (int)radek["p_pkv"] : (((int)radek["p_pkv_novy"] == -2)? (int)radek["p_pkv"] :  (int)radek["p_pkv_novy"]);
 						}
 						radekPKV["znacka_potreby"] = "";
-						radekPKV["nazev_potreby"] = ((radek["nazev_novy"] != DBNull.Value || radek["nazev_novy"].ToString().Trim() != radek["nazev"].ToString().Trim())? radek["nazev_novy"].ToString().Trim() : radek["nazev"].ToString().Trim());
+						radekPKV["nazev_potreby"] = ((radek["nazev_novy"] != DBNull.Value && radek["nazev_novy"].ToString().Trim() != radek["nazev"].ToString().Trim())? radek["nazev_novy"].ToString().Trim() : radek["nazev"].ToString().Trim());
 						if (((radek["k_dod_novy"] == DBNull.Value)? ((radek["k_dodavatel"] == DBNull.Value)? -2 : (int)radek["k_dodavatel"]) : (((int)radek["k_dod_novy"] == -2)? ((radek["k_dodavatel"] == DBNull.Value)? -2 : (int)radek["k_dodavatel"]) :  (int)radek["k_dod_novy"])) != -2)
 						{
 							radekPKV["k_dodavatel"] = (radek["k_dod_novy"] == DBNull.Value)? ((radek["k_dodavatel"] == DBNull.Value)? -2 : (int)radek["k_dodavatel"]) : (((int)radek["k_dod_novy"] == -2)? ((radek["k_dodavatel"] == DBNull.Value)? -2 : (int)radek["k_dodavatel"]) :  (int)radek["k_dod_novy"]);
@@ -258,7 +256,7 @@ namespace AspeClient.Rozpocet.PS
 						sloupec == "kalk_cena" ||
 						sloupec == "procento_ceny")
 					{
-						sb.Append(string.Format("Convert({0}, 'System.String') like '{1}%'", sloupec, filtr.ToString()));
+						sb.Append(string.Format("Convert({0}, 'System.String') like '{1}%'", sloupec, filtr.Replace("'", "''")));
 					}
 					else if (cl.ValueItems.Presentation == C1.Win.C1TrueDBGrid.PresentationEnum.CheckBox
 						|| sloupec == "check")
@@ -269,9 +267,8 @@ namespace AspeClient.Rozpocet.PS
 					}
 					else
 					{
-						// The text is inserted between quotes without escaping, so a ' in a filter
-						// breaks the expression.
-						sb.Append(sloupec + " like '" + filtr + "%'");
+						// The text is inserted between quotes with every ' doubled.
+						sb.Append(sloupec + " like '" + filtr.Replace("'", "''") + "%'");
 				
 					}
 				}
@@ -343,9 +340,9 @@ namespace AspeClient.Rozpocet.PS
 				string popisekPopisek = "";
 				string popisekNic = "";
 
-				// e.Row indexes the table directly, so this assumes grid row order equals table
-				// row order, which is not true under a sort or filter.
-				DataRow radek = ds_grid1.Tables[nazev1].Rows[e.Row];
+				// The table row is looked up by the "rozlis" key of the grid row, so sorting and
+				// filtering do not matter.
+				DataRow radek = ds_grid1.Tables[nazev1].Select("rozlis = " + (int)c1TrueDBGrid1[e.Row, "rozlis"])[0];
 				// pocetZmen ends up as the length of the longest replaced item text, not as a
 				// count of changes.
 				for (int i=0; i<dtNahrazenePKV.Select("kodPKV = " + radek["rozlis"]).Length; i++)
