@@ -458,21 +458,30 @@ namespace AspeClient.Rozpocet.PS
                         maxPoradi = sl.poradi;
                     }
                 }
-                // The saved order is used only if the highest "poradi" is at least the number of
-                // columns. Otherwise the loop at 412 could leave columns out, so the columns are
-                // added in XML order instead. Example: with 5 columns and a highest poradi of 4,
-                // the ordered path is skipped.
+                // The saved order is used only if every position from 1 to the number of columns
+                // occurs exactly once. Otherwise the loop at 412 could leave columns out, so the
+                // columns are added in XML order instead. Example: with 5 columns and a highest
+                // poradi of 4, the ordered path is skipped.
                 if (maxPoradi < this.sloupce1.Count)
                 {
                     bPorzice = false;
+                }
+                bool[] obsazenoPoradi = new bool[this.sloupce1.Count + 1];
+                foreach (SloupecGridu sl in this.sloupce1)
+                {
+                    if (sl.poradi < 1 || sl.poradi > this.sloupce1.Count || obsazenoPoradi[sl.poradi])
+                    {
+                        bPorzice = false;
+                        break;
+                    }
+                    obsazenoPoradi[sl.poradi] = true;
                 }
             }
             if (bPorzice)
             {
                 // Positions run from 1 to the column count, and each one adds only the first
-                // column with that "poradi". A column with a repeated position, or one above the
-                // count, is never added, and line 451 then fails when it looks up that column's
-                // display column.
+                // column with that "poradi". This path is taken only when each position occurs
+                // exactly once, so every column is added.
                 for (int poradi = 1; poradi <= this.sloupce1.Count; poradi++)
                 {
                     foreach (SloupecGridu sl in this.sloupce1)

@@ -728,6 +728,15 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 				{
 					PoradiExist = false;
 				}
+				// A gap or a repeated position would leave a column out, so the order is used only
+				// when every position from 1 to the count occurs once.
+				ArrayList poradi1 = new ArrayList();
+				foreach (SloupecGridu item in this.sloupce1)
+				{
+					if (item.poradi < 1 || item.poradi > this.sloupce1.Count || poradi1.Contains(item.poradi))
+						PoradiExist = false;
+					poradi1.Add(item.poradi);
+				}
 			}
 
 			if (PoradiExist)
@@ -914,6 +923,13 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 				if (maxPoradi < this.sloupce2.Count - 1)
 				{
 					PoradiExist = false;
+				}
+				ArrayList poradi2 = new ArrayList();
+				foreach (SloupecGridu item in this.sloupce2)
+				{
+					if (item.poradi < 0 || item.poradi > this.sloupce2.Count - 1 || poradi2.Contains(item.poradi))
+						PoradiExist = false;
+					poradi2.Add(item.poradi);
 				}
 			}
 
