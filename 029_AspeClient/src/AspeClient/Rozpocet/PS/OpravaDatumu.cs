@@ -200,6 +200,8 @@ namespace AspeClient.Rozpocet.PS
             ThreadPool.QueueUserWorkItem(new WaitCallback(this.DoSomeWork), progress);
             // ShowDialog returns only after DoSomeWork calls End on the progress window.
             progress.ShowDialog(this);
+            // An abort closes the progress window early; wait here until the worker has finished.
+            th.Join();
         }
         private void OperaceHotova(object status)
         {
