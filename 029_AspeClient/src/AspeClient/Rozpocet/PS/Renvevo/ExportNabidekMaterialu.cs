@@ -773,9 +773,9 @@ namespace AspeClient.Rozpocet.PS.Renvevo
                                 // formatted as text ("@"), so codes are not turned into numbers by
                                 // Excel.
                                 if (col.Name == "mnozstvi")
-                                    range.EntireColumn.NumberFormat = "############0,000000";
+                                    range.EntireColumn.NumberFormat = "############0.000000";
                                 else if (col.Name == "cena")
-                                    range.EntireColumn.NumberFormat = "############0,00";
+                                    range.EntireColumn.NumberFormat = "############0.00";
                                 else
                                     range.EntireColumn.NumberFormat = "@";
                                 sloupce++;
@@ -894,16 +894,19 @@ namespace AspeClient.Rozpocet.PS.Renvevo
                         th_end = true;
                         // An empty info means nothing threw. Only then is the path cleared and the
                         // form closed. On failure the form stays open with the error text.
-                        if (info == "")
+                        this.Invoke((MethodInvoker)delegate
                         {
-                            System.Windows.Forms.MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strDataExportWasSuccessful"), "Aspe", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
-                            ucAutoLookSoubor.likeTextBox.Text = "";
-                            this.Close();
-                        }
-                        else
-                        {
-                            System.Windows.Forms.MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strErrorExport") + "\n\n" + info, "Aspe", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                        }
+                            if (info == "")
+                            {
+                                System.Windows.Forms.MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strDataExportWasSuccessful"), "Aspe", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                                ucAutoLookSoubor.likeTextBox.Text = "";
+                                this.Close();
+                            }
+                            else
+                            {
+                                System.Windows.Forms.MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strErrorExport") + "\n\n" + info, "Aspe", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                            }
+                        });
                     }
                 }
             }
@@ -1076,15 +1079,16 @@ namespace AspeClient.Rozpocet.PS.Renvevo
                 // path passes or the user cancels, because any result other than OK also ends it.
                 while (isValid==false && dialogres==DialogResult.OK)
                 {
+                    isValid = true;
                     foreach (var disk in hardDrives)
                     {
                         if (openFileDialog1.FileName.StartsWith(disk.ToString()))
                         {
                             // export je povolen jen do adresáře na serveru
                             MessageBox.Show(StringResource.GetString("strTSServer"), StringResource.GetString("strFromASPE9"), MessageBoxButtons.OK);
+                            isValid = false;
                             break;
                         }
-                        else isValid = true;
                     }
                     if(!isValid) dialogres = openFileDialog1.ShowDialog();
                 }
