@@ -664,6 +664,9 @@ namespace AspeClient.Rozpocet
                 ar = _modulRozpocetControlRef.VratVybraneZGridu();
 
                 PS.Zamena_pol_kal frm = new PS.Zamena_pol_kal(iprvek, ar);
+                // With no variant above the element the form closes itself in its constructor.
+                if (frm.IsDisposed)
+                    return;
                 DialogResult dr = frm.ShowDialog();
                 // Pending messages, such as the repaint under the closed dialog, are processed
                 // before the refresh starts.

@@ -129,7 +129,7 @@ namespace AspeClient.Rozpocet.PS
             while (ip1 != null && ip1.TypPrvku != AspeSdilene.Enums.TYP_UZLU.varianta) ip1 = ip1.Parent;
 
             // If no ancestor is a variant, the form is closed.
-            if (ip1 == null) { wizardControl1_CancelClick(this, EventArgs.Empty); }
+            if (ip1 == null) { wizardControl1_CancelClick(this, EventArgs.Empty); return; }
             else
             {
                 this.var = (AspeServer.Interface.IVarianta)ip1;
@@ -2118,6 +2118,9 @@ namespace AspeClient.Rozpocet.PS
                 // tree selection is dropped.
                 varArchiv = SdileneObjekty.ModulASPESpravceArchiv.VratExistujiciVariantu();
 
+                this.kodZak = 0;
+                EnVisPravaStrana();
+
                 System.Data.DataTable seznam = varArchiv.VratSeznamDostupnychDZ();
                 if (seznam == null || seznam.Rows.Count == 0)
                 {
@@ -2144,6 +2147,9 @@ namespace AspeClient.Rozpocet.PS
             {
                 // Back to the current database: refills the DZ list, rebuilds the tree and
                 // reselects the form's own variant.
+                this.kodZak = 0;
+                EnVisPravaStrana();
+
                 NaplnComboBoxSeznamDZ();
 
                 cbVarianta.Nodes.Clear();
