@@ -349,6 +349,10 @@ namespace AspeClient.Rozpocet.PS
             {
                 
             }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message, "Aspe");
+            }
             finally
             {
                 if (pc != null) 
