@@ -683,9 +683,16 @@ namespace AspeClient.Rozpocet.PS
                 polKalkRow = akt_var.VratPolozkuDatZakladny(kodPKVDZ, kodPKV).Tables[0].Rows[0];
             }
 
-            // If the text is not a number, TryParse sets koeficient to 0. The field default of 1
-            // only applies when OK is never pressed.
-            decimal.TryParse(c1TextBox1.Text, out koeficient);
+            // If the text is not a number, the dialog stays open and koeficient keeps its value.
+            // The field default of 1 only applies when OK is never pressed.
+            decimal parsedKoef;
+            if (!decimal.TryParse(c1TextBox1.Text, out parsedKoef))
+            {
+                DialogResult = DialogResult.None;
+                c1TextBox1.Focus();
+                return;
+            }
+            koeficient = parsedKoef;
 
             Close();
         }
