@@ -574,11 +574,18 @@ namespace AspeClient.Rozpocet
                 if (mnozstviNadrizene != 0)
                 {
                     // Norm-based line: factor = quantity / norm / parent quantity. For example,
-                    // 120 / 4 / 10 gives a factor of 3. A zero norm makes this divide by zero.
+                    // 120 / 4 / 10 gives a factor of 3. A zero norm gives a factor of 0.
                     if (TypVykon == 0)
                     {
                         novaObrabka = this.NormaVykon;
-                        novyFaktor = value / novaObrabka / mnozstviNadrizene;
+                        if (novaObrabka == 0)
+                        {
+                            novyFaktor = 0;
+                        }
+                        else
+                        {
+                            novyFaktor = value / novaObrabka / mnozstviNadrizene;
+                        }
                     }
                     else
                     {
