@@ -274,8 +274,8 @@ namespace AspeClient.Rozpocet
                     // no grid sync.
                     if (m.HWnd != this.Handle) { return; }
                     // ThumbTrack is not in the list, so dragging the thumb does not sync the grid.
-                    // The sync happens on ThumbPosition or EndScroll. Both groups require a
-                    // selected node whose Uzel.Kod converts to int.
+                    // The sync happens on ThumbPosition or EndScroll. Both groups sync only
+                    // when a node is selected.
                     switch (getScrollEventType(m.WParam))
                     {
                         case ScrollEventType.SmallDecrement:
@@ -283,15 +283,16 @@ namespace AspeClient.Rozpocet
                         case ScrollEventType.ThumbPosition:
                         case ScrollEventType.EndScroll:
                             AktualizujGrid();
-                            _modulRozpocetControlRef.synchroNastav(Convert.ToInt32((SelectedNode.Tag as Uzel).Kod), (SelectedNode.Tag as Uzel).TypUzlu);
+                            if (SelectedNode != null)
+                                _modulRozpocetControlRef.synchroNastav(Convert.ToInt32((SelectedNode.Tag as Uzel).Kod), (SelectedNode.Tag as Uzel).TypUzlu);
                             break;
                         case ScrollEventType.LargeDecrement:
                         case ScrollEventType.LargeIncrement:
                             AktualizujGrid();
-                            _modulRozpocetControlRef.synchroNastav(Convert.ToInt32((SelectedNode.Tag as Uzel).Kod), (SelectedNode.Tag as Uzel).TypUzlu);
+                            if (SelectedNode != null)
+                                _modulRozpocetControlRef.synchroNastav(Convert.ToInt32((SelectedNode.Tag as Uzel).Kod), (SelectedNode.Tag as Uzel).TypUzlu);
                             break;
                     }
-                    base.WndProc(ref m);
                     break;
                 // After the wheel has scrolled the tree, the grid, the selection change and the
                 // timeline are brought in line with the new position.
@@ -300,7 +301,8 @@ namespace AspeClient.Rozpocet
                     base.WndProc(ref m);
                     AktualizujGrid();
                     AktualizujZmenuVybrane();
-                    _modulRozpocetControlRef.synchroNastav(Convert.ToInt32((SelectedNode.Tag as Uzel).Kod), (SelectedNode.Tag as Uzel).TypUzlu);
+                    if (SelectedNode != null)
+                        _modulRozpocetControlRef.synchroNastav(Convert.ToInt32((SelectedNode.Tag as Uzel).Kod), (SelectedNode.Tag as Uzel).TypUzlu);
                     break;
                 case 0x000F:
                     //paint
@@ -906,7 +908,8 @@ namespace AspeClient.Rozpocet
                 {
                     uzlak = uzlak.Parent;
                 }
-                kod_radu = ((Uzel)uzlak.Parent.Tag).KodRStrom;
+                if (uzlak.Parent != null && uzlak.Parent.Tag != null)
+                    kod_radu = ((Uzel)uzlak.Parent.Tag).KodRStrom;
             }
 
             PS.frmZpochybneneMnozstvi frmMnoz = new PS.frmZpochybneneMnozstvi();
