@@ -139,12 +139,13 @@ namespace AspeClient.Rozpocet
 				//hodnotu klice predhodnoho predka odlo kod_ety
 				TreeNode nd = this.SelectedNode;
 
-				// Climbs until the parent is a stage. The code then assumes such a parent exists,
-				// because nd.Parent is dereferenced below.
+				// Climbs until the parent is a stage. If no such parent is found, the default
+				// stage code is kept.
 				while (nd.Parent != null && nd.Parent.Tag != null && ((Uzel)nd.Parent.Tag).TypUzlu != TYP_UZLU.ETAPA)
 					nd = nd.Parent;
 
-				kod_etapy = ((Uzel)nd.Parent.Tag).KodRStrom;
+				if (nd.Parent != null && nd.Parent.Tag != null)
+					kod_etapy = ((Uzel)nd.Parent.Tag).KodRStrom;
 
 			}
 
