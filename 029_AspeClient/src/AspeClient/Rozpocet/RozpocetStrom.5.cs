@@ -32,7 +32,7 @@ namespace AspeClient.Rozpocet
             TreeNode tRoot = base.Nodes[0];
 			if (t != null && tRoot != null && t.Tag is Uzel)
 			{
-				// Only the budget data editor asks to save first; No or Cancel aborts the whole
+				// Only the budget data editor asks to save first; Cancel aborts the whole
 				// action.
 				if (ucBaseStrongRef is AspeClient.Rozpocet.ucUdaje.PR.ucPRUdaje)
 				{
@@ -40,7 +40,7 @@ namespace AspeClient.Rozpocet
 					d = _modulRozpocetControlRef.DotazPredUlozenimPR();
 					// pokud jsme klinkli na Ano a OK, tak se data ulozi a jedeme dal
 					// v pripadne NE se pokracuje, ale uloz se nebude, kdyz odmitnul storno se nebude dal
-					if (d == DialogResult.No || d == DialogResult.Cancel)
+					if (d == DialogResult.Cancel)
 					{
 						return;
 					}
