@@ -138,7 +138,7 @@ namespace AspeClient.Rozpocet
                                     tsmi.DropDownItems.Add(tsItemPr);
                                     // In an accepted variant plain budget items cannot be created.
                                     // Only the addendum variant of the entry stays usable.
-                                    tsItemPr.Enabled = !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
+                                    tsItemPr.Enabled = pravoSDaPRNew && modulAspe.GlobalObj.PravoZapisu && !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
 
                                     ToolStripMenuItem tsItemDproPr = new ToolStripMenuItem(AspeClient.StringResource.GetString("strBudgetItem_addition"), null, this.VytvorNovyItemVeStromu);
                                     tsItemDproPr.Tag = new TagMenu(this.SelectedNode, TYP_UZLU.Rozpocetova_polozka, true, true);
@@ -198,7 +198,7 @@ namespace AspeClient.Rozpocet
                                 tsItemPr.Enabled = pravoSDaPRNew && modulAspe.GlobalObj.PravoZapisu;
                                 tsmi.DropDownItems.Add(tsItemPr);
 
-                                tsItemPr.Enabled = !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
+                                tsItemPr.Enabled = tsItemPr.Enabled && !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
 
                                 ToolStripMenuItem tsItemDproPr = new ToolStripMenuItem(AspeClient.StringResource.GetString("strBudgetItem_addition"), null, this.VytvorNovyItemVeStromu);
                                 tsItemDproPr.Enabled = pravoSDaPRNew && modulAspe.GlobalObj.PravoZapisu && AktualniV.Varianta.IVar.JsouNeuzavreneDodatkyNadPolozkouRozpoctu(((Uzel)treeNode.Tag).KodRStrom);
@@ -261,7 +261,7 @@ namespace AspeClient.Rozpocet
                                 tsItemPr.Enabled = pravoSDaPRNew && modulAspe.GlobalObj.PravoZapisu;
                                 tsmi.DropDownItems.Add(tsItemPr);
 
-                                tsItemPr.Enabled = !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
+                                tsItemPr.Enabled = tsItemPr.Enabled && !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
 
                                 ToolStripMenuItem tsItemDproPr = new ToolStripMenuItem(AspeClient.StringResource.GetString("strBudgetItem_addition"), null, this.VytvorNovyItemVeStromu);
                                 // An addendum item needs an open addendum above the selected node.
@@ -275,7 +275,7 @@ namespace AspeClient.Rozpocet
                                 tsItemNavPr.Enabled = pravoSDaPRNew && modulAspe.GlobalObj.PravoZapisu;
                                 tsmi.DropDownItems.Add(tsItemNavPr);
 
-                                tsItemNavPr.Enabled = !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
+                                tsItemNavPr.Enabled = tsItemNavPr.Enabled && !(typStav == Zakazky_VAR_typ_stav.PRIJATA);
 
                                 ToolStripMenuItem tsItemDproNavPr = new ToolStripMenuItem(AspeClient.StringResource.GetString("strFollowUpBudgetItem_addition"), null, this.VytvorNovyItemVeStromu);
                                 tsItemDproNavPr.Tag = new TagMenu(this.SelectedNode, TYP_UZLU.Rozpocetova_polozka, true, true);
