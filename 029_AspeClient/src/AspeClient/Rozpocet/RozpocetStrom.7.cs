@@ -636,7 +636,8 @@ namespace AspeClient.Rozpocet
                 // In the background case the placeholder may not yet be attached when this runs,
                 // because BeginInvoke only queues the add. Nodes[0] can then be missing or be some
                 // other node.
-                uzelProdat.Nodes[0].Tag = null;
+                if (!donacitej)
+                    uzelProdat.Nodes[0].Tag = null;
             }
         }
 
