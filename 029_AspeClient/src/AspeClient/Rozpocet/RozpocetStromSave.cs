@@ -33,10 +33,16 @@ namespace AspeClient.Rozpocet
             this.Focus();
             bool vratitUlozeni = false;
             if (this.SelectedNode == null)
+            {
+                OtevriRefreshThread();
                 return false;
+            }
             Uzel uzelSelectedNode = (Uzel)this.SelectedNode.Tag;
             if (ZadnaZmena(SelectedNode, uzelSelectedNode, false) == false)//kdyz neni na adt zadna zmena, pak se pouze vrati bool false jako by se ulozni povedlo, aby se mohlo pouzit pozdeji v editu cen a nedochazelo k falesnemu refreshi prvku rozpoctu
+            {
+                OtevriRefreshThread();
                 return false;
+            }
 
             #region kontrola, zda má uživatel právo na zápis
             if (dlgRes == DialogResult.Yes)
@@ -973,6 +979,7 @@ namespace AspeClient.Rozpocet
                                         catch (DeletedRowInaccessibleException err)
                                         {
                                             modulRozpocetControl.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(err));
+                                            return false;
                                         }
                                         catch (AspeSdilene.AspeException aex)
                                         {
@@ -980,10 +987,12 @@ namespace AspeClient.Rozpocet
                                                 MessageBox.Show(aex.Message, StringResource.GetString("strErrorCannotSaveRecord"));
                                             else
                                                 modulRozpocetControl.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(aex));
+                                            return false;
                                         }
                                         catch (Exception ex)
                                         {
                                             modulRozpocetControl.ZpracujChybu(this, new System.Threading.ThreadExceptionEventArgs(ex));
+                                            return false;
                                         }
                                     }
                                     // Date messages use the values captured before the save, so
@@ -1103,7 +1112,7 @@ namespace AspeClient.Rozpocet
                     {
                         if (ucBaseStrongRef is ucUdajeBase)
                         {
-                            (ucBaseStrongRef as ucUdajeBase).VetaDS.AcceptChanges();
+                            (ucBaseStrongRef as ucUdajeBase).VetaDS.RejectChanges();
                         }
                         else if (ucBaseStrongRef is modulAspe.UdajeZakazka)
                         {
@@ -1149,9 +1158,9 @@ namespace AspeClient.Rozpocet
                 if (Cursor) 
                     WaitingCursor(this, false);
                 UpdateToolBarButtonStates();
+                // This reopens the refresh thread closed at the start of the method.
+                OtevriRefreshThread();
             }
-            // This reopens the refresh thread closed at the start of the method.
-            OtevriRefreshThread();
             return vratitUlozeni;
         }
 
