@@ -316,7 +316,7 @@ namespace AspeClient.Rozpocet
             }
             else if (_zahajeni <= miraz && _dokonceni > miraz)
             {
-                if (zah_new != _zahajeni)
+                if (zah_new != _zahajeni || dok_new != _dokonceni)
                 {
                     zah_new = _zahajeni;
                     upravenoPodleMiraze = true;
