@@ -513,7 +513,17 @@ namespace AspeClient.Rozpocet.SAP
 				MessageBox.Show( StringResource.VratString("strBezZatirdeni") );
 			}
 			string Radek;
-			StreamReader file = new StreamReader(JmenoSouboru, System.Text.Encoding.Default);
+			StreamReader file;
+			try
+			{
+				file = new StreamReader(JmenoSouboru, System.Text.Encoding.Default);
+			}
+			catch (Exception er)
+			{
+				JmenoSouboru = null;
+				MessageBox.Show(er.Message.ToString());
+				return;
+			}
 
 			try 
 			{
@@ -634,12 +644,18 @@ namespace AspeClient.Rozpocet.SAP
 						}
 						// Example of the count: a code held by one database row gives i = 1 and
 						// adds an "N" row. A code added as "V" by an earlier line gives i = 2 and
-						// is skipped. A code held by two database rows also gives i = 2, so no row
-						// is added.
-						i++;
-						if ((string)dr["Status"] == "V")
+						// is skipped. A code held by two database rows still gives i = 1 and adds
+						// one "N" row.
+						if ((string)dr["Status"] == "P")
 						{
-							i++;
+							if (i == 0)
+							{
+								i = 1;
+							}
+						}
+						else
+						{
+							i = 2;
 						}
 					}
 				}
@@ -751,10 +767,16 @@ namespace AspeClient.Rozpocet.SAP
 						{
 							dr["Status"] = "P";
 						}
-						i++;
-						if ((string)dr["Status"] == "V")
+						if ((string)dr["Status"] == "P")
 						{
-							i++;
+							if (i == 0)
+							{
+								i = 1;
+							}
+						}
+						else
+						{
+							i = 2;
 						}
 					}
 				}
@@ -831,6 +853,8 @@ namespace AspeClient.Rozpocet.SAP
 				} catch (Exception er) 
 				{
 					MessageBox.Show( StringResource.VratString("strChybaDatabaze") + er.Message.ToString() );
+					this.Close();
+					return;
 				}
 
 				foreach (System.Data.DataRow dr in SubdodTable.Rows)
