@@ -687,8 +687,8 @@ namespace AspeClient.Rozpocet.sap
 				htHmotySap = new Hashtable(dsHmotySap.Tables[0].Rows.Count);
 				foreach (DataRow row in dsHmotySap.Tables[0].Rows)
 				{
-					// Keys and values are both the ERP code, so a duplicate code throws.
-					htHmotySap.Add(row["znacka"], row["znacka"]);
+					// Keys and values are both the ERP code; a duplicate code is kept once.
+					htHmotySap[row["znacka"]] = row["znacka"];
 				}
 			}
 
@@ -820,7 +820,7 @@ namespace AspeClient.Rozpocet.sap
 			 c1FlexGrid4.Cols["mj_angl"].AllowEditing = false;
 			 c1FlexGrid4.Cols["mj"].AllowEditing = false;
 
-			 c1FlexGrid4.Cols["znacka_sap"].AllowEditing = false;
+			 c1FlexGrid4.Cols["znacka_sap"].AllowEditing = true;
 			 c1FlexGrid4.Cols["nazev_sap"].AllowEditing = false;
 			 c1FlexGrid4.Cols["mj_sap"].AllowEditing = false;
 
@@ -890,15 +890,12 @@ namespace AspeClient.Rozpocet.sap
 					break;
 				
 				case "wizardPage5":
-                    // The material grid is filled only when the materials export is chosen. This
+                    // The material grid is filled each time this page is entered, because this
                     // page comes before the choice page in the page order.
-                    if (rdDruhExpPlannMat.Checked)
-                    {
-                        Cursor = Cursors.WaitCursor;
-                        wizardControl1.FinishButton.Enabled = false;
-                        this.reloadWizardPage5();
-                        Cursor = Cursors.Default;
-                    }
+                    Cursor = Cursors.WaitCursor;
+                    wizardControl1.FinishButton.Enabled = false;
+                    this.reloadWizardPage5();
+                    Cursor = Cursors.Default;
 					break;
                 case "wizardPage6":
                     if (this.rdDruhExpPlannMat.Checked)
