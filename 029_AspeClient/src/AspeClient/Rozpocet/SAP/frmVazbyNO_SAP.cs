@@ -173,10 +173,10 @@ namespace AspeClient.Rozpocet.sap
 					result = false;
 				}
 			}
-			// Reached after Yes, No and Cancel alike. Cancel keeps the typed text, but it is no
-			// longer counted as edited.
-			this.editovano = false;
-			this.novyZaznam = false;
+			// Reached after Yes, No and Cancel alike. Cancel keeps the typed text, and it is still
+			// counted as edited.
+			this.editovano &= !result;
+			this.novyZaznam &= !result;
 			return result;
 		}
 
