@@ -1011,7 +1011,9 @@ namespace AspeClient.Rozpocet
       // 1000.00 gives diff 200.00.
       if (e.Col > 0 && e.Row > 0)
       {
-        fgSeznam[e.Row, "diff"] = (decimal)fgSeznam[e.Row, "def_cena"] - (decimal)fgSeznam[e.Row, "cena"];
+        object defCena = fgSeznam[e.Row, "def_cena"];
+        object cena = fgSeznam[e.Row, "cena"];
+        fgSeznam[e.Row, "diff"] = (defCena is decimal ? (decimal)defCena : 0m) - (cena is decimal ? (decimal)cena : 0m);
       }
       // Accepting after each edit keeps rows in the unchanged state, so the data sent holds the
       // current values as originals.
