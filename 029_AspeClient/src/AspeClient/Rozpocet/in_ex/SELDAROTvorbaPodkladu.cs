@@ -299,6 +299,8 @@ namespace AspeClient.Rozpocet.in_ex
             ThreadPool.QueueUserWorkItem(new WaitCallback(DoSomeWork), progressWindow);
 
             progressWindow.ShowDialog();
+            // The result flags are read only after the export thread has finished.
+            th.Join();
 
             // A structure error takes precedence over the general error flag in the message shown.
             if (this.errorStruktura)
@@ -367,7 +369,7 @@ namespace AspeClient.Rozpocet.in_ex
                     // Nastavení stavového řádku
                     progressBar.SetText(this.hlaska_progressu);
                     // An abort only closes the progress window. The export thread keeps running,
-                    // and its result flags are read as they stand at that moment.
+                    // and FinishClick waits for it before reading its result flags.
                     if (progressBar.IsAborting)
                     {
                         // Někdo stiskl Cancel
