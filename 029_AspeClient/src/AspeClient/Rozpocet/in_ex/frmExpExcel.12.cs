@@ -469,9 +469,9 @@ namespace AspeClient.Rozpocet.in_ex
 						this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[9].ToString() + (firstRow + offset).ToString()].SetStyle(this.styleCelkem);
 						if (this.chBHmotnostSute.Checked)
 						{
-							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[14].ToString() + (firstRow + offset).ToString()].PutValue(polozka["JHM1"]);
+							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[14].ToString() + (firstRow + offset).ToString()].PutValue(podpolozka["JHM1"]);
 							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[14].ToString() + (firstRow + offset).ToString()].SetStyle(this.styleMN);
-							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[16].ToString() + (firstRow + offset).ToString()].PutValue(polozka["JHM2"]);
+							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[16].ToString() + (firstRow + offset).ToString()].PutValue(podpolozka["JHM2"]);
 							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[16].ToString() + (firstRow + offset).ToString()].SetStyle(this.styleMN);
 							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[15].ToString() + (firstRow + offset).ToString()].Formula = string.Concat(new object[] { "=", this.HTPismenka[7].ToString(), System.Convert.ToString(firstRow + offset), "*", this.HTPismenka[14].ToString(), System.Convert.ToString(firstRow + offset) });
 							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[15].ToString() + (firstRow + offset).ToString()].SetStyle(this.styleMN);
@@ -481,11 +481,11 @@ namespace AspeClient.Rozpocet.in_ex
 						this.AsposeBook.Worksheets[xx].AutoFitRow((firstRow + offset) - 1);
 						if (this.chBVcSoupisuObj.Checked)
 						{
-							if (GlobalObj.VratJakoIntIDBnull(polozka["typ_sazby"]) == 0)
+							if (GlobalObj.VratJakoIntIDBnull(podpolozka["typ_sazby"]) == 0)
 							{
 								this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[12].ToString() + (firstRow + offset).ToString()].Formula = "='" + this.Soupis.Name.ToString().Trim() + "'!H6";
 							}
-							else if (GlobalObj.VratJakoIntIDBnull(polozka["typ_sazby"]) == 1)
+							else if (GlobalObj.VratJakoIntIDBnull(podpolozka["typ_sazby"]) == 1)
 							{
 								this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[12].ToString() + (firstRow + offset).ToString()].Formula = "='" + this.Soupis.Name.ToString().Trim() + "'!H7";
 							}
@@ -527,7 +527,7 @@ namespace AspeClient.Rozpocet.in_ex
 						{
 							offset++;
 							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[5].ToString() + (firstRow + offset).ToString()].SetStyle(this.styleVymer);
-							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[5].ToString() + (firstRow + offset).ToString()].PutValue(polozka["specifikace"].ToString().Trim(), true);
+							this.AsposeBook.Worksheets[xx].Cells[this.HTPismenka[5].ToString() + (firstRow + offset).ToString()].PutValue(podpolozka["specifikace"].ToString().Trim(), true);
 							this.AsposeBook.Worksheets[xx].AutoFitRow((firstRow + offset) - 1);
 						}
 						offset++;
