@@ -86,6 +86,12 @@ namespace AspeClient.Rozpocet.in_ex
                                 break;
                             case 0:
                                 ds = varianta.ExportDoExcelu(kodyObjektu, checkBox1.Checked, checkBox2.Checked, checkBox3.Checked, chbParametryObjektu.Checked, false, checkBox4.Checked);
+                                if (ds.Tables[0].Rows.Count > 16384)
+                                {
+                                    MessageBox.Show(string.Format(StringResource.GetString("strMocDat"), ds.Tables[0].Rows.Count), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    this.Cursor = Cursors.Default;
+                                    return;
+                                }
                                 try
                                 {
                                     ExportToExcel(ds, ucAutoLookUpTextBox2.likeTextBox.Text, Excel.XlFileFormat.xlExcel7);
