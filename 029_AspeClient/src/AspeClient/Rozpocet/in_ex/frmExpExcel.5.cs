@@ -966,7 +966,7 @@ namespace AspeClient.Rozpocet.in_ex
                         }
                     }
                     //radek polozek rozpoctu
-                    else if (radek2["typ_radku"].ToString() == "P" || radek2["typ_radku"].ToString().Trim() == "PN")
+                    else if (radek2["typ_radku"].ToString().Trim() == "P" || radek2["typ_radku"].ToString().Trim() == "PN")
                     {
                         if (kodyObjektu.Contains(jednoduchyOb))
                         {
