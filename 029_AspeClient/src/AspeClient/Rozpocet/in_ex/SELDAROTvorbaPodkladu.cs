@@ -1469,7 +1469,7 @@ namespace AspeClient.Rozpocet.in_ex
                     }
         #endregion
         #region List polozek
-                    else if (rowRZExport["typ_radku"].ToString() == "P")
+                    else if (rowRZExport["typ_radku"].ToString().Trim() == "P")
                     {
                         // Appends this item to the totals of the current SD row. Before any SD
                         // row, offset is 0 and the sums go to Excel row 1.
@@ -2569,7 +2569,7 @@ namespace AspeClient.Rozpocet.in_ex
 
                             lineNum++;
                         }
-                        else if (rowRZExport["typ_radku"].ToString() == "P")
+                        else if (rowRZExport["typ_radku"].ToString().Trim() == "P")
                         {
                             worksheet.Cells[offset, 11].Formula += "+L" + (lineNum + 1);
                             worksheet.Cells[offset, 12].Formula += "+M" + (lineNum + 1);

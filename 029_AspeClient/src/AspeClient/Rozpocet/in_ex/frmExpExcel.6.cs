@@ -801,7 +801,7 @@ namespace AspeClient.Rozpocet.in_ex
                                     }
                                 }
                                 else
-                                    if ((rowPV["typ_radku"].ToString() == "P") || (rowPV["typ_radku"].ToString().Trim() == "PN"))
+                                    if ((rowPV["typ_radku"].ToString().Trim() == "P") || (rowPV["typ_radku"].ToString().Trim() == "PN"))
                                     {
                                         // Items of objects outside kodyObjektu are skipped, just
                                         // like their sections.
