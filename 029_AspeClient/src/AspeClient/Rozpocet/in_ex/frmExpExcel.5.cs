@@ -61,7 +61,7 @@ namespace AspeClient.Rozpocet.in_ex
                 //pomocné datasety
                 DataSet nazvyKorenu = null;
                 // The company name used in the headers comes from the first row of this result. A
-                // query that returns no rows makes the later header writes throw.
+                // query that returns no rows gets one empty row below, so the header shows no name.
                 if (rBZestavby.Checked)
                 {
                     // The variant code is joined straight into the SQL text.
@@ -71,6 +71,8 @@ namespace AspeClient.Rozpocet.in_ex
                 {
                     nazvyKorenu = varianta.ProvedPrikazVracejiciData("SELECT nazev FROM uv_utvar_z_korene");
                 }
+                if (nazvyKorenu != null && nazvyKorenu.Tables.Count > 0 && nazvyKorenu.Tables[0].Rows.Count == 0)
+                    nazvyKorenu.Tables[0].Rows.Add(nazvyKorenu.Tables[0].NewRow());
                 #region rekapitulace
                 if (checkBox4.Checked)
                 {

@@ -87,11 +87,13 @@ namespace AspeClient.Rozpocet.in_ex
                 DataSet nazevFirmy = null;
                 // The company name shown in the orange header band comes from one of two queries,
                 // chosen by the radio buttons. Later code reads row 0 of the result whenever
-                // either button is checked, so that query must return at least one row.
+                // either button is checked, so a result without rows gets one empty row here.
                 if (rBZestavby.Checked)
                     nazevFirmy = varianta.ProvedPrikazVracejiciData("SELECT a.nazev AS nazev FROM c_utvary a INNER JOIN r_zakazky rz ON a.kod = rz.k_provadi INNER JOIN r_zakazky_var rzv ON (rz.kod = rzv.k_zakazka) where rzv.kod = " + varianta.KodVety);
                 else if (rbZKorene.Checked)
                     nazevFirmy = varianta.ProvedPrikazVracejiciData("SELECT nazev FROM uv_utvar_z_korene");
+                if (nazevFirmy != null && nazevFirmy.Tables.Count > 0 && nazevFirmy.Tables[0].Rows.Count == 0)
+                    nazevFirmy.Tables[0].Rows.Add(nazevFirmy.Tables[0].NewRow());
                 if (checkBox4.Checked)
                 {
                     // The summary sheet takes the default first sheet, so it always comes first in

@@ -94,6 +94,10 @@ namespace AspeClient.Rozpocet.in_ex
                 {
                     vedouci = varianta.ProvedPrikazVracejiciData(@"SELECT nazev FROM uv_utvar_z_korene");
                 }
+                if (vedouci != null && (vedouci.Tables.Count == 0 || vedouci.Tables[0].Rows.Count == 0))
+                {
+                    vedouci = null;
+                }
                 
                 foreach (DataRow r in dsTable.Tables[0].Rows)
                 {
@@ -287,8 +291,8 @@ namespace AspeClient.Rozpocet.in_ex
 
                             if (vedouci != null)
                             {
-                                // Only the first row of the result is used. The query is expected
-                                // to return at least one row.
+                                // Only the first row of the result is used. A result without rows
+                                // was set to null above, so F8 then keeps the template content.
                                 ws.Cells["F8"].Value = vedouci.Tables[0].Rows[0]["nazev"].ToString().Trim();
                             }
 
