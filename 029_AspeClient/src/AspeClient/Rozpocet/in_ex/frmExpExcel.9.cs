@@ -362,9 +362,10 @@ namespace AspeClient.Rozpocet.in_ex
             kodyObjektu = new System.Collections.ArrayList();
             vytvorStrom(null, ds_struk_obj, varianta.KodRStrom);
 
-            // The tree must contain at least one root node at this point. If the variant has no
-            // objects, indexing Nodes[0] throws instead of leaving the selection empty.
-            treeView1.SelectedNode = treeView1.Nodes[0]; //přidáme odkrytí nodu při otevření formuláře
+            // The first root node is selected when the tree has any. If the variant has no
+            // objects, the selection stays empty.
+            if (treeView1.Nodes.Count > 0)
+                treeView1.SelectedNode = treeView1.Nodes[0]; //přidáme odkrytí nodu při otevření formuláře
         }
         #endregion
 
