@@ -418,8 +418,10 @@ namespace AspeClient.Rozpocet.in_ex
 
 			if (!OtevriExcelNahrajMakra())
 			{
-                // The COM reference is released even when opening fails, so the Excel process is
-                // not held by this form.
+                // Excel is quit without saving and the COM reference is released even when opening
+                // fails, so the Excel process is not held by this form.
+                excel.DisplayAlerts = false;
+                excel.Quit();
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(excel);
 				excel = null;
 				GC.Collect();
