@@ -282,7 +282,7 @@ namespace AspeClient.Rozpocet
 
             // Turning off resize refresh here keeps the calculation control from refreshing while
             // the layout changes during shutdown.
-            if (ucPR != null && ((TabControl) ucPR.tcPR).SelectedTab == ucPR.tpRealizace)
+            if (ucPR != null && ((TabControl) ucPR.tcPR).SelectedTab == ucPR.tpKalkulace && ucPR.tpKalkulace.Controls.Count > 0)
                 ((ucKalkulace) ucPR.tpKalkulace.Controls[0]).RefreshPoZmeneVelikosti = false;
 
             this.UnRegistraceHandleru();
@@ -382,9 +382,11 @@ namespace AspeClient.Rozpocet
                     if (dr["vlajka"] != System.DBNull.Value)
                     {
                         System.IO.MemoryStream mstr = new System.IO.MemoryStream((byte[])dr["vlajka"]);
-                        System.Drawing.Image image = System.Drawing.Image.FromStream(mstr, true);
-                        // The stream is closed right after the image is loaded, before the image
-                        // is used.
+                        System.Drawing.Image zdroj = System.Drawing.Image.FromStream(mstr, true);
+                        System.Drawing.Image image = new Bitmap(zdroj);
+                        zdroj.Dispose();
+                        // The stream is closed once the image has been copied into a bitmap that
+                        // does not depend on it.
                         mstr.Close();
                         vlajkyImgLst.Images.Add(image);
                     }
