@@ -378,7 +378,9 @@ namespace AspeClient.Rozpocet
             {
                 // Switching binding on succeeds only when a stored binding matches the current
                 // path. Otherwise the click does nothing.
-                if (!c1CmdMenu.Checked) if (!ExistujeRozvazani()) return;
+                if (!c1CmdMenu.Checked) { if (!ExistujeRozvazani()) return; }
+                else
+                {
                 c1CmdMenu.Checked = !c1CmdMenu.Checked;
                 AppToolBar.CheckedToolBarButton(ToolBarButton.akce_rozvazani, c1CmdMenu.Checked);
                 if (!c1CmdMenu.Checked)
@@ -387,6 +389,7 @@ namespace AspeClient.Rozpocet
                     // A code of -1 marks that no binding is chosen, which ExistujeRozvazani
                     // checks.
                     uzel_rozvazani = new UzelRozvazani(-1);
+                }
                 }
             }
             else if (sender is C1Command)
