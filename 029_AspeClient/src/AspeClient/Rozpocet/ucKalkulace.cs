@@ -705,32 +705,31 @@ namespace AspeClient.Rozpocet{
                 // Detached so rebuilding columns does not trigger tree selection.
                 fMJ.AfterRowColChange -= new RangeEventHandler(this.fMJ_AfterRowColChange );
 
-                string[] nazvySloupcu = new string[fMJ.Cols.Count];
+                Hashtable nazvySloupcu = new Hashtable();
                 for (int i = 0; i < fMJ.Cols.Count; i++) {
-                    nazvySloupcu[i] = fMJ.Cols[i].Caption;
+                    if (fMJ.Cols[i].Name != null) nazvySloupcu[fMJ.Cols[i].Name] = fMJ.Cols[i].Caption;
                 }
 
-                // The columns are rebuilt from the stored layout. Captions are taken by position
-                // from the columns present before the rebuild.
+                // The columns are rebuilt from the stored layout. Captions are taken by column
+                // name from the columns present before the rebuild.
                 fMJ.Cols.RemoveRange(0, fMJ.Cols.Count);
-                int nazvyIndex = 0;
                 foreach (SloupecGridu sg in aConf) {
                     Column newCol = fMJ.Cols.Add();
                     newCol.DataType = sg.DataType;
                     newCol.Name = sg.id;
-                    if (nazvySloupcu[nazvyIndex] == "") {
+                    string nazevSloupce = sg.id != null ? nazvySloupcu[sg.id] as string : null;
+                    if (nazevSloupce == null || nazevSloupce == "") {
                         newCol.Caption = "";
                     } else {
                         newCol.Caption = AspeClient
                             .SdileneCtrls.MR.XGrid.GetLocalizedColumnCaption(
-                            nazvySloupcu[nazvyIndex]);
+                            nazevSloupce);
                     }
                     newCol.Width = sg.width;
                     newCol.Format = sg.format;
                     newCol.AllowResizing = true;
                     newCol.TextAlign = sg.align;
                     newCol.UserData = sg;
-                    nazvyIndex += 1;
                 }
 
                 fMJ.AfterRowColChange += new RangeEventHandler(this.fMJ_AfterRowColChange );
@@ -1431,10 +1430,10 @@ namespace AspeClient.Rozpocet{
 						if (e.Col >=poc_i && e.Col <=kon_i) {
 							poc = DatumNaSloupec(uzv);
 							// Editing is allowed after the closing-date column, or anywhere when
-							// the closing date lies outside the grid's date range.
+							// the closing date lies before the grid's first day.
 							if (poc >= 0 && poc < e.Col) {
 								zrusit_editaci = false;
-							} else if (poc == -1 ) {
+							} else if (poc == -1 && uzv < Kalkulace.Instance.AktualniPolozka.Zahajeni) {
 								zrusit_editaci = false;
 							}
 						}
@@ -1466,13 +1465,14 @@ namespace AspeClient.Rozpocet{
 			switch (e.KeyCode) {
 				case Keys.Delete:
 					if (c1fgKalkulace.Selection.IsValid) {
-						for (int r = c1fgKalkulace.Selection.TopRow; r <= c1fgKalkulace.Selection.BottomRow; r++) {
-							for (int c = c1fgKalkulace.Selection.LeftCol; c <= c1fgKalkulace.Selection.RightCol; c++) {
+						CellRange vyber = c1fgKalkulace.Selection;
+						for (int r = vyber.TopRow; r <= vyber.BottomRow; r++) {
+							for (int c = vyber.LeftCol; c <= vyber.RightCol; c++) {
 								c1fgKalkulace.Select(r,c);
 								// Delete types "0" and Tab into each selected cell. This goes
 								// through the normal edit path, so BeforeEdit and AfterEdit rules
 								// apply cell by cell.
-								System.Windows.Forms.SendKeys.Send("0\t");
+								System.Windows.Forms.SendKeys.SendWait("0\t");
 							}
 						}
 					}
