@@ -245,7 +245,7 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
                 // Walks from the current node up to the variant, so a coefficient defined on a
                 // nearer stage is added first; the duplicate check on formula and trimmed mark
                 // then keeps that nearer value and skips the same mark from stages further up.
-                while (prvek.TypPrvku != TYP_UZLU.VARIANTA)
+                while (prvek != null)
                 {
                     foreach (DataRow row in _datasetVzorceAKoef.Tables["r_kv_koef"].Rows)
                     {
@@ -264,14 +264,11 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
                         else
                         {
                             // At the variant level only rows without a stage are taken, and only
-                            // when no stage-specific row exists for the same formula and mark, so
-                            // a stage override is never shadowed by the variant default.
+                            // when no coefficient with the same formula and trimmed mark is already
+                            // in the calculation set, so a stage value on the path wins.
                             if (row["k_etapa"] == DBNull.Value)
                             {
-                                // Unlike the stage branch, this match compares the mark untrimmed,
-                                // so marks differing only by trailing spaces are not treated as
-                                // the same coefficient here.
-                                if (_datasetVzorceAKoef.Tables["r_kv_koef"].Select(string.Format("k_vzorec = {0} AND isnull(k_etapa,0)<>0 AND znacka = '{1}'", ((int)row["k_vzorec"]).ToString(), ((string)row["znacka"]))).Length == 0)
+                                if (_vypocetDataSetKV.r_kv_koef.Select(string.Format("k_vzorec = {0} AND TRIM(znacka) = '{1}'", ((int)row["k_vzorec"]).ToString(), ((string)row["znacka"]).Trim())).Length == 0)
                                 {
                                     dr = _vypocetDataSetKV.r_kv_koef.Newr_kv_koefRow();
                                     dr["k_vzorec"] = (int)row["k_vzorec"];
@@ -282,6 +279,8 @@ namespace AspeClient.Rozpocet.ucUdaje.Obj
                             }
                         }
                     }
+                    if (prvek.TypPrvku == TYP_UZLU.VARIANTA)
+                        break;
                     prvek = prvek.Parent;
                 }
             }
