@@ -103,6 +103,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 			if (rowFlex < 0)
 			{
 				this.OnCancel();
+				return;
 			}
 
 			// An empty code means the row holds no item, so nothing is done.
