@@ -283,9 +283,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                 else
                 {
                     MessageBox.Show(StringResource.GetString("strChybaKopirovaniaPolRop"), StringResource.GetString("strError"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    // OnCancel closes the form, but the loop and the copy below still continue
-                    // afterwards.
+                    // OnCancel closes the form, and the action stops without copying anything.
                     this.OnCancel();
+                    return;
                 }
             }
 
