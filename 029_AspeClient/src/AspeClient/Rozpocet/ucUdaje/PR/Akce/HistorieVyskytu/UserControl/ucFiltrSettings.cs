@@ -703,9 +703,12 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                 // selected data to be taken over, which matches the rule in NaplnSeznamStaveb.
                 if (AktualniV.Varianta.TypStav == Zakazky_VAR_typ_stav._040_DOS_10_DoOceneni)
                 {
-                    radioButtonPrevzitVsechnyUdaje.Checked = false;
-                    radioButtonPrevzitVsechnyUdaje.Enabled = false;
-                    radioButtonPrevzitJenVybraneUdaje.Checked = true;
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        radioButtonPrevzitVsechnyUdaje.Checked = false;
+                        radioButtonPrevzitVsechnyUdaje.Enabled = false;
+                        radioButtonPrevzitJenVybraneUdaje.Checked = true;
+                    });
                 }
             }
         }
