@@ -1066,7 +1066,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 			// current, and only when merging breakdowns is turned on.
 			if (_data.GetType().Name == "dataOpacnaHistorieVyskytu")
 			{
-                if ((int)this.ds_grid1.Tables[0].Rows[this.c1TrueDBGrid1.Row]["kod"] != this.kodPR)
+                if (kod != this.kodPR)
 				{
 					this.panel3.Enabled = false;
 				}
@@ -1085,7 +1085,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 		{
             if (_data.GetType().Name == "dataOpacnaHistorieVyskytu")
             {
-                if ((int)this.ds_grid1.Tables[0].Rows[this.c1TrueDBGrid1.Row]["kod"] != this.kodPR)
+                if ((int)this.c1TrueDBGrid1[this.c1TrueDBGrid1.Row, "kod"] != this.kodPR)
                 {
                     this.panel3.Enabled = false;
                 }
@@ -1330,7 +1330,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                 dsNacteno.Tables[0].Columns.Remove("jnc");
                 dsNacteno.Tables[0].Columns.Remove("joc");
                 dsNacteno.Tables[0].Columns.Remove("jncc");
-                dsNacteno.Tables[0].Columns.Remove("jocc");
+                if (dsNacteno.Tables[0].Columns.Contains("jocc")) dsNacteno.Tables[0].Columns.Remove("jocc");
                 dsNacteno.Tables[0].Columns.Remove("procento");
                 dsNacteno.Tables[0].Columns.Remove("znacka");
                 dsNacteno.Tables[0].Columns.Remove("varianta");
@@ -1379,6 +1379,12 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                     drRadekZdroj = rows[0];
                 }
             }
+            else
+            {
+                ds_grid1F = ds_grid1.Copy();
+                drRadekZdroj = null;
+            }
+            this.old_filter = null;
             this.Filtruj();
             this.Obarvit();
           
@@ -1540,7 +1546,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                 return;
             }
             if (this._data.GetType().Name == "dataOpacnaHistorieVyskytu" &&
-                (int)this.ds_grid1.Tables[0].Rows[this.c1TrueDBGrid1.Row]["kod"] != this.kodPR)
+                (int)this.c1TrueDBGrid1[this.c1TrueDBGrid1.Row, "kod"] != this.kodPR)
             {
                 e.Cancel = true;
                 return;
@@ -1564,6 +1570,11 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                 this.c1TrueDBGrid1.BeginInit();
                 // Rows come from ds_grid1F, never from ds_grid1 itself, so loosening a filter
                 // brings back rows that an earlier filter hid.
+                foreach (DataRow r in ds_grid1.Tables[0].Rows)
+                {
+                    DataRow rF = ds_grid1F.Tables[0].Rows.Find(r["kod"]);
+                    if (rF != null) rF["vybrano"] = r["vybrano"];
+                }
                 DataRow[] nRows = ds_grid1F.Tables[0].Select(filtr);
                 ds_grid1.Tables[0].Rows.Clear();
                 foreach (DataRow nR in nRows)
@@ -1572,9 +1583,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
                 }
                 ds_grid1.AcceptChanges();
                 
-                //Nalezení aktuálního řádku v pohledu
+                //Nalezení aktuálního řádku v nefiltrovaných datech
                 DataRow[] rows;
-                rows = ds_grid1.Tables["grid1"].Select(string.Format("kod = {0}", kodPR));
+                rows = ds_grid1F.Tables["grid1"].Select(string.Format("kod = {0}", kodPR));
                 if (rows != null && rows.Length == 1)
                 {
                     drRadekZdroj = rows[0];
