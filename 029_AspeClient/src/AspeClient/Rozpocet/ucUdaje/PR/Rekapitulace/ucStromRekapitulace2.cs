@@ -144,8 +144,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
       //nejprve        systém ikony v imge listu od pozice 0
       ic = 0;
       // Each code from the code list yields at most one image, so a code whose image is null or
-      // throws is skipped and later positions shift down. ImgIndexes is then not aligned with the
-      // image list past that point.
+      // throws is skipped. Only codes whose image was added are kept in ImgIndexes, so it stays
+      // aligned with the image list.
+      ArrayList _pridaneIndexy = new ArrayList();
       foreach (int state in _imgIndexes)
       {
         ic = state;
@@ -153,12 +154,15 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
         {
           Bitmap map = (Bitmap)SdileneObjekty.VratImage(ic);
           if (map != null)
+          {
             _imageList.Images.Add(map);
+            _pridaneIndexy.Add(state);
+          }
         }
         catch (Exception)
         { }
       }
-      ImgIndexes = _imgIndexes;
+      ImgIndexes = _pridaneIndexy;
 
       // The new list is only assigned to the field and is not attached to flex1. Node images are
       // read from it by position in _PlnNovyRow.
@@ -170,8 +174,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
     {
       dt_pkv = _dt;
 
-      // layoutReaded is never set to true here, so every call reloads the icons and adds the three
-      // named styles to flex1.Styles again.
+      // layoutReaded is set to true once the icons are loaded and the three named styles are
+      // added to flex1.Styles, so later calls skip this block.
       if (!layoutReaded)
       {
         ImodulCiselnik cis = (ImodulCiselnik)SdileneObjekty.ModulASPESpravce.VratModulCiselnikKVTypy();
@@ -199,6 +203,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
 
         sc.Add("Normalni").ForeColor = Color.Black;
         sc.Add("ChybnePKV").ForeColor = Color.Red;
+
+        layoutReaded = true;
 
       }
 
@@ -252,8 +258,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rekapitulace
           return;
         }
         int n;
-        // Position n in ImgIndexes is used as an index into imageListProFlexiGrid. If an image was
-        // skipped, this can point at the wrong icon or past the end of the list.
+        // Position n in ImgIndexes is used as an index into imageListProFlexiGrid. Codes whose
+        // image was skipped are not in ImgIndexes, so they get no icon.
         if ((n = ImgIndexes.IndexOf(iconN)) >= 0)
         {
           row.Node.Image = imageListProFlexiGrid.Images[n];

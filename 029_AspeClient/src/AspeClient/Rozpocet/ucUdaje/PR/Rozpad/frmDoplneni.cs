@@ -207,6 +207,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
 
             indexes = modulCiselnikArchTypy.VratPoleDistinctHodnot("k_ikona");
 
+            // Only keys whose image was added are passed on, so they stay aligned with the list.
+            ArrayList pridaneIkony = new ArrayList();
             int i = 0;
             foreach (object item_i in indexes)
             {
@@ -218,6 +220,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     if (bitmapa != null)
                     {
                         imageList.Images.Add(bitmapa);
+                        pridaneIkony.Add(item_i);
                     }                 
                 }
                 catch
@@ -229,7 +232,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
             // The codebook module is released only after all its icons have been read.
             SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikKVTypy();
 
-            this.ucSkeletDoplneni11.ImageIndexes = indexes;
+            this.ucSkeletDoplneni11.ImageIndexes = pridaneIkony;
             this.ucSkeletDoplneni11.ImageList = imageList;
         }
 

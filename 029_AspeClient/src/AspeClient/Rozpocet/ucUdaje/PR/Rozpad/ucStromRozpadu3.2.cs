@@ -311,25 +311,27 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
 			ImageList imagelist = new ImageList();
 			distinctIkonyTabulkyCiselniku = _modulCiselnik.VratPoleDistinctHodnot("k_ikona");
 			
+			ArrayList pridaneIkony = new ArrayList();
 			int indexV_c_ikony=0;
 			// Each distinct k_ikona value is cast to int, so the column must hold int values.
 			foreach (Object obi in distinctIkonyTabulkyCiselniku)
 			{
 				indexV_c_ikony=((int)obi);
-				// Icons that are missing or fail to load are skipped. The image list can then hold
-				// fewer entries than ImgIndexes.
+				// Icons that are missing or fail to load are skipped, and so is their key, so
+				// ImgIndexes stays aligned with the image list.
 				try
 				{
 					Bitmap b = (Bitmap)SdileneObjekty.VratImage(indexV_c_ikony);
 					if(b!=null)
 					{
 						imagelist.Images.Add(b);
+						pridaneIkony.Add(obi);
 					}
 				}
 				catch{;}
 			}
-			// ImgIndexes keeps every distinct icon key, including those whose image was skipped.
-			ImgIndexes = distinctIkonyTabulkyCiselniku;
+			// ImgIndexes keeps only the icon keys whose image was added.
+			ImgIndexes = pridaneIkony;
 			this.imageListProFlexiGrid=imagelist;
 		}
 		
