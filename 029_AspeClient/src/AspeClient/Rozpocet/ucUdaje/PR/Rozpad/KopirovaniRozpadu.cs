@@ -273,6 +273,10 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad {
             // the drop-down is placed.
             Point point = this.groupBox1.PointToScreen(this.autoLookPKV.Location);
             point.Y += this.autoLookPKV.Size.Height;
+            dropDownKV_T0.StartPosition = FormStartPosition.Manual;
+            dropDownKV_T0.Location = point;
+            dropDownKV_T0.ShowDialog(this);
+            dropDownKV_T0.Dispose();
         }
 
         private void autoLookMJ_OnThreeDotButtonClick(object sender) {
