@@ -60,6 +60,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
         
         private object k_typ_pkv_znacka;
         
+        private object k_typ_pkv_puvodni;
+        
         private DataTable table_prevzit;
         
         private object k_provadi;
@@ -94,6 +96,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
         {
             InitializeComponent();
             this.k_typ_pkv = k_typ_pkv;
+            this.k_typ_pkv_puvodni = k_typ_pkv;
             this.k_typ_pkv_znacka = znacka;
             this.ucSkeletDoplneni11.ImageList = imageList;
             this.ucSkeletDoplneni11.ImageIndexes = imageIndexes;
@@ -181,8 +184,12 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                 }
 
             }
+            else
+            {
+                this.k_typ_pkv = k_typ_pkv;
+            }
 
-            DataSet tmpStrom = varTmp.VratData_DoplneniRozpadu_strom(k_typ_pkv);
+            DataSet tmpStrom = varTmp.VratData_DoplneniRozpadu_strom(this.k_typ_pkv);
             dsStrom = new DataSet();
             dsStrom.Tables.Add(tmpStrom.Tables["c_utvary"].Copy());
             dsStrom.Tables.Add(tmpStrom.Tables["r_zakazky"].Copy());
@@ -554,7 +561,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
             // The tree is rebuilt from scratch because archive and current data come from
             // different sources.
             this.cmbStavba.Nodes.Clear();
-            VratData(k_typ_pkv, k_typ_pkv_znacka);
+            VratData(k_typ_pkv_puvodni, k_typ_pkv_znacka);
             nacitamCombo = true;
             NactiComboStavba();
             nacitamCombo = false;
@@ -568,7 +575,14 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
             {
                 // In current-database mode the variant preselected in NactiChildNodes is loaded
                 // explicitly, since the reload was suppressed while the tree was being built.
-                this.cmbStavba_SelectedIndexChanged(null, EventArgs.Empty);
+                if (this.cmbStavba.SelectedNode != null)
+                {
+                    this.cmbStavba_SelectedIndexChanged(null, EventArgs.Empty);
+                }
+                else
+                {
+                    this.ucSkeletDoplneni11.VyprazdniTabulky();
+                }
             }
 
             table_prevzit = null;
