@@ -659,9 +659,30 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
             th_end = false;
 
             CallContext.SetData("ASPE", context);
-            flexAgr.Visible = false;
-            NactiDataGrid2(ds);
-            flexAgr.Visible = true;
+            this.Invoke((MethodInvoker)delegate
+            {
+                flexAgr.Visible = false;
+                NactiDataGrid2(ds);
+                flexAgr.Visible = true;
+            });
+        }
+
+        /// <summary>
+        /// Makes text usable inside a LIKE literal. A single leading '*' or '%' stays a wildcard,
+        /// other wildcard and bracket characters match literally, and single quotes are doubled.
+        /// </summary>
+        private static string EscapujLike(string text)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+            {
+                char ch = text[i];
+                if (i > 0 && (ch == '*' || ch == '%') || ch == '[' || ch == ']')
+                    sb.Append('[').Append(ch).Append(']');
+                else
+                    sb.Append(ch);
+            }
+            return sb.ToString().Replace("'", "''");
         }
 
         private void ZalozeniHotovo(object status)
@@ -713,7 +734,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
             string filter = "";
             if (filtrFlexAgr[0] != null && filtrFlexAgr[0]!= "")
             {
-                filter = "znacka LIKE '" + filtrFlexAgr[0].Replace("'", "''") + "%'";
+                filter = "znacka LIKE '" + EscapujLike(filtrFlexAgr[0]) + "%'";
                 byloSplneno = true;
             }
             if (filtrFlexAgr[1] != null && filtrFlexAgr[1] != "")
@@ -722,7 +743,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                 {
                     filter += " AND ";
                 }
-                filter += "nazev LIKE '" + filtrFlexAgr[1].Replace("'", "''") + "%'";
+                filter += "nazev LIKE '" + EscapujLike(filtrFlexAgr[1]) + "%'";
                 byloSplneno = true;
             }
             if (filtrFlexAgr[2] != null && filtrFlexAgr[2] != "")
@@ -731,7 +752,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                 {
                     filter += " AND ";
                 }
-                filter += "znacka_mj LIKE '" + filtrFlexAgr[2].Replace("'", "''") + "%'";
+                filter += "znacka_mj LIKE '" + EscapujLike(filtrFlexAgr[2]) + "%'";
                 byloSplneno = true;
             }
             if (filtrFlexAgr[4] != null && filtrFlexAgr[4] != "")
@@ -740,7 +761,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                 {
                     filter += " AND ";
                 }
-                filter += "znacka_dod LIKE '" + filtrFlexAgr[4].Replace("'", "''") + "%'";
+                filter += "znacka_dod LIKE '" + EscapujLike(filtrFlexAgr[4]) + "%'";
                 byloSplneno = true;
             }
 
