@@ -73,7 +73,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     // Row quantity = aggregated parent quantity × per-unit quantity; e.g.
                     // aggregated 4 and per-unit 2.5 give 10.0 before rounding to
                     // pocet_mist_mnozstvi places.
-                    dr["mnozstvi"] = Matika.Round(mnozstviAgrPOP * this.FO2D(dr["nonDB_mn_na_j_agr"]), pocet_mist_mnozstvi);
+                    dr["mnozstvi"] = flex1[e_row_num, "mnozstvi"] = Matika.Round(mnozstviAgrPOP * this.FO2D(dr["nonDB_mn_na_j_agr"]), pocet_mist_mnozstvi);
                     // The total scales the row quantity by the budget item's MnozstviVV; e.g.
                     // quantity 10 with MnozstviVV 3 gives 30. Price and weight below read this
                     // total, so it must be set first.
