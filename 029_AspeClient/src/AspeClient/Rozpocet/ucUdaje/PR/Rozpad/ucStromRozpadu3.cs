@@ -176,6 +176,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     = ((IRstrom)Aktualni.PolRozp.IPR).VratHodnotuZJineTabulky((int)k_typ_pkv_neurceno, "c_kv_typy", "znacka");
                 dr_new["k_typ_pkv-c_kv_typy-typ_pkv"]
                     = ((IRstrom)Aktualni.PolRozp.IPR).VratHodnotuZJineTabulky((int)k_typ_pkv_neurceno, "c_kv_typy", "typ_pkv");
+                if (!(archiv && interface_archiv != null))
+                {
                 if (drSkl["k_mj"] != System.DBNull.Value)
                     try
                     {
@@ -187,6 +189,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     }
                 else
                     dr_new["k_mj-c_mj-znacka"] = DBNull.Value;
+                }
                
                 // In branch mode the rows are added as last children of par_nd. When no parent is
                 // passed, the node of the current grid row is used. In full-tree mode each row
@@ -326,7 +329,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     //hledam v agregacich?
                     try
                     {
-                        if (archiv)
+                        if (archiv && interface_archiv != null)
                         {
                             // A negative unit code is passed on through NegativeTonull. In the
                             // archive call a non-int result becomes -1.
@@ -546,9 +549,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
         {
             this.c1DropKategorie.SendToBack();
 
-            // The data row is taken from the table by grid row minus one, which relies on grid
-            // rows and table rows being in the same order below the single header row.
-            DataRow dr = dt_Rozpad.Rows[flex1.Row - 1];
+            // The data row is taken from the user data of the current grid row.
+            DataRow dr = (DataRow)flex1.Rows[flex1.Row].UserData;
             if (dr != null)
             {
                 try
@@ -631,6 +633,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
                     flex1[r, "norma"] = dr["norma"] = novanorma;
                     AktualizujMnozstviPodleFactorNorma_Dolu(r);
                     PrepocetMnozstvi_x_JC(r);
+                    PrepocetMnozstvi_x_Jhm(r);
                 }
             }
             VypocetCenZPolozekRozpadu();
