@@ -327,7 +327,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpis
                 return;
             }
 
-            object nazevPotreby = Aktualni.PolRozp.IPR.VratHodnotuZJineTabulky(
+            object nazevPotreby = TypPotreby == System.DBNull.Value ? (object)String.Empty : Aktualni.PolRozp.IPR.VratHodnotuZJineTabulky(
             (int)TypPotreby
             , "c_kv_typy"
             , "znacka");
