@@ -650,7 +650,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             dropDownPopisJazyk.ReadOnly = value;
             vykazVymer1.VykazVymerEdit.nastavEditaci(!value);
             vykazVymer1.VykazVymerDodatky.nastavEditaci(!value);
-            aspeDescriptionDDP1.ReadOnly = !value;
+            aspeDescriptionDDP1.ReadOnly = value;
 
         }
 
