@@ -201,7 +201,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             bool vysl = false;
 
 
-            if (objPlusDni != null && (byte)((IRstrom)AktVarianta).VratVlastnost("typ_hgm") != 0)
+            if (objPlusDni != null && objPlusDni != DBNull.Value && (byte)((IRstrom)AktVarianta).VratVlastnost("typ_hgm") != 0)
             {
                 // Fractional days round up, because a started working day counts as a whole one.
                 // Example: 2.3 gives 3 and 4.0 stays 4.
@@ -362,7 +362,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 // Dates are shifted here only for contract-priced variants, and only when the day
                 // count actually changed.
                 if (Aktualni.PolRozp.TypCenyVar == TypCeny_Varianta.Smluvni &&
-                    stareMnozstvi != (decimal)Row0["pocet_dnu"])
+                    stareMnozstvi != GlobalObj.VratJakoDecimalIDBnull(Row0["pocet_dnu"]))
                 {
                     VyvolejZmenuDatumuDokonceniSPoctemDni(Row0["pocet_dnu"], sender);
                 }
