@@ -296,7 +296,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
                 // RefreshPoZmeneVelikosti is set to true just above and then cleared here. The
                 // flag is therefore off whenever this handler finishes.
-                if (tpKalkulace.Controls[0] is ucKalkulace)
+                if (tpKalkulace.Controls.Count > 0 && tpKalkulace.Controls[0] is ucKalkulace)
                     (tpKalkulace.Controls[0] as ucKalkulace).RefreshPoZmeneVelikosti = false; // Refreshe se nastavuje aplikaci při prepinani na záložku PR - je to takove vylepseni vykonnosti
             }
             else if (this.tcPR.SelectedTab == this.tpRC)
