@@ -283,9 +283,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         }
 
         private void textBox1_TextChanged(object sender, EventArgs e) {
-            // Only a real change from the text loaded at opening is written, so opening and
+            // Only text that differs from the value in the row is written, so opening and
             // closing the window leaves the row unchanged.
-            if (puvodniTechSpec != frmPoznamka1.textBox1.Text.Trim())
+            if (VetaDT.Rows[0]["specifikace"].ToString() != frmPoznamka1.textBox1.Text.Trim())
             {
                 VetaDT.Rows[0]["specifikace"] = frmPoznamka1.textBox1.Text.Trim();
             }
@@ -313,8 +313,10 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
         private void tpKalkulace_Enter(object sender, EventArgs e)
         {
-			// A new control is created and added on every entry to the tab, so earlier instances
-			// stay in the tab's control list.
+			// The control is created and added on the first entry to the tab only. Enter also
+			// fires when focus moves into the page, so later entries keep the shown instance.
+			if (this.ucKalkulace1 != null)
+				return;
 			this.ucKalkulace1 = new ucKalkulace();
 			this.ucKalkulace1.BackColor = System.Drawing.SystemColors.Control;
 			this.ucKalkulace1.Name = "ucKalkulace1";
@@ -326,6 +328,10 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
         private void ucRozpisCinnosti1_Enter(object sender, EventArgs e)
         {
+            // Created on the first entry only; a later entry keeps the instance and its
+            // unsaved changes.
+            if (this.ucRozpisCinnosti1 != null)
+                return;
             this.ucRozpisCinnosti1 = new Rozpis_Cinnosti.ucRozpisCinnosti();
 
             this.ucRozpisCinnosti1.Dock = System.Windows.Forms.DockStyle.Fill;
