@@ -247,15 +247,15 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
         }
 
         /// <summary>
-        /// The emptiness test looks at c1BoxJOC, not c1BoxJNC, so when JOC has a value the JNC box
-        /// is read and cast directly; if that box is empty while JOC is filled, the cast throws.
+        /// Prefers the value typed into c1BoxJNC; only when that box is empty does it fall back to
+        /// the stored jnc column.
         /// </summary>
         public decimal JNC
         {
             get
             {
-                if (ucPRTabCen.c1BoxJOC.Value == null ||
-                    ucPRTabCen.c1BoxJOC.Value == DBNull.Value)
+                if (ucPRTabCen.c1BoxJNC.Value == null ||
+                    ucPRTabCen.c1BoxJNC.Value == DBNull.Value)
                 {
                     return (decimal)VetaDT.Rows[0]["jnc"];
                 }
