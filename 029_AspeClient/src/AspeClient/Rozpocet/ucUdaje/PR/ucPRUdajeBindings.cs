@@ -454,7 +454,7 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
                 {
                     // For construction types 1 and 2, the item group can be edited only on
                     // amendment items.
-                    if (this.VetaDT.Rows[0]["k_dodatek"] != null && (this.VetaDT.Rows[0]["pol_dod"] != null ? (bool)this.VetaDT.Rows[0]["pol_dod"] : false))
+                    if (this.VetaDT.Rows[0]["k_dodatek"] != null && (this.VetaDT.Rows[0]["pol_dod"] != DBNull.Value ? (bool)this.VetaDT.Rows[0]["pol_dod"] : false))
                     {
                         cbSkupinaPolozek.Enabled = true;
                     }
