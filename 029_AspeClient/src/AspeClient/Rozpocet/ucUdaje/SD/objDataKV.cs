@@ -220,13 +220,13 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
 						}
 						else
 						{
-							// Outside an etapa, only rows without k_etapa count, and only when no
-							// etapa-specific row exists for the same k_vzorec and znacka. Without
-							// that check an etapa value skipped on the way up would still be
-							// shadowed by the general one.
-							if (drRadek3["k_etapa"] == DBNull.Value)
+							// Rows without k_etapa are taken at the variant level only, which lies
+							// above every etapa of the path, and only when no coefficient with the
+							// same k_vzorec and trimmed znacka is already in the calculation set.
+							// Etapa values on the path win, and the general value is added once.
+							if (drRadek3["k_etapa"] == DBNull.Value && pomPrvek.TypPrvku == TYP_UZLU.Varianta)
 							{
-								if (_datasetVzorceAKoef.Tables["r_kv_koef"].Select("k_vzorec = " + ((int)drRadek3["k_vzorec"]).ToString() + " AND isnull(k_etapa,0)<>0 AND znacka = '" + ((string)drRadek3["znacka"]).Replace("'", "''") + "'").Length == 0)
+								if (_vypocetDataSetKV.r_kv_koef.Select("k_vzorec = " + ((int)drRadek3["k_vzorec"]).ToString() + " AND TRIM(znacka) = '" + ((string)drRadek3["znacka"]).Trim().Replace("'", "''") + "'").Length == 0)
 								{
 									drTeplo = _vypocetDataSetKV.r_kv_koef.Newr_kv_koefRow();
 									drTeplo["k_vzorec"] = (int)drRadek3["k_vzorec"];
