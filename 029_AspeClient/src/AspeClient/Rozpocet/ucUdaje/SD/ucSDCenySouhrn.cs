@@ -836,7 +836,10 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
         {
             // The currency is read before the row check, so Tables[2] must have at least one row
             // even when there are no amounts.
-            this.nastavMeny(dt.Tables[2]);
+            if (dt != null)
+            {
+                this.nastavMeny(dt.Tables[2]);
+            }
 
             if (dt != null && dt.Tables[1].Rows.Count > 0 && dt.Tables[1].Rows[0] != null)
             {
@@ -988,6 +991,7 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
         public void CleanTextBoxes()
         {
             c1TextBoxCerpano_KC.Value = c1TextBoxZbyva_KC.Value = c1TextBoxDPH.Value = c1TextBoxOC_Celk.Value = c1TextBoxCenaSDPH.Value = 0.0M;
+            c1txtZBV.Value = c1txtZBVProc.Value = c1txtCerpProc.Value = c1txtSOD.Value = 0.0M;
         }
 
         /// <summary>
