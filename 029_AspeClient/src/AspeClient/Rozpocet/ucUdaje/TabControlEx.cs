@@ -125,7 +125,7 @@ namespace AspeClient.Rozpocet.ucUdaje
 			}
 			else
 			{
-				int selIndex = this.SelectedIndex;
+				int selIndex = Math.Max(this.SelectedIndex, 0);
 
 				Control[] controls = new Control[CountTab];
 				Controls.CopyTo(controls,0);
