@@ -222,6 +222,17 @@ namespace AspeClient.Rozpocet.ucUdaje
                     }
 
                 }
+                else
+                {
+                    // Limits from a previously shown object are reset here too.
+                    this.c1DateEditZahajeni.MaxDate = new DateTime(9998, 12, 31, 0, 0, 0);
+                    this.c1DateEditZahajeni.MinDate = new DateTime(1753, 1, 1, 0, 0, 0);
+                    this.c1DateEditDokonceni.MaxDate = new DateTime(9998, 12, 31, 0, 0, 0);
+                    this.c1DateEditDokonceni.MinDate = new DateTime(1753, 1, 1, 0, 0, 0);
+                    base.BindControl(this.c1DateEditZahajeni, "Value", this.VetaDT, "zahajeni");
+                    base.BindControl(this.c1DateEditDokonceni, "Value", this.VetaDT, "dokonceni");
+                    base.BindControl(this.c1DateEditPredani, "Value", this.VetaDT, "predani");
+                }
                 // Parameters are built only when their tab is the one showing. Other tabs are
                 // filled when they are selected.
                 if (this.tcUdajeObjektu.SelectedTab == this.tpParam)
