@@ -17,7 +17,7 @@ private void ucAutoLookUpTextBox1_OnThreeDotButtonClick(object sender){c1Drop2.O
 /// An empty selection falls to the else branch, which resets the supplier to the contractor of the
 /// order and locks the supplier picker.
 /// </summary>
-private void c1Drop2_DropDownClosed(object sender,System.EventArgs e){if(((C1TextBox)(c1Drop2)).Value.ToString()!=""){object intKod=((C1TextBox)(c1Drop2)).Value!=null&&((C1TextBox)(c1Drop2)).Value!=System.DBNull.Value?(object)System.Convert.ToInt32(((C1TextBox)(c1Drop2)).Value):System.DBNull.Value;
+private void c1Drop2_DropDownClosed(object sender,System.EventArgs e){if(((C1TextBox)(c1Drop2)).Value!=null&&((C1TextBox)(c1Drop2)).Value.ToString()!=""){object intKod=((C1TextBox)(c1Drop2)).Value!=null&&((C1TextBox)(c1Drop2)).Value!=System.DBNull.Value?(object)System.Convert.ToInt32(((C1TextBox)(c1Drop2)).Value):System.DBNull.Value;
 if(((C1TextBox)(c1Drop2)).Value!=null){var drop=c1Drop2.DropDownForm as DropDownKV_SubdVV;
 if(drop.GetActuallySelectedRow!=null){ulozTypPkv=(byte)drop.GetActuallySelectedRow["typ_pkv"];
 switch(ulozTypPkv){case(byte)AspeSdilene.Enums.TypPKV_C_KV_TYPY.TypPKV_INTERN_VEREJ_VV:ucAutoLookUpFirma.typCiselniku=TypCiselnika.TypPKV_Dodavatel;
@@ -125,7 +125,7 @@ public void NastavCeny(){switch(_typCenyVar){case AspeSdilene.Enums.TypCeny_Vari
 OsetriZmenuHodnotySR2();
 break;
 default:
-NastavCenyVytahemZDat();
+OsetriZmenuHodnotySR2();
 break;
 }
 }
@@ -375,7 +375,6 @@ return;
 else if(resultDialog==DialogResult.No){DoDatabindings(true);
 ucKalkVzorec1.AllDataKV._boolProvestPriNacteniSavePrepoctu=false;
 ucKalkVzorec1.AllDataKV._boolZmenaKV=false;
-return;
 }
 else{OnClickUloz(this,null);
 ucKalkVzorec1.AllDataKV._boolZmenaKV=false;
