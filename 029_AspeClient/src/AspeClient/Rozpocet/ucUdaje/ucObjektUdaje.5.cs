@@ -768,7 +768,7 @@ namespace AspeClient.Rozpocet.ucUdaje
                 {
                     // An empty percentage limit defaults to 100, the same default shown on load.
                     if (this.ucObjektParam.textBoxPozMezProc.Value == DBNull.Value)
-                        this.ucObjektParam.textBoxPozMezProc.Value = 100;
+                        this.ucObjektParam.textBoxPozMezProc.Value = (decimal)100;
                     this.VetaDT.Rows[0]["max_proc_cerp"] = (decimal)this.ucObjektParam.textBoxPozMezProc.Value;
                     this.VetaDT.Rows[0]["max_cerpani"] = DBNull.Value;
                     this.ucObjektParam.textBoxPozMez.Value = DBNull.Value;
