@@ -343,6 +343,7 @@ tpZatrideni.Controls.Add(ucCisZatrideniCHK1);
 }
 if(!isNew()){ucCisZatrideniCHK1.InitUI(etapa.VratZa3dovac,KodVety,AktVarianta.KodVety);
 ucCisZatrideniCHK1.Editovatelne=AspeClient.modulAspe.GlobalObj.PravoZapisu;
+ucCisZatrideniCHK1.Show();
 }
 else{
 // skrytí

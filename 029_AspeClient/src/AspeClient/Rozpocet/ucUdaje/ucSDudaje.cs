@@ -874,8 +874,8 @@ using StringResource = AspeSdilene.StringResource;
 
 
 
-            // This runs outside the tV null check, so a null tV throws here.
-            if (tV.Rows[0]["kurz"] != DBNull.Value)
+            // A null tV is handled like a missing exchange rate.
+            if (tV != null && tV.Rows[0]["kurz"] != DBNull.Value)
             {
                 InvestorDrops.KurzNaV = (decimal)tV.Rows[0]["kurz"];
             }
@@ -1428,6 +1428,7 @@ using StringResource = AspeSdilene.StringResource;
                 {
                     ucCisZatrideniCHK1.InitUI(sd.VratZa3dovac, KodVety, ((IRstrom)AktVarianta).KodVety);
                     ucCisZatrideniCHK1.Editovatelne = GlobalObj.PravoZapisu;
+                    ucCisZatrideniCHK1.Show();
                 }
                 else
                 {
@@ -1679,11 +1680,19 @@ using StringResource = AspeSdilene.StringResource;
                     else
                     {
                         k_typ_sr = m_cis.Vrat_k_typ_SRVeShode(tmpVeta["k_typ_sr"], (int)AktualniV.Varianta.IVar.VratVlastnost("k_sr"), false, false);
-                        if (tmpVeta["k_typ_sr"] == DBNull.Value)
+                        if (tmpVeta["k_typ_sr"] == DBNull.Value || k_typ_sr == DBNull.Value || k_typ_sr == null)
                         {
-                            MessageBox.Show(string.Format(StringResource.GetString("strTypKLCiselnikuNevyplnen"),
-                                 m_cis.VratHodnotu("znacka", "c_sr_typy", "kod = " + k_typ_sr.ToString())
-                                ), StringResource.GetString("strChybiTypKl"));
+                            if (k_typ_sr == DBNull.Value || k_typ_sr == null)
+                            {
+                                MessageBox.Show(StringResource.GetString("strChybaKL"),
+                                            "Aspe", MessageBoxButtons.OK);
+                            }
+                            else
+                            {
+                                MessageBox.Show(string.Format(StringResource.GetString("strTypKLCiselnikuNevyplnen"),
+                                     m_cis.VratHodnotu("znacka", "c_sr_typy", "kod = " + k_typ_sr.ToString())
+                                    ), StringResource.GetString("strChybiTypKl"));
+                            }
                         }
                         else if (!Equals(tmpVeta["k_typ_sr"], k_typ_sr))
                         {
