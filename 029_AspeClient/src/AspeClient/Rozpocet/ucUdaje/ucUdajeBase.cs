@@ -656,15 +656,15 @@ namespace AspeClient.Rozpocet.ucUdaje
 
 	protected override bool ProcessCmdKey(ref Message msg, Keys keyData) 
 	{
-		// F12 opens a window showing the current data set; every other key returns false, so base
-		// processing is skipped.
+		// F12 opens a window showing the current data set; every other key goes to base
+		// processing.
 		if (keyData == Keys.F12)
 		{
 		    modulCiselniky.frmShowDS FS = new modulCiselniky.frmShowDS();
 			FS.Show(VetaDS);
 			return true;
 		}
-		else return false;
+		else return base.ProcessCmdKey(ref msg, keyData);
 	}
 
         private void ucUdajeBase_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
