@@ -150,8 +150,8 @@ namespace AspeClient.MR.dodatky
                 }
 				
                 // With no rows in the grid there is nothing to show: controls are cleared and
-                // disabled, data is reset to null, and the method returns early. Layout is not
-                // resumed and binding is not switched back on in this path.
+                // disabled, data is reset to null, and the method returns early. Layout is
+                // resumed, but binding is not switched back on in this path.
                 if (gridPrazdny)
                 {
                     bZmenaStavuD.Enabled = false;
@@ -161,6 +161,7 @@ namespace AspeClient.MR.dodatky
 					VypniKomponenty();
 					
 					data = null;
+					ResumeLayout(false);
 					return;
 				}
 				
