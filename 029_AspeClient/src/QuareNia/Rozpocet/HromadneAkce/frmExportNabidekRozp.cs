@@ -434,16 +434,18 @@ namespace AspeClient.Rozpocet.HromadneAkce
 		}
 
         /// <summary>
-        /// The cast to bool throws if "pouzit" is DBNull or not a bool.
+        /// A "pouzit" value that is DBNull or not true counts as not exported. The line is added
+        /// to listBox1 on the UI thread.
         /// </summary>
         private void PridejDoVypisu(DataRow dr)
         {
             string vysledek;
-            if ((bool)dr["pouzit"])
+            if (object.Equals(dr["pouzit"], true))
                 vysledek = StringResource.GetString("strWasSuccessful");
             else
                 vysledek = StringResource.GetString("strWasNotExported");
-            listBox1.Items.Add(string.Format("{0} - {1}  ... {2}", dr["znacka"], dr["nazev"], vysledek));
+            string radek = string.Format("{0} - {1}  ... {2}", dr["znacka"], dr["nazev"], vysledek);
+            listBox1.BeginInvoke(new MethodInvoker(delegate { listBox1.Items.Add(radek); }));
         }
 
         /// <summary>
@@ -463,11 +465,10 @@ namespace AspeClient.Rozpocet.HromadneAkce
                 int i = 0;
                 foreach (DataRow dr in dt.Rows)
                 {
-                    // This adds to listBox1 from the worker thread, not the UI thread.
+                    // This queues the addition to listBox1 onto the UI thread.
                     PridejDoVypisu(dr);
 
-                    // object.Equals is used here because it returns false for DBNull, where the
-                    // cast in PridejDoVypisu would throw.
+                    // object.Equals is used here because it returns false for DBNull.
                     if (object.Equals(dr["pouzit"], true))
                     {
                         string titulek = string.Format("{0} - {1}", dr["znacka"], dr["nazev"]);
@@ -526,14 +527,15 @@ namespace AspeClient.Rozpocet.HromadneAkce
                 bool ok = false;
                 while (!ok && vysl == DialogResult.OK)
                 {
+                    ok = true;
                     foreach (object d in okDrives)
                     {
-                        // The test is against InitialDirectory, which is set to the startup path,
-                        // not against the chosen FileName.
-                        if (openFileDialog1.InitialDirectory.StartsWith(d.ToString()))
+                        // The test is against the chosen FileName.
+                        if (openFileDialog1.FileName.StartsWith(d.ToString()))
                         {
                             MessageBox.Show(StringResource.GetString("strTSServer"),
                               StringResource.GetString("strFromALDEMEX9"), MessageBoxButtons.OK);
+                            ok = false;
                             break;
                         }
                         else
