@@ -496,7 +496,7 @@ namespace AspeClient.Rozpocet.SPR
 				// cell stays locked.
 				range.Locked = false;
 
-				range = xlSupisPrac.get_Range(chr_sloupec[7] + zacatek.ToString(), chr_sloupec[11] + stena.ToString());
+				range = xlSupisPrac.get_Range(chr_sloupec[9] + zacatek.ToString(), chr_sloupec[11] + stena.ToString());
 				range.Cells.NumberFormat = "### ### ### ##0.00";
 
 				//sirka sloupce, zalomeni dat
