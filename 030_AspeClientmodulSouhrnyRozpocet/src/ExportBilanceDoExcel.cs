@@ -23,6 +23,7 @@ namespace AspeClient.modulSouhrnyRozpocet
     {
       System.Threading.Thread aktZdib = System.Threading.Thread.CurrentThread;
       System.Globalization.CultureInfo saveCI = aktZdib.CurrentCulture;
+      Excel.ApplicationClass excelApp = null;
 
       try
       {
@@ -30,7 +31,7 @@ namespace AspeClient.modulSouhrnyRozpocet
         aktZdib.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ");
 
         int rok = -1; // Aktualni rok
-        Excel.ApplicationClass excelApp = new Excel.ApplicationClass();
+        excelApp = new Excel.ApplicationClass();
         excelApp.Application.Workbooks.Add(true);
 
         #region zamraznuti panu
@@ -59,6 +60,8 @@ namespace AspeClient.modulSouhrnyRozpocet
         }
         else
         {
+          excelApp.DisplayAlerts = false;
+          excelApp.Quit();
           return;
         }
         // -----------------------------------
@@ -277,8 +280,21 @@ namespace AspeClient.modulSouhrnyRozpocet
         worksheet.Activate();
         prog.Close();
       }
-      catch
+      catch (Exception ex)
       {
+        // A workbook that was never shown is closed with its hidden Excel.
+        try
+        {
+          if (excelApp != null && !excelApp.Visible)
+          {
+            excelApp.DisplayAlerts = false;
+            excelApp.Quit();
+          }
+        }
+        catch
+        {
+        }
+        MessageBox.Show(ex.Message);
       }
       finally
       {
