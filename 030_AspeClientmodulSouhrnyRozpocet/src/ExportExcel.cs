@@ -161,7 +161,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 
 
             //zjisteni hloubky ///////////////// levy kraj 
-            Int32 d = 3;
+            Int32 d = 4;
             int hloubka = 0;
 
             //podle gridu z control class - vypisu treeview stromu - známe jeho pozici, název a znacku
@@ -169,7 +169,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             {
 
                 d = d + 1;
-                // Grid rows 0 and 1 are skipped, so sheet rows 5 and 6 stay empty.
+                // Grid rows 0 and 1 are skipped, so sheet rows 6 and 7 get no data.
                 if ((r.Index > 1) && (r.Node != null)) // prvni radky musi byt prazdne
                 {
                     //levy krajnik - znacka
@@ -226,7 +226,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             excel.Worksheets[listPocet].AutoFitColumn(hloubka + 1, 1, d + 1);
 
             //doresim format ostatnich radku
-            d = 3;
+            d = 4;
             // After this increment hloubka is one past the deepest level. With a deepest level of
             // 3, the plan, actual and remaining amounts go to columns 5, 6 and 7.
             hloubka = hloubka + 1;
@@ -340,8 +340,8 @@ namespace AspeClient.modulSouhrnyRozpocet
                 }
             }
 
-            // Sheet row 7 holds the column headers. Grid row 2 was also written to this row, so
-            // the headers replace its values.
+            // Sheet row 7 holds the column headers. Grid row 2 was written to the row below, so
+            // the headers keep its values.
             excel.Worksheets[listPocet].Cells[7, 1].PutValue(StringResource.GetString("strZnacka"));
             excel.Worksheets[listPocet].Cells[7, 2].PutValue(StringResource.GetString("strNazev"));
 
