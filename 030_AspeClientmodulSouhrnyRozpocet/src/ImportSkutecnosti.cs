@@ -449,7 +449,10 @@ namespace AspeClient.modulSouhrnyRozpocet
 				// codes can map to one target, so rows can become duplicates.
 				foreach (System.Data.DataRow row in ds.Tables[0].Rows)
 				{
-					row["k_psr"] = dsPOl.Tables[0].Select("kod1 = " + row["k_psr"])[0]["zapis"];
+					if (!row.IsNull("k_psr"))
+					{
+						row["k_psr"] = dsPOl.Tables[0].Select("kod1 = " + row["k_psr"])[0]["zapis"];
+					}
 				}
 				// Merges rows that share the same item, year and investor, summing oc_skutecnost.
 				// For example, two rows (5, 2020, 7) with amounts 100 and 30 become one row with
@@ -462,6 +465,11 @@ namespace AspeClient.modulSouhrnyRozpocet
 					ds.Tables[0].Rows.Clear();
 					foreach (System.Data.DataRow row in dsNew.Tables[0].Rows)
 					{
+						// Rows with a null item code have no mapping and are not imported.
+						if (row.IsNull("k_psr"))
+						{
+							continue;
+						}
 						if (arrayVCislo.Contains(row["k_psr"].ToString() + "-" + row["rok"].ToString() + "-" + row["k_partner"].ToString()))
 						{
 							System.Data.DataRow[] row2 = ds.Tables[0].Select("k_psr = " + row["k_psr"] + " and rok = " + row["rok"] + " and k_partner=" + row["k_partner"]);
