@@ -135,7 +135,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 				{
 					string nazPoch;
 
-					byte[] zabalene = hlavni.ivar.ExportVratZabalenaData(Data, saveXml.FileName,
+					byte[] zabalene = hlavni.ivar.ExportVratZabalenaData(Data, NazevSouboru,
 						AspeSdilene.Enums.TypExportu.XML,
 						AspeSdilene.Enums.Transformace.Bez_transformace,
 						out nazPoch);
@@ -625,8 +625,8 @@ namespace AspeClient.modulSouhrnyRozpocet
 		{
 			saveXml = new System.Windows.Forms.SaveFileDialog();
 
-			// The file chosen here also feeds the export, because Finish reads saveXml.FileName
-			// rather than the text box.
+			// The file chosen here is copied into the text box, which Finish reads for the
+			// export.
 			saveXml.InitialDirectory = "s://";
 			saveXml.Filter = "xml files (*.xml)|*.xml";
 			saveXml.FilterIndex = 1;
@@ -675,7 +675,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 			{
 				try
 				{
-					string xmlFile = saveXml.FileName;
+					string xmlFile = this.FileName.Text;
 
 					// The server returns a zip, and only its first entry is written to the chosen
 					// file.
@@ -697,7 +697,11 @@ namespace AspeClient.modulSouhrnyRozpocet
 					// replaces the file in place.
 					if (this.XC4)
 					{
-						this.TransformujSoubor(saveXml.FileName);
+						if (!this.TransformujSoubor(xmlFile))
+						{
+							MessageBox.Show(StringResource.GetString("strExportNezdaren"));
+							return;
+						}
 					}
 
 					MessageBox.Show(StringResource.GetString("strExportProbehlUspesne"));
