@@ -1149,6 +1149,18 @@ namespace AspeClient.modulSouhrnyRozpocet
 		#endregion
 
         /// <summary>
+        /// Shows the selected tab again, restores the cursor and clears UILOAD and vnitrni.
+        /// </summary>
+        private void ObnovStavZalozky()
+        {
+            UILOAD = false;
+            ucStromIR1.vnitrni = false;
+            if (TabControlHlavni.SelectedTab != null)
+                TabControlHlavni.SelectedTab.Visible = true;
+            Cursor.Current = Cursors.Default;
+        }
+
+        /// <summary>
         /// Rebuilds the tree selection for the newly chosen tab. The tab is hidden and UILOAD is
         /// set while nodes are changed from code, then ZjistiArgumentyAZobrazData reloads the grid.
         /// </summary>
@@ -1181,12 +1193,14 @@ namespace AspeClient.modulSouhrnyRozpocet
                     // is loaded.
                     if (ucStromIR1.treeView1.Nodes[0].Nodes.Count < 1)
                     {
+                        ObnovStavZalozky();
                         return;
                     }
                     
                     ucStromIR1.treeView1.SelectedNode = ucStromIR1.treeView1.Nodes[0].Nodes[0];
                     if (ucStromIR1.treeView2.Nodes[0].Nodes.Count < 1)
                     {
+                        ObnovStavZalozky();
                         return;
                     }
                     ucStromIR1.treeView2.SelectedNode = ucStromIR1.treeView2.Nodes[0].Nodes[0];
@@ -1263,6 +1277,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                     UILOAD = true;                    
                     if (ucStromIR1.treeView1.Nodes[0].Nodes.Count < 1)
                     {
+                        ObnovStavZalozky();
                         return;
                     }
                     ucStromIR1.treeView1.Nodes[0].Checked = true;
@@ -1279,6 +1294,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                     }
                     if (ucStromIR1.treeView2.Nodes[0].Nodes.Count < 1)
                     {
+                        ObnovStavZalozky();
                         return;
                     }
                     ucStromIR1.treeView2.Nodes[0].Checked = true;
