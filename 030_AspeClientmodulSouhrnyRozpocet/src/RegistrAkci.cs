@@ -32,13 +32,14 @@ namespace AspeClient.modulSouhrnyRozpocet
 
 		/// <summary>
 		/// Runs under the cs-CZ culture so decimals and the "# ##0,00" format use the Czech
-		/// separators; the caller's culture is put back in finally. Any failure is swallowed and
-		/// the method just returns.
+		/// separators; the caller's culture is put back in finally. Any failure is reported to
+		/// the user and the method returns.
 		/// </summary>
 		public void TiskniRegistrAkci()
 		{
 			Thread AktualniVlakno    = Thread.CurrentThread;
 			CultureInfo PuvodniKultura = AktualniVlakno.CurrentCulture;
+			Excel.ApplicationClass aplikace = null;
 			try 
 			{
 				AktualniVlakno.CurrentCulture = new CultureInfo("cs-CZ");								
@@ -46,7 +47,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 				bool Rokovani = false; 
 				int AktRok = -1; 
 				Hashtable SouhrnOC = new Hashtable(10); 
-				Excel.ApplicationClass aplikace     = new Excel.ApplicationClass();							
+				aplikace     = new Excel.ApplicationClass();							
 				aplikace.Application.Workbooks.Add(true);
 				Excel.Window okno = aplikace.ActiveWindow;
 				okno.SplitRow = 6;
@@ -168,7 +169,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 				}
 				DataSet ds = modulSRControl.AktualniModulSR.VratRegistrAkci(this.hlavni._kodVarianty, (int)hlavni._invRozpocet[0], id_ur, AktRok);  
 				// Makes k_psr the key, so a duplicate k_psr in the result throws and the catch
-				// below ends the export silently.
+				// below ends the export with a message.
 				ds.Tables[0].PrimaryKey = new DataColumn[]{ds.Tables[0].Columns["k_psr"]};
 				string SUCKA1 = "813 S"; 
 				string SUCKA2 = "819 S"; 
@@ -328,8 +329,20 @@ namespace AspeClient.modulSouhrnyRozpocet
 				ods.Activate(); 
 				formProgress.Close();			
 			}
-			catch 
+			catch (Exception ex)
 			{
+				try
+				{
+					if (aplikace != null && !aplikace.Visible)
+					{
+						aplikace.DisplayAlerts = false;
+						aplikace.Quit();
+					}
+				}
+				catch
+				{
+				}
+				MessageBox.Show(ex.Message);
 				return; 
 			}
 			finally
