@@ -83,9 +83,12 @@ namespace AspeClient.modulSouhrnyRozpocet
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // The combo text must parse as an integer, otherwise the dialog stays open.
+            int parsed;
+            if (!int.TryParse(this.cbRok.Text, out parsed))
+                return;
             this.DialogResult = DialogResult.OK;
-            // The combo text must parse as an integer, or Convert.ToInt32 throws.
-            this.rok = Convert.ToInt32(this.cbRok.Text);
+            this.rok = parsed;
             this.Close();
         }
     }
