@@ -150,6 +150,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             column = new DataColumn("koef", typeof(decimal));
             dataTable.Columns.Add(column);
             int num1 = 1;
+            int pozice = 0;
             char[] chArray1 = "+-/*".ToCharArray();
             string[] strArray1 = vzorec.Split(chArray1);
             for (int index1 = 0; index1 < strArray1.Length; ++index1)
@@ -167,7 +168,14 @@ namespace AspeClient.modulSouhrnyRozpocet
                             row["znacka"] = str1.Trim();
                             row["koef"] = (object)SdileneFce.PrevodNaDecimal(strArray2[index2]);
                             dataTable.Rows.Add(row);
-                            str = str.Replace(strArray2[index2], "K" + (object)num1);
+                            string hledany = "{" + strArray2[index2] + "}";
+                            int nalez = str.IndexOf(hledany, pozice, StringComparison.Ordinal);
+                            if (nalez >= 0)
+                            {
+                                string nahrada = "{K" + (object)num1 + "}";
+                                str = str.Substring(0, nalez) + nahrada + str.Substring(nalez + hledany.Length);
+                                pozice = nalez + nahrada.Length;
+                            }
                             ++num1;
                         }
                     }
