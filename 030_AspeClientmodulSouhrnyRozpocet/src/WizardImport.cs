@@ -462,6 +462,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 					}
 					
 					modulSRControl.AktualniModulSR.ImportXml(buff, hlavni._kodVarianty, out vetaDS, out DSHodnoty);
+					wizardControl1.NextButton.Enabled = DSHodnoty != null;
 				}
 				catch (System.NullReferenceException)
 				{
@@ -508,7 +509,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 			}
 			else
 			{
-				wizardControl1.NextButton.Enabled = true;
+				wizardControl1.NextButton.Enabled = DSHodnoty != null;
 			}
 		}
 
