@@ -1815,7 +1815,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 r["kod"] = AObj[j];
                 DataRow[] rA = ZnackyObjektu.Tables[0].Select("kod=" + AObj[j]);
 
-                r["znacka"] = rA[0]["znacka"] + " - " + rA[0]["nazev"];
+                r["znacka"] = rA.Length > 0 ? rA[0]["znacka"] + " - " + rA[0]["nazev"] : modulSRControl.AktualniModulSR.VratNazevStavby(_hlavni._kodVarianty);
 
                 DataRow[] rowsA = ds.Tables[0].Select("k_etapa=" + AObj[j].ToString());
 
@@ -1955,7 +1955,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                     if (prRow.Length > 0)
                     {
 
-                        pr.Text = nodes.Text + " : " + Znacky.Round5(Convert.ToDecimal(prRow[0]["castka"]), 2);
+                        pr.Text += " : " + Znacky.Round5(Convert.ToDecimal(prRow[0]["castka"]), 2);
 
                         if (!prvni)
                         {
@@ -3128,10 +3128,10 @@ namespace AspeClient.modulSouhrnyRozpocet
                         }
                         else
                         {
-                            for (int k = 1; k < dsRozpis.Tables[pom].Rows.Count; k++)
+                            for (int k = 1; dsRozpis.Tables[pom] != null && k < dsRozpis.Tables[pom].Rows.Count; k++)
                             {
                              
-                                DataRow[] rowsInv = dtInv_naz_zn.Select("nz_zn='" + dsRozpis.Tables[AObj[i].ToString().Trim()].Rows[k][0].ToString().Trim() + "'");
+                                DataRow[] rowsInv = dtInv_naz_zn.Select("nz_zn='" + dsRozpis.Tables[pom].Rows[k][0].ToString().Trim() + "'");
 
                                 if (rowsInv.Length > 0)
                                 {
@@ -3158,7 +3158,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                                                 r1["k_investor"] = pom_inv;
                                                 // The year is taken from the column name, because
                                                 // each percentage column is named after its year.
-                                                r1["rok"] = dsRozpis.Tables[AObj[i].ToString().Trim()].Columns[l].ColumnName;
+                                                r1["rok"] = dsRozpis.Tables[pom].Columns[l].ColumnName;
                                                 if (HGM)
                                                 {
                                                     r1["oc"] = row1["oc"];
@@ -3924,6 +3924,10 @@ namespace AspeClient.modulSouhrnyRozpocet
                     groupBox2.Text = StringResource.GetString("strRozpisHodnotVProcentechProObjekt") + ((DataRow)treeView1.SelectedNode.Tag)["znacka"];
 
                     dtViewProcento = dsRozpis.Tables[((DataRow)treeView1.SelectedNode.Tag)["kod"].ToString().Trim()];
+                    if (dtViewProcento == null)
+                    {
+                        return;
+                    }
                     FGRozpisHodnot.DataSource = dtViewProcento;
 
                     
