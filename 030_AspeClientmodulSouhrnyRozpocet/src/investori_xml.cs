@@ -281,13 +281,18 @@ namespace AspeClient.modulSouhrnyRozpocet
                 // the lookups below.
                 int tx = frm.pgsCisPartneri1.KodVety;
                 
-                // Grid row 0 is the header, so grid row n maps to table row n-1.
-                dsINV.Tables[0].Rows[e.Row-1]["kod2"] = tx;
-                dsINV.Tables[0].Rows[e.Row-1]["znacka2"] = dts.Select("kod=" + tx)[0]["znacka"].ToString().Trim();
-                dsINV.Tables[0].Rows[e.Row-1]["nazev2"] = dts.Select("kod=" + tx)[0]["nazev"].ToString().Trim();
+                // The clicked grid row is mapped to the table row bound to it, so sorting does not matter.
+                DataRow radek = ((DataRowView)FGInvestor.Rows[e.Row].DataSource).Row;
+                radek["kod2"] = tx;
+                if (dsINV.Tables[0].Columns.Contains("znacka2"))
+                {
+                    radek["znacka2"] = dts.Select("kod=" + tx)[0]["znacka"].ToString().Trim();
+                    radek["nazev2"] = dts.Select("kod=" + tx)[0]["nazev"].ToString().Trim();
                 
-                // Rebuilt in the same "znacka - nazev" form that Init uses.
-                dsINV.Tables[0].Rows[e.Row-1]["zn_nz2"] = dsINV.Tables[0].Rows[e.Row-1]["znacka2"] + " - " + dsINV.Tables[0].Rows[e.Row-1]["nazev2"];
+                    // Rebuilt in the same "znacka - nazev" form that Init uses.
+                    radek["zn_nz2"] = radek["znacka2"] + " - " + radek["nazev2"];
+                }
+                else radek["nazev2"] = dts.Select("kod=" + tx)[0]["znacka"].ToString().Trim();
                 this.FGInvestor.Refresh();
                 frm.Dispose();
                         

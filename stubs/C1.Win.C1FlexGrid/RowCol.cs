@@ -105,6 +105,7 @@ namespace C1.Win.C1FlexGrid
         public int Top => GridInternal == null ? 0 : GridInternal.RowTop(Index);
         public int Bottom => Top + HeightDisplay;
         public int DataIndex => dataIndex;
+        public object DataSource => dataItem;
 
         public bool IsNode
         {
