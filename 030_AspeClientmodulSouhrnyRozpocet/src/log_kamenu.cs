@@ -113,6 +113,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             // Data rows start at index 2. button1_Click also searches from row 2.
             this.row_index = 2;
             ArrayList val_compare = new ArrayList(5);
+            bool first = true;
             foreach (System.Data.DataRow row in VetaDS.Tables[0].Rows)
             {
                 int level = Convert.ToInt32(row["setrid"]);
@@ -163,9 +164,9 @@ namespace AspeClient.modulSouhrnyRozpocet
                 // On the first row only, the result's schema is copied into c_sr_typy, and kod
                 // becomes its primary key. Zapis_radek_c_sr_typy relies on that key for
                 // Rows.Contains and Rows.Find.
-                if (this.first)
+                if (first)
                 {
-                    this.first = false;
+                    first = false;
                     c_sr_typy = ds.Clone();
                     this.c_sr_typy.Tables[0].PrimaryKey = new DataColumn[]{c_sr_typy.Tables[0].Columns["kod"]};
                 }
@@ -503,12 +504,14 @@ namespace AspeClient.modulSouhrnyRozpocet
             if (this.c_sr_typy.Tables[0].Rows.Contains(c1FlexGrid1.Rows[row].Node.Key))
             {
                 DataRow vyraz_editace = c_sr_typy.Tables[0].Rows.Find(c1FlexGrid1.Rows[row].Node.Key);
-                // The type is taken from the incoming column. The flags, however, are taken from
-                // the stored columns inv_ps and inv_so.
-                u = this.FindKey(c1FlexGrid1[row, "typ_psr_xml"].ToString(), this.ht_typ_psr);
-                vyraz_editace["typ_psr"] = u;
-                vyraz_editace["inv_ps"] = Convert.ToInt32(c1FlexGrid1[row, "inv_ps"]);
-                vyraz_editace["inv_so"] = Convert.ToInt32(c1FlexGrid1[row, "inv_so"]);
+                // The type and the flags are taken from the incoming columns.
+                if (c1FlexGrid1[row, "typ_psr_xml"] != null)
+                {
+                    u = this.FindKey(c1FlexGrid1[row, "typ_psr_xml"].ToString(), this.ht_typ_psr);
+                    vyraz_editace["typ_psr"] = u;
+                }
+                vyraz_editace["inv_ps"] = Convert.ToInt32(c1FlexGrid1[row, "inv_ps_xml"]);
+                vyraz_editace["inv_so"] = Convert.ToInt32(c1FlexGrid1[row, "inv_so_xml"]);
                 // Accepting marks every row in the table as unchanged, including rows added
                 // earlier.
                 c_sr_typy.Tables[0].AcceptChanges();
