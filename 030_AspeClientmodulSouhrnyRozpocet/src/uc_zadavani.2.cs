@@ -284,7 +284,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 
                         // A root selected node in the variant tree means the whole investment
                         // variant is shown. Only then are items of types 1 and 2 marked "+".
-                        if (_hlavni.ucStromIR1.treeView3.SelectedNode.Parent == null)
+                        if (_hlavni.ucStromIR1 == null || _hlavni.ucStromIR1.treeView3.SelectedNode.Parent == null)
                         {
                             if (dsKoeficienty.Tables.Count > 0)
                             {
@@ -548,10 +548,10 @@ namespace AspeClient.modulSouhrnyRozpocet
                 #region vyber variantu podle DS_vzorac
                 // Only the "zadavani" screen loads the formula data. The primary key on "kod"
                 // allows rows to be looked up by code.
-                if (this.Tag.ToString().Equals("zadavani"))
+                if (this.Tag.ToString().Equals("zadavani") && _hlavni._invRozpocet != null)
                 {
-                    // This reads _invRozpocet[0] outside the null check above, so it expects an
-                    // investment budget to be selected whenever the tag is "zadavani".
+                    // This reads _invRozpocet[0], so it runs only when an investment budget is
+                    // selected.
                     this.ds_vzorce = modulSRControl.AktualniModulSR.VratPolozkyRozpoctu(Convert.ToInt32(_hlavni._invRozpocet[0]));
                     this.ds_vzorce.Tables[0].TableName = "PolozkyStromu";
                     this.ds_vzorce.Tables[0].PrimaryKey = new DataColumn[] { ds_vzorce.Tables[0].Columns["kod"] };
