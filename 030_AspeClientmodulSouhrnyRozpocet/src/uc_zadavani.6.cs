@@ -438,7 +438,7 @@ namespace AspeClient.modulSouhrnyRozpocet
         // styled "celbut" can be edited.
         if (this._hlavni.ucStromIR1.treeView1.SelectedNode == null || this._hlavni.ucStromIR1.treeView2.SelectedNode == null ||
             this._hlavni.ucStromIR1.treeView1.SelectedNode == this._hlavni.ucStromIR1.treeView1.Nodes[0] ||
-            this._hlavni.ucStromIR1.treeView2.SelectedNode == this._hlavni.ucStromIR1.treeView1.Nodes[0] || this._hlavni.ucZadavani == this._hlavni.ucZadavani2)
+            this._hlavni.ucStromIR1.treeView2.SelectedNode == this._hlavni.ucStromIR1.treeView2.Nodes[0] || this._hlavni.ucZadavani == this._hlavni.ucZadavani2)
         {
 
           CellRange cr = this.c1FlexGrid2.GetCellRange(e.Row, e.Col);
@@ -581,7 +581,14 @@ namespace AspeClient.modulSouhrnyRozpocet
 
     private void button1_Click(object sender, EventArgs e)
     {
-      ZobrazCiselnik_seznamMatic();
+      try
+      {
+        ZobrazCiselnik_seznamMatic();
+      }
+      catch (NullReferenceException)
+      {
+        return;
+      }
       // The name fields are refreshed again here. If ZobrazCiselnik_seznamMatic throws because no
       // template was chosen, control never reaches these lines.
       textBox1.Text = _hlavni._invRozpocet[1].ToString();

@@ -982,7 +982,14 @@ namespace AspeClient.modulSouhrnyRozpocet
 					switch (sa)
 					{
 						case SeznamAkciSR.SeznamMatic:
-							ucZadavani.ZobrazCiselnik_seznamMatic();
+							// Cancelling the template choice while there is no budget ends it by throwing.
+							try
+							{
+								ucZadavani.ZobrazCiselnik_seznamMatic();
+							}
+							catch (NullReferenceException)
+							{
+							}
 							break;
 						case SeznamAkciSR.SeznamPolozek:								
                                 ucZadavani.ZobrazCiselnik_seznamPolozek();
