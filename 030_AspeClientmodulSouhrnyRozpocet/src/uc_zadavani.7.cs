@@ -578,7 +578,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 DataRow rowData = (DataRow)c1FlexGrid2.Rows[e.Row].UserData;
                 // The original text is kept so AfterEdit can tell whether the formula really
                 // changed.
-                puvodniString = c1FlexGrid2.GetData(e.Row, e.Col).ToString();
+                puvodniString = Convert.ToString(c1FlexGrid2.GetData(e.Row, e.Col));
 
                 // Rows formatted "0+" or "0D" get the plain text editor without coefficients.
                 // Every other format gets the formula editor, preloaded with that item's
@@ -591,7 +591,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 }
                 else
                 {
-                    _myEditor.Reinit((string)rowData["vzorec"], Vzorec.PripravHashTabkeKoef(Vzorec.VratKoeficienty_c_sr_koef((int)rowData["kod"])));
+                    _myEditor.Reinit(Convert.ToString(rowData["vzorec"]), Vzorec.PripravHashTabkeKoef(Vzorec.VratKoeficienty_c_sr_koef((int)rowData["kod"])));
                     _myEditor.StartEditing(e.Row, e.Col);
                 }
                 // The grid's built-in editor is always cancelled here because one of the floating
