@@ -295,9 +295,9 @@ namespace AspeClient.modulSouhrnyRozpocet
 				panel2.Dock = DockStyle.Top;
 				c1FlexGrid2.Location = new Point(0, 50);
 				c1FlexGrid2.Dock = DockStyle.Fill;
-				// _invRozpocet[2] is read below, so the check on Count > 1 does not by itself
-				// ensure index 2 exists.
-				if (_hlavni._invRozpocet != null && _hlavni._invRozpocet.Count > 1)
+				// _invRozpocet[2] is read below, so the check on Count > 2 ensures index 2
+				// exists.
+				if (_hlavni._invRozpocet != null && _hlavni._invRozpocet.Count > 2)
 				{
 					textBox1.Text = _hlavni._invRozpocet[1].ToString();
 					textBox2.Text = _hlavni._invRozpocet[2].ToString();
@@ -538,6 +538,7 @@ namespace AspeClient.modulSouhrnyRozpocet
             // Stays true while columns are rebuilt, so code that checks it can tell layout restore
             // apart from user changes; it is set back only at the end.
             nacitaSeKonfigurace = true;
+            confReadSucc = false;
             ArrayList pole = new ArrayList();
 
             try
