@@ -1159,6 +1159,16 @@ namespace AspeClient.Spravce
         System.Threading.Thread.Sleep(1000);
       }
 
+      CloseWaitForm();
+    }
+
+    private void CloseWaitForm()
+    {
+      if (InvokeRequired)
+      {
+        Invoke(new MethodInvoker(CloseWaitForm));
+        return;
+      }
       waitForm.bCanClose = true;
       waitForm.Close();
     }
@@ -1219,12 +1229,13 @@ namespace AspeClient.Spravce
 
           // The worker starts before the modal wait dialog, because ShowDialog blocks this thread
           // until the worker closes it.
+          waitForm = new WaitForm();
+          waitForm.bCanClose = false;
+
           Thread createFirmThread = new Thread(new ThreadStart(CreateFirmThreadStart));
           createFirmThread.Priority = ThreadPriority.Normal;
           createFirmThread.Start();
 
-          waitForm = new WaitForm();
-          waitForm.bCanClose = false;
           waitForm.ShowDialog(this);
 
           UpdateListPage();
@@ -1420,8 +1431,7 @@ namespace AspeClient.Spravce
       while (!security.UpdateFirmDone())
         Thread.Sleep(1000);
 
-      waitForm.bCanClose = true;
-      waitForm.Close();
+      CloseWaitForm();
     }
     public void UpdateSelectedFirmThreadStart()
     {
@@ -1435,8 +1445,7 @@ namespace AspeClient.Spravce
       while (!security.UpdateFirmDone())
         Thread.Sleep(1000);
 
-      waitForm.bCanClose = true;
-      waitForm.Close();
+      CloseWaitForm();
     }
 
     /// <summary>
@@ -1796,8 +1805,9 @@ namespace AspeClient.Spravce
         DirectoryTreeHost.frmServerDirectories dirsss = new DirectoryTreeHost.frmServerDirectories(iserv, ServerTextBox.Text, iserv.GetFirmConnectionString(firmsXgrid.KodVybranehoRadku), StringResource.GetString("strVyberAdresarSQL"), StringResource.GetString("strAdresarZaloh"), false);
         if (dirsss.ShowDialog() == DialogResult.OK)
         {
-            // Drops the third character of the chosen path, so "C:\Backup" is stored as
-            // "C:Backup".
+            // The tree path has the separator twice after the drive ("C:\\Backup"); dropping the
+            // third character gives "C:\Backup", and the drive root "C:\" gives "C:", to which
+            // the server adds "\" before the file name.
             firmBackup1.Adresar = dirsss.SelectedPath.Remove(2, 1);
         }
     }
