@@ -148,6 +148,7 @@ namespace AspeClient.Spravce
             this.helpProvider.SetShowHelp(this.aspeDescriptionDDP1, ((bool)(resources.GetObject("aspeDescriptionDDP1.ShowHelp"))));
             this.toolTip.SetToolTip(this.aspeDescriptionDDP1, resources.GetString("aspeDescriptionDDP1.ToolTip"));
             this.toolTip.SetToolTipTitle(this.aspeDescriptionDDP1, resources.GetString("aspeDescriptionDDP1.ToolTipTitle"));
+            this.aspeDescriptionDDP1.TextChanged += new AspeClient.SdileneCtrls.Expander.AspeDescriptionExpander.OnTextChanged(this.tb_popis_TextChanged);
             // 
             // ModulControl
             // 
