@@ -744,6 +744,8 @@ namespace AspeClient.Spravce
 					tbTemplate.Text = "";
 					nova_sablona = this.rightsCtrl.ulozit_role = ulozit_sablonu = false;
 				}
+				else
+					return;
 				
 				UpdateListPage();
 
