@@ -540,6 +540,7 @@ namespace AspeClient.Spravce
 			else
 			{
 				tbLogin.Text=tbHeslo.Text="";
+				UpravovaneJmeno=null;
 				LoginZalozen = false;
 				bDeleteLogin.Enabled = false;
 				bNovyLogin.Enabled = true;
@@ -549,10 +550,7 @@ namespace AspeClient.Spravce
 				tbLogin.Enabled = false;
 			}
 			rightsCtrl.ulozit_role = ulozit_login =false;
-			if(SdileneObjekty.AspeServer.VratPocetChybnychPrihlaseni(login)>4)
-			{
-                checkBox2.Checked = true;
-			}
+			checkBox2.Checked = SdileneObjekty.AspeServer.VratPocetChybnychPrihlaseni(login)>4;
 		}
 		private bool Is_tbLogin_Valid()
 		{
@@ -645,6 +643,7 @@ namespace AspeClient.Spravce
 						Veta.AcceptChanges();
 						security.AktualizujRoleUzivatele(KodVybranehoUzivatele,rightsCtrl.VybraneRole);
 						security.VratPrihlasovaciUdajePracovnika(KodVety, out login1, out heslo1, out akt_razitko);
+						UpravovaneJmeno = login1;
 						rightsCtrl.ulozit_role = ulozit_login =false;
 						novy_login=false;
 
@@ -702,17 +701,17 @@ namespace AspeClient.Spravce
 			}
 
 
-			if (checkBox1.Checked)
+			if (UpravovaneJmeno != null && checkBox1.Checked)
 			{
 				DateTime timePom = new DateTime(1999,1,1);
 				SdileneObjekty.AspeServer.NastavDatumZmenyHesla(UpravovaneJmeno,timePom);
 			}
 
-			if(!(checkBox2.Checked))
+			if(UpravovaneJmeno != null && !(checkBox2.Checked))
 			{
 				SdileneObjekty.AspeServer.UlozPocetChybnychPrihlaseni(true, UpravovaneJmeno, 0);
 			}
-			if(checkBox2.Checked)
+			if(UpravovaneJmeno != null && checkBox2.Checked)
 			{
 				SdileneObjekty.AspeServer.UlozPocetChybnychPrihlaseni(false, UpravovaneJmeno, 6);
 			}
