@@ -751,6 +751,7 @@ namespace AspeClient.Spravce
             else if (button=="new")
             {
                 if (!this.SaveChanges(true)) return;
+                kopie = false;
                 novy_login = true;
                 tbLogin.Enabled = true;
                 ucAutoLookDodavatel.Enabled = true;
