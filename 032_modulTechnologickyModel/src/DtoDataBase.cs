@@ -216,10 +216,12 @@ namespace modulTechnologickyModel
                 }
                 else if (value is IEnumerable<DtoDataBase>)
                 {
+                    System.Collections.IList list = (System.Collections.IList)value.GetType().GetConstructor(new Type[0]).Invoke(null);
                     foreach (DtoDataBase child in value as IEnumerable<DtoDataBase>)
                     {
-                        pi.SetValue(clone, child.Clone(),null);
+                        list.Add(child.Clone());
                     }
+                    pi.SetValue(clone, list, null);
                 }
                 else
                 {
