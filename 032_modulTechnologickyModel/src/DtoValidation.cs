@@ -271,8 +271,12 @@ namespace modulTechnologickyModel
                             var v = val4;
                             msg = string.Format(msg, v);
                         }
-                        // The casts throw when the validated property is null or not an int.
-                        return IntegerCompareValidator.Validate((int)prop.GetValue(this, null), msg, CompareType, (int)val4.Value);
+                        // A null value passes, as in the other compare validators. The cast throws
+                        // when the validated property is not an int.
+                        var propValue = prop.GetValue(this, null);
+                        if (propValue == null)
+                            return null;
+                        return IntegerCompareValidator.Validate((int)propValue, msg, CompareType, (int)val4.Value);
                     }
                     break;
                 // The date must be today or later. When Value2 names a date property that holds a
