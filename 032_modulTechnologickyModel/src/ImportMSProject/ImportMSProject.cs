@@ -101,7 +101,16 @@ namespace modulTechnologickyModel.ImportMSProject
             // and an unqualified name would not match elements in a default namespace.
             SetXNamespace(xDocument);
 
-            ParseXmlData(xDocument);
+            try
+            {
+                ParseXmlData(xDocument);
+            }
+            catch (FormatException)
+            {
+                _result.Success = false;
+                _result.ErrorList.Add("Chyba importovaných dat!");
+                return;
+            }
 
             if (_msProjectRootNode == null)
             {
@@ -424,8 +433,13 @@ namespace modulTechnologickyModel.ImportMSProject
 
         private void CreateTreeStructure(List<MSProjectNode> msProjectNodeList)
         {
-            // Needs at least one task below the root, since Max throws on an empty sequence.
-            for (int i = 1; i <= msProjectNodeList.Select(x => x.OutlineLevel).Max(); i++)
+            if (_msProjectRootNode == null)
+            {
+                return;
+            }
+
+            // With no task below the root the loop does not run.
+            for (int i = 1; i <= msProjectNodeList.Select(x => x.OutlineLevel).DefaultIfEmpty(0).Max(); i++)
             {
                 var levelList = msProjectNodeList.Where(x => x.OutlineLevel == i).Select(x => x).ToList();
                 if (i == 1)
