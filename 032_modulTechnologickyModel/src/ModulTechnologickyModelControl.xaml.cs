@@ -43,7 +43,7 @@ namespace modulTechnologickyModel
                 // the detail dialog opens instead.
                 if (callNoud.Terminations != null && callNoud.Terminations.Count == 1)  // pokud se snazíš přerušení smazat
                 {
-                    delPreruseniCinnosti(callNoud.KodRStrom, callNoud.Terminations.Select(p => p.Kod).ToList());
+                    delPreruseniCinnosti(callNoud.Kod, callNoud.Terminations.Select(p => p.Kod).ToList());
                     // The termination list is replaced between the Changing and Changed
                     // notifications for "addTermination". Znacka is assigned its own value so that
                     // its setter runs again without a change.
@@ -462,7 +462,7 @@ namespace modulTechnologickyModel
                     {
                         if (wnc.AnyDeletedVazby)  // save smazaných činností mimo save zpoždění
                         {
-                            CinnostiSmazanaPreruseni.Add(wnc.uzelVrat.Kod, wnc.SmazaneVazeb);
+                            CinnostiSmazaneVazby.Add(wnc.uzelVrat.KodRStrom, wnc.SmazaneVazeb);
                         }
                         if (wnc.PotrebnyRefresh) // zajen se update grid pokud byl smazán nějaký předchůdce
                         {
@@ -495,7 +495,7 @@ namespace modulTechnologickyModel
                             // A milestone whose parent has milestone children is queued with the
                             // changed need nodes. Otherwise it goes to the changed activities.
                             // Either queue keeps one entry per node, with the latest at the end.
-                            if (callNoud.Parent.Childs.Count > 0 && callNoud.Parent.Childs.Any(p => p.TypUzlu == TYP_UZLU.MILNIK))
+                            if (callNoud.Parent != null && callNoud.Parent.Childs.Count > 0 && callNoud.Parent.Childs.Any(p => p.TypUzlu == TYP_UZLU.MILNIK))
                             {
                                 if (!zmeneneUzlyPotreby.Contains(callNoud))
                                     zmeneneUzlyPotreby.Add(callNoud);
