@@ -291,9 +291,12 @@ namespace modulTechnologickyModel
                     if (ciselnik.Den != null)
                     {
                         // A missing Rok or Mesic is taken from the checked day, so such an entry
-                        // repeats every year or month. Den must exist in that month, or the
-                        // DateTime constructor throws.
-                        DateTime d = new DateTime((ciselnik.Rok ?? day.Year), (ciselnik.Mesic ?? day.Month), ciselnik.Den.Value);
+                        // repeats every year or month. An entry whose Den does not exist in that
+                        // month does not apply to it.
+                        int y = ciselnik.Rok ?? day.Year, m = ciselnik.Mesic ?? day.Month;
+                        if (ciselnik.Den.Value > DateTime.DaysInMonth(y, m))
+                            continue;
+                        DateTime d = new DateTime(y, m, ciselnik.Den.Value);
 
                         // Trvani counts the start day itself: Trvani 3 from the 10th covers the
                         // 10th to the 12th.
@@ -361,6 +364,7 @@ namespace modulTechnologickyModel
         /// </summary>
         public void AddNonWorkingDay(DateTime day)
         {
+            day = day.Date;
             if (startDate == DateTime.MinValue && endDate == DateTime.MinValue)
             {
                 startDate = day;
@@ -369,9 +373,15 @@ namespace modulTechnologickyModel
             else
             {
                 if (startDate.CompareTo(day) > 0)
+                {
+                    IsWorkingDay(day.AddDays(1));
                     startDate = day;
+                }
                 if (endDate.CompareTo(day) < 0)
+                {
+                    IsWorkingDay(day.AddDays(-1));
                     endDate = day;
+                }
             }
 
             Ciselnik_Preruseni_Det_Dto ciselnik = null;
