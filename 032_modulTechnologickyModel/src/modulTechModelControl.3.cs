@@ -311,8 +311,9 @@ namespace modulTechnologickyModel
                 nodeN.Duration = (int)row["delka"];
                 nodeN.Parent = nodePred;
                 // The end date is computed here from the start, the duration and the
-                // interruptions. The node's own End is not set from it in this method.
+                // interruptions, and the node's own End is set from it.
                 DateTime Konec = GanttCalendar.GetEnding(nodeN.Start, nodeN.Duration, nodeN.Terminations);
+                nodeN.End = Konec;
                 if (Konec > endGantt)
                     endGantt = Konec;
                 // Links are matched by activity code on either side, so a link between two
