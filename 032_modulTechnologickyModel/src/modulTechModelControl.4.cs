@@ -375,7 +375,7 @@ namespace modulTechnologickyModel
                     d = 1;
                 foreach (DateTime item in dny)
                 {
-                    if (item.Year >= yod && item.Year <= ydo && item.Month >= mod && item.Month <= ydo && item.Day == d)
+                    if (item.Year >= yod && item.Year <= ydo && item.Month >= mod && item.Month <= mdo && item.Day == d)
                     {
                         int j = 0;
                         DateTime rozp = item;
