@@ -37,6 +37,8 @@ namespace modulTechnologickyModel
                             // chart from the variant. The accumulation window then works on saved
                             // data only.
                             zmeneneUzlyCinnosti.Clear();
+                            cinnostiSmaz.Clear();
+                            potrebySmaz.Clear();
                             zmeneneUzlyCinnostiHotovo.Clear();
                             zmeneneUzlyPotreby.Clear();
                             zmeneneUzlyVazby.Clear();
@@ -280,6 +282,8 @@ namespace modulTechnologickyModel
                         if (System.Windows.Forms.MessageBox.Show("Opravdu si přejete smazat vybraný milník?", "Aspe", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
                         {
                             del.Parent.RemoveChildNode(del);
+                            zmeneneUzlyCinnosti.Remove(del);
+                            zmeneneUzlyPotreby.Remove(del);
                             if (del.Kod > 0)
                             {
                                 // This check runs after the milestone is removed, so it looks only
