@@ -281,9 +281,9 @@ namespace modulTechnologickyModel
 							tbbc2.Enabled = uzel.Parent.Childs.Any(p => p.TypUzlu == TYP_UZLU.MILNIK) && !ganttChart.IsGanttReadOnly && Settings.TypZobrazovanaUroven != 1;
 							tbbc.AddCommand(tbbc2);
 
-							// This entry carries the key "newPot", the same key as the need
-							// entries, so its handler receives "newPot".
-							tbbc2 = new ToolBarButtonCommand("Milník", "newPot");
+							// This entry carries the key "newMil", the same key as the other
+							// milestone entries, so its handler receives "newMil".
+							tbbc2 = new ToolBarButtonCommand("Milník", "newMil");
 							tbbc2.Enabled = !ganttChart.IsGanttReadOnly;
 							tbbc.AddCommand(tbbc2);
 
