@@ -120,7 +120,7 @@ namespace modulTechnologickyModel
                             }
                             if (wnc.AnyDeletedVazby)  // save smazaných činností mimo save zpoždění
                             {
-                                CinnostiSmazaneVazby.Add(callNoud.KodRStrom, wnc.SmazaneVazeb);
+                                pridejSmazaneVazby(callNoud.KodRStrom, wnc.SmazaneVazeb);
                             }
                             if (wnc.PotrebnyRefresh)// zajen se update grid pokud byl smazán nějaký předchůdce
                             {
@@ -243,7 +243,7 @@ namespace modulTechnologickyModel
                             }
                             if (wnc.AnyDeletedVazby)  // save smazaných činností mimo save zpoždění
                             {
-                                CinnostiSmazaneVazby.Add(wnc.uzelVrat.KodRStrom, wnc.SmazaneVazeb);
+                                pridejSmazaneVazby(wnc.uzelVrat.KodRStrom, wnc.SmazaneVazeb);
                             }
                             if (wnc.PotrebnyRefresh)// zajen se update grid pokud byl smazán nějaký předchůdce
                             {
@@ -356,7 +356,7 @@ namespace modulTechnologickyModel
                         }
                         if (wnc.AnyDeletedVazby)  // save smazaných činností mimo save zpoždění
                         {
-                            CinnostiSmazaneVazby.Add(wnc.uzelVrat.KodRStrom, wnc.SmazaneVazeb);
+                            pridejSmazaneVazby(wnc.uzelVrat.KodRStrom, wnc.SmazaneVazeb);
                         }
                         if (wnc.PotrebnyRefresh)// zajen se update grid pokud byl smazán nějaký předchůdce
                         {
@@ -462,7 +462,7 @@ namespace modulTechnologickyModel
                     {
                         if (wnc.AnyDeletedVazby)  // save smazaných činností mimo save zpoždění
                         {
-                            CinnostiSmazaneVazby.Add(wnc.uzelVrat.KodRStrom, wnc.SmazaneVazeb);
+                            pridejSmazaneVazby(wnc.uzelVrat.Kod, wnc.SmazaneVazeb);
                         }
                         if (wnc.PotrebnyRefresh) // zajen se update grid pokud byl smazán nějaký předchůdce
                         {

@@ -43,13 +43,10 @@ namespace modulTechnologickyModel
                               if (callNoud.Dependencis != null && callNoud.Dependencis.Count == 1)
                                    {
 
-                                   // Replaces any earlier record for this node, because Add on a
-                                   // dictionary rejects a key that is already present.
-                                   if (CinnostiSmazaneVazby.ContainsKey(callNoud.Kod))
-                                        CinnostiSmazaneVazby.Remove(callNoud.Kod);
-                                   // ToList takes the codes now, so the record does not depend on
-                                   // the dependency list that is replaced below.
-                                   CinnostiSmazaneVazby.Add(callNoud.Kod, callNoud.Dependencis.Select(s => s.Kod).ToList());
+                                   // Adds to any earlier record for this node. ToList takes the
+                                   // codes now, so the record does not depend on the dependency
+                                   // list that is replaced below.
+                                   pridejSmazaneVazby(callNoud.Kod, callNoud.Dependencis.Select(s => s.Kod).ToList());
 
                                    // Read the single dependency before the list is replaced below.
                                    // Once the node's list is empty, there is nothing left to match
@@ -156,7 +153,7 @@ namespace modulTechnologickyModel
                                                                       // while the single-link path records under Kod.
                                                                       if (cinnostWin.AnyDeletedVazby)
                                                                            {
-                                                                                CinnostiSmazaneVazby.Add(callNoud.KodRStrom, cinnostWin.SmazaneVazeb);
+                                                                                pridejSmazaneVazby(callNoud.KodRStrom, cinnostWin.SmazaneVazeb);
                                                                            }
 
                                                                       // Fields are copied from the dialog's node into the
@@ -301,9 +298,7 @@ namespace modulTechnologickyModel
 
                                                                                      if (cinnostWin.AnyDeletedVazby)
                                                                                           {
-                                                                                               if (CinnostiSmazaneVazby.ContainsKey(cinnostWin.uzelVrat.Kod))
-                                                                                                    CinnostiSmazaneVazby.Remove(cinnostWin.uzelVrat.Kod);
-                                                                                               CinnostiSmazaneVazby.Add(cinnostWin.uzelVrat.KodRStrom, cinnostWin.SmazaneVazeb);
+                                                                                               pridejSmazaneVazby(cinnostWin.uzelVrat.KodRStrom, cinnostWin.SmazaneVazeb);
                                                                                           }
 
                                                                                      // Unlike the branch above, nodeN_PropertyChanged
@@ -413,7 +408,7 @@ namespace modulTechnologickyModel
                                                                                           delPreruseniCinnosti(cinnostWin.uzelVrat.Kod, cinnostWin.SmazanaPreruseni);
 
                                                                                      if (cinnostWin.AnyDeletedVazby)
-                                                                                          CinnostiSmazaneVazby.Add(cinnostWin.uzelVrat.KodRStrom, cinnostWin.SmazaneVazeb);
+                                                                                          pridejSmazaneVazby(cinnostWin.uzelVrat.KodRStrom, cinnostWin.SmazaneVazeb);
 
                                                                                      if (cinnostWin.PotrebnyRefresh)
                                                                                           {
@@ -541,7 +536,7 @@ namespace modulTechnologickyModel
                                                                                           {
                                                                                                // For a new milestone the deleted links are recorded
                                                                                                // under the dialog node's Kod.
-                                                                                               CinnostiSmazaneVazby.Add(mnstonikWin.uzelVrat.Kod, mnstonikWin.SmazaneVazeb);
+                                                                                               pridejSmazaneVazby(mnstonikWin.uzelVrat.Kod, mnstonikWin.SmazaneVazeb);
                                                                                           }
                                                                                      if (mnstonikWin.PotrebnyRefresh)
                                                                                           {
@@ -630,6 +625,19 @@ namespace modulTechnologickyModel
                                              }
                                    }
                          }
+          }
+
+          /// <summary>
+          /// Adds the links deleted in a confirmed dialog to those recorded for the node, so a
+          /// second deletion on the same node keeps the first one for the save.
+          /// </summary>
+          private void pridejSmazaneVazby(int kod, List<int> smazaneVazby)
+          {
+               List<int> zaznamenane;
+               if (CinnostiSmazaneVazby.TryGetValue(kod, out zaznamenane))
+                    zaznamenane.AddRange(smazaneVazby.Except(zaznamenane).ToList());
+               else
+                    CinnostiSmazaneVazby.Add(kod, new List<int>(smazaneVazby));
           }
           #endregion
 
