@@ -205,8 +205,9 @@ namespace modulTechnologickyModel{
             if (ganttChart.IsGanttReadOnly) {
                 ganttChart.StavbaNazev += " (pouze pro čtení)";
             }
-            // This handler is added on every StartModul call and is never removed here. Calling it
-            // again makes the shortcut fire once per call.
+            // The handler is removed before it is added, so calling StartModul again keeps a
+            // single subscription and the shortcut fires once.
+            ganttChart.GanttChartKeyDown -= new Action<object, System.Windows.Input.KeyEventArgs>(GanttChart_KeyDown);
             ganttChart.GanttChartKeyDown += new Action<object, System.Windows.Input.KeyEventArgs>(GanttChart_KeyDown);
 
             Cursor = System.Windows.Forms.Cursors.Default;
