@@ -202,7 +202,7 @@ namespace modulTechnologickyModel
             }
 
             // Příprava dat pro formulář
-            scitaniCen(cinnosti.Where(p => p.Children.Count == 0), ref varianta, ref minRozpis, ref maxRozpis);
+            scitaniCen(cinnosti.Where(p => p.Children.Count > 0), ref varianta, ref minRozpis, ref maxRozpis);
 
             // The variant's totals are the sums of its direct children, which scitaniCen has
             // already totalled.
@@ -390,7 +390,7 @@ namespace modulTechnologickyModel
                         // start date is later than the 1st. The branch that uses the start day can
                         // only fire for a month before the start month.
                         if (zahajeni.CompareTo(new DateTime(item.Key.Year, item.Key.Month, 1)) > 0)
-                            datum = new DateTime(item.Key.Year, item.Key.Month, zahajeni.Day);
+                            datum = new DateTime(item.Key.Year, item.Key.Month, Math.Min(zahajeni.Day, DateTime.DaysInMonth(item.Key.Year, item.Key.Month)));
 
                         rec.K_cinnost = (int)node.Kod;
                         rec.Mesic = item.Key.Month;
@@ -400,6 +400,7 @@ namespace modulTechnologickyModel
                         rec.Datum = datum;
                         ret.Add(rec);
                     }
+                }
 
                     // zpracovani spodniho radku FP          
                     foreach (var item in node.SpodniRadek.Where(p => p.Key < new DateTime(zahajeni.Year, zahajeni.Month, 1) || p.Key > new DateTime(dokonceni.Year, dokonceni.Month, DateTime.DaysInMonth(dokonceni.Year, dokonceni.Month))))
@@ -408,7 +409,7 @@ namespace modulTechnologickyModel
                         DateTime datum = new DateTime(item.Key.Year, item.Key.Month, 1);
 
                         if (zahajeni.CompareTo(new DateTime(item.Key.Year, item.Key.Month, 1)) > 0)
-                            datum = new DateTime(item.Key.Year, item.Key.Month, zahajeni.Day);
+                            datum = new DateTime(item.Key.Year, item.Key.Month, Math.Min(zahajeni.Day, DateTime.DaysInMonth(item.Key.Year, item.Key.Month)));
 
                         rec.K_cinnost = (int)node.Kod;
                         rec.Mesic = item.Key.Month;
@@ -418,7 +419,6 @@ namespace modulTechnologickyModel
                         rec.Datum = datum;
                         ret.Add(rec);
                     }
-                }
             }
         }
     }
