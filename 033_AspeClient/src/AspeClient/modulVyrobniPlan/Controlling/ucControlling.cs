@@ -138,12 +138,12 @@ namespace AspeClient.modulVyrobniPlan.Controlling
 
       private bool tcControlling_OnPovolSelectZalozky(Crownwood.Magic.Controls.TabPage tp)
         {
-            // If corrections are not loaded, false is returned. Otherwise the result of the save
+            // If corrections are not loaded, true is returned. Otherwise the result of the save
             // prompt decides.
             if (this.ucKorekce1.DataLoaded)
                 return this.ucKorekce1.SaveData(true);
             else
-                return false;
+                return true;
         }
 
         private void tcControlling_SelectionChanged(object sender, EventArgs e)
