@@ -157,8 +157,10 @@ namespace AspeClient.modulVyrobniPlan.Controlling {
         cbOd.SelectedIndexChanged -= new EventHandler(cbOd_SelectedIndexChanged);
         cbDo.SelectedIndexChanged -= new EventHandler(cbDo_SelectedIndexChanged);
         try {
-          cbOd.SelectedIndex = 0;
-          cbDo.SelectedIndex = cbDo.Items.Count - 1;
+          if (cbOd.Items.Count > 0) {
+            cbOd.SelectedIndex = 0;
+            cbDo.SelectedIndex = cbDo.Items.Count - 1;
+          }
         }
         finally {
           cbOd.SelectedIndexChanged += new EventHandler(cbOd_SelectedIndexChanged);
@@ -166,7 +168,7 @@ namespace AspeClient.modulVyrobniPlan.Controlling {
         }
     	
         // Povolení datové èásti
-        dataLoaded = true;
+        dataLoaded = cbOd.Items.Count > 0;
       }
       // Obsluha editaèních polí a nastavení dat pro PKV
       cbOd.Enabled = dataLoaded;

@@ -52,8 +52,8 @@ namespace AspeClient.modulVyrobniPlan.Controlling
 
 
         /// <summary>
-        /// Requires a selection in both period lists and a built tree, since vratParametryTisku
-        /// reads them.
+        /// Without a selection in both period lists only the viewer is cleared. vratParametryTisku
+        /// reads the periods and the built tree.
         /// </summary>
         public void ZobrazData(System.Collections.ArrayList kodyObjektu, IPrvek prv)
         {
@@ -61,6 +61,9 @@ namespace AspeClient.modulVyrobniPlan.Controlling
             prvek = prv;
             // Clears the previous report before the new one is printed into the viewer.
             crvStrukturaNakladu.ReportSource = null;
+            // Without a period in both lists there is nothing to print.
+            if (cbOd.SelectedIndex < 0 || cbDo.SelectedIndex < 0)
+                return;
             DataTable dt = vratParametryTisku();
             tocStrukturaNakladu = TiskoveObjektyClient.VratTiskObjekt(sestava, "10.5", prvek);
             tocStrukturaNakladu.WriteXMLPath = null;
@@ -77,9 +80,12 @@ namespace AspeClient.modulVyrobniPlan.Controlling
         public void UlozPozici()
         {
             ucStromNC1.UlozPozici();
-            // Unboxing SelectedItem needs a selection in both lists.
-            dtOd = (DateTime)cbOd.SelectedItem;
-            dtDo = (DateTime)cbDo.SelectedItem;
+            // The period is stored only while both lists have a selection.
+            if (cbOd.SelectedIndex >= 0 && cbDo.SelectedIndex >= 0)
+            {
+                dtOd = (DateTime)cbOd.SelectedItem;
+                dtDo = (DateTime)cbDo.SelectedItem;
+            }
         }
 
         /// <summary>
@@ -134,8 +140,11 @@ namespace AspeClient.modulVyrobniPlan.Controlling
                 cbDo.SelectedIndexChanged -= new EventHandler(cbDo_SelectedIndexChanged);
                 try
                 {
-                    cbOd.SelectedIndex = 0;
-                    cbDo.SelectedIndex = cbDo.Items.Count - 1;
+                    if (cbOd.Items.Count > 0)
+                    {
+                        cbOd.SelectedIndex = 0;
+                        cbDo.SelectedIndex = cbDo.Items.Count - 1;
+                    }
                 }
                 finally
                 {
