@@ -109,6 +109,8 @@ namespace AspeClient.modulVyrobniPlan.Controlling
         /// </summary>
         private void nastavObdobi(bool setValue)
         {
+            dtpOd.MaxDate = DateTimePicker.MaximumDateTime;
+            dtpDo.MaxDate = DateTimePicker.MaximumDateTime;
             dtpOd.MinDate = GlobalObj.selectedObjekt.zahajeni.Date;
             dtpOd.MaxDate = GlobalObj.selectedObjekt.dokonceni.Date.AddDays(-1);
             dtpDo.MinDate = GlobalObj.selectedObjekt.zahajeni.Date.AddDays(1);
