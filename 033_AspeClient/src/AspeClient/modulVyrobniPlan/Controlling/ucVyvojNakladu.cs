@@ -56,6 +56,9 @@ namespace AspeClient.modulVyrobniPlan.Controlling
             prvek = prv;
 
             crvVyvojNakladu.ReportSource = null;
+            // Without a selected period there is nothing to print.
+            if (cbKDatu.SelectedIndex < 0)
+                return;
             DataTable dt = vratParametryTisku();
 
             tocVyvojNakladu = TiskoveObjektyClient.VratTiskObjekt(sestava, "10.6", new object[] { prvek });
@@ -75,8 +78,9 @@ namespace AspeClient.modulVyrobniPlan.Controlling
         public void UlozPozici()
         {
             ucStromNC1.UlozPozici();
-            // Items are DateTime values, so the selection is unboxed directly.
-            dtKDatu = (DateTime)cbKDatu.SelectedItem;
+            // Items are DateTime values. The date is stored only while one is selected.
+            if (cbKDatu.SelectedItem is DateTime)
+                dtKDatu = (DateTime)cbKDatu.SelectedItem;
         }
         public void NastavPosledniZnamouPozici()
         {
