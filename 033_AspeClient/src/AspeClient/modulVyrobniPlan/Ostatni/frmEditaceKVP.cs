@@ -1250,7 +1250,7 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 		private void flexSeznam_SetupEditor(object sender, RowColEventArgs e)
 		{
 			if ((e.Row > 0) &&
-				(e.Col == 2))
+				(e.Col == 1))
 			{
 				((flexSeznam.Editor as DateTimePicker)).MinDate = (nodeData.Zahajeni > GlobalObj.TA) ? nodeData.Zahajeni : GlobalObj.TA;
 				((flexSeznam.Editor as DateTimePicker)).MaxDate = nodeData.Dokonceni;
