@@ -141,6 +141,8 @@ public class ucPrehled : AspeClient.Tools.AspeBaseControl
           return;
         }
 
+        this.gbStavby.Enabled = true;
+        this.tvHloubka.Enabled = true;
         nactiStrom( sUlozenimPozice );
       }
       finally
