@@ -192,7 +192,8 @@ namespace AspeClient.modulVyrobniPlan.Stromy
                         break;
                 }
             }
-            tvStavba.SelectedNode.EnsureVisible();
+            if (tvStavba.SelectedNode != null)
+                tvStavba.SelectedNode.EnsureVisible();
         }
 
         //***********************************************************************
