@@ -357,10 +357,10 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 
             this.ucSubdodavky1.ZobrazAktualniData();
 
-            // Table 4 must hold at least one row. A DBNull date shows the "not current" text
-            // instead of a date.
+            // Table 4 must hold at least one row. A missing data set or a DBNull date shows the
+            // "not current" text instead of a date.
             this.lblPosledniAktualizace.Text = string.Format(modulVyrobniPlan.StringResource.GetString("strAktualizace"),
-                (GlobalObj.dsSubdodavky.Tables[4].Rows[0][0] == DBNull.Value ? modulVyrobniPlan.StringResource.GetString("strNeaktualni") : ((DateTime)GlobalObj.dsSubdodavky.Tables[4].Rows[0][0]).ToShortDateString()));
+                ((GlobalObj.dsSubdodavky == null || GlobalObj.dsSubdodavky.Tables[4].Rows[0][0] == DBNull.Value) ? modulVyrobniPlan.StringResource.GetString("strNeaktualni") : ((DateTime)GlobalObj.dsSubdodavky.Tables[4].Rows[0][0]).ToShortDateString()));
 
             //pro vykresleni problematicnich souhrnnych radku v gridu pri startu
             this.splitDetail.SplitPosition = this.splitDetail.SplitPosition + 1;
