@@ -174,7 +174,7 @@ namespace AspeClient.modulVyrobniPlan.Udaje
             this.zobraz();
         }
 
-        private Boolean canShow = true, updateWithWait = true;
+        private Boolean canShow = false, updateWithWait = true;
 
         private void pripravNastaveni()
         {
