@@ -268,18 +268,21 @@ namespace AspeClient.modulVyrobniPlan
                 this.c1CmdMesice.UserData = GlobalObj.CasovaJednotka.Mesic;
                 this.c1CmdCtvrtleti.UserData = GlobalObj.CasovaJednotka.Ctvrtleti;
 
-                this.ucPrehled1.AfterTreeChanged += new ucPrehled.OnTreeChanged(this.ucPrehled1_AfterTreeChanged);
-                this.ucPrehled1.NodeSelected += new ucPrehled.OnNodeSelected(this.ucPrehled1_NodeSelected);
-                this.ucPrehled1.Aktualizace += new ucPrehled.OnAktualizace(this.ucPrehled1_Aktualizace);
-                this.ucPrehled1.BeforeNodeSelect += new ucPrehled.OnBeforeNodeSelect(this.ucPrehled1_BeforeNodeSelect);
-                this.ucPrehled1.VisibleStatesChanged += new ucPrehled.OnVisibleStatesChanged(this.ucPrehled1_VisibleStatesChanged);
+                if (!GlobalObj.vyvolejStopModul)
+                {
+                    this.ucPrehled1.AfterTreeChanged += new ucPrehled.OnTreeChanged(this.ucPrehled1_AfterTreeChanged);
+                    this.ucPrehled1.NodeSelected += new ucPrehled.OnNodeSelected(this.ucPrehled1_NodeSelected);
+                    this.ucPrehled1.Aktualizace += new ucPrehled.OnAktualizace(this.ucPrehled1_Aktualizace);
+                    this.ucPrehled1.BeforeNodeSelect += new ucPrehled.OnBeforeNodeSelect(this.ucPrehled1_BeforeNodeSelect);
+                    this.ucPrehled1.VisibleStatesChanged += new ucPrehled.OnVisibleStatesChanged(this.ucPrehled1_VisibleStatesChanged);
 
-                this.ucStavba1.AfterTreeChanged += new ucStavba.OnTreeChanged(this.ucStavba1_AfterTreeChanged);
-                this.ucStavba1.BeforeNodeSelect += new ucStavba.OnBeforeNodeSelect(this.ucStavba1_BeforeNodeSelect);
-                this.ucStavba1.Aktualizace += new ucStavba.OnAktualizace(this.ucPrehled1_Aktualizace);
+                    this.ucStavba1.AfterTreeChanged += new ucStavba.OnTreeChanged(this.ucStavba1_AfterTreeChanged);
+                    this.ucStavba1.BeforeNodeSelect += new ucStavba.OnBeforeNodeSelect(this.ucStavba1_BeforeNodeSelect);
+                    this.ucStavba1.Aktualizace += new ucStavba.OnAktualizace(this.ucPrehled1_Aktualizace);
 
-                SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += new ToolBarInterpret.ToolBarButtonClicked(this.AppToolBar_OnToolBarButtonClickedEvent);
-                SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += new ToolBarInterpret.ToolBarButonMenuExpanding(this.AppToolBar_OnToolBarButtonMenuExpandingEvent);
+                    SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += new ToolBarInterpret.ToolBarButtonClicked(this.AppToolBar_OnToolBarButtonClickedEvent);
+                    SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += new ToolBarInterpret.ToolBarButonMenuExpanding(this.AppToolBar_OnToolBarButtonMenuExpandingEvent);
+                }
                 // The list is hidden at the start of `StartModul` and shown again only once
                 // startup is complete.
                 this.ucSeznam1.Visible = true;
@@ -1533,7 +1536,7 @@ namespace AspeClient.modulVyrobniPlan
                     tbbcmd.Enabled = false;
                     // This must stay consistent with the rule in `NastavMenuButtony` for the same
                     // `setPlan` action.
-                    if (GlobalObj.selectedStavba.typDatUzlu == TYP_UZLU.Varianta)
+                    if (GlobalObj.selectedStavba != null && GlobalObj.selectedStavba.typDatUzlu == TYP_UZLU.Varianta)
                     {
                         if (GlobalObj.selectedStavba.uzel.Nodes.Count > 0)
                         {
@@ -1597,8 +1600,8 @@ namespace AspeClient.modulVyrobniPlan
             {
                 this.tcPravy.SelectedTab = this.tabVPSeznam;
             }
-            this.ucSeznam1.SetHScrollBar();
             this.ucSeznam1.SetHScrollBarValue(0);
+            this.ucSeznam1.SetHScrollBar();
             this.ucSeznam1.Refresh();
             // The list scrolls to TA in the overview, or in the construction tab when TA lies
             // strictly between the start and completion dates. Otherwise it stays at the start.
