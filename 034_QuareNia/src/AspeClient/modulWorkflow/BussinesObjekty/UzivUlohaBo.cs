@@ -84,8 +84,9 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
     {
       get
       {
-        // Throws if no output is marked default, and also if more than one is.
-        return this.SeznamVystupu.SingleOrDefault<TaskOutputs_dto>((Func<TaskOutputs_dto, bool>) (X => X.IsDefault)).TypVystupu;
+        // Returns the type of the first output marked default, or the default value if none is.
+        TaskOutputs_dto vystup = this.SeznamVystupu.FirstOrDefault<TaskOutputs_dto>((Func<TaskOutputs_dto, bool>) (X => X.IsDefault));
+        return vystup != null ? vystup.TypVystupu : default(WFOutputTypes_dto);
       }
     }
 
