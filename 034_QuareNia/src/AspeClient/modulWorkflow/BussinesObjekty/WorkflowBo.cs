@@ -520,7 +520,12 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
                     foreach (var nextTask in SeznamUloh.Where(X => X.CisloVRade == -1))
                     {
                         if (nextTask.Precislovano) continue;
-                        if (nextTask.VystupujiciSpojeni.Count > 0) precisluj(nextTask);
+                        if (nextTask.VystupujiciSpojeni.Count > 0)
+                        {
+                            nextTask.CisloVRade = 1 + SeznamUloh.Where(X => !X.TypUlohy.Znacka.Equals(TypyUlohy.KONEC.ToString())).Max(X => X.CisloVRade);
+                            nextTask.Precislovano = true;
+                            precisluj(nextTask);
+                        }
                         else nextTask.CisloVRade = 1 + SeznamUloh.Where(X => !X.TypUlohy.Znacka.Equals(TypyUlohy.KONEC.ToString())).Max(X => X.CisloVRade);
                     }
                 }
