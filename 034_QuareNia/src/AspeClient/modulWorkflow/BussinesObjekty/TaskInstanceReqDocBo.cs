@@ -135,7 +135,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
     {
       get
       {
-        return this.Termin.Value.ToString(CultureInfo.CurrentCulture);
+        return this.Termin.HasValue ? this.Termin.Value.ToString(CultureInfo.CurrentCulture) : "";
       }
     }
 

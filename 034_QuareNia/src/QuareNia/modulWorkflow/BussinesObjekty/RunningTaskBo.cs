@@ -156,8 +156,8 @@ namespace AspeClient.modulWorkflow.BussinesObjekty {
         }
 
         public string TerminZpracovani{
-            // This throws when no deadline is set.
-            get { return Termin.Value.ToString(System.Globalization.CultureInfo.CurrentCulture); }
+            // An empty string is returned when no deadline is set.
+            get { return Termin.HasValue ? Termin.Value.ToString(System.Globalization.CultureInfo.CurrentCulture) : ""; }
         }
 
         public string DatumSpusteni{
