@@ -285,9 +285,8 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
 			{
 				if(!Dto.PeriodicMSGType.HasValue)
 					return null;
-				// Reads the cached typeList field directly, so TypeList must have been read first
-				// or this getter throws on a null list.
-				return typeList.SingleOrDefault(X => (int)X.Type == Dto.PeriodicMSGType.Value);
+				// Reads through TypeList, which fills the cached list on first use.
+				return TypeList.SingleOrDefault(X => (int)X.Type == Dto.PeriodicMSGType.Value);
 			} 
 			set
 			{
