@@ -933,5 +933,37 @@ namespace AspeTests.Client
             }
             Assert.Equal(3, subd.Rows[0]["k_faktura_polozka"]);
         }
+
+        /// <summary>
+        /// Hromadné uložení seznamu čerpání (HromadneUkladaniPolozek): řádek převedený jen v seznamu (záporný kód)
+        /// založí na serveru položku ZP, jejímž množstvím je fakturované množství období a provedeným provedené.
+        /// </summary>
+        [Fact]
+        public void SeznamCerpani_HromadneUlozeniZalozPolozkuSFakturovanymMnozstvim()
+        {
+            Server<IZjistovaciProtokol> zp = new Server<IZjistovaciProtokol>();
+            DataSet zalozeno = null;
+            zp.Odpovedi["VytvorNovouPolozkuZP"] = a => { zalozeno = (DataSet)a[0]; return null; };
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["OtevriZjistovaciProtokol"] = a => zp.Rozhrani;
+            aspe.Odpovedi["VytvorDefaultniVetu"] = a => Radky("mnozstvi provedeno k_zjist_protokol k_polozka", new object[4]);
+            DataTable aspeRadky = new DataSet().Tables.Add("aspe");
+            aspeRadky.Columns.Add("kod", typeof(int));
+            aspeRadky.Columns.Add("k_polozka", typeof(int));
+            aspeRadky.Columns.Add("k_zjist_protokol", typeof(int));
+            aspeRadky.Columns.Add("mn_fakturovano_obdobi", typeof(decimal));
+            aspeRadky.Columns.Add("mn_provedeno_obdobi", typeof(decimal));
+            aspeRadky.Rows.Add(-1, 12, 5, 8m, 3m);
+            aspeRadky.Rows.Add(40, 13, 5, 1m, 1m);
+            using (StromCerpani strom = new StromCerpani { _ImodulAspe = aspe.Rozhrani })
+            using (var seznam = new AspeClient.modulRealizace.Controls.SynchroSeznam_proStromCerpani.SynchroSeznamProStromCerpani { hlavni = strom })
+            {
+                Nastav(seznam, "ds_grid", aspeRadky.DataSet);
+                seznam.HromadneUkladaniPolozek();
+            }
+            Assert.Single(zp.Volani);
+            DataRow r = zalozeno.Tables[0].Rows[0];
+            Assert.Equal(new object[] { 8m, 3m, 5, 12 }, new[] { r["mnozstvi"], r["provedeno"], r["k_zjist_protokol"], r["k_polozka"] });
+        }
 }
 }

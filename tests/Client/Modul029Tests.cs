@@ -261,5 +261,175 @@ namespace AspeTests.Client
             // two places, half away from zero (the shared RoundNorm the form also uses)
             Assert.Equal(-2.35m, StaticFce.RoundNorm(-2.345m));
         }
+
+        [Fact]
+        public void NahrazeniVadnychPKV_TlacitkoVyberuJeVeSloupciNovehoKodu()
+        {
+            // Replacing broken calculation-formula types (ucPRUdaje → frmNahrazeniVadnychPKV): the grid
+            // shows the old and the new mark side by side, and the "..." picker sits on the column of
+            // the new code, which is the one flex1_CellButtonClick opens the picker for.
+            using (var dialog = new AspeClient.Rozpocet.Oceneni.frmNahrazeniVadnychPKV())
+            {
+                DataTable zameny = new DataTable();
+                zameny.Columns.Add("kod_stara", typeof(int));
+                zameny.Columns.Add("kod_nova", typeof(int));
+                zameny.Columns.Add("znacka_stara", typeof(string));
+                zameny.Columns.Add("znacka_nova", typeof(string));
+                zameny.Columns.Add("pouzit", typeof(bool));
+                zameny.Rows.Add(5, 7, "PKV5", "PKV7", true);
+                dialog.GetType().GetField("dtZameny", Vse).SetValue(dialog, zameny);
+                Zavolej(dialog, "NastaveniFlexe");
+                var flex = (C1.Win.C1FlexGrid.C1FlexGrid)dialog.GetType().GetField("flex1", Vse).GetValue(dialog);
+                Assert.Equal(new[] { "znacka_stara", "znacka_nova", "kod_nova" }, new[] { flex.Cols[2].Name, flex.Cols[3].Name, flex.Cols[4].Name });
+                Assert.Equal("...", flex.Cols[4].ComboList);
+                Assert.Equal("kod_stara", flex.Cols[1].Name);
+            }
+        }
+
+        [Fact]
+        public void OceneniAUER_VariantaSTeckouBezZnackyPolozky()
+        {
+            // Pricing by an AUER sheet: the variant of an item row is taken from the last bracket of
+            // its long text; the item mark before the variant is cut off, so "[5A9.e.1]" of item 5A9
+            // gives the variant "e.1" (MazatVariantuPolozkyVCeste then strips it from the path).
+            var okno = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AspeClient.Rozpocet.Oceneni.frmOceneniAUER));
+            Assert.Equal("e.1", Zavolej(okno, "VratimVariantu", "[X]\\[5A9.e.1]", "5A9"));
+            Assert.Equal("e", Zavolej(okno, "VratimVariantu", "[X]\\[5A9.e]", "5A9"));
+        }
+
+        [Fact]
+        public void ZamenaPolozekKalkulace_PrvekBezVariantyZavreOknoBezChyby()
+        {
+            // Replacing calculation items (Zamena_pol_kal) for an element with no variant above
+            // it: the form closes itself in its constructor without initialising, so the tree's
+            // command shows nothing.
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratGParam"] = a => Radky("archiv_db", new object[] { DBNull.Value });
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                Server<IPrvek> prvek = new Server<IPrvek>();
+                var frm = new AspeClient.Rozpocet.PS.Zamena_pol_kal(prvek.Rozhrani, null);
+                Assert.True(frm.IsDisposed);
+            }
+            finally { SdileneObjekty.ModulASPESpravce = puvodni; }
+        }
+
+        [Fact]
+        public void StromRozpoctu_KoleckoAPosuvnikBezVybranehoUzlu()
+        {
+            // Scrolling the budget tree (RozpocetStrom.WndProc) by the mouse wheel or a scroll bar
+            // arrow while no node is selected: the grid follows and nothing is synchronised.
+            using (Form okno = new Form())
+            {
+                RozpocetStrom strom = Strom(okno);
+                strom.CreateControl();
+                strom.SelectedNode = null;
+                MethodInfo wndProc = typeof(RozpocetStrom).GetMethod("WndProc", Vse);
+                foreach (Message zprava in new[] { Message.Create(strom.Handle, 0x020A, (IntPtr)(-120 << 16), IntPtr.Zero), Message.Create(strom.Handle, 0x0115, (IntPtr)1, IntPtr.Zero) })
+                    wndProc.Invoke(strom, new object[] { zprava });
+                Assert.Null(strom.SelectedNode);
+            }
+        }
+        [Fact]
+        public void SapImport_KodSeDvemaVetamiVDatabaziSeUlozenimNahradiNeztrati()
+        {
+            // Import from SAP (InsertData): a material code held by two database rows and listed in
+            // the file marks both as matched; saving deletes them and adds one new row for the code.
+            DataSet Sap(params object[][] radky)
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("kod", typeof(int));
+                foreach (string s in new[] { "znacka", "nazev", "razitko", "mj" }) t.Columns.Add(s, typeof(string));
+                foreach (object[] r in radky) t.Rows.Add(r);
+                t.AcceptChanges();
+                return t.DataSet;
+            }
+            Server<IImportHelper> helper = new Server<IImportHelper>();
+            helper.Odpovedi["VratDataTabulky"] = a => (string)a[0] == "v_hmoty_sap"
+                ? Sap(new object[] { 1, "H1", "Beton", "x", "m3" }, new object[] { 2, "H1", "Beton", "x", "m3" })
+                : Sap();
+            Server<ImodulRozpocet> modul = new Server<ImodulRozpocet>();
+            modul.Odpovedi["get_VratImportHelper"] = a => helper.Rozhrani;
+            ImodulRozpocet puvodni = modulRozpocetControl.modulRozpocet;
+            modulRozpocetControl.modulRozpocet = modul.Rozhrani;
+            try
+            {
+                using (var import = new AspeClient.Rozpocet.SAP.InsertData())
+                {
+                    typeof(AspeClient.Rozpocet.SAP.InsertData).GetField("JmenoSouboru", Vse).SetValue(import, "sap.txt");
+                    Zavolej(import, "ZadaniData", "H1|Beton C25|m3");
+                    Modul027Tests.Hlaseni(() => Zavolej(import, "ulozeni_Click", import, EventArgs.Empty));
+                }
+            }
+            finally { modulRozpocetControl.modulRozpocet = puvodni; }
+
+            string smazane = "", zalozene = "";
+            foreach (object[] volani in helper.Argumenty)
+                foreach (DataRow r in volani[1] is DataSet ds ? ds.Tables[0].Select("", "kod") : new DataRow[0])
+                {
+                    if ((string)volani[0] == "SmazVety") smazane += " " + r["kod"];
+                    if ((string)volani[0] == "ZalozNovouVetu") zalozene += " " + r["znacka"] + "/" + r["nazev"];
+                }
+            Assert.Equal(" 1 2", smazane);
+            Assert.Equal(" H1/Beton C25", zalozene);
+        }
+
+        [Fact]
+        public void SouhrnCenSD_PrazdneCastkyPoZaznamuSCastkamiVynulujiVsechnaPole()
+        {
+            // Summary of a building part's prices (ucSDCenySouhrn.DoplnUdaje): a record without
+            // amounts after one with amounts resets every box, the change-order, contract and
+            // percentage boxes too; a missing data set resets them as well.
+            DataSet ds = new DataSet();
+            ds.Tables.Add();
+            DataTable castky = ds.Tables.Add();
+            foreach (string s in "cena_oc cena_DPH cena_oc_dph cena_cerpano cena_zbyva_cerpat cena_zbv cena_zbv_procento cena_cerpano_procento cena_dle_SoD".Split(' '))
+                castky.Columns.Add(s, typeof(decimal));
+            castky.Rows.Add(100m, 21m, 121m, 40m, 60m, 15m, 15m, 40m, 90m);
+            ds.Tables.Add().Columns.Add("mena", typeof(string));
+            ds.Tables[2].Rows.Add("CZK");
+            using (var souhrn = new AspeClient.Rozpocet.ucUdaje.SD.ucSDCenySouhrn())
+            {
+                souhrn.DoplnUdaje(ds);
+                Assert.Equal(90m, Convert.ToDecimal(souhrn.c1txtSOD.Value));
+                castky.Rows.Clear();
+                souhrn.DoplnUdaje(ds);
+                Assert.Equal(new[] { 0m, 0m, 0m, 0m }, Array.ConvertAll(new object[] { souhrn.c1txtZBV.Value, souhrn.c1txtZBVProc.Value, souhrn.c1txtCerpProc.Value, souhrn.c1txtSOD.Value }, Convert.ToDecimal));
+                souhrn.c1txtSOD.Value = 90m;
+                souhrn.DoplnUdaje(null);
+                Assert.Equal(0m, Convert.ToDecimal(souhrn.c1txtSOD.Value));
+            }
+        }
+
+        [Fact]
+        public void ZalozkyUdaju_VlozeniPrvniZalozkyDoPrazdnehoOvladace()
+        {
+            // TabControlEx.VlozTab on a control without pages (SelectedIndex -1) inserts the page.
+            using (var zalozky = new AspeClient.Rozpocet.ucUdaje.TabControlEx())
+            {
+                TabPage tp = new TabPage("Údaje");
+                zalozky.VlozTab(0, tp);
+                Assert.Same(tp, zalozky.TabPages[0]);
+            }
+        }
+
+        [Fact]
+        public void SapExport_StrankaMaterialuSKodemDvakratVKataloguNespadne()
+        {
+            // SAP export wizard (frmExportSap): the material page is loaded on entry also for a plan-only
+            // export; an ERP code held by two catalogue rows must not throw.
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["VratVlastnostiZTabulky"] = a => Radky("kod znacka nazev mj",
+                new object[] { 1, "100200", "Beton", "m3" }, new object[] { 2, "100200", "Beton", "m3" });
+            using (var pruvodce = new AspeClient.Rozpocet.sap.frmExportSap())
+            {
+                Type typ = pruvodce.GetType();
+                typ.GetField("varianta", Vse).SetValue(pruvodce, varianta.Rozhrani);
+                Zavolej(pruvodce, "wizardControl1_WizardPageEnter", typ.GetField("wizardPage5", Vse).GetValue(pruvodce), typ.GetField("wizardControl1", Vse).GetValue(pruvodce));
+            }
+            Assert.Contains("SAPVratPrevodHmot(0)", varianta.Volani);
+        }
     }
 }

@@ -72,5 +72,36 @@ namespace AspeTests.Client
             }
             finally { modulSRControl.modulSR = puvodni; }
         }
+
+        [Fact]
+        public void KoeficientyZVzorce_CisloObsazeneVJinem_KazdeMaSvujKoeficient()
+        {
+            ArrayList vysledek = Vzorec.VytvorKoeficientyZVzorce("{2}+{12}");
+
+            Assert.Equal("{K1}+{K2}", vysledek[0]);
+            DataTable koef = (DataTable)vysledek[1];
+            Assert.Equal(new[] { "K1=2", "K2=12" }, koef.Rows.Cast<DataRow>().Select(r => r["znacka"] + "=" + Convert.ToDecimal(r["koef"])).ToArray());
+        }
+
+        [Fact]
+        public void ZmenaZalozky_BezInvestoru_UILOADSeUvolni()
+        {
+            modulSRControl hlavni = (modulSRControl)FormatterServices.GetUninitializedObject(typeof(modulSRControl));
+            hlavni.TabControlHlavni = new AspeClient.Tools.AspeBaseTabControl();
+            hlavni.TabControlHlavni.TabPages.Add(new System.Windows.Forms.TabPage());
+            hlavni.TabControlHlavni.TabPages.Add(new System.Windows.Forms.TabPage());
+            hlavni.ucStromIR1 = (ucStromIR)FormatterServices.GetUninitializedObject(typeof(ucStromIR));
+            hlavni.ucStromIR1.treeView1 = new TreeViewMS.TreeViewMS();
+            hlavni.ucStromIR1.treeView1.Nodes.Add("investori");
+            hlavni.ucStromIR1.treeView2 = new TreeViewMS.TreeViewMS();
+            hlavni.ucStromIR1.treeView2.Nodes.Add("obdobi");
+            hlavni.ucZadavani = hlavni.ucZadavani1 = (uc_zadavani)FormatterServices.GetUninitializedObject(typeof(uc_zadavani));
+
+            // Entry tab selected while the variant has no investor under the tree root.
+            typeof(modulSRControl).GetMethod("tcPravy_SelectionChanged", Vse).Invoke(hlavni, new object[] { null, EventArgs.Empty });
+
+            Assert.False(hlavni.UILOAD);
+            Assert.False(hlavni.ucStromIR1.vnitrni);
+        }
     }
 }

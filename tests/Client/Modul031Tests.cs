@@ -115,5 +115,23 @@ namespace AspeTests.Client
                 Assert.Equal(new[] { "zaloha" }, stisknuto);
             }
         }
+
+        [Fact]
+        public void Modul_UpravaJenPopisuJeZmena()
+        {
+            using (ModulControl modul = new ModulControl())
+            {
+                modul.NazevModulu = "Rozpočet";
+                modul.PopisModulu = "Popis";
+                Assert.False(modul.Zmeneno);
+
+                // uživatel upraví jen popis v panelu popisu
+                foreach (Control c in modul.Controls)
+                    if (c is AspeClient.SdileneCtrls.AspeDescriptionDDP)
+                        ((AspeClient.SdileneCtrls.AspeDescriptionDDP)c).txtBox.Text = "Nový popis";
+                Assert.True(modul.Zmeneno);
+                Assert.Equal("Nový popis", modul.PopisModulu);
+            }
+        }
     }
 }

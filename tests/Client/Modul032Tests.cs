@@ -67,5 +67,27 @@ namespace AspeTests.Client
             Assert.Equal(1, puvodni.Den);
             Assert.False(puvodni.Zmeneno);
         }
+
+        [Fact]
+        public void PreruseniKazdy31_KratsiMesicNeprerusi()
+        {
+            // přerušení z číselníku každý 31. den měsíce (bez měsíce a roku), platné pro variantu
+            var ciselnik = new modulTechnologickyModel.Ciselnik_Preruseni_Det_Dto { Kod = 9, Den = 31, Trvani = 1 };
+            modulTechnologickyModel.TerminationsManager.CiselnikPreruseni = new System.Collections.ObjectModel.ObservableCollection<modulTechnologickyModel.Ciselnik_Preruseni_Det_Dto> { ciselnik };
+            modulTechnologickyModel.TerminationsManager.AllTerminations = new System.Collections.ObjectModel.ObservableCollection<modulTechnologickyModel.TerminationLinkage> { new modulTechnologickyModel.TerminationLinkage { TerminationKod = 9, Varianta = true } };
+            try
+            {
+                var dny = new modulTechnologickyModel.TerminationsClass();
+                // duben má 30 dnů: 31. v něm není, den je pracovní
+                Assert.True(dny.IsWorkingDay(new DateTime(2024, 4, 10)));
+                Assert.False(dny.IsWorkingDay(new DateTime(2024, 5, 31)));
+                Assert.True(dny.IsWorkingDay(new DateTime(2024, 5, 30)));
+            }
+            finally
+            {
+                modulTechnologickyModel.TerminationsManager.AllTerminations = null;
+                modulTechnologickyModel.TerminationsManager.CiselnikPreruseni = null;
+            }
+        }
     }
 }

@@ -143,5 +143,86 @@ namespace AspeTests.Client
                 dt.Rows.Add(bod);
             return ds;
         }
+
+        [Fact]
+        public void Souhrn_RokSouhrnuDoTA_PredZobrazenimUtvaru_NicNevytiskne()
+        {
+            // The summary panel's "current period" button jumps the year to TA and refreshes at once:
+            // with no unit shown yet, there is no report to print and nothing fails.
+            using (global::AspeClient.modulVyrobniPlan.Udaje.ucSouhrn souhrn = new global::AspeClient.modulVyrobniPlan.Udaje.ucSouhrn())
+            {
+                souhrn.NudValue = global::AspeClient.modulVyrobniPlan.GlobalObj.TA.Year - 1;
+                ((Button)typeof(global::AspeClient.modulVyrobniPlan.Udaje.ucSouhrn).GetField("btnTA", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(souhrn)).PerformClick();
+                Assert.Equal(global::AspeClient.modulVyrobniPlan.GlobalObj.TA.Year, souhrn.NudValue);
+            }
+        }
+
+        [Fact]
+        public void Controlling_VyvojMarze_PrechodNaPozdejsiObjekt_NastaviJehoBeh()
+        {
+            // The margin panel of controlling is set up for an object running January-March, then for one
+            // running June-September: its date range becomes the second object's run.
+            global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataObjekt puvodni = global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt;
+            try
+            {
+                using (global::AspeClient.modulVyrobniPlan.Controlling.ucVyvojMarze marze = new global::AspeClient.modulVyrobniPlan.Controlling.ucVyvojMarze())
+                {
+                    global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt = new global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataObjekt(TYP_UZLU.Objekt, 1, 1, new DateTime(2026, 1, 1), new DateTime(2026, 3, 31), -1, true);
+                    marze.Init(null);
+                    global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt = new global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataObjekt(TYP_UZLU.Objekt, 2, 2, new DateTime(2026, 6, 1), new DateTime(2026, 9, 30), -1, true);
+                    marze.Init(null);
+
+                    FieldInfo od = typeof(global::AspeClient.modulVyrobniPlan.Controlling.ucVyvojMarze).GetField("dtpOd", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FieldInfo doDne = typeof(global::AspeClient.modulVyrobniPlan.Controlling.ucVyvojMarze).GetField("dtpDo", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.Equal(new DateTime(2026, 6, 1), ((DateTimePicker)od.GetValue(marze)).Value);
+                    Assert.Equal(new DateTime(2026, 9, 30), ((DateTimePicker)doDne.GetValue(marze)).Value);
+                }
+            }
+            finally
+            {
+                global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt = puvodni;
+            }
+        }
+
+        [Fact]
+        public void Controlling_ObdobiBezDatumu_KorekceNenacteneStrukturaNakladuBezSestavy()
+        {
+            // The controlling data have a cost tree and a period row without its dates: the corrections
+            // count as not loaded, and the cost structure panel sets up, shows and keeps its position without a period.
+            DataSet puvodni = global::AspeClient.modulVyrobniPlan.GlobalObj.dsControlling;
+            DataSet ds = new DataSet();
+            DataTable obdobi = ds.Tables.Add("obdobi");
+            obdobi.Columns.Add("od", typeof(DateTime));
+            obdobi.Columns.Add("do", typeof(DateTime));
+            obdobi.Rows.Add(DBNull.Value, DBNull.Value);
+            DataTable pkv = ds.Tables.Add("pkv");
+            pkv.Columns.Add("kod", typeof(int));
+            pkv.Columns.Add("k_predch", typeof(int));
+            pkv.Columns.Add("k_typ_pkv", typeof(int));
+            pkv.Columns.Add("znacka", typeof(string));
+            pkv.Columns.Add("nazev", typeof(string));
+            pkv.Columns.Add("k_ikona", typeof(int));
+            pkv.Columns.Add("typ_pkv", typeof(int));
+            pkv.Rows.Add(1, DBNull.Value, 10, "N", "Náklady", DBNull.Value, 1);
+            pkv.Rows.Add(2, 1, 11, "M", "Materiál", DBNull.Value, 2);
+            global::AspeClient.modulVyrobniPlan.GlobalObj.dsControlling = ds;
+            try
+            {
+                using (global::AspeClient.modulVyrobniPlan.Controlling.ucKorekce korekce = new global::AspeClient.modulVyrobniPlan.Controlling.ucKorekce())
+                using (global::AspeClient.modulVyrobniPlan.Controlling.ucStrukturaNakladu struktura = new global::AspeClient.modulVyrobniPlan.Controlling.ucStrukturaNakladu())
+                {
+                    korekce.Init(null);
+                    Assert.False(korekce.DataLoaded);
+
+                    struktura.Init(null);
+                    struktura.ZobrazData(null, null);
+                    struktura.UlozPozici();
+                }
+            }
+            finally
+            {
+                global::AspeClient.modulVyrobniPlan.GlobalObj.dsControlling = puvodni;
+            }
+        }
     }
 }
