@@ -41,10 +41,16 @@ namespace AspeServer.Jadro
         /// </summary>
         private static void ZrusImportVazebDodatku(DataSet dsXML, string linkTable, object k_dodatek)
         {
-            foreach (DataRow rwDod in dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + k_dodatek))
+            DataRow[] polozkyDod = dsXML.Tables["r_polozky_dod"].Select("k_dodatek=" + k_dodatek);
+            foreach (DataRow rwDod in polozkyDod)
             {
                 foreach (DataRow rw in dsXML.Tables[linkTable].Select("k_polozka_dod = " + rwDod["kod"]))
                     rw["importit"] = DBNull.Value;
+            }
+            // The addendum's own link rows do not depend on the supply item, so they are looked up
+            // once; as before, only when the addendum has supply items at all.
+            if (polozkyDod.Length > 0)
+            {
                 foreach (DataRow rw in dsXML.Tables[linkTable].Select("k_dodatek = " + k_dodatek))
                     rw["importit"] = DBNull.Value;
             }
