@@ -126,7 +126,6 @@ namespace AspeServer.Jadro
         #region TELDAREL Stop
         private static System.Threading.Thread ClientUpdateMainThread;
         private static System.Net.Sockets.Socket listener;
-        private static System.Net.Sockets.Socket accepted;
         private static System.Threading.Thread ClientUpdateDiscreteThread;
         private static int ConnectedClientCount;
         private static bool TerminateThread;
@@ -811,7 +810,8 @@ namespace AspeServer.Jadro
             TerminateThread = false;
             while (!TerminateThread)
             {
-                accepted = listener.Accept();
+                // The socket goes to its thread as the start argument, so it needs no shared field.
+                Socket accepted = listener.Accept();
 
                 ClientUpdateDiscreteThread = new System.Threading.Thread(ClientUpdateDiscreteThreadProc);
 
