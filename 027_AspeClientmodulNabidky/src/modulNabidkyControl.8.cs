@@ -828,7 +828,10 @@ namespace AspeClient.modulNabidky
 						{
 						    // A missing sum adds nothing; the object and construction rows are set
 						    // to 0 only if still empty, so an earlier sum is kept.
-						    row[colsCountZaklad - element] = row[colsCountZaklad - element] is decimal ? (decimal)row[colsCountZaklad - element] : 0m;
+						    if(!(row[colsCountZaklad - element] is decimal))
+						    {
+							row[colsCountZaklad - element] = 0m;
+						    }
 						    if(!(rowStavba[colsCountZaklad - element] is decimal))
 						    {
 							rowStavba[colsCountZaklad - element] = 0;
@@ -893,7 +896,10 @@ namespace AspeClient.modulNabidky
 						    }
 						} else
 						{
-						    row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] = row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] is decimal ? (decimal)row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] : decimal.Zero;
+						    if (!(row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] is decimal))
+						    {
+							row[colsCountZaklad + (i - 1) * 2 + 1 + countNow] = decimal.Zero;
+						    }
 						    if (!(rowStavba[colsCountZaklad + (i - 1) * 2 + 1 + countNow] is decimal))
 						    {
 							rowStavba[colsCountZaklad + (i - 1) * 2 + 1 + countNow] = decimal.Zero;
@@ -922,7 +928,10 @@ namespace AspeClient.modulNabidky
 						    }
 						} else
 						{
-						    row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal ? (decimal)row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] : decimal.Zero;
+						    if (!(row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal))
+						    {
+							row[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = decimal.Zero;
+						    }
 						    if (!(rowStavba[colsCountZaklad + (i - 1) * 5 + 2 + countNow] is decimal))
 						    {
 							rowStavba[colsCountZaklad + (i - 1) * 5 + 2 + countNow] = decimal.Zero;
