@@ -415,12 +415,12 @@ namespace AspeClient.modulNabidky.ImportNabidek
 					th_end = true;
 					// A form closed meanwhile has no handle to marshal to.
 					if (this.IsHandleCreated)
-						this.Invoke((MethodInvoker)delegate { this.Cursor = Cursors.Default; });
-					if (chyba != "" && this.IsHandleCreated)
 					{
 						this.Invoke((MethodInvoker)delegate
 						{
-							MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+							this.Cursor = Cursors.Default;
+							if (chyba != "")
+								MessageBox.Show(this, StringResource.VratString("modulDatoveZakladny", "strErrorImport") + "\n\n" + chyba, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 						});
 					}
 				}
