@@ -1128,7 +1128,8 @@ namespace AspeClient.modulNabidky.ImportNabidek
 				for (int i = 0; i < j; i++)
 				{
 					// je varianta importovana?
-					if (dtVariantaNew.Select(string.Format("znacka='{0}'", aVarinaty[i].ToString())).Length > 0)
+					DataRow[] drVarianta = dtVariantaNew.Select(string.Format("znacka='{0}'", aVarinaty[i].ToString()));
+					if (drVarianta.Length > 0)
 					{
 						decimal decDPH = Convert.ToDecimal(drDnr["dph_p"]);
 						int typSazby = 0;
@@ -1156,7 +1157,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 							}
 							// The variant row is picked by its mark, so deselected variants do not
 							// shift which row is used.
-							drKrListyNew["k_n_varianta"] = dtVariantaNew.Select(string.Format("znacka='{0}'", aVarinaty[i].ToString()))[0]["kod"];
+							drKrListyNew["k_n_varianta"] = drVarianta[0]["kod"];
 							intKod = (int)drKrListyNew["kod"];
 							dtKrListyNew.Rows.Add(drKrListyNew);
 						}
@@ -1164,7 +1165,7 @@ namespace AspeClient.modulNabidky.ImportNabidek
 						{
 							boolZkopirovano = true;
 							drKrListyNew = dtKrListyNew.NewRow();
-							drKrListyNew["k_n_varianta"] = dtVariantaNew.Select(string.Format("znacka='{0}'", aVarinaty[i].ToString()))[0]["kod"];
+							drKrListyNew["k_n_varianta"] = drVarianta[0]["kod"];
 							oFind[0] = drDnr["cobjektu"];
 							// Top objects are looked up with level 1 and an empty parent mark to
 							// match the composite key.
