@@ -465,7 +465,7 @@ namespace AspeClient.modulNabidky
 
     private void kriteria_Closed(object sender, System.EventArgs e)
       {
-        UlozData(true);
+        // Pending edits were already resolved in kriteria_FormClosing.
         _hlavni.AktualizujKriteria(true, false);
       }
 
