@@ -1403,9 +1403,7 @@ namespace AspeClient.modulCiselniky.ucCis
 			else if (e.Button == MouseButtons.Right)
 			{
 				// Right-click menus are shown only for an editable current curve.
-				if (m_Curves == null)
-					return;
-				if (m_iCurrentCurve < 0 || m_iCurrentCurve >= m_Curves.Count || 
+				if (m_Curves == null || m_iCurrentCurve < 0 || m_iCurrentCurve >= m_Curves.Count || 
 					((CURVE_DESCRIPTOR)m_Curves[m_iCurrentCurve]).m_bReadOnly == true)
 					return;
 				// Pokud se vola ContextMenu, je vyvolano OnMouseDown 3x (BUGFIX)
