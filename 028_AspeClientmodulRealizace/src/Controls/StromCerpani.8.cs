@@ -51,19 +51,23 @@ namespace AspeClient.modulRealizace.Controls
             this.PovolitPrecerpaniFakt = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_fakt"];
             this.PovolitPrecerpaniProv = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_prov"];
 
+            // The same setting from ds, with DBNull counting as false, goes to the item control,
+            // the synchronised list and the main form.
+            bool rozlisovatStornoZPds = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+
             if (this.ucPolozkaZP != null)
             {
-                this.ucPolozkaZP.RozlisovatStornoZP = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+                this.ucPolozkaZP.RozlisovatStornoZP = rozlisovatStornoZPds;
             }
 
             if (this.ucSynchroSeznam != null)
             {
-                this.ucSynchroSeznam.RozlisovatStornoZP = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+                this.ucSynchroSeznam.RozlisovatStornoZP = rozlisovatStornoZPds;
             }
 
             if (this._hlavni != null)
             {
-                _hlavni.RozlisovatStornoZP = ds.Tables[0].Rows[0]["rozlisovat_stornoZP"] != DBNull.Value && Convert.ToBoolean(ds.Tables[0].Rows[0]["rozlisovat_stornoZP"]);
+                _hlavni.RozlisovatStornoZP = rozlisovatStornoZPds;
                 _hlavni.PovolitPrecerpaniFakt = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_fakt"];
                 _hlavni.PovolitPrecerpaniProv = (bool)ds.Tables[0].Rows[0]["povolit_precerpani_prov"];
                 _hlavni._Dat_uzaverky = ds.Tables[0].Rows[0]["dat_uzaverky"];
