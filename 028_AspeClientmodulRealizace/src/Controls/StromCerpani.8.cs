@@ -781,9 +781,9 @@ namespace AspeClient.modulRealizace.Controls
 
         private void SelectUzelPodleRadku(int radek, bool nahoru)
         {
+            if (radek == -1) return;
             TreeNode uzel = null;
             ArrayList seznam = this.VytvorSeznamViditelnychUzlu();
-            if (radek == -1) return;
             uzel = (TreeNode)seznam[radek];
 
             if (nahoru)
