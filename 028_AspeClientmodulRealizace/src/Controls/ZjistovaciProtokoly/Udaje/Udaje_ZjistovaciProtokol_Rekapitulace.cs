@@ -2233,6 +2233,15 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje
             PrepocetCen();
         }
         /// <summary>
+        /// The amount including VAT before the deduction and holdback are subtracted, the base
+        /// PrepocetCen uses: the displayed amount including VAT for a protocol without a stage,
+        /// otherwise the after-valorization total plus the three VAT amounts.
+        /// </summary>
+        private decimal ZakladSrazekVcetneDph()
+        {
+            return hlavni._dsUdaje_Save.Tables[0].Rows[0]["k_etapa"] == DBNull.Value ? (decimal)c1TextBoxCenaVcetneDph.Value : (decimal)c1TextBox_PoValorizaci.Value + (decimal)c1TextBoxCenaDph1.Value + (decimal)c1TextBoxCenaDph2.Value + (decimal)c1TextBoxCenaDph3.Value;
+        }
+        /// <summary>
         /// Po potvrzení částky pozastávky se z ní vypočítá procento a znovu se přepočítají všechny hodnoty.
         /// </summary>
         /// <param name="sender"></param>
@@ -2248,8 +2257,7 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje
                     {
                         // On Enter the divisor is the amount including VAT before the deduction and
                         // holdback are subtracted, the same base PrepocetCen uses.
-                        decimal zakladPozastavky = hlavni._dsUdaje_Save.Tables[0].Rows[0]["k_etapa"] == DBNull.Value ? (decimal)c1TextBoxCenaVcetneDph.Value : (decimal)c1TextBox_PoValorizaci.Value + (decimal)c1TextBoxCenaDph1.Value + (decimal)c1TextBoxCenaDph2.Value + (decimal)c1TextBoxCenaDph3.Value;
-                        c1TextBoxProcentoPozastavka.Value = (decimal)c1TextBoxCenaProcPozastavka.Value / zakladPozastavky * 100;
+                        c1TextBoxProcentoPozastavka.Value = (decimal)c1TextBoxCenaProcPozastavka.Value / ZakladSrazekVcetneDph() * 100;
                     }
                     catch
                     {
@@ -2368,8 +2376,7 @@ namespace AspeClient.modulRealizace.Controls.ZjistovaciProtokoly.Udaje
                     {
                         // On Enter the divisor is the amount including VAT before the deduction and
                         // holdback are subtracted, as in the deduction key handler.
-                        decimal zakladZadrzneho = hlavni._dsUdaje_Save.Tables[0].Rows[0]["k_etapa"] == DBNull.Value ? (decimal)c1TextBoxCenaVcetneDph.Value : (decimal)c1TextBox_PoValorizaci.Value + (decimal)c1TextBoxCenaDph1.Value + (decimal)c1TextBoxCenaDph2.Value + (decimal)c1TextBoxCenaDph3.Value;
-                        tbZadrzProc.Value = (decimal)tbZadrzne.Value / zakladZadrzneho * 100;
+                        tbZadrzProc.Value = (decimal)tbZadrzne.Value / ZakladSrazekVcetneDph() * 100;
                     }
                     catch
                     {
