@@ -2049,8 +2049,8 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
 
     private void fgSubdodavky_BeforeColEdit(object sender, C1.Win.C1TrueDBGrid.BeforeColEditEventArgs e)
     {
-      aktualniPol = fgPolozkyFaktury.Row;
-      if (aktualniPol < 0 || !Convert.ToBoolean(fgPolozkyFaktury[aktualniPol, "vyber"]))
+      int radek = fgPolozkyFaktury.Row;
+      if (radek < 0 || !Convert.ToBoolean(fgPolozkyFaktury[radek, "vyber"]))
       {
         e.Cancel = true;
       }
