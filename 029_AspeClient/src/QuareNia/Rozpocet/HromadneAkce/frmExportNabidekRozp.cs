@@ -538,8 +538,6 @@ namespace AspeClient.Rozpocet.HromadneAkce
                             ok = false;
                             break;
                         }
-                        else
-                            ok = true;
                     }
                     if (!ok)
                         vysl = openFileDialog1.ShowDialog();
