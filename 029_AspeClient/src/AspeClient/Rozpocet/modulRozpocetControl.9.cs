@@ -381,15 +381,13 @@ namespace AspeClient.Rozpocet
                 if (!c1CmdMenu.Checked) { if (!ExistujeRozvazani()) return; }
                 else
                 {
-                c1CmdMenu.Checked = !c1CmdMenu.Checked;
-                AppToolBar.CheckedToolBarButton(ToolBarButton.akce_rozvazani, c1CmdMenu.Checked);
-                if (!c1CmdMenu.Checked)
-                {
+                    // Only a checked menu gets here, so the click always switches binding off.
+                    c1CmdMenu.Checked = false;
+                    AppToolBar.CheckedToolBarButton(ToolBarButton.akce_rozvazani, false);
                     OdstranChecked();
                     // A code of -1 marks that no binding is chosen, which ExistujeRozvazani
                     // checks.
                     uzel_rozvazani = new UzelRozvazani(-1);
-                }
                 }
             }
             else if (sender is C1Command)
