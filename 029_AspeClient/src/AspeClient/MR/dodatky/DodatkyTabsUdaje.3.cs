@@ -201,9 +201,8 @@ namespace AspeClient.MR.dodatky
 		public bool _UpdateEnabledStatus()
 		{
 			// The editor is disabled when the components are switched off, the item is closed, the
-			// variant is approved, or, when states are shown, the state code is 1; the nested
-			// conditional reduces to 1 or 0 and is compared with zero.
-			bool enable = !(komponentyVypnuty || checkBoxUzavren.Checked || aktualniVAr.TypStav == Zakazky_VAR_typ_stav.Schvalena || (povolZobrDod ? kodStavuDod == 1 ? 1 : 0 : 0) != 0);
+			// variant is approved, or, when states are shown, the state code is 1.
+			bool enable = !(komponentyVypnuty || checkBoxUzavren.Checked || aktualniVAr.TypStav == Zakazky_VAR_typ_stav.Schvalena || (povolZobrDod && kodStavuDod == 1));
 			
 			comboBoxTyp.Enabled = enable;
 
