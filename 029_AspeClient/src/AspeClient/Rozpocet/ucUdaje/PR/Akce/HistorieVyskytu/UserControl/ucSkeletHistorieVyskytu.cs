@@ -615,6 +615,22 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 		}
 
 		/// <summary>
+		/// True when the positions of the columns run from prvni to prvni + Count - 1 and each one
+		/// occurs once. Grid1 counts from 1, grid2 from 0.
+		/// </summary>
+		private static bool PoradiKazdeJednou(ArrayList sloupce, int prvni)
+		{
+			ArrayList pouzita = new ArrayList();
+			foreach (SloupecGridu item in sloupce)
+			{
+				if (item.poradi < prvni || item.poradi > prvni + sloupce.Count - 1 || pouzita.Contains(item.poradi))
+					return false;
+				pouzita.Add(item.poradi);
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// Builds grid1 from the config1 XML. The "grid" element lists the columns and "mapovani"
 		/// lists fields for each node type. vybrano is placed first and kod, k_strom and k_predch
 		/// last.
@@ -730,13 +746,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 				}
 				// A gap or a repeated position would leave a column out, so the order is used only
 				// when every position from 1 to the count occurs once.
-				ArrayList poradi1 = new ArrayList();
-				foreach (SloupecGridu item in this.sloupce1)
-				{
-					if (item.poradi < 1 || item.poradi > this.sloupce1.Count || poradi1.Contains(item.poradi))
-						PoradiExist = false;
-					poradi1.Add(item.poradi);
-				}
+				if (!PoradiKazdeJednou(this.sloupce1, 1))
+					PoradiExist = false;
 			}
 
 			if (PoradiExist)
@@ -924,13 +935,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Akce.HistorieVyskytu.UserControl
 				{
 					PoradiExist = false;
 				}
-				ArrayList poradi2 = new ArrayList();
-				foreach (SloupecGridu item in this.sloupce2)
-				{
-					if (item.poradi < 0 || item.poradi > this.sloupce2.Count - 1 || poradi2.Contains(item.poradi))
-						PoradiExist = false;
-					poradi2.Add(item.poradi);
-				}
+				if (!PoradiKazdeJednou(this.sloupce2, 0))
+					PoradiExist = false;
 			}
 
 			if (PoradiExist)
