@@ -121,13 +121,7 @@ NastavCenyVytahemZDat();
 _boolProbihaInit=false;
 AktivujJeZmena(false);
 }
-public void NastavCeny(){switch(_typCenyVar){case AspeSdilene.Enums.TypCeny_Varianta.TypCeny_VAR_CT:
-OsetriZmenuHodnotySR2();
-break;
-default:
-OsetriZmenuHodnotySR2();
-break;
-}
+public void NastavCeny(){OsetriZmenuHodnotySR2();
 }
 public void NastavCenyVytahemZDat(){
 // Only the VAR_CT price type reads prices here; other types leave the fields as they were.
