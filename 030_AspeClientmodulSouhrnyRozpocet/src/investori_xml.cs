@@ -284,15 +284,16 @@ namespace AspeClient.modulSouhrnyRozpocet
                 // The clicked grid row is mapped to the table row bound to it, so sorting does not matter.
                 DataRow radek = ((DataRowView)FGInvestor.Rows[e.Row].DataSource).Row;
                 radek["kod2"] = tx;
+                DataRow partner = dts.Select("kod=" + tx)[0];
                 if (dsINV.Tables[0].Columns.Contains("znacka2"))
                 {
-                    radek["znacka2"] = dts.Select("kod=" + tx)[0]["znacka"].ToString().Trim();
-                    radek["nazev2"] = dts.Select("kod=" + tx)[0]["nazev"].ToString().Trim();
+                    radek["znacka2"] = partner["znacka"].ToString().Trim();
+                    radek["nazev2"] = partner["nazev"].ToString().Trim();
                 
                     // Rebuilt in the same "znacka - nazev" form that Init uses.
                     radek["zn_nz2"] = radek["znacka2"] + " - " + radek["nazev2"];
                 }
-                else radek["nazev2"] = dts.Select("kod=" + tx)[0]["znacka"].ToString().Trim();
+                else radek["nazev2"] = partner["znacka"].ToString().Trim();
                 this.FGInvestor.Refresh();
                 frm.Dispose();
                         
