@@ -520,13 +520,12 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
                     foreach (var nextTask in SeznamUloh.Where(X => X.CisloVRade == -1))
                     {
                         if (nextTask.Precislovano) continue;
+                        nextTask.CisloVRade = 1 + SeznamUloh.Where(X => !X.TypUlohy.Znacka.Equals(TypyUlohy.KONEC.ToString())).Max(X => X.CisloVRade);
                         if (nextTask.VystupujiciSpojeni.Count > 0)
                         {
-                            nextTask.CisloVRade = 1 + SeznamUloh.Where(X => !X.TypUlohy.Znacka.Equals(TypyUlohy.KONEC.ToString())).Max(X => X.CisloVRade);
                             nextTask.Precislovano = true;
                             precisluj(nextTask);
                         }
-                        else nextTask.CisloVRade = 1 + SeznamUloh.Where(X => !X.TypUlohy.Znacka.Equals(TypyUlohy.KONEC.ToString())).Max(X => X.CisloVRade);
                     }
                 }
                 // Finish always ends up one past the highest non-finish number, whatever the
