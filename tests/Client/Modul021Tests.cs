@@ -24,6 +24,11 @@ namespace AspeTests.Client
         /// <summary>Server, který zapisuje jen jména volaných metod.</summary>
         private class Modul<T> : Server<T> { public Modul() { JenJmena = true; } }
 
+        private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Instance;
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+        private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
+        private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
+
         private static DataSet Tabulky(params DataTable[] tabulky)
         {
             DataSet ds = new DataSet();
@@ -617,13 +622,12 @@ namespace AspeTests.Client
             {
                 using (AspeClient.DatoveZakladny.ExportImport.ImportODIS okno = new AspeClient.DatoveZakladny.ExportImport.ImportODIS(dz.Rozhrani))
                 {
-                    Type typ = typeof(AspeClient.DatoveZakladny.ExportImport.ImportODIS);
-                    ((FolderBrowserDialog)typ.GetField("folderBrowserDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).SelectedPath = slozka;
+                    Pole<FolderBrowserDialog>(okno, "folderBrowserDialog1").SelectedPath = slozka;
 
-                    typ.GetMethod("NactiData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, null);
+                    Zavolej(okno, "NactiData");
 
-                    Assert.True((bool)typ.GetField("nalezenyChyby", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
-                    Assert.Contains("Chyba na řádku: 2", (List<string>)typ.GetField("zprava", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
+                    Assert.True(Pole<bool>(okno, "nalezenyChyby"));
+                    Assert.Contains("Chyba na řádku: 2", Pole<List<string>>(okno, "zprava"));
                 }
             }
             finally
@@ -670,17 +674,15 @@ namespace AspeTests.Client
                 using (AspeClient.DatoveZakladny.FormDZ formDZ = new AspeClient.DatoveZakladny.FormDZ())
                 using (AspeClient.DatoveZakladny.ZmenaAgregace okno = new AspeClient.DatoveZakladny.ZmenaAgregace())
                 {
-                    Type typ = typeof(AspeClient.DatoveZakladny.ZmenaAgregace);
-                    Action<string, object> nastav = (jmeno, hodnota) => typ.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, hodnota);
                     // as ZmenData(-1, 3, 3, formDZ) does before it shows the dialog
-                    nastav("_formDZ", formDZ);
-                    nastav("kod", -1);
-                    nastav("_parent", 3);
-                    nastav("_kodDZ", 3);
-                    typ.GetMethod("nactiData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, null);
-                    ((AspeClient.SdileneCtrls.C1Ex.C1ExTextBox)typ.GetField("cbNazev", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).Value = "Zemní práce";
+                    Nastav(okno, "_formDZ", formDZ);
+                    Nastav(okno, "kod", -1);
+                    Nastav(okno, "_parent", 3);
+                    Nastav(okno, "_kodDZ", 3);
+                    Zavolej(okno, "nactiData");
+                    Pole<AspeClient.SdileneCtrls.C1Ex.C1ExTextBox>(okno, "cbNazev").Value = "Zemní práce";
 
-                    Assert.True((bool)typ.GetMethod("ulozData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, new object[] { true }));
+                    Assert.True((bool)Zavolej(okno, "ulozData", true));
 
                     Assert.Equal("Zemní práce", zapsano);
                 }
@@ -705,13 +707,12 @@ namespace AspeTests.Client
             {
                 using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
                 {
-                    Type typ = typeof(AspeClient.DatoveZakladny.FormDZ);
-                    ((XGrid)typ.GetField("xGrid1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).NastavArgumenty(new SeznamPolozek(30), "dz_hmoty23032011");
-                    ((AspeClient.SdileneCtrls.MR.xgrid.Hledani)typ.GetField("vyhl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).box.Text = "H7";
+                    Pole<XGrid>(okno, "xGrid1").NastavArgumenty(new SeznamPolozek(30), "dz_hmoty23032011");
+                    Pole<AspeClient.SdileneCtrls.MR.xgrid.Hledani>(okno, "vyhl").box.Text = "H7";
 
-                    Assert.Empty(Modul027Tests.Hlaseni(() => typ.GetMethod("vyhl_Vyhledano", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, new object[] { null, null })));
+                    Assert.Empty(Modul027Tests.Hlaseni(() => Zavolej(okno, "vyhl_Vyhledano", null, null)));
 
-                    Assert.Equal(new[] { 7 }, (List<int>)typ.GetField("indexyRadku", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno));
+                    Assert.Equal(new[] { 7 }, Pole<List<int>>(okno, "indexyRadku"));
                 }
             }
             finally
@@ -735,27 +736,23 @@ namespace AspeTests.Client
             spec.Rows.Add(5, 4, "Beton C25", 1m);
             using (AspeClient.DatoveZakladny.fAgregace okno = new AspeClient.DatoveZakladny.fAgregace())
             {
-                Type typ = typeof(AspeClient.DatoveZakladny.fAgregace);
-                Func<string, object> pole = jmeno => typ.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
-                Action<string, object> nastav = (jmeno, hodnota) => typ.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(okno, hodnota);
                 // as nactiData leaves the form for an item of base 3 whose record brings one specification
-                nastav("modulDZ", dz.Rozhrani);
-                nastav("kodDZ", 3);
-                nastav("ds", Tabulky(spec));
+                Nastav(okno, "modulDZ", dz.Rozhrani);
+                Nastav(okno, "kodDZ", 3);
+                Nastav(okno, "ds", Tabulky(spec));
                 // the breakdown grid's designer columns are not in the form's resources; tbChanged (nastavVykon) reads these
                 foreach (string s in new[] { "typ_dodavatel", "dodavatel", "vymera-faktor", "faktor", "typ_ciselniku" })
-                    ((C1.Win.C1FlexGrid.C1FlexGrid)pole("cfgStrukt")).Cols.Add().Name = s;
-                typ.GetMethod("ZobrazGridSpecifikaci", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(okno, new object[] { true });
-                C1.Win.C1FlexGrid.C1FlexGrid mrizka = (C1.Win.C1FlexGrid.C1FlexGrid)pole("c1FlexGrid1");
+                    Pole<C1.Win.C1FlexGrid.C1FlexGrid>(okno, "cfgStrukt").Cols.Add().Name = s;
+                Zavolej(okno, "ZobrazGridSpecifikaci", true);
+                C1.Win.C1FlexGrid.C1FlexGrid mrizka = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(okno, "c1FlexGrid1");
                 Assert.Equal("strSpecifikace", mrizka.Cols["specifikace"].Caption);
                 mrizka.Row = 1;
-                Action<string> klikni = tlacitko => typ.GetMethod("toolBar1_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(okno, new object[] { null, new ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)pole(tlacitko)) });
+                Action<string> klikni = tlacitko => Zavolej(okno, "toolBar1_ButtonClick", null, new ToolBarButtonClickEventArgs(Pole<System.Windows.Forms.ToolBarButton>(okno, tlacitko)));
 
                 klikni("tbDelete");
                 klikni("tbNew");
 
-                DataTable t = (DataTable)pole("dtSpecifikace");
+                DataTable t = Pole<DataTable>(okno, "dtSpecifikace");
                 Assert.Equal(DataRowState.Deleted, t.Rows[0].RowState);
                 DataRow nova = Assert.Single(t.Select());
                 Assert.Equal(new object[] { -1, 2, 1m }, new[] { nova["kod"], nova["akce"], nova["koeficient"] });
