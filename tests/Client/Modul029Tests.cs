@@ -27,6 +27,8 @@ namespace AspeTests.Client
 
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Instance;
         private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
+        private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+        private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
 
         /// <summary>The budget of variant 3 (r_strom 100) on the stand-in server; the manager stand-in is set for the action.</summary>
         private static Server<IVarianta> NaVariante(Action<Server<IVarianta>> akce)
@@ -277,9 +279,9 @@ namespace AspeTests.Client
                 zameny.Columns.Add("znacka_nova", typeof(string));
                 zameny.Columns.Add("pouzit", typeof(bool));
                 zameny.Rows.Add(5, 7, "PKV5", "PKV7", true);
-                dialog.GetType().GetField("dtZameny", Vse).SetValue(dialog, zameny);
+                Nastav(dialog, "dtZameny", zameny);
                 Zavolej(dialog, "NastaveniFlexe");
-                var flex = (C1.Win.C1FlexGrid.C1FlexGrid)dialog.GetType().GetField("flex1", Vse).GetValue(dialog);
+                var flex = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(dialog, "flex1");
                 Assert.Equal(new[] { "znacka_stara", "znacka_nova", "kod_nova" }, new[] { flex.Cols[2].Name, flex.Cols[3].Name, flex.Cols[4].Name });
                 Assert.Equal("...", flex.Cols[4].ComboList);
                 Assert.Equal("kod_stara", flex.Cols[1].Name);
@@ -358,7 +360,7 @@ namespace AspeTests.Client
             {
                 using (var import = new AspeClient.Rozpocet.SAP.InsertData())
                 {
-                    typeof(AspeClient.Rozpocet.SAP.InsertData).GetField("JmenoSouboru", Vse).SetValue(import, "sap.txt");
+                    Nastav(import, "JmenoSouboru", "sap.txt");
                     Zavolej(import, "ZadaniData", "H1|Beton C25|m3");
                     Modul027Tests.Hlaseni(() => Zavolej(import, "ulozeni_Click", import, EventArgs.Empty));
                 }
@@ -425,9 +427,8 @@ namespace AspeTests.Client
                 new object[] { 1, "100200", "Beton", "m3" }, new object[] { 2, "100200", "Beton", "m3" });
             using (var pruvodce = new AspeClient.Rozpocet.sap.frmExportSap())
             {
-                Type typ = pruvodce.GetType();
-                typ.GetField("varianta", Vse).SetValue(pruvodce, varianta.Rozhrani);
-                Zavolej(pruvodce, "wizardControl1_WizardPageEnter", typ.GetField("wizardPage5", Vse).GetValue(pruvodce), typ.GetField("wizardControl1", Vse).GetValue(pruvodce));
+                Nastav(pruvodce, "varianta", varianta.Rozhrani);
+                Zavolej(pruvodce, "wizardControl1_WizardPageEnter", Pole<object>(pruvodce, "wizardPage5"), Pole<object>(pruvodce, "wizardControl1"));
             }
             Assert.Contains("SAPVratPrevodHmot(0)", varianta.Volani);
         }
