@@ -24,6 +24,7 @@ namespace AspeTests.Client
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
+        private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
 
         /// <summary>Nabídky 1–3 v soutěži, 4 mimo ni, 5 bez příznaku; kritéria 10 (CENA) a 11 (LHUTA).</summary>
         private static DataSet Soutez()
@@ -200,10 +201,10 @@ namespace AspeTests.Client
                 using (modulNabidkyControl modul = new modulNabidkyControl())
                 {
                     modul._var = varianta.Rozhrani;
-                    modul.GetType().GetField("nabidkyKontrola", Vse).SetValue(modul, kontrola);
-                    modul.GetType().GetField("dataSehranychNabidek", Vse).SetValue(modul, uchazeci);
+                    Nastav(modul, "nabidkyKontrola", kontrola);
+                    Nastav(modul, "dataSehranychNabidek", uchazeci);
                     // the output grid as NastavPorovnani creates it
-                    modul.GetType().GetField("ucKontrolaVystup1", Vse).SetValue(modul, new AspeClient.modulNabidky.Sehrani.ucKontrolaVystup());
+                    Nastav(modul, "ucKontrolaVystup1", new AspeClient.modulNabidky.Sehrani.ucKontrolaVystup());
                     foreach (string s in "checkBoxZobrazCenSoustavu checkBoxZobrazPrumCenuNab checkBoxZobrazMinCenuNab checkBoxZobrazitProcRozdilu".Split(' '))
                         Pole<CheckBox>(modul, s).Checked = false;
                     Pole<CheckBox>(modul, "checkBoxZobrazInvCenu").Checked = true;
