@@ -213,6 +213,7 @@ namespace AspeTests.Client
         private const BindingFlags Vse = BindingFlags.NonPublic | BindingFlags.Instance;
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, Vse).GetValue(o);
         private static void Nastav(object o, string jmeno, object hodnota) => o.GetType().GetField(jmeno, Vse).SetValue(o, hodnota);
+        private static object Zavolej(object o, string metoda, params object[] args) => o.GetType().GetMethod(metoda, Vse).Invoke(o, args);
 
         /// <summary>
         /// Uzávěrka provedených prací (akce stromu čerpání ProvedenePrace): navrhne uzavřít období k termínu
@@ -606,7 +607,7 @@ namespace AspeTests.Client
                 Pole<RadioButton>(frm, "radioButton3").Checked = true;
                 DataTable t = Pole<DataSet>(frm, "dsPol").Tables[0];
                 foreach (DataRow r in t.Rows) r["vybrano"] = DBNull.Value; // jak přijdou s položkami protokolu
-                typeof(AspeClient.modulRealizace.Akce.frmHromadneCerpani).GetMethod("btnInverze_Click", Vse).Invoke(frm, new object[] { null, EventArgs.Empty });
+                Zavolej(frm, "btnInverze_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { true, 10m, 50m }, new[] { t.Rows[0]["vybrano"], t.Rows[0]["mn_fakt_obdobi"], t.Rows[0]["cena_fakt_obdobi"] });
                 Assert.Equal(new object[] { DBNull.Value, 0m, 0m }, new[] { t.Rows[1]["vybrano"], t.Rows[1]["mn_fakt_obdobi"], t.Rows[1]["mn_fakt_zbyva"] });
                 Assert.Equal(50m, Convert.ToDecimal(Pole<AspeClient.SdileneCtrls.C1Ex.C1ExTextBox>(frm, "c1TextBox1").Value));
@@ -695,9 +696,9 @@ namespace AspeTests.Client
                     {
                         reader.Read();
                         reader.Read();
-                        typeof(ImportFISDOC).GetMethod("NactiDodavatele", Vse).Invoke(frm, new object[] { reader });
+                        Zavolej(frm, "NactiDodavatele", reader);
                         while (reader.LocalName != "TaxTotal") reader.Read();
-                        typeof(ImportFISDOC).GetMethod("NacteniCastekFA", Vse).Invoke(frm, new object[] { reader });
+                        Zavolej(frm, "NacteniCastekFA", reader);
                     }
                     Assert.Equal(300.75m, fa["celkem"]);
                     DataRow dodavatel = Assert.Single(partneri.Select("ico = '12345678'"));
@@ -730,7 +731,7 @@ namespace AspeTests.Client
             DataRow spolecny = zp.Rows.Add(-9, "S", 2, 5);
             object sf = ImportXml("<SdruzenyZjistovaciProtokol><id_ZP>S</id_ZP><SeznamZP><id_ZP>A</id_ZP><id_ZP>B</id_ZP><id_ZP>C</id_ZP></SeznamZP></SdruzenyZjistovaciProtokol>", "SeznamZP", out var reader);
 
-            sf.GetType().GetMethod("NactiVazbyZP", Vse).Invoke(sf, new object[] { spolecny, reader, zp.DataSet });
+            Zavolej(sf, "NactiVazbyZP", spolecny, reader, zp.DataSet);
 
             Assert.Equal(new object[] { -9, -9, -9 }, new[] { zp.Rows[0]["k_zp_sdruzeni"], zp.Rows[1]["k_zp_sdruzeni"], zp.Rows[2]["k_zp_sdruzeni"] });
         }
@@ -768,7 +769,7 @@ namespace AspeTests.Client
             object sf = ImportXml("<Realizace><Faktury><Faktura><id_faktura>F1</id_faktura><prenes_DPH/><zapocitatelne>0</zapocitatelne></Faktura></Faktury></Realizace>", "Faktury", out var reader);
             Nastav(sf, "akt_zapocitat", 1);
 
-            sf.GetType().GetMethod("NactiFakturu", Vse).Invoke(sf, new object[] { reader, faktury.DataSet });
+            Zavolej(sf, "NactiFakturu", reader, faktury.DataSet);
 
             Assert.Equal(new object[] { "F1", (byte)0, 0 }, new[] { faktury.Rows[0]["znacka"], faktury.Rows[0]["prenes_DPH"], faktury.Rows[0]["zapocitatelne"] });
         }
@@ -918,7 +919,7 @@ namespace AspeTests.Client
                     Nastav(udaje, "ds", ds);
                     Nastav(udaje, "htEtapy", new Hashtable { { 100, "E100" }, { 200, "E200" }, { 300, "E300" } });
                     Nastav(udaje, "htPKVTyp", new Hashtable());
-                    typeof(udajeFakturace).GetMethod("nactiJmenaPolozekDoComboBoxu", Vse).Invoke(udaje, null);
+                    Zavolej(udaje, "nactiJmenaPolozekDoComboBoxu");
                     ComboBox combo = Pole<ComboBox>(udaje, "comboBox3");
                     Assert.Equal(new object[] { "E200", "E300" }, new ArrayList(combo.Items).ToArray());
                     C1.Win.C1FlexGrid.C1FlexGrid grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(udaje, "c1FlexGrid2");
