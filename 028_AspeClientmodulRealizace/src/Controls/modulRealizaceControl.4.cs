@@ -555,15 +555,13 @@ namespace AspeClient.modulRealizace.Controls
 			if (sender is C1CommandMenu)
 			{
 				// Checking the whole menu only goes ahead when a stored split can be restored.
-				// A split that is found is checked by the lookup itself, so only unchecking toggles here.
+				// A split that is found is checked by the lookup itself, so only a checked menu
+				// gets to the else, and there the click always switches the split off.
 				if (!this.c1CmdMenu.Checked) { if (!(this.tcLevy.SelectedIndex == 0 ? ExistujeRozvazaniDod() : ExistujeRozvazani())) return; }
 				else
 				{
-				this.c1CmdMenu.Checked = !this.c1CmdMenu.Checked;
-				SdileneObjekty.AppToolBar.CheckedToolBarButton(ToolBarButton.btnRozvazani, this.c1CmdMenu.Checked);
-
-				if (!this.c1CmdMenu.Checked)
-				{
+					this.c1CmdMenu.Checked = false;
+					SdileneObjekty.AppToolBar.CheckedToolBarButton(ToolBarButton.btnRozvazani, false);
 					OdstranChecked();
 
 					if (this.tcLevy.SelectedIndex == 1)
@@ -576,7 +574,6 @@ namespace AspeClient.modulRealizace.Controls
 					{
 						this.uzel_rozvazaniDod = new UzelRozvazaniRealizace(-1);
 					}
-				}
 				}
 			}
 			else if (sender is C1Command)
