@@ -20,8 +20,11 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
         {
             get
             {
-                // Unlike Jmeno, this getter assumes the DTO is present.
-                return Dto.Znacka;
+                // Like Jmeno, this getter tolerates a missing DTO.
+                if (Dto != null)
+                    return Dto.Znacka;
+                else
+                    return null;
             }
             set
             {
