@@ -51,11 +51,11 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                 return;
             }
 
-            // For a modified task, the responsible people are moved onto the fresh clone by
-            // reference and not copied.
+            // For a modified task, the responsible people are set onto the fresh clone through
+            // its own setter.
             TaskBo instanceBO = this.DataContext as TaskBo;
             TaskBo novaInstance = Zdroj.Clone<TaskBo>();
-            novaInstance.OdpovedneOsobyUlohy = instanceBO.OdpovedneOsobyUlohy;
+            novaInstance.NastavOdpOsoby(instanceBO.OdpovedneOsobyUlohy);
 
             // Setting the context to null first forces WPF to re-evaluate every binding even if
             // the same object is assigned.
