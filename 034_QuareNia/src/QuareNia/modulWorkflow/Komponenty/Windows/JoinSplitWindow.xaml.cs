@@ -118,15 +118,16 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
 
         private void TbxPocetConnectoru_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (!string.IsNullOrWhiteSpace(tbxPocetConnectoru.Text))
+            TextBox tbx = (TextBox)sender;
+            if (!string.IsNullOrWhiteSpace(tbx.Text))
             {
                 // Only the last typed character is kept, so the box always holds one digit; for
                 // example typing 3 after 2 leaves "3".
-                var x = tbxPocetConnectoru.Text.Last();
+                var x = tbx.Text.Last();
                 // Setting Text raises TextChanged again; the second pass leaves the text as the
                 // same single character.
-                tbxPocetConnectoru.Text = x.ToString() ?? "";
-                tbxPocetConnectoru.Select(tbxPocetConnectoru.Text.Length - 1, 1);
+                tbx.Text = x.ToString() ?? "";
+                tbx.Select(tbx.Text.Length - 1, 1);
             }
         }
         private void btnOK_Click(object sender, RoutedEventArgs e)
