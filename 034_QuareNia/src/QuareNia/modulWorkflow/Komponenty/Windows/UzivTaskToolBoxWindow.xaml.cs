@@ -176,8 +176,9 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                     catch (AspeSdilene.AspeException)
                     {
                         // A server exception on save is reported as a duplicate mark, and the
-                        // window still closes afterwards.
+                        // window stays open so the edits are kept.
                         MessageBox.Show(string.Format(WorkflowStrings.wfStrings_duplicitniZnackaUzivUlohy, TypTasku.Znacka), WorkflowStrings.Aldemex, MessageBoxButton.OK, MessageBoxImage.Error);
+                        return;
                     }
                 }
                 this.Close();
@@ -330,9 +331,12 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
             if (to == null)
                 return;
 
-            // Parse is safe only because the input handlers let digits through; a null entry means
+            // Text that is not a number is ignored; a null entry means
             // the output is not selected, so the count is ignored.
-            to.LoopCount = Int32.Parse(tb.Text);
+            Int32 pocet;
+            if (!Int32.TryParse(tb.Text, out pocet))
+                return;
+            to.LoopCount = pocet;
             to.Stav = to.Stav == StavObjektu.Novy ? to.Stav : StavObjektu.Upravený;
         }
 
