@@ -65,6 +65,7 @@ namespace AspeClient.modulWorkflow
         /// </summary>
         public void PrenactiDetail()
         {
+            this.SaveError = true;
             if (this.Detail != null)
             {
                 // The designer content is written back into the business object before the change
@@ -79,7 +80,7 @@ namespace AspeClient.modulWorkflow
                     if (chyby.Count == 0)
                     {
                         // Invalid connections in the diagram only trigger a warning. Answering No
-                        // stops the save, and SaveError keeps its previous value.
+                        // stops the save, and SaveError stays true.
                         if (!this.Detail.ZkontrolujValidituSpojeniVeWF())
                             if (MessageBox.Show(WorkflowStrings.wfStrings_nevalidniSchemaUlozit, WorkflowStrings.Aldemex, MessageBoxButton.YesNo)
                                 == MessageBoxResult.No)
@@ -464,11 +465,12 @@ namespace AspeClient.modulWorkflow
             if (this.Detail == null)
             {
                 // After answering No in zkontrolujNaZmeny, selectedRow restores the earlier
-                // selection. Single throws if that template no longer exists.
-                if (this.selectedRow == null)
+                // selection. If that template no longer exists, the first row is selected.
+                WorkflowRow_dto puvodniRadek = this.selectedRow == null ? null : data.SingleOrDefault(X => X.Kod == this.selectedRow.Kod);
+                if (puvodniRadek == null)
                     this.seznamSablon.SetFisrtRow();
                 else
-                    this.seznamSablon.SetSelectedRow(data.Single(X => X.Kod == this.selectedRow.Kod));
+                    this.seznamSablon.SetSelectedRow(puvodniRadek);
             }
             else
             {
