@@ -111,7 +111,8 @@ namespace AspeClient.modulZBV.Akce
             DataSet dsOriginal=varianta.vratStromExportZBV();
 
             //odstranění závedních zbv - nejdou dál proexportovat
-            DataSet ds=dsOriginal.Clone();
+            DataSet ds = dsOriginal != null ? dsOriginal.Clone() : null;
+            if (dsOriginal != null)
             foreach (DataRow r in dsOriginal.Tables[0].Rows)
             {
                 if((NodeType)r["k_typ_uzlu"] != NodeType.zavereczbv)
@@ -194,7 +195,9 @@ namespace AspeClient.modulZBV.Akce
             {
                 MessageBox.Show(StringResource.GetString("strNoData"), StringResource.GetString("strAspe"));
                 this.DialogResult = DialogResult.Cancel;
-                this.Close();
+                // Closing here, inside the constructor, would dispose the form before the caller
+                // shows it; it is closed as soon as it loads.
+                this.Load += delegate { this.Close(); };
             }
         }
 
