@@ -435,12 +435,13 @@ namespace AspeClient.modulZBV
         TreeNode NAjdi_UzelPodleKOdu(int kod, NodeType typ)
         {
             TreeNode found = null;
-            // Only the rows currently visible on screen are searched. The cast expects every
-            // visible tag to already be a Znacka.
+            // Only the rows currently visible on screen are searched. Tags may be Znacka or Uzel.
             ArrayList seznamJenUzlu = VytvorSeznamJenUzlu();
             foreach (TreeNode uzel in seznamJenUzlu)
             {
-                if (((Znacka)uzel.Tag)._Typ == typ && ((Znacka)uzel.Tag)._Kod == kod)
+                Znacka z = uzel.Tag as Znacka;
+                Uzel u = uzel.Tag as Uzel;
+                if ((z != null && z._Typ == typ && z._Kod == kod) || (u != null && u.TypUzlu == typ && u.Kod == kod))
                 {
                     found = uzel;
                     break;
@@ -465,7 +466,9 @@ namespace AspeClient.modulZBV
             ArrayList seznamVsechUzlu = VytvorSeznamVsechUzlu();
             foreach (TreeNode uzel in seznamVsechUzlu)
             {
-                if (((Znacka)uzel.Tag)._Typ == typ && ((Znacka)uzel.Tag)._Kod == kod)
+                Znacka z = uzel.Tag as Znacka;
+                Uzel u = uzel.Tag as Uzel;
+                if ((z != null && z._Typ == typ && z._Kod == kod) || (u != null && u.TypUzlu == typ && u.Kod == kod))
                 {
                     found = uzel;
                     break;
