@@ -459,9 +459,9 @@ namespace AspeClient.modulZBV
                                 {
                                     return false;
                                 }
-                                treeView.BeforeSelect -= treeView_BeforeSelect;
                                 DataSet ovet = SDEditovany.VytvorNovouPolozkuSDvZBV(
                                     (zvoleneUdaje as ucSDudaje).VetaDS, ZnackaProVytvoreniNovePolozky._KodPredchRStrom);
+                                treeView.BeforeSelect -= treeView_BeforeSelect;
                                 _PopisUzlu = stavDil.VratPopisPolozkyDoStromu();
                                 // The same collapse and expand trick as for addenda. Here the new
                                 // child is found by comparing its tree code with the "kod"
@@ -1219,7 +1219,7 @@ namespace AspeClient.modulZBV
                                         nadrazenyUzel = _VratAktualniUzel.Parent;
                                         foreach (TreeNode nasourozenci in nadrazenyUzel.Parent.Nodes)
                                         {
-                                            if (((Znacka)nasourozenci.Tag)._KodRStrom == kodRStromNovehoNadrazenehoUzlu)
+                                            if (nasourozenci.Tag is Uzel ? ((Uzel) nasourozenci.Tag).KodRStrom == kodRStromNovehoNadrazenehoUzlu : ((Znacka) nasourozenci.Tag)._KodRStrom == kodRStromNovehoNadrazenehoUzlu)
                                             {
                                                 nadrazenyUzel = nasourozenci;
                                                 break;
@@ -1286,13 +1286,13 @@ namespace AspeClient.modulZBV
                                     polozka.VetaDS.Tables["r_polozky"].Rows[0]["vymera"] = polozka.vratVymer();
                                     polozkaR.UpdateVlastnosti(polozka.VetaDS);
                                     // When the item moves to another building part, the move is
-                                    // done after the property update. The Uzel tag then takes the
+                                    // done after the property update. The node tag then takes the
                                     // new predecessor code.
                                     if (kodRStromNovehoNadrazenehoUzlu != -1)
                                     {
-                                        (polozka.Aktualni_IPrvek as IPolozkaRozpoctu).ZmenaPolohyVeStromu(((Znacka)puvodniUzel.Tag)._KodRStrom, ((Znacka)puvodniUzel.Tag)._KodPredchRStrom, ((Znacka)nadrazenyUzel.Tag)._KodRStrom);
+                                        (polozka.Aktualni_IPrvek as IPolozkaRozpoctu).ZmenaPolohyVeStromu(((Znacka)puvodniUzel.Tag)._KodRStrom, ((Znacka)puvodniUzel.Tag)._KodPredchRStrom, nadrazenyUzel.Tag is Uzel ? ((Uzel)nadrazenyUzel.Tag).KodRStrom : ((Znacka)nadrazenyUzel.Tag)._KodRStrom);
 
-                                        (puvodniUzel.Tag as Uzel).KodPredchudceRStrom = kodRStromNovehoNadrazenehoUzlu;
+                                        puvodniUzel.Tag = new Znacka(((Znacka)puvodniUzel.Tag)._Kod, ((Znacka)puvodniUzel.Tag)._KodRStrom, kodRStromNovehoNadrazenehoUzlu, ((Znacka)puvodniUzel.Tag)._Typ);
                                     }
 
                                     // With TELDAREL on, a copy with its changes rejected gives the
@@ -1416,6 +1416,9 @@ namespace AspeClient.modulZBV
                         // Other budget item edits go through this path. znacka is refreshed from
                         // the selected node first, so the item lookup uses current codes.
                         znacka = Strom.SelectedNode.Tag as Znacka;
+                        if (znacka == null)
+                            znacka = new Znacka((Strom.SelectedNode.Tag as Uzel).Kod, (Strom.SelectedNode.Tag as Uzel).KodRStrom,
+                                (Strom.SelectedNode.Tag as Uzel).KodPredchudceRStrom, (Strom.SelectedNode.Tag as Uzel).TypUzlu);
                         IPolozkaRozpoctu polozRozp =
                             ParentControl.Varianta.VratPolozkuRozpoctu(znacka._KodRStrom, znacka._KodPredchRStrom);
 
