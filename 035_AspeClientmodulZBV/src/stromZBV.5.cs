@@ -186,7 +186,7 @@ namespace AspeClient.modulZBV
                 if (vMatche[0].Value.Length == extrakt.Length)
                 {
                     //neni mezera ani nic jineho tj jen cislo
-                    cislo = Convert.ToInt32(vMatche[0].Value);
+                    if (!int.TryParse(vMatche[0].Value, out cislo)) { cislo = 0; }
                 }
             }
 
@@ -246,7 +246,7 @@ namespace AspeClient.modulZBV
         {
             // No menu is shown for nodes without a tag or with a code of 0 or less; the caller
             // checks for null before Show.
-            if (treeNode == null || treeNode.Tag == null || ((Dodatky.Znacka)treeNode.Tag)._Kod <= 0)
+            if (treeNode == null || treeNode.Tag == null || (treeNode.Tag is Uzel ? ((Uzel)treeNode.Tag).Kod : ((Dodatky.Znacka)treeNode.Tag)._Kod) <= 0)
     {
     return null;
     }
@@ -268,7 +268,7 @@ namespace AspeClient.modulZBV
                 bool zapisVaratintDoRelSD = ((ISecurity)SdileneObjekty.ModulASPESpravce).RoleAktualnihoUzivateleObsahuje("ZAK_ROZP_SD_PR_new", System.Configuration.ConfigurationSettings.AppSettings["rezim"]);
 
 
-                switch (uzel._Typ)
+                switch (treeNode.Tag is Uzel ? ((Uzel)treeNode.Tag).TypUzlu : uzel._Typ)
                 {
                     case NodeType.TYP_UZLU_RODINA_ZBV:
                         nabidka = new ContextMenuStrip();
@@ -636,9 +636,9 @@ namespace AspeClient.modulZBV
                     }
                     else
                     {
-                        // The section to delete is located through the parent's record code and
-                        // type.
-                        string jak = string.Concat(" k_vety = ", rodic.Kod, " and k_typ_uzlu = ", (int)rodic.TypUzlu);
+                        // The section to delete is located through the selected node's record code
+                        // and type.
+                        string jak = string.Concat(" k_vety = ", uzel.Kod, " and k_typ_uzlu = ", (int)uzel.TypUzlu);
                         DataSet vys = Rozpocet.AktualniV.Varianta.IVar.VratVlastnostiZTabulky("r_strom", new string[] { "kod", "k_predch" }, jak);
                         if (uzel.KodRStrom != -1)
                         {
@@ -648,6 +648,10 @@ namespace AspeClient.modulZBV
                             {
                                 MessageBox.Show(StringResource.GetString("strPRNelzeSmazatKvuliReal"), StringResource.GetString("strCannotDelete"),
                                                            MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
+                            }
+                            if (vys.Tables[0].Rows.Count == 0)
+                            {
                                 return;
                             }
                             IStavebniDil sd = Rozpocet.AktualniV.Varianta.IVar.VratStavebniDil((int)vys.Tables[0].Rows[0]["kod"], (int)vys.Tables[0].Rows[0]["k_predch"]);
