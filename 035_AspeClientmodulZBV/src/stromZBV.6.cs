@@ -185,10 +185,10 @@ namespace AspeClient.modulZBV
 
             node.NodeFont = new Font(this.Font, FontStyle.Italic);
             //pokud nove potomci nezakladam u uzlu dodatku
-            if ((((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag as Znacka)._Typ != NodeType.Dodatek)
+            if (((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag is Znacka && (((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag as Znacka)._Typ != NodeType.Dodatek)
             {
                 // Outside an addendum node, the new section takes its parent code directly from
-                // the selected Znacka. This assumes the selected node's Tag is a Znacka.
+                // the selected Znacka. A Uzel tag takes the branch below.
                 node.Tag = new Znacka(-1, -1, (((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag as Znacka)._KodRStrom, NodeType.StavebniDil);
             }
             else
@@ -268,7 +268,7 @@ namespace AspeClient.modulZBV
 
                 node.NodeFont = new Font(this.Font, FontStyle.Italic);
                 //pokud nove potomci nezakladam u uzlu dodatku
-                if ((((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag as Znacka)._Typ != NodeType.Dodatek)
+                if (((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag is Znacka && (((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag as Znacka)._Typ != NodeType.Dodatek)
                 {
                     node.Tag = new Znacka(-1, -1, (((System.Windows.Forms.TreeView)Strom).SelectedNode.Tag as Znacka)._KodRStrom, NodeType.PolozkaZBV);
                 }
