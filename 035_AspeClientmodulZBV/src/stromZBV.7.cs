@@ -104,6 +104,11 @@ namespace AspeClient.modulZBV
                 Uzel u = null;
                 if (tn.Tag is Uzel) u = (Uzel)tn.Tag;
                 else if (tn.Tag is Znacka) u = new Uzel((tn.Tag as Znacka)._Kod, (tn.Tag as Znacka)._KodRStrom, (tn.Tag as Znacka)._KodPredchRStrom, (tn.Tag as Znacka)._Typ);
+                if (u == null)
+                {
+                    foreach (TreeNode tn_child in tn.Nodes) this.ExpandujUzel(tn_child);
+                    return;
+                }
                 // An expanded node of any other type is skipped together with its subtree.
                 // Mnozstevni_Zapis is still entered when expanded, so its children get restored
                 // too.
