@@ -515,7 +515,14 @@ namespace AspeClient.modulZBV
                     {
                         // Returns -1 when nothing is selected or the node is a root. Otherwise the
                         // parent's RStrom code is returned, not its _Kod.
-                        predchudce = ((AspeClient.modulRealizace.Dodatky.Znacka)tn.Tag)._KodRStrom;
+                        if (tn.Tag is AspeClient.Rozpocet.Uzel)
+                        {
+                            predchudce = (tn.Tag as AspeClient.Rozpocet.Uzel).KodRStrom;
+                        }
+                        else
+                        {
+                            predchudce = ((AspeClient.modulRealizace.Dodatky.Znacka)tn.Tag)._KodRStrom;
+                        }
                     }
                 }
                 return predchudce;
@@ -569,6 +576,13 @@ namespace AspeClient.modulZBV
             if (e.Node == null)
             {
                 return;
+            }
+
+            // Nodes can still carry a raw Uzel tag. It is replaced by a Znacka built from its
+            // codes and type so that the casts to Znacka below do not yield null.
+            if (!(e.Node.Tag is Znacka))
+            {
+                e.Node.Tag = new Znacka((e.Node.Tag as AspeClient.Rozpocet.Uzel).Kod, (e.Node.Tag as AspeClient.Rozpocet.Uzel).KodRStrom, (e.Node.Tag as AspeClient.Rozpocet.Uzel).KodPredchudceRStrom, (e.Node.Tag as AspeClient.Rozpocet.Uzel).TypUzlu);
             }
 
             // The details tab is reloaded before the toolbar update so the buttons reflect the
@@ -627,12 +641,6 @@ namespace AspeClient.modulZBV
             }
 
 
-            // Nodes can still carry a raw Uzel tag. It is replaced by a Znacka built from its
-            // codes and type so that the casts to Znacka below do not yield null.
-            if (!(e.Node.Tag is Znacka))
-            {
-                e.Node.Tag = new Znacka((e.Node.Tag as AspeClient.Rozpocet.Uzel).Kod, (e.Node.Tag as AspeClient.Rozpocet.Uzel).KodRStrom, (e.Node.Tag as AspeClient.Rozpocet.Uzel).KodPredchudceRStrom, (e.Node.Tag as AspeClient.Rozpocet.Uzel).TypUzlu);
-            }
             // Only POLOD nodes can be handed over to realisation.
             if ((e.Node.Tag as AspeClient.modulRealizace.Dodatky.Znacka)._Typ == AspeSdilene.Enums.TYP_UZLU.POLOD)
             {
