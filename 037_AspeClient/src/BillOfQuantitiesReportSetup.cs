@@ -290,7 +290,10 @@ namespace AspeClient
 					break;
 				}
 				// For a type other than 1–4, dataSet is still null at this point.
-				dataSet.AcceptChanges();
+				if (dataSet != null)
+				{
+					dataSet.AcceptChanges();
+				}
 				// Localisation is skipped for type 3.
 				bool flag23 = num != 3;
 				if (flag23)
