@@ -35,11 +35,10 @@ namespace AspeClient
         {
             get
             {
-                // Both branches create the empty report, but the cast still requires a non-null
-                // integer Typ_sestavy.
+                // Both branches create the empty report; an empty Typ_sestavy is treated as type 1.
                 if (_report == null)
                 {
-                    int typ_sestavy =(int) TabulkaNastaveni.Rows[0]["Typ_sestavy"];
+                    int typ_sestavy = TabulkaNastaveni.Rows[0]["Typ_sestavy"] != DBNull.Value ? (int)TabulkaNastaveni.Rows[0]["Typ_sestavy"] : 1;
                     if (typ_sestavy == 1)
                     {
                         _report = new AspeClient.CR_cz.CR_Prazdny();
