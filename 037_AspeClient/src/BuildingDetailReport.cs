@@ -97,7 +97,7 @@ namespace AspeClient
                     {
                         NoveData = ((IVarianta)predek).Tisk_KV(prvekVlastnost);
                     }
-                    var Cenik = ((IVarianta)prvekVlastnost).VratCenyVarianty();
+                    var Cenik = ((IVarianta)predek).VratCenyVarianty();
                     Cenik.TableName = "Ceny";
                     NoveData.Tables.Add(Cenik);
                     // The settings table itself is added to the dataset, not a copy.
