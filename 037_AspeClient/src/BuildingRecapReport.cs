@@ -57,7 +57,8 @@ namespace AspeClient
                     return lData;
                 }
 
-                lData.Tables.Add(TabulkaNastaveni);
+                if (lData != null)
+                    lData.Tables.Add(TabulkaNastaveni);
 			}
             UpdateReportObjectsLocalization();
 
