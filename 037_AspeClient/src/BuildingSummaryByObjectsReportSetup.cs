@@ -180,7 +180,7 @@ namespace AspeClient
 						return null;
 					}
 				}
-				dataSet.AcceptChanges();
+				dataSet?.AcceptChanges();
 			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
