@@ -48,7 +48,7 @@ namespace AspeClient
             {
                 if (_report == null)
                 {
-                    int _typ_sestavy = (int)TabulkaNastaveni.Rows[0]["Typ_sestavy"];
+                    int _typ_sestavy = TabulkaNastaveni.Rows[0]["Typ_sestavy"] != DBNull.Value ? (int)TabulkaNastaveni.Rows[0]["Typ_sestavy"] : 1;
                     // Both branches create the same empty report and dataset name, so Typ_sestavy
                     // only affects the report number.
                     if (_typ_sestavy == 1)
