@@ -48,6 +48,11 @@ namespace AspeClient
 			{
                 parametry[0] = prvekVlastnost;
                 lData = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.Tisk(Jmeno, parametry);
+                if (lData == null)
+                {
+                    UpdateReportObjectsLocalization();
+                    return null;
+                }
 				lData.Tables.Add(TabulkaNastaveni);
 
                 if (lData.Tables.Contains("Parametry"))
