@@ -160,8 +160,9 @@ namespace AspeClient
             object[] param = new object[6];
 
 
-            // Settings are read before the null check below, so TabulkaNastaveni must already hold
-            // a row or this throws.
+            // Without a settings row there is nothing to pass, so no dataset is built.
+            if (TabulkaNastaveni == null || TabulkaNastaveni.Rows.Count == 0)
+                return null;
             param[0] = prvekVlastnost;
             // Positional order must match what the server expects for
             // C_EVIDENCE_FAKTURACE_ZALOHOVE.
@@ -262,8 +263,9 @@ namespace AspeClient
             object[] param = new object[7];
 
 
-            // Settings are read before the null check below, so TabulkaNastaveni must already hold
-            // a row.
+            // Without a settings row there is nothing to pass, so no dataset is built.
+            if (TabulkaNastaveni == null || TabulkaNastaveni.Rows.Count == 0)
+                return null;
             param[0] = prvekVlastnost;
             param[1] = TabulkaNastaveni.Rows[0]["TiskSchvalene"];
             param[2] = TabulkaNastaveni.Rows[0]["ZObdobi"];
