@@ -528,14 +528,14 @@ namespace AspeClient {
 				// K is revenue over cost. When revenue reaches 200000 * kurz and 8Ci reaches
 				// 100000 * kurz or a quarter of revenue, 8Ci is taken out of both sides first.
 				// Example: kurz 25, oc 6000000, nc 5000000, 8Ci 2000000 gives
-				// (6000000-2000000)/(5000000-2000000) = 1.333. When nc is 0, K is 0, so there is
-				// no division by zero.
+				// (6000000-2000000)/(5000000-2000000) = 1.333. When nc, or nc less 8Ci where 8Ci is
+				// taken out, is 0, K is 0, so there is no division by zero.
 				if (vycnaklad != 0) {
 					preer["znacka_k"]= "K";
 					if ( vyscenavcetDoprava >= 200000 * kurz ) {
 						if ( ostatni >= (100000 * kurz) || ostatni >= vyscenavcetDoprava * 0.25M ) {
-							// Division by zero is possible here when 8Ci equals nc.
-							preer["cena_k"] = Convert.ToDecimal((vyscenavcetDoprava- ostatni) / (vycnaklad - ostatni));
+							// When 8Ci equals nc the adjusted cost is 0, so K is 0.
+							preer["cena_k"] = (vycnaklad - ostatni) != 0 ? Convert.ToDecimal((vyscenavcetDoprava- ostatni) / (vycnaklad - ostatni)) : 0M;
 						}
 						else {
 							preer["cena_k"] = Convert.ToDecimal(vyscenavcetDoprava / vycnaklad );
