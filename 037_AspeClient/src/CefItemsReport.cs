@@ -53,7 +53,7 @@ namespace AspeClient
                 // A result without rows in Polozky gives null, so there is no empty printout.
                 if ((this.TabulkaNastaveni != null) && (data != null) && (data.Tables["Polozky"].Rows.Count > 0))
                 {
-                    data.Tables.Add(this.TabulkaNastaveni);
+                    data.Tables.Add(this.TabulkaNastaveni.Copy());
                     data.AcceptChanges();
                     this.UpdateReportObjectsLocalization();
                     return data;
