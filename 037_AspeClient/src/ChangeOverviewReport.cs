@@ -338,7 +338,7 @@ namespace AspeClient
                                     foreach (System.Data.DataRowView dr in vhodneDodatky)
                                     {
                                         pozdejsi_dod = pozdejsi_dod + 1;
-                                        if ((int)dr["kod"] == (int)TabulkaNastaveni.Rows[0]["akt_dod"])
+                                        if ((int)dr["kod"] == (int)NoveData.Tables["Parametry"].Rows[0]["akt_dod"])
                                         {
                                             break;
                                         }
@@ -388,7 +388,7 @@ namespace AspeClient
                                     {
                                         pozdejsi_dod = pozdejsi_dod + 1;
                                         tiskne = tiskne + 1;
-                                        if ((int)dr["kod"] == (int)TabulkaNastaveni.Rows[0]["akt_dod"])
+                                        if ((int)dr["kod"] == (int)NoveData.Tables["Parametry"].Rows[0]["akt_dod"])
                                         {
                                             break;
                                         }
@@ -494,7 +494,7 @@ namespace AspeClient
                     {
                         if (NoveData.Tables.Count > 0)
                         {
-                            NoveData.Tables.Add(TabulkaNastaveni);
+                            NoveData.Tables.Add(TabulkaNastaveni.Copy());
                             NoveData.AcceptChanges();
 
                             return NoveData;

@@ -334,7 +334,7 @@ namespace AspeClient
                                         foreach (DataRowView dvr in dv)
                                         {
                                             iter++;
-                                            if ((Int32)dvr["kod"] == (Int32)TabulkaNastaveni.Rows[0]["akt_dod"]) break;
+                                            if ((Int32)dvr["kod"] == (Int32)ds.Tables["Parametry"].Rows[0]["akt_dod"]) break;
                                         }
 
                                         ds.Tables["Parametry"].Rows[0]["pocet_dod_Ob"] = iter;
@@ -396,7 +396,7 @@ namespace AspeClient
                                             iter++;
                                             i_hloubka++;
                                             
-                                            if ((Int32)dvr["kod"] == (Int32)TabulkaNastaveni.Rows[0]["akt_dod"]) break;
+                                            if ((Int32)dvr["kod"] == (Int32)ds.Tables["Parametry"].Rows[0]["akt_dod"]) break;
                                         }
                                         // Rows after the current annex are deleted from the view,
                                         // and so from Dodatky itself.

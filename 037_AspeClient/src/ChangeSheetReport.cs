@@ -384,7 +384,7 @@ namespace AspeClient
                                     // When the current addendum is not in the view, the count runs
                                     // to the end of the view.
                                     poradi++;
-                                    if ((int)drv["kod"] == (int)TabulkaNastaveni.Rows[0]["akt_dod"])
+                                    if ((int)drv["kod"] == (int)vrData.Tables["Parametry"].Rows[0]["akt_dod"])
                                     {
                                         break;
                                     }
@@ -446,7 +446,7 @@ namespace AspeClient
                                 foreach (DataRowView drv in dv)
                                 {
                                     poradi++; poradiC++;
-                                    if ((int)drv["kod"] == (int)TabulkaNastaveni.Rows[0]["akt_dod"])
+                                    if ((int)drv["kod"] == (int)vrData.Tables["Parametry"].Rows[0]["akt_dod"])
                                     {
                                         break;
                                     }
