@@ -498,7 +498,7 @@ namespace AspeClient
 
                     if (TabulkaNastaveni != null && ds != null && ds.Tables.Count > 0)
                     {
-                        ds.Tables.Add(TabulkaNastaveni);
+                        ds.Tables.Add(TabulkaNastaveni.Copy());
                         ds.AcceptChanges();
                         return ds;
                     }
