@@ -139,6 +139,9 @@ namespace AspeClient
                     this.TabulkaNastaveni.Rows[0]["pocet_dod_Ob"] = ds.Tables["Dodatky"].Select("dat_vyprac<='" + ds.Tables["AktualniDod"].Rows[0]["dat_vyprac"] + "' and znacka<'" + ds.Tables["AktualniDod"].Rows[0]["znacka"] + "'").Length + 1;
                 }
 
+                if (ds == null)
+                    return null;
+
                 // Copy is taken after pocet_dod_Ob is filled so the settings reach the report.
                 ds.Tables.Add(this.TabulkaNastaveni.Copy());
                 ds.AcceptChanges();
