@@ -147,7 +147,8 @@ namespace AspeClient
                     this.TabulkaNastaveni.Rows[0]["pocet_dod_Ob"] = ds.Tables["Dodatky"].Select("dat_vyprac<='" + ds.Tables["AktualniDod"].Rows[0]["dat_vyprac"] + "' and znacka<'" + ds.Tables["AktualniDod"].Rows[0]["znacka"] + "'").Length + 1;
                 }
 
-                // A null ds would throw here, since the null check covers only the block above.
+                // A null ds means the server returned no data set, so there is nothing to report.
+                if (ds == null) return null;
                 ds.Tables.Add(this.TabulkaNastaveni.Copy());
                 ds.AcceptChanges();
 
