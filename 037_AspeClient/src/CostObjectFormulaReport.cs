@@ -143,7 +143,9 @@ namespace AspeClient
                     foreach (DataRow row in nactena.Tables["NO"].Rows)
                     {
                         // The filter is built by joining in the code directly, so row["kod"] must
-                        // be a number. A DBNull here gives the filter "k_no =", which throws.
+                        // be a number. Rows without a code are skipped, as "k_no =" would throw.
+                        if (row["kod"] == DBNull.Value)
+                            continue;
                         DataRow[] result = nactena.Tables["Polozky"].Select("k_no =" + row["kod"]);
 
                         decimal dNC = 0, dOC = 0;
@@ -585,10 +587,11 @@ namespace AspeClient
                                                 invalidValues.Rows.Add(row1);
                                         }
 
-                                        if (result3.Length != 1)
+                                        if (result2.Length != 1)
                                         {
                                             newRow1["znacka_ce"] = "8C";
                                             newRow1["cena_ce"] = 0;
+                                            newRow1["zbyva_ce"] = 0;
                                             newRow1["nazev_ce"] = "Subdodávky";
 
                                             DataRow row1 = invalidValues.NewRow();
@@ -614,10 +617,10 @@ namespace AspeClient
                                         newRow1["cena_ce"] = result2[0]["cena"];
                                         newRow1["zbyva_ce"] = result2[0]["cenaZbyva"];
                                         newRow1["nazev_ce"] = result2[0]["nazev"];
-                                        // This filter has no k_no condition, so exactly one 8Cvr
-                                        // row across all cost objects is needed for the amount to
-                                        // be added.
-                                        DataRow[] result3 = nactena.Tables["Polozky"].Select("znacka = '8Cvr'");
+                                        // This filter is limited to the current cost object, so
+                                        // exactly one 8Cvr row of that object is needed for the
+                                        // amount to be added.
+                                        DataRow[] result3 = nactena.Tables["Polozky"].Select("znacka = '8Cvr' and k_no=" + kod.ToString());
                                         if (result3.Length == 1)
                                         {
                                             newRow1["cena_ce"] = ((decimal)result2[0]["cena"]) + ((decimal)result3[0]["cena"]);
