@@ -326,19 +326,19 @@ namespace AspeClient
                 }
 
                 // With "tisk_za_akt_objekt" set, the tree starts at the selected element.
-                // Otherwise prvekVlastnost itself is moved up to the budget index, so every later
-                // walk and the KV tree start from that index node.
+                // Otherwise the tree starts at the budget index above the selected element.
                 if (Convert.ToBoolean(TabulkaNastaveni.Rows[0]["tisk_za_akt_objekt"]))
                 {
                     vstPar[0] = prvekVlastnost;
                 }
                 else
                 {
-                    while (prvekVlastnost.TypPrvku != TYP_UZLU.uzelIndexRozp)
+                    IPrvek pIndexRozp = prvekVlastnost;
+                    while (pIndexRozp.TypPrvku != TYP_UZLU.uzelIndexRozp)
                     {
-                        prvekVlastnost = prvekVlastnost.Parent;
+                        pIndexRozp = pIndexRozp.Parent;
                     }
-                    vstPar[0] = prvekVlastnost;
+                    vstPar[0] = pIndexRozp;
                 }
 
                 IPrvek iPrv = prvekVlastnost;
