@@ -127,6 +127,7 @@ namespace AspeClient
                         string.Format(sql + " and k_typ_pkv = {0}", (int)rowsCerpatel[0]["k_typ_pkv"])))
                     {
                         pohybPKV += row["castka"] is decimal ? (decimal)row["castka"] : decimal.Zero;
+                        pohybPKV += row["korekce"] is decimal ? (decimal)row["korekce"] : decimal.Zero;
                     }
                     #endregion
 
