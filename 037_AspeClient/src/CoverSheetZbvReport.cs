@@ -111,8 +111,9 @@ namespace AspeClient
                     this.TabulkaNastaveni.Rows[0]["pocet_dod_Ob"] = ds.Tables["Dodatky"].Select("dat_vyprac<='" + ds.Tables["AktualniDod"].Rows[0]["dat_vyprac"] + "' and znacka<'" + ds.Tables["AktualniDod"].Rows[0]["znacka"] + "'").Length + 1;
                 }
 
-                // Added after the columns above so the copy carries pocet_dod_Ob; a null ds fails
-                // here.
+                // Added after the columns above so the copy carries pocet_dod_Ob; a null ds returns
+                // null here.
+                if (ds == null) return null;
                 ds.Tables.Add(this.TabulkaNastaveni.Copy());
                 ds.AcceptChanges();
 
