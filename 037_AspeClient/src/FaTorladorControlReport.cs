@@ -82,12 +82,14 @@ namespace AspeClient
                 dts = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.KontrolaFA_TORLADOR, obj);
                 // Renamed so the report finds the settings as "Parametry".
                 TabulkaNastaveni.TableName = "Parametry";
-                dts.Tables.Add(TabulkaNastaveni);
+                if (dts != null)
+                    dts.Tables.Add(TabulkaNastaveni);
              }
             
             // This is reached with dts null when there is no settings table or Tisk returns null,
-            // and then it throws.
-            dts.AcceptChanges();
+            // and then nothing is returned.
+            if (dts != null)
+                dts.AcceptChanges();
             
             this.UpdateReportObjectsLocalization();    
             return dts;

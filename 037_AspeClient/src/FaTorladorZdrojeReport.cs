@@ -113,10 +113,13 @@ namespace AspeClient
                 dataSetTisk = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.Tisk(this.Jmeno, p);
                 // The layout reads the settings under the table name "Parametry".
                 TabulkaNastaveni.TableName = "Parametry";
-                dataSetTisk.Tables.Add(TabulkaNastaveni);
+                if (dataSetTisk != null)
+                    dataSetTisk.Tables.Add(TabulkaNastaveni);
             }
-            // This needs TabulkaNastaveni to be set, otherwise dataSetTisk is still null here.
-            dataSetTisk.AcceptChanges();
+            // This is reached with dataSetTisk null when there is no settings table or Tisk
+            // returns null, and then nothing is returned.
+            if (dataSetTisk != null)
+                dataSetTisk.AcceptChanges();
             UpdateReportObjectsLocalization();
             return dataSetTisk;
 
