@@ -82,11 +82,12 @@ namespace AspeClient
 
                 // Walks up until the variant node; this assumes one exists above the selected
                 // node, or Parent ends as null and throws.
-                while (prvekVlastnost.TypPrvku != TYP_UZLU.Varianta_RStrom)
+                IPrvek varianta = prvekVlastnost;
+                while (varianta.TypPrvku != TYP_UZLU.Varianta_RStrom)
                 {
-                    prvekVlastnost = prvekVlastnost.Parent;
+                    varianta = varianta.Parent;
                 }
-                vst_hodnoty[0] = prvekVlastnost;
+                vst_hodnoty[0] = varianta;
                 if (TabulkaNastaveni.Rows[0]["po_dodavatelich"] != DBNull.Value)
                 {
                     vst_hodnoty[1] = TabulkaNastaveni.Rows[0]["po_dodavatelich"];
@@ -108,8 +109,8 @@ namespace AspeClient
                 }
                 // 27.11.2018 pridani filtru na etapy
                 IPrvek x = prvekVlastnost;
-                // Since prvekVlastnost was just moved up to the variant, this stage branch is only
-                // reached if a variant node also reports Etapa_RStrom.
+                // The selected node is checked (the walk above leaves it as it is), so this stage
+                // branch is reached when a stage node was selected.
                 if(x.TypPrvku == TYP_UZLU.Etapa_RStrom)
                 {
                     DataSet vratDataSet2 = ((IEtapa)VratPredchudceTypu(x, TYP_UZLU.Etapa_RStrom)).VratVlastnosti(new string[] { "kod" });
