@@ -589,12 +589,12 @@ namespace AspeClient
                 if (dlgres.Equals(DialogResult.OK))
                 {
                     string jmenoSouboru = saveFileDialog1.FileName.Trim();
-                    // The chosen name is cut at the first ".htm", and each part gets its own file
+                    // The chosen name is cut at the last ".htm", and each part gets its own file
                     // with a suffix; for example "C:\out\bill.htm" gives
                     // "C:\out\bill_Faktura.htm", "C:\out\bill_Rekapitulace.htm" and
                     // "C:\out\bill_ZP.htm". A name without ".htm" makes Substring throw, which the
                     // catch reports as a failed export.
-                    string jmenoAdresare = jmenoSouboru.Substring(0, jmenoSouboru.IndexOf(".htm"));
+                    string jmenoAdresare = jmenoSouboru.Substring(0, jmenoSouboru.LastIndexOf(".htm", StringComparison.OrdinalIgnoreCase));
 
                     if (ds[0] != null)
                     {
@@ -715,7 +715,7 @@ namespace AspeClient
                 string jmenoSouboru = saveFileDialog1.FileName.Trim();
                 // Same naming rule as for HTML, using the given extension: "report.pdf" yields
                 // "report_Faktura.pdf" and so on, and a name lacking the extension throws.
-                string jmenoAdresare = jmenoSouboru.Substring(0, jmenoSouboru.IndexOf(koncovka));
+                string jmenoAdresare = jmenoSouboru.Substring(0, jmenoSouboru.LastIndexOf(koncovka, StringComparison.OrdinalIgnoreCase));
 
                 if (ds[0] != null)
                 {
