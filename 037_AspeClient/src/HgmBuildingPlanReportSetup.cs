@@ -81,8 +81,11 @@ namespace AspeClient
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsHGMnaBazeZP, array);
 				dataSet.Tables.Add(this.TabulkaNastaveni);
 			}
-			// dataSet is dereferenced here before the null check below.
-			dataSet.AcceptChanges();
+			// Changes are accepted only when a dataset was created above.
+			if (dataSet != null)
+			{
+				dataSet.AcceptChanges();
+			}
 			base.UpdateReportObjectsLocalization();
 			bool flag2 = dataSet != null;
 			DataSet result;

@@ -76,8 +76,11 @@ namespace AspeClient
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrn_uprava2Varianty, array);
 				dataSet.Tables.Add(this.TabulkaNastaveni);
 			}
-			// When TabulkaNastaveni is null, dataSet is null here.
-			dataSet.AcceptChanges();
+			// Changes are accepted only when a dataset was created above.
+			if (dataSet != null)
+			{
+				dataSet.AcceptChanges();
+			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
 		}

@@ -74,9 +74,11 @@ namespace AspeClient
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrnvarianty, array);
 				dataSet.Tables.Add(this.TabulkaNastaveni);
 			}
-			// This runs even when TabulkaNastaveni is null. In that case dataSet is still null at
-			// this point.
-			dataSet.AcceptChanges();
+			// Changes are accepted only when a dataset was created above.
+			if (dataSet != null)
+			{
+				dataSet.AcceptChanges();
+			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
 		}
