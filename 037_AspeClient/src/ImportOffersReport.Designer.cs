@@ -50,7 +50,7 @@ namespace AspeClient {
 
 			bool bKontrolniVypis=false;
 			int index_posledniho_radku=this.dt_imp.Rows.Count-1;
-			if ((this.dt_imp.Rows[index_posledniho_radku]["kontrola_typ"] != System.DBNull.Value) && (this.dt_imp.Rows[index_posledniho_radku]["kontrola_typ"].ToString().Equals("export"))) 
+			if ((index_posledniho_radku >= 0) && (this.dt_imp.Rows[index_posledniho_radku]["kontrola_typ"] != System.DBNull.Value) && (this.dt_imp.Rows[index_posledniho_radku]["kontrola_typ"].ToString().Equals("export"))) 
 			{
 				this.dt_imp.Rows.RemoveAt(index_posledniho_radku);
 				bKontrolniVypis=true;
