@@ -636,7 +636,7 @@ namespace AspeClient
                     // The row counts are taken before the loops, and every client and investor row
                     // is overwritten with the same values.
                     int i, indObj = ds.Tables["Objednatel"].Rows.Count, indInv = ds.Tables["Investor"].Rows.Count;
-                    int kodFak = (int)ds.Tables["Faktura"].Rows[0]["kod"];
+                    int kodFak = fakZvolena;
                     int kodZ;
                     // Each field defaults to a single space, so a field missing from the query
                     // still prints as a blank rather than a null.
@@ -699,8 +699,8 @@ namespace AspeClient
                            " WHERE	r_zakazky_var.kod = " + kodZ);
 
 
-                        // The investor block is filled with the investor of the first invoice row,
-                        // whose code comes from Rows[0] and not from the chosen invoice code.
+                        // The investor block is filled with the investor of the chosen invoice,
+                        // whose code comes from the chosen invoice code.
                         DataSet ds4 = ((IVarianta)prvekRegion).ProvedPrikazVracejiciData("	SELECT	" +
                        " c_partneri.nazev, " +
                        " c_partneri.ulice, " +
