@@ -72,9 +72,9 @@ namespace AspeClient
             {
                 if ((bool)this.TabulkaNastaveni.Rows[0]["CD"])
                 {
-                    // The partner lookup is repeated after the totals and reads row 0 unchecked,
-                    // so returning null here when no SŽDC partner exists is what keeps that later
-                    // read from failing, but only when the CD option is ticked.
+                    // The partner lookup is repeated after the totals and leaves the partner
+                    // columns empty when no row is found; with the CD option ticked, a missing
+                    // SŽDC partner stops the report here instead.
                     DataSet ds = vl.ProvedPrikazVracejiciData("select * from c_partneri where lower(ltrim(rtrim(znacka)))='sždc'");
                     if (ds.Tables[0].Rows.Count <= 0)
                     {
@@ -199,7 +199,7 @@ namespace AspeClient
                         if (drf["dph_zaloha"] == System.DBNull.Value) drf["dph_zaloha"] = 0;
 
                         // An earlier year counts whatever its month; the same year only counts for
-                        // earlier months. Later invoices and other invoices from the same month
+                        // earlier months, or the same month with a lower number. Later invoices
                         // are never added.
                         if (Rok_d < Rok_aktualniho_dokladu)
                         {
@@ -244,7 +244,8 @@ namespace AspeClient
 
                         // Same rules as the earlier-year branch, applied to earlier months of the
                         // current year.
-                        if ((Rok_d == Rok_aktualniho_dokladu) && (Mesic_d < Mesic_aktualniho_dokladu) &&
+                        if ((Rok_d == Rok_aktualniho_dokladu) && ((Mesic_d < Mesic_aktualniho_dokladu) ||
+                            (Mesic_d == Mesic_aktualniho_dokladu && Cislo_d < Cislo_aktualniho_dokladu)) &&
                             k_investor_p == varinaty_investor)
                         {
                             if (Kod_a_d != Kod_d)
@@ -322,14 +323,18 @@ namespace AspeClient
             TabulkaNastaveni.Columns.Add("psc", typeof(string));
 
 
-            DataRow drPartner =
-                vl.ProvedPrikazVracejiciData("select * from c_partneri where lower(ltrim(rtrim(znacka)))='sždc'").Tables[0].Rows[0];
+            DataTable dtPartner =
+                vl.ProvedPrikazVracejiciData("select * from c_partneri where lower(ltrim(rtrim(znacka)))='sždc'").Tables[0];
+            if (dtPartner.Rows.Count > 0)
+            {
+                DataRow drPartner = dtPartner.Rows[0];
                                             
-            TabulkaNastaveni.Rows[0]["znacka"] = drPartner["znacka"];
-            TabulkaNastaveni.Rows[0]["nazev"] = drPartner["nazev"];
-            TabulkaNastaveni.Rows[0]["ulice"] = drPartner["ulice"];
-            TabulkaNastaveni.Rows[0]["mesto"] = drPartner["mesto"];
-            TabulkaNastaveni.Rows[0]["psc"] = drPartner["psc"];
+                TabulkaNastaveni.Rows[0]["znacka"] = drPartner["znacka"];
+                TabulkaNastaveni.Rows[0]["nazev"] = drPartner["nazev"];
+                TabulkaNastaveni.Rows[0]["ulice"] = drPartner["ulice"];
+                TabulkaNastaveni.Rows[0]["mesto"] = drPartner["mesto"];
+                TabulkaNastaveni.Rows[0]["psc"] = drPartner["psc"];
+            }
 
             // Runs after all tables are filled, so the localised texts are applied to the final
             // report objects.
