@@ -169,9 +169,9 @@ namespace AspeClient
                 }
             }
             this.UpdateReportObjectsLocalization();
-            // The UpdateReportObjectsLocalization call above is reached only with a non-null dts,
-            // because every null case has already returned.
-            if (dts.Tables["FA_zhotovitel"] != null && dts.Tables["FA_zhotovitel"].Rows.Count > 0)
+            // The UpdateReportObjectsLocalization call above is also reached with a null dts
+            // when the settings table is null, and then null is returned.
+            if (dts != null && dts.Tables["FA_zhotovitel"] != null && dts.Tables["FA_zhotovitel"].Rows.Count > 0)
             {
                 string nazev2 = dts.Tables["FA_zhotovitel"].Rows[0]["nazev2"].ToString();
                 // Line breaks in nazev2 become '%'. When the value ends with one, a second '%' is
