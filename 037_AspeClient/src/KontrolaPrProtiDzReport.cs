@@ -115,6 +115,8 @@ namespace AspeClient
 			}
 			DataSet ds = ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.HLAVICKA_SESTAVY,null);
 			// When TabulkaNastaveni is null, dsTmp is still null at this point.
+			if(dsTmp==null)
+				return null;
 			dsTmp.Merge(ds);
 
 			UpdateReportObjectsLocalization();
