@@ -188,7 +188,7 @@ namespace AspeClient
 
                             }
 
-                            kalkulace = nastaveni.Tables["polozky_kalk"].Select(" k_polozka = " + (int)polozka["kod"] + " AND " + filtr);
+                            kalkulace = nastaveni.Tables["polozky_kalk"].Select(" k_polozka = " + (int)polozka["kod"] + (filtr.Length != 0 ? " AND " + filtr : ""));
                        
                             for (int x=0;x<kalkulace.Length;x++)
                             {
@@ -203,10 +203,9 @@ namespace AspeClient
                                     decimal cenaLimitky = Tools.Matika.Round(Tools.Matika.Round((decimal)kalkulace[x]["mnozstvi"] * (decimal)kalkulace[x]["jc"], 2) * (decimal)polozka["mnozstvi"], 2);//zaokrouhluje se jednotková cena potreby * mn potreby 
 
                                     j = 1;
-                                    // Walks every month of the period, not just five; a period
-                                    // longer than five months would address a Mesic column that
-                                    // does not exist.
-                                    while (datumOd.AddMonths(j - 1) <= datumDo)//urceni vsech mesicu kam se ma do kalkulace zapocist
+                                    // Walks the months of the period, at most five, which is the
+                                    // number of Mesic columns.
+                                    while (datumOd.AddMonths(j - 1) <= datumDo && j <= pocetMesicu)//urceni vsech mesicu kam se ma do kalkulace zapocist
                                     {
                                         // The start date is shifted by the calculation's lag in
                                         // days, while the end date is not.
@@ -261,7 +260,7 @@ namespace AspeClient
                         // Without calculation rows, each limit's total price is spread by working
                         // days; this assigns the value rather than adding to it.
                         j = 1;
-                        while (datumOd.AddMonths(j - 1) <= datumDo)//urceni vsech mesicu kam se ma do kalkulace zapocist
+                        while (datumOd.AddMonths(j - 1) <= datumDo && j <= pocetMesicu)//urceni vsech mesicu kam se ma do kalkulace zapocist
                         {
                             int dniVoPouziti = PocetDniVMesiciPouziju(datumOd.AddMonths(j - 1), zahajeni, dokonceni);
                             for (int y = 0; y < limitky.Length; y++)
