@@ -196,7 +196,7 @@ namespace AspeClient
                             {
                                 break;
                             }
-                            if (first){
+                            if (first && dr != rows[0]){
                                 first = false;
                                 fKPPsum = fKPP;
                             }
@@ -209,6 +209,10 @@ namespace AspeClient
                     }
                     if (sendData){
                         pridejData(dtDatumOd, dtDatumDo, dtSel, dtSelLast, fKPP, fKPPlast, idKod, retVal.Tables[2]);
+                    }
+                    // With a single period the first period is the last one.
+                    if (first){
+                        fKPPsum = fKPP;
                     }
                     // e.g. first period 200, last period 500 gives fKPPsum 300.
                     fKPPsum = fKPP - fKPPsum;
@@ -338,9 +342,8 @@ namespace AspeClient
 
                 // Invoicing is optional; without a "fakturace" table curve 5 is left out.
                 if (data.Tables.Contains("fakturace")){
-                    // An empty filter selects all rows; unlike the other curves these rows are not
-                    // sorted here.
-                    rows = data.Tables["fakturace"].Select(where);
+                    // An empty filter selects all rows; these rows are sorted by period end date.
+                    rows = data.Tables["fakturace"].Select(where, "do");
                     if (rows.Length > 0)
                     {
                         pridejRadekDoHlavicky(retVal.Tables[1], idKod, StringResource.GetString("strSkutFakturace"));
