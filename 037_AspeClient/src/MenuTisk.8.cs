@@ -154,6 +154,8 @@ namespace AspeClient
                     }
                 }
             }
+            if (ds == null)
+                return;
             ds.AcceptChanges();
             frmOblibeneTiskSest f = new frmOblibeneTiskSest(ds, kodCurrent);
             f.ShowDialog();
