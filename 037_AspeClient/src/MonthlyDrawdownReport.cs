@@ -736,14 +736,15 @@ namespace AspeClient
                     }
 
                     #region aktualni varianta
-                    // From here on the property points to the order for good, so later calls on
-                    // this instance start from the order, not from the original node.
-                    while (prvekVlastnost.TypPrvku != TYP_UZLU.Zakazka)
+                    // The variant is found by walking up from the node to the order; the property
+                    // itself keeps pointing at the original node.
+                    IPrvek aktVarianta = prvekVlastnost;
+                    while (aktVarianta.TypPrvku != TYP_UZLU.Zakazka)
                     {
-                        prvekVlastnost = prvekVlastnost.Parent;
+                        aktVarianta = aktVarianta.Parent;
                     }
 
-                    IVarianta varianta = (IVarianta)prvekVlastnost;
+                    IVarianta varianta = (IVarianta)aktVarianta;
                     #endregion
 
                     Int32 typSes = GlobalObj.VratJakoIntIDBnull(TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
@@ -832,10 +833,11 @@ namespace AspeClient
                                     }
                                     catch { }
 
-                                    // When printing from the order, every record of measurement
-                                    // remaps its cover sheet to the stage of its own cover list
-                                    // and fills in the predecessor names.
-                                    if (prvekVlastnost.TypPrvku == TYP_UZLU.Zakazka)
+                                    // When printing from the order or a record of measurement,
+                                    // every record of measurement remaps its cover sheet to the
+                                    // stage of its own cover list and fills in the predecessor
+                                    // names; the branches below are for a stage.
+                                    if (prvekVlastnost.TypPrvku != TYP_UZLU.Etapa)
                                     {
                                         foreach (DataRow dr in ds.Tables["ZP"].Rows)
                                         {
