@@ -89,18 +89,17 @@ namespace AspeClient
                 prvek = prvek.Parent;
 
             ArrayList listOfVSZK = new ArrayList();
-            // VybraneVar holds variant ids separated by semicolons. Each part must parse as an
-            // integer. An empty value splits into one empty part, and Convert.ToInt32 throws on
-            // it.
+            // VybraneVar holds variant ids separated by semicolons. Each non-empty part must parse
+            // as an integer. Empty parts are skipped, so an empty value gives an empty list.
             string zataskrtnuteVSZK = TabulkaNastaveni.Rows[0]["VybraneVar"].ToString();
-            foreach (string varVSZKId in zataskrtnuteVSZK.Split(';'))
+            foreach (string varVSZKId in zataskrtnuteVSZK.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 listOfVSZK.Add(Convert.ToInt32(varVSZKId));
 
             ArrayList listOfIgnoredETA = new ArrayList();
             // Despite the list's name, rows whose K_ETA is in this list are the ones kept; every
             // other stage is removed below. The same parsing rule as VybraneVar applies.
             string zataskrtnuteEtapy = TabulkaNastaveni.Rows[0]["VybraneObj"].ToString();
-            foreach (string idEtapy in zataskrtnuteEtapy.Split(';'))
+            foreach (string idEtapy in zataskrtnuteEtapy.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 listOfIgnoredETA.Add(Convert.ToInt32(idEtapy));
 
             // The first flag is the negation of KontrolaVarianty. The last flag is always false
