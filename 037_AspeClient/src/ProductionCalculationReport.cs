@@ -95,8 +95,9 @@ namespace AspeClient
             if (TabulkaNastaveni != null)
             {
                 #region parametry
-                while (prvekVlastnost.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Zakazka) prvekVlastnost = prvekVlastnost.Parent;
-                vstupniParametry[0] = prvekVlastnost; // Typ_stavby
+                AspeServer.Interface.IPrvek prvekZakazka = prvekVlastnost;
+                while (prvekZakazka.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Zakazka) prvekZakazka = prvekZakazka.Parent;
+                vstupniParametry[0] = prvekZakazka; // Typ_stavby
                 if (TabulkaNastaveni.Rows[0]["Typ_sestavy"] != DBNull.Value) vstupniParametry[1] = Convert.ToInt32(TabulkaNastaveni.Rows[0]["Typ_sestavy"]); else vstupniParametry[1] = 0; // Typ_sestavy
                 if (TabulkaNastaveni.Rows[0]["tisk_datumu_v_zahlavi"] != DBNull.Value) vstupniParametry[2] = Convert.ToBoolean(TabulkaNastaveni.Rows[0]["tisk_datumu_v_zahlavi"]); else vstupniParametry[2] = true; // tisk_datumu_v_zahlavi
                 if (TabulkaNastaveni.Rows[0]["export_excel"] != DBNull.Value) vstupniParametry[3] = Convert.ToBoolean(TabulkaNastaveni.Rows[0]["export_excel"]); else vstupniParametry[3] = true; // export_excel
