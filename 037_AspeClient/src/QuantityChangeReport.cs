@@ -401,7 +401,7 @@ namespace AspeClient
                                 foreach (DataRowView _pr in dvOb)
                                 {
                                     cisloSchvObj++;
-                                    if ((int)_pr["kod"] == (int)this.TabulkaNastaveni.Rows[0]["akt_dod"])
+                                    if ((int)_pr["kod"] == Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["akt_dod"]))
                                     {
                                         break;
                                     }
@@ -460,7 +460,7 @@ namespace AspeClient
                                 {
                                     cisloSchvObj++;
                                     ccis++;
-                                    if ((int)pr["kod"] == (int)TabulkaNastaveni.Rows[0]["akt_dod"])
+                                    if ((int)pr["kod"] == Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["akt_dod"]))
                                     {
                                         break;
                                     }
