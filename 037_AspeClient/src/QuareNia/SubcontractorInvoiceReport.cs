@@ -75,7 +75,8 @@ namespace AspeClient
                             break;
                     }
                 }
-                this.JmenoDataSetu = "FaSUBD";
+                if (!(_report is CR_Fakturace_Subdodavky_rekap_PoDOD))
+                    this.JmenoDataSetu = "FaSUBD";
                 return _report;
             }
         }
