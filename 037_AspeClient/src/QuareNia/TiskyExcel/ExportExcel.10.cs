@@ -238,7 +238,7 @@ namespace AspeClient.TiskyExcel
                 AsposeBook.Worksheets.Clear();
                 AsposeBook.Worksheets.Add("PŘEHLED ZBV");
                 wsRekapitulace = AsposeBook.Worksheets[0];
-                wsRekapitulace.Cells["C3"].PutValue("Název a evidenční číslo Stavby:");
+                wsRekapitulace.Cells["A3"].PutValue("Název a evidenční číslo Stavby:");
                 // Merge takes zero-based row, column, row count and column count. Here row 2 is
                 // sheet row 3 and columns 0–2 are A–C. The A1-style strings elsewhere are 1-based,
                 // so the two notations differ by one.
@@ -246,7 +246,7 @@ namespace AspeClient.TiskyExcel
                 // The style goes onto the whole range before merging, so every merged cell gets
                 // the style, not just the top-left one.
                 wsRekapitulace.Cells.CreateRange("A3", "C3").ApplyStyle(stylNadpisu, ctverecek);
-                // The label text sits in C3 while A3:C3 is merged. D3 then holds "znacka-nazev",
+                // The label text sits in A3, the top-left cell of merged A3:C3. D3 then holds "znacka-nazev",
                 // with trailing spaces trimmed from both parts.
                 wsRekapitulace.Cells["D3"].PutValue(dataSet.Tables["Stavba"].Rows[0]["znacka"].ToString().TrimEnd() + "-" + dataSet.Tables[0].Rows[0]["nazev"].ToString().TrimEnd());
                 wsRekapitulace.Cells["D3"].SetStyle(stylNadpisu);
