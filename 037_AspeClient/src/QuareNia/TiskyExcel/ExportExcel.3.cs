@@ -956,6 +956,7 @@ namespace AspeClient.TiskyExcel
                                    // The current k_etapa is stored here, so later rows of the same
                                    // object do not open a new group.
                                    zmena_objektu = (int)ds.Tables[2].Rows[i]["k_etapa"];
+                                   zmena_typ = 0;
                                    index_RADKU++;
 
 
