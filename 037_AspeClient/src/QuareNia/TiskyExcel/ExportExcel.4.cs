@@ -144,8 +144,8 @@ namespace AspeClient.TiskyExcel
 
 
                     headerStyle.Font.IsBold = true;
-                    wbExport.Worksheets[worksheet].Cells[firstrow, 2].SetStyle(categoryStyle);
-                    wbExport.Worksheets[worksheet].Cells[firstrow, 2].PutValue(nazev_sestavy.ToString());
+                    wbExport.Worksheets[worksheet].Cells[firstrow, 1].SetStyle(categoryStyle);
+                    wbExport.Worksheets[worksheet].Cells[firstrow, 1].PutValue(nazev_sestavy.ToString());
                     // The title row is merged across columns 1 to 14, the same width as the header
                     // and data columns.
                     wbExport.Worksheets[worksheet].Cells.Merge(firstrow, 1, 1, 14, false);
