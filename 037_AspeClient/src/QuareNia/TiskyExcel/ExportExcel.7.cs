@@ -417,10 +417,11 @@ namespace AspeClient.TiskyExcel
                     sBunky.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.Black);
                     sBunky.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.Black);
 
-                    // Both names refer to one style object. Each ApplyStyle below uses whatever
+                    // The second style starts as a copy of the base style. Each ApplyStyle below uses whatever
                     // Custom format and alignment are set at that moment, so the order of changing
                     // the style and applying it decides each column's format.
-                    Aspose.Cells.Style sBunkyHorizontalLeft = sBunky;
+                    Aspose.Cells.Style sBunkyHorizontalLeft = new Aspose.Cells.Style { };
+                    sBunkyHorizontalLeft.Copy(sBunky);
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(ds.Tables[0].Rows[0]["ZokrJOC"]));
                     sBunkyHorizontalLeft.HorizontalAlignment = TextAlignmentType.Left;
 
