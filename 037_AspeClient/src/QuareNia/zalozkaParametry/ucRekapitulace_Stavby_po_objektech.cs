@@ -107,9 +107,9 @@ namespace AspeClient.zalozkaParametry
 
                 asPanelTypSestavy.Visible = true;
 
-                // The language panel starts disabled, and Aa is preselected so that a language
-                // choice always exists.
-                asPanelJazyk.Enabled = false;
+                // The language panel is enabled only for report type 1, and Aa is preselected so
+                // that a language choice always exists.
+                asPanelJazyk.Enabled = rBValorPoObj.Checked;
                 rb_jazyk_Aa.Checked = true;
                 rb_jazyk_Aa.Enabled = true;
                 rb_jazyk_Ba.Enabled = true;
