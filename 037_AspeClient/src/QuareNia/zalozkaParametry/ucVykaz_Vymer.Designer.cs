@@ -649,7 +649,7 @@ namespace AspeClient.zalozkaParametry {
         }
 
         public IPrvek VratPrvek {
-            get { return prvek; }
+            get { return prvekVlastnost; }
         }
 
         public DataTable DejParametry() {
@@ -714,7 +714,7 @@ namespace AspeClient.zalozkaParametry {
                 dr["TiskISPROFIN"] = chBISPROFIN.Checked;
             }
 
-            if (chBExportExcel.Checked)
+            if (chBExportExcel.Checked && !string.IsNullOrEmpty(tbRokN.Text))
             {
                 dr["Rok"] = tbRokN.Text;
 
