@@ -620,11 +620,10 @@ namespace AspeClient.zalozkaParametry
                 //aktualni
                 if (AktualPrvek.TypPrvku == TYP_UZLU.POLOZKA)
                 {
-                    VybranePolozky = new ArrayList();
-                    // This replaces the tree selection list, so any codes checked earlier are lost
-                    // from VybranePolozky.
-                    VybranePolozky.Add(((IRstrom)((IPolozkaRozpoctu)AktualPrvek)).KodRStrom);
-                    dr["kody_polozek"] = VybranePolozky;
+                    // A separate list is used, so the codes checked in the tree stay in
+                    // VybranePolozky.
+                    kody_polozek.Add(((IRstrom)((IPolozkaRozpoctu)AktualPrvek)).KodRStrom);
+                    dr["kody_polozek"] = kody_polozek;
                 }
             }
             dr["TisknoutSRozpadem"] = checkBox1.Checked;
