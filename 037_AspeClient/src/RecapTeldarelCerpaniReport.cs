@@ -206,9 +206,10 @@ namespace AspeClient
                 if (intTypSestavy < 100)
                 {
                     // Tisk cerpani za zakazku
-                    while (prvekVlastnost.TypPrvku != TYP_UZLU.r_Varianta)
-                        prvekVlastnost = prvekVlastnost.Parent;
-                    LstParams[0] = prvekVlastnost;
+                    AspeServer.Interface.IPrvek varianta = prvekVlastnost;
+                    while (varianta.TypPrvku != TYP_UZLU.r_Varianta)
+                        varianta = varianta.Parent;
+                    LstParams[0] = varianta;
                     LstParams[1] = intTypSestavy;
 
                     DataSet kodZakazky = VratPredchudceTypu(prvekVlastnost,TYP_UZLU.r_Varianta).VratVlastnosti(new string[] { "kod" });
@@ -375,16 +376,17 @@ namespace AspeClient
                     #region zjisti otce pro vyvolan sestavy
                     // tisk_za_akt_objekt must be filled here, because Convert.ToBoolean cannot
                     // take DBNull. When it is true, the current element is printed. When it is
-                    // false, the climb goes up to the variant, which also changes prvekVlastnost.
+                    // false, the climb goes up to the variant.
                     if (Convert.ToBoolean(TabulkaNastaveni.Rows[0]["tisk_za_akt_objekt"]))
                     {
                         LstParams[0] = prvekVlastnost;
                     }
                     else
                     {
-                        while (prvekVlastnost.TypPrvku != TYP_UZLU.r_Varianta)
-                            prvekVlastnost = prvekVlastnost.Parent;
-                        LstParams[0] = prvekVlastnost;
+                        AspeServer.Interface.IPrvek varianta = prvekVlastnost;
+                        while (varianta.TypPrvku != TYP_UZLU.r_Varianta)
+                            varianta = varianta.Parent;
+                        LstParams[0] = varianta;
                     }
 
                     AspeServer.Interface.IPrvek p;
@@ -563,7 +565,7 @@ namespace AspeClient
 
                             // Type 113 decides emptiness by the Objekty table instead of the first
                             // table, so that table must exist in the result.
-                            if (TabulkaNastaveni != null && report.Tables["Objekty"].Rows.Count > 0)
+                            if (TabulkaNastaveni != null && report != null && report.Tables["Objekty"].Rows.Count > 0)
                             {
                                 report.Tables.Add(TabulkaNastaveni);
                                 report.AcceptChanges();
