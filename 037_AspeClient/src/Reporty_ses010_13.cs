@@ -94,8 +94,10 @@ namespace AspeClient
 
       public override DataSet VytvorDataSet()
       {
-            // Reads the first settings row before the null check below, so the settings table must
-            // already exist with at least one row.
+            // Without a settings table there is no list to build and null is returned. Otherwise the
+            // settings table must have at least one row.
+            if (TabulkaNastaveni == null)
+                return null;
             int vyssi_aggr_kod = Convert.ToInt32(TabulkaNastaveni.Rows[0]["kod_uzlu"]);
             if (TabulkaNastaveni != null)
             {
@@ -462,7 +464,7 @@ namespace AspeClient
             }
 
             //Belbedor Aspe
-            if (RoleFirmy.TypFirmy() == TYP_FIRMY.BELBEDOR_ASPE)
+            if (dsSestava != null && RoleFirmy.TypFirmy() == TYP_FIRMY.BELBEDOR_ASPE)
             {
                 IPrvek prvek = prvekVlastnost;
                 // The walk stops at the order-list node, which is then used as a variant to run
@@ -517,7 +519,7 @@ namespace AspeClient
                     }
                 }
             }
-            else if (dsSestava.Tables.Contains("KryciListy"))
+            else if (dsSestava != null && dsSestava.Tables.Contains("KryciListy"))
             {
                 dsSestava.Tables["KryciListy"].Columns.Add("zhotovitel", typeof(string));
                 for (int i = 0; i < dsSestava.Tables["KryciListy"].Rows.Count; i++)
@@ -672,7 +674,7 @@ namespace AspeClient
 
             //11.12.2008
             // identifikace uspesistova
-            if (provest)
+            if (provest && dsSestava != null)
             {
                 // A Parametry table is needed for the flag. Without one the column is not added.
                 if (SdileneObjekty.ModulASPESpravce.Renvevo)
