@@ -31,7 +31,7 @@ namespace AspeClient.SdileneCtrls
         Label cislo_sestavy;
         private System.ComponentModel.Container components = null;
         /// <summary>
-        /// Never assigned in this class, even though the constructor receives a prvek parameter of
+        /// Assigned in the constructor from the prvek parameter of
         /// the same name.
         /// </summary>
         IPrvek prvek;
@@ -42,6 +42,7 @@ namespace AspeClient.SdileneCtrls
         public ItemsKVControl(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
 
             // GetService returns an IDesignerHost only at design time, so the tree, which needs a
             // live prvek, is built only at run time.
