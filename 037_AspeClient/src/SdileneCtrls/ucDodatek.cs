@@ -60,6 +60,7 @@ namespace AspeClient.SdileneCtrls
         public ucDodatek(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
             //Pokud je instance vytvorena pro navrhare, parametry se nenastavuji
             if (GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
@@ -586,7 +587,7 @@ namespace AspeClient.SdileneCtrls
                         // Without an approval date only the by-approval option is switched off.
                         // The issue-date chain stays usable.
                         try { datum_schval_dod = Convert.ToDateTime(row["schvaleno"]); }
-                        catch (Exception) { this.cbDleChvaleni.Enabled = false; }
+                        catch (Exception) { this.cbDleChvaleni.Checked = false; this.cbDleChvaleni.Enabled = false; }
                         break;
                     }
                     cislo++;
