@@ -120,8 +120,7 @@ namespace AspeClient.SdileneCtrls
             {
                 dr["Kod_dodatku"] = kod_dod;
             }
-			// Always true; the chBExcel box is not read.
-			dr["Excel"] = true;
+			dr["Excel"] = this.chBExcel.Checked;
             dr["TiskObjCesty"] = this.chBTiskCesty.Checked;
            
 			dr["TiskSchvalene"] = this.chBTiskJenSchvaleneZBV.Checked;

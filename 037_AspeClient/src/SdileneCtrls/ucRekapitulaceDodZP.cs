@@ -114,7 +114,7 @@ namespace AspeClient.SdileneCtrls
             // blocks printing.
             if (kod_dod > 0 && kod_dod < 8) dr["Kod_dodatku"] = kod_dod;
 
-            dr["Excel"] = true;
+            dr["Excel"] = chBExcel.Checked;
             dr["TiskObjCesty"] = chBTiskCesty.Checked;
             dr["TiskSchvalene"] = chBTiskJenSchvaleneZBV.Checked;
             // The period only applies together with "approved only". This matches pObdobi being
