@@ -63,6 +63,7 @@ namespace AspeClient.SdileneCtrls
         public ucVyskytyPolozek(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
             MyInit(prvek);
         }
 
@@ -611,7 +612,7 @@ namespace AspeClient.SdileneCtrls
                 {
                     sql += VratText(OD);
                 }
-                else if (string.Compare(OD[0], DO[0]) < 0)
+                else if (string.Compare(OD[0], DO[0]) < 0 || (OD[0] == DO[0] && string.Compare(OD[2], DO[2]) <= 0))
                 {
                     // With variant checking on, the bounds are "code.variant" strings compared
                     // against the trimmed code and variant joined with '.'.
