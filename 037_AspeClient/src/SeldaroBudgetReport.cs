@@ -171,7 +171,7 @@ namespace AspeClient
 			                        // row.
 			                        if ((int)predky[i]["IsDodavka"] == 1 && (int)par[0]["IsDodavka"] != 1)
 			                        {
-			                            par[0]["mnozstvi_dod"] = predky[i]["mnozstvi"];
+			                            par[0]["mnozstvi_dod"] = System.Convert.ToDecimal(par[0]["mnozstvi_dod"]) + System.Convert.ToDecimal(predky[i]["mnozstvi"]);
 			                            joc = System.Convert.ToDecimal(par[0]["joc_dod"]);
 			                            joc += System.Convert.ToDecimal(predky[i]["mnozstvi"])*System.Convert.ToDecimal(predky[i]["joc"]);
 			                            par[0]["joc_dod"] = joc;
