@@ -144,10 +144,10 @@ namespace AspeClient
 					}
 				}
 
-				int sumCount = typUpSR.Tables[0].Rows.Count;
+				int sumCount = helpTabu.Rows.Count;
 				if (sumCount == 0)
 				{
-					// With no cost types for this structure there is nothing to sum and no report
+					// With no selected cost types for this structure there is nothing to sum and no report
 					// is produced.
 					return null;
 				}
