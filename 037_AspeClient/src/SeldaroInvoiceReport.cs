@@ -164,19 +164,22 @@ namespace AspeClient
                 }
 
                 // Only the last two digits of the year are printed, e.g. "2014" gives 1 and 4; a
-                // year shorter than four characters, including an empty one from DBNull, throws
-                // here.
-                ds.Tables["Parametry"].Rows[0]["p14"] = strRok.Substring(2, 1);
-                ds.Tables["Parametry"].Rows[0]["p15"] = strRok.Substring(3, 1);
+                // year shorter than four characters, including an empty one from DBNull, leaves
+                // p14 and p15 empty.
+                if (strRok.Length >= 4)
+                {
+                    ds.Tables["Parametry"].Rows[0]["p14"] = strRok.Substring(2, 1);
+                    ds.Tables["Parametry"].Rows[0]["p15"] = strRok.Substring(3, 1);
+                }
 
-                // A one-digit month is zero-padded, e.g. "3" gives 0 and 3; an empty month throws
-                // in the else branch.
+                // A one-digit month is zero-padded, e.g. "3" gives 0 and 3; an empty month leaves
+                // p16 and p17 empty.
                 if (strMesic.Length == 1)
                 {
                     ds.Tables["Parametry"].Rows[0]["p16"] = "0";
                     ds.Tables["Parametry"].Rows[0]["p17"] = strMesic.Substring(0, 1);
                 }
-                else
+                else if (strMesic.Length >= 2)
                 {
                     ds.Tables["Parametry"].Rows[0]["p16"] = strMesic.Substring(0, 1);
                     ds.Tables["Parametry"].Rows[0]["p17"] = strMesic.Substring(1, 1);
