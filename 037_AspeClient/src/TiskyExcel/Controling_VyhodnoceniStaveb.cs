@@ -31,7 +31,7 @@ namespace AspeClient.TiskyExcel
             object[] parametry = new object[3];
 
             int mesic;
-            DateTime obdobi_od, obdobi_do;
+            DateTime obdobi_od = DateTime.Now, obdobi_do = DateTime.Now;
             bool zobraz_excel = false;
             DataRow[] selRows;
             int k_predch;
@@ -106,8 +106,8 @@ namespace AspeClient.TiskyExcel
                 dtObdobi.Columns.Add("Do", typeof(DateTime));
 
                 DataRow dr = dtObdobi.NewRow();
-                dr["Od"] = obdobi_od = DateTime.Now;
-                dr["Do"] = obdobi_do = DateTime.Now;
+                dr["Od"] = obdobi_od;
+                dr["Do"] = obdobi_do;
 
                 dtObdobi.Rows.Add(dr);
 
@@ -158,8 +158,8 @@ namespace AspeClient.TiskyExcel
             {
                 dsUtvar.Tables[0].TableName = "utvar";
             }
-            ds.Merge(dsStaveb);
-            ds.Merge(dsUtvar);
+            if (dsStaveb != null) ds.Merge(dsStaveb);
+            if (dsUtvar != null) ds.Merge(dsUtvar);
 
             // The cost centre is shown as "znacka - nazev", or as whichever of the two is present.
             // It is filled only when exactly one unit row exists.
