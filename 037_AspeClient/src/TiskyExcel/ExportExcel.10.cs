@@ -181,11 +181,11 @@ namespace AspeClient.TiskyExcel
 
                             {
                                 style_SH1_celkem.Font.IsBold = true;
-                                wbook.Worksheets[ref_list].Cells[row_offset, 2].SetStyle(style_h_sestava);
-                                // The title is written into column 2, but the merge starts at
-                                // column 1 and spans 7 columns, covering columns 1 to 7. After the
+                                wbook.Worksheets[ref_list].Cells[row_offset, 1 + offset_col].SetStyle(style_h_sestava);
+                                // The title is written into column 1, where the merge starts; it
+                                // spans 7 columns, covering columns 1 to 7. After the
                                 // merge, Excel shows the title across the whole table width.
-                                wbook.Worksheets[ref_list].Cells[row_offset, 2].PutValue("Charakteristiky podľa fázy projektu");
+                                wbook.Worksheets[ref_list].Cells[row_offset, 1 + offset_col].PutValue("Charakteristiky podľa fázy projektu");
                                 wbook.Worksheets[ref_list].Cells.Merge(row_offset, 1 + offset_col, 1, 7, false);
                             }
 
@@ -194,7 +194,7 @@ namespace AspeClient.TiskyExcel
                             {
                                 style_SH1_celkem.Font.IsBold = true;
 
-                                wbook.Worksheets[ref_list].Cells[row_offset, 2].SetStyle(style_h_sestava);
+                                wbook.Worksheets[ref_list].Cells[row_offset, 1 + offset_col].SetStyle(style_h_sestava);
                                 // The project name is written only when the first "XLS_hlavicka"
                                 // row holds a non-empty value. Otherwise the merged row stays
                                 // blank but keeps its style.
@@ -202,7 +202,7 @@ namespace AspeClient.TiskyExcel
                                                   ds.Tables["XLS_hlavicka"].Rows[0]["zakazka_nazev"] != DBNull.Value &&
                                                   ds.Tables["XLS_hlavicka"].Rows[0]["zakazka_nazev"].ToString().Length != 0)
                                 {
-                                    wbook.Worksheets[ref_list].Cells[row_offset, 2].PutValue(
+                                    wbook.Worksheets[ref_list].Cells[row_offset, 1 + offset_col].PutValue(
                                                   ds.Tables["XLS_hlavicka"].Rows[0]["zakazka_nazev"]);
                                 }
                                 wbook.Worksheets[ref_list].Cells.Merge(row_offset, 1 + offset_col, 1, 7, false);
@@ -258,7 +258,7 @@ namespace AspeClient.TiskyExcel
                             // row_offset is reset to a fixed value here, whatever the increments
                             // above produced. The body row positions therefore depend only on this
                             // value and on the increments that follow.
-                            row_offset = 4;
+                            row_offset = 5;
 
                             #region tělo tabulky
 
