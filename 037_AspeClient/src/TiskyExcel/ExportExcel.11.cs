@@ -330,11 +330,11 @@ namespace AspeClient.TiskyExcel
                                 #region zahlavi Sestavy
 
                                 k++;
-                                _w.Worksheets[i_list].Cells[k, 2].SetStyle(_styleStavba);
-                                _w.Worksheets[i_list].Cells[k, 2].PutValue("Výrobní kalkulace");
-                                // The title is written in column 2, but the merge starts at column
-                                // 1 and spans 37 or 17 columns. It therefore reaches exactly to
-                                // the last column (37 or 17).
+                                _w.Worksheets[i_list].Cells[k, 1].SetStyle(_styleStavba);
+                                _w.Worksheets[i_list].Cells[k, 1].PutValue("Výrobní kalkulace");
+                                // The title is written in column 1, where the merge starts; it
+                                // spans 37 or 17 columns, so it reaches exactly to the last column
+                                // (37 or 17).
                                 if ((bool)ds.Tables["Parametry"].Rows[0]["za_obdobi"])
                                     _w.Worksheets[i_list].Cells.Merge(k, 1, 1, 37, false);
                                 else
@@ -348,8 +348,8 @@ namespace AspeClient.TiskyExcel
                                     str = str + ds.Tables["Zakazka"].Rows[0]["znacka"].ToString();
                                 if ((ds.Tables["Zakazka"].Rows[0]["nazev"] != null) && (ds.Tables["Zakazka"].Rows[0]["nazev"] != System.DBNull.Value) && (ds.Tables["Zakazka"].Rows[0]["nazev"].ToString().Length != 0))
                                     str = str + " " + ds.Tables["Zakazka"].Rows[0]["nazev"].ToString();
-                                _w.Worksheets[i_list].Cells[k, 2].SetStyle(_style_zahlavi_titulek_celeho_dokladu);
-                                _w.Worksheets[i_list].Cells[k, 2].PutValue(str);
+                                _w.Worksheets[i_list].Cells[k, 1].SetStyle(_style_zahlavi_titulek_celeho_dokladu);
+                                _w.Worksheets[i_list].Cells[k, 1].PutValue(str);
                                 if ((bool)ds.Tables["Parametry"].Rows[0]["za_obdobi"])
                                     _w.Worksheets[i_list].Cells.Merge(k, 1, 1, 37, false);
                                 else

@@ -396,7 +396,7 @@ namespace AspeClient.TiskyExcel
                         if (inv)
                         workbook.Worksheets.Add("Inv" + (page + 1));
                         else
-                            workbook.Worksheets.Add("6.2.5");
+                            workbook.Worksheets.Add(page == 0 ? "6.2.5" : "6.2.5 (" + (page + 1) + ")");
                      
                         zac = 0;
 
@@ -460,40 +460,39 @@ namespace AspeClient.TiskyExcel
                            nazevRekapitulace = _bezDPH + _stavby + _bezDPH2;
                                    }
                        s_lev1_bol.Font.IsBold = true;
-                       workbook.Worksheets[page].Cells[zac, 2].SetStyle(sty_basic);
-                       workbook.Worksheets[page].Cells[zac, 2].PutValue(nazevRekapitulace.ToString());
-                       // The style and value go into column 2, but the merge covers columns 1–7.
-                       // The merged area's top-left cell is column 1, so the text written into
-                       // column 2 is hidden by the merge.
+                       workbook.Worksheets[page].Cells[zac, 1].SetStyle(sty_basic);
+                       workbook.Worksheets[page].Cells[zac, 1].PutValue(nazevRekapitulace.ToString());
+                       // The style and value go into column 1, which is the top-left cell of the
+                       // merged columns 1–7, so the text shows across the merged area.
                        workbook.Worksheets[page].Cells.Merge(zac, 1, 1, 7, false);
                         zac++;
                         
                        
-                       workbook.Worksheets[page].Cells[zac, 2].SetStyle(sty_basic);
+                       workbook.Worksheets[page].Cells[zac, 1].SetStyle(sty_basic);
 
 
                      // Daily periods print day.month-name year for both ends. Monthly periods
                      // print only month-name year. mesic and mesic_do are 1-based (1–12), so 1 is
                      // subtracted to index the name arrays. For example, mesic 3 reads entry [2].
                      if (typcerpani == 1)//to jest na den			
-                       workbook.Worksheets[page].Cells[zac, 2].PutValue("Za období: "+ds.Tables["Parametry"].Rows[0]["Day"].ToString()+"."+MesiceSDatumem[Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["mesic"])-1]+" "+ds.Tables["Parametry"].Rows[0]["rok"]
+                       workbook.Worksheets[page].Cells[zac, 1].PutValue("Za období: "+ds.Tables["Parametry"].Rows[0]["Day"].ToString()+"."+MesiceSDatumem[Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["mesic"])-1]+" "+ds.Tables["Parametry"].Rows[0]["rok"]
                        + " - " + ds.Tables["Parametry"].Rows[0]["Day_do"].ToString()+"."+MesiceSDatumem[Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["mesic_do"])-1]+" "+ds.Tables["Parametry"].Rows[0]["rok_do"]);
 
                        else //na mesic
-                        workbook.Worksheets[page].Cells[zac, 2].PutValue("Za období: " + Mesice[Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["mesic"])-1] + " " + ds.Tables["Parametry"].Rows[0]["rok"]
+                        workbook.Worksheets[page].Cells[zac, 1].PutValue("Za období: " + Mesice[Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["mesic"])-1] + " " + ds.Tables["Parametry"].Rows[0]["rok"]
                         + " - " + Mesice[Convert.ToInt32(ds.Tables["Parametry"].Rows[0]["mesic_do"])-1] + " " + ds.Tables["Parametry"].Rows[0]["rok_do"]);
                         workbook.Worksheets[page].Cells.Merge(zac, 1, 1, 7, false);
                         zac++;
-                        workbook.Worksheets[page].Cells[zac, 2].SetStyle(style_normal);
-                        workbook.Worksheets[page].Cells[zac, 2].PutValue("Stavba: " + ds.Tables["zakazka"].Rows[0]["znacka"].ToString().Trim() + " - " + ds.Tables["zakazka"].Rows[0]["nazev"].ToString().Trim());
+                        workbook.Worksheets[page].Cells[zac, 1].SetStyle(style_normal);
+                        workbook.Worksheets[page].Cells[zac, 1].PutValue("Stavba: " + ds.Tables["zakazka"].Rows[0]["znacka"].ToString().Trim() + " - " + ds.Tables["zakazka"].Rows[0]["nazev"].ToString().Trim());
                         workbook.Worksheets[page].Cells.Merge(zac, 1, 1, 7, false);
                         zac++;
                         // The "Investor:" row is written only in per-investor mode. zac still
                         // advances, so every sheet keeps the same row layout either way.
                         if (inv)
                         {
-                            workbook.Worksheets[page].Cells[zac, 2].SetStyle(style_normal);
-                            workbook.Worksheets[page].Cells[zac, 2].PutValue("Investor: " + vsechnASupInv[0]["k_firma_znacka"].ToString().Trim() + " - " + vsechnASupInv[0]["k_firma_nazev"].ToString().Trim());
+                            workbook.Worksheets[page].Cells[zac, 1].SetStyle(style_normal);
+                            workbook.Worksheets[page].Cells[zac, 1].PutValue("Investor: " + vsechnASupInv[0]["k_firma_znacka"].ToString().Trim() + " - " + vsechnASupInv[0]["k_firma_nazev"].ToString().Trim());
                             workbook.Worksheets[page].Cells.Merge(zac, 1, 1, 7, false);
                         }
                         

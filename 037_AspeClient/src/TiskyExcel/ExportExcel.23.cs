@@ -269,15 +269,15 @@ namespace AspeClient.TiskyExcel
                         // month_to/year_to". Its value as a sheet name is no longer needed at this
                         // point.
                         nazevListu = ds.Tables["Parametry"].Rows[0]["Mesic"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok"].ToString().Trim() + " - " + ds.Tables["Parametry"].Rows[0]["Mesic_do"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok_do"].ToString().Trim();
-                        wb.Worksheets[list].Cells[row, 2].SetStyle(st1);
+                        wb.Worksheets[list].Cells[row, 1].SetStyle(st1);
 
                         if ((bool)ds.Tables["Parametry"].Rows[0]["tisk_s_DPH"])
                         {
-                            wb.Worksheets[list].Cells[row, 2].PutValue(StringResource.GetString("strRekapCerpStavbaSDPHZaObdobi") + nazevListu);
+                            wb.Worksheets[list].Cells[row, 1].PutValue(StringResource.GetString("strRekapCerpStavbaSDPHZaObdobi") + nazevListu);
                         }
                         else
                         {
-                            wb.Worksheets[list].Cells[row, 2].PutValue(StringResource.GetString("strRekapCerpStavbaBezDPHZaObdobi") + nazevListu);
+                            wb.Worksheets[list].Cells[row, 1].PutValue(StringResource.GetString("strRekapCerpStavbaBezDPHZaObdobi") + nazevListu);
                         }
 
                         // The title spans columns 1 to 8 of row 1, one row and eight columns.
@@ -1227,15 +1227,15 @@ namespace AspeClient.TiskyExcel
                     wb.Worksheets[list].Cells[0, 2].PutValue(StringResource.GetString("strFirma") + (ds.Tables["Firma"].Rows[0]["nazev"] == null || ds.Tables["Firma"].Rows[0]["nazev"] == System.DBNull.Value ? "" : ds.Tables["Firma"].Rows[0]["nazev"].ToString().Trim()));
                     row++;
                     nazevListu = ds.Tables["Parametry"].Rows[0]["Mesic"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok"].ToString().Trim() + " - " + ds.Tables["Parametry"].Rows[0]["Mesic_do"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok_do"].ToString().Trim();
-                    wb.Worksheets[list].Cells[row, 2].SetStyle(st1);
+                    wb.Worksheets[list].Cells[row, 1].SetStyle(st1);
 
                     if ((bool)ds.Tables["Parametry"].Rows[0]["tisk_s_DPH"])
                     {
-                        wb.Worksheets[list].Cells[row, 2].PutValue(StringResource.GetString("strRekapCerpStavbaSDPHZaObdobi") + nazevListu);
+                        wb.Worksheets[list].Cells[row, 1].PutValue(StringResource.GetString("strRekapCerpStavbaSDPHZaObdobi") + nazevListu);
                     }
                     else
                     {
-                        wb.Worksheets[list].Cells[row, 2].PutValue(StringResource.GetString("strRekapCerpStavbaBezDPHZaObdobi") + nazevListu);
+                        wb.Worksheets[list].Cells[row, 1].PutValue(StringResource.GetString("strRekapCerpStavbaBezDPHZaObdobi") + nazevListu);
                     }
 
                     wb.Worksheets[list].Cells.Merge(row, 1, 1, 8, false);

@@ -216,8 +216,8 @@ namespace AspeClient.TiskyExcel
                     excel.Worksheets[list].Name = StringResource.GetString("strSoupisZPproFASoupisFA");
                 }
 
-                excel.Worksheets[list].Cells[radek, 2].SetStyle(HlavniNadpis);
-                excel.Worksheets[list].Cells[radek, 2].PutValue(StringResource.GetString("strSoupisZPproFASoupisZP") + faZnacka);
+                excel.Worksheets[list].Cells[radek, 1].SetStyle(HlavniNadpis);
+                excel.Worksheets[list].Cells[radek, 1].PutValue(StringResource.GetString("strSoupisZPproFASoupisZP") + faZnacka);
                 // The title is merged across columns B to I. Column A is only a narrow margin
                 // under the logo.
                 excel.Worksheets[list].Cells.Merge(radek, 1, 1, 8, false);
@@ -599,16 +599,16 @@ namespace AspeClient.TiskyExcel
 
                 radek++;
                 excel.Worksheets[list].Name = StringResource.GetString("strSoupisZPproFARekapitulace");
-                excel.Worksheets[list].Cells[radek, 2].SetStyle(HlavniNadpis);
+                excel.Worksheets[list].Cells[radek, 1].SetStyle(HlavniNadpis);
 
                 // The recap title depends on whether earlier invoices in the month are included.
                 if ((Boolean)ds.Tables["Parametry"].Rows[0]["ZohledniPredchFAvMes"] == true)
                 {
-                    excel.Worksheets[list].Cells[radek, 2].PutValue(StringResource.GetString("strSoupisZPproFARekapitulaceCelkemVcetneAktFA"));
+                    excel.Worksheets[list].Cells[radek, 1].PutValue(StringResource.GetString("strSoupisZPproFARekapitulaceCelkemVcetneAktFA"));
                 }
                 else
                 {
-                    excel.Worksheets[list].Cells[radek, 2].PutValue(StringResource.GetString("strSoupisZPproFARekapitulaceCelkemDoKonceSledObd"));
+                    excel.Worksheets[list].Cells[radek, 1].PutValue(StringResource.GetString("strSoupisZPproFARekapitulaceCelkemDoKonceSledObd"));
                 }
 
                 excel.Worksheets[list].Cells.Merge(radek, 1, 1, 8, false);
@@ -1134,13 +1134,13 @@ namespace AspeClient.TiskyExcel
                 // The activity breakdown is written only for projects flagged financovani_CEF.
                 if (Convert.ToBoolean(ds.Tables["Zakazka"].Rows[0]["financovani_CEF"]))
                 {
-                    excel.Worksheets[list].Cells[radek, 2].SetStyle(HlavniNadpis);
-                    excel.Worksheets[list].Cells[radek, 2].PutValue("Rozdělění podle aktivit");
+                    excel.Worksheets[list].Cells[radek, 1].SetStyle(HlavniNadpis);
+                    excel.Worksheets[list].Cells[radek, 1].PutValue("Rozdělění podle aktivit");
                     excel.Worksheets[list].Cells.Merge(radek, 1, 1, 8, false);
                     radek += 2;
 
-                    excel.Worksheets[list].Cells[radek, 2].SetStyle(HlavniNadpis);
-                    excel.Worksheets[list].Cells[radek, 2].PutValue("Celkem za investora TALTETRA způsobilé dle ZP:");
+                    excel.Worksheets[list].Cells[radek, 1].SetStyle(HlavniNadpis);
+                    excel.Worksheets[list].Cells[radek, 1].PutValue("Celkem za investora TALTETRA způsobilé dle ZP:");
                     excel.Worksheets[list].Cells.Merge(radek, 1, 1, 8, false);
                     radek += 2;
 

@@ -135,11 +135,11 @@ namespace AspeClient.TiskyExcel
                     if (ds.Tables["XLS_info"].Rows[0]["stavba"] != null && ds.Tables["XLS_info"].Rows[0]["stavba"] != DBNull.Value && ds.Tables["XLS_info"].Rows[0]["stavba"].ToString().Length != 0)
                         stavba = ds.Tables["XLS_info"].Rows[0]["stavba"].ToString();
 
-                    // Title row (index 1). The text goes into column 2, and the merge covers 14
-                    // columns starting at column 1, which is columns 1 to 14.
+                    // Title row (index 1). The text goes into column 1, where the merge of 14
+                    // columns starts, which is columns 1 to 14.
                     radek++;
-                    aspWorksheet.Cells[radek, 2].SetStyle(nadpisstyl);
-                    aspWorksheet.Cells[radek, 2].PutValue("Rekapitulácia čerpania stavby [" + stavba + "] po mesiacoch");
+                    aspWorksheet.Cells[radek, 1].SetStyle(nadpisstyl);
+                    aspWorksheet.Cells[radek, 1].PutValue("Rekapitulácia čerpania stavby [" + stavba + "] po mesiacoch");
                     aspWorksheet.Cells.Merge(radek, 1, 1, 14, false);
                     radek++;
                     hlavstyl.Font.IsBold = true;
