@@ -149,7 +149,7 @@ namespace AspeClient.TiskyExcel
                                         }
                                     }
 
-                                    varianta = 0;
+                                    varianta = 1;
                                     pocet_souboru = pocet_souboru + 1;
                                 }
                                 else
