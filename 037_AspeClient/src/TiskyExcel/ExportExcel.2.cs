@@ -170,8 +170,8 @@ namespace AspeClient.TiskyExcel
                     wb.Worksheets[bunka1].Cells[0, 1].PutValue("   Aspe");
                     Radky++;
 
-                    wb.Worksheets[bunka1].Cells[Radky, 2].SetStyle(StyleNazev);
-                    wb.Worksheets[bunka1].Cells[Radky, 2].PutValue("6.12.2 Souhrnný list záporného čerpání");
+                    wb.Worksheets[bunka1].Cells[Radky, 1].SetStyle(StyleNazev);
+                    wb.Worksheets[bunka1].Cells[Radky, 1].PutValue("6.12.2 Souhrnný list záporného čerpání");
                     // Merges the title across columns 1 to 15, which is the full width of the
                     // table.
                     wb.Worksheets[bunka1].Cells.Merge(Radky, 1, 1, 15);
