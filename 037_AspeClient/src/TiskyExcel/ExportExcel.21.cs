@@ -317,8 +317,8 @@ namespace AspeClient.TiskyExcel
 
 
                 // Adds underscores until the name is unique among the sheets of this run. When a
-                // name is already 31 characters long, the underscore is inserted inside the name
-                // instead of at the end, so the length limit is still respected. Example: "ABC"
+                // name is already 31 characters long, the underscore replaces a character inside the
+                // name instead of being added at the end, so the length limit is still respected. Example: "ABC"
                 // that is already taken becomes "ABC_", then "ABC__".
                 bool nenasel = true;
                 int uriznuti = 1;
@@ -326,7 +326,7 @@ namespace AspeClient.TiskyExcel
                 {
                     if (cisloListuPoc.Contains(Nazev_Listu))
                     {
-                        if (Nazev_Listu.Length == 31) { Nazev_Listu = Nazev_Listu.Insert(Nazev_Listu.Length - uriznuti, "_"); } else { Nazev_Listu = Nazev_Listu + "_"; }
+                        if (Nazev_Listu.Length == 31) { Nazev_Listu = Nazev_Listu.Remove(Nazev_Listu.Length - uriznuti, 1).Insert(Nazev_Listu.Length - uriznuti, "_"); uriznuti++; } else { Nazev_Listu = Nazev_Listu + "_"; }
                     }
                     else 
                     {
@@ -699,26 +699,26 @@ namespace AspeClient.TiskyExcel
                             wsRekapitulace.Cells["C" + rozp_index_rad].PutValue(row["nazev"].ToString().Trim());
                             wsRekapitulace.Cells["C" + rozp_index_rad].SetStyle(sloupecDodavatel);
 
-                            // Owner 0 starts the recap formula with "=Sheet!Xn", and each later
-                            // owner appends "+Sheet!Xn". The recap cell ends up as the sum of that
+                            // Owner 0 starts the recap formula with "='Sheet'!Xn", and each later
+                            // owner appends "+'Sheet'!Xn". The recap cell ends up as the sum of that
                             // cell across all owner sheets. L, M and N are computed from the
                             // recap's own columns and are never extended.
-                            wsRekapitulace.Cells["D" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!D" + rozp_index_rad;
+                            wsRekapitulace.Cells["D" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!D" + rozp_index_rad;
                             wsRekapitulace.Cells["D" + rozp_index_rad].SetStyle(STYLE_format_1);
-                            wsRekapitulace.Cells["E" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!E" + rozp_index_rad;
+                            wsRekapitulace.Cells["E" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!E" + rozp_index_rad;
                             wsRekapitulace.Cells["E" + rozp_index_rad].SetStyle(STYLE_format_1);
-                            wsRekapitulace.Cells["F" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!F" + rozp_index_rad;
+                            wsRekapitulace.Cells["F" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!F" + rozp_index_rad;
                             wsRekapitulace.Cells["F" + rozp_index_rad].SetStyle(STYLE_format_1);
-                            wsRekapitulace.Cells["G" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!G" + rozp_index_rad;
+                            wsRekapitulace.Cells["G" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!G" + rozp_index_rad;
                             wsRekapitulace.Cells["G" + rozp_index_rad].SetStyle(STYLE_format_1);
 
-                            wsRekapitulace.Cells["H" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!H" + rozp_index_rad;
+                            wsRekapitulace.Cells["H" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!H" + rozp_index_rad;
                             wsRekapitulace.Cells["H" + rozp_index_rad].SetStyle(STYLE_format_0);
-                            wsRekapitulace.Cells["I" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!I" + rozp_index_rad;
+                            wsRekapitulace.Cells["I" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!I" + rozp_index_rad;
                             wsRekapitulace.Cells["I" + rozp_index_rad].SetStyle(STYLE_format_0);
-                            wsRekapitulace.Cells["J" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!J" + rozp_index_rad;
+                            wsRekapitulace.Cells["J" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!J" + rozp_index_rad;
                             wsRekapitulace.Cells["J" + rozp_index_rad].SetStyle(STYLE_format_0);
-                            wsRekapitulace.Cells["K" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!K" + rozp_index_rad;
+                            wsRekapitulace.Cells["K" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!K" + rozp_index_rad;
                             wsRekapitulace.Cells["K" + rozp_index_rad].SetStyle(STYLE_format_0);
 
                             wsRekapitulace.Cells["L" + rozp_index_rad].Formula = "=H" + rozp_index_rad + "+I" + rozp_index_rad;
@@ -728,7 +728,7 @@ namespace AspeClient.TiskyExcel
                             wsRekapitulace.Cells["N" + rozp_index_rad].Formula = "=IF(E" + rozp_index_rad + "=0,0,(SUM(L" + rozp_index_rad + ")/E" + rozp_index_rad + "))";
                             wsRekapitulace.Cells["N" + rozp_index_rad].SetStyle(STYLE_CPV);
                             if (TiskPozastavka == true) { 
-                            wsRekapitulace.Cells["O" + rozp_index_rad].Formula = "=" + AsposeBook.Worksheets[i + 1].Name + "!O" + rozp_index_rad;
+                            wsRekapitulace.Cells["O" + rozp_index_rad].Formula = "='" + AsposeBook.Worksheets[i + 1].Name + "'!O" + rozp_index_rad;
                             wsRekapitulace.Cells["O" + rozp_index_rad].SetStyle(STYLE_format_0); }
                         }
                         
@@ -738,15 +738,15 @@ namespace AspeClient.TiskyExcel
                             // Reads back the formula already stored in the cell and appends to it.
                             // This depends on owner 0 having written the first formula in the same
                             // row during this same pass.
-                            wsRekapitulace.Cells["D" + rozp_index_rad].Formula = wsRekapitulace.Cells["D" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!D" + rozp_index_rad;
-                            wsRekapitulace.Cells["E" + rozp_index_rad].Formula = wsRekapitulace.Cells["E" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!E" + rozp_index_rad;
-                            wsRekapitulace.Cells["F" + rozp_index_rad].Formula = wsRekapitulace.Cells["F" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!F" + rozp_index_rad;
-                            wsRekapitulace.Cells["G" + rozp_index_rad].Formula = wsRekapitulace.Cells["G" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!G" + rozp_index_rad;
+                            wsRekapitulace.Cells["D" + rozp_index_rad].Formula = wsRekapitulace.Cells["D" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!D" + rozp_index_rad;
+                            wsRekapitulace.Cells["E" + rozp_index_rad].Formula = wsRekapitulace.Cells["E" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!E" + rozp_index_rad;
+                            wsRekapitulace.Cells["F" + rozp_index_rad].Formula = wsRekapitulace.Cells["F" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!F" + rozp_index_rad;
+                            wsRekapitulace.Cells["G" + rozp_index_rad].Formula = wsRekapitulace.Cells["G" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!G" + rozp_index_rad;
 
-                            wsRekapitulace.Cells["H" + rozp_index_rad].Formula = wsRekapitulace.Cells["H" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!H" + rozp_index_rad;
-                            wsRekapitulace.Cells["I" + rozp_index_rad].Formula = wsRekapitulace.Cells["I" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!I" + rozp_index_rad;
-                            wsRekapitulace.Cells["J" + rozp_index_rad].Formula = wsRekapitulace.Cells["J" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!J" + rozp_index_rad;
-                            wsRekapitulace.Cells["K" + rozp_index_rad].Formula = wsRekapitulace.Cells["K" + rozp_index_rad].Formula + "+" + AsposeBook.Worksheets[i + 1].Name + "!K" + rozp_index_rad;
+                            wsRekapitulace.Cells["H" + rozp_index_rad].Formula = wsRekapitulace.Cells["H" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!H" + rozp_index_rad;
+                            wsRekapitulace.Cells["I" + rozp_index_rad].Formula = wsRekapitulace.Cells["I" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!I" + rozp_index_rad;
+                            wsRekapitulace.Cells["J" + rozp_index_rad].Formula = wsRekapitulace.Cells["J" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!J" + rozp_index_rad;
+                            wsRekapitulace.Cells["K" + rozp_index_rad].Formula = wsRekapitulace.Cells["K" + rozp_index_rad].Formula + "+'" + AsposeBook.Worksheets[i + 1].Name + "'!K" + rozp_index_rad;
 
                         }
 
@@ -1656,24 +1656,23 @@ namespace AspeClient.TiskyExcel
                 // sheet.
                 wsRekapitulace.Cells["B" + (rozp_index_rad + (2 * i + 2))].PutValue("Celkem ");
                 wsRekapitulace.Cells["C" + (rozp_index_rad + (2 * i + 2))].PutValue(dr["znacka"].ToString().Trim() + "-" + dr["nazev"].ToString().Trim());
-                // Sheet names are concatenated without quotes. A formula reference only works for
-                // names that need no quoting, which is why spaces were replaced with underscores
-                // when the names were built.
-                wsRekapitulace.Cells["D" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!D" + (rozp_index_rad);
+                // Sheet names are enclosed in quotes, so the formula reference also works for
+                // names that need quoting.
+                wsRekapitulace.Cells["D" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!D" + (rozp_index_rad);
                 wsRekapitulace.Cells["D" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_1);
-                wsRekapitulace.Cells["E" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!E" + (rozp_index_rad);
+                wsRekapitulace.Cells["E" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!E" + (rozp_index_rad);
                 wsRekapitulace.Cells["E" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_1);
-                wsRekapitulace.Cells["F" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!F" + (rozp_index_rad);
+                wsRekapitulace.Cells["F" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!F" + (rozp_index_rad);
                 wsRekapitulace.Cells["F" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_1);
                 wsRekapitulace.Cells["G" + (rozp_index_rad + (2 * i + 2))].Formula = "=E" + (rozp_index_rad + (2 * i + 2)) + "-D" + (rozp_index_rad + (2 * i + 2));
                 wsRekapitulace.Cells["G" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_1);
-                wsRekapitulace.Cells["H" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!H" + (rozp_index_rad);
+                wsRekapitulace.Cells["H" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!H" + (rozp_index_rad);
                 wsRekapitulace.Cells["H" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_0);
-                wsRekapitulace.Cells["I" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!I" + (rozp_index_rad);
+                wsRekapitulace.Cells["I" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!I" + (rozp_index_rad);
                 wsRekapitulace.Cells["I" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_0);
-                wsRekapitulace.Cells["J" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!J" + (rozp_index_rad);
+                wsRekapitulace.Cells["J" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!J" + (rozp_index_rad);
                 wsRekapitulace.Cells["J" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_0);
-                wsRekapitulace.Cells["K" + (rozp_index_rad + (2 * i + 2))].Formula = "= " + AsposeBook.Worksheets[i + 1].Name + "!K" + (rozp_index_rad);
+                wsRekapitulace.Cells["K" + (rozp_index_rad + (2 * i + 2))].Formula = "= '" + AsposeBook.Worksheets[i + 1].Name + "'!K" + (rozp_index_rad);
                 wsRekapitulace.Cells["K" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_0);
                 wsRekapitulace.Cells["L" + (rozp_index_rad + (2 * i + 2))].Formula = "=H" + (rozp_index_rad + (2 * i + 2)) + "+I" + (rozp_index_rad + (2 * i + 2));
                 wsRekapitulace.Cells["L" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_0);
@@ -1682,7 +1681,7 @@ namespace AspeClient.TiskyExcel
                 wsRekapitulace.Cells["N" + (rozp_index_rad + (2 * i + 2))].Formula = "=IF(E" + (rozp_index_rad + (2 * i + 2)) + "=0,0,(SUM(L" + (rozp_index_rad + (2 * i + 2)) + ")/E" + (rozp_index_rad + (2 * i + 2)) + "))";
                 wsRekapitulace.Cells["N" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_CPV);
 				if (TiskPozastavka == true) { 
-				wsRekapitulace.Cells["O" + (rozp_index_rad + (2 * i + 2))].Formula ="= " + AsposeBook.Worksheets[i + 1].Name + "!O" + (rozp_index_rad);
+				wsRekapitulace.Cells["O" + (rozp_index_rad + (2 * i + 2))].Formula ="= '" + AsposeBook.Worksheets[i + 1].Name + "'!O" + (rozp_index_rad);
 				wsRekapitulace.Cells["O" + (rozp_index_rad + (2 * i + 2))].SetStyle(STYLE_format_0); }
                 wsRekapitulace.Cells.CreateRange("B" + (rozp_index_rad + (2 * i + 2)), posledni_sloupec + (rozp_index_rad + (2 * i + 2))).SetOutlineBorders(CellBorderType.Medium, System.Drawing.Color.Black);
 
