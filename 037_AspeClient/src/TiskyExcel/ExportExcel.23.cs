@@ -216,7 +216,7 @@ namespace AspeClient.TiskyExcel
                         }
 
                         // KontrolaNazvuListu is applied and spaces become underscores. These names
-                        // are later written without quotes into the cross-sheet grand-total
+                        // are later written in single quotes into the cross-sheet grand-total
                         // formulas.
                         _nazev_listu = KontrolaNazvuListu(nazevListu).Replace(" ", "_");
                         index_nazev = 1;
@@ -1119,14 +1119,15 @@ namespace AspeClient.TiskyExcel
                     index_nazev = 0;
                     foreach (int r in poleInvestSum)
                     {
-                        // Builds "+SheetName!<col>N" for each sheet's investor sum. N is r + 1,
+                        // Builds "+'SheetName'!<col>N" for each sheet's investor sum. N is r + 1,
                         // the 1-based row of that sum.
-                        wb.Worksheets[list].Cells[row, 3].Formula = wb.Worksheets[list].Cells[row, 3].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(4).ToString() + (r + 1).ToString();
-                        wb.Worksheets[list].Cells[row, 4].Formula = wb.Worksheets[list].Cells[row, 4].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(5).ToString() + (r + 1).ToString();
-                        wb.Worksheets[list].Cells[row, 5].Formula = wb.Worksheets[list].Cells[row, 5].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(6).ToString() + (r + 1).ToString();
-                        wb.Worksheets[list].Cells[row, 6].Formula = wb.Worksheets[list].Cells[row, 6].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(7).ToString() + (r + 1).ToString();
-                        wb.Worksheets[list].Cells[row, 7].Formula = wb.Worksheets[list].Cells[row, 7].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(8).ToString() + (r + 1).ToString();
-                        wb.Worksheets[list].Cells[row, 8].Formula = wb.Worksheets[list].Cells[row, 8].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(9).ToString() + (r + 1).ToString();
+                        string odkazListu = "'" + wb.Worksheets[index_nazev].Name.Replace("'", "''") + "'!";
+                        wb.Worksheets[list].Cells[row, 3].Formula = wb.Worksheets[list].Cells[row, 3].Formula + "+" + odkazListu + vratPismeno(4).ToString() + (r + 1).ToString();
+                        wb.Worksheets[list].Cells[row, 4].Formula = wb.Worksheets[list].Cells[row, 4].Formula + "+" + odkazListu + vratPismeno(5).ToString() + (r + 1).ToString();
+                        wb.Worksheets[list].Cells[row, 5].Formula = wb.Worksheets[list].Cells[row, 5].Formula + "+" + odkazListu + vratPismeno(6).ToString() + (r + 1).ToString();
+                        wb.Worksheets[list].Cells[row, 6].Formula = wb.Worksheets[list].Cells[row, 6].Formula + "+" + odkazListu + vratPismeno(7).ToString() + (r + 1).ToString();
+                        wb.Worksheets[list].Cells[row, 7].Formula = wb.Worksheets[list].Cells[row, 7].Formula + "+" + odkazListu + vratPismeno(8).ToString() + (r + 1).ToString();
+                        wb.Worksheets[list].Cells[row, 8].Formula = wb.Worksheets[list].Cells[row, 8].Formula + "+" + odkazListu + vratPismeno(9).ToString() + (r + 1).ToString();
 
                         index_nazev++;
                     }
@@ -1155,12 +1156,13 @@ namespace AspeClient.TiskyExcel
                         {
                             // r + 2 is the 1-based row of each sheet's amendment sum, which sits
                             // one row below its investor sum.
-                            wb.Worksheets[list].Cells[row, 3].Formula = wb.Worksheets[list].Cells[row, 3].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(4).ToString() + (r + 2).ToString();
-                            wb.Worksheets[list].Cells[row, 4].Formula = wb.Worksheets[list].Cells[row, 4].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(5).ToString() + (r + 2).ToString();
-                            wb.Worksheets[list].Cells[row, 5].Formula = wb.Worksheets[list].Cells[row, 5].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(6).ToString() + (r + 2).ToString();
-                            wb.Worksheets[list].Cells[row, 6].Formula = wb.Worksheets[list].Cells[row, 6].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(7).ToString() + (r + 2).ToString();
-                            wb.Worksheets[list].Cells[row, 7].Formula = wb.Worksheets[list].Cells[row, 7].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(8).ToString() + (r + 2).ToString();
-                            wb.Worksheets[list].Cells[row, 8].Formula = wb.Worksheets[list].Cells[row, 8].Formula + "+" + wb.Worksheets[index_nazev].Name + "!" + vratPismeno(9).ToString() + (r + 2).ToString();
+                            string odkazListuZBV = "'" + wb.Worksheets[index_nazev].Name.Replace("'", "''") + "'!";
+                            wb.Worksheets[list].Cells[row, 3].Formula = wb.Worksheets[list].Cells[row, 3].Formula + "+" + odkazListuZBV + vratPismeno(4).ToString() + (r + 2).ToString();
+                            wb.Worksheets[list].Cells[row, 4].Formula = wb.Worksheets[list].Cells[row, 4].Formula + "+" + odkazListuZBV + vratPismeno(5).ToString() + (r + 2).ToString();
+                            wb.Worksheets[list].Cells[row, 5].Formula = wb.Worksheets[list].Cells[row, 5].Formula + "+" + odkazListuZBV + vratPismeno(6).ToString() + (r + 2).ToString();
+                            wb.Worksheets[list].Cells[row, 6].Formula = wb.Worksheets[list].Cells[row, 6].Formula + "+" + odkazListuZBV + vratPismeno(7).ToString() + (r + 2).ToString();
+                            wb.Worksheets[list].Cells[row, 7].Formula = wb.Worksheets[list].Cells[row, 7].Formula + "+" + odkazListuZBV + vratPismeno(8).ToString() + (r + 2).ToString();
+                            wb.Worksheets[list].Cells[row, 8].Formula = wb.Worksheets[list].Cells[row, 8].Formula + "+" + odkazListuZBV + vratPismeno(9).ToString() + (r + 2).ToString();
 
                             index_nazev++;
                         }
