@@ -798,7 +798,7 @@ namespace AspeClient.TiskyExcel
 
                     // The earlier price including VAT is the cumulative value minus the value for
                     // this period.
-                    worksheet.Cells["D25"].Formula = "= G25-F25";
+                    worksheet.Cells["D25"].Formula = "= G25-E25";
                     worksheet.Cells["D25"].SetStyle(style_cena);
 
                     int iAddRow;
@@ -870,7 +870,7 @@ namespace AspeClient.TiskyExcel
                         }
                         // The amount due for the period is the price including VAT minus the
                         // retainer. For example, 24200 - 2420 gives 21780.
-                        worksheet.Cells["E27"].Formula = "= F25-F26";
+                        worksheet.Cells["E27"].Formula = "= E25-F26";
                         worksheet.Cells.CreateRange("E27", "F27").ApplyStyle(style_cena, options);
                         worksheet.Cells.Merge(26, 4, 1, 2);
 
@@ -879,7 +879,7 @@ namespace AspeClient.TiskyExcel
                         worksheet.Cells["G27"].Formula = "= G25-G26";
                         worksheet.Cells["G27"].SetStyle(style_cena);
 
-                        worksheet.Cells["D27"].Formula = "= G27-F27";
+                        worksheet.Cells["D27"].Formula = "= G27-E27";
                         worksheet.Cells["D27"].SetStyle(style_cena);
                     }
 
