@@ -346,7 +346,7 @@ namespace AspeClient.TiskyExcel
                                         // header down to the last row written. For a header on row
                                         // 9 with protocols on rows 10 to 12, this gives
                                         // =SUM(D10:D12).
-                                        sheet.Cells["D" + predRadek].R1C1Formula = "=SUM(D" + Convert.ToInt32(predRadek + 1).ToString() + ":D" + Convert.ToInt32(i_ox - 1).ToString() + ")";
+                                        sheet.Cells["D" + predRadek].Formula = "=SUM(D" + Convert.ToInt32(predRadek + 1).ToString() + ":D" + Convert.ToInt32(i_ox - 1).ToString() + ")";
                                         styleLocal = sheet.Cells["D" + predRadek].GetStyle();
                                         styleLocal.Font.IsBold = true;
                                         sheet.Cells["D" + predRadek].SetStyle(styleLocal);
@@ -383,7 +383,7 @@ namespace AspeClient.TiskyExcel
                             }
                             // The loop only closes a group when the next one starts, so the last
                             // object's subtotal is written here.
-                            sheet.Cells["D" + predRadek].R1C1Formula = "=SUM(D" + Convert.ToInt32(predRadek + 1).ToString() + ":D" + Convert.ToInt32(i_ox - 1).ToString() + ")";
+                            sheet.Cells["D" + predRadek].Formula = "=SUM(D" + Convert.ToInt32(predRadek + 1).ToString() + ":D" + Convert.ToInt32(i_ox - 1).ToString() + ")";
                             styleLocal = sheet.Cells["D" + predRadek].GetStyle();
                             styleLocal.Font.IsBold = true;
                             sheet.Cells["D" + predRadek].SetStyle(styleLocal);
