@@ -579,7 +579,7 @@ namespace AspeClient.TiskyExcel
                 // At this point s is 14 (column N). s + 1 is column P (original cost) and s + 2 is
                 // column Q (the percentage formula).
                 _workBook.Cells[r, s + 1].Value = predp_vys_naklad_dph_update_nove_akce;
-                if (predp_vys_naklad_dph_update_nove_akce != 0)
+                if (predp_vys_naklad_dph_update_nove_akce != 0 && predp_vys_naklad_dph != 0)
                 {
                     // This is positive when the current VAT cost exceeds the original. For
                     // example, original 100 and current 120 gives 1 − 100/120 ≈ 0.167, coloured
@@ -663,6 +663,9 @@ namespace AspeClient.TiskyExcel
                 akce_vyrazena = null;
                 datum_zruseni_akce = "";
                 je_pres_rok = null;
+                verze_datum = "";
+                kontrola_datum = "";
+                kontrola_stav = 0;
                 radek_height = 15.0;
             }
             #endregion
