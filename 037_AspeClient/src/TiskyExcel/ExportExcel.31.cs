@@ -384,7 +384,8 @@ namespace AspeClient.TiskyExcel
             }
 
             celkem_style.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
-            plan_nakladu_worksheet.Cells["H" + row].Formula = str_celkem;
+            if (rows_per_pkv.Count > 0)
+                plan_nakladu_worksheet.Cells["H" + row].Formula = str_celkem;
             plan_nakladu_worksheet.Cells["H" + row].SetStyle(celkem_style);
 
             #endregion
