@@ -1046,8 +1046,8 @@ namespace AspeClient.TiskyExcel
 
             wsRekapitulace.Cells["R4"].Formula = "= IF(D4=0,0,  O13/D4)";
             wsRekapitulace.Cells["R5"].Formula = "= IF(D4=0,0,  S13/D4)";
-            // R6 multiplies D4 by 0.15, although the text in P6 next to it names a 50% limit.
-            wsRekapitulace.Cells["R6"].Formula = "= D4*0.15";
+            // R6 multiplies D4 by 0.5, the 50% limit named in the text in P6 next to it.
+            wsRekapitulace.Cells["R6"].Formula = "= D4*0.5";
 
             // W4 shows a text warning once group 6's positive total goes past 15% of D4, or past
             // the capped limit in V5. Otherwise it shows the ratio. There is no zero guard, so
@@ -1092,7 +1092,7 @@ namespace AspeClient.TiskyExcel
 
             wsRekapitulace.Cells["D9"].SetStyle(style10_3);
             style17_2 = wsRekapitulace.Cells["D9"].GetStyle();
-            style17_2.Number = 10;
+            style17_2.Custom = numberformat;
             wsRekapitulace.Cells["D9"].SetStyle(style17_2, true);
 
             wsRekapitulace.Cells["L4"].SetStyle(style10_3);
