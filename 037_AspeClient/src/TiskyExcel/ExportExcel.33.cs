@@ -924,6 +924,8 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["B13"].SetStyle(Xn1Radky);
             wsRekapitulace.Cells["C13"].PutValue(".....................................................................................");
             wsRekapitulace.Cells["C13"].SetStyle(Xn1Radky);
+            // With no detail rows the sum ranges below must still stay below row 13.
+            if (cur_row < 15) cur_row = 15;
 
             //
             // Celkový součet
