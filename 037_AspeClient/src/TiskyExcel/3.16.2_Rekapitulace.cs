@@ -549,6 +549,7 @@ namespace AspeClient.TiskyExcel
                             catch
                             {
                                 MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                return;
                             }
 
 

@@ -629,12 +629,13 @@ namespace AspeClient.TiskyExcel
                             {
                                 MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"),
                                          "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
                             }
                             try
                             {
                                 // The file is opened through the shell, with whatever program
-                                // Windows associates with its extension. This step runs after the
-                                // save attempt and has its own error message.
+                                // Windows associates with its extension. This step runs only after a
+                                // successful save and has its own error message.
                                 System.Diagnostics.Process.Start(path);
                             }
                             catch

@@ -1430,10 +1430,10 @@ namespace AspeClient.TiskyExcel
                                     }
                                     catch
                                     {
-                                        // A failed save shows a message, but the method does not
-                                        // stop. The open attempt below still runs, and it opens
-                                        // whatever file is at path, if any exists.
+                                        // A failed save shows a message and the method returns,
+                                        // so the open attempt below does not run.
                                         System.Windows.Forms.MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                        return;
                                     }
                                     try
                                     {

@@ -975,9 +975,10 @@ namespace AspeClient.TiskyExcel
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"),
                               "Info", MessageBoxButtons.OK,
                               MessageBoxIcon.Stop); //for error status .
+                            return;
                         }
-                        // Opening runs whether or not the save succeeded. A failed save therefore
-                        // opens any existing file at that path, or shows the second error message.
+                        // Opening runs only after a successful save; a failed save returns
+                        // above.
                         try
                         {
 

@@ -225,6 +225,7 @@ namespace AspeClient.TiskyExcel
                             catch
                             {
                                 MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
                             }
                             try
                             {
@@ -828,6 +829,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                         try
                         {
@@ -839,8 +841,9 @@ namespace AspeClient.TiskyExcel
                         }
                     }
                 }
-                // The open step depends only on a chosen path, not on whether the save succeeded.
-                // If the dialog was cancelled, path stays empty and nothing is opened.
+                // The open step runs only when the save above succeeded or was not attempted; a
+                // failed save returns. If the dialog was cancelled, path stays empty and nothing is
+                // opened.
                 if (path != string.Empty)
                 {
                     try

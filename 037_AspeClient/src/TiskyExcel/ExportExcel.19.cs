@@ -132,9 +132,10 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
-                        // Opening is attempted even after a failed save, and each failure shows
-                        // its own message.
+                        // Opening is skipped when the save throws, and each failure shows its own
+                        // message.
                         try
                         {
 

@@ -89,6 +89,7 @@ namespace AspeClient.TiskyExcel
                                 catch
                                 {
                                     MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    return;
                                 }
                             }
 
@@ -241,7 +242,7 @@ namespace AspeClient.TiskyExcel
                             AsposeBook.Worksheets.RemoveAt(0);
                             
                             // The completion message appears only when this last file was actually
-                            // saved or its save was attempted.
+                            // saved.
                             if (cestaExcel2 != String.Empty && AsposeBook.Worksheets.Count > 0)
                             {
                                 try
@@ -267,6 +268,7 @@ namespace AspeClient.TiskyExcel
                                 catch
                                 {
                                     MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    return;
                                 }
 
                                 try

@@ -60,8 +60,9 @@ namespace AspeClient.TiskyExcel
                         }
                         catch
                         {
-                            // A failed save is reported, but the open attempt below still runs.
+                            // A failed save is reported, and the open attempt below is skipped.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                         try
                         {
@@ -427,10 +428,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch
                         {
-                            // A failed save only shows a message and execution continues, so the
-                            // open below still runs and may open an older file at the path or fail
-                            // itself.
+                            // A failed save shows a message and returns, so the open below is
+                            // skipped.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            return;
                         }
 
                         try

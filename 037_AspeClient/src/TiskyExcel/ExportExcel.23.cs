@@ -1972,9 +1972,10 @@ namespace AspeClient.TiskyExcel
                     catch
                     {
                         System.Windows.Forms.MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        return;
                     }
 
-                    // Opening is attempted even when saving failed. It then shows its own error if
+                    // Opening is attempted only when saving succeeded. It shows its own error if
                     // the file cannot be opened.
                     try
                     {

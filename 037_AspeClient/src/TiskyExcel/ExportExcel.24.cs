@@ -1104,10 +1104,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch
                         {
-                            // A failed save only shows a message. Execution then continues to the
-                            // open attempt, which opens whatever file is at the path, if there is
-                            // one.
+                            // A failed save shows a message and returns, so the open attempt
+                            // below is skipped.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try

@@ -424,6 +424,7 @@ namespace AspeClient.TiskyExcel
                                 catch
                                 {
                                     System.Windows.Forms.MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    return;
                                 }
                                 #region Open
                                 try

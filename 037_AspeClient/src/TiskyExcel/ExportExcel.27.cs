@@ -85,6 +85,7 @@ namespace AspeClient.TiskyExcel
                             // Any exception from Save is reduced to this message and is not
                             // rethrown, so the method still returns normally.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                      
                         try

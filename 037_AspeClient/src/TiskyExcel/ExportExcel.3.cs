@@ -383,9 +383,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch
                         {
-                            // A failed save only shows a message. The exception is not passed on
-                            // to the caller.
+                            // A failed save shows a message and ends the export. The exception is not
+                            // passed on to the caller.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
 

@@ -558,9 +558,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch (Exception ex)
                         {
-                            // A save error only shows its message. The code still goes on to try
-                            // opening the path.
+                            // A save error shows its message and ends the export, so the path is
+                            // not opened.
                             MessageBox.Show(ex.Message);
+                            return;
                         }
                             #endregion
 

@@ -88,6 +88,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                         // This outer catch covers the informational message box; failures in
                         // starting the file are handled by the inner catch.
@@ -182,6 +183,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                         try
                         {

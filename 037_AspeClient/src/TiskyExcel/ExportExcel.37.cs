@@ -101,9 +101,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch (Exception ex)
                         {
-                            // A save error is only shown. The code then goes on to the opening
-                            // step.
+                            // A save error is shown and ends the export, so the opening step is
+                            // skipped.
                             MessageBox.Show(ex.Message);
+                            return;
                         }
                         try
                         {

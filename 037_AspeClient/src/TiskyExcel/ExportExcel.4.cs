@@ -545,9 +545,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch
                         {
-                            // A failed save is only reported to the user. The code then still
-                            // tries to open the path.
+                            // A failed save is reported to the user, and the path is not
+                            // opened.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try

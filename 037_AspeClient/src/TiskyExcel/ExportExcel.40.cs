@@ -99,9 +99,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch (Exception ex)
                         {
-                            // A failed save shows its message, but the code still goes on to the
-                            // open step below.
+                            // A failed save shows its message and returns, so the open step below
+                            // is skipped.
                             System.Windows.Forms.MessageBox.Show(ex.Message);
+                            return;
                         }
 
                         try

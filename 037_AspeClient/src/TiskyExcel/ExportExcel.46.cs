@@ -64,8 +64,9 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
-                        // Opening the file is attempted after the save step whatever its outcome.
+                        // Opening the file is attempted only after a successful save.
                         // Each step shows its own error message.
                         try
                         {
@@ -781,6 +782,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
                         try
                         {

@@ -563,6 +563,7 @@ namespace AspeClient.TiskyExcel
                             // the export.
                             System.Windows.Forms.MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info",
                                             System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                            return;
                         }
                         // Opens the file with the application associated with its extension in
                         // Windows.

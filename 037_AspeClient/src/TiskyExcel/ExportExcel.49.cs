@@ -624,9 +624,9 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
-                        // The file is opened even after a failed save, so a second message can
-                        // follow the first.
+                        // The file is opened only after a successful save.
                         try
                         {
                             Process.Start(Nazevsouboru);

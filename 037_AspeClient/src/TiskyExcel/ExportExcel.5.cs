@@ -1030,9 +1030,10 @@ namespace AspeClient.TiskyExcel
                                         catch
                                         {
                                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            return;
                                         }
 
-                                        // Opening is attempted even after a failed save. It uses
+                                        // Opening is attempted only after a successful save. It uses
                                         // the program associated with the file type.
                                         try
                                         {
@@ -1657,10 +1658,11 @@ namespace AspeClient.TiskyExcel
                                         catch
                                         {
                                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            return;
                                         }
 
-                                        // The file is opened with its associated program even if
-                                        // the save step showed an error.
+                                        // The file is opened with its associated program only if
+                                        // the save step succeeded.
                                         try
                                         {
                                             Process.Start(@tmpNamePath);   //spustit soubor

@@ -582,6 +582,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try

@@ -591,12 +591,12 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try
                         {
-                            // Opening is attempted even after a failed save, so a second message
-                            // may follow the first.
+                            // Opening is attempted only after a successful save.
                             System.Diagnostics.Process.Start(path);
                         }
                         catch

@@ -147,6 +147,7 @@ namespace AspeClient.TiskyExcel
 						catch
 						{
 							MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+							return;
 						}
 
 						try

@@ -74,9 +74,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch
                         {
-                            // A failed save only shows a message here; the method does not return
-                            // at this point.
+                            // A failed save shows a message here and the method returns, so the
+                            // completion message and the opening are skipped.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try
@@ -162,6 +163,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try
@@ -591,6 +593,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try

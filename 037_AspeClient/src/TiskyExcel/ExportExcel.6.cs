@@ -2794,9 +2794,10 @@ namespace AspeClient.TiskyExcel
                 }
                 catch
                 {
-                  // A save failure only shows a message. Opening is still attempted afterwards.
+                  // A save failure shows a message and returns, so opening is not attempted.
                   MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
+                  return;
                 }
                 try
                 {

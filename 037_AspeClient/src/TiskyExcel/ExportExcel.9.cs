@@ -468,9 +468,9 @@ namespace AspeClient.TiskyExcel
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
+                            return;
                         }
-                        // Opening is tried even after a failed save, so the user may get both
-                        // error messages, or may see an older file at that path.
+                        // Opening is tried only after a successful save.
                         try
                         {
                             Process.Start(cesta);

@@ -386,10 +386,10 @@ namespace AspeClient.TiskyExcel
                             catch
                             {
                                 MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
                             }
 
-                            // The file is opened even after a failed save, so the user can see a
-                            // second message if no file exists.
+                            // The file is opened only after a successful save.
                             try
                             {
                                 // The file is opened with whatever program the system associates

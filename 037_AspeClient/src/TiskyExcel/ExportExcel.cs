@@ -780,10 +780,11 @@ string forMatMnozstvi = nastavDesMista(System.Convert.ToByte(ds.Tables["Informac
    }
   } catch {
    System.Windows.Forms.MessageBox.Show(AspeClient.StringResource.GetString("strUlozeniSelhalo"), "Info", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+   return;
   }
   try {
-   // Opens the file with the application associated with its extension. This is attempted even if
-   // the save above failed.
+   // Opens the file with the application associated with its extension. This is attempted only if
+   // the save above succeeded.
    System.Diagnostics.Process.Start(path);
   } catch {
    System.Windows.Forms.MessageBox.Show(AspeClient.StringResource.GetString("strOtevreniExcelSelhalo"), "Info", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);

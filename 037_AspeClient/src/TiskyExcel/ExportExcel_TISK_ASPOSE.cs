@@ -1677,11 +1677,11 @@ namespace AspeClient.TiskyExcel
 								wb.Save(filename, new XlsSaveOptions(SaveFormat.Excel97To2003)); //XLS
 								break;
 						}
-					} catch { MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error); }
+					} catch { MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
 					try {
 						// Opening the file goes through the shell, so the saved file opens in
-						// whatever program is registered for its extension. This runs even when
-						// the save above failed, and then only the second message tells the user.
+						// whatever program is registered for its extension. This runs only when
+						// the save above succeeded.
 						System.Diagnostics.Process.Start(filename);
 					} catch { MessageBox.Show(StringResource.GetString("strOtevreniExcelSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error); }
 				}

@@ -1905,13 +1905,14 @@ namespace AspeClient.TiskyExcel
                 catch
                 {
                     MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
 
                 try
                 {
                     // Opens the file with the application registered for its extension. This runs
-                    // after the save attempt whatever its result.
+                    // only after a successful save.
                     System.Diagnostics.Process.Start(path);
                 }
                 catch

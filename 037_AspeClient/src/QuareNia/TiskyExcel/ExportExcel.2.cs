@@ -876,9 +876,10 @@ namespace AspeClient.TiskyExcel
                             catch
                             {
                                 MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                return;
                             }
-                            // Opening runs even after a failed save, so it may open an older file
-                            // at the same path or fail with its own message.
+                            // Opening runs only after a successful save, and fails with its own
+                            // message if the file cannot be opened.
                             try
                             {
                                 System.Diagnostics.Process.Start(cesta);

@@ -499,6 +499,7 @@ namespace AspeClient.TiskyExcel
                             // Save errors of any kind end up here and are reported only as a
                             // generic message.
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try

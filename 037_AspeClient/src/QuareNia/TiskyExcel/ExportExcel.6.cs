@@ -449,6 +449,7 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
 
                         try

@@ -551,9 +551,10 @@ namespace AspeClient.TiskyExcel
                         catch
                         {
                             MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
                         }
-                        // The file is opened even when saving failed. Each step reports its own
-                        // failure, so the user may see both messages.
+                        // The file is opened only when saving succeeded. Each step reports its own
+                        // failure.
                         try
                         {
                             System.Diagnostics.Process.Start(soubor);

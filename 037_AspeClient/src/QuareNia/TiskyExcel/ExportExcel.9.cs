@@ -86,9 +86,10 @@ namespace AspeClient.TiskyExcel
                         }
                         catch (Exception ex)
                         {
-                            // A failed save is reported, but the flow still goes on to announce
-                            // success and try to open the file.
+                            // A failed save is reported and the export ends, so success is not
+                            // announced and the file is not opened.
                             MessageBox.Show(ex.Message);
+                            return;
                         }
 
                         try

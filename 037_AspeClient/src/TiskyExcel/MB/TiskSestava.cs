@@ -236,12 +236,12 @@ namespace AspeClient.TiskyExcel.MB
                 catch
                 {
                     MessageBox.Show(StringResource.GetString("strUlozeniSelhalo"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 try
                 {
-                    // The file is opened with its associated application even when saving failed.
-                    // In that case the second error message may follow the first.
+                    // The file is opened with its associated application only when saving succeeded.
                     System.Diagnostics.Process.Start(this.saveFileDialog1.FileName);
                 }
                 catch
