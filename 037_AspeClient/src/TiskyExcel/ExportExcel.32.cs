@@ -1049,23 +1049,23 @@ namespace AspeClient.TiskyExcel
             // R6 multiplies D4 by 0.5, the 50% limit named in the text in P6 next to it.
             wsRekapitulace.Cells["R6"].Formula = "= D4*0.5";
 
-            // W4 shows a text warning once group 6's positive total goes past 15% of D4, or past
-            // the capped limit in V5. Otherwise it shows the ratio. There is no zero guard, so
+            // W4 shows a text warning once group 5's total goes past 15% of D4, or past the
+            // capped limit in V5. Otherwise it shows the ratio. There is no zero guard, so
             // D4=0 gives #DIV/0!.
-            wsRekapitulace.Cells["W4"].Formula = "=IF((X13/D4)>15%,\"limit 15 % překročen\",IF(X13>V5,CONCATENATE(\"limit \",TEXT(V5,\"0 000Kč\"),\" překročen\"),X13/D4))";
+            wsRekapitulace.Cells["W4"].Formula = "=IF((V13/D4)>15%,\"limit 15 % překročen\",IF(V13>V5,CONCATENATE(\"limit \",TEXT(V5,\"0 000Kč\"),\" překročen\"),V13/D4))";
             // The cap takes the smaller of 15% of D4 and the fixed amount. For example D4=1 200
             // 000 000 gives D9=180 000 000, capped to 149 224 000.
             wsRekapitulace.Cells["V5"].Formula = "=IF(D9>=149224000,149224000,D9)";
-            wsRekapitulace.Cells["W5"].Formula = "=IF(X13>V5,CONCATENATE(\"limit \",TEXT($V$5,\"0 000Kč\"),\" překročen\"),X13)";
+            wsRekapitulace.Cells["W5"].Formula = "=IF(V13>V5,CONCATENATE(\"limit \",TEXT($V$5,\"0 000Kč\"),\" překročen\"),V13)";
 
             wsRekapitulace.Cells["V6"].Formula = "=IF(D9>=149224000,149224000,D9)";
-            // W6 subtracts V13, the group 5 total. The checks in W4, W5 and W7 use X13 instead.
+            // W6 subtracts V13, the group 5 total, as do the checks in W4, W5 and W7.
             wsRekapitulace.Cells["W6"].Formula = "= V6 - V13";
             // The nested checks go in order: both limits exceeded; only the 15% exceeded; the
             // fixed cap reached or exceeded; else "OK v limitu". The W5="limit překročen" test
-            // never matches W5's own text, which includes the amount, so only X13>=V5 triggers
+            // never matches W5's own text, which includes the amount, so only V13>=V5 triggers
             // that branch.
-            wsRekapitulace.Cells["W7"].Formula = "=IF(AND((X13/D4)>15%,X13>V5),\"Překročeny všechny limity !!!\",IF((X13/D4)>15%,CONCATENATE(\" Překročen limit 15 % o \",TEXT(ABS(V6-X13),\"0 000Kč\")),IF(OR(W5=\"limit překročen\",X13>=V5),CONCATENATE(\" Překročen limit \",TEXT(V5,\"0 000Kč\"),\" o \",TEXT(ABS(V6-X13),\"0 000Kč\")),\"OK v limitu\")))"
+            wsRekapitulace.Cells["W7"].Formula = "=IF(AND((V13/D4)>15%,V13>V5),\"Překročeny všechny limity !!!\",IF((V13/D4)>15%,CONCATENATE(\" Překročen limit 15 % o \",TEXT(ABS(V6-V13),\"0 000Kč\")),IF(OR(W5=\"limit překročen\",V13>=V5),CONCATENATE(\" Překročen limit \",TEXT(V5,\"0 000Kč\"),\" o \",TEXT(ABS(V6-V13),\"0 000Kč\")),\"OK v limitu\")))"
                 ;
 
             wsRekapitulace.Cells["D5"].SetStyle(style10_3);

@@ -831,19 +831,19 @@ namespace AspeClient.TiskyExcel
             // the net sums Q13 and U13.
             wsRekapitulace.Cells["R4"].Formula = "= IF(D4=0,0,  O13/D4)";
             wsRekapitulace.Cells["R5"].Formula = "= IF(D4=0,0,  S13/D4)";
-            wsRekapitulace.Cells["R6"].Formula = "= D4*0.15";
+            wsRekapitulace.Cells["R6"].Formula = "= D4*0.5";
             // The result is a string when a limit is exceeded and a fraction otherwise, so the
             // percent format on W4 applies only in the within-limit case. The first test divides
             // by D4 without a zero guard, so D4 = 0 yields #DIV/0! here. The test order means the
             // 15% message wins when both limits are exceeded.
-            wsRekapitulace.Cells["W4"].Formula = "=IF((X13/D4)>15%,\"limit 15 % překročen\",IF(X13>V5,CONCATENATE(\"limit \",TEXT(V5,\"0 000Kč\"),\" překročen\"),X13/D4))";
+            wsRekapitulace.Cells["W4"].Formula = "=IF((V13/D4)>15%,\"limit 15 % překročen\",IF(V13>V5,CONCATENATE(\"limit \",TEXT(V5,\"0 000Kč\"),\" překročen\"),V13/D4))";
             // V5 is the lower of D9 and the fixed cap 149 224 000. Example: D4 = 2 000 000 000
             // gives D9 = 300 000 000, so V5 = 149 224 000. D4 = 500 000 000 gives D9 = 75 000 000,
             // so V5 = 75 000 000.
             wsRekapitulace.Cells["V5"].Formula = "=IF(D9>=149224000,149224000,D9)";
-            // Shows the group-6 total X13 while it is within V5, and a text message once it is
+            // Shows the group-5 total V13 while it is within V5, and a text message once it is
             // above V5. $V$5 is absolute, so copying the formula keeps pointing at V5.
-            wsRekapitulace.Cells["W5"].Formula = "=IF(X13>V5,CONCATENATE(\"limit \",TEXT($V$5,\"0 000Kč\"),\" překročen\"),X13)";
+            wsRekapitulace.Cells["W5"].Formula = "=IF(V13>V5,CONCATENATE(\"limit \",TEXT($V$5,\"0 000Kč\"),\" překročen\"),V13)";
             // V6 repeats the V5 formula so that W6 and W7 can refer to it independently of the
             // cell that W5 reads.
             wsRekapitulace.Cells["V6"].Formula = "=IF(D9>=149224000,149224000,D9)";
@@ -852,9 +852,9 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["W6"].Formula = "= V6 - V13";
             // The message cascade is: both limits exceeded, then only the 15% share exceeded, then
             // the absolute cap reached or exceeded, otherwise "OK v limitu". The amounts in the
-            // messages use ABS(V6 - X13), so they state the size of the gap whatever its sign. X13
+            // messages use ABS(V6 - V13), so they state the size of the gap whatever its sign. V13
             // equal to V5 already counts as exceeded in the third branch.
-            wsRekapitulace.Cells["W7"].Formula = "=IF(AND((X13/D4)>15%,X13>V5),\"Překročeny všechny limity !!!\",IF((X13/D4)>15%,CONCATENATE(\" Překročen limit 15 % o \",TEXT(ABS(V6-X13),\"0 000Kč\")),IF(OR(W5=\"limit překročen\",X13>=V5),CONCATENATE(\" Překročen limit \",TEXT(V5,\"0 000Kč\"),\" o \",TEXT(ABS(V6-X13),\"0 000Kč\")),\"OK v limitu\")))";
+            wsRekapitulace.Cells["W7"].Formula = "=IF(AND((V13/D4)>15%,V13>V5),\"Překročeny všechny limity !!!\",IF((V13/D4)>15%,CONCATENATE(\" Překročen limit 15 % o \",TEXT(ABS(V6-V13),\"0 000Kč\")),IF(OR(W5=\"limit překročen\",V13>=V5),CONCATENATE(\" Překročen limit \",TEXT(V5,\"0 000Kč\"),\" o \",TEXT(ABS(V6-V13),\"0 000Kč\")),\"OK v limitu\")))";
              // Each summary cell gets the bordered numeric style first. Ratio cells then have
              // Number 10 added on top through SetStyle(style, true), so the border and font stay
              // and only the format changes.
@@ -874,7 +874,7 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["D8"].SetStyle(cislo10, true);
             wsRekapitulace.Cells["D9"].SetStyle(styleNadpisTabulkaVpravo11BorderCislo);
             cislo10 = wsRekapitulace.Cells["D9"].GetStyle();
-            cislo10.Number = 10;
+            cislo10.Custom = strNumberCislo;
             wsRekapitulace.Cells["D9"].SetStyle(cislo10, true);
             wsRekapitulace.Cells["L4"].SetStyle(styleNadpisTabulkaVpravo11BorderCislo);
             wsRekapitulace.Cells["L5"].SetStyle(styleNadpisTabulkaVpravo11BorderCislo);
