@@ -353,7 +353,7 @@ namespace AspeClient.TiskyExcel
                                 DataRow[] KrajePol = ds.Tables["POl"].Select("kod_sd=" + dr1["kod"], "klic");
 
                                 //nastavim vzorec pro soucet
-                                workbook.Worksheets[ListIndex].Cells[pocetRadku, pocitadlo1 + 2].Formula = "=SUM(" + vratPismeno(pocitadlo1 + 3) + (pocetRadku + 2) + ":" + vratPismeno(pocitadlo1 + 3) + (pocetRadku + KrajePol.Length + 1) + ")";
+                                workbook.Worksheets[ListIndex].Cells[pocetRadku, pocitadlo1 + 2].Formula = KrajePol.Length > 0 ? "=SUM(" + vratPismeno(pocitadlo1 + 3) + (pocetRadku + 2) + ":" + vratPismeno(pocitadlo1 + 3) + (pocetRadku + KrajePol.Length + 1) + ")" : "=0";
 
                                 //nastavim hodnotu a styl pro polozky
                                 foreach (DataRow dr2 in KrajePol)
@@ -419,7 +419,7 @@ namespace AspeClient.TiskyExcel
                                     pocFA1++;
                                     // Each invoice column of the sub-unit sums the same item-row
                                     // span as its price, based on the row saved in pouze_sd.
-                                    workbook.Worksheets[ListIndex].Cells[(int)pouze_sd[dr1["kod"]], pocitadlo1 + 2 + pocFA1].Formula = "=SUM(" + vratPismeno(pocitadlo1 + 3 + pocFA1) + ((int)pouze_sd[dr1["kod"]] + 2) + ":" + vratPismeno(pocitadlo1 + 3 + pocFA1) + ((int)pouze_sd[dr1["kod"]] + KrajePol.Length + 1) + ")";
+                                    workbook.Worksheets[ListIndex].Cells[(int)pouze_sd[dr1["kod"]], pocitadlo1 + 2 + pocFA1].Formula = KrajePol.Length > 0 ? "=SUM(" + vratPismeno(pocitadlo1 + 3 + pocFA1) + ((int)pouze_sd[dr1["kod"]] + 2) + ":" + vratPismeno(pocitadlo1 + 3 + pocFA1) + ((int)pouze_sd[dr1["kod"]] + KrajePol.Length + 1) + ")" : "=0";
                                 }
                             }
                             else //jinak se nastavi hodnota na SD - z tabulky SD1
