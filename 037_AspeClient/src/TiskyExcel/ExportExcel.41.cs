@@ -1667,7 +1667,7 @@ namespace AspeClient.TiskyExcel
                 //Sloupec X
                 wsRekapitulace.Cells["X7"].Formula = "=IF(AND((AD14/D4)>15%,AD14>U4),\"Překročeny všechny limity !!!\",IF((AD14/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(U5-AD14),\"0 000 Kč\")),IF(OR(X4=\"limit překročen\",AD14>=U4),CONCATENATE(\"Překročen limit \",TEXT(U4,\"0 000 Kč\"),\" o \",TEXT(ABS(U5-AD14),\"0 000 Kč\")),\"OK v limitu\")))";
                 //Sloupec Y
-                wsRekapitulace.Cells["Y7"].Formula = "=IF(AND((X13/D4)>15%,X13>V4),\"Překročeny všechny limity !!!\",IF((X13/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(V5-W13),\"0 000 Kč\")),IF(OR(W13>=V4, AND (AD15>0, OR(Y4=\"limit překročen\",X13>=V4))),CONCATENATE(\"Překročen limit \",TEXT(V4,\"0 000 Kč\"),\" o \",TEXT(ABS(V5-X13),\"0 000 Kč\")),\"OK v limitu\")))";
+                wsRekapitulace.Cells["Y7"].Formula = "=IF(AND((X13/D4)>15%,X13>V4),\"Překročeny všechny limity !!!\",IF((X13/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(V5-X13),\"0 000 Kč\")),IF(OR(W13>=V4, AND (AD15>0, OR(Y4=\"limit překročen\",X13>=V4))),CONCATENATE(\"Překročen limit \",TEXT(V4,\"0 000 Kč\"),\" o \",TEXT(ABS(V5-X13),\"0 000 Kč\")),\"OK v limitu\")))";
 
                 // W7:Y7 hold long messages, so they are wrapped and centred in the 60 pt high row
                 // 7.
