@@ -905,21 +905,21 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["L5"].Formula = "= IF(D4=0,0,  L4/D4)";
             // L6 is the 30 % threshold as an amount. With D4 = 10 000 000 it is 3 000 000.
             wsRekapitulace.Cells["L6"].Formula = "= D4*0.3";
-            // R4 and R5 are the group 3 and group 4 increases over the original price. R6 is 15 %
+            // R4 and R5 are the group 3 and group 4 increases over the original price. R6 is 50 %
             // of D4 as an amount.
             wsRekapitulace.Cells["R4"].Formula = "= IF(D4=0,0,  O13/D4)";
             wsRekapitulace.Cells["R5"].Formula = "= IF(D4=0,0,  S13/D4)";
-            wsRekapitulace.Cells["R6"].Formula = "= D4*0.15";
+            wsRekapitulace.Cells["R6"].Formula = "= D4*0.5";
             // W4 checks the ratio first and then the absolute cap. It returns a text when a limit
-            // is exceeded and otherwise the ratio X13/D4. Because the result can be text, the cell
+            // is exceeded and otherwise the ratio V13/D4. Because the result can be text, the cell
             // mixes text and a percentage.
-            wsRekapitulace.Cells["W4"].Formula = "=IF((X13/D4)>15%,\"limit 15 % překročen\",IF(X13>V5,CONCATENATE(\"limit \",TEXT(V5,\"0 000Kč\"),\" překročen\"),X13/D4))";
+            wsRekapitulace.Cells["W4"].Formula = "=IF((V13/D4)>15%,\"limit 15 % překročen\",IF(V13>V5,CONCATENATE(\"limit \",TEXT(V5,\"0 000Kč\"),\" překročen\"),V13/D4))";
             // V5 is 15 % of the original price, capped at a fixed amount. D9 = 100 000 000 gives
             // V5 = 100 000 000. D9 = 200 000 000 gives V5 = 149 224 000.
             wsRekapitulace.Cells["V5"].Formula = "=IF(D9>=149224000,149224000,D9)";
-            // W5 shows X13 as an amount while it stays within V5, and otherwise a text naming the
+            // W5 shows V13 as an amount while it stays within V5, and otherwise a text naming the
             // cap. $V$5 is absolute, so copying this formula keeps pointing at the cap.
-            wsRekapitulace.Cells["W5"].Formula = "=IF(X13>V5,CONCATENATE(\"limit \",TEXT($V$5,\"0 000Kč\"),\" překročen\"),X13)";
+            wsRekapitulace.Cells["W5"].Formula = "=IF(V13>V5,CONCATENATE(\"limit \",TEXT($V$5,\"0 000Kč\"),\" překročen\"),V13)";
             // V6 repeats V5's calculation, so the "remaining" row has its own copy of the limit.
             wsRekapitulace.Cells["V6"].Formula = "=IF(D9>=149224000,149224000,D9)";
             // W6 is the remaining room, V6 minus the group 5 total. It goes negative once V13
@@ -927,8 +927,8 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["W6"].Formula = "= V6 - V13";
             // W7 picks one message in this order: both limits exceeded, then only the 15 % ratio
             // exceeded, then only the absolute cap reached, otherwise "OK v limitu". The excess is
-            // reported as ABS(V6 - X13), so it is always a positive amount.
-            wsRekapitulace.Cells["W7"].Formula = "=IF(AND((X13/D4)>15%,X13>V5),\"Překročeny všechny limity !!!\",IF((X13/D4)>15%,CONCATENATE(\" Překročen limit 15 % o \",TEXT(ABS(V6-X13),\"0 000Kč\")),IF(OR(W5=\"limit překročen\",X13>=V5),CONCATENATE(\" Překročen limit \",TEXT(V5,\"0 000Kč\"),\" o \",TEXT(ABS(V6-X13),\"0 000Kč\")),\"OK v limitu\")))";
+            // reported as ABS(V6 - V13), so it is always a positive amount.
+            wsRekapitulace.Cells["W7"].Formula = "=IF(AND((V13/D4)>15%,V13>V5),\"Překročeny všechny limity !!!\",IF((V13/D4)>15%,CONCATENATE(\" Překročen limit 15 % o \",TEXT(ABS(V6-V13),\"0 000Kč\")),IF(OR(W5=\"limit překročen\",V13>=V5),CONCATENATE(\" Překročen limit \",TEXT(V5,\"0 000Kč\"),\" o \",TEXT(ABS(V6-V13),\"0 000Kč\")),\"OK v limitu\")))";
 
             // The summary values get their base style only after the formulas are in place.
             // Percentage cells then get Number = 10 added on top of it.
@@ -948,7 +948,7 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["D8"].SetStyle(kopie, true);
             wsRekapitulace.Cells["D9"].SetStyle(stSkupiny);
             kopie = wsRekapitulace.Cells["D9"].GetStyle();
-            kopie.Number = 10;
+            kopie.Custom = format;
             wsRekapitulace.Cells["D9"].SetStyle(kopie, true);
             wsRekapitulace.Cells["L4"].SetStyle(stSkupiny);
             wsRekapitulace.Cells["L5"].SetStyle(stSkupiny);
