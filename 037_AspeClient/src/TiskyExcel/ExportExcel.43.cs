@@ -1351,9 +1351,9 @@ namespace AspeClient.TiskyExcel {
 			wsRekapitulace.Cells["P4"].Formula = "=IF((Q13/D4)>50%,\"limit překročen\",Q13/D4)";
 			wsRekapitulace.Cells["P5"].Formula = "=IF((U13/D4)>50%,\"limit překročen\",U13/D4)";
 			wsRekapitulace.Cells["P6"].Formula = "= D4*0.5";
-			wsRekapitulace.Cells["Y6"].Formula = "=IF((AE13/D4)>15%,\"limit 15 % překročen\",IF(AE13>T4,CONCATENATE(\"limit \",TEXT(V4,\"0 000 Kč\"),\"\npřekročen\"),AE13/D4))";
+			wsRekapitulace.Cells["X6"].Formula = "=IF((AE13/D4)>15%,\"limit 15 % překročen\",IF(AE13>U4,CONCATENATE(\"limit \",TEXT(U4,\"0 000 Kč\"),\"\npřekročen\"),AE13/D4))";
 			wsRekapitulace.Cells["Y6"].Formula = "=IF((AE14/D4)>15%,\"limit 15 % překročen\",IF(AE14>U4,CONCATENATE(\"limit \",TEXT(V4,\"0 000 Kč\"),\"\npřekročen\"),AE14/D4))";
-			wsRekapitulace.Cells["Z6"].Formula = "=IF((Y13/D4)>15%,\"limit 15 % překročen\",IF(X13>V4,CONCATENATE(\"limit \",TEXT(W4,\"0 000 Kč\"),\"\npřekročen\"),Y13/D4))";
+			wsRekapitulace.Cells["Z6"].Formula = "=IF((Y13/D4)>15%,\"limit 15 % překročen\",IF(Y13>W4,CONCATENATE(\"limit \",TEXT(W4,\"0 000 Kč\"),\"\npřekročen\"),Y13/D4))";
 			// The Group 5 limit for each period is the lower of 15 % of the accepted amount (D9)
 			// and that period's fixed ceiling shown in X3 to Z3. For example, D4 = 1 000 000 000
 			// gives D9 = 150 000 000, and U4 becomes 149 224 000. With D4 = 500 000 000, U4 = D9 =
@@ -1361,9 +1361,9 @@ namespace AspeClient.TiskyExcel {
 			wsRekapitulace.Cells["U4"].Formula = "=IF(D9>=149224000,149224000,D9)";
 			wsRekapitulace.Cells["V4"].Formula = "=IF(D9>=137366000,137366000,D9)";
 			wsRekapitulace.Cells["W4"].Formula = "=IF(D9>=140448000,140448000,D9)";
-			wsRekapitulace.Cells["X4"].Formula = "=IF(AD13>U4,CONCATENATE(\"limit \",TEXT($U$4,\"0 000 Kč\"),\" překročen\"),AE13)";
+			wsRekapitulace.Cells["X4"].Formula = "=IF(AE13>U4,CONCATENATE(\"limit \",TEXT($U$4,\"0 000 Kč\"),\" překročen\"),AE13)";
 			wsRekapitulace.Cells["Y4"].Formula = "=IF(AE14>V4,CONCATENATE(\"limit \",TEXT($V$4,\"0 000 Kč\"),\" překročen\"),AE14)";
-			wsRekapitulace.Cells["Z4"].Formula = "=IF(Z13>W4,CONCATENATE(\"limit \",TEXT($W$4,\"0 000 Kč\"),\" překročen\"),Y13)";
+			wsRekapitulace.Cells["Z4"].Formula = "=IF(Y13>W4,CONCATENATE(\"limit \",TEXT($W$4,\"0 000 Kč\"),\" překročen\"),Y13)";
 			// Row 5 repeats the capped limits so that X5 to Z5 can subtract the volume used in
 			// each period. A negative result means the limit is exceeded.
 			wsRekapitulace.Cells["U5"].Formula = "=IF(D9>=149224000,149224000,D9)";
@@ -1381,9 +1381,9 @@ namespace AspeClient.TiskyExcel {
 			wsRekapitulace.Cells["X7"].Formula = "=IF(AND((AE13/D4)>15%,AE13>U4),\"Překročeny všechny limity !!!\",IF((AE13/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(U5-AE13),\"0 000 Kč\")),IF(OR(X4=\"limit překročen\",AE13>=U4),CONCATENATE(\"Překročen limit \",TEXT(U4,\"0 000 Kč\"),\" o \",TEXT(ABS(U5-AE13),\"0 000 Kč\")),\"OK v limitu\")))";
 			wsRekapitulace.Cells["Y7"].Formula = "=IF(AND((AE14/D4)>15%,AE14>V4),\"Překročeny všechny limity !!!\",IF((AE14/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(V5-AE14),\"0 000 Kč\")),IF(OR(Y4=\"limit překročen\",AE14>=V4),CONCATENATE(\"Překročen limit \",TEXT(V4,\"0 000 Kč\"),\" o \",TEXT(ABS(V5-AE14),\"0 000 Kč\")),\"OK v limitu\")))";
 			// The latest period also reports the fixed cap when the total is already at or over
-			// it. When AE15 shows there are changes dated in that period or undated, it also
+			// it. When AC15 shows there are changes dated in that period or undated, it also
 			// reports the cap when Z4 reports a breach.
-			wsRekapitulace.Cells["Z7"].Formula = "=IF(AND((Y13/D4)>15%,Y13>W4),\"Překročeny všechny limity !!!\",IF((Y13/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(W5-X13),\"0 000 Kč\")),IF(OR(X13>=W4, AND (AE15>0, OR(Z4=\"limit překročen\",Y13>=W4))),CONCATENATE(\"Překročen limit \",TEXT(W4,\"0 000 Kč\"),\" o \",TEXT(ABS(W5-Y13),\"0 000 Kč\")),\"OK v limitu\")))";
+			wsRekapitulace.Cells["Z7"].Formula = "=IF(AND((Y13/D4)>15%,Y13>W4),\"Překročeny všechny limity !!!\",IF((Y13/D4)>15%,CONCATENATE(\"Překročen limit 15 % o \",TEXT(ABS(W5-X13),\"0 000 Kč\")),IF(OR(X13>=W4, AND (AC15>0, OR(Z4=\"limit překročen\",Y13>=W4))),CONCATENATE(\"Překročen limit \",TEXT(W4,\"0 000 Kč\"),\" o \",TEXT(ABS(W5-Y13),\"0 000 Kč\")),\"OK v limitu\")))";
 			s1 = wsRekapitulace.Cells["X7"].GetStyle();
 			s1.VerticalAlignment = TextAlignmentType.Center;
 			s1.IsTextWrapped = true;
