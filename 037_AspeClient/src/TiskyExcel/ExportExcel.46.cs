@@ -484,7 +484,7 @@ namespace AspeClient.TiskyExcel
                 //suma pro řádek Celkem za dodatek
                 int indexRadek_celkem_za_dodatek = indexRadek;
 
-                string CelkemDodatekFormule = "=";
+                string CelkemDodatekFormule = "=0";
 
                 foreach (DataRow r_dodatek in r_dodatky)
                 {
