@@ -263,9 +263,11 @@ namespace AspeClient.TiskyExcel
                     wsRekapitulace.Cells.GroupRows(iRadek, radek2 - 1, true);
                 }
 
+                string radekCinnosti = radek;
                 radek = ZapisPolozky(Convert.ToInt32(dtrCinnost["kod"]), dataSet);
                 if (radek != String.Empty)
                 {
+                    radek += radekCinnosti;
                  
                     wsRekapitulace.Cells["I" + iRadek.ToString()].Formula = " = " + radek.Replace('*', 'I');
                     Style stl = wsRekapitulace.Cells["I" + iRadek].GetStyle();
@@ -369,12 +371,13 @@ namespace AspeClient.TiskyExcel
                     wsRekapitulace.Cells["J" + iRadekP].SetStyle(stl);
                     wsRekapitulace.Cells.GroupRows(iRadekP, radek2 - 1, true);
                 }
-                // The cursor is reset to the last written row, so any item rows follow the
-                // subactivities.
-                iRadekP = radek2;
+                // Item rows follow the subactivities, since ZapisPolozky continues from the
+                // shared cursor.
+                string RadekC = Radek;
                 Radek = ZapisPolozky(Convert.ToInt32(dtrCinn["kod"]), dsT);
                 if (Radek != String.Empty)
                 {
+                    Radek += RadekC;
                     wsRekapitulace.Cells["I" + iRadekP].Formula = " = " + Radek.Replace('*', 'I');
                     Style stl = wsRekapitulace.Cells["I" + iRadekP].GetStyle();
                     stl.Custom = strCislo;
