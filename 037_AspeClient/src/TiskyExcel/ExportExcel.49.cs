@@ -408,24 +408,26 @@ namespace AspeClient.TiskyExcel
                     wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
                     wsKategorie.Cells.GroupRows(radek, radek2 - 1, true);
                 }
+                int radekUzlu = radek;
+                string predchoziObjekty = predchoziBunky2;
                 radek = radek2;
-                // Item rows go after the subtree rows because radek2 already points past them; if
-                // this returns a SUM, it overwrites the G and H formulas set for the subtree just
-                // above.
+                // Item rows go after the subtree rows because radek2 already points past them; the
+                // item SUM is added to the subtree total on the row of this node.
                 predchoziBunky2 = ZapisPolozky317(Convert.ToInt32(rowKP["kod"]), dsT, wsKategorie);
                 if (predchoziBunky2 != string.Empty)
                 {
-                    wsKategorie.Cells["G" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'G');
-                    Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radek].GetStyle();
+                    if (predchoziObjekty != string.Empty) predchoziBunky2 = predchoziObjekty + "+" + predchoziBunky2;
+                    wsKategorie.Cells["G" + radekUzlu].Formula = " = " + predchoziBunky2.Replace('*', 'G');
+                    Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radekUzlu].GetStyle();
                     styleCislo.Custom = text;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
-                    wsKategorie.Cells["G" + radek].SetStyle(styleCislo);
+                    wsKategorie.Cells["G" + radekUzlu].SetStyle(styleCislo);
 
-                    wsKategorie.Cells["H" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'H');
-                    styleCislo = wsKategorie.Cells["H" + radek].GetStyle();
+                    wsKategorie.Cells["H" + radekUzlu].Formula = " = " + predchoziBunky2.Replace('*', 'H');
+                    styleCislo = wsKategorie.Cells["H" + radekUzlu].GetStyle();
                     styleCislo.Custom = text;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
-                    wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
+                    wsKategorie.Cells["H" + radekUzlu].SetStyle(styleCislo);
                 }
             }
             return predchoziBunky;
