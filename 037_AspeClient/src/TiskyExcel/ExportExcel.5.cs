@@ -694,6 +694,7 @@ namespace AspeClient.TiskyExcel
                                                             // are closed. Otherwise the old heading would be
                                                             // summed up to the wrong row.
                                                             posled_K_etapa = (int)ds.Tables[2].Rows[r]["k_etapa"];
+                                                            radekNadKategoriiProP = radkyCelk;
                                                             radkyCelk++;
 
                                                             //normalni radek pro zacatek zbvcek
