@@ -328,16 +328,16 @@ namespace AspeClient.TiskyExcel
                 for (int mesic = zacinamOd; mesic <= zacinamDo; mesic++)
                 {
                     // hlavicky mesice
-                    asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec)].PutValue(MesiceVP[mesic - 1] + " " + rok);
-                    Range rangeVP = asposeWorkSheet.Cells.CreateRange(radek, logickySloupec * 2 + (pocatecniSLoupec), 1, 2);
+                    asposeWorkSheet.Cells[radek - 1, logickySloupec * 2 + (pocatecniSLoupec)].PutValue(MesiceVP[mesic - 1] + " " + rok);
+                    Range rangeVP = asposeWorkSheet.Cells.CreateRange(radek - 1, logickySloupec * 2 + (pocatecniSLoupec), 1, 2);
                     rangeVP.ApplyStyle(Radek, flag);
                     rangeVP.Merge();
 
                     // hlavicky dold
-                    asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec)].PutValue("Množství");
-                    asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec)].SetStyle(Radek, flag);
-                    asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 1].PutValue("Cena");
-                    asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 1].SetStyle(Radek, flag);
+                    asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec)].PutValue("Množství");
+                    asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec)].SetStyle(Radek, flag);
+                    asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 1].PutValue("Cena");
+                    asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 1].SetStyle(Radek, flag);
 
                     // radeni sloupcu
                     asposeWorkSheet.Cells.Columns[logickySloupec * 2 + (pocatecniSLoupec)].Width = 14;
@@ -347,18 +347,18 @@ namespace AspeClient.TiskyExcel
             }
 
             // dodatecne sloupce (zbyva) 
-            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 1].PutValue("Zbýva");
-            Range rangeZbyvaNapis = asposeWorkSheet.Cells.CreateRange(radek, logickySloupec * 2 + (pocatecniSLoupec) + 1, 1, 3);
+            asposeWorkSheet.Cells[radek - 1, logickySloupec * 2 + (pocatecniSLoupec) + 1].PutValue("Zbýva");
+            Range rangeZbyvaNapis = asposeWorkSheet.Cells.CreateRange(radek - 1, logickySloupec * 2 + (pocatecniSLoupec) + 1, 1, 3);
             rangeZbyvaNapis.ApplyStyle(Radek, flag);
             rangeZbyvaNapis.Merge();
-            asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 1].PutValue("Množstvi");
-            asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 1].SetStyle(Radek, flag);
+            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 1].PutValue("Množstvi");
+            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 1].SetStyle(Radek, flag);
             asposeWorkSheet.Cells.Columns[logickySloupec * 2 + (pocatecniSLoupec) + 1].Width = 14;
-            asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 2].PutValue("%");
-            asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 2].SetStyle(Radek, flag);
+            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 2].PutValue("%");
+            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 2].SetStyle(Radek, flag);
             asposeWorkSheet.Cells.Columns[logickySloupec * 2 + (pocatecniSLoupec) + 2].Width = 14;
-            asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 3].PutValue("Cena");
-            asposeWorkSheet.Cells[radek + 1, logickySloupec * 2 + (pocatecniSLoupec) + 3].SetStyle(Radek, flag);
+            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 3].PutValue("Cena");
+            asposeWorkSheet.Cells[radek, logickySloupec * 2 + (pocatecniSLoupec) + 3].SetStyle(Radek, flag);
             asposeWorkSheet.Cells.Columns[logickySloupec * 2 + (pocatecniSLoupec) + 3].Width = 14;
             #endregion
 
