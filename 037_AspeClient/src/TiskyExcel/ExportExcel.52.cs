@@ -584,7 +584,7 @@ public partial class ExportExcel
          // The totals row of WCerpaneObjekty goes at posledniRadek, right under the last object
          // that has drawings. The same +1 rule applies: posledniRadek as an Excel row number is
          // that last data row.
-         if (dvCerpanHlav.Count > 0)
+         if (posledniRadek >= prvniSoucet)
             {
                 // Celkem[mena]
                 WCerpaneObjekty.Cells[posledniRadek, 0].PutValue("Celkem[" + mena + "]");
@@ -625,7 +625,7 @@ public partial class ExportExcel
                   vytucnit.SetBorder(BorderType.RightBorder, CellBorderType.Medium, System.Drawing.Color.Black);
                   WVsechnylObjekty.Cells[odkud, sloupec].SetStyle(vytucnit);
                }
-               if (dvCerpanHlav.Count > 0)
+               if (posledniRadek >= prvniSoucet)
                 {
                     WCerpaneObjekty.Cells[posledniRadek, sloupec].Formula = "=SUM(" + vratPismeno(sloupec + 1) + prvniSoucet + ":" + vratPismeno(sloupec + 1) + posledniRadek + ")";
                     WCerpaneObjekty.Cells[posledniRadek, sloupec].SetStyle(zbyvaSoucetStyl);
@@ -653,7 +653,7 @@ public partial class ExportExcel
          vytucnit.SetBorder(BorderType.RightBorder, CellBorderType.Medium, System.Drawing.Color.Black);
          vytucnit.SetBorder(BorderType.LeftBorder, CellBorderType.Medium, System.Drawing.Color.Black);
          WVsechnylObjekty.Cells[odkud, sloupec].SetStyle(vytucnit);
-         if (dvCerpanHlav.Count > 0)
+         if (posledniRadek >= prvniSoucet)
             {
                 WCerpaneObjekty.Cells[posledniRadek, sloupec].Formula = "=SUM(D" + (posledniRadek + 1) + ":" + vratPismeno(sloupec) + (posledniRadek + 1) + ")";
                 WCerpaneObjekty.Cells[posledniRadek, sloupec].SetStyle(zbyvaSoucetStyl);
@@ -671,7 +671,7 @@ public partial class ExportExcel
          vytucnit = WVsechnylObjekty.Cells[odkud, sloupec].GetStyle();
          vytucnit.SetBorder(BorderType.RightBorder, CellBorderType.Medium, System.Drawing.Color.Black);
          WVsechnylObjekty.Cells[odkud, sloupec].SetStyle(vytucnit);
-         if (dvCerpanHlav.Count > 0)
+         if (posledniRadek >= prvniSoucet)
             {
                 WCerpaneObjekty.Cells[posledniRadek, sloupec].Formula = "=SUM(" + vratPismeno(sloupec + 1) + prvniSoucet + ":" + vratPismeno(sloupec + 1) + posledniRadek + ")";
                 WCerpaneObjekty.Cells[posledniRadek, sloupec].SetStyle(zbyvaSoucetStyl);
