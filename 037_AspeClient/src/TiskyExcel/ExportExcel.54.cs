@@ -487,8 +487,9 @@ namespace AspeClient.TiskyExcel
                         // exception ends the loop and skips this message.
                         MessageBox.Show("Export dokončen", "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
