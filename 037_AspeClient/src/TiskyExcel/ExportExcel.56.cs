@@ -768,7 +768,7 @@ namespace AspeClient.TiskyExcel
                     
                     else if (Convert.ToDecimal(drPNova["mn_dod"]) != 0)
                     {
-                        this.wsZatrideni2.Cells[this.radekZatrideni2, Convert.ToInt32(this.htSkupinyPoradi[drPNova["kod_sk"]]) + 1 + this.PrvniPismenoMenePrace].Formula = this.wsZatrideni2.Cells[this.radekZatrideni2, Convert.ToInt32(this.htSkupinyPoradi[drPNova["kod_sk"]]) + 1 + this.PrvniPismenoMenePrace].Formula == null ? "='" + nazevListu + "'!N" + i : this.wsZatrideni2.Cells[this.radekZatrideni2, Convert.ToInt32(this.htSkupinyPoradi[drPNova["kod_sk"]]) + 1 + this.PrvniPismenoMenePrace].Formula + "+'" + nazevListu + "'!N" + i;
+                        this.wsZatrideni2.Cells[this.radekZatrideni2, Convert.ToInt32(this.htSkupinyPoradi[drPNova["kod_sk"]]) + 2 + this.PrvniPismenoMenePrace].Formula = this.wsZatrideni2.Cells[this.radekZatrideni2, Convert.ToInt32(this.htSkupinyPoradi[drPNova["kod_sk"]]) + 2 + this.PrvniPismenoMenePrace].Formula == null ? "='" + nazevListu + "'!N" + i : this.wsZatrideni2.Cells[this.radekZatrideni2, Convert.ToInt32(this.htSkupinyPoradi[drPNova["kod_sk"]]) + 2 + this.PrvniPismenoMenePrace].Formula + "+'" + nazevListu + "'!N" + i;
                     }
 
                     i++;
