@@ -210,10 +210,10 @@ namespace AspeClient.TiskyExcel
            wsRekapitulace.Cells["E6"].PutValue("ZP");
            wsRekapitulace.Cells.CreateRange("E6", "G6").ApplyStyle(nStyle9, Flag);
            wsRekapitulace.Cells.Merge(5, 4, 1, 3);
-           wsRekapitulace.Cells["I6"].PutValue("Čerpané položky");
+           wsRekapitulace.Cells["H6"].PutValue("Čerpané položky");
            wsRekapitulace.Cells.CreateRange("H6", "O6").ApplyStyle(nStyle9, Flag);
            // The "Čerpané položky" group header spans H6:O6 (8 columns from index 7). The value is
-           // put into I6, but after merging only the top-left cell H6 is displayed.
+           // put into H6, the top-left cell that is displayed after merging.
            wsRekapitulace.Cells.Merge(5, 7, 1, 8);
 
            // TiskObjCestu switches between two layouts of B..D. When true, B shows the object path
