@@ -1725,7 +1725,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_selected_item_color_cyan;
                         if (cell_pos_old != 1)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 17), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 17, vzorec_skupiny);
 
                           cell_pos_old = 1;
                           cell_pos = 17;
@@ -1736,7 +1736,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_icon_color_orange_light;
                         if (cell_pos_old != 2)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 17), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 17, vzorec_skupiny);
 
                           cell_pos_old = 2;
                           cell_pos = 17;
@@ -1747,7 +1747,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_icon_color_orange_dark;
                         if (cell_pos_old != 3)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 17), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 17, vzorec_skupiny);
 
                           cell_pos_old = 3;
                           cell_pos = 17;
@@ -1758,7 +1758,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_icon_color_green_light;
                         if (cell_pos_old != 4)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 17), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 17, vzorec_skupiny);
 
                           cell_pos_old = 4;
                           cell_pos = 17;
@@ -1839,7 +1839,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_selected_item_color_cyan;
                         if (cell_pos_old != 1)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 21), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 21, vzorec_skupiny);
 
 
                           cell_pos_old = 1;
@@ -1851,7 +1851,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_icon_color_orange_light;
                         if (cell_pos_old != 2)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 21), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 21, vzorec_skupiny);
 
 
                           cell_pos_old = 2;
@@ -1863,7 +1863,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_icon_color_orange_dark;
                         if (cell_pos_old != 3)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 21), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 21, vzorec_skupiny);
 
 
                           cell_pos_old = 3;
@@ -1875,7 +1875,7 @@ namespace AspeClient.TiskyExcel
                         style_hlavicka.ForegroundColor = CC_settings_icon_color_green_light;
                         if (cell_pos_old != 4)
                         {
-                          wb.Worksheets[list].Cells.Merge(radek_titul + 1, cell_pos, 1, Math.Abs(cell_pos - 21), false);
+                          TypovaUroven15_Fin_Stavba_vzorec_Skupin(wb, list, cell_pos, radek_titul, 21, vzorec_skupiny);
 
 
                           cell_pos_old = 4;
