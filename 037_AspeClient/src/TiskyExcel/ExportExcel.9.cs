@@ -263,7 +263,7 @@ namespace AspeClient.TiskyExcel
                         // G/I/K cells stay empty so that the sums below skip it.
                         poradaRadku++;
 
-                        int poradaRadku2 = poradaRadku + 1;
+                        int poradaRadku2 = poradaRadku;
                         Aspose.Cells.Range rango = SheetExcel.Cells.CreateRange("A" + poradaRadku, "P" + poradaRadku);
                         rango.ApplyStyle(bunkaOkoliRadkuSoucet, flag);
 
