@@ -276,8 +276,8 @@ string forMatMnozstvi = nastavDesMista(System.Convert.ToByte(ds.Tables["Informac
 
 
  radek_XLS = radek_XLS + 1;
- workbook.Worksheets[xx_listu].Cells[radek_XLS, 2].SetStyle(nazev_reportu_1_br14W);
- workbook.Worksheets[xx_listu].Cells[radek_XLS, 2].PutValue("6.12.1 Historie čerpání");
+ workbook.Worksheets[xx_listu].Cells[radek_XLS, 1].SetStyle(nazev_reportu_1_br14W);
+ workbook.Worksheets[xx_listu].Cells[radek_XLS, 1].PutValue("6.12.1 Historie čerpání");
  // The title is merged across columns B–P of its row.
  workbook.Worksheets[xx_listu].Cells.Merge(radek_XLS, 1, 1, 15, false);
  radek_XLS = radek_XLS + 2;
@@ -671,8 +671,8 @@ string forMatMnozstvi = nastavDesMista(System.Convert.ToByte(ds.Tables["Informac
     radek_XLS = radek_XLS + 1;
    }
 
-  // Closes the last part after the loop. This reads sumarizace_zaklad[0], so the object needs at
-  // least one item row in Polozky_ROZP.
+  // Closes the last part after the loop. The subtotal formula is written only when
+  // sumarizace_zaklad holds at least one item-total row.
   sumarizace_cel_objekt.Add(radek_XLS);
   workbook.Worksheets[xx_listu].Cells.Merge(radek_XLS, 9, 1, 3);
   workbook.Worksheets[xx_listu].Cells[radek_XLS, 9].SetStyle(hlavni_sum_11);
@@ -697,11 +697,13 @@ string forMatMnozstvi = nastavDesMista(System.Convert.ToByte(ds.Tables["Informac
 			styl.Custom = forMatJC;
 			workbook.Worksheets[xx_listu].Cells[radek_XLS, 15].SetStyle(styl);
 		}
+		if (sumarizace_zaklad.Count > 0) {
 		workbook.Worksheets[xx_listu].Cells[radek_XLS, 12].Formula = "=" + vratPismeno(13).ToString() + ((int)sumarizace_zaklad[0] + 1).ToString();
 		workbook.Worksheets[xx_listu].Cells[radek_XLS, 13].Formula = "=" + vratPismeno(14).ToString() + ((int)sumarizace_zaklad[0] + 1).ToString();
 		if (Convert.ToBoolean(ds.Tables["Parametry"].Rows[0]["VzhledTDI"])) {
 			workbook.Worksheets[xx_listu].Cells[radek_XLS, 14].Formula = "=" + vratPismeno(15).ToString() + ((int)sumarizace_zaklad[0] + 1).ToString();
 			workbook.Worksheets[xx_listu].Cells[radek_XLS, 15].Formula = "=" + vratPismeno(16).ToString() + ((int)sumarizace_zaklad[0] + 1).ToString();
+		}
 		}
   for (int k = 1; k < sumarizace_zaklad.Count; k++) {
    workbook.Worksheets[xx_listu].Cells[radek_XLS, 12].Formula += "+" + vratPismeno(13).ToString() + ((int)sumarizace_zaklad[k] + 1).ToString();
