@@ -240,8 +240,8 @@ namespace AspeClient.TiskyExcel
 				rekap_row++;
 				// The period shows as month/year - month/year. Example: 1/2024 - 3/2024.
 				nazev = ds.Tables["Parametry"].Rows[0]["Mesic"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok"].ToString().Trim() + " - " + ds.Tables["Parametry"].Rows[0]["Mesic_do"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok_do"].ToString().Trim();
-				wb.Worksheets[row].Cells[rekap_row, 2].SetStyle(style_nazev);
-				wb.Worksheets[row].Cells[rekap_row, 2].PutValue((bTiskNemcina ? "6.2.13 Rekapitulation der Budgetschöpfung " : StringResource.GetString("strRekapCerpRozp")) + nazev);
+				wb.Worksheets[row].Cells[rekap_row, 1].SetStyle(style_nazev);
+				wb.Worksheets[row].Cells[rekap_row, 1].PutValue((bTiskNemcina ? "6.2.13 Rekapitulation der Budgetschöpfung " : StringResource.GetString("strRekapCerpRozp")) + nazev);
 				// The title merge covers columns 1 to 7, the full width of the summary table.
 				wb.Worksheets[row].Cells.Merge(rekap_row, 1, 1, 7, false);
 				rekap_row += 2;
@@ -415,7 +415,7 @@ namespace AspeClient.TiskyExcel
 							rady_polozek.Clear();
 							rady_rad_celkem.Clear();
 							//Smyčka dodatků
-							if (ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka").Length != 0 && (bool)ds.Tables["Parametry"].Rows[0]["tisk_dodatky_zvlast"]) {
+							if (iobjekt_kod != nadrazeny_objekt_sd && ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka").Length != 0 && (bool)ds.Tables["Parametry"].Rows[0]["tisk_dodatky_zvlast"]) {
 								// Two rows are skipped when the ZBV caption is written, one for
 								// the blank line and one for the caption itself.
 								concat_row += 2;
@@ -425,7 +425,7 @@ namespace AspeClient.TiskyExcel
 							} else {
 								concat_row += 1;
 							}
-							foreach (DataRow dm in ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka")) {
+							foreach (DataRow dm in (iobjekt_kod != nadrazeny_objekt_sd ? ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka") : new DataRow[0])) {
 								// The Dodatky rows repeat per item, so rady_polozek keeps each
 								// addendum code once. Without it the same addendum heading and
 								// block would be written again for every item row.
@@ -715,6 +715,7 @@ namespace AspeClient.TiskyExcel
 							// novy list
 							wb.Worksheets.Add();
 							row++;
+							prvni_objekt_kod = (int)dr["prvni_objekt"];
 						}
 						// Resetting to -1 tells the part loop below not to leave a blank row
 						// before the first part of the new sheet.
@@ -744,8 +745,8 @@ namespace AspeClient.TiskyExcel
 						wb.Worksheets[row].Cells[0, 2].PutValue(StringResource.GetString("strFirma") + ((ds.Tables["Firma"].Rows[0]["nazev"] != null || ds.Tables["Firma"].Rows[0]["nazev"] != Convert.DBNull) ? ds.Tables["Firma"].Rows[0]["nazev"].ToString().Trim() : ""));
 						concat_row++;
 						nazev = ds.Tables["Parametry"].Rows[0]["Mesic"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok"].ToString().Trim() + " - " + ds.Tables["Parametry"].Rows[0]["Mesic_do"].ToString().Trim() + "/" + ds.Tables["Parametry"].Rows[0]["Rok_do"].ToString().Trim();
-						wb.Worksheets[row].Cells[concat_row, 2].SetStyle(style_nazev);
-						wb.Worksheets[row].Cells[concat_row, 2].PutValue((bTiskNemcina ? "6.2.13 Rekapitulation der Budgetschöpfung " : StringResource.GetString("strRekapCerpRozp")) + nazev);
+						wb.Worksheets[row].Cells[concat_row, 1].SetStyle(style_nazev);
+						wb.Worksheets[row].Cells[concat_row, 1].PutValue((bTiskNemcina ? "6.2.13 Rekapitulation der Budgetschöpfung " : StringResource.GetString("strRekapCerpRozp")) + nazev);
 						// The title is merged across columns 1 to 14, the full width of the item
 						// table. On the summary sheet the merge is 7 columns wide.
 						wb.Worksheets[row].Cells.Merge(concat_row, 1, 1, 14, false);
