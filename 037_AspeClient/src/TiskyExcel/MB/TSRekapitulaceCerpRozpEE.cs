@@ -804,13 +804,13 @@ namespace AspeClient.TiskyExcel.MB
                                                     string sum15 = "=";
                                                     string sum18 = "=";
 
-                                                    for (int i = saveTheDay[0][0]; i < saveTheDay[saveTheDay.Count-1][0] - saveTheDay[0][0]; i++)
+                                                    for (int i = saveTheDay[0][0]; i < saveTheDay[saveTheDay.Count-1][0]; i++)
                                                     {
-                                                        sum6 = sum6 + "SUM(" + workbook.Worksheets[saveTheDay[0][0]].Name + "!F" + saveTheDay[0][1] + ":F" + (maxRow - rezerva) + ")+";
-                                                        sum9 = sum9 + "SUM(" + workbook.Worksheets[saveTheDay[0][0]].Name + "!I" + saveTheDay[0][1] + ":I" + (maxRow - rezerva) + ")+";
-                                                        sum12 = sum12 + "SUM(" + workbook.Worksheets[saveTheDay[0][0]].Name + "!L" + saveTheDay[0][1] + ":L" + (maxRow - rezerva) + ")+";
-                                                        sum15 = sum15 + "SUM(" + workbook.Worksheets[saveTheDay[0][0]].Name + "!O" + saveTheDay[0][1] + ":O" + (maxRow - rezerva) + ")+";
-                                                        sum18 = sum18 + "SUM(" + workbook.Worksheets[saveTheDay[0][0]].Name + "!R" + saveTheDay[0][1] + ":R" + (maxRow - rezerva) + ")+";
+                                                        sum6 = sum6 + "SUM(" + workbook.Worksheets[i].Name + "!F" + (i == saveTheDay[0][0] ? saveTheDay[0][1] : 1) + ":F" + (maxRow - rezerva) + ")+";
+                                                        sum9 = sum9 + "SUM(" + workbook.Worksheets[i].Name + "!I" + (i == saveTheDay[0][0] ? saveTheDay[0][1] : 1) + ":I" + (maxRow - rezerva) + ")+";
+                                                        sum12 = sum12 + "SUM(" + workbook.Worksheets[i].Name + "!L" + (i == saveTheDay[0][0] ? saveTheDay[0][1] : 1) + ":L" + (maxRow - rezerva) + ")+";
+                                                        sum15 = sum15 + "SUM(" + workbook.Worksheets[i].Name + "!O" + (i == saveTheDay[0][0] ? saveTheDay[0][1] : 1) + ":O" + (maxRow - rezerva) + ")+";
+                                                        sum18 = sum18 + "SUM(" + workbook.Worksheets[i].Name + "!R" + (i == saveTheDay[0][0] ? saveTheDay[0][1] : 1) + ":R" + (maxRow - rezerva) + ")+";
                                                     }
                                                     // The last term sums the final sheet from row 1 to
                                                     // the last subtotal row.
@@ -833,6 +833,7 @@ namespace AspeClient.TiskyExcel.MB
                                                 // Cleared so that the next amendment group starts
                                                 // its own range.
                                                 saveTheDay.Clear();
+                                                HavedATarget = false;
                                                 r++;
                                             }
                                         }
@@ -891,13 +892,13 @@ namespace AspeClient.TiskyExcel.MB
                             string sum15 = "=";
                             string sum18 = "=";
 
-                            for (int i = sumyZaPodObjekt[0][0]; i < sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0] - sumyZaPodObjekt[0][0]; i++)
+                            for (int i = sumyZaPodObjekt[0][0]; i < sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0]; i++)
                             {
-                                sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!F" + sumyZaPodObjekt[0][1] + ":F" + (maxRow - rezerva) + ")+";
-                                sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!I" + sumyZaPodObjekt[0][1] + ":I" + (maxRow - rezerva) + ")+";
-                                sum12 = sum12 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!L" + sumyZaPodObjekt[0][1] + ":L" + (maxRow - rezerva) + ")+";
-                                sum15 = sum15 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!O" + sumyZaPodObjekt[0][1] + ":O" + (maxRow - rezerva) + ")+";
-                                sum18 = sum18 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!R" + sumyZaPodObjekt[0][1] + ":R" + (maxRow - rezerva) + ")+";
+                                sum6 = sum6 + "SUM(" + workbook.Worksheets[i].Name + "!F" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":F" + (maxRow - rezerva) + ")+";
+                                sum9 = sum9 + "SUM(" + workbook.Worksheets[i].Name + "!I" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":I" + (maxRow - rezerva) + ")+";
+                                sum12 = sum12 + "SUM(" + workbook.Worksheets[i].Name + "!L" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":L" + (maxRow - rezerva) + ")+";
+                                sum15 = sum15 + "SUM(" + workbook.Worksheets[i].Name + "!O" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":O" + (maxRow - rezerva) + ")+";
+                                sum18 = sum18 + "SUM(" + workbook.Worksheets[i].Name + "!R" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":R" + (maxRow - rezerva) + ")+";
                             }
                             sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0]].Name + "!F1:F" + sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][1] + ")";
                             sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0]].Name + "!I1:I" + sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][1] + ")";
@@ -1258,7 +1259,8 @@ namespace AspeClient.TiskyExcel.MB
                             }
                             if (rezim_kompability_vypoctu == (byte)Status.StatusKompability.Scetno)
                             {
-                                workbook.Worksheets[w].Cells[r, 16].PutValue(AspeShared.Dodatky.Znacky.Round5(Mnoz2Vypocet * joc, (int)pocet_des_celk_oc_pr_cerp));
+                                CenaPolVcOb = AspeShared.Dodatky.Znacky.Round5(Mnoz2Vypocet * joc, (int)pocet_des_celk_oc_pr_cerp);
+                                workbook.Worksheets[w].Cells[r, 16].PutValue(CenaPolVcOb);
                             }
                             else if (rezim_kompability_vypoctu == (byte)Status.StatusKompability.Sdileno)
                             {
@@ -1281,8 +1283,8 @@ namespace AspeClient.TiskyExcel.MB
                             workbook.Worksheets[w].Cells[r, 18].PutValue(tempMnoz - Mnoz2Vypocet);
                             workbook.Worksheets[w].Cells[r, 18].SetStyle(stylePocetObjektuLinkMnoz);
                             // Remaining price = original price − price through the end of the
-                            // period. Under Scetno that price variable holds the stored price as
-                            // parsed, not the recomputed value shown in column Q.
+                            // period. Under Scetno that price variable holds the recomputed value
+                            // shown in column Q.
                             workbook.Worksheets[w].Cells[r, 19].PutValue(sumPuv - CenaPolVcOb);
                             workbook.Worksheets[w].Cells[r, 19].SetStyle(stylePriceLink);
                             r++;
@@ -1377,15 +1379,15 @@ namespace AspeClient.TiskyExcel.MB
                             string sum15 = "=";
                             string sum18 = "=";
 
-                            for (int i = sumyZaStavDil[0][0]; i < sumyZaStavDil[sumyZaStavDil.Count - 1][0] - sumyZaStavDil[0][0]; i++)
+                            for (int i = sumyZaStavDil[0][0]; i < sumyZaStavDil[sumyZaStavDil.Count - 1][0]; i++)
                             {
                                 // The end row in these terms is maxRow - rezerva + 1, one more
                                 // than in the other cross-sheet totals.
-                                sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaStavDil[0][0]].Name + "!F" + sumyZaStavDil[0][1] + ":F" + (maxRow - rezerva + 1) + ")+";
-                                sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaStavDil[0][0]].Name + "!I" + sumyZaStavDil[0][1] + ":I" + (maxRow - rezerva + 1) + ")+";
-                                sum12 = sum12 + "SUM(" + workbook.Worksheets[sumyZaStavDil[0][0]].Name + "!L" + sumyZaStavDil[0][1] + ":L" + (maxRow - rezerva+ 1) + ")+";
-                                sum15 = sum15 + "SUM(" + workbook.Worksheets[sumyZaStavDil[0][0]].Name + "!O" + sumyZaStavDil[0][1] + ":O" + (maxRow - rezerva+ 1) + ")+";
-                                sum18 = sum18 + "SUM(" + workbook.Worksheets[sumyZaStavDil[0][0]].Name + "!R" + sumyZaStavDil[0][1] + ":R" + (maxRow - rezerva + 1) + ")+";
+                                sum6 = sum6 + "SUM(" + workbook.Worksheets[i].Name + "!F" + (i == sumyZaStavDil[0][0] ? sumyZaStavDil[0][1] : 1) + ":F" + (maxRow - rezerva + 1) + ")+";
+                                sum9 = sum9 + "SUM(" + workbook.Worksheets[i].Name + "!I" + (i == sumyZaStavDil[0][0] ? sumyZaStavDil[0][1] : 1) + ":I" + (maxRow - rezerva + 1) + ")+";
+                                sum12 = sum12 + "SUM(" + workbook.Worksheets[i].Name + "!L" + (i == sumyZaStavDil[0][0] ? sumyZaStavDil[0][1] : 1) + ":L" + (maxRow - rezerva+ 1) + ")+";
+                                sum15 = sum15 + "SUM(" + workbook.Worksheets[i].Name + "!O" + (i == sumyZaStavDil[0][0] ? sumyZaStavDil[0][1] : 1) + ":O" + (maxRow - rezerva+ 1) + ")+";
+                                sum18 = sum18 + "SUM(" + workbook.Worksheets[i].Name + "!R" + (i == sumyZaStavDil[0][0] ? sumyZaStavDil[0][1] : 1) + ":R" + (maxRow - rezerva + 1) + ")+";
                             }
                             sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaStavDil[sumyZaStavDil.Count - 1][0]].Name + "!F1:F" + sumyZaStavDil[sumyZaStavDil.Count - 1][1] + ")";
                             sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaStavDil[sumyZaStavDil.Count - 1][0]].Name + "!I1:I" + sumyZaStavDil[sumyZaStavDil.Count - 1][1] + ")";
@@ -1671,13 +1673,13 @@ namespace AspeClient.TiskyExcel.MB
                                             string sum15 = "=";
                                             string sum18 = "=";
 
-                                            for (int i = dodSvaz[0][0]; i < dodSvaz[dodSvaz.Count - 1][0] - dodSvaz[0][0]; i++)
+                                            for (int i = dodSvaz[0][0]; i < dodSvaz[dodSvaz.Count - 1][0]; i++)
                                             {
-                                                sum6 = sum6 + "SUM(" + workbook.Worksheets[dodSvaz[0][0]].Name + "!F" + dodSvaz[0][1] + ":F" + (maxRow - rezerva) + ")+";
-                                                sum9 = sum9 + "SUM(" + workbook.Worksheets[dodSvaz[0][0]].Name + "!I" + dodSvaz[0][1] + ":I" + (maxRow - rezerva) + ")+";
-                                                sum12 = sum12 + "SUM(" + workbook.Worksheets[dodSvaz[0][0]].Name + "!L" + dodSvaz[0][1] + ":L" + (maxRow - rezerva) + ")+";
-                                                sum15 = sum15 + "SUM(" + workbook.Worksheets[dodSvaz[0][0]].Name + "!O" + dodSvaz[0][1] + ":O" + (maxRow - rezerva) + ")+";
-                                                sum18 = sum18 + "SUM(" + workbook.Worksheets[dodSvaz[0][0]].Name + "!R" + dodSvaz[0][1] + ":R" + (maxRow - rezerva) + ")+";
+                                                sum6 = sum6 + "SUM(" + workbook.Worksheets[i].Name + "!F" + (i == dodSvaz[0][0] ? dodSvaz[0][1] : 1) + ":F" + (maxRow - rezerva) + ")+";
+                                                sum9 = sum9 + "SUM(" + workbook.Worksheets[i].Name + "!I" + (i == dodSvaz[0][0] ? dodSvaz[0][1] : 1) + ":I" + (maxRow - rezerva) + ")+";
+                                                sum12 = sum12 + "SUM(" + workbook.Worksheets[i].Name + "!L" + (i == dodSvaz[0][0] ? dodSvaz[0][1] : 1) + ":L" + (maxRow - rezerva) + ")+";
+                                                sum15 = sum15 + "SUM(" + workbook.Worksheets[i].Name + "!O" + (i == dodSvaz[0][0] ? dodSvaz[0][1] : 1) + ":O" + (maxRow - rezerva) + ")+";
+                                                sum18 = sum18 + "SUM(" + workbook.Worksheets[i].Name + "!R" + (i == dodSvaz[0][0] ? dodSvaz[0][1] : 1) + ":R" + (maxRow - rezerva) + ")+";
                                             }
                                             sum6 = sum6 + "SUM(" + workbook.Worksheets[dodSvaz[dodSvaz.Count - 1][0]].Name + "!F1:F" + dodSvaz[dodSvaz.Count - 1][1] + ")";
                                             sum9 = sum9 + "SUM(" + workbook.Worksheets[dodSvaz[dodSvaz.Count - 1][0]].Name + "!I1:I" + dodSvaz[dodSvaz.Count - 1][1] + ")";
@@ -1755,13 +1757,13 @@ namespace AspeClient.TiskyExcel.MB
                             string sum15 = "=";
                             string sum18 = "=";
 
-                            for (int i = sumyZaPodObjekt[0][0]; i < sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0] - sumyZaPodObjekt[0][0]; i++)
+                            for (int i = sumyZaPodObjekt[0][0]; i < sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0]; i++)
                             {
-                                sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!F" + sumyZaPodObjekt[0][1] + ":F" + (maxRow - rezerva) + ")+";
-                                sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!I" + sumyZaPodObjekt[0][1] + ":I" + (maxRow - rezerva) + ")+";
-                                sum12 = sum12 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!L" + sumyZaPodObjekt[0][1] + ":L" + (maxRow - rezerva) + ")+";
-                                sum15 = sum15 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!O" + sumyZaPodObjekt[0][1] + ":O" + (maxRow - rezerva) + ")+";
-                                sum18 = sum18 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[0][0]].Name + "!R" + sumyZaPodObjekt[0][1] + ":R" + (maxRow - rezerva) + ")+";
+                                sum6 = sum6 + "SUM(" + workbook.Worksheets[i].Name + "!F" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":F" + (maxRow - rezerva) + ")+";
+                                sum9 = sum9 + "SUM(" + workbook.Worksheets[i].Name + "!I" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":I" + (maxRow - rezerva) + ")+";
+                                sum12 = sum12 + "SUM(" + workbook.Worksheets[i].Name + "!L" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":L" + (maxRow - rezerva) + ")+";
+                                sum15 = sum15 + "SUM(" + workbook.Worksheets[i].Name + "!O" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":O" + (maxRow - rezerva) + ")+";
+                                sum18 = sum18 + "SUM(" + workbook.Worksheets[i].Name + "!R" + (i == sumyZaPodObjekt[0][0] ? sumyZaPodObjekt[0][1] : 1) + ":R" + (maxRow - rezerva) + ")+";
                             }
                             sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0]].Name + "!F1:F" + sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][1] + ")";
                             sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][0]].Name + "!I1:I" + sumyZaPodObjekt[sumyZaPodObjekt.Count - 1][1] + ")";
@@ -1822,13 +1824,13 @@ namespace AspeClient.TiskyExcel.MB
                                     string sum15 = "=";
                                     string sum18 = "=";
 
-                                    for (int i = sumyZaObjekt[0][0]; i < sumyZaObjekt[sumyZaObjekt.Count - 1][0] - sumyZaObjekt[0][0]; i++)
+                                    for (int i = sumyZaObjekt[0][0]; i < sumyZaObjekt[sumyZaObjekt.Count - 1][0]; i++)
                                     {
-                                        sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaObjekt[0][0]].Name + "!F" + sumyZaObjekt[0][1] + ":F" + (maxRow - rezerva) + ")+";
-                                        sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaObjekt[0][0]].Name + "!I" + sumyZaObjekt[0][1] + ":I" + (maxRow - rezerva) + ")+";
-                                        sum12 = sum12 + "SUM(" + workbook.Worksheets[sumyZaObjekt[0][0]].Name + "!L" + sumyZaObjekt[0][1] + ":L" + (maxRow - rezerva) + ")+";
-                                        sum15 = sum15 + "SUM(" + workbook.Worksheets[sumyZaObjekt[0][0]].Name + "!O" + sumyZaObjekt[0][1] + ":O" + (maxRow - rezerva) + ")+";
-                                        sum18 = sum18 + "SUM(" + workbook.Worksheets[sumyZaObjekt[0][0]].Name + "!R" + sumyZaObjekt[0][1] + ":R" + (maxRow - rezerva) + ")+";
+                                        sum6 = sum6 + "SUM(" + workbook.Worksheets[i].Name + "!F" + (i == sumyZaObjekt[0][0] ? sumyZaObjekt[0][1] : 1) + ":F" + (maxRow - rezerva) + ")+";
+                                        sum9 = sum9 + "SUM(" + workbook.Worksheets[i].Name + "!I" + (i == sumyZaObjekt[0][0] ? sumyZaObjekt[0][1] : 1) + ":I" + (maxRow - rezerva) + ")+";
+                                        sum12 = sum12 + "SUM(" + workbook.Worksheets[i].Name + "!L" + (i == sumyZaObjekt[0][0] ? sumyZaObjekt[0][1] : 1) + ":L" + (maxRow - rezerva) + ")+";
+                                        sum15 = sum15 + "SUM(" + workbook.Worksheets[i].Name + "!O" + (i == sumyZaObjekt[0][0] ? sumyZaObjekt[0][1] : 1) + ":O" + (maxRow - rezerva) + ")+";
+                                        sum18 = sum18 + "SUM(" + workbook.Worksheets[i].Name + "!R" + (i == sumyZaObjekt[0][0] ? sumyZaObjekt[0][1] : 1) + ":R" + (maxRow - rezerva) + ")+";
                                     }
                                     sum6 = sum6 + "SUM(" + workbook.Worksheets[sumyZaObjekt[sumyZaObjekt.Count - 1][0]].Name + "!F1:F" + sumyZaObjekt[sumyZaObjekt.Count - 1][1] + ")";
                                     sum9 = sum9 + "SUM(" + workbook.Worksheets[sumyZaObjekt[sumyZaObjekt.Count - 1][0]].Name + "!I1:I" + sumyZaObjekt[sumyZaObjekt.Count - 1][1] + ")";
