@@ -695,8 +695,8 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
 
                 uchazeciIndex = 2;
-                // dtZmeny rows follow the order of the bidder tables in ds_tisk, not the sorted
-                // uchazeci order used for the columns above.
+                // dtZmeny rows follow the order of the bidder tables in ds_tisk, which the server
+                // creates in the same sort order as uchazeci used for the columns above.
                 foreach (DataRow dr in dtZmeny.Rows)
                 {
                     worksheet.Cells[15, uchazeciIndex].PutValue((bool)dr[0] ? StringResource.GetString("strPosouzeniCenyANO") : StringResource.GetString("strPosouzeniCenyNE"));
@@ -1456,9 +1456,10 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
                                 }
                             }
 
-                            // This runs for every reference row, whatever its inv_pol value. A
-                            // bidder table with no row matching the same object, sub-bill, item
-                            // mark and variant produces a "missing item" message.
+                            // This runs for every reference row, whatever its inv_pol value. For
+                            // a reference item (inv_pol true), a bidder table with no row matching
+                            // the same object, sub-bill, item mark and variant produces a "missing
+                            // item" message.
                             for (int id = ds_tisk.Tables.IndexOf("investor") + 1; id < ds_tisk.Tables.Count; id++)
                             {
                                 String Nazev = String.Empty;
@@ -1477,7 +1478,7 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
 
                                 DataRow[] controlResult = ds_tisk.Tables[id].Select(wClauseRes);
-                                if (controlResult.Length == 0)
+                                if (controlResult.Length == 0 && Convert.ToBoolean(vybranaPolozka["inv_pol"]))
                                 {
                                     dtZmeny.Rows[id - (ds_tisk.Tables.IndexOf("investor") + 1)][4] = false;
                                     arrChybiciPolHodn.Add(String.Format(StringResource.GetString("strPosouzeniCenyPolChybi"), popis, Nazev));
@@ -1520,11 +1521,11 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
                                     // Quantities are compared as exact decimals with no rounding.
                                     // For example, 10.000 and 10 compare equal, but 10.001 does
                                     // not.
-                                    if (((decimal)rw["pMnozstvi"] != (decimal)vybranaPolozka["pMnozstvi"]) && Convert.ToBoolean(vybranaPolozka["inv_pol"]))
+                                    if (!rw["pMnozstvi"].Equals(vybranaPolozka["pMnozstvi"]) && Convert.ToBoolean(vybranaPolozka["inv_pol"]))
                                     {
                                         arrN_Mnozstvi.Add(String.Format(StringResource.GetString("strPosouzeniCenyPolMnozstviVypis"), popis,
-                                            (decimal)vybranaPolozka["pMnozstvi"],
-                                            Nazev, (decimal)rw["pMnozstvi"]));
+                                            vybranaPolozka["pMnozstvi"],
+                                            Nazev, rw["pMnozstvi"]));
                                         dtZmeny.Rows[id - (ds_tisk.Tables.IndexOf("investor") + 1)][3] = false;
                                         dtZmeny.Rows[id - (ds_tisk.Tables.IndexOf("investor") + 1)][6] = false;
                                     }
