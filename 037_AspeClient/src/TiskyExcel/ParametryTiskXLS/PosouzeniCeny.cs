@@ -189,7 +189,8 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
         /// <summary>
         /// Export runs on a separate thread while a modal progress window runs on the UI thread.
-        /// Because ShowDialog blocks, error is read only after the progress window has closed.
+        /// ShowDialog blocks until the progress window closes and Join then waits for the export
+        /// thread, so error is read only after the export has finished.
         /// </summary>
         private void bVytvorExcel_Click(object sender, EventArgs e)
         {
@@ -208,6 +209,7 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
             System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(DoSomeWork), pForm);
             pForm.ShowDialog();
+            thrParametrizace.Join();
 
             if (!error)
             {

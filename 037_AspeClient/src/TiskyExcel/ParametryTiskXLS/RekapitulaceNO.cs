@@ -128,9 +128,9 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
 
 
                         // Detail table number tab is paired with summary row tab + 1, because row
-                        // 0 of Tables[0] describes the construction itself. Tables[0] must
-                        // therefore hold at least Tables.Count + 1 rows. For example, 3 tables
-                        // need summary rows 0 to 3.
+                        // 0 of Tables[0] describes the construction itself and row 1 is the grand
+                        // total. Tables[0] must therefore hold at least Tables.Count + 1 rows. For
+                        // example, 3 tables need summary rows 0 to 3.
                         if (zalozka_excel.Tables[0].Rows[tab + 1]["SPP"].ToString().Trim() != "Nezařazeno")
                         {
                             // Sheet names must be unique within a workbook. A repeated code gets
@@ -475,9 +475,10 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
             // The polling loop runs on the thread pool and closes the progress window when the
             // export signals the end.
             System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(this.DoSomeWork), progressWindow);
-            // ShowDialog blocks until callback.End, so the export has finished or been aborted
-            // before error is read.
+            // ShowDialog blocks until callback.End, and Join then waits for the export thread,
+            // so the export has finished before error is read.
             progressWindow.ShowDialog();
+            t.Join();
 
             if (!error)
                 System.Windows.Forms.MessageBox.Show(StringResource.GetString("strRekapNOExportOK"), "Aspe", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
