@@ -47,6 +47,12 @@ namespace AspeClient.TiskyExcel.ParametryTiskXLS
             btnVytvorExcel.Enabled = false;
 
             DataSet dataset_tisk = NactiDataset();
+            if (dataset_tisk == null)
+            {
+                this.Cursor = Cursors.Default;
+                btnVytvorExcel.Enabled = true;
+                return;
+            }
 
             // The licences are set before the Workbook is created.
             Nastav_licenci_ASPOSE();
