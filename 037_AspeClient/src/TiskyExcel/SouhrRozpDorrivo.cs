@@ -536,9 +536,9 @@ namespace AspeClient.TiskyExcel
                 oRng23 = xlWS.get_Range(chr_sloupec[j] + (p_i + 1).ToString(), chr_sloupec[j + 5] + (i - 1).ToString());
                 oRng23.Cells.Font.Size = 8;
                 oRng23 = xlWS.get_Range(chr_sloupec[j + 2] + p_i, chr_sloupec[j + 5] + (i - 1).ToString());
-                // The spaces in the format group the thousands and the comma is the decimal
-                // separator, so large prices stay readable.
-                oRng23.Cells.NumberFormat = "### ### ### ###0,00";
+                // The comma in the format groups the thousands and the point is the decimal
+                // separator; Excel shows both with the local separators, so large prices stay readable.
+                oRng23.Cells.NumberFormat = "#,##0.00";
                 oRng23 = xlWS.get_Range(chr_sloupec[j] + (p_i - 1).ToString(), chr_sloupec[j + 5] + (i - 1).ToString());
                 oRng23.Cells.Borders.LineStyle = XlLineStyle.xlContinuous;
 

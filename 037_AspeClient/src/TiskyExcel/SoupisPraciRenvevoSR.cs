@@ -473,7 +473,7 @@ namespace AspeClient.TiskyExcel
                                     // with 0, so the part SUMA and the accumulation below see a
                                     // number in every cell.
                                     rngORCENA.Cells.Value2 = "0";
-                                    rngORCENA.Cells.NumberFormat = "### ### ### ###0,00";
+                                    rngORCENA.Cells.NumberFormat = "#,##0.00";
 
                                     oSheet.Cells[iRowSouhrn, (startColTab + 6)] = rowsCMZK[iCMZ]["joc"];
                                     // Row total over the category columns I..(iCol-1). The formula
@@ -522,7 +522,7 @@ namespace AspeClient.TiskyExcel
                                                     Excel.Range rngORCENA_pod =
                                                         (Excel.Range)oSheet.get_Range(chr_sloupec[iStartCol - 1] + iRowSouhrn.ToString(), chr_sloupec[iCol] + iRowSouhrn.ToString());
                                                     rngORCENA_pod.Cells.Value2 = "0";
-                                                    rngORCENA_pod.Cells.NumberFormat = "### ### ### ###0,00";
+                                                    rngORCENA_pod.Cells.NumberFormat = "#,##0.00";
                                                     oSheet.Cells[iRowSouhrn, (startColTab + 6)] = rowsPods[iCMZPods]["joc"];
                                                     oSheet.Cells[iRowSouhrn, iCol] = "=SUMA(" + chr_sloupec[iStartCol] + iRowSouhrn.ToString() + ":" + chr_sloupec[iCol - 1] + iRowSouhrn.ToString() + ")";
 
@@ -688,7 +688,7 @@ namespace AspeClient.TiskyExcel
                                 }
                                 oSheet.get_Range(chr_sloupec[startColTab] + iRowDetail.ToString(), chr_sloupec[iCol] + iRowDetail.ToString()).Style = oXL.Workbooks[1].Styles["Font_Arial_Normal_Bold"];
                                 // zaokrouhleni na dve desetinna mista
-                                oSheet.get_Range(chr_sloupec[iStartCol] + iRowDetail.ToString(), chr_sloupec[iCol] + iRowDetail.ToString()).Cells.NumberFormat = "### ### ### ###0,00";
+                                oSheet.get_Range(chr_sloupec[iStartCol] + iRowDetail.ToString(), chr_sloupec[iCol] + iRowDetail.ToString()).Cells.NumberFormat = "#,##0.00";
                                 oSheet.get_Range("A" + (iRowDetail + 1).ToString(), "A" + (iRowDetail + 1).ToString()).EntireRow.RowHeight = 3;
                                 iRowDetail += 2;
                                 iStartRowDetail = iRowDetail;
