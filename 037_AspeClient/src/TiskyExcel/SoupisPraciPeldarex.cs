@@ -900,7 +900,7 @@ namespace AspeClient.TiskyExcel
                                 worksheet.Cells["A" + radek.ToString()].PutValue(cislo++);
 
                                 worksheet.Cells["B" + radek.ToString()].PutValue("Celkem za SD " + nazev);
-                                worksheet.Cells["M" + radek.ToString()].Formula = "=SUM(M" + temp1.ToString() + ":M" + temp2.ToString() + ")";
+                                worksheet.Cells["M" + radek.ToString()].Formula = (temp1 == 0) ? "=0" : "=SUM(M" + temp1.ToString() + ":M" + temp2.ToString() + ")";
 
                                 //pro so
                                 if (clen_jce_sd == "")
@@ -1325,7 +1325,7 @@ namespace AspeClient.TiskyExcel
 
                                 worksheet.Cells["B" + radek.ToString()].PutValue("Celkem za SD " + nazev);
                                 // Section subtotal over the item total cells in column H.
-                                worksheet.Cells["H" + radek.ToString()].Formula = "=SUM(H" + temp1.ToString() + ":H" + temp2.ToString() + ")";
+                                worksheet.Cells["H" + radek.ToString()].Formula = (temp1 == 0) ? "=0" : "=SUM(H" + temp1.ToString() + ":H" + temp2.ToString() + ")";
 
 
 
@@ -1748,7 +1748,7 @@ namespace AspeClient.TiskyExcel
 
                                 worksheet.Cells["B" + radek.ToString()].PutValue("Celkem za SD " + nazev);
                                 // Section subtotal over the item total cells in column G.
-                                worksheet.Cells["G" + radek.ToString()].Formula = "=SUM(G" + temp1.ToString() + ":G" + temp2.ToString() + ")";
+                                worksheet.Cells["G" + radek.ToString()].Formula = (temp1 == 0) ? "=0" : "=SUM(G" + temp1.ToString() + ":G" + temp2.ToString() + ")";
 
 
                                 //pro so
