@@ -73,7 +73,11 @@ namespace AspeClient
 				this.TabulkaNastaveni.TableName = "Parametry";
 				dataSet.Tables.Add(this.TabulkaNastaveni);
 			}
-			dataSet.AcceptChanges();
+			bool flag2 = dataSet != null;
+			if (flag2)
+			{
+				dataSet.AcceptChanges();
+			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
 		}
