@@ -59,9 +59,9 @@ namespace AspeClient
             {
                 if (_report == null)
                 {
-                    // Typ_sestavy is cast without a DBNull check, so Report needs that value to be
-                    // filled. VytvorDataSet defaults a null value to 1, but this getter does not.
-                    switch ((int)TabulkaNastaveni.Rows[0]["Typ_sestavy"])
+                    // Typ_sestavy may be empty. Like VytvorDataSet, this getter defaults a null
+                    // value to 1.
+                    switch (TabulkaNastaveni.Rows[0]["Typ_sestavy"] != DBNull.Value ? (int)TabulkaNastaveni.Rows[0]["Typ_sestavy"] : 1)
                     {
                         case 1:
                             _report = new CR_cz.CR_Prazdny();
