@@ -87,7 +87,10 @@ namespace AspeClient
                 par[3] = TabulkaNastaveni.Rows[0]["Obd_do"];
 
                 System.Data.DataSet noveData = AspeClient.Tools.SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.TZP_106_cerpani_RSZK,par); 
-                noveData.Tables.Add(TabulkaNastaveni);
+                if (noveData != null)
+                {
+                    noveData.Tables.Add(TabulkaNastaveni);
+                }
                 return noveData;
             }
             return null;

@@ -70,8 +70,11 @@ namespace AspeClient
 			array[0] = (this.prvekVlastnost as IVarianta).KodVety;
 			array[1] = DateTime.Today;
 			dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCTRL_RozpocetZaStavbu, array);
-			this.pridejVarAZak(ref dataSet);
-			dataSet.AcceptChanges();
+			if (dataSet != null)
+			{
+				this.pridejVarAZak(ref dataSet);
+				dataSet.AcceptChanges();
+			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
 		}

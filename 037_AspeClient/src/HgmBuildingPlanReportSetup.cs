@@ -79,7 +79,10 @@ namespace AspeClient
 				array[6] = dataRow["Zahajeni"];
 				array[7] = dataRow["Dokonceni"];
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsHGMnaBazeZP, array);
-				dataSet.Tables.Add(this.TabulkaNastaveni);
+				if (dataSet != null)
+				{
+					dataSet.Tables.Add(this.TabulkaNastaveni);
+				}
 			}
 			// Changes are accepted only when a dataset was created above.
 			if (dataSet != null)

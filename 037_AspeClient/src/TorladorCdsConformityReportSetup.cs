@@ -71,7 +71,10 @@ namespace AspeClient
 				array[0] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["TiskFaktur"]);
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsSoupisProhlVariantyTORLADOR_CDS, array);
 				this.TabulkaNastaveni.TableName = "Parametry";
-				dataSet.Tables.Add(this.TabulkaNastaveni);
+				if (dataSet != null)
+				{
+					dataSet.Tables.Add(this.TabulkaNastaveni);
+				}
 			}
 			bool flag2 = dataSet != null;
 			if (flag2)

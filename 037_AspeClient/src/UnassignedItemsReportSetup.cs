@@ -85,7 +85,11 @@ namespace AspeClient
 				this.TabulkaNastaveni.Rows[0]["typ_obj"] = Convert.ToInt32(((IZakazka)((IPrvek)this.prvekVlastnost).Parent).VratVlastnost("typ_struktury_obj"));
 				this.TabulkaNastaveni.Rows[0]["znackanazevzak"] = ((IZakazka)((IPrvek)this.prvekVlastnost).Parent).VratVlastnost("znacka").ToString().Trim() + " - " + ((IZakazka)((IPrvek)this.prvekVlastnost).Parent).VratVlastnost("nazev").ToString().Trim();
 				// When TabulkaNastaveni is null nothing is fetched and null is returned.
-				dataSet.Tables.Add(this.TabulkaNastaveni);
+				bool flag2 = dataSet != null;
+				if (flag2)
+				{
+					dataSet.Tables.Add(this.TabulkaNastaveni);
+				}
 			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;

@@ -74,7 +74,10 @@ namespace AspeClient
 				// Same three arguments as the first VP summary, but with a different report type
 				// code.
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrn_uprava2Varianty, array);
-				dataSet.Tables.Add(this.TabulkaNastaveni);
+				if (dataSet != null)
+				{
+					dataSet.Tables.Add(this.TabulkaNastaveni);
+				}
 			}
 			// Changes are accepted only when a dataset was created above.
 			if (dataSet != null)

@@ -72,7 +72,10 @@ namespace AspeClient
 				array[1] = dataRow["rok"];
 				array[2] = dataRow["type"];
 				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrnvarianty, array);
-				dataSet.Tables.Add(this.TabulkaNastaveni);
+				if (dataSet != null)
+				{
+					dataSet.Tables.Add(this.TabulkaNastaveni);
+				}
 			}
 			// Changes are accepted only when a dataset was created above.
 			if (dataSet != null)
