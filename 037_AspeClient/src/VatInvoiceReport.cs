@@ -95,7 +95,8 @@ namespace AspeClient
             // The settings table is added to the result so the layout can print the chosen
             // options; a table can belong to only one DataSet, so a second call with the same
             // table throws.
-            dsData.Tables.Add(this.TabulkaNastaveni);
+            if (dsData != null)
+                dsData.Tables.Add(this.TabulkaNastaveni);
             this.UpdateReportObjectsLocalization();
             return dsData;
         }
