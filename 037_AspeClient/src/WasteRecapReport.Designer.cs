@@ -58,6 +58,7 @@ namespace AspeClient {
 		{
 			
 			System.Data.DataSet result=null;
+			this.typ_sestavy = System.Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
             result = (System.Data.DataSet)AspeClient.Tools.SdileneObjekty.ModulASPESpravce.Tisk(this.Jmeno, new object[]{this.prvekVlastnost, this.typ_sestavy});
 			//robustnost kódu - zjištění názvu zakázky a jeho přidání s tisku
             AspeServer.Interface.IPrvek pprvek = this.prvekVlastnost;
