@@ -176,13 +176,12 @@ namespace AspeClient
                             string sCisloKoefPole = "{" + drKoefVzorce[sZnacka].ToString().Trim() + "}";
                             decimal dPrKoef = System.Convert.ToDecimal(drKoefVzorce[sKoef]);
 
-                            // Zero is kept whole because trimming zeros would turn "0" into an
-                            // empty string; a whole number like 10 still becomes "1." after the
-                            // trim.
+                            // Zero is kept whole; other values drop only trailing zeros of the
+                            // fraction, so a whole number like 10 stays "10".
                             if (dPrKoef == 0M)
                                 sVzorecNahraz = sVzorecNahraz.Replace(sCisloKoefPole, dPrKoef.ToString().Trim());
                             else
-                                sVzorecNahraz = sVzorecNahraz.Replace(sCisloKoefPole, dPrKoef.ToString().TrimEnd('0'));
+                                sVzorecNahraz = sVzorecNahraz.Replace(sCisloKoefPole, dPrKoef.ToString("0.############################"));
 
 
 
