@@ -196,9 +196,10 @@ namespace AspeClient
         { 
             // The tab page is added to the tab control only when a source is assigned, so tabs
             // appear in the order their sources are set and an unset report shows no tab. Setting
-            // the same source twice does not create a second tab, because adding a control that is
-            // already in the collection does not add it again.
-            this.tabControl1.Controls.Add(this.tpFakturace);
+            // the same source twice does not create a second tab, because the page is added only
+            // when it is not already in the tab control.
+            if (!this.tabControl1.TabPages.Contains(this.tpFakturace))
+                this.tabControl1.Controls.Add(this.tpFakturace);
             this.crvFakturace.ReportSource = value; 
         }
     }
@@ -206,7 +207,8 @@ namespace AspeClient
     {
         set 
         {
-            this.tabControl1.Controls.Add(this.tpRekapitulace);
+            if (!this.tabControl1.TabPages.Contains(this.tpRekapitulace))
+                this.tabControl1.Controls.Add(this.tpRekapitulace);
             this.crvRekapitulace.ReportSource = value; 
         }
     }
@@ -214,7 +216,8 @@ namespace AspeClient
     {
         set
         {
-            this.tabControl1.Controls.Add(this.tbZP);
+            if (!this.tabControl1.TabPages.Contains(this.tbZP))
+                this.tabControl1.Controls.Add(this.tbZP);
             this.crvZP.ReportSource = value; 
         }
     }
