@@ -102,11 +102,11 @@ namespace AspeClient
                     Report.DataDefinition.FormulaFields["UnboundNumber"+i].Text = formula;
 
                     // The layout has six heading slots; from the seventh type on, names are
-                    // appended to slot i % 6 on a new line. For example, i = 8 goes to slot 2; i =
-                    // 12 gives 0, a slot index that is not one of the others.
+                    // appended to slot (i - 1) % 6 + 1 on a new line. For example, i = 8 goes to
+                    // slot 2; i = 12 goes to slot 6.
                     if ((float) i/(float) pocetSloupcu >1)
                     {
-                        poradi=i%pocetSloupcu;
+                        poradi=(i-1)%pocetSloupcu+1;
                         formula = Report.DataDefinition.FormulaFields["nadpis"+poradi].Text + "+chr(10)+\"" + riaSR["znacka"].ToString().Trim()+"\"";
                     }
                     else
@@ -244,13 +244,14 @@ namespace AspeClient
                         dVstupy[i][trideni] = iVstupy;
                         dDvstupy = dtPolozky.Select("k_predch = " + dVstupy[i]["kod"], cTrideniPodle);
 
-                        double pomTri = 0.0001;
+                        double krok = 1.0 / (dDvstupy.Length + 1);
+                        double pomTri = krok;
                         for (int j = 0; j < dDvstupy.Length; j++)
                         {
                             dDvstupy[j][trideni] = iVstupy + pomTri;
-                            // The step doubles: 0.0001, 0.0002, 0.0004, and so on. Past about 13
-                            // children the offset reaches 1 and overlaps the next parent.
-                            pomTri += pomTri;
+                            // Each child adds the same step, so all offsets stay below 1 and
+                            // never overlap the next parent.
+                            pomTri += krok;
                         }
 
                         ++iVstupy;
@@ -326,11 +327,11 @@ namespace AspeClient
                         " \nelse {#RTcenaKL"+(i)+"}";
                     Report.DataDefinition.FormulaFields["sumcenaKL"+(i)].Text = formula;
 
-                    // Four heading slots; from the fifth group on, names stack into slot i % 4.
-                    // For example, i = 6 goes to slot 2.
+                    // Four heading slots; from the fifth group on, names stack into slot
+                    // (i - 1) % 4 + 1. For example, i = 6 goes to slot 2.
                     if ((float) i/(float) pocetSloupcu >1)
                     {
-                        poradi=i%pocetSloupcu;
+                        poradi=(i-1)%pocetSloupcu+1;
                         formula = Report.DataDefinition.FormulaFields["nadpis"+poradi].Text + "+chr(10)+\"" + (riaSR[0].ToString().Trim())+"\"";
                     }
                     else
