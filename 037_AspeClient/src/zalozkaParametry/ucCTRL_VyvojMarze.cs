@@ -117,13 +117,16 @@ namespace AspeClient.zalozkaParametry
 		private void ucCTRL_VyvojMarze_Load(object sender, EventArgs e)
 		{
             ImodulControling modulControlling = SdileneObjekty.ModulASPESpravce.VratModulControling();
+            try
+            {
             //najdu prvek projektu
             IPrvek projekt = prvek;
             while (projekt.TypPrvku != TYP_UZLU.tuProjekt) projekt = projekt.Parent;
             dsControlling = modulControlling.VratDataProControlling(((IRstrom)(projekt as IVarianta)).KodVety);
             // vytahnu si datumy zacatku a ukonceni z vybraneho prvku
             DataSet dataVlastnosti = prvek.VratVlastnosti(new String[] { "zahajeni", "dokonceni" });
-            if (dsControlling != null && dsControlling.Tables.Count > 1 && dataVlastnosti != null && dataVlastnosti.Tables.Count > 0)
+            if (dsControlling != null && dsControlling.Tables.Count > 1 && dataVlastnosti != null && dataVlastnosti.Tables.Count > 0
+                && dataVlastnosti.Tables[0].Rows.Count > 0 && !dataVlastnosti.Tables[0].Rows[0].IsNull("zahajeni") && !dataVlastnosti.Tables[0].Rows[0].IsNull("dokonceni"))
 			{
 				// Both dates must be set in the first row; a null value would fail the cast.
 				DateTime di = (DateTime)dataVlastnosti.Tables[0].Rows[0]["zahajeni"];
@@ -144,10 +147,14 @@ namespace AspeClient.zalozkaParametry
 			}
 			else
 			{
-				// Without data no range can be chosen, and PovolTisk also refuses printing.
+				// Without data no range can be chosen; PovolTisk refuses printing when the controlling data are missing.
 				doubleCalendarPanel1.Enabled=false;
 			}
+            }
+            finally
+            {
 			SdileneObjekty.ModulASPESpravce.UvolniModulControlling();
+            }
 		}
 
 		private void dtpOd_ValueChanged(object sender, EventArgs e)
