@@ -274,7 +274,7 @@ namespace AspeClient.zalozkaParametry
 			ArrayList pkv = new ArrayList();
 			if (tvNC.Nodes.Count > 0) naplnKody(ref pkv, tvNC.Nodes[0]);
 			// Print needs loaded data and at least one ticked type.
-			return dsControlling!=null && dsControlling.Tables.Count>1 && pkv.Count>0;
+			return dsControlling!=null && dsControlling.Tables.Count>1 && pkv.Count>0 && cbKDatu.SelectedIndex >= 0;
 		}
 
 		public string TextChyby
