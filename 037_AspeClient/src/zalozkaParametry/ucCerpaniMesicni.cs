@@ -263,7 +263,9 @@ namespace AspeClient.zalozkaParametry
 
 			DateTime t = DateTime.Today;
 			c1TextBox1.Value = t.Year;
+			this.dtpDatum.ValueChanged -= new System.EventHandler(this.dtpDatum_ValueChanged);
 			dtpDatum.Value = t;
+			this.dtpDatum.ValueChanged += new System.EventHandler(this.dtpDatum_ValueChanged);
 			dtpDatum.Enabled = false;
 			// Month index is zero-based. For example, September gives index 8, and NaplnTabulku
 			// sends it back as 9.
@@ -285,9 +287,10 @@ namespace AspeClient.zalozkaParametry
 
 			cBZapocitatelny.Enabled = checkBox11.Checked && radioButton1.Checked;
 			cBZapocitatelny.SelectedIndex = 0;
-			// Checking radioButton1 here triggers radioButton_AktivovanVyberSestavy, which needs
-			// the Tags set above.
+			// radioButton1 is already checked by the designer, so radioButton_AktivovanVyberSestavy
+			// is called directly. It needs the Tags set above.
 			radioButton1.Checked = true;
+			radioButton_AktivovanVyberSestavy(radioButton1, EventArgs.Empty);
 			rb61J.Checked = true;
 			rbZPProvPr.Checked = true;
 			rb61KL.Checked = true;

@@ -296,9 +296,11 @@ namespace AspeClient.zalozkaParametry
             ROW["mesic"] = StringResource.GetString("strUnor");
             DS.Rows.Add(ROW);
             
-            // Setting Value raises dtpDatum_ValueChanged, which writes the date to the
-            // configuration.
+            // The handler is detached so that today's date does not overwrite the saved one
+            // before it is read below.
+            this.dtpDatum.ValueChanged -= new System.EventHandler(this.dtpDatum_ValueChanged);
             this.dtpDatum.Value = DateTime.Today;
+            this.dtpDatum.ValueChanged += new System.EventHandler(this.dtpDatum_ValueChanged);
             this.dtpDatum.Enabled = false;
 
             this.radioButton15.Checked = true;
