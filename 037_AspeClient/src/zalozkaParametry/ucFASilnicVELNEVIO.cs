@@ -47,6 +47,8 @@ namespace AspeClient.zalozkaParametry
 		public ucFASilnicVELNEVIO(IPrvek prvek, bool nactiDataDodavatelu)
 		{
 			InitializeComponent();
+			modul = SdileneObjekty.ModulASPESpravce.VratModulAspe();
+			this.prvek = prvek;
 		}
 
 		private void setIsprodonf()
@@ -77,16 +79,15 @@ namespace AspeClient.zalozkaParametry
 				if (cbISPROFOND.Items.Count > 0)
 				{
 					// Setting the index raises SelectedIndexChanged, which stores K_ISPROFOND
-					// before setInvestor reads it; reordering these lines would load investors for
-					// the previous programme.
+					// and loads that programme's investors.
 					cbISPROFOND.SelectedIndex = 0;
-					setInvestor();
 				}
 			}
 		}
 
 		private void setInvestor()
 		{
+			cbINVESTOR.Items.Clear();
 			investori = new Dictionary<string, int>();
 			// The end date is widened to the last day of DateTo's month, e.g. a picked March 2024
 			// gives 31 March 2024, so the whole final month counts when loading investors.
@@ -189,6 +190,7 @@ namespace AspeClient.zalozkaParametry
 			if (cbISPROFOND.SelectedIndex != -1)
 			{
 				K_ISPROFOND = isprofondy[cbISPROFOND.Items[cbISPROFOND.SelectedIndex].ToString()];
+				setInvestor();
 			}
 		}
 		#region IParametrySestavy Members
