@@ -481,7 +481,7 @@ public class ucFENMERENCerpaniRekapitulace : UserControl, IParametrySestavy
 
         // Flags are passed as the strings "true"/"false", not as bool values, in the string
         // columns.
-        radek["V_mene"] = "false";
+        radek["V_mene"] = cbTiskVMene.Checked ? "true" : "false";
         radek["Zahlavi"] = cbDatumCasVZahlavi.Checked ? "true" : "false";
         radek["typ_struktury_obj"] = 0;
 
