@@ -48,6 +48,7 @@ namespace AspeClient.zalozkaParametry
             // from saved or computed values does not write them back to configuration.
             Nacitase = true;
             InitializeComponent();
+            this.prvek = prvek;
             // Under the designer there is no IDesignerHost-free runtime, so data loading and the
             // tree walk are skipped and only the generated layout is shown.
             if (GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
