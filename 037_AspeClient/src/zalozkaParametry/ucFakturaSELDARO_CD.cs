@@ -38,6 +38,7 @@ namespace AspeClient.zalozkaParametry
         public ucFakturaSELDARO_CD(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
             // The designer host is present only at design time, and there no node data is loaded.
             if (GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
