@@ -18,6 +18,7 @@ namespace AspeClient.zalozkaParametry
         public ucFaktura_Phare(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
 
             // The design surface supplies an IDesignerHost service, so MyInit runs only at run
             // time, where a real element is available to query.
