@@ -245,10 +245,10 @@ namespace AspeClient.zalozkaParametry
             DataRow o = parametry.NewRow();
             o["tiskniDatum"] = this.cb_DatumCasVZahlavi.Checked;
             o["tiskniPodpisy"] = this.chBPodpisy.Checked;
-            // These two columns are always false, whatever the state of chBPozastavka and
+            // These two columns follow the state of chBPozastavka and
             // chBTisknoutVsechnyObjekty.
-            o["tiskniPozastavku"] = false;
-            o["tiskniVsechnyObjekty"] = false;
+            o["tiskniPozastavku"] = this.chBPozastavka.Checked;
+            o["tiskniVsechnyObjekty"] = this.chBTisknoutVsechnyObjekty.Checked;
             o["exportXLS"] = this.chBExportXLS.Checked;
 
             if (this.rb_zahlavi_netisknout.Checked == true) { o["tiskniFirmu"] = 0; }
