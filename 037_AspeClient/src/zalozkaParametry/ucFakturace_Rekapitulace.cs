@@ -54,16 +54,16 @@ namespace AspeClient.zalozkaParametry
         {
             rBFaMetro.Enabled = false;
 
-            // dsDodavatele is filled only when prvek itself is a VARIANTARYPOCTU node. The loop
-            // below and the Objednatel lookup in NaplnTabulku both rely on it being set.
-            if (prvek.TypPrvku == TYP_UZLU.VARIANTARYPOCTU)
-                dsDodavatele = ((AspeServer.Interface.IVarianta)prvek).VratObjednateleZFaktur();
-
             AspeServer.Interface.IPrvek aktZakazka = prvek;
             // This climbs parents until it reaches the VARIANTARYPOCTU node. The contract
             // properties are then read from that node's parent, which must be an IZakazka.
             while (aktZakazka.TypPrvku != TYP_UZLU.VARIANTARYPOCTU)
                 aktZakazka = aktZakazka.Parent;
+
+            // dsDodavatele is filled from the VARIANTARYPOCTU node reached above. The client loop
+            // below and the Objednatel lookup in NaplnTabulku both rely on it being set.
+            if (aktZakazka.TypPrvku == TYP_UZLU.VARIANTARYPOCTU)
+                dsDodavatele = ((AspeServer.Interface.IVarianta)aktZakazka).VratObjednateleZFaktur();
 
             // isnull(...,0) turns a missing value into 0, so an unset flag reads as false. In that
             // case rbpuvZBV stays disabled.
