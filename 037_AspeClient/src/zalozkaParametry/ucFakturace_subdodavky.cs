@@ -38,6 +38,7 @@ namespace AspeClient.zalozkaParametry
     public ucFakturace_subdodavky(IPrvek prvek)
     {
       InitializeComponent();
+      this.prvek = prvek;
       // The designer host is present only at design time, when no node is supplied, so
       // node-dependent setup runs only at runtime.
       if (GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
