@@ -54,6 +54,7 @@ namespace AspeClient.zalozkaParametry
         public ucHgm_PlanStavby( IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
             if (this.GetService(typeof(System.ComponentModel.Design.IDesignerHost)) == null)
             {
                 MyInit(prvek);
