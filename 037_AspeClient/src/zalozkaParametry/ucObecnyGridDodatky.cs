@@ -182,7 +182,7 @@ namespace AspeClient.zalozkaParametry
                 {
                     foreach (DataRow drx in ds.Tables[1].Rows)
                     {
-                        if (Convert.ToByte(drx["typ_dodatku"]) != (int)TYP_DODATKU.Investice)
+                        if (GlobalObj.VratJakoIntIDBnull(drx["typ_dodatku"]) != (int)TYP_DODATKU.Investice)
                         {
                             drx.Delete();
                         }
@@ -442,6 +442,10 @@ namespace AspeClient.zalozkaParametry
                 // Reapplies the remembered locked and checked flags, so a reload keeps the same
                 // preselection.
                 oznacovaniRadku(this.pametUzavren, this.pametUzavren2);
+                if (_NavrhInv && ds.Tables[1].Rows.Count > 0 && !this.pametUzavren && !this.pametUzavren2)
+                {
+                    dataGridDodatky.Select(radek - 1);
+                }
             }
         }
         /// <summary>

@@ -158,9 +158,7 @@ namespace AspeClient.zalozkaParametry
                 {
                     foreach (DataRow dr in ds.Tables[1].Rows)
                     {
-                        // The Convert.ToByte cast throws on a DBNull typ_dodatku, so every row
-                        // must carry a type here.
-                        if (System.Convert.ToByte(dr["typ_dodatku"]) != (int)TYP_DODATKU.Investice)
+                        if (GlobalObj.VratJakoIntIDBnull(dr["typ_dodatku"]) != (int)TYP_DODATKU.Investice)
                         {
                             // Delete only marks the row; removing it during enumeration would
                             // break the foreach, and AcceptChanges below drops the marked rows.
