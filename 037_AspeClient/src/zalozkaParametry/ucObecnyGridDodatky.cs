@@ -808,8 +808,8 @@ namespace AspeClient.zalozkaParametry
             {
                 DataGrid.HitTestInfo hitInfo;
                 hitInfo = dataGridDodatky.HitTest(new Point(e.X, e.Y));
-                // rowVyber is updated on every left click, including non-cell hits, and
-                // CurrentCellChanged reads it. A negative row there would fail the cell lookup.
+                // rowVyber is updated on every left click, including non-cell hits;
+                // CurrentCellChanged replaces it with the current row.
                 rowVyber = hitInfo.Row;
                 if (hitInfo.Type.Equals(DataGrid.HitTestType.Cell))
                 {
@@ -839,6 +839,7 @@ namespace AspeClient.zalozkaParametry
 
         private void dataGridDodatky_CurrentCellChanged(object sender, EventArgs e)
         {
+            rowVyber = this.dataGridDodatky.CurrentRowIndex;
             if (this.hlavni != null)
             {
                 // Uses cell 4 (approval date) and cell 5 (JRBU), which exist only in proposal mode

@@ -457,6 +457,7 @@ namespace AspeClient.zalozkaParametry
             this.dataGridDodatky.Tag = "";
             this.dataGridDodatky.CurrentCellChanged += new System.EventHandler(this.dataGridDodatky_CurrentCellChanged);
             this.dataGridDodatky.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataGridDodatky_MouseDown);
+            this.dataGridDodatky.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dataGridDodatky_MouseUp);
             this.dataGridDodatky.Resize += new System.EventHandler(this.ucObecnyGridDodatky_Resize_1);
             // 
             // ucObecnyGridDodatky2
@@ -716,7 +717,7 @@ namespace AspeClient.zalozkaParametry
             {
                 System.Windows.Forms.DataGrid.HitTestInfo hitTest = dataGridDodatky.HitTest(e.X, e.Y);
                 // rowVyber stores the hit row even when it is a header or empty area, and HitTest
-                // gives -1 for those; CurrentCellChanged then indexes with it.
+                // gives -1 for those; CurrentCellChanged replaces it with the current row.
                 rowVyber = hitTest.Row;
                 if ((hitTest.Type.Equals(System.Windows.Forms.DataGrid.HitTestType.Cell)) && (hitTest.Row >= 0))
                 {
@@ -743,6 +744,7 @@ namespace AspeClient.zalozkaParametry
 
         private void dataGridDodatky_CurrentCellChanged(object sender, EventArgs e)
         {
+            rowVyber = this.dataGridDodatky.CurrentRowIndex;
             if (this.hlavni != null)
             {
                 // Column indexes 4 and 5 assume the proposal layout with typ_dod and schvaleno;
