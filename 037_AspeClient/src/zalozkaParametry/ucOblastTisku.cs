@@ -119,11 +119,17 @@ namespace AspeClient.zalozkaParametry
       varianta = true;
 
       //vrati prvni uzel
-      System.Windows.Forms.TreeNode node = treeView1.Nodes[0];
+      System.Windows.Forms.TreeNode node = treeView1.Nodes.Count > 0 ? treeView1.Nodes[0] : null;
 
       DataTable dtCheck = new DataTable();
 
       dtCheck.Columns.Add("kod", typeof(int));
+
+      if (node == null)
+      {
+        povolTisk = false;
+        return dtCheck;
+      }
 
       //rekurze
       if (ProchazejHledej(node, dtCheck, true))
