@@ -101,7 +101,8 @@ namespace AspeClient.zalozkaParametry
             // +-------------------------+
             // | Definice práv           |
             // +-------------------------+
-            IPrvek tmpPrvek = (AspeServer.Interface.IVarianta)_prvek;
+            this.prvek = _prvek;
+            IPrvek tmpPrvek = _prvek;
             // Climb from the passed element to the nearest ancestor of type VARIANTA. The report
             // settings below are read from that variant, so the element must have one somewhere
             // above it.
@@ -682,6 +683,8 @@ namespace AspeClient.zalozkaParametry
             chBTiskStDilu.Enabled = true;
             chB_ExportDoExcelu.Enabled = true;
             chB_TiskBezCen.Enabled = true;
+            chB_ZaokrouhlitNaCelouMenou.Enabled = true;
+            chB_TiskDPH.Enabled = rb_OdbytovaCena.Checked;
 
             if (rb_PoObjektech.Checked == true)
             {
