@@ -651,6 +651,7 @@ namespace AspeClient
             Report.ExportOptions.ExportDestinationType = ExportDestinationType.DiskFile;
             Report.ExportOptions.ExportFormatType = ExportFormatType.HTML40;
 
+            string[] puvodniAdresare = Directory.GetDirectories(jmenoSouboru.Replace(Path.GetFileName(jmenoSouboru), ""));
             Report.Export();
 
             string jmenoSouboruBezAdresare = Path.GetFileName(jmenoSouboru);
@@ -664,9 +665,9 @@ namespace AspeClient
                 // search directory for target file
                 string[] soubory = Directory.GetFiles(adresare[i], jmenoSouboruBezAdresare);
 
-                // Any subdirectory of the target folder holding exactly one file with this name is
-                // treated as export output and deleted once processed.
-                if (soubory.Length == 1) // only update if found exactly one file
+                // Any subdirectory the export created in the target folder holding exactly one file
+                // with this name is treated as export output and deleted once processed.
+                if (soubory.Length == 1 && Array.IndexOf(puvodniAdresare, adresare[i]) < 0) // only update if found exactly one file
                 {
                     StreamReader sr = new StreamReader(soubory[0]);
                     StreamWriter sw = new StreamWriter(adresare[i] + "\\index_new.htm", false, Encoding.Unicode);

@@ -1845,6 +1845,7 @@ namespace AspeClient
 
             this.Report.ExportOptions.ExportDestinationType = ExportDestinationType.DiskFile;
             this.Report.ExportOptions.ExportFormatType = ExportFormatType.HTML40;
+            string[] puvodniSlozky = Directory.GetDirectories(jmenoSouboru.Replace(System.IO.Path.GetFileName(jmenoSouboru), string.Empty));
             // exportujem
             this.Report.Export();
 
@@ -1856,12 +1857,16 @@ namespace AspeClient
             string path = jmenoSouboru.Replace(name, string.Empty);
 
             string newDir = path + "images";
-            // Every subfolder of the target directory that holds a file with the same name is
-            // treated as export output. Its contents are moved, and the subfolder is deleted
-            // recursively.
+            // Every subfolder created in the target directory by the export that holds a file
+            // with the same name is treated as export output. Its contents are moved, and the
+            // subfolder is deleted recursively.
             string[] subdirectoryEntries = Directory.GetDirectories(path);
             for (int i = 0; i < subdirectoryEntries.Length; i++)
             {
+                if (Array.IndexOf(puvodniSlozky, subdirectoryEntries[i]) >= 0)
+                {
+                    continue;
+                }
                 string[] filenames = System.IO.Directory.GetFiles(subdirectoryEntries[i], name);
 
 
@@ -2302,22 +2307,35 @@ namespace AspeClient
                 }
             }
 
-            // Page count for the invoice sheets, from the merged item rows. Up to 14 rows fit one
+            // Page count for the invoice sheets, from the item rows written below, where a merged
+            // row with both bases non-zero counts twice. Up to 14 rows fit one
             // sheet. For more, the rows beyond the first 14 are divided by 21, then one page is
-            // added, and another is added when the total leaves a remainder modulo 21. Example: 20
-            // rows gives 6 extra rows, 6/21 = 0, +1 = 1, and 20 % 21 = 20 > 0, so 2 sheets. 35
-            // rows gives 21, which is 1, then 2, and 35 % 21 = 14, so 3 sheets. Exactly 14 rows
+            // added, and another is added when the extra rows leave a remainder modulo 21. Example: 20
+            // rows gives 6 extra rows, 6/21 = 0, +1 = 1, and 6 % 21 = 6 > 0, so 2 sheets. 35
+            // rows gives 21, which is 1, then 2, and 21 % 21 = 0, so 2 sheets. Exactly 14 rows
             // gives 0 extra rows, so it stays at 1 sheet.
-            int pocet_stran = 1;
-            if (tabFaktuPolObjektyDistinct.Rows.Count > 13)
+            int pocet_radku = 0;
+            foreach (System.Data.DataRow dr in tabFaktuPolObjektyDistinct.Rows)
             {
-                int realny_pocet = tabFaktuPolObjektyDistinct.Rows.Count;
+                if (dr["cerpano_zaklad2"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad2"]) != 0)
+                {
+                    pocet_radku++;
+                }
+                if (dr["cerpano_zaklad3"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad3"]) != 0)
+                {
+                    pocet_radku++;
+                }
+            }
+            int pocet_stran = 1;
+            if (pocet_radku > 13)
+            {
+                int realny_pocet = pocet_radku;
                 int pocet_bez_prvni_strany = realny_pocet - 14;
                 if (pocet_bez_prvni_strany > 0)
                 {
                     pocet_stran = pocet_bez_prvni_strany / 21;
                     pocet_stran += 1;
-                    if ((realny_pocet % 21) > 0)
+                    if ((pocet_bez_prvni_strany % 21) > 0)
                     {
                         pocet_stran += 1;
                     }
