@@ -215,5 +215,87 @@ namespace AspeTests.Client
         }
 
         private static T Pole<T>(object o, string jmeno) => (T)o.GetType().GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        // --- 034/035 workflow and ZBV ---
+
+        /// <summary>
+        /// Akce → Domeřka ZBV u varianty, ke které server strom objektů nevrátí (vratStromExportZBV vrací null):
+        /// uživatel dostane jen hlášku, že nejsou data, a volba skončí bez chyby.
+        /// </summary>
+        [Fact]
+        public void Domerka_BezStromuObjektu_BezChyby()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["VratVlastnost"] = a => false;
+            AspeClient.modulZBV.modulZBVControl modul = new AspeClient.modulZBV.modulZBVControl();
+            modul.Varianta = varianta.Rozhrani;
+            var rozbaleni = (AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButonMenuExpanding), modul, "OnToolBarButtonMenuExpanding");
+            var stisk = (AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked)Delegate.CreateDelegate(typeof(AspeClient.Tools.ToolBarInterpret.ToolBarButtonClicked), modul, "OnToolBarButtonClicked");
+            AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent += rozbaleni;
+            AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent += stisk;
+            Exception chyba;
+            try
+            {
+                using (C1.Win.C1Command.C1CommandMenu akce = new C1.Win.C1Command.C1CommandMenu { DropDown = true, UserData = AspeClient.Tools.ToolBarButton.tbbCommand })
+                using (AspeClient.SdileneCtrls.MenuControl.MenuButton tlacitko = new AspeClient.SdileneCtrls.MenuControl.MenuButton { C1Command = akce, DropDown = true, ToolBarButton = AspeClient.Tools.ToolBarButton.NEASIG })
+                using (Timer zavri = new Timer { Interval = 200 })
+                {
+                    ToolStripMenuItem domerka = tlacitko.GenerujPopUpMenu(akce).Items.Cast<ToolStripMenuItem>().ElementAt(4);
+                    zavri.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                            f.Close();
+                    };
+                    zavri.Start();
+                    chyba = Record.Exception(() => domerka.PerformClick());
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonMenuExpandingEvent -= rozbaleni;
+                AspeClient.Tools.SdileneObjekty.AppToolBar.OnToolBarButtonClickedEvent -= stisk;
+            }
+            Assert.Null(chyba);
+        }
+
+        /// <summary>
+        /// Záložka Dokumenty a klik na oddíl stromu ZBV, kterému uložení položky pod ním nechalo jmenovku Uzel
+        /// (stromZBV.SaveComponent tak označí rodiče uložené položky): výběr uzlu proběhne bez chyby a uzel dostane
+        /// značku (Znacka) se stejnými kódy.
+        /// </summary>
+        [Fact]
+        public void Dokumenty_VyberOddiluSJmenovkouUzel_BezChyby()
+        {
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            varianta.Odpovedi["get_KodRStrom"] = a => 100;
+            varianta.Odpovedi["nasledniciStromZBV"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                foreach (string s in new[] { "k_typ_uzlu", "k_vety", "kod", "k_predch" }) t.Columns.Add(s, typeof(int));
+                t.Columns.Add("znacka"); t.Columns.Add("nazev"); t.Columns.Add("f_podrizene_zanamy", typeof(bool));
+                t.Rows.Add((int)TYP_UZLU.t60_oddil, 7, 107, 100, "01", "Zemní práce", false);
+                return t.DataSet;
+            };
+            using (Form okno = new Form())
+            {
+                AspeClient.modulZBV.modulZBVControl modul = new AspeClient.modulZBV.modulZBVControl();
+                modul.Varianta = varianta.Rozhrani;
+                modul.TabControlHlavni = modul.tcPravy;
+                okno.Controls.Add(modul);
+                okno.Show();
+                modul.naplnStrom(false);
+                TreeView strom = modul.stromZBV1.Strom;
+                strom.Nodes[0].Expand();
+                TreeNode oddil = strom.Nodes[0].Nodes[0];
+                oddil.Tag = new AspeClient.Rozpocet.Uzel(7, 107, 100, TYP_UZLU.t60_oddil);
+                modul.TabControlHlavni.SelectedTab = modul.tabPageDokumenty;
+
+                strom.SelectedNode = oddil;
+
+                Znacka znacka = Assert.IsType<Znacka>(oddil.Tag);
+                Assert.Equal(new[] { 7, 107, 100 }, new[] { znacka._Kod, znacka._KodRStrom, znacka._KodPredchRStrom });
+            }
+        }
     }
 }

@@ -275,5 +275,717 @@ namespace AspeTests.Client
                 foreach (Control e in Vsechny(d)) yield return e;
             }
         }
+
+        // 037 QuareNia a sdílené ovládací prvky: parametry sestav, jak je uživatel zadá v okně tisku.
+
+        [Fact]
+        public void Dodatek_PoVyberuDodatkuBezSchvaleniJdePosloupnostPodleVypracovani()
+        {
+            // 3.6.2 Dodatky: rozpočet 6 má dodatek 60 schválený 1.3. a dodatek 61 bez schválení.
+            DataSet dodatky = new DataSet();
+            DataTable rozpocty = dodatky.Tables.Add();
+            rozpocty.Columns.Add("kod", typeof(int)); rozpocty.Columns.Add("znacka"); rozpocty.Columns.Add("nazev");
+            rozpocty.Rows.Add(5, "R5", "Hala"); rozpocty.Rows.Add(6, "R6", "Most");
+            DataTable dod = dodatky.Tables.Add();
+            dod.Columns.Add("kod", typeof(int)); dod.Columns.Add("k_objektu", typeof(int)); dod.Columns.Add("znacka"); dod.Columns.Add("nazev");
+            dod.Columns.Add("typ_dodatku", typeof(byte)); dod.Columns.Add("dat_vyprac", typeof(DateTime)); dod.Columns.Add("schvaleno", typeof(DateTime));
+            dod.Rows.Add(50, 5, "D1", "Základy", (byte)1, new DateTime(2024, 1, 1), new DateTime(2024, 1, 2));
+            dod.Rows.Add(60, 6, "D1", "Pilíře", (byte)1, new DateTime(2024, 2, 1), new DateTime(2024, 3, 1));
+            dod.Rows.Add(61, 6, "D2", "Mostovka", (byte)1, new DateTime(2024, 4, 1), DBNull.Value);
+            Server<IEtapa> etapa = new Server<IEtapa>();
+            etapa.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ETAPA;
+            etapa.Odpovedi["VratDodatky"] = a => dodatky;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            // Server bez SQL Serveru odpoví chybou NepripojenoKSQLDB.
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                poslano = (object[])a[1];
+                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
+            };
+            // Uživatel chce posloupnost podle schválení k dodatku 60, pak vybere dodatek 61.
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("3.6.2").ID, etapa.Rozhrani, p =>
+            {
+                ucDodatek z = Vsechny(p).OfType<ucDodatek>().First();
+                Pole<ComboBox>(z, "comboBox2").SelectedIndex = 1;
+                Pole<ComboBox>(z, "comboBox1").SelectedIndex = 0;
+                Pole<CheckBox>(z, "cbPosloupnost").Checked = true;
+                Pole<CheckBox>(z, "cbDleChvaleni").Checked = true;
+                Pole<ComboBox>(z, "comboBox1").SelectedIndex = 1;
+            }, new List<string>())));
+
+            Assert.Equal(new[] { 50, 60, 61 }, (int[])poslano[2]);
+        }
+
+        [Fact]
+        public void VykazVymer_ExportBezRokuJdeBezObdobi()
+        {
+            // 6.9 Výkaz výměr, měřicí protokol do Excelu; uživatel smaže rok.
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["VratVlastnosti"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("alt_jazyk", typeof(bool)); t.Columns.Add("k_jazyk", typeof(int)); t.Columns.Add("cerpani_dodatku", typeof(bool));
+                t.Rows.Add(false, 1, false);
+                return t.DataSet;
+            };
+            Server<IVarianta> uzelZakazky = new Server<IVarianta>();
+            uzelZakazky.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ZAKAZKA;
+            uzelZakazky.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["get_Parent"] = a => uzelZakazky.Rozhrani;
+            varianta.Odpovedi["VratVlastnosti"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("kod", typeof(int)); t.Columns.Add("znacka"); t.Columns.Add("nazev");
+                t.Rows.Add(7, "V1", "Most");
+                return t.DataSet;
+            };
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            // Server bez SQL Serveru odpoví chybou NepripojenoKSQLDB.
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                poslano = (object[])a[1];
+                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
+            };
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("6.9").ID, varianta.Rozhrani, p =>
+            {
+                ((CheckBox)Vsechny(p).First(c => c.Name == "chBExportExcel")).Checked = true;
+                Control rok = Vsechny(p).First(c => c.Name == "tbRokN");
+                ((Control)rok.GetType().GetProperty("box").GetValue(rok)).Text = "";
+            }, new List<string>())));
+
+            Assert.NotNull(poslano);
+            Assert.Equal(new object[] { 3, -1, -1 }, new[] { poslano[2], poslano[4], poslano[5] });
+        }
+
+        [Fact]
+        public void RekapitulaceStavbyPoObjektech_JazykLzeVolitHnedProVychoziTyp()
+        {
+            // 6.8 otevře záložku s výchozím typem 1 (valorizace po objektech), pro který se jazyk volí.
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            bool? jazyk = null;
+            Record.Exception(() => SeServerem(new Server<ImodulSpravce>(), () => Tiskni(Radek("6.8").ID, varianta.Rozhrani,
+                p => jazyk = Vsechny(p).First(c => c.Name == "asPanelJazyk").Enabled, new List<string>())));
+
+            Assert.True(jazyk);
+        }
+
+        [Fact]
+        public void VyskytyPolozek_RozsahVariantJednePolozkyVybiraOdNizsi()
+        {
+            // 3.6.7 Výskyty položek: položky A.1 až A.2 s kontrolou variant.
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            realizace.Odpovedi["VratObjektyVarianty"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("k_kod", typeof(int)); t.Columns.Add("k_predch", typeof(int)); t.Columns.Add("znacka"); t.Columns.Add("nazev");
+                t.Rows.Add(3, DBNull.Value, "SO1", "Hala");
+                return t.DataSet;
+            };
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["VratKodyEtap"] = a => new[] { 3 };
+            varianta.Odpovedi["VratMJVarianty"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("kod", typeof(int)); t.Columns.Add("znacka");
+                return t.DataSet;
+            };
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRealizace"] = a => realizace.Rozhrani;
+            object[] poslano = null;
+            // Server bez SQL Serveru odpoví chybou NepripojenoKSQLDB.
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                poslano = (object[])a[1];
+                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
+            };
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("3.6.7").ID, varianta.Rozhrani, p =>
+            {
+                ucVyskytyPolozek z = Vsechny(p).OfType<ucVyskytyPolozek>().First();
+                Vsechny(z).OfType<TreeView>().First().Nodes[0].Checked = true;
+                Pole<CheckBox>(z, "checkBox4").Checked = true;
+                Pole<TextBox>(z, "textBox2").Text = "A"; Pole<TextBox>(z, "textBox3").Text = "1";
+                Pole<TextBox>(z, "textBox4").Text = "A"; Pole<TextBox>(z, "textBox5").Text = "2";
+            }, new List<string>())));
+
+            Assert.Contains("between 'A.1' and 'A.2'", (string)poslano[0]);
+        }
+
+        // --- 037 zalozkaParametry ---
+
+        [Fact]
+        public void MesicniCerpani_KlientVybranyVSeznamuJdeServeru()
+        {
+            // 6.1 pro variantu; zjišťovací protokoly mají investory 31 a 32.
+            DataTable partneri = new DataSet().Tables.Add();
+            partneri.Columns.Add("kod", typeof(int)); partneri.Columns.Add("znacka"); partneri.Columns.Add("nazev");
+            partneri.Rows.Add(31, "I1", "Obec"); partneri.Rows.Add(32, "I2", "Kraj");
+            DataTable vlastnosti = new DataSet().Tables.Add();
+            foreach (string sloupec in new[] { "vyssi_agregace", "cerp_zapocitatelne", "VELNEVIO", "cerpani_dodatku", "alt_jazyk" })
+                vlastnosti.Columns.Add(sloupec, typeof(bool));
+            vlastnosti.Columns.Add("typ_firmy", typeof(int)); vlastnosti.Columns.Add("kod", typeof(int));
+            vlastnosti.Columns.Add("znacka"); vlastnosti.Columns.Add("nazev");
+            vlastnosti.Rows.Add(null, null, false, null, null, 0, 5, "V1", "Most");
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Zakazka;
+            zakazka.Odpovedi["VratVlastnosti"] = a => vlastnosti.DataSet;
+            zakazka.Odpovedi["JsouCerpanePolozky"] = a => true;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            varianta.Odpovedi["ProvedPrikazVracejiciData"] = a => partneri.DataSet;
+            varianta.Odpovedi["VratVlastnosti"] = a => vlastnosti.DataSet;
+            varianta.Odpovedi["VratVlastnostiZTabulky"] = a => vlastnosti.DataSet;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a => { poslano = (object[])a[1]; return null; };
+            // Uživatel vybere v seznamu klientů Kraj (za položkou "vše").
+            SeServerem(spravce, () => Tiskni(Radek("6.1").ID, varianta.Rozhrani, p =>
+            {
+                ComboBox klient = (ComboBox)Vsechny(p).First(c => c.Name == "cbObjednatel");
+                if (klient.Visible && klient.Items.Count == 3) klient.SelectedIndex = 2;
+            }, new List<string>()));
+
+            Assert.Equal(32, poslano[12]);
+        }
+
+        [Fact]
+        public void RekapitulaceZjistovacichProtokolu_TiskVMeneJdeDoSestavy()
+        {
+            Server<IZakazka> stavba = new Server<IZakazka>();
+            stavba.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Stavba;
+            stavba.Odpovedi["get_Parent"] = a => new Server<IUtvar>().Rozhrani;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["get_Parent"] = a => stavba.Rozhrani;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                DataTable zp = new DataSet().Tables.Add("rekapitulace_cerpani");
+                zp.Columns.Add("znacka");
+                zp.Rows.Add("ZP1");
+                return zp.DataSet;
+            };
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            // 6.15.2: uživatel zaškrtne Tisk v měně.
+            SeServerem(spravce, () => nahled = Tiskni(Radek("6.15.2").ID, varianta.Rozhrani,
+                p => { foreach (Control c in Vsechny(p)) if (c.Name == "cbTiskVMene") ((CheckBox)c).Checked = true; }, hlaseni));
+
+            Assert.Empty(hlaseni);
+            DataSet data = (DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled);
+            Assert.Equal("true", data.Tables["Parametry"].Rows[0]["V_mene"]);
+        }
+
+        [Fact]
+        public void FakturaSeldaro763_PozastavkaAVsechnyObjektyJdouDoTisku()
+        {
+            Server<IFakturace> faktura = new Server<IFakturace>();
+            faktura.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Faktura;
+            faktura.Odpovedi["get_Kod"] = a => 7;
+            faktura.Odpovedi["VratUrovenPro763"] = a => 2;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                poslano = (object[])a[1];
+                DataTable obj = new DataSet().Tables.Add("Fakturovane_obj");
+                obj.Columns.Add("znacka");
+                obj.Rows.Add("SO 01");
+                return obj.DataSet;
+            };
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            // 7.6.3: uživatel zaškrtne Tisk pozastávky a Tisknout všechny objekty.
+            SeServerem(spravce, () => nahled = Tiskni(Radek("7.6.3").ID, faktura.Rozhrani, p =>
+            {
+                foreach (Control c in Vsechny(p))
+                    if (c.Name == "chBPozastavka" || c.Name == "chBTisknoutVsechnyObjekty") ((CheckBox)c).Checked = true;
+            }, hlaseni));
+
+            Assert.Empty(hlaseni);
+            Assert.Equal(new object[] { 7, true }, new[] { poslano[0], poslano[1] });
+            Assert.Equal("CR_Faktura_SELDARO_763SPozastavkou", nahled.GetType().Name);
+        }
+
+        [Fact]
+        public void FakturySilnic_JinyProgramNabidneSveInvestory()
+        {
+            // Program P5 má investora 50, program P6 investora 60.
+            DataTable programy = new DataSet().Tables.Add();
+            programy.Columns.Add("k_isprofond", typeof(int)); programy.Columns.Add("znacka");
+            programy.Rows.Add(5, "P5"); programy.Rows.Add(6, "P6");
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["VratSeznamIsprofondProTisk1_13"] = a => programy.DataSet;
+            aspe.Odpovedi["VratSeznamInvestoruProTisk1_13"] = a =>
+            {
+                DataTable investori = new DataSet().Tables.Add();
+                investori.Columns.Add("k_investor", typeof(int)); investori.Columns.Add("investor");
+                investori.Rows.Add((int)a[2] * 10, "Investor " + a[2]);
+                return investori.DataSet;
+            };
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulAspe"] = a => aspe.Rozhrani;
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a => { poslano = (object[])a[1]; return null; };
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            List<string> investoriP6 = new List<string>();
+            // 1.13: uživatel vybere program P6. Co sestava udělá s daty (server tu žádná nevrací), tento test nesleduje.
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("1.13").ID, varianta.Rozhrani, p =>
+            {
+                ((ComboBox)Vsechny(p).First(c => c.Name == "cbISPROFOND")).SelectedIndex = 1;
+                investoriP6.AddRange(((ComboBox)Vsechny(p).First(c => c.Name == "cbINVESTOR")).Items.Cast<string>());
+            }, new List<string>())));
+
+            Assert.Equal(new[] { "Investor 6" }, investoriP6);
+            Assert.Equal(new object[] { 6, 60 }, new[] { poslano[2], poslano[3] });
+        }
+
+        // ---- Exporty sestav do Excelu (TiskyExcel, Aspose.Cells): sestava zavolá export s daty serveru, export se
+        // zeptá na soubor (frmTiskyExcel_ASPOSE → Uložit jako), sešit sestaví a uloží.
+
+        /// <summary>
+        /// Zavolá export, jak ho volá sestava (ReportBase.Tisk): v okně Uložit jako zadá soubor a uloží, jiná okna
+        /// (hlášení) zavře. Vrátí výjimku, kterou export skončil (null, když doběhl).
+        /// </summary>
+        private static Exception Exportuj(string soubor, Action export)
+        {
+            const BindingFlags skryte = BindingFlags.NonPublic | BindingFlags.Instance;
+            using (Timer t = new Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    {
+                        if (f.GetType().GetField("owner", skryte)?.GetValue(f) is SaveFileDialog d)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", skryte).GetValue(d)).Text = soubor;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", skryte).GetValue(d)).PerformClick();
+                        }
+                        else f.Close();
+                    }
+                };
+                t.Start();
+                return Record.Exception(export);
+            }
+        }
+
+        /// <summary>Tabulka jmeno v ds se sloupci (jména oddělená mezerou) a řádky hodnot; null je DBNull.</summary>
+        private static DataTable Tabulka(DataSet ds, string jmeno, string sloupce, params object[][] radky)
+        {
+            DataTable t = ds.Tables.Add(jmeno);
+            foreach (string s in sloupce.Split(' ')) t.Columns.Add(s, typeof(object));
+            foreach (object[] r in radky) t.Rows.Add(r.Select(h => h ?? DBNull.Value).ToArray());
+            return t;
+        }
+
+        /// <summary>Vypočtené hodnoty buněk (číslo, nebo text) listu uloženého sešitu (NPOI přepočte vzorce).</summary>
+        private static object[] Hodnoty(string soubor, string list, params string[] bunky)
+        {
+            using (var s = System.IO.File.OpenRead(soubor))
+            {
+                var kniha = NPOI.SS.UserModel.WorkbookFactory.Create(s);
+                var vypocet = kniha.GetCreationHelper().CreateFormulaEvaluator();
+                var sh = kniha.GetSheet(list);
+                return bunky.Select(b =>
+                {
+                    var a = new NPOI.SS.Util.CellReference(b);
+                    var v = vypocet.Evaluate(sh.GetRow(a.Row).GetCell(a.Col));
+                    return v.CellType == NPOI.SS.UserModel.CellType.String ? (object)v.StringValue : v.NumberValue;
+                }).ToArray();
+            }
+        }
+
+        [Fact]
+        public void Export115_AkceBezAktualniCenySDPH_SeUlozi()
+        {
+            // Rozpis akcí (ExportReport115 → ExportToExcel115): dvě verze jedné akce; původně schválená (druhý
+            // řádek) má cenu s DPH, aktuální verze ji nemá. Porovnání cen se přeskočí, export doběhne.
+            DataSet ds = new DataSet();
+            Tabulka(ds, "Akce", "k_varianta vybrany_rok prijemce isprofin id_externi typ_akce kod_akce nazev oznaceni_komunikace staniceni"
+                + " predpoklad_vyse_nakladu predpoklad_vyse_nakladu_dph termin_real_od termin_real_do strucny_popis objizdne_trasy"
+                + " datum_zruseni_akce akce_vyrazena verze_datum kontrola_datum kontrola_stav je_pres_rok",
+                new object[] { 7, 2024, "Kraj", "P1", "A1", "S", "50", "Oprava mostu", "II/101", "1,2", 1000m, null, null, null, "", "", null, false, null, null, 1, false },
+                new object[] { 7, 2024, "Kraj", "P1", "A1", "S", "50", "Oprava mostu", "II/101", "1,2", 1000m, 1210m, null, null, "", "", null, false, null, null, 1, false });
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            try
+            {
+                Assert.Null(Exportuj(soubor, () => new AspeClient.TiskyExcel.ExportExcel().ExportReport115(ds)));
+                Assert.True(System.IO.File.Exists(soubor));
+            }
+            finally { System.IO.File.Delete(soubor); }
+        }
+
+        [Fact]
+        public void Export625_BezDeleniPodleInvestoruListZaKazdehoInvestoraSNadpisem()
+        {
+            // Rekapitulace čerpání 6.2.5 (ses025 typ 5 → ExportReportToExcel) bez dělení podle investorů: objekty dvou
+            // investorů jdou na dva listy; nadpis leží v levé buňce sloučeného řádku B:H.
+            DataSet ds = new DataSet();
+            Tabulka(ds, "Parametry", "Trida_sestavy Zaokrouhlit dle_Investora typ_obdobi_cerpani tisk_s_DPH V_mene Pouze_cerpane zahlavi mesic rok mesic_do rok_do",
+                new object[] { "AspeClient.CostRecapReport", "false", false, 2, false, "false", "false", "false", 1, 2024, 3, 2024 });
+            Tabulka(ds, "sum_ZP_objekt", "k_firma k_firma_znacka k_firma_nazev znacka_objektu NAZEV_objektu OS_oc ko_zaklad ko_zaklad_s_valorizaci oo_zaklad oo_zaklad_s_valorizaci",
+                new object[] { 1, "I1", "Město", "SO01", "Most", 100m, 50m, 50m, 10m, 10m },
+                new object[] { 2, "I2", "Kraj", "SO02", "Silnice", 200m, 80m, 80m, 20m, 20m });
+            Tabulka(ds, "Zakazka", "znacka nazev pocet_des_celk_oc_pr pocet_des_celk_oc_pr_cerp typ_valorizace", new object[] { "S1", "Obchvat", 2, 2, 0 });
+            Tabulka(ds, "Firma", "nazev", new object[] { "Stavby a.s." });
+            Tabulka(ds, "Varianta", "mena", new object[] { "CZK" });
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            try
+            {
+                SeServerem(new Server<ImodulSpravce>(), () => Assert.Null(Exportuj(soubor, () => new AspeClient.TiskyExcel.ExportExcel().ExportReportToExcel(ds))));
+                using (var s = System.IO.File.OpenRead(soubor))
+                {
+                    var kniha = NPOI.SS.UserModel.WorkbookFactory.Create(s);
+                    Assert.Equal(2, kniha.NumberOfSheets);
+                    Assert.Equal(new[] { "SO01", "SO02" }, new[] { 0, 1 }.Select(i => kniha.GetSheetAt(i).GetRow(8).GetCell(1).StringCellValue));
+                    Assert.Equal("Rekapitulace čerpání stavby bez DPH", kniha.GetSheetAt(0).GetRow(3).GetCell(1).StringCellValue);
+                }
+            }
+            finally { System.IO.File.Delete(soubor); }
+        }
+
+        [Fact]
+        public void Export320_ZakonnyLimit50ProcentALimit15ProcentZeSkupiny5()
+        {
+            // Přehled zařazení změn do skupin 3.2.0 (ses142 typ 10 → ExportDataSetToExcel → ExportToExcel320): přijatá
+            // částka 100 mil.; skupina 5 (sloupec V) 20 mil., tj. přes 15 %, skupina 6 (sloupec X) 5 mil.
+            DataSet ds = new DataSet();
+            Tabulka(ds, "Stavba", "znacka nazev cena_puv pocet_des_celk_oc_pr", new object[] { "S1", "Obchvat", 100000000m, 0 });
+            Tabulka(ds, "Parametry", "Typ_sestavy", new object[] { 10 });
+            Tabulka(ds, "Zmeny", "cesta znacka nazev_et nazev nula_zap jedna_zap jedna_kl dva_zap dva_kl tri_zap tri_kl ctyri_zap ctyri_kl pet sest",
+                new object[] { "SO01", "ZBV1", "Most", "Změna", 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 20000000m, 5000000m });
+            Tabulka(ds, "Skupiny", "znacka nazev", new object[] { "5", "Skupina 5" }, new object[] { "6", "Skupina 6" });
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            try
+            {
+                SeServerem(new Server<ImodulSpravce>(), () => Assert.Null(Exportuj(soubor, () => new AspeClient.TiskyExcel.ExportExcel().ExportDataSetToExcel(ds))));
+                // Zákonný limit 50 % pro skupiny 3 a 4 (R6); limit 15 % a verdikt (W4, W7) podle skupiny 5.
+                Assert.Equal(new object[] { 50000000d, "limit 15 % překročen", "Překročeny všechny limity !!!" },
+                    Hodnoty(soubor, "Přehled zařazení změn do skupin", "R6", "W4", "W7"));
+            }
+            finally { System.IO.File.Delete(soubor); }
+        }
+
+        /// <summary>
+        /// Soupis prací k činnostem do Excelu (ReportBase, WorkItemsReport → ExportExcel.ExportToExcel94): činnost A
+        /// má podčinnost A.1 i vlastní položku, A.1 má podčinnost A.1.1 i vlastní položku. Součet na řádku činnosti
+        /// sčítá její položky i řádky podčinností a stojí na jejím vlastním řádku.
+        /// </summary>
+        [Fact]
+        public void SoupisPraciKCinnostem_SoucetCinnostiObsahujePolozkyIPodcinnosti()
+        {
+            DataSet ds = new DataSet();
+            DataTable zakazka = ds.Tables.Add("Zakazka");
+            zakazka.Columns.Add("zn_zak"); zakazka.Columns.Add("naz_zak");
+            zakazka.Columns.Add("pocet_des_celk_oc_pr", typeof(int)); zakazka.Columns.Add("pocet_des_mnoz_pr", typeof(int));
+            zakazka.Rows.Add("ST1", "Obchvat", 0, 0);
+            DataTable utvar = ds.Tables.Add("Utvar");
+            utvar.Columns.Add("nazev");
+            utvar.Rows.Add("Stavby a.s.");
+            DataTable cinnosti = ds.Tables.Add("Cinnosti");
+            cinnosti.Columns.Add("kod", typeof(int)); cinnosti.Columns.Add("k_predch", typeof(int)); cinnosti.Columns.Add("znacka"); cinnosti.Columns.Add("nazev");
+            cinnosti.Rows.Add(1, null, "A", "Hrubá stavba");
+            cinnosti.Rows.Add(2, 1, "A.1", "Základy");
+            cinnosti.Rows.Add(3, 2, "A.1.1", "Výkopy");
+            DataTable polozky = ds.Tables.Add("Polozky");
+            polozky.Columns.Add("k_tm_cinnost", typeof(int));
+            foreach (string s in new[] { "znacka", "varianta", "nazev", "mj" }) polozky.Columns.Add(s);
+            foreach (string s in new[] { "mnozstvi", "mn_prir", "procento", "NC_plan", "OC" }) polozky.Columns.Add(s, typeof(decimal));
+            polozky.Rows.Add(1, "P1", "", "Lešení", "m2", 10m, 10m, 100m, 100m, 120m);
+            polozky.Rows.Add(2, "P2", "", "Bednění", "m2", 20m, 20m, 100m, 200m, 240m);
+            polozky.Rows.Add(3, "P3", "", "Výkop", "m3", 30m, 30m, 100m, 300m, 360m);
+            AspeClient.TiskyExcel.ExportExcel export = new AspeClient.TiskyExcel.ExportExcel();
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            try
+            {
+                Assert.Null(Exportuj(soubor, () => export.ExportToExcel94(ds)));
+            }
+            finally { System.IO.File.Delete(soubor); }
+
+            Aspose.Cells.Cells bunky = Pole<Aspose.Cells.Workbook>(export, "AsposeBook").Worksheets[0].Cells;
+            Func<string, int> radek = znacka => bunky.Cast<Aspose.Cells.Cell>().Single(c => c.Column == 1 && c.StringValue == znacka).Row + 1;
+            Func<string, string> vzorec = znacka => bunky["I" + radek(znacka)].Formula?.Replace(" ", "").TrimStart('=');
+            Assert.Equal("SUM(I" + radek("P1") + ":I" + radek("P1") + ")+I" + radek("A.1"), vzorec("A"));
+            Assert.Equal("SUM(I" + radek("P2") + ":I" + radek("P2") + ")+I" + radek("A.1.1"), vzorec("A.1"));
+            Assert.Equal(300d, bunky["I" + radek("P3")].DoubleValue);
+        }
+
+        /// <summary>
+        /// Soupis kategorií prací do Excelu (ReportBase, WorkCategoryScheduleReport → ExportExcel.ExportToExcel317):
+        /// díl D1 objektu SO01 má pod sebou díl D1.1 i vlastní položku. Řádek D1 sčítá řádek D1.1 i svou položku
+        /// a položka dílu D1.1 si nechá svou cenu.
+        /// </summary>
+        [Fact]
+        public void SoupisKategoriiPraci_DilSPoddilemAPolozkouSectePoddilIPolozku()
+        {
+            DataSet ds = new DataSet();
+            DataTable kategorie = ds.Tables.Add("SUMKategorie");
+            kategorie.Columns.Add("k_kategorie", typeof(int)); kategorie.Columns.Add("z_kat"); kategorie.Columns.Add("n_kat");
+            kategorie.Rows.Add(4, "K4", "Zemní práce");
+            DataTable zakazka = ds.Tables.Add("Zakazka");
+            zakazka.Columns.Add("znacka"); zakazka.Columns.Add("nazev");
+            zakazka.Columns.Add("pocet_des_celk_oc_pr", typeof(int)); zakazka.Columns.Add("pocet_des_mnoz_pr", typeof(int));
+            zakazka.Rows.Add("ST1", "Obchvat", 0, 0);
+            DataTable utvar = ds.Tables.Add("Utvar");
+            utvar.Columns.Add("nazev");
+            utvar.Rows.Add("Stavby a.s.");
+            DataTable parametry = ds.Tables.Add("Parametry");
+            parametry.Columns.Add("Rekapitulace", typeof(bool)); parametry.Columns.Add("Typ_sestavy", typeof(int));
+            parametry.Rows.Add(false, 1);
+            DataTable struktura = ds.Tables.Add("Struktura");
+            foreach (string s in new[] { "kod", "k_predch", "k_vety", "maxObjekt", "k_typ_uzlu", "k_kategorie" }) struktura.Columns.Add(s, typeof(int));
+            foreach (string s in new[] { "cesta_trid", "znacka", "nazev" }) struktura.Columns.Add(s);
+            struktura.Rows.Add(1, null, 1, 1, 12, 4, "1", "SO01", "Most");
+            struktura.Rows.Add(2, 1, 2, 1, 13, 4, "1.1", "D1", "Spodní stavba");
+            struktura.Rows.Add(3, 2, 3, 1, 13, 4, "1.1.1", "D1.1", "Základy");
+            DataTable polozky = ds.Tables.Add("PolZatr");
+            polozky.Columns.Add("k_predch", typeof(int)); polozky.Columns.Add("k_kategorie", typeof(int));
+            foreach (string s in new[] { "znacka", "varianta", "nazev", "mj", "mnozstvi" }) polozky.Columns.Add(s);
+            polozky.Columns.Add("nc", typeof(decimal)); polozky.Columns.Add("oc", typeof(decimal));
+            polozky.Rows.Add(2, 4, "P1", "", "Bednění", "m2", "20", 200m, 240m);
+            polozky.Rows.Add(3, 4, "P2", "", "Výkop", "m3", "30", 300m, 360m);
+            AspeClient.TiskyExcel.ExportExcel export = new AspeClient.TiskyExcel.ExportExcel();
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            Exception chyba;
+            try
+            {
+                // Uložený soubor export otevře (Process.Start); tady ho není čím otevřít a hlášení o tom bere
+                // titulek z prostředků AspeSdilene, které tu nejsou.
+                chyba = Exportuj(soubor, () => export.ExportToExcel317(ds));
+            }
+            finally { System.IO.File.Delete(soubor); }
+            Assert.True(chyba == null || chyba is System.Resources.MissingManifestResourceException, chyba?.ToString());
+
+            Aspose.Cells.Cells bunky = Pole<Aspose.Cells.Workbook>(export, "AsposeBook").Worksheets[0].Cells;
+            Func<string, int> radek = znacka => bunky.Cast<Aspose.Cells.Cell>().Single(c => c.Column == 1 && c.StringValue == znacka).Row + 1;
+            Assert.Equal("+G" + radek("D1.1") + "+SUM(G" + radek("P1") + ":G" + radek("P1") + ")", bunky["G" + radek("D1")].Formula?.Replace(" ", "").TrimStart('='));
+            Assert.Equal(300d, bunky["G" + radek("P2")].DoubleValue);
+        }
+
+        /// <summary>
+        /// Rekapitulace čerpání po měsících do Excelu (ReportBase → ExportExcel.ExportReport4): záhlaví měsíců a jejich
+        /// podnadpisy leží na týchž řádcích jako pevné záhlaví (Poř. č. pol / jednotková, celkem), řádek čísel
+        /// sloupců pod nimi zůstane.
+        /// </summary>
+        [Fact]
+        public void RekapitulaceCerpaniPoMesicich_ZahlaviMesicuNaRadkuZahlavi()
+        {
+            DataSet ds = new DataSet();
+            DataTable zakazka = ds.Tables.Add("Zakazka");
+            zakazka.Columns.Add("znacka"); zakazka.Columns.Add("nazev");
+            foreach (string s in new[] { "joc_zaokr", "Cerp_zaokr", "rozpocet_zaokr", "mn_rozpocet_zaokr", "mn_cerp_zaokr" }) zakazka.Columns.Add(s, typeof(int));
+            zakazka.Rows.Add("ST1", "Obchvat", 2, 2, 2, 2, 2);
+            DataTable objekty = ds.Tables.Add("Objekty");
+            objekty.Columns.Add("kod", typeof(int)); objekty.Columns.Add("kod_strom", typeof(int));
+            foreach (string s in new[] { "cesta_trid", "znacka", "nazev" }) objekty.Columns.Add(s);
+            objekty.Rows.Add(7, 7, "1", "SO01", "Most");
+            DataTable parametry = ds.Tables.Add("Parametry");
+            foreach (string s in new[] { "Rok", "Mesic", "Rok_do", "Mesic_do" }) parametry.Columns.Add(s, typeof(int));
+            parametry.Columns.Add("Specifikace", typeof(bool)); parametry.Columns.Add("VV", typeof(bool));
+            parametry.Rows.Add(2024, 3, 2024, 4, false, false);
+            DataTable dily = ds.Tables.Add("StavDily");
+            dily.Columns.Add("KOD", typeof(int)); dily.Columns.Add("minObjekt", typeof(int));
+            foreach (string s in new[] { "cesta_trid", "znacka", "nazev" }) dily.Columns.Add(s);
+            dily.Rows.Add(70, 7, "1.1", "001", "Zemní práce");
+            DataTable polozky = ds.Tables.Add("Polozky");
+            polozky.Columns.Add("kod", typeof(int)); polozky.Columns.Add("SD", typeof(int));
+            foreach (string s in new[] { "cesta_trid", "por_cislo", "znacka", "Varianta", "nazev", "znackaMJ" }) polozky.Columns.Add(s);
+            foreach (string s in new[] { "mnozstvi", "joc", "cena_rozp" }) polozky.Columns.Add(s, typeof(decimal));
+            polozky.Rows.Add(700, 70, "1.1.1", "1", "11120", "", "Odstranění křovin", "m2", 120m, 15m, 1800m);
+            DataTable cerpani = ds.Tables.Add("Cerpani");
+            cerpani.Columns.Add("k_polozka", typeof(int)); cerpani.Columns.Add("rok"); cerpani.Columns.Add("mesic");
+            cerpani.Columns.Add("mnozstvi", typeof(decimal)); cerpani.Columns.Add("zaklad", typeof(decimal));
+            cerpani.Rows.Add(700, "2024", "03", 40m, 600m);
+            AspeClient.TiskyExcel.ExportExcel export = new AspeClient.TiskyExcel.ExportExcel();
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            try
+            {
+                Assert.Null(Exportuj(soubor, () => export.ExportReport4(ds)));
+            }
+            finally { System.IO.File.Delete(soubor); }
+
+            Aspose.Cells.Cells bunky = Pole<Aspose.Cells.Workbook>(export, "AsposeBook").Worksheets[0].Cells;
+            int zahlavi = bunky.Cast<Aspose.Cells.Cell>().Single(c => c.Column == 0 && c.StringValue == "Poř.\nč.pol").Row;
+            Assert.Equal(new[] { "Březen 2024", "Duben 2024" }, new[] { bunky[zahlavi, 9].StringValue, bunky[zahlavi, 11].StringValue });
+            Assert.Equal(new[] { "jednotková", "Množství", "Cena" }, new[] { bunky[zahlavi + 1, 6].StringValue, bunky[zahlavi + 1, 9].StringValue, bunky[zahlavi + 1, 10].StringValue });
+            Assert.Equal("1", bunky[zahlavi + 2, 0].StringValue);
+            Assert.Equal("", bunky[zahlavi + 2, 9].StringValue);
+        }
+
+        /// <summary>
+        /// Změnový list § 100 / § 222 (3.13.6 / 3.13.7) pro objekt pod variantou s jedním vybraným ZBV: když server
+        /// pro vybraná ZBV data nevrátí, uživatel dostane hlášení o prázdné sestavě, ne výjimku.
+        /// </summary>
+        [Theory]
+        [InlineData("3.13.6")]   // ChangeSheetP100Report
+        [InlineData("3.13.7")]   // ChangeSheetP222Report
+        public void ZmenovyList_BezDatServeruOznamiPrazdnouSestavu(string cislo)
+        {
+            DataTable dod = new DataSet().Tables.Add();
+            dod.Columns.Add("kod", typeof(int)); dod.Columns.Add("znacka");
+            dod.Rows.Add(60, "ZBV1");
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["VratDodatky3151"] = a => dod.DataSet;
+            Server<IPrvek> objekt = new Server<IPrvek>();
+            objekt.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_OBJEKT;
+            objekt.Odpovedi["get_Parent"] = a => varianta.Rozhrani;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            SeServerem(spravce, () => nahled = Tiskni(Radek(cislo).ID, objekt.Rozhrani,
+                p => { foreach (Control c in Vsechny(p)) if (c is CheckedListBox l) l.SetItemChecked(0, true); }, hlaseni));
+
+            Assert.Null(nahled);
+            Assert.Equal(new[] { "Info" }, hlaseni);
+            Assert.Contains("Tisk", spravce.Volani);
+        }
+
+        // 037 reports B: sestavy controllingu (10.5 Struktura nákladů).
+
+        /// <summary>Tabulka s danými sloupci (jméno, typ) a řádky.</summary>
+        private static DataTable Tabulka(DataSet ds, string jmeno, object[] sloupce, params object[][] radky)
+        {
+            DataTable t = ds.Tables.Add(jmeno);
+            for (int i = 0; i < sloupce.Length; i += 2) t.Columns.Add((string)sloupce[i], (Type)sloupce[i + 1]);
+            foreach (object[] r in radky) t.Rows.Add(r);
+            return t;
+        }
+
+        [Fact]
+        public void StrukturaNakladu_RozdilPohybuPocitaIKorekceCerpatele()
+        {
+            // Čerpatel NC (typ 10) má v lednu pohyb 100 a korekci 20, vybraný typ M (20) pohyb 60 a korekci 20:
+            // zbytek pohybů čerpatele je 120 - 80 = 40.
+            DateTime leden = new DateTime(2024, 1, 1), konec = new DateTime(2024, 1, 31);
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Utvar;
+            utvar.Odpovedi["VratPopisDoStromu"] = a => "Firma";
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Stavba;
+            zakazka.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
+            zakazka.Odpovedi["get_KodVety"] = a => 5;
+            zakazka.Odpovedi["VratPopisDoStromu"] = a => "Stavba";
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            DataSet data = new DataSet();
+            Tabulka(data, "obdobi", new object[] { "od", typeof(DateTime), "do", typeof(DateTime) }, new object[] { leden, konec });
+            Tabulka(data, "pkv", new object[] { "kod", typeof(int), "k_predch", typeof(int), "k_typ_pkv", typeof(int), "znacka", typeof(string), "nazev", typeof(string),
+                "k_ikona", typeof(int), "typ_vypoctu", typeof(int), "typ_pkv", typeof(int) },
+                new object[] { 1, DBNull.Value, 10, "NC", "Náklady", DBNull.Value, 0, 1 },
+                new object[] { 2, 1, 20, "M", "Materiál", DBNull.Value, 0, 2 });
+            Tabulka(data, "stavy", new object[] { "od", typeof(DateTime), "do", typeof(DateTime), "k_typ_pkv", typeof(int), "cena", typeof(decimal), "k_etapa", typeof(int) },
+                new object[] { leden, konec, 10, 300m, 50 }, new object[] { leden, konec, 20, 200m, 50 });
+            Tabulka(data, "pohyby", new object[] { "od", typeof(DateTime), "do", typeof(DateTime), "k_typ_pkv", typeof(int), "castka", typeof(decimal),
+                "korekce", typeof(decimal), "k_etapa", typeof(int) },
+                new object[] { leden, konec, 10, 100m, 20m, 50 }, new object[] { leden, konec, 20, 60m, 20m, 50 });
+            Server<ImodulControling> controlling = new Server<ImodulControling>();
+            controlling.Odpovedi["VratDataProControlling"] = a => data;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulControling"] = a => controlling.Rozhrani;
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            SeServerem(spravce, () => nahled = Tiskni(Radek("10.5").ID, varianta.Rozhrani, p => { }, hlaseni));
+
+            Assert.Empty(hlaseni);
+            DataTable pohyby = ((DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled)).Tables["data2"];
+            Assert.Equal(new object[] { 80m, 40m }, pohyby.Rows.Cast<DataRow>().Select(r => r["hodnota"]).ToArray());
+        }
+
+        /// <summary>
+        /// Vytiskne jako <see cref="Tiskni"/>; okno průběhu, které po 10 s ještě visí (data se nedopočítala), uživatel
+        /// přeruší tlačítkem Storno a do hlaseni se zapíše "Storno".
+        /// </summary>
+        private static ReportDocument TiskniSeStornem(TISK_TYP_SESTAVY sestava, IPrvek prvek, Action<PrintForm> krok, List<string> hlaseni)
+        {
+            using (Timer storno = new Timer { Interval = 10000 })
+            {
+                storno.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f is AspeClient.SdileneCtrls.Progress.ProgressWindow okno && okno.Visible)
+                        {
+                            hlaseni.Add("Storno");
+                            Pole<Button>(okno, "cancelButton").PerformClick();
+                            return;
+                        }
+                };
+                storno.Start();
+                return Tiskni(sestava, prvek, krok, hlaseni);
+            }
+        }
+
+        [Theory]
+        [InlineData("3.6.4", TYP_UZLU.TYP_OBJEKT)]     // Seznam dodatků (AddendumListReport, VytySeznam)
+        [InlineData("10.1", TYP_UZLU.TYP_SESTAVA)]     // Controlling za stavbu (ControllingPerBuildingReportSetup, tsCTRL_RozpocetZaStavbu)
+        public void SestavaBezTiskovehoObjektuNaServeru_OznamiPrazdnouSestavu(string cislo, TYP_UZLU uzel)
+        {
+            // Server pro tato jména tiskový objekt nemá a vrátí null; sestava má hned ohlásit, že je prázdná.
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["Tisk"] = a => ((modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce))).Tisk((TISK_TYP_SESTAVY)a[0], (object[])a[1]);
+            Server<IVarianta> prvek = new Server<IVarianta>();
+            prvek.Odpovedi["get_TypPrvku"] = a => uzel;
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            SeServerem(spravce, () => nahled = TiskniSeStornem(Radek(cislo).ID, prvek.Rozhrani, p => { }, hlaseni));
+
+            Assert.Null(nahled);
+            Assert.Equal(new[] { "Info" }, hlaseni);
+            Assert.Contains("Tisk", spravce.Volani);
+        }
+
+        [Fact]
+        public void VyrobniKalkulace_ZVarianty_PosleServeruZakazkuIVariantu()
+        {
+            // 4.6 Výrobní kalkulace vytištěná z varianty 7 zakázky; záložka nabídne objekt 31 a druhy nákladů.
+            Server<IZakazka> zakazka = new Server<IZakazka> { JinaRozhrani = false };
+            zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Zakazka;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.r_Varianta;
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            varianta.Odpovedi["get_KodVety"] = a => 7;
+            DataTable kv = new DataSet().Tables.Add();
+            kv.Columns.Add("k_kv", typeof(int));
+            kv.Rows.Add(3);
+            DataTable pkv = new DataSet().Tables.Add();
+            pkv.Columns.Add("k_typ_pkv", typeof(int)); pkv.Columns.Add("znacka"); pkv.Columns.Add("nazev");
+            pkv.Rows.Add(11, "M", "Materiál");
+            varianta.Odpovedi["ProvedPrikazVracejiciData"] = a => ((string)a[0]).Contains("usp_VratStrukturuKeKVTypum0") ? pkv.DataSet : kv.DataSet;
+            DataTable objekty = new DataSet().Tables.Add();
+            objekty.Columns.Add("k_kod", typeof(int)); objekty.Columns.Add("k_predch", typeof(int)); objekty.Columns.Add("znacka"); objekty.Columns.Add("nazev");
+            objekty.Rows.Add(31, DBNull.Value, "SO 01", "Hala");
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            realizace.Odpovedi["VratObjektyVarianty"] = a => objekty.DataSet;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRealizace"] = a => realizace.Rozhrani;
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                poslano = (object[])a[1];
+                return new DataSet().Tables.Add("VyrobniKalkulace").DataSet;
+            };
+            List<string> hlaseni = new List<string>();
+            SeServerem(spravce, () => TiskniSeStornem(Radek("4.6").ID, varianta.Rozhrani, p =>
+            {
+                foreach (Control c in Vsechny(p))
+                {
+                    if (c is TreeView strom) strom.Nodes[0].Checked = true;
+                    if (c is AspeClient.modulCiselniky.LikeTextBox druh) druh.Text = "[M] - Materiál";
+                }
+            }, hlaseni));
+
+            Assert.Empty(hlaseni);
+            Assert.Same(zakazka.Rozhrani, poslano[0]);
+            Assert.Equal(7, poslano[11]);
+            Assert.Equal(new[] { 31 }, (int[])poslano[4]);
+        }
     }
 }
