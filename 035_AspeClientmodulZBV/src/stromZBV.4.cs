@@ -1416,9 +1416,9 @@ namespace AspeClient.modulZBV
                         // Other budget item edits go through this path. znacka is refreshed from
                         // the selected node first, so the item lookup uses current codes.
                         znacka = Strom.SelectedNode.Tag as Znacka;
+                        // A Uzel tag of the same node was already converted into Pom above.
                         if (znacka == null)
-                            znacka = new Znacka((Strom.SelectedNode.Tag as Uzel).Kod, (Strom.SelectedNode.Tag as Uzel).KodRStrom,
-                                (Strom.SelectedNode.Tag as Uzel).KodPredchudceRStrom, (Strom.SelectedNode.Tag as Uzel).TypUzlu);
+                            znacka = Pom;
                         IPolozkaRozpoctu polozRozp =
                             ParentControl.Varianta.VratPolozkuRozpoctu(znacka._KodRStrom, znacka._KodPredchRStrom);
 
