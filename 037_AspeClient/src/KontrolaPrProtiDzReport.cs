@@ -113,10 +113,10 @@ namespace AspeClient
 				// TabulkaNastaveni stays owned by this report.
 				dsTmp.Tables.Add(this.TabulkaNastaveni.Copy());
 			}
-			DataSet ds = ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.HLAVICKA_SESTAVY,null);
 			// When TabulkaNastaveni is null, dsTmp is still null at this point.
 			if(dsTmp==null)
 				return null;
+			DataSet ds = ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.HLAVICKA_SESTAVY,null);
 			dsTmp.Merge(ds);
 
 			UpdateReportObjectsLocalization();
