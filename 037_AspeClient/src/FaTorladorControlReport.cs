@@ -83,13 +83,11 @@ namespace AspeClient
                 // Renamed so the report finds the settings as "Parametry".
                 TabulkaNastaveni.TableName = "Parametry";
                 if (dts != null)
+                {
                     dts.Tables.Add(TabulkaNastaveni);
+                    dts.AcceptChanges();
+                }
              }
-            
-            // This is reached with dts null when there is no settings table or Tisk returns null,
-            // and then nothing is returned.
-            if (dts != null)
-                dts.AcceptChanges();
             
             this.UpdateReportObjectsLocalization();    
             return dts;
