@@ -114,12 +114,11 @@ namespace AspeClient
                 // The layout reads the settings under the table name "Parametry".
                 TabulkaNastaveni.TableName = "Parametry";
                 if (dataSetTisk != null)
+                {
                     dataSetTisk.Tables.Add(TabulkaNastaveni);
+                    dataSetTisk.AcceptChanges();
+                }
             }
-            // This is reached with dataSetTisk null when there is no settings table or Tisk
-            // returns null, and then nothing is returned.
-            if (dataSetTisk != null)
-                dataSetTisk.AcceptChanges();
             UpdateReportObjectsLocalization();
             return dataSetTisk;
 
