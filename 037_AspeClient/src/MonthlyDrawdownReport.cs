@@ -736,15 +736,9 @@ namespace AspeClient
                     }
 
                     #region aktualni varianta
-                    // The variant is found by walking up from the node to the order; the property
-                    // itself keeps pointing at the original node.
-                    IPrvek aktVarianta = prvekVlastnost;
-                    while (aktVarianta.TypPrvku != TYP_UZLU.Zakazka)
-                    {
-                        aktVarianta = aktVarianta.Parent;
-                    }
-
-                    IVarianta varianta = (IVarianta)aktVarianta;
+                    // The variant is the order found above by walking up from the node (tmpV); the
+                    // property itself keeps pointing at the original node.
+                    IVarianta varianta = (IVarianta)tmpV;
                     #endregion
 
                     Int32 typSes = GlobalObj.VratJakoIntIDBnull(TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
