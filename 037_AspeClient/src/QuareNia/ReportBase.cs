@@ -2307,6 +2307,23 @@ namespace AspeClient
                 }
             }
 
+            System.Data.DataTable tabFaktuPolObjektyRS = ds.Tables["Faktura_polozky"].Clone();
+            System.Data.DataTable tabFaktuPolObjektyML = ds.Tables["Faktura_polozky"].Clone();
+
+            // Splits the merged items into two lists by which base is non-zero. A row with both
+            // cerpano_zaklad2 and cerpano_zaklad3 non-zero is written once in each list.
+            foreach (System.Data.DataRow dr in tabFaktuPolObjektyDistinct.Rows)
+            {
+                if (dr["cerpano_zaklad2"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad2"]) != 0)
+                {
+                    tabFaktuPolObjektyRS.Rows.Add(dr.ItemArray);
+                }
+                if (dr["cerpano_zaklad3"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad3"]) != 0)
+                {
+                    tabFaktuPolObjektyML.Rows.Add(dr.ItemArray);
+                }
+            }
+
             // Page count for the invoice sheets, from the item rows written below, where a merged
             // row with both bases non-zero counts twice. Up to 14 rows fit one
             // sheet. For more, the rows beyond the first 14 are divided by 21, then one page is
@@ -2314,18 +2331,7 @@ namespace AspeClient
             // rows gives 6 extra rows, 6/21 = 0, +1 = 1, and 6 % 21 = 6 > 0, so 2 sheets. 35
             // rows gives 21, which is 1, then 2, and 21 % 21 = 0, so 2 sheets. Exactly 14 rows
             // gives 0 extra rows, so it stays at 1 sheet.
-            int pocet_radku = 0;
-            foreach (System.Data.DataRow dr in tabFaktuPolObjektyDistinct.Rows)
-            {
-                if (dr["cerpano_zaklad2"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad2"]) != 0)
-                {
-                    pocet_radku++;
-                }
-                if (dr["cerpano_zaklad3"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad3"]) != 0)
-                {
-                    pocet_radku++;
-                }
-            }
+            int pocet_radku = tabFaktuPolObjektyRS.Rows.Count + tabFaktuPolObjektyML.Rows.Count;
             int pocet_stran = 1;
             if (pocet_radku > 13)
             {
@@ -2368,22 +2374,6 @@ namespace AspeClient
 
             var ws1 = ef.Worksheets[0];
             ws1.Name = "Faktura str. 1";
-            System.Data.DataTable tabFaktuPolObjektyRS = ds.Tables["Faktura_polozky"].Clone();
-            System.Data.DataTable tabFaktuPolObjektyML = ds.Tables["Faktura_polozky"].Clone();
-
-            // Splits the merged items into two lists by which base is non-zero. A row with both
-            // cerpano_zaklad2 and cerpano_zaklad3 non-zero is written once in each list.
-            foreach (System.Data.DataRow dr in tabFaktuPolObjektyDistinct.Rows)
-            {
-                if (dr["cerpano_zaklad2"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad2"]) != 0)
-                {
-                    tabFaktuPolObjektyRS.Rows.Add(dr.ItemArray);
-                }
-                if (dr["cerpano_zaklad3"] != DBNull.Value && Convert.ToInt32(dr["cerpano_zaklad3"]) != 0)
-                {
-                    tabFaktuPolObjektyML.Rows.Add(dr.ItemArray);
-                }
-            }
 
             int radek_p = 28;
             int stranka = 0;
