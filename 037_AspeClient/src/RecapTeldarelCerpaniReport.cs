@@ -206,10 +206,7 @@ namespace AspeClient
                 if (intTypSestavy < 100)
                 {
                     // Tisk cerpani za zakazku
-                    AspeServer.Interface.IPrvek varianta = prvekVlastnost;
-                    while (varianta.TypPrvku != TYP_UZLU.r_Varianta)
-                        varianta = varianta.Parent;
-                    LstParams[0] = varianta;
+                    LstParams[0] = VratPredchudceTypu(prvekVlastnost, TYP_UZLU.r_Varianta);
                     LstParams[1] = intTypSestavy;
 
                     DataSet kodZakazky = VratPredchudceTypu(prvekVlastnost,TYP_UZLU.r_Varianta).VratVlastnosti(new string[] { "kod" });
@@ -383,10 +380,7 @@ namespace AspeClient
                     }
                     else
                     {
-                        AspeServer.Interface.IPrvek varianta = prvekVlastnost;
-                        while (varianta.TypPrvku != TYP_UZLU.r_Varianta)
-                            varianta = varianta.Parent;
-                        LstParams[0] = varianta;
+                        LstParams[0] = VratPredchudceTypu(prvekVlastnost, TYP_UZLU.r_Varianta);
                     }
 
                     AspeServer.Interface.IPrvek p;
