@@ -808,8 +808,6 @@ namespace AspeClient.zalozkaParametry {
             Zobrazeni_cisla_Sestavy(1);
         }
 
-        private IPrvek prvek;
-
         private void rBPuvodni_CheckedChanged(object sender, EventArgs e) {
             tBVolitelne.Enabled = rBPuvodni.Checked ? false : true;
         }
