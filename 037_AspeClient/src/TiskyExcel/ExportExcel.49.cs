@@ -408,26 +408,24 @@ namespace AspeClient.TiskyExcel
                     wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
                     wsKategorie.Cells.GroupRows(radek, radek2 - 1, true);
                 }
-                int radekUzlu = radek;
                 string predchoziObjekty = predchoziBunky2;
-                radek = radek2;
                 // Item rows go after the subtree rows because radek2 already points past them; the
                 // item SUM is added to the subtree total on the row of this node.
                 predchoziBunky2 = ZapisPolozky317(Convert.ToInt32(rowKP["kod"]), dsT, wsKategorie);
                 if (predchoziBunky2 != string.Empty)
                 {
                     if (predchoziObjekty != string.Empty) predchoziBunky2 = predchoziObjekty + "+" + predchoziBunky2;
-                    wsKategorie.Cells["G" + radekUzlu].Formula = " = " + predchoziBunky2.Replace('*', 'G');
-                    Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radekUzlu].GetStyle();
+                    wsKategorie.Cells["G" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'G');
+                    Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radek].GetStyle();
                     styleCislo.Custom = text;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
-                    wsKategorie.Cells["G" + radekUzlu].SetStyle(styleCislo);
+                    wsKategorie.Cells["G" + radek].SetStyle(styleCislo);
 
-                    wsKategorie.Cells["H" + radekUzlu].Formula = " = " + predchoziBunky2.Replace('*', 'H');
-                    styleCislo = wsKategorie.Cells["H" + radekUzlu].GetStyle();
+                    wsKategorie.Cells["H" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'H');
+                    styleCislo = wsKategorie.Cells["H" + radek].GetStyle();
                     styleCislo.Custom = text;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
-                    wsKategorie.Cells["H" + radekUzlu].SetStyle(styleCislo);
+                    wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
                 }
             }
             return predchoziBunky;
