@@ -62,8 +62,7 @@ namespace AspeClient.zalozkaParametry
 
             // dsDodavatele is filled from the VARIANTARYPOCTU node reached above. The client loop
             // below and the Objednatel lookup in NaplnTabulku both rely on it being set.
-            if (aktZakazka.TypPrvku == TYP_UZLU.VARIANTARYPOCTU)
-                dsDodavatele = ((AspeServer.Interface.IVarianta)aktZakazka).VratObjednateleZFaktur();
+            dsDodavatele = ((AspeServer.Interface.IVarianta)aktZakazka).VratObjednateleZFaktur();
 
             // isnull(...,0) turns a missing value into 0, so an unset flag reads as false. In that
             // case rbpuvZBV stays disabled.
