@@ -415,7 +415,8 @@ namespace AspeClient.TiskyExcel
 							rady_polozek.Clear();
 							rady_rad_celkem.Clear();
 							//Smyčka dodatků
-							if (iobjekt_kod != nadrazeny_objekt_sd && ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka").Length != 0 && (bool)ds.Tables["Parametry"].Rows[0]["tisk_dodatky_zvlast"]) {
+							DataRow[] dodatky_objektu = iobjekt_kod != nadrazeny_objekt_sd ? ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka") : new DataRow[0];
+							if (dodatky_objektu.Length != 0 && (bool)ds.Tables["Parametry"].Rows[0]["tisk_dodatky_zvlast"]) {
 								// Two rows are skipped when the ZBV caption is written, one for
 								// the blank line and one for the caption itself.
 								concat_row += 2;
@@ -425,7 +426,7 @@ namespace AspeClient.TiskyExcel
 							} else {
 								concat_row += 1;
 							}
-							foreach (DataRow dm in (iobjekt_kod != nadrazeny_objekt_sd ? ds.Tables["Dodatky"].Select("nadrizeny_objekt_pl = " + nadrazeny_objekt_sd, "r_dod__znacka") : new DataRow[0])) {
+							foreach (DataRow dm in dodatky_objektu) {
 								// The Dodatky rows repeat per item, so rady_polozek keeps each
 								// addendum code once. Without it the same addendum heading and
 								// block would be written again for every item row.
