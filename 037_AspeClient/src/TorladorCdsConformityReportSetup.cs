@@ -74,12 +74,8 @@ namespace AspeClient
 				if (dataSet != null)
 				{
 					dataSet.Tables.Add(this.TabulkaNastaveni);
+					dataSet.AcceptChanges();
 				}
-			}
-			bool flag2 = dataSet != null;
-			if (flag2)
-			{
-				dataSet.AcceptChanges();
 			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
