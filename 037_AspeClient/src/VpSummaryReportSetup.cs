@@ -75,12 +75,8 @@ namespace AspeClient
 				if (dataSet != null)
 				{
 					dataSet.Tables.Add(this.TabulkaNastaveni);
+					dataSet.AcceptChanges();
 				}
-			}
-			// Changes are accepted only when a dataset was created above.
-			if (dataSet != null)
-			{
-				dataSet.AcceptChanges();
 			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
