@@ -77,12 +77,8 @@ namespace AspeClient
 				if (dataSet != null)
 				{
 					dataSet.Tables.Add(this.TabulkaNastaveni);
+					dataSet.AcceptChanges();
 				}
-			}
-			// Changes are accepted only when a dataset was created above.
-			if (dataSet != null)
-			{
-				dataSet.AcceptChanges();
 			}
 			base.UpdateReportObjectsLocalization();
 			return dataSet;
