@@ -65,7 +65,6 @@ namespace AspeClient.zalozkaParametry
         /// Id dodatku ze kterego prichazime
         /// </summary>
         private int aktivni;
-        private int rowVyber;
         public Control GetOptionalTab()
         {
             return null;
@@ -808,9 +807,6 @@ namespace AspeClient.zalozkaParametry
             {
                 DataGrid.HitTestInfo hitInfo;
                 hitInfo = dataGridDodatky.HitTest(new Point(e.X, e.Y));
-                // rowVyber is updated on every left click, including non-cell hits;
-                // CurrentCellChanged replaces it with the current row.
-                rowVyber = hitInfo.Row;
                 if (hitInfo.Type.Equals(DataGrid.HitTestType.Cell))
                 {
                     if (hitInfo.Row >= 0)
@@ -839,7 +835,7 @@ namespace AspeClient.zalozkaParametry
 
         private void dataGridDodatky_CurrentCellChanged(object sender, EventArgs e)
         {
-            rowVyber = this.dataGridDodatky.CurrentRowIndex;
+            int rowVyber = this.dataGridDodatky.CurrentRowIndex;
             if (this.hlavni != null)
             {
                 // Uses cell 4 (approval date) and cell 5 (JRBU), which exist only in proposal mode
