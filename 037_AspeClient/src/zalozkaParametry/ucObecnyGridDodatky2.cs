@@ -48,7 +48,6 @@ namespace AspeClient.zalozkaParametry
         private IPrvek prvek = null;
         private DataSet ds = null;
         private int aktivni = 0;
-        private int rowVyber = 0;
         public Control GetOptionalTab()
         {
             return null;
@@ -137,7 +136,6 @@ namespace AspeClient.zalozkaParametry
                     {
                         this.dataGridDodatky.Select(0);
                         this.dataGridDodatky.CurrentRowIndex = 0;
-                        rowVyber = 0;
                         this.dataGridDodatky_CurrentCellChanged(null, null);
                     }
                 }
@@ -716,9 +714,6 @@ namespace AspeClient.zalozkaParametry
             if (e.Button == MouseButtons.Left)
             {
                 System.Windows.Forms.DataGrid.HitTestInfo hitTest = dataGridDodatky.HitTest(e.X, e.Y);
-                // rowVyber stores the hit row even when it is a header or empty area, and HitTest
-                // gives -1 for those; CurrentCellChanged replaces it with the current row.
-                rowVyber = hitTest.Row;
                 if ((hitTest.Type.Equals(System.Windows.Forms.DataGrid.HitTestType.Cell)) && (hitTest.Row >= 0))
                 {
                     proceedSelect = true;
@@ -744,7 +739,7 @@ namespace AspeClient.zalozkaParametry
 
         private void dataGridDodatky_CurrentCellChanged(object sender, EventArgs e)
         {
-            rowVyber = this.dataGridDodatky.CurrentRowIndex;
+            int rowVyber = this.dataGridDodatky.CurrentRowIndex;
             if (this.hlavni != null)
             {
                 // Column indexes 4 and 5 assume the proposal layout with typ_dod and schvaleno;
