@@ -577,10 +577,14 @@ namespace AspeTests.Client
         }
 
         /// <summary>Tabulka jmeno v ds se sloupci (jména oddělená mezerou) a řádky hodnot; null je DBNull.</summary>
-        private static DataTable Tabulka(DataSet ds, string jmeno, string sloupce, params object[][] radky)
+        private static DataTable Tabulka(DataSet ds, string jmeno, string sloupce, params object[][] radky) =>
+            Tabulka(ds, jmeno, sloupce.Split(' ').SelectMany(s => new object[] { s, typeof(object) }).ToArray(), radky);
+
+        /// <summary>Tabulka jmeno v ds s danými sloupci (jméno, typ) a řádky hodnot; null je DBNull.</summary>
+        private static DataTable Tabulka(DataSet ds, string jmeno, object[] sloupce, params object[][] radky)
         {
             DataTable t = ds.Tables.Add(jmeno);
-            foreach (string s in sloupce.Split(' ')) t.Columns.Add(s, typeof(object));
+            for (int i = 0; i < sloupce.Length; i += 2) t.Columns.Add((string)sloupce[i], (Type)sloupce[i + 1]);
             foreach (object[] r in radky) t.Rows.Add(r.Select(h => h ?? DBNull.Value).ToArray());
             return t;
         }
@@ -849,15 +853,6 @@ namespace AspeTests.Client
         }
 
         // 037 reports B: sestavy controllingu (10.5 Struktura nákladů).
-
-        /// <summary>Tabulka s danými sloupci (jméno, typ) a řádky.</summary>
-        private static DataTable Tabulka(DataSet ds, string jmeno, object[] sloupce, params object[][] radky)
-        {
-            DataTable t = ds.Tables.Add(jmeno);
-            for (int i = 0; i < sloupce.Length; i += 2) t.Columns.Add((string)sloupce[i], (Type)sloupce[i + 1]);
-            foreach (object[] r in radky) t.Rows.Add(r);
-            return t;
-        }
 
         [Fact]
         public void StrukturaNakladu_RozdilPohybuPocitaIKorekceCerpatele()
