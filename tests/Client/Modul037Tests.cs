@@ -278,6 +278,14 @@ namespace AspeTests.Client
 
         // 037 QuareNia a sdílené ovládací prvky: parametry sestav, jak je uživatel zadá v okně tisku.
 
+        /// <summary>Tisk správce předá parametry sestavy do zapis a odpoví jako server bez SQL Serveru chybou NepripojenoKSQLDB.</summary>
+        private static void TiskBezSQLServeru(Server<ImodulSpravce> spravce, Action<object[]> zapis) =>
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                zapis((object[])a[1]);
+                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
+            };
+
         [Fact]
         public void Dodatek_PoVyberuDodatkuBezSchvaleniJdePosloupnostPodleVypracovani()
         {
@@ -297,12 +305,7 @@ namespace AspeTests.Client
             etapa.Odpovedi["VratDodatky"] = a => dodatky;
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             object[] poslano = null;
-            // Server bez SQL Serveru odpoví chybou NepripojenoKSQLDB.
-            spravce.Odpovedi["Tisk"] = a =>
-            {
-                poslano = (object[])a[1];
-                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
-            };
+            TiskBezSQLServeru(spravce, p => poslano = p);
             // Uživatel chce posloupnost podle schválení k dodatku 60, pak vybere dodatek 61.
             Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("3.6.2").ID, etapa.Rozhrani, p =>
             {
@@ -344,12 +347,7 @@ namespace AspeTests.Client
             };
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             object[] poslano = null;
-            // Server bez SQL Serveru odpoví chybou NepripojenoKSQLDB.
-            spravce.Odpovedi["Tisk"] = a =>
-            {
-                poslano = (object[])a[1];
-                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
-            };
+            TiskBezSQLServeru(spravce, p => poslano = p);
             Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("6.9").ID, varianta.Rozhrani, p =>
             {
                 ((CheckBox)Vsechny(p).First(c => c.Name == "chBExportExcel")).Checked = true;
@@ -398,12 +396,7 @@ namespace AspeTests.Client
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             spravce.Odpovedi["VratModulRealizace"] = a => realizace.Rozhrani;
             object[] poslano = null;
-            // Server bez SQL Serveru odpoví chybou NepripojenoKSQLDB.
-            spravce.Odpovedi["Tisk"] = a =>
-            {
-                poslano = (object[])a[1];
-                throw new global::AspeSdilene.AspeException(global::AspeSdilene.ErrorID.NepripojenoKSQLDB, 0);
-            };
+            TiskBezSQLServeru(spravce, p => poslano = p);
             Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("3.6.7").ID, varianta.Rozhrani, p =>
             {
                 ucVyskytyPolozek z = Vsechny(p).OfType<ucVyskytyPolozek>().First();
