@@ -44,10 +44,8 @@ namespace AspeClient.zalozkaParametry
 			InitializeComponent();
 			modul = SdileneObjekty.ModulASPESpravce.VratModulAspe();
 		}
-		public ucFASilnicVELNEVIO(IPrvek prvek, bool nactiDataDodavatelu)
+		public ucFASilnicVELNEVIO(IPrvek prvek, bool nactiDataDodavatelu) : this()
 		{
-			InitializeComponent();
-			modul = SdileneObjekty.ModulASPESpravce.VratModulAspe();
 			this.prvek = prvek;
 		}
 
