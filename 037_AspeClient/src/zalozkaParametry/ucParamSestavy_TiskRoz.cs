@@ -876,6 +876,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.chbPouzePrekontrolovane, "chbPouzePrekontrolovane");
             this.chbPouzePrekontrolovane.Name = "chbPouzePrekontrolovane";
             this.chbPouzePrekontrolovane.UseVisualStyleBackColor = true;
+            this.chbPouzePrekontrolovane.CheckedChanged += new System.EventHandler(this.chbPouzePrekontrolovane_CheckedChanged);
             // 
             // chBZatrideniObj
             // 
@@ -889,6 +890,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.chBKategDod, "chBKategDod");
             this.chBKategDod.Name = "chBKategDod";
             this.chBKategDod.UseVisualStyleBackColor = true;
+            this.chBKategDod.CheckedChanged += new System.EventHandler(this.chBKategDod_CheckedChanged);
             // 
             // panel1
             // 
@@ -907,6 +909,7 @@ namespace AspeClient.zalozkaParametry
             resources.ApplyResources(this.chbPouzeUzavrene, "chbPouzeUzavrene");
             this.chbPouzeUzavrene.Name = "chbPouzeUzavrene";
             this.chbPouzeUzavrene.UseVisualStyleBackColor = true;
+            this.chbPouzeUzavrene.CheckedChanged += new System.EventHandler(this.chbPouzeUzavrene_CheckedChanged);
             // 
             // chBCenSoustava
             // 
