@@ -268,13 +268,14 @@ namespace AspeClient.zalozkaParametry
             // The node code is read before a variant node is replaced by its parent, so a variant
             // still reports its own code unless the parent is a budget.
             var kUzel = Uzel.Kod;
-            if (Uzel.TypUzlu == TYP_UZLU.VARIANTA)
+            Node uzel = Uzel;
+            if (uzel.TypUzlu == TYP_UZLU.VARIANTA)
             {
-                Uzel = Uzel.Parent;
+                uzel = uzel.Parent;
             }
             // typ_uzlu is 0 only for a budget node, and then the code comes from the variant's
             // KodVety. Any other node type sends its own code with typ_uzlu 1.
-            if (Uzel.TypUzlu != TYP_UZLU.ROZPOCET)
+            if (uzel.TypUzlu != TYP_UZLU.ROZPOCET)
             {
                 typUzlu = 1;
             }
