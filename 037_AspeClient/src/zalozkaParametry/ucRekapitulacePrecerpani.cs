@@ -1015,6 +1015,7 @@ namespace AspeClient.zalozkaParametry
 					// forced back to the marking. Otherwise a disabled sort that was chosen
 					// earlier would still be passed on.
 					rb_PodleZnacky.Checked = true;
+					cb_SeskupObjektu.Checked = false;
 					rb_ProcPrecerpSestupne.Enabled = false;
 					rb_ProcPrecerpVzestupne.Enabled = false;
 					rb_PuvodniRozpocet.Enabled = false;
@@ -1041,6 +1042,7 @@ namespace AspeClient.zalozkaParametry
 				{
 					asPanel100procent.Enabled = false;
 					rb_PodleZnacky.Checked = true;
+					cb_SeskupObjektu.Checked = false;
 					rb_ProcPrecerpSestupne.Enabled = false;
 					rb_ProcPrecerpVzestupne.Enabled = false;
 					rb_PuvodniRozpocet.Enabled = false;
@@ -1069,6 +1071,8 @@ namespace AspeClient.zalozkaParametry
                 {
                     cislo_sestavy.Text = "6.4.4";
                     asPanel100procent.Enabled = false;
+                    rb_PodleZnacky.Checked = true;
+                    cb_SeskupObjektu.Checked = false;
                     rb_ProcPrecerpSestupne.Enabled = false;
                     rb_ProcPrecerpVzestupne.Enabled = false;
                     rb_PuvodniRozpocet.Enabled = false;
