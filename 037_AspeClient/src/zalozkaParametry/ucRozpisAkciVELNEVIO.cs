@@ -61,7 +61,7 @@ namespace AspeClient.zalozkaParametry
         }
 
         /// <summary>
-        /// Items are only added, never cleared, so codes from earlier years stay listed when the
+        /// Items are cleared and reloaded, so only codes for the current year are listed when the
         /// year changes.
         /// </summary>
         private void addItemsToComboISPROFIN()
@@ -76,6 +76,8 @@ namespace AspeClient.zalozkaParametry
             }
             catch (NullReferenceException){}
 
+            cb_isprofinProTisk.Items.Clear();
+            selectedText = "";
             foreach (DataRow item in ModulASPESpravce.VratModulAspeVELNEVIOUtvar().VratVlastnosti("r_zakazky_zarad_plan_utvar", pole, "rok = " + SelectedYEAR).Tables[0].Rows)
             {
                 // Assumes the first column parses as an int; any other value throws
