@@ -1491,8 +1491,7 @@ namespace AspeClient.zalozkaParametry
             Zaznam["Pouze_cerpane"] = (cbPouzeCerpObjekty.Checked && cbPouzeCerpObjekty.Enabled) ? "true" : "false";
             Zaznam["Specifikace"] = chBTechSpecif.Checked;
             Zaznam["VV"] = chBVykazVymer.Checked;
-            // The value is inverted: a checked box writes "false".
-            Zaznam["Zaokrouhlit"] = cbZaokrouhlit.Checked ? "false" : "true";
+            Zaznam["Zaokrouhlit"] = cbZaokrouhlit.Checked ? "true" : "false";
             Zaznam["Valorizacni_obj"] = cbValorObjektZvlast.Checked ? "true" : "false";
             Zaznam["V_mene"] = cbTiskVMene.Checked ? "true" : "false";
             Zaznam["Str_po_obj"] = cbStrankyPoObj.Checked ? "true" : "false";

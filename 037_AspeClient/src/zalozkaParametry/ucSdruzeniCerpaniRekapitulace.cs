@@ -476,9 +476,9 @@ namespace AspeClient.zalozkaParametry
             sdb["k_investor"] = this.DS_ZP_investori.Tables[0].Rows[cbObjednatel.SelectedIndex]["kod"];
 
             sdb["Pouze_cerpane"] = chBTiskJenCerpane.Checked;
-            // A checked box sends the string "false" and an unchecked box sends "true". The
+            // A checked box sends the string "true" and an unchecked box sends "false". The
             // columns are strings, not bools.
-            sdb["Zaokrouhlit"] = cbZaokrouhlit.Checked ? "false" : "true";
+            sdb["Zaokrouhlit"] = cbZaokrouhlit.Checked ? "true" : "false";
             sdb["V_mene"] = cbTiskVMene.Checked ? "true" : "false";
             sdb["Zahlavi"] = cbDatumCasVZahlavi.Checked ? "true" : "false";
             sdb["typ_struktury_obj"] = 0;
