@@ -93,15 +93,19 @@ namespace AspeClient.zalozkaParametry
             cbObjednatel.Items.Clear();
 
             int j = -1;
+            int vybrany = -1;
             foreach (DataRow d in dsInv.Tables[0].Rows)
             {
                 j++;
                 cbObjednatel.Items.Add(d["znacka"].ToString().Trim() + "-" + d["nazev"].ToString().Trim());
                 uint _kod = Convert.ToUInt32(d["kod"]);
+                if (_kod == investor)
+                    vybrany = j;
             }
-            // The last partner row is preselected. With an empty table j stays -1 and nothing is
+            // The partner whose code equals investor is preselected, otherwise the last partner row.
+            // With an empty table j stays -1 and nothing is
             // selected, so PovolTisk refuses printing unless an invoice code was passed in.
-            cbObjednatel.SelectedIndex = j;
+            cbObjednatel.SelectedIndex = vybrany >= 0 ? vybrany : j;
             // The day is fixed to 1 so any valid month can be shown. Only month and year are read
             // back; for example, rok 2015 and mesic 3 give 1.3.2015, shown as "03.2015".
             dtpObdobi.Value = new DateTime(rok, mesic, 1);
@@ -694,6 +698,7 @@ namespace AspeClient.zalozkaParametry
             // The flag is true only when checkBox_dd is ticked and chBTiskDanDokladu is not. With
             // both ticked it is false.
             row["tisk_dd"] = checkBox_dd.Checked && !chBTiskDanDokladu.Checked;
+            row["tisk_DDMistoCF"] = checkBox_dd.Checked && chBTiskDanDokladu.Checked;
             row["tisk_VS"] = checkBox_VS.Checked;
            
             // nazev is filled only for a custom title. With the standard title it stays DBNull and
