@@ -59,10 +59,14 @@ namespace AspeClient.zalozkaParametry {
         private AspeCheckBox chBTiskVsechClenu;
         private AspeCheckBox chBBankSpoj;
         private bool ByloNastaveni = false;
+        private int typSestavy = -1;
         private IPrvek prvek = null;
 
         public ucSdruzeniFakturaceZaloha(DataSet dsPartnery, int investor, int rok, int mesic, int _kod_fa_Sdruzeni, bool _sdruzeni, int typ_sdruzeni, int typ_sestavy) {
             InitializeComponent();
+            sdruzeni = _sdruzeni;
+            typSdruzeni = typ_sdruzeni;
+            typSestavy = typ_sestavy;
             asPanel_zhot_zahlavi_fa.Visible = true;
             asPanel_zhotovitel_hlav.Visible = true;
             asPanel_zhot_zahlavi_fa.Text = StringResource.GetString("strZhotovitelVZahlaviFA");
@@ -99,8 +103,9 @@ namespace AspeClient.zalozkaParametry {
             dsInv = dsPartnery;
             cbObjednatel.Items.Clear();
             int i = -1;
-            // The last row ends up selected. With an empty table, i stays -1, which leaves nothing
-            // selected and blocks printing in PovolTisk.
+            int vybrany = -1;
+            // The row matching investor is selected, otherwise the last row. With an empty table,
+            // i stays -1, which leaves nothing selected and blocks printing in PovolTisk.
             foreach (DataRow dr in dsInv.Tables[0].Rows) {
                 i++;
                 cbObjednatel.Items.Add(dr["znacka"].ToString().Trim() + "-" + dr["nazev"].ToString().Trim());
@@ -108,8 +113,9 @@ namespace AspeClient.zalozkaParametry {
                 // Convert.ToUInt32 throws on a negative or non-numeric "kod", so a bad row stops
                 // the constructor.
                 ulong radekKod = (ulong)Convert.ToUInt32(dr["kod"]);
+                if ((long)radekKod == kod) vybrany = i;
             }
-            cbObjednatel.SelectedIndex = i;
+            cbObjednatel.SelectedIndex = vybrany >= 0 ? vybrany : i;
             // The period holds only month and year, so the day is fixed to 1. An out-of-range
             // mesic throws here.
             dtpObdobi.Value = new DateTime(rok, mesic, 1);
@@ -671,6 +677,7 @@ namespace AspeClient.zalozkaParametry {
             }
             /*tisk_dd*/
             dr["tisk_dd"] = checkBox_dd.Checked && !chBTiskDanDokladu.Checked;
+            dr["tisk_DDMistoCF"] = checkBox_dd.Checked && chBTiskDanDokladu.Checked;
             /*tisk_vs*/
             dr["tisk_VS"] = checkBox_VS.Checked;
             /*nazev*/
@@ -710,13 +717,13 @@ namespace AspeClient.zalozkaParametry {
 
         private void rb_jazyk_A_CheckedChanged(object sender, EventArgs e) {
             if (rb_jazyk_A21.Checked) {
-                rbKlasNapis.Text = StringResource.GetString("strZalFA");
+                rbKlasNapis.Text = StringResource.GetString(typSestavy == 2 ? "strZalFA2" : "strZalFA");
             }
         }
 
         private void rb_jazyk_B_CheckedChanged(object sender, EventArgs e) {
             if (rb_jazyk_B21.Checked) {
-                rbKlasNapis.Text = StringResource.GetString("strENCZZalFA");
+                rbKlasNapis.Text = StringResource.GetString(typSestavy == 2 ? "strENCZZalFA2" : "strENCZZalFA");
             }
         }
 
