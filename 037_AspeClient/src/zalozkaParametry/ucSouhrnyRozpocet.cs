@@ -59,6 +59,7 @@ namespace AspeClient.zalozkaParametry
         public ucSouhrnyRozpocet(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
 
             // Loading is skipped while hosted in the designer, where no project data exists and
             // prvek is only a design-time value.
