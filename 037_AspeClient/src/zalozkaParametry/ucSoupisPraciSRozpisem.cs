@@ -18,6 +18,7 @@ namespace AspeClient.zalozkaParametry
         IPrvek prvek;
         public ucSoupisPraciSRozpisem(IPrvek prvek)
         {
+            this.prvek = prvek;
 
             InitializeComponent();
             // Data loading runs only outside the designer host, because it needs a live element
