@@ -57,6 +57,7 @@ namespace AspeClient.zalozkaParametry
 		{
 			
 			InitializeComponent();
+            this.prvek = prvek;
             switch (cisloPriloha)
             {
                 case 5:
