@@ -46,6 +46,7 @@ namespace AspeClient.zalozkaParametry
         public ucZmenaSoupMnozTORLADOR(IPrvek prvek)
         {
             InitializeComponent();
+            this.prvek = prvek;
             MyInit(prvek);
         }
         public IPrvek VratPrvek
