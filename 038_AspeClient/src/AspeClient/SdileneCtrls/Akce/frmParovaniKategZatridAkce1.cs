@@ -430,7 +430,7 @@ namespace AspeClient.SdileneCtrls.Akce
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.InnerException.Message, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, (ex.InnerException ?? ex).Message, "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
