@@ -269,8 +269,8 @@ namespace AspeClient.SdileneCtrls.DataGridView {
                     rootNode.Children.Add(ReadColumnConfig(element, depth));
                 }
                 else if (element.Name.Equals("seskupeni")) {
-                    rootNode.Children.Add(StringResource.LoadXGridString(root.Attributes["name"].Value));
-                    ReadGroupConfig(element, rootNode, ref depth);
+                    TreeNode<string> groupNode = rootNode.Children.Add(StringResource.LoadXGridString(element.Attributes["name"].Value));
+                    ReadGroupConfig(element, groupNode, ref depth);
                 }
             }
         }
@@ -377,7 +377,7 @@ namespace AspeClient.SdileneCtrls.DataGridView {
                     if (i == 0) {
                         first = GetCellDisplayRectangle(this.Columns[n.Value].Index, -1, true);
                     }
-                    else if (i == treeDepth) {
+                    if (i == treeDepth) {
                         last = GetCellDisplayRectangle(this.Columns[n.Value].Index, -1, true);
                     }
                 }
@@ -386,7 +386,7 @@ namespace AspeClient.SdileneCtrls.DataGridView {
                     if (i == 0) {
                         first = rect;
                     }
-                    else if (i == treeDepth) {
+                    if (i == treeDepth) {
                         last = rect;
                     }
                 }
