@@ -62,8 +62,7 @@ namespace AspeClient.SdileneCtrls.DoubleCalendar
             this.konec = pravy;
             this.monthCalendar1.SelectionRange.Start = levy;
             this.monthCalendar1.SelectionRange.End = pravy;
-            this.monthCalendar2.SelectionRange.Start = levy;
-            this.monthCalendar2.SelectionRange.End = pravy;
+            this.monthCalendar2.SelectionRange = new SelectionRange(pravy, pravy);
             this.monthCalendar1.SelectionEnd = pravy;
             this.monthCalendar1.SelectionStart = levy;
             
