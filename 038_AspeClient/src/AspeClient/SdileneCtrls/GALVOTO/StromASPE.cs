@@ -180,7 +180,7 @@ namespace AspeClient.SdileneCtrls.GALVOTO
 			{
 				// In archive mode the argument is replaced by the archive manager's variant;
 				// kodVar is left as it was and the current variant is not ticked.
-				ivar = SdileneObjekty.ModulASPESpravceArchiv.VratExistujiciVariantu();
+				ivar = SdileneObjekty.ModulASPESpravceArchiv == null ? null : SdileneObjekty.ModulASPESpravceArchiv.VratExistujiciVariantu();
 			}
             
             if (ivar != null)
