@@ -2663,7 +2663,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
                             drRadek = dtAll.Rows.Find(new object[] { pamet[i].Prvek.Kod, pamet[i].Prvek.Typ });
                             if (drRadek != null)
                             {
-                                pamet[i].Radek = (Int32)drRadek["radek"];
+                                pamet[i].Radek = drRadek["radek"] is Int32 ? (Int32)drRadek["radek"] : -1;
                                 drRadek = dtShow.Rows.Find(new Object[] { pamet[i].Prvek.Kod, pamet[i].Prvek.Typ });
                                 if (drRadek != null)
                                 {
