@@ -1297,7 +1297,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
                             // Only the unspent part is spread. For example, with a price of
                             // 120000, 20000 already spent and 50 working days, each day is worth
                             // 2000, and a month with 20 working days gets 40000.
-                            double naDen = (celkem - this.Cerpano) / pracDni;
+                            double naDen = pracDni > 0 ? (celkem - this.Cerpano) / pracDni : 0;
                             int dni = 1;
                             for (int i = 0; i < poc; i++)
                             {
@@ -1363,7 +1363,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Prvky
                                 konecMesice = this.Dokonceni;
                             double celkem = (double)this.PrvekHarmonogram.VratCenyObjektVar();
                             int pracDni = Kalendar.Instance.PocetPracovnichDni(zacatek, this.Dokonceni);
-                            double naDen = (celkem - this.Cerpano) / pracDni;
+                            double naDen = pracDni > 0 ? (celkem - this.Cerpano) / pracDni : 0;
                             DateTime zacatekMesice = zacatek;
                             int dni = 1;
                             for (int i = 0; i < poc; i++)
