@@ -506,11 +506,11 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Tisky
                 try
                 {
                     Metafile gmf = new Metafile(soubor, hdc);
-                    // The metafile Graphics is declared before the metafile in the using list, so
+                    // The metafile Graphics is declared after the metafile in the using list, so
                     // it is disposed first. That flushes the recording before the metafile is
                     // closed and written to the file.
-                    using (Graphics mg = Graphics.FromImage(gmf))
                     using (gmf)
+                    using (Graphics mg = Graphics.FromImage(gmf))
                     {
                         mg.SmoothingMode = SmoothingMode.AntiAlias;
                         tiskZjistiParametry(mg);
@@ -827,7 +827,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Tisky
                         mg.DrawString(txt, fz, bz,
                             new Rectangle(x, -(r - 1) * tVyskaRadku + tVyskaLoga, x2 - x, tVyskaRadku + 2), sfCenter);
                         int y = -(r - 2) * tVyskaRadku;
-                        if (jLevel == 2) y = tPozice + 3 * tVyskaRadku;
+                        if (jLevel == 2) y = tPozice + tVyskaRadku - tVyskaLoga;
                         if (x2 != tXHMG + tSirkaHMG) mg.DrawLine(pcern, x2, -(r - 1) * tVyskaRadku + tVyskaLoga, x2, y + tVyskaLoga);
                     }
                 }
@@ -952,7 +952,7 @@ namespace AspeClient.SdileneCtrls.Harmonogramy.Tisky
                  new Rectangle(tXHMG + tSirkaHMG - 200, -(r + 1) * tVyskaRadku + tVyskaLoga, 200, tVyskaRadku), sfL);
 
             mg.DrawString(StringResource.LoadString("strRadkovyHarmonogramStavby"), fp, Brushes.Black, new Rectangle(0, (int)(-(r + 3.5) * tVyskaRadku) + tVyskaLoga, tXHMG + tSirkaHMG, 2 * tVyskaRadku), sfCenter);
-            mg.DrawString(tDTStart.ToString("d").Replace(" ", "") + " - " + tDTEnd.ToString("d").Replace(" ", ""), tFont, Brushes.Black, new Rectangle(0, -(r + 1) * tVyskaRadku + tVyskaLoga, tXHMG + tSirkaHMG, tVyskaRadku), sfCenter);
+            mg.DrawString(tDTStart.ToString("d").Replace(" ", "") + " - " + tDTEnd.AddDays(-1).ToString("d").Replace(" ", ""), tFont, Brushes.Black, new Rectangle(0, -(r + 1) * tVyskaRadku + tVyskaLoga, tXHMG + tSirkaHMG, tVyskaRadku), sfCenter);
 
         }
 
