@@ -233,8 +233,13 @@ namespace AspeClient.SdileneCtrls.ImportExport {
 
             // The three getters run on the UI thread through Invoke. The export itself stays on
             // this pool thread.
-            SetRet(this.exportNabidky(GetPath(), GetKZak(), GetKVar(), zvoleneObjekty, iProgressCallback));
-            iProgressCallback.End();
+            try {
+                SetRet(this.exportNabidky(GetPath(), GetKZak(), GetKVar(), zvoleneObjekty, iProgressCallback));
+            } catch (Exception) {
+                SetRet(false);
+            } finally {
+                iProgressCallback.End();
+            }
         }
 
         private void printProtokol() {
