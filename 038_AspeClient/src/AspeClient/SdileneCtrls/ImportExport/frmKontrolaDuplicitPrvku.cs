@@ -77,7 +77,7 @@ namespace AspeClient.SdileneCtrls.ImportExport
 
             for (int i = 0; i < dt_DUPC.Rows.Count; i++)
             {
-                if (dt_DUPC.Rows[i]["nova_znacka"] == "")
+                if (dt_DUPC.Rows[i]["nova_znacka"].ToString() == "")
                 {
                     dt_DUPC.Rows[i]["nova_znacka"] = "O" + (i + 1).ToString();
                 }
@@ -306,6 +306,13 @@ namespace AspeClient.SdileneCtrls.ImportExport
                                 return;
                             }
                         }
+                    }
+                    else
+                    {
+                        MessageBox.Show(StringResource.LoadString("strNelzeZnackaExistuje"));
+                        this.c1FlexGrid2[e.Row, e.Col] = oldZnacka;
+                        row["nova_znacka"] = oldZnacka;
+                        return;
                     }
                 }
                 else
