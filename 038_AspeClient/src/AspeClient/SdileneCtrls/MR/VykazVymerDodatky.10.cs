@@ -446,7 +446,7 @@ namespace AspeClient.SdileneCtrls.MR
             {
                 decimal _jdnotka;
                 // Text that is not a decimal is ignored, and the key is still consumed below.
-                if ((c1TrueDBGridData.Col == 2) && decimal.TryParse(Clipboard.GetData(DataFormats.Text).ToString(), out _jdnotka))
+                if ((c1TrueDBGridData.Col == 2) && decimal.TryParse(Convert.ToString(Clipboard.GetData(DataFormats.Text)), out _jdnotka))
                 {
                     c1TrueDBGridData[c1TrueDBGridData.Row, c1TrueDBGridData.Col] = _jdnotka;
                     //Poskytne defaultni hodnotu 
@@ -458,7 +458,7 @@ namespace AspeClient.SdileneCtrls.MR
                     }
                 }
                 decimal _castka;
-                if ((c1TrueDBGridData.Col == 3) && decimal.TryParse(Clipboard.GetData(DataFormats.Text).ToString(), out _castka))
+                if ((c1TrueDBGridData.Col == 3) && decimal.TryParse(Convert.ToString(Clipboard.GetData(DataFormats.Text)), out _castka))
                 {
                     c1TrueDBGridData[c1TrueDBGridData.Row, c1TrueDBGridData.Col] = _castka;
                     //Poskytne defaultni hodnotu 
