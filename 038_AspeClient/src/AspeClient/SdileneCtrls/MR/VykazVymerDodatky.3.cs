@@ -221,6 +221,10 @@ namespace AspeClient.SdileneCtrls.MR
                                         drZatrideniKateg["zmena"] = true;
                                         drZatrideniKateg["cisloRadku"] = c1TrueDBGridData.Row;
                                         dataZatrideniKateg.Rows.Add(drZatrideniKateg);
+                                        if (dataPolozkyMeneprace == null)
+                                        {
+                                            continue;
+                                        }
                                         // The old reduced-work items of this category are deleted
                                         // before the dialog's version is added. Leaving them would
                                         // produce duplicates for the same k_kateg_dod.
@@ -534,6 +538,10 @@ namespace AspeClient.SdileneCtrls.MR
                                         drZatrideniSkupinyZBV["zmena"] = true;
                                         drZatrideniSkupinyZBV["cisloRadku"] = c1TrueDBGridData.Row;
                                         dataZatrideniSkupinyZBV.Rows.Add(drZatrideniSkupinyZBV);
+                                        if (dataPolMenepraceSkupinyZBV == null)
+                                        {
+                                            continue;
+                                        }
                                         // Old items of the group are removed before the dialog's
                                         // items are added, so one k_kateg_dod never holds two
                                         // sets.
