@@ -401,7 +401,7 @@ namespace AspeClient.SdileneCtrls.MR
                 }
 
                 // provedení
-                if (PovolitPrecerpaniProv == false && Convert.ToDecimal(sdpr.Tables[0].Rows[0]["provedeno"]) > Convert.ToDecimal((dataRow)[3]))
+                if (PovolitPrecerpaniProv == false && Convert.ToDecimal(sdpr.Tables[0].Rows[0]["provedeno"]) > Convert.ToDecimal((dataRow)[3] == System.DBNull.Value ? 0 : (dataRow)[3]))
                 {
                   MessageBox.Show(StringResource.LoadString("strPrecProvZBV") + " [" + (dataRow)[1] + "]", StringResource.LoadString("strASPE"), MessageBoxButtons.OK);
                   return false;
@@ -432,9 +432,9 @@ namespace AspeClient.SdileneCtrls.MR
                 return false;
               }
 
-              // Same rule for the executed quantity, still compared against the drawn mnozstvi.
-              bool test2 = ((Convert.ToDecimal(sdpr.Tables[0].Rows[0]["mnozstvi"]) >= 0 && Convert.ToDecimal(sdpr.Tables[0].Rows[0]["mnozstvi"]) > prov) ? true :
-                            (Convert.ToDecimal(sdpr.Tables[0].Rows[0]["mnozstvi"]) < 0 && Convert.ToDecimal(sdpr.Tables[0].Rows[0]["mnozstvi"]) < prov) ? true : false);
+              // Same rule for the executed quantity, compared against the drawn provedeno.
+              bool test2 = ((Convert.ToDecimal(sdpr.Tables[0].Rows[0]["provedeno"]) >= 0 && Convert.ToDecimal(sdpr.Tables[0].Rows[0]["provedeno"]) > prov) ? true :
+                            (Convert.ToDecimal(sdpr.Tables[0].Rows[0]["provedeno"]) < 0 && Convert.ToDecimal(sdpr.Tables[0].Rows[0]["provedeno"]) < prov) ? true : false);
 
               if (PovolitPrecerpaniProv == false && test2 == true)
               {
@@ -544,7 +544,7 @@ namespace AspeClient.SdileneCtrls.MR
           {
             // Zero quantity and zero executed with an empty vymera (or the empty "<vv />") means
             // the item is deleted instead of saved.
-            if (Convert.ToDecimal(dataRow["mnozstvi"]) == 0 && Convert.ToDecimal(dataRow["mnozstvi_prov"]) == 0)
+            if (Convert.ToDecimal(dataRow["mnozstvi"]) == 0 && (dataRow["mnozstvi_prov"] == System.DBNull.Value || Convert.ToDecimal(dataRow["mnozstvi_prov"]) == 0))
             {
               // pokud je mnozstvi a mnozstvi_prov = 0 a vymera = "" tak odmaž polozku dodatku
               if (dataRow["vymera"] == DBNull.Value || dataRow["vymera"].ToString() == "" || dataRow["vymera"].ToString().Trim() == "<vv />")
