@@ -626,11 +626,11 @@ namespace AspeClient.SdileneCtrls.MR
             // ZBV groups keep the link-to-extra-work flag in step with the sign of the quantity.
             // It is set for a negative quantity and cleared for zero or more, unless the flag cell
             // is the one being edited.
-            if (skupinyZBV)
+            if (skupinyZBV && data.Tables[0].Rows[c1TrueDBGridData.Row]["mnozstvi"] != DBNull.Value)
             {
                 bool souv = (data.Tables[0].Rows[c1TrueDBGridData.Row]["souvislost_s_vicepraci"] is bool ? Convert.ToBoolean(data.Tables[0].Rows[c1TrueDBGridData.Row]["souvislost_s_vicepraci"]) : false);
-                // The non-short-circuit & still evaluates both sides. Convert.ToDecimal of a
-                // DBNull quantity throws here.
+                // The non-short-circuit & still evaluates both sides. An empty quantity is
+                // skipped by the check above.
                 if ((Convert.ToDecimal(data.Tables[0].Rows[c1TrueDBGridData.Row]["mnozstvi"]) >= 0 & souv) && data.Tables[0].Columns[c1TrueDBGridData.Col].ColumnName !="souvislost_s_vicepraci")
                 {
                     data.Tables[0].Rows[c1TrueDBGridData.Row]["souvislost_s_vicepraci"] = DBNull.Value;
