@@ -389,15 +389,15 @@ namespace AspeClient.SdileneCtrls.MR
             {
                 try
                 {
-                    // Returns true as soon as any row is countable, despite the property name; an
-                    // empty table, or a table without the "zapocitatelne" column, gives false.
+                    // Returns true only when every row is countable; an empty table, or a table
+                    // without the "zapocitatelne" column, gives false.
                     foreach (DataRow row in this.data.Tables[0].Rows)
                     {
                         if (row.Table.Columns.Contains("zapocitatelne"))
-                            if (row["zapocitatelne"] != System.DBNull.Value && (bool)row["zapocitatelne"])
-                                return true;
+                            if (row["zapocitatelne"] is bool && !(bool)row["zapocitatelne"])
+                                return false;
                     }
-                    return false;
+                    return this.data.Tables[0].Rows.Count > 0 && this.data.Tables[0].Columns.Contains("zapocitatelne");
                 }
                 catch (NullReferenceException)
                 {
