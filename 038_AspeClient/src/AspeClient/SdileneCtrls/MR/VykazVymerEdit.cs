@@ -370,6 +370,12 @@ namespace AspeClient.SdileneCtrls.MR
 
 		protected override void Dispose(bool disposing)
 		{
+			if(disposing)
+			{
+				if(components != null)
+					components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		private void NactiIkony()
