@@ -682,7 +682,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                     Int32 kodPolKatgDod = 0;
                                     Int32.TryParse(dataGridView1[0, e.RowIndex].Value.ToString(), out kodPolKatgDod);
                                     decimal mnozstviZbyvajici = 0;
-                                    Decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString(), out mnozstviZbyvajici);
+                                    Decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString().Replace('.', ','), out mnozstviZbyvajici);
 
                                     frmKategPolPolozky f = new frmKategPolPolozky(iVar);
                                     f._DodatekUzavren = dodatekUzavren;
@@ -949,7 +949,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                     Int32 kodPolKatgDod = 0;
                     Int32.TryParse(dataGridView1[0, e.RowIndex].Value.ToString(), out kodPolKatgDod);
                     decimal mnozstviZbyvajici = 0;
-                    Decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString(), out mnozstviZbyvajici);
+                    Decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString().Replace('.', ','), out mnozstviZbyvajici);
 
                     frmKategPolPolozky f = new frmKategPolPolozky(iVar);
                     f._DodatekUzavren = dodatekUzavren;
