@@ -587,7 +587,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                 // Putting the previous value back into the box raises TextChanged
                                 // again, so this handler runs once more with the restored text.
                                 box.Text = puvodniMnozstviViceprace.ToString();
-                                continue;
+                                return;
                             }
 
                             r.Cells["mnozstvi_viceprace"].Value = noveVyuziti;
@@ -623,7 +623,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                     MessageBox.Show(StringResource.LoadString("strMnozstviMenepraceZaporne"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                 }
                                 box.Text = puvodniMnozstviMeneprace.ToString();
-                                continue;
+                                return;
                             }
                             r.Cells["mnozstvi_meneprace"].Value = mnozstviMenepraceNove;
                             r.Cells["celkova_cena"].Value = Matika.Round(mnozstviMenepraceNove * (decimal)r.Cells["pol_joc"].Value, 2);
@@ -662,7 +662,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                     MessageBox.Show(StringResource.LoadString("strMnozstviMenepraceZaporne"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                 }
                                 box.Text = puvodniMnozstviSparovane.ToString();
-                                continue;
+                                return;
                             }
                             r.Cells["mnozstvi_sparovane"].Value = mnozstviSparovaneNove;
                             r.Cells["mnozstvi_meneprace"].Value = mnozstviMenepraceNove;
@@ -695,7 +695,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                     MessageBox.Show(StringResource.LoadString("strMnozstviMenepraceZaporne"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                 }
                                 box.Text = puvodniMnozstviNesparovane.ToString();
-                                continue;
+                                return;
                             }
                             r.Cells["mnozstvi_nesparovane"].Value = mnozstviNesparovaneNove;
                             r.Cells["mnozstvi_meneprace"].Value = mnozstviMenepraceNove;
@@ -730,7 +730,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                     MessageBox.Show(StringResource.LoadString("strMnozstviMenepraceZaporne"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                 }
                                 box.Text = puvodniCelkovaCena.ToString();
-                                continue;
+                                return;
                             }
                             r.Cells["celkova_cena"].Value = noveCelkovaCena;
                             r.Cells["mnozstvi_meneprace"].Value = noveMnozstviMeneprace;
