@@ -372,7 +372,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                     return;
                 editingBox = tb;
                 // Handlers are attached each time an editor is shown. CellEndEdit detaches the
-                // text box handlers. The combo handler is attached again for each combo edit.
+                // text box handlers. The combo handler is detached before it is attached again.
                 tb.KeyPress += new KeyPressEventHandler(tb_KeyPress);
                 tb.TextChanged += new EventHandler(tb_TextChanged);
             }
@@ -382,6 +382,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                 ComboBox cb = e.Control as ComboBox;
                 if (cb == null)
                     return;
+                cb.SelectedIndexChanged -= new EventHandler(cb_SelectedIndexChanged);
                 cb.SelectedIndexChanged += new EventHandler(cb_SelectedIndexChanged);
             }
         }

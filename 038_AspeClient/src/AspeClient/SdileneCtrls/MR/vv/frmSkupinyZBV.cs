@@ -518,6 +518,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                 if (cb == null)
                     return;
 
+                cb.SelectedIndexChanged -= new EventHandler(cb_SelectedIndexChanged);
                 cb.SelectedIndexChanged += new
                                            EventHandler(cb_SelectedIndexChanged);
             }
@@ -869,7 +870,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                 decimal mnozstviZbyvajici = 0;
                                 // The edited quantity becomes the quantity the pairing dialog has
                                 // to divide.
-                                decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString(), out mnozstviZbyvajici);
+                                decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString().Replace('.', ','), out mnozstviZbyvajici);
 
                                 frmSkupinyZBVPolozky frmSC = new frmSkupinyZBVPolozky(iVar);
 
@@ -1322,7 +1323,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                 decimal mnozstviZbyv = 0;
 
                 if (dataGridView1[2, e.RowIndex].Value != null)
-                    decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString(), out mnozstviZbyv);
+                    decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString().Replace('.', ','), out mnozstviZbyv);
 
                 if (mnozstviZbyv <= 0)
                 {
@@ -1344,7 +1345,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                         int.TryParse(dataGridView1[0, e.RowIndex].Value.ToString(), out kodPolDodKategDod);
 
                     decimal mnozstviZbyvajici = 0;
-                    decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString(), out mnozstviZbyvajici);
+                    decimal.TryParse(dataGridView1[2, e.RowIndex].Value.ToString().Replace('.', ','), out mnozstviZbyvajici);
 
                     frmSkupinyZBVPolozky frmSC = new frmSkupinyZBVPolozky(iVar);
 
