@@ -657,9 +657,10 @@ namespace AspeClient.SdileneCtrls.MR.vv
 
                                             // Putting the old value back raises TextChanged again
                                             // with preskoc false, so that text is validated anew.
-                                            // The continue leaves this row out of the sum for the
-                                            // current pass.
+                                            // The current pass counts the row's previous extra-work
+                                            // quantity in the sum.
                                             tb.Text = mnozstviVicepracePuvodni.ToString();
+                                            celkovaCastkaVyber += mnozstviVicepracePuvodni;
                                             continue;
                                         }
 
@@ -699,7 +700,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                             }
 
                                             tb.Text = mnozstviMenepracePuvodni.ToString();
-                                            continue;
+                                            return;
                                         }
 
                                         aRow.Cells["mnozstvi_meneprace"].Value = mnozstviMenepracePoZmene;
@@ -744,7 +745,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                             }
 
                                             tb.Text = mnozstviSparovaneKontrolni.ToString();
-                                            continue;
+                                            return;
                                         }
 
                                         aRow.Cells["mnozstvi_sparovane"].Value = mnozstviSparovanePoZmene;
@@ -783,7 +784,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                             }
 
                                             tb.Text = mnozstviNesparovanePuvodni.ToString();
-                                            continue;
+                                            return;
                                         }
 
                                         aRow.Cells["mnozstvi_nesparovane"].Value = mnozstviNesparovanePoZmene;
@@ -824,7 +825,7 @@ namespace AspeClient.SdileneCtrls.MR.vv
                                             }
 
                                             tb.Text = celkovaCenaPuvodni.ToString();
-                                            continue;
+                                            return;
                                         }
 
                                         aRow.Cells["celkova_cena"].Value = celkovaCenaPoZmene;
