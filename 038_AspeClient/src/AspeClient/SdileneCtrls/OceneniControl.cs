@@ -466,13 +466,14 @@ namespace AspeClient.SdileneCtrls
 
 		private void UncheckAllItems(TreeListViewItemCollection items)
 		{
+			bool puvodniItemCheckEnabled = ItemCheckEnabled;
 			foreach(TreeListViewItem item in items)
 			{
 				ItemCheckEnabled= false;
 				item.Checked = CheckState.Unchecked;
 				UncheckAllItems(item.Items);
 			}
-			ItemCheckEnabled= true;
+			ItemCheckEnabled= puvodniItemCheckEnabled;
 		}
 
 		/// <summary>
