@@ -60,7 +60,7 @@ namespace AspeClient.SdileneCtrls.PS.Vzorce
 					_kodSelect = value;
 					// -1 means no record (a new unsaved one or an empty grid): the fields are
 					// cleared and editing is disabled.
-					if (value != -1) { NeniZadnyZaznam(false); NahrajVetu(_kodSelect); }
+					if (value != -1) { NeniZadnyZaznam(false); if (_Ciselnik != null) NahrajVetu(_kodSelect); }
 					else { NeniZadnyZaznam(true); }
 				}
 			}
@@ -711,6 +711,7 @@ namespace AspeClient.SdileneCtrls.PS.Vzorce
 			if (_KodSelect > 0)
 			{
 				xGrid1.KodVybranehoRadku = _KodSelect;
+				NahrajVetu(_KodSelect);
 			}
 			//registruj událost pri zmene aktualnich dat v Xgrid
             xGrid1.RowChanged += new AspeClient.SdileneCtrls.MR.XGrid.RowChangedHandler(xGrid1_RowChanged);
@@ -1043,11 +1044,12 @@ namespace AspeClient.SdileneCtrls.PS.Vzorce
 		private void frmVzorce_Closing(object sender, CancelEventArgs e)
 		{
 			// Closing first offers to save changes. When no stored record is selected the result
-			// is forced to Cancel and the module is not released.
+			// is forced to Cancel; the module is released in both cases.
 			UpdateVety(true);
 			if (_KodSelect < 1)
 			{
 				DialogResult = DialogResult.Cancel;
+				StopModul();
 			}
 			else
 			{
