@@ -367,7 +367,7 @@ namespace AspeClient.SdileneCtrls
 							if(jazyk =="CZE")
 								str1+="čtyřicet";
 							if(jazyk =="ENG")
-								str1+="fourty";
+								str1+="forty";
 							break;
 						case "5":
 							if(jazyk =="CZE")
