@@ -82,9 +82,9 @@ namespace AspeClient.SdileneCtrls.TextBoxs
         {
             get
             {
-                // Empty text returns a numeric 0, as int or decimal depending on AllowDecimals.
-                // Any other text is returned as the raw string, not a number.
-                if (string.IsNullOrEmpty(Text))
+                // Non-empty text returns a number, as int or decimal depending on AllowDecimals.
+                // Empty text is returned as the empty string.
+                if (!string.IsNullOrEmpty(Text))
                 {
                     if (AllowDecimals)
                     {
