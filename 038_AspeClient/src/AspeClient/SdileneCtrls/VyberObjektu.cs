@@ -415,9 +415,9 @@ namespace AspeClient.SdileneCtrls
                                 // The +1 skips the "all" entry at index 0.
                                 cbSD.SelectedIndex = j + 1;
 
-                                // With higher aggregation the part stays selected; otherwise the
+                                // Without higher aggregation the part stays selected; otherwise the
                                 // selection is cleared to -1 again right after it was set.
-                                if (this.pouzivatVyssiAgregace)
+                                if (!this.pouzivatVyssiAgregace)
                                 {
                                     break;
                                 }
