@@ -549,10 +549,10 @@ namespace AspeClient.SdileneCtrls
         {
             get
             {
-                // The price type is the 1-based position in the combo, so the first entry gives 1,
-                // and no selection also gives 1.
+                // The price type is the bound value of the combo entry (the 1-based position when
+                // the list is not filled), and no selection gives 1.
                 if (this.comboBoxTCeny.SelectedIndex != -1)
-                    return this.comboBoxTCeny.SelectedIndex + 1;
+                    return this.comboBoxTCeny.SelectedValue is int ? (int)this.comboBoxTCeny.SelectedValue : this.comboBoxTCeny.SelectedIndex + 1;
                 else
                     return 1;
             }
@@ -941,7 +941,7 @@ namespace AspeClient.SdileneCtrls
         {
             if (radioButton1.Checked)
             {
-                cbVarianta.Enabled = true;
+                cbVarianta.Enabled = vyberVar;
                 cbObjekt.Enabled = vyberObj;
                 
                 // Parts can only be chosen when a real object is selected, not the root node with

@@ -612,10 +612,11 @@ namespace AspeClient.SdileneCtrls
         {
             get
             {
-                // The combo rows are ordered to match values 1, 2, 3, so index + 1 equals the
-                // value. No selection means 1, which is "all".
+                // The bound value is returned when the list is filled. Otherwise index + 1 is
+                // used. No selection means 1, which is "all".
                 if (comboBoxTCeny.SelectedIndex != -1)
                 {
+                    if (comboBoxTCeny.SelectedValue is int) return (int)comboBoxTCeny.SelectedValue;
                     return comboBoxTCeny.SelectedIndex + 1;
                 }
                 else
@@ -960,7 +961,7 @@ namespace AspeClient.SdileneCtrls
         {
             if (rbVyberPolozek.Checked)
             {
-                cbVarianta.Enabled = true;
+                cbVarianta.Enabled = vyberVar;
                 cbObjekt.Enabled = vyberObj;
                 // The part combo is enabled only when a concrete object is selected, not the "all
                 // objects" root.
