@@ -364,7 +364,7 @@ namespace QuareNia.SdileneCtrls
 
         public const int WS_POPUP = unchecked((int) 0x80000000);
 
-        public const int TCM_HITTEST = 0x1311;
+        public const int TCM_HITTEST = 0x130D;
         [StructLayout( LayoutKind.Sequential)]
         public struct TCHITTESTINFO 
         {
