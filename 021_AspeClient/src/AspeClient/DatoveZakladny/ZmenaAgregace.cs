@@ -99,7 +99,7 @@ namespace AspeClient.DatoveZakladny
 
 					// Requires a row for the application language in the form's language table.
 					// Otherwise indexing [0] throws.
-					byte[] vlajka = (byte[])_formDZ._Jazyky.Tables[0].Select(string.Format("kod={0}",jazykApp))[0]["vlajka"];
+					byte[] vlajka = _formDZ._Jazyky.Tables[0].Select(string.Format("kod={0}",jazykApp))[0]["vlajka"] as byte[];
 					this.pictureBox2.Image = comboJazyky1.VytvorImage(vlajka);
 				}
 				#endregion

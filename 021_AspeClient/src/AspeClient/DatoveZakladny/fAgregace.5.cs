@@ -86,7 +86,7 @@ namespace AspeClient.DatoveZakladny
 
                 // The flag shown is the one for the application language, not the editing
                 // language. This assumes the language table has a row for that code.
-                this.pictureBox2.Image = comboJazyky1.VytvorImage((byte[])(base.ParentForm as FormDZ)._Jazyky.Tables[0].Select(String.Format("kod={0}", kodJazykuAkt))[0]["vlajka"]);
+                this.pictureBox2.Image = comboJazyky1.VytvorImage((base.ParentForm as FormDZ)._Jazyky.Tables[0].Select(String.Format("kod={0}", kodJazykuAkt))[0]["vlajka"] as byte[]);
 
                 _hashDZ = (base.ParentForm as FormDZ)._hashDZ;
 

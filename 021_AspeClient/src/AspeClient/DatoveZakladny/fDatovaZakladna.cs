@@ -1124,7 +1124,7 @@ namespace AspeClient.DatoveZakladny
                 int kodAktualnihoJazyku = SdileneObjekty.VratKodAktualnihoJazyku();
                 this._kodJazyku = parentForm._VybranyJazyk;
                 this.comboJazyky1.Inicializuj(this._kodJazyku);
-                this.pictureBox2.Image = this.comboJazyky1.VytvorImage((byte[])parentForm._Jazyky.Tables[0].Select(string.Format("kod={0}", kodAktualnihoJazyku))[0]["vlajka"]);
+                this.pictureBox2.Image = this.comboJazyky1.VytvorImage(parentForm._Jazyky.Tables[0].Select(string.Format("kod={0}", kodAktualnihoJazyku))[0]["vlajka"] as byte[]);
             }
             this.kV_Control1.FlexGrid1.Cols[3].Visible = false;
             this.kV_Control1.FlexGrid1.AfterEdit += new RowColEventHandler(this.FlexGrid1_AfterEdit);

@@ -54,9 +54,10 @@ namespace AspeClient.SdileneCtrls
             }
             set
             {
-                if (value > -1 && value < kodyJazyku.Length)
+                int pozice = kodyJazyku == null ? -1 : Array.IndexOf(kodyJazyku, value);
+                if (pozice > -1 && pozice < comboBoxImg1.Items.Count)
                 {
-                    comboBoxImg1.SelectedIndex = value;
+                    comboBoxImg1.SelectedIndex = pozice;
                 }
             }
 
@@ -102,7 +103,8 @@ namespace AspeClient.SdileneCtrls
                     // Each row must add exactly one of each, in the same order, or the wrong flag
                     // or code is shown.
                     comboBoxImg1.Items.Add(new QuareNia.SdileneCtrls.GALVOTO.ComboBoxImgItem(i.ToString(), i));
-                    imageList1.Images.Add(VytvorImage((byte[])r["vlajka"]));
+                    Image vlajka = VytvorImage(r["vlajka"] as byte[]);
+                    imageList1.Images.Add(vlajka ?? new Bitmap(imageList1.ImageSize.Width, imageList1.ImageSize.Height));
 
                     kodyJazyku[i] = (int)r["kod"];
 
