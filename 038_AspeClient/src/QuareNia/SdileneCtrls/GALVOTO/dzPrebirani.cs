@@ -212,15 +212,22 @@ namespace AspeClient.SdileneCtrls.GALVOTO
                         }
                         // The text is taken from column 0 here, while DtCU and SelectedRow use
                         // "nazev", so the column order of the table matters.
+                        string oldText = lookTextBox1.likeTextBox.Text;
+                        object oldTag = lookTextBox1.likeTextBox.Tag;
                         lookTextBox1.likeTextBox.Text = f.SelectedRow[0].ToString();
                         lookTextBox1.likeTextBox.Tag = f.SelectedRow;
-                        // The choice is already applied before the event is raised, so setting
-                        // Cancel does not restore the earlier level.
+                        // The choice is already applied before the event is raised; setting
+                        // Cancel restores the earlier level.
                         if (CenUrovenChange != null)
                         {
                             System.ComponentModel.CancelEventArgs ce = new System.ComponentModel.CancelEventArgs(false);
                             CenUrovenChange(this, f.SelectedRow, ce);
-                            if (ce.Cancel) return;
+                            if (ce.Cancel)
+                            {
+                                lookTextBox1.likeTextBox.Text = oldText;
+                                lookTextBox1.likeTextBox.Tag = oldTag;
+                                return;
+                            }
                         }
                     }
                 }
