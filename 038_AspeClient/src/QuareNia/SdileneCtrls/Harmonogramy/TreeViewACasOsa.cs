@@ -103,9 +103,9 @@ namespace QuareNia.SdileneCtrls.Harmonogramy
                     // then does not run, so OnMultiplyExpand replaces it.
                     return true;
                 }                
-                return false;
+                return base.PreProcessMessage(ref msg);
             }  
-            return false;          
+            return base.PreProcessMessage(ref msg);
         }
 
 	 /// <summary>
