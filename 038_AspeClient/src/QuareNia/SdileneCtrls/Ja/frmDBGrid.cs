@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Text;
+using System.Globalization;
 using QuareNia.Tools;
 using C1.Win.C1TrueDBGrid;
 
@@ -170,8 +171,16 @@ namespace QuareNia.SdileneCtrls.Ja
                         value = ((string)value).Replace("'", "''");
                     // Builds a DataTable.Select expression from the current row's key. Strings are
                     // quoted with single quotes doubled above, e.g. O'Neil becomes Name =
-                    // 'O''Neil'. Other values go in through their ToString form, e.g. Id = 42.
-                    filter = string.Format(indexColName + " = " + (value is string ? "'{0}'" : "{0}"), value);
+                    // 'O''Neil'. Null keys use IS NULL, dates use #...#, GUIDs use Convert, and other
+                    // values go in through their invariant-culture form, e.g. Id = 42.
+                    if (value == null || value is DBNull)
+                        filter = indexColName + " IS NULL";
+                    else if (value is DateTime)
+                        filter = indexColName + " = #" + ((DateTime)value).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fffffff", CultureInfo.InvariantCulture) + "#";
+                    else if (value is Guid)
+                        filter = indexColName + " = Convert('" + value.ToString() + "', 'System.Guid')";
+                    else
+                        filter = string.Format(CultureInfo.InvariantCulture, indexColName + " = " + (value is string ? "'{0}'" : "{0}"), value);
 
                     // The grid row index is in sorted and filtered view order, not table order, so
                     // the source row is found again by its key value. If several rows share the
