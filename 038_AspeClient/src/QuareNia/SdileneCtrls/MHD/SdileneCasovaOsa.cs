@@ -201,8 +201,8 @@ namespace QuareNia.SdileneCtrls.MHD
 
 
 			// This runs last because it needs the scale, the range start and the unit span.
-			// _iAktualniPozice is not reset here, so the previous scroll offset is kept.
-			this.PrepocitejMezniHodnoty();
+			// _iAktualniPozice is set from datePozice here, so the previous scroll offset is replaced.
+			this.NastavPozici(datePozice);
 		}
 
 		/// <summary>
