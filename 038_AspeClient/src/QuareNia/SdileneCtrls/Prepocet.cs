@@ -611,6 +611,10 @@ namespace QuareNia.SdileneCtrls
             else
             {
                 typVyp = Convert.ToInt32(_typVypoctu);
+                if (_prebiratVykon is byte)
+                {
+                    _prebiratVykon = (byte)_prebiratVykon == 1;
+                }
             }
             if (_treeKV != null)
             {
@@ -730,7 +734,7 @@ namespace QuareNia.SdileneCtrls
                 string.Format
                     (
                     "SELECT c_kv_pkv.typ_vypoctu,c_kv_pkv.kod,c_kv_pkv.k_predch,c_kv_pkv.k_typ_pkv,c_kv_typy.znacka FROM "
-                    + "d_str_dz,c_kv_pkv,c_kv_typy WHERE (c_kv_pkv.k_typ_pkv=c_kv_typy.kod)AND(c_kv_pkv.k_kv=d_str_dz.k_kv)AND(d_str_dz.kod={0})", _DZ
+                    + "d_str_dz,c_kv_pkv,c_kv_typy WHERE (c_kv_pkv.k_typ_pkv=c_kv_typy.kod)AND(c_kv_pkv.k_kv=d_str_dz.k_kv)AND(d_str_dz.kod={0})", _KodUzlu
                     )
                 );
             dsPKV.Tables[0].Columns.Add("vzorec", typeof(string));
