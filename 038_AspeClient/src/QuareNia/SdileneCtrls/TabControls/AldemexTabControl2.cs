@@ -311,9 +311,12 @@ namespace QuareNia.SdileneCtrls.TabControls
 				pts[2] = new Point(r.Right,	   r.Bottom - 3);
 				pts[3] = new Point(r.Right - 3,r.Bottom);
 				pts[4] = new Point(r.Left + 3, r.Bottom);
-				pts[1] = new Point(r.Left - 1, r.Top - 1);
 				pts[5] = new Point(r.Left,	   r.Bottom - 3);
 				pts[6] = new Point(r.Left,	   r.Top);
+				pts[7] = new Point(r.Left,	   r.Top);
+				pts[8] = new Point(r.Left,	   r.Top);
+				pts[9] = new Point(r.Left,	   r.Top);
+				pts[10] = new Point(r.Left,	   r.Top);
 			}
 
 //hotTrack
