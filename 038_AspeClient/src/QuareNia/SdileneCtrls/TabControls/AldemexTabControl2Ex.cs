@@ -103,7 +103,7 @@ namespace QuareNia.SdileneCtrls.TabControls
       for (int i = 0; i < vybrany; i++)
         this.Controls.Add(tock[i]);
       this.Controls.Add(tp);
-      for (int i = vybrany; i < PocetTab; i++)
+      for (int i = System.Math.Max(vybrany, 0); i < PocetTab; i++)
         this.Controls.Add(tock[i]);
 
       // The index is restored, so after inserting, the selection falls on the new page.
