@@ -773,6 +773,37 @@ namespace AspeTests.Client
             Assert.Equal(new[] { "1", "1.1", "1.2", "2" }, vztahy.Rows.Cast<DataRow>().Select(r => (string)r["ID"]).ToArray());
         }
 
+        /// <summary>
+        /// Kontrola duplicitních prvků před exportem v8 (frmKontrolaDuplicitPrvku): nová značka, kterou pod týmž
+        /// předkem už prvek má (dotaz vrátí počet 1), se nepřijme: hlášení a v řádku zůstane vygenerovaná značka O1.
+        /// </summary>
+        [Fact]
+        public void KontrolaDuplicit_ZnackaExistujiciPodPredkemSeNeprijme()
+        {
+            Server<IVarianta> var = new Server<IVarianta>();
+            var.Odpovedi["ProvedPrikazVracejiciData"] = a => { DataSet ds = new DataSet(); ds.Tables.Add().Columns.Add("pocet", typeof(int)); ds.Tables[0].Rows.Add(1); return ds; };
+            DataTable dup = new DataTable();
+            foreach (string c in new[] { "znacka", "nazev", "nova_znacka", "seq" }) dup.Columns.Add(c);
+            foreach (string c in new[] { "k_vety", "k_predch", "k_typ_uzlu" }) dup.Columns.Add(c, typeof(int));
+            dup.Rows.Add("A", "Objekt", DBNull.Value, "SO", 3, 2, 12);
+            SeServerem(new Server<ImodulSpravce>(), new Server<ImodulAspe>(), () =>
+            {
+                using (var okno = new AspeClient.SdileneCtrls.ImportExport.frmKontrolaDuplicitPrvku { dt_DUP = dup, var = var.Rozhrani })
+                {
+                    okno.Show();
+                    var grid = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(okno, "c1FlexGrid2");
+                    List<string> hlaseni = Modul027Tests.Hlaseni(() =>
+                    {
+                        Assert.True(grid.StartEditing(1, grid.Cols["nova_znacka"].Index));
+                        grid.Editor.Text = "B";
+                        grid.FinishEditing();
+                    });
+                    Assert.Single(hlaseni);
+                    Assert.Equal("O1", dup.Rows[0]["nova_znacka"]);
+                }
+            });
+        }
+
         /// <summary>Správce firmy bez databáze jako správce, kterého server pro volajícího najde.</summary>
         internal sealed class FirmaBezDatabaze : IDisposable
         {

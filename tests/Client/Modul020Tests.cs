@@ -139,6 +139,31 @@ namespace AspeTests.Client
             }
         }
 
+        [Fact]
+        public void Vzorce_ZavreniBezVybraneVetyUvolniModul()
+        {
+            // Číselník vzorců z menu hlavního okna (vzorceToolStripMenuItem_Click); uživatel okno zavře bez výběru věty.
+            Server<ImodulCiselnik> modul = new Server<ImodulCiselnik>();
+            modul.Odpovedi["VratICisXGrid"] = a => new Ciselnik();
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulCiselnikVzorcu"] = a => modul.Rozhrani;
+            ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (AspeClient.SdileneCtrls.PS.Vzorce.frmVzorce vzorce = new AspeClient.SdileneCtrls.PS.Vzorce.frmVzorce())
+                {
+                    vzorce.Show();
+                    vzorce.Close();
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+            Assert.Contains("UvolniModulCiselnikVzorcu()", spravce.Volani);
+        }
+
         /// <summary>Server, který zapisuje jen jména volaných metod.</summary>
         private class Modul<T> : Server<T> { public Modul() { JenJmena = true; } }
 

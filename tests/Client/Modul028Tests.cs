@@ -594,6 +594,24 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Hromadné čerpání pevně drží variantu (VyberVar = false): přepnutí na seznam a zpět na výběr položek
+        /// nepovolí combo varianty.
+        /// </summary>
+        [Fact]
+        public void HromadneCerpani_NavratNaVyberPolozekNepovoliVariantu()
+        {
+            using (var frm = new AspeClient.modulRealizace.Akce.frmHromadneCerpani())
+            {
+                Nastav(frm, "varianta", new Server<IVarianta>().Rozhrani);
+                Nastav(frm, "realizace", new Server<ImodulRealizace>().Rozhrani);
+                var vyber = Pole<AspeClient.SdileneCtrls.VyberObjektu>(frm, "vyberObjektu1");
+                Pole<RadioButton>(vyber, "radioButton2").Checked = true;
+                Pole<RadioButton>(vyber, "radioButton1").Checked = true;
+                Assert.False(Pole<Control>(vyber, "cbVarianta").Enabled);
+            }
+        }
+
+        /// <summary>
         /// Inverze výběru ve třetím režimu (položky se zbývajícím množstvím) po výběru protokolu, jehož položky mají prázdný výběr:
         /// vyčerpaná položka se nepřepne a přepočet ji vynuluje, přepnutá se vyplní a sečte do ceny.
         /// </summary>

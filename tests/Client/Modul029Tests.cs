@@ -130,6 +130,23 @@ namespace AspeTests.Client
             Assert.Contains("ParovaniKategorieJedna(140)", varianta.Volani);
             Assert.Contains("ParovaniKategoriePet()", varianta.Volani);
         }
+
+        [Fact]
+        public void ParovaniKategorii_ChybuServeruOkenceOznamiAZavreSe()
+        {
+            // Category pairing 1, OK (bOK_Click): a server error that carries no inner exception is shown
+            // with its own text, and the dialog closes.
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["ParovaniKategorieZatrideniObjekty"] = a => throw new InvalidOperationException("Chyba serveru");
+            using (var okno = new AspeClient.SdileneCtrls.Akce.frmParovaniKategZatridAkce1())
+            {
+                Nastav(okno, "varianta", varianta.Rozhrani);
+                okno.Show();
+                Assert.Equal(new[] { "Chyba serveru" }, Modul027Tests.Hlaseni(() => Zavolej(okno, "bOK_Click", null, EventArgs.Empty)));
+                Assert.False(okno.Visible);
+            }
+        }
+
         private static DataTable Limitka()
         {
             // the columns of usp_limitka_sap as frmExportSap shows them

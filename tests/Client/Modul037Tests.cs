@@ -975,5 +975,63 @@ namespace AspeTests.Client
             Assert.Equal(7, poslano[11]);
             Assert.Equal(new[] { 31 }, (int[])poslano[4]);
         }
+
+        [Fact]
+        public void ZalohovaFakturaSdruzeni_SmlouvaVeSdruzeniJdeServeru()
+        {
+            // 7.9.2 z faktury stavby, jejíž smlouva je ve sdružení; varianta má investora 31.
+            DataTable investori = new DataSet().Tables.Add();
+            investori.Columns.Add("kod", typeof(int)); investori.Columns.Add("znacka"); investori.Columns.Add("nazev");
+            investori.Rows.Add(31, "I1", "Obec");
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["VratVlastnost"] = a => true;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.VARIANTA;
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            varianta.Odpovedi["VratInvestoryFA"] = a => investori.DataSet;
+            Server<IFakturace> faktura = new Server<IFakturace> { JinaRozhrani = false };
+            faktura.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_PLATBA;
+            faktura.Odpovedi["get_Parent"] = a => varianta.Rozhrani;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a => { poslano = (object[])a[1]; return null; };
+            // Co sestava udělá bez dat serveru, tento test nesleduje.
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("7.9.2").ID, faktura.Rozhrani, p => { }, new List<string>())));
+
+            Assert.Equal(new object[] { 31, true }, new[] { poslano[1], poslano[10] });
+        }
+
+        [Fact]
+        public void RekapitulaceSdruzeniPoObjektech_ZaokrouhleniJdeDoSestavy()
+        {
+            DataTable investori = new DataSet().Tables.Add();
+            investori.Columns.Add("kod", typeof(int)); investori.Columns.Add("znacka"); investori.Columns.Add("nazev");
+            investori.Rows.Add(31, "I1", "Obec");
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ZAKAZKA;
+            zakazka.Odpovedi["get_Parent"] = a => new Server<IZakazka>().Rozhrani;
+            Server<IVarianta> varianta = new Server<IVarianta> { JinaRozhrani = false };
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta_RStrom;
+            varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+            varianta.Odpovedi["VratInvestoryZP"] = a => investori.DataSet;
+            varianta.Odpovedi["VratVlastnosti"] = a => investori.DataSet;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                DataTable r = new DataSet().Tables.Add("rekapitulace_cerpani");
+                r.Columns.Add("znacka");
+                r.Rows.Add("SO 01");
+                return r.DataSet;
+            };
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            // 6.16.2: uživatel zaškrtne Zaokrouhlit.
+            SeServerem(spravce, () => nahled = Tiskni(Radek("6.16.2").ID, varianta.Rozhrani,
+                p => { foreach (Control c in Vsechny(p)) if (c.Name == "cbZaokrouhlit") ((CheckBox)c).Checked = true; }, hlaseni));
+
+            Assert.Empty(hlaseni);
+            DataSet data = (DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled);
+            Assert.Equal("true", data.Tables["Parametry"].Rows[0]["Zaokrouhlit"]);
+        }
     }
 }
