@@ -1668,8 +1668,8 @@ namespace AspeClient.SdileneCtrls.Harmonogramy
                         }
                         // The link starts at the end of the item when the click is closer to its
                         // finish, otherwise at its start. Equal distances go to the start.
-                        int odZahajeni = vazba.BaseItem != null ? (datum - ((BaseItem)vazba.BaseItem).Zahajeni).Days : 0;
-                        if (vazba.BaseItem != null && odZahajeni > (((BaseItem)vazba.BaseItem).Dokonceni - datum).Days)
+                        BaseItem odPrvku = (BaseItem)vazba.BaseItem;
+                        if (odPrvku != null && (datum - odPrvku.Zahajeni).Days > (odPrvku.Dokonceni - datum).Days)
                         {
                             _dragStructVazba.typ_vazby_od = AspeServer.Interface.TYP_VAZBY.KONEC;
                         }
