@@ -103,8 +103,8 @@ namespace AspeClient.zalozkaParametry
                     vybrany = j;
             }
             // The partner whose code equals investor is preselected, otherwise the last partner row.
-            // With an empty table j stays -1 and nothing is
-            // selected, so PovolTisk refuses printing unless an invoice code was passed in.
+            // With an empty table j stays -1 and nothing is selected, so PovolTisk refuses printing
+            // unless an invoice code was passed in.
             cbObjednatel.SelectedIndex = vybrany >= 0 ? vybrany : j;
             // The day is fixed to 1 so any valid month can be shown. Only month and year are read
             // back; for example, rok 2015 and mesic 3 give 1.3.2015, shown as "03.2015".
