@@ -976,19 +976,26 @@ namespace AspeTests.Client
             Assert.Equal(new[] { 31 }, (int[])poslano[4]);
         }
 
+        /// <summary>Seznam investorů sdružení s jediným investorem (kód 31).</summary>
+        private static DataSet Investor31()
+        {
+            DataTable investori = new DataSet().Tables.Add();
+            investori.Columns.Add("kod", typeof(int)); investori.Columns.Add("znacka"); investori.Columns.Add("nazev");
+            investori.Rows.Add(31, "I1", "Obec");
+            return investori.DataSet;
+        }
+
         [Fact]
         public void ZalohovaFakturaSdruzeni_SmlouvaVeSdruzeniJdeServeru()
         {
             // 7.9.2 z faktury stavby, jejíž smlouva je ve sdružení; varianta má investora 31.
-            DataTable investori = new DataSet().Tables.Add();
-            investori.Columns.Add("kod", typeof(int)); investori.Columns.Add("znacka"); investori.Columns.Add("nazev");
-            investori.Rows.Add(31, "I1", "Obec");
+            DataSet investori = Investor31();
             Server<IZakazka> zakazka = new Server<IZakazka>();
             zakazka.Odpovedi["VratVlastnost"] = a => true;
             Server<IVarianta> varianta = new Server<IVarianta>();
             varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.VARIANTA;
             varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
-            varianta.Odpovedi["VratInvestoryFA"] = a => investori.DataSet;
+            varianta.Odpovedi["VratInvestoryFA"] = a => investori;
             Server<IFakturace> faktura = new Server<IFakturace> { JinaRozhrani = false };
             faktura.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_PLATBA;
             faktura.Odpovedi["get_Parent"] = a => varianta.Rozhrani;
@@ -1004,17 +1011,15 @@ namespace AspeTests.Client
         [Fact]
         public void RekapitulaceSdruzeniPoObjektech_ZaokrouhleniJdeDoSestavy()
         {
-            DataTable investori = new DataSet().Tables.Add();
-            investori.Columns.Add("kod", typeof(int)); investori.Columns.Add("znacka"); investori.Columns.Add("nazev");
-            investori.Rows.Add(31, "I1", "Obec");
+            DataSet investori = Investor31();
             Server<IZakazka> zakazka = new Server<IZakazka>();
             zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ZAKAZKA;
             zakazka.Odpovedi["get_Parent"] = a => new Server<IZakazka>().Rozhrani;
             Server<IVarianta> varianta = new Server<IVarianta> { JinaRozhrani = false };
             varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta_RStrom;
             varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
-            varianta.Odpovedi["VratInvestoryZP"] = a => investori.DataSet;
-            varianta.Odpovedi["VratVlastnosti"] = a => investori.DataSet;
+            varianta.Odpovedi["VratInvestoryZP"] = a => investori;
+            varianta.Odpovedi["VratVlastnosti"] = a => investori;
             Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
             spravce.Odpovedi["Tisk"] = a =>
             {
