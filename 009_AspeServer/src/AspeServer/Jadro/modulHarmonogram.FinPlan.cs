@@ -9,7 +9,7 @@ namespace AspeServer.Jadro
 {
     /// <summary>
     /// Finanční plán harmonogramu a jeho verze. Tabulky a sloupce jsou ty, které čte a zapisuje
-    /// import a export rozpočtu (ImportCteniXMLA8_v2.14, ExportRozpoctuV8_v2.ProtokolyAFinPlan):
+    /// import a export rozpočtu (ImportCteniXMLA8_v2.VerzeAKVSR, ExportRozpoctuV8_v2.ProtokolyAFinPlan):
     /// hgm_fp_rozpis (kod, k_rstrom, rok, mesic, cena_plan, cena_skut),
     /// hgm_fp_ver (kod, k_varianta, typ_hgm_uroven, k_uzivatele, datum, znacka, nazev),
     /// hgm_fp_ver_rozpis (kod, k_fp_ver, k_rstrom, rok, mesic, cena_plan, cena_skut) a
