@@ -1,14 +1,14 @@
 namespace AspeClient
 {
     /// <summary>
-    /// Vnitřní hodnoty sestav. Napsáno podle volajících (ChangeRecordReport, MenuTisk.7).
+    /// Vnitřní hodnoty sestav. Napsáno podle volajících (ChangeRecordReport, MenuTisk.ProvedeniTisku).
     /// </summary>
     public static class InterniPromenne
     {
         public static class Reporty
         {
             /// <summary>
-            /// Typ_sestavy evidenčního listu změny stavby (3.6.19): MenuTisk.7 tiskne přílohu N s Typ_sestavy = N
+            /// Typ_sestavy evidenčního listu změny stavby (3.6.19): MenuTisk.ProvedeniTisku tiskne přílohu N s Typ_sestavy = N
             /// (příloha 9 jako 15, 16, 17 nebo 18 podle DleSOD a skupin), ChangeRecordReport podle něj volí rozvržení.
             /// </summary>
             public enum EviListTyp

@@ -11,7 +11,7 @@ namespace AspeClient
     /// </summary>
     public sealed partial class MenuTisk
     {
-        // the program codes of the old print menu; the reports of the menu are AspeClient.Sestava (frmTiskPreview.cs), set in MenuTisk.2.cs
+        // the program codes of the old print menu; the reports of the menu are AspeClient.Sestava (frmTiskPreview.cs), set in MenuTisk.DefiniceSestav.cs
         struct SestavaProgramu
         {
             public   string prog;

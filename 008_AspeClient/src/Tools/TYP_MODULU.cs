@@ -43,7 +43,7 @@ namespace AspeClient.Tools
 								tm_ASPE_GARROLIX = 43,
 								tm_ASPE_RSO = 44,
 								Tisk = 45,
-								// the modules the print menu's report table (037, MenuTisk.2) assigns its report groups to, by their numbers:
+								// the modules the print menu's report table (037, MenuTisk.DefiniceSestav) assigns its report groups to, by their numbers:
 								// 1.x (Modul_01_ASPE) the contracts tab, 3.x/4.x/8.x/9.x (Stavba, Kalkulace, Harmonogram) the budget,
 								// 6.x/7.x (Cerpani, Fakturace) Realizace with its Faktury tab, 2.x/10.x (VpSouhrn, Controlling) the production plan,
 								// 3.6.x lists and 12.x (comparison of suppliers' offers) the offers module

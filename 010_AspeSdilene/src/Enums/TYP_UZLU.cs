@@ -44,8 +44,8 @@ namespace AspeSdilene.Enums
         HMG_Cinnost = 43,
         SDRUZENYZP = 100,
         SDRUZENAFA = 101,
-        // používá klient (037, tisk): tabulka sestav v MenuTisk.2 (prvek, ke kterému se sestava tiskne) a sestavy;
-        // MenuTisk.4 hledá variantu jako předka typu tu_VARIANTA, sestavy ji hledají jako Varianta_RStrom
+        // používá klient (037, tisk): tabulka sestav v MenuTisk.DefiniceSestav (prvek, ke kterému se sestava tiskne) a sestavy;
+        // MenuTisk.MenuPrvku hledá variantu jako předka typu tu_VARIANTA, sestavy ji hledají jako Varianta_RStrom
         TYP_SESTAVA = Varianta,
         tu_VARIANTA = Varianta,
         Varianta_RStrom = Varianta,
@@ -75,8 +75,8 @@ namespace AspeSdilene.Enums
         STAV = Stavba, // ReportBase walks up to the construction (Stavba) above the variant
         TYP_POZADAVEK = Potreba, // menu group 4.3 "Requirements" (str4_3_Requirements)
         TYP_FAZE = ETAPA,
-        // uzly, které jinde v číselníku nejsou (037): sdílené úložiště a datová buňka (MenuTisk.4),
-        // skupiny tabulky sestav (MenuTisk.2)
+        // uzly, které jinde v číselníku nejsou (037): sdílené úložiště a datová buňka (MenuTisk.MenuPrvku),
+        // skupiny tabulky sestav (MenuTisk.DefiniceSestav)
         tu_SDILENY_ULOZISTE = 497,
         tu_ASPE_DATOVA_BUNKA = 498,
         TYP_KOMPLET = 499,

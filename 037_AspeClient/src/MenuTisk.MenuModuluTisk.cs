@@ -74,7 +74,7 @@ namespace AspeClient
 
         /// <summary>
         /// Záhlaví okna tisku (PrintForm.NastavZahlavi): značka a název prvku, pro který se sestava tiskne;
-        /// bez prvku prázdné. Napsáno podle volajících (MenuTisk.5).
+        /// bez prvku prázdné. Napsáno podle volajících (MenuTisk.SpusteniTisku).
         /// </summary>
         private static string VytvorZahlavi(IPrvek prvek)
         {
