@@ -9,7 +9,7 @@ namespace AspeTests.Stubs
         [Fact]
         public void UlozenySouborXlsSeNacteSeStejnymiBunkami()
         {
-            // ExportExcel.2 and frmExpExcel write cells with a bold font and save with SaveXls; imports read them with LoadXls.
+            // ExportExcel.PrehledStaveb and frmExpExcel write cells with a bold font and save with SaveXls; imports read them with LoadXls.
             var ef = new ExcelFile();
             ExcelWorksheet ws = ef.Worksheets.Add("Zmeny");
             ws.Cells["A1"].Value = "Polozka";
