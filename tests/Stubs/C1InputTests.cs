@@ -9,7 +9,7 @@ namespace AspeTests.Stubs
         [Fact]
         public void HodnotaSeZobraziPodleKulturyAPsanyTextSeCteZpet()
         {
-            // A price box: CultureInfoSetup sets two decimals (UdajeZakazka_Udaje.4.cs), the value
+            // A price box: CultureInfoSetup sets two decimals (UdajeZakazka_Udaje.ZmenyUdaju.cs), the value
             // is shown so; with OnAnyChange (C1ExTextBox) the typed text becomes the Value at once.
             var box = new C1TextBox
             {

@@ -63,7 +63,7 @@ namespace AspeSdilene.Enums
         Rozpracovany_projekt = Dokoncena, // radioButton3: "typ 2"
         Archivni_zdroj = Neziskana, // radioButton4: "typ 3"
         Vezkusnym_provozu = 6, // radioButton5: "typ 6" (ve zkušebním provozu)
-        VPrecasnom = 22, // TELDAREL: v předčasném užívání (019 UdajeZakazka_Udaje.2)
+        VPrecasnom = 22, // TELDAREL: v předčasném užívání (019 UdajeZakazka_Udaje.ZobrazeniDat)
         Predany = 23,
     }
 }
