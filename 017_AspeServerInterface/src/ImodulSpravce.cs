@@ -78,7 +78,7 @@ namespace AspeServer.Interface
         MODUL_REALIZACE_FAKTURACE = 6,
         // používá klient (019, 028): jména z jiných verzí
         UTVARY = MODUL_ASPE_UTVARY,
-        Plny = MODUL_ASPE_UTVARY, // strom útvarů (019 StromUtvary.2)
+        Plny = MODUL_ASPE_UTVARY, // strom útvarů (019 StromUtvary.UdalostiStromu)
         ikony_op = MODUL_ASPE_UTVARY, // strom útvarů ve filtru staveb (019)
         STROM_CERPANI = MODUL_REALIZACE_CERPANI,
     }
