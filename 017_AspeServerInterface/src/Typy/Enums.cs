@@ -723,7 +723,7 @@ namespace AspeServer.Interface
         AZADNY,
         DATUMY,
         DOK,
-        DOKONCENI = DOK, // 029 Polozka.Dokonceni: posunuto dokončení (server Trida.8 PrepoctiDatumyNastavAkceAposuny)
+        DOKONCENI = DOK, // 029 Polozka.Dokonceni: posunuto dokončení (server Trida.DatumyAMilniky PrepoctiDatumyNastavAkceAposuny)
         NIC,
         NaslednikDDvuciPredchudci_dok,
         NaslednikDDvuciPredchudci_zahj,
@@ -788,9 +788,9 @@ namespace AspeServer.Interface
         Z_DOKONCENI = 1,
         NEDEFINOVANA = 2,
         ZZ = Z_ZAHAJENI, // r_vazby.typ_vazby: 0 od začátku do začátku (server modulRozpocet UpravPrvekPodleVazbyAOdstupu: typ == 0)
-        KK = Z_DOKONCENI, // 1 od konce (Trida.8 počítá jako Trida.6 Z_DOKONCENI)
+        KK = Z_DOKONCENI, // 1 od konce (Trida.DatumyAMilniky počítá jako Trida.KontrolaNasledniku Z_DOKONCENI)
         VazbaKZ = Z_DOKONCENI,
-        VazbaZZ = 3, // jen Trida.7 ZkontrolujVuciPredchudci: jeho větev zz počítá od konce předchůdce (jako typ 1), s 0 by vazbu od začátku kontroloval od konce; nechána stranou
+        VazbaZZ = 3, // jen Trida.PosunPrvku ZkontrolujVuciPredchudci: jeho větev zz počítá od konce předchůdce (jako typ 1), s 0 by vazbu od začátku kontroloval od konce; nechána stranou
         OdZacatkuDoZacatku = ZZ,
         ZACATEK = Z_ZAHAJENI,
         KONEC = Z_DOKONCENI
