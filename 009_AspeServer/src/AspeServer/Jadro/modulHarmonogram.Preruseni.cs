@@ -6,7 +6,7 @@ using AspeServer.Interface.SharedDTO;
 namespace AspeServer.Jadro
 {
     /// <summary>
-    /// Vyhledání přerušení v číselníku p_preruseni (sloupce jako v Varianta.11: kod, znacka, nazev,
+    /// Vyhledání přerušení v číselníku p_preruseni (sloupce jako v Varianta.UlozeniGanttu: kod, znacka, nazev,
     /// typ_preruseni, den, mesic, rok, weekday, delka, zakladni, jednoraz, razitko). Harmonogram tak
     /// najde už uložené přerušení dřív, než založí nové se stejným dnem a délkou.
     /// </summary>
@@ -41,7 +41,7 @@ namespace AspeServer.Jadro
         }
 
         /// <summary>
-        /// Den, měsíc a rok 0 ukládá Varianta.11 do p_preruseni jako NULL; hledá se proto stejně.
+        /// Den, měsíc a rok 0 ukládá Varianta.UlozeniGanttu do p_preruseni jako NULL; hledá se proto stejně.
         /// </summary>
         private static SqlParameter[] ParametryDatumu(int? den, int? mesic, int? rok, int trvani, params SqlParameter[] dalsi)
         {
