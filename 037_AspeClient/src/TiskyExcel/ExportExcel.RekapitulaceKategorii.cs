@@ -15,7 +15,7 @@ namespace AspeClient.TiskyExcel
     /// </summary>
     public partial class ExportExcel
     {
-        // AsposeBook, wsRekapitulace, radek2 and Stavba are the fields of ExportExcel.cs (QuareNia/TiskyExcel)
+        // AsposeBook, wsRekapitulace, radek2 and Stavba are the fields of ExportExcel.HistorieCerpani1.cs (QuareNia/TiskyExcel)
 
         #region RekapitulacePod317
         /// <summary>
