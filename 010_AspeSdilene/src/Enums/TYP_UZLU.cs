@@ -658,7 +658,7 @@ namespace AspeSdilene.Enums
         ZjistProtoklady = ZjistovaciProtokol,
         utZIST_PROTOKOL = ZjistovaciProtokol, // "z_zjist_prot"
         POLOZKA_ZP = PolozkaZP,
-        POLOZKA_ZJIST_PROTOKOLU = 637, // 028 StromCerpani.8: jiná větev než POLOZKA_ZP (25)
+        POLOZKA_ZJIST_PROTOKOLU = 637, // 028 StromCerpani.VyberUzlu: jiná větev než POLOZKA_ZP (25)
         POLOZKA_ZJIST_PROTOKOL = PolozkaZP,
         POLZP = PolozkaZP,
         ZpPolozka = PolozkaZP,
@@ -829,7 +829,7 @@ namespace AspeSdilene.Enums
         ZJISTOVACI_PROTOKOL_SOUHRNNY = 602,
         ZJISTOVACI_PROTOKOL_DODATKU = 603,
         NEPOPISUJE = 604,
-        ROOT = Varianta, // 028 StromCerpani.6: smyčka stoupá ke kořeni (variantě)
+        ROOT = Varianta, // 028 StromCerpani.NacteniUzlu: smyčka stoupá ke kořeni (variantě)
         Root = ROOT,
         TENDER = 606,
         RADEK_ASPE_PRICH = 607,
