@@ -34,7 +34,7 @@ namespace AspeSdilene.Enums
         AspeNabidky = VyhodnoceniNabidek,
         Controlling = Controling,
         // používá klient (019, 021, 028, 029): jména licencí z jiných verzí (aliasy na licenci, kterou bere AppForm) a licence, které enum neměl
-        ModulDatovychZakladen = EditaceDZ, // FormDZ.7 bere, FormDZ.8 vrací (DZ) tutéž licenci
+        ModulDatovychZakladen = EditaceDZ, // FormDZ.UdalostiFormulare bere, FormDZ.Zavreni vrací (DZ) tutéž licenci
         DZ = EditaceDZ,
         Realizace_cerpani = CerpaniRozpoctu, // jako AppForm pro REALIZACE
         Realizace_Fakturace = Fakturace,

@@ -600,7 +600,7 @@ namespace AspeSdilene.Enums
         DZOstatni = Ostatni, t_Ostatni = Ostatni, OSTATNI_DZ = Ostatni, AGR_Kmen_OSTATNI = Ostatni,
         STV_OSTATNI = Ostatni, D_CU_OSTATNI_SEZNAM = Ostatni,
         Neurceno = NEURCENO, Zarizeni = ZARIZENI,
-        Aucelkalkulu = 492, // uzel "účel kalkulu" ve stromu DZ (FormDZ.11)
+        Aucelkalkulu = 492, // uzel "účel kalkulu" ve stromu DZ (FormDZ.DokonceniAktualizaceAGrid)
         // jména, jimiž strom dodatků ZBV (035, NodeType) čte uzly r_strom: zakázka r_zakazky_var, objekt r_etapy_var,
         // dodatek r_dodatky, stavební díl r_stav_dily, položka r_polozky (pripojDokument, barvy výběru, PocetNasledniku)
         ZAKAZZBV = Varianta,

@@ -6,7 +6,7 @@ namespace AspeClient.DatoveZakladny
     /// Návrhářská část okna datových základen: vytvoří ovládací prvky, které FormDZ drží v polích,
     /// a rozloží je (panel nástrojů nahoře, strom vlevo, záložky vpravo, panel přebírání dole).
     /// Položky panelu nástrojů a jejich nabídek nesou v Tagu jméno příkazu, který vykoná
-    /// c1CommandHolder1_CommandClick (FormDZ.9).
+    /// c1CommandHolder1_CommandClick (FormDZ.Prikazy).
     /// </summary>
     public partial class FormDZ
     {

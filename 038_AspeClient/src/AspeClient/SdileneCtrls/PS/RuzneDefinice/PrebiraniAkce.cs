@@ -6,8 +6,8 @@ namespace AspeClient.SdileneCtrls.PS.RuzneDefinice
     /// </summary>
     public enum PrebiraniAkce
     {
-        Prebrat = prevzitPR, // FormDZ.11: převzetí jedné položky = menu "převzít položku rozpočtu"
-        PrebratRozpad = prevzitRozpad, // FormDZ.11: převzetí rozpadu = menu "převzít rozpad"
+        Prebrat = prevzitPR, // FormDZ.DokonceniAktualizaceAGrid: převzetí jedné položky = menu "převzít položku rozpočtu"
+        PrebratRozpad = prevzitRozpad, // FormDZ.DokonceniAktualizaceAGrid: převzetí rozpadu = menu "převzít rozpad"
         ZkopirovatPolozky = 2,
         prevzitPR,
         prevzitRozpad,
@@ -25,7 +25,7 @@ namespace AspeClient.SdileneCtrls.PS.RuzneDefinice
         JenRozpad = 15,
         JenUdaje = 16,
         HarmonogramNewStavax = 17,
-        // jména téhož ve formuláři datových základen (FormDZ.9)
+        // jména téhož ve formuláři datových základen (FormDZ.Prikazy)
         prevzit_PR = prevzitPR,
         prevzit_rozpad = prevzitRozpad,
         pridat_rozpad = pridavatRozpad,
