@@ -31,6 +31,6 @@ namespace AspeSdilene.Enums
         Typovy_projekt = 19,
         vysledky_testok = 20,
         // používá klient (021)
-        AGREGACE = Agregace, // 021 fAgregace.2 (typ_ciselniku 1 = d_agregace)
+        AGREGACE = Agregace, // 021 fAgregace.SpecifikaceAUlozeniKV (typ_ciselniku 1 = d_agregace)
     }
 }
