@@ -7,7 +7,7 @@ namespace modulTechnologickyModel
 {
     /// <summary>
     /// Nastavení modulu TM, která volající čtou a ukládají (Konfigurace) a která žádný soubor nenese, napsaná z nich jako
-    /// v harmonogramu (024, modulHGMControl.9.cs): nastavení grafu varianty, šířka mřížky a faktor zaokrouhlení cen.
+    /// v harmonogramu (024, modulHGMControl.NastaveniGanttu.cs): nastavení grafu varianty, šířka mřížky a faktor zaokrouhlení cen.
     /// </summary>
     public partial class modulTechModelControl
     {
