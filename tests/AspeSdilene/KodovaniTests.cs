@@ -8,7 +8,7 @@ namespace AspeTests.AspeSdilene
         [Fact]
         public void KonfiguracniHodnotaSeDekodujeZpet()
         {
-            // The client's start decodes its config value "rezim" this way (AppForm.3.cs).
+            // The client's start decodes its config value "rezim" this way (AppForm.Spusteni.cs).
             string zakodovano = new Kodovani().KodujJakoRetezec("rezim-hodnota");
             Assert.NotEqual("rezim-hodnota", zakodovano);
             Assert.Equal("rezim-hodnota", new Kodovani().DekodujJakoRetezec(zakodovano));

@@ -10,7 +10,7 @@ namespace AspeTests.Stubs
         public void TlacitkoListyVyvolaClickPrikazuSUserData()
         {
             // The main window's toolbar: a click on a button reaches the command's Click with the
-            // command as sender, its UserData still there (AppForm.5.cs onTBClicked).
+            // command as sender, its UserData still there (AppForm.ZalozkyModulu.cs onTBClicked).
             var holder = new C1CommandHolder();
             var cmd = new C1Command { Text = "Uložit", UserData = 7 };
             holder.Commands.Add(cmd);
