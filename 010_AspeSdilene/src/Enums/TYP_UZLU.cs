@@ -494,7 +494,7 @@ namespace AspeSdilene.Enums
         agregace = AGREGACE,
         hmoty = HMOTY,
         kapitola = KAPITOLA,
-        ks_etapy = Objekt, // 029 RozpocetStrom.2: uzel r_etapy_var
+        ks_etapy = Objekt, // 029 RozpocetStrom.GlobalniAkce: uzel r_etapy_var
         neurcen = NEURCENO,
         objekt = Objekt,
         ostatni = OSTATNI,
@@ -510,9 +510,9 @@ namespace AspeSdilene.Enums
         r_stavebni_dily = Stavebni_dil,
         r_zakazky = zakazka,
         stavDil = Stavebni_dil,
-        stavby = Stavebni_dil, // 029 RozpocetStrom.2: uzel r_stav_dily
+        stavby = Stavebni_dil, // 029 RozpocetStrom.GlobalniAkce: uzel r_stav_dily
         stroje = STROJE,
-        t_zakazky = Varianta, // 029 RozpocetStrom.2: uzel r_zakazky_var
+        t_zakazky = Varianta, // 029 RozpocetStrom.GlobalniAkce: uzel r_zakazky_var
         BodRozvazaniKlient = 421,
         CENA_UROVNE = 422,
         CelaStavba = 423,
