@@ -16,7 +16,7 @@ namespace AspeClient.SdileneCtrls.PS.RuzneDefinice
         zalozitNavPR,
         NovaPrace,
         PretahnoutPRZDZ,
-        // jména téhož v rozpočtu (029 modulRozpocetControl.11 PrebiraniZDZ, ucPRUdaje.PretahovaniZDZ)
+        // jména téhož v rozpočtu (029 modulRozpocetControl.HarmonogramAPrebirani PrebiraniZDZ, ucPRUdaje.PretahovaniZDZ)
         DoplnitRozpad = pridavatRozpad,
         NovaRozpad = prevzitRozpad,
         NovaPrPol = zalozitPR,
