@@ -554,7 +554,7 @@ namespace AspeClient.MR.dodatky
 		}
 
 		/// <summary>
-		/// Kódy stavu dodatku (KodStavuDod), jak je porovnává strom ZBV (035 stromZBV.5) i strom dodatků (028):
+		/// Kódy stavu dodatku (KodStavuDod), jak je porovnává strom ZBV (035 stromZBV.MenuAOdstraneni) i strom dodatků (028):
 		/// 0 rozpracováno, 1 ke schválení (uzavřen), 2 schváleno, 3 neschváleno.
 		/// </summary>
 		public enum KodyRegistrovanychStaviDodatkovaTB
