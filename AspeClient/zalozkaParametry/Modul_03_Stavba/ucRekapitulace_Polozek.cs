@@ -27,7 +27,7 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             InitializeComponent();
             this.prvek = prvek;
             //přizpůsobení podle typu položky
-            if (prvek.TypPrvku == (TYP_UZLU)11)
+            if (prvek.TypPrvku == TYP_UZLU.Varianta)
             {//je to soupis prací
                 rb_rekap_pol_objektu.Checked = false;
                 rb_rekap_pol_objektu.Enabled = false;
