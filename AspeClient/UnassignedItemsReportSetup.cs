@@ -26,8 +26,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucPolozkyMimoNO();
 				}
@@ -39,8 +38,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new PolozkyMimoNO();
 					// The dataset name is set together with the report, so it stays unset until
@@ -68,13 +66,12 @@ namespace AspeClient
 			DataSet dataSet = null;
 			// Server arguments by position: variant tree code, then the sort option from the
 			// settings row.
-			object[] array = new object[2];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			object[] parametry = new object[2];
+			if (this.TabulkaNastaveni != null)
 			{
-				array[0] = ((IVarianta)this.prvekVlastnost).KodRStrom;
-				array[1] = this.TabulkaNastaveni.Rows[0]["tridit"];
-				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsSTAVBA_PolozkyVariantymimoNO, array);
+				parametry[0] = ((IVarianta)this.prvekVlastnost).KodRStrom;
+				parametry[1] = this.TabulkaNastaveni.Rows[0]["tridit"];
+				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsSTAVBA_PolozkyVariantymimoNO, parametry);
 				// The settings row joins the returned dataset as table "Parametry", with variant
 				// and contract labels formatted as "mark - name".
 				this.TabulkaNastaveni.TableName = "Parametry";
@@ -82,11 +79,10 @@ namespace AspeClient
 				this.TabulkaNastaveni.Columns.Add("znackanazevzak", typeof(string));
 				this.TabulkaNastaveni.Columns.Add("typ_obj", typeof(int));
 				this.TabulkaNastaveni.Rows[0]["znackanazevvar"] = ((IVarianta)this.prvekVlastnost).VratVlastnost("znacka").ToString().Trim() + " - " + ((IVarianta)this.prvekVlastnost).VratVlastnost("nazev").ToString().Trim();
-				this.TabulkaNastaveni.Rows[0]["typ_obj"] = Convert.ToInt32(((IZakazka)((IPrvek)this.prvekVlastnost).Parent).VratVlastnost("typ_struktury_obj"));
-				this.TabulkaNastaveni.Rows[0]["znackanazevzak"] = ((IZakazka)((IPrvek)this.prvekVlastnost).Parent).VratVlastnost("znacka").ToString().Trim() + " - " + ((IZakazka)((IPrvek)this.prvekVlastnost).Parent).VratVlastnost("nazev").ToString().Trim();
+				this.TabulkaNastaveni.Rows[0]["typ_obj"] = Convert.ToInt32(((IZakazka)this.prvekVlastnost.Parent).VratVlastnost("typ_struktury_obj"));
+				this.TabulkaNastaveni.Rows[0]["znackanazevzak"] = ((IZakazka)this.prvekVlastnost.Parent).VratVlastnost("znacka").ToString().Trim() + " - " + ((IZakazka)this.prvekVlastnost.Parent).VratVlastnost("nazev").ToString().Trim();
 				// When TabulkaNastaveni is null nothing is fetched and null is returned.
-				bool flag2 = dataSet != null;
-				if (flag2)
+				if (dataSet != null)
 				{
 					dataSet.Tables.Add(this.TabulkaNastaveni);
 				}
