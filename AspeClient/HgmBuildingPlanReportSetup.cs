@@ -25,8 +25,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucHgm_PlanStavby(this.prvekVlastnost);
 				}
@@ -38,8 +37,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new CR_Hgm_Plan_Stavby();
 					this.JmenoDataSetu = "HgmPlanStavby";
@@ -63,22 +61,21 @@ namespace AspeClient
 		public override DataSet VytvorDataSet()
 		{
 			DataSet dataSet = null;
-			object[] array = new object[8];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			object[] parametry = new object[8];
+			if (this.TabulkaNastaveni != null)
 			{
-				DataRow dataRow = this.TabulkaNastaveni.Rows[0];
+				DataRow radekNastaveni = this.TabulkaNastaveni.Rows[0];
 				// Server arguments: the selected element, then seven settings fields in this
 				// order.
-				array[0] = this.prvekVlastnost;
-				array[1] = dataRow["Varianta"];
-				array[2] = dataRow["PoObjektech"];
-				array[3] = dataRow["Struktura"];
-				array[4] = dataRow["Ceny"];
-				array[5] = dataRow["Trvani"];
-				array[6] = dataRow["Zahajeni"];
-				array[7] = dataRow["Dokonceni"];
-				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsHGMnaBazeZP, array);
+				parametry[0] = this.prvekVlastnost;
+				parametry[1] = radekNastaveni["Varianta"];
+				parametry[2] = radekNastaveni["PoObjektech"];
+				parametry[3] = radekNastaveni["Struktura"];
+				parametry[4] = radekNastaveni["Ceny"];
+				parametry[5] = radekNastaveni["Trvani"];
+				parametry[6] = radekNastaveni["Zahajeni"];
+				parametry[7] = radekNastaveni["Dokonceni"];
+				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsHGMnaBazeZP, parametry);
 				if (dataSet != null)
 				{
 					dataSet.Tables.Add(this.TabulkaNastaveni);
@@ -86,14 +83,12 @@ namespace AspeClient
 				}
 			}
 			base.UpdateReportObjectsLocalization();
-			bool flag2 = dataSet != null;
 			DataSet result;
-			if (flag2)
+			if (dataSet != null)
 			{
 				// The result counts as a report only when the "data" table exists and has rows.
 				// Otherwise the method returns null even though the server returned a dataset.
-				bool flag3 = dataSet.Tables.Contains("data") && dataSet.Tables["data"].Rows.Count > 0;
-				if (flag3)
+				if (dataSet.Tables.Contains("data") && dataSet.Tables["data"].Rows.Count > 0)
 				{
 					result = dataSet;
 					return result;
