@@ -25,8 +25,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucCerpaniValorizace(this.prvekVlastnost);
 				}
@@ -38,8 +37,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					// Report type and alphabetical ordering are read from the settings row, so it
 					// must be filled before Report is first read. Types 1 and 2 choose between an
@@ -50,8 +48,7 @@ namespace AspeClient
 					switch (typ)
 					{
 					case 1:
-						bool flag2 = raditABC;
-						if (flag2)
+						if (raditABC)
 						{
 							this._report = new CR_Cerpani_Mesicni_Valorizace_MTS();
 						}
@@ -61,8 +58,7 @@ namespace AspeClient
 						}
 						break;
 					case 2:
-						bool flag3 = raditABC;
-						if (flag3)
+						if (raditABC)
 						{
 							this._report = new CR_Cerpani_Mesicni_ValorizaceRek_MTS();
 						}
@@ -101,28 +97,25 @@ namespace AspeClient
 			DataSet dataSet = null;
 			// Server arguments by position: VZP code, variant code, date range, report type, the
 			// tisknout_spravce flag and rozlisovatOBJ.
-			object[] array = new object[7];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			object[] parametry = new object[7];
+			if (this.TabulkaNastaveni != null)
 			{
-				DataRow dataRow = this.TabulkaNastaveni.Rows[0];
-				array[0] = dataRow["kodVZP"];
-				array[1] = dataRow["kodVar"];
-				array[2] = dataRow["datum_od"];
-				array[3] = dataRow["datum_do"];
-				array[4] = dataRow["Typ_sestavy"];
-				array[5] = dataRow["tisknout_spravce"];
-				array[6] = dataRow["rozlisovatOBJ"];
-				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_CerpaniMesicniValorizaceVarianty, array);
-				bool flag2 = dataSet != null;
-				if (flag2)
+				DataRow radekNastaveni = this.TabulkaNastaveni.Rows[0];
+				parametry[0] = radekNastaveni["kodVZP"];
+				parametry[1] = radekNastaveni["kodVar"];
+				parametry[2] = radekNastaveni["datum_od"];
+				parametry[3] = radekNastaveni["datum_do"];
+				parametry[4] = radekNastaveni["Typ_sestavy"];
+				parametry[5] = radekNastaveni["tisknout_spravce"];
+				parametry[6] = radekNastaveni["rozlisovatOBJ"];
+				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_CerpaniMesicniValorizaceVarianty, parametry);
+				if (dataSet != null)
 				{
 					this.TabulkaNastaveni.Columns.Add("prohlaseni", typeof(string));
 					// The declaration text is stored on the variant, so a lower node first walks
 					// up its parents to the Varianta node. The walk assumes such an ancestor
 					// exists.
-					bool flag3 = this.prvekVlastnost.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Varianta;
-					if (flag3)
+					if (this.prvekVlastnost.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Varianta)
 					{
 						IPrvek prvek = this.prvekVlastnost;
 						while (prvek.TypPrvku != AspeSdilene.Enums.TYP_UZLU.Varianta)
