@@ -26,8 +26,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucRekapitulace_Stavby_po_objektech();
 				}
@@ -39,14 +38,12 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					// Only report types 1 and 2 have a layout. For any other type Report stays
 					// null.
-					int num = Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
-					bool flag2 = num == 1 || num == 2;
-					if (flag2)
+					int typSestavy = Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
+					if (typSestavy == 1 || typSestavy == 2)
 					{
 						this._report = new CR_Rekapitulace_Stavby_po_objektech();
 						this.JmenoDataSetu = "REKAPITULACE_STAVBY_PO_OBJEKTECH";
@@ -73,9 +70,8 @@ namespace AspeClient
 			DataSet dataSet = null;
 			// The array has 13 slots, but only the first four are filled. The rest are passed as
 			// null.
-			object[] array = new object[13];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			object[] parametry = new object[13];
+			if (this.TabulkaNastaveni != null)
 			{
 				IPrvek prvek = this.prvekVlastnost;
 				// Find the enclosing variant, whose record code is passed as the second argument.
@@ -83,93 +79,78 @@ namespace AspeClient
 				{
 					prvek = prvek.Parent;
 				}
-				int num = ((IVarianta)prvek).KodVety;
-				int num2 = Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
-				array[0] = this.prvekVlastnost;
-				array[1] = num;
-				array[2] = num2;
-				array[3] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["tisk_s_DPH"]);
-				bool flag2 = num2 == 1 || num2 == 2;
-				if (flag2)
+				int kodVarianty = ((IVarianta)prvek).KodVety;
+				int typSestavy = Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
+				parametry[0] = this.prvekVlastnost;
+				parametry[1] = kodVarianty;
+				parametry[2] = typSestavy;
+				parametry[3] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["tisk_s_DPH"]);
+				if (typSestavy == 1 || typSestavy == 2)
 				{
-					dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_RekapitulaceStavbyPoObjektech, array);
-					bool flag3 = dataSet != null;
-					if (flag3)
+					dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_RekapitulaceStavbyPoObjektech, parametry);
+					if (dataSet != null)
 					{
 						// rada and cislo are added so the report can order rows by object number.
 						dataSet.Tables["Vypocet"].Columns.Add("rada", typeof(int));
 						dataSet.Tables["Vypocet"].Columns.Add("cislo", typeof(int));
-						bool flag4 = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["TriditObj"]);
-						if (flag4)
+						if (Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["TriditObj"]))
 						{
-							foreach (DataRow dataRow in dataSet.Tables["Vypocet"].Rows)
+							foreach (DataRow radek in dataSet.Tables["Vypocet"].Rows)
 							{
 								// Rows are bucketed by hundreds of the object number: 0–99 gives
 								// 0, 100–199 gives 1, up to 900–999 giving 9. Anything outside
 								// 0–999 gives 99. For example, object 315 gets rada 3. Without
 								// TriditObj both columns stay DBNull.
-								int num3 = base.Vrat_CisloVOBJ(dataRow["ZNACKA_objektu"].ToString().Trim());
-								dataRow["cislo"] = num3;
-								bool flag5 = num3 >= 100 && num3 < 200;
-								if (flag5)
+								int cisloObjektu = base.Vrat_CisloVOBJ(radek["ZNACKA_objektu"].ToString().Trim());
+								radek["cislo"] = cisloObjektu;
+								if (cisloObjektu >= 100 && cisloObjektu < 200)
 								{
-									dataRow["rada"] = 1;
+									radek["rada"] = 1;
 								}
-								bool flag6 = num3 >= 200 && num3 < 300;
-								if (flag6)
+								if (cisloObjektu >= 200 && cisloObjektu < 300)
 								{
-									dataRow["rada"] = 2;
+									radek["rada"] = 2;
 								}
-								bool flag7 = num3 >= 300 && num3 < 400;
-								if (flag7)
+								if (cisloObjektu >= 300 && cisloObjektu < 400)
 								{
-									dataRow["rada"] = 3;
+									radek["rada"] = 3;
 								}
-								bool flag8 = num3 >= 400 && num3 < 500;
-								if (flag8)
+								if (cisloObjektu >= 400 && cisloObjektu < 500)
 								{
-									dataRow["rada"] = 4;
+									radek["rada"] = 4;
 								}
-								bool flag9 = num3 >= 500 && num3 < 600;
-								if (flag9)
+								if (cisloObjektu >= 500 && cisloObjektu < 600)
 								{
-									dataRow["rada"] = 5;
+									radek["rada"] = 5;
 								}
-								bool flag10 = num3 >= 600 && num3 < 700;
-								if (flag10)
+								if (cisloObjektu >= 600 && cisloObjektu < 700)
 								{
-									dataRow["rada"] = 6;
+									radek["rada"] = 6;
 								}
-								bool flag11 = num3 >= 700 && num3 < 800;
-								if (flag11)
+								if (cisloObjektu >= 700 && cisloObjektu < 800)
 								{
-									dataRow["rada"] = 7;
+									radek["rada"] = 7;
 								}
-								bool flag12 = num3 >= 800 && num3 < 900;
-								if (flag12)
+								if (cisloObjektu >= 800 && cisloObjektu < 900)
 								{
-									dataRow["rada"] = 8;
+									radek["rada"] = 8;
 								}
-								bool flag13 = num3 >= 900 && num3 < 1000;
-								if (flag13)
+								if (cisloObjektu >= 900 && cisloObjektu < 1000)
 								{
-									dataRow["rada"] = 9;
+									radek["rada"] = 9;
 								}
-								bool flag14 = num3 >= 0 && num3 < 100;
-								if (flag14)
+								if (cisloObjektu >= 0 && cisloObjektu < 100)
 								{
-									dataRow["rada"] = 0;
+									radek["rada"] = 0;
 								}
-								bool flag15 = num3 < 0 || num3 >= 1000;
-								if (flag15)
+								if (cisloObjektu < 0 || cisloObjektu >= 1000)
 								{
-									dataRow["rada"] = 99;
+									radek["rada"] = 99;
 								}
 							}
 						}
 						dataSet.Tables.Add(this.TabulkaNastaveni);
-						bool flag16 = num2 == 1;
-						if (flag16)
+						if (typSestavy == 1)
 						{
 							((ReportDocument)this.Report).DataDefinition.FormulaFields["cisloVERSestavy"].Text = "\"6.8.1 \"";
 						}
