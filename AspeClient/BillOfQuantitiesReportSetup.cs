@@ -27,8 +27,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucVykaz_Vymer(this.prvekVlastnost);
 				}
@@ -40,8 +39,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					// Type 3 has no case here and so leaves Report null, although VytvorDataSet
 					// does handle it. Types 1, 2 and 4 each set their own dataset name.
@@ -81,60 +79,51 @@ namespace AspeClient
 		public override DataSet VytvorDataSet()
 		{
 			DataSet dataSet = null;
-			object[] array = new object[7];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			object[] parametry = new object[7];
+			if (this.TabulkaNastaveni != null)
 			{
-				int num = Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
+				int typSestavy = Convert.ToInt32(this.TabulkaNastaveni.Rows[0]["Typ_sestavy"]);
 				// Arguments by position: 0 the node, 1 the tree code, 2 the type, 3 the
 				// sort-by-object-path flag, 4 and 5 the year and month, 6 the bez_mnozstvi flag.
-				array[6] = this.TabulkaNastaveni.Rows[0]["bez_mnozstvi"];
-				bool flag2 = num == 1;
-				if (flag2)
+				parametry[6] = this.TabulkaNastaveni.Rows[0]["bez_mnozstvi"];
+				if (typSestavy == 1)
 				{
 					// Type 1 reports on the parent of a VP item rather than on the item itself.
-					bool flag3 = this.prvekVlastnost.TypPrvku == TYP_UZLU.PolozkaVP;
-					if (flag3)
+					if (this.prvekVlastnost.TypPrvku == TYP_UZLU.PolozkaVP)
 					{
 						this.prvekVlastnost = this.prvekVlastnost.Parent;
 					}
-					array[0] = this.prvekVlastnost;
+					parametry[0] = this.prvekVlastnost;
 				}
-				bool flag4 = num == 2 || num == 3 || num == 4;
-				if (flag4)
+				if (typSestavy == 2 || typSestavy == 3 || typSestavy == 4)
 				{
 					IPrvek prvek = this.prvekVlastnost;
 					// For ZP, PoVP or MTS items, walk up to the nearest VP item. The walk stops at
 					// the root when there is none, and in that case prvekVlastnost is left
 					// unchanged.
-					bool flag5 = prvek.TypPrvku == TYP_UZLU.PolozkaZP || prvek.TypPrvku == TYP_UZLU.PoVPPolozka || prvek.TypPrvku == TYP_UZLU.MtsPolozkaVZP;
-					if (flag5)
+					if (prvek.TypPrvku == TYP_UZLU.PolozkaZP || prvek.TypPrvku == TYP_UZLU.PoVPPolozka || prvek.TypPrvku == TYP_UZLU.MtsPolozkaVZP)
 					{
 						while (prvek.TypPrvku != TYP_UZLU.PolozkaVP && prvek.Parent != null)
 						{
 							prvek = prvek.Parent;
 						}
-						bool flag6 = prvek.TypPrvku == TYP_UZLU.PolozkaVP;
-						if (flag6)
+						if (prvek.TypPrvku == TYP_UZLU.PolozkaVP)
 						{
 							this.prvekVlastnost = prvek;
 						}
 					}
-					bool flag7 = prvek.TypPrvku == TYP_UZLU.MTSBazeZP;
-					if (flag7)
+					if (prvek.TypPrvku == TYP_UZLU.MTSBazeZP)
 					{
 						// An MTS base is replaced by the nearest ancestor stage that has a ZP,
 						// when one exists.
 						IEtapa etapa = ((IEtapa)prvek).VratEtapuNadrizenuCoMaZP();
-						bool flag8 = etapa != null;
-						if (flag8)
+						if (etapa != null)
 						{
 							prvek = etapa;
 						}
 					}
-					array[0] = prvek;
-					bool flag9 = prvek.TypPrvku == TYP_UZLU.PolozkaVP;
-					if (flag9)
+					parametry[0] = prvek;
+					if (prvek.TypPrvku == TYP_UZLU.PolozkaVP)
 					{
 						prvek = prvek.Parent;
 					}
@@ -142,147 +131,134 @@ namespace AspeClient
 					// lookups is its parent.
 					this.prvekVlastnost = prvek;
 				}
-				int num2 = 0;
-				IPrvek prvek2 = null;
-				prvek2 = base.VratPredchudceTypu(this.prvekVlastnost, TYP_UZLU.Varianta);
-				DataSet dataSet2 = prvek2.VratVlastnosti(new string[]
+				int kodVarianty = 0;
+				IPrvek varianta = null;
+				varianta = base.VratPredchudceTypu(this.prvekVlastnost, TYP_UZLU.Varianta);
+				DataSet vlastnostiVarianty = varianta.VratVlastnosti(new string[]
 				{
 					"kod"
 				});
-				bool flag10 = dataSet2.Tables[0].Rows[0]["kod"] != DBNull.Value;
-				if (flag10)
+				if (vlastnostiVarianty.Tables[0].Rows[0]["kod"] != DBNull.Value)
 				{
-					num2 = Convert.ToInt32(dataSet2.Tables[0].Rows[0]["kod"]);
+					kodVarianty = Convert.ToInt32(vlastnostiVarianty.Tables[0].Rows[0]["kod"]);
 					// The variant's record code is mapped to its r_strom tree code, node type 11.
 					// If no row is found, the record code itself is used.
-					DataSet dataSet3 = ((IVarianta)prvek2).ProvedPrikazVracejiciData("SELECT * FROM dbo.r_strom WHERE k_vety=" + num2 + " AND k_typ_uzlu=11 ");
-					bool flag11 = dataSet3 != null && dataSet3.Tables.Count > 0 && dataSet3.Tables[0].Rows.Count > 0 && dataSet3.Tables[0].Rows[0]["kod"] != DBNull.Value;
-					if (flag11)
+					DataSet stromVarianty = ((IVarianta)varianta).ProvedPrikazVracejiciData("SELECT * FROM dbo.r_strom WHERE k_vety=" + kodVarianty + " AND k_typ_uzlu=11 ");
+					if (stromVarianty != null && stromVarianty.Tables.Count > 0 && stromVarianty.Tables[0].Rows.Count > 0 && stromVarianty.Tables[0].Rows[0]["kod"] != DBNull.Value)
 					{
-						num2 = Convert.ToInt32(dataSet3.Tables[0].Rows[0]["kod"]);
+						kodVarianty = Convert.ToInt32(stromVarianty.Tables[0].Rows[0]["kod"]);
 					}
 				}
-				int num3 = 0;
+				int kodBazeMts = 0;
 				IPrvek prvek3 = this.prvekVlastnost;
-				bool flag12 = prvek3.TypPrvku == TYP_UZLU.MTSBazeZP;
-				if (flag12)
+				if (prvek3.TypPrvku == TYP_UZLU.MTSBazeZP)
 				{
 					// The MTS base record code is mapped to its tree code with node type 12, in
 					// the same way.
-					DataSet dataSet4 = base.VratPredchudceTypu(prvek3, TYP_UZLU.MTSBazeZP).VratVlastnosti(new string[]
+					DataSet vlastnostiBazeMts = base.VratPredchudceTypu(prvek3, TYP_UZLU.MTSBazeZP).VratVlastnosti(new string[]
 					{
 						"kod"
 					});
-					bool flag13 = dataSet4.Tables[0].Rows[0]["kod"] != DBNull.Value;
-					if (flag13)
+					if (vlastnostiBazeMts.Tables[0].Rows[0]["kod"] != DBNull.Value)
 					{
-						num3 = Convert.ToInt32(dataSet4.Tables[0].Rows[0]["kod"]);
-						DataSet dataSet5 = ((IVarianta)prvek2).ProvedPrikazVracejiciData("SELECT * FROM dbo.r_strom WHERE k_vety=" + num3 + " AND k_typ_uzlu=12 ");
-						bool flag14 = dataSet5 != null && dataSet5.Tables.Count > 0 && dataSet5.Tables[0].Rows.Count > 0 && dataSet5.Tables[0].Rows[0]["kod"] != DBNull.Value;
-						if (flag14)
+						kodBazeMts = Convert.ToInt32(vlastnostiBazeMts.Tables[0].Rows[0]["kod"]);
+						DataSet stromBazeMts = ((IVarianta)varianta).ProvedPrikazVracejiciData("SELECT * FROM dbo.r_strom WHERE k_vety=" + kodBazeMts + " AND k_typ_uzlu=12 ");
+						if (stromBazeMts != null && stromBazeMts.Tables.Count > 0 && stromBazeMts.Tables[0].Rows.Count > 0 && stromBazeMts.Tables[0].Rows[0]["kod"] != DBNull.Value)
 						{
-							num3 = Convert.ToInt32(dataSet5.Tables[0].Rows[0]["kod"]);
+							kodBazeMts = Convert.ToInt32(stromBazeMts.Tables[0].Rows[0]["kod"]);
 						}
 					}
 				}
 				// The MTS tree code is used only when one was found and it differs from the
 				// variant code.
-				bool flag15 = num2 == num3 || num3 == 0;
-				if (flag15)
+				if (kodVarianty == kodBazeMts || kodBazeMts == 0)
 				{
-					array[1] = num2;
+					parametry[1] = kodVarianty;
 				}
 				else
 				{
-					array[1] = num3;
+					parametry[1] = kodBazeMts;
 				}
-				array[2] = num;
-				array[3] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["tridit_dle_obj_cesty"]);
+				parametry[2] = typSestavy;
+				parametry[3] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["tridit_dle_obj_cesty"]);
 				// Year and month are passed only for Excel output. Otherwise both are sent as -1.
-				bool flag16 = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["Excel"]);
-				if (flag16)
+				if (Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["Excel"]))
 				{
-					array[4] = this.TabulkaNastaveni.Rows[0]["Rok"];
-					array[5] = this.TabulkaNastaveni.Rows[0]["Mesic"];
+					parametry[4] = this.TabulkaNastaveni.Rows[0]["Rok"];
+					parametry[5] = this.TabulkaNastaveni.Rows[0]["Mesic"];
 				}
 				else
 				{
-					array[4] = -1;
-					array[5] = -1;
+					parametry[4] = -1;
+					parametry[5] = -1;
 				}
-				switch (num)
+				switch (typSestavy)
 				{
 				case 1:
 				case 2:
 				case 3:
-					dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_VykazVymer, array);
-					bool flag17 = dataSet != null;
-					if (flag17)
+					dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_VykazVymer, parametry);
+					if (dataSet != null)
 					{
 						dataSet.Tables.Add(this.TabulkaNastaveni);
-						bool flag18 = num == 2 || num == 3;
-						if (flag18)
+						if (typSestavy == 2 || typSestavy == 3)
 						{
 							// mn_zaokr from the contract row sets how many decimal places the
 							// measurement texts are rendered with.
-							int num4 = Convert.ToInt32(dataSet.Tables["Zakazka"].Rows[0]["mn_zaokr"]);
-							foreach (DataRowView dataRowView in new DataView(dataSet.Tables["PolozkyZP"], "(vymera is not null) or (vymera <> '')", "kod asc", DataViewRowState.CurrentRows))
+							int pocetDesetinnychMist = Convert.ToInt32(dataSet.Tables["Zakazka"].Rows[0]["mn_zaokr"]);
+							foreach (DataRowView radekPolozky in new DataView(dataSet.Tables["PolozkyZP"], "(vymera is not null) or (vymera <> '')", "kod asc", DataViewRowState.CurrentRows))
 							{
 								try
 								{
 									Znacky znacky = new Znacky();
-									znacky.PocetDesetinnychMist = num4;
+									znacky.PocetDesetinnychMist = pocetDesetinnychMist;
 									// A measurement that cannot be converted, or converts to empty
 									// text, is blanked instead of failing the whole report.
-									string text = znacky.XMLVratText(dataRowView["vymera"].ToString().Trim()).ToString();
-									bool flag19 = text != string.Empty;
-									if (flag19)
+									string textVymery = znacky.XMLVratText(radekPolozky["vymera"].ToString().Trim()).ToString();
+									if (textVymery != string.Empty)
 									{
-										dataRowView["vymera"] = text;
+										radekPolozky["vymera"] = textVymery;
 									}
 									else
 									{
-										dataRowView["vymera"] = string.Empty;
+										radekPolozky["vymera"] = string.Empty;
 									}
 								}
 								catch (Exception)
 								{
-									dataRowView["vymera"] = string.Empty;
+									radekPolozky["vymera"] = string.Empty;
 								}
 							}
 						}
 					}
 					break;
 				case 4:
-					dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_VykazVymer, array);
-					bool flag20 = dataSet != null;
-					if (flag20)
+					dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCERPANI_VykazVymer, parametry);
+					if (dataSet != null)
 					{
 						dataSet.Tables.Add(this.TabulkaNastaveni);
-						bool flag21 = num == 4;
-						if (flag21)
+						if (typSestavy == 4)
 						{
-							int num4 = Convert.ToInt32(dataSet.Tables["Zakazka"].Rows[0]["mn_zaokr"]);
-							foreach (DataRowView dataRowView2 in new DataView(dataSet.Tables["Polozky"], "(ZPVymera is not null) or (ZPVymera <> '')", "kod asc", DataViewRowState.CurrentRows))
+							int pocetDesetinnychMist = Convert.ToInt32(dataSet.Tables["Zakazka"].Rows[0]["mn_zaokr"]);
+							foreach (DataRowView radekPolozky in new DataView(dataSet.Tables["Polozky"], "(ZPVymera is not null) or (ZPVymera <> '')", "kod asc", DataViewRowState.CurrentRows))
 							{
 								try
 								{
-									Znacky znacky2 = new Znacky();
-									znacky2.PocetDesetinnychMist = num4;
-									string text2 = znacky2.XMLVratText(dataRowView2["ZPVymera"].ToString().Trim()).ToString();
-									bool flag22 = text2 != string.Empty;
-									if (flag22)
+									Znacky znacky = new Znacky();
+									znacky.PocetDesetinnychMist = pocetDesetinnychMist;
+									string textVymery = znacky.XMLVratText(radekPolozky["ZPVymera"].ToString().Trim()).ToString();
+									if (textVymery != string.Empty)
 									{
-										dataRowView2["ZPVymera"] = text2;
+										radekPolozky["ZPVymera"] = textVymery;
 									}
 									else
 									{
-										dataRowView2["ZPVymera"] = string.Empty;
+										radekPolozky["ZPVymera"] = string.Empty;
 									}
 								}
 								catch (Exception)
 								{
-									dataRowView2["ZPVymera"] = string.Empty;
+									radekPolozky["ZPVymera"] = string.Empty;
 								}
 							}
 						}
@@ -295,8 +271,7 @@ namespace AspeClient
 					dataSet.AcceptChanges();
 				}
 				// Localisation is skipped for type 3.
-				bool flag23 = num != 3;
-				if (flag23)
+				if (typSestavy != 3)
 				{
 					base.UpdateReportObjectsLocalization();
 				}
