@@ -29,53 +29,53 @@ namespace AspeServer.Jadro
         {
             get
             {
-                ArrayList list = new ArrayList();
+                ArrayList naslednici = new ArrayList();
                 // A null array means there are no children of that kind, so the next kind is
                 // tried; an empty list is returned only when all three kinds are absent.
-                int[] numArray = VratKodyNasledniku(TYP_UZLU.ETAPA);
-                if (numArray != null)
+                int[] kodyNasledniku = VratKodyNasledniku(TYP_UZLU.ETAPA);
+                if (kodyNasledniku != null)
                 {
-                    int[] numArray2 = numArray;
-                    int num = 0;
-                    while (num < numArray2.Length)
+                    int[] kodyEtap = kodyNasledniku;
+                    int i = 0;
+                    while (i < kodyEtap.Length)
                     {
-                        IEtapa item = VratNaslednika(TYP_UZLU.ETAPA, (int)numArray2[num]) as IEtapa;
-                        list.Add(item);
-                        num++;
+                        IEtapa item = VratNaslednika(TYP_UZLU.ETAPA, kodyEtap[i]) as IEtapa;
+                        naslednici.Add(item);
+                        i++;
                     }
-                    return list;
+                    return naslednici;
                 }
-                numArray = VratKodyNasledniku(TYP_UZLU.STAVEBNI_DIL);
-                if (numArray != null)
+                kodyNasledniku = VratKodyNasledniku(TYP_UZLU.STAVEBNI_DIL);
+                if (kodyNasledniku != null)
                 {
-                    foreach (int num2 in numArray)
+                    foreach (int kodDilu in kodyNasledniku)
                     {
-                        int[] numArray4;
-                        IStavebniDil dil = VratNaslednika(TYP_UZLU.STAVEBNI_DIL, num2) as IStavebniDil;
+                        int[] kodyPolozek;
+                        IStavebniDil dil = VratNaslednika(TYP_UZLU.STAVEBNI_DIL, kodDilu) as IStavebniDil;
                         // A construction part with no budget items contributes nothing and does
                         // not stop the remaining parts from being read.
-                        if ((numArray4 = dil.VratKodyPolozekRozpoctu()) != null)
+                        if ((kodyPolozek = dil.VratKodyPolozekRozpoctu()) != null)
                         {
-                            foreach (int num4 in numArray4)
+                            foreach (int kodPolozky in kodyPolozek)
                             {
-                                IPolozkaRozpoctu item = dil.VratPolozkuRozpoctu(num4);
-                                list.Add(item);
+                                IPolozkaRozpoctu item = dil.VratPolozkuRozpoctu(kodPolozky);
+                                naslednici.Add(item);
                             }
                         }
                     }
-                    return list;
+                    return naslednici;
                 }
-                numArray = VratKodyNasledniku(TYP_UZLU.POLOZKA_ROZPOČTŮ);
-                if (numArray == null)
+                kodyNasledniku = VratKodyNasledniku(TYP_UZLU.POLOZKA_ROZPOČTŮ);
+                if (kodyNasledniku == null)
                 {
-                    return list;
+                    return naslednici;
                 }
-                foreach (int num5 in numArray)
+                foreach (int kodPolozky in kodyNasledniku)
                 {
-                    IPolozkaRozpoctu item = VratNaslednika(TYP_UZLU.POLOZKA_ROZPOČTŮ, num5) as IPolozkaRozpoctu;
-                    list.Add(item);
+                    IPolozkaRozpoctu item = VratNaslednika(TYP_UZLU.POLOZKA_ROZPOČTŮ, kodPolozky) as IPolozkaRozpoctu;
+                    naslednici.Add(item);
                 }
-                return list;
+                return naslednici;
             }
         }
 
@@ -109,12 +109,12 @@ namespace AspeServer.Jadro
         {
             get
             {
-                Iza3dovac aza3dovac = new Za3dovac_class();
-                if (aza3dovac.ZatridovanaTabulka == null)
+                Iza3dovac zatridovac = new Za3dovac_class();
+                if (zatridovac.ZatridovanaTabulka == null)
                 {
-                    aza3dovac.ZatridovanaTabulka = NazevTabulky;
+                    zatridovac.ZatridovanaTabulka = NazevTabulky;
                 }
-                return aza3dovac;
+                return zatridovac;
             }
         }
 
@@ -124,12 +124,12 @@ namespace AspeServer.Jadro
         /// </summary>
         public static Etapa Create(int kod_etapy, int kod_vety_r_strom, int k_predch_r_strom)
         {
-            Etapa obj2 = AspeVratInterface.VratVytvorenyIPrvek(kod_etapy, TYP_UZLU.ETAPA) as Etapa;
-            if (obj2 == null)
+            Etapa etapa = AspeVratInterface.VratVytvorenyIPrvek(kod_etapy, TYP_UZLU.ETAPA) as Etapa;
+            if (etapa == null)
             {
-                obj2 = new Etapa(kod_etapy, kod_vety_r_strom, k_predch_r_strom);
+                etapa = new Etapa(kod_etapy, kod_vety_r_strom, k_predch_r_strom);
             }
-            return obj2;
+            return etapa;
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet VratDSMilnikuEtHgm()
         {
-            DataSet set;
+            DataSet dsPolozky;
             try
             {
                 string sqlStr = "select rs.kod,rs.k_predch,15 as k_typ_uzlu,rs.k_vety ,rp.znacka,rp.varianta,rp.por_cislo,rp.nazev " +
@@ -164,14 +164,14 @@ namespace AspeServer.Jadro
                 "from r_strom rs inner join r_strom rsp on rsp.kod = rs.k_predch inner join r_polozky rp on rp.kod = rs.k_vety " +
                 "where rs.kod in (select kod from uf_nasledniky(" + this._kod_r_strom + ",15)) " +
                 "AND rsp.k_typ_uzlu <> 15 order by rp.znacka";
-                set = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlStr);
+                dsPolozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlStr);
             }
             catch (Exception)
             {
                 throw;
             }
 
-            return set;
+            return dsPolozky;
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet VratDSNaslednikuEtHgm()
         {
-            DataSet set;
+            DataSet dsPolozky;
             try
             {
 
@@ -193,26 +193,26 @@ namespace AspeServer.Jadro
                 "LEFT OUTER JOIN (SELECT k_polozka, COUNT(*) AS pocet FROM r_polozky_dod GROUP BY k_polozka) RV2 ON RV2.k_polozka = rs.k_vety " +
                 "where rs.kod in (select kod from uf_nasledniky(" + this._kod_r_strom + ",15)) " +
                 "AND rsp.k_typ_uzlu <> 15 order by rp.znacka";
-                set = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxt);
+                dsPolozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxt);
                 cmdTxt = "select rs.kod, rs.k_predch,26 as k_typ_uzlu,rs.k_vety ,rm.znacka,'' as varianta,0 as por_cislo, rm.nazev " +
                         ",0 as pocet,0 as nelin_roz  from r_strom rs inner join r_strom rsp on rsp.kod = rs.k_predch inner join r_milniky rm " +
                         "on rm.kod = rs.k_vety where rs.kod in (select kod from uf_nasledniky(" + this._kod_r_strom + ",26)) " +
                         "AND rsp.k_typ_uzlu <> 15 order by rm.znacka";
-                DataSet set2 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxt);
+                DataSet dsMilniky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxt);
                 // Milestones are merged only when their query returned a table; when it did not,
                 // the result holds just the items.
-                if ((set2 != null) && (set2.Tables.Count > 0))
+                if ((dsMilniky != null) && (dsMilniky.Tables.Count > 0))
                 {
                     // Merge adds the milestone rows to the matching table by name; columns that
                     // exist only on one side are added to the schema.
-                    set.Merge(set2.Tables[0]);
+                    dsPolozky.Merge(dsMilniky.Tables[0]);
                 }
             }
             catch (Exception)
             {
                 throw;
             }
-            return set;
+            return dsPolozky;
         }
 
         /// <summary>
@@ -222,17 +222,17 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet VratDSNaslednikuEtHgm(DateTime Od, DateTime Do)
         {
-            DataSet set;
+            DataSet dsPolozky;
             try
             {
-                SqlParameter[] parameterArray;
-                int num;
-                parameterArray = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratPolozkyProCerpaniZPHGM");
+                SqlParameter[] parametry;
+                int i;
+                parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratPolozkyProCerpaniZPHGM");
                 // Parameter order must match the procedure signature: tree node, start, end.
-                parameterArray[num = 0].Value = KodRStrom;
-                parameterArray[++num].Value = Od;
-                parameterArray[++num].Value = Do;
-                set = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratPolozkyProCerpaniZPHGM", parameterArray);
+                parametry[i = 0].Value = KodRStrom;
+                parametry[++i].Value = Od;
+                parametry[++i].Value = Do;
+                dsPolozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratPolozkyProCerpaniZPHGM", parametry);
                 string sqlStr = "select rs.kod, rs.k_predch,26 as k_typ_uzlu,rs.k_vety ,rm.znacka,'' as varianta,0 as por_cislo, rm.nazev " +
                 ",0 as pocet from r_strom rs inner join r_strom rsp on rsp.kod = rs.k_predch inner join r_milniky rm on rm.kod = rs.k_vety " +
                 "where rs.kod in (select kod from uf_nasledniky(" + this._kod_r_strom + ",26)) " +
@@ -240,14 +240,14 @@ namespace AspeServer.Jadro
                 DataSet dSAspe = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sqlStr);
                 if ((dSAspe != null) && (dSAspe.Tables.Count > 0))
                 {
-                    set.Merge(dSAspe.Tables[0]);
+                    dsPolozky.Merge(dSAspe.Tables[0]);
                 }
             }
             catch (Exception)
             {
                 throw;
             }
-            return set;
+            return dsPolozky;
         }
 
         /// <summary>
@@ -326,12 +326,12 @@ namespace AspeServer.Jadro
             string cmdTxt = string.Format("select SD.kod as hodnota" +
         @",RTRIM(ISNULL(R_STAV_DILY.znacka,''))+' - '+ ISNULL(R_STAV_DILY.nazev,'') as popis, R_STAV_DILY.nazev from R_STAV_DILY inner join uf_Nasledniky({0},{1}) " +
        "SD\ton R_STAV_DILY.kod = SD.k_vety", KodRStrom, 14);
-            DataSet set = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxt);
-            if (set != null)
+            DataSet dsDily = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdTxt);
+            if (dsDily != null)
             {
                 // Returns an empty table when the command gives no dataset, so callers can bind
                 // the result without a null check.
-                return set.Tables[0];
+                return dsDily.Tables[0];
             }
             return new DataTable();
         }
@@ -344,54 +344,54 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet DefaultNoveUdaje(bool onlyBaseTab, int kod_r_strom, int k_predch_r_strom)
         {
-            DataSet set;
-            set = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
+            DataSet dsNoveUdaje;
+            dsNoveUdaje = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_etapy_var");
             // The mark is cleared so a new stage never starts with the default value of the mark
             // column.
-            set.Tables[0].Rows[0]["znacka"] = "";
+            dsNoveUdaje.Tables[0].Rows[0]["znacka"] = "";
             IPrvek prvek = AspeVratInterface.VratIPrvek(kod_r_strom, k_predch_r_strom);
             IEtapa etapa = prvek as IEtapa;
-            DataTable table = new DataTable();
+            DataTable prazdnaTabulka = new DataTable();
             // The placeholder keeps the extra-column table at index 2, which PridejUdajeZeZakazky
             // and the rename below address by position.
-            set.Tables.Add(table);
+            dsNoveUdaje.Tables.Add(prazdnaTabulka);
             if (!onlyBaseTab)
             {
-                this.PridejDalsiSloupce(set);
+                this.PridejDalsiSloupce(dsNoveUdaje);
                 // Renamed because a column name containing dashes cannot be used as-is in
                 // DataColumn expressions and bindings on the client.
-                set.Tables[2].Columns["k_typ_pkv-c_kv_typy-typ_pkv"].ColumnName = "k_typ_pkv_c_kv_typy_typ_pkv";
-                set.AcceptChanges();
+                dsNoveUdaje.Tables[2].Columns["k_typ_pkv-c_kv_typy-typ_pkv"].ColumnName = "k_typ_pkv_c_kv_typy_typ_pkv";
+                dsNoveUdaje.AcceptChanges();
             }
             if (etapa != null)
             {
-                IEtapa rstrom;
-                DataRow row = set.Tables[0].Rows[0];
-                DataRow row2 = etapa.VratVlastnosti(new string[] { "*" }).Tables[0].Rows[0];
-                for (int i = 0; i < set.Tables[0].Columns.Count; i++)
+                IEtapa nadrizenaEtapa;
+                DataRow novyRadek = dsNoveUdaje.Tables[0].Rows[0];
+                DataRow radekEtapy = etapa.VratVlastnosti(new string[] { "*" }).Tables[0].Rows[0];
+                for (int i = 0; i < dsNoveUdaje.Tables[0].Columns.Count; i++)
                 {
                     // Identity, labelling and position columns (kod, znacka, nazev, nazev_jazyk,
                     // wbs, index_pozice) stay at their defaults; every other column is inherited
                     // from the parent stage.
-                    if ((((set.Tables[0].Columns[i].ColumnName != "kod") && (set.Tables[0].Columns[i].ColumnName != "znacka")) && ((set.Tables[0].Columns[i].ColumnName != "nazev") && (set.Tables[0].Columns[i].ColumnName != "nazev_jazyk"))) && ((set.Tables[0].Columns[i].ColumnName != "wbs") && (set.Tables[0].Columns[i].ColumnName != "index_pozice")))
+                    if ((((dsNoveUdaje.Tables[0].Columns[i].ColumnName != "kod") && (dsNoveUdaje.Tables[0].Columns[i].ColumnName != "znacka")) && ((dsNoveUdaje.Tables[0].Columns[i].ColumnName != "nazev") && (dsNoveUdaje.Tables[0].Columns[i].ColumnName != "nazev_jazyk"))) && ((dsNoveUdaje.Tables[0].Columns[i].ColumnName != "wbs") && (dsNoveUdaje.Tables[0].Columns[i].ColumnName != "index_pozice")))
                     {
-                        row[set.Tables[0].Columns[i].ColumnName] = row2[set.Tables[0].Columns[i].ColumnName];
+                        novyRadek[dsNoveUdaje.Tables[0].Columns[i].ColumnName] = radekEtapy[dsNoveUdaje.Tables[0].Columns[i].ColumnName];
                     }
                 }
                 // The supplier is inherited upward: while the value is still empty and the current
-                // stage has a stage parent, its value is copied. On exit rstrom is the top stage
+                // stage has a stage parent, its value is copied. On exit nadrizenaEtapa is the top stage
                 // of the chain, whose own value is tried below.
-                for (rstrom = etapa; (rstrom.Parent.TypPrvku == TYP_UZLU.ETAPA) && (row["k_dodavatel"] == DBNull.Value); rstrom = rstrom.Parent as IEtapa)
+                for (nadrizenaEtapa = etapa; (nadrizenaEtapa.Parent.TypPrvku == TYP_UZLU.ETAPA) && (novyRadek["k_dodavatel"] == DBNull.Value); nadrizenaEtapa = nadrizenaEtapa.Parent as IEtapa)
                 {
-                    row2 = rstrom.VratVlastnosti(new string[] { "*" }).Tables[0].Rows[0];
-                    row["k_dodavatel"] = row2["k_dodavatel"];
+                    radekEtapy = nadrizenaEtapa.VratVlastnosti(new string[] { "*" }).Tables[0].Rows[0];
+                    novyRadek["k_dodavatel"] = radekEtapy["k_dodavatel"];
                 }
-                if (row["k_dodavatel"] == DBNull.Value)
+                if (novyRadek["k_dodavatel"] == DBNull.Value)
                 {
-                    row2 = rstrom.VratVlastnosti(new string[] { "*" }).Tables[0].Rows[0];
-                    row["k_dodavatel"] = row2["k_dodavatel"];
+                    radekEtapy = nadrizenaEtapa.VratVlastnosti(new string[] { "*" }).Tables[0].Rows[0];
+                    novyRadek["k_dodavatel"] = radekEtapy["k_dodavatel"];
                 }
-                this.PridejUdajeZeZakazky(set, kod_r_strom, k_predch_r_strom, false);
+                this.PridejUdajeZeZakazky(dsNoveUdaje, kod_r_strom, k_predch_r_strom, false);
             }
             else
             {
@@ -404,30 +404,30 @@ namespace AspeServer.Jadro
                 IVarianta varianta = prvek as IVarianta;
                 if (varianta != null)
                 {
-                    DataRow row3 = set.Tables[0].Rows[0];
-                    DataSet set2 = varianta.VratVlastnosti(new string[] { "zahajeni", "dokonceni", "typ_sazby_def", "typ_ceny_pr_def", "k_dz_def", "k_cen_uroven" });
-                    if ((set2 != null) && (set2.Tables.Count > 0))
+                    DataRow novyRadek = dsNoveUdaje.Tables[0].Rows[0];
+                    DataSet dsVarianta = varianta.VratVlastnosti(new string[] { "zahajeni", "dokonceni", "typ_sazby_def", "typ_ceny_pr_def", "k_dz_def", "k_cen_uroven" });
+                    if ((dsVarianta != null) && (dsVarianta.Tables.Count > 0))
                     {
-                        DataRow row4 = set2.Tables[0].Rows[0];
-                        row3["zahajeni"] = row4["zahajeni"];
-                        row3["dokonceni"] = row4["dokonceni"];
-                        row3["def_typ_sazby"] = row4["typ_sazby_def"];
-                        row3["def_typ_ceny_pr"] = row4["typ_ceny_pr_def"];
-                        row3["def_k_dz"] = row4["k_dz_def"];
-                        row3["k_cen_uroven"] = row4["k_cen_uroven"];
+                        DataRow radekVarianty = dsVarianta.Tables[0].Rows[0];
+                        novyRadek["zahajeni"] = radekVarianty["zahajeni"];
+                        novyRadek["dokonceni"] = radekVarianty["dokonceni"];
+                        novyRadek["def_typ_sazby"] = radekVarianty["typ_sazby_def"];
+                        novyRadek["def_typ_ceny_pr"] = radekVarianty["typ_ceny_pr_def"];
+                        novyRadek["def_k_dz"] = radekVarianty["k_dz_def"];
+                        novyRadek["k_cen_uroven"] = radekVarianty["k_cen_uroven"];
                     }
                     // true lets the contract data fill the investor, supplier, designer and
                     // signatory fields that are still empty.
-                    this.PridejUdajeZeZakazky(set, kod_r_strom, k_predch_r_strom, true);
+                    this.PridejUdajeZeZakazky(dsNoveUdaje, kod_r_strom, k_predch_r_strom, true);
                 }
             }
             // For an investor company a stage without a KV type gets no default supplier, even if
             // one was inherited.
-            if ((AspeSpravce.TypFirmy == AspeSdilene.Enums.TYP_FIRMY.INVESTOR) && (set.Tables[0].Rows[0]["k_typ_pkv"] == DBNull.Value))
+            if ((AspeSpravce.TypFirmy == AspeSdilene.Enums.TYP_FIRMY.INVESTOR) && (dsNoveUdaje.Tables[0].Rows[0]["k_typ_pkv"] == DBNull.Value))
             {
-                set.Tables[0].Rows[0]["k_dodavatel"] = DBNull.Value;
+                dsNoveUdaje.Tables[0].Rows[0]["k_dodavatel"] = DBNull.Value;
             }
-            return set;
+            return dsNoveUdaje;
         }
 
         /// <summary>
@@ -436,10 +436,10 @@ namespace AspeServer.Jadro
         /// </summary>
         private void PridejDalsiSloupce(DataSet ds)
         {
-            DataTable table = new DataTable();
-            ds.Tables.Add(table);
+            DataTable tabulka = new DataTable();
+            ds.Tables.Add(tabulka);
             ds.AcceptChanges();
-            this.PridejOdpovidajiSloupecTabulky(table, "k_typ_pkv", "c_kv_typy", "typ_pkv", typeof(int));
+            this.PridejOdpovidajiSloupecTabulky(tabulka, "k_typ_pkv", "c_kv_typy", "typ_pkv", typeof(int));
         }
 
         /// <summary>
@@ -460,89 +460,89 @@ namespace AspeServer.Jadro
             IZakazka prvek = ParentSpecif(TYP_UZLU.SPECIFIKACE, kod_r_strom, k_predch_r_strom) as IZakazka;
             if (prvek != null)
             {
-                DataRow row = ds.Tables[0].Rows[0];
+                DataRow radek = ds.Tables[0].Rows[0];
                 // The contract columns are abbreviated (za_zhotov, za_objedn), while the stage
                 // columns use the full names (za_zhotovitele, za_objednatele); the copies below
                 // map between the two.
-                DataSet set = prvek.VratVlastnosti(new string[] { "k_investor", "k_dodavatel", "k_provadi", "k_projektant", "za_zhotov", "za_zhot_f", "za_objedn", "za_obje_f", "kde", "za_zhotov2", "za_zhot_f2", "za_objedn2", "za_obje_f2", "ing_popis_f", "k_ing_st", "ing_stavby", "ing_funkce" , "isnull(sdruzeni,0) as sdruzeni"});
-                if (set != null)
+                DataSet dsZakazka = prvek.VratVlastnosti(new string[] { "k_investor", "k_dodavatel", "k_provadi", "k_projektant", "za_zhotov", "za_zhot_f", "za_objedn", "za_obje_f", "kde", "za_zhotov2", "za_zhot_f2", "za_objedn2", "za_obje_f2", "ing_popis_f", "k_ing_st", "ing_stavby", "ing_funkce" , "isnull(sdruzeni,0) as sdruzeni"});
+                if (dsZakazka != null)
                 {
                     if (k_investor_kopie)
                     {
-                        if (row["k_investor"] == DBNull.Value)
+                        if (radek["k_investor"] == DBNull.Value)
                         {
-                            row["k_investor"] = set.Tables[0].Rows[0]["k_investor"];
+                            radek["k_investor"] = dsZakazka.Tables[0].Rows[0]["k_investor"];
                         }
-                        if (row["k_dodavatel"] == DBNull.Value)
+                        if (radek["k_dodavatel"] == DBNull.Value)
                         {
-                            row["k_dodavatel"] = set.Tables[0].Rows[0]["k_dodavatel"];
+                            radek["k_dodavatel"] = dsZakazka.Tables[0].Rows[0]["k_dodavatel"];
                         }
-                        if (row["k_projektant"] == DBNull.Value)
+                        if (radek["k_projektant"] == DBNull.Value)
                         {
-                            row["k_projektant"] = set.Tables[0].Rows[0]["k_projektant"];
+                            radek["k_projektant"] = dsZakazka.Tables[0].Rows[0]["k_projektant"];
                         }
-                        if (row["za_zhotovitele"] == DBNull.Value)
+                        if (radek["za_zhotovitele"] == DBNull.Value)
                         {
-                            row["za_zhotovitele"] = set.Tables[0].Rows[0]["za_zhotov"];
+                            radek["za_zhotovitele"] = dsZakazka.Tables[0].Rows[0]["za_zhotov"];
                         }
-                        if (row["za_zhot_f"] == DBNull.Value)
+                        if (radek["za_zhot_f"] == DBNull.Value)
                         {
-                            row["za_zhot_f"] = set.Tables[0].Rows[0]["za_zhot_f"];
+                            radek["za_zhot_f"] = dsZakazka.Tables[0].Rows[0]["za_zhot_f"];
                         }
-                        if (row["za_objednatele"] == DBNull.Value)
+                        if (radek["za_objednatele"] == DBNull.Value)
                         {
-                            row["za_objednatele"] = set.Tables[0].Rows[0]["za_objedn"];
+                            radek["za_objednatele"] = dsZakazka.Tables[0].Rows[0]["za_objedn"];
                         }
-                        if (row["za_obje_f"] == DBNull.Value)
+                        if (radek["za_obje_f"] == DBNull.Value)
                         {
-                            row["za_obje_f"] = set.Tables[0].Rows[0]["za_obje_f"];
+                            radek["za_obje_f"] = dsZakazka.Tables[0].Rows[0]["za_obje_f"];
                         }
-                        if (row["kde"] == DBNull.Value)
+                        if (radek["kde"] == DBNull.Value)
                         {
-                            row["kde"] = set.Tables[0].Rows[0]["kde"];
+                            radek["kde"] = dsZakazka.Tables[0].Rows[0]["kde"];
                         }
-                        if (row["za_zhotov2"] == DBNull.Value)
+                        if (radek["za_zhotov2"] == DBNull.Value)
                         {
-                            row["za_zhotov2"] = set.Tables[0].Rows[0]["za_zhotov2"];
+                            radek["za_zhotov2"] = dsZakazka.Tables[0].Rows[0]["za_zhotov2"];
                         }
-                        if (row["za_zhot_f2"] == DBNull.Value)
+                        if (radek["za_zhot_f2"] == DBNull.Value)
                         {
-                            row["za_zhot_f2"] = set.Tables[0].Rows[0]["za_zhot_f2"];
+                            radek["za_zhot_f2"] = dsZakazka.Tables[0].Rows[0]["za_zhot_f2"];
                         }
-                        if (row["za_objedn2"] == DBNull.Value)
+                        if (radek["za_objedn2"] == DBNull.Value)
                         {
-                            row["za_objedn2"] = set.Tables[0].Rows[0]["za_objedn2"];
+                            radek["za_objedn2"] = dsZakazka.Tables[0].Rows[0]["za_objedn2"];
                         }
-                        if (row["za_obje_f2"] == DBNull.Value)
+                        if (radek["za_obje_f2"] == DBNull.Value)
                         {
-                            row["za_obje_f2"] = set.Tables[0].Rows[0]["za_obje_f2"];
+                            radek["za_obje_f2"] = dsZakazka.Tables[0].Rows[0]["za_obje_f2"];
                         }
-                        if (row["ing_popis_f"] == DBNull.Value)
+                        if (radek["ing_popis_f"] == DBNull.Value)
                         {
-                            row["ing_popis_f"] = set.Tables[0].Rows[0]["ing_popis_f"];
+                            radek["ing_popis_f"] = dsZakazka.Tables[0].Rows[0]["ing_popis_f"];
                         }
-                        if (row["k_ing_st"] == DBNull.Value)
+                        if (radek["k_ing_st"] == DBNull.Value)
                         {
-                            row["k_ing_st"] = set.Tables[0].Rows[0]["k_ing_st"];
+                            radek["k_ing_st"] = dsZakazka.Tables[0].Rows[0]["k_ing_st"];
                         }
-                        if (row["ing_stavby"] == DBNull.Value)
+                        if (radek["ing_stavby"] == DBNull.Value)
                         {
-                            row["ing_stavby"] = set.Tables[0].Rows[0]["ing_stavby"];
+                            radek["ing_stavby"] = dsZakazka.Tables[0].Rows[0]["ing_stavby"];
                         }
-                        if (row["ing_funkce"] == DBNull.Value)
+                        if (radek["ing_funkce"] == DBNull.Value)
                         {
-                            row["ing_funkce"] = set.Tables[0].Rows[0]["ing_funkce"];
+                            radek["ing_funkce"] = dsZakazka.Tables[0].Rows[0]["ing_funkce"];
                         }
                     }
                     // The executing unit name is looked up only when the contract has one; this is
                     // the only place that adds the first extras row.
-                    object obj2 = set.Tables[0].Rows[0]["k_provadi"];
-                    if (obj2 != DBNull.Value)
+                    object provadi = dsZakazka.Tables[0].Rows[0]["k_provadi"];
+                    if (provadi != DBNull.Value)
                     {
-                        int num = (int)obj2;
-                        string condition = "kod = " + num.ToString();
-                        DataRow row2 = ds.Tables[2].NewRow();
-                        ds.Tables[2].Rows.Add(row2);
+                        int kodProvadi = (int)provadi;
+                        string condition = "kod = " + kodProvadi.ToString();
+                        DataRow novyRadek = ds.Tables[2].NewRow();
+                        ds.Tables[2].Rows.Add(novyRadek);
                         // The display text is "[mark] name" from c_utvary, trimmed, with nulls
                         // turned into empty strings.
                         ds.Tables[2].Rows[0]["nonDB_provadi"] = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("'['+RTRIM(ISNULL(znacka,''))+'] '+ RTRIM(ISNULL(nazev,''))", "c_utvary", condition);
@@ -551,14 +551,14 @@ namespace AspeServer.Jadro
                     // executing unit was found, or completed otherwise.
                     if (ds.Tables[2].Rows.Count == 0)
                     {
-                        DataRow row3 = ds.Tables[2].NewRow();
-                        row3["sdruzeni"] = set.Tables[0].Rows[0]["sdruzeni"];
-                        row3["pocetZP"] = 0;
-                        ds.Tables[2].Rows.Add(row3);
+                        DataRow novyRadek = ds.Tables[2].NewRow();
+                        novyRadek["sdruzeni"] = dsZakazka.Tables[0].Rows[0]["sdruzeni"];
+                        novyRadek["pocetZP"] = 0;
+                        ds.Tables[2].Rows.Add(novyRadek);
                     }
                     else
                     {
-                        ds.Tables[2].Rows[0]["sdruzeni"] = set.Tables[0].Rows[0]["sdruzeni"];
+                        ds.Tables[2].Rows[0]["sdruzeni"] = dsZakazka.Tables[0].Rows[0]["sdruzeni"];
                         ds.Tables[2].Rows[0]["pocetZP"] = false;
                     }
                 }
@@ -592,10 +592,10 @@ namespace AspeServer.Jadro
         public IEtapa VratEtapuNadrizenuCoMaZP()
         {
             IEtapa etapa = null;
-            object obj2 = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select  distinct A.k_vety from uf_Predchudci(" + this.KodRStrom + ") A inner join z_zjist_prot Z  on A.k_vety = Z.k_etapa where k_typ_uzlu = 12 ");
-            if (obj2 is int)
+            object kodEtapy = AspeSpravce.AspeTabulky.ProvedPrikazVracejiciHodnotu("select  distinct A.k_vety from uf_Predchudci(" + this.KodRStrom + ") A inner join z_zjist_prot Z  on A.k_vety = Z.k_etapa where k_typ_uzlu = 12 ");
+            if (kodEtapy is int)
             {
-                etapa = AspeSpravce.AspeRozpocet.OtevriEtapu(Convert.ToInt32(obj2));
+                etapa = AspeSpravce.AspeRozpocet.OtevriEtapu(Convert.ToInt32(kodEtapy));
             }
             return etapa;
         }
@@ -608,109 +608,108 @@ namespace AspeServer.Jadro
         public bool UpdateVlastnosti(DataSet ds, CSaveMultiPriprava multisave)
         {
             this.OverUzivatele();
-            bool flag = false;
-            DataTable table = ds.Tables[0];
+            bool ulozeno = false;
+            DataTable tabulka = ds.Tables[0];
 
             // Restricts the table to the columns that belong to it before it is saved.
-            this.JenSouvisejiciSloupce(table);
-            int num2 = this._k_predch_r_strom;
+            this.JenSouvisejiciSloupce(tabulka);
             // The object type is propagated to child stages only when the parent node is of type
             // 11.
-            if (Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_typ_uzlu", "r_strom", "kod  = " + num2)) == 11)
+            if (Convert.ToInt32(modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_typ_uzlu", "r_strom", "kod  = " + this._k_predch_r_strom)) == 11)
             {
-                this.UpdateTypObjRekurzivne((byte)table.Rows[0]["typ_objektu"]);
+                this.UpdateTypObjRekurzivne((byte)tabulka.Rows[0]["typ_objektu"]);
             }
-            object obj2 = null;
-            object obj3 = null;
-            bool flag2 = false;
-            bool flag3 = false;
+            object staryKodSpp = null;
+            object novyKodSpp = null;
+            bool zmenaSpp = false;
+            bool ridiHarmonogram = false;
             IPrvek parent = this;
             // Assumes a variant exists above this stage; without one, Parent eventually fails.
             while (parent.TypPrvku != TYP_UZLU.VARIANTA)
             {
                 parent = parent.Parent;
             }
-            object obj4 = ((IRstrom)parent as IVarianta).VratVlastnost("typ_hgm");
-            if (obj4 != DBNull.Value)
+            object typHgm = ((IRstrom)parent as IVarianta).VratVlastnost("typ_hgm");
+            if (typHgm != DBNull.Value)
             {
                 // typ_hgm decides whether the schedule drives the dates. When it is true, the
                 // dates stored in the database take priority over those sent by the client.
-                bool.TryParse(obj4.ToString(), out flag3);
+                bool.TryParse(typHgm.ToString(), out ridiHarmonogram);
             }
             if (modulAspeServer.modulAspeSpravce.TELDAREL && (ds.Tables["r_etapy_var"].GetChanges() != null))
             {
                 // RejectChanges on a copy recovers the original row values, so the old and new TELDAREL
                 // SPP codes can be compared without touching ds.
-                DataTable table2 = ds.Tables["r_etapy_var"].Copy();
-                table2.RejectChanges();
-                obj3 = ds.Tables["r_etapy_var"].Rows[0]["k_teldarel_spp_v"];
-                obj2 = table2.Rows[0]["k_teldarel_spp_v"];
+                DataTable puvodniTabulka = ds.Tables["r_etapy_var"].Copy();
+                puvodniTabulka.RejectChanges();
+                novyKodSpp = ds.Tables["r_etapy_var"].Rows[0]["k_teldarel_spp_v"];
+                staryKodSpp = puvodniTabulka.Rows[0]["k_teldarel_spp_v"];
                 // The change is reported only when an old value existed and differs from the new
                 // one; the first assignment is not reported.
-                if (((obj2 != DBNull.Value) && (obj2 != null)) && !obj2.Equals(obj3))
+                if (((staryKodSpp != DBNull.Value) && (staryKodSpp != null)) && !staryKodSpp.Equals(novyKodSpp))
                 {
-                    flag2 = true;
+                    zmenaSpp = true;
                 }
             }
             DateTime zahajeni = new DateTime();
             DateTime dokonceni = new DateTime();
-            DateTime time3 = DateTime.Now;
-            DateTime time4 = DateTime.Now;
+            DateTime ukladaneZahajeni = DateTime.Now;
+            DateTime ukladaneDokonceni = DateTime.Now;
             IPrvekHarmonogram parentPH = this.ParentPH;
             // The parent's dates are the fallback when the client sends no complete date pair;
             // both dates are required, a single one is ignored.
-            time3 = zahajeni = parentPH.Zahajeni;
-            time4 = dokonceni = parentPH.Dokonceni;
+            ukladaneZahajeni = zahajeni = parentPH.Zahajeni;
+            ukladaneDokonceni = dokonceni = parentPH.Dokonceni;
             if ((ds.Tables["r_etapy_var"].Rows[0]["zahajeni"] != DBNull.Value) && (ds.Tables["r_etapy_var"].Rows[0]["dokonceni"] != DBNull.Value))
             {
                 zahajeni = (DateTime)ds.Tables["r_etapy_var"].Rows[0]["zahajeni"];
                 dokonceni = (DateTime)ds.Tables["r_etapy_var"].Rows[0]["dokonceni"];
             }
-            if (!flag3)
+            if (!ridiHarmonogram)
             {
-                time3 = zahajeni;
-                time4 = dokonceni;
+                ukladaneZahajeni = zahajeni;
+                ukladaneDokonceni = dokonceni;
             }
-            DataSet set2 = this.VratVlastnosti(new string[] { "zahajeni", "dokonceni" });
+            DataSet dsUlozeneDatumy = this.VratVlastnosti(new string[] { "zahajeni", "dokonceni" });
             // When the schedule is active and the stage already has both dates stored, those
             // stored dates are saved instead, so the schedule moves them afterwards through
             // NastavDatumy and not by a direct write.
-            if (((((set2 != null) && (set2.Tables.Count > 0)) && ((set2.Tables[0].Rows.Count > 0) && (set2.Tables[0].Rows[0]["zahajeni"] != DBNull.Value))) && ((set2.Tables[0].Rows[0]["dokonceni"] != DBNull.Value) && flag3)) && ((set2.Tables[0].Rows[0]["zahajeni"] != DBNull.Value) && (set2.Tables[0].Rows[0]["dokonceni"] != DBNull.Value)))
+            if (((((dsUlozeneDatumy != null) && (dsUlozeneDatumy.Tables.Count > 0)) && ((dsUlozeneDatumy.Tables[0].Rows.Count > 0) && (dsUlozeneDatumy.Tables[0].Rows[0]["zahajeni"] != DBNull.Value))) && ((dsUlozeneDatumy.Tables[0].Rows[0]["dokonceni"] != DBNull.Value) && ridiHarmonogram)) && ((dsUlozeneDatumy.Tables[0].Rows[0]["zahajeni"] != DBNull.Value) && (dsUlozeneDatumy.Tables[0].Rows[0]["dokonceni"] != DBNull.Value)))
             {
-                time3 = (DateTime)set2.Tables[0].Rows[0]["zahajeni"];
-                time4 = (DateTime)set2.Tables[0].Rows[0]["dokonceni"];
+                ukladaneZahajeni = (DateTime)dsUlozeneDatumy.Tables[0].Rows[0]["zahajeni"];
+                ukladaneDokonceni = (DateTime)dsUlozeneDatumy.Tables[0].Rows[0]["dokonceni"];
             }
-            ds.Tables["r_etapy_var"].Rows[0]["zahajeni"] = time3;
-            ds.Tables["r_etapy_var"].Rows[0]["dokonceni"] = time4;
-            DataSet set3 = new DataSet();
-            DataTable tableObj = ds.Tables["r_etapy_var"];
-            // A copy is saved so that ds itself is never handed to the data layer; tableObj still
+            ds.Tables["r_etapy_var"].Rows[0]["zahajeni"] = ukladaneZahajeni;
+            ds.Tables["r_etapy_var"].Rows[0]["dokonceni"] = ukladaneDokonceni;
+            DataSet dsUlozit = new DataSet();
+            DataTable tabulkaEtapy = ds.Tables["r_etapy_var"];
+            // A copy is saved so that ds itself is never handed to the data layer; tabulkaEtapy still
             // reads the dates written above.
-            set3.Tables.Add(tableObj.Copy());
+            dsUlozit.Tables.Add(tabulkaEtapy.Copy());
             try
             {
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
-                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(set3, false);
+                modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsUlozit, false);
                 modulAspeServer.modulAspeSpravce.AspeAspe.SaveMulti(ref multisave, false);
                 modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
-                flag = true;
+                ulozeno = true;
                 // Date shifting runs only after commit, so a failure there leaves the saved data
                 // in place but still raises the update error.
-                if ((flag3 && (tableObj.Rows[0]["zahajeni"] != DBNull.Value)) && (tableObj.Rows[0]["dokonceni"] != DBNull.Value))
+                if ((ridiHarmonogram && (tabulkaEtapy.Rows[0]["zahajeni"] != DBNull.Value)) && (tabulkaEtapy.Rows[0]["dokonceni"] != DBNull.Value))
                 {
                     if (this.VratHgmJakoObalKrovka())
                     {
                         // Envelope mode keeps the working-day length of the old span and starts it
                         // at the new start. For example, 10 working days starting on a new Monday
                         // end on Friday of the following week.
-                        int numPracDni = AspeSpravce.Kalendar.PocetPracovnichDni(time3, time4);
+                        int numPracDni = AspeSpravce.Kalendar.PocetPracovnichDni(ukladaneZahajeni, ukladaneDokonceni);
                         dokonceni = AspeSpravce.Kalendar.VratDokonceni(zahajeni, numPracDni);
-                        ((IPrvekHarmonogram)this).NastavDatumy(ref zahajeni, ref dokonceni, object.Equals(obj4, (byte)0));
+                        ((IPrvekHarmonogram)this).NastavDatumy(ref zahajeni, ref dokonceni, object.Equals(typHgm, (byte)0));
                     }
                     else
                     {
-                        ((IPrvekHarmonogram)this).NastavDatumy(ref time3, ref dokonceni, object.Equals(obj4, (byte)0));
-                        ((IPrvekHarmonogram)this).NastavDatumy(ref zahajeni, ref dokonceni, object.Equals(obj4, (byte)0));
+                        ((IPrvekHarmonogram)this).NastavDatumy(ref ukladaneZahajeni, ref dokonceni, object.Equals(typHgm, (byte)0));
+                        ((IPrvekHarmonogram)this).NastavDatumy(ref zahajeni, ref dokonceni, object.Equals(typHgm, (byte)0));
                     }
                 }
             }
@@ -721,18 +720,18 @@ namespace AspeServer.Jadro
             }
             // Runs outside the save transaction with the old code, the new code and the current
             // user; a failure here does not undo the save.
-            if (flag2)
+            if (zmenaSpp)
             {
-                SqlParameter[] parameterArray;
-                int num3;
-                parameterArray = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("USP_TELDAREL_SPP_Changed");
-                parameterArray[num3 = 0].Value = this.KodRStrom;
-                parameterArray[++num3].Value = obj2;
-                parameterArray[++num3].Value = obj3;
-                parameterArray[++num3].Value = modulAspeServer.modulAspeSpravce.AspeUzivatele.UIDAktualnihoUzivatele;
-                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("USP_TELDAREL_SPP_Changed", parameterArray);
+                SqlParameter[] parametry;
+                int i;
+                parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("USP_TELDAREL_SPP_Changed");
+                parametry[i = 0].Value = this.KodRStrom;
+                parametry[++i].Value = staryKodSpp;
+                parametry[++i].Value = novyKodSpp;
+                parametry[++i].Value = modulAspeServer.modulAspeSpravce.AspeUzivatele.UIDAktualnihoUzivatele;
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("USP_TELDAREL_SPP_Changed", parametry);
             }
-            return flag;
+            return ulozeno;
         }
 
         /// <summary>
@@ -742,20 +741,20 @@ namespace AspeServer.Jadro
         /// </summary>
         public void UpdateTypObjRekurzivne(byte typ_obj)
         {
-            foreach (DataRow row in this.VratDSNasledniku(TYP_UZLU.ETAPA).Tables[0].Rows)
+            foreach (DataRow radek in this.VratDSNasledniku(TYP_UZLU.ETAPA).Tables[0].Rows)
             {
                 try
                 {
-                    if (((int)row["k_typ_uzlu"]) != 12)
+                    if (((int)radek["k_typ_uzlu"]) != 12)
                     {
                         continue;
                     }
-                    IEtapa etapa = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriEtapu((int)row["k_vety"]);
-                    DataSet set = etapa.VratVlastnostiProUdaje();
-                    set.Tables[0].Rows[0]["typ_objektu"] = typ_obj;
-                    this.JenSouvisejiciSloupce(set.Tables[0]);
+                    IEtapa etapa = modulAspeServer.modulAspeSpravce.AspeRozpocet.OtevriEtapu((int)radek["k_vety"]);
+                    DataSet dsEtapa = etapa.VratVlastnostiProUdaje();
+                    dsEtapa.Tables[0].Rows[0]["typ_objektu"] = typ_obj;
+                    this.JenSouvisejiciSloupce(dsEtapa.Tables[0]);
                     modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
-                    modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(set, false);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(dsEtapa, false);
                     modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                     etapa.UpdateTypObjRekurzivne(typ_obj);
                 }
@@ -773,11 +772,11 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet VratVlastnostiProUdaje()
         {
-            SqlParameter[] parameterArray = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp__FRM_UdajeObjekt");
-            parameterArray[0].Value = base.KodVety;
-            DataSet set = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp__FRM_UdajeObjekt", parameterArray);
-            set.Tables[0].TableName = "r_etapy_var";
-            return set;
+            SqlParameter[] parametry = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp__FRM_UdajeObjekt");
+            parametry[0].Value = base.KodVety;
+            DataSet dsUdaje = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp__FRM_UdajeObjekt", parametry);
+            dsUdaje.Tables[0].TableName = "r_etapy_var";
+            return dsUdaje;
         }
 
         /// <summary>
@@ -787,87 +786,87 @@ namespace AspeServer.Jadro
         /// </summary>
         public DataSet VytvorNovouPolozku(DataSet ds, CSaveMultiPriprava multisave)
         {
-            int num;
-            DataRow obj2;
+            int indexPrvku;
+            DataRow radek;
             this.OverUzivatele();
-            DataTable table = ds.Tables[0];
-            this.JenSouvisejiciSloupce(table);
+            DataTable tabulka = ds.Tables[0];
+            this.JenSouvisejiciSloupce(tabulka);
             try
             {
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ZacniTransakci();
-                DataSet tableObj = new DataSet();
-                tableObj.Tables.Add(table.Copy());
+                DataSet dsNovaEtapa = new DataSet();
+                dsNovaEtapa.Tables.Add(tabulka.Copy());
                 // The first value of the first returned row is the new stage code, which is used
                 // as the key for all child rows.
-                int intObj = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(tableObj, false)[0][0];
-                DataSet set2 = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
-                int num2 = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
-                set2.Tables[0].Rows[0]["kod"] = num2;
-                set2.Tables[0].Rows[0]["k_predch"] = this._k_predch_r_strom;
-                set2.Tables[0].Rows[0]["k_typ_uzlu"] = this._typ_uzlu;
-                set2.Tables[0].Rows[0]["k_vety"] = intObj;
-                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(set2, false);
-                if ((num = multisave.VratIndexPrvkuChild("r_sr_koef")) != -1)
+                int kodNoveEtapy = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsNovaEtapa, false)[0][0];
+                DataSet dsRStrom = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("r_strom");
+                int novyKodRStrom = modulAspeServer.modulAspeSpravce.AspeTabulky.NovyKod_RStrom();
+                dsRStrom.Tables[0].Rows[0]["kod"] = novyKodRStrom;
+                dsRStrom.Tables[0].Rows[0]["k_predch"] = this._k_predch_r_strom;
+                dsRStrom.Tables[0].Rows[0]["k_typ_uzlu"] = this._typ_uzlu;
+                dsRStrom.Tables[0].Rows[0]["k_vety"] = kodNoveEtapy;
+                modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNovouVetu(dsRStrom, false);
+                if ((indexPrvku = multisave.VratIndexPrvkuChild("r_sr_koef")) != -1)
                 {
-                    CPrvekSaveMultiPriprava priprava = (CPrvekSaveMultiPriprava)multisave._PrvkySave[num];
-                    obj2 = null;
+                    CPrvekSaveMultiPriprava priprava = (CPrvekSaveMultiPriprava)multisave._PrvkySave[indexPrvku];
+                    radek = null;
                     if (priprava._tabulkaNew != null)
                     {
                         for (int i = 0; i < priprava._tabulkaNew.Rows.Count; i++)
                         {
-                            obj2 = priprava._tabulkaNew.Rows[i];
+                            radek = priprava._tabulkaNew.Rows[i];
                             // Only SR coefficient rows of record type 1 belong to the stage; rows
                             // of other types keep their key.
-                            if (Convert.ToInt32(obj2["typ_vety"]) == 1)
+                            if (Convert.ToInt32(radek["typ_vety"]) == 1)
                             {
-                                obj2["k_vety"] = intObj;
+                                radek["k_vety"] = kodNoveEtapy;
                             }
                         }
                     }
                 }
-                if ((num = multisave.VratIndexPrvkuChild("r_kv_koef")) != -1)
+                if ((indexPrvku = multisave.VratIndexPrvkuChild("r_kv_koef")) != -1)
                 {
-                    CPrvekSaveMultiPriprava priprava2 = (CPrvekSaveMultiPriprava)multisave._PrvkySave[num];
-                    obj2 = null;
-                    if (priprava2._tabulkaNew != null)
+                    CPrvekSaveMultiPriprava priprava = (CPrvekSaveMultiPriprava)multisave._PrvkySave[indexPrvku];
+                    radek = null;
+                    if (priprava._tabulkaNew != null)
                     {
-                        for (int j = 0; j < priprava2._tabulkaNew.Rows.Count; j++)
+                        for (int j = 0; j < priprava._tabulkaNew.Rows.Count; j++)
                         {
-                            obj2 = priprava2._tabulkaNew.Rows[j];
+                            radek = priprava._tabulkaNew.Rows[j];
                             // -1 marks KV coefficient rows that are still waiting for the new
                             // stage code; rows that already have a code are left unchanged.
-                            if (Convert.ToInt32(obj2["k_etapa"]) == -1)
+                            if (Convert.ToInt32(radek["k_etapa"]) == -1)
                             {
-                                obj2["k_etapa"] = intObj;
+                                radek["k_etapa"] = kodNoveEtapy;
                             }
                         }
                     }
                 }
-                if ((num = multisave.VratIndexPrvkuChild("r_sr_hodnoty")) != -1)
+                if ((indexPrvku = multisave.VratIndexPrvkuChild("r_sr_hodnoty")) != -1)
                 {
-                    CPrvekSaveMultiPriprava priprava3 = (CPrvekSaveMultiPriprava)multisave._PrvkySave[num];
-                    obj2 = null;
-                    if (priprava3._tabulkaNew != null)
+                    CPrvekSaveMultiPriprava priprava = (CPrvekSaveMultiPriprava)multisave._PrvkySave[indexPrvku];
+                    radek = null;
+                    if (priprava._tabulkaNew != null)
                     {
-                        for (int k = 0; k < priprava3._tabulkaNew.Rows.Count; k++)
+                        for (int k = 0; k < priprava._tabulkaNew.Rows.Count; k++)
                         {
-                            obj2 = priprava3._tabulkaNew.Rows[k];
+                            radek = priprava._tabulkaNew.Rows[k];
                             // All SR value and subcontractor rows prepared for a new stage belong
                             // to it, so each is rewritten without a check.
-                            obj2["k_etapa"] = intObj;
+                            radek["k_etapa"] = kodNoveEtapy;
                         }
                     }
                 }
-                if ((num = multisave.VratIndexPrvkuChild("vp_eta_subd")) != -1)
+                if ((indexPrvku = multisave.VratIndexPrvkuChild("vp_eta_subd")) != -1)
                 {
-                    CPrvekSaveMultiPriprava priprava4 = (CPrvekSaveMultiPriprava)multisave._PrvkySave[num];
-                    obj2 = null;
-                    if (priprava4._tabulkaNew != null)
+                    CPrvekSaveMultiPriprava priprava = (CPrvekSaveMultiPriprava)multisave._PrvkySave[indexPrvku];
+                    radek = null;
+                    if (priprava._tabulkaNew != null)
                     {
-                        for (int m = 0; m < priprava4._tabulkaNew.Rows.Count; m++)
+                        for (int m = 0; m < priprava._tabulkaNew.Rows.Count; m++)
                         {
-                            obj2 = priprava4._tabulkaNew.Rows[m];
-                            obj2["k_etapa"] = intObj;
+                            radek = priprava._tabulkaNew.Rows[m];
+                            radek["k_etapa"] = kodNoveEtapy;
                         }
                     }
                 }
@@ -875,17 +874,17 @@ namespace AspeServer.Jadro
                 modulAspeServer.modulAspeSpravce.AspeTabulky.PotvrdTransakci();
                 // The object takes its new identity only after commit, so a rollback leaves it
                 // unchanged.
-                this._kod = intObj;
-                this._kod_r_strom = num2;
+                this._kod = kodNoveEtapy;
+                this._kod_r_strom = novyKodRStrom;
                 // A mark starting with "PS" under a variant that splits PS/SO automatically sets
                 // object type 1, both in ds and in the database; this update runs after commit and
                 // outside the transaction.
                 if (ds.Tables[0].Rows[0]["znacka"].ToString().StartsWith("PS") && object.Equals((this.ParentSpecif(TYP_UZLU.VARIANTA, this._kod_r_strom, this._k_predch_r_strom) as IVarianta).VratVlastnost("rozdelit_aut_PS_SO"), true))
                 {
                     ds.Tables[0].Rows[0]["typ_objektu"] = (byte)1;
-                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(("update r_etapy_var set typ_objektu = 1 where kod = " + intObj.ToString()), ETAPYTAB);
+                    modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedObecnyPrikaz(("update r_etapy_var set typ_objektu = 1 where kod = " + kodNoveEtapy.ToString()), ETAPYTAB);
                 }
-                return set2;
+                return dsRStrom;
             }
             catch (AspeException)
             {
@@ -972,14 +971,14 @@ namespace AspeServer.Jadro
             datasetSR.ExtendedProperties.Add("AllKoef", AllSazbaKoef);
             datasetSR.ExtendedProperties.Add("Struktura", Struktura);
 
-            CVypocet_KVSR obj2 = new CVypocet_KVSR();
+            CVypocet_KVSR vypocet = new CVypocet_KVSR();
             IPrvek prvek = null;
             prvek = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(iKodVarianty);
             // The variant's kurz must be a decimal value; a null or another type makes the cast
             // throw.
-            obj2._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
-            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.ZAKLADNI, out obj2._preferZpusobVypoctuKV, out obj2._preferZpusobVypoctuSR);
-            modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu_Zakladni(datasetKV, datasetSR, obj2, false, this);
+            vypocet._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
+            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.ZAKLADNI, out vypocet._preferZpusobVypoctuKV, out vypocet._preferZpusobVypoctuSR);
+            modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu_Zakladni(datasetKV, datasetSR, vypocet, false, this);
         }
 
         public void KVSR_VytvorVypocetniDataset_PrimeCeny(out VypocetniDataset_KV datasetKV, out VypocetniDataset_SR datasetSR, int iKodMatriceKV, int iKodMatriceSR, int iKodVarianty)
@@ -1002,12 +1001,12 @@ namespace AspeServer.Jadro
             datasetSR.ExtendedProperties.Add("AllKoef", AllSazbaKoef);
             datasetSR.ExtendedProperties.Add("Struktura", Struktura);
 
-            CVypocet_KVSR obj2 = new CVypocet_KVSR();
+            CVypocet_KVSR vypocet = new CVypocet_KVSR();
             IPrvek prvek = null;
             prvek = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(iKodVarianty);
-            obj2._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
-            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.PRIME_CENY, out obj2._preferZpusobVypoctuKV, out obj2._preferZpusobVypoctuSR);
-            modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2PrimeCeny(datasetKV, datasetSR, obj2,false, this);
+            vypocet._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
+            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.PRIME_CENY, out vypocet._preferZpusobVypoctuKV, out vypocet._preferZpusobVypoctuSR);
+            modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2PrimeCeny(datasetKV, datasetSR, vypocet,false, this);
             //naplnim hodnoty koeficientu
             modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, null, this.KodRStrom);
 
@@ -1034,12 +1033,12 @@ namespace AspeServer.Jadro
             datasetSR.ExtendedProperties.Add("AllKoef", AllSazbaKoef);
             datasetSR.ExtendedProperties.Add("Struktura", Struktura);
 
-            CVypocet_KVSR obj2 = new CVypocet_KVSR();
+            CVypocet_KVSR vypocet = new CVypocet_KVSR();
             IPrvek prvek = null;
             prvek = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(iKodVarianty);
-            obj2._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
-            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.OBJEKTOVA, out obj2._preferZpusobVypoctuKV, out obj2._preferZpusobVypoctuSR);
-            modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2ObjektovaRekurz(datasetKV, datasetSR, obj2,false, this);
+            vypocet._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
+            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.OBJEKTOVA, out vypocet._preferZpusobVypoctuKV, out vypocet._preferZpusobVypoctuSR);
+            modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2ObjektovaRekurz(datasetKV, datasetSR, vypocet,false, this);
             //naplnim hodnoty koeficientu
             modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, null, this.KodRStrom);
 
@@ -1091,17 +1090,17 @@ namespace AspeServer.Jadro
                     }
                 }
             }
-            CVypocet_KVSR obj2 = new CVypocet_KVSR();
+            CVypocet_KVSR vypocet = new CVypocet_KVSR();
             IVarianta prvek = null;
             prvek = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(iKodVarianty);
-            obj2._decKurz = (decimal)((IRstrom)prvek).VratVlastnost("kurz");
+            vypocet._decKurz = (decimal)((IRstrom)prvek).VratVlastnost("kurz");
             // Only the calculated and basic price types fill values; for any other type the
             // dataset keeps only its structure and coefficients.
             TypCeny_Varianta TypCeny = prvek.TypCeny;
             if (TypCeny == TypCeny_Varianta.KALKULACE_CENY)
             {
-                modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.KALKULACE_CENY, out obj2._preferZpusobVypoctuKV, out obj2._preferZpusobVypoctuSR);
-                modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2KalkulaceCeny(datasetKV, obj2, this, flags);
+                modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.KALKULACE_CENY, out vypocet._preferZpusobVypoctuKV, out vypocet._preferZpusobVypoctuSR);
+                modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2KalkulaceCeny(datasetKV, vypocet, this, flags);
                 //naplnim hodnoty koeficientu
                 modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, null, this.KodRStrom);
             }
@@ -1145,14 +1144,14 @@ namespace AspeServer.Jadro
                     }
                 }
             }
-            CVypocet_KVSR obj2 = new CVypocet_KVSR();
+            CVypocet_KVSR vypocet = new CVypocet_KVSR();
             IVarianta varianta = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(iKodVarianty);
-            obj2._decKurz = (decimal)((IRstrom)varianta).VratVlastnost("kurz");
+            vypocet._decKurz = (decimal)((IRstrom)varianta).VratVlastnost("kurz");
             TypCeny_Varianta TypCeny = varianta.TypCeny;
             if (TypCeny == TypCeny_Varianta.KALKULACE_CENY)
             {
-                modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.KALKULACE_CENY, out obj2._preferZpusobVypoctuKV, out obj2._preferZpusobVypoctuSR);
-                modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2KalkulaceCeny(datasetKV, obj2, this, flags, KodObjektuNO);
+                modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.KALKULACE_CENY, out vypocet._preferZpusobVypoctuKV, out vypocet._preferZpusobVypoctuSR);
+                modulAspeServer.modulAspeSpravce.AspeAspe.KV_PrictiAktHodnotyDoVypocetnihoDatasetu2KalkulaceCeny(datasetKV, vypocet, this, flags, KodObjektuNO);
                 //naplnim hodnoty koeficientu
                 modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, null, null, this.KodRStrom);
             }
@@ -1175,12 +1174,12 @@ namespace AspeServer.Jadro
             datasetSR.ExtendedProperties.Add("AllKoef", AllKoef);
             datasetSR.ExtendedProperties.Add("Struktura", Struktura);
 
-            CVypocet_KVSR obj2 = new CVypocet_KVSR();
+            CVypocet_KVSR vypocet = new CVypocet_KVSR();
             IPrvek prvek = null;
             prvek = modulAspeServer.modulAspeSpravce.AspeAspe.OtevriVariantu(iKodVarianty);
-            obj2._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
-            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.KALKULACE_CENY, out obj2._preferZpusobVypoctuKV, out obj2._preferZpusobVypoctuSR);
-            modulAspeServer.modulAspeSpravce.AspeAspe.SR_PrictiAktHodnotyDoVypocetnihoDatasetu_KalkulaceCeny(datasetSR, obj2,false,this);
+            vypocet._decKurz = (decimal)(prvek as Varianta).VratVlastnost("kurz");
+            modulAspeServer.modulAspeSpravce.AspeAspe.VratZpusobyVypoctuKVSR(TypCeny_Varianta.KALKULACE_CENY, out vypocet._preferZpusobVypoctuKV, out vypocet._preferZpusobVypoctuSR);
+            modulAspeServer.modulAspeSpravce.AspeAspe.SR_PrictiAktHodnotyDoVypocetnihoDatasetu_KalkulaceCeny(datasetSR, vypocet,false,this);
             //naplnim hodnoty koeficientu
             modulAspeServer.modulAspeSpravce.AspeAspe.SR_NaplnVypocetniDatasetyKoeficienty_Objektova(datasetSR, this);
         }
