@@ -47,7 +47,7 @@ namespace AspeClient.DatoveZakladny
 		{
 			// The Tag text of the clicked item picks the command. An empty or unknown text matches
 			// no case, so only the cursor reset at the end runs.
-			string text1 = "" ;
+			string prikaz = "" ;
 			if (sender is ToolStrip)
 			{
 				if (e != null)
@@ -63,7 +63,7 @@ namespace AspeClient.DatoveZakladny
 					{
 						return;
 					}
-					text1 = args1.ClickedItem.Tag.ToString();
+					prikaz = args1.ClickedItem.Tag.ToString();
 				}
 			}
 			else
@@ -72,35 +72,35 @@ namespace AspeClient.DatoveZakladny
 				{
 					// A menu item's Tag is cast straight to string, so a menu item's Tag must be a
 					// string or null.
-					text1 = ((string) ((ToolStripMenuItem) sender).Tag);
+					prikaz = ((string) ((ToolStripMenuItem) sender).Tag);
 				}
 				else
 				{
-					text1 = "";
+					prikaz = "";
 				}
 			}
-			switch (text1)
+			switch (prikaz)
 			{
 				case "c1Kopie":
 				{
-					int num7 = 0;
-					int[] numArray1 = new int[0];
+					int kodUzlu = 0;
+					int[] kodyRadku = new int[0];
 					TreeNode node1 = this.treeView1.SelectedNode;
 					// Copying is offered only on the aggregation node and on the material, labour,
 					// machinery and other nodes. On any other selection this case does nothing.
 					if ((node1 != null) && ((node1.Tag is stNodAgr) && ((((stNodAgr) node1.Tag).typ == _typUzlu.UzelAgregace) || (((stNodAgr) node1.Tag).typ == _typUzlu.Hmoty) || (((stNodAgr) node1.Tag).typ == _typUzlu.Mzdy) || (((stNodAgr) node1.Tag).typ == _typUzlu.Stroje) || (((stNodAgr) node1.Tag).typ == _typUzlu.Ostatni))))
 					{
-						num7 = ((stNodAgr) node1.Tag).kod;
-						ArrayList list5 = this.xGrid1.vyberVratOznacene();
-						numArray1 = ((int[]) list5.ToArray(typeof(int)));
+						kodUzlu = ((stNodAgr) node1.Tag).kod;
+						ArrayList oznaceneRadky = this.xGrid1.vyberVratOznacene();
+						kodyRadku = ((int[]) oznaceneRadky.ToArray(typeof(int)));
 						// With no rows marked in the grid, only the current row is copied. For
 						// example, with nothing marked and current row code 42, the array is { 42
 						// }.
-						if ((numArray1 == null) || (numArray1.Length == 0))
+						if ((kodyRadku == null) || (kodyRadku.Length == 0))
 						{
-							numArray1 = new int[] { this.xGrid1.KodVybranehoRadku };
+							kodyRadku = new int[] { this.xGrid1.KodVybranehoRadku };
 						}
-						frmKopieAGR cagr2 = new frmKopieAGR(SharedObjectsDZ.ModulDatoveZakladny, num7, numArray1, ((stNodAgr) node1.Tag).typ, KodAktualnihoUziv);
+						frmKopieAGR cagr2 = new frmKopieAGR(SharedObjectsDZ.ModulDatoveZakladny, kodUzlu, kodyRadku, ((stNodAgr) node1.Tag).typ, KodAktualnihoUziv);
 						if (DialogResult.OK == cagr2.ShowDialog(this))
 						{
 							this.reload();
@@ -112,7 +112,7 @@ namespace AspeClient.DatoveZakladny
 				{
 					// -1 is passed when no tree node is selected, so the pairing dialog starts
 					// without a database.
-					int num3 = -1;
+					int kodDatoveZakladny = -1;
 					TreeNode node2 = this.treeView1.SelectedNode;
 					if (node2 != null)
 					{
@@ -125,17 +125,17 @@ namespace AspeClient.DatoveZakladny
 						}
 						if ((node3.Tag != null) && (node3.Tag is stNodAgr))
 						{
-							num3 = ((stNodAgr) node3.Tag).kod;
+							kodDatoveZakladny = ((stNodAgr) node3.Tag).kod;
 						}
 					}
 					frmParovaniPKV mkv1 = new frmParovaniPKV();
-					mkv1.Init(SharedObjectsDZ.ModulDatoveZakladny, num3, true);
+					mkv1.Init(SharedObjectsDZ.ModulDatoveZakladny, kodDatoveZakladny, true);
 					mkv1.ShowDialog();
 					break;
 				}
 				case "c1ZamenaSR":
 				{
-					int num4 = -1;
+					int kodDatoveZakladny = -1;
 					TreeNode node4 = this.treeView1.SelectedNode;
 					if (node4 != null)
 					{
@@ -146,11 +146,11 @@ namespace AspeClient.DatoveZakladny
 						}
 						if ((node5.Tag != null) && (node5.Tag is stNodAgr))
 						{
-							num4 = ((stNodAgr) node5.Tag).kod;
+							kodDatoveZakladny = ((stNodAgr) node5.Tag).kod;
 						}
 					}
 					frmParovaniSR sr2 = new frmParovaniSR();
-					sr2.Init(SharedObjectsDZ.ModulDatoveZakladny, num4, true);
+					sr2.Init(SharedObjectsDZ.ModulDatoveZakladny, kodDatoveZakladny, true);
 					if (sr2.ShowDialog() == DialogResult.OK)
 					{
 						this.reload();
@@ -198,17 +198,16 @@ namespace AspeClient.DatoveZakladny
 					// Item printing needs an aggregation node and a valid current row in poleDat.
 					if (this.treeView1.SelectedNode != null && (this.poleDat != null && this.poleDat.Index >= 0 && (this.treeView1.SelectedNode != null && (this.treeView1.SelectedNode.Tag as stNodAgr).typ == _typUzlu.UzelAgregace)))
 					{
-						ArrayList list1 = this.xGrid1.vyberVratOznacene();
+						ArrayList oznaceneRadky = this.xGrid1.vyberVratOznacene();
 						// Without a marked selection, only the current row is printed, and its
 						// kodPredch decides the parent used for the report.
-						if (list1 == null || list1.Count == 0)
+						if (oznaceneRadky == null || oznaceneRadky.Count == 0)
 						{
-							list1 = new ArrayList(1);
-							list1.Add(this.poleDat[this.poleDat.Index].kod);
+							oznaceneRadky = new ArrayList(1);
+							oznaceneRadky.Add(this.poleDat[this.poleDat.Index].kod);
 						}
-						DataSet set1 = SharedObjectsDZ.ModulDatoveZakladny.VratKalkAgregaceProTisk(list1, this.poleDat[this.poleDat.Index].kodPredch, null);
-						DataSet[] setArray1 = new DataSet[] { set1 };
-						AspeClient.Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.AGRHMOTSTPOL, setArray1);
+						DataSet dsTisk = SharedObjectsDZ.ModulDatoveZakladny.VratKalkAgregaceProTisk(oznaceneRadky, this.poleDat[this.poleDat.Index].kodPredch, null);
+						AspeClient.Tools.Tisk.Tiskni(TISK_TYP_SESTAVY.AGRHMOTSTPOL, new DataSet[] { dsTisk });
 					}
 					break;
 				}
@@ -281,8 +280,7 @@ namespace AspeClient.DatoveZakladny
 				}
 				case "c1CommandExportExcel":
 				{
-					int num5 = this.NajdiAktualniDZ();
-					ExportImport.ExportdoExcelu xexcel2 = new ExportImport.ExportdoExcelu(num5, this.imageList1);
+					ExportImport.ExportdoExcelu xexcel2 = new ExportImport.ExportdoExcelu(this.NajdiAktualniDZ(), this.imageList1);
 					xexcel2.ShowDialog();
 					break;
 				}
@@ -321,8 +319,7 @@ namespace AspeClient.DatoveZakladny
 				}
 				case "c1512ExportV7":
 				{
-					int num6 = this.NajdiAktualniDZ();
-					fXMLExport export3 = new fXMLExport(this._Jazyky, num6);
+					fXMLExport export3 = new fXMLExport(this._Jazyky, this.NajdiAktualniDZ());
 					export3.ShowDialog();
 					break;
 				}
@@ -616,19 +613,19 @@ namespace AspeClient.DatoveZakladny
 						{
 							node6 = node6.Parent;
 						}
-						bool flag1 = false;
+						bool nalezenUzelAgregace = false;
 						foreach (TreeNode node7 in node6.Nodes)
 						{
 							if (((stNodAgr) node7.Tag).typ == _typUzlu.UzelAgregace)
 							{
-								flag1 = true;
+								nalezenUzelAgregace = true;
 								this.treeView1.SelectedNode = node7;
 								this.cmPridatPolozku(null, null);
 								this.ZrusOvladanoGridem();
 								break;
 							}
 						}
-						if (!flag1)
+						if (!nalezenUzelAgregace)
 						{
 							// vytvoritUzelAgregace must be true while nactiVrcholAgregaci rebuilds
 							// the tree so that the aggregation node is created for
@@ -697,18 +694,18 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					stNodAgr t6 = (stNodAgr) this.treeView1.SelectedNode.Tag;
-					int num8 = 0;
+					int poziceTecky = 0;
 					// The part of indexPozice before the first dot names the top-level node. For
 					// example, "3.1.2" gives "3", and a value with no dot is used whole.
-					num8 = t6.indexPozice.IndexOf(".");
-					string text5 = null;
-					if (num8 != -1)
+					poziceTecky = t6.indexPozice.IndexOf(".");
+					string indexPoziceVrcholu = null;
+					if (poziceTecky != -1)
 					{
-						text5 = t6.indexPozice.Substring(0, num8);
+						indexPoziceVrcholu = t6.indexPozice.Substring(0, poziceTecky);
 					}
 					else
 					{
-						text5 = t6.indexPozice;
+						indexPoziceVrcholu = t6.indexPozice;
 					}
 					this.nactiVrcholAgregaci();
 					this.vytvoritUzelHmoty = false;
@@ -716,7 +713,7 @@ namespace AspeClient.DatoveZakladny
 					// objects invalid.
 					foreach (TreeNode node11 in this.treeView1.Nodes)
 					{
-						if (text5 == ((stNodAgr) node11.Tag).indexPozice)
+						if (indexPoziceVrcholu == ((stNodAgr) node11.Tag).indexPozice)
 						{
 							this.treeView1.SelectedNode = node11;
 							break;
@@ -753,22 +750,22 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					stNodAgr t7 = (stNodAgr) this.treeView1.SelectedNode.Tag;
-					int num9 = 0;
-					num9 = t7.indexPozice.IndexOf(".");
-					string text6 = null;
-					if (num9 != -1)
+					int poziceTecky = 0;
+					poziceTecky = t7.indexPozice.IndexOf(".");
+					string indexPoziceVrcholu = null;
+					if (poziceTecky != -1)
 					{
-						text6 = t7.indexPozice.Substring(0, num9);
+						indexPoziceVrcholu = t7.indexPozice.Substring(0, poziceTecky);
 					}
 					else
 					{
-						text6 = t7.indexPozice;
+						indexPoziceVrcholu = t7.indexPozice;
 					}
 					this.nactiVrcholAgregaci();
 					this.vytvoritUzelProfese = false;
 					foreach (TreeNode node14 in this.treeView1.Nodes)
 					{
-						if (text6 == ((stNodAgr) node14.Tag).indexPozice)
+						if (indexPoziceVrcholu == ((stNodAgr) node14.Tag).indexPozice)
 						{
 							this.treeView1.SelectedNode = node14;
 							break;
@@ -803,22 +800,22 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					stNodAgr t8 = (stNodAgr) this.treeView1.SelectedNode.Tag;
-					int num10 = 0;
-					num10 = t8.indexPozice.IndexOf(".");
-					string text7 = null;
-					if (num10 != -1)
+					int poziceTecky = 0;
+					poziceTecky = t8.indexPozice.IndexOf(".");
+					string indexPoziceVrcholu = null;
+					if (poziceTecky != -1)
 					{
-						text7 = t8.indexPozice.Substring(0, num10);
+						indexPoziceVrcholu = t8.indexPozice.Substring(0, poziceTecky);
 					}
 					else
 					{
-						text7 = t8.indexPozice;
+						indexPoziceVrcholu = t8.indexPozice;
 					}
 					this.nactiVrcholAgregaci();
 					this.vytvoritUzelStroje = false;
 					foreach (TreeNode node17 in this.treeView1.Nodes)
 					{
-						if (text7 == ((stNodAgr) node17.Tag).indexPozice)
+						if (indexPoziceVrcholu == ((stNodAgr) node17.Tag).indexPozice)
 						{
 							this.treeView1.SelectedNode = node17;
 							break;
@@ -854,22 +851,22 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					stNodAgr t9 = (stNodAgr) this.treeView1.SelectedNode.Tag;
-					int num11 = 0;
-					num11 = t9.indexPozice.IndexOf(".");
-					string text8 = null;
-					if (num11 != -1)
+					int poziceTecky = 0;
+					poziceTecky = t9.indexPozice.IndexOf(".");
+					string indexPoziceVrcholu = null;
+					if (poziceTecky != -1)
 					{
-						text8 = t9.indexPozice.Substring(0, num11);
+						indexPoziceVrcholu = t9.indexPozice.Substring(0, poziceTecky);
 					}
 					else
 					{
-						text8 = t9.indexPozice;
+						indexPoziceVrcholu = t9.indexPozice;
 					}
 					this.nactiVrcholAgregaci();
 					this.vytvoritUzelOstatni = false;
 					foreach (TreeNode node20 in this.treeView1.Nodes)
 					{
-						if (text8 == ((stNodAgr) node20.Tag).indexPozice)
+						if (indexPoziceVrcholu == ((stNodAgr) node20.Tag).indexPozice)
 						{
 							this.treeView1.SelectedNode = node20;
 							break;
@@ -893,13 +890,13 @@ namespace AspeClient.DatoveZakladny
 					// -1 stays as the selected code when no editor is visible. Only the first
 					// visible editor, in the order data base, materials, labour, machinery, other,
 					// aggregation, is saved.
-					int num12 = -1;
+					int kodUlozenePolozky = -1;
 					if (this.upravControls[0] != null && this.upravControls[0].Visible)
 					{
 						(this.upravControls[0] as fDatovaZakladna).Tag = this.treeView1.SelectedNode.Tag;
 						(this.upravControls[0] as fDatovaZakladna).Validate();
 						(this.upravControls[0] as fDatovaZakladna).forceUloz(true);
-						num12 = ((this.upravControls[0] as fDatovaZakladna).Tag as stNodAgr).kod;
+						kodUlozenePolozky = ((this.upravControls[0] as fDatovaZakladna).Tag as stNodAgr).kod;
 					}
 					else
 					{
@@ -907,7 +904,7 @@ namespace AspeClient.DatoveZakladny
 						{
 							(this.upravControls[1] as fHmoty).Validate();
 							(this.upravControls[1] as fHmoty).forceUloz(true);
-							num12 = ((this.upravControls[1] as fHmoty).Tag as stNodAgr).kod;
+							kodUlozenePolozky = ((this.upravControls[1] as fHmoty).Tag as stNodAgr).kod;
 						}
 						else
 						{
@@ -915,7 +912,7 @@ namespace AspeClient.DatoveZakladny
 							{
 								(this.upravControls[2] as fMzdy).Validate();
 								(this.upravControls[2] as fMzdy).forceUloz(true);
-								num12 = ((this.upravControls[2] as fMzdy).Tag as stNodAgr).kod;
+								kodUlozenePolozky = ((this.upravControls[2] as fMzdy).Tag as stNodAgr).kod;
 							}
 							else
 							{
@@ -923,7 +920,7 @@ namespace AspeClient.DatoveZakladny
 								{
 									(this.upravControls[3] as fStroje).Validate();
 									(this.upravControls[3] as fStroje).forceUloz(true);
-									num12 = ((this.upravControls[3] as fStroje).Tag as stNodAgr).kod;
+									kodUlozenePolozky = ((this.upravControls[3] as fStroje).Tag as stNodAgr).kod;
 								}
 								else
 								{
@@ -931,7 +928,7 @@ namespace AspeClient.DatoveZakladny
 									{
 										(this.upravControls[4] as fOstatni).Validate();
 										(this.upravControls[4] as fOstatni).forceUloz(true);
-										num12 = ((this.upravControls[4] as fOstatni).Tag as stNodAgr).kod;
+										kodUlozenePolozky = ((this.upravControls[4] as fOstatni).Tag as stNodAgr).kod;
 									}
 									else
 									{
@@ -939,7 +936,7 @@ namespace AspeClient.DatoveZakladny
 										{
 											(this.upravControls[5] as fAgregace).Validate();
 											(this.upravControls[5] as fAgregace).forceUloz(true);
-											num12 = ((this.upravControls[5] as fAgregace).Tag as stNodAgr).kod;
+											kodUlozenePolozky = ((this.upravControls[5] as fAgregace).Tag as stNodAgr).kod;
 										}
 										else
 										{
@@ -949,7 +946,7 @@ namespace AspeClient.DatoveZakladny
 											{
 												(this.upravControls[5] as fAgregace).Validate();
 												(this.upravControls[5] as fAgregace).forceUloz(true);
-												num12 = ((this.upravControls[5] as fAgregace).Tag as stNodAgr).kod;
+												kodUlozenePolozky = ((this.upravControls[5] as fAgregace).Tag as stNodAgr).kod;
 											}
 										}
 									}
@@ -961,7 +958,7 @@ namespace AspeClient.DatoveZakladny
 					// the current row. This keeps the selection on the record that was saved,
 					// which may be a newly created one.
 					this.xGrid1.Obnov();
-					this._kodVybranehoRadku = num12;
+					this._kodVybranehoRadku = kodUlozenePolozky;
 					this.xGrid1.KodVybranehoRadku = this._kodVybranehoRadku;
 					if (this.poleDat != null)
 					{
@@ -977,15 +974,15 @@ namespace AspeClient.DatoveZakladny
 						// programmatic selection.
 						foreach (TreeNode node22 in this.treeView1.Nodes)
 						{
-							if ((node22.Tag as stNodAgr).kod == num12)
+							if ((node22.Tag as stNodAgr).kod == kodUlozenePolozky)
 							{
 								this._treeInit = true;
 								this.treeView1.SelectedNode = node22;
-								((this.upravControls[0] as fDatovaZakladna).Tag as stNodAgr).kod = num12;
+								((this.upravControls[0] as fDatovaZakladna).Tag as stNodAgr).kod = kodUlozenePolozky;
 								(this.upravControls[0] as fDatovaZakladna).forceNacti(this.treeView1.SelectedNode);
 								this._treeInit = false;
 								this.posledniVybranyNode_Upravy = (this.treeView1.SelectedNode.Tag as stNodAgr);
-								this.xGrid1.KodVybranehoRadku = num12;
+								this.xGrid1.KodVybranehoRadku = kodUlozenePolozky;
 								if ((this.poleDat != null) && (this.poleDat.Value != null))
 								{
 									this.poleDat.Value.kod = this.xGrid1.KodVybranehoRadku;
@@ -1136,11 +1133,11 @@ namespace AspeClient.DatoveZakladny
 							// The code is read before reload because reload rebuilds the nodes.
 							// The same node is then selected again by code among the top-level
 							// nodes.
-							int num13 = (this.treeView1.SelectedNode.Tag as stNodAgr).kod;
+							int kodVybranehoUzlu = (this.treeView1.SelectedNode.Tag as stNodAgr).kod;
 							this.reload();
 							foreach (TreeNode node25 in this.treeView1.Nodes)
 							{
-								if ((node25.Tag as stNodAgr).kod == System.Convert.ToInt32(num13))
+								if ((node25.Tag as stNodAgr).kod == System.Convert.ToInt32(kodVybranehoUzlu))
 								{
 									this.treeView1.SelectedNode = node25;
 									break;
@@ -1219,15 +1216,15 @@ namespace AspeClient.DatoveZakladny
 							return;
 						}
 					}
-					ArrayList list3 = null;
+					ArrayList oznaceneRadky = null;
 					// Marked grid rows limit the update only on an aggregation node. Elsewhere
 					// null is passed.
 					if ((this.treeView1.SelectedNode.Tag as stNodAgr).typ == _typUzlu.UzelAgregace)
 					{
-						list3 = this.xGrid1.vyberVratOznacene();
+						oznaceneRadky = this.xGrid1.vyberVratOznacene();
 					}
 					fAktualizaceDleCis cdle1 = new fAktualizaceDleCis(this.KodDZ
-					, list3
+					, oznaceneRadky
 					, SharedObjectsDZ.ModulDatoveZakladny);
 					if (cdle1.ShowDialog() == DialogResult.OK)
 					{
@@ -1261,13 +1258,13 @@ namespace AspeClient.DatoveZakladny
 				{
 					if (this.xGrid1 != null)
 					{
-						ArrayList list4 = this.xGrid1.vyberVratOznacene();
-						if (list4.Count > 0)
+						ArrayList oznaceneRadky = this.xGrid1.vyberVratOznacene();
+						if (oznaceneRadky.Count > 0)
 						{
 							// The first argument is true only for c1Marze and false for
 							// c1RabatSkup. Both act on the marked grid rows, and with no marked
 							// rows an error message is shown instead.
-							fMarzeRabat mrx1 = new fMarzeRabat(!(text1 != "c1Marze"), list4, SharedObjectsDZ.ModulDatoveZakladny);
+							fMarzeRabat mrx1 = new fMarzeRabat(!(prikaz != "c1Marze"), oznaceneRadky, SharedObjectsDZ.ModulDatoveZakladny);
 							if (mrx1.ShowDialog() != DialogResult.OK)
 							{
 								break;
