@@ -18,24 +18,24 @@ namespace AspeClient.modulNabidky
       Workbook workbook = new Workbook(FileFormatType.Xlsx);
       // The second sheet is never filled, and its tab is hidden by ShowTabs = false.
       workbook.Worksheets.Add();
-      DataTable dataTable1 = new DataTable();
+      DataTable tabulkaHlavicky = new DataTable();
       foreach (DataColumn column in (InternalDataCollectionBase) this.vystup.Columns)
-        dataTable1.Columns.Add(column.ColumnName, column.DataType);
+        tabulkaHlavicky.Columns.Add(column.ColumnName, column.DataType);
       // Only the header of the empty copy is written, filling sheet row 0. That row is what line
       // 206 merges across each price group.
-      workbook.Worksheets[0].Cells.ImportDataTable(dataTable1, true, 0, 0);
-      DataTable dataTable2 = new DataTable();
-      dataTable2.Columns.Add(new DataColumn("row1", typeof (int)));
-      dataTable2.Columns.Add(new DataColumn("col1", typeof (int)));
-      dataTable2.Columns.Add(new DataColumn("col2", typeof (int)));
-      dataTable2.Columns.Add(new DataColumn("style", typeof (string)));
-      DataTable dataTable3 = new DataTable();
+      workbook.Worksheets[0].Cells.ImportDataTable(tabulkaHlavicky, true, 0, 0);
+      DataTable tabulkaOznaceni = new DataTable();
+      tabulkaOznaceni.Columns.Add(new DataColumn("row1", typeof (int)));
+      tabulkaOznaceni.Columns.Add(new DataColumn("col1", typeof (int)));
+      tabulkaOznaceni.Columns.Add(new DataColumn("col2", typeof (int)));
+      tabulkaOznaceni.Columns.Add(new DataColumn("style", typeof (string)));
+      DataTable tabulkaVystupu = new DataTable();
       foreach (DataColumn column in (InternalDataCollectionBase) this.vystup.Columns)
-        dataTable3.Columns.Add(new DataColumn(column.ColumnName, column.DataType));
+        tabulkaVystupu.Columns.Add(new DataColumn(column.ColumnName, column.DataType));
       // Columns 0 to 5 are the item description columns and get no group caption.
       for (int index = 0; index <= 5; ++index)
-        dataTable3.Columns[index].Caption = "";
-      for (int columnIndex = 6; columnIndex < dataTable3.Columns.Count; ++columnIndex)
+        tabulkaVystupu.Columns[index].Caption = "";
+      for (int columnIndex = 6; columnIndex < tabulkaVystupu.Columns.Count; ++columnIndex)
       {
         // Columns before colsCountZaklad, or all columns when differences are hidden, are
         // captioned in pairs or triples. From colsCountZaklad on, the difference columns repeat in
@@ -47,13 +47,13 @@ namespace AspeClient.modulNabidky
             switch ((columnIndex - 6) % 3)
             {
               case 0:
-                dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
+                tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
                 break;
               case 1:
-                dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
+                tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
                 break;
               case 2:
-                dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strCelkemRPol");
+                tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strCelkemRPol");
                 break;
             }
           }
@@ -62,42 +62,42 @@ namespace AspeClient.modulNabidky
             switch ((columnIndex - this.colsCountZaklad) % 3)
             {
               case 0:
-                dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
+                tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
                 break;
               case 1:
-                dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
+                tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
                 break;
               case 2:
-                dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strCelkemRPol");
+                tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strCelkemRPol");
                 break;
             }
           }
           else if (columnIndex % 2 == 0)
-            dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
+            tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
           else
-            dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
+            tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
         }
         else if (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && this.checkBoxZobrazCenSoustavu.Checked)
         {
           switch ((columnIndex - this.colsCountZaklad) % 6)
           {
             case 0:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
               break;
             case 1:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilJedn");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilJedn");
               break;
             case 2:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
               break;
             case 3:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilCelk");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilCelk");
               break;
             case 4:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdil");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdil");
               break;
             case 5:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strCelkemRPol");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strCelkemRPol");
               break;
           }
         }
@@ -106,117 +106,117 @@ namespace AspeClient.modulNabidky
           switch ((columnIndex - this.colsCountZaklad) % 5)
           {
             case 0:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strJednotkova");
               break;
             case 1:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilJedn");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilJedn");
               break;
             case 2:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strInvestorskaCenaCelkem");
               break;
             case 3:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilCelk");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdilCelk");
               break;
             case 4:
-              dataTable3.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdil");
+              tabulkaVystupu.Columns[columnIndex].Caption = StringResource.GetString("strModulNabRozdil");
               break;
           }
         }
       }
-      int num1 = 1;
-      int num2 = 1;
-      int num3 = 0;
-      string str1 = "";
-      foreach (DataRow row1 in (InternalDataCollectionBase) this.vystup.Rows)
+      int cisloZdrojovehoRadku = 1;
+      int cisloRadkuExportu = 1;
+      int pocetRadkuUseku = 0;
+      string textUseku = "";
+      foreach (DataRow zdrojovyRadek in (InternalDataCollectionBase) this.vystup.Rows)
       {
         // oznaceni is keyed by source row, but the two kinds of mark differ. chybaPol uses the
-        // 0-based index (num1 - 1), the others the 1-based one (num1).
-        if (this.oznaceni.Select("style = 'chybaPol' and row1 = " + (object) (num1 - 1)).Length > 0)
+        // 0-based index (cisloZdrojovehoRadku - 1), the others the 1-based one (cisloZdrojovehoRadku).
+        if (this.oznaceni.Select("style = 'chybaPol' and row1 = " + (cisloZdrojovehoRadku - 1)).Length > 0)
         {
-          num3 = 0;
-          str1 = "";
+          pocetRadkuUseku = 0;
+          textUseku = "";
           // The message is cut into chunks of 30 lines, and each chunk becomes its own sheet row.
           // An empty message still yields one row, because Split returns one empty element.
-          foreach (string str2 in row1[0].ToString().Split('\n'))
+          foreach (string radekTextu in zdrojovyRadek[0].ToString().Split('\n'))
           {
-            str1 += str2;
-            ++num3;
-            if (num3 == 30)
+            textUseku += radekTextu;
+            ++pocetRadkuUseku;
+            if (pocetRadkuUseku == 30)
             {
-              DataRow row2 = dataTable3.NewRow();
-              row2[0] = (object) str1;
-              dataTable3.Rows.Add(row2);
-              num3 = 0;
-              str1 = "";
-              DataRow row3 = dataTable2.NewRow();
+              DataRow novyRadek = tabulkaVystupu.NewRow();
+              novyRadek[0] = textUseku;
+              tabulkaVystupu.Rows.Add(novyRadek);
+              pocetRadkuUseku = 0;
+              textUseku = "";
+              DataRow novaZnacka = tabulkaOznaceni.NewRow();
               // Rows of type chybaPol store a 0-based sheet data row, which the check at line 268
-              // compares with row4 - 2. All other marks store num2 (1-based), which line 416 turns
+              // compares with radekListu - 2. All other marks store cisloRadkuExportu (1-based), which line 416 turns
               // into a sheet row with + 1.
-              row3["row1"] = (object) (num2 - 1);
+              novaZnacka["row1"] = (cisloRadkuExportu - 1);
               // col1 is reused here as the chunk's line count. Line 275 multiplies the row height
               // by it, so it must stay the real count.
-              row3["col1"] = (object) 30;
-              row3["col2"] = (object) this.vystup.Columns.Count;
-              row3["style"] = (object) "chybaPol";
-              dataTable2.Rows.Add(row3);
-              ++num2;
+              novaZnacka["col1"] = 30;
+              novaZnacka["col2"] = this.vystup.Columns.Count;
+              novaZnacka["style"] = "chybaPol";
+              tabulkaOznaceni.Rows.Add(novaZnacka);
+              ++cisloRadkuExportu;
             }
           }
-          if (num3 != 0)
+          if (pocetRadkuUseku != 0)
           {
-            DataRow row2 = dataTable3.NewRow();
-            row2[0] = (object) str1;
-            dataTable3.Rows.Add(row2);
-            DataRow row3 = dataTable2.NewRow();
-            row3["row1"] = (object) (num2 - 1);
-            row3["col1"] = (object) num3;
-            row3["col2"] = (object) this.vystup.Columns.Count;
-            row3["style"] = (object) "chybaPol";
-            dataTable2.Rows.Add(row3);
-            ++num2;
+            DataRow novyRadek = tabulkaVystupu.NewRow();
+            novyRadek[0] = textUseku;
+            tabulkaVystupu.Rows.Add(novyRadek);
+            DataRow novaZnacka = tabulkaOznaceni.NewRow();
+            novaZnacka["row1"] = (cisloRadkuExportu - 1);
+            novaZnacka["col1"] = pocetRadkuUseku;
+            novaZnacka["col2"] = this.vystup.Columns.Count;
+            novaZnacka["style"] = "chybaPol";
+            tabulkaOznaceni.Rows.Add(novaZnacka);
+            ++cisloRadkuExportu;
           }
         }
         else
         {
           // This writes the trimmed value back into vystup itself, not only into the exported
           // copy.
-          row1[4] = (object) row1[4].ToString().Trim();
-          dataTable3.Rows.Add(row1.ItemArray);
-          foreach (DataRow row2 in this.oznaceni.Select("style <> 'chybaPol' and row1 = " + (object) num1))
+          zdrojovyRadek[4] = zdrojovyRadek[4].ToString().Trim();
+          tabulkaVystupu.Rows.Add(zdrojovyRadek.ItemArray);
+          foreach (DataRow znacka in this.oznaceni.Select("style <> 'chybaPol' and row1 = " + cisloZdrojovehoRadku))
           {
-            DataRow row3 = dataTable2.NewRow();
-            row3["row1"] = (object) num2;
-            row3["col1"] = row2["col1"];
-            row3["col2"] = row2["col2"];
-            row3["style"] = row2["style"];
-            dataTable2.Rows.Add(row3);
+            DataRow novaZnacka = tabulkaOznaceni.NewRow();
+            novaZnacka["row1"] = cisloRadkuExportu;
+            novaZnacka["col1"] = znacka["col1"];
+            novaZnacka["col2"] = znacka["col2"];
+            novaZnacka["style"] = znacka["style"];
+            tabulkaOznaceni.Rows.Add(novaZnacka);
           }
-          ++num2;
+          ++cisloRadkuExportu;
         }
-        ++num1;
+        ++cisloZdrojovehoRadku;
       }
       // Output starts at sheet row 1 with its own header row, so data row i lands on sheet row i +
       // 2. Row 0 keeps the column names from the first import and is merged into group captions
       // below.
-      workbook.Worksheets[0].Cells.ImportDataTable(dataTable3, true, 1, 0);
+      workbook.Worksheets[0].Cells.ImportDataTable(tabulkaVystupu, true, 1, 0);
       workbook.Settings.ShowTabs = false;
       workbook.Worksheets.ActiveSheetIndex = 0;
       // Freezes the two header rows, with no frozen columns.
-      workbook.Worksheets[0].FreezePanes(2, dataTable3.Columns.Count, 2, 0);
+      workbook.Worksheets[0].FreezePanes(2, tabulkaVystupu.Columns.Count, 2, 0);
       workbook.Worksheets[0].AutoFitColumns();
-      Style style1 = workbook.Worksheets[0].Cells[0, 0].GetStyle();
-      style1.HorizontalAlignment = TextAlignmentType.Center;
-      style1.ForegroundColor = Color.LightGray;
-      style1.Pattern = BackgroundType.Solid;
-      style1.Font.IsBold = true;
-      style1.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.Black);
-      style1.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.Black);
-      style1.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.Black);
-      style1.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.Black);
-      for (int index = 0; index < dataTable3.Columns.Count; ++index)
+      Style stylHlavicky = workbook.Worksheets[0].Cells[0, 0].GetStyle();
+      stylHlavicky.HorizontalAlignment = TextAlignmentType.Center;
+      stylHlavicky.ForegroundColor = Color.LightGray;
+      stylHlavicky.Pattern = BackgroundType.Solid;
+      stylHlavicky.Font.IsBold = true;
+      stylHlavicky.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.Black);
+      stylHlavicky.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.Black);
+      stylHlavicky.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.Black);
+      stylHlavicky.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.Black);
+      for (int index = 0; index < tabulkaVystupu.Columns.Count; ++index)
       {
-        workbook.Worksheets[0].Cells[0, index].SetStyle(style1);
-        workbook.Worksheets[0].Cells[1, index].SetStyle(style1);
+        workbook.Worksheets[0].Cells[0, index].SetStyle(stylHlavicky);
+        workbook.Worksheets[0].Cells[1, index].SetStyle(stylHlavicky);
       }
       workbook.Worksheets[0].Cells.SetColumnWidthPixel(0, 65);
       workbook.Worksheets[0].Cells.SetColumnWidthPixel(1, 100);
@@ -282,169 +282,169 @@ namespace AspeClient.modulNabidky
           workbook.Worksheets[0].Cells.SetColumnWidthPixel(8, 0);
       }
       DataSet nazaokrouhleni = AspeClient.modulNabidky.modulNabidkyControl.AktualniModulNabidky.VratDataNaZaokrouhleni(this._kodVarianty);
-      int num4 = 0;
-      int num5 = 0;
-      int num6 = 0;
+      int pocetDesMnoz = 0;
+      int pocetDesJedno = 0;
+      int pocetDesCelk = 0;
       // A missing or unparsable setting leaves 0 decimals, which gives the integer format "#,##0".
       // Rows[0] requires the first table to hold at least one row.
-      int.TryParse(nazaokrouhleni.Tables[0].Rows[0]["pocet_des_mnoz_pr"].ToString(), out num4);
-      int.TryParse(nazaokrouhleni.Tables[0].Rows[0]["pocet_des_jedn_oc_pr"].ToString(), out num5);
-      int.TryParse(nazaokrouhleni.Tables[0].Rows[0]["pocet_des_celk_oc_pr"].ToString(), out num6);
-      Style style2 = (Style) null;
+      int.TryParse(nazaokrouhleni.Tables[0].Rows[0]["pocet_des_mnoz_pr"].ToString(), out pocetDesMnoz);
+      int.TryParse(nazaokrouhleni.Tables[0].Rows[0]["pocet_des_jedn_oc_pr"].ToString(), out pocetDesJedno);
+      int.TryParse(nazaokrouhleni.Tables[0].Rows[0]["pocet_des_celk_oc_pr"].ToString(), out pocetDesCelk);
+      Style stylDat = null;
       // Covers every data row, from sheet row 2 to Rows.Count + 1.
-      for (int row4 = 2; row4 <= dataTable3.Rows.Count + 1; ++row4)
+      for (int radekListu = 2; radekListu <= tabulkaVystupu.Rows.Count + 1; ++radekListu)
       {
-        if (dataTable2.Select("style = 'chybaPol' AND row1 = " + (object) (row4 - 2)).Length > 0)
+        if (tabulkaOznaceni.Select("style = 'chybaPol' AND row1 = " + (radekListu - 2)).Length > 0)
         {
-          style2 = workbook.Worksheets[0].Cells[row4, 0].GetStyle();
-          style2.IsTextWrapped = true;
-          style2.HorizontalAlignment = TextAlignmentType.Left;
-          workbook.Worksheets[0].Cells[row4, 0].SetStyle(style2);
+          stylDat = workbook.Worksheets[0].Cells[radekListu, 0].GetStyle();
+          stylDat.IsTextWrapped = true;
+          stylDat.HorizontalAlignment = TextAlignmentType.Left;
+          workbook.Worksheets[0].Cells[radekListu, 0].SetStyle(stylDat);
           // Error text rows span the full table width so the wrapped message has room.
-          workbook.Worksheets[0].Cells.Merge(row4, 0, 1, dataTable3.Columns.Count);
+          workbook.Worksheets[0].Cells.Merge(radekListu, 0, 1, tabulkaVystupu.Columns.Count);
           // Example: a 30-line chunk on a 17 px row becomes 510 px tall.
-          workbook.Worksheets[0].Cells.SetRowHeightPixel(row4, Convert.ToInt32(dataTable2.Select("style = 'chybaPol' AND row1 = " + (object) (row4 - 2))[0]["col1"]) * workbook.Worksheets[0].Cells.GetRowHeightPixel(row4));
+          workbook.Worksheets[0].Cells.SetRowHeightPixel(radekListu, Convert.ToInt32(tabulkaOznaceni.Select("style = 'chybaPol' AND row1 = " + (radekListu - 2))[0]["col1"]) * workbook.Worksheets[0].Cells.GetRowHeightPixel(radekListu));
           // Passing true collapses the group, so error text rows start out hidden under an outline
           // button.
-          workbook.Worksheets[0].Cells.GroupRows(row4, row4, true);
+          workbook.Worksheets[0].Cells.GroupRows(radekListu, radekListu, true);
         }
         else
         {
-          style2 = workbook.Worksheets[0].Cells[row4, 0].GetStyle();
-          style2.HorizontalAlignment = TextAlignmentType.Center;
-          workbook.Worksheets[0].Cells[row4, 0].SetStyle(style2);
-          style2 = workbook.Worksheets[0].Cells[row4, 1].GetStyle();
-          style2.HorizontalAlignment = TextAlignmentType.Center;
-          workbook.Worksheets[0].Cells[row4, 1].SetStyle(style2);
-          style2 = workbook.Worksheets[0].Cells[row4, 4].GetStyle();
-          style2.HorizontalAlignment = TextAlignmentType.Center;
-          workbook.Worksheets[0].Cells[row4, 4].SetStyle(style2);
-          string str4 = "";
-          // Example: num4 = 2 builds "00", giving "#,##0.00".
-          for (int index = 0; index < num4; ++index)
-            str4 += "0";
-          style2 = workbook.Worksheets[0].Cells[row4, 5].GetStyle();
-          style2.HorizontalAlignment = TextAlignmentType.Right;
-          if (num4 == 0)
-            style2.Custom = "#,##0";
+          stylDat = workbook.Worksheets[0].Cells[radekListu, 0].GetStyle();
+          stylDat.HorizontalAlignment = TextAlignmentType.Center;
+          workbook.Worksheets[0].Cells[radekListu, 0].SetStyle(stylDat);
+          stylDat = workbook.Worksheets[0].Cells[radekListu, 1].GetStyle();
+          stylDat.HorizontalAlignment = TextAlignmentType.Center;
+          workbook.Worksheets[0].Cells[radekListu, 1].SetStyle(stylDat);
+          stylDat = workbook.Worksheets[0].Cells[radekListu, 4].GetStyle();
+          stylDat.HorizontalAlignment = TextAlignmentType.Center;
+          workbook.Worksheets[0].Cells[radekListu, 4].SetStyle(stylDat);
+          string nulyMnozstvi = "";
+          // Example: pocetDesMnoz = 2 builds "00", giving "#,##0.00".
+          for (int index = 0; index < pocetDesMnoz; ++index)
+            nulyMnozstvi += "0";
+          stylDat = workbook.Worksheets[0].Cells[radekListu, 5].GetStyle();
+          stylDat.HorizontalAlignment = TextAlignmentType.Right;
+          if (pocetDesMnoz == 0)
+            stylDat.Custom = "#,##0";
           else
-            style2.Custom = "#,##0." + str4;
-          workbook.Worksheets[0].Cells[row4, 5].SetStyle(style2);
-          for (int index1 = 6; index1 < dataTable3.Columns.Count; ++index1)
+            stylDat.Custom = "#,##0." + nulyMnozstvi;
+          workbook.Worksheets[0].Cells[radekListu, 5].SetStyle(stylDat);
+          for (int sloupec = 6; sloupec < tabulkaVystupu.Columns.Count; ++sloupec)
           {
-            if (!this.checkBoxZobrazitProcRozdilu.Checked || index1 < this.colsCountZaklad)
+            if (!this.checkBoxZobrazitProcRozdilu.Checked || sloupec < this.colsCountZaklad)
             {
-              style2 = workbook.Worksheets[0].Cells[row4, index1].GetStyle();
-              style2.HorizontalAlignment = TextAlignmentType.Right;
-              string str5 = "";
-              // Even columns take num5 decimal places and odd columns take num6.
-              if (index1 % 2 == 0)
+              stylDat = workbook.Worksheets[0].Cells[radekListu, sloupec].GetStyle();
+              stylDat.HorizontalAlignment = TextAlignmentType.Right;
+              string nulyCeny = "";
+              // Even columns take pocetDesJedno decimal places and odd columns take pocetDesCelk.
+              if (sloupec % 2 == 0)
               {
-                for (int index2 = 0; index2 < num5; ++index2)
-                  str5 += "0";
-                if (num5 == 0)
-                  style2.Custom = "#,##0";
+                for (int index2 = 0; index2 < pocetDesJedno; ++index2)
+                  nulyCeny += "0";
+                if (pocetDesJedno == 0)
+                  stylDat.Custom = "#,##0";
                 else
-                  style2.Custom = "#,##0." + str5;
+                  stylDat.Custom = "#,##0." + nulyCeny;
               }
               else
               {
-                for (int index2 = 0; index2 < num6; ++index2)
-                  str5 += "0";
-                if (num6 == 0)
-                  style2.Custom = "#,##0";
+                for (int index2 = 0; index2 < pocetDesCelk; ++index2)
+                  nulyCeny += "0";
+                if (pocetDesCelk == 0)
+                  stylDat.Custom = "#,##0";
                 else
-                  style2.Custom = "#,##0." + str5;
+                  stylDat.Custom = "#,##0." + nulyCeny;
               }
-              workbook.Worksheets[0].Cells[row4, index1].SetStyle(style2);
+              workbook.Worksheets[0].Cells[radekListu, sloupec].SetStyle(stylDat);
             }
             else
             {
-              // Within each block of difference columns, offsets 0 and 1 use num5 places, offset 4
-              // is the percentage and the rest use num6 places.
-              switch ((index1 - this.colsCountZaklad) % (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && this.checkBoxZobrazCenSoustavu.Checked ? 6 : 5))
+              // Within each block of difference columns, offsets 0 and 1 use pocetDesJedno places, offset 4
+              // is the percentage and the rest use pocetDesCelk places.
+              switch ((sloupec - this.colsCountZaklad) % (AspeClient.Tools.SdileneObjekty.ModulASPESpravce.SELDARO && this.checkBoxZobrazCenSoustavu.Checked ? 6 : 5))
               {
                 case 0:
                 case 1:
-                  string str6 = "";
-                  for (int index2 = 0; index2 < num5; ++index2)
-                    str6 += "0";
-                  style2 = workbook.Worksheets[0].Cells[row4, index1].GetStyle();
-                  style2.HorizontalAlignment = TextAlignmentType.Right;
-                  if (num5 == 0)
-                    style2.Custom = "#,##0";
+                  string nulyJednCeny = "";
+                  for (int index2 = 0; index2 < pocetDesJedno; ++index2)
+                    nulyJednCeny += "0";
+                  stylDat = workbook.Worksheets[0].Cells[radekListu, sloupec].GetStyle();
+                  stylDat.HorizontalAlignment = TextAlignmentType.Right;
+                  if (pocetDesJedno == 0)
+                    stylDat.Custom = "#,##0";
                   else
-                    style2.Custom = "#,##0." + str6;
-                  workbook.Worksheets[0].Cells[row4, index1].SetStyle(style2);
+                    stylDat.Custom = "#,##0." + nulyJednCeny;
+                  workbook.Worksheets[0].Cells[radekListu, sloupec].SetStyle(stylDat);
                   break;
                 case 4:
-                  style2 = workbook.Worksheets[0].Cells[row4, index1].GetStyle();
-                  style2.HorizontalAlignment = TextAlignmentType.Right;
+                  stylDat = workbook.Worksheets[0].Cells[radekListu, sloupec].GetStyle();
+                  stylDat.HorizontalAlignment = TextAlignmentType.Right;
                   // Built-in number format 9 is Excel's whole-percent format "0%".
-                  style2.Number = 9;
-                  if (workbook.Worksheets[0].Cells[row4, index1].Value != null)
+                  stylDat.Number = 9;
+                  if (workbook.Worksheets[0].Cells[radekListu, sloupec].Value != null)
                   {
                     Decimal result = new Decimal();
                     // The cell value is parsed with the current culture. A failed parse leaves 0,
                     // and the cell then gets no fill.
-                    Decimal.TryParse(workbook.Worksheets[0].Cells[row4, index1].Value.ToString(), out result);
+                    Decimal.TryParse(workbook.Worksheets[0].Cells[radekListu, sloupec].Value.ToString(), out result);
                     if (result != Decimal.Zero && result < Decimal.One && result > Decimal.MinusOne)
                     {
                       // |result| is below 1 and non-zero, so it carries decimal places, and the
                       // product keeps them: -0.25 * 100 gives "-25.00" and the separator is always
                       // found. Cutting at the comma keeps the whole-percent part, here "-25".
-                      string str8 = (result * new Decimal(100)).ToString().Replace(".", ",").Substring(0, (result * new Decimal(100)).ToString().Replace(".", ",").IndexOf(","));
-                      int num8 = 0;
-                      if (str8.Trim() != "0")
+                      string celaProcenta = (result * new Decimal(100)).ToString().Replace(".", ",").Substring(0, (result * new Decimal(100)).ToString().Replace(".", ",").IndexOf(","));
+                      int procento = 0;
+                      if (celaProcenta.Trim() != "0")
                       {
-                        int.TryParse(str8.Trim(), out num8);
+                        int.TryParse(celaProcenta.Trim(), out procento);
                         // Negative differences are tinted green and positive ones red, fading
                         // toward white as the percentage nears zero. Example: -25 gives RGB(150,
-                        // 255, 150). Since |num8| is at most 99, 200 - 2*|num8| stays between 2
+                        // 255, 150). Since |procento| is at most 99, 200 - 2*|procento| stays between 2
                         // and 200.
-                        if (num8 < 0)
-                          style2.ForegroundColor = Color.FromArgb(200 - Math.Abs(num8) * 2, (int) byte.MaxValue, 200 - Math.Abs(num8) * 2);
+                        if (procento < 0)
+                          stylDat.ForegroundColor = Color.FromArgb(200 - Math.Abs(procento) * 2, (int) byte.MaxValue, 200 - Math.Abs(procento) * 2);
                         else
-                          style2.ForegroundColor = Color.FromArgb((int) byte.MaxValue, 200 - Math.Abs(num8) * 2, 200 - Math.Abs(num8) * 2);
-                        style2.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-                        style2.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-                        style2.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-                        style2.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-                        style2.Pattern = BackgroundType.Solid;
+                          stylDat.ForegroundColor = Color.FromArgb((int) byte.MaxValue, 200 - Math.Abs(procento) * 2, 200 - Math.Abs(procento) * 2);
+                        stylDat.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+                        stylDat.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+                        stylDat.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+                        stylDat.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+                        stylDat.Pattern = BackgroundType.Solid;
                       }
                     }
                     else if (result != Decimal.Zero && result >= Decimal.One)
                     {
-                      style2.ForegroundColor = Color.FromArgb((int) byte.MaxValue, 0, 0);
-                      style2.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.Pattern = BackgroundType.Solid;
+                      stylDat.ForegroundColor = Color.FromArgb((int) byte.MaxValue, 0, 0);
+                      stylDat.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.Pattern = BackgroundType.Solid;
                     }
                     else if (result != Decimal.Zero && result <= Decimal.MinusOne)
                     {
-                      style2.ForegroundColor = Color.FromArgb(0, (int) byte.MaxValue, 0);
-                      style2.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-                      style2.Pattern = BackgroundType.Solid;
+                      stylDat.ForegroundColor = Color.FromArgb(0, (int) byte.MaxValue, 0);
+                      stylDat.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+                      stylDat.Pattern = BackgroundType.Solid;
                     }
                   }
-                  workbook.Worksheets[0].Cells[row4, index1].SetStyle(style2);
+                  workbook.Worksheets[0].Cells[radekListu, sloupec].SetStyle(stylDat);
                   break;
                 default:
-                  string str7 = "";
-                  for (int index2 = 0; index2 < num6; ++index2)
-                    str7 += "0";
-                  style2 = workbook.Worksheets[0].Cells[row4, index1].GetStyle();
-                  style2.HorizontalAlignment = TextAlignmentType.Right;
-                  if (num6 == 0)
-                    style2.Custom = "#,##0";
+                  string nulyCelkCeny = "";
+                  for (int index2 = 0; index2 < pocetDesCelk; ++index2)
+                    nulyCelkCeny += "0";
+                  stylDat = workbook.Worksheets[0].Cells[radekListu, sloupec].GetStyle();
+                  stylDat.HorizontalAlignment = TextAlignmentType.Right;
+                  if (pocetDesCelk == 0)
+                    stylDat.Custom = "#,##0";
                   else
-                    style2.Custom = "#,##0." + str7;
-                  workbook.Worksheets[0].Cells[row4, index1].SetStyle(style2);
+                    stylDat.Custom = "#,##0." + nulyCelkCeny;
+                  workbook.Worksheets[0].Cells[radekListu, sloupec].SetStyle(stylDat);
                   break;
               }
             }
@@ -454,7 +454,7 @@ namespace AspeClient.modulNabidky
       // Highlights are applied after the number formats, so each cell's existing style is read and
       // extended rather than replaced. chybaPol marks fall to default because they were styled
       // above.
-      foreach (DataRow row in (InternalDataCollectionBase) dataTable2.Rows)
+      foreach (DataRow row in (InternalDataCollectionBase) tabulkaOznaceni.Rows)
       {
         switch (row["style"].ToString())
         {
@@ -463,25 +463,25 @@ namespace AspeClient.modulNabidky
           case "tucneSD":
             // Bold marks cover the whole row. The other marks colour only columns col1 to col2,
             // both inclusive.
-            for (int index = 0; index < dataTable3.Columns.Count; ++index)
+            for (int index = 0; index < tabulkaVystupu.Columns.Count; ++index)
             {
-              Style style3 = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
-              style3.Font.IsBold = true;
-              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(style3);
+              Style stylZvyrazneni = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
+              stylZvyrazneni.Font.IsBold = true;
+              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(stylZvyrazneni);
             }
             continue;
           case "chybiDod":
           case "chybi":
             for (int index = Convert.ToInt32(row["col1"]); index <= Convert.ToInt32(row["col2"]); ++index)
             {
-              Style style3 = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
-              style3.ForegroundColor = Color.Yellow;
-              style3.Pattern = BackgroundType.Solid;
-              style3.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(style3);
+              Style stylZvyrazneni = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
+              stylZvyrazneni.ForegroundColor = Color.Yellow;
+              stylZvyrazneni.Pattern = BackgroundType.Solid;
+              stylZvyrazneni.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(stylZvyrazneni);
             }
             continue;
           case "spatnaNeocenena":
@@ -497,40 +497,40 @@ namespace AspeClient.modulNabidky
           case "spatneNuloveMnozstvi":
             for (int index = Convert.ToInt32(row["col1"]); index <= Convert.ToInt32(row["col2"]); ++index)
             {
-              Style style3 = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
-              style3.ForegroundColor = ControlPaint.Light(Color.Red);
-              style3.Pattern = BackgroundType.Solid;
-              style3.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(style3);
+              Style stylZvyrazneni = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
+              stylZvyrazneni.ForegroundColor = ControlPaint.Light(Color.Red);
+              stylZvyrazneni.Pattern = BackgroundType.Solid;
+              stylZvyrazneni.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(stylZvyrazneni);
             }
             continue;
           case "nizsi":
             for (int index = Convert.ToInt32(row["col1"]); index <= Convert.ToInt32(row["col2"]); ++index)
             {
-              Style style3 = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
-              style3.ForegroundColor = Color.LightGreen;
-              style3.Pattern = BackgroundType.Solid;
-              style3.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(style3);
+              Style stylZvyrazneni = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
+              stylZvyrazneni.ForegroundColor = Color.LightGreen;
+              stylZvyrazneni.Pattern = BackgroundType.Solid;
+              stylZvyrazneni.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(stylZvyrazneni);
             }
             continue;
           case "vyssi":
             for (int index = Convert.ToInt32(row["col1"]); index <= Convert.ToInt32(row["col2"]); ++index)
             {
-              Style style3 = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
-              style3.ForegroundColor = ControlPaint.Light(Color.Red);
-              style3.Pattern = BackgroundType.Solid;
-              style3.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
-              style3.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
-              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(style3);
+              Style stylZvyrazneni = workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].GetStyle();
+              stylZvyrazneni.ForegroundColor = ControlPaint.Light(Color.Red);
+              stylZvyrazneni.Pattern = BackgroundType.Solid;
+              stylZvyrazneni.SetBorder(BorderType.RightBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.BottomBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.TopBorder, CellBorderType.Thin, Color.LightGray);
+              stylZvyrazneni.SetBorder(BorderType.LeftBorder, CellBorderType.Thin, Color.LightGray);
+              workbook.Worksheets[0].Cells[Convert.ToInt32(row["row1"]) + 1, index].SetStyle(stylZvyrazneni);
             }
             continue;
           default:
