@@ -102,7 +102,7 @@ namespace AspeClient.DatoveZakladny
 					// here.
 					if (this.formCis.DzKodX is int && this.formCis.DzTypCiselniku != TYP_UZLU.VAZBY)
 					{
-						int num = row + 1;
+						int dalsiRadek = row + 1;
 						// kod is the composite item being edited; letting it contain itself would
 						// make the breakdown refer to itself.
 						if (this.kod > -1 && this.kod == (int)this.formCis.DzKodX)
@@ -114,55 +114,55 @@ namespace AspeClient.DatoveZakladny
 						// Child rows of the previous item sit directly below with a deeper node
 						// level; they are removed before the new item is loaded so the old
 						// sub-breakdown is not left behind.
-						while (this.cfgStrukt.Rows.Count > num && this.cfgStrukt.Rows[num].Node != null && this.cfgStrukt.Rows[row].Node != null && this.cfgStrukt.Rows[num].Node.Level > this.cfgStrukt.Rows[row].Node.Level)
+						while (this.cfgStrukt.Rows.Count > dalsiRadek && this.cfgStrukt.Rows[dalsiRadek].Node != null && this.cfgStrukt.Rows[row].Node != null && this.cfgStrukt.Rows[dalsiRadek].Node.Level > this.cfgStrukt.Rows[row].Node.Level)
 						{
-							this.cfgStrukt.RemoveItem(num);
+							this.cfgStrukt.RemoveItem(dalsiRadek);
 						}
-						TYP_UZLU value = this.formCis.DzTypCiselniku;
+						TYP_UZLU vybranyTyp = this.formCis.DzTypCiselniku;
 						this.modulDZ = SharedObjectsDZ.ModulDatoveZakladny;
-						IDatoveZakladny datoveZakladny = this.modulDZ.VratDatovouZakladnu(value, (int)this.formCis.DzKodX);
+						IDatoveZakladny datoveZakladny = this.modulDZ.VratDatovouZakladnu(vybranyTyp, (int)this.formCis.DzKodX);
 						if (datoveZakladny != null)
 						{
-							DataSet dataSet = datoveZakladny.VratVlastnosti(new string[]
+							DataSet dsPolozka = datoveZakladny.VratVlastnosti(new string[]
 							{
 								"*"
 							});
-							if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
+							if (dsPolozka != null && dsPolozka.Tables.Count > 0 && dsPolozka.Tables[0].Rows.Count > 0)
 							{
 								// The mark is shown as "mark.variant". A failure, such as a
 								// missing "varianta" column, is swallowed and the plain mark is
 								// kept.
 								try
 								{
-									DataRow dataRow = dataSet.Tables[0].Rows[0];
-									dataRow["znacka"] = string.Format("{0}.{1}", dataSet.Tables[0].Rows[0]["znacka"].ToString().Trim(), dataSet.Tables[0].Rows[0]["varianta"]);
+									DataRow radekPolozky = dsPolozka.Tables[0].Rows[0];
+									radekPolozky["znacka"] = string.Format("{0}.{1}", dsPolozka.Tables[0].Rows[0]["znacka"].ToString().Trim(), dsPolozka.Tables[0].Rows[0]["varianta"]);
 								}
 								catch
 								{
 								}
-								this.cfgStrukt[row, "znacka"] = dataSet.Tables[0].Rows[0]["znacka"].ToString();
-								this.cfgStrukt[row, "mj"] = dataSet.Tables[0].Rows[0]["k_mj"];
+								this.cfgStrukt[row, "znacka"] = dsPolozka.Tables[0].Rows[0]["znacka"].ToString();
+								this.cfgStrukt[row, "mj"] = dsPolozka.Tables[0].Rows[0]["k_mj"];
 								// Composite (DATURA) items expose their unit price as "joc", the
 								// other catalogues as "jc". puvodni_jc keeps the catalogue price
 								// so an emptied price cell can be restored in ValidateEdit.
-								if (value == TYP_UZLU.DATURA)
+								if (vybranyTyp == TYP_UZLU.DATURA)
 								{
-									this.cfgStrukt[row, "jc"] = dataSet.Tables[0].Rows[0]["joc"];
-									this.cfgStrukt[row, "puvodni_jc"] = dataSet.Tables[0].Rows[0]["joc"];
+									this.cfgStrukt[row, "jc"] = dsPolozka.Tables[0].Rows[0]["joc"];
+									this.cfgStrukt[row, "puvodni_jc"] = dsPolozka.Tables[0].Rows[0]["joc"];
 								}
 								else
 								{
-									this.cfgStrukt[row, "jc"] = dataSet.Tables[0].Rows[0]["jc"];
-									this.cfgStrukt[row, "puvodni_jc"] = dataSet.Tables[0].Rows[0]["jc"];
+									this.cfgStrukt[row, "jc"] = dsPolozka.Tables[0].Rows[0]["jc"];
+									this.cfgStrukt[row, "puvodni_jc"] = dsPolozka.Tables[0].Rows[0]["jc"];
 								}
 							}
 							// The column's DataMap shows a name for each offset code, so the entry
 							// is replaced to show the newly chosen item's name.
-							int kodNovy = (int)this.formCis.DzKodX + fAgregace.multipl * fAgregace.cisloTypuCiselniku(value, this.cfgStrukt[row, "typ_ciselniku"]);
+							int kodNovy = (int)this.formCis.DzKodX + fAgregace.multipl * fAgregace.cisloTypuCiselniku(vybranyTyp, this.cfgStrukt[row, "typ_ciselniku"]);
 							if (this.cfgStrukt.Cols["k_pol_dz"].DataMap != null)
 							{
 								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Remove(kodNovy);
-								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Add(kodNovy, dataSet.Tables[0].Rows[0]["nazev"].ToString());
+								this.cfgStrukt.Cols["k_pol_dz"].DataMap.Add(kodNovy, dsPolozka.Tables[0].Rows[0]["nazev"].ToString());
 							}
 							this.cfgStrukt[row, "k_pol_dz"] = kodNovy;
 							// The bound DataRow keeps the raw catalogue code without the multipl
@@ -174,30 +174,30 @@ namespace AspeClient.DatoveZakladny
 							// A composite row whose current cost category has typ_pkv 3 or 4 keeps
 							// that category; otherwise the category of the catalogue item replaces
 							// it.
-							bool flag = true;
-							if (value == TYP_UZLU.DATURA && this.cfgStrukt[row, "k_pkv"] is int)
+							bool prevzitPKV = true;
+							if (vybranyTyp == TYP_UZLU.DATURA && this.cfgStrukt[row, "k_pkv"] is int)
 							{
-								DataRow[] array = this.dsNastaveniKV.Tables["c_kv_typy"].Select(string.Format("kod={0}", this.cfgStrukt[row, "k_pkv"]));
-								if (array.Length > 0)
+								DataRow[] typyPkvRadku = this.dsNastaveniKV.Tables["c_kv_typy"].Select(string.Format("kod={0}", this.cfgStrukt[row, "k_pkv"]));
+								if (typyPkvRadku.Length > 0)
 								{
-									flag = (Convert.ToInt32(array[0]["typ_pkv"]) != 3 && Convert.ToInt32(array[0]["typ_pkv"]) != 4);
+									prevzitPKV = (Convert.ToInt32(typyPkvRadku[0]["typ_pkv"]) != 3 && Convert.ToInt32(typyPkvRadku[0]["typ_pkv"]) != 4);
 								}
 							}
-							if (dataSet.Tables[0].Rows[0]["k_typ_pkv"] != DBNull.Value)
+							if (dsPolozka.Tables[0].Rows[0]["k_typ_pkv"] != DBNull.Value)
 							{
-								if (flag)
+								if (prevzitPKV)
 								{
-									this.cfgStrukt[row, "k_pkv"] = dataSet.Tables[0].Rows[0]["k_typ_pkv"];
+									this.cfgStrukt[row, "k_pkv"] = dsPolozka.Tables[0].Rows[0]["k_typ_pkv"];
 								}
-								DataRow[] array2 = this.dsNastaveniKV.Tables["c_kv_typy"].Select(string.Format("kod={0}", dataSet.Tables[0].Rows[0]["k_typ_pkv"]));
-								if (array2.Length > 0)
+								DataRow[] typyPkvPolozky = this.dsNastaveniKV.Tables["c_kv_typy"].Select(string.Format("kod={0}", dsPolozka.Tables[0].Rows[0]["k_typ_pkv"]));
+								if (typyPkvPolozky.Length > 0)
 								{
-									this.cfgStrukt.Rows[row].Node.Image = SdileneObjekty.VratImage(Convert.ToInt32(array2[0]["k_ikona"]));
+									this.cfgStrukt.Rows[row].Node.Image = SdileneObjekty.VratImage(Convert.ToInt32(typyPkvPolozky[0]["k_ikona"]));
 								}
 							}
 							else
 							{
-								if (flag)
+								if (prevzitPKV)
 								{
 									this.cfgStrukt[row, "k_pkv"] = null;
 								}
@@ -205,27 +205,27 @@ namespace AspeClient.DatoveZakladny
 							}
 							// The catalogue type is written back from the picker's choice, so a
 							// row can change catalogue through the dialog.
-							switch (value)
+							switch (vybranyTyp)
 							{
 							case TYP_UZLU.DATURA:
 							{
 								this.cfgStrukt[row, "typ_ciselniku"] = 1;
-								this.cfgStrukt[row, "jhm1"] = dataSet.Tables[0].Rows[0]["jhm1"];
-								this.cfgStrukt[row, "jhm2"] = dataSet.Tables[0].Rows[0]["jhm2"];
+								this.cfgStrukt[row, "jhm1"] = dsPolozka.Tables[0].Rows[0]["jhm1"];
+								this.cfgStrukt[row, "jhm2"] = dsPolozka.Tables[0].Rows[0]["jhm2"];
 								// The category is taken over only when it belongs to a
 								// classification of typ_zatrideni 9; otherwise the row's category
 								// stays as it was.
-								if (dataSet.Tables[0].Rows[0]["k_kategorie"] is int)
+								if (dsPolozka.Tables[0].Rows[0]["k_kategorie"] is int)
 								{
-									DataSet dataSet2 = this.modulDZ.VratVlastnostiZTabulky("c_kategorie", new string[]
+									DataSet dsKategorie = this.modulDZ.VratVlastnostiZTabulky("c_kategorie", new string[]
 									{
 										"znacka",
 										"nazev",
 										"kod"
-									}, string.Format("k_predch in (select k_kategorie from c_typy_zatrideni where typ_zatrideni=9) and kod = {0}", dataSet.Tables[0].Rows[0]["k_kategorie"]));
-									if (dataSet2 != null && dataSet2.Tables.Count > 0 && dataSet2.Tables["c_kategorie"].Rows.Count > 0)
+									}, string.Format("k_predch in (select k_kategorie from c_typy_zatrideni where typ_zatrideni=9) and kod = {0}", dsPolozka.Tables[0].Rows[0]["k_kategorie"]));
+									if (dsKategorie != null && dsKategorie.Tables.Count > 0 && dsKategorie.Tables["c_kategorie"].Rows.Count > 0)
 									{
-										this.cfgStrukt[row, "k_kategorie"] = dataSet.Tables[0].Rows[0]["k_kategorie"];
+										this.cfgStrukt[row, "k_kategorie"] = dsPolozka.Tables[0].Rows[0]["k_kategorie"];
 									}
 								}
 								break;
@@ -233,8 +233,8 @@ namespace AspeClient.DatoveZakladny
 							case TYP_UZLU.DATURA_POLOZKA:
 							{
 								this.cfgStrukt[row, "typ_ciselniku"] = 2;
-								this.cfgStrukt[row, "jhm1"] = dataSet.Tables[0].Rows[0]["jhm1"];
-								this.cfgStrukt[row, "jhm2"] = dataSet.Tables[0].Rows[0]["jhm2"];
+								this.cfgStrukt[row, "jhm1"] = dsPolozka.Tables[0].Rows[0]["jhm1"];
+								this.cfgStrukt[row, "jhm2"] = dsPolozka.Tables[0].Rows[0]["jhm2"];
 								break;
 							}
 							case TYP_UZLU.MATERIAL:
@@ -317,47 +317,47 @@ namespace AspeClient.DatoveZakladny
 					this.seradPKV.Add(this.cfgKV[i, "pkv"]);
 				}
 			}
-			DataTable dataTable = ds.Tables["d_agregace_kalk"].Clone();
-			DataColumn dataColumn = dataTable.Columns.Add("pouzito", typeof(bool));
-			DataTable dataTable2 = ds.Tables["d_agregace_kalk"];
+			DataTable serazenaTabulka = ds.Tables["d_agregace_kalk"].Clone();
+			DataColumn sloupecPouzito = serazenaTabulka.Columns.Add("pouzito", typeof(bool));
+			DataTable puvodniTabulka = ds.Tables["d_agregace_kalk"];
 			// The helper flag is added to the source table too; it is dropped only because that
 			// whole table is removed at the end.
-			dataTable2.Columns.Add("pouzito", typeof(bool)).DefaultValue = false;
-			foreach (object obj in this.seradPKV)
+			puvodniTabulka.Columns.Add("pouzito", typeof(bool)).DefaultValue = false;
+			foreach (object pkv in this.seradPKV)
 			{
-				if (obj is int)
+				if (pkv is int)
 				{
-					foreach (DataRow dataRow in ds.Tables["d_agregace_kalk"].Rows)
+					foreach (DataRow radekKalk in ds.Tables["d_agregace_kalk"].Rows)
 					{
-						if (dataRow["k_typ_pkv"] is int && (int)dataRow["k_typ_pkv"] == (int)obj)
+						if (radekKalk["k_typ_pkv"] is int && (int)radekKalk["k_typ_pkv"] == (int)pkv)
 						{
-							dataTable.Rows.Add(dataRow.ItemArray);
-							dataRow["pouzito"] = true;
+							serazenaTabulka.Rows.Add(radekKalk.ItemArray);
+							radekKalk["pouzito"] = true;
 						}
-						else if (dataRow["k_typ_pkv"] == DBNull.Value || dataRow["k_typ_pkv"] == null)
+						else if (radekKalk["k_typ_pkv"] == DBNull.Value || radekKalk["k_typ_pkv"] == null)
 						{
-							if (!(dataRow["pouzito"] is bool) || !(bool)dataRow["pouzito"])
+							if (!(radekKalk["pouzito"] is bool) || !(bool)radekKalk["pouzito"])
 							{
-								dataTable.Rows.Add(dataRow.ItemArray);
-								dataRow["pouzito"] = true;
+								serazenaTabulka.Rows.Add(radekKalk.ItemArray);
+								radekKalk["pouzito"] = true;
 							}
 						}
 					}
 				}
 			}
-			foreach (object obj2 in ds.Tables["d_agregace_kalk"].Rows)
+			foreach (object prvek in ds.Tables["d_agregace_kalk"].Rows)
 			{
-				DataRow dataRow2 = (DataRow)obj2;
-				if (!(dataRow2["pouzito"] is bool) || !(bool)dataRow2["pouzito"])
+				DataRow radekKalk = (DataRow)prvek;
+				if (!(radekKalk["pouzito"] is bool) || !(bool)radekKalk["pouzito"])
 				{
-					dataTable.Rows.Add(dataRow2.ItemArray);
+					serazenaTabulka.Rows.Add(radekKalk.ItemArray);
 				}
 			}
-			ds.Tables.Remove(dataTable2);
+			ds.Tables.Remove(puvodniTabulka);
 			// The flag column is removed before the table is added back, so the result keeps the
 			// source schema.
-			dataTable.Columns.Remove(dataColumn);
-			ds.Tables.Add(dataTable);
+			serazenaTabulka.Columns.Remove(sloupecPouzito);
+			ds.Tables.Add(serazenaTabulka);
 		}
 
 		private void cfgStrukt_MouseDown(object sender, MouseEventArgs e)
@@ -394,21 +394,21 @@ namespace AspeClient.DatoveZakladny
 		{
 			if (e.Row > 0)
 			{
-				DataRow dataRow = this.dtSpecifikace.Rows[this.c1FlexGrid1.Rows[this.c1FlexGrid1.Row].DataIndex];
+				DataRow radekSpecifikace = this.dtSpecifikace.Rows[this.c1FlexGrid1.Rows[this.c1FlexGrid1.Row].DataIndex];
 				if (e.Col == this.c1FlexGrid1.Cols["specifikace"].Index)
 				{
-					string text = dataRow["specifikace"].ToString().Trim();
+					string specifikace = radekSpecifikace["specifikace"].ToString().Trim();
 					// Specifications are cut to 12 characters after trimming.
-					if (text.Length > 12)
+					if (specifikace.Length > 12)
 					{
-						text = text.Substring(0, 12);
+						specifikace = specifikace.Substring(0, 12);
 					}
-					dataRow["specifikace"] = text;
+					radekSpecifikace["specifikace"] = specifikace;
 				}
 				// akce 0 is marked 1 on edit; other akce values are left as they are.
-				if ((int)dataRow["akce"] == 0)
+				if ((int)radekSpecifikace["akce"] == 0)
 				{
-					dataRow["akce"] = 1;
+					radekSpecifikace["akce"] = 1;
 				}
 				this.tbChanged(null, null);
 			}
@@ -444,12 +444,12 @@ namespace AspeClient.DatoveZakladny
 				this.dsDZCombo.Tables[0].Columns.Add(new DataColumn("kod", typeof(int)));
 			}
 			this.dsDZCombo.Tables[0].Clear();
-			foreach (object obj in this._hashDZ.Keys)
+			foreach (object kodZakladny in this._hashDZ.Keys)
 			{
 				this.dsDZCombo.Tables[0].Rows.Add(new object[]
 				{
-					this._hashDZ[(int)obj].ToString(),
-					(int)obj
+					this._hashDZ[(int)kodZakladny].ToString(),
+					(int)kodZakladny
 				});
 			}
 			if (this.dsTypCombo == null)
@@ -460,12 +460,12 @@ namespace AspeClient.DatoveZakladny
 				this.dsTypCombo.Tables[0].Columns.Add(new DataColumn("kod", typeof(byte)));
 			}
 			this.dsTypCombo.Tables[0].Clear();
-			foreach (object obj2 in this.htCU.Keys)
+			foreach (object typCU in this.htCU.Keys)
 			{
 				this.dsTypCombo.Tables[0].Rows.Add(new object[]
 				{
-					this.htCU[(byte)obj2].ToString(),
-					(byte)obj2
+					this.htCU[(byte)typCU].ToString(),
+					(byte)typCU
 				});
 			}
 			if (this.dsTypDodavCombo == null)
@@ -476,12 +476,12 @@ namespace AspeClient.DatoveZakladny
 				this.dsTypDodavCombo.Tables[0].Columns.Add(new DataColumn("kod", typeof(byte)));
 			}
 			this.dsTypDodavCombo.Tables[0].Clear();
-			foreach (object obj3 in this.htTypDod.Keys)
+			foreach (object typDodavky in this.htTypDod.Keys)
 			{
 				this.dsTypDodavCombo.Tables[0].Rows.Add(new object[]
 				{
-					this.htTypDod[(byte)obj3].ToString(),
-					(byte)obj3
+					this.htTypDod[(byte)typDodavky].ToString(),
+					(byte)typDodavky
 				});
 			}
 		}
@@ -585,17 +585,17 @@ namespace AspeClient.DatoveZakladny
 		{
 			if ((this.ParentForm as FormDZ).useInsertionSaving)
 			{
-				object obj = Konfigurace.VratKonfiguraci("dz_agregace_" + this.dzCenaVyst1.cmbDPH.Name);
+				object ulozenyIndex = Konfigurace.VratKonfiguraci("dz_agregace_" + this.dzCenaVyst1.cmbDPH.Name);
 				// A stored index is used only when it is an int within the current item count, so
 				// a shorter list does not throw.
-				if (obj != null && obj.GetType().Equals(typeof(int)) && this.dzCenaVyst1.cmbDPH.Items.Count > (int)obj)
+				if (ulozenyIndex != null && ulozenyIndex.GetType().Equals(typeof(int)) && this.dzCenaVyst1.cmbDPH.Items.Count > (int)ulozenyIndex)
 				{
-					this.dzCenaVyst1.cmbDPH.SelectedIndex = (int)obj;
+					this.dzCenaVyst1.cmbDPH.SelectedIndex = (int)ulozenyIndex;
 				}
-				obj = Konfigurace.VratKonfiguraci("dz_agregace_" + this.cmbTypCeny.Name);
-				if (obj != null && obj.GetType().Equals(typeof(int)) && this.cmbTypCeny.Items.Count > (int)obj)
+				ulozenyIndex = Konfigurace.VratKonfiguraci("dz_agregace_" + this.cmbTypCeny.Name);
+				if (ulozenyIndex != null && ulozenyIndex.GetType().Equals(typeof(int)) && this.cmbTypCeny.Items.Count > (int)ulozenyIndex)
 				{
-					this.cmbTypCeny.SelectedIndex = (int)obj;
+					this.cmbTypCeny.SelectedIndex = (int)ulozenyIndex;
 				}
 			}
 		}
