@@ -614,9 +614,9 @@ namespace AspeClient.DatoveZakladny
                 if (this.kod == -1)
                 {
                     this.ds = this.modulDZ.VratPrazdnouVetu("d_str_dz");
-                    DataTable table2 = this.modulDZ.VratPrazdnouVetu("d_str_dz_jazyk").Tables[0].Copy();
-                    table2.Rows[0]["k_jazyk"] = 1;
-                    this.ds.Tables.Add(table2);
+                    DataTable tabulkaJazyku = this.modulDZ.VratPrazdnouVetu("d_str_dz_jazyk").Tables[0].Copy();
+                    tabulkaJazyku.Rows[0]["k_jazyk"] = 1;
+                    this.ds.Tables.Add(tabulkaJazyku);
                     // AcceptChanges makes the prepared rows the unchanged baseline.
                     this.ds.AcceptChanges();
                     this.ucKV.Enabled = false;
@@ -629,15 +629,15 @@ namespace AspeClient.DatoveZakladny
                         this.ds = this.iDZ.VratVlastnosti();
                         // Table 1 holds one name row per language. The selected language fills
                         // cbNazevAlt and language 1 fills cbNazev.
-                        DataRow[] rowArray = this.ds.Tables[1].Select(string.Format("k_jazyk={0}", this._kodJazyku));
-                        if (rowArray.Length > 0)
+                        DataRow[] radkyJazyka = this.ds.Tables[1].Select(string.Format("k_jazyk={0}", this._kodJazyku));
+                        if (radkyJazyka.Length > 0)
                         {
-                            this.cbNazevAlt.Value = rowArray[0]["nazev"];
+                            this.cbNazevAlt.Value = radkyJazyka[0]["nazev"];
                         }
-                        rowArray = this.ds.Tables[1].Select(string.Format("k_jazyk={0}", 1));
-                        if (rowArray.Length > 0)
+                        radkyJazyka = this.ds.Tables[1].Select(string.Format("k_jazyk={0}", 1));
+                        if (radkyJazyka.Length > 0)
                         {
-                            this.cbNazev.Value = rowArray[0]["nazev"];
+                            this.cbNazev.Value = radkyJazyka[0]["nazev"];
                         }
                         this.ucKV.Enabled = true;
                     }
@@ -649,27 +649,27 @@ namespace AspeClient.DatoveZakladny
                 // Remembers the calculation formula as loaded, with 0 when none is set. After
                 // saving, a different value starts the item-pairing step.
                 this.staryKV = (row["k_kv"] is int) ? ((int)row["k_kv"]) : 0;
-                string item = "d_str_dz_jazyk";
+                string nazevTabulkyJazyku = "d_str_dz_jazyk";
                 // Every language the user can pick must have a row. A missing one is added with
                 // kod -1, which ulozData treats as "insert on save". AcceptChanges keeps the
                 // addition from counting as an edit.
-                if (this.ds.Tables[item].Select(string.Format("k_jazyk = {0}", this._kodJazyku)).Length <= 0)
+                if (this.ds.Tables[nazevTabulkyJazyku].Select(string.Format("k_jazyk = {0}", this._kodJazyku)).Length <= 0)
                 {
                     this.modulDZ = SharedObjectsDZ.ModulDatoveZakladny;
-                    DataSet set = this.modulDZ.VratPrazdnouVetu(item);
-                    set.Tables[0].Rows[0]["k_jazyk"] = this._kodJazyku;
-                    set.Tables[0].Rows[0]["kod"] = -1;
-                    this.ds.Tables[item].Rows.Add(set.Tables[0].Rows[0].ItemArray);
+                    DataSet prazdnaVeta = this.modulDZ.VratPrazdnouVetu(nazevTabulkyJazyku);
+                    prazdnaVeta.Tables[0].Rows[0]["k_jazyk"] = this._kodJazyku;
+                    prazdnaVeta.Tables[0].Rows[0]["kod"] = -1;
+                    this.ds.Tables[nazevTabulkyJazyku].Rows.Add(prazdnaVeta.Tables[0].Rows[0].ItemArray);
                     this.ds.AcceptChanges();
                 }
                 // Selects the linked parent database by its code. If no entry matches, the
                 // previous selection stays as it was.
                 if (row["k_str_dz_specifikace"] != DBNull.Value)
                 {
-                    int num = (int)row["k_str_dz_specifikace"];
+                    int kodNadrazeneDZ = (int)row["k_str_dz_specifikace"];
                     for (int i = 0; i < this.dsDZ.Tables[0].Rows.Count; i++)
                     {
-                        if (((int)this.dsDZ.Tables[0].Rows[i]["kod"]) == num)
+                        if (((int)this.dsDZ.Tables[0].Rows[i]["kod"]) == kodNadrazeneDZ)
                         {
                             this.cbDatovky.SelectedIndex = i;
                             break;
@@ -685,10 +685,10 @@ namespace AspeClient.DatoveZakladny
                 this.cbDatovky.SelectedIndexChanged += new EventHandler(this.cbDatovky_SelectedIndexChanged);
                 if (row["k_specifikace"] != DBNull.Value)
                 {
-                    int num2 = (int)row["k_specifikace"];
+                    int kodSpecifikace = (int)row["k_specifikace"];
                     for (int j = 0; j < this.dsSpec.Tables[0].Rows.Count; j++)
                     {
-                        if (((int)this.dsSpec.Tables[0].Rows[j]["kod"]) == num2)
+                        if (((int)this.dsSpec.Tables[0].Rows[j]["kod"]) == kodSpecifikace)
                         {
                             this.cbPredpis.SelectedIndex = j;
                             break;
@@ -803,34 +803,34 @@ namespace AspeClient.DatoveZakladny
                 base.ParentForm.Cursor = Cursors.WaitCursor;
                 if (this.modulDZ != null)
                 {
-                    DataTable table = null;
-                    DataTable table2 = null;
+                    DataTable tabulkaJazyku = null;
+                    DataTable tabulkaAktualniCU = null;
                     // The price-level tables are taken out of ds before the main save, because
                     // they are written separately below. The language table is kept by reference
                     // so its names can be written back.
                     if (this.ds.Tables.Count > 1)
                     {
-                        table = this.ds.Tables[1];
+                        tabulkaJazyku = this.ds.Tables[1];
                         if (this.ds.Tables.Contains("d_cu"))
                         {
                             this.ds.Tables.Remove("d_cu");
                         }
                         if (this.ds.Tables.Contains("d_dz_aktualni_cu"))
                         {
-                            table2 = this.ds.Tables["d_dz_aktualni_cu"].Copy();
+                            tabulkaAktualniCU = this.ds.Tables["d_dz_aktualni_cu"].Copy();
                             this.ds.Tables.Remove("d_dz_aktualni_cu");
                         }
                     }
-                    bool flag = false;
+                    bool jeNovy = false;
                     // A new record is created on the server first to obtain its code. ds is then
                     // reloaded from the server, so the values below are written into the fresh
                     // rows.
                     if (this.kod == -1)
                     {
-                        flag = true;
-                        int num = this.modulDZ.ZalozAgregaci(AspeSdilene.Enums.TYP_UZLU.STROM, -1);
-                        this.kod = num;
-                        this.iDZ = this.modulDZ.VratDatovouZakladnu(AspeSdilene.Enums.TYP_UZLU.STROM, num);
+                        jeNovy = true;
+                        int novyKod = this.modulDZ.ZalozAgregaci(AspeSdilene.Enums.TYP_UZLU.STROM, -1);
+                        this.kod = novyKod;
+                        this.iDZ = this.modulDZ.VratDatovouZakladnu(AspeSdilene.Enums.TYP_UZLU.STROM, novyKod);
                         this.ds = this.iDZ.VratVlastnosti();
                         this.allDataKV._kodDZ = this.kod;
                         this.allDataKV._kodUzlu = this.kod;
@@ -856,47 +856,47 @@ namespace AspeClient.DatoveZakladny
                     // when that value is not null.
                     if ((this.ds.Tables[0].Rows[0]["k_kv"] == DBNull.Value) && (this.modulDZ != null))
                     {
-                        object obj2 = this.modulDZ.SpustPrikaz(" select k_kv_rozvinuty from g_param ").Tables[0].Rows[0]["k_kv_rozvinuty"];
-                        if ((obj2 != DBNull.Value) && (obj2 != null))
+                        object vychoziKV = this.modulDZ.SpustPrikaz(" select k_kv_rozvinuty from g_param ").Tables[0].Rows[0]["k_kv_rozvinuty"];
+                        if ((vychoziKV != DBNull.Value) && (vychoziKV != null))
                         {
-                            this.ds.Tables[0].Rows[0]["k_kv"] = (int)obj2;
+                            this.ds.Tables[0].Rows[0]["k_kv"] = (int)vychoziKV;
                         }
                     }
                     // Language rows get the record code and the current texts. Rows with kod null
                     // or -1 are inserted through VytvorNovouVetu, while existing ones update the
                     // matching row in ds.
-                    if (table != null)
+                    if (tabulkaJazyku != null)
                     {
-                        for (int i = 0; i < table.Rows.Count; i++)
+                        for (int i = 0; i < tabulkaJazyku.Rows.Count; i++)
                         {
-                            DataRow row = table.Rows[i];
-                            row["k_str_dz"] = this.kod;
-                            if (row["k_jazyk"] == DBNull.Value)
+                            DataRow radekJazyka = tabulkaJazyku.Rows[i];
+                            radekJazyka["k_str_dz"] = this.kod;
+                            if (radekJazyka["k_jazyk"] == DBNull.Value)
                             {
-                                row["k_jazyk"] = this._kodJazyku;
+                                radekJazyka["k_jazyk"] = this._kodJazyku;
                             }
-                            if ((row["k_jazyk"] != DBNull.Value) && (((int)row["k_jazyk"]) == this._kodJazyku))
+                            if ((radekJazyka["k_jazyk"] != DBNull.Value) && (((int)radekJazyka["k_jazyk"]) == this._kodJazyku))
                             {
-                                row["nazev"] = this.cbNazevAlt.Text;
+                                radekJazyka["nazev"] = this.cbNazevAlt.Text;
                             }
-                            if ((row["k_jazyk"] != DBNull.Value) && (((int)row["k_jazyk"]) == 1))
+                            if ((radekJazyka["k_jazyk"] != DBNull.Value) && (((int)radekJazyka["k_jazyk"]) == 1))
                             {
-                                row["nazev"] = this.cbNazev.Text;
+                                radekJazyka["nazev"] = this.cbNazev.Text;
                             }
-                            if ((row["kod"] == DBNull.Value) || (((int)row["kod"]) == -1))
+                            if ((radekJazyka["kod"] == DBNull.Value) || (((int)radekJazyka["kod"]) == -1))
                             {
-                                DataSet dataSet = this.modulDZ.VratPrazdnouVetu(table.TableName);
-                                dataSet.Tables[0].Rows[0]["k_jazyk"] = row["k_jazyk"];
-                                dataSet.Tables[0].Rows[0]["k_str_dz"] = row["k_str_dz"];
-                                dataSet.Tables[0].Rows[0]["nazev"] = row["nazev"];
-                                dataSet = this.modulDZ.VytvorNovouVetu(dataSet);
+                                DataSet novaVeta = this.modulDZ.VratPrazdnouVetu(tabulkaJazyku.TableName);
+                                novaVeta.Tables[0].Rows[0]["k_jazyk"] = radekJazyka["k_jazyk"];
+                                novaVeta.Tables[0].Rows[0]["k_str_dz"] = radekJazyka["k_str_dz"];
+                                novaVeta.Tables[0].Rows[0]["nazev"] = radekJazyka["nazev"];
+                                novaVeta = this.modulDZ.VytvorNovouVetu(novaVeta);
                             }
                             else
                             {
-                                DataRow[] rowArray = this.ds.Tables[1].Select(string.Format("kod={0}", row["kod"]));
-                                if (rowArray.Length > 0)
+                                DataRow[] radkyJazyka = this.ds.Tables[1].Select(string.Format("kod={0}", radekJazyka["kod"]));
+                                if (radkyJazyka.Length > 0)
                                 {
-                                    rowArray[0]["nazev"] = row["nazev"];
+                                    radkyJazyka[0]["nazev"] = radekJazyka["nazev"];
                                 }
                             }
                         }
@@ -904,26 +904,26 @@ namespace AspeClient.DatoveZakladny
                     }
                     // The current-price-level link is inserted when its kod is -1, and then takes
                     // the returned code. Otherwise it is updated.
-                    if ((table2 != null) && (table2.Rows.Count > 0))
+                    if ((tabulkaAktualniCU != null) && (tabulkaAktualniCU.Rows.Count > 0))
                     {
-                        for (int j = 1; j < table2.Rows.Count; j++)
+                        for (int j = 1; j < tabulkaAktualniCU.Rows.Count; j++)
                         {
-                            table2.Rows.RemoveAt(j);
+                            tabulkaAktualniCU.Rows.RemoveAt(j);
                         }
-                        if (((int)table2.Rows[0]["k_dz"]) == -1)
+                        if (((int)tabulkaAktualniCU.Rows[0]["k_dz"]) == -1)
                         {
-                            table2.Rows[0]["k_dz"] = this.kod;
+                            tabulkaAktualniCU.Rows[0]["k_dz"] = this.kod;
                         }
-                        if (((int)table2.Rows[0]["kod"]) == -1)
+                        if (((int)tabulkaAktualniCU.Rows[0]["kod"]) == -1)
                         {
-                            DataSet set2 = new DataSet();
-                            set2.Tables.Add(table2);
-                            int[][] numArray = this.modulDZ.VytvorNoveVetyAVratKody(set2);
-                            table2.Rows[0]["kod"] = numArray[0][0];
+                            DataSet dsAktualniCU = new DataSet();
+                            dsAktualniCU.Tables.Add(tabulkaAktualniCU);
+                            int[][] noveKody = this.modulDZ.VytvorNoveVetyAVratKody(dsAktualniCU);
+                            tabulkaAktualniCU.Rows[0]["kod"] = noveKody[0][0];
                         }
                         else
                         {
-                            this.modulDZ.AktualizujAktualniCU(table2);
+                            this.modulDZ.AktualizujAktualniCU(tabulkaAktualniCU);
                         }
                     }
                     // These tables are removed again in case ds was reloaded with them, so
@@ -941,11 +941,11 @@ namespace AspeClient.DatoveZakladny
                     // only if the server reports some.
                     if ((this.ds.Tables[0].Rows[0]["k_kv"] is int) && (((int)this.ds.Tables[0].Rows[0]["k_kv"]) != this.staryKV))
                     {
-                        DataSet set3 = this.VratNeparovePolozky();
-                        if ((set3 != null) && (set3.Tables[0].Rows.Count > 0))
+                        DataSet neparovePolozky = this.VratNeparovePolozky();
+                        if ((neparovePolozky != null) && (neparovePolozky.Tables[0].Rows.Count > 0))
                         {
                             frmParovaniPKV ipkv = new frmParovaniPKV();
-                            ipkv.Init(this.modulDZ, set3, (int)this.ds.Tables[0].Rows[0]["k_kv"], this.kod);
+                            ipkv.Init(this.modulDZ, neparovePolozky, (int)this.ds.Tables[0].Rows[0]["k_kv"], this.kod);
                             ipkv.ShowDialog();
                         }
                     }
@@ -964,7 +964,7 @@ namespace AspeClient.DatoveZakladny
                             Vyjimky.ZobrazVyjimku(exception, StringResource.GetString("strCalculationError"));
                         }
                     }
-                    if (flag)
+                    if (jeNovy)
                     {
                         this.novaPolozka();
                     }
@@ -978,27 +978,27 @@ namespace AspeClient.DatoveZakladny
                         this.node.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.DatovaZakladna);
                         if (this.node.Nodes.Count == 0)
                         {
-                            TreeNode node = this.node.Nodes.Add(StringResource.GetString("strAgregation"));
-                            node.ImageIndex = 1;
-                            node.SelectedImageIndex = 1;
-                            node.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.UzelAgregace);
-                            node.Nodes.Add("*");
-                            TreeNode node2 = this.node.Nodes.Add(StringResource.GetString("strMaterials"));
-                            node2.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Hmoty);
-                            node2.ImageIndex = 2;
-                            node2.SelectedImageIndex = 2;
-                            TreeNode node3 = this.node.Nodes.Add(StringResource.GetString("strWages"));
-                            node3.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Mzdy);
-                            node3.ImageIndex = 3;
-                            node3.SelectedImageIndex = 3;
-                            TreeNode node4 = this.node.Nodes.Add(StringResource.GetString("strMachines"));
-                            node4.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Stroje);
-                            node4.ImageIndex = 4;
-                            node4.SelectedImageIndex = 4;
-                            TreeNode node5 = this.node.Nodes.Add(StringResource.GetString("strOthers"));
-                            node5.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Ostatni);
-                            node5.ImageIndex = 5;
-                            node5.SelectedImageIndex = 5;
+                            TreeNode uzelAgregace = this.node.Nodes.Add(StringResource.GetString("strAgregation"));
+                            uzelAgregace.ImageIndex = 1;
+                            uzelAgregace.SelectedImageIndex = 1;
+                            uzelAgregace.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.UzelAgregace);
+                            uzelAgregace.Nodes.Add("*");
+                            TreeNode uzelHmoty = this.node.Nodes.Add(StringResource.GetString("strMaterials"));
+                            uzelHmoty.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Hmoty);
+                            uzelHmoty.ImageIndex = 2;
+                            uzelHmoty.SelectedImageIndex = 2;
+                            TreeNode uzelMzdy = this.node.Nodes.Add(StringResource.GetString("strWages"));
+                            uzelMzdy.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Mzdy);
+                            uzelMzdy.ImageIndex = 3;
+                            uzelMzdy.SelectedImageIndex = 3;
+                            TreeNode uzelStroje = this.node.Nodes.Add(StringResource.GetString("strMachines"));
+                            uzelStroje.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Stroje);
+                            uzelStroje.ImageIndex = 4;
+                            uzelStroje.SelectedImageIndex = 4;
+                            TreeNode uzelOstatni = this.node.Nodes.Add(StringResource.GetString("strOthers"));
+                            uzelOstatni.Tag = new stNodAgr((int)this.ds.Tables[0].Rows[0]["kod"], -1, this.ds.Tables[0].Rows[0]["nazev"].ToString(), this.ds.Tables[0].Rows[0]["znacka"].ToString(), this.ds.Tables[0].Rows[0]["index_pozice"].ToString(), _typUzlu.Ostatni);
+                            uzelOstatni.ImageIndex = 5;
+                            uzelOstatni.SelectedImageIndex = 5;
                         }
                     }
                     this.zmenFormular();
@@ -1033,19 +1033,19 @@ namespace AspeClient.DatoveZakladny
         private DataSet VratNeparovePolozky()
         {
             this.threadEnd = false;
-            DataSet set = null;
+            DataSet neparovePolozky = null;
             Thread thread = new Thread(new ThreadStart(this.ThProc));
             thread.Start();
             try
             {
-                set = this.modulDZ.PKVVratNeparovePolozky(this.kod);
+                neparovePolozky = this.modulDZ.PKVVratNeparovePolozky(this.kod);
             }
             finally
             {
                 this.threadEnd = true;
                 thread.Join();
             }
-            return set;
+            return neparovePolozky;
         }
 
         /// <summary>
@@ -1142,13 +1142,13 @@ namespace AspeClient.DatoveZakladny
         /// </summary>
         private void comboJazyky1_CheckedChanged(object sender, ComboJazyky.CheckedEventArgs e)
         {
-            bool zMENENO = this.ZMENENO;
-            string item = "d_str_dz_jazyk";
-            foreach (DataRow row in this.ds.Tables[item].Rows)
+            bool bylZmeneno = this.ZMENENO;
+            string nazevTabulkyJazyku = "d_str_dz_jazyk";
+            foreach (DataRow radekJazyka in this.ds.Tables[nazevTabulkyJazyku].Rows)
             {
-                if (((int)row["k_jazyk"]) == this._kodJazyku)
+                if (((int)radekJazyka["k_jazyk"]) == this._kodJazyku)
                 {
-                    row["nazev"] = this.cbNazevAlt.Text;
+                    radekJazyka["nazev"] = this.cbNazevAlt.Text;
                     break;
                 }
             }
@@ -1158,22 +1158,22 @@ namespace AspeClient.DatoveZakladny
             {
                 parentForm._VybranyJazyk = this._kodJazyku;
             }
-            if (this.ds.Tables[item].Select(string.Format("k_jazyk = {0}", this._kodJazyku)).Length <= 0)
+            if (this.ds.Tables[nazevTabulkyJazyku].Select(string.Format("k_jazyk = {0}", this._kodJazyku)).Length <= 0)
             {
-                DataSet set = SharedObjectsDZ.ModulDatoveZakladny.VratPrazdnouVetu(item);
-                set.Tables[0].Rows[0]["k_jazyk"] = this._kodJazyku;
-                set.Tables[0].Rows[0]["kod"] = -1;
-                this.ds.Tables[item].Rows.Add(set.Tables[0].Rows[0].ItemArray);
+                DataSet prazdnaVeta = SharedObjectsDZ.ModulDatoveZakladny.VratPrazdnouVetu(nazevTabulkyJazyku);
+                prazdnaVeta.Tables[0].Rows[0]["k_jazyk"] = this._kodJazyku;
+                prazdnaVeta.Tables[0].Rows[0]["kod"] = -1;
+                this.ds.Tables[nazevTabulkyJazyku].Rows.Add(prazdnaVeta.Tables[0].Rows[0].ItemArray);
                 this.ds.AcceptChanges();
             }
-            foreach (DataRow row2 in this.ds.Tables[item].Rows)
+            foreach (DataRow radekJazyka in this.ds.Tables[nazevTabulkyJazyku].Rows)
             {
-                if (((int)row2["k_jazyk"]) == this._kodJazyku)
+                if (((int)radekJazyka["k_jazyk"]) == this._kodJazyku)
                 {
-                    this.cbNazevAlt.Text = row2["nazev"].ToString();
+                    this.cbNazevAlt.Text = radekJazyka["nazev"].ToString();
                 }
             }
-            this.ZMENENO = zMENENO;
+            this.ZMENENO = bylZmeneno;
             this.zmenFormular();
         }
 
@@ -1206,10 +1206,10 @@ namespace AspeClient.DatoveZakladny
             int selectedIndex = this.cbDatovky.SelectedIndex;
             if (selectedIndex > -1)
             {
-                int num2 = (int)this.dsDZ.Tables[0].Rows[selectedIndex]["kod"];
-                if ((this.ds.Tables[0].Rows[0]["k_str_dz_specifikace"] == DBNull.Value) || (num2 != ((int)this.ds.Tables[0].Rows[0]["k_str_dz_specifikace"])))
+                int kodNadrazeneDZ = (int)this.dsDZ.Tables[0].Rows[selectedIndex]["kod"];
+                if ((this.ds.Tables[0].Rows[0]["k_str_dz_specifikace"] == DBNull.Value) || (kodNadrazeneDZ != ((int)this.ds.Tables[0].Rows[0]["k_str_dz_specifikace"])))
                 {
-                    this.ds.Tables[0].Rows[0]["k_str_dz_specifikace"] = num2;
+                    this.ds.Tables[0].Rows[0]["k_str_dz_specifikace"] = kodNadrazeneDZ;
                     this.tbChanged(null, null);
                 }
             }
@@ -1220,10 +1220,10 @@ namespace AspeClient.DatoveZakladny
             int selectedIndex = this.cbPredpis.SelectedIndex;
             if (selectedIndex > -1)
             {
-                int num2 = (int)this.dsSpec.Tables[0].Rows[selectedIndex]["kod"];
-                if ((this.ds.Tables[0].Rows[0]["k_specifikace"] == DBNull.Value) || (num2 != ((int)this.ds.Tables[0].Rows[0]["k_specifikace"])))
+                int kodSpecifikace = (int)this.dsSpec.Tables[0].Rows[selectedIndex]["kod"];
+                if ((this.ds.Tables[0].Rows[0]["k_specifikace"] == DBNull.Value) || (kodSpecifikace != ((int)this.ds.Tables[0].Rows[0]["k_specifikace"])))
                 {
-                    this.ds.Tables[0].Rows[0]["k_specifikace"] = num2;
+                    this.ds.Tables[0].Rows[0]["k_specifikace"] = kodSpecifikace;
                     this.tbChanged(null, null);
                 }
             }
@@ -1237,13 +1237,13 @@ namespace AspeClient.DatoveZakladny
         {
             if (this.kod > -1)
             {
-                DataSet set = SdileneObjekty.ModulASPESpravce.VratSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
-                if (((set == null) || (set.Tables.Count == 0)) || (set.Tables[0].Rows.Count == 0))
+                DataSet spravci = SdileneObjekty.ModulASPESpravce.VratSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
+                if (((spravci == null) || (spravci.Tables.Count == 0)) || (spravci.Tables[0].Rows.Count == 0))
                 {
                     SdileneObjekty.ModulASPESpravce.NastavSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ, this.hlavni.KodAktualnihoUziv);
-                    set = SdileneObjekty.ModulASPESpravce.VratSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
+                    spravci = SdileneObjekty.ModulASPESpravce.VratSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
                 }
-                UpravaPrav prav = new UpravaPrav(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ, set, false);
+                UpravaPrav prav = new UpravaPrav(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ, spravci, false);
                 prav.ShowDialog(this);
                 if (prav.NovySpravce)
                 {
@@ -1260,28 +1260,28 @@ namespace AspeClient.DatoveZakladny
         /// Shows the manager's name and decides visibility. Without read access, or without a tree
         /// node, the panel is hidden and the manager's name is shown on the main form. The rights
         /// button is active only for a manager, and always off in single-user mode. When no manager
-        /// exists, flag2 stays true, so anyone may assign one.
+        /// exists, smiPridelovatPrava stays true, so anyone may assign one.
         /// </summary>
         private void SetDZRights()
         {
             if (this.kod > -1)
             {
-                DataSet set = SdileneObjekty.ModulASPESpravce.VratSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
-                bool flag = false;
-                bool flag2 = true;
+                DataSet spravci = SdileneObjekty.ModulASPESpravce.VratSpravce(this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
+                bool maSpravce = false;
+                bool smiPridelovatPrava = true;
                 this.tbSpravce.Text = "";
-                if ((set != null) && (set.Tables.Count > 0) && (set.Tables[0].Rows.Count > 0))
+                if ((spravci != null) && (spravci.Tables.Count > 0) && (spravci.Tables[0].Rows.Count > 0))
                 {
-                    this.tbSpravce.Text = set.Tables[0].Rows[0]["jmeno"].ToString().Trim();
-                    flag2 = SdileneObjekty.ModulASPESpravce.JeUzivakSpravce(this.hlavni.KodAktualnihoUziv, this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
-                    flag = true;
+                    this.tbSpravce.Text = spravci.Tables[0].Rows[0]["jmeno"].ToString().Trim();
+                    smiPridelovatPrava = SdileneObjekty.ModulASPESpravce.JeUzivakSpravce(this.hlavni.KodAktualnihoUziv, this.kod, AspeSdilene.Enums.TYP_UZLU.SPOLECNADZ);
+                    maSpravce = true;
                 }
                 if (!(this.hlavni.UserCanReadDZ && (this.node != null)))
                 {
                     base.Visible = false;
-                    if (flag)
+                    if (maSpravce)
                     {
-                        this.hlavni.label1.Text = StringResource.GetString("strYouHaventReadAccess") + Environment.NewLine + set.Tables[0].Rows[0]["jmeno"].ToString().Trim();
+                        this.hlavni.label1.Text = StringResource.GetString("strYouHaventReadAccess") + Environment.NewLine + spravci.Tables[0].Rows[0]["jmeno"].ToString().Trim();
                         this.hlavni.label1.Visible = true;
                     }
                 }
@@ -1296,7 +1296,7 @@ namespace AspeClient.DatoveZakladny
                     }
                     else
                     {
-                        this.buttonRightsAssigning.Enabled = flag2;
+                        this.buttonRightsAssigning.Enabled = smiPridelovatPrava;
                     }
                 }
             }
@@ -1327,91 +1327,91 @@ namespace AspeClient.DatoveZakladny
             {
                 this.modulDZ = SharedObjectsDZ.ModulDatoveZakladny;
             }
-            DataTable table = this.modulDZ.VratVolbyImportu(this.kod).Tables["cu"];
-            fAktualniCU tcu = new fAktualniCU(table, (int)this.ucLookUpCU.likeTextBox.Tag);
+            DataTable cenoveUrovne = this.modulDZ.VratVolbyImportu(this.kod).Tables["cu"];
+            fAktualniCU tcu = new fAktualniCU(cenoveUrovne, (int)this.ucLookUpCU.likeTextBox.Tag);
             if (tcu.ShowDialog() == DialogResult.OK)
             {
-                object[] objArray = tcu.VratVyber();
-                if ((((int)this.ucLookUpCU.likeTextBox.Tag) != -1) && (((int)this.ucLookUpCU.likeTextBox.Tag) == ((int)objArray[0])))
+                object[] vyber = tcu.VratVyber();
+                if ((((int)this.ucLookUpCU.likeTextBox.Tag) != -1) && (((int)this.ucLookUpCU.likeTextBox.Tag) == ((int)vyber[0])))
                 {
                     return;
                 }
-                DataTable table2;
+                DataTable tabulkaCU;
                 if (this.ds.Tables.Contains("d_cu"))
                 {
-                    table2 = this.ds.Tables["d_cu"].Clone();
+                    tabulkaCU = this.ds.Tables["d_cu"].Clone();
                 }
                 else
                 {
-                    DataSet set2 = this.modulDZ.VratPrazdnouVetu("d_cu");
-                    set2.Tables[0].TableName = "d_cu";
-                    table2 = set2.Tables[0].Clone();
+                    DataSet prazdnaVeta = this.modulDZ.VratPrazdnouVetu("d_cu");
+                    prazdnaVeta.Tables[0].TableName = "d_cu";
+                    tabulkaCU = prazdnaVeta.Tables[0].Clone();
                 }
-                if (((int)objArray[0]) == -1)
+                if (((int)vyber[0]) == -1)
                 {
-                    DataRow row = table2.NewRow();
-                    row["znacka"] = objArray[1];
-                    row["nazev"] = objArray[2];
-                    table2.Rows.Add(row);
-                    DataSet set = new DataSet();
-                    set.Tables.Add(table2);
-                    int[][] numArray = this.modulDZ.VytvorNoveVetyAVratKody(set);
-                    objArray[0] = numArray[0][0];
-                    row["kod"] = objArray[0];
+                    DataRow novaCU = tabulkaCU.NewRow();
+                    novaCU["znacka"] = vyber[1];
+                    novaCU["nazev"] = vyber[2];
+                    tabulkaCU.Rows.Add(novaCU);
+                    DataSet dsNovaCU = new DataSet();
+                    dsNovaCU.Tables.Add(tabulkaCU);
+                    int[][] noveKody = this.modulDZ.VytvorNoveVetyAVratKody(dsNovaCU);
+                    vyber[0] = noveKody[0][0];
+                    novaCU["kod"] = vyber[0];
                     if (!this.ds.Tables.Contains("d_cu"))
                     {
-                        this.ds.Tables.Add(table2.Copy());
+                        this.ds.Tables.Add(tabulkaCU.Copy());
                     }
                     else
                     {
                         this.ds.Tables["d_cu"].Rows.Clear();
-                        this.ds.Tables["d_cu"].LoadDataRow(row.ItemArray, true);
+                        this.ds.Tables["d_cu"].LoadDataRow(novaCU.ItemArray, true);
                     }
                 }
                 else
                 {
-                    DataRow[] rowArray = table.Select(string.Format("hodnota = {0}", objArray[0]));
-                    if (rowArray.Length > 0)
+                    DataRow[] vybraneUrovne = cenoveUrovne.Select(string.Format("hodnota = {0}", vyber[0]));
+                    if (vybraneUrovne.Length > 0)
                     {
                         if (!this.ds.Tables.Contains("d_cu"))
                         {
-                            this.ds.Tables.Add(table2);
+                            this.ds.Tables.Add(tabulkaCU);
                         }
                         this.ds.Tables["d_cu"].Rows.Clear();
-                        DataRow row2 = this.ds.Tables["d_cu"].NewRow();
-                        row2["kod"] = rowArray[0]["hodnota"];
-                        row2["znacka"] = rowArray[0]["znacka"];
-                        row2["nazev"] = rowArray[0]["nazev"];
-                        this.ds.Tables["d_cu"].Rows.Add(row2);
+                        DataRow radekCU = this.ds.Tables["d_cu"].NewRow();
+                        radekCU["kod"] = vybraneUrovne[0]["hodnota"];
+                        radekCU["znacka"] = vybraneUrovne[0]["znacka"];
+                        radekCU["nazev"] = vybraneUrovne[0]["nazev"];
+                        this.ds.Tables["d_cu"].Rows.Add(radekCU);
                     }
                 }
-                DataTable table3;
+                DataTable tabulkaAktualniCU;
                 if (this.ds.Tables.Contains("d_dz_aktualni_cu"))
                 {
-                    table3 = this.ds.Tables["d_dz_aktualni_cu"];
+                    tabulkaAktualniCU = this.ds.Tables["d_dz_aktualni_cu"];
                 }
                 else
                 {
-                    DataSet set3 = this.modulDZ.VratPrazdnouVetu("d_dz_aktualni_cu");
-                    set3.Tables[0].TableName = "d_dz_aktualni_cu";
-                    table3 = set3.Tables["d_dz_aktualni_cu"].Clone();
+                    DataSet prazdnaVeta = this.modulDZ.VratPrazdnouVetu("d_dz_aktualni_cu");
+                    prazdnaVeta.Tables[0].TableName = "d_dz_aktualni_cu";
+                    tabulkaAktualniCU = prazdnaVeta.Tables["d_dz_aktualni_cu"].Clone();
                 }
                 // Reuses the existing link row, so a database always has at most one current price
                 // level.
-                DataRow row3 = table3.Rows.Count == 0 ? table3.NewRow() : table3.Rows[0];
-                if (row3["kod"] == DBNull.Value)
+                DataRow vazbaCU = tabulkaAktualniCU.Rows.Count == 0 ? tabulkaAktualniCU.NewRow() : tabulkaAktualniCU.Rows[0];
+                if (vazbaCU["kod"] == DBNull.Value)
                 {
-                    row3["kod"] = -1;
+                    vazbaCU["kod"] = -1;
                 }
-                row3["k_dz"] = this.kod;
-                row3["k_cu"] = objArray[0];
-                if (table3.Rows.Count == 0)
+                vazbaCU["k_dz"] = this.kod;
+                vazbaCU["k_cu"] = vyber[0];
+                if (tabulkaAktualniCU.Rows.Count == 0)
                 {
-                    table3.Rows.Add(row3);
+                    tabulkaAktualniCU.Rows.Add(vazbaCU);
                 }
                 if (!this.ds.Tables.Contains("d_dz_aktualni_cu"))
                 {
-                    this.ds.Tables.Add(table3);
+                    this.ds.Tables.Add(tabulkaAktualniCU);
                 }
                 this.NaplnAktualniCU(this.ds.Tables["d_cu"].Rows[0]);
                 this.tbChanged(null, null);
@@ -1455,89 +1455,89 @@ namespace AspeClient.DatoveZakladny
             {
                 this.modulDZ = SharedObjectsDZ.ModulDatoveZakladny;
             }
-            DataTable table = this.modulDZ.VratVolbyImportu(this.kod).Tables["cu"];
-            fAktualniCU tcu = new fAktualniCU(table, (int)this.ucLookUpCU.likeTextBox.Tag);
+            DataTable cenoveUrovne = this.modulDZ.VratVolbyImportu(this.kod).Tables["cu"];
+            fAktualniCU tcu = new fAktualniCU(cenoveUrovne, (int)this.ucLookUpCU.likeTextBox.Tag);
             if (tcu.ShowDialog() == DialogResult.OK)
             {
-                object[] objArray = tcu.VratVyber();
-                if ((((int)this.ucLookUpCU.likeTextBox.Tag) != -1) && (((int)this.ucLookUpCU.likeTextBox.Tag) == ((int)objArray[0])))
+                object[] vyber = tcu.VratVyber();
+                if ((((int)this.ucLookUpCU.likeTextBox.Tag) != -1) && (((int)this.ucLookUpCU.likeTextBox.Tag) == ((int)vyber[0])))
                 {
                     return;
                 }
-                DataTable table2;
+                DataTable tabulkaCU;
                 if (this.ds.Tables.Contains("d_cu"))
                 {
-                    table2 = this.ds.Tables["d_cu"].Clone();
+                    tabulkaCU = this.ds.Tables["d_cu"].Clone();
                 }
                 else
                 {
-                    DataSet set2 = this.modulDZ.VratPrazdnouVetu("d_cu");
-                    set2.Tables[0].TableName = "d_cu";
-                    table2 = set2.Tables[0].Clone();
+                    DataSet prazdnaVeta = this.modulDZ.VratPrazdnouVetu("d_cu");
+                    prazdnaVeta.Tables[0].TableName = "d_cu";
+                    tabulkaCU = prazdnaVeta.Tables[0].Clone();
                 }
-                if (((int)objArray[0]) == -1)
+                if (((int)vyber[0]) == -1)
                 {
-                    DataRow row = table2.NewRow();
-                    row["znacka"] = objArray[1];
-                    row["nazev"] = objArray[2];
-                    table2.Rows.Add(row);
-                    DataSet set = new DataSet();
-                    set.Tables.Add(table2);
-                    int[][] numArray = this.modulDZ.VytvorNoveVetyAVratKody(set);
-                    objArray[0] = numArray[0][0];
-                    row["kod"] = objArray[0];
+                    DataRow novaCU = tabulkaCU.NewRow();
+                    novaCU["znacka"] = vyber[1];
+                    novaCU["nazev"] = vyber[2];
+                    tabulkaCU.Rows.Add(novaCU);
+                    DataSet dsNovaCU = new DataSet();
+                    dsNovaCU.Tables.Add(tabulkaCU);
+                    int[][] noveKody = this.modulDZ.VytvorNoveVetyAVratKody(dsNovaCU);
+                    vyber[0] = noveKody[0][0];
+                    novaCU["kod"] = vyber[0];
                     if (!this.ds.Tables.Contains("d_cu"))
                     {
-                        this.ds.Tables.Add(table2.Copy());
+                        this.ds.Tables.Add(tabulkaCU.Copy());
                     }
                     else
                     {
                         this.ds.Tables["d_cu"].Rows.Clear();
-                        this.ds.Tables["d_cu"].LoadDataRow(row.ItemArray, true);
+                        this.ds.Tables["d_cu"].LoadDataRow(novaCU.ItemArray, true);
                     }
                 }
                 else
                 {
-                    DataRow[] rowArray = table.Select(string.Format("hodnota = {0}", objArray[0]));
-                    if (rowArray.Length > 0)
+                    DataRow[] vybraneUrovne = cenoveUrovne.Select(string.Format("hodnota = {0}", vyber[0]));
+                    if (vybraneUrovne.Length > 0)
                     {
                         if (!this.ds.Tables.Contains("d_cu"))
                         {
-                            this.ds.Tables.Add(table2);
+                            this.ds.Tables.Add(tabulkaCU);
                         }
                         this.ds.Tables["d_cu"].Rows.Clear();
-                        DataRow row2 = this.ds.Tables["d_cu"].NewRow();
-                        row2["kod"] = rowArray[0]["hodnota"];
-                        row2["znacka"] = rowArray[0]["znacka"];
-                        row2["nazev"] = rowArray[0]["nazev"];
-                        this.ds.Tables["d_cu"].Rows.Add(row2);
+                        DataRow radekCU = this.ds.Tables["d_cu"].NewRow();
+                        radekCU["kod"] = vybraneUrovne[0]["hodnota"];
+                        radekCU["znacka"] = vybraneUrovne[0]["znacka"];
+                        radekCU["nazev"] = vybraneUrovne[0]["nazev"];
+                        this.ds.Tables["d_cu"].Rows.Add(radekCU);
                     }
                 }
-                DataTable table3;
+                DataTable tabulkaAktualniCU;
                 if (this.ds.Tables.Contains("d_dz_aktualni_cu"))
                 {
-                    table3 = this.ds.Tables["d_dz_aktualni_cu"];
+                    tabulkaAktualniCU = this.ds.Tables["d_dz_aktualni_cu"];
                 }
                 else
                 {
-                    DataSet set3 = this.modulDZ.VratPrazdnouVetu("d_dz_aktualni_cu");
-                    set3.Tables[0].TableName = "d_dz_aktualni_cu";
-                    table3 = set3.Tables["d_dz_aktualni_cu"].Clone();
+                    DataSet prazdnaVeta = this.modulDZ.VratPrazdnouVetu("d_dz_aktualni_cu");
+                    prazdnaVeta.Tables[0].TableName = "d_dz_aktualni_cu";
+                    tabulkaAktualniCU = prazdnaVeta.Tables["d_dz_aktualni_cu"].Clone();
                 }
-                DataRow row3 = table3.Rows.Count == 0 ? table3.NewRow() : table3.Rows[0];
-                if (row3["kod"] == DBNull.Value)
+                DataRow vazbaCU = tabulkaAktualniCU.Rows.Count == 0 ? tabulkaAktualniCU.NewRow() : tabulkaAktualniCU.Rows[0];
+                if (vazbaCU["kod"] == DBNull.Value)
                 {
-                    row3["kod"] = -1;
+                    vazbaCU["kod"] = -1;
                 }
-                row3["k_dz"] = this.kod;
-                row3["k_cu"] = objArray[0];
-                if (table3.Rows.Count == 0)
+                vazbaCU["k_dz"] = this.kod;
+                vazbaCU["k_cu"] = vyber[0];
+                if (tabulkaAktualniCU.Rows.Count == 0)
                 {
-                    table3.Rows.Add(row3);
+                    tabulkaAktualniCU.Rows.Add(vazbaCU);
                 }
                 if (!this.ds.Tables.Contains("d_dz_aktualni_cu"))
                 {
-                    this.ds.Tables.Add(table3);
+                    this.ds.Tables.Add(tabulkaAktualniCU);
                 }
                 this.NaplnAktualniCU(this.ds.Tables["d_cu"].Rows[0]);
                 this.tbChanged(null, null);
