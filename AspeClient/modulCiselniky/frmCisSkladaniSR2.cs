@@ -47,19 +47,19 @@ namespace AspeClient.modulCiselniky
                 this.ds = ds;
                 this.PridejPolozkyVybrane();
                 // Compute returns DBNull when the table has no row with a non-null kod.
-                object obj2 = ds.Tables["c_sr_pol"].Compute("Min(kod)", "kod is not null");
-                if (obj2 == DBNull.Value)
+                object nejmensiKod = ds.Tables["c_sr_pol"].Compute("Min(kod)", "kod is not null");
+                if (nejmensiKod == DBNull.Value)
                 {
                     this.kod_min = -1;
                 }
                 else
                 {
-                    this.kod_min = (int) obj2;
+                    this.kod_min = (int) nejmensiKod;
                 }
                 // If the smallest kod is positive or there is none, new rows start at -1;
                 // otherwise they start one below the smallest. Example: smallest kod -4 gives
                 // kod_min -5, smallest kod 7 gives -1.
-                if ((obj2 == DBNull.Value) || (this.kod_min > 0))
+                if ((nejmensiKod == DBNull.Value) || (this.kod_min > 0))
                 {
                     this.kod_min = -1;
                 }
@@ -213,19 +213,19 @@ namespace AspeClient.modulCiselniky
         /// </summary>
         private void NastavStrikeOutPolozek()
         {
-            ArrayList list = this.tVPolozkyVybrane.VratPolozkyStromuJakoArrayListSTypy();
+            ArrayList pouziteTypy = this.tVPolozkyVybrane.VratPolozkyStromuJakoArrayListSTypy();
             this.StrikeOutFont = new Font(this.Font, FontStyle.Strikeout);
             foreach (TreeNode node in this.tVPolozkyMozne.Nodes)
             {
                 int kod = ((MyTreeNode) node).kod;
                 // Reads the text between "[" and "]" in the node text. This assumes the text
                 // contains both brackets.
-                string str = node.Text.Trim().Substring(node.Text.IndexOf("[", 0) + 1, node.Text.Trim().IndexOf("]", 0) - 1);
+                string textVZavorkach = node.Text.Trim().Substring(node.Text.IndexOf("[", 0) + 1, node.Text.Trim().IndexOf("]", 0) - 1);
                 if (this.m_ZobrazeniInvDod == SR.enumZobrazeniInvDod.Inv)
                 {
-                    if (list.Contains(kod))
+                    if (pouziteTypy.Contains(kod))
                     {
-                        if (str.ToString().Trim() == string.Empty)
+                        if (textVZavorkach.ToString().Trim() == string.Empty)
                         {
                             node.NodeFont = this.Font;
                         }
@@ -239,7 +239,7 @@ namespace AspeClient.modulCiselniky
                         node.NodeFont = this.Font;
                     }
                 }
-                else if (list.Contains(kod))
+                else if (pouziteTypy.Contains(kod))
                 {
                     node.NodeFont = this.StrikeOutFont;
                 }
@@ -256,29 +256,29 @@ namespace AspeClient.modulCiselniky
         /// </summary>
         private int VratPOradiPridani(TreeNode destNode, TreeNode pridatNode)
         {
-            DataRow[] rowArray = this.ds.Tables[1].Select("k_predch=" + ((DataRow) destNode.Tag)["kod"]);
-            DataTable table = new DataTable();
-            table.Columns.Add("kod", typeof(int));
-            table.Columns.Add("znacka", typeof(string));
-            foreach (DataRow row in rowArray)
+            DataRow[] podrizeneRadky = this.ds.Tables[1].Select("k_predch=" + ((DataRow) destNode.Tag)["kod"]);
+            DataTable tabulkaPodrizenych = new DataTable();
+            tabulkaPodrizenych.Columns.Add("kod", typeof(int));
+            tabulkaPodrizenych.Columns.Add("znacka", typeof(string));
+            foreach (DataRow row in podrizeneRadky)
             {
-                DataRow row2 = table.NewRow();
-                row2["kod"] = row["kod"];
-                row2["znacka"] = row["k_typ_psr-c_sr_typy-znacka"];
-                table.Rows.Add(row2);
+                DataRow novyRadek = tabulkaPodrizenych.NewRow();
+                novyRadek["kod"] = row["kod"];
+                novyRadek["znacka"] = row["k_typ_psr-c_sr_typy-znacka"];
+                tabulkaPodrizenych.Rows.Add(novyRadek);
             }
-            DataView view = new DataView(table) { Sort = "znacka" };
-            int num = 0;
-            object obj2 = ((DataRow) pridatNode.Tag)["kod"];
-            foreach (object obj3 in view)
+            DataView view = new DataView(tabulkaPodrizenych) { Sort = "znacka" };
+            int poradi = 0;
+            object kodPridavaneho = ((DataRow) pridatNode.Tag)["kod"];
+            foreach (object polozkaPohledu in view)
             {
-                if (((DataRowView) obj3)["kod"].ToString().Trim() == obj2.ToString().Trim())
+                if (((DataRowView) polozkaPohledu)["kod"].ToString().Trim() == kodPridavaneho.ToString().Trim())
                 {
-                    return num;
+                    return poradi;
                 }
-                num++;
+                poradi++;
             }
-            return num;
+            return poradi;
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -328,36 +328,36 @@ namespace AspeClient.modulCiselniky
                         break;
                 }
                 string strPodminka = podminka + " AND pouzivat = 1 order by znacka";
-                DataSet set = vratModulCiselnikSRTypy.VratVlastnosti(propertyListNames, strPodminka);
+                DataSet dsTypy = vratModulCiselnikSRTypy.VratVlastnosti(propertyListNames, strPodminka);
                 this.tVPolozkyMozne.Nodes.Clear();
-                foreach (DataRow row in set.Tables[0].Rows)
+                foreach (DataRow row in dsTypy.Tables[0].Rows)
                 {
                     MyTreeNode node = new MyTreeNode(row["nazev"].ToString(), row["znacka"].ToString(), (int) row["kod"], null, 0);
                     this.tVPolozkyMozne.Nodes.Add(node);
                     if (this.tVPolozkyMozne.ImgIndexes != null)
                     {
-                        int num;
+                        int klicIkony;
                         if (row["k_ikona"] != DBNull.Value)
                         {
-                            num = (int) row["k_ikona"];
+                            klicIkony = (int) row["k_ikona"];
                         }
                         else
                         {
                             // A type with no icon uses icon key 1. A key missing from ImgIndexes
                             // also falls back to the position of key 1.
-                            num = 1;
+                            klicIkony = 1;
                         }
-                        int num2 = this.tVPolozkyMozne.ImgIndexes.IndexOf(1);
-                        int num3 = this.tVPolozkyMozne.ImgIndexes.IndexOf(num);
-                        if (num3 >= 0)
+                        int indexVychoziIkony = this.tVPolozkyMozne.ImgIndexes.IndexOf(1);
+                        int indexIkony = this.tVPolozkyMozne.ImgIndexes.IndexOf(klicIkony);
+                        if (indexIkony >= 0)
                         {
-                            node.ImageIndex = num3;
-                            node.SelectedImageIndex = num3;
+                            node.ImageIndex = indexIkony;
+                            node.SelectedImageIndex = indexIkony;
                         }
                         else
                         {
-                            node.ImageIndex = num2;
-                            node.SelectedImageIndex = num2;
+                            node.ImageIndex = indexVychoziIkony;
+                            node.SelectedImageIndex = indexVychoziIkony;
                         }
                     }
                 }
@@ -455,8 +455,7 @@ namespace AspeClient.modulCiselniky
             {
                 if (!this.Kontrola_Probehla)
                 {
-                    string s = StringResource.GetString("strRecordWasModified");
-                    switch (MessageBox.Show(this, s, StringResource.GetString("strRecordSave"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
+                    switch (MessageBox.Show(this, StringResource.GetString("strRecordWasModified"), StringResource.GetString("strRecordSave"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                     {
                         case DialogResult.Yes:
                             if (this.Kontrola_dod_typu())
@@ -573,7 +572,7 @@ namespace AspeClient.modulCiselniky
                 return;
             }
             TreeNode dest;
-            TreeNode node2 = new TreeNode(this.tVPolozkyMozne.SelectedNode.Text, this.tVPolozkyMozne.SelectedNode.ImageIndex, this.tVPolozkyMozne.SelectedNode.SelectedImageIndex);
+            TreeNode novyUzel = new TreeNode(this.tVPolozkyMozne.SelectedNode.Text, this.tVPolozkyMozne.SelectedNode.ImageIndex, this.tVPolozkyMozne.SelectedNode.SelectedImageIndex);
             DataRow row = this.ds.Tables["c_sr_pol"].NewRow();
             // Only the sub-item radio button uses the selected node as the parent. Otherwise the
             // new type becomes a root.
@@ -604,8 +603,7 @@ namespace AspeClient.modulCiselniky
                 row["k_sr"] = this.k_sr;
                 // Tree-Level is one more than the parent's level. Example: dropping onto a level 2
                 // node stores 3.
-                int num = Convert.ToInt32(((DataRow) dest.Tag)["Tree-Level"]);
-                row["Tree-Level"] = num + 1;
+                row["Tree-Level"] = Convert.ToInt32(((DataRow) dest.Tag)["Tree-Level"]) + 1;
                 row["k_typ_psr-c_sr_typy-znacka"] = this.modulCiselnikSRSeznam.VratHodnotuPodleKodu((int) row["k_typ_sr"], "c_sr_typy", "znacka");
                 // In Inv mode a type with an empty znacka gets NedourcenoSubRazeni. Every other
                 // case gets Zcasti.
@@ -633,11 +631,11 @@ namespace AspeClient.modulCiselniky
                 {
                     ((DataRow) dest.Tag)["typ_vypoctu"] = "3";
                 }
-                node2.Tag = row;
+                novyUzel.Tag = row;
                 this.ds.Tables["c_sr_pol"].Rows.Add(row);
-                dest.Nodes.Add(node2);
+                dest.Nodes.Add(novyUzel);
                 dest.Expand();
-                this.tVPolozkyVybrane.SelectedNode = node2;
+                this.tVPolozkyVybrane.SelectedNode = novyUzel;
             }
             else
             {
@@ -670,8 +668,8 @@ namespace AspeClient.modulCiselniky
                         catch (Exception)
                         {
                         }
-                        node2.Tag = row;
-                        this.tVPolozkyVybrane.Nodes.Add(node2);
+                        novyUzel.Tag = row;
+                        this.tVPolozkyVybrane.Nodes.Add(novyUzel);
                         break;
 
                     case SR.enumZobrazeniInvDod.Inv:
@@ -700,11 +698,11 @@ namespace AspeClient.modulCiselniky
                         catch (Exception)
                         {
                         }
-                        node2.Tag = row;
-                        this.tVPolozkyVybrane.Nodes.Add(node2);
+                        novyUzel.Tag = row;
+                        this.tVPolozkyVybrane.Nodes.Add(novyUzel);
                         break;
                 }
-                this.tVPolozkyVybrane.SelectedNode = node2;
+                this.tVPolozkyVybrane.SelectedNode = novyUzel;
             }
             this.NastavStrikeOutPolozek();
             this.NastavRadioButton();
@@ -729,14 +727,13 @@ namespace AspeClient.modulCiselniky
         {
             if (e.Data.GetDataPresent("System.Windows.Forms.TreeNode", false))
             {
-                Point pt = this.tVPolozkyMozne.PointToClient(new Point(e.X, e.Y));
-                TreeNode node2 = this.tVPolozkyVybrane.GetNodeAt(pt);
-                TreeNode data = (TreeNode) e.Data.GetData("System.Windows.Forms.TreeNode");
-                if (!node2.Equals(data))
+                TreeNode cilovyUzel = this.tVPolozkyVybrane.GetNodeAt(this.tVPolozkyMozne.PointToClient(new Point(e.X, e.Y)));
+                TreeNode pretahovanyUzel = (TreeNode) e.Data.GetData("System.Windows.Forms.TreeNode");
+                if (!cilovyUzel.Equals(pretahovanyUzel))
                 {
-                    node2.Nodes.Add((TreeNode) data.Clone());
-                    node2.Expand();
-                    data.Remove();
+                    cilovyUzel.Nodes.Add((TreeNode) pretahovanyUzel.Clone());
+                    cilovyUzel.Expand();
+                    pretahovanyUzel.Remove();
                 }
             }
         }
@@ -750,24 +747,22 @@ namespace AspeClient.modulCiselniky
         {
             if (e.Data.GetDataPresent("AspeClient.SdileneCtrls.CombaPKVaSR.MyTreeNode", false))
             {
-                Point pt = this.tVPolozkyVybrane.PointToClient(new Point(e.X, e.Y));
-                TreeNode destNode = this.tVPolozkyVybrane.GetNodeAt(pt);
-                TreeNode node2 = (TreeNode) e.Data.GetData("AspeClient.SdileneCtrls.CombaPKVaSR.MyTreeNode");
+                TreeNode destNode = this.tVPolozkyVybrane.GetNodeAt(this.tVPolozkyVybrane.PointToClient(new Point(e.X, e.Y)));
+                TreeNode pretahovanyUzel = (TreeNode) e.Data.GetData("AspeClient.SdileneCtrls.CombaPKVaSR.MyTreeNode");
                 // A type cannot be dropped onto itself, and IsDropAllowed decides for the node
                 // recorded in dragNode.
-                if (this.tVPolozkyVybrane.IsDropAllowed(this.dragNode, destNode) && ((destNode == null) || !destNode.Equals(node2)))
+                if (this.tVPolozkyVybrane.IsDropAllowed(this.dragNode, destNode) && ((destNode == null) || !destNode.Equals(pretahovanyUzel)))
                 {
-                    TreeNode node3 = new TreeNode(node2.Text, node2.ImageIndex, node2.SelectedImageIndex);
+                    TreeNode novyUzel = new TreeNode(pretahovanyUzel.Text, pretahovanyUzel.ImageIndex, pretahovanyUzel.SelectedImageIndex);
                     DataRow row = this.ds.Tables["c_sr_pol"].NewRow();
                     if (destNode != null)
                     {
                         row["kod"] = this.kod_min;
                         this.kod_min--;
                         row["k_predch"] = ((DataRow) destNode.Tag)["kod"];
-                        row["k_typ_sr"] = ((MyTreeNode) node2).kod;
+                        row["k_typ_sr"] = ((MyTreeNode) pretahovanyUzel).kod;
                         row["k_sr"] = this.k_sr;
-                        int num = Convert.ToInt32(((DataRow) destNode.Tag)["Tree-Level"]);
-                        row["Tree-Level"] = num + 1;
+                        row["Tree-Level"] = Convert.ToInt32(((DataRow) destNode.Tag)["Tree-Level"]) + 1;
                         row["k_typ_psr-c_sr_typy-znacka"] = this.modulCiselnikSRSeznam.VratHodnotuPodleKodu((int) row["k_typ_sr"], "c_sr_typy", "znacka");
                         if ((row["k_typ_psr-c_sr_typy-znacka"].ToString().Trim() == string.Empty) && (this.m_ZobrazeniInvDod == SR.enumZobrazeniInvDod.Inv))
                         {
@@ -789,9 +784,9 @@ namespace AspeClient.modulCiselniky
                         {
                             ((DataRow) destNode.Tag)["typ_vypoctu"] = "3";
                         }
-                        node3.Tag = row;
+                        novyUzel.Tag = row;
                         this.ds.Tables["c_sr_pol"].Rows.Add(row);
-                        destNode.Nodes.Add(node3);
+                        destNode.Nodes.Add(novyUzel);
                         destNode.Expand();
                     }
                     else
@@ -806,7 +801,7 @@ namespace AspeClient.modulCiselniky
                                 row["kod"] = this.kod_min;
                                 this.kod_min--;
                                 row["k_predch"] = DBNull.Value;
-                                row["k_typ_sr"] = ((MyTreeNode) node2).kod;
+                                row["k_typ_sr"] = ((MyTreeNode) pretahovanyUzel).kod;
                                 row["k_sr"] = this.k_sr;
                                 row["Tree-Level"] = 0;
                                 row["k_typ_psr-c_sr_typy-znacka"] = this.modulCiselnikSRSeznam.VratHodnotuPodleKodu((int) row["k_typ_sr"], "c_sr_typy", "znacka");
@@ -821,15 +816,15 @@ namespace AspeClient.modulCiselniky
                                 catch (Exception)
                                 {
                                 }
-                                node3.Tag = row;
-                                this.tVPolozkyVybrane.Nodes.Add(node3);
+                                novyUzel.Tag = row;
+                                this.tVPolozkyVybrane.Nodes.Add(novyUzel);
                                 break;
 
                             case SR.enumZobrazeniInvDod.Inv:
                                 row["kod"] = this.kod_min;
                                 this.kod_min--;
                                 row["k_predch"] = DBNull.Value;
-                                row["k_typ_sr"] = ((MyTreeNode) node2).kod;
+                                row["k_typ_sr"] = ((MyTreeNode) pretahovanyUzel).kod;
                                 row["k_sr"] = this.k_sr;
                                 row["Tree-Level"] = 0;
                                 row["k_typ_psr-c_sr_typy-znacka"] = this.modulCiselnikSRSeznam.VratHodnotuPodleKodu((int) row["k_typ_sr"], "c_sr_typy", "znacka");
@@ -851,15 +846,15 @@ namespace AspeClient.modulCiselniky
                                 catch (Exception)
                                 {
                                 }
-                                node3.Tag = row;
-                                this.tVPolozkyVybrane.Nodes.Add(node3);
+                                novyUzel.Tag = row;
+                                this.tVPolozkyVybrane.Nodes.Add(novyUzel);
                                 break;
                         }
                     }
                     // If the dropped node came from this same tree, it is taken out of it.
-                    if (node2.TreeView == (sender as SRStrom))
+                    if (pretahovanyUzel.TreeView == (sender as SRStrom))
                     {
-                        node2.Remove();
+                        pretahovanyUzel.Remove();
                     }
                     this.NastavStrikeOutPolozek();
                 }
@@ -867,42 +862,41 @@ namespace AspeClient.modulCiselniky
             else
             {
                 this.tblTarget = true;
-                Point point2 = this.tVPolozkyVybrane.PointToClient(new Point(e.X, e.Y));
-                TreeNode node6 = this.tVPolozkyVybrane.GetNodeAt(point2);
-                TreeNode node9 = this.m_tnSource;
-                if (this.tVPolozkyVybrane.IsDropAllowed(this.m_tnSource, node6))
+                TreeNode cilovyUzel = this.tVPolozkyVybrane.GetNodeAt(this.tVPolozkyVybrane.PointToClient(new Point(e.X, e.Y)));
+                TreeNode zdrojovyUzel = this.m_tnSource;
+                if (this.tVPolozkyVybrane.IsDropAllowed(this.m_tnSource, cilovyUzel))
                 {
-                    if ((node6 == null) || !node6.Equals(node9))
+                    if ((cilovyUzel == null) || !cilovyUzel.Equals(zdrojovyUzel))
                     {
-                        TreeNode node4 = this.m_tnSource;
-                        DataRow tag = (DataRow) this.m_tnSource.Tag;
-                        TreeNode node5 = this.m_tnSource.Parent;
-                        DataRow row4 = (node5 != null) ? ((DataRow) node5.Tag) : null;
-                        if (node6 != null)
+                        TreeNode presouvanyUzel = this.m_tnSource;
+                        DataRow radekPresouvaneho = (DataRow) this.m_tnSource.Tag;
+                        TreeNode puvodniRodic = this.m_tnSource.Parent;
+                        DataRow radekPuvodnihoRodice = (puvodniRodic != null) ? ((DataRow) puvodniRodic.Tag) : null;
+                        if (cilovyUzel != null)
                         {
                             // A former parent with a non-empty znacka that is losing its only
                             // child goes back to typ_vypoctu "1".
-                            if (((node5 != null) && (node5.Nodes.Count == 1)) && (row4["k_typ_psr-c_sr_typy-znacka"].ToString().Trim() != string.Empty))
+                            if (((puvodniRodic != null) && (puvodniRodic.Nodes.Count == 1)) && (radekPuvodnihoRodice["k_typ_psr-c_sr_typy-znacka"].ToString().Trim() != string.Empty))
                             {
-                                row4["typ_vypoctu"] = "1";
+                                radekPuvodnihoRodice["typ_vypoctu"] = "1";
                             }
-                            node6.Nodes.Remove(this.m_tnSource);
-                            DataRow row2 = (DataRow) node6.Tag;
+                            cilovyUzel.Nodes.Remove(this.m_tnSource);
+                            DataRow radekCile = (DataRow) cilovyUzel.Tag;
                             // Moving a node changes only its own k_predch and Tree-Level. The
                             // levels of its descendants are not touched.
-                            tag["k_predch"] = row2["kod"];
-                            tag["Tree-Level"] = Convert.ToInt32(row2["Tree-Level"]) + 1;
-                            if (((DataRow) node6.Tag)["vzorec"].ToString().Trim() != string.Empty)
+                            radekPresouvaneho["k_predch"] = radekCile["kod"];
+                            radekPresouvaneho["Tree-Level"] = Convert.ToInt32(radekCile["Tree-Level"]) + 1;
+                            if (((DataRow) cilovyUzel.Tag)["vzorec"].ToString().Trim() != string.Empty)
                             {
-                                ((DataRow) node6.Tag)["vzorec"] = string.Empty;
+                                ((DataRow) cilovyUzel.Tag)["vzorec"] = string.Empty;
                             }
-                            if ((this.m_ZobrazeniInvDod == SR.enumZobrazeniInvDod.Dod) && (((DataRow) node6.Tag)["typ_vypoctu"].ToString().Trim() != "3"))
+                            if ((this.m_ZobrazeniInvDod == SR.enumZobrazeniInvDod.Dod) && (((DataRow) cilovyUzel.Tag)["typ_vypoctu"].ToString().Trim() != "3"))
                             {
-                                ((DataRow) node6.Tag)["typ_vypoctu"] = "3";
+                                ((DataRow) cilovyUzel.Tag)["typ_vypoctu"] = "3";
                             }
-                            node4.Tag = tag;
-                            node6.Nodes.Add(node4);
-                            node6.Expand();
+                            presouvanyUzel.Tag = radekPresouvaneho;
+                            cilovyUzel.Nodes.Add(presouvanyUzel);
+                            cilovyUzel.Expand();
                         }
                         else
                         {
@@ -913,15 +907,15 @@ namespace AspeClient.modulCiselniky
                                     return;
 
                                 case SR.enumZobrazeniInvDod.Inv:
-                                    if (((node5 != null) && (node5.Nodes.Count == 1)) && (row4["k_typ_psr-c_sr_typy-znacka"].ToString().Trim() != string.Empty))
+                                    if (((puvodniRodic != null) && (puvodniRodic.Nodes.Count == 1)) && (radekPuvodnihoRodice["k_typ_psr-c_sr_typy-znacka"].ToString().Trim() != string.Empty))
                                     {
-                                        row4["typ_vypoctu"] = "1";
+                                        radekPuvodnihoRodice["typ_vypoctu"] = "1";
                                     }
                                     this.tVPolozkyVybrane.Nodes.Remove(this.m_tnSource);
-                                    tag["k_predch"] = DBNull.Value;
-                                    tag["Tree-Level"] = 0;
-                                    node4.Tag = tag;
-                                    this.tVPolozkyVybrane.Nodes.Add(node4);
+                                    radekPresouvaneho["k_predch"] = DBNull.Value;
+                                    radekPresouvaneho["Tree-Level"] = 0;
+                                    presouvanyUzel.Tag = radekPresouvaneho;
+                                    this.tVPolozkyVybrane.Nodes.Add(presouvanyUzel);
                                     break;
                             }
                         }
@@ -937,8 +931,7 @@ namespace AspeClient.modulCiselniky
         /// </summary>
         private void tVPolozkyVybrane_DragOver(object sender, DragEventArgs e)
         {
-            Point pt = this.tVPolozkyVybrane.PointToClient(new Point(e.X, e.Y));
-            TreeNode nodeAt = this.tVPolozkyVybrane.GetNodeAt(pt);
+            TreeNode nodeAt = this.tVPolozkyVybrane.GetNodeAt(this.tVPolozkyVybrane.PointToClient(new Point(e.X, e.Y)));
             if (nodeAt == null)
             {
                 e.Effect = DragDropEffects.All;
