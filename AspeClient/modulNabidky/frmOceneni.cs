@@ -208,9 +208,9 @@ namespace AspeClient.modulNabidky
         private void NactiDataPoradi()
         {
             IPrvek parent = this._var.Parent;
-            DataSet set = ((IZakazka) parent).VratVlastnosti(new string[] { "kod", "k_var_zakl" });
-            this._kz = (int) set.Tables[0].Rows[0]["kod"];
-            this._var_zakl = (int) set.Tables[0].Rows[0]["k_var_zakl"];
+            DataSet vlastnostiZakazky = ((IZakazka) parent).VratVlastnosti(new string[] { "kod", "k_var_zakl" });
+            this._kz = (int) vlastnostiZakazky.Tables[0].Rows[0]["kod"];
+            this._var_zakl = (int) vlastnostiZakazky.Tables[0].Rows[0]["k_var_zakl"];
             this._ds = null;
             this._hlavni.VratDataSoutezeAVyhodnoceni(ref this._ds, out this._dt, true);
             // VzhledGridu binds the last table of _ds, so the ranking table must be added before
@@ -245,13 +245,13 @@ namespace AspeClient.modulNabidky
         private void NaplnComboBoxVarianty()
         {
             string prikaz = "select st.znacka as st_znacka,st.nazev as st_nazev,var.znacka,var.nazev,var.kod,st.kod as kz from r_zakazky_var var inner join r_zakazky st on st.kod = var.k_zakazka";
-            DataSet set = this._var.ProvedPrikazVracejiciData(prikaz);
-            if ((set != null) && (set.Tables.Count > 0))
+            DataSet dsVarianty = this._var.ProvedPrikazVracejiciData(prikaz);
+            if ((dsVarianty != null) && (dsVarianty.Tables.Count > 0))
             {
-                DataTable table = set.Tables[0];
-                if ((table != null) && (table.Rows.Count > 0))
+                DataTable tabulkaVariant = dsVarianty.Tables[0];
+                if ((tabulkaVariant != null) && (tabulkaVariant.Rows.Count > 0))
                 {
-                    this.c1Combo1.DataSource = table;
+                    this.c1Combo1.DataSource = tabulkaVariant;
                     // Indexes 4 and 5 are kod and kz in the query's column order. Reordering the
                     // select shifts them, and FetchRowStyle reads these columns by name.
                     this.c1Combo1.Splits[0].DisplayColumns[4].Visible = false;
@@ -282,10 +282,10 @@ namespace AspeClient.modulNabidky
             // Row 0 is the header, so row 1 is the top-ranked offer and column 2 holds its key.
             // That offer is the default; a selected data row (Row > 0) overrides it. The OK button
             // is enabled only when Rows.Count > 1, so row 1 exists.
-            int num = (int) this.fg[1, 2];
+            int kodNabidky = (int) this.fg[1, 2];
             if (this.fg.Row > 0)
             {
-                num = (int) this.fg[this.fg.Row, 2];
+                kodNabidky = (int) this.fg[this.fg.Row, 2];
             }
             IVarianta varianta = GlobalObj.modulAspeI.OtevriVariantu((int) this.c1Combo1.SelectedValue);
             if (varianta.PravoAktualnihoUzivaka_Zapis)
@@ -294,14 +294,13 @@ namespace AspeClient.modulNabidky
                 // goes to AktualizujCenyZNabidek together with the offer key, and at least one
                 // matching row is required.
                 string prikaz = "select kod from r_strom where k_vety = " + ((int) this.c1Combo1.SelectedValue) + " AND k_typ_uzlu = " + 11;
-                int num2 = (int) this._var.ProvedPrikazVracejiciData(prikaz).Tables[0].Rows[0][0];
-                this._var.AktualizujCenyZNabidek(num, num2);
-                DataSet set = varianta.VratVlastnosti(new string[] { "*" });
-                set.Tables[0].TableName = "r_zakazky_var";
+                this._var.AktualizujCenyZNabidek(kodNabidky, (int) this._var.ProvedPrikazVracejiciData(prikaz).Tables[0].Rows[0][0]);
+                DataSet vlastnostiVarianty = varianta.VratVlastnosti(new string[] { "*" });
+                vlastnostiVarianty.Tables[0].TableName = "r_zakazky_var";
                 // Every column is read back, so the saved row keeps its current values and only
                 // poznamka changes.
-                set.Tables[0].Rows[0]["poznamka"] = this.textBox1.Text;
-                varianta.UlozVlastnosti(set);
+                vlastnostiVarianty.Tables[0].Rows[0]["poznamka"] = this.textBox1.Text;
+                varianta.UlozVlastnosti(vlastnostiVarianty);
                 // Recalculation runs after the prices and the note are saved, so it works on the
                 // updated variant.
                 GlobalObj.modulAspeI.KVSR_PrepocetSeSejvem(varianta);
@@ -343,19 +342,18 @@ namespace AspeClient.modulNabidky
             if (this.c1Combo1.SelectedIndex >= 0)
             {
                 int dstKODVety = (int) this.c1Combo1.SelectedValue;
-                DataRow[] rowArray = ((DataTable) this.c1Combo1.DataSource).Select("kod = " + dstKODVety);
-                if (rowArray.Length != 0)
+                DataRow[] radkyVarianty = ((DataTable) this.c1Combo1.DataSource).Select("kod = " + dstKODVety);
+                if (radkyVarianty.Length != 0)
                 {
                     // The edit text shows "znacka - nazev", for example "V2 - Alt".
-                    string str = rowArray[0]["znacka"].ToString().Trim() + " - " + rowArray[0]["nazev"].ToString().Trim();
-                    this.c1Combo1.SelectedText = str;
+                    this.c1Combo1.SelectedText = radkyVarianty[0]["znacka"].ToString().Trim() + " - " + radkyVarianty[0]["nazev"].ToString().Trim();
                 }
-                object obj2 = GlobalObj.modulAspeI.VratVlastnostiZTabulky("r_zakazky_var", new string[] { "poznamka" }, "kod = " + dstKODVety).Tables[0].Rows[0]["poznamka"];
+                object poznamka = GlobalObj.modulAspeI.VratVlastnostiZTabulky("r_zakazky_var", new string[] { "poznamka" }, "kod = " + dstKODVety).Tables[0].Rows[0]["poznamka"];
                 // A null note leaves the text box unchanged, so it keeps whatever text it already
                 // had.
-                if ((obj2 != DBNull.Value) && (obj2 != null))
+                if ((poznamka != DBNull.Value) && (poznamka != null))
                 {
-                    this.textBox1.Text = obj2.ToString().Trim();
+                    this.textBox1.Text = poznamka.ToString().Trim();
                 }
             }
         }
