@@ -24,8 +24,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucVpSouhrn(this.prvekVlastnost);
 				}
@@ -37,8 +36,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new CR_VP_Souhrn();
 					this.JmenoDataSetu = "VpSouhrn";
@@ -61,25 +59,24 @@ namespace AspeClient
 
 		public override DataSet VytvorDataSet()
 		{
-			DataSet dataSet = null;
+			DataSet dataTisku = null;
 			// Server arguments by position: the utvar, rok and type fields from the settings row.
-			object[] array = new object[3];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			object[] parametryTisku = new object[3];
+			if (this.TabulkaNastaveni != null)
 			{
-				DataRow dataRow = this.TabulkaNastaveni.Rows[0];
-				array[0] = dataRow["utvar"];
-				array[1] = dataRow["rok"];
-				array[2] = dataRow["type"];
-				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrnvarianty, array);
-				if (dataSet != null)
+				DataRow radekNastaveni = this.TabulkaNastaveni.Rows[0];
+				parametryTisku[0] = radekNastaveni["utvar"];
+				parametryTisku[1] = radekNastaveni["rok"];
+				parametryTisku[2] = radekNastaveni["type"];
+				dataTisku = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrnvarianty, parametryTisku);
+				if (dataTisku != null)
 				{
-					dataSet.Tables.Add(this.TabulkaNastaveni);
-					dataSet.AcceptChanges();
+					dataTisku.Tables.Add(this.TabulkaNastaveni);
+					dataTisku.AcceptChanges();
 				}
 			}
 			base.UpdateReportObjectsLocalization();
-			return dataSet;
+			return dataTisku;
 		}
 
 		private string _cisloSestavy = "";
