@@ -25,8 +25,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucVpSouhrn2(this.prvekVlastnost);
 				}
@@ -38,8 +37,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new CR_VP_Souhrn2();
 					this.JmenoDataSetu = "VpSouhrn";
@@ -62,26 +60,25 @@ namespace AspeClient
 
 		public override DataSet VytvorDataSet()
 		{
-			DataSet dataSet = null;
-			object[] array = new object[3];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			DataSet dataTisku = null;
+			object[] parametryTisku = new object[3];
+			if (this.TabulkaNastaveni != null)
 			{
-				DataRow dataRow = this.TabulkaNastaveni.Rows[0];
-				array[0] = dataRow["utvar"];
-				array[1] = dataRow["rok"];
-				array[2] = dataRow["type"];
+				DataRow radekNastaveni = this.TabulkaNastaveni.Rows[0];
+				parametryTisku[0] = radekNastaveni["utvar"];
+				parametryTisku[1] = radekNastaveni["rok"];
+				parametryTisku[2] = radekNastaveni["type"];
 				// Same three arguments as the first VP summary, but with a different report type
 				// code.
-				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrn_uprava2Varianty, array);
-				if (dataSet != null)
+				dataTisku = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsVP_VPsouhrn_uprava2Varianty, parametryTisku);
+				if (dataTisku != null)
 				{
-					dataSet.Tables.Add(this.TabulkaNastaveni);
-					dataSet.AcceptChanges();
+					dataTisku.Tables.Add(this.TabulkaNastaveni);
+					dataTisku.AcceptChanges();
 				}
 			}
 			base.UpdateReportObjectsLocalization();
-			return dataSet;
+			return dataTisku;
 		}
 
 		private string _cisloSestavy = "";
