@@ -25,8 +25,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucProhlaseniTORLADOR_CDS();
 				}
@@ -38,8 +37,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new CR_ProhlaseniOShodeTORLADOR_CDS();
 					this.JmenoDataSetu = "PROHLASENI_O_SHODE_TORLADOR_CDS";
@@ -62,23 +60,22 @@ namespace AspeClient
 
 		public override DataSet VytvorDataSet()
 		{
-			DataSet dataSet = null;
-			object[] array = new object[1];
-			bool flag = this.TabulkaNastaveni != null;
-			if (flag)
+			DataSet dataTisku = null;
+			object[] parametryTisku = new object[1];
+			if (this.TabulkaNastaveni != null)
 			{
 				// The TiskFaktur setting is the only argument sent to the server.
-				array[0] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["TiskFaktur"]);
-				dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsSoupisProhlVariantyTORLADOR_CDS, array);
+				parametryTisku[0] = Convert.ToBoolean(this.TabulkaNastaveni.Rows[0]["TiskFaktur"]);
+				dataTisku = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsSoupisProhlVariantyTORLADOR_CDS, parametryTisku);
 				this.TabulkaNastaveni.TableName = "Parametry";
-				if (dataSet != null)
+				if (dataTisku != null)
 				{
-					dataSet.Tables.Add(this.TabulkaNastaveni);
-					dataSet.AcceptChanges();
+					dataTisku.Tables.Add(this.TabulkaNastaveni);
+					dataTisku.AcceptChanges();
 				}
 			}
 			base.UpdateReportObjectsLocalization();
-			return dataSet;
+			return dataTisku;
 		}
 
 		private string _cisloSestavy = "";
