@@ -28,8 +28,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucPrazdne();
 				}
@@ -41,8 +40,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new CR_LogImportuPrecerpaniPolozekZP();
 					this.JmenoDataSetu = "import_ZP";
@@ -53,10 +51,10 @@ namespace AspeClient
 
 		public override DataSet VytvorDataSet()
 		{
-			DataSet dataSet = this.ds_imp;
+			DataSet dataTisku = this.ds_imp;
 			// Every call returns the same DataSet instance.
 			base.UpdateReportObjectsLocalization();
-			return dataSet;
+			return dataTisku;
 		}
 	}
 }
