@@ -26,8 +26,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._zalozka == null;
-				if (flag)
+				if (this._zalozka == null)
 				{
 					this._zalozka = new ucPrazdne();
 				}
@@ -39,8 +38,7 @@ namespace AspeClient
 		{
 			get
 			{
-				bool flag = this._report == null;
-				if (flag)
+				if (this._report == null)
 				{
 					this._report = new CR_CTRL_ZaStavbu();
 					this.JmenoDataSetu = "CTRL_ZA_STAVBU";
@@ -63,20 +61,20 @@ namespace AspeClient
 
 		public override DataSet VytvorDataSet()
 		{
-			DataSet dataSet = null;
+			DataSet dataTisku = null;
 			// Arguments: the variant's record code and today's date, presumably as the reference
 			// date for the budget.
-			object[] array = new object[2];
-			array[0] = (this.prvekVlastnost as IVarianta).KodVety;
-			array[1] = DateTime.Today;
-			dataSet = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCTRL_RozpocetZaStavbu, array);
-			if (dataSet != null)
+			object[] parametryTisku = new object[2];
+			parametryTisku[0] = (this.prvekVlastnost as IVarianta).KodVety;
+			parametryTisku[1] = DateTime.Today;
+			dataTisku = SdileneObjekty.ModulASPESpravce.Tisk(TISK_TYP_SESTAVY.tsCTRL_RozpocetZaStavbu, parametryTisku);
+			if (dataTisku != null)
 			{
-				this.pridejVarAZak(ref dataSet);
-				dataSet.AcceptChanges();
+				this.pridejVarAZak(ref dataTisku);
+				dataTisku.AcceptChanges();
 			}
 			base.UpdateReportObjectsLocalization();
-			return dataSet;
+			return dataTisku;
 		}
 
 		/// <summary>
@@ -85,14 +83,14 @@ namespace AspeClient
 		/// </summary>
 		private void pridejVarAZak(ref DataSet ds)
 		{
-			DataTable dataTable = new DataTable("nazvy");
-			dataTable.Columns.Add(new DataColumn("zak"));
-			dataTable.Columns.Add(new DataColumn("var"));
-			DataRow dataRow = dataTable.NewRow();
-			dataRow["var"] = (this.prvekVlastnost as IVarianta).VratPopisDoStromu();
-			dataRow["zak"] = (this.prvekVlastnost.Parent as IZakazka).VratPopisDoStromu();
-			dataTable.Rows.Add(dataRow);
-			ds.Tables.Add(dataTable);
+			DataTable tabulkaNazvu = new DataTable("nazvy");
+			tabulkaNazvu.Columns.Add(new DataColumn("zak"));
+			tabulkaNazvu.Columns.Add(new DataColumn("var"));
+			DataRow radekNazvu = tabulkaNazvu.NewRow();
+			radekNazvu["var"] = (this.prvekVlastnost as IVarianta).VratPopisDoStromu();
+			radekNazvu["zak"] = (this.prvekVlastnost.Parent as IZakazka).VratPopisDoStromu();
+			tabulkaNazvu.Rows.Add(radekNazvu);
+			ds.Tables.Add(tabulkaNazvu);
 		}
 	}
 }
