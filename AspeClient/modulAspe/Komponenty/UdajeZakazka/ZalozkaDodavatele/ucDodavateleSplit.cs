@@ -129,13 +129,13 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
         {
             // The key must match the one written in splitter1_SplitterMoved. The stored value must
             // be a Point or the cast throws.
-            object obj2 = Konfigurace.VratKonfiguraci("splitter_" + ControlPath.GetComponentID(this.splitter1), false);
-            if (obj2 != null)
+            object ulozenaHodnota = Konfigurace.VratKonfiguraci("splitter_" + ControlPath.GetComponentID(this.splitter1), false);
+            if (ulozenaHodnota != null)
             {
-                Point point = (Point)obj2;
+                Point poziceSplitteru = (Point)ulozenaHodnota;
                 // Only the saved Y is used, as the height of the top panel. A saved (0, 189) gives
                 // height 189.
-                this.udajeZakazka_Subdodavky1.Height = point.Y;
+                this.udajeZakazka_Subdodavky1.Height = poziceSplitteru.Y;
             }
         }
 
