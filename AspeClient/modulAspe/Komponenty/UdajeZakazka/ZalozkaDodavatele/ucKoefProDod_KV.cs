@@ -32,12 +32,12 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
             this.InitializeComponent();
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime)
             {
-                Column column = this.kV_Control1.FlexGrid1.Cols.Add();
-                column.Caption = StringResource.GetString("strPriceNew");
-                column.Name = "cena_nova";
+                Column sloupecNovaCena = this.kV_Control1.FlexGrid1.Cols.Add();
+                sloupecNovaCena.Caption = StringResource.GetString("strPriceNew");
+                sloupecNovaCena.Name = "cena_nova";
                 // After Add the new column is last, so Count - 2 is the previous last column,
                 // whose width is copied.
-                column.Width = this.kV_Control1.FlexGrid1.Cols[this.kV_Control1.FlexGrid1.Cols.Count - 2].Width;
+                sloupecNovaCena.Width = this.kV_Control1.FlexGrid1.Cols[this.kV_Control1.FlexGrid1.Cols.Count - 2].Width;
                 this.kV_Control1._iPocetPridanychSloupcu = 2;
                 this.koefEditSettings1._PraceSKoeficienty = KoefEditSettings.enumPraceSKoeficienty.ZachovatKoeficientyVNizsichUrovnich;
             }
@@ -113,7 +113,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
             // This stays false while data are reloaded. It is set back to true only at the end of
             // either update method.
             this._boolJizNacteno = false;
-            Cursor current = Cursor.Current;
+            Cursor puvodniKurzor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
             this._iKod_do_C_KV_SEZNAM = this.hlavni.VratKodDoC_KV_Seznam();
             if (this.hlavni.VratBoolJeFiktivni())
@@ -125,7 +125,7 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
             {
                 this.AktualizujProVybranyKodKVZeSeznamu(this._iKod_do_C_KV_SEZNAM, false);
             }
-            Cursor.Current = current;
+            Cursor.Current = puvodniKurzor;
         }
 
         /// <summary>
@@ -139,12 +139,12 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
             this.hlavni.VratAllKoef(ref subCEAllKoef);
             DataSet allVzorceAKoef = GlobalObj.modulAspeI.xxxVratVzorceAKoefProVariantu3(this._iKod_do_C_KV_SEZNAM, this.hlavni.VratKodVarianty(), this.hlavni.VratKodObjektu(), this.AllDataKV.VratKodPartnera(), this.AllDataKV.VratKodDodavatele(), this.hlavni.VratKodStrom(), this.hlavni.VratKodPredchudceStrom(), false, null, subCEAllKoef);
             this.kV_Control1.UpdateOnlyKoef(allVzorceAKoef);
-            object obj2 = this.AllDataKV.VratKodPartnera();
-            object obj3 = this.AllDataKV.VratKodDodavatele();
+            object kodPartnera = this.AllDataKV.VratKodPartnera();
+            object kodDodavatele = this.AllDataKV.VratKodDodavatele();
             // Disabled only when the partner or supplier code is an int below 1; non-int codes
             // leave it enabled. Partner 5 with supplier 0 disables it. Keep this in step with
             // AktualizujProVybranyKodKVZeSeznamu.
-            base.Enabled = ((!(obj2 is int) || (((int)obj2) >= 1)) && (!(obj3 is int) || (((int)obj3) >= 1)));
+            base.Enabled = ((!(kodPartnera is int) || (((int)kodPartnera) >= 1)) && (!(kodDodavatele is int) || (((int)kodDodavatele) >= 1)));
             this._boolJizNacteno = true;
         }
 
@@ -157,9 +157,9 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
             this.kV_Control1.AktualizujCeny(this.AllDataKV.VratAktualniCeny(), true);
             // The saved grid layout is restored after the tree and prices are loaded.
             this.kV_Control1.FlexGrid1.NactiNastaveni("Aspe", "FlexVeUcKoefProDod_KV");
-            object obj2 = this.AllDataKV.VratKodPartnera();
-            object obj3 = this.AllDataKV.VratKodDodavatele();
-            base.Enabled = ((!(obj2 is int) || (((int)obj2) >= 1)) && (!(obj3 is int) || (((int)obj3) >= 1)));
+            object kodPartnera = this.AllDataKV.VratKodPartnera();
+            object kodDodavatele = this.AllDataKV.VratKodDodavatele();
+            base.Enabled = ((!(kodPartnera is int) || (((int)kodPartnera) >= 1)) && (!(kodDodavatele is int) || (((int)kodDodavatele) >= 1)));
             this._boolJizNacteno = true;
         }
 
@@ -191,12 +191,12 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka.ZalozkaDodavatele
 
         private void ucKoefProDod_KV_Load(object sender, EventArgs e)
         {
-            object obj2 = Konfigurace.VratKonfiguraci("splitter_" + ControlPath.GetComponentID(this.splitter1), false);
-            if (obj2 != null)
+            object ulozenaHodnota = Konfigurace.VratKonfiguraci("splitter_" + ControlPath.GetComponentID(this.splitter1), false);
+            if (ulozenaHodnota != null)
             {
-                Point point = (Point)obj2;
+                Point poziceSplitteru = (Point)ulozenaHodnota;
                 // Only the saved X is used, as the grid width. A saved (420, 0) gives width 420.
-                this.kV_Control1.Width = point.X;
+                this.kV_Control1.Width = poziceSplitteru.X;
             }
         }
     }
