@@ -116,31 +116,31 @@ namespace AspeClient.modulMonitoring.Akce
 
         private void btKontola_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
+            int kodMonitoringu = 0;
+            int kodVarianty = 0;
             // Both keys stay 0 unless the first row carries a positive value, and 0 marks a
             // missing selection below.
             if (((modulMonitoringControl.dsZakazka != null) && (modulMonitoringControl.dsZakazka.Tables.Count > 0)) && (modulMonitoringControl.dsZakazka.Tables[0].Rows.Count > 0))
             {
                 if ((modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_monitoring"] != DBNull.Value) && (((int) modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_monitoring"]) > 0))
                 {
-                    num = (int) modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_monitoring"];
+                    kodMonitoringu = (int) modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_monitoring"];
                 }
                 if ((modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_varianta"] != DBNull.Value) && (((int) modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_varianta"]) > 0))
                 {
-                    num2 = (int) modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_varianta"];
+                    kodVarianty = (int) modulMonitoringControl.dsZakazka.Tables[0].Rows[0]["k_varianta"];
                 }
             }
             // The check runs only when both a monitoring and a variant are selected; otherwise a
             // message replaces the log.
-            if ((num2 == 0) || (num == 0))
+            if ((kodVarianty == 0) || (kodMonitoringu == 0))
             {
                 this.textBox1.Text = StringResource.LoadString("strNeniVybranMonitoring");
             }
             else
             {
                 Cursor.Current = Cursors.WaitCursor;
-                this.varianta = this.monitoring.VratVariantu(num2);
+                this.varianta = this.monitoring.VratVariantu(kodVarianty);
                 // The check takes the variant's KodRStrom, so the variant must be loaded first.
                 int kodRStrom = ((IRstrom) this.varianta).KodRStrom;
                 // Initial capacity is 9999 characters; the builder still grows if the log is
@@ -148,7 +148,7 @@ namespace AspeClient.modulMonitoring.Akce
                 StringBuilder sLog = new StringBuilder(0x270f);
                 try
                 {
-                    this.monitoring.MonKontrolaIntegrity(kodRStrom, num, ref sLog);
+                    this.monitoring.MonKontrolaIntegrity(kodRStrom, kodMonitoringu, ref sLog);
                     this.textBox1.Text = sLog.ToString();
                 }
                 catch (Exception exception)
