@@ -157,12 +157,12 @@ namespace QuareNia.SdileneCtrls
 		{
 			// Controls never given text are absent, so the lookup yields null and the getter
 			// returns an empty string.
-			string text1 = (string) this.m_controls[control];
-			if (text1 == null) 
+			string tipText = (string) this.m_controls[control];
+			if (tipText == null) 
 			{
 				return "";
 			}
-			return text1;
+			return tipText;
 		}
 
 		public void SetToolTip(Control control, string text) 
@@ -174,11 +174,11 @@ namespace QuareNia.SdileneCtrls
 			// Four cases: a new control with text is attached, a new control with empty text is
 			// ignored, a known control with empty text is removed, and a known control with new
 			// text is updated.
-			bool flag1 = !this.m_controls.ContainsKey(control);
-			bool flag2 = (text == null) || (text.Length == 0);
-			if (flag1) 
+			bool isNewControl = !this.m_controls.ContainsKey(control);
+			bool isEmptyText = (text == null) || (text.Length == 0);
+			if (isNewControl) 
 			{
-				if (!flag2) 
+				if (!isEmptyText) 
 				{
 					this.m_controls[control] = text;
 					// In the designer only the text is stored, so no native tool is created while
@@ -196,7 +196,7 @@ namespace QuareNia.SdileneCtrls
 					}
 				}
 			} 
-			else if (flag2) 
+			else if (isEmptyText) 
 			{
 				this.RemoveControl(control);
 			} 
@@ -213,14 +213,14 @@ namespace QuareNia.SdileneCtrls
 
 		private NativeMethods.TOOLINFO GetToolInfo(Control control, string text, int flags) 
 		{
-			NativeMethods.TOOLINFO toolinfo1 = new NativeMethods.TOOLINFO(flags);
+			NativeMethods.TOOLINFO toolInfo = new NativeMethods.TOOLINFO(flags);
 			// Flag 1 is TTF_IDISHWND, so uId holds the control's window handle and the whole
 			// control is the tool area.
-			toolinfo1.flags |= 1;
+			toolInfo.flags |= 1;
 			// Reading Handle forces the control's handle into existence if it is not there yet.
-			toolinfo1.uId = control.Handle;
-			toolinfo1.text = text; 
-			return toolinfo1;
+			toolInfo.uId = control.Handle;
+			toolInfo.text = text; 
+			return toolInfo;
 		}
 
 		// Explicit interface implementations
@@ -244,10 +244,10 @@ namespace QuareNia.SdileneCtrls
 		private void SetTrackActive() 
 		{
 			// Sends track activation to every attached control so ShowAlways applies to them all.
-			foreach(Control control1 in this.m_controls.Keys) 
+			foreach(Control attachedControl in this.m_controls.Keys) 
 			{
-				NativeMethods.TOOLINFO toolinfo1 = this.GetToolInfo(control1, null);
-				NativeMethods.SendMessage(this.m_window.Handle, TTM_TRACKACTIVATE, this.m_showAlways?1:0, ref toolinfo1);
+				NativeMethods.TOOLINFO toolInfo = this.GetToolInfo(attachedControl, null);
+				NativeMethods.SendMessage(this.m_window.Handle, TTM_TRACKACTIVATE, this.m_showAlways?1:0, ref toolInfo);
 			}
 		}
 
@@ -256,11 +256,11 @@ namespace QuareNia.SdileneCtrls
 			// The first control to get a handle creates the shared window, parented to that
 			// control's top-level form.
 			CreateWindowHandle(control);
-			string text1 = this.GetToolTip(control);
+			string tipText = this.GetToolTip(control);
 			// TTF_SUBCLASS lets the tooltip watch the control's mouse messages itself, so nothing
 			// needs relaying by hand.
-			NativeMethods.TOOLINFO toolinfo1 = this.GetToolInfo(control, text1, TTF_SUBCLASS|TTF_TRANSPARENT);
-			NativeMethods.SendMessage(this.m_window.Handle, TTM_ADDTOOL, 0, ref toolinfo1);
+			NativeMethods.TOOLINFO toolInfo = this.GetToolInfo(control, tipText, TTF_SUBCLASS|TTF_TRANSPARENT);
+			NativeMethods.SendMessage(this.m_window.Handle, TTM_ADDTOOL, 0, ref toolInfo);
 		}
 
 		private void UpdateControlText(Control control, string text) 
@@ -268,8 +268,8 @@ namespace QuareNia.SdileneCtrls
 			this.m_controls[control] = text;
 			if (control.IsHandleCreated) 
 			{
-				NativeMethods.TOOLINFO toolinfo1 = this.GetToolInfo(control, text);
-				NativeMethods.SendMessage(this.m_window.Handle, TTM_UPDATETIPTEXT, 0, ref toolinfo1);
+				NativeMethods.TOOLINFO toolInfo = this.GetToolInfo(control, text);
+				NativeMethods.SendMessage(this.m_window.Handle, TTM_UPDATETIPTEXT, 0, ref toolInfo);
 			}
 		}
 
@@ -283,8 +283,8 @@ namespace QuareNia.SdileneCtrls
 			if (this.m_window.IsHandleCreated) 
 			{
 				// Text is irrelevant for deletion; the tool is found by its window handle in uId.
-				NativeMethods.TOOLINFO toolinfo1 = this.GetToolInfo(control, null);
-				NativeMethods.SendMessage(this.m_window.Handle, TTM_DELTOOL, 0, ref toolinfo1);
+				NativeMethods.TOOLINFO toolInfo = this.GetToolInfo(control, null);
+				NativeMethods.SendMessage(this.m_window.Handle, TTM_DELTOOL, 0, ref toolInfo);
 			}
 		}
 
