@@ -52,13 +52,13 @@ namespace AspeClient.modulSouhrnyRozpocet
             DataTable dtKoef = new DataTable();
             dtKoef.Columns.Add("znacka", typeof(string));
             dtKoef.Columns.Add("koef", typeof(decimal));
-            IDictionaryEnumerator dictionaryEnumerator = ht_koef.GetEnumerator();
-            while (dictionaryEnumerator.MoveNext())
+            IDictionaryEnumerator koefEnumerator = ht_koef.GetEnumerator();
+            while (koefEnumerator.MoveNext())
             {
-                DataRow row = dtKoef.NewRow();
-                row["znacka"] = dictionaryEnumerator.Key;
-                row["koef"] = dictionaryEnumerator.Value;
-                dtKoef.Rows.Add(row);
+                DataRow radekKoef = dtKoef.NewRow();
+                radekKoef["znacka"] = koefEnumerator.Key;
+                radekKoef["koef"] = koefEnumerator.Value;
+                dtKoef.Rows.Add(radekKoef);
             }
 
             if (polozka_vzorec.Contains(kod_polozky))
@@ -78,31 +78,28 @@ namespace AspeClient.modulSouhrnyRozpocet
         public static string DosadKoeficientyDoVzorce(string vzorec, DataTable dt_koef)
         {
             string retVzorec = vzorec;
-            char[] chArray1 = "+,-,/,*,[,],(,)".ToCharArray();
-            string[] strArray1 = vzorec.Split(chArray1);
+            string[] castiVzorce = vzorec.Split("+,-,/,*,[,],(,)".ToCharArray());
             // Sets the key on the caller's table so Rows.Find can look up by name. Names must be
             // distinct or this throws.
             dt_koef.PrimaryKey = new DataColumn[] { dt_koef.Columns["znacka"] };
-            for (int index1 = 0; index1 < strArray1.Length; ++index1)
+            for (int iCasti = 0; iCasti < castiVzorce.Length; ++iCasti)
             {
-                if (strArray1[index1].StartsWith("{"))
+                if (castiVzorce[iCasti].StartsWith("{"))
                 {
-                    char[] chArray2 = "{,}".ToCharArray();
-                    string[] strArray2 = strArray1[index1].Split(chArray2);
-                    for (int index2 = 0; index2 < strArray2.Length; ++index2)
+                    string[] obsahZavorek = castiVzorce[iCasti].Split("{,}".ToCharArray());
+                    for (int iObsahu = 0; iObsahu < obsahZavorek.Length; ++iObsahu)
                     {
-                        if (string.Compare(strArray2[index2], "") != 0 && dt_koef != null)
+                        if (string.Compare(obsahZavorek[iObsahu], "") != 0 && dt_koef != null)
                         {
-                            DataRow dataRow = dt_koef.Rows.Find(strArray2[index2]);
-                            if (dataRow != null)
+                            DataRow radekKoef = dt_koef.Rows.Find(obsahZavorek[iObsahu]);
+                            if (radekKoef != null)
                             {
-                                decimal num = Convert.ToDecimal(dataRow["koef"]);
-                                decimal val2 = AspeShared.Dodatky.Znacky.Round5(num, 4);
-                                string oldValue = "{" + strArray2[index2].Trim() + "}";
+                                decimal zaokrouhlenyKoef = AspeShared.Dodatky.Znacky.Round5(Convert.ToDecimal(radekKoef["koef"]), 4);
+                                string oldValue = "{" + obsahZavorek[iObsahu].Trim() + "}";
                                 // Replace changes every occurrence, so a repeated name is filled
                                 // in everywhere at once. The number text follows the current
                                 // culture.
-                                retVzorec = retVzorec.Replace(oldValue, "{" + val2.ToString() + "}");
+                                retVzorec = retVzorec.Replace(oldValue, "{" + zaokrouhlenyKoef.ToString() + "}");
                             }
                         }
                     }
@@ -122,18 +119,18 @@ namespace AspeClient.modulSouhrnyRozpocet
         {
             // Sends both caches whole. A non-empty reply is shown as a message, and the caches are
             // not cleared.
-            string s = modulSRControl.AktualniModulSR.UlozVzorce(polozka_vzorec, polozka_koeficienty, kodVarianty, System.Convert.ToInt32(hlavni._invRozpocet[0]));
-            if (s.Equals(string.Empty))
+            string hlaseni = modulSRControl.AktualniModulSR.UlozVzorce(polozka_vzorec, polozka_koeficienty, kodVarianty, System.Convert.ToInt32(hlavni._invRozpocet[0]));
+            if (hlaseni.Equals(string.Empty))
                 return;
-            MessageBox.Show(hlavni, s);
+            MessageBox.Show(hlavni, hlaseni);
         }
 
         public static void UlozVzorce(int kodVarianty, modulSRControl hlavni, int OBJ)
         {
-            string str = modulSRControl.AktualniModulSR.UlozVzorce(polozka_vzorec, polozka_koeficienty, kodVarianty, Convert.ToInt32(hlavni._invRozpocet[0]), OBJ);
-            if (str.Equals(string.Empty))
+            string hlaseni = modulSRControl.AktualniModulSR.UlozVzorce(polozka_vzorec, polozka_koeficienty, kodVarianty, Convert.ToInt32(hlavni._invRozpocet[0]), OBJ);
+            if (hlaseni.Equals(string.Empty))
                 return;
-            MessageBox.Show((IWin32Window)hlavni, str);
+            MessageBox.Show((IWin32Window)hlavni, hlaseni);
         }
 
         /// <summary>
@@ -143,50 +140,48 @@ namespace AspeClient.modulSouhrnyRozpocet
         /// </summary>
         public static ArrayList VytvorKoeficientyZVzorce(string vzorec)
         {
-            string str = vzorec;
-            DataTable dataTable = new DataTable("Koeficienty");
-            DataColumn column = new DataColumn("znacka", typeof(string));
-            dataTable.Columns.Add(column);
-            column = new DataColumn("koef", typeof(decimal));
-            dataTable.Columns.Add(column);
-            int num1 = 1;
+            string novyVzorec = vzorec;
+            DataTable tabulkaKoef = new DataTable("Koeficienty");
+            DataColumn sloupec = new DataColumn("znacka", typeof(string));
+            tabulkaKoef.Columns.Add(sloupec);
+            sloupec = new DataColumn("koef", typeof(decimal));
+            tabulkaKoef.Columns.Add(sloupec);
+            int poradiKoef = 1;
             int pozice = 0;
-            char[] chArray1 = "+-/*".ToCharArray();
-            string[] strArray1 = vzorec.Split(chArray1);
-            for (int index1 = 0; index1 < strArray1.Length; ++index1)
+            string[] castiVzorce = vzorec.Split("+-/*".ToCharArray());
+            for (int iCasti = 0; iCasti < castiVzorce.Length; ++iCasti)
             {
-                if (strArray1[index1].StartsWith("{"))
+                if (castiVzorce[iCasti].StartsWith("{"))
                 {
-                    char[] chArray2 = "{}".ToCharArray();
-                    string[] strArray2 = strArray1[index1].Split(chArray2);
-                    for (int index2 = 0; index2 < strArray2.Length; ++index2)
+                    string[] obsahZavorek = castiVzorce[iCasti].Split("{}".ToCharArray());
+                    for (int iObsahu = 0; iObsahu < obsahZavorek.Length; ++iObsahu)
                     {
-                        if (string.Compare(strArray2[index2], "") != 0)
+                        if (string.Compare(obsahZavorek[iObsahu], "") != 0)
                         {
-                            DataRow row = dataTable.NewRow();
-                            string str1 = "K" + (object)num1;
-                            row["znacka"] = str1.Trim();
-                            row["koef"] = (object)SdileneFce.PrevodNaDecimal(strArray2[index2]);
-                            dataTable.Rows.Add(row);
-                            string hledany = "{" + strArray2[index2] + "}";
-                            int nalez = str.IndexOf(hledany, pozice, StringComparison.Ordinal);
+                            DataRow radekKoef = tabulkaKoef.NewRow();
+                            string znacka = "K" + poradiKoef;
+                            radekKoef["znacka"] = znacka.Trim();
+                            radekKoef["koef"] = SdileneFce.PrevodNaDecimal(obsahZavorek[iObsahu]);
+                            tabulkaKoef.Rows.Add(radekKoef);
+                            string hledany = "{" + obsahZavorek[iObsahu] + "}";
+                            int nalez = novyVzorec.IndexOf(hledany, pozice, StringComparison.Ordinal);
                             if (nalez >= 0)
                             {
-                                string nahrada = "{K" + (object)num1 + "}";
-                                str = str.Substring(0, nalez) + nahrada + str.Substring(nalez + hledany.Length);
+                                string nahrada = "{K" + poradiKoef + "}";
+                                novyVzorec = novyVzorec.Substring(0, nalez) + nahrada + novyVzorec.Substring(nalez + hledany.Length);
                                 pozice = nalez + nahrada.Length;
                             }
-                            ++num1;
+                            ++poradiKoef;
                         }
                     }
                 }
             }
 
             // Always holds [0] the rewritten formula and [1] the coefficient table.
-            ArrayList arrayList = new ArrayList(2);
-            arrayList.Add((object)str);
-            arrayList.Add((object)dataTable);
-            return arrayList;
+            ArrayList vysledek = new ArrayList(2);
+            vysledek.Add(novyVzorec);
+            vysledek.Add(tabulkaKoef);
+            return vysledek;
         }
 
         /// <summary>
@@ -202,8 +197,7 @@ namespace AspeClient.modulSouhrnyRozpocet
                 if (polozka_koeficienty.Contains(kod_polozky))
                 {
                     DataTable dt_koef = (DataTable)polozka_koeficienty[kod_polozky];
-                    DataTable dataTable2 = dt_koef.Copy();
-                    varianta.Tables.Add(dataTable2);
+                    varianta.Tables.Add(dt_koef.Copy());
                 }
                 else
                     varianta = modulSRControl.AktualniModulSR.VratKoeficienty_pro_polozku(kod_varianty, kod_polozky);
@@ -218,8 +212,7 @@ namespace AspeClient.modulSouhrnyRozpocet
 
         public static DataTable VratKoeficienty_c_sr_koef(int kod_polozky)
         {
-            string str = string.Format("select znacka, koef from c_sr_koef where (k_psr = {0})", (object)kod_polozky);
-            return SdileneFce.impHelper.ProvedPrikazVracejiciData(str).Tables[0];
+            return SdileneFce.impHelper.ProvedPrikazVracejiciData(string.Format("select znacka, koef from c_sr_koef where (k_psr = {0})", kod_polozky)).Tables[0];
         }
 
         public Vzorec(string vzorec, int radek, ArrayList nazvy_sloupcu, int k_znacka, modulSRControl hlavni)
@@ -280,19 +273,19 @@ namespace AspeClient.modulSouhrnyRozpocet
         /// </summary>
         public static Hashtable PripravHashTabkeKoef(DataTable dt)
         {
-            Hashtable hashtable = new Hashtable();
-            foreach (DataRow dataRow in dt.Rows)
+            Hashtable koeficienty = new Hashtable();
+            foreach (DataRow radekKoef in dt.Rows)
             {
                 try
                 {
-                    hashtable.Add((object)dataRow["znacka"].ToString().Trim(), (object)(decimal)dataRow["koef"]);
+                    koeficienty.Add(radekKoef["znacka"].ToString().Trim(), (decimal)radekKoef["koef"]);
                 }
                 catch (Exception)
                 {
                 }
             }
 
-            return hashtable;
+            return koeficienty;
         }
     }
 }
