@@ -19,22 +19,22 @@ namespace AspeClient.Rozpocet.PS
 			data.Tables ["PouzitePKV"].PrimaryKey = new System.Data.DataColumn[] {
 				data.Tables ["PouzitePKV"].Columns ["kod"]
 			};
-			foreach (System.Data.DataRow dataRow in data.Tables ["Limitka"].Rows) {
-				decimal num = 0m;
-				decimal num2 = 0m;
+			foreach (System.Data.DataRow radekLimitky in data.Tables ["Limitka"].Rows) {
+				decimal jcPotreby = 0m;
+				decimal jcPuvodni = 0m;
 				// Null prices and quantity become 0 here because the decimal casts below and the
 				// total-cost product would throw on DBNull.
-				if (dataRow ["jc_potreby"] == System.DBNull.Value) {
-					dataRow ["jc_potreby"] = 0;
+				if (radekLimitky ["jc_potreby"] == System.DBNull.Value) {
+					radekLimitky ["jc_potreby"] = 0;
 				}
-				if (dataRow ["jc_puv"] == System.DBNull.Value) {
-					dataRow ["jc_puv"] = 0;
+				if (radekLimitky ["jc_puv"] == System.DBNull.Value) {
+					radekLimitky ["jc_puv"] = 0;
 				}
-				if (dataRow ["mnozstvi_potreby"] == System.DBNull.Value) {
-					dataRow ["mnozstvi_potreby"] = 0;
+				if (radekLimitky ["mnozstvi_potreby"] == System.DBNull.Value) {
+					radekLimitky ["mnozstvi_potreby"] = 0;
 				}
-				num = (decimal)dataRow ["jc_potreby"];
-				num2 = (decimal)dataRow ["jc_puv"];
+				jcPotreby = (decimal)radekLimitky ["jc_potreby"];
+				jcPuvodni = (decimal)radekLimitky ["jc_puv"];
 				// A line is added only when no existing row matches mark, name, unit price, unit,
 				// supplier and category; a missing unit or supplier is compared as -2, so rows
 				// lacking them merge with each other. Quotes are doubled because the values go
@@ -42,62 +42,62 @@ namespace AspeClient.Rozpocet.PS
 				// decimal point parses.
 				if (this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows.Count == 0 || this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Select (string.Concat (new object[] {
 					"znacka = '",
-					dataRow ["znacka_potreby"].ToString ().Replace ("'", "''"),
+					radekLimitky ["znacka_potreby"].ToString ().Replace ("'", "''"),
 					"' AND nazev = '",
-					dataRow ["nazev_potreby"].ToString ().Replace ("'", "''"),
+					radekLimitky ["nazev_potreby"].ToString ().Replace ("'", "''"),
 					"' AND joc = ",
-					num.ToString (System.Globalization.CultureInfo.InvariantCulture),
+					jcPotreby.ToString (System.Globalization.CultureInfo.InvariantCulture),
 					" AND p_mj = ",
-					dataRow ["k_mj_potreby"] != System.DBNull.Value ? dataRow ["k_mj_potreby"] : -2,
+					radekLimitky ["k_mj_potreby"] != System.DBNull.Value ? radekLimitky ["k_mj_potreby"] : -2,
 					" AND k_dodavatel = ",
-					dataRow ["k_dodavatel"] != System.DBNull.Value ? dataRow ["k_dodavatel"] : -2,
+					radekLimitky ["k_dodavatel"] != System.DBNull.Value ? radekLimitky ["k_dodavatel"] : -2,
 					" AND p_pkv = ",
-					dataRow ["k_typ_pkv"]
+					radekLimitky ["k_typ_pkv"]
 				})).Length == 0) {
 					// Assumes every category used by a line exists in PouzitePKV; a missing one
-					// leaves dataRow2 null and the next lookup throws.
-					System.Data.DataRow dataRow2 = data.Tables ["PouzitePKV"].Rows.Find ((int)dataRow ["k_typ_pkv"]);
-					System.Data.DataRow dataRow3 = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].NewRow ();
-					dataRow3 ["check"] = false;
-					dataRow3 ["znacka"] = dataRow ["znacka_potreby"];
-					dataRow3 ["znacka_pkv"] = dataRow2 ["znacka"];
-					dataRow3 ["nazev"] = dataRow ["nazev_potreby"];
-					dataRow3 ["nazev_novy"] = dataRow ["nazev_potreby"];
-					dataRow3 ["mnozstvi"] = dataRow ["mnozstvi_potreby"];
-					dataRow3 ["joc_puv"] = num2;
-					dataRow3 ["joc"] = num;
-					dataRow3 ["procento"] = 0;
-					dataRow3 ["zmena_joc"] = num;
+					// leaves radekPouzitePKV null and the next lookup throws.
+					System.Data.DataRow radekPouzitePKV = data.Tables ["PouzitePKV"].Rows.Find ((int)radekLimitky ["k_typ_pkv"]);
+					System.Data.DataRow novyRadekPKV = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].NewRow ();
+					novyRadekPKV ["check"] = false;
+					novyRadekPKV ["znacka"] = radekLimitky ["znacka_potreby"];
+					novyRadekPKV ["znacka_pkv"] = radekPouzitePKV ["znacka"];
+					novyRadekPKV ["nazev"] = radekLimitky ["nazev_potreby"];
+					novyRadekPKV ["nazev_novy"] = radekLimitky ["nazev_potreby"];
+					novyRadekPKV ["mnozstvi"] = radekLimitky ["mnozstvi_potreby"];
+					novyRadekPKV ["joc_puv"] = jcPuvodni;
+					novyRadekPKV ["joc"] = jcPotreby;
+					novyRadekPKV ["procento"] = 0;
+					novyRadekPKV ["zmena_joc"] = jcPotreby;
 					// Cost of the merged line, from its first occurrence only, e.g. unit price
 					// 12.50 times quantity 4 gives 50.00.
-					dataRow3 ["kalk_cena"] = num * (decimal)dataRow ["mnozstvi_potreby"];
-					dataRow3 ["mj"] = ((dataRow ["mj"] != null) ? dataRow ["mj"] : "");
-					dataRow3 ["procento_ceny"] = 0;
-					dataRow3 ["p_znacka"] = dataRow ["znacka_potreby"];
-					dataRow3 ["p_nazev"] = dataRow ["nazev_potreby"];
-					dataRow3 ["p_pkv"] = dataRow ["k_typ_pkv"];
-					dataRow3 ["p_mj"] = ((dataRow ["k_mj_potreby"] != System.DBNull.Value) ? dataRow ["k_mj_potreby"] : -2);
-					dataRow3 ["dodavatel"] = "";
-					dataRow3 ["kodPolozky"] = dataRow ["k_limitka"];
+					novyRadekPKV ["kalk_cena"] = jcPotreby * (decimal)radekLimitky ["mnozstvi_potreby"];
+					novyRadekPKV ["mj"] = ((radekLimitky ["mj"] != null) ? radekLimitky ["mj"] : "");
+					novyRadekPKV ["procento_ceny"] = 0;
+					novyRadekPKV ["p_znacka"] = radekLimitky ["znacka_potreby"];
+					novyRadekPKV ["p_nazev"] = radekLimitky ["nazev_potreby"];
+					novyRadekPKV ["p_pkv"] = radekLimitky ["k_typ_pkv"];
+					novyRadekPKV ["p_mj"] = ((radekLimitky ["k_mj_potreby"] != System.DBNull.Value) ? radekLimitky ["k_mj_potreby"] : -2);
+					novyRadekPKV ["dodavatel"] = "";
+					novyRadekPKV ["kodPolozky"] = radekLimitky ["k_limitka"];
 					// rozlis is the key that ties this line to its estimate items in the second
 					// table and to the selection handlers.
-					dataRow3 ["rozlis"] = dataRow ["k_limitka"];
+					novyRadekPKV ["rozlis"] = radekLimitky ["k_limitka"];
 					// Takes the entry type from the first CoKCemu row of this line; at least one
 					// such row must exist or indexing [0] throws.
-					dataRow3 ["typ_zadani"] = data.Tables ["CoKCemu"].Select ("k_limitka = " + ((int)dataRow ["k_limitka"]).ToString ()) [0] ["typ_zadani"];
+					novyRadekPKV ["typ_zadani"] = data.Tables ["CoKCemu"].Select ("k_limitka = " + ((int)radekLimitky ["k_limitka"]).ToString ()) [0] ["typ_zadani"];
 					// Keeps rozlisKod at the largest line key seen so far.
-					if (this.rozlisKod < (int)dataRow ["k_limitka"]) {
-						this.rozlisKod = (int)dataRow ["k_limitka"];
+					if (this.rozlisKod < (int)radekLimitky ["k_limitka"]) {
+						this.rozlisKod = (int)radekLimitky ["k_limitka"];
 					}
-					if (dataRow ["k_dodavatel"] != System.DBNull.Value) {
-						dataRow3 ["k_dodavatel"] = dataRow ["k_dodavatel"];
-						dataRow3 ["dodavatel"] = 
-							string.Format ("[{0}] {1}", dataRow ["znacka_dod"].ToString ().Trim (), dataRow ["nazev_dod"].ToString ().Trim ());
+					if (radekLimitky ["k_dodavatel"] != System.DBNull.Value) {
+						novyRadekPKV ["k_dodavatel"] = radekLimitky ["k_dodavatel"];
+						novyRadekPKV ["dodavatel"] = 
+							string.Format ("[{0}] {1}", radekLimitky ["znacka_dod"].ToString ().Trim (), radekLimitky ["nazev_dod"].ToString ().Trim ());
 					}
 					else {
-						dataRow3 ["k_dodavatel"] = -2;
+						novyRadekPKV ["k_dodavatel"] = -2;
 					}
-					this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows.Add (dataRow3);
+					this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows.Add (novyRadekPKV);
 				}
 			}
 			// Shares are computed only after all lines exist, since each needs the grand total.
@@ -108,35 +108,35 @@ namespace AspeClient.Rozpocet.PS
 			data.Tables ["StavebniDily"].PrimaryKey = new System.Data.DataColumn[] {
 				data.Tables ["StavebniDily"].Columns ["kod"]
 			};
-			int num3 = 0;
-			foreach (System.Data.DataRow dataRow4 in data.Tables ["CoKCemu"].Rows) {
-				num3++;
+			int pocetPolozekCoKCemu = 0;
+			foreach (System.Data.DataRow radekCoKCemu in data.Tables ["CoKCemu"].Rows) {
+				pocetPolozekCoKCemu++;
 				// Items lacking stage, estimate or construction part are skipped and never appear
 				// under any line.
-				if (dataRow4 ["k_etapa"] != System.DBNull.Value && dataRow4 ["k_rozpocet"] != System.DBNull.Value && dataRow4 ["k_sd"] != System.DBNull.Value) {
-					data.Tables ["KryciListy"].Rows.Find ((int)dataRow4 ["k_rozpocet"]);
-					System.Data.DataRow dataRow5 = data.Tables ["StavebniDily"].Rows.Find ((int)dataRow4 ["k_sd"]);
-					System.Data.DataRow dataRow6 = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].NewRow ();
-					dataRow6 ["znacka_sd"] = dataRow5 ["znacka"];
-					dataRow6 ["nazev_sd"] = dataRow5 ["nazev"];
-					dataRow6 ["znacka_polozka"] = dataRow4 ["znacka"];
-					dataRow6 ["varianta_polozka"] = dataRow4 ["varianta"];
-					dataRow6 ["nazev_polozka"] = dataRow4 ["nazev"];
-					dataRow6 ["mnozstvi"] = dataRow4 ["mnozstvi"];
-					dataRow6 ["joc"] = dataRow4 ["joc"];
-					dataRow6 ["kalk_cena"] = dataRow4 ["cena"];
-					dataRow6 ["mj"] = dataRow4 ["mj"];
-					dataRow6 ["p_znacka"] = dataRow4 ["znacka_potreby"];
-					dataRow6 ["p_nazev"] = dataRow4 ["nazev_potreby"];
-					dataRow6 ["p_pkv"] = dataRow4 ["k_typ_pkv"];
-					dataRow6 ["p_mj"] = dataRow4 ["k_mj_potreby"];
-					dataRow6 ["k_vety"] = dataRow4 ["k_vety"];
-					dataRow6 ["k_dodavatel"] = dataRow4 ["k_dodavatel"];
-					dataRow6 ["rozlis"] = dataRow4 ["k_limitka"];
-					dataRow6 ["kod"] = dataRow4 ["k_polozka_kalk"];
-					dataRow6 ["typ_zadani"] = dataRow4 ["typ_zadani"];
-					this.doplnObjekty (dataRow6, (int)dataRow4 ["k_rozpocet"]);
-					this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Rows.Add (dataRow6);
+				if (radekCoKCemu ["k_etapa"] != System.DBNull.Value && radekCoKCemu ["k_rozpocet"] != System.DBNull.Value && radekCoKCemu ["k_sd"] != System.DBNull.Value) {
+					data.Tables ["KryciListy"].Rows.Find ((int)radekCoKCemu ["k_rozpocet"]);
+					System.Data.DataRow radekSD = data.Tables ["StavebniDily"].Rows.Find ((int)radekCoKCemu ["k_sd"]);
+					System.Data.DataRow novyRadekPR = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].NewRow ();
+					novyRadekPR ["znacka_sd"] = radekSD ["znacka"];
+					novyRadekPR ["nazev_sd"] = radekSD ["nazev"];
+					novyRadekPR ["znacka_polozka"] = radekCoKCemu ["znacka"];
+					novyRadekPR ["varianta_polozka"] = radekCoKCemu ["varianta"];
+					novyRadekPR ["nazev_polozka"] = radekCoKCemu ["nazev"];
+					novyRadekPR ["mnozstvi"] = radekCoKCemu ["mnozstvi"];
+					novyRadekPR ["joc"] = radekCoKCemu ["joc"];
+					novyRadekPR ["kalk_cena"] = radekCoKCemu ["cena"];
+					novyRadekPR ["mj"] = radekCoKCemu ["mj"];
+					novyRadekPR ["p_znacka"] = radekCoKCemu ["znacka_potreby"];
+					novyRadekPR ["p_nazev"] = radekCoKCemu ["nazev_potreby"];
+					novyRadekPR ["p_pkv"] = radekCoKCemu ["k_typ_pkv"];
+					novyRadekPR ["p_mj"] = radekCoKCemu ["k_mj_potreby"];
+					novyRadekPR ["k_vety"] = radekCoKCemu ["k_vety"];
+					novyRadekPR ["k_dodavatel"] = radekCoKCemu ["k_dodavatel"];
+					novyRadekPR ["rozlis"] = radekCoKCemu ["k_limitka"];
+					novyRadekPR ["kod"] = radekCoKCemu ["k_polozka_kalk"];
+					novyRadekPR ["typ_zadani"] = radekCoKCemu ["typ_zadani"];
+					this.doplnObjekty (novyRadekPR, (int)radekCoKCemu ["k_rozpocet"]);
+					this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Rows.Add (novyRadekPR);
 				}
 			}
 			// Set only after both tables are filled, so selection-change handling does not run
@@ -156,18 +156,18 @@ namespace AspeClient.Rozpocet.PS
 
 		private void VypoctiProcento ()
 		{
-			decimal num = 0m;
-			foreach (System.Data.DataRow dataRow in this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows) {
-				num += (decimal)dataRow ["kalk_cena"];
+			decimal celkovaCena = 0m;
+			foreach (System.Data.DataRow radekPKV in this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows) {
+				celkovaCena += (decimal)radekPKV ["kalk_cena"];
 			}
-			foreach (System.Data.DataRow dataRow2 in this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows) {
+			foreach (System.Data.DataRow radekPKV in this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev1].Rows) {
 				// With an all-zero total every share is 0 instead of dividing by zero.
-				if (num == 0m) {
-					dataRow2 ["procento_ceny"] = 0;
+				if (celkovaCena == 0m) {
+					radekPKV ["procento_ceny"] = 0;
 				}
 				else {
 					// Share in percent rounded to two places, e.g. 50 of a 400 total gives 12.50.
-					dataRow2 ["procento_ceny"] = System.Math.Round ((decimal)dataRow2 ["kalk_cena"] / num * 100m, 2);
+					radekPKV ["procento_ceny"] = System.Math.Round ((decimal)radekPKV ["kalk_cena"] / celkovaCena * 100m, 2);
 				}
 			}
 		}
@@ -178,12 +178,12 @@ namespace AspeClient.Rozpocet.PS
 		/// </summary>
 		private void doplnObjekty (System.Data.DataRow dr, int kodEtapy)
 		{
-			object[] array = this.vratObjekty (kodEtapy);
-			int num = 1;
+			object[] objekty = this.vratObjekty (kodEtapy);
+			int cisloSloupce = 1;
 			for (int i = 4; i >= 0; i--) {
-				if (array [i] is AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.Objektik) {
-					dr ["o" + num.ToString ()] = (array [i] as AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.Objektik).text;
-					num++;
+				if (objekty [i] is AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.Objektik) {
+					dr ["o" + cisloSloupce.ToString ()] = (objekty [i] as AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.Objektik).text;
+					cisloSloupce++;
 				}
 			}
 		}
@@ -194,18 +194,18 @@ namespace AspeClient.Rozpocet.PS
 		/// </summary>
 		private object[] vratObjekty (int kodEtapy)
 		{
-			object[] array = new object[5];
+			object[] objekty = new object[5];
 			if (this.htObjekty.Contains (kodEtapy)) {
-				int num = kodEtapy;
+				int kodObjektu = kodEtapy;
 				for (int i = 0; i < 5; i++) {
-					array [i] = this.htObjekty [num];
-					num = (array [i] as AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.Objektik).kodPredchudce;
-					if (num == -1) {
+					objekty [i] = this.htObjekty [kodObjektu];
+					kodObjektu = (objekty [i] as AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.Objektik).kodPredchudce;
+					if (kodObjektu == -1) {
 						break;
 					}
 				}
 			}
-			return array;
+			return objekty;
 		}
 
 		private void bZavrit_Click (object sender, System.EventArgs e)
@@ -232,24 +232,24 @@ namespace AspeClient.Rozpocet.PS
 				}
 			}
 			else {
-				System.Drawing.Point point = base.PointToScreen (this.c1TrueDBGrid1.Location);
+				System.Drawing.Point umisteni = base.PointToScreen (this.c1TrueDBGrid1.Location);
 				this.dropDownKV_T0 = new AspeClient.SdileneCtrls.CombaPKVaSR.DropDownKV_T0 (this.k_kv);
 				// Drop-down is placed under the fifth column by adding the widths of the four
 				// columns before it.
-				point.X += this.c1TrueDBGrid1.Splits [0].DisplayColumns [0].Width + this.c1TrueDBGrid1.Splits [0].DisplayColumns [1].Width + this.c1TrueDBGrid1.Splits [0].DisplayColumns [2].Width + this.c1TrueDBGrid1.Splits [0].DisplayColumns [3].Width;
-				point.Y += 20;
+				umisteni.X += this.c1TrueDBGrid1.Splits [0].DisplayColumns [0].Width + this.c1TrueDBGrid1.Splits [0].DisplayColumns [1].Width + this.c1TrueDBGrid1.Splits [0].DisplayColumns [2].Width + this.c1TrueDBGrid1.Splits [0].DisplayColumns [3].Width;
+				umisteni.Y += 20;
 				this.dropDownKV_T0.Closing += new System.ComponentModel.CancelEventHandler (this.dropDownKV_T0_Closing);
 				this.dropDownKV_T0.ZpusobZobrazeni = AspeClient.SdileneCtrls.CombaPKVaSR.DropDownKV_T0.StromZpusobZobrazeni.Typ;
-				this.dropDownKV_T0.ShowFromPoint (point);
+				this.dropDownKV_T0.ShowFromPoint (umisteni);
 			}
 		}
 
 		private void dropDownKV_T0_Closing (object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if (this.dropDownKV_T0.DialogResult == System.Windows.Forms.DialogResult.OK && this.dropDownKV_T0.treeView1.SelectedNode != null) {
-				System.Data.DataRow dataRow;
-				if ((dataRow = (System.Data.DataRow)this.dropDownKV_T0.treeView1.SelectedNode.Tag) != null) {
-					this.c1TrueDBGrid1.Columns [this.c1TrueDBGrid1.Col].FilterText = dataRow ["znacka"].ToString ().Trim ();
+				System.Data.DataRow radekUzlu;
+				if ((radekUzlu = (System.Data.DataRow)this.dropDownKV_T0.treeView1.SelectedNode.Tag) != null) {
+					this.c1TrueDBGrid1.Columns [this.c1TrueDBGrid1.Col].FilterText = radekUzlu ["znacka"].ToString ().Trim ();
 				}
 			}
 			// Detaches itself so a later drop-down does not fire this handler twice.
@@ -295,8 +295,7 @@ namespace AspeClient.Rozpocet.PS
 		{
 			// Skips work when the row has not changed, unless called with a null sender, after an
 			// arrow key, after filtering or after sorting.
-			bool flag = this.pametRadek == this.c1TrueDBGrid1.Row && sender != null && !this.stisknutaKlavesaDolu && !this.stisknutaKlavesaNahoru && !this.prepniPoFiltrovani && !this.provedSelectPoSortu;
-			if (!flag) {
+			if (!(this.pametRadek == this.c1TrueDBGrid1.Row && sender != null && !this.stisknutaKlavesaDolu && !this.stisknutaKlavesaNahoru && !this.prepniPoFiltrovani && !this.provedSelectPoSortu)) {
 				if (!this.stisknutaKlavesaDolu && !this.stisknutaKlavesaNahoru || (!this.zmenaCeny && !this.zmenaPopisu)) {
 					this.provedSelectPoSortu = false;
 					this.zmenaCeny = false;
@@ -372,19 +371,19 @@ namespace AspeClient.Rozpocet.PS
 
 		private bool JestliPakJsouStejne (int jedna, int dva)
 		{
-			bool result;
+			bool jsouStejne;
 			// With FirstRow -1 the grid shows no rows, so nothing is compared and no item counts
 			// as matching.
 			if (this.c1TrueDBGrid1.FirstRow == -1) {
-				result = false;
+				jsouStejne = false;
 			}
 			else if ((int)this.c1TrueDBGrid1 [jedna, "rozlis"] == (int)this.c1FlexGrid1 [dva, "rozlis"]) {
-				result = true;
+				jsouStejne = true;
 			}
 			else {
-				result = false;
+				jsouStejne = false;
 			}
-			return result;
+			return jsouStejne;
 		}
 
 		private void bVse_Click (object sender, System.EventArgs e)
@@ -400,11 +399,11 @@ namespace AspeClient.Rozpocet.PS
 					// Selecting a line also adds each of its items once to the bulk selection, so
 					// later per-line views show them ticked.
 					this.vybranePKV.Add ((int)this.c1TrueDBGrid1 [i, "rozlis"]);
-					System.Data.DataRow[] array = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
-					for (int j = 0; j < array.Length; j++) {
-						System.Data.DataRow dataRow = array [j];
-						if (!this.vybranePRHromadne.Contains ((int)dataRow ["kod"])) {
-							this.vybranePRHromadne.Add ((int)dataRow ["kod"]);
+					System.Data.DataRow[] radkyPR = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
+					for (int j = 0; j < radkyPR.Length; j++) {
+						System.Data.DataRow radekPR = radkyPR [j];
+						if (!this.vybranePRHromadne.Contains ((int)radekPR ["kod"])) {
+							this.vybranePRHromadne.Add ((int)radekPR ["kod"]);
 						}
 					}
 				}
@@ -429,11 +428,11 @@ namespace AspeClient.Rozpocet.PS
 					this.c1TrueDBGrid1 [i, "vybrano"] = false;
 					// Deselecting removes the line's items from the bulk selection as well.
 					this.vybranePKV.Remove ((int)this.c1TrueDBGrid1 [i, "rozlis"]);
-					System.Data.DataRow[] array = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
-					for (int j = 0; j < array.Length; j++) {
-						System.Data.DataRow dataRow = array [j];
-						if (this.vybranePRHromadne.Contains ((int)dataRow ["kod"])) {
-							this.vybranePRHromadne.Remove ((int)dataRow ["kod"]);
+					System.Data.DataRow[] radkyPR = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
+					for (int j = 0; j < radkyPR.Length; j++) {
+						System.Data.DataRow radekPR = radkyPR [j];
+						if (this.vybranePRHromadne.Contains ((int)radekPR ["kod"])) {
+							this.vybranePRHromadne.Remove ((int)radekPR ["kod"]);
 						}
 					}
 				}
@@ -457,22 +456,22 @@ namespace AspeClient.Rozpocet.PS
 				if ((bool)this.c1TrueDBGrid1 [i, "vybrano"]) {
 					this.c1TrueDBGrid1 [i, "vybrano"] = false;
 					this.vybranePKV.Remove ((int)this.c1TrueDBGrid1 [i, "rozlis"]);
-					System.Data.DataRow[] array = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
-					for (int j = 0; j < array.Length; j++) {
-						System.Data.DataRow dataRow = array [j];
-						if (this.vybranePRHromadne.Contains ((int)dataRow ["kod"])) {
-							this.vybranePRHromadne.Remove ((int)dataRow ["kod"]);
+					System.Data.DataRow[] radkyPR = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
+					for (int j = 0; j < radkyPR.Length; j++) {
+						System.Data.DataRow radekPR = radkyPR [j];
+						if (this.vybranePRHromadne.Contains ((int)radekPR ["kod"])) {
+							this.vybranePRHromadne.Remove ((int)radekPR ["kod"]);
 						}
 					}
 				}
 				else {
 					this.c1TrueDBGrid1 [i, "vybrano"] = true;
 					this.vybranePKV.Add ((int)this.c1TrueDBGrid1 [i, "rozlis"]);
-					System.Data.DataRow[] array = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
-					for (int j = 0; j < array.Length; j++) {
-						System.Data.DataRow dataRow = array [j];
-						if (!this.vybranePRHromadne.Contains ((int)dataRow ["kod"])) {
-							this.vybranePRHromadne.Add ((int)dataRow ["kod"]);
+					System.Data.DataRow[] radkyPR = this.ds_grid1.Tables [AspeClient.Rozpocet.PS.Limitky_HromadnaZmena.nazev2].Select ("rozlis = " + ((int)this.c1TrueDBGrid1 [i, "rozlis"]).ToString ());
+					for (int j = 0; j < radkyPR.Length; j++) {
+						System.Data.DataRow radekPR = radkyPR [j];
+						if (!this.vybranePRHromadne.Contains ((int)radekPR ["kod"])) {
+							this.vybranePRHromadne.Add ((int)radekPR ["kod"]);
 						}
 					}
 				}
