@@ -577,10 +577,10 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                 dw.RowFilter = "[k_predch] = " + iParent;
             }
 
-            string value1;
+            string popisPolozky;
             int indexOfImage;
-            string value3;
-            string value2;
+            string infoCislo;
+            string textVzorce;
             // This array of added column values is filled but not placed into the grid.
             string[] strAddedValues = new string[_iPocetPridanychSloupcu];
             for (int i = 0; i < _iPocetPridanychSloupcu; i++)
@@ -589,36 +589,36 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
             }
             foreach (DataRowView rowView in dw)
             {
-                value1 = "[" + rowView["znacka"].ToString().Trim() + "] - " + rowView["popis"].ToString().Trim();
+                popisPolozky = "[" + rowView["znacka"].ToString().Trim() + "] - " + rowView["popis"].ToString().Trim();
 
                 C1.Win.C1FlexGrid.Row row = FlexGrid1.Rows.Add();
 
-                value2 = "";
+                textVzorce = "";
                 if (rowView["k_vzorec"] != DBNull.Value)
                 {
                     dwVzorce.RowFilter = String.Format("kod = {0}", (int)rowView["k_vzorec"]);
                     if (dwVzorce.Count > 0)
                     {
-                        value2 = dwVzorce[0]["vzorec"].ToString();
+                        textVzorce = dwVzorce[0]["vzorec"].ToString();
                         if (this.__TypEditaceVzorce == TypEdituVzorce.VzorecSCisly)
                         {
                             // In number mode the formula is displayed with coefficient values put
                             // in place of their marks.
-                            value2 = EditKoefInVzorec2.VlozKoefDoVzorce(value2, PripravHashTableKoef((int)rowView["k_vzorec"]));
+                            textVzorce = EditKoefInVzorec2.VlozKoefDoVzorce(textVzorce, PripravHashTableKoef((int)rowView["k_vzorec"]));
                         }
                     }
                 }
 
-                value3 = "";
+                infoCislo = "";
                 if (rowView["infocislo"] != DBNull.Value)
                 {
-                    value3 = ((int)rowView["infocislo"]).ToString();
+                    infoCislo = ((int)rowView["infocislo"]).ToString();
                 }
 
                 int posledni = FlexGrid1.Rows.Count - 1;
-                FlexGrid1[posledni, 0] = value1;
-                FlexGrid1[posledni, 1] = value3;
-                FlexGrid1[posledni, 2] = value2;
+                FlexGrid1[posledni, 0] = popisPolozky;
+                FlexGrid1[posledni, 1] = infoCislo;
+                FlexGrid1[posledni, 2] = textVzorce;
                 row.UserData = rowView.Row;
                 row.IsNode = true;
                 row.Node.Level = AktualniLevel;
@@ -1079,14 +1079,14 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                     // coefficient term, is left out of the evaluation. With no '*' in the formula,
                     // IndexOf returns -1 and the whole formula is kept.
                     vzorec = vzorec.Substring(vzorec.IndexOf('*') + 1, vzorec.Length - vzorec.IndexOf('*') - 1);
-                    bool flag = false;
+                    bool uvnitrZnacky = false;
                     string znacka = "";
                     string noveVykreslovanyText = "";
                     foreach (char c in vzorec.ToCharArray())
                     {
                         if (c == '[')
                         {
-                            flag = true;
+                            uvnitrZnacky = true;
                             znacka = "";
                         }
                         else if (c == ']')
@@ -1099,9 +1099,9 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                             if (radkyCeny.Length == 0) return;
                             string newCena = radkyCeny[0]["CENA"].ToString();
                             noveVykreslovanyText += newCena;
-                            flag = false;
+                            uvnitrZnacky = false;
                         }
-                        else if (flag)
+                        else if (uvnitrZnacky)
                         {
                             znacka += c;
                         }
@@ -1141,14 +1141,14 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                 {
                     string vzorec = _kvsrDataset.Tables["Vzorce"].Select("kod = " + (int)_kvsrDataset.Tables["PolozkyStromu"].Rows[(e.Row - 1)]["k_vzorec"])[0]["vzorec"].ToString();
                     vzorec = vzorec.Substring(vzorec.IndexOf('*') + 1, vzorec.Length - vzorec.IndexOf('*') - 1);
-                    bool flag = false;
+                    bool uvnitrZnacky = false;
                     string znacka = "";
                     string noveVykreslovanyText = "";
                     foreach (char c in vzorec.ToCharArray())
                     {
                         if (c == '[')
                         {
-                            flag = true;
+                            uvnitrZnacky = true;
                             znacka = "";
                         }
                         else if (c == ']')
@@ -1165,9 +1165,9 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
                                 }
                             }
                             noveVykreslovanyText += newCena;
-                            flag = false;
+                            uvnitrZnacky = false;
                         }
-                        else if (flag)
+                        else if (uvnitrZnacky)
                         {
                             znacka += c;
                         }
@@ -1581,13 +1581,13 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
 
         private void KVSR_Control_Skelet_Load(object sender, EventArgs e)
         {
-            object obj = Tools.Konfigurace.VratKonfiguraci("splitter_" + Tools.ControlPath.GetComponentID(splitter1), false);
-            if (obj != null)
+            object ulozenaHodnota = Tools.Konfigurace.VratKonfiguraci("splitter_" + Tools.ControlPath.GetComponentID(splitter1), false);
+            if (ulozenaHodnota != null)
             {
-                Point point = (Point)obj;
+                Point poziceSplitteru = (Point)ulozenaHodnota;
                 // The splitter position is stored as a Point. The Y value sets the lower panel's
                 // height from the bottom of the control.
-                panel2.Height = this.Height - point.Y;
+                panel2.Height = this.Height - poziceSplitteru.Y;
             }
         }
 
@@ -1654,10 +1654,10 @@ namespace AspeClient.modulAspe.UzitecneTridy.KVSR
         {
             try
             {
-                object obj = Tools.Konfigurace.VratKonfiguraci(this.Name, false);
-                if (obj != null)
+                object ulozeneSloupce = Tools.Konfigurace.VratKonfiguraci(this.Name, false);
+                if (ulozeneSloupce != null)
                 {
-                    foreach (SloupecKVSRControl poleA in (ArrayList)obj)
+                    foreach (SloupecKVSRControl poleA in (ArrayList)ulozeneSloupce)
                     {
                         // A saved index beyond the current column count throws, and the error is
                         // shown as a stack trace.
