@@ -20,14 +20,14 @@ namespace AspeClient.TiskyExcel
             // Number format for prices; pocet_des_celk_oc_pr from 1 to 6 adds that many decimals,
             // and any other value leaves a whole-number format. For example 2 gives "### ### ###
             // ##0.00".
-            string text = "### ### ### ##0";
+            string formatCeny = "### ### ### ##0";
             int zaokrPocDesObCenProc = Convert.ToInt32(dataSet.Tables["Zakazka"].Rows[0]["pocet_des_celk_oc_pr"]);
-            if (zaokrPocDesObCenProc == 1) { text = "### ### ### ##0.0"; }
-            if (zaokrPocDesObCenProc == 2) { text = "### ### ### ##0.00"; }
-            if (zaokrPocDesObCenProc == 3) { text = "### ### ### ##0.000"; }
-            if (zaokrPocDesObCenProc == 4) { text = "### ### ### ##0.0000"; }
-            if (zaokrPocDesObCenProc == 5) { text = "### ### ### ##0.00000"; }
-            if (zaokrPocDesObCenProc == 6) { text = "### ### ### ##0.000000"; }
+            if (zaokrPocDesObCenProc == 1) { formatCeny = "### ### ### ##0.0"; }
+            if (zaokrPocDesObCenProc == 2) { formatCeny = "### ### ### ##0.00"; }
+            if (zaokrPocDesObCenProc == 3) { formatCeny = "### ### ### ##0.000"; }
+            if (zaokrPocDesObCenProc == 4) { formatCeny = "### ### ### ##0.0000"; }
+            if (zaokrPocDesObCenProc == 5) { formatCeny = "### ### ### ##0.00000"; }
+            if (zaokrPocDesObCenProc == 6) { formatCeny = "### ### ### ##0.000000"; }
             Aspose.Cells.Style styleHlavicka = new Aspose.Cells.Style();
             styleHlavicka.Font.Size = 9;
             styleHlavicka.Font.IsBold = true;
@@ -186,9 +186,9 @@ namespace AspeClient.TiskyExcel
 
                     radek++;
                     wsKategorie.Cells["B" + radek.ToString()].PutValue("Značka");
-                    Aspose.Cells.Range range2 = wsKategorie.Cells.CreateRange("B" + radek.ToString(), "B" + radek.ToString());
-                    range2.ApplyStyle(PolozkyHlavicka317Kat, stylFlag);
-                    range2.SetOutlineBorders(Aspose.Cells.CellBorderType.Thin, System.Drawing.Color.Black);
+                    Aspose.Cells.Range znacka = wsKategorie.Cells.CreateRange("B" + radek.ToString(), "B" + radek.ToString());
+                    znacka.ApplyStyle(PolozkyHlavicka317Kat, stylFlag);
+                    znacka.SetOutlineBorders(Aspose.Cells.CellBorderType.Thin, System.Drawing.Color.Black);
 
                     wsKategorie.Cells["C" + radek.ToString()].PutValue("Var.");
                     Aspose.Cells.Range varia = wsKategorie.Cells.CreateRange("C" + radek.ToString(), "C" + radek.ToString());
@@ -248,8 +248,8 @@ namespace AspeClient.TiskyExcel
                     // radek2 is a field shared with the recursive writers; it must start at the
                     // category row so that child rows follow it.
                     radek2 = radek;
-                    string text2 = "=";
-                    string text3 = "=";
+                    string vzorecSoucetOC = "=";
+                    string vzorecSoucetNC = "=";
                     foreach (DataRow rowKP in filterKategorie)
                     {
                         radek++;
@@ -257,11 +257,11 @@ namespace AspeClient.TiskyExcel
                         wsKategorie.Cells.CreateRange("B" + radek, "H" + radek).ApplyStyle(ObjektyHlavicka317Kat, stylFlag);
                         wsKategorie.Cells["B" + radek].PutValue(rowKP["znacka"].ToString());
                         wsKategorie.Cells.CreateRange("B" + radek, "C" + radek).Merge();
-                        // text2 and text3 collect the top-level object rows, so the category row
+                        // vzorecSoucetOC and vzorecSoucetNC collect the top-level object rows, so the category row
                         // holds their total. With no objects they stay "=", which is written as
                         // is.
-                        text2 = text2 + " + " + "H" + radek;
-                        text3 = text3 + " + " + "G" + radek;
+                        vzorecSoucetOC = vzorecSoucetOC + " + " + "H" + radek;
+                        vzorecSoucetNC = vzorecSoucetNC + " + " + "G" + radek;
                         wsKategorie.Cells["D" + radek].Value = (rowKP["nazev"]);
                         // The recursive call fills rows below this object and moves radek2 past
                         // them; radek is moved to radek2 after it, so the next object starts below
@@ -274,13 +274,13 @@ namespace AspeClient.TiskyExcel
                             // turns into " = +G12+G15".
                             wsKategorie.Cells["G" + radek].Formula = " = " + predchoziBunky.Replace('*', 'G');
                             Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radek].GetStyle();
-                            styleCislo.Custom = text;
+                            styleCislo.Custom = formatCeny;
                             styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                             wsKategorie.Cells["G" + radek].SetStyle(styleCislo);
 
                             wsKategorie.Cells["H" + radek].Formula = " = " + predchoziBunky.Replace('*', 'H');
                             styleCislo = wsKategorie.Cells["H" + radek].GetStyle();
-                            styleCislo.Custom = text;
+                            styleCislo.Custom = formatCeny;
                             styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                             wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
                             // Collapses the object's descendant rows under its row; GroupRows
@@ -291,16 +291,16 @@ namespace AspeClient.TiskyExcel
                         radek = radek2;
                     }
 
-                    wsKategorie.Cells["H" + pocatecni].Formula = text2;
-                    wsKategorie.Cells["G" + pocatecni].Formula = text3;
+                    wsKategorie.Cells["H" + pocatecni].Formula = vzorecSoucetOC;
+                    wsKategorie.Cells["G" + pocatecni].Formula = vzorecSoucetNC;
 
                     Aspose.Cells.Style styleCislo2 = wsKategorie.Cells["G" + pocatecni].GetStyle();
-                    styleCislo2.Custom = text;
+                    styleCislo2.Custom = formatCeny;
                     styleCislo2.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                     wsKategorie.Cells["G" + pocatecni].SetStyle(styleCislo2);
 
                     styleCislo2 = wsKategorie.Cells["H" + pocatecni].GetStyle();
-                    styleCislo2.Custom = text;
+                    styleCislo2.Custom = formatCeny;
                     styleCislo2.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                     wsKategorie.Cells["H" + pocatecni].SetStyle(styleCislo2);
                     // Groups every row below the category row, up to and including the last
@@ -331,14 +331,14 @@ namespace AspeClient.TiskyExcel
         private string ZapisObjekt317(int kod, DataSet dsT, Aspose.Cells.Worksheet wsKategorie, int radek)
         {
             #region Formáty
-            string text = "### ### ### ##0";
+            string formatCeny = "### ### ### ##0";
             int zaokrPocDesObCenProc = Convert.ToInt32(dsT.Tables["Zakazka"].Rows[0]["pocet_des_celk_oc_pr"]);
-            if (zaokrPocDesObCenProc == 1) { text = "### ### ### ##0.0"; }
-            if (zaokrPocDesObCenProc == 2) { text = "### ### ### ##0.00"; }
-            if (zaokrPocDesObCenProc == 3) { text = "### ### ### ##0.000"; }
-            if (zaokrPocDesObCenProc == 4) { text = "### ### ### ##0.0000"; }
-            if (zaokrPocDesObCenProc == 5) { text = "### ### ### ##0.00000"; }
-            if (zaokrPocDesObCenProc == 6) { text = "### ### ### ##0.000000"; }
+            if (zaokrPocDesObCenProc == 1) { formatCeny = "### ### ### ##0.0"; }
+            if (zaokrPocDesObCenProc == 2) { formatCeny = "### ### ### ##0.00"; }
+            if (zaokrPocDesObCenProc == 3) { formatCeny = "### ### ### ##0.000"; }
+            if (zaokrPocDesObCenProc == 4) { formatCeny = "### ### ### ##0.0000"; }
+            if (zaokrPocDesObCenProc == 5) { formatCeny = "### ### ### ##0.00000"; }
+            if (zaokrPocDesObCenProc == 6) { formatCeny = "### ### ### ##0.000000"; }
 
             Aspose.Cells.StyleFlag stylFlag = new Aspose.Cells.StyleFlag();
             stylFlag.All = true;
@@ -397,13 +397,13 @@ namespace AspeClient.TiskyExcel
                 {
                     wsKategorie.Cells["G" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'G');
                     Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radek].GetStyle();
-                    styleCislo.Custom = text;
+                    styleCislo.Custom = formatCeny;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                     wsKategorie.Cells["G" + radek].SetStyle(styleCislo);
 
                     wsKategorie.Cells["H" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'H');
                     styleCislo = wsKategorie.Cells["H" + radek].GetStyle();
-                    styleCislo.Custom = text;
+                    styleCislo.Custom = formatCeny;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                     wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
                     wsKategorie.Cells.GroupRows(radek, radek2 - 1, true);
@@ -417,13 +417,13 @@ namespace AspeClient.TiskyExcel
                     if (predchoziObjekty != string.Empty) predchoziBunky2 = predchoziObjekty + "+" + predchoziBunky2;
                     wsKategorie.Cells["G" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'G');
                     Aspose.Cells.Style styleCislo = wsKategorie.Cells["G" + radek].GetStyle();
-                    styleCislo.Custom = text;
+                    styleCislo.Custom = formatCeny;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                     wsKategorie.Cells["G" + radek].SetStyle(styleCislo);
 
                     wsKategorie.Cells["H" + radek].Formula = " = " + predchoziBunky2.Replace('*', 'H');
                     styleCislo = wsKategorie.Cells["H" + radek].GetStyle();
-                    styleCislo.Custom = text;
+                    styleCislo.Custom = formatCeny;
                     styleCislo.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Right;
                     wsKategorie.Cells["H" + radek].SetStyle(styleCislo);
                 }
