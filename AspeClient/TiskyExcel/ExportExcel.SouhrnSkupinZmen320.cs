@@ -12,7 +12,7 @@ namespace AspeClient.TiskyExcel
 
         private void ExportSummaryToExcel2(DataSet dataSet)
         {
-            System.Drawing.Color s = System.Drawing.Color.FromArgb(255, 199, 0);
+            System.Drawing.Color zlutaSyta = System.Drawing.Color.FromArgb(255, 199, 0);
             System.Drawing.Color cervena = System.Drawing.Color.FromArgb(230, 184, 183);
             System.Drawing.Color zluta = System.Drawing.Color.FromArgb(255, 255, 204);
             System.Drawing.Color zlutaProVyjimky = System.Drawing.Color.FromArgb(255, 255, 0);
@@ -64,7 +64,7 @@ namespace AspeClient.TiskyExcel
                 TextAlignmentType.Center;
             styleMergeRange.Font.Name = "Arial";
             styleMergeRange.Pattern = BackgroundType.Solid;
-            styleMergeRange.ForegroundColor = s;
+            styleMergeRange.ForegroundColor = zlutaSyta;
             styleMergeRange.VerticalAlignment =
                 TextAlignmentType.Center;
             styleMergeRange.SetBorder(BorderType.BottomBorder,
@@ -1200,11 +1200,11 @@ namespace AspeClient.TiskyExcel
 
 
             Aspose.Cells.Cells cs = wsRekapitulace.Cells;
-            string col = "A";
+            string sloupecPoznamky = "A";
 
             // The note starts two rows below the last data row, leaving one empty row after the
             // table.
-            cs[col + (I_R + 2).ToString()].PutValue("Poznámka:");
+            cs[sloupecPoznamky + (I_R + 2).ToString()].PutValue("Poznámka:");
             style = wsRekapitulace.Cells["A" + (I_R + 2).ToString()].GetStyle();
             style.Font.IsBold = true;
             style.Font.Size = 12;
@@ -1352,15 +1352,15 @@ namespace AspeClient.TiskyExcel
             style.Font.IsBold = true;
             wsRekapitulace.Cells["I13"].SetStyle(style, false);
             style = wsRekapitulace.Cells["J13"].GetStyle();
-            style.ForegroundColor = s;
+            style.ForegroundColor = zlutaSyta;
             style.Font.IsBold = true;
             wsRekapitulace.Cells["J13"].SetStyle(style, false);
             style = wsRekapitulace.Cells["K13"].GetStyle();
-            style.ForegroundColor = s;
+            style.ForegroundColor = zlutaSyta;
             style.Font.IsBold = true;
             wsRekapitulace.Cells["K13"].SetStyle(style, false);
             style = wsRekapitulace.Cells["L13"].GetStyle();
-            style.ForegroundColor = s;
+            style.ForegroundColor = zlutaSyta;
             style.Font.IsBold = true;
             wsRekapitulace.Cells["L13"].SetStyle(style, false);
             style = wsRekapitulace.Cells["M13"].GetStyle();
@@ -1518,9 +1518,9 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["Y7"].SetStyle(style, stylePriUkladaniZmen);
 
 
-            StyleFlag flag3 = new StyleFlag();
-            flag3.WrapText = false;
-            flag3.Font = false;
+            StyleFlag priznakyBezZalomeni = new StyleFlag();
+            priznakyBezZalomeni.WrapText = false;
+            priznakyBezZalomeni.Font = false;
 
             // The base style is set first and then read back and adjusted. Reversing the order
             // would make styleSumaSk3 overwrite the wrap and percent settings.
@@ -1668,7 +1668,7 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["D7"].SetStyle(style, true);
 
             style = wsRekapitulace.Cells["C8"].GetStyle();
-            style.ForegroundColor = s;
+            style.ForegroundColor = zlutaSyta;
             wsRekapitulace.Cells["C8"].SetStyle(style, true);
 
             style = wsRekapitulace.Cells["C9"].GetStyle();
@@ -1677,7 +1677,7 @@ namespace AspeClient.TiskyExcel
             wsRekapitulace.Cells["C9"].SetStyle(style, true);
 
             style = wsRekapitulace.Cells["D8"].GetStyle();
-            style.ForegroundColor = s;
+            style.ForegroundColor = zlutaSyta;
             wsRekapitulace.Cells["D8"].SetStyle(style, true);
 
             style = wsRekapitulace.Cells["D9"].GetStyle();
@@ -1863,13 +1863,13 @@ namespace AspeClient.TiskyExcel
             for (Int32 i = 9; i <= 12; i++)
             {
                 style = wsRekapitulace.Cells["J" + i.ToString()].GetStyle();
-                style.ForegroundColor = s;
+                style.ForegroundColor = zlutaSyta;
                 wsRekapitulace.Cells["J" + i.ToString()].SetStyle(style, true);
                 style = wsRekapitulace.Cells["K" + i.ToString()].GetStyle();
-                style.ForegroundColor = s;
+                style.ForegroundColor = zlutaSyta;
                 wsRekapitulace.Cells["K" + i.ToString()].SetStyle(style, true);
                 style = wsRekapitulace.Cells["L" + i.ToString()].GetStyle();
-                style.ForegroundColor = s;
+                style.ForegroundColor = zlutaSyta;
                 wsRekapitulace.Cells["L" + i.ToString()].SetStyle(style, true);
             }
 
