@@ -104,7 +104,7 @@ namespace AspeClient.TiskyExcel
             s0cislo.Font.Size = 10;
             s0cislo.Custom = sDesit;
 
-            Aspose.Cells.StyleFlag flag0 = new StyleFlag { All = true };
+            Aspose.Cells.StyleFlag priznakyVse = new StyleFlag { All = true };
 
             Nastav_logo_ASPE(nazevLogo_mini);
 
@@ -168,16 +168,16 @@ namespace AspeClient.TiskyExcel
             int r = 10;
             int pocetJRBU = 0;
             int sl = 0;
-            foreach (DataRow row in ds.Tables["Objekty"].Rows)
+            foreach (DataRow radekObjektu in ds.Tables["Objekty"].Rows)
             {
                 // Each object starts with a grey heading row over B and C. Its change orders begin
                 // on the next row.
-                wsRekapitulace.Cells["B" + r.ToString()].PutValue(row["znacka"].ToString().Trim() + "-" + row["nazev"].ToString().Trim());
-                wsRekapitulace.Cells.CreateRange("B" + r.ToString(), "C" + r.ToString()).ApplyStyle(s0sedaVelkaSeda, flag0);
+                wsRekapitulace.Cells["B" + r.ToString()].PutValue(radekObjektu["znacka"].ToString().Trim() + "-" + radekObjektu["nazev"].ToString().Trim());
+                wsRekapitulace.Cells.CreateRange("B" + r.ToString(), "C" + r.ToString()).ApplyStyle(s0sedaVelkaSeda, priznakyVse);
                 r++;
                 // Change orders are picked by the object's code and sorted by change-order mark,
                 // then by category, so one change order's categories sit on consecutive rows.
-                foreach (DataRow rowD in ds.Tables["Dodatky"].Select("kod_etapy_strom =" + row["kod"], "dodatek_znacka, kategorie ASC"))
+                foreach (DataRow rowD in ds.Tables["Dodatky"].Select("kod_etapy_strom =" + radekObjektu["kod"], "dodatek_znacka, kategorie ASC"))
                 {
                     wsRekapitulace.Cells["C" + r.ToString()].PutValue(rowD["dodatek_znacka"].ToString().Trim() + "-" + rowD["nazev"].ToString().Trim());
                     wsRekapitulace.Cells["C" + r.ToString()].SetStyle(s0pozBold);
@@ -326,14 +326,13 @@ namespace AspeClient.TiskyExcel
             string minN;
             string hodN;
             dt = DateTime.Now;
-            int d;
             // Day and month are written without a leading zero. Hour and minute are padded to two
             // digits, so 9:05 prints as "09:05".
-            dateNow = (d = dt.Day) + "." + (d = dt.Month) + "." + (d = dt.Year) + "";
-            minN = (d = dt.Minute) + "";
+            dateNow = dt.Day + "." + dt.Month + "." + dt.Year + "";
+            minN = dt.Minute + "";
             if (minN.Length == 1)
                 minN = "0" + minN;
-            hodN = (d = dt.Hour) + "";
+            hodN = dt.Hour + "";
             if (hodN.Length == 1)
                 hodN = "0" + hodN;
             // The date and time sit in row 2, placed relative to the last column so they move
@@ -436,7 +435,7 @@ namespace AspeClient.TiskyExcel
                     worksheet.Cells[0, 1].PutValue(" Aldemex");
                     worksheet.Cells.CreateRange("A1", "S1").SetOutlineBorder(BorderType.BottomBorder, CellBorderType.Medium, Color.Black);
 
-                    Aspose.Cells.StyleFlag flag0 = new StyleFlag { All = true };
+                    Aspose.Cells.StyleFlag priznakyVse = new StyleFlag { All = true };
 
                     // The report number suffix is 1 when all items are listed and 2 otherwise.
                     worksheet.Cells[1, 1].PutValue("6.14."+ 
@@ -468,40 +467,40 @@ namespace AspeClient.TiskyExcel
                     worksheet.Cells.Rows[(2)].Height = 99;
                     // The base style is applied to the whole block first. The column ranges below
                     // then override the number format one column group at a time.
-                    worksheet.Cells.CreateRange("B3", "S" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunky, flag0);
+                    worksheet.Cells.CreateRange("B3", "S" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunky, priznakyVse);
 
                     // The header row is centred. Alignment goes back to left straight after,
                     // before the data columns are styled.
                     sBunkyHorizontalLeft.HorizontalAlignment = TextAlignmentType.Center;
-                    worksheet.Cells.CreateRange("B3", "S3").ApplyStyle(sBunkyHorizontalLeft, flag0);
+                    worksheet.Cells.CreateRange("B3", "S3").ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
 
                     sBunkyHorizontalLeft.HorizontalAlignment = TextAlignmentType.Left;
 
                     //jedn cena
-                    worksheet.Cells.CreateRange("H4", "H" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
+                    worksheet.Cells.CreateRange("H4", "H" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
                     //valorizace percentage - 3
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(3));
                     // The valorization percentage uses 3 decimals and the VAT rate uses 2. These
                     // are fixed values, not settings.
-                    worksheet.Cells.CreateRange("L4", "L" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
+                    worksheet.Cells.CreateRange("L4", "L" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
                     //procenta DPH - 2
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(2));
 
-                    worksheet.Cells.CreateRange("N4", "N" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
+                    worksheet.Cells.CreateRange("N4", "N" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
 
                     //spoluf MN
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(ds.Tables[0].Rows[0]["mn_ZP"]));
 
                     // The invoiced quantity uses the co-financing quantity setting. K, M, O and P
                     // below all share the price-rounding setting.
-                    worksheet.Cells.CreateRange("J4", "J" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
+                    worksheet.Cells.CreateRange("J4", "J" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
 
                     //OC na zp, valorizace
                     sBunkyHorizontalLeft.Custom = nastavDesMista(System.Convert.ToByte(ds.Tables[0].Rows[0]["zaokrOCZP"]));
 
-                    worksheet.Cells.CreateRange("K4", "K" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
-                    worksheet.Cells.CreateRange("M4", "M" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
-                    worksheet.Cells.CreateRange("O4", "P" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, flag0);
+                    worksheet.Cells.CreateRange("K4", "K" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
+                    worksheet.Cells.CreateRange("M4", "M" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
+                    worksheet.Cells.CreateRange("O4", "P" + (ds.Tables[1].Rows.Count + 3).ToString()).ApplyStyle(sBunkyHorizontalLeft, priznakyVse);
 
                     // Freezes the three heading rows and columns A to G, so the item
                     // identification stays visible while scrolling through the invoicing columns.
