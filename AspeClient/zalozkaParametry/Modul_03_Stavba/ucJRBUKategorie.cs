@@ -124,10 +124,9 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             DataRow[] rows = this.dsObj.Tables[0].Select(String.Concat(new Object[] { "k_predch = ", kPredch }), "znacka ASC");
             foreach (DataRow row in rows)
             {
-                int num2 = Convert.ToInt32(row["k_typ_uzlu"]);
                 // Only node type 12 is added, and only such rows are descended into, so children
                 // under any other type never appear in the tree.
-                if (num2 == 12)
+                if (Convert.ToInt32(row["k_typ_uzlu"]) == 12)
                 {
 
                     TreeNode node = nodes.Add(string.Format("{0} - {1}", row["znacka"].ToString().Trim(), row["nazev"].ToString().Trim()));
@@ -152,13 +151,13 @@ namespace AspeClient.zalozkaParametry.Modul_03_Stavba
             imageList.Images.Add(Resource.VratIkonu("modulAspe", "icOdstranit"));
             imageList.Images.Add((Image)Resource.VratBitmapu("modulAspe", "Save"));
             imageList.Images.Add((Image)Resource.VratBitmapu("modulAspe", "Kopie"));
-            foreach (int num in var.VratPoleTypuRStromu())
+            foreach (int typUzlu in var.VratPoleTypuRStromu())
             {
                 // A failing or null icon is skipped, which shifts the indices of all later icons
                 // down by one.
                 try
                 {
-                    Bitmap bm = (Bitmap)SdileneObjekty.VratImage(var.KodIkonyPodleTypuUzlu(num));
+                    Bitmap bm = (Bitmap)SdileneObjekty.VratImage(var.KodIkonyPodleTypuUzlu(typUzlu));
                     if (bm != null)
                         imageList.Images.Add(bm);
                 }
