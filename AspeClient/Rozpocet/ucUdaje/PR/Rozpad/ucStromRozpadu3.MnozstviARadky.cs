@@ -504,9 +504,9 @@ namespace AspeClient.Rozpocet.ucUdaje.PR.Rozpad
         {
             int low = -1;
 
-            Object obj2 = dt.Compute("min(kod)", "");
-            if ((obj2 != DBNull.Value) && ((int)obj2 < 0))
-                low = ((int)obj2) - 1;
+            Object nejnizsiKod = dt.Compute("min(kod)", "");
+            if ((nejnizsiKod != DBNull.Value) && ((int)nejnizsiKod < 0))
+                low = ((int)nejnizsiKod) - 1;
 
             return low;
         }
