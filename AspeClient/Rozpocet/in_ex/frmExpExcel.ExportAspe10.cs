@@ -35,7 +35,7 @@ namespace AspeClient.Rozpocet.in_ex
                 // 9. The SUM ranges rely on this.
                 int cisloRadkuRek = 9;
                 bool zbytObj = false;
-                bool obj1 = false;
+                bool prvniListObsazen = false;
                 int jednoduchyOb = -1;
                 string nazOb = "";
                 string nazOb1 = "";
@@ -270,7 +270,7 @@ namespace AspeClient.Rozpocet.in_ex
                                 //predpripravim pro hlavicku
                                 radek = 3;
                                 //první priprava na tvorbu rekapitulace
-                                if (checkBox4.Checked | obj1)
+                                if (checkBox4.Checked | prvniListObsazen)
                                 {
                                     index = book.Worksheets.Add();
                                     workSheet = book.Worksheets[index];
@@ -278,7 +278,7 @@ namespace AspeClient.Rozpocet.in_ex
                                 else
                                 {
                                     workSheet = book.Worksheets[0];
-                                    obj1 = true;
+                                    prvniListObsazen = true;
                                 }
                                 //sirka do sirky, delka dle zdroju dat a tiskneme celý list
                                 workSheet.PageSetup.FitToPagesWide =1;
