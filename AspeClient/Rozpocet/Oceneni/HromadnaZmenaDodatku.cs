@@ -146,14 +146,14 @@ namespace AspeClient.Rozpocet.Oceneni
                 this.cbPopisZmeny.Text = StringResource.GetString("strHromadnaZmenCBPopisZmen");
                 this.cbUzavren.Text = StringResource.GetString("strHromadnaZmenUzavrit");
                 varianta = modulAspe.GlobalObj.modulAspeI.OtevriVariantu(kodVarianta);
-                object obj = varianta.VratVlastnost("pouzivat_skupiny_dod");
+                object pouzivatSkupinyDod = varianta.VratVlastnost("pouzivat_skupiny_dod");
 
                 // When the SZ variant flag is set, the signatory checkboxes are relabelled and
                 // write to SZ_* columns instead of za_* columns. The attachment-7 field and the
                 // item grouping panel are hidden, and the preliminary-consent field takes the
                 // attachment-7 position.
-                object obj2 = varianta.VratVlastnost("SZ_pouzivat_skupiny_dod");
-                if (obj2 != null && obj2 != System.DBNull.Value && (bool)obj2 == true)
+                object szPouzivatSkupinyDod = varianta.VratVlastnost("SZ_pouzivat_skupiny_dod");
+                if (szPouzivatSkupinyDod != null && szPouzivatSkupinyDod != System.DBNull.Value && (bool)szPouzivatSkupinyDod == true)
                 {
                     b_SZ_pouzivat_skupiny_dod = true;
                     this.cbDodavatel.Text = StringResource.GetString("strDodTabsUdajeZhotovitel");
@@ -170,7 +170,7 @@ namespace AspeClient.Rozpocet.Oceneni
                     this.cbPredbeznySouhlas.Location = chbZhotovitel7.Location;
                     this.aTBPredbeznySouhlas.Location = tbZhotovitelPriloha7.Location;
                     panel9.Visible = false;
-                    if ((obj != System.DBNull.Value && obj != null && (Convert.ToBoolean(obj))))
+                    if ((pouzivatSkupinyDod != System.DBNull.Value && pouzivatSkupinyDod != null && (Convert.ToBoolean(pouzivatSkupinyDod))))
                     {
                         this.chkBMenePrace.Visible = true;
                         this.chkBMenePraceValue.Visible = true;
@@ -186,7 +186,7 @@ namespace AspeClient.Rozpocet.Oceneni
                     // Panels 4 and 7 grow from 147 to 174 pixels high only when the extra
                     // reduced-work checkbox is shown. That checkbox takes the slot of the hidden
                     // change-initiator checkbox.
-                    if ((obj != System.DBNull.Value && obj != null && (Convert.ToBoolean(obj))))
+                    if ((pouzivatSkupinyDod != System.DBNull.Value && pouzivatSkupinyDod != null && (Convert.ToBoolean(pouzivatSkupinyDod))))
                     {
                         panel4.Size = new Size(184, 174);
                         panel7.Size = new Size(692, 174);
@@ -211,7 +211,7 @@ namespace AspeClient.Rozpocet.Oceneni
                     // Item grouping needs both the IBR mode and pouzivat_skupiny_dod. The combo
                     // entries are built as "znacka - nazev", and ZmenDodatky rebuilds the same
                     // string to find the group code again, so both formats must stay identical.
-                    if (SdileneObjekty.ModulASPESpravce.IBR && (obj != null && obj != System.DBNull.Value && ((bool)obj == true)))
+                    if (SdileneObjekty.ModulASPESpravce.IBR && (pouzivatSkupinyDod != null && pouzivatSkupinyDod != System.DBNull.Value && ((bool)pouzivatSkupinyDod == true)))
                     {
                         dsSkupinyZBV = varianta.VratZaznamySkupinyZBV();
                         foreach (DataRow dr in dsSkupinyZBV.Tables[0].Rows)
@@ -228,10 +228,10 @@ namespace AspeClient.Rozpocet.Oceneni
                         panel9.Visible = false;
                     }
                 }
-                object o = varianta.VratVlastnost("cerp_zapocitatelne");
+                object cerpZapocitatelne = varianta.VratVlastnost("cerp_zapocitatelne");
                 // Without cerp_zapocitatelne the eligibility controls are hidden and panel3
                 // shrinks to 91 pixels high.
-                if (o == null || o == System.DBNull.Value || (bool)o == false)
+                if (cerpZapocitatelne == null || cerpZapocitatelne == System.DBNull.Value || (bool)cerpZapocitatelne == false)
                 {
                     this.cbZpusobilost.Visible = false;
                     this.aRBZpusobily.Visible = false;
@@ -552,9 +552,9 @@ namespace AspeClient.Rozpocet.Oceneni
             {
                 if (c is SdileneCtrls.TextBoxs.AspeCheckBox)
                 {
-                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Checked == true)
+                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c).Checked == true)
                     {
-                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Tag.ToString(), out tb);
+                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c).Tag.ToString(), out tb);
                         switch (tb)
                         {
                             case 1:
@@ -619,9 +619,9 @@ namespace AspeClient.Rozpocet.Oceneni
             {
                 if (c is SdileneCtrls.TextBoxs.AspeCheckBox)
                 {
-                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Checked == true)
+                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c).Checked == true)
                     {
-                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Tag.ToString(), out tb);
+                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c).Tag.ToString(), out tb);
                         switch (tb)
                         {
                             case 5:
@@ -640,9 +640,9 @@ namespace AspeClient.Rozpocet.Oceneni
             {
                 if (c is SdileneCtrls.TextBoxs.AspeCheckBox)
                 {
-                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Checked == true)
+                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c).Checked == true)
                     {
-                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Tag.ToString(), out tb);
+                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c).Tag.ToString(), out tb);
                         if (b_SZ_pouzivat_skupiny_dod)
                         {
                             switch (tb)
@@ -696,9 +696,9 @@ namespace AspeClient.Rozpocet.Oceneni
             {
                 if (c is SdileneCtrls.TextBoxs.AspeCheckBox)
                 {
-                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Checked == true)
+                    if (((SdileneCtrls.TextBoxs.AspeCheckBox)c).Checked == true)
                     {
-                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c as SdileneCtrls.TextBoxs.AspeCheckBox).Tag.ToString(), out tb);
+                        int.TryParse(((SdileneCtrls.TextBoxs.AspeCheckBox)c).Tag.ToString(), out tb);
                         if (tb == 12)
                         {
                             provest += " zhotovitel_priloha_7 = '" + OsetriText(tbZhotovitelPriloha7.Text) + "',";
@@ -752,9 +752,9 @@ namespace AspeClient.Rozpocet.Oceneni
             {
                 ArrayList oznacene = grid.vyberVratOznacene();
                 provest = provest.Remove(provest.Length - 1, 1) + " WHERE";
-                foreach (object obj in oznacene)
+                foreach (object kodDodatku in oznacene)
                 {
-                    int.TryParse(obj.ToString(), out tb);
+                    int.TryParse(kodDodatku.ToString(), out tb);
                     if (prvni == true)
                     {
                         provest += " kod = " + tb;
@@ -782,9 +782,9 @@ namespace AspeClient.Rozpocet.Oceneni
                     provestSpusobitelnost += "zapocitatelne = 0 WHERE ";
                 }
 
-                foreach (object obj in oznacene)
+                foreach (object kodDodatku in oznacene)
                 {
-                    int.TryParse(obj.ToString(), out tb);
+                    int.TryParse(kodDodatku.ToString(), out tb);
                     if (prvni == true)
                     {
                         provestSpusobitelnost += " (k_dodatek = " + tb + " AND (SELECT uzavren FROM r_dodatky WHERE kod = " + tb + ") = 0)";
@@ -812,9 +812,9 @@ namespace AspeClient.Rozpocet.Oceneni
                     provestSpusobitelnost += "souvislost_s_vicepraci = 0 WHERE  mnozstvi<0 and (";
                 }
 
-                foreach (object obj in oznacene)
+                foreach (object kodDodatku in oznacene)
                 {
-                    int.TryParse(obj.ToString(), out tb);
+                    int.TryParse(kodDodatku.ToString(), out tb);
                     if (prvni == true)
                     {
                         provestSpusobitelnost += "(k_dodatek = " + tb + ")";
@@ -915,10 +915,10 @@ namespace AspeClient.Rozpocet.Oceneni
                 // When rule checking is on, the group-12 check runs before the group-5 check. A
                 // change order failing either is listed and skipped, so its items are left
                 // unclassified.
-                object o = varianta.VratVlastnost("kontrola_pravidel_skupin_ZBV");
+                object kontrolaPravidelSkupin = varianta.VratVlastnost("kontrola_pravidel_skupin_ZBV");
                 foreach (int objKodDodatku in presuneDodatky)
                 {
-                    if (o != System.DBNull.Value && o != null && (bool)o == true)
+                    if (kontrolaPravidelSkupin != System.DBNull.Value && kontrolaPravidelSkupin != null && (bool)kontrolaPravidelSkupin == true)
                     {
                         if (this.rbPouzeNezatPol.Checked)
                         {
