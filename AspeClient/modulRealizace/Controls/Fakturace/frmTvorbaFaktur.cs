@@ -2119,15 +2119,15 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
           foreach (DataRow dr in dto.Rows)
           {
             dtp.Rows.Add(dr.ItemArray);
-            bool b = false;
+            bool nalezenRodic = false;
             foreach (DataRow drb in dsPolozkyFaktury.Tables[0].Rows)
             {
               if ((int)drb["kod"] == (int)dr["kod"])
               {
-                b = true;
+                nalezenRodic = true;
                 continue;
               }
-              if (b)
+              if (nalezenRodic)
               {
                 if ((bool)drb["zjistovak"])
                   dtp.Rows.Add(drb.ItemArray);
@@ -2164,15 +2164,15 @@ namespace AspeClient.modulRealizace.Controls.Fakturace
         foreach (DataRow dr in dto.Rows)
         {
           dtp.Rows.Add(dr.ItemArray);
-          bool b = false;
+          bool nalezenRodic = false;
           foreach (DataRow drb in dsPolozkyFaktury.Tables[0].Rows)
           {
             if ((int)drb["kod"] == (int)dr["kod"])
             {
-              b = true;
+              nalezenRodic = true;
               continue;
             }
-            if (b)
+            if (nalezenRodic)
             {
               if ((bool)drb["zjistovak"])
                 dtp.Rows.Add(drb.ItemArray);
