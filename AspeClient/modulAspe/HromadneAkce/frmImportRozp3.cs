@@ -696,8 +696,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 							break;
 						string zn_utv = utv2[0].Trim();
 						string nazev_utv = utv2[1].Trim();
-						object temp_obj1 = imp.impR7Common.impHelper.VratHodnotu("kod", "c_typy_utvaru", "uroven = " + cnt.ToString());
-						if (temp_obj1 == null)
+						if (imp.impR7Common.impHelper.VratHodnotu("kod", "c_typy_utvaru", "uroven = " + cnt.ToString()) == null)
 							break;
                         where1 = string.Format("uroven = {0} AND znacka = '{1}'", cnt, zn_utv.Replace("'", "''"));
 						if (imp.impR7Common.impHelper.VratHodnotu("kod", tbq_utvary, where1) == null)
@@ -893,8 +892,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 								// The cell holds the byte key into the row DataMap built by
 								// VytvorListDod; the key is mapped back to its text to tell the
 								// two fixed choices from a real addendum.
-								object o = ld[_flexDod[i, "dodatek"]];
-								string polozka = o.ToString();
+								string polozka = ld[_flexDod[i, "dodatek"]].ToString();
 								if (polozka.Equals(StringResource.GetString("strZakladni")))
 								{
 									prikaz = string.Format("UPDATE '{0}v.dbf' SET pol_dod = .F. WHERE kod = ? ", _prefix);
@@ -1331,11 +1329,11 @@ namespace AspeClient.modulAspe.HromadneAkce
 
 		private bool KontrolaNeprDefaultnihoVzorce()
 		{
-			object o = GlobalObj.modulAspeI.VratHodnotu("k_sr_rozvinuty", "g_param");
-			object oo = GlobalObj.modulAspeI.VratHodnotu("k_kv_nerozvinuty", "g_param");
-			object ooo = GlobalObj.modulAspeI.VratHodnotu("k_kv_rozvinuty", "g_param");
+			object kSrRozvinuty = GlobalObj.modulAspeI.VratHodnotu("k_sr_rozvinuty", "g_param");
+			object kKvNerozvinuty = GlobalObj.modulAspeI.VratHodnotu("k_kv_nerozvinuty", "g_param");
+			object kKvRozvinuty = GlobalObj.modulAspeI.VratHodnotu("k_kv_rozvinuty", "g_param");
 
-			return ((o == DBNull.Value) || (oo == DBNull.Value) || (ooo == DBNull.Value));
+			return ((kSrRozvinuty == DBNull.Value) || (kKvNerozvinuty == DBNull.Value) || (kKvRozvinuty == DBNull.Value));
 		}
 
 		public void PoVyberuSouboruDNR()
@@ -2582,10 +2580,10 @@ namespace AspeClient.modulAspe.HromadneAkce
 		if (obj_pkv != null)
 		{
 			string pkv = (string)obj_pkv;
-			string s1 =
+			string dotaz =
 				string.Format("select pkv, RTRIM(pkv) from '{0}' T1 WHERE (typ_vypoct = 1) AND NOT exist (SELECT kod  FROM '{0}' T2 WHERE T2.kod_PREDCH = T1.kod) ",
 				impR7Common.KonfigIv7.prefixFXPfiles + "3.dbf");
-			DataTable local_dt = impR7Common.SelectOdbcSrvRows(s1, "");
+			DataTable local_dt = impR7Common.SelectOdbcSrvRows(dotaz, "");
 			string filter = string.Format(" pkv = '{0}'",pkv);
 			if (local_dt.Select(filter).Length != 0)
 				vratka = true;
