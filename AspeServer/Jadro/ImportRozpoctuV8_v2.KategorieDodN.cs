@@ -45,20 +45,20 @@ namespace AspeServer.Jadro
       dsXML.Tables["r_dodatky"].Columns.Add("importit", typeof (int));
       dsXML.Tables["r_zakazky_var"].Columns.Add("importit", typeof (int));
       SqlParameter[] storedParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratSlozeniExistujiciVariantyIA8");
-      storedParams[0].Value = (object) ((IRstrom) _var).KodRStrom;
+      storedParams[0].Value = ((IRstrom) _var).KodRStrom;
       DataSet into1 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratSlozeniExistujiciVariantyIA8", storedParams);
       // Nodes of the existing variant are matched to imported nodes by node type and seq together,
       // so that pair must be unique; LzeProvestImport checks for this.
       into1.Tables[0].PrimaryKey = new DataColumn[2]{ into1.Tables[0].Columns["K_typ_uzlu"], into1.Tables[0].Columns["seq"] };
       // The first r_strom row is taken as the variant root and mapped onto the existing variant
       // node, which has no parent.
-      dsXML.Tables["r_strom"].Rows[0]["kod_old"] = (object) ((IRstrom) _var).KodRStrom;
-      dsXML.Tables["r_strom"].Rows[0]["k_predch_old"] = (object) 0;
+      dsXML.Tables["r_strom"].Rows[0]["kod_old"] = ((IRstrom) _var).KodRStrom;
+      dsXML.Tables["r_strom"].Rows[0]["k_predch_old"] = 0;
       foreach (DataRow row in (InternalDataCollectionBase) dsXML.Tables["r_strom"].Rows)
       {
         DataRow dataRow = into1.Tables[0].Rows.Find(new object[2]{ row["k_typ_uzlu"], row["seq"] });
         // Nodes whose parent is -1 are hung under the existing variant root.
-        if (object.Equals(row["k_predch"], (object) -1))
+        if (object.Equals(row["k_predch"], -1))
           row["k_predch_novy"] = row["k_predch_old"] = dsXML.Tables["r_strom"].Rows[0]["kod_old"];
         if (dataRow != null)
         {
@@ -67,93 +67,93 @@ namespace AspeServer.Jadro
           row["k_vety_old"] = dataRow["k_vety"];
         }
       }
-      DataRow[] dataRowArray1 = dsXML.Tables["r_polozky"].Select("pol_dod = 1 and k_dodatek is null");
-      if (dataRowArray1.Length != 0)
+      DataRow[] polozkyBezDodatku = dsXML.Tables["r_polozky"].Select("pol_dod = 1 and k_dodatek is null");
+      if (polozkyBezDodatku.Length != 0)
       {
-        foreach (DataRow row in dataRowArray1)
+        foreach (DataRow row in polozkyBezDodatku)
         {
           // An item marked as a supplement but with no supplement assigned, and with no matching
           // node in the existing variant, cannot be placed. Its type-15 nodes are removed and it
           // is reported once, no matter how many r_polozky_dod rows it has.
-          DataRow[] dataRowArray2 = dsXML.Tables["r_strom"].Select(string.Format("k_vety = {0} and k_typ_uzlu = 15 and k_vety_old is null", row["kod_novy"]));
-          string str = string.Empty;
-          if (dataRowArray2.Length != 0)
+          DataRow[] uzlyBezProtejsku = dsXML.Tables["r_strom"].Select(string.Format("k_vety = {0} and k_typ_uzlu = 15 and k_vety_old is null", row["kod_novy"]));
+          string hlaseni = string.Empty;
+          if (uzlyBezProtejsku.Length != 0)
           {
             string seq = string.Empty;
-            for (int index2 = 0; index2 <= dataRowArray2.Length - 1; ++index2)
+            for (int index2 = 0; index2 <= uzlyBezProtejsku.Length - 1; ++index2)
             {
-              DataRow dataRow = dataRowArray2[index2];
+              DataRow dataRow = uzlyBezProtejsku[index2];
               seq = dataRow["seq"].ToString();
               // Turns the stored seq into a readable path for the report message.
               seq = seq.Replace('®', '.');
               seq = seq.Replace('×'.ToString(), "][");
-              str = StringResource.LoadStringCLI("strImportVarH1") + "  [" + seq + "] -" + row["nazev"] + " " + StringResource.LoadStringCLI("strImportVarH2");
+              hlaseni = StringResource.LoadStringCLI("strImportVarH1") + "  [" + seq + "] -" + row["nazev"] + " " + StringResource.LoadStringCLI("strImportVarH2");
               dsXML.Tables["r_strom"].Rows.Remove(dataRow);
             }
-            DataRow[] dataRowArray3 = dsXML.Tables["r_polozky_dod"].Select(string.Format("k_polozka = {0}", row["kod_novy"]));
-            int num = 0;
-            foreach (DataRow row1 in dataRowArray3)
+            DataRow[] radkyDod = dsXML.Tables["r_polozky_dod"].Select(string.Format("k_polozka = {0}", row["kod_novy"]));
+            int pocetOdebranych = 0;
+            foreach (DataRow radekDod in radkyDod)
             {
-              dsXML.Tables["r_polozky_dod"].Rows.Remove(row1);
-              // num only makes sure the message is added once for each item.
-              if (num == 0)
-                NeimportovanePOlozky.Add((object) str);
-              checked { ++num; }
+              dsXML.Tables["r_polozky_dod"].Rows.Remove(radekDod);
+              // pocetOdebranych only makes sure the message is added once for each item.
+              if (pocetOdebranych == 0)
+                NeimportovanePOlozky.Add(hlaseni);
+              checked { ++pocetOdebranych; }
             }
           }
         }
       }
       SmazNezparovatelnouVetev(dsXML);
-      foreach (DataRow row1 in (InternalDataCollectionBase) dsXML.Tables["r_polozky"].Rows)
+      foreach (DataRow polozka in (InternalDataCollectionBase) dsXML.Tables["r_polozky"].Rows)
       {
-        DataRow[] dataRowArray2 = dsXML.Tables["r_strom"].Select("k_typ_uzlu = 15 and k_vety = " + row1["kod"].ToString());
-        if (dataRowArray2.Length != 0)
+        DataRow[] uzlyPolozky = dsXML.Tables["r_strom"].Select("k_typ_uzlu = 15 and k_vety = " + polozka["kod"].ToString());
+        if (uzlyPolozky.Length != 0)
         {
-          DataRow row2 = dataRowArray2[0];
-          if (row1["k_dodatek"] != DBNull.Value && object.Equals(row1["pol_dod"], (object) true))
+          DataRow uzel = uzlyPolozky[0];
+          if (polozka["k_dodatek"] != DBNull.Value && object.Equals(polozka["pol_dod"], true))
           {
-            row2["importit"] = DBNull.Value;
-            row1["importit"] = DBNull.Value;
-            DataRow row3 = dsXML.Tables["r_strom"].Rows.Find(row2["k_predch"]);
+            uzel["importit"] = DBNull.Value;
+            polozka["importit"] = DBNull.Value;
+            DataRow predek = dsXML.Tables["r_strom"].Rows.Find(uzel["k_predch"]);
             // Walks up from the item's node to the root and marks each ancestor that has no
             // counterpart in the existing variant, so the new branch gets imported with it. The
             // walk stops at a parent of 0.
-            while (row3 != null)
+            while (predek != null)
             {
-              if (row3["kod_old"] == DBNull.Value)
-                row3["importit"] = (object) 1;
-              if ((int) row3["k_predch"] != 0)
-                row3 = dsXML.Tables["r_strom"].Rows.Find((object) (int) row3["k_predch"]);
+              if (predek["kod_old"] == DBNull.Value)
+                predek["importit"] = 1;
+              if ((int) predek["k_predch"] != 0)
+                predek = dsXML.Tables["r_strom"].Rows.Find((int) predek["k_predch"]);
               else
                 break;
             }
-            OznacChild(row1.GetChildRows("Rel_r_polozky__r_polozky_subd"));
-            OznacChild(row1.GetChildRows("Rel_r_polozky__r_kv_hodnoty"));
-            OznacChild(row1.GetChildRows("Rel_r_polozky__r_polozky_kalk"));
-            DataRow[] childRows = row1.GetChildRows("Rel_r_polozky__r_polozky_dod");
+            OznacChild(polozka.GetChildRows("Rel_r_polozky__r_polozky_subd"));
+            OznacChild(polozka.GetChildRows("Rel_r_polozky__r_kv_hodnoty"));
+            OznacChild(polozka.GetChildRows("Rel_r_polozky__r_polozky_kalk"));
+            DataRow[] childRows = polozka.GetChildRows("Rel_r_polozky__r_polozky_dod");
             if (childRows.Length != 0)
             {
               foreach (DataRow childRow in childRows)
               {
-                childRow["k_polozka_old"] = row1["kod"];
+                childRow["k_polozka_old"] = polozka["kod"];
                 childRow["importit"] = DBNull.Value;
               }
             }
           }
           else
           {
-            DataRow[] childRows = row1.GetChildRows("Rel_r_polozky__r_polozky_dod");
+            DataRow[] childRows = polozka.GetChildRows("Rel_r_polozky__r_polozky_dod");
             if (childRows.Length != 0)
             {
-              foreach (DataRow row3 in childRows)
+              foreach (DataRow radekDod in childRows)
               {
                 // An item that is not a supplement only passes on its supplement rows when its
                 // node already exists in the variant; they are then attached to the existing
                 // item's key.
-                if (row2["k_vety_old"] != DBNull.Value)
+                if (uzel["k_vety_old"] != DBNull.Value)
                 {
-                  row3["k_polozka_old"] = row2["k_vety_old"];
-                  row3["importit"] = DBNull.Value;
+                  radekDod["k_polozka_old"] = uzel["k_vety_old"];
+                  radekDod["importit"] = DBNull.Value;
                 }
               }
             }
@@ -174,20 +174,20 @@ namespace AspeServer.Jadro
         row["k_polozka"] = row["k_polozka_old"];
       foreach (DataRow row in (InternalDataCollectionBase) dsXML.Tables["r_polozky_dod"].Rows)
       {
-        DataRow[] dataRowArray2 = dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row["kod"]);
-        DataRow[] dataRowArray3 = dsXML.Tables["r_strom"].Select("k_typ_uzlu = 17 and k_vety = " + row["k_dodatek"]);
+        DataRow[] kategorieDod = dsXML.Tables["r_polozky_dod_kateg_dod"].Select("k_polozka_dod = " + row["kod"]);
+        DataRow[] uzlyDodatku = dsXML.Tables["r_strom"].Select("k_typ_uzlu = 17 and k_vety = " + row["k_dodatek"]);
         // A category link is redirected only when both the supplement and the item already exist
         // on the server and the server holds a matching r_polozky_dod record; its "importit" is
         // then true rather than DBNull, so SmazZaznamy keeps it.
-        if (dataRowArray3.Length != 0 && dataRowArray3[0]["k_vety_old"] is int && row["k_polozka"] is int)
+        if (uzlyDodatku.Length != 0 && uzlyDodatku[0]["k_vety_old"] is int && row["k_polozka"] is int)
         {
-          object obj = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "r_polozky_dod", "k_dodatek=" + dataRowArray3[0]["k_vety_old"] + " and k_polozka=" + row["k_polozka"]);
-          if (obj is int)
+          object kodPolozkyDod = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "r_polozky_dod", "k_dodatek=" + uzlyDodatku[0]["k_vety_old"] + " and k_polozka=" + row["k_polozka"]);
+          if (kodPolozkyDod is int)
           {
-            foreach (DataRow row1 in dataRowArray2)
+            foreach (DataRow kategorie in kategorieDod)
             {
-              row1["k_polozka_dod"] = (object) (int) obj;
-              row1["importit"] = (object) true;
+              kategorie["k_polozka_dod"] = (int) kodPolozkyDod;
+              kategorie["importit"] = true;
             }
           }
         }
@@ -244,7 +244,7 @@ namespace AspeServer.Jadro
       if (dr_s.Length == 0)
         return;
       foreach (DataRow row in dr_s)
-        row["importit"] = (object) 1;
+        row["importit"] = 1;
     }
 
     /// <summary>
@@ -254,58 +254,58 @@ namespace AspeServer.Jadro
     /// </summary>
     private bool ExistencePodobnehoSR()
     {
-      bool flag1 = false;
+      bool zakladaSeZakazka = false;
       if (dsVoleb != null)
-        flag1 = object.Equals(dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], (object) false);
-      bool flag2 = false;
-      object obj = VratKodPodobneMatrice(importCteni.sr_ds, Common_enum.Typy_Matric.SR);
-      if (obj is int)
+        zakladaSeZakazka = object.Equals(dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], false);
+      bool nalezena = false;
+      object kodMatrice = VratKodPodobneMatrice(importCteni.sr_ds, Common_enum.Typy_Matric.SR);
+      if (kodMatrice is int)
       {
-        importCteni.VratDSSR_pod((int) obj);
-        if (flag1)
+        importCteni.VratDSSR_pod((int) kodMatrice);
+        if (zakladaSeZakazka)
           importCteni.logWriter.WriteLine(StringResource.LoadStringCLI("strNenalezenaShodnaMatriceKL"));
-        flag2 = true;
+        nalezena = true;
       }
-      if (!flag2 && flag1)
+      if (!nalezena && zakladaSeZakazka)
         importCteni.logWriter.WriteLine(StringResource.LoadStringCLI("strVytvorenaMatriceSR"));
-      return flag2;
+      return nalezena;
     }
 
     private bool ExistenciPodobnehoSRInv()
     {
       // Unlike the other two checks, this one assumes dsVoleb is set.
-      bool flag1 = object.Equals(dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], (object) false);
-      bool flag2 = false;
-      object obj = VratKodPodobneMatrice(importCteni.srInv_ds, Common_enum.Typy_Matric.NSR);
-      if (obj is int)
+      bool zakladaSeZakazka = object.Equals(dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], false);
+      bool nalezena = false;
+      object kodMatrice = VratKodPodobneMatrice(importCteni.srInv_ds, Common_enum.Typy_Matric.NSR);
+      if (kodMatrice is int)
       {
-        importCteni.VratDSSRINV_pod((int) obj);
-        if (flag1)
+        importCteni.VratDSSRINV_pod((int) kodMatrice);
+        if (zakladaSeZakazka)
           importCteni.logWriter.WriteLine(StringResource.LoadStringCLI("strNenalezenaShodnaMatriceSR"));
-        flag2 = true;
+        nalezena = true;
       }
-      if (!flag2 && flag1)
+      if (!nalezena && zakladaSeZakazka)
         importCteni.logWriter.WriteLine(StringResource.LoadStringCLI("strVytvorenaMatriceSRinv"));
-      return flag2;
+      return nalezena;
     }
 
     private bool ExistencePodobnehoKV()
     {
-      bool flag1 = false;
+      bool zakladaSeZakazka = false;
       if (dsVoleb != null)
-        flag1 = object.Equals(dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], (object) false);
-      bool flag2 = false;
-      object obj = VratKodPodobneMatrice(importCteni.kv_ds, Common_enum.Typy_Matric.KV);
-      if (obj is int)
+        zakladaSeZakazka = object.Equals(dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], false);
+      bool nalezena = false;
+      object kodMatrice = VratKodPodobneMatrice(importCteni.kv_ds, Common_enum.Typy_Matric.KV);
+      if (kodMatrice is int)
       {
-        importCteni.VratDSKV_pod((int) obj);
-        if (flag1)
+        importCteni.VratDSKV_pod((int) kodMatrice);
+        if (zakladaSeZakazka)
           importCteni.logWriter.WriteLine(StringResource.LoadStringCLI("strNenalezenaShodnaMatriceKV"));
-        flag2 = true;
+        nalezena = true;
       }
-      if (!flag2 && flag1)
+      if (!nalezena && zakladaSeZakazka)
         importCteni.logWriter.WriteLine(StringResource.LoadStringCLI("strVytvorenaMatriceKV"));
-      return flag2;
+      return nalezena;
     }
 
     private void importCteni_OnBeforeStavbaRead(object sender)
@@ -326,32 +326,31 @@ namespace AspeServer.Jadro
       if (!ExistenciPodobnehoSRInv() && importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"] is int)
       {
         DataSet dataSet = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select* from c_sr_typy");
-        DataRow[] dataRowArray1 = importCteni.srInv_ds.Tables["c_sr_typy"].Select("kod<1");
-        if (dataRowArray1.Length != 0)
+        DataRow[] neulozeneTypy = importCteni.srInv_ds.Tables["c_sr_typy"].Select("kod<1");
+        if (neulozeneTypy.Length != 0)
         {
-          foreach (DataRow row in dataRowArray1)
+          foreach (DataRow row in neulozeneTypy)
           {
-            DataRow[] dataRowArray2 = dataSet.Tables[0].Select(string.Format("znacka = '{0}' and typ_psr = {1} and teldarel_priprava=" + row["teldarel_priprava"].ToString().Trim(), row["znacka"], row["typ_psr"]));
-            if (dataRowArray2.Length != 0)
+            DataRow[] shodneTypy = dataSet.Tables[0].Select(string.Format("znacka = '{0}' and typ_psr = {1} and teldarel_priprava=" + row["teldarel_priprava"].ToString().Trim(), row["znacka"], row["typ_psr"]));
+            if (shodneTypy.Length != 0)
             {
-              foreach (DataRow row1 in importCteni.srInv_ds.Tables["c_sr_pol"].Select("k_typ_sr =" + row["kod"].ToString()))
+              foreach (DataRow polozkaSR in importCteni.srInv_ds.Tables["c_sr_pol"].Select("k_typ_sr =" + row["kod"].ToString()))
               {
-                row["kod"] = dataRowArray2[0]["kod"];
-                row1["k_typ_sr"] = dataRowArray2[0]["kod"];
-                row["razitko"] = dataRowArray2[0]["razitko"];
+                row["kod"] = shodneTypy[0]["kod"];
+                polozkaSR["k_typ_sr"] = shodneTypy[0]["kod"];
+                row["razitko"] = shodneTypy[0]["razitko"];
                 row.AcceptChanges();
               }
             }
           }
         }
-        int[][] numArray = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetySRelaci(importCteni.srInv_ds, true);
+        int[][] noveKody = modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetySRelaci(importCteni.srInv_ds, true);
         // A negative kod is a temporary key; it is replaced with the first key
         // ZalozNoveVetySRelaci returned.
         if (Convert.ToInt32(importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"]) < 0)
-          importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"] = (object) numArray[0][0];
+          importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"] = noveKody[0][0];
       }
-      SortedLists_Ciselniku sortedLists = new SortedLists_Ciselniku(importCteni.A8_ds, importCteni.kv_ds, importCteni.sr_ds, importCteni.srInv_ds, dsVoleb, (DataSet) null);
-      importCteni.sls = sortedLists;
+      importCteni.sls = new SortedLists_Ciselniku(importCteni.A8_ds, importCteni.kv_ds, importCteni.sr_ds, importCteni.srInv_ds, dsVoleb, (DataSet) null);
     }
 
     private void importCteni_OnAfterTypCenyStavbyRead(object sender)
@@ -359,14 +358,14 @@ namespace AspeServer.Jadro
       // ExtendedProperties.Add throws on a duplicate key, so this handler may run only once for
       // each A8_ds.
       if (this.ExistencePodobnehoKV())
-        this.importCteni.A8_ds.ExtendedProperties.Add((object) "kv_existuje", (object) 1);
+        this.importCteni.A8_ds.ExtendedProperties.Add("kv_existuje", 1);
       else
-        this.importCteni.A8_ds.ExtendedProperties.Add((object) "kv_existuje", (object) 0);
+        this.importCteni.A8_ds.ExtendedProperties.Add("kv_existuje", 0);
       object intoKodSr = this.VratKodPodobneMatrice(this.importCteni.sr_ds, Common_enum.Typy_Matric.SR);
       if (intoKodSr != null)
-        this.importCteni.A8_ds.ExtendedProperties.Add((object) "sr_existuje", intoKodSr);
+        this.importCteni.A8_ds.ExtendedProperties.Add("sr_existuje", intoKodSr);
       else
-        this.importCteni.A8_ds.ExtendedProperties.Add((object) "sr_existuje", (object) -1);
+        this.importCteni.A8_ds.ExtendedProperties.Add("sr_existuje", -1);
     }
 
     private void importCteni_OnBeforeStavbaRead_PU(object sender)
@@ -381,17 +380,17 @@ namespace AspeServer.Jadro
       if (this.odkud == TYP_UZLU.A8)
       {
         int kodUzlu = this.KodUzlu;
-        int num1 = (int) this.importCteni.kv_ds.Tables["c_kv_seznam"].Rows[0]["kod"];
-        int num2 = (int) this.importCteni.sr_ds.Tables["c_sr_seznam"].Rows[0]["kod"];
-        this.importCteni.A8_ds.Tables["r_zakazky_var"].Rows[0]["k_kv"] = (object) num1;
-        this.importCteni.A8_ds.Tables["r_zakazky_var"].Rows[0]["k_sr"] = (object) num2;
-        object into = (object) null;
+        int kodKV = (int) this.importCteni.kv_ds.Tables["c_kv_seznam"].Rows[0]["kod"];
+        int kodSR = (int) this.importCteni.sr_ds.Tables["c_sr_seznam"].Rows[0]["kod"];
+        this.importCteni.A8_ds.Tables["r_zakazky_var"].Rows[0]["k_kv"] = kodKV;
+        this.importCteni.A8_ds.Tables["r_zakazky_var"].Rows[0]["k_sr"] = kodSR;
+        object into = null;
         if (this.importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"] is int)
-          into = (object) (int) this.importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"];
+          into = (int) this.importCteni.srInv_ds.Tables["c_sr_seznam"].Rows[0]["kod"];
         else
           into = modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("k_sr_inv", "g_param", "kod>0");
         this.importCteni.A8_ds.Tables["r_zakazky_var"].Rows[0]["k_sr_inv"] = into;
-        if (object.Equals(this.dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], (object) false))
+        if (object.Equals(this.dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], false))
         {
           this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["znacka"] = this.dsVoleb.Tables["VolbyImportu"].Rows[0]["znackaZ"];
           this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["nazev"] = this.dsVoleb.Tables["VolbyImportu"].Rows[0]["nazevZ"];
@@ -402,19 +401,19 @@ namespace AspeServer.Jadro
         {
           // An executing unit found neither by path nor by name falls back to the unit that
           // receives the import.
-          object obj = this.importCteni.sls.sl_utvary_cesty[(object) this.importCteni.Provadi_v_XML_cesta];
-          if (obj != null)
-            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = (object) (int) obj;
+          object kodProvadi = this.importCteni.sls.sl_utvary_cesty[this.importCteni.Provadi_v_XML_cesta];
+          if (kodProvadi != null)
+            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = (int) kodProvadi;
           else
-            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = (object) kodUzlu;
+            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = kodUzlu;
         }
         else
         {
-          object obj = this.importCteni.sls.sl_utvary[(object) this.importCteni.Provadi_v_XML];
-          if (obj != null)
-            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = (object) (int) obj;
+          object kodProvadi = this.importCteni.sls.sl_utvary[this.importCteni.Provadi_v_XML];
+          if (kodProvadi != null)
+            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = (int) kodProvadi;
           else
-            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = (object) kodUzlu;
+            this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["k_provadi"] = kodUzlu;
         }
         IUtvar iutvar = modulAspeServer.modulAspeSpravce.VratModulAspe().OtevriUtvar(kodUzlu);
         modulAspeServer.modulAspeSpravce.UvolniModulAspe();
@@ -426,17 +425,17 @@ namespace AspeServer.Jadro
         ds1.Tables["r_zakazky"].Columns.Remove("cesta_v_XML");
         ds2.Tables.Add(this.importCteni.A8_ds.Tables["r_zakazky_var"].Copy());
         ds2.Tables[0].Columns.Remove("kod_novy");
-        if (object.Equals(this.dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], (object) false))
+        if (object.Equals(this.dsVoleb.Tables["VolbyImportu"].Rows[0]["pridat"], false))
         {
           this._zak = iutvar.NovaZakazka(ds1, ds2);
-          this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["kod"] = (object) this._zak.KodVety;
+          this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["kod"] = this._zak.KodVety;
           this._var = this._zak.VratAktualniVariantu();
         }
         else
         {
           this._var = AspeVratInterface.VratIPrvek(TYP_UZLU.VAR, this.KodUzlu) as IVarianta;
           this._zak = (this._var as IPrvek).Parent as IZakazka;
-          this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["kod"] = (object) this._zak.KodVety;
+          this.importCteni.A8_ds.Tables["r_zakazky"].Rows[0]["kod"] = this._zak.KodVety;
         }
         ds1.Dispose();
         ds1 = (DataSet) null;
@@ -464,7 +463,7 @@ namespace AspeServer.Jadro
       // The monitoring rows are tied to the order here, so they can only be saved once _zak is
       // known.
       foreach (DataRow row in (InternalDataCollectionBase) this.importCteni.mon_ds.Tables["m_monitoring"].Rows)
-        row["k_zakazka"] = (object) this._zak.KodVety;
+        row["k_zakazka"] = this._zak.KodVety;
       modulAspeServer.modulAspeSpravce.AspeTabulky.ZalozNoveVetySRelaci(this.importCteni.mon_ds, true);
     }
 
@@ -523,7 +522,7 @@ namespace AspeServer.Jadro
           // The hash covers everything from byte 84 to the end of the file, so the stored digest
           // itself, read from byte 47, is never part of what is hashed.
           fileStream.Position = 84L;
-          byte[] numArray = new MD5CryptoServiceProvider().ComputeHash((Stream) fileStream);
+          byte[] spocitanyOtisk = new MD5CryptoServiceProvider().ComputeHash((Stream) fileStream);
           fileStream.Position = 47L;
           // Reads 32 characters as UTF-8, which gives the 16-byte digest as hex text, two
           // characters per byte.
@@ -536,14 +535,14 @@ namespace AspeServer.Jadro
             // character that is not hex throws, and the catch below turns that into false.
             for (int index = 0; index != 16; ++index)
               hex[index] = Convert.ToByte((string.Concat(chArray[2 * index].ToString(), chArray[2 * index + 1].ToString())), 16);
-            IEnumerator enumerator1 = numArray.GetEnumerator();
-            IEnumerator enumerator2 = hex.GetEnumerator();
+            IEnumerator spocitaneBajty = spocitanyOtisk.GetEnumerator();
+            IEnumerator ulozeneBajty = hex.GetEnumerator();
             // Only the 16 bytes MD5 produces are compared; the first byte that differs rejects the
             // file.
-            while (enumerator1.MoveNext())
+            while (spocitaneBajty.MoveNext())
             {
-              enumerator2.MoveNext();
-              if (!enumerator1.Current.Equals(enumerator2.Current))
+              ulozeneBajty.MoveNext();
+              if (!spocitaneBajty.Current.Equals(ulozeneBajty.Current))
                 return false;
             }
             return true;
@@ -567,7 +566,7 @@ namespace AspeServer.Jadro
     public bool LzeProvestImport(int kodRStromVar)
     {
       SqlParameter[] storedParams = modulAspeServer.modulAspeSpravce.AspeTabulky.VratStoredParams("usp_VratSlozeniExistujiciVariantyIA8");
-      storedParams[0].Value = (object) kodRStromVar;
+      storedParams[0].Value = kodRStromVar;
       DataSet dataSet = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduruVracejiciData("usp_VratSlozeniExistujiciVariantyIA8", storedParams);
       foreach (DataRow row in (InternalDataCollectionBase) dataSet.Tables[0].Rows)
       {
