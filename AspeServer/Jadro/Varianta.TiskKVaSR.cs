@@ -109,15 +109,15 @@ namespace AspeServer.Jadro
 			dataTable.Columns.Add("cena", typeof(decimal));
 			dataTable.Columns.Add("druh", typeof(string));
 			dataTable.Columns.Add("typ", typeof(string));
-			DataSet dataSet2 = this.VratVlastnosti(new string[]
+			DataSet kodyMatric = this.VratVlastnosti(new string[]
 			{
 				"k_kv",
 				"k_sr"
 			});
 			// k_kv and k_sr are cast to int below, so both must be set on the variant or the casts
 			// throw.
-			object obj = dataSet2.Tables[0].Rows[0]["k_kv"];
-			object kodSr = dataSet2.Tables[0].Rows[0]["k_sr"];
+			object kodKv = kodyMatric.Tables[0].Rows[0]["k_kv"];
+			object kodSr = kodyMatric.Tables[0].Rows[0]["k_sr"];
 			string[] sloupce = new string[]
 			{
 				"kod",
@@ -130,16 +130,16 @@ namespace AspeServer.Jadro
 			};
 			// Sorting by setrid keeps siblings in matrix order when the tree is built recursively
 			// from the root.
-			string radici = string.Format("k_kv={0} ORDER by setrid", (int)obj);
-			DataTable dataTable2 = this.VratVlastnostiZTabulky("c_kv_pkv", sloupce, radici).Tables[0];
+			string radici = string.Format("k_kv={0} ORDER by setrid", (int)kodKv);
+			DataTable polozkyMatrice = this.VratVlastnostiZTabulky("c_kv_pkv", sloupce, radici).Tables[0];
 			// Rows with a DBNull predecessor are the roots and start at level 0.
-			NaplnTablePolozkyRekurz(dataTable, dataTable2, DBNull.Value, 0);
+			NaplnTablePolozkyRekurz(dataTable, polozkyMatrice, DBNull.Value, 0);
 			VypocetniDataset_KV datasetKV = null;
 			AspeShared.Vypocet_KVSR.SR.VypocetniDataset_SR dataset_SR = null;
 			// Requesting detail passes 4 as the extended-calculation selector; without detail, 0
 			// is passed.
 			int kdyRozsirenyVypocet = posilatDetail ? 4 : 0;
-			(prvekDetail as IDatasety_KVSR).KVSR_VytvorVypocetniDataset(out datasetKV, out dataset_SR, (int)obj, (int)kodSr, this.KodVety, kdyRozsirenyVypocet, KodObjektuNO);
+			(prvekDetail as IDatasety_KVSR).KVSR_VytvorVypocetniDataset(out datasetKV, out dataset_SR, (int)kodKv, (int)kodSr, this.KodVety, kdyRozsirenyVypocet, KodObjektuNO);
 			if (tab != null && tab == "c_partneri")
 			{
 				AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.KV_NaplnVypocetniDatasetKoeficienty(datasetKV, kod, null, (prvekDetail as Trida).KodRStrom);
@@ -166,50 +166,49 @@ namespace AspeServer.Jadro
 				{
 					// With detail requested but no "detail" table produced, the whole print
 					// returns null rather than a partial dataset.
-					DataSet result = null;
-					return result;
+					return null;
 				}
 			}
 			DataRow dataRow = null;
-			DataRow[] array = null;
+			DataRow[] shodneRadky = null;
 			int count = datasetKV.POL.Rows.Count;
 			for (int i = 0; i < count; i++)
 			{
 				dataRow = datasetKV.POL.Rows[i];
 				// Only the first print row with the same k_typ_pkv receives the price and formula;
 				// any further matches keep their defaults.
-				array = dataTable.Select(string.Format("k_typ_pkv = {0}", Convert.ToInt32(dataRow["k_typ_pkv"])));
-				if (array.Length != 0)
+				shodneRadky = dataTable.Select(string.Format("k_typ_pkv = {0}", Convert.ToInt32(dataRow["k_typ_pkv"])));
+				if (shodneRadky.Length != 0)
 				{
-					array[0]["cena"] = (decimal)dataRow["cena"];
+					shodneRadky[0]["cena"] = (decimal)dataRow["cena"];
 					if (dataRow["Vzorec"] != DBNull.Value)
 					{
-						array[0]["druh"] = dataRow["Vzorec"];
+						shodneRadky[0]["druh"] = dataRow["Vzorec"];
 					}
 				}
 			}
-			DataRow dataRow2 = null;
-			DataTable dataTable3 = new DataTable("Hlavicka");
-			dataSet.Tables.Add(dataTable3);
-			dataTable3.Columns.Add("zakazka", typeof(string));
-			dataTable3.Columns.Add("zakazka_nazev", typeof(string));
-			dataTable3.Columns.Add("varianta", typeof(string));
-			dataTable3.Columns.Add("varianta_nazev", typeof(string));
-			dataTable3.Columns.Add("KurzEur", typeof(decimal));
-			dataRow2 = dataTable3.NewRow();
+			DataRow hlavicka = null;
+			DataTable tabulkaHlavicka = new DataTable("Hlavicka");
+			dataSet.Tables.Add(tabulkaHlavicka);
+			tabulkaHlavicka.Columns.Add("zakazka", typeof(string));
+			tabulkaHlavicka.Columns.Add("zakazka_nazev", typeof(string));
+			tabulkaHlavicka.Columns.Add("varianta", typeof(string));
+			tabulkaHlavicka.Columns.Add("varianta_nazev", typeof(string));
+			tabulkaHlavicka.Columns.Add("KurzEur", typeof(decimal));
+			hlavicka = tabulkaHlavicka.NewRow();
 			if (prvekDetail != null)
 			{
-				AspeSdilene.Enums.TYP_UZLU tYP_UZLU = prvekDetail.TypPrvku;
+				AspeSdilene.Enums.TYP_UZLU typPrvku = prvekDetail.TypPrvku;
 				// For a stage the header gains object columns taken from the stage, while project
 				// and variant text still come from this variant and its parent. Any other node
 				// type leaves the names empty.
-				if (tYP_UZLU != AspeSdilene.Enums.TYP_UZLU.Varianta)
+				if (typPrvku != AspeSdilene.Enums.TYP_UZLU.Varianta)
 				{
-					if (tYP_UZLU == AspeSdilene.Enums.TYP_UZLU.Etapa)
+					if (typPrvku == AspeSdilene.Enums.TYP_UZLU.Etapa)
 					{
-						dataTable3.Columns.Add("objekt", typeof(string));
-						dataTable3.Columns.Add("objekt_nazev", typeof(string));
-						DataSet dataSet3 = prvekDetail.VratVlastnosti(new string[]
+						tabulkaHlavicka.Columns.Add("objekt", typeof(string));
+						tabulkaHlavicka.Columns.Add("objekt_nazev", typeof(string));
+						DataSet vlastnostiObjektu = prvekDetail.VratVlastnosti(new string[]
 						{
 							"znacka",
 							"nazev"
@@ -218,55 +217,55 @@ namespace AspeServer.Jadro
 						{
 							prvekDetail = prvekDetail.Parent;
 						}
-						DataSet dataSet4 = this.VratVlastnosti(new string[]
+						DataSet vlastnostiVarianty = this.VratVlastnosti(new string[]
 						{
 							"znacka",
 							"nazev",
 							"k_mena"
 						});
-						DataSet dataSet5 = this.Parent.VratVlastnosti(new string[]
+						DataSet vlastnostiZakazky = this.Parent.VratVlastnosti(new string[]
 						{
 							"znacka",
 							"nazev"
 						});
-						dataRow2["zakazka"] = dataSet5.Tables[0].Rows[0]["znacka"].ToString();
-						dataRow2["zakazka_nazev"] = dataSet5.Tables[0].Rows[0]["nazev"].ToString();
-						dataRow2["varianta"] = dataSet4.Tables[0].Rows[0]["znacka"].ToString();
-						dataRow2["varianta_nazev"] = dataSet4.Tables[0].Rows[0]["nazev"].ToString();
-						dataRow2["objekt"] = dataSet3.Tables[0].Rows[0]["znacka"].ToString();
-						dataRow2["objekt_nazev"] = dataSet3.Tables[0].Rows[0]["nazev"].ToString();
+						hlavicka["zakazka"] = vlastnostiZakazky.Tables[0].Rows[0]["znacka"].ToString();
+						hlavicka["zakazka_nazev"] = vlastnostiZakazky.Tables[0].Rows[0]["nazev"].ToString();
+						hlavicka["varianta"] = vlastnostiVarianty.Tables[0].Rows[0]["znacka"].ToString();
+						hlavicka["varianta_nazev"] = vlastnostiVarianty.Tables[0].Rows[0]["nazev"].ToString();
+						hlavicka["objekt"] = vlastnostiObjektu.Tables[0].Rows[0]["znacka"].ToString();
+						hlavicka["objekt_nazev"] = vlastnostiObjektu.Tables[0].Rows[0]["nazev"].ToString();
 					}
 				}
 				else
 				{
-					DataSet dataSet6 = this.VratVlastnosti(new string[]
+					DataSet vlastnostiVarianty = this.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
 						"k_mena"
 					});
-					DataSet dataSet7 = this.Parent.VratVlastnosti(new string[]
+					DataSet vlastnostiZakazky = this.Parent.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev"
 					});
-					dataRow2["zakazka"] = dataSet7.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["zakazka_nazev"] = dataSet7.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow2["varianta"] = dataSet6.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["varianta_nazev"] = dataSet6.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["zakazka"] = vlastnostiZakazky.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["zakazka_nazev"] = vlastnostiZakazky.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["varianta"] = vlastnostiVarianty.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["varianta_nazev"] = vlastnostiVarianty.Tables[0].Rows[0]["nazev"].ToString();
 				}
 			}
 			// Divides the rate by the currency unit amount, with a null or zero amount treated as
 			// 1. For example, a rate of 2550 per 100 units gives 25.5, and a rate of 25.5 with
 			// amount 0 stays 25.5. The result is rounded to 3 places.
-			object obj2 = this.ProvedPrikazVracejiciHodnotu("select top 1 round(k.kurz / case when isnull(m.mnozstvi,0) = 0 then 1 else m.mnozstvi end, 3) kurz from c_meny m inner join c_kurzy k on k.k_mena = m.kod where znacka = 'EUR'");
-			if (obj2 == null || obj2 == DBNull.Value)
+			object kurzEur = this.ProvedPrikazVracejiciHodnotu("select top 1 round(k.kurz / case when isnull(m.mnozstvi,0) = 0 then 1 else m.mnozstvi end, 3) kurz from c_meny m inner join c_kurzy k on k.k_mena = m.kod where znacka = 'EUR'");
+			if (kurzEur == null || kurzEur == DBNull.Value)
 			{
 				// When no EUR rate row exists, a fixed fallback value is printed.
-				obj2 = 99m;
+				kurzEur = 99m;
 			}
-			dataRow2["KurzEur"] = (decimal)obj2;
-			dataTable3.Rows.Add(dataRow2);
+			hlavicka["KurzEur"] = (decimal)kurzEur;
+			tabulkaHlavicka.Rows.Add(hlavicka);
 			return dataSet;
 		}
 
@@ -284,27 +283,27 @@ namespace AspeServer.Jadro
 				{
 					if (pOLRow["k_vzorec"] != DBNull.Value)
 					{
-						int num = (int)pOLRow["k_vzorec"];
-						DataRow[] array = datasetKV.r_kv_vzorce.Select(string.Format("kod = {0}", num.ToString()));
-						if (array == null || array.Length == 0)
+						int kodVzorce = (int)pOLRow["k_vzorec"];
+						DataRow[] vzorce = datasetKV.r_kv_vzorce.Select(string.Format("kod = {0}", kodVzorce.ToString()));
+						if (vzorce == null || vzorce.Length == 0)
 						{
 							pOLRow["Vzorec"] = "";
 						}
 						else
 						{
-							DataRow[] array2 = datasetKV.r_kv_koef.Select(string.Format("k_vzorec = {0}", num.ToString()));
-							string text = (string)array[0]["vzorec"];
-							int num2 = array2.Length - 1;
-							for (int i = 0; i <= num2; i++)
+							DataRow[] koeficienty = datasetKV.r_kv_koef.Select(string.Format("k_vzorec = {0}", kodVzorce.ToString()));
+							string vzorec = (string)vzorce[0]["vzorec"];
+							int posledniIndex = koeficienty.Length - 1;
+							for (int i = 0; i <= posledniIndex; i++)
 							{
-								decimal decCislo = (decimal)array2[i]["koef"];
+								decimal decCislo = (decimal)koeficienty[i]["koef"];
 								// The mark is trimmed because the stored coefficient mark may
 								// carry padding that the placeholder in the formula does not.
-								string text2 = "{" + ((string)array2[i]["znacka"]).Trim() + "}";
-								string text3 = "{" + this.FormatujCisloNaTextBezNul(decCislo, 6, true) + "}";
-								text = text.Replace(text2, text3);
+								string zastupce = "{" + ((string)koeficienty[i]["znacka"]).Trim() + "}";
+								string dosazenaHodnota = "{" + this.FormatujCisloNaTextBezNul(decCislo, 6, true) + "}";
+								vzorec = vzorec.Replace(zastupce, dosazenaHodnota);
 							}
-							pOLRow["Vzorec"] = text;
+							pOLRow["Vzorec"] = vzorec;
 						}
 					}
 					else
@@ -323,23 +322,23 @@ namespace AspeServer.Jadro
 		/// </summary>
 		public string FormatujCisloNaTextBezNul(decimal decCislo, int iPocetMist, bool boolOddelovatNuly)
 		{
-			string text = decimal.Round(decCislo, iPocetMist).ToString();
-			if (text.IndexOf(',') != -1 || text.IndexOf('.') != -1)
+			string textCisla = decimal.Round(decCislo, iPocetMist).ToString();
+			if (textCisla.IndexOf(',') != -1 || textCisla.IndexOf('.') != -1)
 			{
-				text = text.TrimEnd(new char[]
+				textCisla = textCisla.TrimEnd(new char[]
 				{
 					'0'
 				});
-				text = text.TrimEnd(new char[]
+				textCisla = textCisla.TrimEnd(new char[]
 				{
 					'.'
 				});
-				text = text.TrimEnd(new char[]
+				textCisla = textCisla.TrimEnd(new char[]
 				{
 					','
 				});
 			}
-			return text;
+			return textCisla;
 		}
 
 		/// <summary>
@@ -366,12 +365,12 @@ namespace AspeServer.Jadro
 			dataTable.Columns.Add("zaklad1", typeof(decimal));
 			dataTable.Columns.Add("zaklad2", typeof(decimal));
 			dataTable.Columns.Add("zaklad3", typeof(decimal));
-			DataSet dataSet2 = this.VratVlastnosti(new string[]
+			DataSet kodyMatric = this.VratVlastnosti(new string[]
 			{
 				"k_kv",
 				"k_sr"
 			});
-			object obj = dataSet2.Tables[0].Rows[0]["k_sr"];
+			object kodSr = kodyMatric.Tables[0].Rows[0]["k_sr"];
 			string[] sloupce = new string[]
 			{
 				"kod",
@@ -380,57 +379,57 @@ namespace AspeServer.Jadro
 				"setrid",
 				"typ_vypoctu"
 			};
-			string radici = string.Format("k_sr={0} ORDER by setrid", (int)obj);
-			DataTable dataTable2 = this.VratVlastnostiZTabulky("c_sr_pol", sloupce, radici).Tables[0];
-			NaplnTablePolozkyRekurz_SR(dataTable, dataTable2, DBNull.Value, 0);
+			string radici = string.Format("k_sr={0} ORDER by setrid", (int)kodSr);
+			DataTable polozkyMatrice = this.VratVlastnostiZTabulky("c_sr_pol", sloupce, radici).Tables[0];
+			NaplnTablePolozkyRekurz_SR(dataTable, polozkyMatrice, DBNull.Value, 0);
 			AspeShared.Vypocet_KVSR.SR.VypocetniDataset_SR datasetSR = null;
-			(prvekDetail as IDatasety_KVSR).SR_VytvorVypocetniDataset(out datasetSR, (int)obj, this.KodVety);
+			(prvekDetail as IDatasety_KVSR).SR_VytvorVypocetniDataset(out datasetSR, (int)kodSr, this.KodVety);
 			DataRow dataRow = null;
-			DataRow[] array = null;
+			DataRow[] shodneRadky = null;
 			int count = datasetSR.POL.Rows.Count;
 			for (int i = 0; i < count; i++)
 			{
 				dataRow = datasetSR.POL.Rows[i];
 				// As in the KV print, only the first print row with the same k_typ_sr is filled.
 				// The casts require the SR values to be non-null.
-				array = dataTable.Select(string.Format("k_typ_sr = {0}", Convert.ToInt32(dataRow["k_typ_sr"])));
-				if (array.Length != 0)
+				shodneRadky = dataTable.Select(string.Format("k_typ_sr = {0}", Convert.ToInt32(dataRow["k_typ_sr"])));
+				if (shodneRadky.Length != 0)
 				{
-					array[0]["nc"] = (decimal)dataRow["nc"];
-					array[0]["oc"] = (decimal)dataRow["oc"];
-					array[0]["oc_mena"] = (decimal)dataRow["oc_mena"];
-					array[0]["zaklad1"] = (decimal)dataRow["zaklad1"];
-					array[0]["zaklad2"] = (decimal)dataRow["zaklad2"];
-					array[0]["zaklad3"] = (decimal)dataRow["zaklad3"];
+					shodneRadky[0]["nc"] = (decimal)dataRow["nc"];
+					shodneRadky[0]["oc"] = (decimal)dataRow["oc"];
+					shodneRadky[0]["oc_mena"] = (decimal)dataRow["oc_mena"];
+					shodneRadky[0]["zaklad1"] = (decimal)dataRow["zaklad1"];
+					shodneRadky[0]["zaklad2"] = (decimal)dataRow["zaklad2"];
+					shodneRadky[0]["zaklad3"] = (decimal)dataRow["zaklad3"];
 				}
 			}
-			DataRow dataRow2 = null;
-			DataTable dataTable3 = new DataTable("Hlavicka");
-			dataSet.Tables.Add(dataTable3);
-			dataTable3.Columns.Add("zakazka", typeof(string));
-			dataTable3.Columns.Add("zakazka_nazev", typeof(string));
-			dataTable3.Columns.Add("varianta", typeof(string));
-			dataTable3.Columns.Add("varianta_nazev", typeof(string));
-			dataTable3.Columns.Add("provadi", typeof(string));
-			dataTable3.Columns.Add("provadi_nazev", typeof(string));
-			dataTable3.Columns.Add("mena", typeof(string));
-			dataTable3.Columns.Add("sazba1", typeof(decimal));
-			dataTable3.Columns.Add("sazba2", typeof(decimal));
-			dataTable3.Columns.Add("sazba3", typeof(decimal));
-			dataRow2 = dataTable3.NewRow();
+			DataRow hlavicka = null;
+			DataTable tabulkaHlavicka = new DataTable("Hlavicka");
+			dataSet.Tables.Add(tabulkaHlavicka);
+			tabulkaHlavicka.Columns.Add("zakazka", typeof(string));
+			tabulkaHlavicka.Columns.Add("zakazka_nazev", typeof(string));
+			tabulkaHlavicka.Columns.Add("varianta", typeof(string));
+			tabulkaHlavicka.Columns.Add("varianta_nazev", typeof(string));
+			tabulkaHlavicka.Columns.Add("provadi", typeof(string));
+			tabulkaHlavicka.Columns.Add("provadi_nazev", typeof(string));
+			tabulkaHlavicka.Columns.Add("mena", typeof(string));
+			tabulkaHlavicka.Columns.Add("sazba1", typeof(decimal));
+			tabulkaHlavicka.Columns.Add("sazba2", typeof(decimal));
+			tabulkaHlavicka.Columns.Add("sazba3", typeof(decimal));
+			hlavicka = tabulkaHlavicka.NewRow();
 			if (prvekDetail != null)
 			{
 				switch (prvekDetail.TypPrvku)
 				{
 				case AspeSdilene.Enums.TYP_UZLU.Varianta:
 				{
-					DataSet dataSet3 = this.VratVlastnosti(new string[]
+					DataSet vlastnostiVarianty = this.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
 						"k_mena"
 					});
-					DataSet dataSet4 = this.Parent.VratVlastnosti(new string[]
+					DataSet vlastnostiZakazky = this.Parent.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
@@ -439,45 +438,45 @@ namespace AspeServer.Jadro
 						"sazba3",
 						"isnull(k_provadi,-1) as k_provadi"
 					});
-					DataSet dataSet5 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
+					DataSet meny = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
 					{
 						"znacka"
-					}, "kod=" + dataSet3.Tables[0].Rows[0]["k_mena"].ToString());
-					dataRow2["mena"] = dataSet5.Tables[0].Rows[0]["znacka"].ToString();
+					}, "kod=" + vlastnostiVarianty.Tables[0].Rows[0]["k_mena"].ToString());
+					hlavicka["mena"] = meny.Tables[0].Rows[0]["znacka"].ToString();
 					// k_provadi defaults to -1 in the query, so a project without a contractor
 					// looks up kod=-1 and the contractor fields stay empty when no row matches.
-					DataSet dataSet6 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
+					DataSet utvaryProvadi = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
 					{
 						"isnull(znacka,'') as znacka",
 						"isnull(nazev,'') as nazev"
-					}, "kod=" + dataSet4.Tables[0].Rows[0]["k_provadi"].ToString());
-					if (dataSet6 != null && dataSet6.Tables != null)
+					}, "kod=" + vlastnostiZakazky.Tables[0].Rows[0]["k_provadi"].ToString());
+					if (utvaryProvadi != null && utvaryProvadi.Tables != null)
 					{
-						foreach (DataRow dataRow3 in dataSet6.Tables[0].Rows)
+						foreach (DataRow utvar in utvaryProvadi.Tables[0].Rows)
 						{
-							dataRow2["provadi"] = dataSet6.Tables[0].Rows[0]["znacka"].ToString();
-							dataRow2["provadi_nazev"] = dataSet6.Tables[0].Rows[0]["nazev"].ToString();
+							hlavicka["provadi"] = utvaryProvadi.Tables[0].Rows[0]["znacka"].ToString();
+							hlavicka["provadi_nazev"] = utvaryProvadi.Tables[0].Rows[0]["nazev"].ToString();
 						}
 					}
-					dataRow2["zakazka"] = dataSet4.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["zakazka_nazev"] = dataSet4.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow2["varianta"] = dataSet3.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["varianta_nazev"] = dataSet3.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow2["sazba1"] = dataSet4.Tables[0].Rows[0]["sazba1"];
-					dataRow2["sazba2"] = dataSet4.Tables[0].Rows[0]["sazba2"];
-					dataRow2["sazba3"] = dataSet4.Tables[0].Rows[0]["sazba3"];
+					hlavicka["zakazka"] = vlastnostiZakazky.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["zakazka_nazev"] = vlastnostiZakazky.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["varianta"] = vlastnostiVarianty.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["varianta_nazev"] = vlastnostiVarianty.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["sazba1"] = vlastnostiZakazky.Tables[0].Rows[0]["sazba1"];
+					hlavicka["sazba2"] = vlastnostiZakazky.Tables[0].Rows[0]["sazba2"];
+					hlavicka["sazba3"] = vlastnostiZakazky.Tables[0].Rows[0]["sazba3"];
 					break;
 				}
 				case AspeSdilene.Enums.TYP_UZLU.Etapa:
 				{
-					dataTable3.Columns.Add("objekt", typeof(string));
-					dataTable3.Columns.Add("objekt_nazev", typeof(string));
-					DataSet dataSet7 = prvekDetail.VratVlastnosti(new string[]
+					tabulkaHlavicka.Columns.Add("objekt", typeof(string));
+					tabulkaHlavicka.Columns.Add("objekt_nazev", typeof(string));
+					DataSet vlastnostiObjektu = prvekDetail.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev"
 					});
-					DataSet dataSet8 = this.Parent.VratVlastnosti(new string[]
+					DataSet vlastnostiZakazky = this.Parent.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
@@ -486,44 +485,44 @@ namespace AspeServer.Jadro
 						"sazba3",
 						"isnull(k_provadi,-1) as k_provadi"
 					});
-					DataSet dataSet9 = this.VratVlastnosti(new string[]
+					DataSet vlastnostiVarianty = this.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
 						"k_mena"
 					});
-					DataSet dataSet10 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
+					DataSet meny = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_meny", new string[]
 					{
 						"znacka"
-					}, "kod=" + dataSet9.Tables[0].Rows[0]["k_mena"].ToString());
-					dataRow2["mena"] = dataSet10.Tables[0].Rows[0]["znacka"].ToString();
-					DataSet dataSet11 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
+					}, "kod=" + vlastnostiVarianty.Tables[0].Rows[0]["k_mena"].ToString());
+					hlavicka["mena"] = meny.Tables[0].Rows[0]["znacka"].ToString();
+					DataSet utvaryProvadi = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeTabulky.VratDataTabulky("c_utvary", new string[]
 					{
 						"isnull(znacka,'') as znacka",
 						"isnull(nazev,'') as nazev"
-					}, "kod=" + dataSet8.Tables[0].Rows[0]["k_provadi"].ToString());
-					if (dataSet11 != null && dataSet11.Tables != null)
+					}, "kod=" + vlastnostiZakazky.Tables[0].Rows[0]["k_provadi"].ToString());
+					if (utvaryProvadi != null && utvaryProvadi.Tables != null)
 					{
-						foreach (DataRow dataRow4 in dataSet11.Tables[0].Rows)
+						foreach (DataRow utvar in utvaryProvadi.Tables[0].Rows)
 						{
-							dataRow2["provadi"] = dataSet11.Tables[0].Rows[0]["znacka"].ToString();
-							dataRow2["provadi_nazev"] = dataSet11.Tables[0].Rows[0]["nazev"].ToString();
+							hlavicka["provadi"] = utvaryProvadi.Tables[0].Rows[0]["znacka"].ToString();
+							hlavicka["provadi_nazev"] = utvaryProvadi.Tables[0].Rows[0]["nazev"].ToString();
 						}
 					}
-					dataRow2["zakazka"] = dataSet8.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["zakazka_nazev"] = dataSet8.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow2["varianta"] = dataSet9.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["varianta_nazev"] = dataSet9.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow2["objekt"] = dataSet7.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow2["objekt_nazev"] = dataSet7.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow2["sazba1"] = dataSet8.Tables[0].Rows[0]["sazba1"];
-					dataRow2["sazba2"] = dataSet8.Tables[0].Rows[0]["sazba2"];
-					dataRow2["sazba3"] = dataSet8.Tables[0].Rows[0]["sazba3"];
+					hlavicka["zakazka"] = vlastnostiZakazky.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["zakazka_nazev"] = vlastnostiZakazky.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["varianta"] = vlastnostiVarianty.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["varianta_nazev"] = vlastnostiVarianty.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["objekt"] = vlastnostiObjektu.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["objekt_nazev"] = vlastnostiObjektu.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["sazba1"] = vlastnostiZakazky.Tables[0].Rows[0]["sazba1"];
+					hlavicka["sazba2"] = vlastnostiZakazky.Tables[0].Rows[0]["sazba2"];
+					hlavicka["sazba3"] = vlastnostiZakazky.Tables[0].Rows[0]["sazba3"];
 					break;
 				}
 				}
 			}
-			dataTable3.Rows.Add(dataRow2);
+			tabulkaHlavicka.Rows.Add(hlavicka);
 			return dataSet;
 		}
 
@@ -550,63 +549,63 @@ namespace AspeServer.Jadro
 			dataTable.Columns.Add("dokonceni", typeof(DateTime));
 			dataTable.Columns.Add("k_dodavatel", typeof(int));
 			dataTable.Columns.Add("k_typ_pkv", typeof(int));
-			object obj = this.VratVlastnost("k_kv");
-			DataTable dataTable2 = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratUdajeStromKVSubd((int)obj, null, null);
-			decimal num;
+			object kodKv = this.VratVlastnost("k_kv");
+			DataTable strukturaKV = AspeServer.Jadro.modulAspeServer.modulAspeSpravce.AspeAspe.VratUdajeStromKVSubd((int)kodKv, null, null);
+			decimal celkovaCena;
 			switch (prvekDetail.TypPrvku)
 			{
 			case AspeSdilene.Enums.TYP_UZLU.Varianta:
-				num = this.VratCenu();
+				celkovaCena = this.VratCenu();
 				break;
 			case AspeSdilene.Enums.TYP_UZLU.Etapa:
 			{
-				num = 0m;
+				celkovaCena = 0m;
 				// Price types 3 and 2 take the stage total from the summed cena_kc. Other types
 				// take oc of the SR root item for the stage. Unknown node types total 0.
 				if ((int)this.TypCeny == 3 || (int)this.TypCeny == 2)
 				{
-					DataTable dataTable3 = (prvekDetail as Etapa).SoucetCenRstrom();
-					if (dataTable3 != null && dataTable3.Rows.Count > 0)
+					DataTable soucetCen = (prvekDetail as Etapa).SoucetCenRstrom();
+					if (soucetCen != null && soucetCen.Rows.Count > 0)
 					{
-						num = (decimal)dataTable3.Rows[0]["cena_kc"];
+						celkovaCena = (decimal)soucetCen.Rows[0]["cena_kc"];
 					}
 				}
 				else
 				{
-					object obj2 = this.VratVlastnost("k_sr");
-					object k_typ_sr_rootu = Vrat_k_typ_sr_RootuZMatrice((int)obj2);
-					num = (decimal)(prvekDetail as IEtapa).VratCeny(k_typ_sr_rootu, (int)obj2)["oc"];
+					object kodSr = this.VratVlastnost("k_sr");
+					object k_typ_sr_rootu = Vrat_k_typ_sr_RootuZMatrice((int)kodSr);
+					celkovaCena = (decimal)(prvekDetail as IEtapa).VratCeny(k_typ_sr_rootu, (int)kodSr)["oc"];
 				}
 				break;
 			}
 			default:
-				num = 0m;
+				celkovaCena = 0m;
 				break;
 			}
-			DataRow dataRow = dataTable.NewRow();
-			dataRow["level"] = 0;
-			dataRow["typ"] = 0;
-			dataRow["znacka"] = StringResource.LoadString("strCelkem");
-			dataRow["nazev"] = "";
-			dataRow["cena"] = num;
-			dataRow["procento"] = 100m;
-			dataRow["zahajeni"] = DBNull.Value;
-			dataRow["dokonceni"] = DBNull.Value;
-			dataTable.Rows.Add(dataRow);
-			DataRow dataRow2 = dataTable.NewRow();
-			dataRow2["level"] = 1;
-			dataRow2["typ"] = 1;
-			dataRow2["znacka"] = StringResource.LoadString("strVlastniVykony");
-			dataRow2["nazev"] = "";
-			dataRow2["cena"] = 0m;
-			dataRow2["procento"] = 0m;
-			dataRow2["zahajeni"] = DBNull.Value;
-			dataRow2["dokonceni"] = DBNull.Value;
-			dataTable.Rows.Add(dataRow2);
+			DataRow radekCelkem = dataTable.NewRow();
+			radekCelkem["level"] = 0;
+			radekCelkem["typ"] = 0;
+			radekCelkem["znacka"] = StringResource.LoadString("strCelkem");
+			radekCelkem["nazev"] = "";
+			radekCelkem["cena"] = celkovaCena;
+			radekCelkem["procento"] = 100m;
+			radekCelkem["zahajeni"] = DBNull.Value;
+			radekCelkem["dokonceni"] = DBNull.Value;
+			dataTable.Rows.Add(radekCelkem);
+			DataRow radekVlastni = dataTable.NewRow();
+			radekVlastni["level"] = 1;
+			radekVlastni["typ"] = 1;
+			radekVlastni["znacka"] = StringResource.LoadString("strVlastniVykony");
+			radekVlastni["nazev"] = "";
+			radekVlastni["cena"] = 0m;
+			radekVlastni["procento"] = 0m;
+			radekVlastni["zahajeni"] = DBNull.Value;
+			radekVlastni["dokonceni"] = DBNull.Value;
+			dataTable.Rows.Add(radekVlastni);
 			// Percent is price divided by one hundredth of the total: a total of 250000 gives
 			// 2500, so a share of 50000 shows as 20%. A zero total falls back to 1, so the shares
 			// then show their raw prices.
-			decimal divider = num / 100m;
+			decimal divider = celkovaCena / 100m;
 			if (divider == 0m)
 			{
 				divider = 1m;
@@ -627,17 +626,17 @@ namespace AspeServer.Jadro
 				// Select returns the rows in sorted order while the table itself stays unsorted,
 				// so the rows are copied into a schema-only clone to keep that order for
 				// VlozRekurzSubd.
-				DataRow[] array = subdodavkyVP.Tables[0].Select("", "dodavatel, nazev_dodavatele ASC");
-				DataSet dataSet2 = subdodavkyVP.Clone();
-				DataRow[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				DataRow[] serazeneRadky = subdodavkyVP.Tables[0].Select("", "dodavatel, nazev_dodavatele ASC");
+				DataSet serazeneSubdodavky = subdodavkyVP.Clone();
+				DataRow[] radkyKopie = serazeneRadky;
+				for (int i = 0; i < radkyKopie.Length; i++)
 				{
-					DataRow dataRow3 = array2[i];
-					dataSet2.Tables[0].Rows.Add(dataRow3.ItemArray);
+					DataRow radek = radkyKopie[i];
+					serazeneSubdodavky.Tables[0].Rows.Add(radek.ItemArray);
 				}
-				subdodavkyVP = dataSet2;
+				subdodavkyVP = serazeneSubdodavky;
 			}
-			this.VlozRekurzSubd(dataTable2, subdodavkyVP, dataTable, 0, 1, divider);
+			this.VlozRekurzSubd(strukturaKV, subdodavkyVP, dataTable, 0, 1, divider);
 			decimal vlastniVykony;
 			// The first row added by VlozRekurzSubd at index 2 is taken as the amount to subtract.
 			// Without such a row, own work is the whole total.
@@ -649,72 +648,72 @@ namespace AspeServer.Jadro
 			{
 				vlastniVykony = 0m;
 			}
-			dataRow2["cena"] = num - vlastniVykony;
+			radekVlastni["cena"] = celkovaCena - vlastniVykony;
 			// Uses the same divider as the other rows, so the own-work percent stays consistent
 			// with the subcontract percents.
-			dataRow2["procento"] = (decimal)dataRow2["cena"] / divider;
-			DataRow dataRow4 = null;
-			DataTable dataTable4 = new DataTable("Hlavicka");
-			dataSet.Tables.Add(dataTable4);
-			dataTable4.Columns.Add("zakazka", typeof(string));
-			dataTable4.Columns.Add("zakazka_nazev", typeof(string));
-			dataTable4.Columns.Add("varianta", typeof(string));
-			dataTable4.Columns.Add("varianta_nazev", typeof(string));
-			dataRow4 = dataTable4.NewRow();
+			radekVlastni["procento"] = (decimal)radekVlastni["cena"] / divider;
+			DataRow hlavicka = null;
+			DataTable tabulkaHlavicka = new DataTable("Hlavicka");
+			dataSet.Tables.Add(tabulkaHlavicka);
+			tabulkaHlavicka.Columns.Add("zakazka", typeof(string));
+			tabulkaHlavicka.Columns.Add("zakazka_nazev", typeof(string));
+			tabulkaHlavicka.Columns.Add("varianta", typeof(string));
+			tabulkaHlavicka.Columns.Add("varianta_nazev", typeof(string));
+			hlavicka = tabulkaHlavicka.NewRow();
 			if (prvekDetail != null)
 			{
 				switch (prvekDetail.TypPrvku)
 				{
 				case AspeSdilene.Enums.TYP_UZLU.Varianta:
 				{
-					DataSet dataSet3 = this.VratVlastnosti(new string[]
+					DataSet vlastnostiVarianty = this.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
 						"k_mena"
 					});
-					DataSet dataSet4 = this.Parent.VratVlastnosti(new string[]
+					DataSet vlastnostiZakazky = this.Parent.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev"
 					});
-					dataRow4["zakazka"] = dataSet4.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow4["zakazka_nazev"] = dataSet4.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow4["varianta"] = dataSet3.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow4["varianta_nazev"] = dataSet3.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["zakazka"] = vlastnostiZakazky.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["zakazka_nazev"] = vlastnostiZakazky.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["varianta"] = vlastnostiVarianty.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["varianta_nazev"] = vlastnostiVarianty.Tables[0].Rows[0]["nazev"].ToString();
 					break;
 				}
 				case AspeSdilene.Enums.TYP_UZLU.Etapa:
 				{
-					dataTable4.Columns.Add("objekt", typeof(string));
-					dataTable4.Columns.Add("objekt_nazev", typeof(string));
-					DataSet dataSet5 = prvekDetail.VratVlastnosti(new string[]
+					tabulkaHlavicka.Columns.Add("objekt", typeof(string));
+					tabulkaHlavicka.Columns.Add("objekt_nazev", typeof(string));
+					DataSet vlastnostiObjektu = prvekDetail.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev"
 					});
-					DataSet dataSet6 = this.VratVlastnosti(new string[]
+					DataSet vlastnostiVarianty = this.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev",
 						"k_mena"
 					});
-					DataSet dataSet7 = this.Parent.VratVlastnosti(new string[]
+					DataSet vlastnostiZakazky = this.Parent.VratVlastnosti(new string[]
 					{
 						"znacka",
 						"nazev"
 					});
-					dataRow4["zakazka"] = dataSet7.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow4["zakazka_nazev"] = dataSet7.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow4["varianta"] = dataSet6.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow4["varianta_nazev"] = dataSet6.Tables[0].Rows[0]["nazev"].ToString();
-					dataRow4["objekt"] = dataSet5.Tables[0].Rows[0]["znacka"].ToString();
-					dataRow4["objekt_nazev"] = dataSet5.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["zakazka"] = vlastnostiZakazky.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["zakazka_nazev"] = vlastnostiZakazky.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["varianta"] = vlastnostiVarianty.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["varianta_nazev"] = vlastnostiVarianty.Tables[0].Rows[0]["nazev"].ToString();
+					hlavicka["objekt"] = vlastnostiObjektu.Tables[0].Rows[0]["znacka"].ToString();
+					hlavicka["objekt_nazev"] = vlastnostiObjektu.Tables[0].Rows[0]["nazev"].ToString();
 					break;
 				}
 				}
 			}
-			dataTable4.Rows.Add(dataRow4);
+			tabulkaHlavicka.Rows.Add(hlavicka);
 			return dataSet;
 		}
 	}
