@@ -30,9 +30,9 @@ namespace AspeServer.Jadro
         if (!(sqlServerInfo.ServerName == Environment.MachineName) && SysInfo.ver1(sqlServerInfo.Version) >= 10)
         {
           if (sqlServerInfo.InstanceName == "MSSQLSERVER")
-            arrayList.Add((object) sqlServerInfo.ServerName);
+            arrayList.Add(sqlServerInfo.ServerName);
           else
-            arrayList.Add((object) (sqlServerInfo.ServerName + "\\" + sqlServerInfo.InstanceName));
+            arrayList.Add(sqlServerInfo.ServerName + "\\" + sqlServerInfo.InstanceName);
         }
       }
       // Sorting happens before local instances are inserted at index 0, so local entries stay at
@@ -50,26 +50,26 @@ namespace AspeServer.Jadro
         RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Microsoft SQL Server");
         if (registryKey != null)
         {
-          object obj = registryKey.GetValue("InstalledInstances");
-          if (obj != null)
+          object instalovaneInstance = registryKey.GetValue("InstalledInstances");
+          if (instalovaneInstance != null)
           {
-            string[] strArray = (string[]) obj;
-            if (strArray.Length != 0)
+            string[] nazvyInstanci = (string[]) instalovaneInstance;
+            if (nazvyInstanci.Length != 0)
             {
-              foreach (string str1 in strArray)
+              foreach (string nazevInstance in nazvyInstanci)
               {
-                string str2 = "";
-                if (str1 == "MSSQLSERVER")
-                  str2 = "(local)";
+                string nazevServeru = "";
+                if (nazevInstance == "MSSQLSERVER")
+                  nazevServeru = "(local)";
                 else
-                  str2 = "(local)\\" + str1;
-                string name = string.Format("SOFTWARE\\Microsoft\\Microsoft SQL Server\\{0}\\MSSQLServer\\CurrentVersion", (object) str1);
+                  nazevServeru = "(local)\\" + nazevInstance;
+                string name = string.Format("SOFTWARE\\Microsoft\\Microsoft SQL Server\\{0}\\MSSQLServer\\CurrentVersion", nazevInstance);
                 registryKey = Registry.LocalMachine.OpenSubKey(name);
                 if (registryKey != null)
                 {
                   object o = registryKey.GetValue("CurrentVersion");
-                  if (o is string && this._IsDbV9Plus(o.ToString()) && arrayList.IndexOf((object) str2) < 0)
-                    arrayList.Insert(0, (object) str2);
+                  if (o is string && this._IsDbV9Plus(o.ToString()) && arrayList.IndexOf(nazevServeru) < 0)
+                    arrayList.Insert(0, nazevServeru);
                 }
               }
             }
@@ -86,23 +86,23 @@ namespace AspeServer.Jadro
         return;
       try
       {
-        object obj1 = SysInfo.RegQueryValue(phkResult, "InstalledInstances");
-        if (!(obj1 is string[]))
+        object instalovaneInstance = SysInfo.RegQueryValue(phkResult, "InstalledInstances");
+        if (!(instalovaneInstance is string[]))
           return;
-        foreach (string str1 in (string[]) obj1)
+        foreach (string nazevInstance in (string[]) instalovaneInstance)
         {
-          string str2;
-          if (str1 == "MSSQLSERVER")
-            str2 = "(local)";
+          string nazevServeru;
+          if (nazevInstance == "MSSQLSERVER")
+            nazevServeru = "(local)";
           else
-            str2 = "(local)\\" + str1;
-          string subKey = string.Format("SOFTWARE\\Microsoft\\Microsoft SQL Server\\{0}\\MSSQLServer\\CurrentVersion", (object) str1);
+            nazevServeru = "(local)\\" + nazevInstance;
+          string subKey = string.Format("SOFTWARE\\Microsoft\\Microsoft SQL Server\\{0}\\MSSQLServer\\CurrentVersion", nazevInstance);
           // This reuses phkResult, so the finally block closes only the last opened handle.
           if (SysInfo.RegOpenKeyEx(SysInfo.HKEY_LOCAL_MACHINE, subKey, 0, samDesired, out phkResult) == 0)
           {
-            object obj2 = SysInfo.RegQueryValue(phkResult, "CurrentVersion");
-            if (obj2 is string && this._IsDbV9Plus(obj2.ToString()) && al.IndexOf((object) str2) < 0)
-              al.Insert(0, (object) str2);
+            object verze = SysInfo.RegQueryValue(phkResult, "CurrentVersion");
+            if (verze is string && this._IsDbV9Plus(verze.ToString()) && al.IndexOf(nazevServeru) < 0)
+              al.Insert(0, nazevServeru);
           }
         }
       }
@@ -115,25 +115,24 @@ namespace AspeServer.Jadro
     public bool ConnectionIsPosible(string strConnectionString)
     {
       SqlConnection sqlConnection = new SqlConnection(strConnectionString);
-      bool flag = true;
+      bool lzePripojit = true;
       try
       {
         sqlConnection.Open();
         // A non-SQL exception from the version query is not caught here and propagates to the
         // caller.
-        flag = this.IsDbV9Plus(sqlConnection);
+        lzePripojit = this.IsDbV9Plus(sqlConnection);
       }
       catch (SqlException ex)
       {
-        SqlException senSql = ex;
-        modulSpravceLogger.ErrorException("ConnectionIsPosible", (Exception) senSql);
+        modulSpravceLogger.ErrorException("ConnectionIsPosible", ex);
         Trace.WriteLine(ex.Message);
-        flag = false;
+        lzePripojit = false;
       }
       // The connection is closed only on success; a failed open leaves nothing to close.
-      if (flag)
+      if (lzePripojit)
         sqlConnection.Close();
-      return flag;
+      return lzePripojit;
     }
 
     private bool _IsDbV9Plus(string s)
@@ -203,7 +202,7 @@ namespace AspeServer.Jadro
 
     public bool DirFileTest(string strDirTXT, string strServer)
     {
-      bool flag = false;
+      bool lzeZapisovat = false;
       // An empty folder means the default database folder, which can be tested only when the
       // server is this machine; for a remote server with no folder the result is false.
       if (strDirTXT.Length == 0 && this.IsDBServerLocalOrRemote(strServer))
@@ -213,11 +212,11 @@ namespace AspeServer.Jadro
         string path = strDirTXT.TrimEnd('\\') + "\\";
         try
         {
-          // Creating and deleting a probe file proves write access; flag is set before deletion so
+          // Creating and deleting a probe file proves write access; lzeZapisovat is set before deletion so
           // a failed delete still reports the folder writable.
-          using (StreamWriter text = File.CreateText(path + "tst.$$$"))
-            text.Close();
-          flag = true;
+          using (StreamWriter zkusebniSoubor = File.CreateText(path + "tst.$$$"))
+            zkusebniSoubor.Close();
+          lzeZapisovat = true;
           File.Delete(path + "tst.$$$");
         }
         catch (Exception ex)
@@ -226,16 +225,16 @@ namespace AspeServer.Jadro
           Trace.WriteLine(ex.Message);
         }
       }
-      return flag;
+      return lzeZapisovat;
     }
 
     private bool AttachDirTest(string strDBpath, SqlConnection connection)
     {
-      bool flag = true;
+      bool testProsel = true;
       strDBpath = strDBpath.TrimEnd('\\') + "\\";
       string file = this.ExtrahujToTmp(Application.StartupPath + "\\db\\db_install\\db\\aldemex.7zd", "aldemex_master.mdf");
       string path = strDBpath + "aldemex_masterTMP.mdf";
-      string str = strDBpath + "aldemex_masterTMP_log.ldf";
+      string cestaLdf = strDBpath + "aldemex_masterTMP_log.ldf";
       Trace.WriteLine(file);
       Trace.WriteLine(path);
       modulSpravceLogger.Warn("vzorFile> " + file);
@@ -252,11 +251,11 @@ namespace AspeServer.Jadro
       catch (SqlException ex)
       {
         Trace.WriteLine(ex.Message);
-        modulSpravceLogger.ErrorException("AttachDirTest", (Exception) ex);
+        modulSpravceLogger.ErrorException("AttachDirTest", ex);
         // Error 5105 is tolerated here and in the drop below, so only other SQL errors fail the
         // folder test.
         if (ex.Number != 5105)
-          flag = false;
+          testProsel = false;
       }
       try
       {
@@ -265,10 +264,10 @@ namespace AspeServer.Jadro
       }
       catch (SqlException ex)
       {
-        modulSpravceLogger.ErrorException("DetachDirTest", (Exception) ex);
+        modulSpravceLogger.ErrorException("DetachDirTest", ex);
         Trace.WriteLine(ex.Message);
         if (ex.Number != 5105)
-          flag = false;
+          testProsel = false;
       }
       try
       {
@@ -277,34 +276,34 @@ namespace AspeServer.Jadro
         Thread.Sleep(2000);
         if (File.Exists(path))
           File.Delete(path);
-        if (File.Exists(str))
-          File.Delete(str);
+        if (File.Exists(cestaLdf))
+          File.Delete(cestaLdf);
         if (File.Exists(file))
           File.Delete(file);
       }
       catch (UnauthorizedAccessException ex)
       {
-        modulSpravceLogger.ErrorException("DeleteFile", (Exception) ex);
+        modulSpravceLogger.ErrorException("DeleteFile", ex);
         Trace.WriteLine(ex.Message);
       }
       catch (IOException ex)
       {
-        modulSpravceLogger.ErrorException("DeleteFile", (Exception) ex);
+        modulSpravceLogger.ErrorException("DeleteFile", ex);
         Trace.WriteLine(ex.Message);
       }
-      return flag;
+      return testProsel;
     }
 
     public bool DoDBDirTest(string strDBpath, string strConnectionString)
     {
-      bool flag = true;
+      bool testProsel = true;
       string cmdText = string.Empty;
       if (strDBpath.Length > 0)
       {
         strDBpath = strDBpath.TrimEnd('\\') + "\\";
         // The test database is created and dropped in one batch; a CREATE failure raises and the
         // method reports false. Single quotes in the path are doubled for the SQL literal.
-        cmdText = string.Format("CREATE DATABASE tesst ON ( NAME = tesst_dat, FILENAME = '{0}test$$$.mdf',\tSIZE = 10,MAXSIZE = 50,\tFILEGROWTH = 10 );IF  EXISTS (SELECT name FROM master.dbo.sysdatabases WHERE name = N'tesst')\tDROP DATABASE [tesst];", (object) strDBpath.Replace("'", "''"));
+        cmdText = string.Format("CREATE DATABASE tesst ON ( NAME = tesst_dat, FILENAME = '{0}test$$$.mdf',\tSIZE = 10,MAXSIZE = 50,\tFILEGROWTH = 10 );IF  EXISTS (SELECT name FROM master.dbo.sysdatabases WHERE name = N'tesst')\tDROP DATABASE [tesst];", strDBpath.Replace("'", "''"));
       }
       else
         cmdText = "CREATE DATABASE tesst;IF  EXISTS (SELECT name FROM master.dbo.sysdatabases WHERE name = N'tesst')\tDROP DATABASE [tesst];";
@@ -319,7 +318,7 @@ namespace AspeServer.Jadro
             // The attach test copies files with File.Copy from this machine, so it runs only when
             // the server resolves to the local host.
             if (this.IsDBServerLocalOrRemote(sqlConnection.DataSource))
-              flag = this.AttachDirTest(strDBpath, sqlConnection);
+              testProsel = this.AttachDirTest(strDBpath, sqlConnection);
           }
           sqlConnection.Close();
         }
@@ -331,10 +330,10 @@ namespace AspeServer.Jadro
           modulSpravceLogger.Warn(cmdText);
           modulSpravceLogger.ErrorException("DoDBDirTest", ex);
           Trace.WriteLine(ex.Message);
-          flag = false;
+          testProsel = false;
         }
       }
-      return flag;
+      return testProsel;
     }
 
     public DirectoryInfo[] GetDirectoryInfo(string fullPath)
@@ -374,22 +373,22 @@ namespace AspeServer.Jadro
 
     public bool FileSQLExist(string conString, string path)
     {
-      bool flag = false;
+      bool existuje = false;
       using (SqlConnection sqlConnection = new SqlConnection(conString))
       {
         sqlConnection.Open();
-        SqlCommand sqlCommand = new SqlCommand(string.Format("XP_FILEEXIST '{0}'", (object) path.Replace("'", "''")), sqlConnection);
+        SqlCommand sqlCommand = new SqlCommand(string.Format("XP_FILEEXIST '{0}'", path.Replace("'", "''")), sqlConnection);
         using (SqlDataReader sqlDataReader = sqlCommand.ExecuteReader())
         {
           while (sqlDataReader.Read())
           {
             if (sqlDataReader[0].ToString().Trim() == "1")
-              flag = true;
+              existuje = true;
           }
         }
         sqlConnection.Close();
       }
-      return flag;
+      return existuje;
     }
 
     public ArrayList GetDrivesInfo()
@@ -400,13 +399,13 @@ namespace AspeServer.Jadro
       // with each drive letter.
       lpRootPathName[1] = (byte) 58;
       lpRootPathName[2] = (byte) 92;
-      byte[] numArray = lpRootPathName;
+      byte[] korenJednotky = lpRootPathName;
       foreach (string logicalDrive in Directory.GetLogicalDrives())
       {
-        numArray[0] = checked ((byte) logicalDrive[0]);
+        korenJednotky[0] = checked ((byte) logicalDrive[0]);
         // Drive type 3 is a fixed disk, so removable, network and optical drives are excluded.
-        if (GetDriveTypeA(numArray) == 3)
-          arrayList.Add((object) logicalDrive);
+        if (GetDriveTypeA(korenJednotky) == 3)
+          arrayList.Add(logicalDrive);
       }
       return arrayList;
     }
@@ -417,11 +416,11 @@ namespace AspeServer.Jadro
       using (SqlConnection sqlConnection = new SqlConnection(conString))
       {
         sqlConnection.Open();
-        SqlCommand sqlCommand = new SqlCommand(string.Format("XP_SUBDIRS '{0}'", (object) dirNode_FullPath.Replace("'", "''")), sqlConnection);
+        SqlCommand sqlCommand = new SqlCommand(string.Format("XP_SUBDIRS '{0}'", dirNode_FullPath.Replace("'", "''")), sqlConnection);
         using (SqlDataReader sqlDataReader = sqlCommand.ExecuteReader())
         {
           while (sqlDataReader.Read())
-            arrayList.Add((object) sqlDataReader.GetString(0));
+            arrayList.Add(sqlDataReader.GetString(0));
         }
         sqlConnection.Close();
       }
@@ -438,7 +437,7 @@ namespace AspeServer.Jadro
         using (SqlDataReader sqlDataReader = sqlCommand.ExecuteReader())
         {
           while (sqlDataReader.Read())
-            arrayList.Add((object) (sqlDataReader.GetString(0) + ":\\"));
+            arrayList.Add(sqlDataReader.GetString(0) + ":\\");
         }
         sqlConnection.Close();
       }
@@ -451,7 +450,7 @@ namespace AspeServer.Jadro
       using (SqlConnection sqlConnection = new SqlConnection(conString))
       {
         sqlConnection.Open();
-        SqlCommand sqlCommand = new SqlCommand(string.Format("XP_DIRTREE '{0}',1,1", (object) dirNode_FullPath.Replace("'", "''")), sqlConnection);
+        SqlCommand sqlCommand = new SqlCommand(string.Format("XP_DIRTREE '{0}',1,1", dirNode_FullPath.Replace("'", "''")), sqlConnection);
         using (SqlDataReader sqlDataReader = sqlCommand.ExecuteReader())
         {
           while (sqlDataReader.Read())
@@ -466,10 +465,10 @@ namespace AspeServer.Jadro
                 // The extension match is ordinal and case-sensitive, so ".BAK" is not listed,
                 // unlike the local GetFiles filter.
                 if (fileName.EndsWith(".bak", StringComparison.Ordinal) || fileName.EndsWith(".tm", StringComparison.Ordinal))
-                  arrayList.Add((object) sqlDataReader.GetString(0));
+                  arrayList.Add(sqlDataReader.GetString(0));
               }
               else
-                arrayList.Add((object) sqlDataReader.GetString(0));
+                arrayList.Add(sqlDataReader.GetString(0));
             }
           }
         }
@@ -486,14 +485,14 @@ namespace AspeServer.Jadro
       // and opening the returned connection fails.
       if (applicationSetting.ConfigSecurity.Equals("SSPI"))
       {
-        connectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True", (object) applicationSetting.ConfigServer, (object) applicationSetting.ConfigDatabaze);
+        connectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True", applicationSetting.ConfigServer, applicationSetting.ConfigDatabaze);
       }
       else
       {
-        string retezec1 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigUsr);
-        string retezec2 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigPwd);
-        if (!string.IsNullOrEmpty(retezec1))
-          connectionString = string.Format("Data Source={0};Initial Catalog={3};User ID={1};Password={2}", (object) applicationSetting.ConfigServer, (object) retezec1, (object) retezec2, (object) applicationSetting.ConfigDatabaze);
+        string uzivatel = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigUsr);
+        string heslo = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(applicationSetting.ConfigPwd);
+        if (!string.IsNullOrEmpty(uzivatel))
+          connectionString = string.Format("Data Source={0};Initial Catalog={3};User ID={1};Password={2}", applicationSetting.ConfigServer, uzivatel, heslo, applicationSetting.ConfigDatabaze);
       }
       return new SqlConnection(connectionString);
     }
@@ -507,8 +506,8 @@ namespace AspeServer.Jadro
     {
       // A 32-bit process loads 7z.dll from the x86 subfolder; a 64-bit one uses the startup
       // folder.
-      string str = Environment.Is64BitProcess ? "" : "\\x86\\";
-      string path = Application.StartupPath + str + "\\7z.dll";
+      string podslozka = Environment.Is64BitProcess ? "" : "\\x86\\";
+      string path = Application.StartupPath + podslozka + "\\7z.dll";
       Trace.WriteLine("[GetSevenZipPath] : " + path);
       return path;
     }
@@ -541,8 +540,8 @@ namespace AspeServer.Jadro
 
     public void CreateFirmThreadStart()
     {
-      string str1 = "";
-      bool flag = false;
+      string chyba = "";
+      bool vytvoreno = false;
       try
       {
         ProcessStartInfo processStartInfo = new ProcessStartInfo(ThisModule.GetModulePath() + "db\\db_install\\adbf.exe");
@@ -552,8 +551,8 @@ namespace AspeServer.Jadro
           this.m_usr = "";
           this.m_pwd = "";
         }
-        string str2 = this.ExtrahujToTmp(ThisModule.GetModulePath() + "db\\db_install\\db\\aldemex.7zd", "aldemex.MDF");
-        processStartInfo.Arguments = " -D " + QuoteArgument(this.m_nazev) + " -F " + QuoteArgument(str2);
+        string souborMdf = this.ExtrahujToTmp(ThisModule.GetModulePath() + "db\\db_install\\db\\aldemex.7zd", "aldemex.MDF");
+        processStartInfo.Arguments = " -D " + QuoteArgument(this.m_nazev) + " -F " + QuoteArgument(souborMdf);
         ProcessStartInfo processStartInfo1;
         if (this.m_db_dir == null)
         {
@@ -582,13 +581,13 @@ namespace AspeServer.Jadro
         processStartInfo.WindowStyle = ProcessWindowStyle.Normal;
         Process process = Process.Start(processStartInfo);
         process.WaitForExit();
-        flag = process.ExitCode == 0;
+        vytvoreno = process.ExitCode == 0;
       }
       catch (Exception)
       {
-        str1 = "Aldemex database factory not found.";
+        chyba = "Aldemex database factory not found.";
       }
-      if (flag)
+      if (vytvoreno)
       {
         try
         {
@@ -596,7 +595,7 @@ namespace AspeServer.Jadro
           sqlConnection.Open();
           DataSet dataSet = new DataSet();
           SqlDataAdapter sqlDataAdapter = new SqlDataAdapter("SELECT kod,version FROM c_firmy WHERE nazev = @nazev", sqlConnection);
-          sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@nazev", (object) this.m_nazev);
+          sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@nazev", this.m_nazev);
           sqlDataAdapter.Fill(dataSet);
           // Assumes the external tool registered the company in c_firmy under the same name; with
           // no matching row this throws and the message is logged at the end.
@@ -609,14 +608,14 @@ namespace AspeServer.Jadro
         }
         catch (Exception ex)
         {
-          str1 = ex.Message;
+          chyba = ex.Message;
         }
       }
       // The flag is set whether or not creation succeeded so a poller never waits forever when
       // creation fails.
       this.m_bCreateFirmThreadExited = true;
-      if (str1 != "")
-        modulSpravceLogger.ErrorException("CreateFirmThreadStart", new Exception(str1));
+      if (chyba != "")
+        modulSpravceLogger.ErrorException("CreateFirmThreadStart", new Exception(chyba));
     }
 
     public int CreateFirm(string nazev, string popis, string server, string db_dir, bool win_overeni, string usr, string pwd)
@@ -656,32 +655,32 @@ namespace AspeServer.Jadro
       catch (Exception)
       {
       }
-      string str = string.Empty;
+      string pripojovaciRetezec = string.Empty;
       if (dataSet != null)
       {
-        string retezec1 = dataSet.Tables[0].Rows[0]["server"].ToString();
-        string retezec2 = dataSet.Tables[0].Rows[0]["nazev"].ToString();
-        if (object.Equals(dataSet.Tables[0].Rows[0]["win_overeni"], (object) true))
+        string nazevServeru = dataSet.Tables[0].Rows[0]["server"].ToString();
+        string nazevDatabaze = dataSet.Tables[0].Rows[0]["nazev"].ToString();
+        if (object.Equals(dataSet.Tables[0].Rows[0]["win_overeni"], true))
         {
-          str = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True", (object) retezec1, (object) retezec2);
+          pripojovaciRetezec = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True", nazevServeru, nazevDatabaze);
         }
         else
         {
-          string retezec3 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["usr"].ToString());
-          string retezec4 = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["pwd"].ToString());
-          str = string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3}", (object) retezec1, (object) retezec2, (object) retezec3, (object) retezec4);
+          string uzivatel = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["usr"].ToString());
+          string heslo = SdileneObjekty.AspeKodovani.DekodujJakoRetezec(dataSet.Tables[0].Rows[0]["pwd"].ToString());
+          pripojovaciRetezec = string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3}", nazevServeru, nazevDatabaze, uzivatel, heslo);
         }
       }
-      return str;
+      return pripojovaciRetezec;
     }
 
     public void GetFirmSettings(int kod, out string nazev, out string popis, out string server, out bool win_overeni, out string usr, out string pwd, out string version, out bool online, out bool zalohovat, out DateTime dalsi_zaloha, out string adresar, out byte pocet_zaloh, out byte frekvence_zaloh, bool bezVerze)
     {
-      string empty = string.Empty;
+      string pripojovaciRetezec = string.Empty;
       try
       {
         SqlParameter[] spParams = AspeConfigTabulky.VratStoredParams("usp_GetFirmSettings");
-        spParams[0].Value = (object) kod;
+        spParams[0].Value = kod;
         AspeConfigTabulky.ProvedProceduru("usp_GetFirmSettings", spParams);
         nazev = (string) spParams[1].Value;
         popis = (string) spParams[2].Value;
@@ -703,16 +702,16 @@ namespace AspeServer.Jadro
         if (!bezVerze & online && !SdileneObjekty.ApplicationSetting.ConfigServer.ToUpper().Contains("SQL2K8"))
         {
           if (win_overeni)
-            empty = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True;Pooling=no;Connect Timeout=5", (object) server, (object) nazev);
+            pripojovaciRetezec = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True;Pooling=no;Connect Timeout=5", server, nazev);
           else
-            empty = string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3};Pooling=no;Connect Timeout=5", (object) server, (object) nazev, (object) usr, (object) pwd);
-          SqlConnection sqlConnection = new SqlConnection(empty);
+            pripojovaciRetezec = string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3};Pooling=no;Connect Timeout=5", server, nazev, usr, pwd);
+          SqlConnection sqlConnection = new SqlConnection(pripojovaciRetezec);
           try
           {
             sqlConnection.Open();
-            object obj = new SqlCommand("SELECT verze FROM g_param", sqlConnection) { CommandTimeout = 5 }.ExecuteScalar();
-            if (obj is string)
-              version = obj.ToString();
+            object verzeDb = new SqlCommand("SELECT verze FROM g_param", sqlConnection) { CommandTimeout = 5 }.ExecuteScalar();
+            if (verzeDb is string)
+              version = verzeDb.ToString();
             sqlConnection.Close();
           }
           catch (SqlException)
@@ -729,7 +728,7 @@ namespace AspeServer.Jadro
       }
       catch (SqlException ex)
       {
-        throw new AspeException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), (Exception) ex);
+        throw new AspeException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), ex);
       }
     }
 
@@ -738,26 +737,26 @@ namespace AspeServer.Jadro
       try
       {
         SqlParameter[] spParams = AspeConfigTabulky.VratStoredParams("usp_SetFirmSettings");
-        spParams[0].Value = (object) kod;
-        spParams[1].Value = (object) nazev;
-        spParams[2].Value = (object) popis;
-        spParams[3].Value = (object) server;
-        spParams[4].Value = (object) win_overeni;
+        spParams[0].Value = kod;
+        spParams[1].Value = nazev;
+        spParams[2].Value = popis;
+        spParams[3].Value = server;
+        spParams[4].Value = win_overeni;
         // Null credentials are stored as encoded empty strings, never as database NULL.
-        spParams[5].Value = (object) SdileneObjekty.AspeKodovani.KodujJakoRetezec(usr == null ? "" : usr);
-        spParams[6].Value = (object) SdileneObjekty.AspeKodovani.KodujJakoRetezec(pwd == null ? "" : pwd);
-        spParams[7].Value = (object) version.TrimStart('?', ' ');
-        spParams[8].Value = (object) online;
-        spParams[9].Value = (object) zalohovat;
-        spParams[10].Value = (object) dalsi_zaloha;
-        spParams[11].Value = (object) adresar;
-        spParams[12].Value = (object) pocet_zaloh;
-        spParams[13].Value = (object) frekvence_zaloh;
+        spParams[5].Value = SdileneObjekty.AspeKodovani.KodujJakoRetezec(usr == null ? "" : usr);
+        spParams[6].Value = SdileneObjekty.AspeKodovani.KodujJakoRetezec(pwd == null ? "" : pwd);
+        spParams[7].Value = version.TrimStart('?', ' ');
+        spParams[8].Value = online;
+        spParams[9].Value = zalohovat;
+        spParams[10].Value = dalsi_zaloha;
+        spParams[11].Value = adresar;
+        spParams[12].Value = pocet_zaloh;
+        spParams[13].Value = frekvence_zaloh;
         AspeConfigTabulky.ProvedProceduru("usp_SetFirmSettings", spParams);
       }
       catch (SqlException ex)
       {
-        throw new AspeException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), (Exception) ex);
+        throw new AspeException(ErrorID.ConfigDatabase, SdileneObjekty.ChyboveHlaseni(ErrorID.ConfigDatabase), ex);
       }
     }
 
@@ -770,11 +769,11 @@ namespace AspeServer.Jadro
       SqlDataAdapter selectCommand = new SqlDataAdapter("SELECT nazev, server FROM c_firmy WHERE kod = " + this.m_kod.ToString(), connection);
       DataSet dataSet = new DataSet();
       selectCommand.Fill(dataSet);
-      string str1 = dataSet.Tables[0].Rows[0]["nazev"].ToString();
+      string nazevFirmy = dataSet.Tables[0].Rows[0]["nazev"].ToString();
       string server = dataSet.Tables[0].Rows[0]["server"].ToString();
       connection.Close();
       ProcessStartInfo processStartInfo = new ProcessStartInfo(ThisModule.GetModulePath() + "db\\db_install\\adbf.exe");
-      processStartInfo.Arguments = " -S " + QuoteArgument(server) + " -D " + QuoteArgument(str1) + " -L " + QuoteArgument(AspeSdilene.Tools.VratCestuProUkladaniLogu("adbf_update__" + str1)) + " /U /C";
+      processStartInfo.Arguments = " -S " + QuoteArgument(server) + " -D " + QuoteArgument(nazevFirmy) + " -L " + QuoteArgument(AspeSdilene.Tools.VratCestuProUkladaniLogu("adbf_update__" + nazevFirmy)) + " /U /C";
       // The bottom version is passed only when given, otherwise the tool runs without -V.
       if (this.m_strBottomVersion != null && this.m_strBottomVersion != "")
         processStartInfo.Arguments = processStartInfo.Arguments + " -V " + QuoteArgument(this.m_strBottomVersion);
