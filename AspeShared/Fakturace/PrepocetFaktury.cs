@@ -326,25 +326,25 @@ namespace AspeShared.Fakturace
                 {
                     #region zjisteni soucinu dphNaPoloz cenaPoloz
 
-                    object obj = null;
-                    object obj2 = null;
+                    object zakladSValorizaci = null;
+                    object zakladBezValorizace = null;
                     foreach (DataRow rowy in ds.Tables[1].Rows)
                     {
                         if (rowy.RowState != DataRowState.Deleted)
                         {
-                            obj = sectiObjekty(obj, rowy["cerpano_zaklad1"]);
-                            obj = sectiObjekty(obj, rowy["cerpano_zaklad2"]);
-                            obj = sectiObjekty(obj, rowy["cerpano_zaklad3"]);
-                            // obj2 is the running base without valorisation. obj holds the same
-                            // total with valorisation added.
-                            obj2 = sectiObjekty(obj2, rowy["cerpano_zaklad1"]);
-                            obj2 = sectiObjekty(obj2, rowy["cerpano_zaklad2"]);
-                            obj2 = sectiObjekty(obj2, rowy["cerpano_zaklad3"]);
-                            obj = sectiObjekty(obj, rowy["valorizace"]);
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["cerpano_zaklad1"]);
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["cerpano_zaklad2"]);
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["cerpano_zaklad3"]);
+                            // zakladBezValorizace is the running base without valorisation.
+                            // zakladSValorizaci holds the same total with valorisation added.
+                            zakladBezValorizace = sectiObjekty(zakladBezValorizace, rowy["cerpano_zaklad1"]);
+                            zakladBezValorizace = sectiObjekty(zakladBezValorizace, rowy["cerpano_zaklad2"]);
+                            zakladBezValorizace = sectiObjekty(zakladBezValorizace, rowy["cerpano_zaklad3"]);
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["valorizace"]);
                         }
                     }
-                    dphNaPoloz = obj is decimal ? (decimal)obj : decimal.Zero;
-                    cenaPoloz = obj2 is decimal ? (decimal)obj2 : decimal.Zero;
+                    dphNaPoloz = zakladSValorizaci is decimal ? (decimal)zakladSValorizaci : decimal.Zero;
+                    cenaPoloz = zakladBezValorizace is decimal ? (decimal)zakladBezValorizace : decimal.Zero;
                     // The discount is spread over the plain base or over base plus valorisation.
                     decimal zakladSlevy = SlevaBezValorizace ? cenaPoloz : dphNaPoloz;
 
@@ -386,24 +386,24 @@ namespace AspeShared.Fakturace
                         {
                             // Starting from 0 and not null means an item with no decimal amounts
                             // still gets a discount of 0.
-                            obj = 0;
-                            obj2 = 0;
-                            obj = sectiObjekty(obj, rowy["cerpano_zaklad1"]);
-                            obj = sectiObjekty(obj, rowy["cerpano_zaklad2"]);
-                            obj = sectiObjekty(obj, rowy["cerpano_zaklad3"]);
-                            obj2 = obj;
-                            obj = sectiObjekty(obj, rowy["valorizace"]);
-                            if (obj is decimal)
+                            zakladSValorizaci = 0;
+                            zakladBezValorizace = 0;
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["cerpano_zaklad1"]);
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["cerpano_zaklad2"]);
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["cerpano_zaklad3"]);
+                            zakladBezValorizace = zakladSValorizaci;
+                            zakladSValorizaci = sectiObjekty(zakladSValorizaci, rowy["valorizace"]);
+                            if (zakladSValorizaci is decimal)
                             {
                                 if (SlevaBezValorizace)
                                 {
-                                    rowy["sleva"] = base_nastav * (decimal)obj2;
-                                    rowy["sleva_p"] = (decimal)obj2 != decimal.Zero ? (decimal)rowy["sleva"] / (decimal)obj2 * 100 : decimal.Zero;
+                                    rowy["sleva"] = base_nastav * (decimal)zakladBezValorizace;
+                                    rowy["sleva_p"] = (decimal)zakladBezValorizace != decimal.Zero ? (decimal)rowy["sleva"] / (decimal)zakladBezValorizace * 100 : decimal.Zero;
                                 }
                                 else
                                 {
-                                    rowy["sleva"] = base_nastav * (decimal)obj;
-                                    rowy["sleva_p"] = (decimal)obj != decimal.Zero ? (decimal)rowy["sleva"] / (decimal)obj * 100 : decimal.Zero;
+                                    rowy["sleva"] = base_nastav * (decimal)zakladSValorizaci;
+                                    rowy["sleva_p"] = (decimal)zakladSValorizaci != decimal.Zero ? (decimal)rowy["sleva"] / (decimal)zakladSValorizaci * 100 : decimal.Zero;
                                 }
                                 slevaCelkem = sectiObjekty(slevaCelkem, rowy["sleva"]);
                             }
