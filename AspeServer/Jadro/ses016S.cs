@@ -873,7 +873,7 @@ namespace AspeServer.Jadro
                         kontrola = false;
 
 
-                    ArrayList list = new ArrayList();
+                    ArrayList kodyMimoFiltr = new ArrayList();
 
                     DataTable zp_dt = new DataTable("ZP");
                     zp_dt.Columns.Add("kod", typeof(int));
@@ -916,11 +916,11 @@ namespace AspeServer.Jadro
 
                     if (param[2] != null && param[3] == null)
                     {
-                        bool flag = true;
+                        bool smazanRadek = true;
                         DateTime d1 = (DateTime)param[2];
-                        while (flag)
+                        while (smazanRadek)
                         {
-                            flag = false;
+                            smazanRadek = false;
                             foreach (DataRow r in zp_dt.Rows)
                                 if (r["mesic"] != DBNull.Value && r["rok"] != DBNull.Value && new DateTime(int.Parse(r["rok"].ToString()), int.Parse(r["mesic"].ToString()), 1) != d1)
                                 {
@@ -928,23 +928,23 @@ namespace AspeServer.Jadro
                                     {
                                         r.Delete();
                                         zp_dt.AcceptChanges();
-                                        flag = true;
+                                        smazanRadek = true;
                                         break;
                                     }
                                     else
-                                        list.Add((int)r["kod"]);
+                                        kodyMimoFiltr.Add((int)r["kod"]);
                                 }
                         }
                     }
 
                     if (param[2] != null && param[3] != null)
                     {
-                        bool flag = true;
+                        bool smazanRadek = true;
                         DateTime d1 = (DateTime)param[2];
                         DateTime d2 = (DateTime)param[3];
-                        while (flag)
+                        while (smazanRadek)
                         {
-                            flag = false;
+                            smazanRadek = false;
                             foreach (DataRow r in zp_dt.Rows)
                                 if (r["mesic"] != DBNull.Value && r["rok"] != DBNull.Value)
                                 {
@@ -955,11 +955,11 @@ namespace AspeServer.Jadro
                                         {
                                             r.Delete();
                                             zp_dt.AcceptChanges();
-                                            flag = true;
+                                            smazanRadek = true;
                                             break;
                                         }
                                         else
-                                            list.Add((int)r["kod"]);
+                                            kodyMimoFiltr.Add((int)r["kod"]);
                                     }
                                 }
                         }
@@ -973,7 +973,7 @@ namespace AspeServer.Jadro
                                 investdodav = "k_dodavatel";
                             else
                                 investdodav = "k_investor";
-                            bool flag = false;
+                            bool smazanRadek = false;
                             while (true)
                             {
                                 foreach (DataRow r in zp_dt.Rows)
@@ -983,16 +983,16 @@ namespace AspeServer.Jadro
                                         {
                                             r.Delete();
                                             zp_dt.AcceptChanges();
-                                            flag = true;
+                                            smazanRadek = true;
                                             break;
                                         }
                                         else
-                                            list.Add((int)r["kod"]);
+                                            kodyMimoFiltr.Add((int)r["kod"]);
                                     }
-                                if (!flag)
+                                if (!smazanRadek)
                                     break;
                                 else
-                                    flag = false;
+                                    smazanRadek = false;
                             }
                         }
                     if (isEtapa == 5 && zp_dt.Rows.Count != 0)
@@ -1347,7 +1347,7 @@ namespace AspeServer.Jadro
                                             ds.Tables[nazvy_skupiny2[2]].Select("");
                                         }
                                     }
-                                    foreach (int kod in list)
+                                    foreach (int kod in kodyMimoFiltr)
                                     {
                                         foreach (DataRow r in ds.Tables["ZP"].Select(string.Format("kod={0}", kod)))
                                         {
