@@ -25,18 +25,18 @@ namespace AspeServer.Jadro
 
         public bool AktualizujVetyPolozkyMonitoring(DataSet ds_hodnoty)
         {
-            bool flag = false;
+            bool ulozeno = false;
             try
             {
                 modulAspeServer.modulAspeSpravce.AspeTabulky.AktualizujVety(ds_hodnoty);
-                flag = true;
+                ulozeno = true;
             }
             catch (AspeException exception)
             {
-                flag = false;
+                ulozeno = false;
                 throw exception;
             }
-            return flag;
+            return ulozeno;
         }
 
         public DataSet VratDataZTabulky(string NazevTabulky, string[] pole, string podminka)
@@ -53,7 +53,7 @@ namespace AspeServer.Jadro
 
         public void kopirujMonitoringJakoMatrici(int k_mon_kop, string zn, string naz)
         {
-            int num = -1;
+            int kodKopie = -1;
             DataSet tscet = modulAspeServer.modulAspeSpravce.AspeTabulky.VytvorDefaultniVetu("m_monitoring");
             tscet.Tables[0].Rows.Clear();
             if (k_mon_kop > -1)
@@ -62,14 +62,14 @@ namespace AspeServer.Jadro
                 parameterArray[0].Value = k_mon_kop;
                 parameterArray[1].Value = null;
                 modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedProceduru("usp_KopieMonitoring", parameterArray);
-                num = (int)parameterArray[2].Value;
+                kodKopie = (int)parameterArray[2].Value;
             }
-            if (num > -1)
+            if (kodKopie > -1)
             {
-                DataSet set3 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData($"select * from m_monitoring where kod = {num}");
-                if (((set3 != null) && (set3.Tables.Count > 0)) && (set3.Tables[0].Rows.Count > 0))
+                DataSet kopie = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData($"select * from m_monitoring where kod = {kodKopie}");
+                if (((kopie != null) && (kopie.Tables.Count > 0)) && (kopie.Tables[0].Rows.Count > 0))
                 {
-                    tscet.Tables[0].Rows.Add(set3.Tables[0].Rows[0].ItemArray);
+                    tscet.Tables[0].Rows.Add(kopie.Tables[0].Rows[0].ItemArray);
                 }
                 if (((tscet != null) && (tscet.Tables.Count > 0)) && (tscet.Tables[0].Rows.Count > 0))
                 {
@@ -83,11 +83,11 @@ namespace AspeServer.Jadro
 
         public DataSet VratPolozkyMonitoring(int kod_varianta)
         {
-            int num = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "r_strom", $"k_typ_uzlu = {11} and k_vety = {kod_varianta}");
-            string cmdText = $"select r_polozky.* from dbo.uf_nasledniky({num},{15}) T1 inner join r_polozky on T1.k_vety = r_polozky.kod";
-            DataSet set = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
-            set.Tables[0].TableName = "r_polozky";
-            return set;
+            int kodUzluVarianty = (int)modulAspeServer.modulAspeSpravce.AspeTabulky.VratHodnotu("kod", "r_strom", $"k_typ_uzlu = {11} and k_vety = {kod_varianta}");
+            string cmdText = $"select r_polozky.* from dbo.uf_nasledniky({kodUzluVarianty},{15}) T1 inner join r_polozky on T1.k_vety = r_polozky.kod";
+            DataSet polozky = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
+            polozky.Tables[0].TableName = "r_polozky";
+            return polozky;
         }
 
         public void MonKontrolaIntegrity(int kRstrom, int k_mon, ref StringBuilder log)
@@ -114,73 +114,73 @@ namespace AspeServer.Jadro
             dataSet.Tables[0].Columns.Add("sd", typeof(string));
             dataSet.Tables[0].Rows.Clear();
             DataRow row = dataSet.Tables[0].NewRow();
-            DataSet set2 = this.VratMonitoring(kRstrom);
-            if (((set2 != null) && (set2.Tables.Count > 0)) && (set2.Tables[0].Rows.Count > 0))
+            DataSet monitoring = this.VratMonitoring(kRstrom);
+            if (((monitoring != null) && (monitoring.Tables.Count > 0)) && (monitoring.Tables[0].Rows.Count > 0))
             {
-                foreach (DataRow row2 in set2.Tables[0].Rows)
+                foreach (DataRow radekMonitoringu in monitoring.Tables[0].Rows)
                 {
                     row = dataSet.Tables[0].NewRow();
                     dataSet.Tables[0].Rows.Add(row);
                     row["chyba"] = 0;
-                    if (row2["k_pr"].GetType().ToString() != "System.DBNull")
+                    if (radekMonitoringu["k_pr"].GetType().ToString() != "System.DBNull")
                     {
-                        row["kod"] = (int) row2["k_pr"];
+                        row["kod"] = (int) radekMonitoringu["k_pr"];
                     }
                     else
                     {
                         row["kod"] = 0;
                     }
-                    if (row2["k_monitoring_polozka"].GetType().ToString() != "System.DBNull")
+                    if (radekMonitoringu["k_monitoring_polozka"].GetType().ToString() != "System.DBNull")
                     {
-                        row["k_monitoring_polozka"] = Convert.ToInt32(row2["k_monitoring_polozka"]);
+                        row["k_monitoring_polozka"] = Convert.ToInt32(radekMonitoringu["k_monitoring_polozka"]);
                     }
                     else
                     {
                         row["k_monitoring_polozka"] = 0;
                     }
-                    if (row2["por_cislo"].GetType().ToString() != "System.DBNull")
+                    if (radekMonitoringu["por_cislo"].GetType().ToString() != "System.DBNull")
                     {
-                        row["por_cislo"] = Convert.ToInt32(row2["por_cislo"]);
+                        row["por_cislo"] = Convert.ToInt32(radekMonitoringu["por_cislo"]);
                     }
                     else
                     {
                         row["por_cislo"] = 0;
                     }
-                    row["znacka"] = row2["pr"].ToString().Trim();
-                    row["varianta"] = row2["var_polozky"].ToString().Trim();
-                    row["nazev"] = row2["pr_nazev"].ToString().Trim();
-                    if (row2["monitoring_ridici_mnozstvi"].GetType().ToString() != "System.DBNull")
+                    row["znacka"] = radekMonitoringu["pr"].ToString().Trim();
+                    row["varianta"] = radekMonitoringu["var_polozky"].ToString().Trim();
+                    row["nazev"] = radekMonitoringu["pr_nazev"].ToString().Trim();
+                    if (radekMonitoringu["monitoring_ridici_mnozstvi"].GetType().ToString() != "System.DBNull")
                     {
-                        row["monitoring_ridici_mnozstvi"] = Convert.ToDecimal(row2["monitoring_ridici_mnozstvi"]);
+                        row["monitoring_ridici_mnozstvi"] = Convert.ToDecimal(radekMonitoringu["monitoring_ridici_mnozstvi"]);
                     }
                     else
                     {
                         row["monitoring_ridici_mnozstvi"] = 0;
                     }
-                    if (row2["monitoring_ridici"].GetType().ToString() != "System.DBNull")
+                    if (radekMonitoringu["monitoring_ridici"].GetType().ToString() != "System.DBNull")
                     {
-                        row["monitoring_ridici"] = Convert.ToBoolean(row2["monitoring_ridici"]);
+                        row["monitoring_ridici"] = Convert.ToBoolean(radekMonitoringu["monitoring_ridici"]);
                     }
                     else
                     {
                         row["monitoring_ridici"] = false;
                     }
-                    if (row2["mj_pr"].GetType().ToString() != "System.DBNull")
+                    if (radekMonitoringu["mj_pr"].GetType().ToString() != "System.DBNull")
                     {
-                        row["mj"] = row2["mj_pr"].ToString().Trim();
+                        row["mj"] = radekMonitoringu["mj_pr"].ToString().Trim();
                     }
                     else
                     {
                         row["mj"] = "";
                     }
-                    if (row2["k_monitoring_polozka"].GetType().ToString() != "System.DBNull")
+                    if (radekMonitoringu["k_monitoring_polozka"].GetType().ToString() != "System.DBNull")
                     {
-                        row["k_monitoring_polozka"] = Convert.ToInt32(row2["k_monitoring_polozka"]);
-                        row["zatrideni"] = row2["moni"].ToString().Trim();
-                        row["zatrid_pop"] = row2["moni_nazev"].ToString().Trim();
-                        if (row2["mj_moni"].GetType().ToString() != "System.DBNull")
+                        row["k_monitoring_polozka"] = Convert.ToInt32(radekMonitoringu["k_monitoring_polozka"]);
+                        row["zatrideni"] = radekMonitoringu["moni"].ToString().Trim();
+                        row["zatrid_pop"] = radekMonitoringu["moni_nazev"].ToString().Trim();
+                        if (radekMonitoringu["mj_moni"].GetType().ToString() != "System.DBNull")
                         {
-                            row["zatrid_mj"] = row2["mj_moni"].ToString().Trim();
+                            row["zatrid_mj"] = radekMonitoringu["mj_moni"].ToString().Trim();
                         }
                         else
                         {
@@ -191,34 +191,34 @@ namespace AspeServer.Jadro
                     {
                         row["zatrideni"] = "";
                     }
-                    row["sd"] = row2["sd"].ToString().Trim();
-                    string str = "";
+                    row["sd"] = radekMonitoringu["sd"].ToString().Trim();
+                    string cestaEtap = "";
                     for (int i = 1; i < 10; i++)
                     {
                         string index = "o" + i.ToString().Trim();
-                        if ((row2[index].GetType().ToString() != "System.DBNull") || (row2[index].ToString().Trim() != ""))
+                        if ((radekMonitoringu[index].GetType().ToString() != "System.DBNull") || (radekMonitoringu[index].ToString().Trim() != ""))
                         {
-                            str = str + "[" + row2[index].ToString().Trim() + "]";
+                            cestaEtap = cestaEtap + "[" + radekMonitoringu[index].ToString().Trim() + "]";
                         }
                     }
-                    row["etapa"] = str;
+                    row["etapa"] = cestaEtap;
                     if (((int) row["k_monitoring_polozka"]) > 0)
                     {
                         string cmdText = $"select kod from m_monitoring_polozky m where k_monitoring = {k_mon} and kod = {row["k_monitoring_polozka"]} and not exists(select * from m_monitoring_polozky where k_monitoring = {k_mon} and k_predch = m.kod)";
-                        DataSet set3 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
-                        if (((set3 == null) || (set3.Tables.Count <= 0)) || (set3.Tables[0].Rows.Count <= 0))
+                        DataSet nalezeno = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
+                        if (((nalezeno == null) || (nalezeno.Tables.Count <= 0)) || (nalezeno.Tables[0].Rows.Count <= 0))
                         {
                             cmdText = $"select kod from m_monitoring_polozky m where k_monitoring = {k_mon} and kod = {row["k_monitoring_polozka"]} and exists(select * from m_monitoring_polozky where k_monitoring = {k_mon} and k_predch = m.kod)";
-                            set3 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
-                            if (((set3 != null) && (set3.Tables.Count > 0)) && (set3.Tables[0].Rows.Count > 0))
+                            nalezeno = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
+                            if (((nalezeno != null) && (nalezeno.Tables.Count > 0)) && (nalezeno.Tables[0].Rows.Count > 0))
                             {
                                 row["chyba"] = 1;
                             }
                             else
                             {
                                 cmdText = $"select kod from m_monitoring_polozky m where k_monitoring <> {k_mon} and kod = {row["k_monitoring_polozka"]}";
-                                set3 = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
-                                if (((set3 != null) && (set3.Tables.Count > 0)) && (set3.Tables[0].Rows.Count > 0))
+                                nalezeno = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(cmdText);
+                                if (((nalezeno != null) && (nalezeno.Tables.Count > 0)) && (nalezeno.Tables[0].Rows.Count > 0))
                                 {
                                     row["chyba"] = 2;
                                 }
@@ -235,8 +235,7 @@ namespace AspeServer.Jadro
                     }
                     if (((int) row["chyba"]) > 0)
                     {
-                        string str3 = $"update r_polozky set k_monitoring_polozka = NULL, monitoring_ridici = NULL, monitoring_ridici_mnozstvi = NULL where kod = {row["kod"]}";
-                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(str3);
+                        modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData($"update r_polozky set k_monitoring_polozka = NULL, monitoring_ridici = NULL, monitoring_ridici_mnozstvi = NULL where kod = {row["kod"]}");
                     }
                 }
             }
@@ -249,12 +248,12 @@ namespace AspeServer.Jadro
             log.Append("-----------------------------------------------------------\n");
             if (view.Count > 0)
             {
-                foreach (DataRowView view2 in view)
+                foreach (DataRowView chybnaPolozka in view)
                 {
                     log.Append(string.Concat(new object[] { 
-                        StringResource.LoadStringCLI("strEtapy"), ": ", view2["etapa"].ToString().Trim(), " ", StringResource.LoadStringCLI("strStavDil1"), ": ", view2["sd"].ToString().Trim(), " ", StringResource.LoadStringCLI("strPC"), ": ", view2["por_cislo"].ToString().Trim(), " ", StringResource.LoadStringCLI("strZnacka"), ": ", view2["znacka"].ToString().Trim(), ".", view2["varianta"].ToString().Trim(), 
-                        " ", StringResource.LoadStringCLI("strNazev"), ": ", view2["nazev"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", view2["mj"].ToString().Trim(), "  / ", StringResource.LoadStringCLI("strZatrideniZnacka"), ":", view2["zatrideni"].ToString().Trim(), 
-                        " ", StringResource.LoadStringCLI("strNazev"), ": ", view2["zatrid_pop"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", view2["zatrid_mj"].ToString().Trim(), "\n"
+                        StringResource.LoadStringCLI("strEtapy"), ": ", chybnaPolozka["etapa"].ToString().Trim(), " ", StringResource.LoadStringCLI("strStavDil1"), ": ", chybnaPolozka["sd"].ToString().Trim(), " ", StringResource.LoadStringCLI("strPC"), ": ", chybnaPolozka["por_cislo"].ToString().Trim(), " ", StringResource.LoadStringCLI("strZnacka"), ": ", chybnaPolozka["znacka"].ToString().Trim(), ".", chybnaPolozka["varianta"].ToString().Trim(), 
+                        " ", StringResource.LoadStringCLI("strNazev"), ": ", chybnaPolozka["nazev"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", chybnaPolozka["mj"].ToString().Trim(), "  / ", StringResource.LoadStringCLI("strZatrideniZnacka"), ":", chybnaPolozka["zatrideni"].ToString().Trim(), 
+                        " ", StringResource.LoadStringCLI("strNazev"), ": ", chybnaPolozka["zatrid_pop"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", chybnaPolozka["zatrid_mj"].ToString().Trim(), "\n"
                      }));
                 }
             }
@@ -270,12 +269,12 @@ namespace AspeServer.Jadro
             log.Append("-----------------------------------------------\n");
             if (view.Count > 0)
             {
-                foreach (DataRowView view3 in view)
+                foreach (DataRowView chybnaPolozka in view)
                 {
                     log.Append(string.Concat(new object[] { 
-                        StringResource.LoadStringCLI("strEtapy"), ": ", view3["etapa"].ToString().Trim(), " ", StringResource.LoadStringCLI("strStavDil1"), ": ", view3["sd"].ToString().Trim(), " ", StringResource.LoadStringCLI("strPC"), ": ", view3["por_cislo"].ToString().Trim(), " ", StringResource.LoadStringCLI("strZnacka"), ": ", view3["znacka"].ToString().Trim(), ".", view3["varianta"].ToString().Trim(), 
-                        " ", StringResource.LoadStringCLI("strNazev"), ": ", view3["nazev"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", view3["mj"].ToString().Trim(), "  / ", StringResource.LoadStringCLI("strZatrideniZnacka"), ":", view3["zatrideni"].ToString().Trim(), 
-                        " ", StringResource.LoadStringCLI("strNazev"), ": ", view3["zatrid_pop"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", view3["zatrid_mj"].ToString().Trim(), "\n"
+                        StringResource.LoadStringCLI("strEtapy"), ": ", chybnaPolozka["etapa"].ToString().Trim(), " ", StringResource.LoadStringCLI("strStavDil1"), ": ", chybnaPolozka["sd"].ToString().Trim(), " ", StringResource.LoadStringCLI("strPC"), ": ", chybnaPolozka["por_cislo"].ToString().Trim(), " ", StringResource.LoadStringCLI("strZnacka"), ": ", chybnaPolozka["znacka"].ToString().Trim(), ".", chybnaPolozka["varianta"].ToString().Trim(), 
+                        " ", StringResource.LoadStringCLI("strNazev"), ": ", chybnaPolozka["nazev"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", chybnaPolozka["mj"].ToString().Trim(), "  / ", StringResource.LoadStringCLI("strZatrideniZnacka"), ":", chybnaPolozka["zatrideni"].ToString().Trim(), 
+                        " ", StringResource.LoadStringCLI("strNazev"), ": ", chybnaPolozka["zatrid_pop"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", chybnaPolozka["zatrid_mj"].ToString().Trim(), "\n"
                      }));
                 }
             }
@@ -291,11 +290,11 @@ namespace AspeServer.Jadro
             log.Append("---------------------------------------\n");
             if (view.Count > 0)
             {
-                foreach (DataRowView view4 in view)
+                foreach (DataRowView chybnaPolozka in view)
                 {
                     log.Append(string.Concat(new object[] { 
-                        StringResource.LoadStringCLI("strEtapy"), ": ", view4["etapa"].ToString().Trim(), " ", StringResource.LoadStringCLI("strStavDil1"), ": ", view4["sd"].ToString().Trim(), " ", StringResource.LoadStringCLI("strPC"), ": ", view4["por_cislo"].ToString().Trim(), " ", StringResource.LoadStringCLI("strZnacka"), ": ", view4["znacka"].ToString().Trim(), ".", view4["varianta"].ToString().Trim(), 
-                        " ", StringResource.LoadStringCLI("strNazev"), ": ", view4["nazev"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", view4["mj"].ToString().Trim(), "\n"
+                        StringResource.LoadStringCLI("strEtapy"), ": ", chybnaPolozka["etapa"].ToString().Trim(), " ", StringResource.LoadStringCLI("strStavDil1"), ": ", chybnaPolozka["sd"].ToString().Trim(), " ", StringResource.LoadStringCLI("strPC"), ": ", chybnaPolozka["por_cislo"].ToString().Trim(), " ", StringResource.LoadStringCLI("strZnacka"), ": ", chybnaPolozka["znacka"].ToString().Trim(), ".", chybnaPolozka["varianta"].ToString().Trim(), 
+                        " ", StringResource.LoadStringCLI("strNazev"), ": ", chybnaPolozka["nazev"].ToString().Trim(), " ", StringResource.LoadStringCLI("strMJ"), ": ", chybnaPolozka["mj"].ToString().Trim(), "\n"
                      }));
                 }
             }
