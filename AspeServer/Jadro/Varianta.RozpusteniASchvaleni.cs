@@ -334,9 +334,9 @@ namespace AspeServer.Jadro
 		{
 			get
 			{
-				object obj = VratVlastnost("prozatimni_ceny");
+				object hodnota = VratVlastnost("prozatimni_ceny");
                 // A null or non-boolean value reads as false.
-                return (obj is Boolean && ((Boolean)obj) == true);
+                return (hodnota is Boolean && ((Boolean)hodnota) == true);
 			}
 		}
 
