@@ -148,7 +148,7 @@ namespace AspeServer.Jadro
                         break;
 
                     case "nazev":
-                        dr_m_monitoring[xRead.Name] = (string)xRead.ReadString();
+                        dr_m_monitoring[xRead.Name] = xRead.ReadString();
                         break;
                     case "PolozkyMonitoring":
                         if (xRead.IsEmptyElement)
@@ -273,10 +273,10 @@ namespace AspeServer.Jadro
                             case "pl_dph":
                                     if (xRead.IsEmptyElement)
                                       break;                               
-                                string str=xRead.ReadString();
-                                if (str != "")
+                                string platceDph=xRead.ReadString();
+                                if (platceDph != "")
                                 {
-                                    if (str =="1")
+                                    if (platceDph =="1")
                                         dr_c_partneri["pl_dph"] = true;
                                     else
                                         dr_c_partneri["pl_dph"] = false;
@@ -402,7 +402,7 @@ namespace AspeServer.Jadro
                                 break;
 
                             case "nazev":
-                                dr_c_kateg_Dod[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_kateg_Dod[xRead.Name] = xRead.ReadString();
                                 break;
                             default:
                                nazev2 = xRead.ReadString();
@@ -445,10 +445,10 @@ namespace AspeServer.Jadro
                                dr_PR_JRBU["kod"] = k_c_kategDodJRBU;
                                dr_PR_JRBU["kod_novy"] = k_c_kategDodJRBU;
                                dr_PR_JRBU["k_polozka"] = k_ref;
-                               object i= sls.sl_dodatky[text];
-                               if (i != null)
+                               object kodDodatku= sls.sl_dodatky[text];
+                               if (kodDodatku != null)
                                {
-                                   dr_PR_JRBU["k_dodatek"] = i;
+                                   dr_PR_JRBU["k_dodatek"] = kodDodatku;
                                }
                                else
                                {
@@ -460,9 +460,9 @@ namespace AspeServer.Jadro
                            case "mnozstvi":
                                if (dr_PR_JRBU == null)
                                    break;
-                               string znacka1 = xRead.Name;
-                               string value1 = xRead.ReadString();
-                               dr_PR_JRBU[znacka1] = Str2Decimal(value1);
+                               string sloupec = xRead.Name;
+                               string textMnozstvi = xRead.ReadString();
+                               dr_PR_JRBU[sloupec] = Str2Decimal(textMnozstvi);
                                break;
 
                            case "kategDod":
@@ -470,19 +470,19 @@ namespace AspeServer.Jadro
                                    break;
                                if (xRead.IsEmptyElement)
                                    break;
-                               string text1 = xRead.ReadString();
-                               object i1 = sls.sl_kategDOd2[text1];
-                               if (i1 != null)
+                               string znackaKategorie = xRead.ReadString();
+                               object kodKategorie = sls.sl_kategDOd2[znackaKategorie];
+                               if (kodKategorie != null)
                                {
-                                   dr_PR_JRBU["k_kategorie"] = i1;
+                                   dr_PR_JRBU["k_kategorie"] = kodKategorie;
                                }
                                break;
 
                            case "id_jrbu":
                               if (xRead.IsEmptyElement)
                                   break;
-                               string text2=xRead.ReadElementString();
-                               DataRow[] drs = A8_ds.Tables["r_jrbu"].Select("znacka='"+text2+"'");
+                               string znackaJrbu=xRead.ReadElementString();
+                               DataRow[] drs = A8_ds.Tables["r_jrbu"].Select("znacka='"+znackaJrbu+"'");
                                if (dr_PR_JRBU != null)
                                {
                                    if (drs.Length > 0)
@@ -547,10 +547,10 @@ namespace AspeServer.Jadro
                                 break;
 
                             case "nazev":
-                                dr_c_kateg_Dod2[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_kateg_Dod2[xRead.Name] = xRead.ReadString();
                                 break;
                             case "popis":
-                                dr_c_kateg_Dod2[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_kateg_Dod2[xRead.Name] = xRead.ReadString();
                                 break;
                             default:
                                nazev2 = xRead.ReadString();
@@ -598,10 +598,10 @@ namespace AspeServer.Jadro
                                 break;
 
                             case "nazev":
-                                dr_c_skupiny_Dod[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_skupiny_Dod[xRead.Name] = xRead.ReadString();
                                 break;
                             case "popis":
-                                dr_c_skupiny_Dod[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_skupiny_Dod[xRead.Name] = xRead.ReadString();
                                 break;
                             case "typ_zmeny":
                                 object val = xRead.ReadString();
@@ -659,10 +659,10 @@ namespace AspeServer.Jadro
                                 break;
 
                             case "nazev":
-                                dr_c_skupiny_Dod[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_skupiny_Dod[xRead.Name] = xRead.ReadString();
                                 break;
                             case "popis":
-                                dr_c_skupiny_Dod[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_skupiny_Dod[xRead.Name] = xRead.ReadString();
                                 break;                            
                             default:
                                SkupDod = xRead.ReadString();
@@ -713,7 +713,7 @@ namespace AspeServer.Jadro
                             case "nazev":
                             case "nazev_jazyk":
                             case "symbol":
-                                dr_c_mj[xRead.Name] = (string)xRead.ReadString();
+                                dr_c_mj[xRead.Name] = xRead.ReadString();
                                 break;
                             default:
                                nazev = xRead.ReadString();
@@ -760,7 +760,7 @@ namespace AspeServer.Jadro
                                 break;
 
                             case "nazev_zatrideni":
-                                dr_c_typy_zatrideni["nazev"] = (string)xRead.ReadString();
+                                dr_c_typy_zatrideni["nazev"] = xRead.ReadString();
                                 break;
                             case "typ_vazby":
                             case "multivyber":
