@@ -266,7 +266,7 @@ namespace AspeServer.Jadro
               }
 
 
-              bool flag = false;
+              bool hlavickaSDZapsana = false;
               // Items are matched to building parts by k_sd == SDPom.KodVety, so the list of
               // building parts decides the output order of the item groups.
               for (int j = 0; j < seznamSDDS.Tables[0].Rows.Count; j++)
@@ -277,14 +277,14 @@ namespace AspeServer.Jadro
                  IStavebniDil SDPom =
                     var.VratStavebniDil((int) seznamSDDS.Tables[0].Rows[j]["kod"],
                                         (int) seznamSDDS.Tables[0].Rows[j]["k_predch"]);
-                 // flag is reset for each building part, so its "SD" header is written once and
-                 // only if at least one item belongs to it.
-                 flag = false;
+                 // hlavickaSDZapsana is reset for each building part, so its "SD" header is written
+                 // once and only if at least one item belongs to it.
+                 hlavickaSDZapsana = false;
                  foreach (DataRow row2 in seznamVsechPolozekPRDS.Tables[0].Rows)
                  {
                     if ((int) row2["k_sd"] == SDPom.KodVety)
                     {
-                       if (!flag)
+                       if (!hlavickaSDZapsana)
                        {
                           // This writes every still pending ancestor header in stack order,
                           // outermost first, and marks it as written, so later items of the same
@@ -307,11 +307,10 @@ namespace AspeServer.Jadro
                           row["typ_radku"] = "SD";
                           ds.Tables[indexTab].Rows.Add(row);
 
-                          object pomObj = SDPom.VratVlastnost("znacka");
-                          string pomStr = pomObj.ToString();
+                          string pomStr = SDPom.VratVlastnost("znacka").ToString();
                           row["polozka"] = SDPom.VratVlastnost("nazev").ToString().Trim();
                           row["por_cislo"] = pomStr.ToString().Trim();
-                          flag = true;
+                          hlavickaSDZapsana = true;
                        }
 
                        //vloz radek polozky
