@@ -1361,8 +1361,8 @@ namespace AspeServer.Jadro
                 decimal diffOCPOL = (decimal)FixJOC - this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.Celkove_NC);
 
                 this.KVPOLRow(TypPKV_C_KV_TYPY.Celkove_NC)["Cena"] = (decimal)this.FixJOC; // originalni cislo CENY prislo v org cene protoze zavisy na mnozstvi polozky
-                this.KVPOLRow(TypPKV_C_KV_TYPY.RPS_bezAF)["Cena"] =           (decimal)this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.RPS_bezAF) + diffOCPOL;
-                this.KVPOLRow(TypPKV_C_KV_TYPY.ZiskovaMarge)["Cena"] =           (decimal)this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.ZiskovaMarge) + diffOCPOL;
+                this.KVPOLRow(TypPKV_C_KV_TYPY.RPS_bezAF)["Cena"] =           this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.RPS_bezAF) + diffOCPOL;
+                this.KVPOLRow(TypPKV_C_KV_TYPY.ZiskovaMarge)["Cena"] =           this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.ZiskovaMarge) + diffOCPOL;
             }
             else
             {
@@ -1372,7 +1372,7 @@ namespace AspeServer.Jadro
                     , mistaJOC
                     );
 
-                decimal diffOC = (decimal)vysledekCelkemOC - (decimal)this.tableVysl.Rows[0]["oc"];
+                decimal diffOC = vysledekCelkemOC - (decimal)this.tableVysl.Rows[0]["oc"];
 
                 if (diffOC != new decimal(0, 0, 0, false, 1))
                 {
@@ -1387,9 +1387,9 @@ namespace AspeServer.Jadro
                 decimal diffOCPOL = vysledekCelkemOC - this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.Celkove_NC);
 
                 
-                this.KVPOLRow(TypPKV_C_KV_TYPY.Celkove_NC)["Cena"] = (decimal)vysledekCelkemOC; 
-                this.KVPOLRow(TypPKV_C_KV_TYPY.RPS_bezAF)["Cena"] =           (decimal)this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.RPS_bezAF) + diffOCPOL;
-                this.KVPOLRow(TypPKV_C_KV_TYPY.ZiskovaMarge)["Cena"] =           (decimal)this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.ZiskovaMarge) + diffOCPOL;
+                this.KVPOLRow(TypPKV_C_KV_TYPY.Celkove_NC)["Cena"] = vysledekCelkemOC; 
+                this.KVPOLRow(TypPKV_C_KV_TYPY.RPS_bezAF)["Cena"] =           this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.RPS_bezAF) + diffOCPOL;
+                this.KVPOLRow(TypPKV_C_KV_TYPY.ZiskovaMarge)["Cena"] =           this.KVPOLVratHodnotu(TypPKV_C_KV_TYPY.ZiskovaMarge) + diffOCPOL;
 
             } // else fix cena  
         } // function
