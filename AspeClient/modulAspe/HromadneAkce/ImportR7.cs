@@ -81,51 +81,50 @@ namespace AspeClient.modulAspe.HromadneAkce
 
         private void ImportDodatkuRozpoctu(string fltZakazka, string fltEtapa, string fltRozpocet, object k_predch)
         {
-            object obj2;
-            DataRow row;
+            DataRow novyDodatek;
             this._impR7Common.PreCachedSLists.sl_dodatky.Clear();
-            DataTable table = null;
+            DataTable existujici = null;
             if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
             {
-                table = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_DODATEK, (int) k_predch);
+                existujici = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_DODATEK, (int) k_predch);
             }
             string filterExpression = string.Format("T1.cobjektu = '{0}' and T1.cis_rozp ='{1}' ", fltEtapa, fltRozpocet);
             string commandText = string.Format(" SELECT  T1.cstavby, T1.cobjektu, T1.cis_rozp, padr(TRANSFORM(T1.c_dodatku),10) as c_dodatku, T1.text, T1.popis, T1.cena, T1.vypracoval, T1.dat_vyprac FROM '{0}d.dbf' T1 inner join '{0}_TEMPd.dbf' T3 on (T3.cobjektu=T1.cobjektu) and (T3.cis_rozp=T1.cis_rozp)  and padr(TRANSFORM(T3.c_dodatku),10)=padr(TRANSFORM(T1.c_dodatku),10) where {1}", this._impR7Common.KonfigIv7.prefixFXPfiles, filterExpression);
-            DataTable table2 = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "DODATKY", "d");
-            DataSet set = null;
-            set = this._impR7Common.impHelper.VytvorDefaultniVetu("r_dodatky");
-            set.Tables[0].Clear();
-            foreach (DataRow row2 in table2.Rows)
+            DataTable dodatky = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "DODATKY", "d");
+            DataSet dsDodatky = null;
+            dsDodatky = this._impR7Common.impHelper.VytvorDefaultniVetu("r_dodatky");
+            dsDodatky.Tables[0].Clear();
+            foreach (DataRow dodatekFxp in dodatky.Rows)
             {
-                bool flag = false;
+                bool existuje = false;
                 if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
                 {
-                    flag = table.Rows.Contains(row2["c_dodatku"].ToString().Trim());
+                    existuje = existujici.Rows.Contains(dodatekFxp["c_dodatku"].ToString().Trim());
                 }
-                if (flag && (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit))
+                if (existuje && (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit))
                 {
-                    DataRow row3 = table.Rows.Find(row2["c_dodatku"].ToString().Trim());
-                    this._impR7Common.TraceOut("\t\t\t " + StringResource.GetString("strDodatekLog") + "'" + row2["c_dodatku"].ToString().Trim() + "'" + StringResource.GetString("strVsechnaDodatkMn"));
-                    this._impR7Common.var.SmazVsechnyZaznamyDodatku((int) row3["k_vety"]);
+                    DataRow existujiciDodatek = existujici.Rows.Find(dodatekFxp["c_dodatku"].ToString().Trim());
+                    this._impR7Common.TraceOut("\t\t\t " + StringResource.GetString("strDodatekLog") + "'" + dodatekFxp["c_dodatku"].ToString().Trim() + "'" + StringResource.GetString("strVsechnaDodatkMn"));
+                    this._impR7Common.var.SmazVsechnyZaznamyDodatku((int) existujiciDodatek["k_vety"]);
                 }
-                row = set.Tables[0].NewRow();
-                row["znacka"] = row2["c_dodatku"].ToString().Trim();
-                row["nazev"] = obj2 = row2["text"];
-                row["popis_jazyk"] = row["popis"] = obj2 = row2["popis"];
-                row["vypracoval"] = obj2 = row2["vypracoval"];
-                row["dat_vyprac"] = this._kontrolaData(row2["dat_vyprac"]);
-                set.Tables[0].Rows.Add(row);
+                novyDodatek = dsDodatky.Tables[0].NewRow();
+                novyDodatek["znacka"] = dodatekFxp["c_dodatku"].ToString().Trim();
+                novyDodatek["nazev"] = dodatekFxp["text"];
+                novyDodatek["popis_jazyk"] = novyDodatek["popis"] = dodatekFxp["popis"];
+                novyDodatek["vypracoval"] = dodatekFxp["vypracoval"];
+                novyDodatek["dat_vyprac"] = this._kontrolaData(dodatekFxp["dat_vyprac"]);
+                dsDodatky.Tables[0].Rows.Add(novyDodatek);
             }
             DataSet dsExist = this._impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
             dsExist.Tables[0].Clear();
-            if (set != null)
+            if (dsDodatky != null)
             {
-                int[] numArray = this._impR7Common.impHelper.ZalozNovouVetu(set, false)[0];
+                int[] kodyDodatku = this._impR7Common.impHelper.ZalozNovouVetu(dsDodatky, false)[0];
                 int index = 0;
-                foreach (DataRow row4 in set.Tables[0].Rows)
+                foreach (DataRow ulozenyDodatek in dsDodatky.Tables[0].Rows)
                 {
-                    this._impR7Common.PreCachedSLists.sl_dodatky[row4["znacka"]] = numArray[index];
-                    dsExist.Tables[0].Rows.Add(new object[] { this._impR7Common.NovyKodRS(1), k_predch, 0x11, numArray[index], DBNull.Value });
+                    this._impR7Common.PreCachedSLists.sl_dodatky[ulozenyDodatek["znacka"]] = kodyDodatku[index];
+                    dsExist.Tables[0].Rows.Add(new object[] { this._impR7Common.NovyKodRS(1), k_predch, 0x11, kodyDodatku[index], DBNull.Value });
                     index++;
                 }
                 this._impR7Common.impHelper.ZalozNovouVetu(dsExist, true);
@@ -143,27 +142,27 @@ namespace AspeClient.modulAspe.HromadneAkce
             {
                 commandText = string.Format("SELECT etapa, nazev, angl_nazev, zahajeni,dokonceni, predani, dodavatel, mj, pocet_mj, utvary, investor,substr(T2.utvary, 16, 1) AS typ_dod, sys(2007, padr(strtran(T2.utvary,  '  ', ''),254)) AS CRC32 FROM  '{0}e.dbf' T2 WHERE etapa = ANY  (SELECT  cobjektu  FROM  '{0}_TEMP.dbf')", this._impR7Common.KonfigIv7.prefixFXPfiles);
             }
-            DataTable table = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "objekty", "e");
-            bool flag = false;
+            DataTable objekty = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "objekty", "e");
+            bool existuje = false;
             bool vseImportovat = true;
-            DataSet set2 = null;
-            DataSet set3 = this._impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
-            set3.Tables[0].Clear();
-            int num = 12;
-            int num3 = 0;
-            DataTable table2 = null;
+            DataSet dsObjekt = null;
+            DataSet dsStrom = this._impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
+            dsStrom.Tables[0].Clear();
+            int typUzlu = 12;
+            int kodObjektu = 0;
+            DataTable existujici = null;
             if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
             {
-                table2 = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_ETAPA, (int) k_predch);
+                existujici = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_ETAPA, (int) k_predch);
             }
             RegexDodavatelSap sap = new RegexDodavatelSap();
             Application.DoEvents();
-            foreach (DataRow row3 in table.Rows)
+            foreach (DataRow objektFxp in objekty.Rows)
             {
-                DataRow row5;
-                object obj5;
-                object obj6;
-                object obj7;
+                DataRow radekObjektu;
+                object kodInvestora;
+                object nalezenyKod;
+                object kodDodavatele;
                 if (this._impR7Common.Interupt)
                 {
                     this._impR7Common.TraceOut(StringResource.GetString("STR_ImportDatBylPredcasnePrerusen"));
@@ -171,16 +170,16 @@ namespace AspeClient.modulAspe.HromadneAkce
                 }
                 if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
                 {
-                    flag = table2.Rows.Contains(row3["etapa"].ToString().Trim());
+                    existuje = existujici.Rows.Contains(objektFxp["etapa"].ToString().Trim());
                     switch (this._impR7Common.KonfigIv7.volbyIRozpoctu)
                     {
                         case VolbyIRozpoctu.rbIRZakladniRozp:
                         case VolbyIRozpoctu.rbIRVcetneDod:
-                            vseImportovat = !flag;
+                            vseImportovat = !existuje;
                             break;
 
                         case VolbyIRozpoctu.rbIRJenDodatky:
-                            vseImportovat = !flag;
+                            vseImportovat = !existuje;
                             break;
                     }
                 }
@@ -191,166 +190,165 @@ namespace AspeClient.modulAspe.HromadneAkce
                 if ((this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit) && (this._impR7Common.KonfigIv7.volbyIRozpoctu == VolbyIRozpoctu.rbIRJenDodatky))
                 {
                     string souborPolozek = this._impR7Common.KonfigIv7.prefixFXPfiles + "v.dbf";
-                    string filterExpression = string.Format("SELECT  COUNT(*) AS count_rozp_dod FROM '{1}' WHERE  (rozp_dod = 2) AND  (etapa = '{0}')", row3["etapa"].ToString().Trim(), souborPolozek);
+                    string filterExpression = string.Format("SELECT  COUNT(*) AS count_rozp_dod FROM '{1}' WHERE  (rozp_dod = 2) AND  (etapa = '{0}')", objektFxp["etapa"].ToString().Trim(), souborPolozek);
                     if (object.Equals(this._impR7Common.SelectOdbcSrvRows(filterExpression, "count_rd").Rows[0]["count_rozp_dod"], 0.0M))
                     {
-                        this._impR7Common.TraceOutMain(string.Concat(new object[] { "Obj: ", row3["etapa"], " ", row3["nazev"], "  - nezpracovává se(neobsahuje žadné položky)" }));
+                        this._impR7Common.TraceOutMain(string.Concat(new object[] { "Obj: ", objektFxp["etapa"], " ", objektFxp["nazev"], "  - nezpracovává se(neobsahuje žadné položky)" }));
                         continue;
                     }
                 }
-                set2 = this._impR7Common.impHelper.VytvorDefaultniVetu("r_etapy_var");
-                row5 = set2.Tables[0].Rows[0];
-                this._impR7Common.TraceOutMain(string.Concat(new object[] { "Obj: ", row3["etapa"], " ", row3["nazev"] }));
+                dsObjekt = this._impR7Common.impHelper.VytvorDefaultniVetu("r_etapy_var");
+                radekObjektu = dsObjekt.Tables[0].Rows[0];
+                this._impR7Common.TraceOutMain(string.Concat(new object[] { "Obj: ", objektFxp["etapa"], " ", objektFxp["nazev"] }));
                 ImportR7Common.ErrWriter.WriteStartElement("Objekt");
-                ImportR7Common.ErrWriter.WriteAttributeString("znacka", row3["etapa"].ToString().TrimEnd(new char[0]));
-                ImportR7Common.ErrWriter.WriteAttributeString("nazev", row3["nazev"].ToString().TrimEnd(new char[0]));
-                row5["znacka"] = row3["etapa"].ToString().Trim();
-                row5["nazev"] = row3["nazev"].ToString().Trim();
-                row5["nazev_jazyk"] = row3["angl_nazev"].ToString().Trim();
-                row5["zahajeni"] = this._kontrolaData(row3["zahajeni"]);
-                row5["dokonceni"] = this._kontrolaData(row3["dokonceni"]);
-                row5["predani"] = this._kontrolaData(row3["predani"]);
-                obj5 = this._impR7Common.PreCachedSLists.sl_partneri[row3["investor"].ToString().Trim()];
-                row5["k_investor"] = (obj5 == null) ? DBNull.Value : obj5;
-                if (row3["mj"] != DBNull.Value)
+                ImportR7Common.ErrWriter.WriteAttributeString("znacka", objektFxp["etapa"].ToString().TrimEnd(new char[0]));
+                ImportR7Common.ErrWriter.WriteAttributeString("nazev", objektFxp["nazev"].ToString().TrimEnd(new char[0]));
+                radekObjektu["znacka"] = objektFxp["etapa"].ToString().Trim();
+                radekObjektu["nazev"] = objektFxp["nazev"].ToString().Trim();
+                radekObjektu["nazev_jazyk"] = objektFxp["angl_nazev"].ToString().Trim();
+                radekObjektu["zahajeni"] = this._kontrolaData(objektFxp["zahajeni"]);
+                radekObjektu["dokonceni"] = this._kontrolaData(objektFxp["dokonceni"]);
+                radekObjektu["predani"] = this._kontrolaData(objektFxp["predani"]);
+                kodInvestora = this._impR7Common.PreCachedSLists.sl_partneri[objektFxp["investor"].ToString().Trim()];
+                radekObjektu["k_investor"] = (kodInvestora == null) ? DBNull.Value : kodInvestora;
+                if (objektFxp["mj"] != DBNull.Value)
                 {
-                    obj6 = this._impR7Common.PreCachedSLists.sl_mj[row3["mj"].ToString().ToUpper().Trim()];
-                    row5["k_mj"] = (obj6 == null) ? DBNull.Value : obj6;
+                    nalezenyKod = this._impR7Common.PreCachedSLists.sl_mj[objektFxp["mj"].ToString().ToUpper().Trim()];
+                    radekObjektu["k_mj"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                 }
-                row5["mnozstvi"] = row3["pocet_mj"];
-                obj7 = DBNull.Value;
+                radekObjektu["mnozstvi"] = objektFxp["pocet_mj"];
+                kodDodavatele = DBNull.Value;
                 DataSet ds = null;
-                string str3 = row3["typ_dod"].ToString();
-                switch (str3)
+                switch (objektFxp["typ_dod"].ToString())
                 {
                     case "1":
-                        if (row3["CRC32"] != DBNull.Value)
+                        if (objektFxp["CRC32"] != DBNull.Value)
                         {
-                            obj6 = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[row3["CRC32"].ToString().Trim()];
-                            if (obj6 == null)
+                            nalezenyKod = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[objektFxp["CRC32"].ToString().Trim()];
+                            if (nalezenyKod == null)
                             {
-                                this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProProvadiNebylNalezen"), row3["utvary"].ToString().Trim()));
+                                this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProProvadiNebylNalezen"), objektFxp["utvary"].ToString().Trim()));
                             }
-                            obj7 = DBNull.Value;
-                            row5["k_typ_pkv"] = DBNull.Value;
+                            kodDodavatele = DBNull.Value;
+                            radekObjektu["k_typ_pkv"] = DBNull.Value;
                         }
                         break;
 
                     case "2":
                     case "3":
-                        if (row3["CRC32"] != DBNull.Value)
+                        if (objektFxp["CRC32"] != DBNull.Value)
                         {
-                            obj6 = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[row3["CRC32"].ToString().Trim()];
-                            if (obj6 == null)
+                            nalezenyKod = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[objektFxp["CRC32"].ToString().Trim()];
+                            if (nalezenyKod == null)
                             {
-                                obj7 = DBNull.Value;
-                                this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProCiNebylNalezen"), row3["utvary"].ToString().Trim()));
+                                kodDodavatele = DBNull.Value;
+                                this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProCiNebylNalezen"), objektFxp["utvary"].ToString().Trim()));
                             }
                             else
                             {
-                                obj7 = obj6;
+                                kodDodavatele = nalezenyKod;
                             }
                         }
-                        if (obj7 != DBNull.Value)
+                        if (kodDodavatele != DBNull.Value)
                         {
-                            obj6 = this._impR7Common.PreCachedSLists.sl_kv_typy["Ci"];
-                            row5["k_typ_pkv"] = (obj6 == null) ? DBNull.Value : obj6;
+                            nalezenyKod = this._impR7Common.PreCachedSLists.sl_kv_typy["Ci"];
+                            radekObjektu["k_typ_pkv"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                         }
                         break;
 
                     case "4":
                     case "5":
                     {
-                        bool flag2 = false;
-                        string str4 = row3["utvary"].ToString().Replace("TYP_DODAVATELE=5\r", "").Trim();
+                        bool jeKategorieSap = false;
+                        string znackaDodavatele = objektFxp["utvary"].ToString().Replace("TYP_DODAVATELE=5\r", "").Trim();
                         if (this._impR7Common.KonfigIv7.SAPvjecy)
                         {
-                            string str = sap.KatZnacka(str4).ToString().Trim();
-                            if (str.Length > 0)
+                            string znackaKategorie = sap.KatZnacka(znackaDodavatele).ToString().Trim();
+                            if (znackaKategorie.Length > 0)
                             {
-                                flag2 = true;
-                                object obj9 = this._impR7Common.PreCachedSLists.sl_kategorie[str];
-                                if (obj9 == null)
+                                jeKategorieSap = true;
+                                object kodKategorie = this._impR7Common.PreCachedSLists.sl_kategorie[znackaKategorie];
+                                if (kodKategorie == null)
                                 {
-                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_KategorieProObjektNeexistuje"), str));
+                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_KategorieProObjektNeexistuje"), znackaKategorie));
                                 }
                                 else
                                 {
-                                    object obj10 = this._impR7Common.impHelper.VratHodnotu("kod", "c_typy_zatrideni", "tabulka1 = 'R_ETAPY_VAR' AND typ_zatrideni = 12");
-                                    if ((obj10 != DBNull.Value) && !this._impR7Common.KonfigIv7.bezZatrideni)
+                                    object kodTypuZatrideni = this._impR7Common.impHelper.VratHodnotu("kod", "c_typy_zatrideni", "tabulka1 = 'R_ETAPY_VAR' AND typ_zatrideni = 12");
+                                    if ((kodTypuZatrideni != DBNull.Value) && !this._impR7Common.KonfigIv7.bezZatrideni)
                                     {
                                         ds = this._impR7Common.impHelper.VytvorDefaultniVetu("c_zatrideni");
-                                        ds.Tables[0].Rows[0]["k_typ_zatrideni"] = (int) obj10;
-                                        ds.Tables[0].Rows[0]["k_veta2"] = (int) obj9;
-                                        obj6 = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
-                                        row5["k_typ_pkv"] = (obj6 == null) ? DBNull.Value : obj6;
+                                        ds.Tables[0].Rows[0]["k_typ_zatrideni"] = (int) kodTypuZatrideni;
+                                        ds.Tables[0].Rows[0]["k_veta2"] = (int) kodKategorie;
+                                        nalezenyKod = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
+                                        radekObjektu["k_typ_pkv"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                                     }
                                 }
                             }
                         }
-                        if (!flag2)
+                        if (!jeKategorieSap)
                         {
-                            if (str4.Length > 0)
+                            if (znackaDodavatele.Length > 0)
                             {
-                                obj6 = this._impR7Common.PreCachedSLists.sl_partneri[str4];
+                                nalezenyKod = this._impR7Common.PreCachedSLists.sl_partneri[znackaDodavatele];
                             }
                             else
                             {
-                                obj6 = null;
+                                nalezenyKod = null;
                             }
-                            if (obj6 == null)
+                            if (nalezenyKod == null)
                             {
-                                this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_PartnerProCeNebylNalezen"), str4));
+                                this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_PartnerProCeNebylNalezen"), znackaDodavatele));
                             }
                             else
                             {
-                                obj7 = obj6;
+                                kodDodavatele = nalezenyKod;
                             }
-                            if (obj7 != DBNull.Value)
+                            if (kodDodavatele != DBNull.Value)
                             {
-                                obj6 = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
-                                row5["k_typ_pkv"] = (obj6 == null) ? DBNull.Value : obj6;
+                                nalezenyKod = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
+                                radekObjektu["k_typ_pkv"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                             }
                         }
                         break;
                     }
                 }
-                row5["k_dodavatel"] = obj7;
+                radekObjektu["k_dodavatel"] = kodDodavatele;
                 if (!this._impR7Common.KonfigIv7.bezZatrideni)
                 {
-                    foreach (DataRow row7 in this._impR7Common.zatrid_xml_ds.Tables[0].Select("(ZATRIDENI = 'TYP OBJEKTU' OR ZATRIDENI = 'Typ objektu')  AND TYP = 'R_ETAPY_VAR' AND znacka = '" + row5["znacka"].ToString() + "'"))
+                    foreach (DataRow radekZatrideni in this._impR7Common.zatrid_xml_ds.Tables[0].Select("(ZATRIDENI = 'TYP OBJEKTU' OR ZATRIDENI = 'Typ objektu')  AND TYP = 'R_ETAPY_VAR' AND znacka = '" + radekObjektu["znacka"].ToString() + "'"))
                     {
-                        string[] strArray = row7["znacka_kategorie"].ToString().Split(new char[] { '~' });
-                        if (strArray.Length == 2)
+                        string[] casti = radekZatrideni["znacka_kategorie"].ToString().Split(new char[] { '~' });
+                        if (casti.Length == 2)
                         {
-                            switch (strArray[1])
+                            switch (casti[1])
                             {
                                 case "PS":
-                                    row5["typ_objektu"] = 1;
+                                    radekObjektu["typ_objektu"] = 1;
                                     break;
 
                                 case "SO":
-                                    row5["typ_objektu"] = 0;
+                                    radekObjektu["typ_objektu"] = 0;
                                     break;
                             }
                         }
-                        row7["POUZITO"] = false;
+                        radekZatrideni["POUZITO"] = false;
                     }
                 }
                 int sZal = 0;
                 if (vseImportovat)
                 {
                     sZal = this._impR7Common.NovyKodRS(1);
-                    set3.Tables[0].Clear();
+                    dsStrom.Tables[0].Clear();
                     this._impR7Common.impHelper.ZacniTransakci();
                     try
                     {
-                        num3 = this._impR7Common.impHelper.ZalozNovouVetu(set2, false)[0][0];
-                        set3.Tables[0].Rows.Add(new object[] { sZal, k_predch, num, num3, DBNull.Value });
-                        this._impR7Common.impHelper.ZalozNovouVetu(set3, false);
+                        kodObjektu = this._impR7Common.impHelper.ZalozNovouVetu(dsObjekt, false)[0][0];
+                        dsStrom.Tables[0].Rows.Add(new object[] { sZal, k_predch, typUzlu, kodObjektu, DBNull.Value });
+                        this._impR7Common.impHelper.ZalozNovouVetu(dsStrom, false);
                         if (ds != null)
                         {
-                            ds.Tables[0].Rows[0]["k_veta1"] = num3;
+                            ds.Tables[0].Rows[0]["k_veta1"] = kodObjektu;
                             this._impR7Common.impHelper.ZalozNovouVetu(ds, false);
                         }
                         this._impR7Common.impHelper.PotvrdTransakci();
@@ -362,21 +360,21 @@ namespace AspeClient.modulAspe.HromadneAkce
                     }
                     if (!this._impR7Common.KonfigIv7.bezZatrideni)
                     {
-                        foreach (DataRow row8 in this._impR7Common.zatrid_xml_ds.Tables[0].Select("ZATRIDENI <> 'TYP OBJEKTU' AND ZATRIDENI <> 'Typ objektu' AND TYP = 'R_ETAPY_VAR' AND znacka = '" + row5["znacka"].ToString() + "'"))
+                        foreach (DataRow radekZatrideni in this._impR7Common.zatrid_xml_ds.Tables[0].Select("ZATRIDENI <> 'TYP OBJEKTU' AND ZATRIDENI <> 'Typ objektu' AND TYP = 'R_ETAPY_VAR' AND znacka = '" + radekObjektu["znacka"].ToString() + "'"))
                         {
-                            row8["k_veta1"] = num3;
-                            row8["POUZITO"] = true;
+                            radekZatrideni["k_veta1"] = kodObjektu;
+                            radekZatrideni["POUZITO"] = true;
                         }
                     }
                 }
                 else
                 {
-                    DataRow row6 = table2.Rows.Find(row3["etapa"].ToString().Trim());
-                    num3 = (int) row6["k_vety"];
-                    sZal = (int) row6["kod"];
+                    DataRow existujiciObjekt = existujici.Rows.Find(objektFxp["etapa"].ToString().Trim());
+                    kodObjektu = (int) existujiciObjekt["k_vety"];
+                    sZal = (int) existujiciObjekt["kod"];
                 }
-                string filtr = row3["etapa"].ToString();
-                this.ImportRozpoctuVObj(fltZakazka, filtr, sZal, row5["k_typ_pkv"], row5["k_dodavatel"], ds);
+                string filtr = objektFxp["etapa"].ToString();
+                this.ImportRozpoctuVObj(fltZakazka, filtr, sZal, radekObjektu["k_typ_pkv"], radekObjektu["k_dodavatel"], ds);
                 ImportR7Common.ErrWriter.WriteEndElement();
                 Application.DoEvents();
             }
@@ -444,23 +442,23 @@ namespace AspeClient.modulAspe.HromadneAkce
             {
                 dbfExist = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_ETAPA, (int) k_predch);
             }
-            int num = this.impPR.SestaveniDocasnehoDatasetuSPolozkamiVObjektu(string.Format("etapa = '{0}'", fltEtapa));
+            int pocetPolozek = this.impPR.SestaveniDocasnehoDatasetuSPolozkamiVObjektu(string.Format("etapa = '{0}'", fltEtapa));
             string fltObjektRozpocet = string.Format("T1.cstavby ='{0}' and T1.cobjektu = '{1}' ", fltZakazka, fltEtapa);
             string commandText = string.Format("SELECT T1.cis_rozp, T1.rozpocet_i, T1.Text, T1.projektant, T1.dodavatel, UPPER(T1.mj) as mj, T1.pocet_mj, T1.vypracoval, T1.vypr_nab, T1.dat_zad, T1.dat_nab, T1.investor,T1.utvary,substr(T1.utvary, 16, 1) AS typ_dod, sys(2007, padr(strtran(T1.utvary,  '  ', ''),254)) AS CRC32,  T2.zakazka, T2.Etapa, T2.nazev, T2.angl_nazev, T2.dodavatel AS Expr1, T2.zahajeni, T2.dokonceni, T2.predani,T2.ZP_CERP, T2.MH_CERP, T2.JKSO FROM '{0}.dbf' T1 left join '{0}e.dbf' T2 on  T1.cstavby = T2.zakazka AND T1.cobjektu = T2.etapa inner join '{0}_TEMP.dbf' T3 on (T3.cobjektu=T1.cobjektu) and (T3.cis_rozp=T1.cis_rozp) where {1}", this._impR7Common.KonfigIv7.prefixFXPfiles, fltObjektRozpocet);
-            DataTable table = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "objekty", "ee2");
+            DataTable rozpocty = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "objekty", "ee2");
             bool zpracovej = true;
             DataSet dsExist = this._impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
             dsExist.Tables[0].Clear();
-            int num2 = 12;
+            int typUzlu = 12;
             RegexDodavatelSap sap = new RegexDodavatelSap();
-            if ((this._impR7Common.KonfigIv7.volbyIRozpoctu != VolbyIRozpoctu.rbIRJenDodatky) || (num != 0))
+            if ((this._impR7Common.KonfigIv7.volbyIRozpoctu != VolbyIRozpoctu.rbIRJenDodatky) || (pocetPolozek != 0))
             {
-                foreach (DataRow row3 in table.Rows)
+                foreach (DataRow rozpocetFxp in rozpocty.Rows)
                 {
-                    object obj4;
-                    object obj5;
-                    DataSet set3 = null;
-                    DataRow row6;
+                    object nalezenyKod;
+                    object kodDodavatele;
+                    DataSet dsZatrideniRozpoctu = null;
+                    DataRow radekRozpoctu;
                     if (this._impR7Common.Interupt)
                     {
                         this._impR7Common.TraceOut(StringResource.GetString("STR_ImportDatBylPredcasnePrerusen"));
@@ -468,21 +466,21 @@ namespace AspeClient.modulAspe.HromadneAkce
                     }
                     if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
                     {
-                        bool flag = dbfExist.Rows.Contains(row3["cis_rozp"].ToString().Trim());
+                        bool existuje = dbfExist.Rows.Contains(rozpocetFxp["cis_rozp"].ToString().Trim());
                         switch (this._impR7Common.KonfigIv7.volbyIRozpoctu)
                         {
                             case VolbyIRozpoctu.rbIRZakladniRozp:
                             case VolbyIRozpoctu.rbIRVcetneDod:
                                 zpracovej = true;
-                                if (flag)
+                                if (existuje)
                                 {
-                                    DataRow row2 = dbfExist.Rows.Find(row3["cis_rozp"].ToString().Trim());
-                                    this._KodySmazanenychRozpoctu.Add(new int[] { (int) row2["kod"], (int) row2["k_predch"] });
+                                    DataRow existujiciRozpocet = dbfExist.Rows.Find(rozpocetFxp["cis_rozp"].ToString().Trim());
+                                    this._KodySmazanenychRozpoctu.Add(new int[] { (int) existujiciRozpocet["kod"], (int) existujiciRozpocet["k_predch"] });
                                 }
                                 break;
 
                             case VolbyIRozpoctu.rbIRJenDodatky:
-                                zpracovej = !flag;
+                                zpracovej = !existuje;
                                 break;
 
                             default:
@@ -493,153 +491,152 @@ namespace AspeClient.modulAspe.HromadneAkce
                     {
                         zpracovej = true;
                     }
-                    DataSet set = this._impR7Common.impHelper.VytvorDefaultniVetu("r_etapy_var");
-                    row6 = set.Tables[0].Rows[0];
-                    this._impR7Common.TraceOutMain(string.Concat(new object[] { "Rozpočet: ", row3["cis_rozp"], " ", row3["text"].ToString().TrimEnd(new char[0]) }));
+                    DataSet dsRozpocet = this._impR7Common.impHelper.VytvorDefaultniVetu("r_etapy_var");
+                    radekRozpoctu = dsRozpocet.Tables[0].Rows[0];
+                    this._impR7Common.TraceOutMain(string.Concat(new object[] { "Rozpočet: ", rozpocetFxp["cis_rozp"], " ", rozpocetFxp["text"].ToString().TrimEnd(new char[0]) }));
                     ImportR7Common.ErrWriter.WriteStartElement("Rozpocet");
-                    ImportR7Common.ErrWriter.WriteAttributeString("znacka", row3["cis_rozp"].ToString().TrimEnd(new char[0]));
-                    ImportR7Common.ErrWriter.WriteAttributeString("nazev", row3["text"].ToString().TrimEnd(new char[0]));
-                    row6["znacka"] = row3["cis_rozp"].ToString().Trim();
-                    row6["nazev"] = row3["text"].ToString().Trim();
-                    row6["nazev_jazyk"] = row3["angl_nazev"].ToString().Trim();
-                    row6["vypracoval"] = row3["vypracoval"].ToString().Trim();
-                    row6["vypr_nab"] = row3["vypr_nab"].ToString().Trim();
-                    row6["dat_nabidky"] = this._kontrolaData(row3["dat_nab"]);
-                    row6["zahajeni"] = this._kontrolaData(row3["zahajeni"]);
-                    row6["dokonceni"] = this._kontrolaData(row3["dokonceni"]);
-                    row6["predani"] = this._kontrolaData(row3["predani"]);
-                    row6["dat_zadani"] = this._kontrolaData(row3["dat_zad"]);
-                    obj4 = this._impR7Common.PreCachedSLists.sl_partneri_nazvy[row3["investor"].ToString().Trim()];
-                    row6["k_investor"] = (obj4 == null) ? DBNull.Value : obj4;
-                    obj5 = this._impR7Common.PreCachedSLists.sl_partneri_nazvy[row3["projektant"].ToString().Trim()];
-                    row6["k_projektant"] = (obj5 == null) ? DBNull.Value : obj5;
-                    if (row3["mj"] != DBNull.Value)
+                    ImportR7Common.ErrWriter.WriteAttributeString("znacka", rozpocetFxp["cis_rozp"].ToString().TrimEnd(new char[0]));
+                    ImportR7Common.ErrWriter.WriteAttributeString("nazev", rozpocetFxp["text"].ToString().TrimEnd(new char[0]));
+                    radekRozpoctu["znacka"] = rozpocetFxp["cis_rozp"].ToString().Trim();
+                    radekRozpoctu["nazev"] = rozpocetFxp["text"].ToString().Trim();
+                    radekRozpoctu["nazev_jazyk"] = rozpocetFxp["angl_nazev"].ToString().Trim();
+                    radekRozpoctu["vypracoval"] = rozpocetFxp["vypracoval"].ToString().Trim();
+                    radekRozpoctu["vypr_nab"] = rozpocetFxp["vypr_nab"].ToString().Trim();
+                    radekRozpoctu["dat_nabidky"] = this._kontrolaData(rozpocetFxp["dat_nab"]);
+                    radekRozpoctu["zahajeni"] = this._kontrolaData(rozpocetFxp["zahajeni"]);
+                    radekRozpoctu["dokonceni"] = this._kontrolaData(rozpocetFxp["dokonceni"]);
+                    radekRozpoctu["predani"] = this._kontrolaData(rozpocetFxp["predani"]);
+                    radekRozpoctu["dat_zadani"] = this._kontrolaData(rozpocetFxp["dat_zad"]);
+                    nalezenyKod = this._impR7Common.PreCachedSLists.sl_partneri_nazvy[rozpocetFxp["investor"].ToString().Trim()];
+                    radekRozpoctu["k_investor"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
+                    kodDodavatele = this._impR7Common.PreCachedSLists.sl_partneri_nazvy[rozpocetFxp["projektant"].ToString().Trim()];
+                    radekRozpoctu["k_projektant"] = (kodDodavatele == null) ? DBNull.Value : kodDodavatele;
+                    if (rozpocetFxp["mj"] != DBNull.Value)
                     {
-                        obj4 = this._impR7Common.PreCachedSLists.sl_mj[row3["mj"].ToString().ToUpper().Trim()];
-                        row6["k_mj"] = (obj4 == null) ? DBNull.Value : obj4;
+                        nalezenyKod = this._impR7Common.PreCachedSLists.sl_mj[rozpocetFxp["mj"].ToString().ToUpper().Trim()];
+                        radekRozpoctu["k_mj"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                     }
-                    row6["mnozstvi"] = row3["pocet_mj"];
-                    obj5 = DBNull.Value;
-                    string str2 = row3["typ_dod"].ToString();
-                    switch (str2)
+                    radekRozpoctu["mnozstvi"] = rozpocetFxp["pocet_mj"];
+                    kodDodavatele = DBNull.Value;
+                    switch (rozpocetFxp["typ_dod"].ToString())
                     {
                         case "1":
-                            if (row3["CRC32"] != DBNull.Value)
+                            if (rozpocetFxp["CRC32"] != DBNull.Value)
                             {
-                                obj4 = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[row3["CRC32"].ToString().Trim()];
-                                if (obj4 == null)
+                                nalezenyKod = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[rozpocetFxp["CRC32"].ToString().Trim()];
+                                if (nalezenyKod == null)
                                 {
-                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProProvadiNebylNalezen"), row3["utvary"].ToString().Trim()));
+                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProProvadiNebylNalezen"), rozpocetFxp["utvary"].ToString().Trim()));
                                 }
-                                obj5 = DBNull.Value;
-                                row6["k_typ_pkv"] = DBNull.Value;
+                                kodDodavatele = DBNull.Value;
+                                radekRozpoctu["k_typ_pkv"] = DBNull.Value;
                             }
                             break;
 
                         case "2":
                         case "3":
-                            if (row3["CRC32"] != DBNull.Value)
+                            if (rozpocetFxp["CRC32"] != DBNull.Value)
                             {
-                                obj4 = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[row3["CRC32"].ToString().Trim()];
-                                if (obj4 == null)
+                                nalezenyKod = this._impR7Common.PreCachedSLists.sl_utvaryCRC32[rozpocetFxp["CRC32"].ToString().Trim()];
+                                if (nalezenyKod == null)
                                 {
-                                    obj5 = DBNull.Value;
-                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProCiNebylNalezen"), row3["utvary"].ToString().Trim()));
+                                    kodDodavatele = DBNull.Value;
+                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_UtvarProCiNebylNalezen"), rozpocetFxp["utvary"].ToString().Trim()));
                                 }
                                 else
                                 {
-                                    obj5 = obj4;
+                                    kodDodavatele = nalezenyKod;
                                 }
                             }
-                            if (obj5 != DBNull.Value)
+                            if (kodDodavatele != DBNull.Value)
                             {
-                                obj4 = this._impR7Common.PreCachedSLists.sl_kv_typy["Ci"];
-                                row6["k_typ_pkv"] = (obj4 == null) ? DBNull.Value : obj4;
+                                nalezenyKod = this._impR7Common.PreCachedSLists.sl_kv_typy["Ci"];
+                                radekRozpoctu["k_typ_pkv"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                             }
                             break;
 
                         case "4":
                         case "5":
                         {
-                            bool flag2 = false;
-                            string str3 = row3["utvary"].ToString().Replace("TYP_DODAVATELE=5\r", "").Trim();
+                            bool jeKategorieSap = false;
+                            string znackaDodavatele = rozpocetFxp["utvary"].ToString().Replace("TYP_DODAVATELE=5\r", "").Trim();
                             if (this._impR7Common.KonfigIv7.SAPvjecy)
                             {
-                                string str = sap.KatZnacka(str3).ToString().Trim();
-                                if (str.Length > 0)
+                                string znackaKategorie = sap.KatZnacka(znackaDodavatele).ToString().Trim();
+                                if (znackaKategorie.Length > 0)
                                 {
-                                    flag2 = true;
-                                    object obj6 = this._impR7Common.PreCachedSLists.sl_kategorie[str];
-                                    if (obj6 == null)
+                                    jeKategorieSap = true;
+                                    object kodKategorie = this._impR7Common.PreCachedSLists.sl_kategorie[znackaKategorie];
+                                    if (kodKategorie == null)
                                     {
-                                        this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_KategorieProObjektNeexistuje"), str));
+                                        this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_KategorieProObjektNeexistuje"), znackaKategorie));
                                     }
                                     else
                                     {
-                                        object obj7 = this._impR7Common.impHelper.VratHodnotu("kod", "c_typy_zatrideni", "tabulka1 = 'R_ETAPY_VAR' AND typ_zatrideni = 12");
-                                        if (obj7 != DBNull.Value)
+                                        object kodTypuZatrideni = this._impR7Common.impHelper.VratHodnotu("kod", "c_typy_zatrideni", "tabulka1 = 'R_ETAPY_VAR' AND typ_zatrideni = 12");
+                                        if (kodTypuZatrideni != DBNull.Value)
                                         {
-                                            set3 = this._impR7Common.impHelper.VytvorDefaultniVetu("c_zatrideni");
-                                            set3.Tables[0].Rows[0]["k_typ_zatrideni"] = (int) obj7;
-                                            set3.Tables[0].Rows[0]["k_veta2"] = (int) obj6;
-                                            obj4 = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
-                                            row6["k_typ_pkv"] = (obj4 == null) ? DBNull.Value : obj4;
+                                            dsZatrideniRozpoctu = this._impR7Common.impHelper.VytvorDefaultniVetu("c_zatrideni");
+                                            dsZatrideniRozpoctu.Tables[0].Rows[0]["k_typ_zatrideni"] = (int) kodTypuZatrideni;
+                                            dsZatrideniRozpoctu.Tables[0].Rows[0]["k_veta2"] = (int) kodKategorie;
+                                            nalezenyKod = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
+                                            radekRozpoctu["k_typ_pkv"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                                         }
                                     }
                                 }
                             }
-                            if (!flag2)
+                            if (!jeKategorieSap)
                             {
-                                if (str3.Length > 0)
+                                if (znackaDodavatele.Length > 0)
                                 {
-                                    obj4 = this._impR7Common.PreCachedSLists.sl_partneri[str3];
+                                    nalezenyKod = this._impR7Common.PreCachedSLists.sl_partneri[znackaDodavatele];
                                 }
                                 else
                                 {
-                                    obj4 = null;
+                                    nalezenyKod = null;
                                 }
-                                if (obj4 == null)
+                                if (nalezenyKod == null)
                                 {
-                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_PartnerProCeNebylNalezen"), str3));
+                                    this._impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_PartnerProCeNebylNalezen"), znackaDodavatele));
                                 }
                                 else
                                 {
-                                    obj5 = obj4;
+                                    kodDodavatele = nalezenyKod;
                                 }
-                                if (obj5 != DBNull.Value)
+                                if (kodDodavatele != DBNull.Value)
                                 {
-                                    obj4 = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
-                                    row6["k_typ_pkv"] = (obj4 == null) ? DBNull.Value : obj4;
+                                    nalezenyKod = this._impR7Common.PreCachedSLists.sl_kv_typy["Ce"];
+                                    radekRozpoctu["k_typ_pkv"] = (nalezenyKod == null) ? DBNull.Value : nalezenyKod;
                                 }
                             }
                             break;
                         }
                     }
-                    row6["k_dodavatel"] = obj5;
-                    if ((row6["k_typ_pkv"] == DBNull.Value) && ((row3["typ_dod"].ToString().Length > 0) && (o_k_typ_pkv != DBNull.Value)))
+                    radekRozpoctu["k_dodavatel"] = kodDodavatele;
+                    if ((radekRozpoctu["k_typ_pkv"] == DBNull.Value) && ((rozpocetFxp["typ_dod"].ToString().Length > 0) && (o_k_typ_pkv != DBNull.Value)))
                     {
-                        row6["k_dodavatel"] = o_k_dodavatel;
-                        row6["k_typ_pkv"] = o_k_typ_pkv;
+                        radekRozpoctu["k_dodavatel"] = o_k_dodavatel;
+                        radekRozpoctu["k_typ_pkv"] = o_k_typ_pkv;
                     }
                     dsExist.Tables[0].Clear();
                     int sZal;
-                    int num5;
+                    int kodRozpoctu;
                     if (zpracovej)
                     {
                         this._impR7Common.impHelper.ZacniTransakci();
                         try
                         {
                             sZal = this._impR7Common.NovyKodRS(1);
-                            num5 = this._impR7Common.impHelper.ZalozNovouVetu(set, false)[0][0];
-                            dsExist.Tables[0].Rows.Add(new object[] { sZal, k_predch, num2, num5, DBNull.Value });
-                            if ((set3 != null) && !this._impR7Common.KonfigIv7.bezZatrideni)
+                            kodRozpoctu = this._impR7Common.impHelper.ZalozNovouVetu(dsRozpocet, false)[0][0];
+                            dsExist.Tables[0].Rows.Add(new object[] { sZal, k_predch, typUzlu, kodRozpoctu, DBNull.Value });
+                            if ((dsZatrideniRozpoctu != null) && !this._impR7Common.KonfigIv7.bezZatrideni)
                             {
-                                set3.Tables[0].Rows[0]["k_veta1"] = num5;
-                                this._impR7Common.impHelper.ZalozNovouVetu(set3, false);
+                                dsZatrideniRozpoctu.Tables[0].Rows[0]["k_veta1"] = kodRozpoctu;
+                                this._impR7Common.impHelper.ZalozNovouVetu(dsZatrideniRozpoctu, false);
                             }
                             if (ds_zatrideni_objektu != null)
                             {
-                                ds_zatrideni_objektu.Tables[0].Rows[0]["k_veta1"] = num5;
+                                ds_zatrideni_objektu.Tables[0].Rows[0]["k_veta1"] = kodRozpoctu;
                                 this._impR7Common.impHelper.ZalozNovouVetu(ds_zatrideni_objektu, false);
                             }
                             this._impR7Common.impHelper.ZalozNovouVetu(dsExist, false);
@@ -653,11 +650,11 @@ namespace AspeClient.modulAspe.HromadneAkce
                     }
                     else
                     {
-                        DataRow row5 = dbfExist.Rows.Find(row3["cis_rozp"].ToString().Trim());
-                        num5 = (int) row5["k_vety"];
-                        sZal = (int) row5["kod"];
+                        DataRow existujiciRozpocet = dbfExist.Rows.Find(rozpocetFxp["cis_rozp"].ToString().Trim());
+                        kodRozpoctu = (int) existujiciRozpocet["k_vety"];
+                        sZal = (int) existujiciRozpocet["kod"];
                     }
-                    string fltRozpocet = row3["cis_rozp"].ToString();
+                    string fltRozpocet = rozpocetFxp["cis_rozp"].ToString();
                     if (this._impR7Common.KonfigIv7.volbyIRozpoctu != VolbyIRozpoctu.rbIRZakladniRozp)
                     {
                         this.ImportDodatkuRozpoctu(fltZakazka, fltEtapa, fltRozpocet, sZal);
@@ -672,40 +669,40 @@ namespace AspeClient.modulAspe.HromadneAkce
         private void ImportSD(string fltZakazka, string fltEtapa, string fltRozpocet, object k_predch)
         {
             string filterExpression = string.Format("zakazka ='{0}' and etapa = '{1}' and c_rozpoctu ='{2}' ", fltZakazka, fltEtapa, fltRozpocet);
-            string columnName = this._impR7Common.KonfigIv7.prefixFXPfiles + "v.dbf";
-            string commandText = string.Format("SELECT DISTINCT cis_sd, typ_sd, popis_sd, zakazka, etapa, c_rozpoctu FROM '{0}' where {1}", columnName, filterExpression);
-            DataTable table = null;
+            string souborPolozek = this._impR7Common.KonfigIv7.prefixFXPfiles + "v.dbf";
+            string commandText = string.Format("SELECT DISTINCT cis_sd, typ_sd, popis_sd, zakazka, etapa, c_rozpoctu FROM '{0}' where {1}", souborPolozek, filterExpression);
+            DataTable existujici = null;
             if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
             {
-                table = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_STAV_DIL, (int) k_predch);
+                existujici = this._impR7Common.KonfigIv7.varianta.VratTabExistujicichPrvkuRozpoctu(TYP_UZLU.TYP_UZLU_STAV_DIL, (int) k_predch);
             }
-            DataTable table2 = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "STAVDILY", "sd");
+            DataTable stavebniDily = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "STAVDILY", "sd");
             DataSet ds = null;
-            DataSet set2 = this._impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
-            set2.Tables[0].Clear();
-            int num = 14;
-            int num2 = 0;
+            DataSet dsStrom = this._impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
+            dsStrom.Tables[0].Clear();
+            int typUzlu = 14;
+            int kodStavDilu = 0;
             int sZal = 0;
-            bool flag1 = true;
-            foreach (DataRow row2 in table2.Rows)
+            bool zalozit = true;
+            foreach (DataRow stavDilFxp in stavebniDily.Rows)
             {
-                DataRow row3;
+                DataRow radekStavDilu;
                 if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
                 {
-                    bool flag = table.Rows.Contains(row2["cis_sd"].ToString().Trim());
+                    bool existuje = existujici.Rows.Contains(stavDilFxp["cis_sd"].ToString().Trim());
                     switch (this._impR7Common.KonfigIv7.volbyIRozpoctu)
                     {
                         case VolbyIRozpoctu.rbIRZakladniRozp:
                         case VolbyIRozpoctu.rbIRVcetneDod:
-                            flag1 = true;
+                            zalozit = true;
                             break;
 
                         case VolbyIRozpoctu.rbIRJenDodatky:
-                            if (this.impPR.PocetDodatkovanychVSD(row2["cis_sd"].ToString().Trim()) == 0)
+                            if (this.impPR.PocetDodatkovanychVSD(stavDilFxp["cis_sd"].ToString().Trim()) == 0)
                             {
                                 continue;
                             }
-                            flag1 = !flag;
+                            zalozit = !existuje;
                             break;
 
                         default:
@@ -714,86 +711,86 @@ namespace AspeClient.modulAspe.HromadneAkce
                 }
                 else
                 {
-                    flag1 = true;
+                    zalozit = true;
                 }
                 ds = this._impR7Common.impHelper.VytvorDefaultniVetu("r_stav_dily");
-                this._impR7Common.TraceOutDetail(string.Concat(new object[] { "\t SD: ", row2["cis_sd"], " ", row2["popis_sd"].ToString().TrimEnd(new char[0]) }));
+                this._impR7Common.TraceOutDetail(string.Concat(new object[] { "\t SD: ", stavDilFxp["cis_sd"], " ", stavDilFxp["popis_sd"].ToString().TrimEnd(new char[0]) }));
                 Trace.WriteLine(SpecSTR_PodtritkoDlouhe);
                 ImportR7Common.ErrWriter.WriteStartElement("SD");
-                ImportR7Common.ErrWriter.WriteAttributeString("znacka", row2["cis_sd"].ToString().TrimEnd(new char[0]));
-                ImportR7Common.ErrWriter.WriteAttributeString("nazev", row2["popis_sd"].ToString().TrimEnd(new char[0]));
-                row3 = ds.Tables[0].Rows[0];
-                row3["znacka"] = row2["cis_sd"].ToString().Trim();
-                row3["nazev"] = row2["popis_sd"].ToString().Trim();
-                row3["k_stav_dil"] = this._impR7Common.VytvorNeboVratNavazujici("c_stav_dily", "znacka", row2["typ_sd"].ToString(), true);
-                row3["k_typ_sr"] = this._impR7Common.KTypSR(row2["typ_sd"]);
-                if (flag1)
+                ImportR7Common.ErrWriter.WriteAttributeString("znacka", stavDilFxp["cis_sd"].ToString().TrimEnd(new char[0]));
+                ImportR7Common.ErrWriter.WriteAttributeString("nazev", stavDilFxp["popis_sd"].ToString().TrimEnd(new char[0]));
+                radekStavDilu = ds.Tables[0].Rows[0];
+                radekStavDilu["znacka"] = stavDilFxp["cis_sd"].ToString().Trim();
+                radekStavDilu["nazev"] = stavDilFxp["popis_sd"].ToString().Trim();
+                radekStavDilu["k_stav_dil"] = this._impR7Common.VytvorNeboVratNavazujici("c_stav_dily", "znacka", stavDilFxp["typ_sd"].ToString(), true);
+                radekStavDilu["k_typ_sr"] = this._impR7Common.KTypSR(stavDilFxp["typ_sd"]);
+                if (zalozit)
                 {
                     sZal = this._impR7Common.NovyKodRS(1);
-                    num2 = this._impR7Common.impHelper.ZalozNovouVetu(ds, true)[0][0];
-                    set2.Tables[0].Rows.Add(new object[] { sZal, k_predch, num, num2, DBNull.Value });
+                    kodStavDilu = this._impR7Common.impHelper.ZalozNovouVetu(ds, true)[0][0];
+                    dsStrom.Tables[0].Rows.Add(new object[] { sZal, k_predch, typUzlu, kodStavDilu, DBNull.Value });
                 }
                 else
                 {
-                    DataRow row = table.Rows.Find(row2["cis_sd"].ToString().Trim());
-                    num2 = (int) row["k_vety"];
-                    sZal = (int) row["kod"];
+                    DataRow existujiciStavDil = existujici.Rows.Find(stavDilFxp["cis_sd"].ToString().Trim());
+                    kodStavDilu = (int) existujiciStavDil["k_vety"];
+                    sZal = (int) existujiciStavDil["kod"];
                 }
-                this.impPR.StartImportPR(string.Format("{0} AND cis_sd = '{1}'", filterExpression, row2["cis_sd"]), sZal);
+                this.impPR.StartImportPR(string.Format("{0} AND cis_sd = '{1}'", filterExpression, stavDilFxp["cis_sd"]), sZal);
                 ImportR7Common.ErrWriter.WriteEndElement();
             }
-            this._impR7Common.impHelper.ZalozNovouVetu(set2, true);
+            this._impR7Common.impHelper.ZalozNovouVetu(dsStrom, true);
         }
 
         private object ImportPartnera(string znacka, string nazev)
         {
-            object obj2 = null;
+            object vysledek = null;
             string commandText = string.Format("SELECT  * FROM '{0}p.dbf' where RTRIM(LTRIM(cislo)) = '{1}' AND RTRIM(LTRIM(nazev)) = '{2}'", this._impR7Common.KonfigIv7.prefixFXPfiles, znacka, nazev);
             DataTable table = this._impR7Common.SelectTemplOdbcSrvRows(commandText, "partneri", "p");
             if ((table != null) && (table.Rows.Count > 0))
             {
                 LateUpdate update;
-                DataRow row = table.Rows[0];
-                DataSet set = this._impR7Common.impHelper.VytvorDefaultniVetu("c_partneri");
-                DataRow row2 = set.Tables[0].Rows[0];
-                row2["znacka"] = row["cislo"].ToString().Trim();
-                row2["ico"] = row["ico"].ToString().Trim();
-                row2["dic"] = row["dic1"].ToString().Trim();
-                row2["nazev"] = row["nazev"].ToString().Trim();
-                row2["nazev_jazyk"] = row["anglnazev"].ToString().Trim();
-                this._impR7Common.TraceOutMain(StringResource.GetString("strImporting") + row2["znacka"] + " - " + row2["nazev"]);
-                string str2 = row["zastupce"].ToString();
-                if (str2.Length > 30)
+                DataRow partnerFxp = table.Rows[0];
+                DataSet dsPartner = this._impR7Common.impHelper.VytvorDefaultniVetu("c_partneri");
+                DataRow novyPartner = dsPartner.Tables[0].Rows[0];
+                novyPartner["znacka"] = partnerFxp["cislo"].ToString().Trim();
+                novyPartner["ico"] = partnerFxp["ico"].ToString().Trim();
+                novyPartner["dic"] = partnerFxp["dic1"].ToString().Trim();
+                novyPartner["nazev"] = partnerFxp["nazev"].ToString().Trim();
+                novyPartner["nazev_jazyk"] = partnerFxp["anglnazev"].ToString().Trim();
+                this._impR7Common.TraceOutMain(StringResource.GetString("strImporting") + novyPartner["znacka"] + " - " + novyPartner["nazev"]);
+                string zastupce = partnerFxp["zastupce"].ToString();
+                if (zastupce.Length > 30)
                 {
-                    str2 = str2.Substring(0, 30);
+                    zastupce = zastupce.Substring(0, 30);
                 }
-                row2["k_zastupce"] = this._impR7Common.VytvorNeboVratNavazujici("c_pracovnici", "prijmeni", str2, true);
-                row2["ulice"] = row["ulice"].ToString().Trim();
-                row2["mesto"] = row["mesto"].ToString().Trim();
-                row2["psc"] = row["psc"].ToString().Trim();
-                row2["pobox"] = row["pobox"].ToString().Trim();
-                row2["telefon"] = row["telefon"].ToString().Trim();
-                row2["telefon_1"] = row["telefon_1"].ToString().Trim();
-                row2["telefon_2"] = row["telefon_2"].ToString().Trim();
-                row2["telefon_3"] = row["telefon_3"].ToString().Trim();
-                row2["fax"] = row["fax"].ToString().Trim();
-                row2["fax_1"] = row["fax_1"].ToString().Trim();
-                object obj4 = this._impR7Common.VytvorNeboVratNavazujici("c_banky", "znacka", row["kod_banky"].ToString(), true);
+                novyPartner["k_zastupce"] = this._impR7Common.VytvorNeboVratNavazujici("c_pracovnici", "prijmeni", zastupce, true);
+                novyPartner["ulice"] = partnerFxp["ulice"].ToString().Trim();
+                novyPartner["mesto"] = partnerFxp["mesto"].ToString().Trim();
+                novyPartner["psc"] = partnerFxp["psc"].ToString().Trim();
+                novyPartner["pobox"] = partnerFxp["pobox"].ToString().Trim();
+                novyPartner["telefon"] = partnerFxp["telefon"].ToString().Trim();
+                novyPartner["telefon_1"] = partnerFxp["telefon_1"].ToString().Trim();
+                novyPartner["telefon_2"] = partnerFxp["telefon_2"].ToString().Trim();
+                novyPartner["telefon_3"] = partnerFxp["telefon_3"].ToString().Trim();
+                novyPartner["fax"] = partnerFxp["fax"].ToString().Trim();
+                novyPartner["fax_1"] = partnerFxp["fax_1"].ToString().Trim();
+                object kodBanky = this._impR7Common.VytvorNeboVratNavazujici("c_banky", "znacka", partnerFxp["kod_banky"].ToString(), true);
                 ArrayList datachList = new ArrayList();
-                datachList.Add(new AL_Member("k_banka", obj4));
-                row2["def_k_bank_ucet"] = this._impR7Common.VytvorNeboVratNavazujici("c_partneri_bu", "znacka", row["c_uctu"].ToString(), datachList);
-                update = new LateUpdate(this._impR7Common.impHelper, "c_partneri_bu", row2["def_k_bank_ucet"], "k_partner");
-                row2["typ_fyz_pravn"] = row["fyz_pravn"];
-                row2["pl_dph"] = row["pl_dph"];
-                int num = this._impR7Common.impHelper.ZalozNovouVetu(set, true)[0][0];
+                datachList.Add(new AL_Member("k_banka", kodBanky));
+                novyPartner["def_k_bank_ucet"] = this._impR7Common.VytvorNeboVratNavazujici("c_partneri_bu", "znacka", partnerFxp["c_uctu"].ToString(), datachList);
+                update = new LateUpdate(this._impR7Common.impHelper, "c_partneri_bu", novyPartner["def_k_bank_ucet"], "k_partner");
+                novyPartner["typ_fyz_pravn"] = partnerFxp["fyz_pravn"];
+                novyPartner["pl_dph"] = partnerFxp["pl_dph"];
+                int kodPartnera = this._impR7Common.impHelper.ZalozNovouVetu(dsPartner, true)[0][0];
                 if (update != null)
                 {
-                    update.UpdateWith(num);
+                    update.UpdateWith(kodPartnera);
                     update = null;
                 }
-                obj2 = num;
+                vysledek = kodPartnera;
             }
-            return obj2;
+            return vysledek;
         }
 
         private object VytvorStrFirem(string utvary)
@@ -855,13 +852,13 @@ namespace AspeClient.modulAspe.HromadneAkce
 
         private object PripravDataZakazkyAVar(int k_kv, int k_sr, out DataSet ds_sql, out DataSet ds_sql2, object KodUtvaru, out object defaultMon)
         {
-            object obj2;
-            object obj3;
-            DataRow row;
-            string[] strArray = new string[] { "zakazka", "nazev", "angl_nazev", "stav", "investor", "zast_inv", "dodavatel", "dph", "poznamka", "akt_var", "predani", "dobazaruky", "dat_zaruky", "konec_zaruky", "za_zhotov", "za_objedn", "za_zhot_f", "za_obje_f", "za_zhotov2", "za_objedn2", "za_zhot_f2", "za_obje_f2", "koef_uspec", "zaokrou_mn", "utvary", "zahajeni", "dokonceni", "odberatel", "monitoring", "sazba1", "sazba2", "sazba3", "kurz", "mena" };
+            object kodPartnera;
+            object sazba;
+            DataRow radekVarianty;
+            string[] poleZakazky = new string[] { "zakazka", "nazev", "angl_nazev", "stav", "investor", "zast_inv", "dodavatel", "dph", "poznamka", "akt_var", "predani", "dobazaruky", "dat_zaruky", "konec_zaruky", "za_zhotov", "za_objedn", "za_zhot_f", "za_obje_f", "za_zhotov2", "za_objedn2", "za_zhot_f2", "za_obje_f2", "koef_uspec", "zaokrou_mn", "utvary", "zahajeni", "dokonceni", "odberatel", "monitoring", "sazba1", "sazba2", "sazba3", "kurz", "mena" };
             string filterExpression = string.Format("SELECT {{0}} from '{0}z.dbf' T1", this._impR7Common.KonfigIv7.prefixFXPfiles);
-            DataTable table = this._impR7Common.SelectValidatedOdbcSrvRows(strArray, filterExpression, "zakazky", "z");
-            DataRow row3 = table.Rows[0];
+            DataTable table = this._impR7Common.SelectValidatedOdbcSrvRows(poleZakazky, filterExpression, "zakazky", "z");
+            DataRow zakazkaFxp = table.Rows[0];
             if (table.Rows[0]["monitoring"].ToString().Length > 0)
             {
                 defaultMon = table.Rows[0]["monitoring"].ToString().Trim();
@@ -871,140 +868,139 @@ namespace AspeClient.modulAspe.HromadneAkce
                 defaultMon = null;
             }
             ds_sql = this._impR7Common.impHelper.VytvorDefaultniVetu("r_zakazky");
-            DataRow row4 = ds_sql.Tables[0].Rows[0];
-            row4["znacka"] = this._impR7Common.KonfigIv7.znacka;
-            row4["nazev"] = this._impR7Common.KonfigIv7.nazev;
-            this._impR7Common.TraceOutMain("Stavba: " + row4["znacka"] + " - " + row3["nazev"]);
-            ImportR7Common.ErrWriter.WriteAttributeString("znacka", row4["znacka"].ToString().TrimEnd(new char[0]));
-            ImportR7Common.ErrWriter.WriteAttributeString("nazev", row4["nazev"].ToString().TrimEnd(new char[0]));
-            row4["nazev_jazyk"] = row3["angl_nazev"];
+            DataRow radekZakazky = ds_sql.Tables[0].Rows[0];
+            radekZakazky["znacka"] = this._impR7Common.KonfigIv7.znacka;
+            radekZakazky["nazev"] = this._impR7Common.KonfigIv7.nazev;
+            this._impR7Common.TraceOutMain("Stavba: " + radekZakazky["znacka"] + " - " + zakazkaFxp["nazev"]);
+            ImportR7Common.ErrWriter.WriteAttributeString("znacka", radekZakazky["znacka"].ToString().TrimEnd(new char[0]));
+            ImportR7Common.ErrWriter.WriteAttributeString("nazev", radekZakazky["nazev"].ToString().TrimEnd(new char[0]));
+            radekZakazky["nazev_jazyk"] = zakazkaFxp["angl_nazev"];
             string commandText = string.Format("SELECT utvary FROM '{0}z.dbf' ", this._impR7Common.KonfigIv7.prefixFXPfiles);
-            DataTable table2 = null;
+            DataTable utvaryZakazky = null;
             try
             {
-                table2 = this._impR7Common.SelectOdbcSrvRows(commandText, "ZU");
+                utvaryZakazky = this._impR7Common.SelectOdbcSrvRows(commandText, "ZU");
             }
             catch
             {
             }
-            if (table2 != null)
+            if (utvaryZakazky != null)
             {
                 if ((this._impR7Common.KonfigIv7.opt1 == VolbyUtvary.rbUtvarPridatPodleImportu) || (this._impR7Common.KonfigIv7.opt1 == VolbyUtvary.rbUtvarNeimportovat))
                 {
-                    string stringFormat = (string) table2.Rows[0]["utvary"];
-                    row4["k_provadi"] = this.VytvorStrFirem(stringFormat);
+                    radekZakazky["k_provadi"] = this.VytvorStrFirem((string) utvaryZakazky.Rows[0]["utvary"]);
                 }
                 else
                 {
-                    row4["k_provadi"] = KodUtvaru;
+                    radekZakazky["k_provadi"] = KodUtvaru;
                 }
             }
-            obj2 = this._impR7Common.PreCachedSLists.sl_partneri[row3["odberatel"].ToString().Trim()];
-            row4["k_investor"] = (obj2 == null) ? DBNull.Value : obj2;
-            row4["k_zast_inv"] = this._impR7Common.VytvorNeboVratNavazujici("c_pracovnici", "znacka", row3["zast_inv"].ToString(), true);
-            obj2 = this._impR7Common.PreCachedSLists.sl_partneri[row3["dodavatel"].ToString().Trim()];
-            row4["k_dodavatel"] = (obj2 == null) ? DBNull.Value : obj2;
-            row4["predani"] = this._kontrolaData(row3["predani"]);
-            row4["doba_zaruky"] = row3["dobazaruky"];
-            row4["konec_zaruky"] = this._kontrolaData(row3["dat_zaruky"]);
-            row4["za_zhotov"] = row3["za_zhotov"];
-            row4["za_objedn"] = row3["za_objedn"];
-            row4["za_zhot_f"] = row3["za_zhot_f"];
-            row4["za_obje_f"] = row3["za_obje_f"];
-            row4["za_zhotov2"] = row3["za_zhotov2"];
-            row4["za_objedn2"] = row3["za_objedn2"];
-            row4["za_zhot_f2"] = row3["za_zhot_f2"];
-            row4["za_obje_f2"] = row3["za_obje_f2"];
-            if (row3["zaokrou_mn"] == DBNull.Value)
+            kodPartnera = this._impR7Common.PreCachedSLists.sl_partneri[zakazkaFxp["odberatel"].ToString().Trim()];
+            radekZakazky["k_investor"] = (kodPartnera == null) ? DBNull.Value : kodPartnera;
+            radekZakazky["k_zast_inv"] = this._impR7Common.VytvorNeboVratNavazujici("c_pracovnici", "znacka", zakazkaFxp["zast_inv"].ToString(), true);
+            kodPartnera = this._impR7Common.PreCachedSLists.sl_partneri[zakazkaFxp["dodavatel"].ToString().Trim()];
+            radekZakazky["k_dodavatel"] = (kodPartnera == null) ? DBNull.Value : kodPartnera;
+            radekZakazky["predani"] = this._kontrolaData(zakazkaFxp["predani"]);
+            radekZakazky["doba_zaruky"] = zakazkaFxp["dobazaruky"];
+            radekZakazky["konec_zaruky"] = this._kontrolaData(zakazkaFxp["dat_zaruky"]);
+            radekZakazky["za_zhotov"] = zakazkaFxp["za_zhotov"];
+            radekZakazky["za_objedn"] = zakazkaFxp["za_objedn"];
+            radekZakazky["za_zhot_f"] = zakazkaFxp["za_zhot_f"];
+            radekZakazky["za_obje_f"] = zakazkaFxp["za_obje_f"];
+            radekZakazky["za_zhotov2"] = zakazkaFxp["za_zhotov2"];
+            radekZakazky["za_objedn2"] = zakazkaFxp["za_objedn2"];
+            radekZakazky["za_zhot_f2"] = zakazkaFxp["za_zhot_f2"];
+            radekZakazky["za_obje_f2"] = zakazkaFxp["za_obje_f2"];
+            if (zakazkaFxp["zaokrou_mn"] == DBNull.Value)
             {
-                row4["pocet_des_mnoz_pr"] = 6;
+                radekZakazky["pocet_des_mnoz_pr"] = 6;
             }
             else
             {
-                row4["pocet_des_mnoz_pr"] = row3["zaokrou_mn"];
+                radekZakazky["pocet_des_mnoz_pr"] = zakazkaFxp["zaokrou_mn"];
             }
-            row4["sazba1"] = row3["sazba1"];
-            row4["sazba2"] = row3["sazba2"];
-            row4["sazba3"] = row3["sazba3"];
-            if (!(row4["sazba1"] is decimal))
+            radekZakazky["sazba1"] = zakazkaFxp["sazba1"];
+            radekZakazky["sazba2"] = zakazkaFxp["sazba2"];
+            radekZakazky["sazba3"] = zakazkaFxp["sazba3"];
+            if (!(radekZakazky["sazba1"] is decimal))
             {
-                obj3 = this._impR7Common.impHelper.VratHodnotu("sazba1", "g_param", "kod>0");
-                if (obj3 != DBNull.Value)
+                sazba = this._impR7Common.impHelper.VratHodnotu("sazba1", "g_param", "kod>0");
+                if (sazba != DBNull.Value)
                 {
-                    row4["sazba1"] = (decimal) obj3;
+                    radekZakazky["sazba1"] = (decimal) sazba;
                 }
                 else
                 {
-                    row4["sazba1"] = 0M;
+                    radekZakazky["sazba1"] = 0M;
                 }
             }
-            if (!(row4["sazba2"] is decimal))
+            if (!(radekZakazky["sazba2"] is decimal))
             {
-                obj3 = this._impR7Common.impHelper.VratHodnotu("sazba2", "g_param", "kod>0");
-                if (obj3 != DBNull.Value)
+                sazba = this._impR7Common.impHelper.VratHodnotu("sazba2", "g_param", "kod>0");
+                if (sazba != DBNull.Value)
                 {
-                    row4["sazba2"] = (decimal) obj3;
+                    radekZakazky["sazba2"] = (decimal) sazba;
                 }
                 else
                 {
-                    row4["sazba2"] = 5M;
+                    radekZakazky["sazba2"] = 5M;
                 }
             }
-            if (!(row4["sazba3"] is decimal))
+            if (!(radekZakazky["sazba3"] is decimal))
             {
-                obj3 = this._impR7Common.impHelper.VratHodnotu("sazba3", "g_param", "kod>0");
-                if (obj3 != DBNull.Value)
+                sazba = this._impR7Common.impHelper.VratHodnotu("sazba3", "g_param", "kod>0");
+                if (sazba != DBNull.Value)
                 {
-                    row4["sazba3"] = (decimal) obj3;
+                    radekZakazky["sazba3"] = (decimal) sazba;
                 }
                 else
                 {
-                    row4["sazba3"] = 19M;
+                    radekZakazky["sazba3"] = 19M;
                 }
             }
-            row4["alt_jazyk"] = 0;
-            row4["k_jazyk"] = 1;
-            row4["zaokrou_jc"] = 2;
-            row4["pocet_des_celk_oc_pr"] = 2;
-            row4["pocet_des_celk_oc_pr_cerp"] = 2;
-            row4["pocet_des_jedn_oc_pr"] = 2;
-            row4["typ_valorizace"] = 0;
+            radekZakazky["alt_jazyk"] = 0;
+            radekZakazky["k_jazyk"] = 1;
+            radekZakazky["zaokrou_jc"] = 2;
+            radekZakazky["pocet_des_celk_oc_pr"] = 2;
+            radekZakazky["pocet_des_celk_oc_pr_cerp"] = 2;
+            radekZakazky["pocet_des_jedn_oc_pr"] = 2;
+            radekZakazky["typ_valorizace"] = 0;
             ds_sql2 = this._impR7Common.impHelper.VytvorDefaultniVetu("r_zakazky_var");
-            row = ds_sql2.Tables[0].Rows[0];
-            row["znacka"] = "V1";
-            row["nazev"] = "varianta 1";
-            row["nazev_jazyk"] = "";
+            radekVarianty = ds_sql2.Tables[0].Rows[0];
+            radekVarianty["znacka"] = "V1";
+            radekVarianty["nazev"] = "varianta 1";
+            radekVarianty["nazev_jazyk"] = "";
             if (table.Rows[0].Table.Columns.Contains("zahajeni"))
             {
-                row["zahajeni"] = this._kontrolaData(row3["zahajeni"]);
-                row["dokonceni"] = this._kontrolaData(row3["dokonceni"]);
+                radekVarianty["zahajeni"] = this._kontrolaData(zakazkaFxp["zahajeni"]);
+                radekVarianty["dokonceni"] = this._kontrolaData(zakazkaFxp["dokonceni"]);
             }
-            row["k_kv"] = k_kv;
-            row["k_sr"] = k_sr;
-            row["k_sr_inv"] = this._impR7Common.impHelper.VratHodnotu("k_sr_inv", "g_param", "kod>0");
-            row["kop_vv_dod"] = this._impR7Common.impHelper.VratHodnotu("kop_vv_dod", "g_param", "kod>0");
-            row["VKLAD_PR_DZ"] = this._impR7Common.impHelper.VratHodnotu("VKLAD_PR_DZ", "g_param", "kod>0");
-            row["PRIRAZ_PR_SD"] = this._impR7Common.impHelper.VratHodnotu("PRIRAZ_PR_SD", "g_param", "kod>0");
-            row["k_dz_def"] = this._impR7Common.impHelper.VratHodnotu("k_dz_def", "g_param", "kod>0");
-            row["typ_ceny_pr_def"] = this._impR7Common.impHelper.VratHodnotu("typ_ceny_pr_def", "g_param", "kod>0");
-            row["typ_sazby_def"] = this._impR7Common.impHelper.VratHodnotu("typ_sazby", "g_param", "kod>0");
-            row["cerp_zapocitatelne"] = this._impR7Common.impHelper.VratHodnotu("cerp_zapocitatelne", "g_param", "kod>0");
-            row["k_mena"] = this._impR7Common.impHelper.VratHodnotu("k_mena", "g_param", "kod>0");
-            if (row["k_mena"] is int)
+            radekVarianty["k_kv"] = k_kv;
+            radekVarianty["k_sr"] = k_sr;
+            radekVarianty["k_sr_inv"] = this._impR7Common.impHelper.VratHodnotu("k_sr_inv", "g_param", "kod>0");
+            radekVarianty["kop_vv_dod"] = this._impR7Common.impHelper.VratHodnotu("kop_vv_dod", "g_param", "kod>0");
+            radekVarianty["VKLAD_PR_DZ"] = this._impR7Common.impHelper.VratHodnotu("VKLAD_PR_DZ", "g_param", "kod>0");
+            radekVarianty["PRIRAZ_PR_SD"] = this._impR7Common.impHelper.VratHodnotu("PRIRAZ_PR_SD", "g_param", "kod>0");
+            radekVarianty["k_dz_def"] = this._impR7Common.impHelper.VratHodnotu("k_dz_def", "g_param", "kod>0");
+            radekVarianty["typ_ceny_pr_def"] = this._impR7Common.impHelper.VratHodnotu("typ_ceny_pr_def", "g_param", "kod>0");
+            radekVarianty["typ_sazby_def"] = this._impR7Common.impHelper.VratHodnotu("typ_sazby", "g_param", "kod>0");
+            radekVarianty["cerp_zapocitatelne"] = this._impR7Common.impHelper.VratHodnotu("cerp_zapocitatelne", "g_param", "kod>0");
+            radekVarianty["k_mena"] = this._impR7Common.impHelper.VratHodnotu("k_mena", "g_param", "kod>0");
+            if (radekVarianty["k_mena"] is int)
             {
-                if (!(this._impR7Common.impHelper.VratHodnotu("znacka", "c_meny", "kod=" + (int) row["k_mena"]) is string))
+                if (!(this._impR7Common.impHelper.VratHodnotu("znacka", "c_meny", "kod=" + (int) radekVarianty["k_mena"]) is string))
                 {
-                    row["k_mena"] = this._impR7Common.VytvorNeboVratNavazujici("c_meny", "znacka", "Kč", true);
+                    radekVarianty["k_mena"] = this._impR7Common.VytvorNeboVratNavazujici("c_meny", "znacka", "Kč", true);
                 }
             }
-            else if (row["k_mena"] == DBNull.Value)
+            else if (radekVarianty["k_mena"] == DBNull.Value)
             {
-                row["k_mena"] = this._impR7Common.VytvorNeboVratNavazujici("c_meny", "znacka", "Kč", true);
+                radekVarianty["k_mena"] = this._impR7Common.VytvorNeboVratNavazujici("c_meny", "znacka", "Kč", true);
             }
-            row["kurz"] = 1;
-            row["koef_uspechu"] = 1;
-            row["typ_ceny"] = this._impR7Common.KonfigIv7.typ_var;
-            return row4["k_provadi"];
+            radekVarianty["kurz"] = 1;
+            radekVarianty["koef_uspechu"] = 1;
+            radekVarianty["typ_ceny"] = this._impR7Common.KonfigIv7.typ_var;
+            return radekZakazky["k_provadi"];
         }
 
         public byte Percent
@@ -1086,51 +1082,49 @@ namespace AspeClient.modulAspe.HromadneAkce
 
         private void SLPodleZamen()
         {
-            foreach (DataRow row in this._impR7Common.KonfigIv7.DataZamen.Tables["KVTypy"].Rows)
+            foreach (DataRow zamenaKvTypu in this._impR7Common.KonfigIv7.DataZamen.Tables["KVTypy"].Rows)
             {
-                this._impR7Common.PreCachedSLists.sl_kv_typy[row["znacka"].ToString().Trim()] = row["kod_nova"];
+                this._impR7Common.PreCachedSLists.sl_kv_typy[zamenaKvTypu["znacka"].ToString().Trim()] = zamenaKvTypu["kod_nova"];
             }
-            foreach (DataRow row2 in this._impR7Common.KonfigIv7.DataZamen.Tables["MJ"].Rows)
+            foreach (DataRow zamenaMj in this._impR7Common.KonfigIv7.DataZamen.Tables["MJ"].Rows)
             {
-                object obj3;
-                if (object.Equals(row2["kod_nova"], -1))
+                object kodMj;
+                if (object.Equals(zamenaMj["kod_nova"], -1))
                 {
-                    if (row2["znacka"] != DBNull.Value)
+                    if (zamenaMj["znacka"] != DBNull.Value)
                     {
-                        string associatedData = (string) row2["znacka"];
-                        obj3 = this._impR7Common.VytvorNeboVratNavazujici("c_mj", "znacka", associatedData, true);
-                        this._impR7Common.PreCachedSLists.sl_mj.Add(row2["znacka"].ToString().Trim().ToUpper(), obj3);
+                        kodMj = this._impR7Common.VytvorNeboVratNavazujici("c_mj", "znacka", (string) zamenaMj["znacka"], true);
+                        this._impR7Common.PreCachedSLists.sl_mj.Add(zamenaMj["znacka"].ToString().Trim().ToUpper(), kodMj);
                     }
                     continue;
                 }
-                string str2 = row2["znacka"].ToString().Trim().ToUpper();
-                this._impR7Common.PreCachedSLists.sl_mj[str2] = row2["kod_nova"];
+                this._impR7Common.PreCachedSLists.sl_mj[zamenaMj["znacka"].ToString().Trim().ToUpper()] = zamenaMj["kod_nova"];
             }
-            foreach (DataRow row3 in this._impR7Common.KonfigIv7.DataZamen.Tables["Partneri"].Rows)
+            foreach (DataRow zamenaPartnera in this._impR7Common.KonfigIv7.DataZamen.Tables["Partneri"].Rows)
             {
-                string str3 = row3["znacka"].ToString().Trim();
-                string str4 = row3["nazev"].ToString().Trim();
-                if (object.Equals(row3["kod_nova"], -1))
+                string znacka = zamenaPartnera["znacka"].ToString().Trim();
+                string nazev = zamenaPartnera["nazev"].ToString().Trim();
+                if (object.Equals(zamenaPartnera["kod_nova"], -1))
                 {
-                    if (row3["znacka"] != DBNull.Value)
+                    if (zamenaPartnera["znacka"] != DBNull.Value)
                     {
-                        object obj4 = this.ImportPartnera(str3, str4);
-                        if (obj4 != null)
+                        object kodPartnera = this.ImportPartnera(znacka, nazev);
+                        if (kodPartnera != null)
                         {
-                            this._impR7Common.PreCachedSLists.sl_partneri[str3] = (int) obj4;
-                            this._impR7Common.PreCachedSLists.sl_partneri_nazvy[str4] = (int) obj4;
+                            this._impR7Common.PreCachedSLists.sl_partneri[znacka] = (int) kodPartnera;
+                            this._impR7Common.PreCachedSLists.sl_partneri_nazvy[nazev] = (int) kodPartnera;
                         }
                     }
                     continue;
                 }
-                this._impR7Common.PreCachedSLists.sl_partneri[str3] = row3["kod_nova"];
-                this._impR7Common.PreCachedSLists.sl_partneri_nazvy[str4] = row3["kod_nova"];
+                this._impR7Common.PreCachedSLists.sl_partneri[znacka] = zamenaPartnera["kod_nova"];
+                this._impR7Common.PreCachedSLists.sl_partneri_nazvy[nazev] = zamenaPartnera["kod_nova"];
             }
-            foreach (DataRow row4 in this._impR7Common.KonfigIv7.DataZamen.Tables["Utvary"].Rows)
+            foreach (DataRow zamenaUtvaru in this._impR7Common.KonfigIv7.DataZamen.Tables["Utvary"].Rows)
             {
-                if (row4["crc32"] != DBNull.Value)
+                if (zamenaUtvaru["crc32"] != DBNull.Value)
                 {
-                    this._impR7Common.PreCachedSLists.sl_utvaryCRC32[row4["crc32"].ToString().Trim()] = row4["kod_nova"];
+                    this._impR7Common.PreCachedSLists.sl_utvaryCRC32[zamenaUtvaru["crc32"].ToString().Trim()] = zamenaUtvaru["kod_nova"];
                 }
             }
         }
@@ -1153,10 +1147,10 @@ namespace AspeClient.modulAspe.HromadneAkce
             object defaultMon = null;
             if (this._impR7Common.KonfigIv7.opt2 == VolbyZakazka.rbZakZalozit)
             {
-                DataSet set;
-                DataSet set2;
-                object obj2 = this.PripravDataZakazkyAVar(this._impR7Common.KonfigIv7.k_kv, this._impR7Common.KonfigIv7.k_sr, out set, out set2, this._impR7Common.KonfigIv7.KodUtvaruNejnizsiUrovne, out defaultMon);
-                if (obj2 == DBNull.Value)
+                DataSet dsZakazka;
+                DataSet dsVarianta;
+                object kodUtvaru = this.PripravDataZakazkyAVar(this._impR7Common.KonfigIv7.k_kv, this._impR7Common.KonfigIv7.k_sr, out dsZakazka, out dsVarianta, this._impR7Common.KonfigIv7.KodUtvaruNejnizsiUrovne, out defaultMon);
+                if (kodUtvaru == DBNull.Value)
                 {
                     if (this._impR7Common.KonfigIv7.varianta == null)
                     {
@@ -1164,19 +1158,19 @@ namespace AspeClient.modulAspe.HromadneAkce
                         {
                             throw new AspeException(ErrorID.INTERNAL_ERROR, "Mogulo i'ste kumula");
                         }
-                        obj2 = set.Tables["r_zakazky"].Rows[0]["k_provadi"] = this._impR7Common.KonfigIv7.KodUtvaruNejnizsiUrovne;
+                        kodUtvaru = dsZakazka.Tables["r_zakazky"].Rows[0]["k_provadi"] = this._impR7Common.KonfigIv7.KodUtvaruNejnizsiUrovne;
                     }
                     else
                     {
-                        obj2 = (((IPrvek) (((IPrvek) var).Parent as IZakazka)).Parent as IUtvar).KodVety;
-                        set.Tables["r_zakazky"].Rows[0]["k_provadi"] = obj2;
+                        kodUtvaru = (((IPrvek) (((IPrvek) var).Parent as IZakazka)).Parent as IUtvar).KodVety;
+                        dsZakazka.Tables["r_zakazky"].Rows[0]["k_provadi"] = kodUtvaru;
                     }
                 }
-                int kod = (int) obj2;
+                int kod = (int) kodUtvaru;
                 IUtvar utvar = GlobalObj.modulAspeI.OtevriUtvar(kod);
                 this._impR7Common.TraceOut(StringResource.GetString("STR_Vytvarimnovouzakazkuvcetnevarianty"));
                 this._impR7Common.NovyKodRS(1);
-                IZakazka zakazka = utvar.NovaZakazka(set, set2);
+                IZakazka zakazka = utvar.NovaZakazka(dsZakazka, dsVarianta);
                 var = zakazka.VratAktualniVariantu();
                 this._impR7Common.TraceOut(StringResource.GetString("strImpDataMonitoring"));
                 if (defaultMon != null)
@@ -1249,10 +1243,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                 Trace.Flush();
                 throw;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                this._impR7Common.TraceOut(string.Format(StringResource.GetString("strError") + ": {0}", exception2.Message));
-                Trace.WriteLine(exception2.StackTrace);
+                this._impR7Common.TraceOut(string.Format(StringResource.GetString("strError") + ": {0}", exception.Message));
+                Trace.WriteLine(exception.StackTrace);
                 throw;
             }
             finally
@@ -1970,7 +1964,7 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private int ZjistiPocetImportovanychPR(bool VseNejenVybrane)
             {
-                int num = 0;
+                int pocet = 0;
                 string commandText;
                 if (VseNejenVybrane)
                 {
@@ -1983,101 +1977,100 @@ namespace AspeClient.modulAspe.HromadneAkce
                 DataTable table = this.impR7Common.SelectOdbcSrvRows(commandText, "");
                 if ((table != null) && (table.Rows.Count > 0))
                 {
-                    object obj2 = table.Rows[0]["pocet"];
-                    if (obj2 != DBNull.Value)
+                    object hodnotaPoctu = table.Rows[0]["pocet"];
+                    if (hodnotaPoctu != DBNull.Value)
                     {
-                        num = (int) ((decimal) obj2);
+                        pocet = (int) ((decimal) hodnotaPoctu);
                     }
                 }
-                return num;
+                return pocet;
             }
 
             private DataSet VytvorDSPR()
             {
-                DataSet set = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky");
-                DataSet set2 = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky_subd");
-                set.Tables.Add(set2.Tables[0].Clone());
-                set.Tables[1].TableName = "r_polozky_subd";
-                set2 = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky_kalk");
-                set.Tables.Add(set2.Tables[0].Clone());
-                set.Tables[2].TableName = "r_polozky_kalk";
-                set2 = this.impR7Common.impHelper.VytvorDefaultniVetu("r_kv_hodnoty");
-                set.Tables.Add(set2.Tables[0].Clone());
-                set.Tables[3].TableName = "r_kv_hodnoty";
-                set2 = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky_dod");
-                set.Tables.Add(set2.Tables[0].Clone());
-                set.Tables[4].TableName = "r_polozky_dod";
-                set2 = this.impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
-                set.Tables.Add(set2.Tables[0].Clone());
-                set.Tables[5].TableName = "r_strom";
-                set.Relations.Add("Rel_r_polozky__r_polozky_subd", set.Tables["r_polozky"].Columns["kod"], set.Tables["r_polozky_subd"].Columns["k_polozka"]);
-                set.Relations.Add("Rel_r_polozky__r_polozky_kalk", set.Tables["r_polozky"].Columns["kod"], set.Tables["r_polozky_kalk"].Columns["k_polozka"]);
-                set.Relations.Add("Rel_r_polozky__r_kv_hodnoty", set.Tables["r_polozky"].Columns["kod"], set.Tables["r_kv_hodnoty"].Columns["k_polozka"]);
-                set.Relations.Add("Rel_r_polozky__r_polozky_dod", set.Tables["r_polozky"].Columns["kod"], set.Tables["r_polozky_dod"].Columns["k_polozka"]);
-                set.Relations.Add("Rel_r_polozky__r_strom", set.Tables["r_polozky"].Columns["kod"], set.Tables["r_strom"].Columns["k_vety"]);
-                set.AcceptChanges();
-                return set;
+                DataSet dsPolozky = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky");
+                DataSet dsVzor = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky_subd");
+                dsPolozky.Tables.Add(dsVzor.Tables[0].Clone());
+                dsPolozky.Tables[1].TableName = "r_polozky_subd";
+                dsVzor = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky_kalk");
+                dsPolozky.Tables.Add(dsVzor.Tables[0].Clone());
+                dsPolozky.Tables[2].TableName = "r_polozky_kalk";
+                dsVzor = this.impR7Common.impHelper.VytvorDefaultniVetu("r_kv_hodnoty");
+                dsPolozky.Tables.Add(dsVzor.Tables[0].Clone());
+                dsPolozky.Tables[3].TableName = "r_kv_hodnoty";
+                dsVzor = this.impR7Common.impHelper.VytvorDefaultniVetu("r_polozky_dod");
+                dsPolozky.Tables.Add(dsVzor.Tables[0].Clone());
+                dsPolozky.Tables[4].TableName = "r_polozky_dod";
+                dsVzor = this.impR7Common.impHelper.VytvorDefaultniVetu("r_strom");
+                dsPolozky.Tables.Add(dsVzor.Tables[0].Clone());
+                dsPolozky.Tables[5].TableName = "r_strom";
+                dsPolozky.Relations.Add("Rel_r_polozky__r_polozky_subd", dsPolozky.Tables["r_polozky"].Columns["kod"], dsPolozky.Tables["r_polozky_subd"].Columns["k_polozka"]);
+                dsPolozky.Relations.Add("Rel_r_polozky__r_polozky_kalk", dsPolozky.Tables["r_polozky"].Columns["kod"], dsPolozky.Tables["r_polozky_kalk"].Columns["k_polozka"]);
+                dsPolozky.Relations.Add("Rel_r_polozky__r_kv_hodnoty", dsPolozky.Tables["r_polozky"].Columns["kod"], dsPolozky.Tables["r_kv_hodnoty"].Columns["k_polozka"]);
+                dsPolozky.Relations.Add("Rel_r_polozky__r_polozky_dod", dsPolozky.Tables["r_polozky"].Columns["kod"], dsPolozky.Tables["r_polozky_dod"].Columns["k_polozka"]);
+                dsPolozky.Relations.Add("Rel_r_polozky__r_strom", dsPolozky.Tables["r_polozky"].Columns["kod"], dsPolozky.Tables["r_strom"].Columns["k_vety"]);
+                dsPolozky.AcceptChanges();
+                return dsPolozky;
             }
 
             private void Priprav_Hodnoty_r_pol_dod(DataRow dr_fxp_dod, int k_polozka, bool zapisSamotnychDodatku, DataRow dr_sql)
             {
                 if (this.impR7Common.KonfigIv7.volbyIRozpoctu != VolbyIRozpoctu.rbIRZakladniRozp)
                 {
-                    DataTable table;
+                    DataTable tabDodatku;
                     if (zapisSamotnychDodatku)
                     {
-                        table = this.ds_DodatkMnozstvi.Tables["r_polozky_dod"];
+                        tabDodatku = this.ds_DodatkMnozstvi.Tables["r_polozky_dod"];
                         this.impR7Common.TraceOut(string.Format(StringResource.GetString("strZmenaDodMnozstvi"), dr_fxp_dod["c_dodatku"], dr_fxp_dod["mnozstvi"]));
                     }
                     else
                     {
-                        table = this.ds_PR.Tables["r_polozky_dod"];
+                        tabDodatku = this.ds_PR.Tables["r_polozky_dod"];
                         this.impR7Common.TraceOut(string.Format(StringResource.GetString("strPolozkaZalDodatek"), dr_fxp_dod["c_dodatku"], dr_fxp_dod["mnozstvi"]));
                     }
-                    string index = dr_fxp_dod["c_dodatku"].ToString().Trim();
-                    object obj2 = this.impR7Common.PreCachedSLists.sl_dodatky[index];
-                    if (obj2 != null)
+                    object kodDodatku = this.impR7Common.PreCachedSLists.sl_dodatky[dr_fxp_dod["c_dodatku"].ToString().Trim()];
+                    if (kodDodatku != null)
                     {
                         if ((dr_sql != null) && object.Equals(dr_fxp_dod["pol_dod"], true))
                         {
-                            dr_sql["k_dodatek"] = (int) obj2;
+                            dr_sql["k_dodatek"] = (int) kodDodatku;
                         }
-                        DataRow row = table.NewRow();
-                        row["k_dodatek"] = (int) obj2;
-                        row["k_polozka"] = k_polozka;
-                        row["vymera"] = this._KonverzeVV(dr_fxp_dod["vyraz"], dr_fxp_dod["vyraz2"], dr_fxp_dod["mnozstvi"]);
-                        string vymera = row["vymera"].ToString();
-                        row["mnozstvi"] = dr_fxp_dod["mnozstvi"];
-                        row["mnozstvi_prov"] = dr_fxp_dod["mnozstvi"];
+                        DataRow novyRadek = tabDodatku.NewRow();
+                        novyRadek["k_dodatek"] = (int) kodDodatku;
+                        novyRadek["k_polozka"] = k_polozka;
+                        novyRadek["vymera"] = this._KonverzeVV(dr_fxp_dod["vyraz"], dr_fxp_dod["vyraz2"], dr_fxp_dod["mnozstvi"]);
+                        string vymera = novyRadek["vymera"].ToString();
+                        novyRadek["mnozstvi"] = dr_fxp_dod["mnozstvi"];
+                        novyRadek["mnozstvi_prov"] = dr_fxp_dod["mnozstvi"];
                         try
                         {
-                            DataRow[] rowArray = table.Select("k_polozka =" + k_polozka.ToString() + " AND k_dodatek = " + ((int) obj2).ToString());
-                            if (rowArray.Length != 0)
+                            DataRow[] nalezene = tabDodatku.Select("k_polozka =" + k_polozka.ToString() + " AND k_dodatek = " + ((int) kodDodatku).ToString());
+                            if (nalezene.Length != 0)
                             {
-                                DataRow row2 = rowArray[0];
-                                row2["mnozstvi"] = ((decimal) row2["mnozstvi"]) + ((decimal) dr_fxp_dod["mnozstvi"]);
-                                row2["mnozstvi_prov"] = ((decimal) row2["mnozstvi_prov"]) + ((decimal) dr_fxp_dod["mnozstvi"]);
-                                Znacky znacky = new Znacky();
-                                Znacky znacky2 = new Znacky();
-                                string text1 = znacky.XMLVratText(row2["vymera"].ToString());
-                                string text2 = znacky2.XMLVratText(vymera);
-                                string str4 = "";
-                                if (text2.Trim() != "")
+                                DataRow existujiciRadek = nalezene[0];
+                                existujiciRadek["mnozstvi"] = ((decimal) existujiciRadek["mnozstvi"]) + ((decimal) dr_fxp_dod["mnozstvi"]);
+                                existujiciRadek["mnozstvi_prov"] = ((decimal) existujiciRadek["mnozstvi_prov"]) + ((decimal) dr_fxp_dod["mnozstvi"]);
+                                Znacky znackyPuvodni = new Znacky();
+                                Znacky znackyNove = new Znacky();
+                                string textPuvodni = znackyPuvodni.XMLVratText(existujiciRadek["vymera"].ToString());
+                                string textNovy = znackyNove.XMLVratText(vymera);
+                                string oddelovac = "";
+                                if (textNovy.Trim() != "")
                                 {
-                                    str4 = "\n";
+                                    oddelovac = "\n";
                                 }
-                                if ((text1.Trim() == "") && (text2.Trim() == ""))
+                                if ((textPuvodni.Trim() == "") && (textNovy.Trim() == ""))
                                 {
-                                    row2["vymera"] = "<vv />";
+                                    existujiciRadek["vymera"] = "<vv />";
                                 }
                                 else
                                 {
-                                    row2["vymera"] = "<vv><r><t>" + text1 + str4 + text2 + "</t></r></vv>";
+                                    existujiciRadek["vymera"] = "<vv><r><t>" + textPuvodni + oddelovac + textNovy + "</t></r></vv>";
                                 }
                             }
                             else
                             {
-                                table.Rows.Add(row);
+                                tabDodatku.Rows.Add(novyRadek);
                             }
                         }
                         catch (Exception)
@@ -2086,25 +2079,25 @@ namespace AspeClient.modulAspe.HromadneAkce
                     }
                     else
                     {
-                        DataRow[] rowArray2 = this.ds_PR.Tables["r_polozky"].Select(string.Format("kod = {0}", k_polozka));
-                        decimal num = (decimal) dr_fxp_dod["mnozstvi"];
-                        if (rowArray2.Length != 0)
+                        DataRow[] nalezenePolozky = this.ds_PR.Tables["r_polozky"].Select(string.Format("kod = {0}", k_polozka));
+                        decimal mnozstviDodatku = (decimal) dr_fxp_dod["mnozstvi"];
+                        if (nalezenePolozky.Length != 0)
                         {
-                            decimal num2 = (decimal) rowArray2[0]["mnozstvi"];
-                            decimal num3 = (decimal) rowArray2[0]["mnozstvi_prov"];
-                            rowArray2[0]["mnozstvi"] = num2 - num;
-                            rowArray2[0]["mnozstvi_prov"] = num3 - num;
-                            foreach (DataRow row2 in this.ds_PR.Tables["r_polozky_subd"].Select(string.Format("k_polozka = {0}", k_polozka)))
+                            decimal mnozstvi = (decimal) nalezenePolozky[0]["mnozstvi"];
+                            decimal mnozstviProv = (decimal) nalezenePolozky[0]["mnozstvi_prov"];
+                            nalezenePolozky[0]["mnozstvi"] = mnozstvi - mnozstviDodatku;
+                            nalezenePolozky[0]["mnozstvi_prov"] = mnozstviProv - mnozstviDodatku;
+                            foreach (DataRow subd in this.ds_PR.Tables["r_polozky_subd"].Select(string.Format("k_polozka = {0}", k_polozka)))
                             {
-                                decimal num4 = (decimal) row2["procento"];
-                                decimal num5 = (decimal) row2["mnozstvi"];
-                                if (num4 == 100M)
+                                decimal procento = (decimal) subd["procento"];
+                                decimal mnozstviSubd = (decimal) subd["mnozstvi"];
+                                if (procento == 100M)
                                 {
-                                    row2["mnozstvi"] = num5 - num;
+                                    subd["mnozstvi"] = mnozstviSubd - mnozstviDodatku;
                                 }
                                 else
                                 {
-                                    row2["mnozstvi"] = num5 - ((num * num4) / 100M);
+                                    subd["mnozstvi"] = mnozstviSubd - ((mnozstviDodatku * procento) / 100M);
                                 }
                             }
                         }
@@ -2114,128 +2107,128 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private void _PridejKalkulace(string filter1, string filter2, DataTable dt, object obj_k_predch, int k_r_pol, decimal mn_nadr)
             {
-                foreach (DataRow row in this.all_fxp_ds.Tables[1].Select(filter1 + " AND " + filter2))
+                foreach (DataRow kalkulaceFxp in this.all_fxp_ds.Tables[1].Select(filter1 + " AND " + filter2))
                 {
-                    DataRow row2 = dt.NewRow();
+                    DataRow novaKalkulace = dt.NewRow();
                     this.kod_kalk--;
-                    row2["kod"] = this.kod_kalk;
-                    row2["k_predch"] = obj_k_predch;
-                    row2["znacka"] = row["polozka"].ToString().Trim();
-                    row2["nazev"] = row["popis"].ToString().Trim();
-                    row2["k_polozka"] = k_r_pol;
-                    if (row["mj"] != DBNull.Value)
+                    novaKalkulace["kod"] = this.kod_kalk;
+                    novaKalkulace["k_predch"] = obj_k_predch;
+                    novaKalkulace["znacka"] = kalkulaceFxp["polozka"].ToString().Trim();
+                    novaKalkulace["nazev"] = kalkulaceFxp["popis"].ToString().Trim();
+                    novaKalkulace["k_polozka"] = k_r_pol;
+                    if (kalkulaceFxp["mj"] != DBNull.Value)
                     {
-                        object obj2 = this.impR7Common.PreCachedSLists.sl_mj[row["mj"].ToString().ToUpper().Trim()];
-                        row2["k_mj"] = (obj2 == null) ? DBNull.Value : obj2;
+                        object kodMj = this.impR7Common.PreCachedSLists.sl_mj[kalkulaceFxp["mj"].ToString().ToUpper().Trim()];
+                        novaKalkulace["k_mj"] = (kodMj == null) ? DBNull.Value : kodMj;
                     }
-                    row2["jhm1"] = row["jedn_hmot"];
-                    row2["jhm2"] = 0.0M;
-                    string stringFormat = row["pkv"].ToString().Trim();
-                    if (stringFormat.Length > 0)
+                    novaKalkulace["jhm1"] = kalkulaceFxp["jedn_hmot"];
+                    novaKalkulace["jhm2"] = 0.0M;
+                    string pkv = kalkulaceFxp["pkv"].ToString().Trim();
+                    if (pkv.Length > 0)
                     {
-                        object obj3 = this.impR7Common.PreCachedSLists.sl_kv_typy[stringFormat];
-                        if (obj3 != null)
+                        object kTypPkv = this.impR7Common.PreCachedSLists.sl_kv_typy[pkv];
+                        if (kTypPkv != null)
                         {
-                            row2["k_typ_pkv"] = obj3;
+                            novaKalkulace["k_typ_pkv"] = kTypPkv;
                         }
                         else
                         {
-                            this.impR7Common.ErrorOut(StringResource.GetString("STR_TProkalkulovanepolozkychybiodpovidajicipkvnt") + stringFormat);
+                            this.impR7Common.ErrorOut(StringResource.GetString("STR_TProkalkulovanepolozkychybiodpovidajicipkvnt") + pkv);
                         }
                     }
-                    row2["jc"] = row["jedn_cena"];
-                    row2["dz"] = row["dat_zakl"].ToString().Trim();
+                    novaKalkulace["jc"] = kalkulaceFxp["jedn_cena"];
+                    novaKalkulace["dz"] = kalkulaceFxp["dat_zakl"].ToString().Trim();
                     if (this.KalkCV7)
                     {
-                        if (object.Equals(row["pocitat_vy"], false))
+                        if (object.Equals(kalkulaceFxp["pocitat_vy"], false))
                         {
-                            row2["norma"] = row["mnozstvi"];
-                            row2["faktor"] = 1.0M;
-                            row2["typ_vykon"] = (byte) 0;
-                            row2["vymera"] = this._KonverzeVV(row["vyraz"], row["vyraz2"], row["mnozstvi"]);
+                            novaKalkulace["norma"] = kalkulaceFxp["mnozstvi"];
+                            novaKalkulace["faktor"] = 1.0M;
+                            novaKalkulace["typ_vykon"] = (byte) 0;
+                            novaKalkulace["vymera"] = this._KonverzeVV(kalkulaceFxp["vyraz"], kalkulaceFxp["vyraz2"], kalkulaceFxp["mnozstvi"]);
                         }
                         else
                         {
-                            row2["norma"] = row["vykon"];
-                            row2["faktor"] = row["faktor"];
-                            row2["typ_vykon"] = (byte) 1;
-                            row2["vymera_faktor"] = this._KonverzeVV(row["vyraz"], row["vyraz2"], row["faktor"]);
+                            novaKalkulace["norma"] = kalkulaceFxp["vykon"];
+                            novaKalkulace["faktor"] = kalkulaceFxp["faktor"];
+                            novaKalkulace["typ_vykon"] = (byte) 1;
+                            novaKalkulace["vymera_faktor"] = this._KonverzeVV(kalkulaceFxp["vyraz"], kalkulaceFxp["vyraz2"], kalkulaceFxp["faktor"]);
                         }
                     }
                     else
                     {
-                        row2["norma"] = row["mnozstvi"];
-                        row2["faktor"] = 1.0M;
-                        row2["typ_vykon"] = 0;
-                        row2["vymera"] = this._KonverzeVV(row["vyraz"], row["vyraz2"], row["mnozstvi"]);
+                        novaKalkulace["norma"] = kalkulaceFxp["mnozstvi"];
+                        novaKalkulace["faktor"] = 1.0M;
+                        novaKalkulace["typ_vykon"] = 0;
+                        novaKalkulace["vymera"] = this._KonverzeVV(kalkulaceFxp["vyraz"], kalkulaceFxp["vyraz2"], kalkulaceFxp["mnozstvi"]);
                     }
-                    if ((stringFormat == "Ce") && (this.impR7Common.KonfigIv7.SAPvjecy && object.Equals(row["typ_dod"], "5")))
+                    if ((pkv == "Ce") && (this.impR7Common.KonfigIv7.SAPvjecy && object.Equals(kalkulaceFxp["typ_dod"], "5")))
                     {
-                        string input = row["provadi"].ToString();
-                        string str5 = this.regexDodavatelSap.KatZnacka(input.ToString().Trim());
-                        if (str5.Length > 0)
+                        string provadi = kalkulaceFxp["provadi"].ToString();
+                        string znackaKategorie = this.regexDodavatelSap.KatZnacka(provadi.ToString().Trim());
+                        if (znackaKategorie.Length > 0)
                         {
-                            object obj4 = this.impR7Common.PreCachedSLists.sl_kategorie[str5];
-                            if (obj4 != null)
+                            object kodKategorie = this.impR7Common.PreCachedSLists.sl_kategorie[znackaKategorie];
+                            if (kodKategorie != null)
                             {
-                                row2["k_kategorie"] = (int) obj4;
+                                novaKalkulace["k_kategorie"] = (int) kodKategorie;
                             }
                             else
                             {
-                                this.impR7Common.ErrorOut(string.Format("!!! " + StringResource.GetString("strNoCategory"), str5, row["polozka"]));
+                                this.impR7Common.ErrorOut(string.Format("!!! " + StringResource.GetString("strNoCategory"), znackaKategorie, kalkulaceFxp["polozka"]));
                             }
                         }
                     }
-                    else if (((stringFormat == "Ci") && (row["provadi1"] != DBNull.Value)) && this.impR7Common.KonfigIv7.SAPvjecy)
+                    else if (((pkv == "Ci") && (kalkulaceFxp["provadi1"] != DBNull.Value)) && this.impR7Common.KonfigIv7.SAPvjecy)
                     {
-                        string index = this.regexDodavatelSap.KatZnacka(row["provadi1"].ToString().Trim());
-                        if (index.Length > 0)
+                        string znackaKategorie = this.regexDodavatelSap.KatZnacka(kalkulaceFxp["provadi1"].ToString().Trim());
+                        if (znackaKategorie.Length > 0)
                         {
-                            object obj5 = this.impR7Common.PreCachedSLists.sl_kategorie[index];
-                            if (obj5 != null)
+                            object kodKategorie = this.impR7Common.PreCachedSLists.sl_kategorie[znackaKategorie];
+                            if (kodKategorie != null)
                             {
-                                row2["k_kategorie"] = (int) obj5;
+                                novaKalkulace["k_kategorie"] = (int) kodKategorie;
                             }
                             else
                             {
-                                this.impR7Common.ErrorOut(string.Format("!!! " + StringResource.GetString("strNoCategory"), index, row["polozka"]));
+                                this.impR7Common.ErrorOut(string.Format("!!! " + StringResource.GetString("strNoCategory"), znackaKategorie, kalkulaceFxp["polozka"]));
                             }
                         }
                     }
-                    else if (object.Equals(row["typ_dod"], "5"))
+                    else if (object.Equals(kalkulaceFxp["typ_dod"], "5"))
                     {
-                        string str2 = row["utvary"].ToString().Replace("TYP_DODAVATELE=5\r", "").Trim();
-                        if (str2 != "")
+                        string znackaDodavatele = kalkulaceFxp["utvary"].ToString().Replace("TYP_DODAVATELE=5\r", "").Trim();
+                        if (znackaDodavatele != "")
                         {
-                            object obj6 = this.impR7Common.PreCachedSLists.sl_partneri[str2];
-                            if (obj6 == null)
+                            object kodPartnera = this.impR7Common.PreCachedSLists.sl_partneri[znackaDodavatele];
+                            if (kodPartnera == null)
                             {
-                                row2["k_dodavatel"] = DBNull.Value;
-                                this.impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_PartnerProCeNebylNalezen"), str2));
+                                novaKalkulace["k_dodavatel"] = DBNull.Value;
+                                this.impR7Common.ErrorOut(string.Format(StringResource.GetString("STR_PartnerProCeNebylNalezen"), znackaDodavatele));
                             }
                             else
                             {
-                                row2["k_dodavatel"] = obj6;
+                                novaKalkulace["k_dodavatel"] = kodPartnera;
                             }
                         }
                     }
-                    dt.Rows.Add(row2);
-                    string filter = string.Format("k_a_pol = '{0}'", row["k_r_pol"]);
-                    this._PridejKalkulace(filter1, filter, dt, this.kod_kalk, k_r_pol, this.FO2D(row2["mnozstvi"]));
+                    dt.Rows.Add(novaKalkulace);
+                    string filter = string.Format("k_a_pol = '{0}'", kalkulaceFxp["k_r_pol"]);
+                    this._PridejKalkulace(filter1, filter, dt, this.kod_kalk, k_r_pol, this.FO2D(novaKalkulace["mnozstvi"]));
                 }
             }
 
             private void DopoctiSloupecMnozstvi(DataRow dr_akt, decimal mn_agr)
             {
-                int num = 6;
-                byte index;
+                int pocetDesMist = 6;
+                byte typVykonu;
                 if (dr_akt["typ_vykon"] != DBNull.Value)
                 {
-                    index = (byte) dr_akt["typ_vykon"];
+                    typVykonu = (byte) dr_akt["typ_vykon"];
                 }
                 else
                 {
-                    index = 0;
+                    typVykonu = 0;
                 }
                 if (dr_akt["norma"] != DBNull.Value)
                 {
@@ -2243,27 +2236,27 @@ namespace AspeClient.modulAspe.HromadneAkce
                     {
                         dr_akt["mnozstvi"] = 0.0M;
                     }
-                    else if (index == 0)
+                    else if (typVykonu == 0)
                     {
-                        dr_akt["mnozstvi"] = Matika.Round((this.FO2D(dr_akt["faktor"]) * ((decimal) dr_akt["norma"])) * mn_agr, num);
+                        dr_akt["mnozstvi"] = Matika.Round((this.FO2D(dr_akt["faktor"]) * ((decimal) dr_akt["norma"])) * mn_agr, pocetDesMist);
                     }
-                    else if (index == 1)
+                    else if (typVykonu == 1)
                     {
-                        dr_akt["mnozstvi"] = Matika.Round((((decimal) dr_akt["faktor"]) / this.FO2D(dr_akt["norma"])) * mn_agr, num);
+                        dr_akt["mnozstvi"] = Matika.Round((((decimal) dr_akt["faktor"]) / this.FO2D(dr_akt["norma"])) * mn_agr, pocetDesMist);
                     }
                 }
             }
 
             private bool UlozRozpady(DataTable dt, bool NovaTransakce)
             {
-                bool flag = false;
+                bool vysledek = false;
                 DataSet dataSet = dt.DataSet;
                 if (dt != null)
                 {
-                    int[] nums = this.impR7Common.impHelper.ZalozNovouVetu(dataSet, NovaTransakce)[0];
-                    this.OpravAZapisSpravneKPredch(dataSet.Tables[0], nums);
+                    int[] kody = this.impR7Common.impHelper.ZalozNovouVetu(dataSet, NovaTransakce)[0];
+                    this.OpravAZapisSpravneKPredch(dataSet.Tables[0], kody);
                 }
-                return flag;
+                return vysledek;
             }
 
             private void Priprav_KV_hodnotyUPKV(int k_r_pol, object obj_k_typ_pkv, DataTable dt, bool NovaTransakce, object obj_jc, object obj_pc)
@@ -2278,20 +2271,20 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private void Priprav_KV_hodnoty(int k_r_pol, string filter, DataTable dt, bool NovaTransakce)
             {
-                foreach (DataRow row in this.all_fxp_ds.Tables[2].Select(filter))
+                foreach (DataRow kvHodnotaFxp in this.all_fxp_ds.Tables[2].Select(filter))
                 {
-                    string filterExpression = string.Format(" pkv = '{0}'", row["pkv"]);
+                    string filterExpression = string.Format(" pkv = '{0}'", kvHodnotaFxp["pkv"]);
                     if (this.all_fxp_ds.Tables["kv_hodnoty_helper"].Select(filterExpression).Length != 0)
                     {
-                        object obj2 = this.impR7Common.PreCachedSLists.sl_kv_typy[row["pkv"].ToString().Trim()];
-                        if ((obj2 != null) && !object.Equals(row["cena"], 0.0M))
+                        object kTypPkv = this.impR7Common.PreCachedSLists.sl_kv_typy[kvHodnotaFxp["pkv"].ToString().Trim()];
+                        if ((kTypPkv != null) && !object.Equals(kvHodnotaFxp["cena"], 0.0M))
                         {
-                            DataRow row2 = dt.NewRow();
-                            row2["jc"] = row["cena"];
-                            row2["pc"] = row["nakl_cena"];
-                            row2["k_typ_pkv"] = obj2;
-                            row2["k_polozka"] = k_r_pol;
-                            dt.Rows.Add(row2);
+                            DataRow novaHodnota = dt.NewRow();
+                            novaHodnota["jc"] = kvHodnotaFxp["cena"];
+                            novaHodnota["pc"] = kvHodnotaFxp["nakl_cena"];
+                            novaHodnota["k_typ_pkv"] = kTypPkv;
+                            novaHodnota["k_polozka"] = k_r_pol;
+                            dt.Rows.Add(novaHodnota);
                         }
                     }
                 }
@@ -2299,24 +2292,23 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private void OpravAZapisSpravneKPredch(DataTable dt, int[] newOne)
             {
-                SortedList list = new SortedList();
-                int num = 0;
+                SortedList noveKody = new SortedList();
+                int poradi = 0;
                 dt.BeginLoadData();
-                foreach (DataRow row in dt.Rows)
+                foreach (DataRow radek in dt.Rows)
                 {
-                    int key = (int) row["kod"];
-                    list.Add(key, newOne[num]);
-                    row["kod"] = newOne[num];
-                    num++;
+                    noveKody.Add((int) radek["kod"], newOne[poradi]);
+                    radek["kod"] = newOne[poradi];
+                    poradi++;
                 }
-                foreach (DataRow row2 in dt.Rows)
+                foreach (DataRow radek in dt.Rows)
                 {
-                    if ((row2["k_predch"] != DBNull.Value) && (((int) row2["k_predch"]) < 0))
+                    if ((radek["k_predch"] != DBNull.Value) && (((int) radek["k_predch"]) < 0))
                     {
-                        int index = (int) row2["k_predch"];
-                        string cmdText = string.Format("UPDATE {0} SET k_predch={1} from {0} where kod ='{2}'", dt.TableName, list[index], row2["kod"]);
+                        int staryKodPredch = (int) radek["k_predch"];
+                        string cmdText = string.Format("UPDATE {0} SET k_predch={1} from {0} where kod ='{2}'", dt.TableName, noveKody[staryKodPredch], radek["kod"]);
                         this.impR7Common.impHelper.ProvedObecnyPrikaz(cmdText, dt.TableName);
-                        row2["k_predch"] = list[index];
+                        radek["k_predch"] = noveKody[staryKodPredch];
                     }
                 }
                 dt.EndLoadData();
@@ -2324,21 +2316,21 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private Hashtable VytvorTabPKVTypu7a9()
             {
-                string columnName = this.impR7Common.KonfigIv7.prefixFXPfiles + "3.dbf";
+                string souborPkv = this.impR7Common.KonfigIv7.prefixFXPfiles + "3.dbf";
                 DataTable table = null;
-                if (this.impR7Common.KontrolaOdbcSrvTable(columnName))
+                if (this.impR7Common.KontrolaOdbcSrvTable(souborPkv))
                 {
-                    table = this.impR7Common.SelectOdbcSrvRows(string.Format("SELECT pkv, typ_pkv FROM '{0}' WHERE (typ_pkv IN (7, 9))", columnName), "kv_seznam");
+                    table = this.impR7Common.SelectOdbcSrvRows(string.Format("SELECT pkv, typ_pkv FROM '{0}' WHERE (typ_pkv IN (7, 9))", souborPkv), "kv_seznam");
                 }
-                Hashtable hashtable = new Hashtable();
+                Hashtable typyPkv = new Hashtable();
                 if ((table != null) && (table.Rows.Count > 0))
                 {
                     foreach (DataRow row in table.Rows)
                     {
-                        hashtable.Add(row["pkv"].ToString().Trim(), row["typ_pkv"]);
+                        typyPkv.Add(row["pkv"].ToString().Trim(), row["typ_pkv"]);
                     }
                 }
-                return hashtable;
+                return typyPkv;
             }
 
             private class VVReplaceovac
@@ -2474,19 +2466,19 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private object _importMonitoring(XmlTextReader xRead, string typ, int k_ref, string vetev_mon, int KodZakazky)
             {
-                object obj3 = null;
+                object kodPolozky = null;
                 int depth = xRead.Depth;
-                string strText;
+                string znacka;
                 while (this._nactiDalsi(xRead, depth))
                 {
                     switch (xRead.Name)
                     {
                         case "CISLO":
-                            strText = xRead.ReadString();
+                            znacka = xRead.ReadString();
                             this.dr_m_monitoring = this.mon_ds.Tables["m_monitoring"].NewRow();
                             this.k_m_monitoring--;
                             this.dr_m_monitoring["kod"] = this.k_m_monitoring;
-                            this.dr_m_monitoring["znacka"] = strText;
+                            this.dr_m_monitoring["znacka"] = znacka;
                             this.dr_m_monitoring["k_zakazka"] = KodZakazky;
                             this.dr_m_monitoring["sablona"] = false;
                             if (this.dr_m_monitoring["znacka"].ToString().Trim() == vetev_mon)
@@ -2504,7 +2496,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                             {
                                 if (this.dr_m_monitoring["znacka"].ToString().Trim() == vetev_mon)
                                 {
-                                    obj3 = this._importMonitoringPolozky(xRead, xRead.Name, this.k_m_monitoring, DBNull.Value, this.dr_m_monitoring["znacka"].ToString());
+                                    kodPolozky = this._importMonitoringPolozky(xRead, xRead.Name, this.k_m_monitoring, DBNull.Value, this.dr_m_monitoring["znacka"].ToString());
                                     break;
                                 }
                                 xRead.Skip();
@@ -2528,29 +2520,28 @@ namespace AspeClient.modulAspe.HromadneAkce
                             break;
                     }
                 }
-                return obj3;
+                return kodPolozky;
             }
 
             private object _importMonitoringPolozky(XmlTextReader xRead, string typ, int k_ref, object k_predch, string Id_predka)
             {
-                object obj2 = null;
+                object kodPolozky = null;
                 int depth = xRead.Depth;
                 string strText;
-                string str2 = string.Empty;
+                string idPolozky = string.Empty;
                 while (this._nactiDalsi(xRead, depth))
                 {
-                    string name = xRead.Name;
-                    switch (name)
+                    switch (xRead.Name)
                     {
                         case "CISLO":
                             strText = xRead.ReadString();
                             this.kod_m_monitoring_polozky--;
                             this.dr_m_monitoring_polozky = this.mon_ds.Tables["m_monitoring_polozky"].NewRow();
-                            obj2 = this.dr_m_monitoring_polozky["kod"] = this.kod_m_monitoring_polozky;
+                            kodPolozky = this.dr_m_monitoring_polozky["kod"] = this.kod_m_monitoring_polozky;
                             this.dr_m_monitoring_polozky["znacka"] = strText;
                             this.dr_m_monitoring_polozky["k_predch"] = k_predch;
                             this.dr_m_monitoring_polozky["k_monitoring"] = k_ref;
-                            this.dr_m_monitoring_polozky["monitoring"] = str2 = Id_predka + "\r\n" + this.dr_m_monitoring_polozky["znacka"].ToString();
+                            this.dr_m_monitoring_polozky["monitoring"] = idPolozky = Id_predka + "\r\n" + this.dr_m_monitoring_polozky["znacka"].ToString();
                             this.mon_ds.Tables["m_monitoring_polozky"].Rows.Add(this.dr_m_monitoring_polozky);
                             break;
 
@@ -2578,7 +2569,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                         case "VETA":
                             if (xRead.IsStartElement() && (xRead.Depth > depth))
                             {
-                                this._importMonitoringPolozky(xRead, "PolozkyMonitoring", k_ref, obj2, str2);
+                                this._importMonitoringPolozky(xRead, "PolozkyMonitoring", k_ref, kodPolozky, idPolozky);
                             }
                             break;
 
@@ -2587,18 +2578,18 @@ namespace AspeClient.modulAspe.HromadneAkce
                             break;
                     }
                 }
-                return obj2;
+                return kodPolozky;
             }
 
             public void UlozUdajeMonitoringu()
             {
                 DataSet dataSet = this.mon_ds.Copy();
                 dataSet.Tables[1].Columns.Remove("monitoring");
-                int[][] nums = this.impR7Common.impHelper.ZalozNoveVetySRelaci(dataSet, true);
+                int[][] kody = this.impR7Common.impHelper.ZalozNoveVetySRelaci(dataSet, true);
                 int index = 0;
                 foreach (DataRow row in this.mon_ds.Tables[1].Rows)
                 {
-                    this.impR7Common.PreCachedSLists.sl_odkazy_monitoringu[row["monitoring"]] = nums[1][index];
+                    this.impR7Common.PreCachedSLists.sl_odkazy_monitoringu[row["monitoring"]] = kody[1][index];
                     index++;
                 }
             }
@@ -2632,19 +2623,19 @@ namespace AspeClient.modulAspe.HromadneAkce
             private void _importMonitoringCteniMJ(XmlTextReader xRead, string vetev_mon)
             {
                 int depth = xRead.Depth;
-                string str = string.Empty;
+                string znacka = string.Empty;
                 while (this._nactiDalsi(xRead, depth))
                 {
                     switch (xRead.Name)
                     {
                         case "CISLO":
-                            str = xRead.ReadString();
+                            znacka = xRead.ReadString();
                             break;
 
                         case "VETA":
                             if ((xRead.Depth != 1) && !xRead.IsEmptyElement)
                             {
-                                if (str.Trim() == vetev_mon)
+                                if (znacka.Trim() == vetev_mon)
                                 {
                                     this._importMonitoringPolozkyCteniMJ(xRead);
                                     break;
@@ -2681,11 +2672,11 @@ namespace AspeClient.modulAspe.HromadneAkce
                     {
                         case "MJ":
                         {
-                            string objectValue = xRead.ReadString();
-                            if ((objectValue.Length > 0) && !this.sl_MerJed.ContainsKey(objectValue.ToUpper()))
+                            string znackaMj = xRead.ReadString();
+                            if ((znackaMj.Length > 0) && !this.sl_MerJed.ContainsKey(znackaMj.ToUpper()))
                             {
-                                this.sl_MerJed.Add(objectValue.ToUpper(), null);
-                                this.dtMJ.Rows.Add(new object[] { objectValue.ToUpper() });
+                                this.sl_MerJed.Add(znackaMj.ToUpper(), null);
+                                this.dtMJ.Rows.Add(new object[] { znackaMj.ToUpper() });
                             }
                             break;
                         }
@@ -2774,30 +2765,30 @@ namespace AspeClient.modulAspe.HromadneAkce
             private void ZpracujKategorie()
             {
                 this.NajdiShodneKategorie();
-                DataSet set = new DataSet();
-                set.Tables.Add(this.zatrid_ds.Tables["c_kategorie"].Clone());
-                int num = this.zatrid_ds.Tables["c_kategorie"].Rows.Count;
-                int num2 = num;
-                int num3 = 0;
+                DataSet dsNove = new DataSet();
+                dsNove.Tables.Add(this.zatrid_ds.Tables["c_kategorie"].Clone());
+                int prvniNovy = this.zatrid_ds.Tables["c_kategorie"].Rows.Count;
+                int pocet = prvniNovy;
+                int poradi = 0;
                 foreach (DataRow current in this.zatrid_ds.Tables["c_kategorie"].Rows)
                 {
                     if (((int) current["kod"]) < 0)
                     {
-                        if (num == num2)
+                        if (prvniNovy == pocet)
                         {
-                            num = num3;
+                            prvniNovy = poradi;
                         }
-                        set.Tables[0].ImportRow(current);
+                        dsNove.Tables[0].ImportRow(current);
                     }
-                    num3++;
+                    poradi++;
                 }
-                set.Tables["c_kategorie"].Columns.Remove("cesta");
-                set.Tables["c_kategorie"].Columns.Remove("kod_root");
-                set.Tables["c_kategorie"].Columns.Remove("neimportovat");
-                int[][] nums = this.impR7Common.impHelper.ZalozNoveVetySRelaci(set, true);
-                for (int num5 = num; num5 != this.zatrid_ds.Tables["c_kategorie"].Rows.Count; num5++)
+                dsNove.Tables["c_kategorie"].Columns.Remove("cesta");
+                dsNove.Tables["c_kategorie"].Columns.Remove("kod_root");
+                dsNove.Tables["c_kategorie"].Columns.Remove("neimportovat");
+                int[][] kody = this.impR7Common.impHelper.ZalozNoveVetySRelaci(dsNove, true);
+                for (int i = prvniNovy; i != this.zatrid_ds.Tables["c_kategorie"].Rows.Count; i++)
                 {
-                    this.zatrid_ds.Tables["c_kategorie"].Rows[num5]["kod"] = nums[0][num5 - num];
+                    this.zatrid_ds.Tables["c_kategorie"].Rows[i]["kod"] = kody[0][i - prvniNovy];
                 }
             }
 
@@ -2806,41 +2797,41 @@ namespace AspeClient.modulAspe.HromadneAkce
                 DataView view = new DataView(this.zatrid_ds.Tables["c_kategorie"]) {
                     RowFilter = "kod < 0 and k_predch is null"
                 };
-                SortedList list = new SortedList();
-                foreach (DataRowView view2 in view)
+                SortedList noveKoreny = new SortedList();
+                foreach (DataRowView radek in view)
                 {
-                    list.Add(view2["znacka"], view2["kod"]);
+                    noveKoreny.Add(radek["znacka"], radek["kod"]);
                 }
-                foreach (DictionaryEntry entry in list)
+                foreach (DictionaryEntry entry in noveKoreny)
                 {
                     if (this.pouziteRootKategorieZnacky.Contains(entry.Key))
                     {
-                        DataRow[] rowArray = this.zatrid_ds.Tables["c_kategorie"].Select("kod > 0 and k_predch is null and znacka = '" + entry.Key.ToString() + "'");
-                        if (rowArray.Length != 0)
+                        DataRow[] existujici = this.zatrid_ds.Tables["c_kategorie"].Select("kod > 0 and k_predch is null and znacka = '" + entry.Key.ToString() + "'");
+                        if (existujici.Length != 0)
                         {
-                            int num = (int) rowArray[0]["kod"];
-                            int num2 = (int) entry.Value;
-                            view.RowFilter = "kod_root= " + num;
-                            SortedList list2 = new SortedList();
-                            foreach (DataRowView view3 in view)
+                            int kodExistujicihoKorene = (int) existujici[0]["kod"];
+                            int kodNovehoKorene = (int) entry.Value;
+                            view.RowFilter = "kod_root= " + kodExistujicihoKorene;
+                            SortedList cestyExistujicich = new SortedList();
+                            foreach (DataRowView radek in view)
                             {
-                                list2[view3["cesta"]] = view3["kod"];
+                                cestyExistujicich[radek["cesta"]] = radek["kod"];
                             }
-                            view.RowFilter = "kod_root= " + num2;
-                            bool flag = true;
-                            foreach (DataRowView view4 in view)
+                            view.RowFilter = "kod_root= " + kodNovehoKorene;
+                            bool vseShodne = true;
+                            foreach (DataRowView radek in view)
                             {
-                                if (!list2.ContainsKey(view4["cesta"]))
+                                if (!cestyExistujicich.ContainsKey(radek["cesta"]))
                                 {
-                                    flag = false;
+                                    vseShodne = false;
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (vseShodne)
                             {
-                                foreach (DataRowView view5 in view)
+                                foreach (DataRowView radek in view)
                                 {
-                                    view5["neimportovat"] = true;
+                                    radek["neimportovat"] = true;
                                 }
                             }
                         }
@@ -2848,19 +2839,19 @@ namespace AspeClient.modulAspe.HromadneAkce
                     else
                     {
                         view.RowFilter = "kod_root= " + (int) entry.Value;
-                        foreach (DataRowView view6 in view)
+                        foreach (DataRowView radek in view)
                         {
-                            view6["neimportovat"] = true;
+                            radek["neimportovat"] = true;
                         }
                     }
                 }
-                DataView view7 = new DataView(this.zatrid_ds.Tables["c_kategorie"]) {
+                DataView neimportovane = new DataView(this.zatrid_ds.Tables["c_kategorie"]) {
                     RowFilter = "neimportovat is not null",
                     AllowDelete = true
                 };
-                for (int i = view7.Count - 1; i >= 0; i--)
+                for (int i = neimportovane.Count - 1; i >= 0; i--)
                 {
-                    view7[i].Delete();
+                    neimportovane[i].Delete();
                 }
             }
 
@@ -2908,29 +2899,29 @@ namespace AspeClient.modulAspe.HromadneAkce
                     row = view[0].Row;
                 }
                 view.RowFilter = "kod < 0";
-                foreach (DataRowView view2 in view)
+                foreach (DataRowView novyTyp in view)
                 {
-                    if (object.Equals(view2["system"], true) && object.Equals(view2["typ_zatrideni"], (byte) 14))
+                    if (object.Equals(novyTyp["system"], true) && object.Equals(novyTyp["typ_zatrideni"], (byte) 14))
                     {
                         if (row != null)
                         {
-                            row["znacka"] = view2["znacka"];
-                            row["nazev"] = view2["nazev"];
+                            row["znacka"] = novyTyp["znacka"];
+                            row["nazev"] = novyTyp["nazev"];
                             row.AcceptChanges();
-                            view2["neimportovat"] = true;
+                            novyTyp["neimportovat"] = true;
                         }
                     }
-                    else if ((view2["znacka"].ToString().Length > 0) && (view2["tabulka1"].ToString().Length > 0) && (view2["k_kategorie"] != DBNull.Value))
+                    else if ((novyTyp["znacka"].ToString().Length > 0) && (novyTyp["tabulka1"].ToString().Length > 0) && (novyTyp["k_kategorie"] != DBNull.Value))
                     {
-                        string filterExpression = string.Format("kod > 0 and znacka = '{0}' and tabulka1 = '{1}' and k_kategorie = {2}", view2["znacka"], view2["tabulka1"], view2["k_kategorie"]);
+                        string filterExpression = string.Format("kod > 0 and znacka = '{0}' and tabulka1 = '{1}' and k_kategorie = {2}", novyTyp["znacka"], novyTyp["tabulka1"], novyTyp["k_kategorie"]);
                         if (this.zatrid_ds.Tables["c_typy_zatrideni"].Select(filterExpression).Length != 0)
                         {
-                            view2["neimportovat"] = true;
+                            novyTyp["neimportovat"] = true;
                         }
                     }
                     else
                     {
-                        view2["neimportovat"] = true;
+                        novyTyp["neimportovat"] = true;
                     }
                 }
                 view.RowFilter = "neimportovat = true";
@@ -2943,11 +2934,11 @@ namespace AspeClient.modulAspe.HromadneAkce
                 set.Tables.Add(this.zatrid_ds.Tables["c_typy_zatrideni"].Copy());
                 set.Tables["c_typy_zatrideni"].Columns.Remove("zn_kategorie");
                 set.Tables["c_typy_zatrideni"].Columns.Remove("neimportovat");
-                int[][] nums = this.impR7Common.impHelper.ZalozNoveVetySRelaci(set, true);
+                int[][] kody = this.impR7Common.impHelper.ZalozNoveVetySRelaci(set, true);
                 int index = 0;
                 while (index != this.zatrid_ds.Tables["c_typy_zatrideni"].Rows.Count)
                 {
-                    this.zatrid_ds.Tables["c_typy_zatrideni"].Rows[index]["kod"] = nums[0][index];
+                    this.zatrid_ds.Tables["c_typy_zatrideni"].Rows[index]["kod"] = kody[0][index];
                     index++;
                 }
                 return true;
@@ -2983,8 +2974,8 @@ namespace AspeClient.modulAspe.HromadneAkce
 
             private bool PripravUdajeZatrideni(string fName)
             {
-                string[] strArray;
-                DataRow[] rowArray;
+                string[] casti;
+                DataRow[] nalezene;
                 this.impR7Common.TraceOut(StringResource.GetString("strImportSort"));
                 this.zatrid_ds.Tables["c_zatrideni"].Rows.Clear();
                 this.zatrid_ds.Tables["c_zatrideni"].Columns.Add("TYP", typeof(string));
@@ -3024,23 +3015,23 @@ namespace AspeClient.modulAspe.HromadneAkce
                     {
                         case STR_BudouciMO:
                         {
-                            strArray = current["znacka_kategorie"].ToString().Split(new char[] { '~' });
-                            rowArray = this.zatrid_ds.Tables["c_typy_zatrideni"].Select("typ_vazby = 1 and znacka ='" + current["ZATRIDENI"] + "'");
-                            if (rowArray.Length != 0)
+                            casti = current["znacka_kategorie"].ToString().Split(new char[] { '~' });
+                            nalezene = this.zatrid_ds.Tables["c_typy_zatrideni"].Select("typ_vazby = 1 and znacka ='" + current["ZATRIDENI"] + "'");
+                            if (nalezene.Length != 0)
                             {
-                                current["k_typ_zatrideni"] = rowArray[0]["kod"];
+                                current["k_typ_zatrideni"] = nalezene[0]["kod"];
                             }
-                            if (strArray.Length == 2)
+                            if (casti.Length == 2)
                             {
-                                ArrayList associatedData = new ArrayList();
-                                rowArray = this.zatrid_ds.Tables["c_kategorie"].Select("cesta='" + current["znacka_kategorie"] + "'");
-                                string str2 = "";
-                                if (rowArray.Length != 0)
+                                ArrayList datachList = new ArrayList();
+                                nalezene = this.zatrid_ds.Tables["c_kategorie"].Select("cesta='" + current["znacka_kategorie"] + "'");
+                                string nazevKategorie = "";
+                                if (nalezene.Length != 0)
                                 {
-                                    str2 = rowArray[0]["nazev"].ToString();
+                                    nazevKategorie = nalezene[0]["nazev"].ToString();
                                 }
-                                associatedData.Add(new AL_Member("nazev", str2));
-                                current["k_veta2"] = this._nullSafe(this.impR7Common.VytvorNeboVratNavazujici("c_partneri", "znacka", strArray[1], associatedData));
+                                datachList.Add(new AL_Member("nazev", nazevKategorie));
+                                current["k_veta2"] = this._nullSafe(this.impR7Common.VytvorNeboVratNavazujici("c_partneri", "znacka", casti[1], datachList));
                             }
                             break;
                         }
@@ -3049,15 +3040,15 @@ namespace AspeClient.modulAspe.HromadneAkce
                             break;
 
                         default:
-                            rowArray = this.zatrid_ds.Tables["c_kategorie"].Select("cesta='" + current["znacka_kategorie"] + "'");
-                            if (rowArray.Length != 0)
+                            nalezene = this.zatrid_ds.Tables["c_kategorie"].Select("cesta='" + current["znacka_kategorie"] + "'");
+                            if (nalezene.Length != 0)
                             {
-                                current["k_veta2"] = rowArray[0]["kod"];
+                                current["k_veta2"] = nalezene[0]["kod"];
                             }
-                            rowArray = this.zatrid_ds.Tables["c_typy_zatrideni"].Select("typ_vazby = 0 and znacka ='" + current["ZATRIDENI"] + "'");
-                            if (rowArray.Length != 0)
+                            nalezene = this.zatrid_ds.Tables["c_typy_zatrideni"].Select("typ_vazby = 0 and znacka ='" + current["ZATRIDENI"] + "'");
+                            if (nalezene.Length != 0)
                             {
-                                current["k_typ_zatrideni"] = rowArray[0]["kod"];
+                                current["k_typ_zatrideni"] = nalezene[0]["kod"];
                             }
                             break;
                     }
@@ -3069,8 +3060,8 @@ namespace AspeClient.modulAspe.HromadneAkce
             {
                 object odp = null;
                 int depth = xRead.Depth;
-                string obj3;
-                string strText = string.Empty;
+                string znacka;
+                string cesta = string.Empty;
                 while (this._nactiDalsi(xRead, depth))
                 {
                     if ((this.vetev_mon.Length > 0) && (Id_predka == this.vetev_mon))
@@ -3078,26 +3069,25 @@ namespace AspeClient.modulAspe.HromadneAkce
                         xRead.Skip();
                         continue;
                     }
-                    string name = xRead.Name;
-                    switch (name)
+                    switch (xRead.Name)
                     {
                         case "CISLO":
-                            obj3 = xRead.ReadString();
+                            znacka = xRead.ReadString();
                             this.k_c_kategorie--;
                             this.dr_c_kategorie = this.zatrid_ds.Tables["c_kategorie"].NewRow();
                             odp = this.dr_c_kategorie["kod"] = this.k_c_kategorie;
                             this.dr_c_kategorie["k_predch"] = obj_k_predch;
-                            this.dr_c_kategorie["znacka"] = obj3;
+                            this.dr_c_kategorie["znacka"] = znacka;
                             this.dr_c_kategorie["system"] = false;
                             this.dr_c_kategorie["k_ikona"] = 1;
                             if (Id_predka == string.Empty)
                             {
-                                this.dr_c_kategorie["cesta"] = strText = obj3;
+                                this.dr_c_kategorie["cesta"] = cesta = znacka;
                                 this.kod_root = (int) odp;
                             }
                             else
                             {
-                                this.dr_c_kategorie["cesta"] = strText = Id_predka + "~" + obj3;
+                                this.dr_c_kategorie["cesta"] = cesta = Id_predka + "~" + znacka;
                             }
                             this.dr_c_kategorie["kod_root"] = this.kod_root;
                             if ((depth == 0) && ((this.dr_c_kategorie["znacka"].ToString() == this.vetev_mon) || (this.dr_c_kategorie["znacka"].ToString().ToUpper() == "TYP OBJEKTU") || (this.dr_c_kategorie["znacka"].ToString().ToUpper() == STR_BudouciMO) || !this.pouziteRootKategorieZnacky.Contains(this.dr_c_kategorie["znacka"].ToString())))
@@ -3117,7 +3107,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                         case "VETA":
                             if ((xRead.Depth != 1) && !xRead.IsEmptyElement)
                             {
-                                this._importKategorieZ(xRead, xRead.Name, odp, strText);
+                                this._importKategorieZ(xRead, xRead.Name, odp, cesta);
                             }
                             break;
 
@@ -3146,11 +3136,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                 object odp = null;
                 int depth = xRead.Depth;
                 string strText = string.Empty;
-                string str2 = string.Empty;
+                string nazevTypu = string.Empty;
                 while (this._nactiDalsi(xRead, depth))
                 {
-                    string name = xRead.Name;
-                    switch (name)
+                    switch (xRead.Name)
                     {
                         case "VETA":
                             if ((xRead.Depth != 1) && !xRead.IsEmptyElement)
@@ -3160,14 +3149,14 @@ namespace AspeClient.modulAspe.HromadneAkce
                             break;
 
                         case "NAZEV":
-                            str2 = xRead.ReadString();
+                            nazevTypu = xRead.ReadString();
                             break;
 
                         case "TABULKA":
                         {
-                            string str3 = xRead.ReadString();
+                            string tabulka = xRead.ReadString();
                             this.dr_c_typy_zatrideni = this.zatrid_ds.Tables["c_typy_zatrideni"].NewRow();
-                            switch (str3)
+                            switch (tabulka)
                             {
                                 case "C_ETAPY":
                                     this.dr_c_typy_zatrideni["tabulka1"] = "r_etapy_var";
@@ -3187,7 +3176,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                             }
                             this.k_c_typy_zatrideni--;
                             this.dr_c_typy_zatrideni["kod"] = this.k_c_typy_zatrideni;
-                            this.dr_c_typy_zatrideni["nazev"] = this.dr_c_typy_zatrideni["znacka"] = str2;
+                            this.dr_c_typy_zatrideni["nazev"] = this.dr_c_typy_zatrideni["znacka"] = nazevTypu;
                             if (this.dr_c_typy_zatrideni["nazev"].ToString().ToUpper() == STR_BudouciMO)
                             {
                                 this.dr_c_typy_zatrideni["typ_zatrideni"] = 14;
@@ -3201,7 +3190,7 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 this.dr_c_typy_zatrideni["typ_zatrideni"] = 0;
                                 this.dr_c_typy_zatrideni["system"] = false;
                             }
-                            str2 = string.Empty;
+                            nazevTypu = string.Empty;
                             break;
                         }
                         case "POVINNE":
@@ -3244,10 +3233,10 @@ namespace AspeClient.modulAspe.HromadneAkce
                                 }
                                 this.zatrid_ds.Tables["c_typy_zatrideni"].Rows.Add(this.dr_c_typy_zatrideni);
                                 string filterExpression = "neimportovat is null and znacka = '" + strText + "'";
-                                DataRow[] rowArray = this.zatrid_ds.Tables["c_kategorie"].Select(filterExpression);
-                                if (rowArray.Length != 0)
+                                DataRow[] nalezene = this.zatrid_ds.Tables["c_kategorie"].Select(filterExpression);
+                                if (nalezene.Length != 0)
                                 {
-                                    this.dr_c_typy_zatrideni["k_kategorie"] = rowArray[0]["kod"];
+                                    this.dr_c_typy_zatrideni["k_kategorie"] = nalezene[0]["kod"];
                                 }
                             }
                             break;
@@ -3373,10 +3362,10 @@ namespace AspeClient.modulAspe.HromadneAkce
 
                         case "NAZEV":
                         {
-                            string s = xRead.ReadString();
-                            if (!this.sl_pouzite_typy_zatrideni.ContainsKey(s))
+                            string nazev = xRead.ReadString();
+                            if (!this.sl_pouzite_typy_zatrideni.ContainsKey(nazev))
                             {
-                                this.sl_pouzite_typy_zatrideni.Add(s, null);
+                                this.sl_pouzite_typy_zatrideni.Add(nazev, null);
                             }
                             break;
                         }
