@@ -243,7 +243,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
             // With no document the state is "missing". With a document but no verdict it is "not
             // reviewed". Otherwise it is approved or not approved. DokStav below must keep the
             // same rules so the colour matches the text.
-            return (schvaleno.GetValueOrDefault() == true ? (schvaleno.HasValue ? 1 : 0) : 0) == 0 ? WorkflowStrings.WFDokStavNeschvaleno : WorkflowStrings.WFDokStavSchvaleno;
+            return (schvaleno.GetValueOrDefault() ? (schvaleno.HasValue ? 1 : 0) : 0) == 0 ? WorkflowStrings.WFDokStavNeschvaleno : WorkflowStrings.WFDokStavSchvaleno;
           }
           return WorkflowStrings.WFDokStavNeposouzeno;
         }
@@ -261,7 +261,7 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
           if (schvaleno.HasValue)
           {
             schvaleno = this.Schvaleno;
-            return (schvaleno.GetValueOrDefault() == true ? (schvaleno.HasValue ? 1 : 0) : 0) == 0 ? StavDokumentu.Neschvaleno : StavDokumentu.Schvaleno;
+            return (schvaleno.GetValueOrDefault() ? (schvaleno.HasValue ? 1 : 0) : 0) == 0 ? StavDokumentu.Neschvaleno : StavDokumentu.Schvaleno;
           }
           return StavDokumentu.Neposoizeno;
         }
