@@ -77,8 +77,8 @@ namespace AspeDbFactory
         private static string m_strDescription = null;
         private static string m_strBottomVersion = null;
         private static string m_strDecodeString = null;
-        private const string SaPassword = "<SA_PASSWORD>";
-        private const string OldsaPassword = "<OLD_SA_PASSWORD>";
+        private static readonly string SaPassword = System.Configuration.ConfigurationManager.AppSettings["SaPassword"];
+        private static readonly string OldsaPassword = System.Configuration.ConfigurationManager.AppSettings["OldsaPassword"];
         private static bool m_bRepairDB = false;
         private static bool m_bAttach = false;
         private static bool m_bRegister = false;
