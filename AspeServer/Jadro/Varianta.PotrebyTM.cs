@@ -248,7 +248,7 @@ namespace AspeServer.Jadro
             }
             catch (Exception ex)
             {
-                modulAspeSpravce.AspeTabulky.ZacniTransakci();
+                modulAspeSpravce.AspeTabulky.ZrusTransakci();
                 throw ex;
             }
             finally
