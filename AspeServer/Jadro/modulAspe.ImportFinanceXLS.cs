@@ -540,7 +540,7 @@ namespace AspeServer.Jadro
 
             dsImp.AcceptChanges();
            
-            AspeTabulky.ZrusTransakci();
+            AspeTabulky.PotvrdTransakci();
             log_server3 = logov.ToString();
             // When -1 was passed in, this is the code of the newly created variant.
             return kodVar;
