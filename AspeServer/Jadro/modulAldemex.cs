@@ -1565,7 +1565,7 @@ namespace AspeServer.Jadro
             if (pocetChybObj != "")
                 log_server3 = log_server3 + pocetChybObj;
 
-            AspeSpravce.AspeTabulky.ZrusTransakci();
+            AspeSpravce.AspeTabulky.PotvrdTransakci();
             dsNovyStrom_r_polozky = null;
             dsNovyStrom_r_etapy = null;
             ds3_r_zak_var = null;
