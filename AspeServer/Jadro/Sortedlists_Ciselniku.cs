@@ -352,7 +352,7 @@ namespace AspeServer.Jadro
 						dr["znacka_nova"]=DBNull.Value;
 						dr["nazev_nova"]=DBNull.Value;
 
-						dr["vytvorit"]=false;
+						dr["vytvorit"]=true;
 					}
 				}
 			}
