@@ -740,7 +740,7 @@ namespace AspeServer.Jadro
                 // Items are reloaded after saving so the subcontractor split works with real codes
                 // instead of the negative temporary ones.
                 dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeAspe.VratVlastnostiZTabulky("z_polozky",
-                new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko" }, "k_zjist_protokol = " + this.KodVety);
+                new string[] { "kod", "k_polozka", "k_zjist_protokol", "mnozstvi", "provedeno", "vymera", "razitko", "k_typ_pkv", "k_dodavatel", "nakl_cena" }, "k_zjist_protokol = " + this.KodVety);
                 PrepotiSubdodavkyPodlePolozekZP(dsPolozkyZP_Update);
                 return;
             }
@@ -933,7 +933,7 @@ namespace AspeServer.Jadro
                     }
                     // Reloads only items belonging to this amendment, so the subcontractor split
                     // does not touch other items of the protocol.
-                    dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select  kod, k_polozka, k_zjist_protokol, mnozstvi, provedeno, vymera, razitko from z_polozky where k_zjist_protokol=" + KodVety + " and k_polozka in (select k_polozka from r_polozky_dod where k_dodatek =" + k_Dodatek + ")");
+                    dsPolozkyZP_Update = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData("select  kod, k_polozka, k_zjist_protokol, mnozstvi, provedeno, vymera, razitko, k_typ_pkv, k_dodavatel, nakl_cena from z_polozky where k_zjist_protokol=" + KodVety + " and k_polozka in (select k_polozka from r_polozky_dod where k_dodatek =" + k_Dodatek + ")");
                     PrepotiSubdodavkyPodlePolozekZP(dsPolozkyZP_Update);
 
                     // Withholding amounts of the protocol are refreshed after its quantities
