@@ -764,9 +764,10 @@ namespace AspeServer.Jadro
 						{
 							foreach (DataRow dr in dt.Rows)
 							{
-								// Tables other than r_kv_hodnoty are remapped with no presence
-								// check. Any k_typ_pkv missing from the map is set to null.
-								dr["k_typ_pkv"] = hashVadneStare[dr["k_typ_pkv"]];
+								// Tables other than r_kv_hodnoty are remapped through the map. Any
+								// k_typ_pkv missing from the map is left as it is.
+								if (hashVadneStare.ContainsKey(dr["k_typ_pkv"]))
+									dr["k_typ_pkv"] = hashVadneStare[dr["k_typ_pkv"]];
 							}
 						}
 					}
@@ -830,8 +831,9 @@ namespace AspeServer.Jadro
 						{
 							foreach (DataRow dr in dt.Select("inv_so_ps is null"))
 							{
-								// A k_typ_sr with no entry in the selected map becomes null.
-								dr["k_typ_sr"] = hashVadneStare[dr["k_typ_sr"]];
+								// A k_typ_sr with no entry in the selected map is left as it is.
+								if (hashVadneStare.ContainsKey(dr["k_typ_sr"]))
+									dr["k_typ_sr"] = hashVadneStare[dr["k_typ_sr"]];
 							}
 						}
 
@@ -839,7 +841,8 @@ namespace AspeServer.Jadro
 						{
 							foreach (DataRow dr in dt.Select("inv_so_ps = 0"))
 							{
-								dr["k_typ_sr"] = hashVadneStareInv[dr["k_typ_sr"]];
+								if (hashVadneStareInv.ContainsKey(dr["k_typ_sr"]))
+									dr["k_typ_sr"] = hashVadneStareInv[dr["k_typ_sr"]];
 							}
 						}
 
@@ -847,7 +850,8 @@ namespace AspeServer.Jadro
 						{
 							foreach (DataRow dr in dt.Select("inv_so_ps = 1"))
 							{
-								dr["k_typ_sr"] = hashVadneStareSO[dr["k_typ_sr"]];
+								if (hashVadneStareSO.ContainsKey(dr["k_typ_sr"]))
+									dr["k_typ_sr"] = hashVadneStareSO[dr["k_typ_sr"]];
 							}
 						}
 					}

@@ -99,8 +99,9 @@ namespace AspeServer.Jadro
                         foreach (DataRow r in t.Rows)
                         {
                             // Outside r_kv_hodnoty every row takes the mapped value. A type with
-                            // no entry in the map gets null here.
-                            r["k_typ_pkv"] = zameny[r["k_typ_pkv"]];
+                            // no entry in the map is left as it is.
+                            if (zameny.ContainsKey(r["k_typ_pkv"]))
+                                r["k_typ_pkv"] = zameny[r["k_typ_pkv"]];
                         }
                     }
                 }
