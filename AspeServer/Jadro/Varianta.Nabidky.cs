@@ -577,7 +577,7 @@ namespace AspeServer.Jadro
                 // zmena popisu k_strom_predch
                 foreach (DataRow dr in ds.Tables["r_popisy"].Rows)
                     dr["k_strom_predch"] = result;
-                foreach (DataRow dr in ds.Tables["r_popisy"].Rows)
+                foreach (DataRow dr in ds.Tables["r_vazby"].Rows)
                 {
                     if ((int)dr["k_strom_od"] == kod_r_strom)
                         dr["k_strom_predch_od"] = result;
