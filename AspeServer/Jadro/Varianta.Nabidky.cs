@@ -548,7 +548,7 @@ namespace AspeServer.Jadro
                 " select @kv = k_vety from r_strom where kod = " + kod_r_strom +
                 " select * from r_strom where kod = " + kod_r_strom +
                 " select * from r_etapy_var where kod = @kv " +
-                " select * from r_popisy where kod = " + kod_r_strom +
+                " select * from r_popisy where k_strom = " + kod_r_strom +
                 " select distinct * from r_vazby where k_strom_od = " + kod_r_strom + " OR k_strom_do = " + kod_r_strom;
 
             DataSet ds = modulAspeServer.modulAspeSpravce.AspeTabulky.ProvedPrikazVracejiciData(sql);
