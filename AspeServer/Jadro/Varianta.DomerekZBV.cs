@@ -201,13 +201,16 @@ namespace AspeServer.Jadro
                                         // The final-addendum check runs only while this object has
                                         // no addendum of its own yet. jizExistuje keeps the
                                         // message for one object from being added more than once.
-                                        if (JsouZaverecneZBV(System.Convert.ToInt32(objekt.Key)) && !jizExistuje.Contains(objekt.Value))
+                                        if (JsouZaverecneZBV(System.Convert.ToInt32(objekt.Key)))
                                         {
-                                            jizExistuje.Add(objekt.Value);//ten samej objekt vypisuju jen jednou
-                                            result.Add("Na objektu " + objekt.Value + " nelze vytvořit závěrečné ZBV - závěrečné ZBV už existuje.");
-                                            // Skips only the current item; the next differing item
-                                            // of the same object reaches this check again, because
-                                            // zbv is still -1.
+                                            if (!jizExistuje.Contains(objekt.Value))
+                                            {
+                                                jizExistuje.Add(objekt.Value);//ten samej objekt vypisuju jen jednou
+                                                result.Add("Na objektu " + objekt.Value + " nelze vytvořit závěrečné ZBV - závěrečné ZBV už existuje.");
+                                            }
+                                            // Skips the current item; the next differing item of
+                                            // the same object reaches this check again, because
+                                            // zbv is still -1, and is skipped too.
                                             continue;
                                         }
 
