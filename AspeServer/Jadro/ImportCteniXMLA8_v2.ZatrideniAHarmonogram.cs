@@ -720,7 +720,7 @@ namespace AspeServer.Jadro
 
         /// <summary>
         /// Maps a link target element name to a tree node type number; names not listed give -1.
-        /// "objekt" and "Milnik" share the same number.
+        /// "objekt" and "Milniky" share the same number.
         /// </summary>
         int __typ_uzlu_z_elementu(string strElem)
         {
@@ -732,7 +732,7 @@ namespace AspeServer.Jadro
                     return 14;
                 case "PR":
                     return 15;
-                case "Milnik":
+                case "Milniky":
                     return 12;
                 case "MIL":
                     return 26;
