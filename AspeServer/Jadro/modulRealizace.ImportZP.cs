@@ -379,7 +379,7 @@ namespace AspeServer.Jadro
             #region prepocti TO UP
             // Retention is recalculated only after all items are saved, because it depends on the
             // drawn quantities.
-            SqlParameter[] sParam = AspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_AktualizujPozastavkuZadrzneV_ZPV7");
+            SqlParameter[] sParam = AspeSpravce.AspeTabulky.VratStoredParams("dbo.usp_AktualizujPozastavkuZadrzneV_ZP");
             sParam[0].Value = kodZP;
             AspeSpravce.AspeTabulky.ProvedProceduru("dbo.usp_AktualizujPozastavkuZadrzneV_ZP", sParam);
             #endregion
