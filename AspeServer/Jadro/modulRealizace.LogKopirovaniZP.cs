@@ -278,7 +278,7 @@ namespace AspeServer.Jadro
                             drTmp[0]["provedeno"] = Convert.ToDecimal(drTmp[0]["provedeno"]) + Convert.ToDecimal(dr["provedeno"]);
                         }
                         // This message is added for every counted item without an addendum, though
-                        // line 256 later drops it with the rest.
+                        // the reset of Vratim below drops it with the rest.
                         if (jedniZa)
                             Vratim.Add(StringResource.LoadStringCLI("strKopirovaniZPH5") + " [" + drOr["znacka"].ToString().Trim() + "] " + StringResource.LoadStringCLI("strZP") + " [" + znackaNoveZP + "]");
                         else
