@@ -13,8 +13,7 @@ namespace AspeServer.Jadro
             #region Definice nadřízeného ciselniku:
             _NazevTabulky = "c_partneri_bu";
 
-            // The right "CIS_PARTNERI" appears in both the first and second positions of the list.
-            _UzPrava = new string[]{"CIS_PARTNERI", "CIS_PARTNERI", "CIS_PARTNERI_new",
+            _UzPrava = new string[]{"CIS_PARTNERI", "CIS_PARTNERI_del", "CIS_PARTNERI_new",
                                     "CIS_PARTNERI_edit"};
             #endregion
         }

@@ -235,6 +235,29 @@ namespace AspeTests.Server
         }
 
         [Fact]
+        public void CiselnikPartneriBU_CtenarNesmiMazat()
+        {
+            // The code-list form asks VratCisPrava with its "rezim"; a user holding only the read
+            // right on partners may show the bank loans but not delete them.
+            using (var firma = new AspeTests.Client.Modul019Tests.FirmaBezDatabaze())
+            {
+                typeof(modulSpravce).GetField("_uzivatele", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(firma.Spravce, FormatterServices.GetUninitializedObject(typeof(SpravceUzivatelu)));
+                modulAspeServer.Bezici_uzivatele["0-0"] = new SpravceUzivatelu.Uzivatel(0, 4, 5, "jan", null, new[] { "CIS_PARTNERI" });
+                try
+                {
+                    var prava = new modulCiselnikPartneriBU().VratCisPrava(SdileneObjekty.ApplicationSetting.Rezim);
+                    Assert.True(prava.Zobrazovat);
+                    Assert.False(prava.Mazani);
+                }
+                finally
+                {
+                    modulAspeServer.Bezici_uzivatele.Remove("0-0");
+                }
+            }
+        }
+
+        [Fact]
         public void FormularCastiA_KazdaZnackaJednouAA532PoA5313()
         {
             // Form type 1 (part A of the building budget) lists every mark once; A.5.3.2 sits
