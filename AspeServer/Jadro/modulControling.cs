@@ -174,8 +174,7 @@ namespace AspeServer.Jadro
         /// <param name="kodVyrobniFaktury">kod faktury</param>
         public DataSet TiskVratVyhodnoceniStaveb(int kodVarianty, int kodVyrobniFaktury)
         {
-            // The instance field varianta must already be set by an earlier call; this method does
-            // not set it.
+            varianta = modulAspeServer.modulAspeSpravce.VratVariantu(kodVarianty);
             DataSet dsRes = varianta.ProvedPrikazVracejiciData(string.Format("exec usp_ControlingVyhodnoceniStaveb {0},{1}", kodVarianty, kodVyrobniFaktury));
             DataSet dsKalk = varianta.Tisk_KV(varianta, true);
             for (int i = 0; i < dsRes.Tables[0].Rows.Count; i++)

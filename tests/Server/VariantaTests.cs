@@ -36,6 +36,18 @@ namespace AspeTests.Server
         }
 
         [Fact]
+        public void VyhodnoceniStaveb_NovyModulOtevreVariantuZKodu()
+        {
+            // Controling_VyhodnoceniStaveb asks a fresh controlling module for the report of a
+            // variant; the variant is opened from its code and the job goes on to the database.
+            using (new AspeTests.Client.Modul019Tests.FirmaBezDatabaze())
+            {
+                AspeException e = Assert.Throws<AspeException>(() => new modulControling().TiskVratVyhodnoceniStaveb(12, 3));
+                Assert.Equal(ErrorID.NepripojenoKSQLDB, e.ID);
+            }
+        }
+
+        [Fact]
         public void UlozNoveZnackyDuplicitnichPrvku_ZnackaPolozkyBezTeckySeUkladaCela()
         {
             // frmKontrolaDuplicitPrvku sends the grid table; an item mark without a dot is the whole
