@@ -1711,7 +1711,7 @@ namespace AspeServer.Jadro
 			// je to jen podle struktury rstromu
 			if (typ_co != TYP_UZLU.Id_RS_uzel_zakazky)
 			{
-                ok = KopirujVRstromu(novyNazev, kopirovat, co, typ_co, kam, typ_kam, out KodNovy, otviratTrans, dodatky, isZalohaHGM, true);
+                ok = KopirujVRstromu(novyNazev, kopirovat, co, typ_co, kam, typ_kam, out KodNovy, otviratTrans, dodatky, isZalohaHGM, KopirovatZatrideni);
 			}
 			else // musime provest specialni (delsi) posloupnost kroku
 			{
