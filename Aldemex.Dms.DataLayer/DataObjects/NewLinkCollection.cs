@@ -125,11 +125,11 @@ namespace Aldemex.Dms.DataLayer.DataObjects
                 }
             }
 
-            // Commits only when every result holds a positive code; any link still holding a
-            // non-positive code rolls back the entire batch, including links that did insert.
+            // Commits when every result holds a positive code or is a skipped duplicate; any other
+            // link still holding a non-positive code rolls back the entire batch.
             if (da.IsInTransaction)
             {
-                if (resultCollection.All(r => r.Code > 0))
+                if (resultCollection.All(r => r.Code > 0 || r.Result == SaveResult.Duplicity))
                      da.CommitTransaction();
                 else
                      da.RollbackTransaction();
