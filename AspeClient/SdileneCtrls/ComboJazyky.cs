@@ -73,9 +73,9 @@ namespace AspeClient.SdileneCtrls
                 {
                     MemoryStream mr = new MemoryStream(data);
                     // Returns null when the data is null or cannot be read as an image.
+                    // The stream stays open: the image reads from it while in use.
                     obr = Image.FromStream(mr, true);
 
-                    mr.Close();
                     data = null;
                 }
             }

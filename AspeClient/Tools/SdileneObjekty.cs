@@ -287,10 +287,9 @@ namespace AspeClient.Tools
                 if( data!=null )
                 {
                     MemoryStream ms=new MemoryStream( data );
-                    // The stream is closed once the image is created. Image.FromStream expects its
-                    // stream to stay open while the image is in use.
+                    // The stream stays open: Image.FromStream expects its stream to stay open while
+                    // the image is in use.
                     img=Image.FromStream( ms, true );
-                    ms.Close();
                     data=null;
                 }
             }
