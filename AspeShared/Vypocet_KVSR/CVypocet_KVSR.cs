@@ -1167,17 +1167,20 @@ namespace AspeShared.Vypocet_KVSR
                         }
                         catch
                         {
-                            rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
-                            boolZjistilDokonceni = true;
+                            radek["stavVypoctu"] = 3;
+                            if (boolTestujeme)
+                            {
+                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
+                                boolZjistilDokonceni = true;
 
-                            rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
-                            rowErrors["znacka"] = (string)radek["znacka"];
-                            rowErrors["detail"] = StringResource.GetString("strError")+"! "+StringResource.GetString("strProblemVeVzorci")+"!!!";
-                            rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
-                            _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
-                            _dsResultTestu.dtStatus.AdddtStatusRow(
-                                false, StringResource.GetString("strTestRecalculationFailed"));
-                            
+                                rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
+                                rowErrors["znacka"] = (string)radek["znacka"];
+                                rowErrors["detail"] = StringResource.GetString("strError")+"! "+StringResource.GetString("strProblemVeVzorci")+"!!!";
+                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
+                                _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
+                                _dsResultTestu.dtStatus.AdddtStatusRow(
+                                    false, StringResource.GetString("strTestRecalculationFailed"));
+                            }
                             return;
                         }
                         double result = 0d;
@@ -1779,16 +1782,20 @@ namespace AspeShared.Vypocet_KVSR
                         }
                         catch
                         {
-                            rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
-                            boolZjistilDokonceni = true;
+                            radek["stavVypoctu"] = 3;
+                            if (boolTestujeme)
+                            {
+                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
+                                boolZjistilDokonceni = true;
 
-                            rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
-                            rowErrors["znacka"] = (string)radek["znacka"];
-                            rowErrors["detail"] = StringResource.GetString("strError") + "! " + StringResource.GetString("strProblemVeVzorci") + "!!!";
-                            rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
-                            _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
-                            _dsResultTestu.dtStatus.AdddtStatusRow(
-                                false, StringResource.GetString("strTestRecalculationFailed"));
+                                rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
+                                rowErrors["znacka"] = (string)radek["znacka"];
+                                rowErrors["detail"] = StringResource.GetString("strError") + "! " + StringResource.GetString("strProblemVeVzorci") + "!!!";
+                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
+                                _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
+                                _dsResultTestu.dtStatus.AdddtStatusRow(
+                                    false, StringResource.GetString("strTestRecalculationFailed"));
+                            }
                             return;
                         }
 
@@ -2214,16 +2221,20 @@ namespace AspeShared.Vypocet_KVSR
                             }
                             catch
                             {
-                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
-                                boolZjistilDokonceni = true;
+                                radek["stavVypoctu"] = 3;
+                                if (boolTestujeme)
+                                {
+                                    rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
+                                    boolZjistilDokonceni = true;
 
-                                rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
-                                rowErrors["znacka"] = (string)radek["znacka"];
-                                rowErrors["detail"] = StringResource.GetString("strError") + "! " + StringResource.GetString("strProblemVeVzorci") + "!!!";
-                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
-                                _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
-                                _dsResultTestu.dtStatus.AdddtStatusRow(
-                                    false, StringResource.GetString("strTestRecalculationFailed"));
+                                    rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
+                                    rowErrors["znacka"] = (string)radek["znacka"];
+                                    rowErrors["detail"] = StringResource.GetString("strError") + "! " + StringResource.GetString("strProblemVeVzorci") + "!!!";
+                                    rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
+                                    _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
+                                    _dsResultTestu.dtStatus.AdddtStatusRow(
+                                        false, StringResource.GetString("strTestRecalculationFailed"));
+                                }
                                 return;
                             }
 

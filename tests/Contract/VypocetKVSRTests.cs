@@ -60,6 +60,26 @@ namespace AspeTests.Contract
             Assert.NotNull(kv.GetChanges());
         }
 
+        // Vzorec, ktery parser odmitne (chybi cislo za posledni '*'), pri beznem prepoctu neshodi
+        // prepocet: radek zustane s puvodni cenou ve stavu chyby a soucet pocita dal.
+        [Fact]
+        public void PrepocetSChybnymVzorcem_NespadneARadekNechaBezVysledku()
+        {
+            VypocetniDataset_KV kv = new VypocetniDataset_KV();
+            PridejRadek(kv, 1, null, "CELK", 2, 3, null, 0m);
+            PridejRadek(kv, 2, 1, "MAT", 0, 1, null, 100m);
+            PridejRadek(kv, 3, 1, "REZ", 1, 2, 10, 0m);
+            VzorceRow vzorec = kv.r_kv_vzorce.Newr_kv_vzorceRow();
+            vzorec.kod = 10;
+            vzorec.vzorec = "[MAT]*";
+            kv.r_kv_vzorce.Addr_kv_vzorceRow(vzorec);
+
+            Assert.True(new CVypocet_KVSR().Prepocet_KVSR(kv, null, ZpusobVypoctu.PodlePoradiVypoctu, ZpusobVypoctu.ZadnyVypocet));
+
+            Assert.Equal(0m, kv.POL.FindByznacka("REZ").CENA);
+            Assert.Equal(100m, kv.POL.FindByznacka("CELK").CENA);
+        }
+
         private static void PridejRadek(VypocetniDataset_KV kv, int kod, int? predch, string znacka, int typVypoctu, int poradi, int? vzorec, decimal cena)
         {
             VypocetniDataset_KV.POLRow r = kv.POL.NewPOLRow();
