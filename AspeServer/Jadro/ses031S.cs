@@ -37,7 +37,7 @@ namespace AspeServer.Jadro
 					pr[0] = ((IRstrom)varianta).KodVety;
 					pr[1] = ((IRstrom)varianta).KodRStrom;
 					pr[2] = "19010101";
-					pr[3] = "20240101";
+					pr[3] = "99991231";
 					pr[4] = Convert.ToInt32(param[1]);
 					string nzSEK;
 
