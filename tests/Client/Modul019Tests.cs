@@ -804,6 +804,33 @@ namespace AspeTests.Client
             });
         }
 
+        /// <summary>
+        /// Změna fáze stavby (frmZmenaTypuStavby) nad výběrem dvou staveb: přepnutí ze seznamu na označenou stavbu
+        /// vypne režim seznamu, takže změna jde jen na označenou stavbu.
+        /// </summary>
+        [Fact]
+        public void ZmenaFaze_PrepnutiNaOznacenouVypneSeznam()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            DataTable popisy = new DataTable();
+            popisy.Columns.Add("kod", typeof(int)); popisy.Columns.Add("znacka"); popisy.Columns.Add("popis");
+            popisy.Rows.Add(1, "A", "Stavba A"); popisy.Rows.Add(2, "B", "Stavba B");
+            spravce.Odpovedi["VratPopisySetrideneZakazek"] = a => new DataSet { Tables = { popisy } };
+            Server<IZakazka> zak = new Server<IZakazka>();
+            zak.Odpovedi["VratPopisDoStromu"] = a => "Stavba A";
+            zak.Odpovedi["get_TypStav"] = a => (Zakazky_typ_stav)2;
+            zak.Odpovedi["ProvedPrikazVracejiciData"] = a => new DataSet { Tables = { new DataTable() } };
+            SeServerem(spravce, new Server<ImodulAspe>(), () =>
+            {
+                using (frmZmenaTypuStavby okno = new frmZmenaTypuStavby(zak.Rozhrani, new ArrayList { 1, 2 }))
+                {
+                    Assert.True(okno.AktivSeznam);
+                    Pole<AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton>(okno, "rbOznacena").Checked = true;
+                    Assert.False(okno.AktivSeznam);
+                }
+            });
+        }
+
         /// <summary>Správce firmy bez databáze jako správce, kterého server pro volajícího najde.</summary>
         internal sealed class FirmaBezDatabaze : IDisposable
         {

@@ -545,6 +545,7 @@ namespace AspeClient.modulAspe.Akce
             this.rbSeznam.Name = "rbSeznam";
             this.helpProvider.SetShowHelp(this.rbSeznam, ((bool)(resources.GetObject("rbSeznam.ShowHelp"))));
             this.toolTip.SetToolTipTitle(this.rbSeznam, resources.GetString("rbSeznam.ToolTipTitle"));
+            this.rbSeznam.CheckedChanged += new System.EventHandler(this.rbSeznam_CheckedChanged);
             // 
             // frmZmenaTypuStavby
             // 
@@ -703,8 +704,10 @@ namespace AspeClient.modulAspe.Akce
         private void rbSeznam_CheckedChanged(object sender, EventArgs e)
         {
             AktivSeznam = rbSeznam.Checked;
-            // The variant panel is disabled whenever the list mode is active.
-            asPanelVyrPlan.Enabled = !AktivSeznam;
+            // The variant panel is disabled whenever the list mode is active; in single-contract mode
+            // it is enabled on the same terms as in radioButton2's and rbVPredcasUziv's handlers.
+            asPanelVyrPlan.Enabled = !AktivSeznam && vyrPlanPovolen
+                && (radioButton2.Checked && radioButton2.Enabled || rbVPredcasUziv.Checked && rbVPredcasUziv.Enabled);
         }
 
         private void rbOznacena_CheckedChanged_1(object sender, EventArgs e)
