@@ -831,6 +831,46 @@ namespace AspeTests.Client
             });
         }
 
+        /// <summary>
+        /// Údaje zakázky, rozpočet (UdajeZakazka_Rozpocet): varianta s uloženou cenovou úrovní 7, u které uživatel
+        /// zvolí aktuální cenovou úroveň (-1), se uloží bez cenové úrovně.
+        /// </summary>
+        [Fact]
+        public void Rozpocet_AktualniCenovaUrovenSmazeUlozenou()
+        {
+            Func<string, string, DataTable> radek = (jmeno, sloupce) =>
+            {
+                DataTable t = new DataTable(jmeno);
+                foreach (string c in sloupce.Split(' ')) t.Columns.Add(c, typeof(object));
+                t.Rows.Add();
+                return t;
+            };
+            DataTable zak = radek("r_zakazky", "teldarel_EUfondy typ_teldarel_faze sazba1 sazba2 sazba3 pocet_des_jedn_oc_pr pocet_des_celk_oc_pr pocet_des_mnoz_pr alt_jazyk typ_struktury_obj spp");
+            DataTable var = radek("r_zakazky_var", "VKLAD_PR_DZ vklad_pr_dz_neupozornit PRIRAZ_PR_SD rozdelit_aut_PS_SO pouzivat_jrbu prozatimni_ceny prirad_atributy typ_pcis typ_setrpc typ_udrpc k_dz_def typ_ceny_pr_def typ_sazby_def typ_skupina_pr_def k_cen_uroven typ_setrideni_rozpocty skupina_polozek SK_SD_je_DZ typ_vykon sledovat_stav_dodatku dedit_por_cis vyssi_agregace kurz typ_fidic");
+            var.Rows[0]["k_cen_uroven"] = 7;
+            DataTable urovne = new DataTable();
+            urovne.Columns.Add("hodnota", typeof(int)); urovne.Columns.Add("popis");
+            urovne.Rows.Add(-1, "aktuální"); urovne.Rows.Add(7, "CU 7");
+            SeServerem(new Server<ImodulSpravce>(), new Server<ImodulAspe>(), () =>
+            {
+                UdajeZakazka udaje = (UdajeZakazka)FormatterServices.GetUninitializedObject(typeof(UdajeZakazka));
+                udaje._boolProbihaInicializace = true;
+                udaje._var = new Server<IVarianta>().Rozhrani;
+                udaje._dsUdajeSave = new DataSet { Tables = { zak } };
+                udaje._dsUdajeSaveVar = new DataSet { Tables = { var } };
+                using (Form okno = new Form())
+                using (UdajeZakazka_Rozpocet rozpocet = new UdajeZakazka_Rozpocet { hlavni = udaje })
+                {
+                    okno.Controls.Add(rozpocet);
+                    rozpocet.aspEdbComboCenovaUroven.FillCombo(urovne);
+                    rozpocet.aspEdbComboCenovaUroven.SelectedValue = 7;
+                    rozpocet.aspEdbComboCenovaUroven.SelectedValue = -1;
+                    Assert.True(rozpocet.UpdateUdajeDoDataSetu());
+                }
+            });
+            Assert.Equal(DBNull.Value, var.Rows[0]["k_cen_uroven"]);
+        }
+
         /// <summary>Správce firmy bez databáze jako správce, kterého server pro volajícího najde.</summary>
         internal sealed class FirmaBezDatabaze : IDisposable
         {

@@ -247,11 +247,14 @@ namespace AspeClient.modulAspe.Komponenty.UdajeZakazka
             dr["typ_sazby_def"] = comboBoxSazba1.SelectedIndex;
             dr["typ_skupina_pr_def"] = comboBoxSkupinaPolozek.SelectedIndex;
 
-            // The value -1 is the "current price level" entry; choosing it, or nothing, leaves
-            // k_cen_uroven unchanged instead of clearing it.
+            // The value -1 is the "current price level" entry, shown for a null k_cen_uroven;
+            // choosing it in the enabled combo clears k_cen_uroven. With nothing selected, or with
+            // the combo disabled, k_cen_uroven is left unchanged.
             if (aspEdbComboCenovaUroven.SelectedValue != null && aspEdbComboCenovaUroven.SelectedValue != DBNull.Value
                     && (int)aspEdbComboCenovaUroven.SelectedValue != -1)
                 dr["k_cen_uroven"] = aspEdbComboCenovaUroven.SelectedValue;
+            else if (aspEdbComboCenovaUroven.Enabled && aspEdbComboCenovaUroven.SelectedValue is int)
+                dr["k_cen_uroven"] = DBNull.Value;
 
             dr["typ_setrideni_rozpocty"] = (cbPorCis.Checked ? (byte)1 : (byte)0);
             dr["skupina_polozek"] = cbSkupina.Checked;
