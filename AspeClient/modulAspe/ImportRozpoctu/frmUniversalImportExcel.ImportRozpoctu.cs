@@ -238,9 +238,12 @@ namespace AspeClient.modulAspe.ImportRozpoctu
             hlaska_progressu = StringResource.GetString("strUIKontrolaExceluProImport");
             pw.InfiniteMode = true;
             ThreadPool.QueueUserWorkItem(DoSomeWorkZalozHarm, pw);
-            // ShowDialog blocks until the progress window closes. Only after that are
-            // nalezenaKritickaChyba, nalezenoVarovani and dtKontrola read below.
+            // ShowDialog blocks until the progress window closes, and an abort ends the import.
+            // Only after the check has ended are nalezenaKritickaChyba, nalezenoVarovani and
+            // dtKontrola read below.
             pw.ShowDialog(this);
+            if (pw.IsAborting)
+                return;
 
             if (nalezenaKritickaChyba == true)
             {

@@ -194,10 +194,12 @@ namespace AspeClient.modulAspe.ImportRozpoctu
 
             f.InfiniteMode = true;
             // The pool job only polls th_end every 500 ms and then closes the dialog. ShowDialog
-            // blocks here, so the result flags below are only read after the check thread has
-            // called VlaknoHotovo.
+            // blocks here; an abort ends the action, so the result flags below are only read after
+            // the check thread has called VlaknoHotovo.
             ThreadPool.QueueUserWorkItem(new WaitCallback(DoSomeWorkZalozHarm), f);
             f.ShowDialog(this);
+            if (f.IsAborting)
+                return;
             
             // A critical error always blocks pricing. Warnings let the user choose to price anyway
             // or see the list. With no findings, pricing starts straight away.
