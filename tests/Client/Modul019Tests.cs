@@ -832,6 +832,31 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Změna fáze stavby (frmZmenaTypuStavby) s parametrem TELDAREL: volba "v předčasném užívání" a pak
+        /// "stavba v provozu" nenechá příznak předčasného užívání zapnutý.
+        /// </summary>
+        [Fact]
+        public void ZmenaFaze_JinaVolbaPoPredcasnemUzivaniVypnePriznak()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["get_TELDAREL"] = a => true;
+            Server<IZakazka> zak = new Server<IZakazka>();
+            zak.Odpovedi["VratPopisDoStromu"] = a => "Stavba A";
+            zak.Odpovedi["get_TypStav"] = a => (Zakazky_typ_stav)2;
+            zak.Odpovedi["ProvedPrikazVracejiciData"] = a => new DataSet { Tables = { new DataTable() } };
+            zak.Odpovedi["VratNDSvpredcasom"] = a => new DataSet { Tables = { new DataTable() } };
+            SeServerem(spravce, new Server<ImodulAspe>(), () =>
+            {
+                using (frmZmenaTypuStavby okno = new frmZmenaTypuStavby(zak.Rozhrani, null))
+                {
+                    Pole<AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton>(okno, "rbVPredcasUziv").Checked = true;
+                    Pole<AspeClient.SdileneCtrls.TextBoxs.AspeRadioButton>(okno, "radioButton2").Checked = true;
+                    Assert.False(okno.TELDAREL_Vpredcasom);
+                }
+            });
+        }
+
+        /// <summary>
         /// Údaje zakázky, rozpočet (UdajeZakazka_Rozpocet): varianta s uloženou cenovou úrovní 7, u které uživatel
         /// zvolí aktuální cenovou úroveň (-1), se uloží bez cenové úrovně.
         /// </summary>

@@ -686,9 +686,9 @@ namespace AspeClient.modulAspe.Akce
             // in list mode too.
             asPanelVyrPlan.Enabled = (rbVPredcasUziv.Checked && vyrPlanPovolen && rbVPredcasUziv.Enabled);
             _Typ_Stav = (byte)AspeSdilene.Enums.Zakazky_typ_stav.Stavba_v_provozu;
-            // The type is the same as for radioButton2; only this flag tells the two apart.
-            // Nothing in this form sets it back to false.
-            _TELDAREL_Vpredcasom = true;
+            // The type is the same as for radioButton2; only this flag tells the two apart. It
+            // follows the button, so choosing another option afterwards clears it.
+            _TELDAREL_Vpredcasom = rbVPredcasUziv.Checked;
         }
 
         private void vyberObjektu2_Load(object sender, EventArgs e)
