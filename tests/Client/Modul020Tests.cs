@@ -371,6 +371,44 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void KategorieDodavatelu_ExistujiciZnackaNemeniVychoziAkceJinychVet()
+        {
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VratVetu"] = a => Veta("c_kateg_dod", "kod", 5, "znacka", "K1", "nazev", "Stavby", "popis", "",
+                "vychozi_akce1", true, "vychozi_akce2", false, "priorita_akce1", 0, "priorita_akce2", 0, "vzajemny_zapocet_meneprace", false, "meneprace", false);
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratNabidkuPrioritKategDod"] = a =>
+            {
+                DataSet ds = new DataSet();
+                ds.Tables.Add().Columns.Add("priorita");
+                ds.Tables.Add().Columns.Add("priorita");
+                return ds;
+            };
+            spravce.Odpovedi["existujeZnackaNoveKategDod"] = a => true;
+            ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (Form okno = new Form())
+                {
+                    ucCisKategDod panel = new ucCisKategDod { modulCiselnik = modul.Rozhrani };
+                    okno.Controls.Add(panel);
+                    okno.Show();
+                    panel.ZobrazVetu(5, false);
+
+                    // Výchozí akce 1 je zaškrtnutá, značka už patří jiné větě: uložení se odmítne.
+                    Assert.Single(Modul027Tests.Hlaseni(panel.UpdateVety));
+                    Assert.DoesNotContain("SmazVychoziAkceKategDod", spravce.Volani);
+                    Assert.DoesNotContain("UpdateVety", modul.Volani);
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+        }
+
+        [Fact]
         public void StromKalkulace_DeleteVPrazdnemStromuNicNeudela()
         {
             using (Form okno = new Form())

@@ -467,17 +467,6 @@ namespace AspeClient.modulCiselniky.ucCis
 
         public override void UpdateVety()
         {
-            // Before the code check, the default and meneprace flags are cleared on other records
-            // for each box checked here. Unsaved records pass -1.
-            if (chbVychAkce1.Checked || chbVychAkce2.Checked || chbMeneprace.Checked)
-            {
-                if ((m_VetaDS.Tables[0].Rows[0]["kod"] != DBNull.Value))
-                    ModulASPESpravce.SmazVychoziAkceKategDod(chbVychAkce1.Checked, chbVychAkce2.Checked, chbMeneprace.Checked, (int)m_VetaDS.Tables[0].Rows[0]["kod"]);
-                else
-                    ModulASPESpravce.SmazVychoziAkceKategDod(chbVychAkce1.Checked, chbVychAkce2.Checked, chbMeneprace.Checked, -1);
-
-            }
-
             //kontrola zda nova znacka uz neexistuje
             if ((m_VetaDS.Tables[0].Rows[0]["kod"] != DBNull.Value))
             {
@@ -500,15 +489,8 @@ namespace AspeClient.modulCiselniky.ucCis
                 }
             }
 
-            base.UpdateVety();
-        }
-
-        /// <summary>
-        /// Returns -1 when the code already exists. Otherwise it returns whatever the base class
-        /// returns.
-        /// </summary>
-        public override int ZapisNovouVetu()
-        {
+            // After the code check, the default and meneprace flags are cleared on other records
+            // for each box checked here. Unsaved records pass -1.
             if (chbVychAkce1.Checked || chbVychAkce2.Checked || chbMeneprace.Checked)
             {
                 if ((m_VetaDS.Tables[0].Rows[0]["kod"] != DBNull.Value))
@@ -518,6 +500,15 @@ namespace AspeClient.modulCiselniky.ucCis
 
             }
 
+            base.UpdateVety();
+        }
+
+        /// <summary>
+        /// Returns -1 when the code already exists. Otherwise it returns whatever the base class
+        /// returns.
+        /// </summary>
+        public override int ZapisNovouVetu()
+        {
             //kontrola zda nova znacka uz neexistuje
             if ((m_VetaDS.Tables[0].Rows[0]["kod"] != DBNull.Value))
             {
@@ -536,6 +527,16 @@ namespace AspeClient.modulCiselniky.ucCis
                     return -1;
                 }
             }
+
+            if (chbVychAkce1.Checked || chbVychAkce2.Checked || chbMeneprace.Checked)
+            {
+                if ((m_VetaDS.Tables[0].Rows[0]["kod"] != DBNull.Value))
+                    ModulASPESpravce.SmazVychoziAkceKategDod(chbVychAkce1.Checked, chbVychAkce2.Checked, chbMeneprace.Checked, (int)m_VetaDS.Tables[0].Rows[0]["kod"]);
+                else
+                    ModulASPESpravce.SmazVychoziAkceKategDod(chbVychAkce1.Checked, chbVychAkce2.Checked, chbMeneprace.Checked, -1);
+
+            }
+
             return base.ZapisNovouVetu();
         }
 
