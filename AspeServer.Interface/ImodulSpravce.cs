@@ -420,6 +420,8 @@ namespace AspeServer.Interface
         void UvolniModulCiselnikKategDod();
         void UvolniModulCiselnikJKSO();
         void UvolniModulCiselnikSPP();
+        void UvolniModulCiselnikRabatSkup();
+        void UvolniModulNelinearnyRozp();
         void UvolniModulCiselnikSkupinyZBV();
         void UvolniModulCiselnikSkupinyZBVSZ();
         void UvolniModulCiselnikPreruseni();

@@ -161,6 +161,20 @@ namespace AspeServer.Jadro
             if (m == null) _CiselnikSPP = null;
         }
 
+        public void UvolniModulCiselnikRabatSkup()
+        {
+            Modul m = _CiselnikRabatSkup;
+            UvolniModul(ref m);
+            if (m == null) _CiselnikRabatSkup = null;
+        }
+
+        public void UvolniModulNelinearnyRozp()
+        {
+            Modul m = _CiselnikNelinearniRozp;
+            UvolniModul(ref m);
+            if (m == null) _CiselnikNelinearniRozp = null;
+        }
+
         public void UvolniModulCiselnikCZCC()
         {
             Modul m = _CiselnikCZCC;

@@ -409,6 +409,41 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void MarzeRabat_ZavreniUvolniModulRabatovychSkupin()
+        {
+            Server<ICisXGrid> seznam = new Server<ICisXGrid>();
+            seznam.Odpovedi["VratVzhled"] = a => new VzhledGridu();
+            seznam.Odpovedi["VratData"] = a =>
+            {
+                DataSet ds = new DataSet();
+                DataTable t = ds.Tables.Add();
+                foreach (string sloupec in new[] { "kod", "razitko", "znacka", "nazev", "rabat" })
+                    t.Columns.Add(sloupec);
+                return ds;
+            };
+            Server<ImodulCiselnikRabatSkup> modul = new Server<ImodulCiselnikRabatSkup>();
+            modul.Odpovedi["VratICisXGrid"] = a => seznam.Rozhrani;
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulCiselnikRabatSkup"] = a => modul.Rozhrani;
+            ImodulSpravce puvodni = AspeClient.Tools.SdileneObjekty.ModulASPESpravce;
+            AspeClient.Tools.SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (frmCisMarzeRabat okno = new frmCisMarzeRabat { CloseOnClick = false })
+                {
+                    okno.Show();
+                    okno.Close();
+                }
+            }
+            finally
+            {
+                AspeClient.Tools.SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+            Assert.Contains("UvolniModulCiselnikRabatSkup", spravce.Volani);
+            Assert.DoesNotContain("UvolniModulCiselnikPracovnici", spravce.Volani);
+        }
+
+        [Fact]
         public void StromKalkulace_DeleteVPrazdnemStromuNicNeudela()
         {
             using (Form okno = new Form())

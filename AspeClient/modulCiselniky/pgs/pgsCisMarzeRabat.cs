@@ -129,7 +129,7 @@ namespace AspeClient.modulCiselniky.pgs
         public override void StopModul()
         {
             base.StopModul();
-            ModulASPESpravce.UvolniModulCiselnikPracovnici();
+            ModulASPESpravce.UvolniModulCiselnikRabatSkup();
         }
 
         protected override void SetXGridDS()

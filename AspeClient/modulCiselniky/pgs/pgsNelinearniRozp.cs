@@ -456,7 +456,7 @@ namespace AspeClient.modulCiselniky.pgs
                     MessageBox.Show(StringResource.GetString("strCelkovySoucetNesedi"), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             base.StopModul();
-            SdileneObjekty.ModulASPESpravce.UvolniModulCiselnikPracovnici();
+            SdileneObjekty.ModulASPESpravce.UvolniModulNelinearnyRozp();
         }
 
         /// <summary>
