@@ -371,6 +371,27 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void BankovniUcet_PrazdnaVetaVyprazdniNazevBanky()
+        {
+            // Věta účtu ukáže název své banky v (editovatelném) poli vyhledávání; kód 0 formulář vyprázdní.
+            Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();
+            modul.Odpovedi["VratVetu"] = a => Veta("c_bu", "kod", 5, "ext_kod", "E5", "k_banka", 3, "znacka", "123/0100", "nazev", "Provozní");
+            modul.Odpovedi["VratDoplnujiciInformace"] = a => Veta("c_banky", "kod", 3, "nazev", "Komerční banka", "kod_banky", "0100");
+            using (Form okno = new Form())
+            {
+                ucCisBU panel = new ucCisBU { modulCiselnik = modul.Rozhrani };
+                okno.Controls.Add(panel);
+                okno.Show();
+                TextBox banka = ((ucAutoLookUpTextBox)panel.Controls.Find("ucAutoLookUpBanka", true)[0]).likeTextBox;
+
+                panel.ZobrazVetu(5, false);
+                Assert.Equal("Komerční banka", banka.Text);
+                panel.ZobrazVetu(0, false);
+                Assert.Equal("", banka.Text);
+            }
+        }
+
+        [Fact]
         public void KategorieDodavatelu_ExistujiciZnackaNemeniVychoziAkceJinychVet()
         {
             Modul<ImodulCiselnik> modul = new Modul<ImodulCiselnik>();

@@ -867,14 +867,15 @@ namespace AspeClient.modulCiselniky.ucCis
                 if (c is TextBox)
                 {
                     TextBox tb = (TextBox)c;
-                    // A read-only box is unlocked to clear it and locked again afterwards;
-                    // editable TextBoxes are left with their text.
+                    // A read-only box is unlocked to clear it and locked again afterwards.
                     if (tb.ReadOnly)
                     {
                         reset_readonly = true;
                         tb.ReadOnly = false;
-                        tb.Clear();
                     }
+
+                    tb.Clear();
+
                     if (reset_readonly)
                     {
                         reset_readonly = false;
