@@ -1217,9 +1217,9 @@ namespace AspeClient.DatoveZakladny
 						}
 					}
 					ArrayList oznaceneRadky = null;
-					// Marked grid rows limit the update only on an aggregation node. Elsewhere
-					// null is passed.
-					if ((this.treeView1.SelectedNode.Tag as stNodAgr).typ == _typUzlu.UzelAgregace)
+					// Marked grid rows limit the update only on an aggregation node. Elsewhere,
+					// and with no node selected, null is passed.
+					if (this.treeView1.SelectedNode != null && (this.treeView1.SelectedNode.Tag as stNodAgr).typ == _typUzlu.UzelAgregace)
 					{
 						oznaceneRadky = this.xGrid1.vyberVratOznacene();
 					}

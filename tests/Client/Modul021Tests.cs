@@ -759,6 +759,37 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Aktualizace dle číselníků (FormDZ, nabídka Akce) na prázdném stromu, kde není vybraný uzel:
+        /// otevře se dialog aktualizace bez označených řádků.
+        /// </summary>
+        [Fact]
+        public void AktualizaceDleCiselniku_NaPrazdnemStromuOtevreDialog()
+        {
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Modul<ImodulSpravce>().Rozhrani;
+            List<string> okna = new List<string>();
+            try
+            {
+                using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
+                using (Timer zavri = new Timer { Interval = 200 })
+                {
+                    zavri.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { okna.Add(f.GetType().Name); f.Close(); }
+                    };
+                    zavri.Start();
+
+                    Zavolej(okno, "c1CommandHolder1_CommandClick", Pole<ToolStripMenuItem>(okno, "c1AktualizaceDleCis1"), null);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+            }
+            Assert.Equal(new[] { "fAktualizaceDleCis" }, okna);
+        }
+
         private static IEnumerable<object> ToArray(ComboBox.ObjectCollection polozky)
         {
             foreach (object o in polozky)
