@@ -149,7 +149,8 @@ namespace AspeClient.DatoveZakladny
                     if (nacti_z_datasetu)
                     {
                         // The specification table is taken once from ds and then removed from it.
-                        // A later call with true finds no table and leaves dtSpecifikace null.
+                        // A later call with true finds no table, leaves dtSpecifikace null and
+                        // hides the specification tab; the grid is then not rebound.
                         this.dtSpecifikace = null;
                         if (this.ds != null && this.ds.Tables.Contains("d_vazby_spec_predpis"))
                         {
@@ -160,51 +161,58 @@ namespace AspeClient.DatoveZakladny
                             this.dtSpecifikace = this.ds.Tables["d_vazby_spec_predpis"].Copy();
                             this.ds.Tables.Remove("d_vazby_spec_predpis");
                         }
-                    }
-
-                    this.dtSpecifikace.PrimaryKey = new DataColumn[] { this.dtSpecifikace.Columns["kod"] };
-                    // akce marks a row's state. New rows get 2 and deleted rows get 3. Loaded rows
-                    // are reset to 0, and AcceptChanges makes this the unchanged baseline.
-                    this.dtSpecifikace.Columns.Add("akce", typeof(int));
-                    foreach (DataRow row in this.dtSpecifikace.Rows)
-                    {
-                        row["akce"] = 0;
-                    }
-
-                    this.dtSpecifikace.AcceptChanges();
-                    //
-                    // bindování dat
-                    //
-                    this.c1FlexGrid1.DataSource = this.dtSpecifikace;
-                    this.c1FlexGrid1.Cols[0].Width = 17;
-                    foreach (Column col in this.c1FlexGrid1.Cols)
-                    {
-                        string colName = col.Name ?? string.Empty;
-                        switch (colName)
+                        else if (this.tabControl1.TabPages.Contains(this.tabPage5))
                         {
-                            case "specifikace":
-                                col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strSpecifikace");
-                                col.Visible = true;
-                                col.DataType = typeof(System.String);
-                                col.Width = 120;
-                                this.c1FlexGrid1.Sort(SortFlags.Ascending, col.Index);
-                                break;
-                            case "koeficient":
-                                col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strKoeficient");
-                                col.Visible = true;
-                                col.DataType = typeof(System.Decimal);
-                                col.Format = "############,0.000000";
-                                col.TextAlignFixed = col.TextAlign = TextAlignEnum.RightCenter;
-                                col.Width = 120;
-                                break;
-                            default:
-                                col.Visible = false;
-                                break;
+                            this.tabControl1.TabPages.Remove(this.tabPage5);
                         }
                     }
 
-                    this.c1FlexGrid1.Cols[0].Width = 17;
-                    this.c1FlexGrid1.Cols[0].Visible = true;
+                    if (this.dtSpecifikace != null)
+                    {
+                        this.dtSpecifikace.PrimaryKey = new DataColumn[] { this.dtSpecifikace.Columns["kod"] };
+                        // akce marks a row's state. New rows get 2 and deleted rows get 3. Loaded rows
+                        // are reset to 0, and AcceptChanges makes this the unchanged baseline.
+                        this.dtSpecifikace.Columns.Add("akce", typeof(int));
+                        foreach (DataRow row in this.dtSpecifikace.Rows)
+                        {
+                            row["akce"] = 0;
+                        }
+
+                        this.dtSpecifikace.AcceptChanges();
+                        //
+                        // bindování dat
+                        //
+                        this.c1FlexGrid1.DataSource = this.dtSpecifikace;
+                        this.c1FlexGrid1.Cols[0].Width = 17;
+                        foreach (Column col in this.c1FlexGrid1.Cols)
+                        {
+                            string colName = col.Name ?? string.Empty;
+                            switch (colName)
+                            {
+                                case "specifikace":
+                                    col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strSpecifikace");
+                                    col.Visible = true;
+                                    col.DataType = typeof(System.String);
+                                    col.Width = 120;
+                                    this.c1FlexGrid1.Sort(SortFlags.Ascending, col.Index);
+                                    break;
+                                case "koeficient":
+                                    col.Caption = AspeClient.SdileneCtrls.StringResource.LoadString("modulCiselniky", "strKoeficient");
+                                    col.Visible = true;
+                                    col.DataType = typeof(System.Decimal);
+                                    col.Format = "############,0.000000";
+                                    col.TextAlignFixed = col.TextAlign = TextAlignEnum.RightCenter;
+                                    col.Width = 120;
+                                    break;
+                                default:
+                                    col.Visible = false;
+                                    break;
+                            }
+                        }
+
+                        this.c1FlexGrid1.Cols[0].Width = 17;
+                        this.c1FlexGrid1.Cols[0].Visible = true;
+                    }
 
                     this.c1FlexGrid1.TextChanged += this.c1FlexGrid1_TextChanged;
                     this.c1FlexGrid1.AfterEdit += this.c1FlexGrid1_AfterEdit;

@@ -760,6 +760,31 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Specifikace agregace (fAgregace): opakované načtení, když data položky už tabulku specifikací
+        /// nemají, nespadne a záložku specifikací skryje.
+        /// </summary>
+        [Fact]
+        public void SpecifikaceAgregace_NacteniBezTabulkySpecifikaciSkryjeZalozku()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            dz.Odpovedi["ParametrySpecifikace"] = a => { a[1] = 4; a[2] = 0; return null; };
+            DataTable spec = new DataTable("d_vazby_spec_predpis");
+            spec.Columns.Add("kod", typeof(int));
+            using (AspeClient.DatoveZakladny.fAgregace okno = new AspeClient.DatoveZakladny.fAgregace())
+            {
+                Nastav(okno, "modulDZ", dz.Rozhrani);
+                Nastav(okno, "kodDZ", 3);
+                Nastav(okno, "ds", Tabulky(spec));
+                Zavolej(okno, "ZobrazGridSpecifikaci", true);
+
+                Zavolej(okno, "ZobrazGridSpecifikaci", true);
+
+                Assert.Null(Pole<DataTable>(okno, "dtSpecifikace"));
+                Assert.DoesNotContain(Pole<TabPage>(okno, "tabPage5"), Pole<TabControl>(okno, "tabControl1").TabPages.Cast<TabPage>());
+            }
+        }
+
+        /// <summary>
         /// Aktualizace dle číselníků (FormDZ, nabídka Akce) na prázdném stromu, kde není vybraný uzel:
         /// otevře se dialog aktualizace bez označených řádků.
         /// </summary>
