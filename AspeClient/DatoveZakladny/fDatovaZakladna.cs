@@ -716,13 +716,13 @@ namespace AspeClient.DatoveZakladny
                 // is typed.
                 if (this.kod == -1)
                 {
-                    this.zmenFormular();
                     this.ZMENENO = true;
+                    this.zmenFormular();
                 }
                 else
                 {
-                    this.zmenFormular();
                     this.ZMENENO = false;
+                    this.zmenFormular();
                 }
             }
             if (base.ParentForm != null)

@@ -760,6 +760,54 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Nová datová základna (FormDZ, editor fDatovaZakladna po výběru nového uzlu): záznam je od začátku
+        /// změněný a lišta to ukáže, takže další "Nový" je vypnutý, dokud se neuloží.
+        /// </summary>
+        [Fact]
+        public void NovaDatovaZakladna_ListaUkazeZmenenyZaznam()
+        {
+            Modul<ImodulDatoveZakladny> dz = new Modul<ImodulDatoveZakladny>();
+            Func<string, string[], DataSet> radek = (jmeno, sloupce) =>
+            {
+                DataTable t = new DataTable(jmeno);
+                foreach (string s in sloupce)
+                    t.Columns.Add(s, s == "znacka" || s == "nazev" || s == "znackanazev" ? typeof(string) : typeof(int));
+                t.Rows.Add(t.NewRow());
+                return Tabulky(t);
+            };
+            dz.Odpovedi["VratKorenoveZakladny"] = a => radek("t", new[] { "kod", "znackanazev" });
+            dz.Odpovedi["SpustPrikaz"] = a => radek("t", new[] { "kod", "znackanazev" });
+            dz.Odpovedi["VratPrazdnouVetu"] = a => (string)a[0] == "d_str_dz"
+                ? radek("d_str_dz", new[] { "kod", "znacka", "nazev", "k_kv", "k_str_dz_specifikace", "k_specifikace" })
+                : radek("d_str_dz_jazyk", new[] { "kod", "k_jazyk", "nazev" });
+            Modul<ImodulSpravce> spravce = new Modul<ImodulSpravce>();
+            spravce.Odpovedi["VratModulDatoveZakladny"] = a => dz.Rozhrani;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            try
+            {
+                using (AspeClient.DatoveZakladny.FormDZ okno = new AspeClient.DatoveZakladny.FormDZ())
+                {
+                    AspeClient.DatoveZakladny.fDatovaZakladna editor = new AspeClient.DatoveZakladny.fDatovaZakladna { hlavni = okno };
+                    okno.tabPage1.Controls.Add(editor);
+                    TreeNode uzel = new TreeNode { Tag = new AspeClient.DatoveZakladny.stNodAgr(-1, -1, "", "", "", AspeClient.DatoveZakladny._typUzlu.DatovaZakladna) };
+                    editor.Tag = uzel.Tag;
+
+                    editor.forceNacti(uzel);
+
+                    Assert.True(editor.ZMENENO);
+                    Assert.False(Pole<ToolStripButton>(okno, "c1MenuNovy1").Enabled);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                AspeClient.DatoveZakladny.SharedObjectsDZ.ResetModulyDatoveZakladny();
+            }
+        }
+
+        /// <summary>
         /// Specifikace agregace (fAgregace): opakované načtení, když data položky už tabulku specifikací
         /// nemají, nespadne a záložku specifikací skryje.
         /// </summary>
