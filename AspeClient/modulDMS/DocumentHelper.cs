@@ -190,14 +190,16 @@ namespace AspeClient.modulDMS
 				// Single throws if no table or more than one table matches the name. Matching
 				// ignores case.
 				var referenceTableCode = Helper.AldemexTables.Single(t => t.Name.Equals(referenceTable, StringComparison.InvariantCultureIgnoreCase)).Code;
+				dragDropDokumentWF = null;
 				newSingleDocument(fileInfo, directory, null, referenceCode, referenceTableCode);
 				// newSingleDocument stores the new document in dragDropDokumentWF only when no
 				// detail control is attached. With a detail control, document stays null here. It
 				// also stays null when the insert right is missing, because newSingleDocument then
-				// returns early.
+				// returns early; null is then returned.
 				document = dragDropDokumentWF;
 				//nastavení prvotni verze 
-				((List<VersionBo>)document.VersionsList)[0].Version = "1";
+				if (document != null)
+					((List<VersionBo>)document.VersionsList)[0].Version = "1";
 			}
 
 			return document;
