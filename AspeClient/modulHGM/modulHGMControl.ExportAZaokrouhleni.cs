@@ -59,8 +59,8 @@ namespace AspeClient.modulHGM
 						cia.VrchniRadek.Remove(finPlanCell.Klic);
 						IGridTreeRow parent = cia.Parent;
 						// Walks up through every ancestor, subtracting the removed amount from
-						// that ancestor's cell for the same month and year. If an ancestor has no
-						// matching cell, parent is never advanced and this loop does not end.
+						// that ancestor's cell for the same month and year. An ancestor with no
+						// matching cell is passed over.
 						while (parent != null)
 						{
 							FinPlanCell cell = this.finPlanControl.parovaniGNT[parent].FirstOrDefault((FinPlanCell p) => p.Klic.Month == fPRozpis_dto.Datum.Month && p.Klic.Year == fPRozpis_dto.Datum.Year);
@@ -94,8 +94,8 @@ namespace AspeClient.modulHGM
 									parent.VrchniRadek.Remove(cell.Klic);
 								}
 								cell.IsInitialized = true;
-								parent = parent.Parent;
 							}
+							parent = parent.Parent;
 						}
 					}
 				}
