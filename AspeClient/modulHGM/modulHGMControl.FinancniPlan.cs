@@ -70,20 +70,20 @@ namespace AspeClient.modulHGM
                     Children = new ObservableCollection<IGridTreeRow>(),
                     STAV_AKCE = item2.STAV_AKCE
                 };
-                // This count is zero only when no row in Radky has both this KodRStrom and this
-                // K_Rstrom, so monthly values are filled only for rows that fail that match.
-                if (arg.Radky.Where(p => p.KodRStrom == item2.KodRStrom && p.K_Rstrom == item2.K_Rstrom).Count() == 0)
+                // This count is zero only when no row in Radky has this row as its parent
+                // (K_Rstrom), so monthly values are filled only for leaf rows; the parents get
+                // the sums of their children below.
+                if (arg.Radky.Where(p => p.K_Rstrom == item2.KodRStrom).Count() == 0)
                 {
-                    var pom1 = arg.Rozpis.Where(p => p.K_Rstrom == item2.K_Rstrom );
+                    var pom1 = arg.Rozpis.Where(p => p.K_Rstrom == item2.KodRStrom && p.Cena != null);
                     if (pom1.Count() > 0)
                     {
                         newGTR2.VrchniRadek = PrazdnyRozpocet(newGTR2.Zahajeni, newGTR2.Dokonceni);
                         foreach (var item3 in pom1)
                         {
-                            // The condition uses && on month and year, so an entry is removed only
-                            // when both its month and its year differ from the breakdown row;
-                            // entries sharing either one are kept.
-                            foreach (var dc in newGTR2.VrchniRadek.Where(x => x.Key.Month != item3.Mesic && x.Key.Year != item3.Rok).ToList())
+                            // Drops the empty placeholder of the breakdown row's month and year,
+                            // so the amount can be added without a duplicate key.
+                            foreach (var dc in newGTR2.VrchniRadek.Where(x => x.Key.Month == item3.Mesic && x.Key.Year == item3.Rok).ToList())
                             {
                                 newGTR2.VrchniRadek.Remove(dc.Key);
                             }
@@ -93,8 +93,7 @@ namespace AspeClient.modulHGM
                             var datum = new DateTime(item3.Rok,item3.Mesic, item3.Mesic == item2.Dokonceni.Month && item3.Rok == item2.Dokonceni.Year ? DateTime.DaysInMonth(item3.Rok,item3.Mesic) : 1);
                             // Amounts are divided by the rounding factor and shown with 0
                             // decimals. A factor of 0 means no scaling and 2 decimals; for example
-                            // 1500000 with factor 1000 becomes 1500. Add throws if the key is
-                            // still present from PrazdnyRozpocet.
+                            // 1500000 with factor 1000 becomes 1500.
                             newGTR2.VrchniRadek.Add(datum, new DecimalEx(item3.Cena.Value / (fZaokrouhleniCeny == 0 ? 1 : fZaokrouhleniCeny), fZaokrouhleniCeny == 0 ? 2 : 0));
                         }
                         isTrue = false;
@@ -106,7 +105,7 @@ namespace AspeClient.modulHGM
                         newGTR2.VrchniRadek = WpfAspeControls.FinPlan.FinancniPlan.Price.LinearniRozpocet(newGTR2.Zahajeni, newGTR2.Dokonceni, newGTR2.Data.Cena / (fZaokrouhleniCeny == 0 ? 1 : fZaokrouhleniCeny), fZaokrouhleniCeny == 0 ? 2 : 0);
                     }
 
-                    var pom2 = arg.Rozpis.Where(p => p.K_Rstrom == item2.K_Rstrom );
+                    var pom2 = arg.Rozpis.Where(p => p.K_Rstrom == item2.KodRStrom && p.CenaReal != null);
                      if (pom2.Count() > 0)
                      {
                         foreach (var item3 in pom2)
