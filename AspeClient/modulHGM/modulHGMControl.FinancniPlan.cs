@@ -141,18 +141,18 @@ namespace AspeClient.modulHGM
             DateTime maxDate = arg.Rozpis == null || arg.Rozpis.Count < 1 ? newGTR.Dokonceni : arg.Rozpis.Max(p => p.Mesic_stavu);
             DateTime minDate = arg.Rozpis == null || arg.Rozpis.Count < 1 ? newGTR.Zahajeni : arg.Rozpis.Min(p => p.Mesic_stavu);
 
-            // Clears the dates of every coded row before the parent walk, so that the comparisons
-            // against the default DateTime below act as "not set yet" markers.
-            foreach (var row in result.Where(p => p.KodRStrom != 0))
+            // Clears the dates of every coded row with children before the parent walk, so that
+            // the comparisons against the default DateTime below act as "not set yet" markers.
+            foreach (var row in result.Where(p => p.KodRStrom != 0 && p.HasChildren))
             {
                 row.Zahajeni = new DateTime();
                 row.Dokonceni = new DateTime();
             }
 
-            foreach (var row in result.Where(p => p.KodRStrom != 0))
+            foreach (var row in result.Where(p => p.KodRStrom != 0 && !p.HasChildren))
             {
-                // Widens each ancestor to cover the row's dates, taking the earliest start and the
-                // latest finish.
+                // Widens each ancestor to cover the leaf row's dates, taking the earliest start and
+                // the latest finish.
                 for (IGridTreeRow rowx = row.Parent; rowx != null; rowx = rowx.Parent)
                 {
                     if (rowx.Zahajeni == new DateTime()) rowx.Zahajeni = row.Zahajeni;
