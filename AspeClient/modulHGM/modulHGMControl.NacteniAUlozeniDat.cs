@@ -332,8 +332,8 @@ namespace AspeClient.modulHGM
                         Razitko = detail.Razitko,
                         TypUzlu = detail.Typ == TYP_UZLU.STAVBA_VARIANTA ? 11 :
                         detail.Typ == TYP_UZLU.C_TYP_CINNOSTI ? 12 :
-                        detail.Typ == TYP_UZLU.MILNIK ? 14 :
-                        detail.Typ == TYP_UZLU.MILNIK ? 43 :
+                        detail.Typ == TYP_UZLU.ZAKLADNI_DIL ? 14 :
+                        detail.Typ == TYP_UZLU.HMG_Cinnost ? 43 :
                         26,
                         Kod = ganttNode.Kod,
                         Zahajeni = ganttNode.Start,
