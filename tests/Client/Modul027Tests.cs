@@ -362,5 +362,33 @@ namespace AspeTests.Client
             Assert.Equal(new[] { "1|4|1|Zemní práce", "2|6|2|Beton" }, Radky(poslano.Tables["n_stav_dily"], "kod", "k_kr_listy", "znacka", "nazev"));
             Assert.Equal(new[] { "1|111|Výkop|m3|10|100|5|1|popis|výměra|specifikace" }, Radky(poslano.Tables["n_polozky"], "k_n_stav_dil", "znacka", "nazev", "mj", "mnozstvi", "joc", "jhm1", "typ_sazby", "popis", "vymera", "specifikace"));
         }
+
+        [Fact]
+        public void ImportNabidkySELDARO_SesitJinehoFormatuSeNeimportuje()
+        {
+            // The second sheet's A1 marks a MIDELOR workbook: the SELDARO import reports the wrong format and sends nothing.
+            Aspose.Cells.Workbook sesit = new Aspose.Cells.Workbook();
+            Radek(sesit.Worksheets[0], 4, "N1", "Nabídka stavby");
+            Radek(sesit.Worksheets[sesit.Worksheets.Add()], 0, "MIDELOR05");
+            string soubor = Path.Combine(Path.GetTempPath(), "t027_seldaro_" + Guid.NewGuid() + ".xlsx");
+            sesit.Save(soubor);
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["VratStrukturuObjektuVar"] = a => new DataSet();
+            varianta.Odpovedi["get_KodVety"] = a => 3;
+            DataSet poslano = null;
+            varianta.Odpovedi["ImportujNabidkuSELDARO"] = a => { poslano = (DataSet)a[0]; return null; };
+            try
+            {
+                using (ImportNabidekSELDARO okno = new ImportNabidekSELDARO(varianta.Rozhrani, false))
+                {
+                    okno.ucAutoLookSoubor.likeTextBox.Text = soubor;
+                    object dodavatel = Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(okno, "ucAutoLookUp_Dodavatel").likeTextBox;
+                    dodavatel.GetType().GetField("kodX", Vse).SetValue(dodavatel, 5);
+                    Assert.Single(Hlaseni(() => Zavolej(okno, "Importuj")));
+                }
+            }
+            finally { File.Delete(soubor); }
+            Assert.Null(poslano);
+        }
     }
 }

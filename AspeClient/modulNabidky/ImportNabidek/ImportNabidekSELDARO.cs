@@ -266,12 +266,14 @@ namespace AspeClient.modulNabidky.ImportNabidek
                          {
                              MessageBox.Show(StringResource.GetString("strImportMIDELORSpatnyFormat"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                              this.Close();
+                             return;
                          }
                      }
                      else if (dtJednaStranaNabidky.Rows[0][0].ToString().Trim() != "SŽDC05")
                      {
                          MessageBox.Show(StringResource.GetString("strImportSELDAROSpatnyFormat"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                          this.Close();
+                         return;
                      }
                      
                 }
@@ -281,11 +283,13 @@ namespace AspeClient.modulNabidky.ImportNabidek
                     {
                         MessageBox.Show(StringResource.GetString("strImportMIDELORSpatnyFormat"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Close();
+                        return;
                     }
                     else 
                     {
                         MessageBox.Show(StringResource.GetString("strImportSELDAROSpatnyFormat"), "Aspe", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Close();
+                        return;
                     }
                   
                 }
