@@ -984,5 +984,46 @@ namespace AspeTests.Client
             DataRow r = zalozeno.Tables[0].Rows[0];
             Assert.Equal(new object[] { 8m, 3m, 5, 12 }, new[] { r["mnozstvi"], r["provedeno"], r["k_zjist_protokol"], r["k_polozka"] });
         }
+
+        /// <summary>
+        /// Valorizační protokol (TvorbaValorizacnihoProtokolu) u LANTABEX: "bez rozlišení investorů" a Další vezme investory
+        /// stavby; po upozornění zůstane uživatel na první stránce a výběr investora varianty v comboboxu dá jeho kód.
+        /// </summary>
+        [Fact]
+        public void ValorizacniProtokol_PoBezRozliseniInvestoruVyberInvestoraVariantyDaJehoKod()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["get_LANTABEX"] = a => true;
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            realizace.Odpovedi["VratInvestoryZP"] = a => Radky("kod znacka nazev", new object[] { 11, "I1", "První" }, new object[] { 12, "I2", "Druhý" });
+            realizace.Odpovedi["VratInvestoraStavby"] = a => Radky("kod znacka nazev", new object[] { 21, "S1", "Stavby" });
+            DataSet varianty = Radky("kod", new object[] { 3 });
+            varianty.Tables[0].TableName = "Varianta";
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            System.Globalization.CultureInfo kultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ"); // the proposed period is written as d.M.yyyy
+            try
+            {
+                using (modulRealizaceControl hlavni = new modulRealizaceControl { modulRealizace = realizace.Rozhrani })
+                using (StromCerpani strom = new StromCerpani { _hlavni = hlavni, _var = new Server<IVarianta>().Rozhrani, _zak = new Server<IZakazka>().Rozhrani, dsTreeCache = varianty })
+                using (var frm = new AspeClient.modulRealizace.Akce.TvorbaValorizacnihoProtokolu(strom))
+                {
+                    Zavolej(frm, "TvorbaValorizacnihoProtokolu_Load", frm, EventArgs.Empty);
+                    ComboBox investor = Pole<ComboBox>(frm, "cbInvestor");
+                    investor.SelectedIndex = 1;
+                    // without a percentage the step is refused after the investors of the building are read
+                    Modul027Tests.Hlaseni(() => Zavolej(frm, "wizardControl1_NextClick", frm, new System.ComponentModel.CancelEventArgs()));
+                    investor.SelectedIndex = 3;
+                    Assert.Equal(12, Pole<int>(frm, "k_investor"));
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = puvodni;
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
+            }
+        }
+
 }
 }

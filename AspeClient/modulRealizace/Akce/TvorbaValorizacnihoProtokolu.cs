@@ -799,15 +799,15 @@ namespace AspeClient.modulRealizace.Akce
         {
             if (wizardControl1.SelectedIndex == 0)
             {
+                DataSet dsPartneri = dsInvestory;
                 if (SdileneObjekty.ModulASPESpravce.LANTABEX && SdileneObjekty.ModulASPESpravce.TypFirmy != AspeSdilene.Enums.TYP_FIRMY.TDS)
                 {
                     if (GrupovatPodleZnacky)
                     {
-                        // When grouping by mark, dsInvestory is replaced by the investors of the
-                        // building. If the building has none, the investors of the variant are
-                        // loaded back so that the combo box still matches its rows.
-                        dsInvestory = hlavni._hlavni.modulRealizace.VratInvestoraStavby(hlavni._var.KodVety);
-                        if (dsInvestory.Tables[0].Rows.Count == 0)
+                        // When grouping by mark, the investors of the building are used. dsInvestory
+                        // keeps the investors of the variant, so the combo box still matches its rows.
+                        dsPartneri = hlavni._hlavni.modulRealizace.VratInvestoraStavby(hlavni._var.KodVety);
+                        if (dsPartneri.Tables[0].Rows.Count == 0)
                         {
                             MessageBox.Show(AspeClient.modulRealizace.Controls.StringResource.GetString("strNaStavbeChybiInvestor"));
 
@@ -817,7 +817,7 @@ namespace AspeClient.modulRealizace.Akce
                         }
                         else
                             { 
-                                k_investor = Convert.ToInt32(dsInvestory.Tables[0].Rows[0]["kod"]);
+                                k_investor = Convert.ToInt32(dsPartneri.Tables[0].Rows[0]["kod"]);
                             }
                     }
                 }
@@ -843,7 +843,7 @@ namespace AspeClient.modulRealizace.Akce
                 // Code to "mark-name" map. It serves as the DataMap of the investor column and as
                 // the source of subtitles and messages. Duplicate codes are added once.
                 htPartneri = new System.Collections.Hashtable(63);
-                foreach (System.Data.DataRow item in dsInvestory.Tables[0].Rows)
+                foreach (System.Data.DataRow item in dsPartneri.Tables[0].Rows)
                 {
                     if (!htPartneri.Contains(item["kod"])) htPartneri.Add(item["kod"], item["znacka"].ToString().Trim() + "-" + item["nazev"].ToString().Trim());
                 }
