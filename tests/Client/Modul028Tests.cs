@@ -1025,5 +1025,37 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Import ZP (frmImportZP): protokoly vybrané už při načtení (bez úpravy zaškrtávátka) a Další na stránku
+        /// objednatelů povolí Dokončit, jinak by import nešel spustit (Zpět je tam skryté).
+        /// </summary>
+        [Fact]
+        public void ImportZP_PredvybraneProtokolyPovoliDokonceniNaStranceObjednatelu()
+        {
+            ImodulSpravce spravce = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = new Server<ImodulSpravce>().Rozhrani;
+            try
+            {
+                using (modulRealizaceControl hlavni = new modulRealizaceControl { varianta = new Server<IVarianta>().Rozhrani, modulRealizace = new Server<ImodulRealizace>().Rozhrani })
+                using (frmImportZP frm = new frmImportZP(hlavni, hlavni.modulRealizace))
+                {
+                    Nastav(frm, "dsZP", Radky("objednatel obj_popis"));
+                    DataSet nahled = Radky("cislo vyber", new object[] { "ZP1", true });
+                    var fg = Pole<C1.Win.C1FlexGrid.C1FlexGrid>(frm, "fg");
+                    fg.SetDataBinding(nahled.Tables[0], "");
+                    fg.Rows[1].UserData = 7; // etapa přiřazená při načtení
+                    Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(frm, "ucAutoLookSoubor").likeTextBox.Text = "zp.dcr";
+                    var pruvodce = Pole<Crownwood.Magic.Controls.WizardControl>(frm, "wizardControl1");
+                    Otevre<Form>(frm.Show); // výběr souboru, který okno otevře při načtení, se zavře
+                    pruvodce.NextButton.PerformClick();
+                    Assert.Equal(1, pruvodce.SelectedIndex);
+                    Assert.True(pruvodce.FinishButton.Enabled);
+                }
+            }
+            finally
+            {
+                SdileneObjekty.ModulASPESpravce = spravce;
+            }
+        }
 }
 }

@@ -1396,6 +1396,9 @@ namespace AspeClient.modulRealizace.Controls.Export
                 wizardControl1.ShowFinishButton = WizardControl.Status.Yes;
                 wizardControl1.ShowNextButton = WizardControl.Status.No;
                 wizardControl1.ShowBackButton = WizardControl.Status.No;
+                // Rows selected at load or by the selection buttons raise no AfterEdit, and showing
+                // the buttons resets Finish, so it is set here from the rows selected now.
+                fg_AfterEdit(fg, new RowColEventArgs(0, fg.Cols["vyber"].Index));
 
                 Investori();
             }
