@@ -449,5 +449,35 @@ namespace AspeTests.Client
             }
             Assert.Contains("SAPVratPrevodHmot(0)", varianta.Volani);
         }
+
+        [Fact]
+        public void HromadnaZmenaObjektu_ZaskrtnutiSPPOdemkneVyberPrvku()
+        {
+            // Bulk change of objects: ticking the SPP checkbox (the element is changed only when it is
+            // ticked) unlocks the element lookup and its button, unticking locks it again, as with the
+            // form's other checkboxes.
+            NaVariante(varianta =>
+            {
+                var spravce = (Server<ImodulSpravce>)System.Runtime.Remoting.RemotingServices.GetRealProxy(SdileneObjekty.ModulASPESpravce);
+                spravce.Odpovedi["VratVariantu"] = a => varianta.Rozhrani;
+                spravce.Odpovedi["VratGParam"] = a => Radky("typ_firmy", new object[] { (byte)0 });
+                Server<IZakazka> zakazka = new Server<IZakazka>();
+                zakazka.Odpovedi["VratVlastnosti"] = a => Radky("typ_pozastavka pozastavka_p cerpani_dodatku", new object[] { true, 0m, 0 });
+                varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+                varianta.Odpovedi["VratVlastnost"] = a => DBNull.Value;
+                varianta.Odpovedi["get_KalkVzorec"] = a => new Server<IKalkulacniVzorec>().Rozhrani;
+                Server<Iza3dovac> zatrideni = new Server<Iza3dovac>();
+                zatrideni.Odpovedi["ExistujiVazbyProZa3deni"] = a => true;
+                varianta.Odpovedi["get_VratZa3dovac"] = a => zatrideni.Rozhrani;
+                using (var dialog = new AspeClient.Rozpocet.Oceneni.HromadnaZmenaObjektu(TYP_UZLU.Varianta, 3))
+                {
+                    CheckBox spp = Pole<CheckBox>(dialog, "cbSPP");
+                    spp.Checked = true;
+                    Assert.False(dialog.ucAutoLookPrvky.ReadOnly);
+                    spp.Checked = false;
+                    Assert.True(dialog.ucAutoLookPrvky.ReadOnly);
+                }
+            });
+        }
     }
 }

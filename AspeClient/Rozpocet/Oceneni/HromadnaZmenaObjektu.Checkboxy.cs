@@ -240,11 +240,11 @@ namespace AspeClient.Rozpocet.Oceneni
         {
             if (cbSPP.Checked)
             {
-                ucAutoLookPrvky.ReadOnly = true; 
+                ucAutoLookPrvky.ReadOnly = false; 
             }
             else
             {
-                ucAutoLookPrvky.ReadOnly = false;
+                ucAutoLookPrvky.ReadOnly = true;
             }
         }
 
