@@ -966,7 +966,7 @@ namespace AspeClient.modulRealizace.Akce
                                 bOK = true;
                                 dsRozpis.Tables[0].Rows.Clear();
                                 dsRozpis.Tables[0].AcceptChanges();
-                                MessageBox.Show(string.Format(AspeClient.modulRealizace.Controls.StringResource.GetString("strExistVZP"), cbInvestor.Items[poradi_investora - 1].ToString()), AspeClient.modulRealizace.Controls.StringResource.GetString("strUpoyorneni"));
+                                MessageBox.Show(string.Format(AspeClient.modulRealizace.Controls.StringResource.GetString("strExistVZP"), htPartneri[dsRozpisInvHR.Tables[0].Rows[poradi_investora - 1]["k_investor"]].ToString()), AspeClient.modulRealizace.Controls.StringResource.GetString("strUpoyorneni"));
                             }
                         }
                
