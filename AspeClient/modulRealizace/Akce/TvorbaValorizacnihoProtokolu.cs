@@ -811,7 +811,6 @@ namespace AspeClient.modulRealizace.Akce
                         {
                             MessageBox.Show(AspeClient.modulRealizace.Controls.StringResource.GetString("strNaStavbeChybiInvestor"));
 
-                            dsInvestory = hlavni._hlavni.modulRealizace.VratInvestoryZP((int)hlavni.dsTreeCache.Tables["Varianta"].Rows[0]["kod"]);
                             e.Cancel = true;
                             return;
                         }
