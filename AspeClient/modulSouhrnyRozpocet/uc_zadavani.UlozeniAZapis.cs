@@ -347,9 +347,9 @@ namespace AspeClient.modulSouhrnyRozpocet
             //Nacyklení rodiče (aktuální kapitoly)
             while (node != null)
             {
-                // Walks up from the edited row to the first ancestor whose node key is "3"; if no
-                // ancestor has that key, node ends as null and nothing is summed.
-                if (node.Key.ToString() == "3") break;
+                // Walks up from the edited row to the first ancestor whose DataRow (the node key)
+                // has format "3"; if no ancestor has it, node ends as null and nothing is summed.
+                if (((DataRow)node.Key)["format"].ToString().Trim() == "3") break;
                 node = node.GetNode(C1.Win.C1FlexGrid.NodeTypeEnum.Parent);
             }
 
