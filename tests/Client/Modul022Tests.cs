@@ -65,6 +65,19 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void ZmenaTerminuUlohyPonechaTimeoutTriRokyPoTerminu()
+        {
+            var dto = nactenaUloha();
+            dto.Termin = 1;
+            dto.TerminTOut = 1096;
+            var uloha = TaskBo.VytvorZDto(dto);
+
+            uloha.Termin = 3;
+
+            Assert.Equal(1098, dto.TerminTOut);
+        }
+
+        [Fact]
         public void HlavniOknoSModulyDmsAWorkflowSeNacteBezWpf()
         {
             // Mono nemá WPF: pole hlavního okna pro hledání a okna DMS a workflow nesmějí mít typ WPF,

@@ -124,9 +124,9 @@ namespace AspeClient.modulWorkflow.BussinesObjekty
 					if (Dto.Termin.Equals(value))
 						return;
 				Dto.Termin = value;
-				// The timeout deadline is kept 5 above the deadline, e.g. Termin 3 gives
-				// TerminTOut 8, replacing any earlier timeout.
-				Dto.TerminTOut = value + 5;
+				// The timeout deadline is kept 1095 days (3 years) above the deadline, as for a new
+				// task, e.g. Termin 3 gives TerminTOut 1098, replacing any earlier timeout.
+				Dto.TerminTOut = value + 1095;
 				OnPropertyChanged("Termin", true);
 				OnPropertyChanged("TerminTOut", true);
 			}
