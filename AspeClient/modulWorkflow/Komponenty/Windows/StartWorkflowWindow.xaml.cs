@@ -1547,6 +1547,7 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                         SelectedTask =
                             SelectedWF.SeznamTaskuInstance.SingleOrDefault(
                                 X => X.Task.Kod == (di.DataContext as TaskBo).Kod);
+                        muzuUkladatData = SelectedTask != null && SelectedTask.OdpOsoba.Kod == DataHolder.KodAktualnihoUzivatele;
                         dgDokumenty.ItemsSource = SelectedTask.Dokumenty;
                         gridDetail.DataContext = SelectedTask;
                     }
@@ -1585,6 +1586,7 @@ namespace AspeClient.modulWorkflow.Komponenty.Windows
                 if (selected.Parent != null)
                 {
                     SelectedTask = SelectedWF.SeznamTaskuInstance.SingleOrDefault(X => X.Kod == kTaskInstance);
+                    muzuUkladatData = SelectedTask != null && SelectedTask.OdpOsoba.Kod == DataHolder.KodAktualnihoUzivatele;
                     gridDetail.DataContext = SelectedTask;
                     dgDokumenty.ItemsSource = SelectedTask.Dokumenty;
                     return;
