@@ -248,7 +248,7 @@ namespace AspeClient.modulWorkflow
 
                     if (tabSprava.IsSelected)
                     {
-                       spravaWF.PrenactiDetail();
+                       spravaWF.setSeznamSablon();
                     }
                     else
                     {

@@ -454,7 +454,7 @@ namespace AspeClient.modulWorkflow
             }
         }
 
-        private void setSeznamSablon()
+        internal void setSeznamSablon()
         {   
             ObservableCollection<WorkflowRow_dto> data = KomunikacniKontejner.VratListSablonWorkflow();
             seznamZnacekSablon = new List<string>();
