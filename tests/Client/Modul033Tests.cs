@@ -224,5 +224,62 @@ namespace AspeTests.Client
                 global::AspeClient.modulVyrobniPlan.GlobalObj.dsControlling = puvodni;
             }
         }
+
+        [Fact]
+        public void Controlling_KorekceObdobiSeDvemaZaznamy_UlozenySoucetJeZadany()
+        {
+            // Actual values of item Z: two records of January carry corrections 10 and 5, so the period row
+            // shows 15. The user types 25 there and moves to the item row, answering Yes: the records then
+            // hold 25 in all and the item row shows 25.
+            DataTable skutecnost = new DataTable();
+            skutecnost.Columns.Add("od", typeof(DateTime));
+            skutecnost.Columns.Add("do", typeof(DateTime));
+            skutecnost.Columns.Add("k_typ_pkv", typeof(int));
+            skutecnost.Columns.Add("k_mj", typeof(int));
+            skutecnost.Columns.Add("mj", typeof(string));
+            skutecnost.Columns.Add("znacka", typeof(string));
+            skutecnost.Columns.Add("nazev", typeof(string));
+            skutecnost.Columns.Add("mnozstvi", typeof(decimal));
+            skutecnost.Columns.Add("jc", typeof(decimal));
+            skutecnost.Columns.Add("castka", typeof(decimal));
+            skutecnost.Columns.Add("korekce", typeof(decimal));
+            skutecnost.Columns.Add("kod", typeof(int));
+            skutecnost.Columns.Add("k_etapa", typeof(int));
+            skutecnost.Rows.Add(new DateTime(2026, 1, 1), new DateTime(2026, 1, 31), 7, 1, "m3", "Z", "Zdivo", 1m, 100m, 100m, 10m, 1, DBNull.Value);
+            skutecnost.Rows.Add(new DateTime(2026, 1, 1), new DateTime(2026, 1, 31), 7, 1, "m3", "Z", "Zdivo", 2m, 50m, 100m, 5m, 2, DBNull.Value);
+            List<object[]> ulozeno = new List<object[]>();
+            using (Form okno = new Form())
+            using (global::AspeClient.modulVyrobniPlan.Controlling.ucSkutecnost panel = new global::AspeClient.modulVyrobniPlan.Controlling.ucSkutecnost())
+            {
+                okno.Controls.Add(panel);
+                okno.Show();
+                panel.SaveNeeded += (kod, korekce) => ulozeno.Add(new object[] { kod, korekce });
+                // The grid's columns after its tree column 0, as the panel names them.
+                string[] sloupce = { "POL", "mj", "mnozstvi", "jc", "CENA", "PLUS", "CELKEM" };
+                for (int i = 0; i < sloupce.Length; i++)
+                    panel.fgSkutecnost.Cols[i + 1].Name = sloupce[i];
+                panel.ZobrazData(new DateTime(2026, 1, 1), new DateTime(2026, 1, 31), skutecnost, null, 7, null, false, true, true);
+                C1.Win.C1FlexGrid.C1FlexGrid grid = panel.fgSkutecnost;
+                grid.Rows[1].Node.Collapsed = false;
+                Assert.Equal(15m, grid[2, "PLUS"]);
+
+                Assert.True(grid.StartEditing(2, grid.Cols["PLUS"].Index));
+                grid.Editor.Text = "25";
+                grid.FinishEditing();
+                using (Timer ano = new Timer { Interval = 100 })
+                {
+                    ano.Tick += delegate
+                    {
+                        foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                            if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes;
+                    };
+                    ano.Start();
+                    grid.Row = 1;
+                }
+
+                Assert.Equal(new object[] { 1, 20m }, Assert.Single(ulozeno));
+                Assert.Equal(25m, grid[1, "PLUS"]);
+            }
+        }
     }
 }

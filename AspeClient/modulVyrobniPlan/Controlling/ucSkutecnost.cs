@@ -112,7 +112,7 @@ namespace AspeClient.modulVyrobniPlan.Controlling
                             rowPOL = pridejRadek(r["znacka"].ToString().Trim() + " - " + r["nazev"].ToString().Trim(), r["mj"] is string ? r["mj"].ToString().Trim() : string.Empty, cena, mnozstvi, korekce, ikona, 0);
                             rowNVOD = pridejRadek(((DateTime)r["od"]).ToString("d") + " - " + ((DateTime)r["do"]).ToString("d"), r["mj"] is string ? r["mj"].ToString().Trim() : string.Empty, cena, mnozstvi, korekce, null, 1);
                             // The period row keeps only the first DataRow of its merged group.
-                            // SaveData and AfterEdit read "korekce" and "kod" from it.
+                            // SaveData reads "korekce" and "kod" from it.
                             rowNVOD.UserData = r;
 
                             znacka = r["znacka"].ToString().Trim();
@@ -239,17 +239,19 @@ namespace AspeClient.modulVyrobniPlan.Controlling
                 switch (dr)
                 {
                     case DialogResult.Yes:
-                        // Read the stored correction before it is overwritten below: the
-                        // difference between the new value and this one is what gets added to the
+                        // Read the stored correction of the period (the sum over its merged
+                        // records) before it is overwritten below: the difference between the new
+                        // value and this one is what gets added to the first record and to the
                         // parent item row.
                         decimal korekce = (decimal)fgSkutecnost[index, "PLUS"];
-                        decimal korekceDb = (decimal)(fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["korekce"];
+                        decimal korekceDb = (decimal)fgSkutecnost[index, "CELKEM"] - (decimal)fgSkutecnost[index, "CENA"];
+                        decimal korekcePrvni = (decimal)(fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["korekce"] + (korekce - korekceDb);
                         if (SaveNeeded != null)
                         {
-                            SaveNeeded((int)(fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["kod"], (decimal)fgSkutecnost[index, "PLUS"]);
+                            SaveNeeded((int)(fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["kod"], korekcePrvni);
                         }
                         fgSkutecnost[index, "CELKEM"] = (decimal)fgSkutecnost[index, "CENA"] + korekce;
-                        (fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["korekce"] = korekce;
+                        (fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["korekce"] = korekcePrvni;
                         index--;
                         // Walk upward to the nearest level-0 row, which is this period's item, and
                         // add the difference to its PLUS and CELKEM. For example, stored 10 and
@@ -267,7 +269,7 @@ namespace AspeClient.modulVyrobniPlan.Controlling
                         break;
                     case DialogResult.No:
                         // Declining restores the stored correction into the cell.
-                        fgSkutecnost[index, "PLUS"] = (decimal)(fgSkutecnost.Rows[index].UserData as System.Data.DataRow)["korekce"];
+                        fgSkutecnost[index, "PLUS"] = (decimal)fgSkutecnost[index, "CELKEM"] - (decimal)fgSkutecnost[index, "CENA"];
                         edited = false;
                         break;
                     // Cancel returns false. BeforeRowColChange then cancels the move, so the user
@@ -327,7 +329,7 @@ namespace AspeClient.modulVyrobniPlan.Controlling
             {
                 // The flag is set only when the value differs from the stored correction. It is
                 // cleared only by SaveData or a reload.
-                if ((decimal)fgSkutecnost[e.Row, "PLUS"] != (decimal)(fgSkutecnost.Rows[e.Row].UserData as System.Data.DataRow)["korekce"])
+                if ((decimal)fgSkutecnost[e.Row, "PLUS"] != (decimal)fgSkutecnost[e.Row, "CELKEM"] - (decimal)fgSkutecnost[e.Row, "CENA"])
                 {
                     edited = true;
                 }
