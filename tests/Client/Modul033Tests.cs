@@ -281,5 +281,73 @@ namespace AspeTests.Client
                 Assert.Equal(25m, grid[1, "PLUS"]);
             }
         }
+
+        [Fact]
+        public void Dodatky_DvojklikNaRadekRozpisuOtevreUpravu_NaZahlaviNic()
+        {
+            // Addendum D1 (1000) of object 5 is split into one period from March to May 2026. On the
+            // breakdown tab the user double-clicks the column header (nothing happens), then the period row,
+            // which opens its editing dialog.
+            DataSet ds = new DataSet();
+            DataTable etapa = ds.Tables.Add("etapa");
+            etapa.Columns.Add("pocet_des", typeof(int));
+            etapa.Rows.Add(2);
+            DataTable dodatky = ds.Tables.Add("dodatky");
+            dodatky.Columns.Add("kod", typeof(int)); dodatky.Columns.Add("znacka"); dodatky.Columns.Add("nazev");
+            dodatky.Columns.Add("cena", typeof(decimal)); dodatky.Columns.Add("schvaleno", typeof(DateTime));
+            dodatky.Rows.Add(40, "D1", "Opěrná zeď", 1000m, new DateTime(2026, 2, 1));
+            DataTable rozpis = ds.Tables.Add("rozpis");
+            rozpis.Columns.Add("kod", typeof(int)); rozpis.Columns.Add("k_dodatek", typeof(int)); rozpis.Columns.Add("k_etapa", typeof(int));
+            rozpis.Columns.Add("od", typeof(DateTime)); rozpis.Columns.Add("do", typeof(DateTime)); rozpis.Columns.Add("castka", typeof(decimal));
+            rozpis.Rows.Add(400, 40, 5, new DateTime(2026, 3, 1), new DateTime(2026, 5, 31), 1000m);
+            DataTable detail = ds.Tables.Add("detail");
+            detail.Columns.Add("kod", typeof(int)); detail.Columns.Add("k_obdobi", typeof(int)); detail.Columns.Add("k_dodatek", typeof(int));
+            detail.Columns.Add("datum", typeof(DateTime)); detail.Columns.Add("castka", typeof(decimal));
+            detail.Rows.Add(4000, 400, 40, new DateTime(2026, 3, 31), 1000m);
+            Server<AspeServer.Interface.ImodulVyrobniPlan> server = new Server<AspeServer.Interface.ImodulVyrobniPlan>();
+            server.Odpovedi["DataProDodatky"] = a => ds;
+            AspeServer.Interface.ImodulVyrobniPlan puvodniServer = global::AspeClient.modulVyrobniPlan.GlobalObj.modulVyrobniPlanI;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataObjekt puvodniObjekt = global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt;
+            DateTime puvodniTA = global::AspeClient.modulVyrobniPlan.GlobalObj.TA;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.modulVyrobniPlanI = server.Rozhrani;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt = new global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataObjekt(TYP_UZLU.Objekt, 5, 5, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), -1, true);
+            global::AspeClient.modulVyrobniPlan.GlobalObj.TA = new DateTime(2026, 2, 1);
+            List<string> otevreno = new List<string>();
+            string klik = null;
+            try
+            {
+                using (global::AspeClient.modulVyrobniPlan.Ostatni.frmDodatky okno = new global::AspeClient.modulVyrobniPlan.Ostatni.frmDodatky(5, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), true))
+                {
+                    Assert.True(okno.obnovData());
+                    okno.Show();
+                    Prvek<TabControl>(okno, "tab_control1").SelectedIndex = 1;
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(global::AspeClient.modulVyrobniPlan.Ostatni.frmDodatky).GetField("flexRozpis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
+                    MethodInfo mysNahore = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
+                    MethodInfo dvojklik = typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                    using (Timer zavirac = new Timer { Interval = 100 })
+                    {
+                        zavirac.Tick += delegate
+                        {
+                            foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                                if (f is global::AspeClient.modulVyrobniPlan.Ostatni.frmRozpis) { otevreno.Add(klik); f.DialogResult = DialogResult.Cancel; }
+                        };
+                        zavirac.Start();
+                        foreach (System.Drawing.Rectangle bunka in new[] { grid.GetCellRect(0, 4, false), grid.GetCellRect(1, 4, false) })
+                        {
+                            klik = bunka.Y == grid.GetCellRect(0, 4, false).Y ? "záhlaví" : "řádek";
+                            mysNahore.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bunka.X + 2, bunka.Y + 2, 0) });
+                            dvojklik.Invoke(grid, new object[] { EventArgs.Empty });
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                global::AspeClient.modulVyrobniPlan.GlobalObj.modulVyrobniPlanI = puvodniServer;
+                global::AspeClient.modulVyrobniPlan.GlobalObj.selectedObjekt = puvodniObjekt;
+                global::AspeClient.modulVyrobniPlan.GlobalObj.TA = puvodniTA;
+            }
+            Assert.Equal(new[] { "řádek" }, otevreno);
+        }
     }
 }

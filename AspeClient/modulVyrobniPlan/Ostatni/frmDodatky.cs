@@ -1401,10 +1401,10 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
 		/// <param name="e">MouseEventArgs.</param> 
 		private void flexRozpis_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
 			if (flexRozpis.HitTest(e.X, e.Y).Type == HitTestTypeEnum.ColumnHeader) {
-				mouseDownOnRowHeader = false;
+				mouseDownOnRowHeader = true;
 			}
 			else {
-				mouseDownOnRowHeader = true;
+				mouseDownOnRowHeader = false;
 			}
 		}
 
@@ -1414,7 +1414,8 @@ namespace AspeClient.modulVyrobniPlan.Ostatni
         /// <param name="sender">Object.</param> 
 		/// <param name="e">EventArgs.</param> 
 		private void flexRozpis_DoubleClick(object sender, System.EventArgs e) {
-			if (!(mouseDownOnRowHeader)) {
+			// With no breakdown row the current row is the header, which has no period to open.
+			if (!(mouseDownOnRowHeader) && flexRozpis.Row > 0) {
 				// Periods that start before GlobalObj.TA cannot be opened for editing.
 				if ((DateTime)flexRozpis[flexRozpis.Row,4] >= GlobalObj.TA) {
 					zalozNovyZaznam(flexRozpis.Row);
