@@ -349,5 +349,66 @@ namespace AspeTests.Client
             }
             Assert.Equal(new[] { "řádek" }, otevreno);
         }
+
+        [Fact]
+        public void Subdodavky_PravyKlikNaZahlaviAPodPosledniRadek_NicNespadne()
+        {
+            // The overview of a construction priced as a whole allows editing suppliers; the panel shows the
+            // total, own work and subcontracting rows. The user right-clicks the column header, then the
+            // empty space below the last row.
+            DataSet ds = new DataSet();
+            DataTable souhrn = ds.Tables.Add();
+            foreach (string sloupec in new[] { "nc", "oc", "cerpano", "cerpano_VV" })
+                souhrn.Columns.Add(sloupec, typeof(decimal));
+            souhrn.Rows.Add(1000m, 900m, 0m, 0m);
+            DataTable typy = ds.Tables.Add();
+            typy.Columns.Add("typ_pkv", typeof(int)); typy.Columns.Add("k_typ_pkv", typeof(int)); typy.Columns.Add("znacka"); typy.Columns.Add("nazev"); typy.Columns.Add("k_ikona", typeof(int));
+            DataTable dodavatele = ds.Tables.Add();
+            dodavatele.Columns.Add("k_typ_pkv", typeof(int)); dodavatele.Columns.Add("k_dodavatel", typeof(int)); dodavatele.Columns.Add("znacka"); dodavatele.Columns.Add("nazev");
+            dodavatele.Columns.Add("zahajeni", typeof(DateTime)); dodavatele.Columns.Add("dokonceni", typeof(DateTime)); dodavatele.Columns.Add("jc", typeof(decimal)); dodavatele.Columns.Add("cerpano", typeof(decimal));
+            DataSet puvodniData = global::AspeClient.modulVyrobniPlan.GlobalObj.dsSubdodavky;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataStavba puvodniStavba = global::AspeClient.modulVyrobniPlan.GlobalObj.selectedStavba;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.TypZobrazeni puvodniZobrazeni = global::AspeClient.modulVyrobniPlan.GlobalObj.typZobrazeni;
+            bool puvodniReadOnly = global::AspeClient.modulVyrobniPlan.GlobalObj.readOnly;
+            System.Globalization.NumberFormatInfo puvodniFormat = global::AspeClient.modulAspe.GlobalObj.nfi;
+            // The number format the client sets up at its start.
+            global::AspeClient.modulAspe.GlobalObj.nfi = new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.Name, false).NumberFormat;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.dsSubdodavky = ds;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.selectedStavba = new global::AspeClient.modulVyrobniPlan.GlobalObj.NodeDataStavba(TYP_UZLU.STAVBA, default,
+                global::AspeClient.modulVyrobniPlan.GlobalObj.Zakladani_Typ_Varianta.Stavba, 3, 2, 2, 1, 0, 0m, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), null, null);
+            global::AspeClient.modulVyrobniPlan.GlobalObj.typZobrazeni = global::AspeClient.modulVyrobniPlan.GlobalObj.TypZobrazeni.Prehled;
+            global::AspeClient.modulVyrobniPlan.GlobalObj.readOnly = false;
+            try
+            {
+                using (Form okno = new Form { Size = new System.Drawing.Size(600, 400) })
+                using (global::AspeClient.modulVyrobniPlan.Udaje.ucSubdodavky panel = new global::AspeClient.modulVyrobniPlan.Udaje.ucSubdodavky { Dock = DockStyle.Fill })
+                {
+                    okno.Controls.Add(panel);
+                    okno.Show();
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(global::AspeClient.modulVyrobniPlan.Udaje.ucSubdodavky).GetField("flexGrid1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                    // The grid's columns as the panel names them, the supplier (tree) column first.
+                    string[] sloupce = { "dodavatel", "nc", "procento", "cena", "cerpano", "zahajeni", "dokonceni" };
+                    for (int i = 0; i < sloupce.Length; i++)
+                        grid.Cols[i].Name = sloupce[i];
+                    panel.ZobrazAktualniData();
+                    Assert.Equal(4, grid.Rows.Count);
+                    MethodInfo mysDole = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                    System.Drawing.Rectangle hlavicka = grid.GetCellRect(0, 1, false);
+                    foreach (System.Drawing.Point bod in new[] { new System.Drawing.Point(hlavicka.X + 2, hlavicka.Y + 2), new System.Drawing.Point(hlavicka.X + 2, grid.ClientSize.Height - 3) })
+                    {
+                        Exception chyba = Record.Exception(() => mysDole.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, bod.X, bod.Y, 0) }));
+                        Assert.Null(chyba?.InnerException ?? chyba);
+                    }
+                }
+            }
+            finally
+            {
+                global::AspeClient.modulVyrobniPlan.GlobalObj.dsSubdodavky = puvodniData;
+                global::AspeClient.modulVyrobniPlan.GlobalObj.selectedStavba = puvodniStavba;
+                global::AspeClient.modulVyrobniPlan.GlobalObj.typZobrazeni = puvodniZobrazeni;
+                global::AspeClient.modulVyrobniPlan.GlobalObj.readOnly = puvodniReadOnly;
+                global::AspeClient.modulAspe.GlobalObj.nfi = puvodniFormat;
+            }
+        }
     }
 }

@@ -1054,6 +1054,8 @@ namespace AspeClient.modulVyrobniPlan.Udaje
 			if (boolFlexEnabled && e.Button == MouseButtons.Right)
 			{
 				HitTestInfo info = flexGrid1.HitTest(e.X, e.Y);
+				// The header row and the space below the last row carry no node data.
+				if (info.Row < flexGrid1.Rows.Fixed) return;
 				iIndexRowAktualMenu = info.Row;
 
 				flexGrid1.Select(iIndexRowAktualMenu, 0);
