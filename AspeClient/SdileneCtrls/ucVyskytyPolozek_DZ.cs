@@ -571,7 +571,8 @@ namespace AspeClient.SdileneCtrls
             p["Tisk_doplnujici_podpis"] = this.chB_tisk_dopln_popis.Checked;
             p["Tisk_kontrola_varianty"] = this.chB_kontrola_var_pol.Checked;
 
-            // 0 means no price intervals. Unit price gives 1; both total-price choices give 2.
+            // 0 means no price intervals. Unit price gives 1, total price per occurrence 2 and total
+            // price per total occurrence 3.
             p["Tisk_ceny_v_intervalech"] = 0;
             if (this.chB_tisk_cen_v_intervalu.Checked)
             {
@@ -585,7 +586,7 @@ namespace AspeClient.SdileneCtrls
                 }
                 else if (rb_celk_cena_za_celk_vyskyt.Checked)
                 {
-                    p["Tisk_ceny_v_intervalech"] = 2;
+                    p["Tisk_ceny_v_intervalech"] = 3;
                 }
             }
 

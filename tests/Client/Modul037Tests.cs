@@ -138,6 +138,37 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void VyskytyPolozekDZ_CenyVIntervalechZaCelkovyVyskytJdouServeruJakoTretiRezim()
+        {
+            // 3.6.13 Výskyty položek v DZ: tisk cen v intervalech podle celkové ceny za celkový výskyt.
+            Server<ImodulRealizace> realizace = new Server<ImodulRealizace>();
+            realizace.Odpovedi["VratObjektyVarianty"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("k_kod", typeof(int)); t.Columns.Add("k_predch", typeof(int)); t.Columns.Add("znacka"); t.Columns.Add("nazev");
+                t.Rows.Add(3, DBNull.Value, "SO1", "Hala");
+                return t.DataSet;
+            };
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            varianta.Odpovedi["VratKodyEtap"] = a => new[] { 3 };
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulRealizace"] = a => realizace.Rozhrani;
+            object[] poslano = null;
+            TiskBezSQLServeru(spravce, p => poslano = p);
+            Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("3.6.13").ID, varianta.Rozhrani, p =>
+            {
+                ucVyskytyPolozek_DZ z = Vsechny(p).OfType<ucVyskytyPolozek_DZ>().First();
+                Vsechny(z).OfType<TreeView>().First().Nodes[0].Checked = true;
+                Pole<CheckBox>(z, "chB_tisk_cen_v_intervalu").Checked = true;
+                Pole<RadioButton>(z, "rb_celk_cena_za_celk_vyskyt").Checked = true;
+            }, new List<string>())));
+
+            Assert.NotNull(poslano);
+            Assert.Equal(3, poslano[3]);
+        }
+
+        [Fact]
         public void TiskZMenu_ParametryZalozkyJdouServeruADataDoNahledu()
         {
             Server<IVarianta> varianta = new Server<IVarianta>();
