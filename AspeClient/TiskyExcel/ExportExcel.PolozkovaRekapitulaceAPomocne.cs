@@ -178,12 +178,10 @@ namespace AspeClient.TiskyExcel
            // suffix.
            if (Convert.ToBoolean(rParametry["TiskObdobi"]))
            {             
-               // MesicOd is passed both as the start month and as the end month, while the years
-               // come from RokOd and RokDo. The period text is built from these four values in
-               // that order.
+               // The period text is built from MesicOd, RokOd, MesicDo and RokDo in that order.
                obdobi = "za období: " + VratObdobi(0, Convert.ToInt32(rParametry["MesicOd"]),
                        Convert.ToInt32(rParametry["RokOd"]),
-                       Convert.ToInt32(rParametry["MesicOd"]),
+                       Convert.ToInt32(rParametry["MesicDo"]),
                        Convert.ToInt32(rParametry["RokDo"]));
            }
 

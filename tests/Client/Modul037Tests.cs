@@ -538,6 +538,33 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void PolozkovaRekapitulace_ObdobiVNadpisuKonciMesicemDo()
+        {
+            // Historie čerpání, Položková rekapitulace (typ 3 → ExportItemsReportFromTable2): uživatel tiskne za období
+            // leden až březen 2024.
+            DataSet ds = new DataSet();
+            Tabulka(ds, "Stavba", "znacka nazev pocet_des_mnoz_pr_cerp pocet_des_jedn_oc_pr pocet_des_celk_oc_pr_cerp", new object[] { "S1", "Obchvat", 2, 2, 2 });
+            Tabulka(ds, "Polozky", "por_cislo rok mesic cesta_trid cesta_nadr zn_etapa nz_etapa zn_ZP zn_pol var_pol nz_pol dz mnozstvi joc",
+                new object[] { 1, 2024, 2, "1", "SO01", "SO01", "Most", "ZP1", "P1", "", "Výkop", "OTSKP", 10m, 5m });
+            Tabulka(ds, "Parametry", new object[] { "TiskObdobi", typeof(bool), "RokOd", typeof(int), "MesicOd", typeof(int), "RokDo", typeof(int), "MesicDo", typeof(int), "TiskObjCestu", typeof(bool) },
+                new object[] { true, 2024, 1, 2024, 3, false });
+            AspeClient.TiskyExcel.ExportExcel export = new AspeClient.TiskyExcel.ExportExcel();
+            // Logo ALDEMEX9-CR.bmp v tomto sestavení není; export vezme prázdné logo, které v něm je.
+            typeof(AspeClient.TiskyExcel.ExportExcel).GetField("nazevLogo", Vse).SetValue(export, "logoASPE10.bmp");
+            string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                Exception chyba = null;
+                SeServerem(new Server<ImodulSpravce>(), () => chyba = Exportuj(soubor, () => export.ExportItemsReportFromTable2(ds)));
+                Assert.Null(chyba);
+            }
+            finally { System.IO.File.Delete(soubor); }
+
+            Aspose.Cells.Cells bunky = Pole<Aspose.Cells.Workbook>(export, "AsposeBook").Worksheets[0].Cells;
+            Assert.Equal("Položková rekapitulace čerpání za období: leden 2024 - březen 2024", bunky["B4"].StringValue);
+        }
+
+        [Fact]
         public void FakturySilnic_JinyProgramNabidneSveInvestory()
         {
             // Program P5 má investora 50, program P6 investora 60.
