@@ -565,6 +565,32 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void CharakterPodleFazeStavby_NezaskrtnutyCharakterJdeServeru()
+        {
+            // 3.9.6 Charakter podle fáze stavby nad variantou stavby s kódem 5; uživatel zruší zaškrtnutí Charakteru.
+            Server<IZakazka> stavba = new Server<IZakazka>();
+            stavba.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Zakazka;
+            stavba.Odpovedi["VratVlastnosti"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("kod", typeof(int));
+                t.Rows.Add(5);
+                return t.DataSet;
+            };
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_SESTAVA;
+            varianta.Odpovedi["get_Parent"] = a => stavba.Rozhrani;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a => { poslano = (object[])a[1]; return null; };
+            SeServerem(spravce, () => Tiskni(Radek("3.9.6").ID, varianta.Rozhrani,
+                p => { foreach (Control c in Vsechny(p)) if (c.Name == "chBoxCharakt") ((CheckBox)c).Checked = false; }, new List<string>()));
+
+            Assert.NotNull(poslano);
+            Assert.Equal(new object[] { 5, 0 }, new[] { poslano[1], poslano[2] });
+        }
+
+        [Fact]
         public void FakturySilnic_JinyProgramNabidneSveInvestory()
         {
             // Program P5 má investora 50, program P6 investora 60.

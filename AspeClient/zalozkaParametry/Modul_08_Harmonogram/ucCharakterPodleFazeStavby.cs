@@ -48,8 +48,8 @@ namespace AspeClient.zalozkaParametry.Modul_08_Harmonogram
         }
 
         /// <summary>
-        /// Typ_sestavy is an Int32 column, so the string "1" assigned below is converted to an
-        /// integer when it is stored in the row.
+        /// Typ_sestavy is an Int32 column, so the strings "1" and "0" assigned below are converted
+        /// to integers when they are stored in the row.
         /// </summary>
         public DataTable DejParametry()
         {
@@ -67,7 +67,7 @@ namespace AspeClient.zalozkaParametry.Modul_08_Harmonogram
             else
             {
 
-                drNova["Typ_sestavy"] = "1";
+                drNova["Typ_sestavy"] = "0";
             }
             // Naplnění tabulky
             tabulka.Rows.Add(drNova);
