@@ -131,6 +131,7 @@ namespace AspeClient.zalozkaParametry
 				// Both dates must be set in the first row; a null value would fail the cast.
 				DateTime di = (DateTime)dataVlastnosti.Tables[0].Rows[0]["zahajeni"];
 				DateTime dk = (DateTime)dataVlastnosti.Tables[0].Rows[0]["dokonceni"];
+				if (dk < di.AddDays(1)) dk = di.AddDays(1);
 				// Values are set before the limits. Setting Od can push Do to Od + 1 through
 				// dtpOd_ValueChanged, and Do is then set explicitly.
 				doubleCalendarPanel1.dateTimeOd.Value = di;
@@ -139,8 +140,8 @@ namespace AspeClient.zalozkaParametry
 				doubleCalendarPanel1.dateTimeOd.MinDate = di; 
 				// Start may go up to one day before finish, and end from one day after start, so
 				// the range is never empty. E.g. start 1.3. and finish 31.3. give Od 1.3.–30.3.
-				// and Do 2.3.–31.3. The finish must be at least a day after the start, or MaxDate
-				// falls below MinDate and the setter throws.
+				// and Do 2.3.–31.3. A finish less than a day after the start is taken as one day
+				// after it, so MaxDate never falls below MinDate.
 				doubleCalendarPanel1.dateTimeOd.MaxDate = dk.AddDays(-1); 
 				doubleCalendarPanel1.dateTimeDo.MinDate = di.AddDays(1); 
 				doubleCalendarPanel1.dateTimeDo.MaxDate =dk;   

@@ -591,6 +591,44 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void VyvojMarze_PrvekZahajenyADokoncenyTyzDenSeOtevre()
+        {
+            // 10.7 Vývoj marže nad variantou, která začíná i končí 1. 3. 2024.
+            DateTime den = new DateTime(2024, 3, 1);
+            Server<IVarianta> stavba = new Server<IVarianta>();
+            stavba.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.tuProjekt;
+            stavba.Odpovedi["get_KodVety"] = a => 5;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_SESTAVA;
+            varianta.Odpovedi["get_Parent"] = a => stavba.Rozhrani;
+            varianta.Odpovedi["VratVlastnosti"] = a =>
+            {
+                DataTable t = new DataSet().Tables.Add();
+                t.Columns.Add("znacka"); t.Columns.Add("nazev"); t.Columns.Add("zahajeni", typeof(DateTime)); t.Columns.Add("dokonceni", typeof(DateTime));
+                t.Rows.Add("V1", "Most", den, den);
+                return t.DataSet;
+            };
+            DataSet data = new DataSet();
+            data.Tables.Add("obdobi");
+            Tabulka(data, "pkv", new object[] { "k_typ_pkv", typeof(int), "typ_pkv", typeof(int) }, new object[] { 10, 1 }, new object[] { 20, 2 });
+            foreach (string jmeno in new[] { "vykony", "naklady", "ceny" })
+                Tabulka(data, jmeno, new object[] { "od", typeof(DateTime), "do", typeof(DateTime), "k_typ_pkv", typeof(int), "cena", typeof(decimal), "k_etapa", typeof(int) });
+            Server<ImodulControling> controlling = new Server<ImodulControling>();
+            controlling.Odpovedi["VratDataProControlling"] = a => data;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulControling"] = a => controlling.Rozhrani;
+            DateTime? od = null;
+            Exception chyba = Record.Exception(() => SeServerem(spravce, () => Tiskni(Radek("10.7").ID, varianta.Rozhrani, p =>
+            {
+                AspeClient.SdileneCtrls.DoubleCalendar.DoubleCalendarPanel kalendar = Vsechny(p).OfType<AspeClient.SdileneCtrls.DoubleCalendar.DoubleCalendarPanel>().First();
+                if (kalendar.Enabled) od = (DateTime)kalendar.dateTimeOd.Value;
+            }, new List<string>())));
+
+            Assert.Null(chyba);
+            Assert.Equal(den, od);
+        }
+
+        [Fact]
         public void FakturySilnic_JinyProgramNabidneSveInvestory()
         {
             // Program P5 má investora 50, program P6 investora 60.
