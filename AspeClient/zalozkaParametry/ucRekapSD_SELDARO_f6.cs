@@ -78,6 +78,7 @@ namespace AspeClient.zalozkaParametry
         public ucRekapSD_SELDARO_f6(IPrvek prvek)
         {
             this.InitializeComponent();
+            this.prvek = prvek;
             // Only object nodes get initialised. For any other node, varianta and dsSR stay null,
             // the tree is never filled, and every lookup Tag stays null, so PovolTisk returns
             // false.
