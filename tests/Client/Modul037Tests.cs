@@ -549,8 +549,6 @@ namespace AspeTests.Client
             Tabulka(ds, "Parametry", new object[] { "TiskObdobi", typeof(bool), "RokOd", typeof(int), "MesicOd", typeof(int), "RokDo", typeof(int), "MesicDo", typeof(int), "TiskObjCestu", typeof(bool) },
                 new object[] { true, 2024, 1, 2024, 3, false });
             AspeClient.TiskyExcel.ExportExcel export = new AspeClient.TiskyExcel.ExportExcel();
-            // Logo ALDEMEX9-CR.bmp v tomto sestavení není; export vezme prázdné logo, které v něm je.
-            typeof(AspeClient.TiskyExcel.ExportExcel).GetField("nazevLogo", Vse).SetValue(export, "logoASPE10.bmp");
             string soubor = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
             try
             {
