@@ -504,8 +504,13 @@ namespace AspeClient.Rozpocet
       System.Windows.Forms.DataGridView.HitTestInfo hti = dgRozpocet.HitTest(e.X, e.Y);
       if (hti.Type == DataGridViewHitTestType.ColumnHeader)
       {
-        // Set when the mouse goes up over a column header, which is then read by DoubleClick.
+        // Set when the mouse goes up over a column header and cleared when it goes up anywhere
+        // else; DoubleClick reads it.
         mouseDownOnRowHeader = true;
+      }
+      else
+      {
+        mouseDownOnRowHeader = false;
       }
     }
     #endregion

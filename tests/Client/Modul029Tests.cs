@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -478,6 +479,29 @@ namespace AspeTests.Client
                     Assert.True(dialog.ucAutoLookPrvky.ReadOnly);
                 }
             });
+        }
+
+        [Fact]
+        public void SeznamRozpoctu_DvojklikNaRadekPoKliknutiNaZahlaviOtevreUdaje()
+        {
+            // The budget list (dgRozpocet): a click on a column header (sorting) and then a
+            // double-click on a data row opens the detail tab.
+            using (Form okno = new Form())
+            using (modulRozpocetControl modul = new modulRozpocetControl { Dock = DockStyle.Fill })
+            {
+                okno.Controls.Add(modul);
+                okno.CreateControl();
+                modul.TabControlHlavni = modul.tcPravy;
+                DataGridView grid = Pole<DataGridView>(modul, "dgRozpocet");
+                grid.Columns.Add("znacka", "Značka");
+                grid.Rows.Add("A1");
+                modul.TabControlHlavni.SelectedTab = modul.tpRozpocetSeznam;
+                Rectangle zahlavi = grid.GetCellDisplayRectangle(0, -1, false), radek = grid.GetCellDisplayRectangle(0, 0, false);
+                Zavolej(modul, "dgRozpocet_MouseUp", grid, new MouseEventArgs(MouseButtons.Left, 1, zahlavi.X + 2, zahlavi.Y + 2, 0));
+                Zavolej(modul, "dgRozpocet_MouseUp", grid, new MouseEventArgs(MouseButtons.Left, 1, radek.X + 2, radek.Y + 2, 0));
+                Zavolej(modul, "dgRozpocet_DoubleClick", grid, EventArgs.Empty);
+                Assert.Same(modul.tpRozpocetUdaje, modul.TabControlHlavni.SelectedTab);
+            }
         }
     }
 }
