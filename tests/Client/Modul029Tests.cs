@@ -436,6 +436,24 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void ZalozkyUdaju_VlozeniZalozkyNaZadaneMisto()
+        {
+            // TabControlEx.VlozTab with a position other than the selected page inserts the page
+            // at that position and selects it.
+            using (var zalozky = new AspeClient.Rozpocet.ucUdaje.TabControlEx())
+            {
+                zalozky.TabPages.AddRange(new[] { new TabPage("A"), new TabPage("B"), new TabPage("C") });
+                zalozky.SelectedIndex = 0;
+                TabPage tp = new TabPage("Údaje");
+                zalozky.VlozTab(2, tp);
+                string poradi = "";
+                foreach (TabPage t in zalozky.TabPages) poradi += " " + t.Text;
+                Assert.Equal(" A B Údaje C", poradi);
+                Assert.Same(tp, zalozky.SelectedTab);
+            }
+        }
+
+        [Fact]
         public void SapExport_StrankaMaterialuSKodemDvakratVKataloguNespadne()
         {
             // SAP export wizard (frmExportSap): the material page is loaded on entry also for a plan-only

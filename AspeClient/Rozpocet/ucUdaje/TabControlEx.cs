@@ -116,8 +116,8 @@ namespace AspeClient.Rozpocet.ucUdaje
 		public void VlozTab(int tabNumber,TabPage tp)
 		{
 			int CountTab =this.Controls.Count;
-			// An out-of-range tabNumber appends tp at the end. An in-range one only selects the
-			// rebuild path, and the slot comes from SelectedIndex.
+			// An out-of-range tabNumber appends tp at the end. An in-range one is the slot tp is
+			// rebuilt into.
 			if(tabNumber < 0 || tabNumber > CountTab)
 			{
 				this.Controls.Add(tp);
@@ -125,12 +125,12 @@ namespace AspeClient.Rozpocet.ucUdaje
 			}
 			else
 			{
-				int selIndex = Math.Max(this.SelectedIndex, 0);
+				int selIndex = tabNumber;
 
 				Control[] controls = new Control[CountTab];
 				Controls.CopyTo(controls,0);
-				// With 4 pages and index 2 selected, the new order is p0, p1, tp, p2, p3. Index 2
-				// is then selected, which is tp.
+				// With 4 pages and tabNumber 2, the new order is p0, p1, tp, p2, p3. Index 2 is
+				// then selected, which is tp.
 				this.Controls.Clear();	
 			
 				for(int i=0;i < selIndex;i++)

@@ -78,7 +78,7 @@ namespace QuareNia.SdileneCtrls.TabControls
       }
     }
 
-    /// <summary>Inserts a TabPage at the selected position.</summary>
+    /// <summary>Inserts a TabPage at the given position.</summary>
     /// <param name="tabNumber">Position; out of range appends the page.</param>
     /// <param name="tp">TabPage to insert</param>
     public void VlozTab(int tabNumber, TabPage tp)
@@ -91,22 +91,21 @@ namespace QuareNia.SdileneCtrls.TabControls
         this.Controls.Add(tp); return;
       }
 
-      // The new page goes in at the selected index, not at tabNumber, which is only range-checked.
-      int vybrany = this.SelectedIndex;
+      // The new page goes in at tabNumber.
+      int vybrany = tabNumber;
       Control[] tock = new Control[PocetTab];
 
       // Copies the pages out first, because Clear empties the collection being rebuilt.
       this.Controls.CopyTo(tock, 0);
 
       this.Controls.Clear();
-      // With no selection the index is -1, so this loop is skipped and the page goes first.
       for (int i = 0; i < vybrany; i++)
         this.Controls.Add(tock[i]);
       this.Controls.Add(tp);
       for (int i = System.Math.Max(vybrany, 0); i < PocetTab; i++)
         this.Controls.Add(tock[i]);
 
-      // The index is restored, so after inserting, the selection falls on the new page.
+      // After inserting, the selection falls on the new page.
       this.SelectedIndex = vybrany;
     }
 
