@@ -423,6 +423,90 @@ namespace AspeTests.Client
             }
         }
 
+        /// <summary>
+        /// Loads the cover sheet (ucSouhrnRozpSD.ZobrazAktualniData) of a stored building part
+        /// under object 5 of variant 3, priced with overheads; its summary line has formula 11
+        /// with the order's coefficient K1. Returns the coefficients that reach the calculation.
+        /// </summary>
+        private static DataRow[] KoeficientyKrycihoListuSD()
+        {
+            DataRow[] koef = null;
+            NaVariante(varianta =>
+            {
+                var spravce = (Server<ImodulSpravce>)System.Runtime.Remoting.RemotingServices.GetRealProxy(SdileneObjekty.ModulASPESpravce);
+                spravce.Odpovedi["VratGParam"] = a => Radky("typ_firmy", new object[] { (byte)0 });
+                Server<IUtvar> utvar = new Server<IUtvar>();
+                utvar.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.UTVAR;
+                Server<IZakazka> zakazka = new Server<IZakazka>();
+                zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.ZAKAZKA;
+                zakazka.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
+                varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+                varianta.Odpovedi["get_Parent"] = a => zakazka.Rozhrani;
+                varianta.Odpovedi["VratSazbyZeZakazky"] = a => new double[] { 0, 0, 0 };
+                Server<IEtapa> objekt = new Server<IEtapa>();
+                objekt.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Objekt;
+                objekt.Odpovedi["get_KodVety"] = a => 5;
+                objekt.Odpovedi["get_Parent"] = a => varianta.Rozhrani;
+                Server<IStavebniDil> sd = new Server<IStavebniDil>();
+                sd.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Stavebni_dil;
+                sd.Odpovedi["get_KodRStrom"] = a => 102;
+                sd.Odpovedi["get_KodPredchudceRStrom"] = a => 101;
+                sd.Odpovedi["get_Parent"] = a => objekt.Rozhrani;
+
+                DataSet vzorceAKoef = Radky("kod vzorec k_psr", new object[] { 11, "K1*2", 1 });
+                vzorceAKoef.Tables[0].TableName = "r_sr_vzorce";
+                DataTable r_sr_koef = Radky("typ_vety k_vety k_vzorec znacka koef", new object[] { (byte)0, DBNull.Value, 11, "K1", 1.5m }).Tables[0];
+                r_sr_koef.DataSet.Tables.Remove(r_sr_koef);
+                r_sr_koef.TableName = "r_sr_koef";
+                vzorceAKoef.Tables.Add(r_sr_koef);
+                DataTable hodnoty = vzorceAKoef.Tables.Add("r_sr_hodnoty");
+                hodnoty.Columns.Add("k_typ_sr", typeof(int));
+                foreach (string sloupec in "nc oc oc_mena zaklad1 zaklad2 zaklad3".Split(' ')) hodnoty.Columns.Add(sloupec, typeof(decimal));
+                Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+                aspe.Odpovedi["VratVlastnostiZTabulky"] = a => (string)a[0] == "c_sr_pol"
+                    ? Radky("kod k_predch k_typ_sr setrid vzorec typ_vypoctu", new object[] { 1, DBNull.Value, 7, 1, "K1*2", 0 })
+                    : Radky("znacka nazev k_ikona", new object[] { "R", "Režie", DBNull.Value });
+                aspe.Odpovedi["VratVzorceAKoefSRProVariantu2"] = a => vzorceAKoef;
+                ImodulAspe puvodniAspe = AspeClient.modulAspe.GlobalObj.modulAspeI;
+                System.Globalization.NumberFormatInfo puvodniNfi = AspeClient.modulAspe.GlobalObj.nfi;
+                AspeClient.modulAspe.GlobalObj.modulAspeI = aspe.Rozhrani;
+                AspeClient.modulAspe.GlobalObj.nfi = new System.Globalization.NumberFormatInfo();
+                try
+                {
+                    // The part's data control (its designer resources are not in this build) holds only what
+                    // the cover sheet reads from it.
+                    var udaje = (AspeClient.Rozpocet.ucUdaje.ucSDudaje)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AspeClient.Rozpocet.ucUdaje.ucSDudaje));
+                    GC.SuppressFinalize(udaje);
+                    udaje.AktVarianta = varianta.Rozhrani;
+                    using (var souhrn = new AspeClient.Rozpocet.ucUdaje.SD.ucSouhrnRozpSD())
+                    {
+                        udaje.uzelVybrane = new Uzel(8, 102, 101, TYP_UZLU.Stavebni_dil);
+                        udaje.uzelPredchVybrane = new Uzel(5, 101, 100, TYP_UZLU.Objekt);
+                        Nastav(udaje, "m_Aktualni_IPrvek", sd.Rozhrani);
+                        udaje._typCenyVar = TypCeny_Varianta.RezijniCena;
+                        udaje._KodObjektu = 5;
+                        souhrn._hlavni = udaje;
+                        souhrn.AllDataSR.hlavni = udaje;
+                        souhrn._iKod_do_C_SR_SEZNAM = 1;
+                        for (int sloupec = 8; sloupec <= 10; sloupec++) souhrn.sR_Control1.FlexGrid1[0, sloupec] = "Sazba";
+                        souhrn.ZobrazAktualniData();
+                        koef = souhrn.AllDataSR._vypocetDataSetSR.r_sr_koef.Select();
+                    }
+                }
+                finally { AspeClient.modulAspe.GlobalObj.modulAspeI = puvodniAspe; AspeClient.modulAspe.GlobalObj.nfi = puvodniNfi; }
+            });
+            return koef;
+        }
+
+        [Fact]
+        public void KryciListSD_KoeficientZakazkyDojdeDoVypoctu()
+        {
+            // Cover sheet of a building part: climbing from the part up to the order, the order's
+            // coefficient reaches the calculation, and the climb stops at the order.
+            DataRow[] koef = KoeficientyKrycihoListuSD();
+            Assert.Contains(koef, r => (string)r["znacka"] == "K1" && (decimal)r["koef"] == 1.5m);
+        }
+
         [Fact]
         public void ZalozkyUdaju_VlozeniPrvniZalozkyDoPrazdnehoOvladace()
         {

@@ -311,10 +311,10 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
                     }
                 }
 
-                // Climbs from the edited node up to the whole building; each level adds
+                // Climbs from the edited node up to the order; each level adds
                 // coefficients, and a coefficient taken at a lower level is not added again, so
                 // the nearest definition wins.
-                while (iRozpr.TypPrvku != TYP_UZLU.CelaStavba)
+                while (iRozpr.TypPrvku != TYP_UZLU.Zakazka)
                 {
                     foreach (System.Data.DataRow rowPomTab in _datasetVzorceAKoef.Tables["r_sr_koef"].Rows)
                     {
