@@ -508,6 +508,15 @@ namespace AspeTests.Client
         }
 
         [Fact]
+        public void KryciListSD_KoeficientZakazkyJenJednouPresViceUrovni()
+        {
+            // Cover sheet of a building part: the order's coefficient, taken at the part and again
+            // at the variant on the way up, reaches the calculation once.
+            DataRow[] koef = KoeficientyKrycihoListuSD();
+            Assert.Single(koef);
+        }
+
+        [Fact]
         public void ZalozkyUdaju_VlozeniPrvniZalozkyDoPrazdnehoOvladace()
         {
             // TabControlEx.VlozTab on a control without pages (SelectedIndex -1) inserts the page.

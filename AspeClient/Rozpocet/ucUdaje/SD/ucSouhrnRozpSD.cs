@@ -341,7 +341,9 @@ namespace AspeClient.Rozpocet.ucUdaje.SD
                             {
                                 //globální
                                 if (_datasetVzorceAKoef.Tables["r_sr_koef"].Select(string.Format("k_vzorec = {0} AND typ_vety = {1} AND znacka = '{2}'",
-                                   (int)rowPomTab["k_vzorec"], (int)TypVety_R_SR_KOEF.Etapa_r_etapy_var, (string)rowPomTab["znacka"])).Length <= 0)
+                                   (int)rowPomTab["k_vzorec"], (int)TypVety_R_SR_KOEF.Etapa_r_etapy_var, (string)rowPomTab["znacka"])).Length <= 0
+                                   && _vypocetDataSetSR.r_sr_koef.Select(string.Format("k_vzorec = {0} AND TRIM(znacka) = '{1}'",
+                                   (int)rowPomTab["k_vzorec"], ((string)rowPomTab["znacka"]).Trim())).Length <= 0)
                                 {
                                     row = _vypocetDataSetSR.r_sr_koef.Newr_sr_koefRow();
                                     row["k_vzorec"] = (int)rowPomTab["k_vzorec"];
