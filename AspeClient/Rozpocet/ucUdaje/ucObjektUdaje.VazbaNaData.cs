@@ -180,43 +180,45 @@ namespace AspeClient.Rozpocet.ucUdaje
                                 this.c1DateEditDokonceni.MinDate = (DateTime)this.c1DateEditZahajeni.Value;
                             }
 
-                            // Moves start to today when today lies inside the allowed range,
-                            // otherwise clamps it to the nearer bound. This overwrites the bound
-                            // value, so the row changes whenever this branch runs with a parent
-                            // schedule present.
-                            if (this.c1DateEditZahajeni.MaxDate > DateTime.Today &&
-                                this.c1DateEditZahajeni.MinDate < DateTime.Today)
+                            // A new object gets today as start when today lies inside the
+                            // allowed range, otherwise the nearer bound. The dates of a stored
+                            // object are kept as they are.
+                            if (this.isNew())
                             {
-                                this.c1DateEditZahajeni.Value = DateTime.Today;
-                            }
+                                if (this.c1DateEditZahajeni.MaxDate > DateTime.Today &&
+                                    this.c1DateEditZahajeni.MinDate < DateTime.Today)
+                                {
+                                    this.c1DateEditZahajeni.Value = DateTime.Today;
+                                }
 
-                            if (this.c1DateEditZahajeni.MaxDate < DateTime.Today)
-                            {
-                                this.c1DateEditZahajeni.Value = this.c1DateEditZahajeni.MaxDate;
-                            }
+                                if (this.c1DateEditZahajeni.MaxDate < DateTime.Today)
+                                {
+                                    this.c1DateEditZahajeni.Value = this.c1DateEditZahajeni.MaxDate;
+                                }
 
-                            if (this.c1DateEditZahajeni.MinDate > DateTime.Today)
-                            {
-                                this.c1DateEditZahajeni.Value = this.c1DateEditZahajeni.MinDate;
-                            }
+                                if (this.c1DateEditZahajeni.MinDate > DateTime.Today)
+                                {
+                                    this.c1DateEditZahajeni.Value = this.c1DateEditZahajeni.MinDate;
+                                }
 
-                            // The same clamp to today is applied to completion. It runs after
-                            // start has already been moved, using the MinDate set from the start
-                            // value bound earlier.
-                            if (this.c1DateEditDokonceni.MaxDate > DateTime.Today
-                                && this.c1DateEditDokonceni.MinDate < DateTime.Today)
-                            {
-                                this.c1DateEditDokonceni.Value = DateTime.Today;
-                            }
+                                // The same clamp to today is applied to completion. It runs after
+                                // start has already been moved, using the MinDate set from the start
+                                // value bound earlier.
+                                if (this.c1DateEditDokonceni.MaxDate > DateTime.Today
+                                    && this.c1DateEditDokonceni.MinDate < DateTime.Today)
+                                {
+                                    this.c1DateEditDokonceni.Value = DateTime.Today;
+                                }
 
-                            if (this.c1DateEditDokonceni.MaxDate < DateTime.Today)
-                            {
-                                this.c1DateEditDokonceni.Value = this.c1DateEditDokonceni.MaxDate;
-                            }
+                                if (this.c1DateEditDokonceni.MaxDate < DateTime.Today)
+                                {
+                                    this.c1DateEditDokonceni.Value = this.c1DateEditDokonceni.MaxDate;
+                                }
 
-                            if (this.c1DateEditDokonceni.MinDate > DateTime.Today)
-                            {
-                                this.c1DateEditDokonceni.Value = this.c1DateEditDokonceni.MinDate;
+                                if (this.c1DateEditDokonceni.MinDate > DateTime.Today)
+                                {
+                                    this.c1DateEditDokonceni.Value = this.c1DateEditDokonceni.MinDate;
+                                }
                             }
                         }
                     }
