@@ -283,8 +283,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
             //jinak reset nebo před zobrazením první nodu
             else
             {
-                c1BoxProvedenoCelkem.Value = null;
-                c1BoxProvedenoObdobi.Value = null;
+                c1BoxProvedenoCelkem.Value = 0m;
+                c1BoxProvedenoObdobi.Value = 0m;
             }
 
             // Dates before the start are pulled to the day before Zahajeni. The "day after" spans
@@ -384,8 +384,8 @@ namespace AspeClient.Rozpocet.ucUdaje.PR
 
             //POZN.---chyba-nebraly se udaje do vettad
             BindControl(checkBox1, "Checked", VetaDT, "dodrzovat_vykon");
-            // Both values must already be decimals. A null done-total, when the control reference
-            // is missing, makes this cast throw.
+            // Both values must already be decimals; without the control reference the done
+            // boxes hold 0.
             c1BoxProvedenoZbyva.Value = ((decimal)c1BoxMnozstvi.Value - (decimal)c1BoxProvedenoCelkem.Value);
 
             //tohle nechceme editovat-jen nastavit z výsledku vyššího kalkulu
