@@ -62,10 +62,10 @@ namespace AspeClient
 
             //zjisteni nastaveni pouzivat_kateg_dod
             prvek = akt_prvek;
-            // The default is false, so shared storage, which has no variant, is treated as not
-            // using supplier categories.
+            // The default is false, so a contract or shared storage, which has no variant, is
+            // treated as not using supplier categories.
             object pouz_kat_dod = false;
-            if (prvek.TypPrvku != TYP_UZLU.tu_SDILENY_ULOZISTE)
+            if (jeDanyPrvek)
             {
                 // After this loop prvek is the variant. The checks for
                 // RS_KONTROLA_KATEGORII_POL_CO_ZBV, CR_7 and NV_CENIK below cast prvek to

@@ -1158,5 +1158,20 @@ namespace AspeTests.Client
             DataSet data = (DataSet)typeof(ReportDocument).GetProperty("Data", Vse).GetValue(nahled);
             Assert.Equal("true", data.Tables["Parametry"].Rows[0]["Zaokrouhlit"]);
         }
+
+        [Fact]
+        public void MenuTisku_NaZakazceNabidneSestavyZakazky()
+        {
+            // Zakázka pod útvarem (nad ní žádná varianta): menu tisku modulu ASPE nabídne 1.2 Rekapitulace staveb.
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Utvar;
+            Server<IZakazka> zakazka = new Server<IZakazka>();
+            zakazka.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Stavba;
+            zakazka.Odpovedi["get_Parent"] = a => utvar.Rozhrani;
+            ToolBarButtonMenuEventArgs menu = new ToolBarButtonMenuEventArgs(AspeClient.Tools.ToolBarButton.Print);
+            SeServerem(new Server<ImodulSpravce>(), () => MenuTisk.GenerujMenu(menu, zakazka.Rozhrani, TYP_MODULU.PRO));
+
+            Assert.Contains((object)Radek("1.2").ID, Enumerable.Range(0, menu.Count).Select(i => menu[i].Tag));
+        }
     }
 }
