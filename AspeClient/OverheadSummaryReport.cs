@@ -55,8 +55,8 @@ namespace AspeClient
                         al.Add(tempy);
                     }
 
-                    // An empty list, e.g. a unit with no variants, makes al[0] throw.
-                    _zalozka = new AspeClient.zalozkaParametry.ucRekapitulaceRezie((IVarianta)al[0]);
+                    // An empty list, e.g. a unit with no variants, gives a tab with an empty tree.
+                    _zalozka = new AspeClient.zalozkaParametry.ucRekapitulaceRezie(al.Count > 0 ? (IVarianta)al[0] : null);
                 }
                 return _zalozka;
             }

@@ -1173,5 +1173,40 @@ namespace AspeTests.Client
 
             Assert.Contains((object)Radek("1.2").ID, Enumerable.Range(0, menu.Count).Select(i => menu[i].Tag));
         }
+
+        [Fact]
+        public void RekapitulaceRezie_UtvarBezVariantOtevreZalozkuBezPolozek()
+        {
+            // Rekapitulace režie z útvaru, který ještě nemá zakázky: záložka se otevře s prázdným stromem a tisk
+            // bez vybrané položky odmítne hlášením.
+            Server<IUtvar> utvar = new Server<IUtvar>();
+            utvar.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.UTVAR;
+            utvar.Odpovedi["VratVsechnyZakazky"] = a => new IZakazka[0];
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            bool zalozka = false;
+            List<string> hlaseni = new List<string>();
+            using (Timer t = new Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Tag == null).ToList())
+                    {
+                        f.Tag = "hotovo";
+                        if (f is PrintForm p)
+                        {
+                            zalozka = Vsechny(p).OfType<AspeClient.zalozkaParametry.ucRekapitulaceRezie>().Any();
+                            p.BeginInvoke((Action)(() => { p.Nahled.PerformClick(); p.Close(); }));
+                        }
+                        else { hlaseni.Add(f.Text); f.Close(); }
+                    }
+                };
+                t.Start();
+                SeServerem(spravce, () => MenuTisk.Tiskni(TISK_TYP_SESTAVY.INVESTOR_INFO_NVY, -1, new object[] { utvar.Rozhrani }));
+            }
+
+            Assert.True(zalozka);
+            Assert.Equal(new[] { "Info" }, hlaseni);
+            Assert.DoesNotContain("Tisk", spravce.Volani);
+        }
     }
 }
