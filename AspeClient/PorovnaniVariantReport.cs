@@ -91,8 +91,9 @@ namespace AspeClient
                 TabulkaNastaveni.TableName = "Parametry";
                 dataSetTisk.Tables.Add(TabulkaNastaveni);
             }
-            // This needs TabulkaNastaveni to be set, otherwise dataSetTisk is still null here.
-            dataSetTisk.AcceptChanges();
+            // Without TabulkaNastaveni dataSetTisk is still null here and null is returned.
+            if (dataSetTisk != null)
+                dataSetTisk.AcceptChanges();
             UpdateReportObjectsLocalization();
             return dataSetTisk;
 
