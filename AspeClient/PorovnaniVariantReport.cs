@@ -89,9 +89,11 @@ namespace AspeClient
                 dataSetTisk = SdileneObjekty.ModulASPESpravce.Tisk(Jmeno, p);
                 // The layout reads the settings under the table name "Parametry".
                 TabulkaNastaveni.TableName = "Parametry";
-                dataSetTisk.Tables.Add(TabulkaNastaveni);
+                if (dataSetTisk != null)
+                    dataSetTisk.Tables.Add(TabulkaNastaveni);
             }
-            // Without TabulkaNastaveni dataSetTisk is still null here and null is returned.
+            // Without TabulkaNastaveni, or when the server sends no data, dataSetTisk is null here
+            // and null is returned.
             if (dataSetTisk != null)
                 dataSetTisk.AcceptChanges();
             UpdateReportObjectsLocalization();

@@ -1208,5 +1208,35 @@ namespace AspeTests.Client
             Assert.Equal(new[] { "Info" }, hlaseni);
             Assert.DoesNotContain("Tisk", spravce.Volani);
         }
+
+        [Fact]
+        public void PorovnaniVariant_BezDatServeruOznamiPrazdnouSestavu()
+        {
+            // 12.5 Chybějící položky: varianta 7 se porovná s variantou 8; server pro sestavu tiskový objekt nemá a
+            // vrátí null, uživatel dostane hlášení o prázdné sestavě.
+            DataTable varianty = new DataSet().Tables.Add();
+            varianty.Columns.Add("kod", typeof(int)); varianty.Columns.Add("znacka"); varianty.Columns.Add("nazev");
+            varianty.Rows.Add(8, "Z1 / V2", "Most");
+            Server<IVarianta> libovolna = new Server<IVarianta>();
+            libovolna.Odpovedi["ProvedPrikazVracejiciData"] = a => varianty.DataSet;
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.TYP_SESTAVA;
+            varianta.Odpovedi["get_KodVety"] = a => 7;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratExistujiciVariantu"] = a => libovolna.Rozhrani;
+            object[] poslano = null;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                poslano = (object[])a[1];
+                return ((modulSpravce)FormatterServices.GetUninitializedObject(typeof(modulSpravce))).Tisk((TISK_TYP_SESTAVY)a[0], (object[])a[1]);
+            };
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            SeServerem(spravce, () => nahled = TiskniSeStornem(Radek("12.5").ID, varianta.Rozhrani, p => { }, hlaseni));
+
+            Assert.Equal(new object[] { 7, 8 }, poslano);
+            Assert.Null(nahled);
+            Assert.Equal(new[] { "Info" }, hlaseni);
+        }
     }
 }
