@@ -916,7 +916,7 @@ namespace AspeClient
 
 
                 //ses116
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses116")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.VelnevioRoadFaReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     new TiskyExcel.ExportExcel().ExportReport116(VytvorDataSet());

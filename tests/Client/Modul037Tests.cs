@@ -1238,5 +1238,31 @@ namespace AspeTests.Client
             Assert.Null(nahled);
             Assert.Equal(new[] { "Info" }, hlaseni);
         }
+
+        [Fact]
+        public void FakturySilnic_DataServeruJdouDoExportuDoExcelu()
+        {
+            // 1.13 Přehled faktur z Financování silnic II. a III. třídy: server vrátí jednu fakturu a sestava
+            // (jen do Excelu) se uživatele zeptá, kam sešit uložit; uživatel volbu zruší.
+            Server<ImodulAspe> aspe = new Server<ImodulAspe>();
+            aspe.Odpovedi["VratSeznamIsprofondProTisk1_13"] = a => new DataSet().Tables.Add().DataSet;
+            aspe.Odpovedi["VratSeznamInvestoruProTisk1_13"] = a => new DataSet().Tables.Add().DataSet;
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulAspe"] = a => aspe.Rozhrani;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                DataSet ds = new DataSet();
+                Tabulka(ds, "Prehled_FA_Silnic_2_3", "k_faktura znacka nazev", new object[] { 1, "FA-1", "Oprava mostu" });
+                return ds;
+            };
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["get_TypPrvku"] = a => TYP_UZLU.Varianta;
+            List<string> hlaseni = new List<string>();
+            ReportDocument nahled = null;
+            SeServerem(spravce, () => nahled = Tiskni(Radek("1.13").ID, varianta.Rozhrani, p => { }, hlaseni));
+
+            Assert.Null(nahled);
+            Assert.Equal(new[] { "Save As" }, hlaseni);   // okno Uložit jako (SaveFileDialog)
+        }
     }
 }
