@@ -907,7 +907,7 @@ namespace AspeClient
                 }
 
                 //ses115 xls souborovy export  FI_EXPxls_FI_Ges_prehled_q_v_ZBV_podrobny
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses115")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.VelnevioActivityScheduleReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     new TiskyExcel.ExportExcel().ExportReport115(VytvorDataSet());
