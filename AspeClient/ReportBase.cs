@@ -924,7 +924,7 @@ namespace AspeClient
                 }
 
                 //ses123
-                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses123")
+                if (NastaveniSestavy.Rows.Count > 0 && NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.CostPlanByPeriodReport")
                 {
                     TabulkaNastaveni = NastaveniSestavy;
                     new TiskyExcel.ExportExcel().SaveCostPlanWithDialog(VytvorDataSet());

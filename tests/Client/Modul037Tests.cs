@@ -1264,5 +1264,49 @@ namespace AspeTests.Client
             Assert.Null(nahled);
             Assert.Equal(new[] { "Save As" }, hlaseni);   // okno Uložit jako (SaveFileDialog)
         }
+
+        [Fact]
+        public void PlanNakladuVObdobi_DataServeruJdouDoExportuDoExcelu()
+        {
+            // 9.1 Plán nákladů v období z činnosti technologického modelu: server vrátí plán a sestava (jen do
+            // Excelu) se uživatele zeptá, kam sešit uložit; uživatel volbu zruší.
+            DataTable kv = new DataSet().Tables.Add();
+            kv.Columns.Add("kod", typeof(int)); kv.Columns.Add("k_predch", typeof(int)); kv.Columns.Add("znacka"); kv.Columns.Add("nazev");
+            kv.Columns.Add("k_ikona", typeof(int)); kv.Columns.Add("k_typ_pkv", typeof(int));
+            kv.Rows.Add(1, DBNull.Value, "M", "Materiál", DBNull.Value, 11);
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["VratUdajeStromKV0"] = a => kv;
+            Server<ImodulCiselnik> ciselnik = new Server<ImodulCiselnik>();
+            ciselnik.Odpovedi["VratPoleDistinctHodnot"] = a => new System.Collections.ArrayList();
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulCiselnikKVTypy"] = a => ciselnik.Rozhrani;
+            spravce.Odpovedi["Tisk"] = a =>
+            {
+                DataSet ds = new DataSet();
+                Tabulka(ds, "PLAN_NAKLADU_V_OBDOBI", "pkv", new object[] { "M" });
+                Tabulka(ds, "STAVBA", "stavba", new object[] { "Most" });
+                Tabulka(ds, "CINNOST", "cinnost");
+                return ds;
+            };
+            WpfAspeControls.GanttChart.Node cinnost = new WpfAspeControls.GanttChart.Node { Kod = 5, TypUzlu = TYP_UZLU.Cinnost };
+            List<string> hlaseni = new List<string>();
+            using (Timer t = new Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Tag == null).ToList())
+                    {
+                        if (f is AspeClient.SdileneCtrls.Progress.ProgressWindow) continue;
+                        f.Tag = "hotovo";
+                        if (f is PrintForm p) p.Nahled.PerformClick();
+                        else { hlaseni.Add(f.Text); f.Close(); }
+                    }
+                };
+                t.Start();
+                SeServerem(spravce, () => MenuTisk.Tiskni(TISK_TYP_SESTAVY.KP_OB_NA, -1, cinnost, varianta.Rozhrani));
+            }
+
+            Assert.Equal(new[] { "Save As" }, hlaseni);   // okno Uložit jako (SaveFileDialog)
+        }
     }
 }
