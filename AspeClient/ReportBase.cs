@@ -949,7 +949,7 @@ namespace AspeClient
                     // && binds tighter than ||, so ses114 matches for any type, while ses117
                     // matches only for types 10 and 11.
                     if (NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.SupplementGroupsReport" ||
-                        NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ses117" && (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" ||
+                        NastaveniSestavy.Rows[0]["Trida_sestavy"].ToString() == "AspeClient.ChangeSheetReport2" && (NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "10" ||
                         NastaveniSestavy.Rows[0]["Typ_sestavy"].ToString() == "11"))
                     {
                         TabulkaNastaveni = NastaveniSestavy;
