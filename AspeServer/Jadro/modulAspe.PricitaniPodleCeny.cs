@@ -423,8 +423,8 @@ namespace AspeServer.Jadro {
                                     sumary.ImportRow(ceny.Rows[j]);
                                 }
                                 ceny.Clear();
-                                kodObjektuPredchozi = kodObjektu;
                             }
+                            kodObjektuPredchozi = kodObjektu;
                         }
                         mnozstviPolozky = (decimal)radek["mnozstvi"];
                         kodVety = (int)radek["k_vety"];
