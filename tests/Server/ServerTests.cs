@@ -221,6 +221,39 @@ namespace AspeTests.Server
         }
 
         [Fact]
+        public void VolneDokumentyWorkflow_ZamykaniPodlePravaZamek()
+        {
+            // The running tasks list each task's free documents with the user's rights; a user who
+            // may delete a document but not lock it gets no lock right on it.
+            DataTable dokumenty = new DataSet().Tables.Add("volneDokumentyTaskuInstance");
+            foreach (string sloupec in new[] { "hierarchy", "nazev", "popis", "aktualni_verze", "aktualni_verze_autor", "aktualni_verze_soubor",
+                "aktualni_verze_soubor_pripona_popis", "keywords", "autor", "doc_type" })
+                dokumenty.Columns.Add(sloupec, typeof(string));
+            foreach (string sloupec in new[] { "kod", "k_taskInstance", "k_predch", "k_directory", "k_aktualni_verze", "k_uzivatel_autor", "k_DocType" })
+                dokumenty.Columns.Add(sloupec, typeof(int));
+            foreach (string sloupec in new[] { "cteni", "zapis", "mazani", "zamek", "admin", "favorite" })
+                dokumenty.Columns.Add(sloupec, typeof(bool));
+            foreach (string sloupec in new[] { "dtm_vytvoreno", "dtm_platnost_do", "aktualni_verze_dtm_vytvoreno" })
+                dokumenty.Columns.Add(sloupec, typeof(DateTime));
+            foreach (string sloupec in new[] { "razitko", "mala_ikona", "velka_ikona" })
+                dokumenty.Columns.Add(sloupec, typeof(byte[]));
+            dokumenty.Columns.Add("aktualni_verze_velikost", typeof(long));
+            var hodnoty = new System.Collections.Generic.Dictionary<Type, object> { { typeof(string), "" }, { typeof(int), 7 }, { typeof(bool), true },
+                { typeof(DateTime), new DateTime(2024, 5, 1) }, { typeof(byte[]), new byte[8] }, { typeof(long), 10L } };
+            DataRow radek = dokumenty.NewRow();
+            foreach (DataColumn sloupec in dokumenty.Columns)
+                radek[sloupec] = hodnoty[sloupec.DataType];
+            radek["zamek"] = false;
+            dokumenty.Rows.Add(radek);
+
+            var dokumentyTasku = (System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Aldemex.Dms.Shared.DataTransferObjects.DocumentRowDto>>)typeof(AspeServer.Jadro.WF.WFDtoHelper)
+                .GetMethod("createDocumentRowDtoList", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { dokumenty.DataSet });
+
+            Assert.True(dokumentyTasku[7][0].CanDelete);
+            Assert.False(dokumentyTasku[7][0].CanLock);
+        }
+
+        [Fact]
         public void UzivatelObnoveneRole_PlatiIProPrincipal()
         {
             // RefreshRoleUzivatele sets Role of the logged-in user; AspeServerSink checks the

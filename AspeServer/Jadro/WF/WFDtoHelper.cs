@@ -1186,7 +1186,7 @@ namespace AspeServer.Jadro.WF
                 CanRead = (bool)row["cteni"],
                 CanWrite = (bool)row["zapis"],
                 CanDelete = (bool)row["mazani"],
-                CanLock = (bool)row["mazani"],
+                CanLock = (bool)row["zamek"],
                 IsAdmin = (bool)row["admin"],
                 IsFavorite = (bool)row["favorite"],
                 SmallIcon = (byte[])row["mala_ikona"],
