@@ -533,7 +533,7 @@ namespace AspeServer.Jadro
                         {
                             foreach (DataRowView drv in dsFK.FindRows(r02[0]["k_zastupce"]))
                             {
-                                dr["kont_osoby"] = drv["jmeno"].ToString().Trim() + "-" + drv["prijmeni"].ToString().Trim();
+                                dr["kont_osoba"] = drv["jmeno"].ToString().Trim() + "-" + drv["prijmeni"].ToString().Trim();
                             }
                         }
                         dr["vytvorit"]=false;
