@@ -531,7 +531,7 @@ namespace AspeServer.Jadro
                         dr["ico_nova"] = r02[0]["ico"];
                         if (r02[0]["k_zastupce"] != DBNull.Value && r02[0]["k_zastupce"] != null)
                         {
-                            foreach (DataRowView drv in dsFK.FindRows(r02[0]["k_zastupce"]))
+                            foreach (DataRowView drv in dsFK.FindRows(r02[0]["kod"]))
                             {
                                 dr["kont_osoba"] = drv["jmeno"].ToString().Trim() + "-" + drv["prijmeni"].ToString().Trim();
                             }
