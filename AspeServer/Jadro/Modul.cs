@@ -230,7 +230,7 @@ namespace AspeServer.Jadro
         /// </summary>
         public void OverUzivatele()
         {
-            if (!this.AspeSpravce.AspeUzivatele.JeAktualniUzivatelPrihlasenKModulu(this._modul))
+            if (!this.JeAktualniUzivatelPrihlasen)
             {
                 //nejsi prihlasen k modulu
                 int kdo = SdileneObjekty.KodVolajicihoUzivatele;

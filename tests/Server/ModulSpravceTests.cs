@@ -34,5 +34,26 @@ namespace AspeTests.Server
             Assert.Null(Record.Exception(() => spravce.CreateFirmThreadStart()));
             Assert.True(spravce.CreateFirmDone());
         }
+
+        [Fact]
+        public void SmazaniZCiselnikuBezSpravceFirmy_HlasiNeprihlaseniKModulu()
+        {
+            // A client deletes a monitoring template while no company manager runs for it; the
+            // call is refused as "not signed in to the module" instead of a NullReferenceException.
+            FieldInfo spravceServeru = typeof(modulAspeServer).GetField("_modulAspeSpravce_thread", BindingFlags.NonPublic | BindingFlags.Static);
+            object puvodni = spravceServeru.GetValue(null);
+            spravceServeru.SetValue(null, null);
+            System.Runtime.Remoting.Messaging.CallContext.SetData("ASPE", new global::AspeSdilene.AspeStorage { ClientGuid = System.Guid.NewGuid().ToString() });
+            try
+            {
+                var e = Assert.Throws<global::AspeSdilene.AspeException>(() => new modulCiselnikMonitoring().SmazVetu(5, new byte[8]));
+                Assert.Equal(global::AspeSdilene.ErrorID.UzivatelNePrihlasenKModulu, e.ID);
+            }
+            finally
+            {
+                System.Runtime.Remoting.Messaging.CallContext.FreeNamedDataSlot("ASPE");
+                spravceServeru.SetValue(null, puvodni);
+            }
+        }
     }
 }
