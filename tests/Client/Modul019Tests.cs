@@ -920,5 +920,26 @@ namespace AspeTests.Client
                 SpravceServeru.SetValue(null, _puvodni);
             }
         }
+
+        /// <summary>Editor vzorce s koeficienty (KV/SR): uživatel upraví vzorec a stiskne Esc; AfterEdit skeletu
+        /// se nevolá a buňka zůstane, i když skelet úpravu přijímá.</summary>
+        [Fact]
+        public void EditorVzorce_EscZrusiUpravuBezAfterEdit()
+        {
+            using (C1.Win.C1FlexGrid.C1FlexGrid grid = new C1.Win.C1FlexGrid.C1FlexGrid())
+            {
+                grid.Rows.Count = 2;
+                grid.Cols.Count = 3;
+                grid[1, 2] = "{2}*a";
+                SkeletPocitadlo skelet = new SkeletPocitadlo();
+                AspeClient.modulAspe.UzitecneTridy.EditKoefInVzorec2 editor = new AspeClient.modulAspe.UzitecneTridy.EditKoefInVzorec2(grid, skelet);
+                editor.StartEditing(1, 2);
+                editor.Text = "{3}*a";
+                Zavolej(editor, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Zavolej(editor, "OnLeave", EventArgs.Empty);
+                Assert.Equal(0, skelet.Volani);
+                Assert.Equal("{2}*a", grid[1, 2]);
+            }
+        }
     }
 }

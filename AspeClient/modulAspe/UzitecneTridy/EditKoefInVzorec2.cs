@@ -684,14 +684,15 @@ namespace AspeClient.modulAspe.UzitecneTridy
 
 
         /// <summary>
-        /// Writes the text back to the cell unless the edit is cancelled. When a skelet is set, the
-        /// return value of AfterEdit sets _cancel, and its modifiedText is the value stored.
+        /// Writes the text back to the cell unless the edit is cancelled. When a skelet is set and
+        /// Escape did not cancel, the return value of AfterEdit sets _cancel, and its modifiedText
+        /// is the value stored.
         /// </summary>
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);
             string skeletValue = Text;
-            if (_skelet != null)
+            if (_skelet != null && !_cancel)
             {
                 string modifiedText;
                 _cancel = _skelet.AfterEdit(_row, _col, Text, out modifiedText);
