@@ -1349,13 +1349,15 @@ namespace AspeClient.DatoveZakladny {
 		private void button2_Click(object sender, EventArgs e) {
 			if (System.IO.File.Exists(uctbMJ.likeTextBox.Text)){
 				XmlTextReader xRead;
-				xRead =new XmlTextReader(new StreamReader("C:\\\\dz.xml"));
+				xRead =new XmlTextReader(new StreamReader(uctbMJ.likeTextBox.Text));
 				xRead.XmlResolver=null;
 				
 				XmlValidatingReader vRead=new XmlValidatingReader(xRead);
 				
+				// Without this schema file the chosen file is still checked to be well-formed XML.
 				XmlSchemaCollection col=new XmlSchemaCollection();
-				col.Add("http://tempuri.org/Datovky.xsd","C:\\\\dz.xsd");
+				if (System.IO.File.Exists("C:\\\\dz.xsd"))
+					col.Add("http://tempuri.org/Datovky.xsd","C:\\\\dz.xsd");
 				vRead.Schemas.Add(col);
 				while (vRead.Read()){
 				}

@@ -868,5 +868,36 @@ namespace AspeTests.Client
             foreach (object o in polozky)
                 yield return o;
         }
+
+        /// <summary>
+        /// Import datové základny z XML: uživatel vybere soubor a klikne na Zkontrolovat. Kontroluje se
+        /// vybraný soubor (správný projde, poškozený hlásí chybu XML), ne pevná cesta na disku C.
+        /// </summary>
+        [Fact]
+        public void ImportXml_KontrolaCteVybranySoubor()
+        {
+            string spravny = System.IO.Path.GetTempFileName();
+            string poskozeny = System.IO.Path.GetTempFileName();
+            try
+            {
+                System.IO.File.WriteAllText(spravny, "<Datovky><c_mj kod=\"1\"/></Datovky>");
+                System.IO.File.WriteAllText(poskozeny, "<Datovky><c_mj>");
+                using (AspeClient.DatoveZakladny.fXMLImport okno = new AspeClient.DatoveZakladny.fXMLImport(null))
+                {
+                    AspeClient.modulCiselniky.ucAutoLookUpTextBox soubor = Pole<AspeClient.modulCiselniky.ucAutoLookUpTextBox>(okno, "uctbMJ");
+                    soubor.likeTextBox.Text = spravny;
+                    Zavolej(okno, "button2_Click", okno, EventArgs.Empty);
+
+                    soubor.likeTextBox.Text = poskozeny;
+                    TargetInvocationException chyba = Assert.Throws<TargetInvocationException>(() => Zavolej(okno, "button2_Click", okno, EventArgs.Empty));
+                    Assert.IsAssignableFrom<System.Xml.XmlException>(chyba.InnerException);
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(spravny);
+                System.IO.File.Delete(poskozeny);
+            }
+        }
     }
 }
