@@ -108,6 +108,26 @@ namespace AspeTests.Client
         }
 
         /// <summary>
+        /// Smluvní vztahy VELNEVIO: uživatel změní šířku sloupce, ale rozvržení gridu uložené není a server žádné
+        /// výchozí nevrátí; rozvržení se nezapíše a obsluha už nespadne na null.
+        /// </summary>
+        [Fact]
+        public void SmluvniVztahy_ZmenaSirkySloupceBezUlozenehoRozvrzeniNespadne()
+        {
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            AspeClient.modulAspe.Komponenty.ucVELNEVIO velnevio = (AspeClient.modulAspe.Komponenty.ucVELNEVIO)FormatterServices.GetUninitializedObject(typeof(AspeClient.modulAspe.Komponenty.ucVELNEVIO));
+            GC.SuppressFinalize(velnevio);
+            using (QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport grid = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport())
+            {
+                Nastav(velnevio, "xmlDocConfig", new System.Xml.XmlDocument());
+                Nastav(velnevio, "c1FGRMS_SmluvniVztahy", grid);
+                SeServerem(spravce, new Server<ImodulAspe>(), () =>
+                    Zavolej(velnevio, "c1FGRMS_SmluvniVztahy_AfterResizeColumn", grid, new C1.Win.C1FlexGrid.RowColEventArgs(0, 1)));
+            }
+            Assert.Contains("VratVychoziKonfiguraci(ConfigSmluvniVztahyVELNEVIOGridFinRMS5)", spravce.Volani);
+        }
+
+        /// <summary>
         /// Seznamy podle uzlu stromu útvarů (RefreshXGridDleVyberu): útvar a varianta dostanou od serverového
         /// modulu Aspe (VratJmenoKonfigurace) svůj vzhled a od jeho gridu (modifiedXGridModulAspe) svůj filtr:
         /// útvary pod nadřízeným útvarem s uživatelem ve vzhledu, varianty zakázky.

@@ -455,14 +455,17 @@ namespace AspeClient.modulAspe.Komponenty
             object objConfig;
             try
             {
-                // A failed read of the configuration leaves objConfig null, and then LoadXml is
-                // reached with a null reference and throws.
+                // A failed read, or no stored configuration, leaves objConfig null, and then the
+                // layout is not written.
                 objConfig = AspeClient.Tools.Konfigurace.VratKonfiguraci(konfig, true);
             }
             catch
             {
                 objConfig = null;
             }
+
+            if (objConfig == null)
+                return;
 
             xmlDocConfig.LoadXml(objConfig.ToString());
 
