@@ -68,6 +68,9 @@ namespace AspeClient.modulHGM
 
         #region Contextmenu
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private void GanttControl_GanttTimeUnitChanged(object sender, WpfAspeControls.GanttChart.Gantt.GanttTimeUnitChangedEventArgs e)
         {
             menuButtonDen.Checked = e.TimeUnit == WpfAspeControls.GanttChart.TimeUnits.Day;
@@ -122,9 +125,13 @@ namespace AspeClient.modulHGM
                 #region Založit
 
                 // The WPF menu icon is made from a WinForms resource bitmap through its GDI
-                // handle, at the bitmap's own size.
+                // handle, at the bitmap's own size. The icon keeps its own copy of the pixels, so
+                // the handle and the bitmap are freed at once.
                 System.Drawing.Bitmap bt = global::modulHGM.Properties.Resources.aspe_ikony_11;
-                ImageSource src = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bt.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bt.Width, bt.Height));
+                IntPtr hBitmap = bt.GetHbitmap();
+                ImageSource src = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bt.Width, bt.Height));
+                DeleteObject(hBitmap);
+                bt.Dispose();
 
                 MenuItem newMenuItem = new MenuItem() { Header = "Založit...", IsEnabled = true, Icon = new Image { Source = src } };
                 MenuItem newCinMenu = new MenuItem() { Header = "Činnost ...", IsEnabled = true };
@@ -187,7 +194,10 @@ namespace AspeClient.modulHGM
                 #region Odstranit
 
                 bt = global::modulHGM.Properties.Resources.aspe_ikony_13;
-                src = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bt.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bt.Width, bt.Height));
+                hBitmap = bt.GetHbitmap();
+                src = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bt.Width, bt.Height));
+                DeleteObject(hBitmap);
+                bt.Dispose();
 
                 MenuItem delMenuItem = new MenuItem() { Header = "Odstranit...", IsEnabled = true, Icon = new Image { Source = src } };
                 // Delete entries for an activity or a milestone appear only when the node is of
