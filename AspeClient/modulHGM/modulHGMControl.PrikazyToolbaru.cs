@@ -484,9 +484,13 @@ namespace AspeClient.modulHGM
             if (ganttChart.JeZmena())
             {
                 SaveGanttSetting();
-                // The result of the check is ignored. The phase is changed even when the save
-                // check fails.
-                KontrolaPredUlozenim(false);
+                // When the check or the save fails, the phase is not changed and nothing is
+                // reloaded, so the unsaved edits stay in the chart.
+                if (!KontrolaPredUlozenim(false))
+                {
+                    Mouse.OverrideCursor = null;
+                    return;
+                }
             }
 
             modulHarmonogram.Set_HGM_Faze(varianta.KodRStrom, faze);
