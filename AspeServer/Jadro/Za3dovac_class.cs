@@ -200,11 +200,18 @@ namespace AspeServer.Jadro
 			}
 			
 			modulAspeSpravce.AspeTabulky.ZacniTransakci(); //pokud se provadi vetsi mnozstvi uprav
-
-			DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond.ToString());
-			modulAspeSpravce.AspeTabulky.SmazVety(ds);
-			
-			modulAspeSpravce.AspeTabulky.PotvrdTransakci();
+			try
+			{
+				DataSet ds = modulAspeSpravce.AspeTabulky.VratDataTabulky("c_zatrideni", new string[]{"*"}, kond.ToString());
+				modulAspeSpravce.AspeTabulky.SmazVety(ds);
+				
+				modulAspeSpravce.AspeTabulky.PotvrdTransakci();
+			}
+			catch
+			{
+				modulAspeSpravce.AspeTabulky.ZrusTransakci();
+				throw;
+			}
 		}
 		/// <summary>
 		/// Vraci hodnotu ze sloupce.
