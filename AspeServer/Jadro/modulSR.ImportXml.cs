@@ -888,9 +888,11 @@ namespace AspeServer.Jadro
             }
             catch (NullReferenceException er)
             {
+                throw;
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
@@ -900,8 +902,8 @@ namespace AspeServer.Jadro
                 this.exportTmpFile.DeleteFile(this.xml_filename);
             }
 
-            // The out parameters receive whatever tables were filled, even if the parse stopped
-            // partway.
+            // The out parameters receive the filled tables. A parse that stops partway throws to
+            // the caller instead.
             pol_SR = polozky_c_sr_pol;
             hodnoty_SR = polozky_hodnoty;
         }
