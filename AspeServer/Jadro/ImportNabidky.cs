@@ -1344,11 +1344,8 @@ namespace AspeServer.Jadro
             row = log_dt.NewRow();
             row["kontrola_typ"] = "6. " + StringResource.LoadStringCLI("strKontrolaKL");
             log_dt.Rows.Add(row);
-            // If the KL check is switched off, or the input is TELDAREL, the KL check counts as passed
-            // even if kontrolaKL logged errors.
+            // If the KL check is switched off, the KL check counts as passed.
             if (nekontrolovatKL || kontrolaKL())
-                row["vysledek"] = StringResource.LoadStringCLI("strSplneno");
-            else if (TELDAREL)
                 row["vysledek"] = StringResource.LoadStringCLI("strSplneno");
             else
             {
@@ -2033,6 +2030,15 @@ namespace AspeServer.Jadro
                         log_dt.Rows.Add(row);
                         vratit = false;
                     }
+                }
+                // A TELDAREL item left without a code has no investor item to be imported under.
+                else if (TELDAREL && pomRow1["id_aspe"] == DBNull.Value)
+                {
+                    row = log_dt.NewRow();
+                    row["kontrola_typ"] = StringResource.LoadStringCLI("strInvestoroviChybyPolozka");
+                    row["veta"] = pomRow1["znacka"].ToString();
+                    log_dt.Rows.Add(row);
+                    vratit = false;
                 }
             }
             //Vracime zpet celkem na puvodni

@@ -329,5 +329,48 @@ namespace AspeTests.Server
             Assert.Null(gantt[0].ZahajeniPlan);
             Assert.Null(gantt[0].DokonceniPlan);
         }
+
+        [Fact]
+        public void ImportNabidky_PrevedenyFormatPolozkaKLBezProtejsku_KontrolaKLNesplnena()
+        {
+            // A tender in the converted format whose cost sheet has an item (ZRN) the investor's sheet lacks: the
+            // KL check fails and names the item, instead of passing and the import failing on it.
+            ImportNabidky import = (ImportNabidky)FormatterServices.GetUninitializedObject(typeof(ImportNabidky));
+            DataSet dsKL = new DataSet();
+            DataTable klInvestora = dsKL.Tables.Add();
+            klInvestora.Columns.Add("kod", typeof(int));
+            klInvestora.Columns.Add("k_predch", typeof(int));
+            klInvestora.Columns.Add("typ_vypoctu", typeof(byte));
+            klInvestora.Columns.Add("znacka", typeof(string));
+            klInvestora.Columns.Add("k_typ_pkv", typeof(int));
+            klInvestora.Rows.Add(1, DBNull.Value, (byte)3, "CELKEM", 10);
+            klInvestora.Rows.Add(2, 1, (byte)2, "HSV", 11);
+            DataSet dsData = new DataSet();
+            DataTable kl = dsData.Tables.Add("kl");
+            kl.Columns.Add("kod", typeof(int));
+            kl.Columns.Add("k_predch", typeof(int));
+            kl.Columns.Add("id", typeof(string));
+            kl.Columns.Add("id_aspe", typeof(int));
+            kl.Columns.Add("znacka", typeof(string));
+            kl.Columns.Add("typ_vypoctu", typeof(byte));
+            kl.Rows.Add(-1, 0, "CELKEM", DBNull.Value, "CELKEM", (byte)3);
+            kl.Rows.Add(-2, -1, "HSV", DBNull.Value, "HSV", (byte)2);
+            kl.Rows.Add(-3, -1, "ZRN", DBNull.Value, "ZRN", (byte)2);
+            BindingFlags vnitrni = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(ImportNabidky).GetField("TELDAREL", vnitrni).SetValue(import, true);
+            typeof(ImportNabidky).GetField("transformace", vnitrni).SetValue(import, Transformace.TELDAREL);
+            typeof(ImportNabidky).GetField("dsKL", vnitrni).SetValue(import, dsKL);
+            typeof(ImportNabidky).GetField("dsData", vnitrni).SetValue(import, dsData);
+            typeof(ImportNabidky).GetMethod("vytvorDataSetProLog", vnitrni).Invoke(import, null);
+
+            bool splneno;
+            using (new AspeTests.Client.Modul019Tests.FirmaBezDatabaze())
+                splneno = (bool)typeof(ImportNabidky).GetMethod("kontrolaKL", vnitrni).Invoke(import, null);
+
+            Assert.False(splneno);
+            Assert.Equal(11, kl.Rows[1]["id_aspe"]);
+            DataTable log = (DataTable)typeof(ImportNabidky).GetField("log_dt", vnitrni).GetValue(import);
+            Assert.Single(log.Select("veta = 'ZRN'"));
+        }
     }
 }
