@@ -1115,18 +1115,21 @@ namespace AspeShared.Vypocet_KVSR
                                 return;
                             }
 
-                            // A matched row with an empty znacka stops the formula. This branch
-                            // writes to rowErrors even outside test mode.
+                            // A matched row with an empty znacka stops the formula.
+                            // Only a test run logs it; the test log exists only then.
                             if (object.Equals(rEv["znacka"], string.Empty))
                             {
-                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
-                                rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
-                                rowErrors["znacka"] = (string)radek["znacka"];
-                                rowErrors["detail"] = StringResource.GetString("strError") + "! " + StringResource.GetString("strZnacka") + (string)nazvySekci[i] + StringResource.GetString("strTextNepatriDoVzorce") + "!!!";
-                                rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
-                                _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
-                                _dsResultTestu.dtStatus.AdddtStatusRow(
-                                    false, StringResource.GetString("strTestRecalculationFailed"));
+                                if (boolTestujeme)
+                                {
+                                    rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError") + "!!!";
+                                    rowErrors = _dsResultTestu.dtPodrobnosti.NewRow();
+                                    rowErrors["znacka"] = (string)radek["znacka"];
+                                    rowErrors["detail"] = StringResource.GetString("strError") + "! " + StringResource.GetString("strZnacka") + (string)nazvySekci[i] + StringResource.GetString("strTextNepatriDoVzorce") + "!!!";
+                                    rowErrors["dokonceni_vypoctu"] = StringResource.GetString("strError");
+                                    _dsResultTestu.dtPodrobnosti.Rows.Add(rowErrors);
+                                    _dsResultTestu.dtStatus.AdddtStatusRow(
+                                        false, StringResource.GetString("strTestRecalculationFailed"));
+                                }
                                 return;
                             }
 
