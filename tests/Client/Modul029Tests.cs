@@ -614,5 +614,28 @@ namespace AspeTests.Client
                 Assert.Same(modul.tpRozpocetUdaje, modul.TabControlHlavni.SelectedTab);
             }
         }
+
+        [Fact]
+        public void RozbalovaciStromSRInv_JenSVariantouUkazeInvestorskyRozpocetVarianty()
+        {
+            // The investor-budget drop-down made with the variant alone (DropDownT4Inv(var)) shows
+            // the tree of the variant's own investor budget (k_sr_inv) instead of failing on a null key.
+            Server<IVarianta> varianta = new Server<IVarianta>();
+            varianta.Odpovedi["VratVlastnost"] = a => (string)a[0] == "k_sr_inv" ? (object)7 : DBNull.Value;
+            varianta.Odpovedi["VratUdajeStromSRInv2"] = a => Radky("kod k_predch k_ikona znacka nazev typ_vypoctu", new object[] { 1, null, null, "A", "Stavba", (byte)1 }).Tables[0];
+            Server<ImodulCiselnik> ciselnik = new Server<ImodulCiselnik>();
+            ciselnik.Odpovedi["VratPoleDistinctHodnot"] = a => new ArrayList();
+            Server<ImodulSpravce> spravce = new Server<ImodulSpravce>();
+            spravce.Odpovedi["VratModulCiselnikSRTypy"] = a => ciselnik.Rozhrani;
+            ImodulSpravce puvodni = SdileneObjekty.ModulASPESpravce;
+            SdileneObjekty.ModulASPESpravce = spravce.Rozhrani;
+            try
+            {
+                using (var strom = new AspeClient.SdileneCtrls.CombaPKVaSR.DropDownT4Inv(varianta.Rozhrani))
+                    Assert.Equal("[A] - Stavba", strom.treeView1.Nodes[0].Text);
+            }
+            finally { SdileneObjekty.ModulASPESpravce = puvodni; }
+            Assert.Contains("VratUdajeStromSRInv2(7,0)", varianta.Volani);
+        }
     }
 }

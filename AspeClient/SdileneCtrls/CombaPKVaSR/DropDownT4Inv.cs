@@ -171,7 +171,8 @@ namespace AspeClient.SdileneCtrls.CombaPKVaSR
     {
       if (obj_k_sr == null)
       {
-        treeView1.VytvorStromInv(var.VratUdajeStromSRInv2((int)obj_k_sr,Typ_dod));
+        // Only the variant given: the tree of its own investor budget.
+        treeView1.VytvorStromInv(var.VratUdajeStromSRInv2((int)var.VratVlastnost("k_sr_inv"),Typ_dod));
       }
       else
       {
