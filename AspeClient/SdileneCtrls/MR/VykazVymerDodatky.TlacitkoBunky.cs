@@ -317,15 +317,14 @@ namespace AspeClient.SdileneCtrls.MR
                             // shows -2.
                             if(dataZatrideniKateg != null)
                             {
-                                // This count includes rows marked -1. A single cleared row
-                                // therefore goes through the one-row branch and is handled by the
-                                // check inside it.
-                                if(dataZatrideniKateg.Select("cisloRadku = " + c1TrueDBGridData.Row).Length == 0)
+                                // Rows cleared to -1 are not counted, so a row whose categories
+                                // were all cleared is treated as having none.
+                                if(dataZatrideniKateg.Select("cisloRadku = " + c1TrueDBGridData.Row + " AND kodKategDod <> -1").Length == 0)
                                 {
                                     c1TrueDBGridData.Columns["k_torlador_kateg_dod"].Value = "-1";
                                     c1TrueDBGridData.Columns["mnozstvi_skup_1"].Value = false;
                                 }
-                                else if(dataZatrideniKateg.Select("cisloRadku = " + c1TrueDBGridData.Row).Length == 1)
+                                else if(dataZatrideniKateg.Select("cisloRadku = " + c1TrueDBGridData.Row + " AND kodKategDod <> -1").Length == 1)
                                 {
                                     c1TrueDBGridData.Columns["k_torlador_kateg_dod"].Value = dataZatrideniKateg.Select("cisloRadku = " + c1TrueDBGridData.Row)[0]["kodKategDod"].ToString().TrimStart().TrimEnd();
                                     // A single row whose category was cleared also turns off
