@@ -100,5 +100,31 @@ namespace AspeTests.Client
             Assert.True((bool)vzhled.NastaveniVzhledu.Rows[0]["opkey"]);
             Assert.False((bool)vzhled.NastaveniVzhledu.Rows[1]["opkey"]);
         }
+
+        [Fact]
+        public void ZvyraznenaBunka_RamecekZustaneVidet()
+        {
+            // A grid with highlighting on (the calculation and budget grids of a variant): the cell the
+            // extension marks keeps its red frame, as the background is drawn first and no longer over it.
+            Server<AspeClient.SdileneCtrls.IDalsiFceFlexu> rozsireni = new Server<AspeClient.SdileneCtrls.IDalsiFceFlexu>();
+            rozsireni.Odpovedi["ZvyraznitCell"] = a => (int)a[0] == 1 && (int)a[1] == 1;
+            using (Form okno = new Form { ClientSize = new System.Drawing.Size(300, 200) })
+            {
+                QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport grid = new QuareNia.SdileneCtrls.C1FlexGrid_RememberSupport { Dock = DockStyle.Fill };
+                okno.Controls.Add(grid);
+                grid.Rows.Count = 3;
+                grid.Cols.Count = 3;
+                grid[1, 1] = "Cena";
+                grid.InitRozsireneFceFlexu(rozsireni.Rozhrani);
+                grid._boolPiicaSupportEnabled = true;
+                okno.Show();
+                System.Drawing.Rectangle bunka = grid.GetCellRect(1, 1, true);
+                using (System.Drawing.Bitmap obraz = new System.Drawing.Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(obraz, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+                    Assert.Equal(System.Drawing.Color.Red.ToArgb(), obraz.GetPixel(bunka.Right - 3, bunka.Top + bunka.Height / 2).ToArgb());
+                }
+            }
+        }
     }
 }

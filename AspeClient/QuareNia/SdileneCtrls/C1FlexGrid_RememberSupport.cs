@@ -269,8 +269,8 @@ namespace QuareNia.SdileneCtrls
 
         }
         /// <summary>
-        /// Cells marked by the extension get the content, then a square icon the height of the
-        /// inset rectangle with a red frame, then background and border.
+        /// Cells marked by the extension get background and border, then the content, then a
+        /// square icon the height of the inset rectangle with a red frame.
         /// </summary>
         private void C1FlexGrid_RememberSupport_OwnerDrawCell(object sender, C1.Win.C1FlexGrid.OwnerDrawCellEventArgs e)
         {
@@ -285,11 +285,11 @@ namespace QuareNia.SdileneCtrls
                 r.Width-=4;
                 r.X++;
                 r.Y++;
+                e.DrawCell(C1.Win.C1FlexGrid.DrawCellFlags.Background | C1.Win.C1FlexGrid.DrawCellFlags.Border);
                 e.DrawCell(C1.Win.C1FlexGrid.DrawCellFlags.Content);
 
                 g.DrawImage(this.imagePica, r.X, r.Y, r.Height, r.Height);
                 g.DrawRectangle(Pens.Red,r);                
-                e.DrawCell(C1.Win.C1FlexGrid.DrawCellFlags.Background | C1.Win.C1FlexGrid.DrawCellFlags.Border);
                 e.Handled = true;
 
 
